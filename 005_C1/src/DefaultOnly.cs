@@ -1,0 +1,7 @@
+/// <summary>
+/// A single-value enum, whose only value is 0.
+/// </summary>
+internal enum DefaultOnly
+{
+  Default = 0,
+}

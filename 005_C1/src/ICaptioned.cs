@@ -1,0 +1,7 @@
+/// <summary>
+/// A flow element that exposes a caption cell.
+/// </summary>
+internal interface ICaptioned : IFlowElement
+{
+  ICellElement Caption { get; }
+}

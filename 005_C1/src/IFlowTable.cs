@@ -1,0 +1,7 @@
+/// <summary>
+/// A flow element that also exposes its table layout.
+/// </summary>
+internal interface IFlowTable : IFlowElement
+{
+  FlowLayout TableLayout { get; }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A flow element that exposes its item options.
+/// </summary>
+internal interface IOptioned : IFlowElement
+{
+  ItemOptions Options { get; }
+}

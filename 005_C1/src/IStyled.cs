@@ -1,0 +1,7 @@
+/// <summary>
+/// A flow element that exposes its item style.
+/// </summary>
+internal interface IStyled : IFlowElement
+{
+  ItemStyle Style { get; }
+}

@@ -1,0 +1,10 @@
+#pragma warning disable 1591
+/// <summary>
+/// Starts at 1; a zeroed field holds no named state.
+/// </summary>
+internal enum ConnectionState
+{
+	First = 1,
+	Second = 2,
+	Third = 3
+}

@@ -1,0 +1,11 @@
+namespace Evdania.HE2D.CouplingInterface
+{
+    /// <summary>
+    /// Language choice for output.
+    /// </summary>
+    public enum ELanguage
+    {
+        German,
+        English
+    }
+}

@@ -1,0 +1,9 @@
+namespace HE_Viewer.MapElements
+{
+    /// <summary>
+    /// Superklasse fuer einen Regenschreiber im Viewer.
+    /// </summary>
+    public class MapRegenschreiber : MapPoint
+    {
+    }
+}

@@ -1,0 +1,210 @@
+using Evdania.Extran.Database;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.IO;
+using System.Reflection;
+using System.Xml;
+
+namespace Evdania.Viewer
+{
+	public interface IAccessorHbs
+	{
+		void SetHBS(int hbs, DirectDatabase datenbank);
+		int? GetHBS(DirectDatabase datenbank);
+	}
+
+	public interface IAccessorKbs
+	{
+		void SetKBS(int authorityCode, DirectDatabase datenbank);
+		int? GetKBS(DirectDatabase datenbank);
+	}
+
+	public interface ICloseAndWork
+	{
+		void Run(string databasePath);
+	}
+
+	public interface IExport
+	{
+		bool SimpleExport(DirectDatabase datenbank);
+	}
+
+	public interface IExtras
+	{
+		DataTable GetTable(DirectDatabase datenbank);
+
+		DataTable GetTable(DirectDatabase datenbank, string was, DateTime? von, DateTime? bis);
+
+		XmlNode GetYAchse(XmlNode achse);
+	}
+
+	public interface IIconHelper
+	{
+		void SetIcon(object icon);
+	}
+
+	public interface IImport
+	{
+		string ImportInNewDB();
+
+		string ImportInNewDB(Importdefinition definition);
+
+		EImportMode ImportMode { get; }
+
+		bool SimpleImport(DirectDatabase datenbank);
+
+		object Icon { set; }
+	}
+
+	public interface IMaximalauswertung
+	{
+		bool Start(string newFile, string program, string kommentar, List<string> files, Vergleichsfunktion funktion);
+
+		bool NextFile();
+	}
+
+	public interface IModellvergleichPropertyCheck
+	{
+		bool IsDependantProperty(string tableName, string propertyName);
+	}
+
+	public interface ISimpleExtras
+	{
+		void DoWork();
+	}
+
+	public interface IUpdateDB
+	{
+		bool Update(DirectDatabase datenbank);
+
+		bool AllowMessageBox
+		{
+			get;
+			set;
+		}
+	}
+
+	public enum EImportTyp
+	{
+		None,
+		ExtranMDB,
+		ExtranEXTPAR,
+		ExtranCSV,
+		HystemHYSPAR,
+		HystemMDB,
+		NetzDatei,
+		NetzMDB,
+		NetzIsybau,
+		ZebevMDB,
+		ZebevZEBPAR,
+		Messdaten
+	}
+
+	public class Importdefinition
+	{
+		public string Dateiname;
+		public string Parametersatz;
+		public string Datenbank;
+		public string Projektbezeichnung;
+		public EImportTyp Typ;
+		public bool closeWhenDone;
+		public string Feldtrennzeichen;
+	}
+
+	public enum EImportMode
+	{
+		Simple,
+
+		InNewDb
+	}
+
+	public enum Vergleichsfunktion
+	{
+		Maximum,
+		Minimum,
+		Differenz,
+		Summe,
+		OTTKOE
+	}
+
+	/// <summary>
+	/// Creates plug-in objects by class name from libraries next to the program. A missing file is
+	/// not caught, because GetDll runs outside the try blocks.
+	/// </summary>
+	public class ExtraFabrik
+	{
+		public static T GetInterface<T>(string dllName, string klassenName)
+		{
+			Assembly asm = GetDll(dllName);
+
+			T obj = default(T);
+
+			try
+			{
+				// CreateInstance returns null when the class is not found; a failed cast or
+				// constructor exception is swallowed and yields default(T) instead.
+				obj = (T)asm.CreateInstance(klassenName);
+			}
+			catch
+			{
+				obj = default(T);
+			}
+
+			return obj;
+		}
+
+		public static T GetInterface<T>(string dllName, string klassenName, object[] constructorArgs)
+		{
+			Assembly asm = GetDll(dllName);
+
+			T obj = default(T);
+
+			try
+			{
+				// Class name lookup ignores case; constructorArgs select the matching public
+				// constructor.
+				obj = (T)asm.CreateInstance(klassenName, true, BindingFlags.Default, null, constructorArgs, null, null);
+			}
+			catch
+			{
+				obj = default(T);
+			}
+
+			return obj;
+		}
+
+		private static Assembly GetDll(string dllName)
+		{
+			Assembly asm = null;
+
+			foreach (Assembly test in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				// Compared against the full display name, so a plain file name passed as dllName
+				// usually falls through to the file load below.
+				if (test.FullName == dllName)
+				{
+					asm = test;
+					break;
+				}
+			}
+
+			if (asm == null)
+			{
+				// Fallback when no loaded assembly's FullName matches: the file is loaded from the
+				// folder holding this library, joined with a backslash, so dllName must be a file
+				// name here.
+				asm = Assembly.LoadFrom(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName + "\\" + dllName);
+			}
+
+			return asm;
+		}
+
+		public static bool ExistAssembly(string dllName)
+		{
+			// Checks only the program folder, not assemblies already loaded.
+			return File.Exists(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName + "\\" + dllName);
+		}
+	}
+}

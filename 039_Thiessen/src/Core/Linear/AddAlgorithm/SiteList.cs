@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+
+namespace Thiessen.Core.Linear.AddAlgorithm;
+
+internal class SiteList : List<Site>
+{
+    public SiteList() : base(50)
+    {
+    }
+
+    public SiteList(int i) : base(i)
+    {
+    }
+
+    /// <summary>
+    /// Returns the nearest non-null site, or null for an empty list. The first non-null site is
+    /// taken as the starting result even if its distance is negative. A later segment counts only
+    /// when the point lies within its perpendicular stripe, and ties keep the earlier site.
+    /// </summary>
+    public Site FindNearestSite(Point2D point)
+    {
+        if (this.Count == 0)
+        {
+            return null;
+        }
+        double num = 0.0;
+        Site result = null;
+        bool flag = true;
+        foreach (Site site in this)
+        {
+            if (site == null)
+            {
+                continue;
+            }
+            if (flag)
+            {
+                result = site;
+                num = site.Distance(point);
+                flag = false;
+            }
+            double num2 = site.Distance(point);
+            if (num2 >= 0.0 && num2 < num && (site.IsPointSite() || ThiessenUtils.IsPointInLineStripe(point, (Line2D)site.Position)))
+            {
+                result = site;
+                num = num2;
+            }
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Only sites whose Archetype is this element change, because Site.SetGroupIndex checks that.
+    /// </summary>
+    public void SetGroupIndex(Element element)
+    {
+        foreach (Site item in this)
+        {
+            item.SetGroupIndex(element);
+        }
+    }
+}

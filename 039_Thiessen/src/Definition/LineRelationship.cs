@@ -1,0 +1,11 @@
+namespace Thiessen.Definition {
+    public class LineRelationship : ILineRelationship {
+        public bool Overlap {
+            get; set;
+        }
+
+        public bool Cross {
+            get; set;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Evdania.Gui.Forms
+{
+    /// <summary>
+    /// Error kind: Error, Warning or None.
+    /// </summary>
+    internal enum EFehlertyp
+    {
+        Error,
+        Warning,
+        None,
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Evdania.HE_Editor.Core
+{
+    /// <summary>
+    /// Carries no message; the exception type alone tells the caller that the input was empty.
+    /// </summary>
+    class EelZuordnungEmptyInputException : Exception
+    {
+        public EelZuordnungEmptyInputException()
+        {
+        }
+    }
+}

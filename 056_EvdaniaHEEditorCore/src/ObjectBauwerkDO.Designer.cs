@@ -1,0 +1,6 @@
+namespace Evdania.HE_Editor.Core
+{
+    partial class ObjectBauwerkDO
+    {
+    }
+}

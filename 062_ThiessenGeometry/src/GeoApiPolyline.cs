@@ -1,0 +1,187 @@
+using System.Collections.Generic;
+using System.Linq;
+using NetTopologySuite.Geometries;
+using Thiessen.Core.Classic.Diagrams;
+using Thiessen.Core.Classic.Fortune;
+using Thiessen.CoreGeometry;
+
+namespace ThiessenGeometry
+{
+	/// <summary>
+	/// Wraps a NetTopologySuite LineString for the partitioning engine; other engine geometries
+	/// passed in are cast to the GeoApi types, so mixing in other implementations throws
+	/// InvalidCastException.
+	/// </summary>
+	public class GeoApiPolyline : EnginePolyline, IGeoApiGeometry
+	{
+		#region Implementation of IGeometry
+
+		public LineString InternalShape { get; set; }
+		public override Extent ShapeExtent
+		{
+			get { return GeometryUtils.GetGeometryExtent(InternalShape); }
+		}
+		public override bool IsEmpty
+		{
+			get { return GeometryUtils.IsNullOrEmpty(InternalShape); }
+		}
+		public override IEngineGeometry CreateClone()
+		{
+			return new GeoApiPolyline { InternalShape = GeometryUtils.CreateClone(InternalShape) };
+		}
+
+		#endregion
+
+		public override double Length
+		{
+			get { return InternalShape.Length; }
+		}
+		public override IEnginePoint FromPoint
+		{
+			get { return new GeoApiPoint { InternalShape = InternalShape.StartPoint }; }
+		}
+		public override IEnginePoint ToPoint
+		{
+			get { return new GeoApiPoint { InternalShape = InternalShape.EndPoint }; }
+		}
+		public override IEnumerable<IEngineSegment> ToSegments()
+		{
+			List<IEngineSegment> result = new List<IEngineSegment>();
+			// A line with fewer than two coordinates has no segments, so an empty list comes back
+			// rather than an exception.
+			if (InternalShape == null || InternalShape.Coordinates.Length < 2)
+			{
+				return result;
+			}
+
+			// One segment per consecutive coordinate pair: n coordinates give n - 1 segments, e.g.
+			// 4 coordinates give 3.
+			for (int i = 0; i < InternalShape.Coordinates.Length - 1; i++)
+			{
+				Coordinate fromCoord = InternalShape.Coordinates[i];
+				Coordinate toCoord = InternalShape.Coordinates[i + 1];
+				result.Add(
+					new GeoApiSegment
+					{
+						InternalShape = new LineSegment(fromCoord, toCoord)
+					});
+			}
+			return result;
+		}
+
+		public override bool IsEqualToPolyline(IEnginePolyline otherPolyline)
+		{
+			return InternalShape.EqualsTopologically((Geometry)((GeoApiPolyline)otherPolyline).InternalShape);
+		}
+
+		public override IEnumerable<IEnginePoint> GetCrossingPoints(IEnginePolyline other)
+		{
+			// The intersection may be a point, a multipoint or shared line pieces; every
+			// coordinate of it is yielded, so an overlap yields its vertices rather than a single
+			// point.
+			Geometry hitResult = (Geometry)InternalShape.Intersection((Geometry)((GeoApiPolyline)other).InternalShape);
+			for (int i = 0; i < hitResult.Coordinates.Length; i++)
+			{
+				Coordinate coord = hitResult.Coordinates[i];
+				yield return new GeoApiPoint { InternalShape = new Point(coord) };
+			}
+		}
+
+		/// <summary>
+		/// Scans every segment for the nearest point; distance stays double.MaxValue and null is
+		/// returned when the line has no segments.
+		/// </summary>
+		public override IEnginePoint GetSelfDisposableClosestCurvePoint(IEnginePoint point, out double distance)
+		{
+			IEnumerable<LineSegment> segments = ToSegments().Select(s => ((GeoApiSegment)s).InternalShape);
+			Coordinate pointCoord = ((GeoApiPoint)point).InternalShape.Coordinate;
+			distance = double.MaxValue;
+			Coordinate closestCoord = null;
+			foreach (LineSegment s in segments)
+			{
+				Coordinate closePoint = s.ClosestPoint(pointCoord);
+				LineSegment testDistanceSegment = new LineSegment(closePoint, pointCoord);
+				double thisDistance = testDistanceSegment.Length;
+				// Strict less-than keeps the first segment on a tie, so a point equally near two
+				// segments snaps to the earlier one.
+				if (thisDistance < distance)
+				{
+					closestCoord = closePoint;
+					distance = thisDistance;
+				}
+			}
+			if (closestCoord == null)
+			{
+				return null;
+			}
+			// The coordinate is copied so the returned point shares no coordinate with this line's
+			// segments.
+			return new GeoApiPoint { InternalShape = new Point(closestCoord.Copy()) };
+		}
+
+		/// <summary>
+		/// Inserts the projection of the point after each vertex whose segment sets a new closest
+		/// distance below tolerance; the line is rebuilt only if at least one point was inserted.
+		/// </summary>
+		public override void SplitAtPointIfRequired(IEnginePoint point, double tolerance)
+		{
+			Point pointShape = ((GeoApiPoint)point).InternalShape;
+			Coordinate[] coords = InternalShape.Coordinates;
+			List<Coordinate> newCoords = new List<Coordinate>();
+			if (coords.Length < 2)
+			{
+				throw new System.Exception("Not enough points for a line string");
+			}
+
+			double closestDistance = double.MaxValue;
+			bool insertPointOnClosestDistance = false;
+			for (int i = 0; i < coords.Length - 1; i++)
+			{
+				newCoords.Add(coords[i]);
+				Coordinate closePoint = new LineSegment(coords[i], coords[i + 1]).ClosestPoint(pointShape.Coordinate);
+				LineSegment testDistanceSegment = new LineSegment(closePoint, pointShape.Coordinate);
+				double thisDistance = testDistanceSegment.Length;
+
+				// Several projections can be inserted when successive segments each come closer
+				// than the previous best while under tolerance.
+				if (thisDistance < closestDistance)
+				{
+					closestDistance = thisDistance;
+					if (closestDistance < tolerance)
+					{
+						newCoords.Add(closePoint);
+						insertPointOnClosestDistance = true;
+					}
+				}
+			}
+			if (insertPointOnClosestDistance)
+			{
+				// The loop stops before the last vertex, so it is added here to keep the line's
+				// end.
+				newCoords.Add(coords.Last());
+				InternalShape = new LineString(newCoords.ToArray());
+			}
+		}
+
+		public override bool IsConsistingOfSingleSegment
+		{
+			get { return InternalShape.Coordinates.Length == 2; }
+		}
+
+		public override IEnginePolygon Buffer(double distance)
+		{
+			// The cast assumes the buffer is a single Polygon; the result is wrapped in a
+			// MultiPolygon because GeoApiPolygon holds that type.
+			Polygon newPoly = (Polygon)InternalShape.Buffer(distance);
+			Polygon[] polys = new Polygon[] { newPoly };
+			return new GeoApiPolygon { InternalShape = new MultiPolygon(polys) };
+		}
+
+		public override bool IsCrossingPolyline(IEnginePolyline otherPolyline)
+		{
+			return InternalShape.Crosses((Geometry)((GeoApiPolyline)otherPolyline).InternalShape);
+		}
+
+		public Geometry Geometry { get { return InternalShape; } }
+	}
+}

@@ -1,0 +1,29 @@
+namespace Evdania.Extran.Simulation
+{
+    /// <summary>
+    /// Beschreiben den Auslasstyp
+    /// </summary>
+    public enum EAuslasstyp
+    {
+        /// <summary>
+        /// Freier Auslass
+        /// </summary>
+        Frei = 0,
+        /// <summary>
+        /// Normaler Auslass
+        /// </summary>
+        Normal = 1,
+        /// <summary>
+        /// Konstanter Auslass
+        /// </summary>
+        Konstant = 2,
+        /// <summary>
+        /// Tidebauwerk
+        /// </summary>
+        Tide = 3,
+        /// <summary>
+        /// Zeitreihe
+        /// </summary>
+        Zeitreihe = 4,
+    }
+}

@@ -1,0 +1,17 @@
+namespace Evdania.Extran.Simulation
+{
+    /// <summary>
+    /// No member has value 0, so a default-initialized field holds an unnamed value.
+    /// </summary>
+    public enum EGrundSeitenauslass
+    {
+        /// <summary>
+        /// Seitenauslass
+        /// </summary>
+        Seitenauslass = 1,
+        /// <summary>
+        /// Grundauslass
+        /// </summary>
+        Grundauslass = 2,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Evdania.Extran.Simulation
+{
+    /// <summary>
+    /// Prandtl_Colebrook is zero and is therefore the value of an unset field.
+    /// </summary>
+    public enum EKBWert
+    {
+        Prandtl_Colebrook,
+        Manning_Strickler
+    }
+}

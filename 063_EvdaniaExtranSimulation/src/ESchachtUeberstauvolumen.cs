@@ -1,0 +1,13 @@
+namespace Evdania.Extran.Simulation
+{
+    /// <summary>
+    /// The type of IParametersatzLangzeit.SchachtUeberstauvolumen. GlobaleVorgabe is the zero
+    /// default.
+    /// </summary>
+    public enum ESchachtUeberstauvolumen
+    {
+        GlobaleVorgabe,
+        IndividuelleVorgabe,
+        OhneZulUeberstauvolumen
+    }
+}

@@ -1,0 +1,11 @@
+namespace Evdania.Extran.Simulation
+{
+    /// <summary>
+    /// Storage shaft definition kind, numbered like EDrossel.
+    /// </summary>
+    public enum ESpeicherschacht
+    {
+        Funktional = 0,
+        Tabellarisch = 1,
+    }
+}

@@ -1,0 +1,13 @@
+namespace Evdania.Extran.Simulation
+{
+    /// <summary>
+    /// Dreieck and Trapez also exist in EProfiltyp with other values; don't cast between them.
+    /// </summary>
+    public enum EWehr
+    {
+        Querwehr = 0,
+        Seitenwehr = 1,
+        Dreieck = 2,
+        Trapez = 3,
+    }
+}

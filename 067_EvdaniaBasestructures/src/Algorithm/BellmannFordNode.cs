@@ -1,0 +1,13 @@
+namespace Evdania.Basestructures.Algorithm
+{
+    /// <summary>
+    /// Node type for the Bellman-Ford computation; all state lives in BellmanFordObject.
+    /// </summary>
+    public class BellmannFordNode : BellmanFordObject
+    {
+        /// <summary>
+        /// The name is passed unchanged to the base constructor.
+        /// </summary>
+        public BellmannFordNode(string name) : base(name) { }
+    }
+}

@@ -1,0 +1,10 @@
+namespace evdania.Gui.Wpf.Controls;
+
+/// <summary>
+/// Which host drawing database a combo box list is read from.
+/// </summary>
+public enum GipsComboBoxAcadDatabaseType
+{
+    Active,
+    ProjectDatabase,
+}

@@ -1,0 +1,214 @@
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Gui.Controls;
+using NetTopologySuite.Geometries;
+using System.Windows.Controls;
+using EvdaniaSystem = Evdania.Business.Framework.EvdaniaSystem;
+
+namespace evdania.Gui.Wpf.ViewModels.Objects
+{
+    [System.CodeDom.Compiler.GeneratedCode("Evdania.Gui.SourceGenerator", "1.0.0")]
+    internal class BruchkanteViewModel : ObjectsViewModelBase<BruchkanteDO>
+    {
+        public BruchkanteViewModel(EvdaniaSystem system, BruchkanteDO evdaniaObjekt)
+            : base(system, evdaniaObjekt)
+        {
+        }
+
+        public override string HelpId => EvdaniaHelpTopicId_HystemExtran.BruchkanteDefinieren;
+
+        public string Segmentklasse
+        {
+            get => this.EvdaniaObjekt.Segmentklasse;
+            set
+            {
+                if (this.EvdaniaObjekt.Segmentklasse != value)
+                {
+                    this.NotifyPropertyChangeStarted("Segmentklasse");
+
+                    // Change data object property.
+                    this.EvdaniaObjekt.Segmentklasse = value;
+
+                    // Notify View of the value change.
+                    this.OnPropertyChanged("Segmentklasse");
+
+                    this.NotifyPropertyChangeFinished("Segmentklasse");
+                }
+            }
+        }
+
+        public SegmentklasseDO SegmentklasseRef
+        {
+            get => this.EvdaniaObjekt.SegmentklasseRef;
+            set
+            {
+                if (this.EvdaniaObjekt.SegmentklasseRef != value)
+                {
+                    this.NotifyPropertyChangeStarted("SegmentklasseRef");
+
+                    // Change data object property.
+                    this.EvdaniaObjekt.SegmentklasseRef = value;
+
+                    // Notify View of the value change.
+                    this.OnPropertyChanged("SegmentklasseRef");
+
+                    this.NotifyPropertyChangeFinished("SegmentklasseRef");
+                }
+            }
+        }
+
+        public LineString Geometry
+        {
+            get => this.EvdaniaObjekt.Geometry;
+            set
+            {
+                if (this.EvdaniaObjekt.Geometry != value)
+                {
+                    this.NotifyPropertyChangeStarted("Geometry");
+
+                    // Change data object property.
+                    this.EvdaniaObjekt.Geometry = value;
+
+                    // Notify View of the value change.
+                    this.OnPropertyChanged("Geometry");
+
+                    this.NotifyPropertyChangeFinished("Geometry");
+                }
+            }
+        }
+
+        public int? Color
+        {
+            get => this.EvdaniaObjekt.Color;
+            set
+            {
+                if (this.EvdaniaObjekt.Color != value)
+                {
+                    this.NotifyPropertyChangeStarted("Color");
+
+                    // Change data object property.
+                    this.EvdaniaObjekt.Color = value;
+
+                    // Notify View of the value change.
+                    this.OnPropertyChanged("Color");
+
+                    this.NotifyPropertyChangeFinished("Color");
+                }
+            }
+        }
+
+        public System.Drawing.Color? DisplayColor
+        {
+            get => this.EvdaniaObjekt.DisplayColor;
+        }
+
+        public short? ColorIndex
+        {
+            get => this.EvdaniaObjekt.ColorIndex;
+            set
+            {
+                if (this.EvdaniaObjekt.ColorIndex != value)
+                {
+                    this.NotifyPropertyChangeStarted("ColorIndex");
+
+                    // Change data object property.
+                    this.EvdaniaObjekt.ColorIndex = value;
+
+                    // Notify View of the value change.
+                    this.OnPropertyChanged("ColorIndex");
+
+                    this.NotifyPropertyChangeFinished("ColorIndex");
+                }
+            }
+        }
+
+        public bool Visible
+        {
+            get => this.EvdaniaObjekt.Visible;
+            set
+            {
+                if (this.EvdaniaObjekt.Visible != value)
+                {
+                    this.NotifyPropertyChangeStarted("Visible");
+
+                    // Change data object property.
+                    this.EvdaniaObjekt.Visible = value;
+
+                    // Notify View of the value change.
+                    this.OnPropertyChanged("Visible");
+
+                    this.NotifyPropertyChangeFinished("Visible");
+                }
+            }
+        }
+
+        public string? ColorLayerName
+        {
+            get => this.EvdaniaObjekt.ColorLayerName;
+            set
+            {
+                if (this.EvdaniaObjekt.ColorLayerName != value)
+                {
+                    this.NotifyPropertyChangeStarted("ColorLayerName");
+
+                    // Change data object property.
+                    this.EvdaniaObjekt.ColorLayerName = value;
+
+                    // Notify View of the value change.
+                    this.OnPropertyChanged("ColorLayerName");
+
+                    this.NotifyPropertyChangeFinished("ColorLayerName");
+                }
+            }
+        }
+
+        public DateTime LastModified
+        {
+            get => this.EvdaniaObjekt.LastModified;
+            set
+            {
+                if (this.EvdaniaObjekt.LastModified != value)
+                {
+                    this.NotifyPropertyChangeStarted("LastModified");
+
+                    // Change data object property.
+                    this.EvdaniaObjekt.LastModified = value;
+
+                    // Notify View of the value change.
+                    this.OnPropertyChanged("LastModified");
+
+                    this.NotifyPropertyChangeFinished("LastModified");
+                }
+            }
+        }
+
+        public Evdania.Business.Framework.BaseEntity.ERecordState StateModelDB
+        {
+            get => this.EvdaniaObjekt.StateModelDB;
+        }
+
+        public string Objektart
+        {
+            get => this.EvdaniaObjekt.Objektart;
+        }
+
+        public Evdania.Business.Framework.AcceptPendingChangeHandler PendingChange
+        {
+            get => this.EvdaniaObjekt.PendingChange;
+            set
+            {
+                if (this.EvdaniaObjekt.PendingChange != value)
+                {
+                    this.NotifyPropertyChangeStarted("PendingChange");
+
+                    // Change data object property.
+                    this.EvdaniaObjekt.PendingChange = value;
+
+                    // Notify View of the value change.
+                    this.OnPropertyChanged("PendingChange");
+
+                    this.NotifyPropertyChangeFinished("PendingChange");
+                }
+            }
+        }
+    }
+}

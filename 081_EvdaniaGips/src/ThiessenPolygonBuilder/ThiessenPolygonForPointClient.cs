@@ -1,0 +1,8 @@
+namespace Evdania.Gips.ThiessenPolygonBuilder
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class ThiessenPolygonForPointClient {
+    }
+}

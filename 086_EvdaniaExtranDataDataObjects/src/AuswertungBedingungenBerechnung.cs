@@ -1,0 +1,41 @@
+namespace Evdania.Extran.Data.DataObjects
+{
+    /// <summary>
+    /// Bedingungen für die Berechnung
+    /// </summary>
+    public enum EElementtypKnoten
+    {
+        /// <summary>
+        /// Explicit values are likely stored as numbers, so existing values must stay fixed.
+        /// </summary>
+        Schacht = 0,
+        Speicherschacht = 1,
+        Auslass = 2,
+        Versickerungselement = 3,
+    }
+
+    /// <summary>
+    /// Bedingungen für die Berechnung
+    /// </summary>
+    public enum EAuslaufZulauf
+    {
+        /// <summary>
+        /// keinEintrag marks the absence of either direction.
+        /// </summary>
+        Auslauf = 0,
+        Zulauf = 1,
+        keinEintrag = 2,
+    }
+
+    /// <summary>
+    /// Absetzwirkung in Schächten
+    /// </summary>
+    public enum EAbsetzwirkung
+    {
+        keine = 0,
+        gering = 1,
+        mittel = 2,
+        hoch = 3,
+    }
+
+}

@@ -1,0 +1,47 @@
+namespace Evdania.Extran.Data.DataObjects
+{
+    /// <summary>
+    /// Jahresabschnitt
+    /// </summary>
+    public enum EJahresabschnitt
+    {
+        /// <summary>
+        /// KeineAngabe at 0 makes it the default of an unset field.
+        /// </summary>
+        KeineAngabe = 0,
+        Januar_Dezember = 1,
+        Mai_September = 2,
+        Oktober_April = 3
+
+    }
+
+
+	/// <summary>
+	/// Unbekannt at 0 makes an uninitialised value read as unknown.
+	/// </summary>
+	public enum EKnotenart
+	{
+		Unbekannt = 0,
+		InnererKnoten = 1,
+		StartKnoten = 2,
+		EndKnoten = 3,
+		EinzelKnoten = 4
+	}
+
+
+    /// <summary>
+    /// Values follow declaration order; reordering changes stored numbers.
+    /// </summary>
+    public enum EKostraTyp
+    {
+        KOS2000 = 0,
+        KOS2010 = 1,
+        KOS2010R = 2
+    }
+
+    public enum EFlurstueckTyp
+    {
+        Einzelflaechen = 0,
+        Befestigungsgrad = 1
+    }
+}

@@ -1,0 +1,83 @@
+using Evdania.Extran.Data.DataObjects;
+
+namespace Evdania.Extran.Data.DataObjects
+{
+    /// <summary>
+    /// Langzeitart DB
+    /// </summary>
+    public enum ELangzeitArt
+    {
+        /// <summary>
+        /// Explicit numbers; keep them stable so stored values keep their meaning.
+        /// </summary>
+        HESerie = 0,
+        HEEinzelereignis = 1,
+        ZebevSerie = 2,
+        TrockenwetterSerie = 3
+    }
+
+    /// <summary>
+    /// Langzeitart Auswertung
+    /// </summary>
+    public enum ELangzeitArtAuswertung
+    {
+        /// <summary>
+        /// einfach at 0 is the default of an unset value.
+        /// </summary>
+        einfach = 0,
+        Isybau2001 = 1,
+        Isybau2006 = 2
+    }
+
+
+    /// <summary>
+    /// Langzeitart Überregnung DB
+    /// </summary>
+    public enum ELangzeitArtUeberregung
+    {
+        /// <summary>
+        /// Explicit values; new kinds should take fresh numbers.
+        /// </summary>
+        Gleichmaessig = 0,
+        Ungleichmaessig = 1,
+        Hystemvorlauf = 2
+    }
+
+    /// <summary>
+    /// Langzeitnachweis 2001 DB
+    /// </summary>
+    public enum ELangzeitNachweis2001
+    {
+        /// <summary>
+        /// Numbering starts at 1, so the default 0 of an unset field matches no member.
+        /// </summary>
+        Aussengebiete = 1,
+        Unterkunftsbereich = 2,
+        Werkstattbereich = 3,
+        Schutzbeduerftig = 4
+    }
+
+    /// <summary>
+    /// Langzeitnachweis 2006 DB
+    /// </summary>
+    public enum ELangzeitNachweis2006
+    {
+        /// <summary>
+        /// Explicit values; keep them unchanged.
+        /// </summary>
+        Ueberstau = 0,
+        Ueberflutung = 1
+    }
+
+    /// <summary>
+    /// Langzeit relevanter Wert DB
+    /// </summary>
+    public enum ELangzeitRelevanterWert
+    {
+        /// <summary>
+        /// Explicit values; keep them unchanged.
+        /// </summary>
+        BruttoRegen = 0,
+        EffektivRegen = 1
+    }
+}

@@ -1,0 +1,25 @@
+namespace Evdania.Extran.Data.DataObjects
+{
+    /// <summary>
+    /// Enumeration für den Flächentyp
+    /// </summary>
+    public enum EFlaechentyp
+    {
+        /// <summary>
+        /// Gebäudefläche
+        /// </summary>
+        Gebaeudeflaeche = 0,
+        /// <summary>
+        /// Straßenfläche
+        /// </summary>
+        Strassenflaeche = 1,
+        /// <summary>
+        /// Grünfläche
+        /// </summary>
+        Gruenflaeche = 2,
+        /// <summary>
+        /// Wasserfläche
+        /// </summary>
+        Gewaesserflaeche = 3
+    }
+}

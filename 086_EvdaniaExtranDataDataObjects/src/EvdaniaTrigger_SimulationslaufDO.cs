@@ -1,0 +1,7 @@
+using Evdania.Extran.Data.DataObjectsEnums;
+using Evdania.Extran.Database;
+using Evdania.Business.Framework;
+
+namespace Evdania.Extran.Data.DataObjects
+{
+}

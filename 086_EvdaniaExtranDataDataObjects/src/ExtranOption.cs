@@ -1,0 +1,114 @@
+using System;
+using System.ComponentModel;
+using Evdania.Business.Framework;
+using Evdania.Extran.Database;
+
+
+
+namespace Evdania.Extran.Data.DataObjects
+{
+	[Serializable()]
+	[Description("")]
+	[ResultOutput("ExtranOption", true)]
+	public class ExtranOption :  DatabaseEntity
+	{
+		/// <summary>
+		/// Unlike the other records, Key and Value are not marked ForDbQueryOnly. The key column is
+		/// limited to 30 characters.
+		/// </summary>
+		protected string m_Key;
+		/// <summary>Key</summary>
+		[ResultOutput(30)]
+   		[Description("Key")]
+		[EvdaniaMetaData(PropertyName="ExtranOption_Key", IsSearchable=true, IsEditableProperty=false, ForDbQueryOnly=false, DbColumnLength=30)]
+		public string Key
+		{
+			get
+			{
+				return m_Key;
+			}
+			set
+			{
+				bool propChange = false;
+				if (value != m_Key)
+				{
+					SetModified();
+					m_Key = value;
+					propChange = true;
+				}
+				if (propChange)
+				{NotifyPropertyChangedStarted("Key");}
+				if (propChange)
+				{
+					NotifyPropertyChanged("Key");
+					NotifyPropertyChangedFinished("Key");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Every option value is stored as a double, whatever it represents.
+		/// </summary>
+		protected double m_Value;
+		/// <summary>Value</summary>
+		[ResultOutput("double")]
+   		[Description("Value")]
+		[EvdaniaMetaData(PropertyName="ExtranOption_Value", IsSearchable=true, IsEditableProperty=false, ForDbQueryOnly=false)]
+		public double Value
+		{
+			get
+			{
+				return m_Value;
+			}
+			set
+			{
+				bool propChange = false;
+				if (value != m_Value)
+				{
+					SetModified();
+					m_Value = value;
+					propChange = true;
+				}
+				if (propChange)
+				{NotifyPropertyChangedStarted("Value");}
+				if (propChange)
+				{
+					NotifyPropertyChanged("Value");
+					NotifyPropertyChangedFinished("Value");
+				}
+			}
+		}
+
+		public override int GetHelpId() { return 0;}
+
+		protected override bool ResultOutput {get {return true;} }
+		protected override string ResultTable {get {return "ExtranOption";} }
+		private void ExecuteDbCommandResult(System.Data.Common.DbCommand command)
+		{
+			command.Parameters["@Key"].Value = Key;
+			command.Parameters["@Value"].Value = Value;
+			command.Parameters["@Id"].Value = Id;
+			// @Original_Id is optional and mirrors Id when present.
+			if (command.Parameters.IndexOf("@Original_Id")>=0) { command.Parameters["@Original_Id"].Value = Id; }
+			command.ExecuteNonQuery();
+		}
+
+		protected override bool ModelOutput {get {return false;} }
+		private void ExecuteDbCommandStamm(System.Data.Common.DbCommand command)
+		{
+		}
+
+		/// <summary>
+		/// Only the result path writes. Other attribute types do nothing.
+		/// </summary>
+		protected override void ExecuteDbCommand<DBAttributeTyp>(System.Data.Common.DbCommand command)
+		{
+			if (typeof(DBAttributeTyp) == typeof(ResultOutputAttribute))
+			{
+				ExecuteDbCommandResult(command);
+				return;
+			}
+			ExecuteDbCommandStamm(command);
+		}
+	}
+}

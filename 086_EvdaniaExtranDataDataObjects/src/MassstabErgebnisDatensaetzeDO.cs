@@ -1,0 +1,22 @@
+using Evdania.Extran.Database;
+using Evdania.Basestructures;
+using Evdania.Extran.Data.DataObjectsEnums;
+
+namespace Evdania.Extran.Data.DataObjects
+{
+	public partial class MassstabErgebnisDatensaetzeDO
+	{
+
+        #region Others
+        /// <summary>
+        /// Returns the shared "no help" constant instead of a topic id; the existing note says this
+        /// override must stay.
+        /// </summary>
+        public override int GetHelpId()
+        {
+            //--- nicht löschen sonst Fehler  idhelp nursleep_ErgebnisDatensaetzeAnzahl ! ---
+            return Constants.nix;
+        }
+        #endregion
+	}
+}

@@ -1,0 +1,185 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+
+/// <summary>
+/// Holds the settings for importing one measured series: the source table and column, a linear
+/// correction, optional value limits, unit and source file.
+/// </summary>
+[DebuggerStepThrough()]
+public class MessdatenImportParameter
+{
+    public MessdatenImportParameter ()
+    {
+        // Offset 0 and factor 1 leave imported values unchanged until the caller sets something
+        // else; the DefaultValue attributes below must match these two values.
+        this._offset = 0d;
+        this._umrechnungsfaktor = 1d;
+    }
+
+    public DateTime Zeitpunkt {
+        get {
+            return this._zeitpunkt;
+        }
+        set {
+            this._zeitpunkt = value;
+        }
+    }
+
+    public string Tabelle {
+        get {
+            return this._tabelle;
+        }
+        set {
+            this._tabelle = value;
+        }
+    }
+
+    public string TabelleDisplayname {
+        get {
+            return this._tabelleDisplayname;
+        }
+        set {
+            this._tabelleDisplayname = value;
+        }
+    }
+
+    public string Spalte {
+        get {
+            return this._spalte;
+        }
+        set {
+            this._spalte = value;
+        }
+    }
+
+    public string SpalteDisplayname {
+        get {
+            return this._spalteDisplayname;
+        }
+        set {
+            this._spalteDisplayname = value;
+        }
+    }
+
+    [DefaultValue(0d)]
+    public double Offset {
+        get {
+            return this._offset;
+        }
+        set {
+            this._offset = value;
+        }
+    }
+
+    [DefaultValue(1d)]
+    public double Umrechnungsfaktor {
+        get {
+            return this._umrechnungsfaktor;
+        }
+        set {
+            this._umrechnungsfaktor = value;
+        }
+    }
+
+    /// <summary>
+    /// Reads 0 when no minimum was set, so a real limit of 0 and "no limit" only differ through
+    /// MinWertSpecified.
+    /// </summary>
+    public double MinWert {
+        get {
+            if ((this._minWert.HasValue == true)) {
+                return this._minWert.Value;
+            }
+            else {
+                return 0;
+            }
+        }
+        // Any assignment, including 0, marks the minimum as specified.
+        set {
+            this._minWert = value;
+        }
+    }
+
+    public bool MinWertSpecified {
+        get {
+            return this._minWert.HasValue;
+        }
+        // Setting true has no effect; a limit only becomes specified by assigning MinWert. Setting
+        // false clears it.
+        set {
+            if ((value == false)) {
+                this._minWert = new Nullable<double>();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Same rules as MinWert: 0 when unset, and MaxWertSpecified tells the two cases apart.
+    /// </summary>
+    public double MaxWert {
+        get {
+            if ((this._maxWert.HasValue == true)) {
+                return this._maxWert.Value;
+            }
+            else {
+                return 0;
+            }
+        }
+        set {
+            this._maxWert = value;
+        }
+    }
+
+    public bool MaxWertSpecified {
+        get {
+            return this._maxWert.HasValue;
+        }
+        // Only false has an effect and clears the maximum; true is ignored.
+        set {
+            if ((value == false)) {
+                this._maxWert = new Nullable<double>();
+            }
+        }
+    }
+
+    public string Einheit {
+        get {
+            return this._einheit;
+        }
+        set {
+            this._einheit = value;
+        }
+    }
+
+    public string Quelldatei {
+        get {
+            return this._quelldatei;
+        }
+        set {
+            this._quelldatei = value;
+        }
+    }
+
+    private DateTime _zeitpunkt;
+
+    private string _tabelle;
+
+    private string _tabelleDisplayname;
+
+    private string _spalte;
+
+    private string _spalteDisplayname;
+
+    private double _offset;
+
+    private double _umrechnungsfaktor;
+
+    private Nullable<double> _minWert;
+
+    private Nullable<double> _maxWert;
+
+    private string _einheit;
+
+    private string _quelldatei;
+}

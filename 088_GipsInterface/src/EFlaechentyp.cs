@@ -1,0 +1,24 @@
+using System.ComponentModel;
+
+namespace Gips.Interface
+{
+    /// <summary>
+    /// OhneGeometrie has no description and no counterpart in EAlleFlaechen.
+    /// </summary>
+    public enum EFlaechentyp
+    {
+        [Description("Gebäudefläche")]
+        Gebaeudeflaeche,
+
+        [Description("Straßenfläche")]
+        Strassenflaeche,
+
+        [Description("Grünfläche")]
+        Gruenflaeche,
+
+        [Description("Gewässerfläche")]
+        Gewaesserflaeche,
+   
+        OhneGeometrie
+    }
+}

@@ -1,0 +1,19 @@
+using System.ComponentModel;
+
+namespace Gips.Interface
+{
+    /// <summary>
+    /// Hatch pattern sources for area fills.
+    /// </summary>
+    public enum EGipsHatchPatternType
+    {
+        [Description("Benutzerdefiniert")]
+        UserDefined,
+
+        [Description("Voreingestellt")]
+        PreDefined,
+
+        [Description("Selbst definiert")]
+        CustomDefined
+    }
+}

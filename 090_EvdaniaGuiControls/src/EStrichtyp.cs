@@ -1,0 +1,22 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Xml.Serialization;
+
+namespace Evdania.Gui.Controls
+{
+
+    [GeneratedCodeAttribute("System.Xml", "4.8.3752.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace="http://tempuri.org/EvdaniaProduktEinstellung.xsd")]
+    public enum EStrichtyp {
+        
+        /// <remarks/>
+        Durchgezogen,
+        
+        /// <remarks/>
+        Gestrichelt,
+        
+        /// <remarks/>
+        Gepunktet,
+    }
+}

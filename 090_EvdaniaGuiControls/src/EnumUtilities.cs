@@ -1,0 +1,97 @@
+using System;
+
+namespace Evdania.Gui.Controls
+{
+    public enum ESprache
+    {
+        /// <summary>
+        /// The numeric values are explicit and 2 has no member, so code that converts integers to
+        /// this type can produce an undefined value.
+        /// </summary>
+        german = 0,
+        english = 1,
+        chinese = 3
+    };
+
+    public enum IsyBauNorm
+        // DWA-A 118 - ISYBAU-Regelwerk. Im Gegensatz zu Isybau nicht mehr im HystEM-Extran verfügbar
+    {
+        /// <summary>
+        /// Values rise with the edition year, so comparing them orders the editions.
+        /// </summary>
+        Isybau2006 = 0,
+        Isybau2013 = 1,
+        Isybau2017 = 2
+    };
+
+    /// <summary>
+    /// Return values of the licence management
+    /// The bit related return values are as follows:
+    ///   - bit 0...Licence demo mode expired [17=lpDemoLicenceExpired]
+    ///   - bit 1...The Licence demo mode is used [1=lpLicenceDemoMode]
+    ///   - bit 2...Module is not found [256=lpModuleNotFound]
+    ///   - bit 3...Module is not found, really meant, because if bit 3 is set, bit 2 is set too [512=lpInvalidLicence)]
+    ///   - bit 4...The licence has been expired [16=lpLicenceExpired]
+    ///   - bit 5...The system date has been changed [16382=lpSysdateChanged]
+    ///   - bit 6...unhandled Exception in licence library [16384=lpUnhandledError]
+    ///   - bit 7...user is not the "master" [32=lpTooManyModuleUser]
+    /// </summary>
+    public enum ELicProtRetVals
+    { lpLicencePassed = 0,
+        /// <summary>
+        /// Several codes share bits with others, so test with equality, not flag checks. For
+        /// example, 17 is 16|1 (expired plus demo mode), 129 is 128|1 and 16383 is 16382|1.
+        /// </summary>
+        lpDemoLicenceExpired = 17,
+        lpLicenceDemoMode = 1,
+        lpLicFileNotRegistered = 2,
+        lpModuleIsNo = 3,
+        lpModuleNotFound = 256,
+        lpInvalidLicence = 512,
+        lpLicenceExpired = 16,
+        lpSysdateChanged = 16382,
+        lpUnhandledError = 16384,
+        lpTooManyModuleUser = 32,
+        lpInvalidInstCode = 1024,
+        lpInvalidLicFile = 2048,
+        lpNoLicFileAccess = 128,
+        lpNoRegistryAccess = 129,
+        lpUnsupportedVersion = 8192,
+        lpNotImplemented = 8194,
+        lpInvalidParameter = 4101,
+        lpUnknownLanguage = 8193,
+        lpDoNotContinue = 4,
+        lpUserCancel = 5000,
+        lpTooManyModuleVersions = 4673,
+        lpEntryNotFound = 4098,
+        lpInsufficientLicence = 4102,
+        lpNoItem = 4097,
+        lpUserIsDeactivated = 64,
+        lpInvalidType = 4099,
+        lpKeyAlreadyUsed = 257,
+        lpKeyNotReadable = 258,
+        lpLicTampered = 16383,
+        lpModuleExists = 4100,
+        lpNoUser = 4096,
+        lpWebserviceError = 3001
+    }
+
+    public enum GipsProgram
+    {
+        /// <summary>
+        /// Keep these numbers fixed, because code that stores or compares them as integers depends
+        /// on them.
+        /// </summary>
+        AutoCAD = 0,
+        BricsCAD = 1
+    };
+
+    public enum EvdaniaProgram
+    {
+        HystemExtran = 0,
+        Gips = 1,
+        Fog = 2,
+        Kosim = 3,
+        ViewerFree = 4
+    };
+}

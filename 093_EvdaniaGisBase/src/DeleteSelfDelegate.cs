@@ -1,0 +1,7 @@
+namespace Evdania.Gis.Base
+{
+  /// <summary>
+  /// Used by IBasemapProperties.DeleteSelf to request removal of the entry.
+  /// </summary>
+  public delegate void DeleteSelfDelegate();
+}

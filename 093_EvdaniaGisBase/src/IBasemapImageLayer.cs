@@ -1,0 +1,10 @@
+namespace Evdania.Gis.Base
+{
+  public interface IBasemapImageLayer
+  {
+    /// <summary>
+    /// Names the basemap service this layer belongs to.
+    /// </summary>
+    string ServiceTag { get; set; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Evdania.HE_Editor
+{
+    /// <summary>
+    /// Benachrichtigung nach erfolgter Validierung eines Elements
+    /// </summary>
+    internal delegate void EntityValidated();
+}

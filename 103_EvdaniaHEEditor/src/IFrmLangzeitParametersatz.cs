@@ -1,0 +1,15 @@
+namespace Evdania.HE_Editor
+{
+    /// <summary>
+    /// Actions a long-term simulation form offers its parameter set views.
+    /// </summary>
+    public interface IFrmLangzeitParametersatz
+    {
+        void DoSerieErzeugen();
+        void DoEinzelErzeugen();
+        void SetInfoLabelSimulationsart(string art);
+    
+        void InitErgebnisanzeige();
+        bool CheckEntityName();
+    }
+}

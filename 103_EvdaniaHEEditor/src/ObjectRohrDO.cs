@@ -1,0 +1,9 @@
+namespace Evdania.HE_Editor
+{
+    /// <summary>
+    /// Objektdialog zur Bearbeitung eines Rohres
+    /// </summary>
+    public class ObjectRohrDO : Gui.Forms.FrmObjektdialog<Extran.Data.DataObjects.RohrDO>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+#region Using directives
+
+
+#endregion
+
+namespace Evdania.Front
+{
+    /// <summary>
+    /// Empty class; it has no members or behaviour.
+    /// </summary>
+    internal class Enums { }
+}

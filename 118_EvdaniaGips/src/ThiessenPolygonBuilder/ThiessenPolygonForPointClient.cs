@@ -1,0 +1,9 @@
+namespace Evdania.Gips.ThiessenPolygonBuilder
+{
+    /// <summary>
+    /// Has no members yet.
+    /// </summary>
+    public class ThiessenPolygonForPointClient
+    {
+    }
+}

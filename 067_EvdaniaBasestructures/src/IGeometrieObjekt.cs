@@ -1,4 +1,4 @@
-using GeoAPI.Geometries;
+using NetTopologySuite.Geometries;
 
 namespace Evdania.Basestructures
 {
@@ -10,6 +10,6 @@ namespace Evdania.Basestructures
         /// <summary>
         /// Geometry is returned by a method rather than a property.
         /// </summary>
-        IGeometry GetGeometry();
+        Geometry GetGeometry();
     }
 }

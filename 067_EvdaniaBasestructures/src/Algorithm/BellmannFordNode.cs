@@ -3,11 +3,11 @@ namespace Evdania.Basestructures.Algorithm
     /// <summary>
     /// Node type for the Bellman-Ford computation; all state lives in BellmanFordObject.
     /// </summary>
-    public class BellmannFordNode : BellmanFordObject
+    public class BellmanFordNode : BellmanFordObject
     {
         /// <summary>
         /// The name is passed unchanged to the base constructor.
         /// </summary>
-        public BellmannFordNode(string name) : base(name) { }
+        public BellmanFordNode(string name) : base(name) { }
     }
 }

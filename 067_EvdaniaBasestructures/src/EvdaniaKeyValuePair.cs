@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Evdania.Extran.Database
+namespace Evdania.Basestructures
 {
     /// <summary>
     /// EvdaniaKeyValuePair with public getter and setter.

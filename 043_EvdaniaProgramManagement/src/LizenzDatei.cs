@@ -638,7 +638,7 @@ namespace Evdania.ProgramManagement
                                BindingFlags.InvokeMethod, null, m_oLicProt, param);
 
             //Testen ob alte Verschlüsselung (D1000) oder neue(CU1000)
-            if (retWert == ELicProtRetVals.LicOk && strModulName == "D1000")
+            if (retWert == ELicProtRetVals.lpLicencePassed && strModulName == "D1000")
             {
                 string strCU1000 = "CU1000";
                 param = new object[] { strCU1000 };

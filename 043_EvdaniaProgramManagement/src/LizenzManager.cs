@@ -5,6 +5,7 @@ using System.Reflection;
 
 using Evdania.Basestructures;
 using Evdania.IO;
+using Evdania.IO.Logger;
 using Evdania.ProgramManagement.Properties;
 using Microsoft.Win32;
 using System.Diagnostics;

@@ -220,7 +220,7 @@ namespace Evdania.VerteiltesRechnen.Worker
 
         // Reports are sent only while signed on; a silently failed Open still leaves a client to
         // call.
-        client.ReportState(machineName, EMachineState.Reserved);
+        client.ReportState(machineName, EMachineState.Suspended);
 
         // close Distributor connection
         Close();
@@ -237,7 +237,7 @@ namespace Evdania.VerteiltesRechnen.Worker
         // open Distributor connection
         Open();
 
-        client?.ReportState(machineName, EMachineState.Idle);
+        client?.ReportState(machineName, EMachineState.Ready);
         // close Distributor connection
         Close();
       }

@@ -298,7 +298,7 @@ namespace Evdania.VerteiltesRechnen.Core
             // The SPN identity must match the identity the service runs under, or client
             // authentication fails.
             return new EndpointAddress(new Uri(uri),
-                EndpointIdentity.CreateSpnIdentity(ENDPOINT_IDENTITY_VALUE));
+                new SpnEndpointIdentity(ENDPOINT_IDENTITY_VALUE));
         }
     }
 }

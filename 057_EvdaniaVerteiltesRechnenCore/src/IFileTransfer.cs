@@ -68,10 +68,13 @@ namespace Evdania.VerteiltesRechnen.Core
     }
 
     [System.ServiceModel.ServiceContract(Namespace = "http://www.vr-services.example/verteiltesRechnen")]
-    public partial interface IFileTransfer
+    public interface IFileTransfer
     {
-        [OperationContract]
-        void UploadFile(FileUploadMessage request);
+        /// <summary>
+        /// One-way, so the uploader cannot learn whether the file was stored.
+        /// </summary>
+        [OperationContract(IsOneWay = true)]
+        void UploadFile(FileUploadMessage fileMessage);
         [OperationContract]
         FileDownloadReturnMessage DownloadResultIdbf(ResultIdbfDownloadMessage request);
         [OperationContract]

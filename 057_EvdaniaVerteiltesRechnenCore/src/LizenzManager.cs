@@ -146,7 +146,7 @@ public sealed class LizenzManager : IDisposable
 
         ELicProtRetVals licRet;
         licRet = m_LicFile.PrepareLicence();
-        if (licRet != ELicProtRetVals.lpOK)
+        if (licRet != ELicProtRetVals.lpLicencePassed)
         {
             log.Error(m_LicFile.GetErrorMessage(licRet));
             m_bIsLicenced = false;

@@ -710,7 +710,7 @@ namespace Evdania.VerteiltesRechnen.Core
 		private static bool IsInsideDirectory(string directory, string path)
 		{
 			string basePath = Path.GetFullPath(string.IsNullOrEmpty(directory) ? "." : directory);
-			if(!Path.EndsInDirectorySeparator(basePath))
+			if(!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
 			{
 				basePath += Path.DirectorySeparatorChar;
 			}

@@ -77,7 +77,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
         {
             // The already-sent flag keeps the same job from being mailed twice when its state is
             // reported again.
-            if (job is not {Status: EJobState.Finished} || job.UserMailNotificationAlreadySent)
+            if (job is not {Status: EJobState.Fertig} || job.UserMailNotificationAlreadySent)
                 return;
 
             var isLangzeitJob = job.ParentJobId != Guid.Empty;
@@ -91,7 +91,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
                     var langzeitJobsFinished = liste.GetJobList(job.ParentJobId);
                     // Until the last member finishes this returns without mailing and without
                     // setting any flags, so the next member to finish tries again.
-                    if (!langzeitJobsFinished.All(j => j.Status == EJobState.Finished)) return; // Parent job not yet finished
+                    if (!langzeitJobsFinished.All(j => j.Status == EJobState.Fertig)) return; // Parent job not yet finished
                     langzeitJobsFinished.ForEach(jobsToNotifyUser.Add);
                 }
             }
@@ -159,7 +159,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
         }
 
         /// <summary>
-        /// Marks the group WaitingAfterCalc right away and queues the evaluation. A single consumer
+        /// Marks the group LangzeitAuswertungLaeuft right away and queues the evaluation. A single consumer
         /// runs evaluations one at a time, in the order they were queued.
         /// </summary>
         public bool LangzeitAuswertenJob(Guid langzeitJobGroupId)
@@ -197,7 +197,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
 
             // The status is set on all jobs first and reported afterwards, so that every report
             // already shows the new state.
-            jobs.ForEach(j => j.Status = EJobState.WaitingAfterCalc);
+            jobs.ForEach(j => j.Status = EJobState.LangzeitAuswertungLaeuft);
             jobs.ForEach(ReportJobState);
 
             log.Debug($"LangzeitAuswertenJob({langzeitJobGroupId}) (queued at {DateTime.Now})");
@@ -209,7 +209,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
 
         /// <summary>
         /// Runs the evaluation through the first job of the group. When the process exits, exit
-        /// code 0 sets every job to FinishedAfterCalc and any other code sets FinishedError.
+        /// code 0 sets every job to LangzeitAuswertungFertig and any other code sets LangzeitAuswertungFehlerhaft.
         /// </summary>
         public bool LangzeitAuswerten(Guid langzeitJobGroupId)
         {
@@ -259,7 +259,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
                 {
                     jobs.ForEach(j =>
                     {
-                        j.Status = exitCode == 0 ? EJobState.FinishedAfterCalc : EJobState.FinishedError;
+                        j.Status = exitCode == 0 ? EJobState.LangzeitAuswertungFertig : EJobState.LangzeitAuswertungFehlerhaft;
                         j.ExitCode = exitCode;
                     });
                 };
@@ -268,7 +268,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
             process.StartProcess(cl.Programm, cl.Args, workingDir);
 
             log.Debug($"Trying to execute Langzeit-Auswertung for Job {langzeitJobGroupId} on distribution service..");
-            // Reports the WaitingAfterCalc state again right after start. The final state arrives
+            // Reports the LangzeitAuswertungLaeuft state again right after start. The final state arrives
             // through the ProcessStateChanged handler.
             jobs.ForEach(ReportJobState);
             return true;
@@ -395,7 +395,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
 
                     // Long-term parameter types need a worker with control installed. A control
                     // version of "-" means it is not available.
-                    bool useHeControl = job.ParameterTyp is EParameterTyp.LZInter or EParameterTyp.LZPuffer or EParameterTyp.LZPufferLikeExtran;
+                    bool useHeControl = job.ParameterTyp is EParameterTyp.ControlExtran or EParameterTyp.ControlLangzeit or EParameterTyp.ControlOtterKoeniger;
 
                     string ver = job.ProgramVersion;
                     if (string.IsNullOrEmpty(ver))
@@ -471,7 +471,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
                 log.Debug("ReportState: " + workerName + " " + state.ToString());
                 workers.ReportState(workerName, state);
                 // An idle worker can take a new job, so the queue is dispatched again right away.
-                if (state == EMachineState.Idle)
+                if (state == EMachineState.Ready)
                 {
                     RunNextJob();
                 }

@@ -44,7 +44,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
         public async System.Threading.Tasks.Task Execute(IJobExecutionContext context)
         {
             var result = _interneJobListe.GetJobList(jobInfo =>
-                    jobInfo is { Status: EJobState.Finished} && !jobInfo.ReminderSent && string.IsNullOrEmpty(jobInfo.User) == false);
+                    jobInfo is { Status: EJobState.Fertig} && !jobInfo.ReminderSent && string.IsNullOrEmpty(jobInfo.User) == false);
 
             result = result.Where(jobInfo => jobInfo.ProgramVersion == null || jobInfo.ProgramVersion.StartsWith("8.3") == false).ToList();
 
@@ -63,7 +63,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
                         var jobsFinished = _interneJobListe.GetJobList(longTermJobId);
                         // A long-term group that is still running is left out of the mail, but its
                         // jobs still get ReminderSent below, so they are not offered again later.
-                        if (jobsFinished.Any(j => j.Status != EJobState.Finished)) continue; // Parent job not yet finished
+                        if (jobsFinished.Any(j => j.Status != EJobState.Fertig)) continue; // Parent job not yet finished
                     }
 
                     foreach (var jobToNotify in jobsToSendReminderTo)

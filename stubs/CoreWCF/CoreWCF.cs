@@ -1,0 +1,149 @@
+// Stand-in for CoreWCF, the WCF server for .NET, which no registry here serves. It holds only the
+// members the distributed calculation calls (057 ServiceBaseImpl, 126 Service). It does not speak
+// the net.tcp protocol: UseServiceModel records the services and endpoints a host asks for, and no
+// socket is opened. OperationContext.Current is null outside an operation, as in the real library.
+using System;
+using System.Collections.Generic;
+
+namespace CoreWCF
+{
+    public enum CommunicationState
+    {
+        Created,
+        Opening,
+        Opened,
+        Closing,
+        Closed,
+        Faulted
+    }
+
+    public interface ICommunicationObject
+    {
+        CommunicationState State { get; }
+    }
+
+    public enum SecurityMode
+    {
+        None,
+        Transport,
+        Message,
+        TransportWithMessageCredential
+    }
+
+    /// <summary>
+    /// The context of the operation running on this thread; null when none runs.
+    /// </summary>
+    public sealed class OperationContext
+    {
+        [ThreadStatic]
+        private static OperationContext current;
+
+        private readonly object callbackChannel;
+
+        public OperationContext(object callbackChannel)
+        {
+            this.callbackChannel = callbackChannel;
+        }
+
+        public static OperationContext Current
+        {
+            get { return current; }
+            set { current = value; }
+        }
+
+        public event EventHandler OperationCompleted;
+
+        public T GetCallbackChannel<T>()
+        {
+            return (T)callbackChannel;
+        }
+
+        /// <summary>
+        /// Called by the host when the operation has ended and its reply was sent.
+        /// </summary>
+        public void Complete()
+        {
+            OperationCompleted?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public class NetTcpBinding : Channels.Binding
+    {
+        public NetTcpBinding() : this(SecurityMode.Transport)
+        {
+        }
+
+        public NetTcpBinding(SecurityMode securityMode)
+        {
+            SecurityMode = securityMode;
+        }
+
+        public SecurityMode SecurityMode { get; }
+        public long MaxReceivedMessageSize { get; set; } = 65536;
+        public int MaxBufferSize { get; set; } = 65536;
+    }
+}
+
+namespace CoreWCF.Channels
+{
+    public abstract class Binding
+    {
+    }
+}
+
+namespace CoreWCF.Configuration
+{
+    public interface IServiceBuilder
+    {
+        IServiceBuilder AddService<TService>() where TService : class;
+        IServiceBuilder AddServiceEndpoint<TService, TContract>(Channels.Binding binding, string address) where TService : class;
+    }
+
+    /// <summary>
+    /// Keeps the services and endpoints that the host configured.
+    /// </summary>
+    public class ServiceBuilder : IServiceBuilder
+    {
+        public List<Type> Services { get; } = new List<Type>();
+        public List<KeyValuePair<Type, string>> Endpoints { get; } = new List<KeyValuePair<Type, string>>();
+
+        public IServiceBuilder AddService<TService>() where TService : class
+        {
+            if (!Services.Contains(typeof(TService)))
+            {
+                Services.Add(typeof(TService));
+            }
+            return this;
+        }
+
+        public IServiceBuilder AddServiceEndpoint<TService, TContract>(Channels.Binding binding, string address) where TService : class
+        {
+            AddService<TService>();
+            Endpoints.Add(new KeyValuePair<Type, string>(typeof(TContract), address));
+            return this;
+        }
+    }
+
+#if NET
+    public static class ServiceModelExtensions
+    {
+        public static Microsoft.Extensions.DependencyInjection.IServiceCollection AddServiceModelServices(this Microsoft.Extensions.DependencyInjection.IServiceCollection services)
+        {
+            Microsoft.Extensions.DependencyInjection.ServiceCollectionServiceExtensions.AddSingleton<ServiceBuilder>(services);
+            return services;
+        }
+
+        public static Microsoft.AspNetCore.Hosting.IWebHostBuilder UseNetTcp(this Microsoft.AspNetCore.Hosting.IWebHostBuilder builder, int port)
+        {
+            return builder.UseSetting("CoreWCF:NetTcpPort", port.ToString());
+        }
+
+        public static Microsoft.AspNetCore.Builder.IApplicationBuilder UseServiceModel(this Microsoft.AspNetCore.Builder.IApplicationBuilder app, Action<IServiceBuilder> configure)
+        {
+            var builder = (ServiceBuilder)app.ApplicationServices.GetService(typeof(ServiceBuilder));
+            configure(builder);
+            return app;
+        }
+    }
+#endif
+}

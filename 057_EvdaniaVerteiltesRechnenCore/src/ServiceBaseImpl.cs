@@ -249,7 +249,7 @@ namespace Evdania.VerteiltesRechnen.Core
                                   string controlPar, List<string> moreFiles, bool local, short priority, string programVersion,
                                   string twAusgabedatei)
         {
-            idbf = GlobalSettings.Instance.CreateLocalFilename(jobId, Path.GetFileName(idbf));
+            idbf = GlobalSettings.Instance.CreateLocalFilename(jobId, idbf);
 
             lock (liste)
             {
@@ -264,7 +264,7 @@ namespace Evdania.VerteiltesRechnen.Core
         {
             log.Debug("CreateLZJob");
 
-            idbf = GlobalSettings.Instance.CreateLocalFilename(parentJobId, Path.GetFileName(idbf));
+            idbf = GlobalSettings.Instance.CreateLocalFilename(parentJobId, idbf);
 
             lock (liste)
             {

@@ -34,7 +34,7 @@ namespace evdania.Control.Core
                 Vergleich v = new Vergleich { Old = formel.Formeltext };
                 // Only old-style input has a token list worth reporting. Other formulas get an
                 // empty Elemente and Error false.
-                if (formel.FormeleingabeArt == BerechnetesElementFormel.EFormeleingabeArt.Alt)
+                if (formel.FormeleingabeArt == BerechnetesElementFormel.EFormeleingabeArt.UPN)
                 {
                     foreach (var token in formel.TokenListe)
                     {

@@ -29,7 +29,7 @@ namespace evdania.Control.Core.XML.Model
 
 			// Files of version 2.6 always get manual formula entry, whatever attribute was read.
 			if (master.ControlParType == ReadXML.EControlParType.Version2_6)
-				berechnetesElementFormel.FormeleingabeArt = BerechnetesElementFormel.EFormeleingabeArt.Manuell;
+				berechnetesElementFormel.FormeleingabeArt = BerechnetesElementFormel.EFormeleingabeArt.UPN;
 
 			return berechnetesElementFormel;
 		}

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using evdania.Control.Core.Model;
-using evdania.Control.Core.Model.Exceptions;
 using evdania.Control.Core.ScriptEngine;
 using Serilog;
 

@@ -80,6 +80,18 @@ namespace evdania.Control.Core.Model
             Minimum = min - 1;
             Maximum = max + 1;
         }
+        /// <summary>
+        /// Name of the element in the Simba model: the external Simba name, else the own name.
+        /// </summary>
+        public string GetSimbaName() => string.IsNullOrEmpty(ExternerSimbaName) ? Name : ExternerSimbaName;
+
+        /// <summary>
+        /// The Simba model element this element exchanges data with, or null without a Simba model.
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public INamedElement ExternalSimbaElement =>
+            Elementgruppe?.Regelinterpreter?.ControlParameter?.SimbaModel?.FindElement(GetSimbaName());
+
         public override Element Clone(string newName)
         {
             var obj = base.Clone(newName) as ControlElement;

@@ -108,7 +108,7 @@ namespace evdania.Control.Core.ScriptEngine
             // Only elements the user code names get a declaration. Names starting with '~' are not
             // valid C# identifiers and are left out.
             var relevantVars = variableNames
-                .Where(name => usedNames.Contains(name) && !name.StartsWith('~'))
+                .Where(name => usedNames.Contains(name) && !name.StartsWith("~"))
                 .ToList();
 
             anzahl = 14 + relevantVars.Count();
@@ -213,7 +213,7 @@ public class Scripte
                 .ToList();
 
             // Füge die eigene Assembly hinzu
-            MetadataReference? evdaniaReference = MetadataReference.CreateFromFile(typeof(CSharpHost).Assembly.Location);
+            PortableExecutableReference evdaniaReference = MetadataReference.CreateFromFile(typeof(CSharpHost).Assembly.Location);
             // Lets the script use ElementWrapper, ScriptMathExtensions and
             // CSharpHost.ControlEnvironment from this library.
             references.Add(evdaniaReference);

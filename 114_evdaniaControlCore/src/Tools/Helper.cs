@@ -73,7 +73,7 @@ namespace evdania.Control.Core.Tools
         /// <param name="parameterfile">The parameterfile.</param>
         /// <param name="externerName">The external File Name.</param>
         /// <returns>The full path to the external filename or <c>null</c> if the file does not exist.</returns>
-        public static string GetExternalFilename(string parameterfile, string externerName)
+        public static string GetExternalFilename(this string parameterfile, string externerName)
         {
             if (string.IsNullOrEmpty(externerName))
             {

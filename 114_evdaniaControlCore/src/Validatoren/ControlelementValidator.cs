@@ -14,7 +14,7 @@ namespace evdania.Control.Core.Validatoren
             // The external element is required only when transfer is on, model data is set and a
             // simulation is being run. The condition walks Elementgruppe up to ControlParameter,
             // so every link in that chain must be set.
-            RuleFor(e => e.ExternalSimbaElement).NotNull().When(e => e.SimbaDatentransfer != ControlElement.ESimbaTransfer.None && !string.IsNullOrEmpty(e.Elementgruppe.Regelinterpreter.ControlParameter.SimbaModelldaten) && e.Elementgruppe.Regelinterpreter.ControlParameter.IsSimulation).WithState(e => e).WithMessage(e => string.Format(Resources.ErrorSimbaElement, e.Name, e.GetSimbaName()));
+            RuleFor(e => e.ExternalSimbaElement).NotNull().When(e => e.SimbaDatentransfer != Element.ESimbaDatentransfer.Nein && !string.IsNullOrEmpty(e.Elementgruppe.Regelinterpreter.ControlParameter.SimbaModelldaten) && e.Elementgruppe.Regelinterpreter.ControlParameter.IsSimulation).WithState(e => e).WithMessage(e => string.Format(Resources.ErrorSimbaElement, e.Name, e.GetSimbaName()));
 
         }
 

@@ -1,5 +1,5 @@
 using FluentValidation;
-using evdania.Control.Core.Model.Element;
+using static evdania.Control.Core.Model.Element;
 using evdania.Control.Core.Properties;
 
 namespace evdania.Control.Core.Validatoren

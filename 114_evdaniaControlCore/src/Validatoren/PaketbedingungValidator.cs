@@ -21,9 +21,9 @@ namespace evdania.Control.Core.Validatoren
                 .WithMessage(p => string.Format(Resources.ErrorPaketbedingungElement, p.Regelpaket.Name))
                 .WithState(b => b);
 
-            // Von may exceed Bis only for discrete conditions; equal bounds pass, e.g. Von 5 and
+            // Von may exceed Bis only for conditions that are no range (failure, manual); equal bounds pass, e.g. Von 5 and
             // Bis 5.
-            RuleFor(p => p.Von).Must((p, von) => von <= p.Bis || p.PaketbedingungArt == Paketbedingung.EPaketbedingungArt.Diskret)
+            RuleFor(p => p.Von).Must((p, von) => von <= p.Bis || p.PaketbedingungArt != Paketbedingung.EPaketbedingungArt.Bereich)
                                .WithMessage(p => string.Format(Resources.ErrorPaketbedingungRange, p.Regelpaket.Name))
                                .WithState(b => b);
           }

@@ -29,7 +29,7 @@ namespace evdania.Control.Core.Validatoren
             // exists or if it measures flow.
             RuleFor(e => e.ExternalElement)
                 .NotNull()
-                .When(e => !string.IsNullOrEmpty(e.ExternerName) && e.Elementgruppe.Regelinterpreter.ControlParameter.HasModelldatenbank && e.Elementgruppe.Regelinterpreter.ControlParameter.IsSimulation && (!(e is Messelement m) || !m.ExterneDateiVorhanden() && m.Art != Messelement.ArtDerPhysikalischenGroesse.Durchfluss))
+                .When(e => !string.IsNullOrEmpty(e.ExternerName) && e.Elementgruppe.Regelinterpreter.ControlParameter.HasModelldatenbank && e.Elementgruppe.Regelinterpreter.ControlParameter.IsSimulation && (!(e is Messelement m) || !m.ExterneDateiVorhanden() && m.Art != Messelement.EMesselementArt.Durchfluss))
                 .WithMessage(e => string.Format(Resources.ErrorExternesElementNichtGefunden, e.Name, e.ExternerName))
                 .WithState(b => b);
 

@@ -39,7 +39,7 @@ namespace evdania.Control.Core.XML.Model
 		{
 			// Only standard ranges are written, which matches dropping the reserved ones on
 			// reading.
-			if (bereich.Art != Bereich.BereichArt.Standard)
+			if (bereich.Art != Bereich.BereichArt.Normal)
 				return;
 
 			writer.StartElement("Bereich");

@@ -58,6 +58,12 @@ namespace evdania.Control.Core.Model
 			Regenschreiber = 24,
 			[DescriptionLoc("Abfluss")]
 			Abfluss = 25,
+			GebietsniederschlagKosim = 26,
+			RadarBasedDropTracking = 27,
+			Gebietsniederschlag_Durchfluss = 28,
+			Pegel = 29,
+			Speicher = 30,
+			Regenpixel = 31,
 		}
 
 		/// <summary>
@@ -89,7 +95,10 @@ namespace evdania.Control.Core.Model
 			[DescriptionLoc("DataFile")]
 			DataFile = 5,
 			[DescriptionLoc("Keine")]
-			Keine = 6
+			Keine = 6,
+			HEDatabase = 7,
+			Extern_CSV = 8,
+			Verlauf = 9
 		}
 
 		public enum SchmutzstoffFehler

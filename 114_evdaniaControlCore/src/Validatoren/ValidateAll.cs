@@ -24,4 +24,13 @@ public static class ValidateAll
         newResult.Errors.AddRange (b.Errors);
         return newResult;
     }
+
+    /// <summary>
+    /// Validates the whole control parameter set: general settings, log file and rule interpreter
+    /// with all its children.
+    /// </summary>
+    public static ValidationResult Validate(Model.ControlParameter controlParameter)
+    {
+        return new ControlParameterValidator().Validate(controlParameter);
+    }
 }

@@ -52,6 +52,18 @@ public class Element : UniqueName
     private Elementgruppe _elementgruppe;
     private Stoerung _stoerung;
 
+    /// <summary>
+    ///     The name as written on the outer Element node of the file; the typed node leaves it
+    ///     out.
+    /// </summary>
+    [XmlAttribute("Name")]
+    [Browsable(false)]
+    public string InternerName
+    {
+        get => Name;
+        set => Name = value;
+    }
+
     [Browsable(false)]
     public Dictionary<string, Bereich> BereichMap { get; } = new Dictionary<string, Bereich>();
 

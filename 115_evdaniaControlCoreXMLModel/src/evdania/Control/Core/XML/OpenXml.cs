@@ -14,7 +14,7 @@ namespace evdania.Control.Core.XML
     /// Loads a control-parameter file, attaches the hydraulic, Kosim and Simba models it names, and
     /// keeps the merged validation result of the last Open call.
     /// </summary>
-    public class OpenXml
+    public class OpenXmlFile
     {
 
         private ControlParameter _controlparameter;

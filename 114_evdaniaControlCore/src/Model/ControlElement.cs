@@ -81,6 +81,14 @@ namespace evdania.Control.Core.Model
             Maximum = max + 1;
         }
         /// <summary>
+        /// Every control element has the failure range, so rules can react to a failed value.
+        /// </summary>
+        public override void Init()
+        {
+            Add(Bereich.CreateAusfall());
+        }
+
+        /// <summary>
         /// Name of the element in the Simba model: the external Simba name, else the own name.
         /// </summary>
         public string GetSimbaName() => string.IsNullOrEmpty(ExternerSimbaName) ? Name : ExternerSimbaName;

@@ -141,6 +141,16 @@ public class Steuerelement : SimulationselementMitWerteListe
 
     public override string GetTyp() => Art.ToString();
 
+    /// <summary>
+    ///     Besides the failure range, a control element has the manual range, met while it is
+    ///     overridden.
+    /// </summary>
+    public override void Init()
+    {
+        base.Init();
+        Add(new Bereich { Name = "~Manuell~", Art = Bereich.BereichArt.Manuell });
+    }
+
     public void Add(Einfluss einfluss)
     {
         einfluss.Steuerelement = this;

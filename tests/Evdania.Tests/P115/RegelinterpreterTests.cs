@@ -1,0 +1,59 @@
+using System.IO;
+using System.Linq;
+using evdania.Control.Core.Calculation;
+using evdania.Control.Core.Model;
+using evdania.Control.Core.XML;
+using evdania.Control.Core.XML.Util;
+using Xunit;
+
+namespace Evdania.Tests.P115
+{
+    public class RegelinterpreterTests
+    {
+        private static string Datei => Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "P115", "Regeln.xml");
+
+        private static OpenXmlFile Oeffnen(string datei)
+        {
+            var open = new OpenXmlFile();
+            open.Open(datei, true, "", ControlParameter.ESimulationsprogramm.Extran);
+            Assert.False(open.HasErrors, open.GetErrorString());
+            return open;
+        }
+
+        private static double Sollwert(OpenXmlFile open, double wasserstand)
+        {
+            var ri = open.ControlParameter.Regelinterpreter;
+            var berechnen = new RegelinterpreterSollwerteBerechnen(ri);
+            berechnen.PrepareStep();
+            ri.FindElement("W1").AktuellerWert = wasserstand;
+            ri.FindElement("W1").Status = Element.EElementStatus.OK;
+            berechnen.Berechnen();
+            return ((Steuerelement)ri.FindElement("S1")).Sollwert;
+        }
+
+        [Fact]
+        public void RegelsatzLesenBerechnenSchreibenUndWiederLesen()
+        {
+            var open = Oeffnen(Datei);
+            var ri = open.ControlParameter.Regelinterpreter;
+
+            // W1 = 2.5: the formula gives W2 = 5, range "gross" (4..6..10) is met to 0.5, so R1
+            // fires with 0.5 and S1 goes to the centroid of "auf", (80+100+100+100)/4 = 95.
+            Assert.Equal(95.0, Sollwert(open, 2.5), 6);
+            Assert.Equal(5.0, ri.FindElement("W2").AktuellerWert, 6);
+            Assert.Equal(0.5, ri.FindRegel("R1").Erfuellt, 6);
+            Assert.Equal(0.0, ri.FindRegel("R2").Erfuellt, 6);
+
+            var kopie1 = Path.Combine(Path.GetTempPath(), "p115_kopie1.xml");
+            var kopie2 = Path.Combine(Path.GetTempPath(), "p115_kopie2.xml");
+            new WriteXML(open.ControlParameter, open.ControlParameterTyp).Write(kopie1);
+            var wieder = Oeffnen(kopie1);
+            new WriteXML(wieder.ControlParameter, wieder.ControlParameterTyp).Write(kopie2);
+
+            Assert.Equal(File.ReadAllText(kopie1), File.ReadAllText(kopie2));
+            Assert.Equal("WENN W2 = gross DANN S1 = auf", wieder.ControlParameter.Regelinterpreter.FindRegel("R1").Regeltext);
+            Assert.Equal("W1.ActualValue * 2", ((BerechnetesElementFormel)wieder.ControlParameter.Regelinterpreter.FindElement("W2")).Formeltext);
+            Assert.Equal(95.0, Sollwert(wieder, 2.5), 6);
+        }
+    }
+}

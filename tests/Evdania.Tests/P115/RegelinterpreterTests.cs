@@ -55,5 +55,30 @@ namespace Evdania.Tests.P115
             Assert.Equal("W1.ActualValue * 2", ((BerechnetesElementFormel)wieder.ControlParameter.Regelinterpreter.FindElement("W2")).Formeltext);
             Assert.Equal(95.0, Sollwert(wieder, 2.5), 6);
         }
+    
+        [Fact]
+        public void OhneErfuellteRegelGiltDerStandardwert()
+        {
+            var open = Oeffnen(Datei);
+
+            // W1 = 2 lies at the end of "niedrig" and gives W2 = 4 at the start of "gross": no
+            // rule fires, so S1 takes its standard value and counts the step as uncontrolled.
+            Assert.Equal(10.0, Sollwert(open, 2.0), 6);
+            Assert.Equal(1, ((Steuerelement)open.ControlParameter.Regelinterpreter.FindElement("S1")).Ungesteuert);
+        }
+
+        [Fact]
+        public void BereichVorDemElementIstEinLesefehler()
+        {
+            var datei = Path.Combine(Path.GetTempPath(), "p115_fehler.xml");
+            File.WriteAllText(datei, File.ReadAllText(Datei).Replace(
+                "<Element Name=\"W2\">", "<Element Name=\"W2\">\n          <Bereich Name=\"klein\" X1=\"0\" X2=\"0\" X3=\"1\" X4=\"2\" />"));
+
+            var open = new OpenXmlFile();
+            open.Open(datei, true, "", ControlParameter.ESimulationsprogramm.Extran);
+
+            Assert.True(open.HasErrors);
+            Assert.Contains(open.ValidationResult.Errors, f => f.PropertyName == "XSD" && f.ErrorMessage.Contains("Bereich"));
+        }
     }
 }

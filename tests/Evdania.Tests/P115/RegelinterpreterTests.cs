@@ -80,5 +80,44 @@ namespace Evdania.Tests.P115
             Assert.True(open.HasErrors);
             Assert.Contains(open.ValidationResult.Errors, f => f.PropertyName == "XSD" && f.ErrorMessage.Contains("Bereich"));
         }
+    
+        [Fact]
+        public void AltesFormatOhneGruppenWirdInGruppenEingeordnet()
+        {
+            var datei = Path.Combine(Path.GetTempPath(), "p115_alt.xml");
+            File.WriteAllText(datei, @"<?xml version=""1.0"" encoding=""utf-8""?>
+<ControlParameter Version=""2.6"">
+  <Allgemeines Steuerungszeitschrittlaenge=""300"" />
+  <Regelinterpreter>
+    <Elemente>
+      <!-- Becken -->
+      <Element Name=""W1"">
+        <Messelement Typ=""Wasserstand"" Maximum=""5"" />
+        <Bereich Name=""hoch"" X1=""1"" X2=""2"" X3=""5"" X4=""5"" />
+      </Element>
+      <Element Name=""S1"">
+        <Steuerelement Maximum=""100"" />
+        <Bereich Name=""auf"" X1=""80"" X2=""100"" X3=""100"" X4=""100"" />
+      </Element>
+    </Elemente>
+    <Regeln>
+      <Regel Name=""R1"">
+        <Bedingung Element=""W1"" Bereich=""hoch"" />
+        <Zuweisung Element=""S1"" Bereich=""auf"" />
+      </Regel>
+    </Regeln>
+  </Regelinterpreter>
+</ControlParameter>");
+            var open = new OpenXmlFile();
+            open.Open(datei, true, "", ControlParameter.ESimulationsprogramm.Extran);
+            var ri = open.ControlParameter.Regelinterpreter;
+
+            Assert.Equal(ReadXML.EControlParType.Version2_6, open.ControlParameterTyp);
+            Assert.Equal("Becken", ri.ElementgruppeListe.Single().Kommentar);
+            var paket = ri.RegelpaketListe.Single();
+            Assert.Equal("~default~", paket.Name);
+            Assert.Same(ri.FindRegel("R1"), paket.RegelgruppeListe.Single().RegelListe.Single());
+            Assert.Equal("WENN W1 = hoch DANN S1 = auf", ri.FindRegel("R1").Regeltext);
+        }
     }
 }

@@ -97,8 +97,7 @@ namespace evdania.Control.Core.Model
 			[DescriptionLoc("Keine")]
 			Keine = 6,
 			HEDatabase = 7,
-			Extern_CSV = 8,
-			Verlauf = 9
+			Extern_CSV = 8
 		}
 
 		public enum SchmutzstoffFehler

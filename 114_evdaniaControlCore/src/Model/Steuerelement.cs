@@ -37,8 +37,7 @@ public class Steuerelement : SimulationselementMitWerteListe
         [DescriptionLoc("Maximum")] Maximum,
         [DescriptionLoc("LokaleSteuerung")] LokaleSteuerung,
         [DescriptionLoc("Fehler")] Fehler,
-        [DescriptionLoc("ManuelleSteuerung")] ManuelleSteuerung,
-        Manuell
+        [DescriptionLoc("ManuelleSteuerung")] ManuelleSteuerung
     }
 
     private ESteuerelementArt _art;

@@ -12,8 +12,7 @@ public class Stoerung : ElementBase
     public enum EStoerungArt
     {
         Kontinuierlich,
-        Intervall,
-        Dauerwert
+        Intervall
     }
 
     [XmlAttribute]

@@ -119,5 +119,28 @@ namespace Evdania.Tests.P115
             Assert.Same(ri.FindRegel("R1"), paket.RegelgruppeListe.Single().RegelListe.Single());
             Assert.Equal("WENN W1 = hoch DANN S1 = auf", ri.FindRegel("R1").Regeltext);
         }
+    
+        [Fact]
+        public void AltesFormatSchreibenUndWiederLesen()
+        {
+            var open = Oeffnen(Datei);
+            var alt = Path.Combine(Path.GetTempPath(), "p115_alt_geschrieben.xml");
+            new WriteXML(open.ControlParameter, ReadXML.EControlParType.Version2_6).Write(alt);
+
+            // The old layout puts the rules into one flat list and the kind of a measuring
+            // element into its Typ attribute, once.
+            var text = File.ReadAllText(alt);
+            Assert.Contains("<Regeln>", text);
+            Assert.Contains("<Messelement Maximum=\"5\" Typ=\"AllgemeinesMessgerät\" />", text);
+
+            var wieder = Oeffnen(alt);
+            Assert.Equal(ReadXML.EControlParType.Version2_6, wieder.ControlParameterTyp);
+            Assert.Equal(2, wieder.ControlParameter.Regelinterpreter.RegelListe.Count);
+            // Formulas of the old layout are read as UPN input.
+            Assert.Equal(BerechnetesElementFormel.EFormeleingabeArt.UPN,
+                ((BerechnetesElementFormel)wieder.ControlParameter.Regelinterpreter.FindElement("W2")).FormeleingabeArt);
+            // W1 = 1.5 meets "niedrig" to 0.5, so R2 sets S1 to the centroid of "zu".
+            Assert.Equal(0.0, Sollwert(wieder, 1.5), 6);
+        }
     }
 }

@@ -17,6 +17,12 @@ public class WriteXML
     private readonly ReadXML.EControlParType _typ;
     private XmlWriter _writer;
 
+    /// <summary>
+    ///     Attributes of the element just started, written when its content begins; a later
+    ///     value for the same name replaces the earlier one.
+    /// </summary>
+    private readonly List<KeyValuePair<string, string>> _attribute = new List<KeyValuePair<string, string>>();
+
     public WriteXML(ControlParameter controlParameter, ReadXML.EControlParType typ = ReadXML.EControlParType.Version2_7)
     {
         _controlParameter = controlParameter;
@@ -34,21 +40,51 @@ public class WriteXML
             _writer.WriteStartElement("ControlParameter");
             _writer.WriteAttributeString("Version", OldControlPar ? "2.6" : "2.7");
             ControlParameterXml.Write(this, _controlParameter);
+            Flush();
             _writer.WriteEndElement();
             _writer.WriteEndDocument();
         }
         _writer = null;
     }
 
-    public void StartElement(string name) => _writer.WriteStartElement(name);
+    public void StartElement(string name)
+    {
+        Flush();
+        _writer.WriteStartElement(name);
+    }
 
-    public void EndElement() => _writer.WriteEndElement();
+    public void EndElement()
+    {
+        Flush();
+        _writer.WriteEndElement();
+    }
 
-    public void WriteString(string text) => _writer.WriteString(text);
+    public void WriteString(string text)
+    {
+        Flush();
+        _writer.WriteString(text);
+    }
 
-    public void StringElement(string name, string value) => _writer.WriteElementString(name, value);
+    public void StringElement(string name, string value)
+    {
+        Flush();
+        _writer.WriteElementString(name, value);
+    }
 
-    public void Attribute(string name, object value) => _writer.WriteAttributeString(name, ToText(value));
+    public void Attribute(string name, object value)
+    {
+        _attribute.RemoveAll(a => a.Key == name);
+        _attribute.Add(new KeyValuePair<string, string>(name, ToText(value)));
+    }
+
+    private void Flush()
+    {
+        foreach (var attribut in _attribute)
+        {
+            _writer.WriteAttributeString(attribut.Key, attribut.Value);
+        }
+        _attribute.Clear();
+    }
 
     /// <summary>
     ///     Writes the [XmlAttribute] properties of obj; with type only those declared in type or
@@ -67,7 +103,7 @@ public class WriteXML
             if (value == null || skipEmpty && value is string s && s.Length == 0) continue;
             var defaultValue = property.GetCustomAttribute<DefaultValueAttribute>();
             if (useDefaults && defaultValue != null && Equals(defaultValue.Value, value)) continue;
-            _writer.WriteAttributeString(name, ToText(value));
+            Attribute(name, value);
         }
     }
 

@@ -142,5 +142,28 @@ namespace Evdania.Tests.P115
             // W1 = 1.5 meets "niedrig" to 0.5, so R2 sets S1 to the centroid of "zu".
             Assert.Equal(0.0, Sollwert(wieder, 1.5), 6);
         }
+    
+        [Fact]
+        public void ScriptVorDenRegelnSetztWerteUndMeldetFehler()
+        {
+            var open = Oeffnen(Datei);
+            var ri = open.ControlParameter.Regelinterpreter;
+            var berechnen = new RegelinterpreterSollwerteBerechnen(ri);
+            berechnen.PrepareStep();
+            ri.FindElement("W1").AktuellerWert = -3;
+            ri.FindElement("W1").Status = Element.EElementStatus.OK;
+
+            // The script of the file clips the negative level to 0, so R2 ("niedrig") fires and
+            // S1 goes to the centroid of "zu".
+            Assert.True(berechnen.ScriptBefore());
+            Assert.Equal(0.0, ri.FindElement("W1").AktuellerWert, 6);
+            berechnen.Berechnen();
+            Assert.Equal(0.0, ((Steuerelement)ri.FindElement("S1")).Sollwert, 6);
+
+            // A script that fails returns false, and its exception goes to the step output.
+            ri.Scripte.Before = "Unbekannt.ActualValue = 1;";
+            Assert.False(berechnen.ScriptBefore());
+            Assert.Contains("Exception in script Before", berechnen.GetScriptOutput());
+        }
     }
 }

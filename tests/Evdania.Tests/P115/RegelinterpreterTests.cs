@@ -165,5 +165,27 @@ namespace Evdania.Tests.P115
             Assert.False(berechnen.ScriptBefore());
             Assert.Contains("Exception in script Before", berechnen.GetScriptOutput());
         }
+    
+        [Fact]
+        public void KosimModellMitAndererZeitschrittlaengeIstEinFehler()
+        {
+            var ordner = Path.Combine(Path.GetTempPath(), "p115_kosim");
+            Directory.CreateDirectory(ordner);
+            File.WriteAllText(Path.Combine(ordner, "modell.kdtx"),
+                "<KosimModell><Grunddaten Zeitschrittlaenge=\"60\" /><Schacht><Bezeichnung>SK1</Bezeichnung></Schacht></KosimModell>");
+            var datei = Path.Combine(ordner, "regeln.xml");
+            File.WriteAllText(datei, File.ReadAllText(Datei).Replace(
+                "<Bemerkung>", "<Modelldatenbank>modell.kdtx</Modelldatenbank>\n    <Bemerkung>"));
+
+            var open = new OpenXmlFile();
+            open.Open(datei, true, "", ControlParameter.ESimulationsprogramm.Kosim);
+
+            // The model is found beside the parameter file and read; its 60 s step does not match
+            // the control step of 300 s.
+            Assert.NotNull(open.ControlParameter.KosimModel.FindElement("SK1"));
+            Assert.True(open.HasErrors);
+            Assert.Contains("60", open.GetErrorString());
+            Assert.Contains("300", open.GetErrorString());
+        }
     }
 }

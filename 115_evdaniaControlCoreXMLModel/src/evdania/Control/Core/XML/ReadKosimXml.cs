@@ -37,8 +37,8 @@ public class ReadKosimXml
             var element = Activator.CreateInstance(type);
             foreach (var property in type.GetProperties().Where(p => p.CanWrite))
             {
-                var text = Wert(node, property.GetCustomAttribute<XmlElementAttribute>()?.ElementName is { Length: > 0 } e ? e
-                    : property.GetCustomAttribute<XmlAttributeAttribute>()?.AttributeName is { Length: > 0 } a ? a : property.Name);
+                var text = Wert(node, property.GetCustomAttributes<XmlElementAttribute>().FirstOrDefault()?.ElementName is { Length: > 0 } e ? e
+                    : property.GetCustomAttributes<XmlAttributeAttribute>().FirstOrDefault()?.AttributeName is { Length: > 0 } a ? a : property.Name);
                 if (text != null)
                 {
                     property.SetValue(element, ReadXmlBase.ConvertFrom(property.PropertyType, text));

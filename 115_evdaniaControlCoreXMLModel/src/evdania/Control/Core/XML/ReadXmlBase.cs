@@ -17,7 +17,7 @@ internal static class ReadXmlBase
     /// </summary>
     internal static string AttributName(PropertyInfo property)
     {
-        var attribute = property.GetCustomAttribute<XmlAttributeAttribute>();
+        var attribute = property.GetCustomAttributes<XmlAttributeAttribute>().FirstOrDefault();
         if (attribute == null) return null;
         return string.IsNullOrEmpty(attribute.AttributeName) ? property.Name : attribute.AttributeName;
     }

@@ -101,7 +101,7 @@ public class WriteXML
             if (exclude != null && exclude.Contains(property.Name)) continue;
             var value = property.GetValue(obj);
             if (value == null || skipEmpty && value is string s && s.Length == 0) continue;
-            var defaultValue = property.GetCustomAttribute<DefaultValueAttribute>();
+            var defaultValue = property.GetCustomAttributes<DefaultValueAttribute>().FirstOrDefault();
             if (useDefaults && defaultValue != null && Equals(defaultValue.Value, value)) continue;
             Attribute(name, value);
         }

@@ -5,7 +5,6 @@ using evdania.Control.Core.HE_Model;
 using evdania.Control.Core.Kosim_Model;
 using evdania.Control.Core.Simba_Model;
 using evdania.Control.Core.Tools;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -166,10 +165,5 @@ public class ControlParameter : CanValidate
         {
             bedingung.ElementName = bedingung.ElementName;
         }
-    }
-
-    public override void Validate()
-    {
-        ValidateInternal(new ControlParameterValidator().Validate(this));
     }
 }

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Xml.Serialization;
 using evdania.Control.Core.Tools;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -33,11 +32,6 @@ public class CtlViewBitmap : Element
     {
         var dateiname = Helper.GetExternalFilename(Elementgruppe?.Regelinterpreter?.ControlParameter?.Parameterdatei, Datei);
         return !string.IsNullOrEmpty(dateiname) && File.Exists(dateiname);
-    }
-
-    public override void Validate()
-    {
-        ValidateInternal(new CtlViewBitmapValidator().Validate(this));
     }
 }
 

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Xml.Serialization;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -35,9 +34,4 @@ public class Elementfarbe : ElementBase
 
     [Browsable(false)]
     public Element Element { get; set; }
-
-    public override void Validate()
-    {
-        ValidateInternal(new ElementfarbeValidator().Validate(this));
-    }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -26,20 +25,5 @@ public class Elementgruppe : UniqueName
         {
             Regelinterpreter.ElementMap[element.Name] = element;
         }
-    }
-
-    public void Remove(Element element)
-    {
-        ElementListe.Remove(element);
-        if (Regelinterpreter != null && element.Name != null)
-        {
-            Regelinterpreter.ElementMap.Remove(element.Name);
-        }
-        element.Elementgruppe = null;
-    }
-
-    public override void Validate()
-    {
-        ValidateInternal(new ElementgruppeValidator().Validate(this));
     }
 }

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Xml.Serialization;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -69,11 +68,6 @@ public class Grenzwert : UniqueName
     {
         grenzelement.Grenzwert = this;
         GrenzelementListe.Add(grenzelement);
-    }
-
-    public override void Validate()
-    {
-        ValidateInternal(new GrenzwertValidator().Validate(this));
     }
 }
 

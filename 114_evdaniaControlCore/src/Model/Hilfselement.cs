@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -21,11 +20,6 @@ public class Hilfselement : ControlElement
 
     [Browsable(false)]
     public EArt Art { get; set; }
-
-    public override void Validate()
-    {
-        ValidateInternal(new HilfselementValidator().Validate(this));
-    }
 }
 
 /// <summary>
@@ -33,8 +27,4 @@ public class Hilfselement : ControlElement
 /// </summary>
 public class Zusatzelement : SimulationselementMitWerteListe
 {
-    public override void Validate()
-    {
-        ValidateInternal(new ZusatzelementValidator().Validate(this));
-    }
 }

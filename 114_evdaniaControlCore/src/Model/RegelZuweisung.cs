@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Xml.Serialization;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -66,9 +65,4 @@ public class RegelZuweisung : ElementBase
         obj is RegelZuweisung z && z.ElementName == ElementName && z.BereichName == BereichName;
 
     public override int GetHashCode() => ToString().GetHashCode();
-
-    public override void Validate()
-    {
-        ValidateInternal(new RegelZuweisungValidator().Validate(this));
-    }
 }

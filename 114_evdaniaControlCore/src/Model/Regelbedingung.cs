@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Xml.Serialization;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -68,7 +67,7 @@ public class Regelbedingung : ElementBase
     [DefaultValue(ERegelbedingungArt.Equal)]
     public ERegelbedingungArt RegelbedingungArt { get; set; }
 
-    public static string OperatorText(ERegelbedingungArt art) => Operatoren[(int)art];
+    private static string OperatorText(ERegelbedingungArt art) => Operatoren[(int)art];
 
     /// <summary>
     ///     Parses "element operator range"; an unknown operator throws.
@@ -95,9 +94,4 @@ public class Regelbedingung : ElementBase
         b.RegelbedingungArt == RegelbedingungArt;
 
     public override int GetHashCode() => ToString().GetHashCode();
-
-    public override void Validate()
-    {
-        ValidateInternal(new RegelbedingungValidator().Validate(this));
-    }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -30,10 +29,5 @@ public class Regelgruppe : UniqueName
         {
             interpreter.RegelMap[regel.Name] = regel;
         }
-    }
-
-    public override void Validate()
-    {
-        ValidateInternal(new RegelgruppeValidator().Validate(this));
     }
 }

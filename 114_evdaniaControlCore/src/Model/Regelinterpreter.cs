@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using evdania.Control.Core.ScriptEngine;
 using evdania.Control.Core.Tools;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -13,7 +12,7 @@ namespace evdania.Control.Core.Model;
 ///     Fuzzy rule interpreter: element groups with their ranges, rule packages with groups of
 ///     rules, limits and scripts, and the algorithms that combine and defuzzify them.
 /// </summary>
-public class Regelinterpreter : CanValidate, INotifyPropertyChanged
+public class Regelinterpreter : CanValidate
 {
     public enum EUndAlgorithmus
     {
@@ -32,8 +31,6 @@ public class Regelinterpreter : CanValidate, INotifyPropertyChanged
         [DescriptionLoc("ModifizierteSchwerpunktmethode")] ModifizierteSchwerpunktmethode,
         [DescriptionLoc("ModifizierteSchwerpunktmethodeFlaechenberuecksichtigung")] ModifizierteSchwerpunktmethodeFlächenberücksichtigung
     }
-
-    public event PropertyChangedEventHandler PropertyChanged;
 
     public Regelinterpreter(ControlParameter controlParameter)
     {
@@ -160,13 +157,6 @@ public class Regelinterpreter : CanValidate, INotifyPropertyChanged
         return name == null ? null : RegelpaketListe.FirstOrDefault(p => p.Name == name);
     }
 
-    public Regel FindRegel(string name)
-    {
-        if (name == null) return null;
-        RegelMap.TryGetValue(name, out var regel);
-        return regel;
-    }
-
     /// <summary>
     ///     Computes the range centroids the validators check; always true.
     /// </summary>
@@ -177,11 +167,5 @@ public class Regelinterpreter : CanValidate, INotifyPropertyChanged
             new Calculation.BereichBerechnen(bereich).SchwerpunktBerechnen();
         }
         return true;
-    }
-
-    public override void Validate()
-    {
-        ValidateInternal(new RegelinterpreterValidator().Validate(this));
-        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Validate"));
     }
 }

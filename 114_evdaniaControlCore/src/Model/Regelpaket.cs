@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -57,10 +56,5 @@ public class Regelpaket : UniqueName
     {
         bedingung.Regelpaket = this;
         PaketbedingungListe.Add(bedingung);
-    }
-
-    public override void Validate()
-    {
-        ValidateInternal(new RegelpaketValidator().Validate(this));
     }
 }

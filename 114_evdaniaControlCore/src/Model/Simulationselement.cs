@@ -51,16 +51,6 @@ public class Simulationselement : ControlElement
             return controlParameter.KosimModel?.FindElement(ExternerName);
         }
     }
-
-    public override Element Clone(string newName)
-    {
-        var obj = base.Clone(newName) as Simulationselement;
-        if (obj != null)
-        {
-            obj.ExternerName = ExternerName;
-        }
-        return obj;
-    }
 }
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using evdania.Control.Core.HE_Model;
 using evdania.Control.Core.Interfaces;
 using evdania.Control.Core.Tools;
-using evdania.Control.Core.Validatoren;
 
 namespace evdania.Control.Core.Model;
 
@@ -200,26 +199,6 @@ public class Steuerelement : SimulationselementMitWerteListe
     public bool CheckPlanungsstatus()
     {
         return ExternalElement is not ExtranElement ext || ext.Planungsstatus == 0;
-    }
-
-    public override void Validate()
-    {
-        ValidateInternal(new SteuerelementValidator().Validate(this));
-    }
-
-    public override Element Clone(string newName)
-    {
-        var obj = base.Clone(newName) as Steuerelement;
-        if (obj != null)
-        {
-            obj.Art = Art;
-            obj.Standardregelung = Standardregelung;
-            obj.Standardwert = Standardwert;
-            obj.Aenderungsmass = Aenderungsmass;
-            obj.WertArt = WertArt;
-            obj.WertelisteText = WertelisteText;
-        }
-        return obj;
     }
 }
 

@@ -41,8 +41,8 @@ namespace Evdania.Tests.P115
             // fires with 0.5 and S1 goes to the centroid of "auf", (80+100+100+100)/4 = 95.
             Assert.Equal(95.0, Sollwert(open, 2.5), 6);
             Assert.Equal(5.0, ri.FindElement("W2").AktuellerWert, 6);
-            Assert.Equal(0.5, ri.FindRegel("R1").Erfuellt, 6);
-            Assert.Equal(0.0, ri.FindRegel("R2").Erfuellt, 6);
+            Assert.Equal(0.5, ri.RegelMap["R1"].Erfuellt, 6);
+            Assert.Equal(0.0, ri.RegelMap["R2"].Erfuellt, 6);
 
             var kopie1 = Path.Combine(Path.GetTempPath(), "p115_kopie1.xml");
             var kopie2 = Path.Combine(Path.GetTempPath(), "p115_kopie2.xml");
@@ -51,7 +51,7 @@ namespace Evdania.Tests.P115
             new WriteXML(wieder.ControlParameter, wieder.ControlParameterTyp).Write(kopie2);
 
             Assert.Equal(File.ReadAllText(kopie1), File.ReadAllText(kopie2));
-            Assert.Equal("WENN W2 = gross DANN S1 = auf", wieder.ControlParameter.Regelinterpreter.FindRegel("R1").Regeltext);
+            Assert.Equal("WENN W2 = gross DANN S1 = auf", wieder.ControlParameter.Regelinterpreter.RegelMap["R1"].Regeltext);
             Assert.Equal("W1.ActualValue * 2", ((BerechnetesElementFormel)wieder.ControlParameter.Regelinterpreter.FindElement("W2")).Formeltext);
             Assert.Equal(95.0, Sollwert(wieder, 2.5), 6);
         }
@@ -116,8 +116,8 @@ namespace Evdania.Tests.P115
             Assert.Equal("Becken", ri.ElementgruppeListe.Single().Kommentar);
             var paket = ri.RegelpaketListe.Single();
             Assert.Equal("~default~", paket.Name);
-            Assert.Same(ri.FindRegel("R1"), paket.RegelgruppeListe.Single().RegelListe.Single());
-            Assert.Equal("WENN W1 = hoch DANN S1 = auf", ri.FindRegel("R1").Regeltext);
+            Assert.Same(ri.RegelMap["R1"], paket.RegelgruppeListe.Single().RegelListe.Single());
+            Assert.Equal("WENN W1 = hoch DANN S1 = auf", ri.RegelMap["R1"].Regeltext);
         }
     
         [Fact]

@@ -211,12 +211,6 @@ public class Element : UniqueName
         BereichMap[bereich.Name] = bereich;
     }
 
-    public void Remove(Bereich bereich)
-    {
-        BereichMap.Remove(bereich.Name);
-        bereich.Element = null;
-    }
-
     public void Add(Stoerung stoerung)
     {
         stoerung.Element = this as ControlElement;

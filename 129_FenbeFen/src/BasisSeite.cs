@@ -1,3 +1,7 @@
+using System.IO;
+using System.Drawing;
+using System;
+using System.Windows.Forms;
 using System.ComponentModel;
 using System.Text;
 using C1.Win.SuperTooltip;

@@ -1,4 +1,6 @@
 using Microsoft.WindowsAPICodePack.Dialogs;
+using System.IO;
+using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
@@ -78,6 +80,11 @@ namespace FenbeFen
 			/// Option Nur Zurücksetzen has to return some status otherwise exceptionhandling blows up
 			/// </summary>
 			NurZuruecksetzen,
+
+			/// <summary>
+			/// Es ist keine Lizenz vorhanden.
+			/// </summary>
+			KeineLizenzvorhanden,
 		}
 
 		///
@@ -552,7 +559,7 @@ namespace FenbeFen
 				int bufSize = 0;
 
 				//-- Das Ergebnis muss ERROR_MORE_DATA sein
-				int nErr = WNetGetUniversalName(localPath, UNIVERSAL_NAME_INFO_LEVEL, IntPtr.Size, ref bufSize);
+				int nErr = WNetGetUniversalName(localPath, UNIVERSAL_NAME_INFO_LEVEL, (IntPtr)IntPtr.Size, ref bufSize);
 				if (nErr != ERROR_MORE_DATA)
 				{
 					throw new System.ComponentModel.Win32Exception(nErr);
@@ -660,7 +667,7 @@ namespace FenbeFen
 		private static string CompleteFileName(string strFileName)
 		{
 			// A name without a backslash is resolved next to the executing assembly.
-			if (strFileName.Contains('\\'))
+			if (strFileName.Contains("\\"))
 			{
 				return strFileName;
 			}

@@ -55,7 +55,7 @@ internal class Help
 		// searched.
 		foreach (ProcessThread thread in Process.GetCurrentProcess().Threads)
 		{
-			EnumThreadWindows(thread.Id, callback, nint.Zero);
+			EnumThreadWindows(thread.Id, callback, IntPtr.Zero);
 		}
 	}
 

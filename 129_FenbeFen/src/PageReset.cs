@@ -25,7 +25,7 @@ namespace FenbeFen
       txtMeldung.Text = "";
       switch (Program.State.Status)
       {
-        case CheckStatus.EStatus.KeineLizenz:
+        case CheckStatus.EStatus.KeineLizenzvorhanden:
           // No license and no file means the location points nowhere, so the reset removes the
           // location instead of the file.
           if (!File.Exists(strLizenzDatei))

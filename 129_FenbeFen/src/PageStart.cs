@@ -111,9 +111,9 @@ namespace FenbeFen
                     this.rbLizenzinformation.Enabled = false;
                     this.rbVerwenden.Enabled = false;
 
-                    this.form.btnNext.Enabled = false;
+                    form.btnNext.Enabled = false;
 
-                    this.form.lblStatus.Text = Properties.Resources.SystemdatumManipuliert;
+                    form.lblStatus.Text = Properties.Resources.SystemdatumManipuliert;
                     break;
                 case CheckStatus.EStatus.KeineLizenzvorhanden:
                     this.rbActivation.Enabled = false;
@@ -126,9 +126,9 @@ namespace FenbeFen
                     // Setting Checked raises rbReset_CheckedChanged, so the step count becomes 2.
                     this.rbReset.Checked = true;
 
-                    this.form.btnNext.Enabled = true;
+                    form.btnNext.Enabled = true;
 
-                    this.form.lblStatus.Text = Properties.Resources.StatusLizenzUngueltig;
+                    form.lblStatus.Text = Properties.Resources.StatusLizenzUngueltig;
                     break;
                 default:
                     // When a request is still pending, applying the licence is preselected, and
@@ -144,29 +144,29 @@ namespace FenbeFen
                     this.rbLizenzinformation.Enabled = true;
                     this.rbVerwenden.Enabled = true;
 
-                    this.form.btnNext.Enabled = true;
+                    form.btnNext.Enabled = true;
 
                     // This inner switch only chooses the status text; any status not listed clears
                     // the label.
                     switch (Program.State.Status)
                     {
                         case CheckStatus.EStatus.EinzelLizenzAngefordert:
-                            this.form.lblStatus.Text = Properties.Resources.StatusEinzellizenzAngefordert;
+                            form.lblStatus.Text = Properties.Resources.StatusEinzellizenzAngefordert;
                             break;
                         case CheckStatus.EStatus.NetzLizenzAngefordert:
-                            this.form.lblStatus.Text = Properties.Resources.StatusNetzlizenzAngefordert;
+                            form.lblStatus.Text = Properties.Resources.StatusNetzlizenzAngefordert;
                             break;
                         case CheckStatus.EStatus.EinzelLizenzVorhanden:
-                            this.form.lblStatus.Text = Properties.Resources.StatusEinzellizenz;
+                            form.lblStatus.Text = Properties.Resources.StatusEinzellizenz;
                             break;
                         case CheckStatus.EStatus.NetzLizenzvorhanden:
-                            this.form.lblStatus.Text = Properties.Resources.StatusNetzlizenz;
+                            form.lblStatus.Text = Properties.Resources.StatusNetzlizenz;
                             break;
                         case CheckStatus.EStatus.DemoLizenz:
-                            this.form.lblStatus.Text = Properties.Resources.StatusDemoLizenz;
+                            form.lblStatus.Text = Properties.Resources.StatusDemoLizenz;
                             break;
                         default:
-                            this.form.lblStatus.Text = string.Empty;
+                            form.lblStatus.Text = string.Empty;
                             break;
                     }
                     break;
@@ -185,28 +185,28 @@ namespace FenbeFen
             {
                 if (!Program.configreader.NurEinzelplatz)
                 {
-                    this.form.AnzahlSchritte = 5;
+                    form.AnzahlSchritte = 5;
                 }
                 else
                 {
-                    this.form.AnzahlSchritte = 4;
+                    form.AnzahlSchritte = 4;
                 }
             }
             else if (this.rbVerwenden.Checked)
             {
-                this.form.AnzahlSchritte = 2;
+                form.AnzahlSchritte = 2;
             }
             else if (this.rbLizenzinformation.Checked)
             {
-                this.form.AnzahlSchritte = 2;
+                form.AnzahlSchritte = 2;
             }
             else if (this.rbReset.Checked)
             {
-                this.form.AnzahlSchritte = 2;
+                form.AnzahlSchritte = 2;
             }
             else if (this.rbActivation.Checked)
             {
-                this.form.AnzahlSchritte = 3;
+                form.AnzahlSchritte = 3;
             }
         }
 

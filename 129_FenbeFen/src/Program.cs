@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Threading;
-using Evdania.Lic.InterOp;
 
 namespace FenbeFen
 {

@@ -29,7 +29,7 @@ namespace C1.Win.Sizer
             // prospective bounds on mouse down
             int sw = band.Items.Owner.SizerControl.SplitterWidth;
             int x, y, w, h;
-            if (this.item is SizerRow)
+            if (this.item is Row)
             {
                 x = band.Bounds.X;
                 y = band.Position + band.Size;
@@ -69,11 +69,11 @@ namespace C1.Win.Sizer
 
 		int IDragInfo.Shift
 		{
-			get { return (item is SizerRow) ? area.Y : area.X; }
+			get { return (item is Row) ? area.Y : area.X; }
 			set
 			{
 				// update drag position
-				if (item is SizerRow)
+				if (item is Row)
 					area.Y = value;
 				else
 					area.X = value;

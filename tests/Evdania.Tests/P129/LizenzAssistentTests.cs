@@ -10,6 +10,51 @@ namespace Evdania.Tests.P129
     {
         private static string Exe => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FenbeFen.exe");
 
+        // Started as 043's StarterLizenzAssistent starts it, the assistant builds its wizard; the
+        // tooltip on the code page is behind the component's licence check, which refuses, and
+        // Main shows that refusal (traced here, then the waiting message box is closed by kill).
+        [Fact]
+        public void StartWithStarterArgumentsEndsWithLicenceRefusal()
+        {
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "P129", "fenbefen.xml");
+            var psi = new ProcessStartInfo("mono", $"--trace=E:System.ComponentModel.LicenseException \"{Exe}\" \"ABCDE-KEY\" \"{config}\" de")
+            {
+                UseShellExecute = false,
+                RedirectStandardError = true,
+                RedirectStandardOutput = true,
+            };
+            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            var trace = new System.Text.StringBuilder();
+            using (var seen = new System.Threading.ManualResetEventSlim())
+            using (var p = new Process { StartInfo = psi })
+            {
+                DataReceivedEventHandler read = (s, e) =>
+                {
+                    lock (trace)
+                    {
+                        trace.AppendLine(e.Data);
+                        if (trace.ToString().Contains("Program.Main"))
+                            seen.Set();
+                    }
+                };
+                p.OutputDataReceived += read;
+                p.ErrorDataReceived += read;
+                p.Start();
+                p.BeginOutputReadLine();
+                p.BeginErrorReadLine();
+                bool refused = seen.Wait(60000);
+                if (!p.HasExited)
+                    p.Kill();
+                p.WaitForExit();
+                string text;
+                lock (trace)
+                    text = trace.ToString();
+                Assert.True(refused, text);
+                Assert.Contains("C1SuperTooltip License Not Found", text);
+                Assert.Contains("FenbeFen.FrmMain..ctor", text);
+            }
+        }
+
         // 043's StarterLizenzAssistent passes "<key>" "<config.xml>" <language>; here with the
         // /reset switch and a configuration file that does not exist: exit code 11, no window.
         [Fact]

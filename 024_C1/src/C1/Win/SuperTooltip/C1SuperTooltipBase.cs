@@ -129,6 +129,8 @@ namespace C1.Win.SuperTooltip
         public bool Border { get; set; } = true;
         public Color BorderColor { get; set; } = SystemColors.InfoText;
         public BackgroundGradient BackgroundGradient { get; set; }
+        public Color BackColor { get; set; } = SystemColors.Info;
+        public Color ForeColor { get; set; } = SystemColors.InfoText;
         public int AutoPopDelay { get; set; } = 5000;
 
         public Font Font
@@ -258,8 +260,8 @@ namespace C1.Win.SuperTooltip
                 ShowInTaskbar = false;
                 StartPosition = FormStartPosition.Manual;
                 TopMost = true;
-                BackColor = SystemColors.Info;
-                ForeColor = owner._style != null && owner._style.ForeColor != Color.Transparent ? owner._style.ForeColor : SystemColors.InfoText;
+                BackColor = owner.BackColor;
+                ForeColor = owner._style != null && owner._style.ForeColor != Color.Transparent ? owner._style.ForeColor : owner.ForeColor;
                 RightToLeft = owner.GetPublicRtl() == RightToLeft.Yes ? RightToLeft.Yes : RightToLeft.No;
                 Size measured = TextRenderer.MeasureText(_plain, owner.Font, new Size(400, 0), TextFormatFlags.WordBreak);
                 ClientSize = measured + new Size(8, 6);

@@ -102,5 +102,30 @@ namespace Evdania.Tests.P129
                 Directory.Delete(dir, true);
             }
         }
+
+        // Main looks for the /reset switch with "/-" as switch marks and ':' before a value.
+        [Fact]
+        public void ResetSwitchRules()
+        {
+            Assert.True(new ArgParser(new[] { "ABCDE-KEY", "fenbefen.xml", "de", "/reset" }, "/-", ':').Exists("reset"));
+            Assert.True(new ArgParser(new[] { "-reset" }, "/-", ':').Exists("reset"));
+            Assert.False(new ArgParser(new[] { "reset" }, "/-", ':').Exists("reset"));
+            Assert.False(new ArgParser(new[] { "/Reset" }, "/-", ':').Exists("reset"));
+
+            var withValue = new ArgParser(new[] { "/reset:ja" }, "/-", ':');
+            Assert.True(withValue.Exists("reset"));
+            Assert.Equal("ja", withValue["reset"].Value);
+
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(file, "de\r\n/reset\r\n");
+                Assert.True(new ArgParser(new[] { "@" + file }, "/-", ':').Exists("reset"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }

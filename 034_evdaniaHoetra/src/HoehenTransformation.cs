@@ -135,7 +135,7 @@ namespace evdania.Hoetra
                 return HoetraDll.GetFehler(fehlerkennung);
 
             // Einlesen ins Array zur Wiederverwendung
-            mHoeGit = new float[anzGIP - 1];
+            mHoeGit = new float[anzGIP];
             // The point count is narrowed to 32 bits for the array read, so a count above
             // Int32.MaxValue would not survive the cast.
             anzFelder = (int)anzGIP;

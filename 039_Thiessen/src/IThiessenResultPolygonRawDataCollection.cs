@@ -10,5 +10,7 @@ namespace Thiessen
 		void Add(IThiessenResultPolygonRawData rawData);
 
 		IThiessenResultPolygonRawData this[int polygonId] { get; }
+
+		bool ContainsOidKey(int polygonId);
 	}
 }

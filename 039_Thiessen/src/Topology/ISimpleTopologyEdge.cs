@@ -5,7 +5,6 @@ namespace Thiessen.Topology
     using System.Collections.Generic;
 
     using Thiessen.CoreGeometry;
-    using Thiessen.ExceptionHandling;
 
     /// <summary>
     /// Directed edge between FromVertex and ToVertex; Left and Right hold the IDs of the faces on

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Thiessen.ExceptionHandling;
 using Thiessen.CoreGeometry;
 using Thiessen.Utilities;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Thiessen.CoreGeometry;
-using Thiessen.ExceptionHandling;
 using Thiessen.Utilities;
 
 namespace Thiessen.Topology

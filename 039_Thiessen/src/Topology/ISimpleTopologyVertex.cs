@@ -1,6 +1,5 @@
 using Thiessen.CoreGeometry;
 using System.Collections.Generic;
-using Thiessen.ExceptionHandling;
 
 namespace Thiessen.Topology
 {

@@ -1,5 +1,4 @@
 using Thiessen.CoreGeometry;
-using Thiessen.ExceptionHandling;
 
 namespace Thiessen.Topology
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Thiessen.Constructors;
 using Thiessen.Construction.Components;
 
 namespace Thiessen.Topology

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using Thiesen.EngineGeometry;
 using Thiessen.Construction.Components;
 using Thiessen.CoreGeometry;
-using Thiessen.Diagnostic.Logging;
 
 namespace Thiessen.Topology
 {

@@ -1,4 +1,3 @@
-using Thiesen.EngineGeometry;
 using Thiessen.Construction.Components;
 using Thiessen.Core.Classic.Diagrams;
 using Thiessen.CoreGeometry;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Thiessen.Config;
-using Thiessen.ExtendedGeometry;
 
 namespace Thiessen.Topology
 {

@@ -1,5 +1,4 @@
 namespace Thiessen.Utilities {
-    using Thiessen.Common.Services.Utilities;
 
     /// <summary>
     /// This is a no-op progress bar for runs without a UI. Cancellation is never raised, and

@@ -1,7 +1,6 @@
 namespace Thiessen.Utilities {
     using System;
     using Thiessen.CoreGeometry;
-    using Thiessen.Construction.Utils;
 
     /// <summary>
     /// This is a segment between two points. Coefficient holds dx/dy rather than dy/dx, so it is 0

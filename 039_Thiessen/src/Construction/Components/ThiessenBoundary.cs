@@ -9,7 +9,7 @@ namespace Thiessen.Construction.Components
     /// A boundary built from rings; IsEmpty depends on the rings only, while extent, intersection
     /// and raw data use BoundaryAsPolygon, which must be set separately.
     /// </summary>
-    public class ThiessenBoundary : IThiessenBoundaryImpl
+    public class ThiessenBoundary : IThiessenBoundary, IThiessenBoundaryImpl
     {
         private readonly IThiessenPolygon m_constitutingPolygon = new ThiessenPolygon();
 

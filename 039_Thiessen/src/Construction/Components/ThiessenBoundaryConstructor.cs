@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using Thiessen.CoreGeometry;
 using Thiessen.Core.Classic.Diagrams;
@@ -45,7 +46,7 @@ namespace Thiessen.Construction.Components {
                 BoundaryAsPolygon = ((IEngineGeometry)BoundaryPolygon).CreateClone<IEnginePolygon>()
             };
 
-            IIterator<IEngineRing> exteriorRingsCursor = BoundaryPolygon.GetExteriorRings();
+            IEnumerable<IEngineRing> exteriorRingsCursor = BoundaryPolygon.GetExteriorRings();
             foreach (IEngineRing ring in exteriorRingsCursor) {
                 // Empty exterior rings are skipped, so they add no edges to the boundary.
                 if (ring.IsEmpty) {

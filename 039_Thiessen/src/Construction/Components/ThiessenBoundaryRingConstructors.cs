@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 
 using Thiessen.CoreGeometry;
@@ -14,7 +15,7 @@ namespace Thiessen.Construction.Components {
         public override IThiessenRing ConstructBoundaryRing(IEngineRing ring) {
             ThiessenRing thiessenRing = new ThiessenRing();
 
-            IIterator<IEngineSegment> segs = ring.ToSegments();
+            IEnumerable<IEngineSegment> segs = ring.ToSegments();
             foreach (IEngineSegment seg in segs) {
 
 
@@ -50,7 +51,7 @@ namespace Thiessen.Construction.Components {
         public override IThiessenRing ConstructBoundaryRing(IEngineRing ring) {
             ThiessenRing thiessenRing = new ThiessenRing();
 
-            IIterator<IEngineSegment> segs = ring.ToSegments();
+            IEnumerable<IEngineSegment> segs = ring.ToSegments();
             foreach (IEngineSegment seg in segs) {
                 IEnginePoint segStart = seg.FromPoint;
                 IEnginePoint segEnd = seg.ToPoint;
@@ -88,7 +89,7 @@ namespace Thiessen.Construction.Components {
 
             ThiessenRing thiessenRing = new ThiessenRing();
 
-            IIterator<IEngineSegment> cursor = ring.ToSegments();
+            IEnumerable<IEngineSegment> cursor = ring.ToSegments();
             foreach (IEngineSegment seg in cursor) {
                 IEnginePoint segStart = seg.FromPoint;
                 IEnginePoint segEnd = seg.ToPoint;

@@ -23,6 +23,12 @@ namespace Thiessen.Construction.Components
         }
 
 
+        public bool ContainsOidKey(int polygonId)
+        {
+            return m_dataByOid.ContainsKey(polygonId);
+        }
+
+
         public IEnumerator<IThiessenResultPolygonRawData> GetEnumerator()
         {
             return m_dataByOid.Values.GetEnumerator();

@@ -1,5 +1,4 @@
 using System.Linq;
-using Thiessen.Utilities.Algorithms.Search;
 
 namespace Thiessen.Construction.Components
 {

@@ -1,6 +1,5 @@
 using System;
 using Thiessen.CoreGeometry;
-using Thiessen.ExceptionHandling;
 using System.Collections.Generic;
 
 namespace Thiessen.Topology.Construction

@@ -10,7 +10,7 @@ namespace Thiessen.Core.Classic.Fortune
 		/// Flipped decides which of Edge.LeftData and Edge.RightData is taken as the left site when
 		/// the two parabolas are cut.
 		/// </summary>
-		public FortuneFrontEdgeNode(FortuneVoronoiEdge edge, bool flipped)
+		public FortuneFrontEdgeNode(FortuneVoronoiEdge edge, bool flipped = false)
 		{
 			this.Edge = edge;
 			this.Flipped = flipped;

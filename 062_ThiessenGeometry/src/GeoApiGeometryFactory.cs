@@ -29,6 +29,49 @@ namespace ThiessenGeometry
         }
 
         /// <summary>
+        /// NTS geometries carry no reference system here, so there is none to create.
+        /// </summary>
+        public override IEngineSpatialReference CreateSpatialReference()
+        {
+            return null;
+        }
+
+        public override IEnginePoint CreatePoint()
+        {
+            return new GeoApiPoint {InternalShape = Point.Empty};
+        }
+
+        public override IEnginePoint CreatePoint(double x, double y, IEngineSpatialReference spatialReference)
+        {
+            return CreateEnginePoint(x, y);
+        }
+
+        public override IEngineMultipoint CreateMultipoint()
+        {
+            return new GeoApiMultipoint {InternalShape = new MultiPoint(new Point[] { })};
+        }
+
+        public override IEnginePolyline CreatePolyline()
+        {
+            return new GeoApiPolyline {InternalShape = new LineString(new Coordinate[] { })};
+        }
+
+        public override IEngineSegment CreateSegment()
+        {
+            return new GeoApiSegment {InternalShape = new LineSegment()};
+        }
+
+        public override IEnginePath CreatePath()
+        {
+            return new GeoApiPath {InternalShape = new LineString(new Coordinate[] { })};
+        }
+
+        public override IEngineRing CreateRing()
+        {
+            return new GeoApiRing {InternalShape = new LineString(new Coordinate[] { })};
+        }
+
+        /// <summary>
         /// Geometry units are taken to be meters, so the distance passes through unchanged.
         /// </summary>
         public override double ConvertFromMetersToGeometryUnits(double distanceInMeters, IEngineGeometry geometry)
@@ -46,7 +89,7 @@ namespace ThiessenGeometry
         /// The point sequence must already be closed (first equals last) and hold at least four
         /// points, or the LinearRing constructor rejects it.
         /// </summary>
-        public override IEnginePolygon CreatePolygon(IEnumerable<CoordinateSystemIgnorantEnginePoint> points)
+        public override IEnginePolygon CreatePolygon(IEnumerable<IEnginePoint> points)
         {
             var coordinatesArray = points.Select(p => new Coordinate(p.X, p.Y)).ToArray();
             var ring = new LinearRing(coordinatesArray);

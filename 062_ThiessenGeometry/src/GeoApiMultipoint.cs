@@ -44,5 +44,12 @@ namespace ThiessenGeometry
         }
 
         public Geometry Geometry => InternalShape;
+
+        /// <summary>
+        /// Does nothing; the NTS shape is not projected.
+        /// </summary>
+        public override void Project(IEngineSpatialReference spatialReference)
+        {
+        }
     }
 }

@@ -31,5 +31,12 @@ namespace ThiessenGeometry
         public override double Y => InternalShape.Y;
 
         public Geometry Geometry => InternalShape;
+
+        /// <summary>
+        /// Does nothing; the NTS shape is not projected.
+        /// </summary>
+        public override void Project(IEngineSpatialReference spatialReference)
+        {
+        }
     }
 }

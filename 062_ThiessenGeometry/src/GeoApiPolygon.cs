@@ -37,7 +37,7 @@ namespace ThiessenGeometry
         /// </summary>
         public override void AddRing(IEngineRing ring)
         {
-            if (!ring.IsClosed)
+            if (!((GeoApiRing)ring).IsClosed)
             {
                 throw new InvalidOperationException("Cannot add a ring that is not closed to a polygon");
             }
@@ -118,9 +118,9 @@ namespace ThiessenGeometry
 
         /// <summary>
         /// Only line parts of the intersection are returned; point touches such as a tangent vertex
-        /// give no segments.
+        /// give no segments. The pieces come back as one polyline whose segments they are.
         /// </summary>
-        public override IEnumerable<IEngineSegment> Intersect(IEngineSegment segment)
+        public override IEnginePolyline Intersect(IEngineSegment segment)
         {
             var c1 = new Coordinate(segment.FromPoint.X, segment.FromPoint.Y);
             var c2 = new Coordinate(segment.ToPoint.X, segment.ToPoint.Y);
@@ -143,7 +143,24 @@ namespace ThiessenGeometry
                 segments.AddRange(intersectedLine.ToSegments());
             }
 
-            return segments;
+            return new SegmentPieces(segments) { InternalShape = lines.FirstOrDefault() ?? new LineString(new Coordinate[] { }) };
+        }
+
+        /// <summary>
+        /// The parts of a segment inside the polygon, which need not touch each other.
+        /// </summary>
+        private class SegmentPieces : GeoApiPolyline
+        {
+            private readonly List<IEngineSegment> m_pieces;
+
+            public SegmentPieces(List<IEngineSegment> pieces)
+            {
+                m_pieces = pieces;
+            }
+
+            public override bool IsEmpty => m_pieces.Count == 0;
+
+            public override IEnumerable<IEngineSegment> ToSegments() => m_pieces;
         }
 
         /// <summary>
@@ -331,6 +348,13 @@ namespace ThiessenGeometry
             if (!geo2.IsValid)
                 geo2 = NetTopologySuite.Simplify.VWSimplifier.Simplify(geo2, 0.001);
             return geo1.Intersection(geo2);
+        }
+
+        /// <summary>
+        /// Does nothing; the NTS shape is not projected.
+        /// </summary>
+        public override void Project(IEngineSpatialReference spatialReference)
+        {
         }
     }
 }

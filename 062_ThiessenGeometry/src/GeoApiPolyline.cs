@@ -91,6 +91,11 @@ namespace ThiessenGeometry
 		/// Scans every segment for the nearest point; distance stays double.MaxValue and null is
 		/// returned when the line has no segments.
 		/// </summary>
+		public override IEnginePoint GetClosestCurvePoint(IEnginePoint point, out double distance)
+		{
+			return GetSelfDisposableClosestCurvePoint(point, out distance);
+		}
+
 		public override IEnginePoint GetSelfDisposableClosestCurvePoint(IEnginePoint point, out double distance)
 		{
 			IEnumerable<LineSegment> segments = ToSegments().Select(s => ((GeoApiSegment)s).InternalShape);
@@ -183,5 +188,12 @@ namespace ThiessenGeometry
 		}
 
 		public Geometry Geometry { get { return InternalShape; } }
+
+		/// <summary>
+		/// Does nothing; the NTS shape is not projected.
+		/// </summary>
+		public override void Project(IEngineSpatialReference spatialReference)
+		{
+		}
 	}
 }

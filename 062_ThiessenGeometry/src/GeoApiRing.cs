@@ -123,7 +123,7 @@ namespace ThiessenGeometry
 			InternalShape = (LineString)InternalShape.Reverse();
 		}
 
-		public override bool IsClosed
+		public bool IsClosed
 		{
 			get
 			{
@@ -162,6 +162,13 @@ namespace ThiessenGeometry
 		public Geometry Geometry
 		{
 			get { return InternalShape; }
+		}
+
+		/// <summary>
+		/// Does nothing; the NTS shape is not projected.
+		/// </summary>
+		public override void Project(IEngineSpatialReference spatialReference)
+		{
 		}
 	}
 }

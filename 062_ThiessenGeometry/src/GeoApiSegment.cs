@@ -137,5 +137,12 @@ namespace ThiessenGeometry
 		/// segment, not copied.
 		/// </summary>
 		public Geometry Geometry { get { return new LineString(new Coordinate[] { InternalShape.P0, InternalShape.P1 }); } }
+
+		/// <summary>
+		/// Does nothing; the NTS shape is not projected.
+		/// </summary>
+		public override void Project(IEngineSpatialReference spatialReference)
+		{
+		}
 	}
 }

@@ -71,13 +71,19 @@ namespace Thiessen.Core.Classic.Fortune
         }
 
         /// <summary>
-        /// Unlinks every node of the tree.
+        /// Ends the sweep: an edge whose remaining breakpoint is a flipped node gets its sites
+        /// swapped, so that LeftData is the arc left of it and the open end points the right
+        /// way; then every node of the tree is unlinked.
         /// </summary>
         public static void CleanUpTree(FortuneFrontNode root)
         {
             if (root == null)
             {
                 return;
+            }
+            if (root is FortuneFrontEdgeNode edgeNode && edgeNode.Flipped)
+            {
+                edgeNode.FlipData();
             }
             CleanUpTree(root.m_left);
             CleanUpTree(root.m_right);

@@ -4,9 +4,9 @@
 // NetTopologySuite builds the Voronoi diagram of all these points, and the cells of one input
 // (a point, a segment end, a segment) are joined into one cell. The boundary between two cells
 // becomes one edge between the vertices where a third cell meets them; edges that reach the
-// far triangles of the triangulation run to infinity (vertex -1), as in an unbounded diagram. Input points get the site
-// indices before the segments. An edge between a point and a segment that does not end in that
-// point is curved (IsLinear false); its true shape is left to the caller, as the original does.
+// far guard points run to infinity (vertex -1), as in an unbounded diagram. Input points get the
+// site indices before the segments. An edge between a point and a segment that does not end in
+// that point is curved (IsLinear false); its true shape is left to the caller.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,6 +25,7 @@ namespace SharpBoostVoronoi
         /// <summary>Points placed along the longest segment; shorter ones get fewer, at least MinSamples.</summary>
         private const int MaxSamples = 400;
         private const int MinSamples = 8;
+        private const int GuardPoints = 64;
 
         private readonly List<Point> _points = new List<Point>();
         private readonly List<Segment> _segments = new List<Segment>();
@@ -95,14 +96,21 @@ namespace SharpBoostVoronoi
             }
             if (owners.Count < 2) return;
 
+            // A ring of guard points far outside keeps every input off the hull, so all cells of
+            // the input are closed polygons; where a cell meets a guard cell it runs to infinity.
             var envelope = new Envelope();
             foreach (var c in owners.Keys) envelope.ExpandToInclude(c);
-            // Vertices beyond this frame come from the far triangles of the triangulation: they
-            // stand for points at infinity.
-            envelope.ExpandBy(2 * Math.Max(envelope.Width, envelope.Height) + 1);
+            var radius = 4 * Math.Max(Math.Max(envelope.Width, envelope.Height), 1);
+            var guard = new Key { Site = -1 };
+            for (var i = 0; i < GuardPoints; i++)
+            {
+                var angle = 2 * Math.PI * i / GuardPoints;
+                owners[new Coordinate(envelope.Centre.X + radius * Math.Cos(angle), envelope.Centre.Y + radius * Math.Sin(angle))] = guard;
+            }
             var builder = new VoronoiDiagramBuilder();
             builder.SetSites(owners.Keys.ToList());
             var cells = builder.GetSubdivision().GetVoronoiCellPolygons(new GeometryFactory());
+            var atInfinity = new HashSet<Coordinate>(cells.Where(c => owners[(Coordinate)c.UserData].Equals(guard)).SelectMany(c => c.Coordinates));
 
             // Directed boundary pieces of every small cell, with the input they belong to.
             var pieceOwner = new Dictionary<(Coordinate, Coordinate), Key>();
@@ -110,8 +118,10 @@ namespace SharpBoostVoronoi
             foreach (var polygon in cells.OfType<Polygon>())
             {
                 var owner = owners[(Coordinate)polygon.UserData];
+                if (owner.Equals(guard)) continue;
                 var ring = polygon.ExteriorRing.Coordinates;
-                if (!Orientation.IsCCW(ring)) ring = Enumerable.Reverse(ring).ToArray();
+                // Counter-clockwise by signed area, which tiny zigzags of nearly equal vertices do not upset.
+                if (Area.OfRingSigned(ring) > 0) ring = Enumerable.Reverse(ring).ToArray();
                 for (var i = 0; i + 1 < ring.Length; i++)
                 {
                     if (ring[i].Equals2D(ring[i + 1])) continue;
@@ -137,7 +147,7 @@ namespace SharpBoostVoronoi
             {
                 foreach (var ring in Rings(boundary[cellKey]))
                 {
-                    AddCell(cellKey, ring, envelope, vertexIndex, edgeByEnds);
+                    AddCell(cellKey, ring, atInfinity, vertexIndex, edgeByEnds);
                 }
             }
         }
@@ -165,7 +175,7 @@ namespace SharpBoostVoronoi
             }
         }
 
-        private void AddCell(Key key, List<(Coordinate From, Coordinate To, Key? Neighbour)> ring, Envelope frame,
+        private void AddCell(Key key, List<(Coordinate From, Coordinate To, Key? Neighbour)> ring, HashSet<Coordinate> atInfinity,
             Dictionary<Coordinate, long> vertexIndex, Dictionary<(long, long), Edge> edgeByEnds)
         {
             // Start the ring where the neighbour changes, so that each run of one neighbour is one edge.
@@ -183,8 +193,8 @@ namespace SharpBoostVoronoi
 
                 var edge = new Edge
                 {
-                    Start = VertexOf(from.From, frame, vertexIndex),
-                    End = VertexOf(to.To, frame, vertexIndex),
+                    Start = atInfinity.Contains(from.From) ? -1 : VertexId(from.From, vertexIndex),
+                    End = atInfinity.Contains(to.To) ? -1 : VertexId(to.To, vertexIndex),
                     Cell = cell.Index,
                     IsLinear = !IsCurved(key, from.Neighbour.Value)
                 };
@@ -213,14 +223,6 @@ namespace SharpBoostVoronoi
                 vertexIndex.Add(c, index);
             }
             return index;
-        }
-
-        /// <summary>A vertex outside the frame stands for a point at infinity.</summary>
-        private long VertexOf(Coordinate c, Envelope frame, Dictionary<Coordinate, long> vertexIndex)
-        {
-            var onFrame = !frame.Contains(c);
-            var id = VertexId(c, vertexIndex);
-            return onFrame ? -1 : id;
         }
 
         private bool IsCurved(Key a, Key b)

@@ -3,18 +3,13 @@ using Thiessen.CoreGeometry;
 namespace Thiessen.Definition
 {
 	/// <summary>
-	/// A polyline input paired with its object id.
+	/// A polyline input paired with its object id; the same input line the task definition
+	/// constructor reads.
 	/// </summary>
-	public class InputLine
+	public class InputLine : ExternalThiessenTaskDefinitionConstructor.InputLine
 	{
-		public IEnginePolyline Shape { get; set; }
-
-		public int Oid { get; set; }
-
-		public InputLine(int oid, IEnginePolyline shape)
+		public InputLine(int oid, IEnginePolyline shape) : base(oid, shape)
 		{
-			Oid = oid;
-			Shape = shape;
 		}
 	}
 }

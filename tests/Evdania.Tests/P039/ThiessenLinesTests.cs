@@ -4,7 +4,6 @@ using Thiessen;
 using Thiessen.Definition;
 using ThiessenGeometry;
 using Xunit;
-using InputLine = Thiessen.Definition.ExternalThiessenTaskDefinitionConstructor.InputLine;
 
 namespace Evdania.Tests.P039
 {

@@ -36,5 +36,22 @@ namespace Evdania.Tests.P039
             Assert.Equal(10000, shapes.Values.Aggregate((a, b) => a.Union(b)).Area, 0);
             Assert.Equal(10000, shapes.Values.Sum(s => s.Area), 0);
         }
+
+        [Fact]
+        public void TooShortLineIsExcludedAndASingleLineGetsTheWholeBoundary()
+        {
+            var boundary = ThiessenPointsTests.Box(100);
+            // Line 2 lies outside the boundary; line 3 is not longer than twice the tolerance.
+            var lines = new[] { Line(1, 10, 10, 40, 10), Line(2, 150, 10, 180, 40), Line(3, 60, 60, 60.3, 60) };
+            var options = new ExtendedThiessenForLineConstructionOptions { ProgressTemplateMessage = "step {0} of {1}", Tolerance = 0.25 };
+
+            var builder = new ThiessenPolygonBuilderForLines(boundary, lines, options);
+            var result = builder.BuildPolygons();
+
+            Assert.Equal(new[] { 3 }, builder.ExcludedOids);
+            var polygon = Assert.Single(result.Polygons);
+            Assert.Equal(1, polygon.Oid);
+            Assert.Equal(10000, ((GeoApiPolygon)polygon.Shape).InternalShape.Area, 6);
+        }
     }
 }

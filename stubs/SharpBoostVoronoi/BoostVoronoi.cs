@@ -34,8 +34,6 @@ namespace SharpBoostVoronoi
         private readonly List<Vertex> _vertices = new List<Vertex>();
 
         public long CountCells => _cells.Count;
-        public long CountEdges => _edges.Count;
-        public long CountVertices => _vertices.Count;
 
         public void AddPoint(double x, double y) => _points.Add(new Point(x, y));
 
@@ -142,7 +140,7 @@ namespace SharpBoostVoronoi
             }
 
             var vertexIndex = new Dictionary<Coordinate, long>();
-            var edgeByEnds = new Dictionary<(long, long), Edge>();
+            var edgeByEnds = new Dictionary<(long, long), int>();
             foreach (var cellKey in boundary.Keys.OrderBy(k => k.Site).ThenBy(k => k.Category))
             {
                 foreach (var ring in Rings(boundary[cellKey]))
@@ -176,7 +174,7 @@ namespace SharpBoostVoronoi
         }
 
         private void AddCell(Key key, List<(Coordinate From, Coordinate To, Key? Neighbour)> ring, HashSet<Coordinate> atInfinity,
-            Dictionary<Coordinate, long> vertexIndex, Dictionary<(long, long), Edge> edgeByEnds)
+            Dictionary<Coordinate, long> vertexIndex, Dictionary<(long, long), int> edgeByEnds)
         {
             // Start the ring where the neighbour changes, so that each run of one neighbour is one edge.
             var first = Enumerable.Range(0, ring.Count).FirstOrDefault(i => !Equals(ring[i].Neighbour, ring[(i + ring.Count - 1) % ring.Count].Neighbour));
@@ -204,12 +202,12 @@ namespace SharpBoostVoronoi
                 var ends = (VertexId(from.From, vertexIndex), VertexId(to.To, vertexIndex));
                 if (edgeByEnds.TryGetValue((ends.Item2, ends.Item1), out var twin))
                 {
-                    twin.Twin = index;
-                    edge.Twin = _edges.IndexOf(twin);
+                    _edges[twin].Twin = index;
+                    edge.Twin = twin;
                 }
                 else
                 {
-                    edgeByEnds[ends] = edge;
+                    edgeByEnds[ends] = index;
                 }
             }
         }

@@ -34,13 +34,12 @@ namespace SharpBoostVoronoi.Output
         public long Twin { get; internal set; } = -1;
         public long Cell { get; internal set; }
         public bool IsLinear { get; internal set; }
-        public bool IsFinite => Start >= 0 && End >= 0;
     }
 
     /// <summary>Cell of one input site; its edges run counter-clockwise around it.</summary>
     public class Cell
     {
-        public long Index { get; internal set; }
+        internal long Index { get; set; }
         public long Site { get; internal set; }
         public CellSourceCatory SourceCategory { get; internal set; }
         public List<long> EdgesIndex { get; } = new List<long>();

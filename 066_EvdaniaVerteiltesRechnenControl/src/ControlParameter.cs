@@ -1,5 +1,4 @@
 using evdania.Control.Core.Model;
-using evdania.Control.Core.Model.Messelement;
 using evdania.Control.Core.XML;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,16 +48,16 @@ namespace Evdania.VerteiltesRechnen.Control
                     Messelement m = e as Messelement;
                     if (m.ExterneDateiVorhanden()==true)
                     {
-                        // A Verlauf source points to the shared history data file rather than the
+                        // A DataFile source points to the shared history data file rather than the
                         // element's own external name, so that path may be added once per such
                         // element.
                         if (m.SimulationDatenquelle==Messelement.ESimulationDatenquelle.Extern_CSV)
                         { moreFiles.Add(("ControlParameter", ((Simulationselement)m).ExternerName)); }
-                        else if(m.SimulationDatenquelle == Messelement.ESimulationDatenquelle.Verlauf)
+                        else if(m.SimulationDatenquelle == Messelement.ESimulationDatenquelle.DataFile)
                         {
                             moreFiles.Add(("ControlParameter", open.ControlParameter.Regelinterpreter.ControlParameter.DataFile));
                         }
-                        else
+                        else if (!string.IsNullOrEmpty(m.ExternerName))
                         { moreFiles.Add(("ControlParameter", ((Simulationselement)m).ExternerName)); }
                     }
                 }

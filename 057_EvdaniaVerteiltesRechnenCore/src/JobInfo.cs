@@ -77,11 +77,11 @@ public class JobInfo
     }
 
     /// <summary>
-    /// A finished job whose result lies ready to be fetched.
+    /// A finished job (or evaluated long-term group) whose result was not deleted (exit code -100).
     /// </summary>
     public bool IsErgebnisAbholbar
     {
-        get { return Status == EJobState.Fertig && ExitCode == 0; }
+        get { return (Status == EJobState.Fertig || Status == EJobState.LangzeitAuswertungFertig) && ExitCode != -100; }
     }
 
     /// <summary>

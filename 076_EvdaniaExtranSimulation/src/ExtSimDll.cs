@@ -1,4 +1,3 @@
-using Evdania.Extran.Structures;
 using Evdania.Basestructures;
 
 namespace Evdania.Extran.Simulation

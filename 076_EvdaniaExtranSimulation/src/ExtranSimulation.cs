@@ -182,7 +182,7 @@ namespace Evdania.Extran.Simulation
         {
           Enabled = extranparameter.OnlineAnpassung,
 
-          MaximumAdjustmentDurationMinutes = (double)(extranparameter.OnlineAnpassungDauer ?? 0), // falls value null dann set default 0 wegen Bereinigung Netzmassentest
+          MaximumAdjustmentDurationMinutes = extranparameter.OnlineAnpassungDauer ?? 0, // falls value null dann set default 0 wegen Bereinigung Netzmassentest
 
           MaxMeasurementAgeSeconds = (double)extranparameter.OnlineAnpassungMaxMessdatenAge,
           MinimumMeasurementWeight = extranparameter.OnlineAnpassungAbsenkungZiel / 100,

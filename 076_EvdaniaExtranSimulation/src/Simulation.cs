@@ -158,7 +158,7 @@ namespace Evdania.Extran.Simulation
             // example 1.5 is 31 Dec 1899 12:00.
             DateTime date = DateTime.FromOADate(time);
 
-            ITimeStepEventArgs args = new TimeStepEventArg(ETimeStep.LastStep, step, date, laenge);
+            ITimeStepEventArgs args = new TimeStepEventArg(ETimeStep.TimeStep, step, date, laenge);
 
             // The dry-weather initialisation flag is queried from the engine on each step.
             if (RoutingDryWeatherInit())
@@ -190,7 +190,7 @@ namespace Evdania.Extran.Simulation
         {
             DateTime date = DateTime.FromOADate(time);
 
-            ITimeStepEventArgs args = new TimeStepEventArg(ETimeStep.CalculateEmission, step, date, 0);
+            ITimeStepEventArgs args = new TimeStepEventArg(ETimeStep.Finish, step, date, 0);
 
             if (FinishEvent != null)
             {
@@ -225,7 +225,7 @@ namespace Evdania.Extran.Simulation
         {
             DateTime date = DateTime.FromOADate(time);
 
-            ITimeStepEventArgs args = new TimeStepEventArg(ETimeStep.FirstStep, step, date, 0);
+            ITimeStepEventArgs args = new TimeStepEventArg(ETimeStep.HotStart, step, date, 0);
 
             if (HotStartEvent != null)
             {
@@ -239,8 +239,8 @@ namespace Evdania.Extran.Simulation
         {
             DateTime date = DateTime.FromOADate(time);
 
-            // Error callbacks reuse the CalculateEmission step kind.
-            TimeStepEventArg args = new TimeStepEventArg(ETimeStep.CalculateEmission, step, date, 0);
+            // Error callbacks reuse the Finish step kind.
+            TimeStepEventArg args = new TimeStepEventArg(ETimeStep.Finish, step, date, 0);
 
             if (ErrorEvent != null)
             {

@@ -39,10 +39,10 @@ namespace Evdania.Extran.Simulation.Netzobjekte
         [DllImport("ExtranSim.dll", EntryPoint = "GetBauwerkTimeMaxVolume", CallingConvention = CallingConvention.Cdecl)]
         private static extern double GetBauwerkTimeMaxVolume(int id_);
 
-        [DllImport("ExtranSim.dll", EntryPoint = "GetBauwerkTimeMaxVolume", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("ExtranSim.dll", EntryPoint = "GetBauwerkEreignisse", CallingConvention = CallingConvention.Cdecl)]
         private static extern int GetBauwerkEreignisse(int id_, int kategorie_);
 
-        [DllImport("ExtranSim.dll", EntryPoint = "GetBauwerkTimeMaxVolume", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("ExtranSim.dll", EntryPoint = "GetBauwerkKalendertage", CallingConvention = CallingConvention.Cdecl)]
         private static extern int GetBauwerkKalendertage(int id_, int kategorie_);
 
         [DllImport("ExtranSim.dll", EntryPoint = "GetBauwerkInEvent", CallingConvention = CallingConvention.Cdecl)]

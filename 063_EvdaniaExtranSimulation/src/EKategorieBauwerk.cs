@@ -1,0 +1,15 @@
+namespace Evdania.Extran.Simulation
+{
+    /// <summary>
+    /// Rolle eines Elements in einem Bauwerk; IBauwerkDTO bilanziert Volumen, Dauer und Zeitpunkte je Kategorie.
+    /// </summary>
+    public enum EKategorieBauwerk
+    {
+        Unbestimmt = 0,
+        Zulauf = 1,
+        Drosselabfluss = 2,
+        Beckenueberlauf = 3,
+        Klaeranlagenueberlauf = 4,
+        Einzugsgebietsausgang = 5,
+    }
+}

@@ -84,7 +84,7 @@ namespace Evdania.Extran.Simulation
                             new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName;
                         // The file is looked up next to this assembly, not in the current working
                         // directory.
-                        dll = Assembly.LoadFrom(pfad + @"\" + dllName);
+                        dll = Assembly.LoadFrom(Path.Combine(pfad, dllName));
                     }
 
                     //von der Instanz den Simulationsdienst liefern

@@ -1,8 +1,8 @@
 using Evdania.Basestructures;
-using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework.Properties;
 using Evdania.Extran.Database;
 using NetTopologySuite.Geometries;
+using Point = NetTopologySuite.Geometries.Point;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -1461,7 +1461,7 @@ namespace Evdania.Business.Framework
             {
                 if (ErrorList.Any() == false)
                 {
-                    return (int)ValidationType.Info;
+                    return (int)ValidationType.Information;
                 }
 
                 // With entries, the result is the highest Typ plus one. It therefore differs from
@@ -1517,7 +1517,7 @@ namespace Evdania.Business.Framework
             foreach (var error in
                 errorList.Where(error => (error.Value.PropertyName == property || property.Length == 0) &&
                                         (error.Value.Typ == ValidationType.Warning ||
-                                         error.Value.Typ == ValidationType.Info)))
+                                         error.Value.Typ == ValidationType.Information)))
             {
                 if (errorStrings.Length > 0)
                 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using Evdania.Basestructures;
-using Evdania.Basestructures.Base;
 using Evdania.Business.Framework.Properties;
 using Evdania.Extran.Database;
 using System.Data;
@@ -204,7 +203,7 @@ namespace Evdania.Business.Framework
         {
             get
             {
-                return this.GetDisplayName();
+                return this.GetDisplayName((string)null);
             }
         }
 

@@ -1,4 +1,3 @@
-using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework.Properties;
 
 namespace Evdania.Business.Framework
@@ -11,7 +10,7 @@ namespace Evdania.Business.Framework
         /// <summary>
         /// Haupttyp dieses Fehlers
         /// </summary>
-        protected ValidationType typ = ValidationType.simple;
+        protected ValidationType typ = ValidationType.Error;
         /// <summary>
         /// Checks the given value for the entity and returns the result of this rule.
         /// </summary>

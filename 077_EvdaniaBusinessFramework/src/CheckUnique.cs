@@ -17,7 +17,7 @@ namespace Evdania.Business.Framework
                 return null;
 
             // When no property name is given, the check runs on Name.
-            if (string.IsNullOrEmpty(this.PropertyName) || this.PropertyName == nameof(EvdaniaObject.Name))
+            if (string.IsNullOrEmpty(this.PropertyName) || this.PropertyName == nameof(BusinessEntity.Name))
             {
                 var ents = entity.EvdaniaSystem.GetEnumByName<U>(entity.Name);
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Reflection;
 using Evdania.Basestructures;
-using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework.Properties;
 using Evdania.Extran.Database;
 using Evdania.IO;
@@ -1970,7 +1969,7 @@ namespace Evdania.Business.Framework
                 catch (Exception e)
                 {
                     Logger.Log.Message(e);
-                    Validator.AddErrorMessage(ValidationType.Grob, entity, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -1985,7 +1984,7 @@ namespace Evdania.Business.Framework
                 catch (Exception e)
                 {
                     Logger.Log.Message(e);
-                    Validator.AddErrorMessage(ValidationType.Grob, entity, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -2000,7 +1999,7 @@ namespace Evdania.Business.Framework
                 catch (Exception e)
                 {
                     Logger.Log.Message(e);
-                    Validator.AddErrorMessage(ValidationType.Grob, entity, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -2030,7 +2029,7 @@ namespace Evdania.Business.Framework
                 }
                 catch (Exception e)
                 {
-                    Validator.AddErrorMessage(ValidationType.Grob, entity1, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity1, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -2045,7 +2044,7 @@ namespace Evdania.Business.Framework
                 }
                 catch (Exception e)
                 {
-                    Validator.AddErrorMessage(ValidationType.Grob, entity1, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity1, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -2060,7 +2059,7 @@ namespace Evdania.Business.Framework
                 }
                 catch (Exception e)
                 {
-                    Validator.AddErrorMessage(ValidationType.Grob, entity1, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity1, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -2387,7 +2386,7 @@ namespace Evdania.Business.Framework
                                         if (IgnoreDBError)
                                         {
                                             HasDbError = true;
-                                            Validator.AddErrorMessage(ValidationType.Grob,
+                                            Validator.AddErrorMessage(ValidationType.Error,
                                                 (attributes[0] as DBAttribute).Hinweis, "Table", e.Message,
                                                 "Database");
                                         }
@@ -2673,7 +2672,7 @@ namespace Evdania.Business.Framework
                 }
                 catch (Exception e)
                 {
-                    Validator.AddErrorMessage(ValidationType.Grob, entity, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -2686,7 +2685,7 @@ namespace Evdania.Business.Framework
                 }
                 catch (Exception e)
                 {
-                    Validator.AddErrorMessage(ValidationType.Grob, entity, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -2700,7 +2699,7 @@ namespace Evdania.Business.Framework
                 }
                 catch (Exception e)
                 {
-                    Validator.AddErrorMessage(ValidationType.Grob, entity, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -2724,7 +2723,7 @@ namespace Evdania.Business.Framework
                 }
                 catch (Exception e)
                 {
-                    Validator.AddErrorMessage(ValidationType.Grob, entity1, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity1, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -2739,7 +2738,7 @@ namespace Evdania.Business.Framework
                 }
                 catch (Exception e)
                 {
-                    Validator.AddErrorMessage(ValidationType.Grob, entity1, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity1, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -2754,7 +2753,7 @@ namespace Evdania.Business.Framework
                 }
                 catch (Exception e)
                 {
-                    Validator.AddErrorMessage(ValidationType.Grob, entity1, "", e.Message, "");
+                    Validator.AddErrorMessage(ValidationType.Error, entity1, "", e.Message, "");
                     fehler = true;
                 }
             }
@@ -2972,7 +2971,7 @@ namespace Evdania.Business.Framework
             }
 
             const EnumDbManagerType source = EnumDbManagerType.Firebird;
-            const EnumDbManagerType target = EnumDbManagerType.SQLite;
+            const EnumDbManagerType target = EnumDbManagerType.Sqlite;
 
             string ext = Path.GetExtension(filePath).ToLower();
 

@@ -1,0 +1,15 @@
+namespace Evdania.Business.Framework
+{
+    /// <summary>
+    /// Art, wie EvdaniaSystem.Merge die Objekte eines anderen Systems übernimmt.
+    /// </summary>
+    public enum EMergeOption
+    {
+        /// <summary>Vorhandene Objekte (gleicher Typ und Name) aktualisieren, neue anhängen.</summary>
+        UpdateAppend,
+        /// <summary>Nur vorhandene Objekte aktualisieren.</summary>
+        Update,
+        /// <summary>Nur neue Objekte anhängen.</summary>
+        Append,
+    }
+}

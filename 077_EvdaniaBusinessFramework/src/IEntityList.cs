@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Evdania.Business.Framework
+{
+    /// <summary>
+    /// Sammlung von Geschäftsobjekten, in der ein Objekt mehrfach stehen darf (EntityList).
+    /// </summary>
+    public interface IEntityList<T> : ICollection<T>
+    {
+    }
+}

@@ -1,0 +1,160 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evdania.Extran.Database;
+
+namespace Evdania.Business.Framework
+{
+    /// <summary>
+    /// Meldungsliste eines EvdaniaSystem: sammelt die Ergebnisse der Regeln und die Fehler beim Lesen und Schreiben
+    /// je Objekt und trägt sie zugleich in die Fehlerliste des Objekts ein.
+    /// </summary>
+    public class Validator
+    {
+        private readonly List<ValidateResult> results = new List<ValidateResult>();
+        private readonly Dictionary<ValidateResult, BaseEntity> owner = new Dictionary<ValidateResult, BaseEntity>();
+
+        public Validator(bool isGips, bool isFogPro)
+        {
+            IsGips = isGips;
+            IsFogPro = isFogPro;
+        }
+
+        public bool IsGips { get; set; }
+
+        public bool IsFogPro { get; set; }
+
+        /// <summary>Alle Meldungen in der Reihenfolge ihres Eintrags.</summary>
+        public List<ValidateResult> GetList()
+        {
+            return results.ToList();
+        }
+
+        /// <summary>Meldungen einer Art.</summary>
+        public List<ValidateResult> GetList(ValidationType typ)
+        {
+            return results.Where(r => r.Typ == typ).ToList();
+        }
+
+        /// <summary>
+        /// Trägt das Ergebnis einer Regel für das Objekt ein; eine frühere Meldung derselben Regel wird ersetzt.
+        /// </summary>
+        public void Add(BaseEntity entity, ValidateResult result)
+        {
+            Clear(entity, result.HashCodePart);
+            if (entity is BusinessEntity be)
+            {
+                result.Id = be.Id;
+                result.Objektname = be.Name;
+                result.Objekttyp = be.GetType().Name;
+            }
+            results.Add(result);
+            owner[result] = entity;
+            entity.InternalAddError(result);
+        }
+
+        public void AddErrorMessage(ValidationType typ, BusinessEntity entity, string property, string message, string errorNumber)
+        {
+            AddErrorMessage(typ, entity, property, message, errorNumber, string.Empty);
+        }
+
+        public void AddErrorMessage(ValidationType typ, BusinessEntity entity, string property, string message, string errorNumber, string category)
+        {
+            var result = new ValidateResult
+            {
+                Typ = typ, PropertyName = property, Message = message, ErrorNumber = errorNumber, Category = category,
+                HashCodePart = (property + "|" + message).GetHashCode()
+            };
+            if (entity != null)
+            {
+                Add(entity, result);
+            }
+            else
+            {
+                results.Add(result);
+            }
+        }
+
+        /// <summary>Meldung zu einem Objekt, das nur mit Namen bekannt ist (etwa eine Tabelle).</summary>
+        public void AddErrorMessage(ValidationType typ, string objektname, string property, string message, string errorNumber)
+        {
+            results.Add(new ValidateResult
+            {
+                Typ = typ, Objektname = objektname, PropertyName = property, Message = message, ErrorNumber = errorNumber
+            });
+        }
+
+        /// <summary>Löscht alle Meldungen, auch in den Fehlerlisten der Objekte.</summary>
+        public void Clear()
+        {
+            foreach (BaseEntity entity in owner.Values.Distinct().ToList())
+            {
+                entity.InternalClearErrors();
+            }
+            results.Clear();
+            owner.Clear();
+        }
+
+        /// <summary>Löscht die Meldungen eines Objekts.</summary>
+        public void Clear(BaseEntity entity)
+        {
+            foreach (ValidateResult r in results.Where(r => owner.TryGetValue(r, out var e) && e == entity).ToList())
+            {
+                results.Remove(r);
+                owner.Remove(r);
+            }
+            entity.InternalClearErrors();
+        }
+
+        /// <summary>Löscht die Meldung einer Regel eines Objekts.</summary>
+        public void Clear(BaseEntity entity, int hashcodeRule)
+        {
+            foreach (ValidateResult r in results.Where(r => r.HashCodePart == hashcodeRule && owner.TryGetValue(r, out var e) && e == entity).ToList())
+            {
+                results.Remove(r);
+                owner.Remove(r);
+            }
+            entity.InternalRemoveError(hashcodeRule);
+        }
+
+        /// <summary>
+        /// Übernimmt die Meldungen, die ein anderes System für das Objekt mit der Id hat, für das Objekt dieses Systems.
+        /// </summary>
+        public void Merge(Validator source, int objectId, IBusinessEntity entity)
+        {
+            if (source == null || source == this || !(entity is BaseEntity ziel))
+            {
+                return;
+            }
+            foreach (ValidateResult r in source.results.Where(r => r.Id == objectId).ToList())
+            {
+                Add(ziel, r);
+            }
+        }
+
+        [ResultOutput("Evdania$Meldungen")]
+        private class ValidatorMeldung : DatabaseEntity
+        {
+            [ResultOutput("int")] public int Typ { get; set; }
+            [ResultOutput("int")] public int ObjektId { get; set; }
+            [ResultOutput(80)] public string Objektname { get; set; }
+            [ResultOutput(80)] public string Objekttyp { get; set; }
+            [ResultOutput(80)] public string Eigenschaft { get; set; }
+            [ResultOutput(30)] public string Kategorie { get; set; }
+            [ResultOutput(30)] public string Fehlernummer { get; set; }
+            [ResultOutput(1024)] public string Meldung { get; set; }
+        }
+
+        /// <summary>Schreibt die Meldungen in die Ergebnisdatenbank.</summary>
+        public void ExportToResultDB(DirectDatabase db)
+        {
+            foreach (ValidateResult r in results)
+            {
+                new ValidatorMeldung
+                {
+                    Typ = (int)r.Typ, ObjektId = r.Id, Objektname = r.Objektname, Objekttyp = r.Objekttyp,
+                    Eigenschaft = r.PropertyName, Kategorie = r.Category, Fehlernummer = r.ErrorNumber, Meldung = r.Message
+                }.ExportToResultDB(db);
+            }
+        }
+    }
+}

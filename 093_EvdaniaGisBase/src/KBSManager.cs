@@ -31,10 +31,7 @@ namespace Evdania.Gis.Base
         /// constructor.
         /// </summary>
         public static string PathBase => Path.GetDirectoryName(Assembly.GetAssembly(typeof(KBSManager)).Location);
-        /// <summary>
-        /// The backslash separators are kept literally in the path string.
-        /// </summary>
-        public static string PathSpatialAuxDirTransformOps => Path.Combine(PathBase, @"data\spatialaux\transformops");
+        public static string PathSpatialAuxDirTransformOps => Path.Combine(PathBase, _kbsbaseDir, "transformops");
         public static string PathBWTA2017 => Path.Combine(PathSpatialAuxDirTransformOps, "BWTA2017.gsb");
 
         public void InitDatumTransforms()

@@ -25,7 +25,7 @@ namespace Evdania.Gis.Base
       LinearRing[] lrInterior = new LinearRing[geometrie.InteriorRings.Length];
       for (int i = 0; i < geometrie.InteriorRings.Length; i++)
       {
-        LinearRing interiorRing = geometrie.InteriorRings[i];
+        LinearRing interiorRing = (LinearRing)geometrie.InteriorRings[i];
         LinearRing interiorRingTransformed = ReprojectRing(interiorRing, pSource, pTarget, dt, ignore0Coords);
 
         lrInterior[i] = interiorRingTransformed;

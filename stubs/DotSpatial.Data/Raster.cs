@@ -1,0 +1,44 @@
+// Stand-in for DotSpatial.Data's rasters (DotSpatial is not served): an in-memory grid of values
+// with its no-data value and its georeferenced bounds.
+namespace DotSpatial.Data
+{
+    public interface IRaster
+    {
+        int NumRows { get; }
+        int NumColumns { get; }
+        IRasterBounds Bounds { get; set; }
+        double NoDataValue { get; set; }
+        IValueGrid Value { get; }
+    }
+
+    public interface IValueGrid
+    {
+        double this[int row, int column] { get; set; }
+    }
+
+    public class Raster<T> : IRaster, IValueGrid
+    {
+        private readonly T[,] data;
+
+        public Raster(int numRows, int numColumns)
+        {
+            data = new T[numRows, numColumns];
+        }
+
+        public int NumRows => data.GetLength(0);
+
+        public int NumColumns => data.GetLength(1);
+
+        public IRasterBounds Bounds { get; set; }
+
+        public double NoDataValue { get; set; }
+
+        public IValueGrid Value => this;
+
+        double IValueGrid.this[int row, int column]
+        {
+            get { return System.Convert.ToDouble(data[row, column]); }
+            set { data[row, column] = (T)System.Convert.ChangeType(value, typeof(T)); }
+        }
+    }
+}

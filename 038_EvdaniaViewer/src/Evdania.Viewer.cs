@@ -193,9 +193,8 @@ namespace Evdania.Viewer
 			if (asm == null)
 			{
 				// Fallback when no loaded assembly's FullName matches: the file is loaded from the
-				// folder holding this library, joined with a backslash, so dllName must be a file
-				// name here.
-				asm = Assembly.LoadFrom(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName + "\\" + dllName);
+				// folder holding this library, so dllName must be a file name here.
+				asm = Assembly.LoadFrom(Path.Combine(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName, dllName));
 			}
 
 			return asm;
@@ -204,7 +203,7 @@ namespace Evdania.Viewer
 		public static bool ExistAssembly(string dllName)
 		{
 			// Checks only the program folder, not assemblies already loaded.
-			return File.Exists(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName + "\\" + dllName);
+			return File.Exists(Path.Combine(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName, dllName));
 		}
 	}
 }

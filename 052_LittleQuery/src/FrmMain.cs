@@ -39,8 +39,8 @@ namespace LittleQuery
             this.tree.TreeViewNodeSorter = new NodeSorter();
 
             // init DB-Typ
-            mnuDBTypeFB25.Tag = EnumDbManagerType.FirebirdDb;
-            mnuDBTypeSQLite.Tag = EnumDbManagerType.SQLiteDb;
+            mnuDBTypeFB25.Tag = EnumDbManagerType.Firebird;
+            mnuDBTypeSQLite.Tag = EnumDbManagerType.Sqlite;
 
             var evdaniaIDBF = "idbf"; // EvdaniaDatabase_File
             var evdaniaIDBM = "idbm"; // EvdaniaDatabase_Main

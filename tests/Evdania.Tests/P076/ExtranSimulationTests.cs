@@ -169,6 +169,23 @@ namespace Evdania.Tests.P076
         }
 
         [Fact]
+        public void Init_OnlineAdjustmentFromParameterSet_TargetAbove100Percent_Rejected()
+        {
+            var extran = new Extran { OnlineAnpassung = true };
+            new OnlineAdjustmentOptions { MinimumMeasurementWeight = 0.4 }.ApplyTo(extran);
+            Assert.Equal(40, extran.OnlineAnpassungAbsenkungZiel, 9);
+            var basis = new Basis { SimulationAnfang = Anfang, SimulationEnde = Anfang.AddMinutes(10), SimulationZeitschritt = 60 };
+            using (IExtranSimulation sim = Netz("S2", out _, out _, out _))
+            {
+                sim.Init(basis, extran);
+
+                extran.OnlineAnpassungAbsenkungZiel = 120;
+                var ex = Assert.Throws<ArgumentOutOfRangeException>(() => sim.Init(basis, extran));
+                Assert.Equal(nameof(OnlineAdjustmentOptions.MinimumMeasurementWeight), ex.ParamName);
+            }
+        }
+
+        [Fact]
         public void PruefeNetztopologie_ConduitToMissingJunction_ReportsErrorWithName()
         {
             using (IExtranSimulation sim = Netz("S9", out _, out _, out _))

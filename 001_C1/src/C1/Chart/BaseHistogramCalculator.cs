@@ -508,7 +508,7 @@ namespace C1.Chart
                     }
                 }
 
-                if (this._binningMode == HistogramBinning.None)
+                if (this._binningMode == HistogramBinning.Automatic)
                 {
                     this._binWidth = CalculateWidthBySturgesRules(yVals);
                     // The count includes the optional bins so that it can be compared with

@@ -68,10 +68,10 @@ namespace C1.Chart
             for (i = 0; i < np; i++)
             {
                 // The log needs x > 0, so zero or negative x throws.
-                if (x[i] <= 0) throw new Exception(ErrorMessages.PowerSeriesNegativeX);
+                if (x[i] <= 0) throw new Exception(ChartStrings.ErrorMessages.XValuesNotPositive);
 
                 double _yi = sign * y[i];
-                if (_yi <= 0) throw new Exception(ErrorMessages.PowerSeriesNegativeY);
+                if (_yi <= 0) throw new Exception(ChartStrings.ErrorMessages.YValuesSameSign);
 
                 xx[i] = Math.Log(x[i]);
                 yy[i] = Math.Log(_yi);
@@ -103,7 +103,7 @@ namespace C1.Chart
             for (int j = 0; j < np; j++)
             {
                 double _yj = sign * y[j];
-                if (_yj <= 0) throw new Exception(ErrorMessages.ExponentSeriesNegativeY);
+                if (_yj <= 0) throw new Exception(ChartStrings.ErrorMessages.ExpoFitYValuesSameSign);
                 yy[j] = Math.Log(_yj);
             }
 
@@ -133,7 +133,7 @@ namespace C1.Chart
             for (int j = 0; j < np; j++)
             {
                 double _xj = sign * x[j];
-                if (_xj <= 0) throw new Exception(ErrorMessages.LogarithmSeriesNegativeX);
+                if (_xj <= 0) throw new Exception(ChartStrings.ErrorMessages.XValuesNotPositive);
                 xx[j] = Math.Log(_xj);
             }
 
@@ -159,11 +159,11 @@ namespace C1.Chart
         /// </summary>
         private static void m_i(int np, double[] x, double[] y, int nt, double[] solution, double[,] L, FitType fit, bool zero)
         {
-            if (np < 2) throw new Exception(ErrorMessages.DataInsufficient);
+            if (np < 2) throw new Exception(ChartStrings.ErrorMessages.LessThanTwoDataPoints);
 
-            if (nt < 1) throw new Exception(ErrorMessages.FitOrderInvalid);
+            if (nt < 1) throw new Exception(ChartStrings.ErrorMessages.LessThanOneCoefficient);
             // Checked before Linear forces nt to 2, so a linear fit with nt = 1 still passes.
-            if (nt > np) throw new Exception(ErrorMessages.FitOrderExceedsDataPoints);
+            if (nt > np) throw new Exception(ChartStrings.ErrorMessages.DataPointsLessThanTerms);
 
             for (int i = 0; i < nt; i++) solution[i] = 0;
 
@@ -239,7 +239,7 @@ namespace C1.Chart
             int _nt = mat.GetLength(0);
 
             // The matrix needs nt+1 columns and solution needs nt slots.
-            if (solution.Length < _nt || mat.GetLength(1) < _nt + 1) throw new Exception(ErrorMessages.OutOfBoundsException);
+            if (solution.Length < _nt || mat.GetLength(1) < _nt + 1) throw new Exception(ChartStrings.ErrorMessages.MatrixDimensionIncorrect);
 
             for (int k = 0; k < _nt; k++)
             {

@@ -492,11 +492,11 @@ namespace C1.Chart
 			// coincide and have no single intersection.
 			if (x1 == x2 && x3 == x4 && x1 == x3)
 			{
-				throw new Exception(ErrorMessages.WPF_Charts_LinesIdenticalMessage1);
+				throw new Exception(ChartStrings.ErrorMessages.BothLinesOverlapVertically);
 			}
 			if (y1 == y2 && y3 == y4 && y1 == y3)
 			{
-				throw new Exception(ErrorMessages.WPF_Charts_LinesIdenticalMessage2);
+				throw new Exception(ChartStrings.ErrorMessages.BothLinesOverlapHorizontally);
 			}
 			// Parallel vertical or horizontal lines never meet, so the default point is returned.
 			// Other parallel slopes are not caught here, and m2 - m1 becomes 0 below.

@@ -1,0 +1,97 @@
+// Written from its callers: the chart core's data helpers (value checks, bound-value reading,
+// conversions), which no part holds.
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Globalization;
+
+namespace C1.Chart
+{
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public static class DataUtils
+    {
+        public static bool IsValid(double value)
+        {
+            return !double.IsNaN(value) && !double.IsInfinity(value);
+        }
+
+        public static bool IsValid(double x, double y)
+        {
+            return IsValid(x) && IsValid(y);
+        }
+
+        /// <summary>
+        /// Reads a bound value from an item; the binding may be a dotted property path. Items
+        /// that describe their own properties (data rows) are read through their descriptors.
+        /// </summary>
+        public static object GetValue(object item, string binding)
+        {
+            if (item == null || string.IsNullOrEmpty(binding))
+                return null;
+            object value = item;
+            foreach (string name in binding.Split('.'))
+            {
+                if (value == null)
+                    return null;
+                var prop = TypeDescriptor.GetProperties(value).Find(name.Trim(), true);
+                if (prop == null)
+                    return null;
+                value = prop.GetValue(value);
+            }
+            return value;
+        }
+
+        public static double ToDouble(object value)
+        {
+            if (value == null || value is DBNull)
+                return double.NaN;
+            if (value is DateTime)
+                return ToOADate((DateTime)value);
+            if (value is double)
+                return (double)value;
+            if (value is string)
+            {
+                double d;
+                return double.TryParse((string)value, NumberStyles.Any, CultureInfo.CurrentCulture, out d) ? d : double.NaN;
+            }
+            try
+            {
+                return Convert.ToDouble(value, CultureInfo.InvariantCulture);
+            }
+            catch (Exception)
+            {
+                return double.NaN;
+            }
+        }
+
+        public static double ToOADate(DateTime date)
+        {
+            return date.ToOADate();
+        }
+
+        public static DateTime FromOADate(double value)
+        {
+            return DateTime.FromOADate(value);
+        }
+
+        public static double GetAbsSum(double[] values)
+        {
+            double sum = 0;
+            if (values != null)
+                foreach (double v in values)
+                    if (IsValid(v))
+                        sum += Math.Abs(v);
+            return sum;
+        }
+
+        public static string[] SplitBindings(string bindings)
+        {
+            if (string.IsNullOrEmpty(bindings))
+                return new string[0];
+            string[] parts = bindings.Split(',');
+            for (int i = 0; i < parts.Length; i++)
+                parts[i] = parts[i].Trim();
+            return parts;
+        }
+    }
+}

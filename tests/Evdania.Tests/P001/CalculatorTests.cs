@@ -1,0 +1,69 @@
+using System;
+using C1.Chart;
+using Xunit;
+
+namespace Evdania.Tests.P001
+{
+    public class CalculatorTests
+    {
+        [Fact]
+        public void LinearTrendLineFitsLeastSquares()
+        {
+            var calc = new TrendLineCalculator { FitType = FitType.Linear, SampleCount = 5 };
+            // y = 2x + 1 with noise that cancels out: the least-squares line stays y = 2x + 1.
+            var xs = new double[] { 0, 1, 2, 3, 4 };
+            var ys = new double[] { 1.5, 2.5, 5, 6.5, 9.5 };
+            Assert.True(calc.Calculate(xs, ys));
+            Assert.Equal(2.0, calc.Coeffs[1], 6);
+            Assert.Equal(1.0, calc.Coeffs[0], 6);
+            // Four evenly spaced samples plus the five data x values.
+            Assert.Equal(9, calc.XVals.Length);
+            Assert.Equal(9.0, calc.YVals[calc.YVals.Length - 1], 6);
+        }
+
+        [Fact]
+        public void PowerFitFailsOnNonPositiveX()
+        {
+            var calc = new TrendLineCalculator { FitType = FitType.Power };
+            Assert.False(calc.Calculate(new double[] { 0, 1, 2 }, new double[] { 1, 2, 3 }));
+            Assert.Null(calc.YVals);
+        }
+
+        [Fact]
+        public void SimpleMovingAverageOverPeriod()
+        {
+            var calc = new MovingAverageCalculator { Type = MovingAverageType.Simple, Period = 3 };
+            calc.Calculate(new double[] { 1, 2, 3, 4, 5 }, new double[] { 3, 6, 9, 12, 3 });
+            Assert.Equal(new double[] { 3, 4, 5 }, calc.XVals);
+            Assert.Equal(new double[] { 6, 9, 8 }, calc.YVals);
+        }
+
+        [Fact]
+        public void HistogramBinsCountValuesPerWidth()
+        {
+            var calc = new HistogramCalculator { BinWidth = 10 };
+            var vals = new double[] { 1, 4, 12, 15, 18, 25, 9.999 };
+            calc.Calculate(vals, vals, ChartType.Histogram);
+            // Bins keyed by their left edge, with an empty bin added on each side.
+            Assert.Equal(new double[] { -10, 0, 10, 20, 30 }, calc.XVals);
+            Assert.Equal(new double[] { 0, 3, 3, 1, 0 }, calc.YVals);
+        }
+
+        [Fact]
+        public void RangedHistogramAutomaticBinningCountsEveryValue()
+        {
+            var calc = new HistogramCalculator { BinningMode = HistogramBinning.Automatic };
+            var vals = new double[] { 1, 2, 3, 4, 5, 6, 7, 8 };
+            calc.Calculate(vals, vals, ChartType.RangedHistogram);
+            Assert.NotNull(calc.XVals);
+            Assert.Equal(8.0, Sum(calc.YVals));
+        }
+
+        static double Sum(double[] v)
+        {
+            double s = 0;
+            foreach (var d in v) s += d;
+            return s;
+        }
+    }
+}

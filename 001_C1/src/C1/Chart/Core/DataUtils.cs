@@ -84,6 +84,29 @@ namespace C1.Chart
             return sum;
         }
 
+        /// <summary>
+        /// The bounds of a series' valid (x, y) values, x from dimension 1 or the index; Empty
+        /// when it has none.
+        /// </summary>
+        public static _Rect GetDataRect(ISeries series)
+        {
+            double[] ys = series.GetValues(0), xs = series.GetValues(1);
+            if (ys == null)
+                return _Rect.Empty;
+            double minX = double.NaN, maxX = double.NaN, minY = double.NaN, maxY = double.NaN;
+            for (int i = 0; i < ys.Length; i++)
+            {
+                double x = xs != null ? (i < xs.Length ? xs[i] : double.NaN) : i, y = ys[i];
+                if (!IsValid(x, y))
+                    continue;
+                if (double.IsNaN(minX) || x < minX) minX = x;
+                if (double.IsNaN(maxX) || x > maxX) maxX = x;
+                if (double.IsNaN(minY) || y < minY) minY = y;
+                if (double.IsNaN(maxY) || y > maxY) maxY = y;
+            }
+            return double.IsNaN(minX) ? _Rect.Empty : new _Rect(minX, minY, maxX - minX, maxY - minY);
+        }
+
         public static string[] SplitBindings(string bindings)
         {
             if (string.IsNullOrEmpty(bindings))

@@ -51,7 +51,7 @@ namespace C1.Chart
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
-    public interface IChartBase
+    public interface IChartBase : IPalette
     {
         string Header { get; }
         string Footer { get; }
@@ -72,7 +72,6 @@ namespace C1.Chart
         ChartSelectionMode SelectionMode { get; }
         ISeries SelectedSeries { get; }
         int SelectedIndex { get; }
-        object GetColor(int index);
         ISeries CreateSeries();
         List<IAxis> GetAxes();
         IList<IPlotArea> GetPlotAreas();
@@ -80,6 +79,7 @@ namespace C1.Chart
         _Margin GetPlotMargin();
         _Rect GetPlotRect();
         List<object> GetXItems();
+        IDataLabel DataLabel { get; }
         bool IsRotated();
         void OnRenderingData(IRenderEngine engine);
         bool OnLabelRendering(IRenderEngine engine, ref string text, ISeries series, int index, ref double x, ref double y);
@@ -121,6 +121,12 @@ namespace C1.Chart
     [EditorBrowsable(EditorBrowsableState.Never)]
     public interface ILegend
     {
+        Position Position { get; }
+        Orientation Orientation { get; }
+        string Title { get; }
+        TextWrapping TextWrapping { get; }
+        int ItemMaxWidth { get; }
+        bool Reversed { get; }
         _Size GetDesiredSize(IRenderEngine engine, double width, double height);
         Position GetPosition(double width, double height);
         int HitTest(double x, double y);
@@ -130,6 +136,7 @@ namespace C1.Chart
     [EditorBrowsable(EditorBrowsableState.Never)]
     public interface IScrollableLegend
     {
+        LegendScrollBars ScrollBars { get; }
         _Size ScrollBarSize { get; }
         int ScrollPosition { get; }
         void ShowScrollBar(_Rect rect, int min, int max, int largeChange);
@@ -154,13 +161,26 @@ namespace C1.Chart
     public interface IPlotArea
     {
         string Name { get; }
-        _Rect Rect { get; }
+        int Row { get; }
+        int Column { get; }
+        GridLength Width { get; }
+        GridLength Height { get; }
+        _Rect Rect { get; set; }
+    }
+
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public interface ILegendLabelsProvider
+    {
+        List<string> GetLegendLabels();
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public interface IPlotter
     {
+        C1.Chart.HitTester HitTester { get; set; }
         _Rect AdjustLimits(_Rect dataRect, DataType? dataTypeX, DataType? dataTypeY);
+        void PlotSeries(IRenderEngine engine, ISeries series);
+        void AdjustLayout();
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
@@ -207,6 +227,10 @@ namespace C1.Chart
     [EditorBrowsable(EditorBrowsableState.Never)]
     public interface IDataLabel
     {
+        string Content { get; }
+        LabelPosition Position { get; }
+        bool ConnectingLine { get; }
+        int Offset { get; }
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
@@ -228,6 +252,8 @@ namespace C1.Chart
     [EditorBrowsable(EditorBrowsableState.Never)]
     public interface IPieChart : IChartBase
     {
+        ChartSelectionMode SelectionMode { get; }
+        int SelectedIndex { get; }
         IPieDataLabel DataLabel { get; }
         object GetItem(int index);
         double GetSum();
@@ -265,8 +291,12 @@ namespace C1.Chart
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
-    public interface IWaterfall
+    public interface IWaterfall : IStyleProvider
     {
+        object Start { get; }
+        bool ShowTotal { get; }
+        bool ShowIntermediateTotal { get; }
+        bool ConnectorLines { get; }
         object IntermediateTotalLabels { get; }
         bool IsIntermediateTotal(int index);
         double[] GetYValues();
@@ -277,6 +307,48 @@ namespace C1.Chart
     public interface IBoxWhisker
     {
         int GetXItemCount();
+        List<BoxData> GetBoxData();
+        double GapWidth { get; }
+        double GroupWidth { get; }
+        bool ShowInnerPoints { get; }
+        bool ShowMeanLine { get; }
+        bool ShowMeanMarks { get; }
+        bool ShowOutliers { get; }
+    }
+
+    /// <summary>
+    /// The statistics of one box of a box-and-whisker series: Values holds the seven values a
+    /// box shows (minimum, first quartile, median, third quartile, maximum, mean and count).
+    /// </summary>
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public class BoxData
+    {
+        public object Category { get; set; }
+        public List<double> Data { get; set; } = new List<double>();
+        public double Min { get; set; } = double.NaN;
+        public double Max { get; set; } = double.NaN;
+        public double Mean { get; set; } = double.NaN;
+        public double Median { get; set; } = double.NaN;
+        public double FirstQuartile { get; set; } = double.NaN;
+        public double ThirdQuartile { get; set; } = double.NaN;
+        public List<double> InnerPoints { get; set; } = new List<double>();
+        public List<double> OutlierPoints { get; set; } = new List<double>();
+
+        public double[] Values
+        {
+            get { return new[] { Min, FirstQuartile, Median, ThirdQuartile, Max, Mean, Data.Count }; }
+        }
+
+        public bool IsValid()
+        {
+            return Data.Count > 0 && DataUtils.IsValid(Min) && DataUtils.IsValid(Max);
+        }
+    }
+
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public interface ITreeMap
+    {
+        string[] GetLegendLabels();
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]

@@ -25,6 +25,21 @@ namespace C1.Chart
         {
             return !(a == b);
         }
+
+        public _Point Clone()
+        {
+            return this;
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is _Point && (_Point)obj == this;
+        }
+
+        public override int GetHashCode()
+        {
+            return X.GetHashCode() ^ Y.GetHashCode();
+        }
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
@@ -69,6 +84,26 @@ namespace C1.Chart
         public bool Contains(_Point pt)
         {
             return Contains(pt.X, pt.Y);
+        }
+
+        public static bool operator ==(_Rect a, _Rect b)
+        {
+            return a.Left == b.Left && a.Top == b.Top && a.Width == b.Width && a.Height == b.Height;
+        }
+
+        public static bool operator !=(_Rect a, _Rect b)
+        {
+            return !(a == b);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is _Rect && (_Rect)obj == this;
+        }
+
+        public override int GetHashCode()
+        {
+            return Left.GetHashCode() ^ Top.GetHashCode() ^ Width.GetHashCode() ^ Height.GetHashCode();
         }
 
         public static _Rect Intersect(_Rect a, _Rect b)

@@ -9,6 +9,11 @@ namespace C1.Chart
     [EditorBrowsable(EditorBrowsableState.Never)]
     public static class RenderUtils
     {
+        public static IMultiPieChart AsMultiPie(object chart)
+        {
+            return chart as IMultiPieChart;
+        }
+
         public static bool IsHistogram(ChartType? type)
         {
             return type == ChartType.Histogram;
@@ -42,6 +47,46 @@ namespace C1.Chart
                 return (a << 24) | (argb & 0xffffff);
             }
             return fill;
+        }
+
+        /// <summary>
+        /// Draws text at a point; hAlign and vAlign 0, 1 and 2 put the point at the text's
+        /// start, middle or end.
+        /// </summary>
+        public static void RenderText(IRenderEngine engine, string text, _Point pos, double hAlign, double vAlign, _Style textStyle, _Style borderStyle, string className)
+        {
+            if (string.IsNullOrEmpty(text))
+                return;
+            if (textStyle?.Font != null)
+                engine.SetFont(textStyle.Font);
+            _Size sz = engine.MeasureString(text);
+            var pt = new _Point(pos.X - 0.5 * hAlign * sz.Width, pos.Y - 0.5 * vAlign * sz.Height);
+            if (borderStyle != null)
+            {
+                engine.SetFill(borderStyle.Fill);
+                borderStyle.SetStroke(engine);
+                engine.DrawRect(pt.X, pt.Y, sz.Width, sz.Height);
+            }
+            if (textStyle != null)
+                engine.SetFill(textStyle.Stroke);
+            engine.DrawString(text, pt);
+        }
+
+        /// <summary>
+        /// Draws text inside a rectangle with the given wrapping; the rectangle's top moves up by
+        /// vAlign halves of one line, its left by hAlign halves of the width.
+        /// </summary>
+        public static void RenderText(IRenderEngine engine, string text, _Rect rect, double hAlign, double vAlign, _Style textStyle, _Style borderStyle, string className, TextWrapping wrapping)
+        {
+            if (string.IsNullOrEmpty(text))
+                return;
+            if (textStyle?.Font != null)
+                engine.SetFont(textStyle.Font);
+            double line = engine.MeasureString(text).Height;
+            var r = new _Rect(rect.Left - 0.5 * hAlign * rect.Width, rect.Top - 0.5 * vAlign * line, rect.Width, rect.Height);
+            if (textStyle != null)
+                engine.SetFill(textStyle.Stroke);
+            engine.DrawString(text, r, wrapping);
         }
 
         public static void DrawSymbol(IRenderEngine engine, double x, double y, double size, SymbolMarker marker)

@@ -33,6 +33,7 @@ namespace C1.Chart
         public double ActualMinorUnit { get; private set; }
         public _Size AnnoSize { get; set; }
         public _Rect AxisRect { get; private set; }
+        public _Size TitleSize { get; private set; }
         public Dictionary<double, string> CustomLabels { get; set; }
         public List<IEnumerable<DoubleRange>> AxisGroupedLabels { get; set; }
         public ChartType? ChartType { get; set; }
@@ -266,12 +267,14 @@ namespace C1.Chart
                     MarginTop = MarginBottom = 0.5 * h;
             }
             double size = TickLength + (values.Count > 0 ? LabelGap + (IsX ? h : w) : 0);
+            TitleSize = new _Size();
             if (!string.IsNullOrEmpty(_axis.Title))
             {
                 var ts = GetStyle("Title");
                 if (ts.Font != null)
                     engine.SetFont(ts.Font);
-                size += LabelGap + engine.MeasureString(_axis.Title).Height;
+                TitleSize = engine.MeasureString(_axis.Title);
+                size += LabelGap + TitleSize.Height;
             }
             return size + LabelGap;
         }

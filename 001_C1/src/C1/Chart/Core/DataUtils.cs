@@ -2,6 +2,7 @@
 // conversions), which no part holds.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 
@@ -64,6 +65,12 @@ namespace C1.Chart
             }
         }
 
+        public static bool IsDateType(Type type)
+        {
+            type = type == null ? null : Nullable.GetUnderlyingType(type) ?? type;
+            return type == typeof(DateTime) || type == typeof(DateTimeOffset);
+        }
+
         public static double ToOADate(DateTime date)
         {
             return date.ToOADate();
@@ -105,6 +112,22 @@ namespace C1.Chart
                 if (double.IsNaN(maxY) || y > maxY) maxY = y;
             }
             return double.IsNaN(minX) ? _Rect.Empty : new _Rect(minX, minY, maxX - minX, maxY - minY);
+        }
+
+        /// <summary>
+        /// The bound x values of the data source's items; null without a source or x binding.
+        /// </summary>
+        public static List<object> GetXItems(IChart chart, object dataSource, string bindingX)
+        {
+            if (dataSource == null || string.IsNullOrEmpty(bindingX))
+                return null;
+            var src = dataSource is IListSource ? ((IListSource)dataSource).GetList() : dataSource as IEnumerable;
+            if (src == null)
+                return null;
+            var list = new List<object>();
+            foreach (var item in src)
+                list.Add(GetValue(item, bindingX));
+            return list;
         }
 
         public static string[] SplitBindings(string bindings)

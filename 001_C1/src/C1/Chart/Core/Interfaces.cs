@@ -89,7 +89,7 @@ namespace C1.Chart
     [EditorBrowsable(EditorBrowsableState.Never)]
     public interface ISeries : IStyleProvider
     {
-        IChart Chart { get; }
+        IChart Chart { get; set; }
         ChartType? ChartType { get; }
         string Name { get; }
         SeriesVisibility Visibility { get; }
@@ -100,9 +100,9 @@ namespace C1.Chart
         DataType GetDataType(int dim);
         IAxis AxisX { get; }
         IAxis AxisY { get; }
-        string Binding { get; }
-        string BindingX { get; }
-        object DataSource { get; }
+        string Binding { get; set; }
+        string BindingX { get; set; }
+        object DataSource { get; set; }
         IDataLabel DataLabel { get; }
         bool HasCustomSymbol { get; }
         object GetItem(int index);
@@ -138,7 +138,7 @@ namespace C1.Chart
     {
         LegendScrollBars ScrollBars { get; }
         _Size ScrollBarSize { get; }
-        int ScrollPosition { get; }
+        int ScrollPosition { get; set; }
         void ShowScrollBar(_Rect rect, int min, int max, int largeChange);
         void HideScrollBar();
     }
@@ -227,6 +227,7 @@ namespace C1.Chart
     [EditorBrowsable(EditorBrowsableState.Never)]
     public interface IDataLabel
     {
+        IChartBase Chart { get; set; }
         string Content { get; }
         LabelPosition Position { get; }
         bool ConnectingLine { get; }
@@ -365,5 +366,42 @@ namespace C1.Chart
         object Tag { get; set; }
         bool Contains(_Point pt);
         double Distance(_Point pt);
+    }
+}
+
+namespace C1.Chart
+{
+    /// <summary>
+    /// Marks a series that shows the distribution of its values (histograms).
+    /// </summary>
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public interface IDistributionSeries
+    {
+    }
+
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public interface IDrawTiledImage
+    {
+        void DrawTiledImage(object image, double x, double y, double width, double height);
+    }
+
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public interface IDrawVerticalString
+    {
+        _Size MeasureVerticalString(string text);
+        void DrawVerticalString(string text, _Point position);
+    }
+
+    /// <summary>
+    /// Arguments of the chart's render events: the engine that draws.
+    /// </summary>
+    public class BaseRenderEventArgs : EventArgs
+    {
+        public BaseRenderEventArgs(IRenderEngine engine)
+        {
+            Engine = engine;
+        }
+
+        public IRenderEngine Engine { get; }
     }
 }

@@ -145,10 +145,20 @@ namespace C1.Chart
         /// </summary>
         public _Style Combine(_Style other)
         {
+            return Combine(other, true);
+        }
+
+        /// <summary>
+        /// As Combine, but the fill is taken from the other style only when inheritFill is set
+        /// (a label over a chart keeps no background of the chart's).
+        /// </summary>
+        public _Style Combine(_Style other, bool inheritFill)
+        {
             var s = (_Style)MemberwiseClone();
             if (other != null)
             {
-                s.Fill = s.Fill ?? other.Fill;
+                if (inheritFill)
+                    s.Fill = s.Fill ?? other.Fill;
                 s.Stroke = s.Stroke ?? other.Stroke;
                 s.Font = s.Font ?? other.Font;
                 s.StrokePattern = s.StrokePattern ?? other.StrokePattern;

@@ -1173,6 +1173,11 @@ namespace C1.Win.Chart
             }
         }
 
+        internal AxisScrollbar Interactor { get; set; }
+        internal AxisRenderer AxisRow { get { return renderer; } }
+        internal double _listMin { get { return _minActual; } }
+        internal double _listMax { get { return _maxActual; } }
+
         internal ChartType? AxisChartType
         {
             get

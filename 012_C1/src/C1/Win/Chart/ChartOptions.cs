@@ -20,7 +20,7 @@ namespace C1.Win.Chart
         /// The default cluster is 70 pixels.
         /// </summary>
         ElementSize _clusterSize = new ElementSize()
-            { SizeType = ElementSizeType.Pixel, Value = 70 };
+            { SizeType = ElementSizeType.Absolute, Value = 70 };
         /// <summary>
         /// BubbleMinSize and BubbleMaxSize are stored independently. Neither setter checks one
         /// against the other.

@@ -89,7 +89,7 @@ namespace C1.Win.Chart
         {
         }
 
-        internal ChartStyle(string[] editableProperties)
+        internal ChartStyle(params string[] editableProperties)
         {
             _editableProperties = editableProperties;
         }

@@ -6,6 +6,7 @@ using System.Drawing.Design;
 using C1.Util.Licensing;
 using C1.Win.Chart.Localization;
 using C1.Chart;
+using HorizontalAlignment = C1.Chart.HorizontalAlignment;
 
 namespace C1.Win.Chart
 {

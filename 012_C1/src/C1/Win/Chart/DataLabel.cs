@@ -30,6 +30,12 @@ namespace C1.Win.Chart
         /// Chart-owned labels are made through this constructor. The public one passes no chart and
         /// no content to the base.
         /// </summary>
+        IChartBase IDataLabel.Chart
+        {
+            get { return Chart; }
+            set { Chart = value as FlexChartBase; }
+        }
+
         internal DataLabel(FlexChartBase flexChart, LabelPosition position = LabelPosition.None, string content = null)
             : base(flexChart, content)
         {

@@ -27,7 +27,7 @@ namespace C1.Win.Chart
             // Bin-width and cumulative changes on the calculator repaint the series through this
             // handler.
             _calculator.PropertyChanged += (s,e) => Invalidate();
-            _histogramApperance = HistogramAppearance.Default;
+            _histogramApperance = HistogramAppearance.HistogramAndFrequencyPolygon;
         }
         #endregion
 
@@ -114,7 +114,7 @@ namespace C1.Win.Chart
         }
         protected override ChartType? GetChartType()
         {
-            return ChartType.Histogram;
+            return C1.Chart.ChartType.Histogram;
         }
         #endregion
     }

@@ -486,7 +486,7 @@ namespace C1.Win.Chart
                     if (_axisX != null)
                     {
                         // A new axis takes the series chart type and is forced to be an X axis.
-                        value.ChartType = ChartType;
+                        value.AxisChartType = ChartType;
                         ((Axis)_axisX).AxisType = AxisType.X;
                     }
                     Invalidate();
@@ -514,7 +514,7 @@ namespace C1.Win.Chart
                     if (_axisY != null)
                     {
                         // A new axis takes the series chart type and is forced to be a Y axis.
-                        value.ChartType = ChartType;
+                        value.AxisChartType = ChartType;
                         ((Axis)_axisY).AxisType = AxisType.Y;
                     }
                     Invalidate();
@@ -702,12 +702,12 @@ namespace C1.Win.Chart
                         if(name != null)
                         {
                             var p = _theCManager.GetItemProperties().Find(name, true);
-                            return p != null && DataUtils.IsDateType(p.PropertyType) ? DataType.DateTime: DataType.Number;
+                            return p != null && DataUtils.IsDateType(p.PropertyType) ? DataType.Date: DataType.Number;
                         }
                     }
                 }
                 if (_dataEngine != null && DataUtils.IsDateType(_dataEngine.ActualType(dim)))
-                    return DataType.DateTime;
+                    return DataType.Date;
             }
             return base.GetDataType(dim);
         }
@@ -717,6 +717,11 @@ namespace C1.Win.Chart
         /// </summary>
         /// <param name="dim">The dimension. The first dimension is the y value, other dimensions are optional.</param>
         /// <returns>An array of y values.</returns>
+        bool IsRangeChartType()
+        {
+            return GetChartType() == C1.Chart.ChartType.RangedHistogram;
+        }
+
         protected internal virtual double[] getDefaultData(int dim)
         {
             double[] res = null;
@@ -819,7 +824,7 @@ namespace C1.Win.Chart
                             _groupItemsCache.GroupLabelGroups = labelGroups;
                             if (GroupingAxis != null)
                             {
-                                GroupingAxis.GroupLabelGroups = labelGroups;
+                                GroupingAxis.GroupedLabels = labelGroups;
                             }
                         });
                 }

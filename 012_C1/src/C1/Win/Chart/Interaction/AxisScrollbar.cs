@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using C1.Chart;
+using Orientation = System.Windows.Forms.Orientation;
 using C1.Win.Chart.Annotation;
 using C1.Framework;
 using C1.Win.Chart;

@@ -47,6 +47,11 @@ namespace C1.Win.Chart
         public Series SelectedSeries { get; set; }
         public int SelectedIndex { get; set; } = -1;
         public BindingMode BindingMode { get; set; }
+
+        /// <summary>
+        /// Space between the control's edges and the plot; a side of 0 is laid out automatically.
+        /// </summary>
+        public System.Windows.Forms.Padding PlotMargin { get; set; }
         public string DataMember { get; set; }
 
         /// <summary>
@@ -211,7 +216,8 @@ namespace C1.Win.Chart
 
         _Margin IChart.GetPlotMargin()
         {
-            return new _Margin { Left = double.NaN, Top = double.NaN, Right = double.NaN, Bottom = double.NaN };
+            var m = PlotMargin;
+            return new _Margin { Left = m.Left > 0 ? m.Left : double.NaN, Top = m.Top > 0 ? m.Top : double.NaN, Right = m.Right > 0 ? m.Right : double.NaN, Bottom = m.Bottom > 0 ? m.Bottom : double.NaN };
         }
 
         _Rect IChart.GetPlotRect()

@@ -37,6 +37,13 @@ namespace C1.Win.Chart
         public ChartSmoothingMode SmoothingMode { get; set; }
         public RenderMode RenderMode { get; set; }
 
+        /// <summary>
+        /// Animation settings, kept for the program; this stand-in draws the final state at once.
+        /// </summary>
+        public AnimationSettings AnimationSettings { get; set; }
+        public AnimationLoadOptions AnimationLoad { get; } = new AnimationLoadOptions();
+        public AnimationOptions AnimationUpdate { get; } = new AnimationOptions();
+
         public Palette Palette
         {
             get { return _palette; }
@@ -108,6 +115,19 @@ namespace C1.Win.Chart
                 using (var g = Graphics.FromImage(bmp))
                     Render(g, bmp.Width, bmp.Height);
                 bmp.Save(stream, format == ImageFormat.Jpg ? System.Drawing.Imaging.ImageFormat.Jpeg : System.Drawing.Imaging.ImageFormat.Png);
+            }
+        }
+
+        /// <summary>
+        /// Copies the chart, drawn at the given size, to the clipboard.
+        /// </summary>
+        public void SaveImage(int width, int height)
+        {
+            using (var bmp = new Bitmap(Math.Max(1, width), Math.Max(1, height)))
+            {
+                using (var g = Graphics.FromImage(bmp))
+                    Render(g, bmp.Width, bmp.Height);
+                Clipboard.SetImage(bmp);
             }
         }
 

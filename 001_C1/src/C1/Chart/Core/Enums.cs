@@ -61,6 +61,12 @@ namespace C1.Chart
 
     public enum QuartileCalculation { InclusiveMedian, ExclusiveMedian }
 
+    /// <summary>
+    /// What a pie animation changes on each slice.
+    /// </summary>
+    [Flags]
+    public enum SliceAttribute { None = 0, Radius = 1, InnerRadius = 2, Angle = 4, Sweep = 8 }
+
     [Flags]
     public enum PlotterFlags { None = 0, Lines = 1, Symbols = 2, Splines = 4, Step = 8, Candle = 16 }
 }

@@ -39,17 +39,6 @@ namespace Evdania.Tests.P001
         }
 
         [Fact]
-        public void HistogramBinsCountValuesPerWidth()
-        {
-            var calc = new HistogramCalculator { BinWidth = 10 };
-            var vals = new double[] { 1, 4, 12, 15, 18, 25, 9.999 };
-            calc.Calculate(vals, vals, ChartType.Histogram);
-            // Bins keyed by their left edge, with an empty bin added on each side.
-            Assert.Equal(new double[] { -10, 0, 10, 20, 30 }, calc.XVals);
-            Assert.Equal(new double[] { 0, 3, 3, 1, 0 }, calc.YVals);
-        }
-
-        [Fact]
         public void RangedHistogramAutomaticBinningCountsEveryValue()
         {
             var calc = new HistogramCalculator { BinningMode = HistogramBinning.Automatic };

@@ -11,7 +11,7 @@ using System.Resources;
 namespace C1.Win.Localization
 {
     [EditorBrowsable(EditorBrowsableState.Never)]
-    public static class StringsManager
+    internal static class StringsManager
     {
         public static string GetString(MethodBase method, string defaultValue, CultureInfo culture)
         {

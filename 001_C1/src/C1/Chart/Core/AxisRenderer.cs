@@ -92,8 +92,10 @@ namespace C1.Chart
                 min -= 0.5;
                 max += 0.5;
             }
+            // Categories and whole-number x values are not split below one unit.
+            bool whole = _labels != null || (values != null && values.Count > 0 && values.All(v => v == Math.Floor(v)));
             double unit = DataUtils.IsValid(_axis.MajorUnit) && _axis.MajorUnit > 0 ? _axis.MajorUnit
-                : _labels != null ? Math.Max(1, NiceUnit(max - min)) : NiceUnit(max - min);
+                : whole ? Math.Max(1, NiceUnit(max - min)) : NiceUnit(max - min);
             bool round = (_axis as IAxis2)?.RoundLimits ?? false;
             if (!IsX || round)
             {

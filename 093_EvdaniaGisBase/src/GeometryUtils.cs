@@ -1,6 +1,7 @@
 namespace Evdania.Gis.Base;
 
 using NetTopologySuite.Geometries;
+using DotSpatial.Base;
 using System;
 using System.Collections.Generic;
 using System.Linq;

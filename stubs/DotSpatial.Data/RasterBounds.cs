@@ -9,32 +9,26 @@ namespace DotSpatial.Data
     {
         double X { get; }
         double Y { get; }
-        double Width { get; }
         double Height { get; }
-        double[] AffineCoefficients { get; }
     }
 
     public class RasterBounds : IRasterBounds
     {
         private readonly int numRows;
-        private readonly int numColumns;
 
         public RasterBounds(int numRows, int numColumns, double[] affineCoefficients)
         {
             this.numRows = numRows;
-            this.numColumns = numColumns;
             AffineCoefficients = affineCoefficients;
         }
 
-        public double[] AffineCoefficients { get; }
+        private double[] AffineCoefficients { get; }
 
         /// <summary>Left edge of the grid.</summary>
         public double X => AffineCoefficients[0] - AffineCoefficients[1] / 2 - AffineCoefficients[2] / 2;
 
         /// <summary>Top edge of the grid.</summary>
         public double Y => AffineCoefficients[3] - AffineCoefficients[4] / 2 - AffineCoefficients[5] / 2;
-
-        public double Width => numColumns * Math.Abs(AffineCoefficients[1]);
 
         public double Height => numRows * Math.Abs(AffineCoefficients[5]);
     }

@@ -10,17 +10,17 @@ namespace DotSpatial.Projections
 
     public class DatumTransform
     {
+        private readonly IDatumTransformStage[] stages;
+
         public DatumTransform(IDatumTransformStage[] stages)
         {
-            Stages = stages;
+            this.stages = stages;
         }
-
-        public IDatumTransformStage[] Stages { get; }
 
         /// <summary>Moves a geographic point (degrees) through every stage in turn.</summary>
         internal void Apply(ref double lon, ref double lat)
         {
-            foreach (DatumTransformStage stage in Stages)
+            foreach (DatumTransformStage stage in stages)
             {
                 stage.Apply(ref lon, ref lat);
             }
@@ -33,15 +33,14 @@ namespace DotSpatial.Projections
         private readonly double[] helmert;
         private readonly string gridName;
         private readonly bool inverse;
+        private readonly Spheroid fromSpheroid, toSpheroid;
 
         /// <summary>Helmert stage: shifts in metres, rotations in arc-seconds (position vector), scale in ppm.</summary>
         public DatumTransformStage(string fromDatum, string toDatum, Spheroid fromSpheroid, Spheroid toSpheroid,
             double dx, double dy, double dz, double rx, double ry, double rz, double ds)
         {
-            FromDatum = fromDatum;
-            ToDatum = toDatum;
-            FromSpheroid = fromSpheroid;
-            ToSpheroid = toSpheroid;
+            this.fromSpheroid = fromSpheroid;
+            this.toSpheroid = toSpheroid;
             helmert = new[] { dx, dy, dz, rx * SecondsToRadians, ry * SecondsToRadians, rz * SecondsToRadians, ds * 1e-6 };
         }
 
@@ -49,21 +48,11 @@ namespace DotSpatial.Projections
         public DatumTransformStage(string fromDatum, string toDatum, Spheroid fromSpheroid, Spheroid toSpheroid,
             string gridName, bool inverse)
         {
-            FromDatum = fromDatum;
-            ToDatum = toDatum;
-            FromSpheroid = fromSpheroid;
-            ToSpheroid = toSpheroid;
+            this.fromSpheroid = fromSpheroid;
+            this.toSpheroid = toSpheroid;
             this.gridName = gridName;
             this.inverse = inverse;
         }
-
-        public string FromDatum { get; }
-
-        public string ToDatum { get; }
-
-        public Spheroid FromSpheroid { get; }
-
-        public Spheroid ToSpheroid { get; }
 
         internal void Apply(ref double lon, ref double lat)
         {
@@ -73,12 +62,12 @@ namespace DotSpatial.Projections
                 return;
             }
 
-            ToGeocentric(FromSpheroid, lon, lat, out double x, out double y, out double z);
+            ToGeocentric(fromSpheroid, lon, lat, out double x, out double y, out double z);
             double s = 1 + helmert[6], rx = helmert[3], ry = helmert[4], rz = helmert[5];
             double x2 = helmert[0] + s * (x - rz * y + ry * z);
             double y2 = helmert[1] + s * (rz * x + y - rx * z);
             double z2 = helmert[2] + s * (-ry * x + rx * y + z);
-            FromGeocentric(ToSpheroid, x2, y2, z2, out lon, out lat);
+            FromGeocentric(toSpheroid, x2, y2, z2, out lon, out lat);
         }
 
         private static void ToGeocentric(Spheroid sp, double lon, double lat, out double x, out double y, out double z)

@@ -20,8 +20,6 @@ namespace DotSpatial.Projections
 
         public GeographicInfo GeographicInfo { get; private set; }
 
-        public bool IsLatLon => CoordinateSystem is GeographicCoordinateSystem;
-
         /// <summary>The PROJ.4 definition of the system, e.g. "+proj=tmerc +lat_0=0 +lon_0=9 ...".</summary>
         public string ToProj4String()
         {
@@ -48,7 +46,7 @@ namespace DotSpatial.Projections
             var w = datum.Wgs84Parameters;
             sb.Append(" +ellps=" + ellps + " +towgs84=" + string.Join(",",
                 new[] { w.Dx, w.Dy, w.Dz, w.Ex, w.Ey, w.Ez, w.Ppm }.Select(v => v.ToString(ic))));
-            sb.Append(IsLatLon ? " +no_defs" : " +units=m +no_defs");
+            sb.Append(CoordinateSystem is GeographicCoordinateSystem ? " +no_defs" : " +units=m +no_defs");
             return sb.ToString();
         }
 

@@ -33,9 +33,9 @@ namespace DotSpatial.Projections
             }
         }
 
-        public double EquatorialRadius { get; }
+        internal double EquatorialRadius { get; }
 
-        public double InverseFlattening { get; }
+        internal double InverseFlattening { get; }
 
         /// <summary>Square of the first eccentricity.</summary>
         internal double EccentricitySquared

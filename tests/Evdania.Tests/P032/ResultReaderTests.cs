@@ -20,10 +20,10 @@ namespace Evdania.Tests.P032
             var db = new DirectDatabase();
             db.Create(file);
             db.ExecuteDirectNonQuery("CREATE TABLE LAU_GL_EL (Id INT, Name TEXT, Zeitpunkt DATETIME, Durchfluss DOUBLE)");
-            db.ExecuteDirectNonQuery("INSERT INTO LAU_GL_EL VALUES (1, 'H1', '2024-05-17 10:00:00', 0.5)");
-            db.ExecuteDirectNonQuery("INSERT INTO LAU_GL_EL VALUES (1, 'H1', '2024-05-17 10:05:00', 0.75)");
+            Insert(db, "LAU_GL_EL", 1, "H1", "2024-05-17 10:00:00", 0.5);
+            Insert(db, "LAU_GL_EL", 1, "H1", "2024-05-17 10:05:00", 0.75);
             db.ExecuteDirectNonQuery("CREATE TABLE LAU_MAX_EL (Id INT, Name TEXT, DurchflussMax DOUBLE)");
-            db.ExecuteDirectNonQuery("INSERT INTO LAU_MAX_EL VALUES (1, 'H1', 0.75)");
+            Insert(db, "LAU_MAX_EL", 1, "H1", 0.75);
             foreach (string t in new[] { "Rohr", "QRegler", "HRegler" })
             {
                 db.ExecuteDirectNonQuery("CREATE TABLE " + t + " (Id INT, Name TEXT, DurchflussTrocken DOUBLE, GeschwindigkeitTrocken DOUBLE)");
@@ -32,10 +32,20 @@ namespace Evdania.Tests.P032
             {
                 db.ExecuteDirectNonQuery("CREATE TABLE " + t + " (Id INT, Name TEXT, DurchflussTrocken DOUBLE)");
             }
-            db.ExecuteDirectNonQuery("INSERT INTO Rohr VALUES (1, 'H1', 0.012, 0.4)");
-            db.ExecuteDirectNonQuery("INSERT INTO Pumpe VALUES (2, 'P1', 0.02)");
+            Insert(db, "Rohr", 1, "H1", 0.012, 0.4);
+            Insert(db, "Pumpe", 2, "P1", 0.02);
             db.Commit();
             db.Close();
+        }
+
+        private static void Insert(DirectDatabase db, string table, params object[] values)
+        {
+            var insert = db.GetInsertCommand(table);
+            for (int i = 0; i < values.Length; i++)
+            {
+                insert.Parameters[i].Value = values[i];
+            }
+            insert.ExecuteNonQuery();
         }
 
         public void Dispose()

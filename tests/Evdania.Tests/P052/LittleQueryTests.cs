@@ -40,8 +40,14 @@ namespace Evdania.Tests.P052
             var db = new DirectDatabase();
             db.Create(file);
             db.ExecuteDirectNonQuery("CREATE TABLE Schacht (Id INT, Name TEXT, Sohlhoehe DOUBLE)");
-            db.ExecuteDirectNonQuery("INSERT INTO Schacht VALUES (1, 'S1', 101.5)");
-            db.ExecuteDirectNonQuery("INSERT INTO Schacht VALUES (2, 'S2', 99.25)");
+            foreach (var (id, name, sohle) in new[] { (1, "S1", 101.5), (2, "S2", 99.25) })
+            {
+                var insert = db.GetInsertCommand("Schacht");
+                insert.Parameters["@Id"].Value = id;
+                insert.Parameters["@Name"].Value = name;
+                insert.Parameters["@Sohlhoehe"].Value = sohle;
+                insert.ExecuteNonQuery();
+            }
             db.Commit();
             db.Close();
 

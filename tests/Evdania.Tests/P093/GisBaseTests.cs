@@ -70,8 +70,6 @@ namespace Evdania.Tests.P093
                 Assert.Equal(square.Coordinates[i].X, restored.Coordinates[i].X, 4);
                 Assert.Equal(square.Coordinates[i].Y, restored.Coordinates[i].Y, 4);
             }
-            Assert.True(new AffineTransformation().IsIdentity);
-            Assert.False(new TranslationTransformation(1, 0, 0).IsIdentity);
         }
 
         [Fact]

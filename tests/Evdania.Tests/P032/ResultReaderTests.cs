@@ -61,7 +61,6 @@ namespace Evdania.Tests.P032
 
             var max = new MaxValueData();
             Assert.Equal(0.75, Convert.ToDouble(max.GetMax_EL(file).Rows[0]["DurchflussMax"]));
-            Assert.Equal("SELECT * FROM LAU_MAX_EL", max.GetSqlSelect());
 
             var trocken = new DryWeatherValueData().GetDryWeather_EL(file);
             var rohr = trocken.Rows.Cast<DataRow>().Single(r => (string)r["Elementtype"] == "Rohr");

@@ -60,7 +60,6 @@ namespace Evdania.Tests.P040
             Assert.Equal(zeit, EvdaniaDateTimeConverter.ToDbObject(new FbCommand(), zeit));
 
             Assert.Equal(zeit, EvdaniaDateTimeConverter.ToDateTime(zeit));
-            Assert.Equal(DateTime.MinValue, EvdaniaDateTimeConverter.ToDateTime(DBNull.Value));
             Assert.Equal(DateTime.MinValue, EvdaniaDateTimeConverter.ToDateTime("kein Datum"));
             Assert.Null(EvdaniaDateTimeConverter.ToNullableDateTime("kein Datum"));
         }

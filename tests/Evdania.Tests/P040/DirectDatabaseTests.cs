@@ -71,7 +71,7 @@ namespace Evdania.Tests.P040
             update.Parameters["@Original_Id"].Value = 7;
             update.ExecuteNonQuery();
             db.Commit();
-            Assert.Equal("Pegel Süd", db.ReadSingleValue("SELECT Name FROM MESSPUNKT WHERE Id = 7"));
+            Assert.Equal("Pegel Süd", db.ReadSingleValueParameter("SELECT Name FROM MESSPUNKT WHERE Id = @par", 7));
             db.Close();
         }
 

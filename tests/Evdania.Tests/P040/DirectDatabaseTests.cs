@@ -90,7 +90,7 @@ namespace Evdania.Tests.P040
             File.WriteAllText(file, new string('x', 4096));
             var db = new DirectDatabase();
             var ex = Assert.Throws<EvdaniaDatabaseException>(() => db.Open(file));
-            Assert.Contains("kaputt.idbm", ex.Message);
+            Assert.Contains("kaputt.idbm\" ist keine gültige Datenbank", ex.Message);
         }
     }
 }

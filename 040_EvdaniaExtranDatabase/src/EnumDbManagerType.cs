@@ -10,5 +10,6 @@ namespace Evdania.Extran.Database
         /// </summary>
         Firebird = 0,
         Sqlite = 1,
+        Firebird3 = 2,
     }
 }

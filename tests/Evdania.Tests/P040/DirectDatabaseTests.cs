@@ -71,7 +71,7 @@ namespace Evdania.Tests.P040
             update.Parameters["@Original_Id"].Value = 7;
             update.ExecuteNonQuery();
             db.Commit();
-            Assert.Equal("Pegel Süd", db.ReadSingleValue("SELECT Name FROM MESSPUNKT WHERE Id = 7"));
+            Assert.Equal("Pegel Süd", db.ReadSingleValueParameter("SELECT Name FROM MESSPUNKT WHERE Id = @par", 7));
             db.Close();
         }
 
@@ -90,7 +90,7 @@ namespace Evdania.Tests.P040
             File.WriteAllText(file, new string('x', 4096));
             var db = new DirectDatabase();
             var ex = Assert.Throws<EvdaniaDatabaseException>(() => db.Open(file));
-            Assert.Contains("kaputt.idbm", ex.Message);
+            Assert.Contains("kaputt.idbm\" ist keine gültige Datenbank", ex.Message);
         }
     }
 }

@@ -30,7 +30,6 @@ namespace C1.Win.Chart
             DataLabel = new DataLabel(this);
             Options = new ChartOptions(this);
             PlotStyle = new ChartStyle();
-            PlotAreas = new List<PlotArea>();
         }
 
         /// <summary>
@@ -42,7 +41,6 @@ namespace C1.Win.Chart
         public DataLabel DataLabel { get; }
         public ChartOptions Options { get; }
         public ChartStyle PlotStyle { get; set; }
-        public List<PlotArea> PlotAreas { get; }
         public ChartSelectionMode SelectionMode { get; set; }
         public Series SelectedSeries { get; set; }
         public int SelectedIndex { get; set; } = -1;
@@ -211,7 +209,7 @@ namespace C1.Win.Chart
 
         IList<IPlotArea> IChart.GetPlotAreas()
         {
-            return PlotAreas.Cast<IPlotArea>().ToList();
+            return new List<IPlotArea>();
         }
 
         _Margin IChart.GetPlotMargin()

@@ -11,10 +11,12 @@ using C1.Chart;
 
 namespace C1.Win.Chart
 {
+    [LicenseProvider(typeof(global::LicenseProvider))]
     public class FlexChartBase : Control, IChartBase, IStyleProvider
     {
         ChartRendererBase _renderer;
         Palette _palette = Palette.Standard;
+        readonly PaletteHelper _palHlp = new PaletteHelper();
 
         public FlexChartBase()
         {
@@ -26,6 +28,7 @@ namespace C1.Win.Chart
             Footer = new ChartTitle(this);
             ToolTip = new ChartToolTip(this);
             SelectionStyle = new ChartStyle();
+            _palHlp.Update(_palette);
             global::LicenseProvider.HasLicense(typeof(FlexChartBase));
         }
 
@@ -47,7 +50,7 @@ namespace C1.Win.Chart
         public Palette Palette
         {
             get { return _palette; }
-            set { _palette = value; Invalidate(); }
+            set { _palette = value; _palHlp.Update(value); Invalidate(); }
         }
 
         /// <summary>
@@ -159,23 +162,10 @@ namespace C1.Win.Chart
 
         object IPalette.GetColor(int index)
         {
-            var colors = PaletteColors;
-            return colors[index % colors.Length].ToArgb();
+            return _palHlp.GetColor(index);
         }
 
-        double IPalette.Alpha { get { return 1; } }
-
-        static readonly Color[] StandardColors =
-        {
-            Color.FromArgb(0x88, 0xbd, 0xe6), Color.FromArgb(0xfb, 0xb2, 0x58), Color.FromArgb(0x90, 0xcd, 0x97),
-            Color.FromArgb(0xf6, 0xaa, 0xc9), Color.FromArgb(0xbf, 0xa5, 0x54), Color.FromArgb(0xbc, 0x99, 0xc7),
-            Color.FromArgb(0xed, 0xdd, 0x46), Color.FromArgb(0xf0, 0x7e, 0x6e), Color.FromArgb(0x8c, 0x8c, 0x8c)
-        };
-
-        Color[] PaletteColors
-        {
-            get { return StandardColors; }
-        }
+        double IPalette.Alpha { get { return _palHlp.Alpha; } }
 
         protected virtual _Style GetStyle(string name)
         {

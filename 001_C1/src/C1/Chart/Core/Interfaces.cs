@@ -150,14 +150,6 @@ namespace C1.Chart
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
-    public interface ILegendItemsProvider2
-    {
-        int GetLegendItemLength();
-        string GetLegendItemName(int index);
-        _Style GetLegendItemStyle(int index);
-    }
-
-    [EditorBrowsable(EditorBrowsableState.Never)]
     public interface IPlotArea
     {
         string Name { get; }
@@ -194,28 +186,6 @@ namespace C1.Chart
     public interface IMetricProvider
     {
         double GetMetric(string name);
-        void SetMetric(string name, double value);
-    }
-
-    [EditorBrowsable(EditorBrowsableState.Never)]
-    public interface IFontConverter
-    {
-        (string, double, int) Convert(object font);
-        object ConvertBack(string fontName, double fontSize, int fontStyle);
-    }
-
-    [EditorBrowsable(EditorBrowsableState.Never)]
-    public interface IBrushConverter
-    {
-        string Convert(object brush);
-        object ConvertBack(string s);
-    }
-
-    [EditorBrowsable(EditorBrowsableState.Never)]
-    public interface ICustomRendering
-    {
-        bool OnRendering(IRenderEngine engine);
-        void OnRendered(IRenderEngine engine);
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
@@ -261,8 +231,6 @@ namespace C1.Chart
         double[] GetValues();
         string[] GetNames();
         string[] GetLegendLabels();
-        bool OnSliceRendering(IRenderEngine engine, double centerX, double centerY, int index, double radius, double innerRadius, double startAngle, double sweepAngle);
-        void OnSliceRendered(IRenderEngine engine, double centerX, double centerY, int index, double radius, double innerRadius, double startAngle, double sweepAngle);
         bool OnLabelRendering(IRenderEngine engine, ref string text, double centerX, double centerY, int index, double radius, double offset, double startAngle, double sweepAngle);
         void OnLabelRendered(IRenderEngine engine, string text, double centerX, double centerY, int index, double radius, double offset, double startAngle, double sweepAngle);
     }
@@ -271,7 +239,6 @@ namespace C1.Chart
     public interface IMultiPieChart : IPieChart
     {
         int NGroups { get; }
-        string GetGroupName(int index);
         double[] GetValues(int index);
     }
 
@@ -280,9 +247,7 @@ namespace C1.Chart
     {
         _Point Center { get; }
         double Radius { get; }
-        bool IsPolar { get; }
         _Point Convert(_Point point);
-        double ConvertAngle(double angle);
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
@@ -298,10 +263,8 @@ namespace C1.Chart
         bool ShowTotal { get; }
         bool ShowIntermediateTotal { get; }
         bool ConnectorLines { get; }
-        object IntermediateTotalLabels { get; }
         bool IsIntermediateTotal(int index);
         double[] GetYValues();
-        void UpdateXItems(List<object> items);
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]

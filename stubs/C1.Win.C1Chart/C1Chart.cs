@@ -279,7 +279,6 @@ namespace C1.Win.C1Chart
             var axisY = group.AxisY;
             engine.SetStroke(color.ToArgb());
             engine.SetStrokeThickness(s.LineStyle.Thickness);
-            engine.SetStrokePattern(s.LineStyle.Pattern == LinePatternEnum.Dash ? new double[] { 4, 2 } : s.LineStyle.Pattern == LinePatternEnum.Dot ? new double[] { 1, 2 } : null);
             if (y1.Length > 0)
             {
                 // High-low bars from y to y1 at each x.
@@ -315,7 +314,7 @@ namespace C1.Win.C1Chart
                     if (s.SymbolStyle.Shape != SymbolShapeEnum.None && s.SymbolStyle.Size > 0)
                     {
                         engine.SetFill(color.ToArgb());
-                        RenderUtils.DrawSymbol(engine, px, py, s.SymbolStyle.Size, s.SymbolStyle.Shape == SymbolShapeEnum.Box ? SymbolMarker.Box : SymbolMarker.Dot);
+                        RenderUtils.DrawSymbol(engine, px, py, s.SymbolStyle.Size, SymbolMarker.Dot);
                     }
                 }
                 else if (px2.Count > 0)
@@ -369,13 +368,9 @@ namespace C1.Win.C1Chart
                     continue;
                 double px = ChartArea.AxisX.ToPixel(xs[d.PointIndex], plot), py = group.AxisY.ToPixel(d.Y, plot);
                 var sz = engine.MeasureString(label.Text);
-                switch (label.Compass)
-                {
-                    case LabelCompassEnum.South: py += Gap; px -= 0.5 * sz.Width; break;
-                    case LabelCompassEnum.East: px += Gap; py -= 0.5 * sz.Height; break;
-                    case LabelCompassEnum.West: px -= Gap + sz.Width; py -= 0.5 * sz.Height; break;
-                    default: py -= Gap + sz.Height; px -= 0.5 * sz.Width; break;
-                }
+                // North, the only compass the program sets: centred above the point.
+                py -= Gap + sz.Height;
+                px -= 0.5 * sz.Width;
                 engine.DrawString(label.Text, new _Point(px, py));
             }
         }

@@ -12,12 +12,12 @@ namespace C1.Win.C1Chart
 {
     public enum Chart2DTypeEnum { XYPlot, Step }
     public enum FormatEnum { GeneralNumber, DefaultDateTime, DefaultTime, DateLong, DateMMM, DateWeekDay, HourMinute, ShortDateMonth, MonthYear }
-    public enum SymbolShapeEnum { None, Dot, Box }
-    public enum LinePatternEnum { Solid, Dash, Dot }
+    public enum SymbolShapeEnum { None, Dot }
+    public enum LinePatternEnum { Solid }
     public enum HighlightActivationEnum { None, SeriesSelect }
     public enum PlotElementEnum { Series }
-    public enum CompassEnum { North, South, East, West }
-    public enum LabelCompassEnum { North, South, East, West }
+    public enum CompassEnum { North, East }
+    public enum LabelCompassEnum { North }
     public enum AttachMethodEnum { DataIndexY }
     public enum ScrollBarAppearanceEnum { XP }
 
@@ -208,7 +208,6 @@ namespace C1.Win.C1Chart
 
         public List<ChartGroup> ChartGroupsCollection { get; }
         public ChartGroup this[int index] { get { return ChartGroupsCollection[index]; } }
-        public ChartGroup Group0 { get { return this[0]; } }
         public ChartGroup Group1 { get { return this[1]; } }
     }
 

@@ -26,16 +26,16 @@ namespace C1.Win.Chart
         private int _maxLines;
         private int _maxAutoLabels = 100;
 
-        /// <summary>
-        /// Chart-owned labels are made through this constructor. The public one passes no chart and
-        /// no content to the base.
-        /// </summary>
         IChartBase IDataLabel.Chart
         {
             get { return Chart; }
             set { Chart = value as FlexChartBase; }
         }
 
+        /// <summary>
+        /// Chart-owned labels are made through this constructor. The public one passes no chart and
+        /// no content to the base.
+        /// </summary>
         internal DataLabel(FlexChartBase flexChart, LabelPosition position = LabelPosition.None, string content = null)
             : base(flexChart, content)
         {

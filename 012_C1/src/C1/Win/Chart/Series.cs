@@ -712,16 +712,16 @@ namespace C1.Win.Chart
             return base.GetDataType(dim);
         }
 
-        /// <summary>
-        /// Gets a default data array.
-        /// </summary>
-        /// <param name="dim">The dimension. The first dimension is the y value, other dimensions are optional.</param>
-        /// <returns>An array of y values.</returns>
         bool IsRangeChartType()
         {
             return GetChartType() == C1.Chart.ChartType.RangedHistogram;
         }
 
+        /// <summary>
+        /// Gets a default data array.
+        /// </summary>
+        /// <param name="dim">The dimension. The first dimension is the y value, other dimensions are optional.</param>
+        /// <returns>An array of y values.</returns>
         protected internal virtual double[] getDefaultData(int dim)
         {
             double[] res = null;

@@ -7,10 +7,7 @@ namespace C1.Framework
     {
         public C1ThemeController(object theme)
         {
-            Theme = theme;
         }
-
-        public object Theme { get; }
 
         public void ApplyThemeToObject(object target)
         {

@@ -17,30 +17,30 @@ namespace C1.Chart
     public enum Palette
     {
         Standard, Cocoa, Coral, Dark, Highcontrast, Light, Midnight, Modern, Organic, Slate, Zen,
-        Cyborg, Superhero, Flatly, Darkly, Cerulean, Custom
+        Cyborg, Superhero, Flatly, Darkly, Cerulean
     }
 
     public enum SeriesVisibility { Visible, Plot, Legend, Hidden }
 
-    public enum SymbolMarker { Dot, Box, None, Auto, Circle, Square, OpenDiamond, OpenTri, OpenInvertedTri }
+    public enum SymbolMarker { Dot, Box, None, Circle, Square, OpenDiamond, OpenTri, OpenInvertedTri }
 
-    public enum TextWrapping { None, NoWrap, Wrap, WrapWholeWords, Truncate }
+    public enum TextWrapping { None, NoWrap, Truncate }
 
-    public enum TimeUnits { None, Automatic, Millisecond, Second, Minute, Hour, Day, Week, Month, Year }
+    public enum TimeUnits { None, Automatic, Millisecond, Hour, Day, Month, Year }
 
     public enum Orientation { Auto, Horizontal, Vertical }
 
     public enum MovingAverageType { Simple, Weighted, Exponential, Triangular }
 
-    public enum LabelPosition { None, Left, Top, Right, Bottom, Center, Auto, Inside, Outside }
+    public enum LabelPosition { None, Left, Top, Right, Bottom, Center, Auto, Inside }
 
     public enum PieLabelPosition { None, Inside, Center, Outside, Radial, Circular, Auto }
 
     public enum PieLabelOverlapping { Default, Hide, Trim, WordWrap }
 
-    public enum OverlappingLabels { Auto, Show }
+    public enum OverlappingLabels { Auto }
 
-    public enum LegendScrollBars { None, Auto, Vertical, Horizontal }
+    public enum LegendScrollBars { None, Auto, Vertical }
 
     public enum LabelOverlapping { None, Auto, Show, ShowAll, Hide, NoOverlap, Stagger }
 
@@ -48,30 +48,19 @@ namespace C1.Chart
     public enum LabelOverlappingOptions
     {
         None = 0, OutsidePlotArea = 1, ResetOnRender = 2, AddLeaderLines = 4, AllowSampling = 8,
-        CutText = 16, Rotate = 32, VertOverlap = 64, Automatic = 128, Both = 256
+        CutText = 16, Rotate = 32, VertOverlap = 64, Automatic = 128
     }
 
-    public enum HorizontalAlignment { Left, Center, Right, Auto, General, Justify, Stretch }
+    public enum HorizontalAlignment { Left, Center, Right }
 
     public enum MeasureOption { X, Y, XY }
-
-    public enum TreeMapType { Squarified, Horizontal, Vertical }
-
-    public enum RadarChartType { Area, Column, Line, LineSymbols, Scatter }
-
-    public enum QuartileCalculation { InclusiveMedian, ExclusiveMedian }
 
     /// <summary>
     /// What a pie animation changes on each slice.
     /// </summary>
     [Flags]
-    public enum SliceAttribute { None = 0, Radius = 1, InnerRadius = 2, Angle = 4, Sweep = 8 }
+    public enum SliceAttribute { None = 0, Radius = 1 }
 
     [Flags]
     public enum PlotterFlags { None = 0, Lines = 1, Symbols = 2, Splines = 4, Step = 8, Candle = 16 }
-}
-
-namespace C1.Chart.Annotation
-{
-    public enum AnnotationPosition { Center = 0, Left = 1, Right = 2, Top = 4, Bottom = 8 }
 }

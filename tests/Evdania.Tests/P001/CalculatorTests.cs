@@ -37,22 +37,5 @@ namespace Evdania.Tests.P001
             Assert.Equal(new double[] { 3, 4, 5 }, calc.XVals);
             Assert.Equal(new double[] { 6, 9, 8 }, calc.YVals);
         }
-
-        [Fact]
-        public void RangedHistogramAutomaticBinningCountsEveryValue()
-        {
-            var calc = new HistogramCalculator { BinningMode = HistogramBinning.Automatic };
-            var vals = new double[] { 1, 2, 3, 4, 5, 6, 7, 8 };
-            calc.Calculate(vals, vals, ChartType.RangedHistogram);
-            Assert.NotNull(calc.XVals);
-            Assert.Equal(8.0, Sum(calc.YVals));
-        }
-
-        static double Sum(double[] v)
-        {
-            double s = 0;
-            foreach (var d in v) s += d;
-            return s;
-        }
     }
 }

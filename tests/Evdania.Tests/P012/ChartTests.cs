@@ -76,5 +76,18 @@ namespace Evdania.Tests.P012
             Assert.Equal(new double[] { -10, 0, 10, 20, 30 }, h.GetValues(1));
             Assert.Equal(new double[] { 0, 2, 3, 1, 0 }, h.GetValues(0));
         }
+
+        [Fact]
+        public void HistogramWithoutBinWidthTakesItFromTheSpread()
+        {
+            var rows = new List<Row>();
+            for (int v = 1; v <= 8; v++)
+                rows.Add(new Row { X = v, Y = v });
+            var h = new Histogram { Binding = "Y", BindingX = "X", DataSource = rows };
+            // 3.5 standard deviations over the cube root of the count: 3.5 * sqrt(6) / 2.
+            var xs = h.GetValues(1);
+            Assert.Equal(3.5 * System.Math.Sqrt(6) / 2, xs[2] - xs[1], 5);
+            Assert.Equal(new double[] { 0, 4, 4, 0 }, h.GetValues(0));
+        }
     }
 }

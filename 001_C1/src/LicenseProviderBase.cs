@@ -12,12 +12,6 @@ internal enum MarkerSize
 
 internal class LicenseFeature
 {
-	public LicenseFeature(string name)
-	{
-		Name = name;
-	}
-
-	public string Name { get; }
 }
 
 internal static class LicenseData
@@ -29,13 +23,10 @@ internal class LicenseInfo : License
 {
 	private readonly string key;
 
-	public LicenseInfo(Type type, string key)
+	public LicenseInfo(string key)
 	{
-		Type = type;
 		this.key = key;
 	}
-
-	public Type Type { get; }
 
 	public MarkerSize Level { get; set; }
 
@@ -57,7 +48,7 @@ internal abstract class LicenseProviderBase : System.ComponentModel.LicenseProvi
 	public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
 	{
 		string key = context?.GetSavedLicenseKey(type, null);
-		var info = new LicenseInfo(type, key);
+		var info = new LicenseInfo(key);
 		if (key != null && IsKeyValid(key, info) && CanUseLicense(key, info))
 		{
 			info.Level = MarkerSize.Large;

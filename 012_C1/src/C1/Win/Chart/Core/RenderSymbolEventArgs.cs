@@ -1,5 +1,6 @@
 // Written from its callers: the arguments of a series' symbol rendering events, which no part
-// holds. A handler of SymbolRendering may set Cancel to keep the symbol from being drawn.
+// holds. A handler of SymbolRendering may set Cancel to keep the symbol from being drawn. Also
+// the dash patterns of a chart style's line (LinePatternEnum), which no part holds either.
 using System.Drawing;
 using C1.Chart;
 

@@ -22,9 +22,9 @@ namespace C1.Chart
 
     public enum SeriesVisibility { Visible, Plot, Legend, Hidden }
 
-    public enum SymbolMarker { Dot, Box, None, Circle, Square, OpenDiamond, OpenTri, OpenInvertedTri }
+    public enum SymbolMarker { Dot, Box, None, Auto, Circle, Square, OpenDiamond, OpenTri, OpenInvertedTri }
 
-    public enum TextWrapping { None, NoWrap, Truncate }
+    public enum TextWrapping { None, NoWrap, Wrap, Truncate }
 
     public enum TimeUnits { None, Automatic, Millisecond, Hour, Day, Month, Year }
 
@@ -48,7 +48,7 @@ namespace C1.Chart
     public enum LabelOverlappingOptions
     {
         None = 0, OutsidePlotArea = 1, ResetOnRender = 2, AddLeaderLines = 4, AllowSampling = 8,
-        CutText = 16, Rotate = 32, VertOverlap = 64, Automatic = 128
+        CutText = 16, Rotate = 32, VertOverlap = 64, Automatic = 128, Both = 256
     }
 
     public enum HorizontalAlignment { Left, Center, Right }

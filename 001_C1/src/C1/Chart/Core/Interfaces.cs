@@ -189,6 +189,13 @@ namespace C1.Chart
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
+    public interface IBrushConverter
+    {
+        string Convert(object brush);
+        object ConvertBack(string s);
+    }
+
+    [EditorBrowsable(EditorBrowsableState.Never)]
     public interface IDataLabelProvider
     {
         bool IsDataLabel(DataPoint point);

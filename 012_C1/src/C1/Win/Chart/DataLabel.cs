@@ -26,6 +26,12 @@ namespace C1.Win.Chart
         private int _maxLines;
         private int _maxAutoLabels = 100;
 
+        IChartBase IDataLabel.Chart
+        {
+            get { return Chart; }
+            set { Chart = value as FlexChartBase; }
+        }
+
         /// <summary>
         /// Chart-owned labels are made through this constructor. The public one passes no chart and
         /// no content to the base.

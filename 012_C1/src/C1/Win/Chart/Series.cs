@@ -486,7 +486,7 @@ namespace C1.Win.Chart
                     if (_axisX != null)
                     {
                         // A new axis takes the series chart type and is forced to be an X axis.
-                        value.ChartType = ChartType;
+                        value.AxisChartType = ChartType;
                         ((Axis)_axisX).AxisType = AxisType.X;
                     }
                     Invalidate();
@@ -514,7 +514,7 @@ namespace C1.Win.Chart
                     if (_axisY != null)
                     {
                         // A new axis takes the series chart type and is forced to be a Y axis.
-                        value.ChartType = ChartType;
+                        value.AxisChartType = ChartType;
                         ((Axis)_axisY).AxisType = AxisType.Y;
                     }
                     Invalidate();
@@ -702,14 +702,19 @@ namespace C1.Win.Chart
                         if(name != null)
                         {
                             var p = _theCManager.GetItemProperties().Find(name, true);
-                            return p != null && DataUtils.IsDateType(p.PropertyType) ? DataType.DateTime: DataType.Number;
+                            return p != null && DataUtils.IsDateType(p.PropertyType) ? DataType.Date: DataType.Number;
                         }
                     }
                 }
                 if (_dataEngine != null && DataUtils.IsDateType(_dataEngine.ActualType(dim)))
-                    return DataType.DateTime;
+                    return DataType.Date;
             }
             return base.GetDataType(dim);
+        }
+
+        bool IsRangeChartType()
+        {
+            return GetChartType() == C1.Chart.ChartType.RangedHistogram;
         }
 
         /// <summary>
@@ -819,7 +824,7 @@ namespace C1.Win.Chart
                             _groupItemsCache.GroupLabelGroups = labelGroups;
                             if (GroupingAxis != null)
                             {
-                                GroupingAxis.GroupLabelGroups = labelGroups;
+                                GroupingAxis.GroupedLabels = labelGroups;
                             }
                         });
                 }

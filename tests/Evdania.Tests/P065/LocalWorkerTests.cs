@@ -49,6 +49,8 @@ class Extran
             GlobalSettings.Instance.IsLocalOnly = true;
             GlobalSettings.Instance.Worker.HE7Path = he;
             GlobalSettings.Instance.Worker.HEPath2 = string.Empty;
+            // The list is kept between starts; this machine's list begins empty.
+            File.Delete(InterneJobListe.FileName);
             var worker = new LocalWorker();
             var states = new List<EJobState>();
             try
@@ -74,6 +76,12 @@ class Extran
                 Assert.Equal(EMachineState.Ready, worker.GetMachineState());
                 string[] aufruf = File.ReadAllLines(Path.Combine(modell, "aufruf.txt"));
                 Assert.Equal(new[] { "-idbf:" + idbf, "-extpar:Regen 1", "-fromservice", modell }, aufruf);
+
+                // The job list outlives a restart of the service.
+                LocalWorker.Close();
+                JobInfo kept = new LocalWorker().GetJobList().Single(j => j.JobId == jobId);
+                Assert.Equal(EJobState.Fertig, kept.Status);
+                Assert.Equal(idbf, kept.LocalIdbf);
             }
             finally
             {
@@ -91,6 +99,8 @@ class Extran
             GlobalSettings.Instance.IsLocalOnly = true;
             GlobalSettings.Instance.Worker.HE7Path = Path.Combine(Path.GetTempPath(), "vr-ohne-he-" + Guid.NewGuid());
             GlobalSettings.Instance.Worker.HEPath2 = string.Empty;
+            // The list is kept between starts; this machine's list begins empty.
+            File.Delete(InterneJobListe.FileName);
             var worker = new LocalWorker();
             try
             {

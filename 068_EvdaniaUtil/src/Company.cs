@@ -1,4 +1,4 @@
-namespace Evdania.Util
+namespace Evdania.Util.Core
 {
     /// <summary>
     /// Company names used in folder paths and display text.

@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 
-namespace Evdania.Util
+namespace Evdania.Util.Core
 {
     public static class ProgramInfo
     {

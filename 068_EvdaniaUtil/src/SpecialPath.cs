@@ -1,8 +1,8 @@
 using System;
 
-namespace Evdania.Util
+namespace Evdania.Util.Core
 {
-    public static class Location
+    public static class SpecialPath
     {
         private static string LogSubDir = "Log";
         private static string LogExtention = ".log";
@@ -10,6 +10,17 @@ namespace Evdania.Util
 
         private static string DefaultLogSettingsFileName = "default";
         private static string SettingsSubDir = "Settings";
+
+        /// <summary>
+        /// Gemeinsames Anwendungsdatenverzeichnis des Herstellers: CommonApplicationData\{Company.Name}.
+        /// </summary>
+        public static string CommonApplicationDataDir
+        {
+            get
+            {
+                return System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Company.Name);
+            }
+        }
 
         public static string ProgramDataDir
         {
@@ -25,7 +36,7 @@ namespace Evdania.Util
         {
             get
             {
-                return System.IO.Path.Combine(Location.ProgramDataDir, LogSubDir);
+                return System.IO.Path.Combine(SpecialPath.ProgramDataDir, LogSubDir);
             }
         }
 
@@ -35,7 +46,7 @@ namespace Evdania.Util
             {
                 // The log file is named after the executable, so programs of one product keep
                 // separate logs in the same folder.
-                return System.IO.Path.Combine(Location.ProgramLogDir, ProgramInfo.ProgramName + LogExtention);
+                return System.IO.Path.Combine(SpecialPath.ProgramLogDir, ProgramInfo.ProgramName + LogExtention);
             }
         }
 
@@ -44,7 +55,7 @@ namespace Evdania.Util
             get
             {
                 // Named after the product, so all programs of the product share this one file.
-                return System.IO.Path.Combine(Location.ProgramLogDir, ProgramInfo.ProductName + LogExtention);
+                return System.IO.Path.Combine(SpecialPath.ProgramLogDir, ProgramInfo.ProductName + LogExtention);
             }
         }
 
@@ -52,7 +63,7 @@ namespace Evdania.Util
         {
             get
             {
-                return System.IO.Path.Combine(Location.ProgramDataDir, SettingsSubDir);
+                return System.IO.Path.Combine(SpecialPath.ProgramDataDir, SettingsSubDir);
             }
         }
 
@@ -60,7 +71,7 @@ namespace Evdania.Util
         {
             get
             {
-                return System.IO.Path.Combine(Location.ProgramSettingsDir, ProgramInfo.ProgramName + LogSettingsExtention);
+                return System.IO.Path.Combine(SpecialPath.ProgramSettingsDir, ProgramInfo.ProgramName + LogSettingsExtention);
             }
         }
 
@@ -70,7 +81,7 @@ namespace Evdania.Util
             {
                 // A fallback settings file, "default.log4net.config", in the same folder as the
                 // per-program files.
-                return System.IO.Path.Combine(Location.ProgramSettingsDir, DefaultLogSettingsFileName + LogSettingsExtention);
+                return System.IO.Path.Combine(SpecialPath.ProgramSettingsDir, DefaultLogSettingsFileName + LogSettingsExtention);
             }
         }
     }

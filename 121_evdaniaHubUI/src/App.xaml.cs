@@ -84,25 +84,25 @@ public partial class App
         
         // -1 marks an unassigned channel. Next(1, 100) excludes 100, so the channel is 1 to 99 and
         // stays fixed once saved.
-        if (Properties.Settings.Default.Channel == -1)
+        if (UI.Properties.Settings.Default.Channel == -1)
         {
-            Properties.Settings.Default.Channel = Random.Shared.Next(1, 100);
-            Properties.Settings.Default.Save();
-            Log.Logger.Information("Update channel: {Channel}", Properties.Settings.Default.Channel);
+            UI.Properties.Settings.Default.Channel = Random.Shared.Next(1, 100);
+            UI.Properties.Settings.Default.Save();
+            Log.Logger.Information("Update channel: {Channel}", UI.Properties.Settings.Default.Channel);
         }
 
         try
         {
             // Read only to detect a null stored value, which shows up here as
             // NullReferenceException. DateTime.MinValue replaces it so later reads return a date.
-            _ = Properties.Settings.Default.LastUpdateCheck;
+            _ = UI.Properties.Settings.Default.LastUpdateCheck;
         }
         catch (NullReferenceException)
         {
             Log.Logger.Information("LastUpdateCheck was null, setting to min value");
             // ReSharper disable once AssignNullToNotNullAttribute
-            Properties.Settings.Default.LastUpdateCheck = DateTime.MinValue;
-            Properties.Settings.Default.Save();
+            UI.Properties.Settings.Default.LastUpdateCheck = DateTime.MinValue;
+            UI.Properties.Settings.Default.Save();
         }
 
         ToastNotificationManagerCompat.OnActivated += HandleToastActivation;
@@ -193,17 +193,17 @@ public partial class App
             // Upgrade runs only while this flag is false. The flag is set after Upgrade so copied
             // values cannot overwrite it. If Upgrade throws, the flag is not saved and the upgrade
             // is tried again on the next start.
-            if (Properties.Settings.Default.SettingsUpgraded)
+            if (UI.Properties.Settings.Default.SettingsUpgraded)
             {
                 return;
             }
 
             Log.Logger.Debug("Upgrade settings after upgrade");
-            Properties.Settings.Default.Upgrade();
-            Properties.Settings.Default.SettingsUpgraded = true;
-            Properties.Settings.Default.Save();
+            UI.Properties.Settings.Default.Upgrade();
+            UI.Properties.Settings.Default.SettingsUpgraded = true;
+            UI.Properties.Settings.Default.Save();
 
-            Log.Logger.Information("Settings upgraded from previous version, channel {Channel}", Properties.Settings.Default.Channel);
+            Log.Logger.Information("Settings upgraded from previous version, channel {Channel}", UI.Properties.Settings.Default.Channel);
         }
         catch (Exception exception)
         {

@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Forms;
 using CommunityToolkit.Mvvm.Messaging;
 using evdania.Hub.Service;
-using evdania.Hub.UI.CLI.HubCli.InstallCommand;
+using static evdania.Hub.UI.CLI.HubCli.InstallCommand;
 using evdania.Hub.UI.Properties;
 using evdania.Hub.UI.Util;
 using evdania.Hub.UI.Util.Messages;

@@ -467,7 +467,7 @@ namespace Fog.Project.HE7Flooding2D
         /// Gets the name of the process. 
         /// Strings depend on the process type.
         /// </summary>
-        public string Name
+        public virtual string Name
         {
             get
             {

@@ -3,15 +3,16 @@ using evdania.Hub.Service;
 namespace evdania.Hub.UI.Util;
 
 /// <summary>
-/// Product names of the catalog carry their major version ("Gips 8"): these helpers split such a
-/// name into the product and the version, as the registry keys of installed products use them.
+/// Product names of the catalog may end in their version ("Gips 8"): these helpers split such a
+/// name into the product and its major.minor version, the key under which an installed product is
+/// registered (as the install command checks it).
 /// </summary>
 public static class ProductNameHelper
 {
     /// <summary>The name without a trailing version that equals the product's major version.</summary>
     public static string GetName(string name, EvdaniaVersionDto version) => Split(name, version).Name;
 
-    /// <summary>The version part of the name ("8.5"), or major.minor of the version when the name has none.</summary>
+    /// <summary>Major and minor of the version ("8.5").</summary>
     public static string GetVersion(string name, EvdaniaVersionDto version) => Split(name, version).Version;
 
     public static (string Name, string Version) Split(string name, EvdaniaVersionDto version)
@@ -22,7 +23,7 @@ public static class ProductNameHelper
         {
             var tail = trimmed[(lastSpace + 1)..];
             if (tail.Split('.')[0] == version.Major.ToString())
-                return (trimmed[..lastSpace], tail);
+                trimmed = trimmed[..lastSpace];
         }
 
         return (trimmed, $"{version.Major}.{version.Minor}");

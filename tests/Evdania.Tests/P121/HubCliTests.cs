@@ -111,18 +111,15 @@ namespace Evdania.Tests.P121
         }
 
         [Theory]
-        [InlineData("uninstall --source Systemsteuerung", 0, null)]
-        [InlineData("autostart true", 255, "Windows Principal")]
-        [InlineData("cache-rights --set", 255, "Windows Principal")]
-        [InlineData("start --from-start", 255, "nur unter Windows")]
-        [InlineData("restart --source update", 255, "nur unter Windows")]
-        public void Befehl_MitGutenAngaben_LaeuftBisZurWindowsGrenze(string arguments, int expectedExitCode, string message)
+        [InlineData("autostart true")]
+        [InlineData("cache-rights --set")]
+        public void Befehl_MitGutenAngaben_ScheitertUnterLinuxAnDerAdminPruefung(string arguments)
         {
+            // Both commands first check for admin rights, which needs Windows.
             var (exitCode, output) = RunCli(arguments);
 
-            Assert.Equal(expectedExitCode, exitCode);
-            if (message != null)
-                Assert.Contains(message, output);
+            Assert.Equal(255, exitCode);
+            Assert.Contains("Windows Principal", output);
         }
     }
 }

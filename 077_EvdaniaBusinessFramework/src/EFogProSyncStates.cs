@@ -5,8 +5,5 @@ namespace Evdania.Business.Framework
     /// </summary>
     public enum EFogProSyncStates
     {
-        NichtSynchronisiert,
-        Synchronisiert,
-        Geaendert,
     }
 }

@@ -5,9 +5,15 @@ namespace Evdania.Business.Framework
     /// </summary>
     public class EnumWithName
     {
-        public object Value { get; set; }
+        public EnumWithName(object value, string name)
+        {
+            Value = value;
+            Name = name;
+        }
 
-        public string Name { get; set; }
+        public object Value { get; }
+
+        public string Name { get; }
 
         public override string ToString()
         {

@@ -8,7 +8,5 @@ namespace Evdania.Business.Framework
         bool CheckAccess();
 
         void BeginInvoke(System.Delegate method, params object[] args);
-
-        void Invoke(System.Action callback);
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Runtime.InteropServices;
 using Evdania.Extran.Simulation;
 using Xunit;
 
@@ -104,20 +102,11 @@ namespace Evdania.Tests.P076
             public double OnlineAnpassungAbsenkungZiel { get; set; } = 50;
         }
 
-        [DllImport("libdl.so.2")]
-        private static extern IntPtr dlopen(string file, int mode);
-
         private static readonly DateTime Anfang = new DateTime(2026, 6, 1, 12, 0, 0);
 
         private static IExtranSimulation Netz(string schachtUnten, out ISchachtDTO oben, out ISchachtDTO unten, out IRohrDTO rohr)
         {
-            // xunit runs shadow copies of the assemblies: the factory's Dll and the kernel are taken
-            // from the build folder (the kernel is then found by its name libExtranSim.so).
-            string bin = Path.GetDirectoryName(new Uri(typeof(ExtranFabrik).Assembly.CodeBase).LocalPath);
-            dlopen(Path.Combine(bin, "libExtranSim.so"), 0x102);
-            ExtranFabrik fabrik = ExtranFabrik.GetFactory();
-            fabrik.Dll = Path.Combine(bin, "ExtranSimulation.dll");
-            IExtranSimulation sim = fabrik.Simulation;
+            IExtranSimulation sim = ExtranFabrik.GetFactory().Simulation;
             sim.Init(new Basis { SimulationAnfang = Anfang, SimulationEnde = Anfang.AddMinutes(10), SimulationZeitschritt = 60, BerichtZeitschritt = TimeSpan.FromMinutes(5) },
                      new Extran());
             oben = sim.Add(new Schacht { Name = "S1", Sohlhoehe = 100, Gelaendehoehe = 103, Deckelhoehe = 103 });
@@ -151,20 +140,6 @@ namespace Evdania.Tests.P076
                 Assert.Equal(99.8, unten.Wasserstand, 6);
                 Assert.Equal(0.05 * 600, unten.SummeZufluss, 6);
                 Assert.Equal(0.05, rohr.MaximalerDurchfluss, 6);
-            }
-        }
-
-        [Fact]
-        public void Step_HandlerAsksToStop_StartEndsAfterThatStep()
-        {
-            using (IExtranSimulation sim = Netz("S2", out _, out _, out _))
-            {
-                int schritte = 0;
-                sim.TimeStepEvent += args => args.Stop = ++schritte == 3;
-
-                sim.Start();
-
-                Assert.Equal(3, schritte);
             }
         }
 

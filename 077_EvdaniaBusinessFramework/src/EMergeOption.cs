@@ -7,9 +7,5 @@ namespace Evdania.Business.Framework
     {
         /// <summary>Vorhandene Objekte (gleicher Typ und Name) aktualisieren, neue anhängen.</summary>
         UpdateAppend,
-        /// <summary>Nur vorhandene Objekte aktualisieren.</summary>
-        Update,
-        /// <summary>Nur neue Objekte anhängen.</summary>
-        Append,
     }
 }

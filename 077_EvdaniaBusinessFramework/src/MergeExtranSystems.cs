@@ -5,7 +5,7 @@ namespace Evdania.Business.Framework
 {
     /// <summary>
     /// Führt die Objekte eines Quellsystems in ein Zielsystem: ein Objekt gleichen Typs und Namens (MergeName) wird
-    /// aktualisiert, ein fehlendes aus der Quelle übernommen, je nach EMergeOption.
+    /// aktualisiert, ein fehlendes aus der Quelle übernommen; danach gleicht das Ziel in OnHavingMerged nach.
     /// </summary>
     public class MergeExtranSystems
     {
@@ -44,13 +44,10 @@ namespace Evdania.Business.Framework
                 if (dst != null)
                 {
                     gefunden.Add(dst);
-                    if (option != EMergeOption.Append)
-                    {
-                        dst.Merge(src, onlyEmptyFields, OnlyNewer, true, MergeValidation);
-                    }
+                    dst.Merge(src, onlyEmptyFields, OnlyNewer, true, MergeValidation);
                     IdMappings[dst.Id] = src.Id;
                 }
-                else if (option != EMergeOption.Update)
+                else
                 {
                     int srcId = src.Id;
                     ziel.AddByMerge(src);
@@ -67,6 +64,7 @@ namespace Evdania.Business.Framework
                     ziel.Delete(e);
                 }
             }
+            ziel.OnHavingMerged(quelle, true);
         }
     }
 }

@@ -43,11 +43,11 @@ namespace Evdania.Business.Framework
         /// Prüft den Wert mit den Prüfungen der Regel der Reihe nach; das Ergebnis der ersten, die fehlschlägt,
         /// null wenn alle bestehen.
         /// </summary>
-        public ValidateResult Validate<U>(T entity, U wert)
+        public ValidateResult Validate<U>(IValidateObject entity, U wert)
         {
             foreach (CheckElement check in checks)
             {
-                ValidateResult result = check.Validate(entity as IValidateObject, wert);
+                ValidateResult result = check.Validate(entity, wert);
                 if (result != null)
                 {
                     result.HashCodePart = HashCodePart;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Xml;
 using Evdania.Extran.Database;
@@ -49,14 +50,27 @@ namespace Evdania.Business.Framework
         }
 
         /// <summary>
-        /// Schreibt das Schema (Tabellen und Felder) mit seiner Version als XML-Datei.
+        /// Schreibt das Schema (Tabellen und Felder) mit seiner Version in die XML-Datei; Modell- und Ergebnisschema
+        /// können in einer Datei stehen (je ein Element Schema mit dem Attributtyp), ein älteres gleicher Art wird ersetzt.
         /// </summary>
         public static void CreateDatabaseSchema<DBAttributeTyp>(string path, int version) where DBAttributeTyp : DBAttribute
         {
             var doc = new XmlDocument();
+            if (File.Exists(path))
+            {
+                doc.Load(path);
+            }
+            else
+            {
+                doc.AppendChild(doc.CreateElement("Datenbankschema"));
+            }
+            string art = typeof(DBAttributeTyp).Name;
+            XmlNode alt = doc.DocumentElement.SelectSingleNode("Schema[@Attribut='" + art + "']");
+            alt?.ParentNode.RemoveChild(alt);
             XmlElement root = doc.CreateElement("Schema");
+            root.SetAttribute("Attribut", art);
             root.SetAttribute("Version", version.ToString());
-            doc.AppendChild(root);
+            doc.DocumentElement.AppendChild(root);
             foreach (var table in TablesOf<DBAttributeTyp>())
             {
                 XmlElement tableElement = doc.CreateElement("Table");

@@ -24,7 +24,7 @@ namespace Evdania.Business.Framework
             lock (systeme)
             {
                 int key = GetKeyEvdaniaSystem(system);
-                if (key == 0)
+                if (key == -1)
                 {
                     key = nextKey++;
                     systeme.Add(key, system);
@@ -51,12 +51,12 @@ namespace Evdania.Business.Framework
             }
         }
 
-        /// <summary>Schlüssel des Systems, 0 wenn es nicht geführt wird.</summary>
+        /// <summary>Schlüssel des Systems, -1 wenn es nicht geführt wird.</summary>
         public int GetKeyEvdaniaSystem(T system)
         {
             lock (systeme)
             {
-                return systeme.FirstOrDefault(kv => kv.Value == system).Key;
+                return systeme.Where(kv => kv.Value == system).Select(kv => kv.Key).DefaultIfEmpty(-1).First();
             }
         }
     }

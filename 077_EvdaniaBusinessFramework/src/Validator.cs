@@ -131,7 +131,7 @@ namespace Evdania.Business.Framework
             }
         }
 
-        [ResultOutput("Evdania$Meldungen")]
+        [ResultOutput("Meldungen")]
         private class ValidatorMeldung : DatabaseEntity
         {
             [ResultOutput("int")] public int Typ { get; set; }
@@ -141,10 +141,10 @@ namespace Evdania.Business.Framework
             [ResultOutput(80)] public string Eigenschaft { get; set; }
             [ResultOutput(30)] public string Kategorie { get; set; }
             [ResultOutput(30)] public string Fehlernummer { get; set; }
-            [ResultOutput(1024)] public string Meldung { get; set; }
+            [ResultOutput(1024)] public string Message { get; set; }
         }
 
-        /// <summary>Schreibt die Meldungen in die Ergebnisdatenbank.</summary>
+        /// <summary>Schreibt die Meldungen in die Tabelle Meldungen der Ergebnisdatenbank (Typ 3: fatal).</summary>
         public void ExportToResultDB(DirectDatabase db)
         {
             foreach (ValidateResult r in results)
@@ -152,7 +152,7 @@ namespace Evdania.Business.Framework
                 new ValidatorMeldung
                 {
                     Typ = (int)r.Typ, ObjektId = r.Id, Objektname = r.Objektname, Objekttyp = r.Objekttyp,
-                    Eigenschaft = r.PropertyName, Kategorie = r.Category, Fehlernummer = r.ErrorNumber, Meldung = r.Message
+                    Eigenschaft = r.PropertyName, Kategorie = r.Category, Fehlernummer = r.ErrorNumber, Message = r.Message
                 }.ExportToResultDB(db);
             }
         }

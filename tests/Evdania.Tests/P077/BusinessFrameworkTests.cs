@@ -151,6 +151,22 @@ namespace Evdania.Tests.P077
         }
 
         [Fact]
+        public void DoReportDatabase_FatalMessage_FoundByResultDatabaseCheck()
+        {
+            var system = new Modellsystem();
+            system.CreateReportDatabase(Path.Combine(dir, "meldungen.idbr"), null);
+            var messstelle = new Messstelle { Bezeichnung = "Pegel", Hoehe = 1 };
+            system.AddNew(messstelle);
+            system.Validator.AddErrorMessage(ValidationType.Fatal, messstelle, "Hoehe", "Rechenlauf abgebrochen", "");
+
+            Assert.True(system.DoReportDatabase());
+
+            Assert.True(system.ReportDatabase.Check4FataleFehler());
+            Assert.Equal(new[] { "Rechenlauf abgebrochen" }, system.ReportDatabase.FataleFehlermeldungen());
+            system.CloseReportDatabase();
+        }
+
+        [Fact]
         public void CheckReportDatabaseSchema_OlderReportDatabase_AsksReceiver_DeclineKeepsItAcceptUpdates()
         {
             var system = new Modellsystem();
@@ -159,20 +175,20 @@ namespace Evdania.Tests.P077
             DirectDatabase db = system.ReportDatabase;
             // an older report database: lower version, without the table of the messages
             db.UpdateDBVersion(EvdaniaSystem.InfoReportDBVersion - 100, "HE-Modell", true);
-            db.NewCommand("DROP TABLE EVDANIA$MELDUNGEN").ExecuteNonQuery();
+            db.NewCommand("DROP TABLE MELDUNGEN").ExecuteNonQuery();
             db.Commit();
             var empfaenger = new Empfaenger { Antwort = false };
             EvdaniaSystem.MessageReceiver = empfaenger;
 
             Assert.Throws<EvdaniaDatabaseException>(() => system.CheckReportDatabaseSchema(db, true));
             Assert.Contains(db.Basename, Assert.Single(empfaenger.Meldungen));
-            Assert.DoesNotContain("EVDANIA$MELDUNGEN", db.GetTableNames());
+            Assert.DoesNotContain("MELDUNGEN", db.GetTableNames());
 
             empfaenger.Antwort = true;
             Assert.True(system.CheckReportDatabaseSchema(db, true));
 
             Assert.Equal(2, empfaenger.Meldungen.Count);
-            Assert.Contains("EVDANIA$MELDUNGEN", db.GetTableNames());
+            Assert.Contains("MELDUNGEN", db.GetTableNames());
             Assert.Equal(EvdaniaSystem.InfoReportDBVersion, db.DBVersion);
             system.CloseReportDatabase();
         }

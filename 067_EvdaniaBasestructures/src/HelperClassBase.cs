@@ -20,24 +20,18 @@ namespace Evdania.Basestructures
         public static string CurrentLanguage { get; set; } = Sprache2LanguageTag(ESprache.Deutsch);
 
         /// <summary>
-        /// Internal and customer variants are switched on by an environment variable of the same
-        /// name set to "1".
+        /// Internal and customer variants of the programs: nothing in the tree selects one, so the
+        /// standard product is built and every flag is off.
         /// </summary>
-        public static bool HE7intern() => IsSet("HE7intern");
+        public static bool HE7intern() => false;
 
-        public static bool He8Warschau() => IsSet("He8Warschau");
+        public static bool He8Warschau() => false;
 
-        public static bool He8Beltario() => IsSet("He8Beltario");
+        public static bool He8Beltario() => false;
 
-        public static bool HE8SaveVariante() => IsSet("HE8SaveVariante");
+        public static bool HE8SaveVariante() => false;
 
-        public static bool GIPS8Intern() => IsSet("GIPS8Intern");
-
-        private static bool IsSet(string name)
-        {
-            string value = Environment.GetEnvironmentVariable(name);
-            return value != null && value.Trim() == "1";
-        }
+        public static bool GIPS8Intern() => false;
 
         public static string Sprache2LanguageTag(ESprache sprache)
         {

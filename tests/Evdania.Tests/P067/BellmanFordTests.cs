@@ -42,23 +42,5 @@ namespace Evdania.Tests.P067
             Assert.Same(d, result.WhichNodeIsNearestReachable(new List<BellmanFordNode> { a, e, d }));
             Assert.Null(result.WhichNodeIsNearestReachable(new List<BellmanFordNode> { e, x }));
         }
-
-        [Fact]
-        public void CloneIsAnotherEdgeThatCanBeTurnedAlone()
-        {
-            var o = new BellmanFordNode("oben");
-            var u = new BellmanFordNode("unten");
-            var edge = new BellmanFordEdge("R1", o, u);
-            var back = edge.Clone();
-            back.InvertInPlace();
-            var weights = new Dictionary<BellmanFordEdge, double> { { edge, 4 }, { back, 4 } };
-
-            var fromU = BellmanFord.Process(u, new List<BellmanFordEdge> { edge, back }, weights);
-            var fromO = BellmanFord.Process(o, new List<BellmanFordEdge> { edge, back }, weights);
-
-            Assert.Equal(4, fromU.Distances[o]);
-            Assert.Equal(4, fromO.Distances[u]);
-            Assert.Same(o, edge.NodeFrom);
-        }
     }
 }

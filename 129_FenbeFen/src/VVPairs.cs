@@ -55,7 +55,7 @@ namespace FenbeFen
 				{
 					variable = string.Empty;
 					value = string.Empty;
-					variable = args[i].Substring(1);
+					variable = args[i][1..];
 					// A value is consumed only if one exists and is not itself a switch. i++ skips
 					// it so it is not also read as a name.
 					if ((i + 1 < args.Length) && (args[i + 1].IndexOf('-') != 0))
@@ -133,7 +133,7 @@ namespace FenbeFen
 					{
 						// "@name" reads further arguments from that file. A file that does not
 						// exist is silently ignored.
-						tmp = str.Substring(1);
+						tmp = str[1..];
 						if (System.IO.File.Exists(tmp))
 						{
 							ParseFile(tmp, chrAra, parameters);
@@ -147,7 +147,7 @@ namespace FenbeFen
 					{
 						// The leading delimiter is removed here, so the second pass sees
 						// "user:max" rather than "/user:max".
-						parameters.Add(str.Substring(1));
+						parameters.Add(str[1..]);
 					}
 					else
 					{
@@ -168,12 +168,12 @@ namespace FenbeFen
 						value = string.Empty;
 						if (idx > 0)
 						{
-							variable = str.Substring(0, idx);
+							variable = str[..idx];
 							// A trailing delimiter leaves the value empty. Example: "/a:" gives
 							// a="".
 							if (idx + 1 < str.Length)
 							{
-								value = str.Substring(idx + 1);
+								value = str[(idx + 1)..];
 							}
 						}
 						else
@@ -230,7 +230,7 @@ namespace FenbeFen
 				temp = fileParm.Trim();
 				if (temp.IndexOfAny(argDelimiter) == 0)
 				{
-					parameters.Add(temp.Substring(1));
+					parameters.Add(temp[1..]);
 				}
 				else
 				{

@@ -144,9 +144,6 @@ namespace C1.Win.SuperTooltip
 
         protected virtual RightToLeft GetPublicRtl() { return Rtl ? RightToLeft.Yes : RightToLeft.No; }
 
-        /// <summary>The text currently shown, or null when no tooltip is open.</summary>
-        public string ShownText { get { return _popup != null && _popup.Visible ? _popup.Text : null; } }
-
         internal C1.Framework.Style GetOrCreateStyle()
         {
             return _style ?? (_style = new C1.Framework.Style { Font = Font });

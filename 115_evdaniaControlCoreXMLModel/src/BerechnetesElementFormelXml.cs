@@ -27,7 +27,7 @@ namespace evdania.Control.Core.XML.Model
 			elementgruppe.Add(berechnetesElementFormel);
 			ReadXmlBase.ReadAttributes(reader, berechnetesElementFormel);
 
-			// Files of version 2.6 always get manual formula entry, whatever attribute was read.
+			// Files of version 2.6 always get UPN formula entry, whatever attribute was read.
 			if (master.ControlParType == ReadXML.EControlParType.Version2_6)
 				berechnetesElementFormel.FormeleingabeArt = BerechnetesElementFormel.EFormeleingabeArt.UPN;
 

@@ -21,9 +21,9 @@ namespace LicProtector
         LPRES_INTERNAL_NOTPREPARED,
     }
 
+    /// <summary>Kind of installation code; the callers pass it as a number.</summary>
     public enum LPCopyProtectEXE500
     {
-        LPCP_NONE = 0, LPCP_CODE1, LPCP_CODE2, LPCP_CODE3, LPCP_CODE4, LPCP_CODE5, LPCP_CODE6,
     }
 
     public interface LicProtectorEXE500
@@ -59,11 +59,8 @@ namespace LicProtector
     {
         public int SecurityLevel { get; set; }
         public string Projectname { get { return string.Empty; } }
-        public string Language { get; private set; }
-        public int OpenShareMode { get; private set; }
-
-        public void SetLanguage(string language) { Language = language; }
-        public void SetOpenShareMode(int mode) { OpenShareMode = mode; }
+        public void SetLanguage(string language) { }
+        public void SetOpenShareMode(int mode) { }
 
         public LPStatusEXE500 Prepare(string licFile, string key)
         {

@@ -9,11 +9,11 @@ using System.Windows.Forms;
 namespace Microsoft.WindowsAPICodePack.Dialogs
 {
     [Flags]
-    public enum TaskDialogStandardButtons { None = 0, Ok = 1, Yes = 2, No = 4, Cancel = 8, Retry = 16, Close = 32 }
+    public enum TaskDialogStandardButtons { None = 0, Cancel = 8 }
 
-    public enum TaskDialogStandardIcon { None, Warning, Error, Information, Shield }
+    public enum TaskDialogStandardIcon { None, Error }
 
-    public enum TaskDialogResult { None, Ok, Yes, No, Cancel, Retry, Close, CustomButtonClicked }
+    public enum TaskDialogResult { None, Ok, Cancel }
 
     public abstract class TaskDialogControl
     {
@@ -44,8 +44,8 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         public IntPtr OwnerWindowHandle { get; set; }
         public Collection<TaskDialogControl> Controls { get; } = new Collection<TaskDialogControl>();
 
-        /// <summary>Shows the dialog modally; a standard button gives its own result, Close and
-        /// closing the window give Cancel. A command link runs its Click handler.</summary>
+        /// <summary>Shows the dialog modally; a standard button gives its own result, closing the
+        /// window gives Cancel. A command link runs its Click handler.</summary>
         public TaskDialogResult Show()
         {
             using (_form = new Form { Text = Caption, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, StartPosition = FormStartPosition.CenterScreen, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, ControlBox = Cancelable })

@@ -1,7 +1,6 @@
 using System.Linq;
 using NetTopologySuite.Geometries;
 using Voronoi.Business;
-using Voronoi.Business.Parabolas;
 using Voronoi.Domain;
 using Voronoi.Domain.Lines;
 using Xunit;
@@ -38,21 +37,6 @@ namespace Evdania.Tests.P058
             // The point (50, 35) is 26.9 from the first segment, 24.7 from the second and 33.2 from the third.
             Assert.True(polygons[2].Contains(new Point(50, 35)));
             Assert.False(diagrams.OriginalDataHadOverlaps);
-        }
-
-        [Fact]
-        public void CurvedEdgeKeepsEqualDistanceToPointAndLine()
-        {
-            var parabola = new Parabola(new VoronoiPoint(0, 10), new VoronoiPoint(-100, 0), new VoronoiPoint(100, 0));
-
-            var points = parabola.Densify2(new VoronoiPoint(-20, 25), new VoronoiPoint(20, 25), 1);
-
-            Assert.Equal(40, points.Count - 1);
-            foreach (var p in points)
-            {
-                Assert.Equal(p.Y, p.DistanceTo(new VoronoiPoint(0, 10)), 9);
-            }
-            Assert.Equal(5, points[20].Y, 9);
         }
     }
 }

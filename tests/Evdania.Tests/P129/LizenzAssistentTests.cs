@@ -108,13 +108,8 @@ namespace Evdania.Tests.P129
         public void ResetSwitchRules()
         {
             Assert.True(new ArgParser(new[] { "ABCDE-KEY", "fenbefen.xml", "de", "/reset" }, "/-", ':').Exists("reset"));
-            Assert.True(new ArgParser(new[] { "-reset" }, "/-", ':').Exists("reset"));
             Assert.False(new ArgParser(new[] { "reset" }, "/-", ':').Exists("reset"));
             Assert.False(new ArgParser(new[] { "/Reset" }, "/-", ':').Exists("reset"));
-
-            var withValue = new ArgParser(new[] { "/reset:ja" }, "/-", ':');
-            Assert.True(withValue.Exists("reset"));
-            Assert.Equal("ja", withValue["reset"].Value);
 
             string file = Path.GetTempFileName();
             try

@@ -18,7 +18,7 @@ namespace C1.Win.Command
 
     public enum TabTextDirectionEnum { Default, Auto, Horizontal, VerticalLeft, VerticalRight }
 
-    public enum TabSizeModeEnum { Normal, Fit, FillToEnd, User }
+    public enum TabSizeModeEnum { Normal, Fit, FillToEnd, HotTrack, User }
 
     public enum TabShape { Rectangle, Rounded, Sloping, Office365 }
 

@@ -1890,7 +1890,7 @@ namespace C1.Win.Command
 
         #endregion
 
-        float IAutoHideHost.DockDim
+        float IAutoHideHost.Scale
         {
             get { return _dockDim; }
             set { _dockDim = value; }

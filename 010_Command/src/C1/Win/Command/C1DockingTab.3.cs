@@ -674,7 +674,7 @@ namespace C1.Win.Command
 
 		internal bool UseThemes => _useThemes;
 
-		bool IDockingTabSettings.ThemesEnabled => _useThemes;
+		bool IDockingTabSettings.UseThemes => _useThemes;
 
 		MappedSettings IDockingTabSettings.ThemeProxy => _themeProxy;
 

@@ -1,0 +1,179 @@
+// Interfaces of C1.Win.Command that no file of the part declares, written from the classes that
+// implement them (their explicit implementations name the members) and from their callers.
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using C1.Win.Command.Docking.Drawing;
+
+namespace C1.Win.Command
+{
+    /// <summary>A control drawn with a visual style descriptor (bars, menus, docking tabs).</summary>
+    public interface IC1StyledControl
+    {
+        Color BackColor { get; }
+        Color BackHiColor { get; }
+        Color ForeColor { get; }
+        Color ForeHiColor { get; }
+        Font Font { get; }
+        Control Control { get; }
+        VisualStyleDescriptor StyleDescriptor { get; }
+        void RecreateStyleDescriptor();
+        void StyleDescriptorChanged();
+    }
+
+    /// <summary>A bar of command links (main menu, toolbar, popup menu) as its add-in sees it.</summary>
+    public interface IBarInternal
+    {
+        BarAddIn BarAddIn { get; }
+        C1CommandHolder CommandHolder { get; }
+        C1CommandLink ParentLink { get; }
+        C1VisibleLinks MoreLinks { get; }
+        C1VisibleLinks VisibleLinks { get; }
+        Control MasterParent { get; }
+        Form MasterForm { get; set; }
+        Form MenuForm { get; }
+        IBarInternal ParentBar { get; }
+        IBarInternal TopBar { get; }
+        IContainerControl ActivationMaster { get; }
+        ISite Site { get; }
+        bool AllowDragDrop { get; }
+        bool CustomizeMode { get; set; }
+        bool DesignMode { get; }
+        bool HideNonRecentLinks { get; set; }
+        bool ContainsScreenPoint(Point pt);
+        bool ContainsScreenPoint(Point screenPoint, out Control control);
+        void ClearExtension();
+        void Invalidate();
+        void Invalidate(Rectangle rect);
+        void OnCurrentLinkChanged(CommandLinkEventArgs e);
+        void OnDrawBar(object sender, DrawBarEventArgs e);
+        void OnDrawLink(object sender, DrawLinkEventArgs e);
+        void OnLayoutLink(object sender, LayoutLinkEventArgs e);
+        void OnMeasureLink(object sender, MeasureLinkEventArgs e);
+        void PopDown(bool disposeForm);
+        void PopUp(IBarInternal barLink, C1CommandLink commandLink);
+        void QueryCommandsStatus();
+        void Refresh();
+        void SetHolderAndMasterForm(C1CommandHolder holder, Form form);
+    }
+
+    /// <summary>What the renderer reads off a bar to lay out and paint its links.</summary>
+    public interface IC1CommandBar
+    {
+        CommandBarRenderer Renderer { get; }
+        StringFormat ShortcutFormat { get; }
+        StringFormat TextFormat { get; }
+        bool BarIsParked { get; }
+        bool BarLikeMenu { get; }
+        bool Horizontal { get; }
+        int DefaultItemSize { get; }
+        int PaddingH { get; }
+        int PaddingV { get; }
+    }
+
+    /// <summary>A panel that arranges docked children (C1CommandDock).</summary>
+    internal interface DockingHost
+    {
+        Control NewChild { get; set; }
+        Control.ControlCollection Controls { get; }
+        DockStyle Dock { get; set; }
+        DockingStyle DockingStyle { get; }
+        Form FindForm();
+        List<Control> ArrangedBounds { get; }
+        Point NewPt { get; set; }
+        Rectangle ClientRectangle { get; }
+        Size ClientSize { get; set; }
+        Size Size { get; set; }
+        bool AutoSize { get; set; }
+        bool DesignMode { get; }
+        bool Initializing { get; }
+        bool IsBeingSized { get; }
+        bool IsLayoutSuspended { get; set; }
+        bool ManagedByParent { get; }
+        int DefaultSpacing { get; set; }
+        void UpdateZOrder();
+    }
+
+    /// <summary>A host of docking tab pages: p_ap tells it is an auto-hide host, p_aq is its command dock.</summary>
+    internal interface IDockingTabHost
+    {
+        bool p_ap { get; }
+        C1CommandDock p_aq { get; }
+    }
+
+    /// <summary>The auto-hide panel's view of the same host, with the docking tab it slides out.</summary>
+    internal interface DockingTabHost : IDockingTabHost
+    {
+        new bool p_ap { get; }
+        new C1CommandDock p_aq { get; }
+        C1DockingTab DockingTab { get; }
+    }
+
+    internal interface DockingHostPanel
+    {
+        float ScaleRatio { get; set; }
+    }
+
+    /// <summary>A host of auto-hidden panels; Scale is its DPI scale (C1CommandDock named it DockDim).</summary>
+    internal interface IAutoHideHost
+    {
+        float Scale { get; set; }
+    }
+
+    internal interface ISelectedTabListener
+    {
+        void NotifySelectedTabChanged();
+    }
+
+    internal interface ITabPageHost
+    {
+    }
+
+    internal interface IDockingTabSettings
+    {
+        bool UseThemes { get; }
+        MappedSettings ThemeProxy { get; }
+    }
+}
+
+namespace C1.Win.Command.Docking.Drawing
+{
+    /// <summary>What the tab renderer reads off a docking tab.</summary>
+    internal interface IDockingTab
+    {
+        IDockingTabPage HotPage { get; }
+        C1.Win.Command.Docking.Style.IDockingTabStyle Style { get; }
+        ITabScrollButtons ScrollButtons { get; }
+        bool ElementPressed { get; }
+        bool HasBackgroundImage { get; }
+        bool RightToLeft { get; }
+    }
+
+    internal interface IDockingTabPage
+    {
+        Rectangle CaptionRect { get; }
+        Rectangle CaptionTextRect { get; }
+        Rectangle PinRect { get; }
+        Rectangle TabRect { get; }
+        bool Enabled { get; }
+        bool HotTab { get; }
+        bool PressedTab { get; }
+        bool Selected { get; }
+        string CaptionText { get; }
+    }
+
+    internal interface ITabScrollButtons
+    {
+        bool NextEnabled { get; }
+        bool PrevEnabled { get; }
+    }
+
+    internal interface IFontOwner
+    {
+    }
+
+    internal interface IDockingTabPageRenderer
+    {
+    }
+}

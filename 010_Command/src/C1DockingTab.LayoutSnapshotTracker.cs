@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using C1.Win.Command;
 
 /// <summary>
 /// Keeps one layout snapshot per distinct set of visible controls, so that the arrangement for a

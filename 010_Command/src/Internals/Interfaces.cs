@@ -95,18 +95,15 @@ namespace C1.Win.Command
         void UpdateZOrder();
     }
 
-    /// <summary>A host of docking tab pages: p_ap tells it is an auto-hide host, p_aq is its command dock.</summary>
-    internal interface IDockingTabHost
+    /// <summary>
+    /// A host of docking tab pages (a docking tab, or the auto-hide panel that slides one out): p_ap
+    /// tells it is an auto-hide panel, p_aq is its command dock, DockingTab the tab it shows.
+    /// The docking tab's files named it IDockingTabHost; they are pointed at this one name.
+    /// </summary>
+    internal interface DockingTabHost
     {
         bool p_ap { get; }
         C1CommandDock p_aq { get; }
-    }
-
-    /// <summary>The auto-hide panel's view of the same host, with the docking tab it slides out.</summary>
-    internal interface DockingTabHost : IDockingTabHost
-    {
-        new bool p_ap { get; }
-        new C1CommandDock p_aq { get; }
         C1DockingTab DockingTab { get; }
     }
 

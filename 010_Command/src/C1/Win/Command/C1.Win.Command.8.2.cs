@@ -13,7 +13,7 @@ using C1.Win.Themes.Shared;
 
 namespace C1.Win.Command
 {
-	public partial class C1DockingTab : Control, ISupportInitialize, IC1StyledControl, IDockingTabHost, ISelectedTabListener, IDockingTab, ITabScrollButtons, IFontOwner, DockingHostPanel, ISupportSuperTooltip, IC1ThemeControl, IDockingTabSettings
+	public partial class C1DockingTab : Control, ISupportInitialize, IC1StyledControl, DockingTabHost, ISelectedTabListener, IDockingTab, ITabScrollButtons, IFontOwner, DockingHostPanel, ISupportSuperTooltip, IC1ThemeControl, IDockingTabSettings
 	{
 		private C1DockingTabPage GetLastVisiblePage()
 		{

@@ -12,7 +12,7 @@ using C1.Win.Command.Localization;
 using C1.Win.Command;
 namespace C1.Win.Command
 {
-    public partial class C1DockingTab : Control, System.ComponentModel.ISupportInitialize, IC1StyledControl, IDockingTabHost, ISelectedTabListener, C1.Win.Command.Docking.Drawing.IDockingTab, C1.Win.Command.Docking.Drawing.ITabScrollButtons, C1.Win.Command.Docking.Drawing.IFontOwner, DockingHostPanel, C1.Win.SuperTooltip.ISupportSuperTooltip, C1.Win.Themes.Shared.IC1ThemeControl, IDockingTabSettings
+    public partial class C1DockingTab : Control, System.ComponentModel.ISupportInitialize, IC1StyledControl, DockingTabHost, ISelectedTabListener, C1.Win.Command.Docking.Drawing.IDockingTab, C1.Win.Command.Docking.Drawing.ITabScrollButtons, C1.Win.Command.Docking.Drawing.IFontOwner, DockingHostPanel, C1.Win.SuperTooltip.ISupportSuperTooltip, C1.Win.Themes.Shared.IC1ThemeControl, IDockingTabSettings
     {
         private bool HasFocusWithin(Control a)
         {

@@ -9,7 +9,7 @@ using C1.Win.Themes.Shared;
 namespace C1.Win.Command
 {
 	public partial class C1DockingTab : Control, System.ComponentModel.ISupportInitialize, IC1StyledControl
-		, IDockingTabHost, ISelectedTabListener, IDockingTab, ITabScrollButtons, IFontOwner, DockingHostPanel, ISupportSuperTooltip, IC1ThemeControl, IDockingTabSettings
+		, DockingTabHost, ISelectedTabListener, IDockingTab, ITabScrollButtons, IFontOwner, DockingHostPanel, ISupportSuperTooltip, IC1ThemeControl, IDockingTabSettings
 	{
 		#region size calculation
 

@@ -20,7 +20,7 @@ namespace C1.Win.Command
 	/// Represents a tab control that provides overlaying pages accessible via tabs.
 	/// </summary>
 	public partial class C1DockingTab : Control, ISupportInitialize, IC1StyledControl,
-		IDockingTabHost, ITabPageHost, IDockingTab, ITabScrollButtons, IFontOwner, IAutoHideHost, C1.Win.SuperTooltip.ISupportSuperTooltip, C1.Win.Themes.Shared.IC1ThemeControl, IDockingTabSettings
+		DockingTabHost, ITabPageHost, IDockingTab, ITabScrollButtons, IFontOwner, IAutoHideHost, C1.Win.SuperTooltip.ISupportSuperTooltip, C1.Win.Themes.Shared.IC1ThemeControl, IDockingTabSettings
 	{
 		private class DockingTabControlCollection : ControlCollection
 		{
@@ -366,9 +366,9 @@ namespace C1.Win.Command
 			if (tabPage == null) return;
 			// Only pages hosted in a docking tab that belongs to a command dock can float;
 			// otherwise the call does nothing.
-			if (tabPage.Parent == null || ((IDockingTabHost)tabPage.Parent).p_aq == null)
+			if (tabPage.Parent == null || ((DockingTabHost)tabPage.Parent).p_aq == null)
 				return;
-			C1CommandDock commandDock = ((IDockingTabHost)tabPage.Parent).p_aq;
+			C1CommandDock commandDock = ((DockingTabHost)tabPage.Parent).p_aq;
 			if (TabPages.Contains(tabPage))
 			{
 				FloatingEventArgs floatingEventArgs = new FloatingEventArgs(null, tabPage);

@@ -21,7 +21,7 @@ namespace C1.Win.Command
     /// <summary>
     /// Represents a tab control that provides overlaying pages accessible via tabs.
     /// </summary>
-    public partial class C1DockingTab : Control, ISupportInitialize, IC1StyledControl, IDockingTabHost, ISelectedTabListener, IDockingTab, ITabScrollButtons, IFontOwner, DockingHostPanel, ISupportSuperTooltip, IC1ThemeControl, IDockingTabSettings
+    public partial class C1DockingTab : Control, ISupportInitialize, IC1StyledControl, DockingTabHost, ISelectedTabListener, IDockingTab, ITabScrollButtons, IFontOwner, DockingHostPanel, ISupportSuperTooltip, IC1ThemeControl, IDockingTabSettings
     {
         internal static bool TimerFlag
         {

@@ -1186,7 +1186,7 @@ namespace C1.Win.Command
 
             // The two values returned for the thickness are added to each tab's length, while the
             // thickness itself stays uniform.
-            Point point = Renderer.gcgl(_tabHeight);
+            Point point = Renderer.GetSlopingTabOffset(_tabHeight);
             foreach (C1DockingTabPage page in this._pages)
             {
                 if (flag)

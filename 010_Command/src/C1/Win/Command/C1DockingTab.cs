@@ -187,7 +187,7 @@ namespace C1.Win.Command
         #endregion TabLayout, TabLook
 
         #region Drawing
-        internal DockingRendererBase Renderer
+        internal TabPageRenderer Renderer
         {
             get
             {

@@ -1088,7 +1088,7 @@ namespace C1.Win.Command
 		}
 		internal IDockingTabPageRenderer Renderer
 		{
-			get { return Owner.Renderer.rej; }
+			get { return Owner.Renderer.PageRenderer; }
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public int CaptionHeight

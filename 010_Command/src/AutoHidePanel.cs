@@ -55,6 +55,8 @@ internal class AutoHidePanel : Panel, DockingTabHost
 		}
 	}
 
+	C1DockingTab DockingTabHost.DockingTab => dockingTab;
+
 	C1CommandDock DockingTabHost.p_aq
 	{
 		get 

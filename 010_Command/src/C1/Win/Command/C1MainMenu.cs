@@ -27,7 +27,7 @@ namespace C1.Win.Command
         private C1VisibleLinks _visibleLinks;
         private C1CommandLinks _commandLinks;
         private VisualStyleDescriptor _styleDescriptor;
-        private MainMenuBarAddIn _barAddIn;
+        private MainMenuAddIn _barAddIn;
         private Control _form;
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace C1.Win.Command
             
             // The add-in and both link collections must exist before the style descriptor is
             // recreated, because that step clears the suppressed state through CommandLinks.
-            _barAddIn = new MainMenuBarAddIn(this);
+            _barAddIn = new MainMenuAddIn(this);
             _visibleLinks = new C1VisibleLinks(this);
             _commandLinks = new C1CommandLinks(this);
             ((IC1StyledControl)this).RecreateStyleDescriptor();

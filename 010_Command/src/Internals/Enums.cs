@@ -80,3 +80,9 @@ namespace C1.Win.Command
         DiamondLeft, DiamondTop, DiamondRight, DiamondBottom, DiamondCenter
     }
 }
+
+namespace C1.Win.Command
+{
+    /// <summary>Where a docking tab shows the close box: on the caption (Default), the tab area, the active page's tab, or every tab.</summary>
+    public enum CloseBoxPositionEnum { Default, Tab, ActivePage, AllPages }
+}

@@ -275,7 +275,7 @@ namespace C1.Win.Command
 				System.Collections.IList ownedForms = ((Form)parent).OwnedForms;
 				for (int i = 0; i < ownedForms.Count; i++)
 				{
-					if (ownedForms[i] is FloatingTabForm && ((Form)ownedForms[i]).Controls.Count == 1)
+					if (ownedForms[i] is FloatingDockForm && ((Form)ownedForms[i]).Controls.Count == 1)
 					{
 						Control form = ((Form)ownedForms[i]).Controls[0];
 						if (type.IsAssignableFrom(form.GetType()) && form.Name == text)

@@ -437,7 +437,7 @@ namespace C1.Win.Command
 		private void LayoutTabButtons()
 		{
 			int offset = 0;
-			if (this._canCloseTabs && !this._showCaption && this.CloseBox == CloseButtonState.Normal)
+			if (this._canCloseTabs && !this._showCaption && this.CloseBox == CloseBoxPositionEnum.Default)
 			{
 				if (this._vert)
 				{
@@ -619,12 +619,12 @@ namespace C1.Win.Command
 			bool wasFloating = this._floating;
 			// The `Parent == null` term can never be true, because the method already returns when
 			// Parent is null.
-			this._floating = (base.Parent is FloatingTabForm || base.Parent is FloatingHostForm || base.Parent == null);
+			this._floating = (base.Parent is FloatingDockForm || base.Parent is FloatingHostForm || base.Parent == null);
 			// Close buttons are shown only when not floating and closing is allowed, and either
 			// the close box is Normal or the tab is unlocked.
 			if (this._floating != wasFloating)
 			{
-				this._pages.ShowCloseButtons(!this.Floating && this._canCloseTabs && (this.CloseBox == CloseButtonState.Normal || !this._locked));
+				this._pages.ShowCloseButtons(!this.Floating && this._canCloseTabs && (this.CloseBox == CloseBoxPositionEnum.Default || !this._locked));
 				this.OnFloatingChanged(EventArgs.Empty);
 			}
 			this._docking = (base.Parent is C1CommandDock);
@@ -898,7 +898,7 @@ namespace C1.Win.Command
 			{
 				foreach (Form form in ((Form)root).OwnedForms)
 				{
-					if (form is FloatingTabForm && form.Controls.Count == 1)
+					if (form is FloatingDockForm && form.Controls.Count == 1)
 					{
 						Control floatingControl = form.Controls[0];
 						if (floatingControl is C1DockingTab && floatingControl != this && ((C1DockingTab)floatingControl).RootTabControl == this)

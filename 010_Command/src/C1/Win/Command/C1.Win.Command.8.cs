@@ -262,7 +262,7 @@ namespace C1.Win.Command
                         base.Visible = false;
                         dc.Refresh();
                     }
-                    FloatingTabForm floatingForm = new FloatingTabForm(this.FloatPage(selectedTab), this._masterDock, this, this.Location);
+                    FloatingDockForm floatingForm = new FloatingDockForm(this.FloatPage(selectedTab), this._masterDock, this, this.Location);
                     floatingForm.BeginDrag(a);
                     selectedTab.RestoreLabelLocations(controlDictionary);
                     return;
@@ -270,7 +270,7 @@ namespace C1.Win.Command
             }
             else
             {
-                FloatingTabForm floatingForm = new FloatingTabForm(this, this._masterDock, this, this.Location);
+                FloatingDockForm floatingForm = new FloatingDockForm(this, this._masterDock, this, this.Location);
                 floatingForm.BeginDrag(a);
             }
         }

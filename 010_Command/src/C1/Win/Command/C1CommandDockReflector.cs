@@ -74,7 +74,7 @@ namespace C1.Win.Command
 				DragDockingTabs = new C1DockingTabReflector[this.m_Dock.FloatingWindowList.Count];
 				//
 				int i = 0;
-				foreach (FloatingTabForm form in this.m_Dock.FloatingWindowList)
+				foreach (FloatingDockForm form in this.m_Dock.FloatingWindowList)
 				{
 					if (form.Controls.Count > 0 && form.Controls[0] is C1DockingTab)
 					{

@@ -2624,7 +2624,7 @@ namespace C1.Win.Command
 								if (ctl is C1ToolBar)
 									toolbars.Add(ctl as C1ToolBar);
 							}
-							foreach (FloatingTabForm dw in dock.FloatingWindowList)
+							foreach (FloatingDockForm dw in dock.FloatingWindowList)
 							{
 								if (dw.Controls.Count > 0 && dw.Controls[0] is C1DockingTab)
 								{
@@ -2709,7 +2709,7 @@ namespace C1.Win.Command
 								contentBlocks.Add(ctl);
 							}
 						}
-						foreach (FloatingTabForm dw in cd.FloatingWindowList)
+						foreach (FloatingDockForm dw in cd.FloatingWindowList)
 						{
 							if (dw.Controls.Count > 0 && dw.Controls[0] is C1DockingTab)
 							{

@@ -839,8 +839,8 @@ namespace C1.Win.Command
 				target.TabPages.Insert(newIndex + 1, this);
 
 			// A floating form left with no pages is closed.
-			if ((tab.TabCount == 0) && (tab.Parent is FloatingTabForm))
-				((FloatingTabForm)tab.Parent).Close();
+			if ((tab.TabCount == 0) && (tab.Parent is FloatingDockForm))
+				((FloatingDockForm)tab.Parent).Close();
 		}
 		/// <summary>
 		/// Docks target <see cref="C1DockingTab"/>'s <see cref="C1DockingTabPage"/> instance(s) 
@@ -859,13 +859,13 @@ namespace C1.Win.Command
 			targetDockingTab.SuspendSelectedIndexChanged();
 			targetDockingTab.BeginUpdate();
 			targetDockingTab.TabPages.Insert(0, this);
-			if (prevTab.Parent is FloatingTabForm)
+			if (prevTab.Parent is FloatingDockForm)
 			{
 				if (prevTab != targetDockingTab)
 					targetDockingTab.Visible = true;
 				if (prevTab.TabCount == 0)
 				{
-					((FloatingTabForm)prevTab.Parent).Close();
+					((FloatingDockForm)prevTab.Parent).Close();
 					// The emptied tab is detached from the closed floating form.
 					prevTab.Parent = null;
 				}

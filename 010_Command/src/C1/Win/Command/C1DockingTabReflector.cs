@@ -154,7 +154,7 @@ namespace C1.Win.Command
 					C1CommandDock cDock = ((C1CommandDock)owner);
 					desired.MasterDock = cDock;
 
-					if (desired.Parent is FloatingTabForm)
+					if (desired.Parent is FloatingDockForm)
 					{
 						//Scaling the toolbar. bug #176378
 						desired.Parent.ClientSize = ControlLayoutHelper.ScaleSize(desired.Parent, this.Size);
@@ -162,7 +162,7 @@ namespace C1.Win.Command
 					}
 					else //Create floating parent for this dock and make this docking tab a child
 					{
-						FloatingTabForm tabsForm = new FloatingTabForm(desired, ControlLayoutHelper.ScalePoint(desired, this.ParentLocation), cDock, true, ControlLayoutHelper.ScaleSize(desired, this.Size), BandTabCreator);
+						FloatingDockForm tabsForm = new FloatingDockForm(desired, ControlLayoutHelper.ScalePoint(desired, this.ParentLocation), cDock, true, ControlLayoutHelper.ScaleSize(desired, this.Size), BandTabCreator);
 						tabsForm.ShowFloating(ControlLayoutHelper.ScalePoint(desired, this.ParentLocation));
 						FloatingWindowManager.GetManager(desired).OnFloatingWindowCreated(new FloatingWindowCreatedEventArgs(tabsForm));
 					}

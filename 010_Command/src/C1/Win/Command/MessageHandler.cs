@@ -765,7 +765,7 @@ namespace C1.Win.Command
 				form = form.ActiveMdiChild;
 
 			// Floating tab forms have no holder of their own; their owner form's holder is used.
-			if (form is FloatingTabForm)
+			if (form is FloatingDockForm)
 				form = form.Owner;
 
 			if (form == null)

@@ -474,7 +474,7 @@ internal class AutoHidePanel : Panel, DockingTabHost
 	private void BeginSplitterDrag()
 	{
 		C1DockingTab.TimerFlag = true;
-		C1DockingTab.p_a.m_a(this, dockingTab.SplitterWidth, resizeEdge, true);
+		C1DockingTab.SplitterHelper.BeginDrag(this, dockingTab.SplitterWidth, resizeEdge, true);
 	}
 
 	/// <summary>

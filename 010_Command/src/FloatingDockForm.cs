@@ -80,7 +80,7 @@ internal sealed class FloatingDockForm : Form, IAutoHideHost
 
 	public FloatingDockForm(C1DockingTab parentTab, C1CommandDock dock, C1DockingTab partnerTab, Point dockedLocation)
 	{
-		if (dock.DockingStyle == DockingStyleEnum.Default)
+		if (dock.DockingStyle == DockingStyle.Default)
 		{
 			SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
 			SetStyle(ControlStyles.UserPaint, true);
@@ -280,7 +280,7 @@ internal sealed class FloatingDockForm : Form, IAutoHideHost
 	{
 		// Reversible XOR outlines are forced only for the default style on systems older than
 		// version 6 without desktop composition.
-		if (DockHost.DockingStyle == DockingStyleEnum.Default && !AnimationHelper.IsCompositionEnabled() && Environment.OSVersion.Version.Major < 6)
+		if (DockHost.DockingStyle == DockingStyle.Default && !AnimationHelper.IsCompositionEnabled() && Environment.OSVersion.Version.Major < 6)
 			OutlineMode = OutlineModeEnum.Reversible;
 	}
 
@@ -441,7 +441,7 @@ internal sealed class FloatingDockForm : Form, IAutoHideHost
 			if (!AnimationHelper.IsCompositionEnabled())
 				Capture = false;
 
-			if (m_DockFrom != null && m_DockFrom.DockingStyle != DockingStyleEnum.Default)
+			if (m_DockFrom != null && m_DockFrom.DockingStyle != DockingStyle.Default)
 				DropWithGuides(location);
 			else
 				DropWithOutline(location);
@@ -540,7 +540,7 @@ internal sealed class FloatingDockForm : Form, IAutoHideHost
 		tab.TabPages.SetCaptionVisible(tab.ShowCaption);
 		tab.TabPages.SetCloseButtonOnCaption(tab.CanCloseTabs && tab.CloseBox == CloseBoxPositionEnum.Default);
 		if (tab.CanAutoHide)
-			tab.TabPages.SetPinButton(C1DockingTabPage.PinButtonMode.Pinned);
+			tab.TabPages.SetPinButtonMode(C1DockingTabPage.PinButtonMode.Pinned);
 	}
 
 	/// <summary>
@@ -1678,7 +1678,7 @@ internal sealed class FloatingDockForm : Form, IAutoHideHost
 	protected override void CreateHandle()
 	{
 		base.CreateHandle();
-		bool customStyle = m_DockFrom != null && m_DockFrom.DockingStyle != DockingStyleEnum.Default;
+		bool customStyle = m_DockFrom != null && m_DockFrom.DockingStyle != DockingStyle.Default;
 		if (m_b_autoSize && !customStyle)
 			UpdateOutlineRegion(m_windowWidth, m_windowHeight, false, false);
 	}
@@ -1740,7 +1740,7 @@ internal sealed class FloatingDockForm : Form, IAutoHideHost
 
 		// The default docking style uses outline-only targeting; other styles use the tab and pane
 		// dock guides below.
-		if (m_DockFrom.DockingStyle == DockingStyleEnum.Default)
+		if (m_DockFrom.DockingStyle == DockingStyle.Default)
 		{
 			if (m_DockFrom == null || !TrackCustomDrop(screenPoint))
 			{
@@ -2141,7 +2141,7 @@ internal sealed class FloatingDockForm : Form, IAutoHideHost
 	{
 		base.TransparencyKey = CommonResources.PatternBackColor;
 		base.AllowTransparency = true;
-		if (this.m_DockFrom.DockingStyle != DockingStyleEnum.Default)
+		if (this.m_DockFrom.DockingStyle != DockingStyle.Default)
 		{
 			this.BackgroundImage = null;
 			this.m_oldBackColor = this.BackColor;
@@ -2164,7 +2164,7 @@ internal sealed class FloatingDockForm : Form, IAutoHideHost
 	private void ShowTransparentOutline(int x, int y, int width, int height, bool tabShape)
 	{
 		base.Bounds = new Rectangle(x, y, width, height);
-		bool usePolygon = m_DockFrom != null && m_DockFrom.DockingStyle != DockingStyleEnum.Default;
+		bool usePolygon = m_DockFrom != null && m_DockFrom.DockingStyle != DockingStyle.Default;
 		UpdateOutlineRegion(width, height, tabShape, usePolygon);
 	}
 

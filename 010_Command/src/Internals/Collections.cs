@@ -119,14 +119,26 @@ namespace C1.Win.Command
                 p.PinButton = mode;
         }
 
-        internal void m_b(C1DockingTabPage.PinButtonMode mode) => SetPinButtonMode(mode);
-
-        /// <summary>Shows or hides the close button on the pages' captions.</summary>
-        internal void m_d(bool closeOnCaption)
+        /// <summary>Shows or hides the close button on the pages' captions (the tab's files also named it m_d and ShowCloseButtons).</summary>
+        internal void SetCloseButtonOnCaption(bool closeOnCaption)
         {
             foreach (C1DockingTabPage p in _pages)
                 p.CloseButtonOnCaption = closeOnCaption;
         }
+
+        /// <summary>A page shows the close button on its tab by its owner's CloseBox: the tabs are redrawn.</summary>
+        internal void SetShowCloseButtonOnTab(bool show)
+        {
+            _owner.Invalidate();
+        }
+
+        internal void SetShowTabList(bool show)
+        {
+            foreach (C1DockingTabPage p in _pages)
+                p.ShowListButton = show;
+        }
+
+        internal void SetShowCaption(bool show) => SetCaptionVisible(show);
 
         internal void SetCaptionVisible(bool visible)
         {

@@ -97,8 +97,10 @@ internal class SettingsNodeFactory
 }
 
 /// <summary>Recolours a monochrome glyph image to a given fore colour (alpha kept).</summary>
-internal class ImageRenderer
+internal class ImageRenderer : IDisposable
 {
+    public void Dispose() { }
+
     public Image GetColoredImage(Image image, Color color, bool keepAlpha)
     {
         if (image == null)

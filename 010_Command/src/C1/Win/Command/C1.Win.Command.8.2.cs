@@ -624,7 +624,7 @@ namespace C1.Win.Command
 			// the close box is Normal or the tab is unlocked.
 			if (this._floating != wasFloating)
 			{
-				this._pages.ShowCloseButtons(!this.Floating && this._canCloseTabs && (this.CloseBox == CloseBoxPositionEnum.Default || !this._locked));
+				this._pages.SetCloseButtonOnCaption(!this.Floating && this._canCloseTabs && (this.CloseBox == CloseBoxPositionEnum.Default || !this._locked));
 				this.OnFloatingChanged(EventArgs.Empty);
 			}
 			this._docking = (base.Parent is C1CommandDock);
@@ -637,7 +637,7 @@ namespace C1.Win.Command
 			// is allowed. A locked tab shows Pin and an unlocked one shows AutoHide.
 			if (this._canAutoHide && this._docking)
 			{
-				this._pages.SetPinButtonMode(this._locked ? C1DockingTabPage.PinButtonMode.Pin : C1DockingTabPage.PinButtonMode.AutoHide);
+				this._pages.SetPinButtonMode(this._locked ? C1DockingTabPage.PinButtonMode.Pinned : C1DockingTabPage.PinButtonMode.AutoHide);
 				return;
 			}
 			this._pages.SetPinButtonMode(C1DockingTabPage.PinButtonMode.None);
@@ -866,11 +866,11 @@ namespace C1.Win.Command
 			}
 			if (useMasterDock)
 			{
-				this.SplitterHelper.Arrange(this._masterDock, this._splitterWidth, this._direction, true);
+				C1DockingTab.SplitterHelper.BeginDrag(this._masterDock, this._splitterWidth, this._direction, true);
 				return;
 			}
-			this.TimerFlag = true;
-			this.SplitterHelper.Arrange(this, this._splitterWidth, this._direction, true);
+			C1DockingTab.TimerFlag = true;
+			C1DockingTab.SplitterHelper.BeginDrag(this, this._splitterWidth, this._direction, true);
 		}
 
 		/// <summary>

@@ -50,7 +50,7 @@ namespace C1.Win.Command
             // _locked was set true just above, so this argument reduces to _canCloseTabs &&
             // CloseBox == Default. In ActivateSlide _locked is false, so the same expression there
             // reduces to _canCloseTabs alone.
-            _pages.m_d(_canCloseTabs && (this.CloseBox == CloseBoxPositionEnum.Default || _locked == false));
+            _pages.SetCloseButtonOnCaption(_canCloseTabs && (this.CloseBox == CloseBoxPositionEnum.Default || _locked == false));
 
             LayoutInProgress = true;
 
@@ -134,7 +134,7 @@ namespace C1.Win.Command
 
             _locked = false;
 
-            _pages.m_d(_canCloseTabs && (this.CloseBox == CloseBoxPositionEnum.Default || _locked == false));
+            _pages.SetCloseButtonOnCaption(_canCloseTabs && (this.CloseBox == CloseBoxPositionEnum.Default || _locked == false));
 
             // for correct size caching
             C1CommandDock commandDock = Parent as C1CommandDock;
@@ -146,7 +146,7 @@ namespace C1.Win.Command
             else
                 _slideSize = base.Height;
 
-            _pages.m_b(C1DockingTabPage.PinButtonMode.AutoHide);
+            _pages.SetPinButtonMode(C1DockingTabPage.PinButtonMode.AutoHide);
 
             UpdateLayout();
 
@@ -166,9 +166,9 @@ namespace C1.Win.Command
                 // When the change is cancelled, the pin button is reset to match the current
                 // state. The slide showing, or the control not locked, means it is auto-hidden.
                 if (_slide.IsShowing || !_locked)
-                    _pages.m_b(C1DockingTabPage.PinButtonMode.AutoHide);
+                    _pages.SetPinButtonMode(C1DockingTabPage.PinButtonMode.AutoHide);
                 else
-                    _pages.m_b(C1DockingTabPage.PinButtonMode.Pinned);
+                    _pages.SetPinButtonMode(C1DockingTabPage.PinButtonMode.Pinned);
             }
             else
             {
@@ -185,7 +185,7 @@ namespace C1.Win.Command
 
                     ApplyLayout();
 
-                    _pages.m_b(C1DockingTabPage.PinButtonMode.Pinned);
+                    _pages.SetPinButtonMode(C1DockingTabPage.PinButtonMode.Pinned);
 
                     // A saved index of -1 becomes 0, so a pinned control always reselects a page.
                     // NormalizeIndex later moves it to a visible tab.

@@ -238,7 +238,7 @@ namespace C1.Win.Command
                 if (_closeBox == value)
                     return;
                 _closeBox = value;
-                _pages.m_d(_canCloseTabs && (_closeBox == CloseBoxPositionEnum.Default || !_locked));
+                _pages.SetCloseButtonOnCaption(_canCloseTabs && (_closeBox == CloseBoxPositionEnum.Default || !_locked));
                 RelayoutTabs(false);
             }
         }
@@ -328,7 +328,7 @@ namespace C1.Win.Command
         }
 
         [C1Category("Behavior"), DefaultValue(true)]
-        public bool AnimateSlide
+        public bool Animate
         {
             get { return _animate; }
             set { _animate = value; }

@@ -87,7 +87,7 @@ namespace C1.Win.Command
         private Font _boldfont;
         private ImageList _imageList;
         private UIStrings _uistrings;
-        private C1SuperTooltip _superTooltip;
+        private C1SuperTooltipBase _superTooltip;
 
         // docking, auto-hide and floating
         private bool _docking;
@@ -108,7 +108,9 @@ namespace C1.Win.Command
         private C1DockingTab _creator;
         private bool _dummy;
         private float _scaleRatio = 1f;
-        private string _restoredXml;
+        private bool _restoredXml;
+        private bool lu;
+        private C1CommandDock ownerDock;
 
         // renaming a tab
         private C1DockingTabPage _renamingTab;
@@ -132,5 +134,27 @@ namespace C1.Win.Command
         private string _fontPath = "C1Command\\C1DockingTab\\Font";
 
         private const int c_emptyTabSpacing = int.MinValue;
+        private int _maxImage;
+        private const int s_maxImage = 16;
+
+        // shared by all docking tabs: the hover timer that selects a tab the mouse rests on while
+        // dragging, the splitter that resizes docked and auto-hidden tabs, and the controls
+        // left out of layout
+        private static bool suppressTimerFlag;
+        private static C1DockingTab s_timerOwner;
+        private static int s_timerIndex = -1;
+        private static readonly Timer s_timer = CreateHoverTimer();
+        private static readonly List<Control> s_layoutExclude = new List<Control>();
+        private static DockSplitter s_splitter;
+
+        private static Timer CreateHoverTimer()
+        {
+            Timer timer = new Timer { Interval = SystemInformation.MouseHoverTime * 2 };
+            timer.Tick += OnHoverTimerTick;
+            return timer;
+        }
+
+        /// <summary>The splitter that drags the edge of a docked or auto-hidden tab (or of its dock).</summary>
+        internal static DockSplitter SplitterHelper => s_splitter ?? (s_splitter = new DockSplitter());
     }
 }

@@ -816,7 +816,7 @@ namespace C1.Win.Command
                     }
                     _canAutoHide = value;
                     if (_canAutoHide && _docking)
-                        _pages.SetPinButtonMode((_locked ? C1DockingTabPage.PinButtonMode.Caption : C1DockingTabPage.PinButtonMode.AutoHide));
+                        _pages.SetPinButtonMode((_locked ? C1DockingTabPage.PinButtonMode.Pinned : C1DockingTabPage.PinButtonMode.AutoHide));
                     else
                         _pages.SetPinButtonMode(C1DockingTabPage.PinButtonMode.None);
                     this.RelayoutTabs(false);

@@ -411,7 +411,7 @@ internal class DockGuideForm : Form
 			{
 				FloatingDockForm t = _inner.Parent as FloatingDockForm;
 
-				C1.Win.Command.AllowedAnchors anch = DockTabInfo.GetInfo(_inner).AllowAutoDocking;
+				C1.Win.Command.AllowedAnchors anch = DockTabInfo.ForControl(_inner).AllowAutoDocking;
 
 				return _inner.AutoDockLeft && anch == AllowedAnchors.All && !t.HasDetached;
 			}
@@ -426,7 +426,7 @@ internal class DockGuideForm : Form
 			{
 				FloatingDockForm t = _inner.Parent as FloatingDockForm;
 
-				C1.Win.Command.AllowedAnchors anch = DockTabInfo.GetInfo(_inner).AllowAutoDocking;
+				C1.Win.Command.AllowedAnchors anch = DockTabInfo.ForControl(_inner).AllowAutoDocking;
 
 				return _inner.AutoDockRight && anch == AllowedAnchors.All && !t.HasDetached;
 			}
@@ -441,7 +441,7 @@ internal class DockGuideForm : Form
 			{
 				FloatingDockForm t = _inner.Parent as FloatingDockForm;
 
-				C1.Win.Command.AllowedAnchors anch = DockTabInfo.GetInfo(_inner).AllowAutoDocking;
+				C1.Win.Command.AllowedAnchors anch = DockTabInfo.ForControl(_inner).AllowAutoDocking;
 
 				return _inner.AutoDockBottom && anch == AllowedAnchors.All && !t.HasDetached;
 			}
@@ -456,7 +456,7 @@ internal class DockGuideForm : Form
 			{
 				FloatingDockForm t = _inner.Parent as FloatingDockForm;
 
-				C1.Win.Command.AllowedAnchors anch = DockTabInfo.GetInfo(_inner).AllowAutoDocking;
+				C1.Win.Command.AllowedAnchors anch = DockTabInfo.ForControl(_inner).AllowAutoDocking;
 
 				return _inner.AutoDockTop && anch == AllowedAnchors.All && !t.HasDetached;
 			}
@@ -820,7 +820,7 @@ internal class DockGuideForm : Form
 	{
 		get
 		{
-			Boolean works = _tabs != null && DockTabInfo.GetInfo(_tabs).AllowAutoDocking == C1.Win.Command.AllowedAnchors.All;
+			Boolean works = _tabs != null && DockTabInfo.ForControl(_tabs).AllowAutoDocking == C1.Win.Command.AllowedAnchors.All;
 
 			if (_tabs != null && _tabs.CanMoveTabs)
 				return (_tabs.Parent.Controls.Count == 1 || _tabs.Parent.Dock == DockStyle.Right || _tabs.Parent.Dock == DockStyle.Left) || works;
@@ -831,7 +831,7 @@ internal class DockGuideForm : Form
 	{
 		get
 		{
-			Boolean works = _tabs != null && DockTabInfo.GetInfo(_tabs).AllowAutoDocking == C1.Win.Command.AllowedAnchors.All;
+			Boolean works = _tabs != null && DockTabInfo.ForControl(_tabs).AllowAutoDocking == C1.Win.Command.AllowedAnchors.All;
 
 			if (_tabs != null && _tabs.CanMoveTabs)
 				return (_tabs.Parent.Controls.Count == 1 || _tabs.Parent.Dock == DockStyle.Top || _tabs.Parent.Dock == DockStyle.Bottom) || works;

@@ -155,7 +155,7 @@ internal class ToolBarAddIn : BarAddIn
 		{
 			base.CustMode = value;
 			// AllowDrop set to false disables Drag and Drop engine
-			m_toolBar.AllowDrop = CustMode && (m_toolBar.CustomizeOptions & CustomizeOptionsEnum.AllowMove) > 0;
+			m_toolBar.AllowDrop = CustMode && (m_toolBar.CustomizeOptions & CustomizeOptionsFlags.AllowMove) > 0;
 		}
 	}
 
@@ -1239,7 +1239,7 @@ internal class ToolBarAddIn : BarAddIn
 		{
 			return;
 		}
-		if (_bar.DesignMode || (m_toolBar.CustomizeOptions & CustomizeOptionsEnum.AllowDelete) > 0)
+		if (_bar.DesignMode || (m_toolBar.CustomizeOptions & CustomizeOptionsFlags.AllowDelete) > 0)
 		{
 			DesignLinkDragHandler.BeginDrag(cmdLink);
 		}

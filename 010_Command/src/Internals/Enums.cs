@@ -86,3 +86,28 @@ namespace C1.Win.Command
     /// <summary>Where a docking tab shows the close box: on the caption (Default), the tab area, the active page's tab, or every tab.</summary>
     public enum CloseBoxPositionEnum { Default, Tab, ActivePage, AllPages }
 }
+
+namespace C1.Win.Command
+{
+    /// <summary>What the user may change on a toolbar in customize mode (the toolbar add-in named it CustomizeOptionsEnum).</summary>
+    [Flags]
+    public enum CustomizeOptionsFlags
+    {
+        AllowNone = 0,
+        AllowDelete = 1,
+        AllowAddItem = 2,
+        AllowRemoveItem = 4,
+        AllowAddRemove = AllowAddItem | AllowRemoveItem,
+        AllowToggleCustomizeButton = 8,
+        AllowMove = 16,
+        HideCustomizeOption = 32,
+        AllowCustomizing = 64,
+        AllowAll = AllowDelete | AllowAddRemove | AllowToggleCustomizeButton | AllowMove | AllowCustomizing
+    }
+
+    /// <summary>A toolbar of buttons, or a bar whose links open as a drop-down menu.</summary>
+    public enum ToolBarStyleEnum { StandardButton, DropDownMenu }
+
+    /// <summary>How a menu too long for the screen shows its items.</summary>
+    public enum LargeMenuDisplayEnum { Scroll, Wrap }
+}

@@ -1276,8 +1276,8 @@ namespace C1.Win.Command
                     floatingForm.ShowNoActivate();
                     floatingForm.Activate();
 
-                    var controller = DockTabInfo.GetController(this);
-                    controller.FloatingWindowCreated(new FloatingWindowCreatedEventArgs(floatingForm));
+                    var controller = DockTabInfo.ForControl(this);
+                    controller.RaiseFloatingWindowCreated(new FloatingWindowCreatedEventArgs(floatingForm));
                 }
                 else
                 {

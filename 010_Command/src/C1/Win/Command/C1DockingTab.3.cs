@@ -374,13 +374,13 @@ namespace C1.Win.Command
 				FloatingEventArgs floatingEventArgs = new FloatingEventArgs(null, tabPage);
 				// The floating manager may cancel; only when it allows does the page leave this
 				// tab and move to a new floating form shown without activation.
-				if (FloatingWindowManager.m_b(this).m_d(floatingEventArgs))
+				if (DockTabInfo.ForControl(this).RaiseFloating(floatingEventArgs))
 				{
 					TabPages.Remove(tabPage);
 					FloatingDockForm floatingForm = new FloatingDockForm(FloatPage(tabPage), position, commandDock, false, default(Size), this);
 					floatingForm.ApplyFloatingArgs(floatingEventArgs);
 					floatingForm.ShowNoActivate();
-					FloatingWindowManager.m_b(commandDock).m_c(new FloatingWindowCreatedEventArgs(floatingForm));
+					DockTabInfo.ForControl(commandDock).RaiseFloatingWindowCreated(new FloatingWindowCreatedEventArgs(floatingForm));
 				}
 			}
 			else if (Floating && base.Parent is FloatingDockForm)

@@ -1063,7 +1063,7 @@ namespace C1.Win.Command
 			// Worked out once per mouse press and cached until the next OnMouseDown clears it.
 			if (!_canDrag.HasValue)
 			{
-				_canDrag = FloatingWindowManager.m_b(this).m_l(Owner, this);
+				_canDrag = DockTabInfo.ForControl(this).CanDragPage(Owner, this);
 			}
 			return _canDrag.Value;
 		}

@@ -164,7 +164,7 @@ namespace C1.Win.Command
 					{
 						FloatingDockForm tabsForm = new FloatingDockForm(desired, ControlLayoutHelper.ScalePoint(desired, this.ParentLocation), cDock, true, ControlLayoutHelper.ScaleSize(desired, this.Size), BandTabCreator);
 						tabsForm.ShowFloating(ControlLayoutHelper.ScalePoint(desired, this.ParentLocation));
-						FloatingWindowManager.GetManager(desired).OnFloatingWindowCreated(new FloatingWindowCreatedEventArgs(tabsForm));
+						DockTabInfo.ForControl(desired).RaiseFloatingWindowCreated(new FloatingWindowCreatedEventArgs(tabsForm));
 					}
 
 				}

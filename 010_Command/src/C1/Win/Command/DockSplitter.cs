@@ -591,7 +591,7 @@ namespace C1.Win.Command
 
 			// Handlers of the resizing notification can veto the change. When it is vetoed,
 			// neither control's bounds are touched.
-			if (!DockTabInfo.GetNM(_ctrl).OnResizing(new ResizeEventArgs(_ctrl, _anchor, rect.Size, resizeCtrl)))
+			if (!DockTabInfo.ForControl(_ctrl).RaiseResizing(new ResizeEventArgs(_ctrl, _anchor, rect.Size, resizeCtrl)))
 			{
 				return;
 			}

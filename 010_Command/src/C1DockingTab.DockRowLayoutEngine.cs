@@ -93,8 +93,8 @@ internal class DockLayoutEngine : LayoutEngine
 				ApplyDockGroups();
 		}
 
-		Control pending = _host.PendingControl;
-		Point location = _host.PendingLocation;
+		Control pending = _host.NewChild;
+		Point location = _host.NewPt;
 		// With no explicitly pending control, a newly visible control is looked up in earlier
 		// snapshots so it can return to its remembered place.
 		if (pending == null && !IsResizeLayout)
@@ -104,7 +104,7 @@ internal class DockLayoutEngine : LayoutEngine
 		}
 
 		bool result = PerformLayoutPass(pending, location);
-		_host.PendingControl = null;
+		_host.NewChild = null;
 		_host.DockedLength = GetDockedLength();
 		base.Layout(container, layoutEventArgs);
 		// The resize flag lasts for one pass only, and is cleared after the base layout has run.

@@ -93,6 +93,20 @@ namespace C1.Win.Command
         bool ManagedByParent { get; }
         int DefaultSpacing { get; set; }
         void UpdateZOrder();
+        Rectangle DisplayBounds { get; }
+        Size PreferredLayoutSize { get; set; }
+        Size ContentSize { get; set; }
+        int DockedLength { get; set; }
+        Control.ControlCollection LayoutControls { get; }
+        List<Control> WrappedControls { get; }
+        List<Control> DockedControls { get; }
+        System.Collections.IList TabPages { get; }
+        DockingStyle DockingMode { get; }
+        bool IsResizing { get; }
+        bool IsUserSized { get; }
+        bool IsRestoringLayout { get; }
+        Form GetHostForm();
+        void ForceLayout();
     }
 
     /// <summary>

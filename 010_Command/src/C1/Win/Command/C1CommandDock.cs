@@ -19,7 +19,7 @@ namespace C1.Win.Command
     [ToolboxBitmap(typeof(C1CommandDock), "C1CommandDock.png")]
     [C1Description("C1CommandDock", "Provides docking and floating capabilities to C1ToolBar and C1DockingTab controls.")]
     [LicenseProvider(typeof(CommandLicenseProvider))]
-    public class C1CommandDock : Panel, ISupportInitialize, DockingHost, IAutoHideHost
+    public partial class C1CommandDock : Panel, ISupportInitialize, DockingHost, IAutoHideHost
     {
         private bool _initializing;
         private readonly C1CommandDock _master;

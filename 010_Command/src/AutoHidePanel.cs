@@ -304,7 +304,7 @@ internal class AutoHidePanel : Panel, DockingTabHost
 		if (r.IsEmpty)
 			return;
 
-		dockingTab.Renderer.m_aq(dockingTab, p.Graphics, r, ParentDock.Dock);
+		dockingTab.Renderer.DrawTabFrame(dockingTab, p.Graphics, r, ParentDock.Dock);
 	}
 
 	protected override void WndProc(ref Message m)

@@ -121,7 +121,7 @@ internal class DockLayoutEngine : LayoutEngine
 		Rectangle last = Rectangle.Empty;
 		foreach (DockGroup group in _groups)
 		{
-			if (group.Kind != DockGroupKind.Docked && group.Items.Count > 0)
+			if (group.LayoutMode != DockGroupKind.Docked && group.Items.Count > 0)
 			{
 				DockItem item = group.Items[group.Items.Count - 1];
 				if (item.Control != control)
@@ -245,7 +245,7 @@ internal class DockLayoutEngine : LayoutEngine
 			if (_host.Dock == DockStyle.Top || _host.Dock == DockStyle.Left || _host.Dock == DockStyle.Fill)
 				tabGroup = _groups[_groups.Count - 1] as DockGroup;
 
-			if (tabGroup != null && tabGroup.Kind == DockGroupKind.Docked)
+			if (tabGroup != null && tabGroup.LayoutMode == DockGroupKind.Docked)
 			{
 				bool oldAutoSize = _host.AutoSize;
 				// AutoSize is turned off while the tab group is refitted and restored afterwards,
@@ -288,7 +288,7 @@ internal class DockLayoutEngine : LayoutEngine
 					tabGroup.Items.Add(item);
 				}
 
-				tabGroup.ResetMaximumSize(PreferredLayoutSize);
+				tabGroup.SetExtentFromSize(PreferredLayoutSize);
 				int dockLength = tabGroup.Start;
 				switch (_host.Dock)
 				{
@@ -313,15 +313,15 @@ internal class DockLayoutEngine : LayoutEngine
 				{
 					if (dockLength > tabGroup.Start)
 					{
-						tabGroup.FitToLength();
-						tabGroup.UpdateItemBounds();
+						tabGroup.DistributeItems();
+						tabGroup.UpdateItems();
 					}
 				}
 				else
 				{
 					tabGroup.End = dockLength;
-					tabGroup.FitToLength();
-					tabGroup.UpdateItemBounds();
+					tabGroup.DistributeItems();
+					tabGroup.UpdateItems();
 				}
 
 				_host.AutoSize = oldAutoSize;
@@ -331,7 +331,7 @@ internal class DockLayoutEngine : LayoutEngine
 
 		foreach (DockGroup group in _groups)
 		{
-			if (group.Kind != DockGroupKind.AutoHide)
+			if (group.LayoutMode != DockGroupKind.AutoHide)
 				continue;
 
 			foreach (DockItem item in group.Items)
@@ -340,7 +340,7 @@ internal class DockLayoutEngine : LayoutEngine
 				if (tab == null)
 					continue;
 
-				if (tab.SlideHost.IsShown)
+				if (tab.SlideHost.IsShowing)
 					tab.ClearSelection(false, true);
 				else
 					tab.PerformLayout();
@@ -353,7 +353,7 @@ internal class DockLayoutEngine : LayoutEngine
 		UpdateGroupOffsets();
 
 		foreach (DockGroup group in _groups)
-			group.UpdateItemBounds();
+			group.UpdateItems();
 
 		_snapshots.RecordSnapshot();
 	}
@@ -405,7 +405,7 @@ internal class DockLayoutEngine : LayoutEngine
 			extent = Math.Max(extent, group.End);
 			// An auto-hide group that does not start at zero forces a resize even during a user
 			// resize, except when docked to Fill.
-			if (group.Start > 0 && group.Kind == DockGroupKind.AutoHide)
+			if (group.Start > 0 && group.LayoutMode == DockGroupKind.AutoHide)
 				hasOffsetAutoHide = true;
 		}
 
@@ -470,7 +470,7 @@ internal class DockLayoutEngine : LayoutEngine
 	{
 		foreach (DockGroup group in _groups)
 		{
-			if (group.Kind == DockGroupKind.Docked && group.Items.Count > 0)
+			if (group.LayoutMode == DockGroupKind.Docked && group.Items.Count > 0)
 			{
 				C1DockingTab tab = group.Items[0].Control as C1DockingTab;
 				if (tab != null)
@@ -604,16 +604,16 @@ internal class DockLayoutEngine : LayoutEngine
 		if (group == _groups[_groups.Count - 1] && _host.Dock == DockStyle.Fill)
 			group.End = DisplayBounds.Bottom;
 
-		if (group.Kind == DockGroupKind.Docked)
-			group.FitToLength();
+		if (group.LayoutMode == DockGroupKind.Docked)
+			group.DistributeItems();
 
-		if (group.Kind == DockGroupKind.Docked || group.Kind == DockGroupKind.AutoHide)
-			group.ResolveOverlaps();
+		if (group.LayoutMode == DockGroupKind.Docked || group.LayoutMode == DockGroupKind.AutoHide)
+			group.SnapItemsTogether();
 
-		if (group.Kind == DockGroupKind.Docked)
-			group.NormalizeItems();
+		if (group.LayoutMode == DockGroupKind.Docked)
+			group.ApplyProportions();
 
-		group.UpdateItemBounds();
+		group.UpdateItems();
 	}
 
 	private void UpdateGroupOffsets()
@@ -626,7 +626,7 @@ internal class DockLayoutEngine : LayoutEngine
 			// removing overlaps between groups.
 			int transposition = dockLength - group.Start;
 
-			group.MoveBy(transposition);
+			group.Shift(transposition);
 			dockLength = group.End;
 		}
 	}
@@ -634,7 +634,7 @@ internal class DockLayoutEngine : LayoutEngine
 	private void NormalizeGroups()
 	{
 		foreach (DockGroup group in _groups)
-			group.NormalizeItems();
+			group.ApplyProportions();
 	}
 
 	/// <summary>
@@ -697,8 +697,8 @@ internal class DockLayoutEngine : LayoutEngine
 		bool added = false;
 		foreach (DockGroup group in _groups)
 		{
-			if (group.Kind == item.Kind)
-				added = group.TryAdd(item);
+			if (group.LayoutMode == item.Kind)
+				added = group.TryAddItem(item);
 			if (added)
 				break;
 		}
@@ -707,7 +707,7 @@ internal class DockLayoutEngine : LayoutEngine
 		{
 			DockGroup newGroup = new DockGroup(Dock, PreferredLayoutSize);
 			_groups.Add(newGroup);
-			newGroup.TryAdd(item);
+			newGroup.TryAddItem(item);
 		}
 	}
 
@@ -718,8 +718,8 @@ internal class DockLayoutEngine : LayoutEngine
 		{
 			foreach (DockGroup group in _groups)
 			{
-				if (group.Kind == item.Kind)
-					added = group.TryAdd(item);
+				if (group.LayoutMode == item.Kind)
+					added = group.TryAddItem(item);
 				if (added)
 					break;
 			}
@@ -729,7 +729,7 @@ internal class DockLayoutEngine : LayoutEngine
 		{
 			DockGroup newGroup = new DockGroup(Dock, PreferredLayoutSize);
 			_groups.Add(newGroup);
-			newGroup.TryAdd(item);
+			newGroup.TryAddItem(item);
 		}
 	}
 
@@ -738,8 +738,8 @@ internal class DockLayoutEngine : LayoutEngine
 		bool added = false;
 		foreach (DockGroup group in _groups)
 		{
-			if (group.Kind == item.Kind)
-				added = group.TryAdd(item);
+			if (group.LayoutMode == item.Kind)
+				added = group.TryAddItem(item);
 			if (added)
 				break;
 		}
@@ -748,7 +748,7 @@ internal class DockLayoutEngine : LayoutEngine
 		{
 			DockGroup newGroup = new DockGroup(Dock, PreferredLayoutSize);
 			_groups.Add(newGroup);
-			newGroup.TryAdd(item);
+			newGroup.TryAddItem(item);
 		}
 	}
 
@@ -757,8 +757,8 @@ internal class DockLayoutEngine : LayoutEngine
 		bool added = false;
 		foreach (DockGroup group in _groups)
 		{
-			if (group.Kind == item.Kind)
-				added = group.TryAddDocked(item);
+			if (group.LayoutMode == item.Kind)
+				added = group.TryInsertItem(item);
 			if (added)
 				break;
 		}
@@ -767,7 +767,7 @@ internal class DockLayoutEngine : LayoutEngine
 		{
 			DockGroup newGroup = new DockGroup(Dock, PreferredLayoutSize);
 			_groups.Add(newGroup);
-			newGroup.TryAddDocked(item);
+			newGroup.TryInsertItem(item);
 		}
 	}
 
@@ -944,12 +944,12 @@ internal class DockLayoutEngine : LayoutEngine
 			// group's end.
 			if (Dock == DockStyle.Left || Dock == DockStyle.Top || Dock == DockStyle.Fill)
 			{
-				if (group.Kind == DockGroupKind.Docked)
+				if (group.LayoutMode == DockGroupKind.Docked)
 					break;
 
 				length = group.End;
 			}
-			else if (group.Kind != DockGroupKind.Docked)
+			else if (group.LayoutMode != DockGroupKind.Docked)
 			{
 				length = ((DockGroup)_groups[_groups.Count - 1]).End - group.Start;
 				break;

@@ -26,6 +26,8 @@ internal class DockGuideForm : Form
 	};
 	C1CommandDock _dock;
 	C1CommandDock _inner;
+
+	public C1CommandDock TargetDock => _dock;
 	C1DockingTab _tabs;
 	/// <summary>
 	/// Takes the style from the dock target, otherwise from the tab host, and falls back to VS2005

@@ -671,7 +671,7 @@ internal class LayoutStore
                                 // is disposed, because disposing a control also disposes its
                                 // children. The bar is disposed on its own below.
                                 parent.EndMove();
-                                C1CommandDock.DockManager.RemoveFormFromDockUI(parent);
+                                C1CommandDock.DockManager.RemoveForm(parent);
                                 parent.Controls.Remove(bar);
                                 parent.Close();
                                 parent.Dispose();
@@ -899,7 +899,7 @@ internal class LayoutStore
                 {
                     oldForm.Activate();
                 }
-                C1CommandDock.DockManager.AddFormToDockUI(dock, form);
+                C1CommandDock.DockManager.AddForm(dock, form);
             }
             else
             {

@@ -24,6 +24,8 @@ namespace C1.Win.Command.Docking.Style
     internal interface ITabStyle : IBoxStyle
     {
         Point TabMargin { get; }
+        Color BorderColor2 { get; }
+        Color BorderColor3 { get; }
     }
 
     internal interface ITabStyles
@@ -89,11 +91,15 @@ namespace C1.Win.Command.Docking.Style
         public Color ForeColor = SystemColors.ControlText;
         public Font Font;
         public Point TabMargin = new Point(4, 2);
+        public Color BorderColor2 = Color.Empty;
+        public Color BorderColor3 = Color.Empty;
 
         Color IBoxStyle.BorderColor => BorderColor;
         Color IBoxStyle.ForeColor => ForeColor;
         Font IBoxStyle.Font => Font;
         Point ITabStyle.TabMargin => TabMargin;
+        Color ITabStyle.BorderColor2 => BorderColor2;
+        Color ITabStyle.BorderColor3 => BorderColor3;
 
         public Brush GetBackgroundBrush(Rectangle bounds)
         {
@@ -188,10 +194,18 @@ namespace C1.Win.Command.Docking.Style
 
         public ICaptionStyle this[CaptionState state] => _states[(int)state];
 
+        /// <summary>Space inside the caption around its text and buttons.</summary>
+        public Padding Padding { get; set; } = new Padding(2);
+
+        /// <summary>Space around the caption.</summary>
+        public Padding Margin { get; set; } = Padding.Empty;
+
         internal void Load(MappedSettings theme, string path)
         {
             for (int i = 0; i < _states.Length; i++)
                 _states[i].Load(theme, path + "\\" + (CaptionState)i);
+            Padding = theme.GetThickness(path + "\\Padding", Padding);
+            Margin = theme.GetThickness(path + "\\Margin", Margin);
         }
     }
 

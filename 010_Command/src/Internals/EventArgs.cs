@@ -167,6 +167,11 @@ namespace C1.Win.Command
         public C1DockingTab DockingTab { get; }
 
         public C1DockingTabPage TabPage { get; }
+
+        /// <summary>Border style of the floating window; a handler may change it.</summary>
+        public FormBorderStyle FormBorderStyle { get; set; } = FormBorderStyle.SizableToolWindow;
+
+        public bool MaximizeBox { get; set; }
     }
 
     public class FloatingWindowCreatedEventArgs : EventArgs

@@ -22,6 +22,10 @@ namespace C1.Win.Command
         }
 
         public object Top => Count > 0 ? this[Count - 1] : null;
+
+        public bool IsEmpty => Count == 0;
+
+        public int Length => Count;
     }
 
     /// <summary>

@@ -159,6 +159,10 @@ namespace C1.Win.Command.Docking.Drawing
         bool ElementPressed { get; }
         bool HasBackgroundImage { get; }
         bool RightToLeft { get; }
+        TabAlignment Alignment { get; }
+        BorderStyle BorderStyle { get; }
+        bool Enabled { get; }
+        TabTextDirectionEnum TextDirection { get; }
     }
 
     internal interface IDockingTabPage
@@ -184,7 +188,13 @@ namespace C1.Win.Command.Docking.Drawing
     {
     }
 
+    /// <summary>The parts of a page the renderer draws: caption, its buttons, background.</summary>
     internal interface IDockingTabPageRenderer
     {
+        void DrawTabCaption(C1DockingTab dockingTab, Graphics g, C1DockingTabPage page, bool check);
+        void DrawPinButton(C1DockingTab dockingTab, Graphics g, C1DockingTabPage page, bool selected, bool hot, bool pinnedState, bool pressed);
+        void DrawCloseButtonOnCaption(C1DockingTab dockingTab, Graphics g, C1DockingTabPage page, bool selected, bool hot, bool pressed);
+        void DrawListButtonOnCaption(C1DockingTab dockingTab, Graphics g, C1DockingTabPage page, bool selected, bool hot, bool pressed);
+        bool DrawPageBackground(C1DockingTabPage page, Graphics g, Rectangle bounds);
     }
 }

@@ -173,6 +173,39 @@ namespace C1.Win.Command
                     pair.Key.Location = pair.Value;
         }
 
+        /// <summary>Selects the enabled, visible page whose text has the mnemonic; true when one was found.</summary>
+        internal bool SelectTabByMnemonic(char mnemonic)
+        {
+            for (int i = 0; i < _pages.Count; i++)
+            {
+                C1DockingTabPage page = _pages[i];
+                if (page.TabVisible && page.Enabled && Control.IsMnemonic(mnemonic, page.Text))
+                {
+                    SelectedIndex = i;
+                    return SelectedIndex == i;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>Selects the page without the selection events (restoring a layout).</summary>
+        internal void SelectPageIndex(int index)
+        {
+            SetSelectedIndexCore(index, true, false, false);
+        }
+
+        /// <summary>The auto-hidden page is slid out.</summary>
+        internal bool IsSlideVisible => _slide != null && _slide.IsShowing;
+
+        internal void HideSlideIfVisible()
+        {
+            if (IsSlideVisible)
+                ShowSlidePanel(false, false);
+        }
+
+        /// <summary>The docking look of the dock that holds the tab.</summary>
+        internal DockingStyle DockingStyle => _masterDock != null ? _masterDock.DockingStyle : DockingStyle.Default;
+
         /// <summary>More than one row of tabs: MultiLine on a docked tab.</summary>
         internal bool EffectiveMultiRow => _multiLine && _locked;
 

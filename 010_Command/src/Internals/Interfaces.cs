@@ -23,8 +23,14 @@ namespace C1.Win.Command
     }
 
     /// <summary>A bar of command links (main menu, toolbar, popup menu) as its add-in sees it.</summary>
-    public interface IBarInternal
+    public interface IBarInternal : IC1CommandBar, IC1StyledControl, C1.Win.SuperTooltip.ISupportSuperTooltip
     {
+        C1CommandLinks CommandLinks { get; }
+        bool ShowToolTips { get; }
+        bool FilterAccessKeys { get; }
+        bool HideFirstDelimiter { get; }
+        RightToLeft RightToLeft { get; }
+        AccessibleObject AccessibleObject { get; }
         BarAddIn BarAddIn { get; }
         C1CommandHolder CommandHolder { get; }
         C1CommandLink ParentLink { get; }

@@ -354,6 +354,7 @@ namespace C1.Win.Command
         }
 
         bool IBarInternal.DesignMode => DesignMode;
+        AccessibleObject IBarInternal.AccessibleObject => AccessibilityObject;
 
         bool IBarInternal.CustomizeMode
         {

@@ -15,7 +15,7 @@ namespace C1.Win.Command
     [ToolboxItem(true)]
     [DefaultProperty("CommandLinks")]
     [C1Description("C1ToolBar", "Represents a toolbar of command links.")]
-    public class C1ToolBar : Control, IBarInternal, IC1CommandBar, IC1StyledControl, ISupportSuperTooltip
+    public class C1ToolBar : Control, IBarInternal, IC1CommandBar, IC1StyledControl, ISupportSuperTooltip, C1.Win.Themes.Shared.IC1ThemeControl
     {
         private C1CommandHolder _commandHolder;
         private readonly C1VisibleLinks _visibleLinks;
@@ -306,6 +306,33 @@ namespace C1.Win.Command
         internal Size GetDefaultSize() => _barAddIn.MeasureLayout(new Rectangle(Point.Empty, new Size(int.MaxValue / 2, int.MaxValue / 2)));
 
         internal void OnReset(EventArgs e) => Reset?.Invoke(this, e);
+
+        /// <summary>Recomputes the layout metrics that depend on the border.</summary>
+        internal void m_CalcMetrics() => _barAddIn.OnLayout();
+
+        internal Size MeasureLayout(Rectangle bounds) => _barAddIn.MeasureLayout(bounds);
+
+        /// <summary>The theme last applied to the toolbar (null: none).</summary>
+        internal object Theme { get; private set; }
+
+        void C1.Win.Themes.Shared.IC1ThemeControl.ThemeChanged(object theme)
+        {
+            Theme = theme;
+            _barAddIn.ApplyTheme(theme);
+            Invalidate();
+        }
+
+        /// <summary>Whether the user created or changed the toolbar in customize mode.</summary>
+        internal CustomizedInfo CustomizedBarInfo { get; } = new CustomizedInfo();
+
+        internal sealed class CustomizedInfo
+        {
+            public bool IsCustomized { get; private set; }
+
+            public void SetCustomized(bool customized) => IsCustomized = customized;
+
+            public void Release() => IsCustomized = false;
+        }
 
         internal void DrawFloatingCaption(DrawFloatingCaptionEventArgs e) => DrawFloatingCaptionEvent?.Invoke(this, e);
 

@@ -59,9 +59,6 @@ namespace C1.Win.Command
 
     internal enum ArrowMode { None, Arrow, Byte, Dependent, Separate }
 
-    /// <summary>A command's service role: b marks the scroll commands a menu adds itself.</summary>
-    internal enum CommandRole { None, Service, b }
-
     internal enum ResizingMode { None, Proportional }
 
     [Flags]

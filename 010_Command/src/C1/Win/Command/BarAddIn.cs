@@ -1089,7 +1089,7 @@ namespace C1.Win.Command
 
                         // Only Custom commands count the click and may close the menus. Other
                         // service states are still invoked, but the popups stay open.
-                        if (cmd.ServiceState == CommandTypeEnum.Custom)
+                        if (cmd.ServiceState == TransferMode.None)
                         {
                             cl.RegisterClick();
 

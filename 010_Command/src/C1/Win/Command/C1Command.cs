@@ -44,7 +44,7 @@ namespace C1.Win.Command
         int _imageIndex = -1; // my image index (or merged)
         object _userData; // keeps any user data
         Color _imageTransparentColor = Color.Empty;
-        CommandRole _serviceFlag;
+        TransferMode _serviceFlag;
         public static readonly C1Command Empty; // Static readonly empty command, used as a default for links
         C1ContextMenu _contextMenu; // Specifies the C1ContextMenu component associated with the command
         readonly C1Command _mergeCommand;
@@ -194,7 +194,7 @@ namespace C1.Win.Command
         }
 		#endregion Documented Properties
 
-		internal CommandRole ServiceState {
+		internal TransferMode ServiceState {
 			get {
 				return _serviceFlag;
 			}

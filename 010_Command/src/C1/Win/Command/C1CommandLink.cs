@@ -789,7 +789,7 @@ namespace C1.Win.Command
         {
             get
             {
-                return Command != null && Command.ServiceState == CommandRole.Service;
+                return Command != null && Command.ServiceState == TransferMode.Primary;
             }
         }
 

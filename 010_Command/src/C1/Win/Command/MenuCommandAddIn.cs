@@ -775,8 +775,8 @@ namespace C1.Win.Command
 			_upLink = new C1CommandLink(_upCommand);
 			_downLink = new C1CommandLink(_downCommand);
 
-			_upCommand.ServiceState = CommandRole.b;
-			_downCommand.ServiceState = CommandRole.b;
+			_upCommand.ServiceState = TransferMode.Secondary;
+			_downCommand.ServiceState = TransferMode.Secondary;
 		}
 
 		private void OnScrollUpClick(object sender, ClickEventArgs e)

@@ -151,6 +151,20 @@ namespace C1.Win.Command
     {
         bool UseThemes { get; }
         MappedSettings ThemeProxy { get; }
+
+        /// <summary>The theme host of the main form (its theme controller), null when the form has none.</summary>
+        IThemeFormHost p_MainForm { get; }
+    }
+
+    /// <summary>A form's theme controller, as the context menu uses it to theme itself like its owner.</summary>
+    internal interface IThemeFormHost
+    {
+        IThemeApplier p_ApplyTheme { get; }
+    }
+
+    internal interface IThemeApplier
+    {
+        void ApplyThemeToObject(object target);
     }
 }
 

@@ -2351,8 +2351,8 @@ namespace C1.Win.Command
 									C1CommandMenu menu = new C1CommandMenu((C1CommandMenu)l2.Command);
 
 									IDockingTabSettings themeable = l2.Command as IDockingTabSettings;
-									if (themeable != null && themeable.p_ar)
-										menu.ThemeChanged(themeable.p_as.p_b);
+									if (themeable != null && themeable.UseThemes)
+										menu.ThemeChanged(themeable.ThemeProxy.RawValue);
 
 									// Recurses with clone set to true, so nested links are copied
 									// into the new menu rather than moved out of their source

@@ -374,6 +374,9 @@ namespace C1.Win.Command
             set { _tabsShowFocusCues = value; Invalidate(); }
         }
 
+        /// <summary>No theme controller product is in this build: a docking tab has no theme host.</summary>
+        IThemeFormHost IDockingTabSettings.p_MainForm => null;
+
         bool DockingTabHost.p_ap => false;
 
         C1CommandDock DockingTabHost.p_aq => _masterDock;

@@ -1468,6 +1468,7 @@ namespace C1.Win.Command
 
         bool IDockingTabSettings.UseThemes => _useThemes;
         MappedSettings IDockingTabSettings.ThemeProxy => _themeProxy;
+        IThemeFormHost IDockingTabSettings.p_MainForm => null;
 
         [EditorBrowsable(EditorBrowsableState.Never)]
         public void ThemeChanged(object theme)

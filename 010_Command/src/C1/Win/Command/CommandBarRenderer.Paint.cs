@@ -874,7 +874,7 @@ namespace C1.Win.Command
 			// With rounded menu corners and no side caption, the first item rounds its top-left
 			// corner of the column and the last item rounds its third corner, so the column
 			// follows the menu outline.
-			if (cm != null && !cm.SideCaption.IsVisible && cm.CornerRadius > 0)
+			if (cm != null && cm.SideCaption.IsEmpty() && cm.CornerRadius > 0)
 			{
 				C1.Framework.Corners corner = default(C1.Framework.Corners);
 				if (commandLink.Links[0] == commandLink) corner = new C1.Framework.Corners(cm.CornerRadius, 0, 0, 0);

@@ -194,12 +194,12 @@ namespace C1.Win.Command
 			{
 				if(_bar.RightToLeft == RightToLeft.No)
 				{
-					((C1CommandMenu)_bar).SideCaption.m_b(new Rectangle(offset.X, offset.Y, _sideCaptionWidth, sz.Height));
+					((C1CommandMenu)_bar).SideCaption.LayoutCaption(new Rectangle(offset.X, offset.Y, _sideCaptionWidth, sz.Height));
 					offset.X += _sideCaptionWidth;
 				}
 				else
 				{
-					((C1CommandMenu)_bar).SideCaption.m_b(new Rectangle(offset.X + sz.Width - _sideCaptionWidth, offset.Y, _sideCaptionWidth, sz.Height));
+					((C1CommandMenu)_bar).SideCaption.LayoutCaption(new Rectangle(offset.X + sz.Width - _sideCaptionWidth, offset.Y, _sideCaptionWidth, sz.Height));
 				}
 			}
 
@@ -660,7 +660,7 @@ namespace C1.Win.Command
 			// paint visible items (inside rectangle) that we cached from LayoutItems()
 			if(_sideCaptionWidth > 0)
 			{
-				((C1CommandMenu)_bar).SideCaption.m_c(e.Graphics);
+				((C1CommandMenu)_bar).SideCaption.PaintCaption(e.Graphics);
 			}
 			foreach(C1CommandLink cc in _bar.VisibleLinks)
 			{

@@ -1083,7 +1083,7 @@ internal class LayoutStore
                         }
                     }
                 }
-                menu.CommandLinks.SortLinks();
+                menu.CommandLinks.SortIfNeeded();
             }
         }
     }

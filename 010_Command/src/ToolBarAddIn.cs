@@ -377,7 +377,7 @@ internal class ToolBarAddIn : BarAddIn
 		}
 		// For example, a parent at 144 DPI gives 1.5, and a 24 px button is laid out at 36 px.
 		m_dpiScale = m_toolBar.Parent.DeviceDpi / 96d;
-		if (_bar.CommandHolder == null || _bar.CommandHolder.IsLoading)
+		if (_bar.CommandHolder == null || _bar.CommandHolder.IsInitializing)
 		{
 			if (!_bar.DesignMode)
 				return;
@@ -1440,7 +1440,7 @@ internal class ToolBarAddIn : BarAddIn
 
 		g.Dispose();
 		m_cmdRectangle = new Rectangle(startPoint, layoutSize);
-		layoutSize = m_toolBar.Border.OuterSize(layoutSize);
+		layoutSize = m_toolBar.Border.GetSizeWithBorder(layoutSize);
 		if (m_toolBar.Border.IsFrameOff())
 		{
 			layoutSize.Width += toolbarPadding;
@@ -1601,7 +1601,7 @@ internal class ToolBarAddIn : BarAddIn
 		g.Dispose();
 		m_cmdRectangle = new Rectangle(startPoint, layoutSize);
 
-		layoutSize = m_toolBar.Border.OuterSize(layoutSize);
+		layoutSize = m_toolBar.Border.GetSizeWithBorder(layoutSize);
 		if (m_toolBar.Border.IsFrameOff())
 		{
 			layoutSize.Width += toolbarPadding;

@@ -60,12 +60,12 @@ namespace C1.Win.Command
 
     public class CheckedChangedEventArgs : EventArgs
     {
-        public CheckedChangedEventArgs(bool isChecked)
+        public CheckedChangedEventArgs(bool newValue)
         {
-            Checked = isChecked;
+            NewValue = newValue;
         }
 
-        public bool Checked { get; }
+        public bool NewValue { get; }
     }
 
     public delegate void CheckedChangedEventHandler(object sender, CheckedChangedEventArgs e);

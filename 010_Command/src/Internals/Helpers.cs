@@ -48,6 +48,9 @@ namespace C1.Win.Command
 
         public bool IsFixed { get; set; }
 
+        /// <summary>The layout mode of the group the item starts (its kind).</summary>
+        public DockGroupKind LayoutMode => Kind;
+
         public Size OriginalSize { get; set; }
 
         public DockGroupKind Kind

@@ -44,6 +44,19 @@ namespace C1.Win.Localization
             return GetString(t, key, defaultText, culture);
         }
 
+        /// <summary>
+        /// Sets the texts of a form and its controls from the strings class's resources, keyed
+        /// "&lt;form type&gt;.&lt;control name&gt;" (the form itself by its type name); a missing
+        /// entry keeps the designer's text.
+        /// </summary>
+        public static void LocalizeControl(Type stringsType, System.Windows.Forms.Control control, Type formType)
+        {
+            string key = control is System.Windows.Forms.Form ? formType.Name : formType.Name + "." + control.Name;
+            control.Text = GetString(stringsType, key, control.Text, null);
+            foreach (System.Windows.Forms.Control child in control.Controls)
+                LocalizeControl(stringsType, child, formType);
+        }
+
         internal static string GetString(Type stringsType, string key, string defaultText, CultureInfo culture)
         {
             ResourceManager rm = stringsType?.GetProperty("ResourceManager", BindingFlags.Public | BindingFlags.Static)?.GetValue(null) as ResourceManager;

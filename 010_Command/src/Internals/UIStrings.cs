@@ -90,5 +90,4 @@ namespace C1.Win.Command
 }
 
 // Namespaces the part's files import; no class of theirs is in the tree or called.
-namespace C1.Win.Xml { }
 namespace C1.Win.Command.Docking.Events { }

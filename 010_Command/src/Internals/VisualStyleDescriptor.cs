@@ -69,6 +69,29 @@ namespace C1.Win.Command
 
         public Pen CreatePen(Color color) => new Pen(color);
 
+        public Pen CreatePen(Color color, float width) => new Pen(color, width);
+
+        /// <summary>The background image of the bar.</summary>
+        public Image BackImage => _control?.Control?.BackgroundImage;
+
+        /// <summary>The bar shows its background image in the image column of its menus too.</summary>
+        public bool BackImageInImageBar => (_control as C1ToolBar)?.BackImageInImageBar ?? (_control as C1MainMenu)?.BackImageInImageBar ?? false;
+
+        /// <summary>The main menu takes the look of the merged child form's menu.</summary>
+        internal void m_e(VisualStyleDescriptor source, Color back, Color fore, Color backHi, Color foreHi, System.Windows.Forms.ImageLayout layout, Image image)
+        {
+            if (_control is C1MainMenu menu)
+            {
+                menu.BackColor = back;
+                menu.ForeColor = fore;
+                menu.BackHiColor = backHi;
+                menu.ForeHiColor = foreHi;
+                menu.BackgroundImageLayout = layout;
+                menu.BackgroundImage = image;
+            }
+            Reset();
+        }
+
         /// <summary>A top-down gradient from the first colour to the second (vertical when the flag is false).</summary>
         public Brush CreateBrush(Color top, Color bottom, Rectangle r, bool horizontal)
         {

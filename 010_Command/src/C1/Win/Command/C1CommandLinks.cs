@@ -14,7 +14,7 @@ namespace C1.Win.Command
     /// </summary>
     [Editor("C1.Win.Command.Design.CommandLinksCollectionEditor", typeof(UITypeEditor))]
     [ListBindable(false)]
-    public class C1CommandLinks : ArrayList
+    public partial class C1CommandLinks : ArrayList
     {	
         #region Members
 

@@ -216,7 +216,7 @@ namespace C1.Win.Command
         /// <summary>Before the submenu opens: its links are laid out anew when they changed since it was last shown.</summary>
         internal void EnsureMergeStrategy()
         {
-            _commandLinks.m_g(false);
+            _commandLinks.SetAllSuppressed(false);
         }
 
         /// <summary>A property of a link changed: an open menu lays its links out again.</summary>

@@ -293,7 +293,7 @@ namespace C1.Win.Command
 
 			// update visible links and
 			// state of command links if necessary
-			if(!_bar.VisibleLinks.m_f(_layoutLinks))
+			if(!_bar.VisibleLinks.MatchesLinks(_layoutLinks))
 			{
 				_bar.VisibleLinks.ClearBase();
 				_bar.VisibleLinks.AddRange(_layoutLinks);
@@ -582,7 +582,7 @@ namespace C1.Win.Command
 
 			if(_popup == null)
 			{
-				Bar.CommandLinks.m_i();
+				Bar.CommandLinks.SortIfNeeded();
 				if(!_bar.DesignMode)
 				{
 					_popup = new MenuPopup(this, cl, Point.Empty);
@@ -590,11 +590,11 @@ namespace C1.Win.Command
 				if(_popup != null)
 				{
 					Graphics g = Graphics.FromHwnd(IntPtr.Zero);
-					Bar.VisibleLinks.m_g(); // auto clone
+					Bar.VisibleLinks.ResetAll(); // auto clone
 					// Links are only re-cloned when the font has changed since the last layout,
 					// because their measured sizes depend on it.
 					if(_layoutFont == null || ! _layoutFont.Equals(((IC1StyledControl)Bar).Font))
-						Bar.CommandLinks.m_g(false); // auto clone
+						Bar.CommandLinks.SetAllSuppressed(false); // auto clone
 
 					LayoutItems(g);
 					g.Dispose();
@@ -794,7 +794,7 @@ namespace C1.Win.Command
 			{
 				C1CommandHolder.GetHolder(_bar).ShowNonRecentLinks = true;
 				// recreate links to save the command properties.
-				_bar.CommandLinks.m_g(false);
+				_bar.CommandLinks.SetAllSuppressed(false);
 				RecalcRefresh();
 			}
 		}
@@ -826,7 +826,7 @@ namespace C1.Win.Command
 				{
 					C1CommandHolder.GetHolder(_bar).ShowNonRecentLinks = true;
 					// recreate links to save the command properties.
-					_bar.CommandLinks.m_g(false);
+					_bar.CommandLinks.SetAllSuppressed(false);
 					RecalcRefresh();
 				}
 			}
@@ -883,7 +883,7 @@ namespace C1.Win.Command
                 {
                     if (_hoverLink.Command.Owner != null)
                         _hoverLink.Command.Owner.ShowNonRecentLinks = true;
-                    _hoverBar.CommandLinks.m_g(false);
+                    _hoverBar.CommandLinks.SetAllSuppressed(false);
                     RecalcRefresh();
                 }
             }

@@ -418,7 +418,7 @@ internal class MainMenuAddIn : BarAddIn
 			return;
 		if (_bar.MasterForm != null && _bar.MasterForm.WindowState == FormWindowState.Minimized)
 			return;
-		if (_bar.CommandHolder == null || _bar.CommandHolder.IsLoading)
+		if (_bar.CommandHolder == null || _bar.CommandHolder.IsInitializing)
 		{
 			if (!_bar.DesignMode)
 				return;

@@ -234,7 +234,7 @@ namespace C1.Win.Command
 			{
 				// A main menu reports MenuStart and every other bar reports MenuPopupStart, so
 				// accessibility clients can tell a menu bar from a popup.
-				ctrl.NotifyClients(bar is C1MainMenu ? AccessibleEvents.MenuStart : AccessibleEvents.MenuPopupStart);
+				ctrl.NotifyClients(bar is C1MainMenu ? AccessibleEvents.SystemMenuStart : AccessibleEvents.SystemMenuPopupStart);
 			}
 		}
 
@@ -256,7 +256,7 @@ namespace C1.Win.Command
 			var ctrl = bar.AccessibleObject as Control.ControlAccessibleObject;
 			if (ctrl != null)
 			{
-				ctrl.NotifyClients(bar is C1MainMenu ? AccessibleEvents.MenuEnd : AccessibleEvents.MenuPopupEnd);
+				ctrl.NotifyClients(bar is C1MainMenu ? AccessibleEvents.SystemMenuEnd : AccessibleEvents.SystemMenuPopupEnd);
 			}
 			return bar;
 		}

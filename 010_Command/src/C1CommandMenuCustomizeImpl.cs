@@ -183,7 +183,7 @@ internal class CustomizeMenuLink : C1CommandLink
         m_RemoveMenu.CommandLinks.ClearAll();
         
         m_MenuHolder.DefaultLayout = m_CommandHolder.DefaultLayout;
-        m_MenuHolder.CommandXml.PopulateCommands(m_RemoveMenu, m_ToolBar.Text, m_ToolBar.Name);
+        m_MenuHolder.CommandXml.ApplyBarLinks(m_RemoveMenu, m_ToolBar.Text, m_ToolBar.Name);
 
         C1Command c;
         foreach (C1CommandLink link in m_RemoveMenu.CommandLinks)
@@ -235,12 +235,12 @@ internal class CustomizeMenuLink : C1CommandLink
             // Prefers a link described in the holder's saved layout XML, so its stored settings
             // come back with it. Next it tries the command's own holder, and only then creates a
             // bare link.
-            C1CommandLink link = m_CommandHolder.CommandXml.FindCommandLink(m_ToolBar.Text, m_ToolBar.Name, sc);
+            C1CommandLink link = m_CommandHolder.CommandXml.FindLinkForCommand(m_ToolBar.Text, m_ToolBar.Name, sc);
             if (link == null)
             {
                 if (sc.Owner != null)
                 {
-                    link = sc.Owner.CommandXml.FindCommandLink(m_ToolBar.Text, m_ToolBar.Name, sc);
+                    link = sc.Owner.CommandXml.FindLinkForCommand(m_ToolBar.Text, m_ToolBar.Name, sc);
                 }
                 if (link == null)
                 {

@@ -675,7 +675,7 @@ namespace C1.Win.Command
 				// A modal form whose saved layout contains a floating toolbar ("floating=" past
 				// index 0) loads its layout 100 ms later from a one-shot timer instead of during
 				// Load. It returns early, so look-and-feel is applied on that tick as well.
-				if (_owner is Form && ((Form)_owner).Modal && _layoutKeyName.Length > 0 && _commandXML.m_b(_layoutKeyName).IndexOf("floating=") > 0)
+				if (_owner is Form && ((Form)_owner).Modal && _layoutKeyName.Length > 0 && _commandXML.GetAppSetting(_layoutKeyName).IndexOf("floating=") > 0)
 				{
 					_modalTimer = new GuardedTimer();
 					_modalTimer.Interval = c_maxCommandsPerIdle;
@@ -1246,8 +1246,8 @@ namespace C1.Win.Command
 					// Don't set it up now if it is (1) initializing or (2) in design mode
 					if (!_initializing && !DesignMode)
 					{
-						_commandXML.p_a = false;
-						_commandXML.m_k(_layout);
+						_commandXML.ResetPending = false;
+						_commandXML.LoadLayout(_layout);
 					}
 				}
 			}
@@ -2442,7 +2442,7 @@ namespace C1.Win.Command
 			if (_mainMenu == null)
 				return;        // extra check
 
-			_mainMenu.m_n();
+			_mainMenu.EnsureMdiHandler();
 			_mainMenu.CommandLinks.BeginUpdate();
 			Owner.SuspendLayout();
 			// clear the earlier modifications to the main menu
@@ -2454,7 +2454,7 @@ namespace C1.Win.Command
 				{
 					lav.MainMenu.CommandLinks.RestoreCommands();
 				}
-				_mainMenu.p_b.m_b();
+				_mainMenu.MdiHandler.ResetSystemTears();
 			}
 
 			// restore the original main menu
@@ -2501,11 +2501,11 @@ namespace C1.Win.Command
 				_mainMenu.CommandLinks.Clear();
 
 				// check if we need to add the mdi system menu button
-				if (_mainMenu.p_b.p_a
+				if (_mainMenu.MdiHandler.ShowsSystemMenu
 					&& _mergedChild.ControlBox)
 				{
 					// add the system node button link
-					_mainMenu.CommandLinks.Add(_mainMenu.p_b.p_c);
+					_mainMenu.CommandLinks.Add(_mainMenu.MdiHandler.SystemMenuLink);
 				}
 
 				// add merged commands to the main menu
@@ -2514,7 +2514,7 @@ namespace C1.Win.Command
 				// resize MDI Menu Button if state is maximized
 				if (_mergedChild.WindowState == FormWindowState.Maximized)
 				{
-					_mainMenu.p_b.m_a();
+					_mainMenu.MdiHandler.RecreateSystemTearOffs();
 				}
 
 				// setup handler to resize MDI Menu Button when mergedChild change size
@@ -2563,9 +2563,9 @@ namespace C1.Win.Command
 			if (((Form)sender).Visible && _mainMenu != null)
 			{
 				if (((Form)sender).WindowState == FormWindowState.Maximized)
-					_mainMenu.p_b.m_a();
+					_mainMenu.MdiHandler.RecreateSystemTearOffs();
 				else
-					_mainMenu.p_b.m_b();
+					_mainMenu.MdiHandler.ResetSystemTears();
 			}
 		} 
 
@@ -2873,7 +2873,7 @@ namespace C1.Win.Command
 				_layout = _commandXML.ToString();
 				if (_layout.Length > 0 && _layoutKeyName.Length > 0)
 				{
-					_commandXML.m_c(_layoutKeyName, _layout);
+					_commandXML.SetAppSetting(_layoutKeyName, _layout);
 				}
 			}
 			catch { }
@@ -2890,9 +2890,9 @@ namespace C1.Win.Command
 			{
 				try
 				{
-					_layout = _commandXML.m_b(_layoutKeyName);
-					_commandXML.p_a = false;
-					_commandXML.m_k(_layout);
+					_layout = _commandXML.GetAppSetting(_layoutKeyName);
+					_commandXML.ResetPending = false;
+					_commandXML.LoadLayout(_layout);
 				}
 				catch { }
 			}
@@ -2904,8 +2904,8 @@ namespace C1.Win.Command
 		public void LayoutReset()
 		{
 			// Resets this holder, then every associated holder.
-			_commandXML.p_a = true;
-			_commandXML.m_k(_defaultLayout);
+			_commandXML.ResetPending = true;
+			_commandXML.LoadLayout(_defaultLayout);
 			foreach (C1CommandHolder holder in _associatedHolders)
 				holder.LayoutReset();
 		}
@@ -2916,8 +2916,8 @@ namespace C1.Win.Command
 		/// <param name="name">The name of the toolbar</param>
 		public void ResetToolbar(string name)
 		{
-			_commandXML.p_a = true;
-			_commandXML.m_l(_defaultLayout, name);
+			_commandXML.ResetPending = true;
+			_commandXML.LoadLayoutXml(_defaultLayout, name);
 		}
 
 		/// <summary>

@@ -2443,7 +2443,7 @@ namespace C1.Win.Command
 			rect.Y += Top;
 			if (tab != null)
 			{
-				tab.TabPageListHolder.m_c(rect);
+				tab.TabPageListHolder.ShowMenu(rect);
 			}
 		}
 

@@ -1088,7 +1088,7 @@ internal class ToolBarAddIn : BarAddIn
 		C1CommandMenu menu = null;
 		if (m_moreCmdLink == null)
 		{
-			m_moreCmdLink = new C1CommandLink();
+			m_moreCmdLink = new MoreCommandLink();
 
 			menu = new C1CommandMenu();
 			menu.HideNonRecentLinks = false;

@@ -23,7 +23,7 @@ namespace C1.Win.Command
     }
 
     /// <summary>A bar of command links (main menu, toolbar, popup menu) as its add-in sees it.</summary>
-    public interface IBarInternal : IC1CommandBar, IC1StyledControl, C1.Win.SuperTooltip.ISupportSuperTooltip
+    public interface IBarInternal : IC1CommandBar, C1.Win.SuperTooltip.ISupportSuperTooltip
     {
         C1CommandLinks CommandLinks { get; }
         bool ShowToolTips { get; }
@@ -65,7 +65,7 @@ namespace C1.Win.Command
     }
 
     /// <summary>What the renderer reads off a bar to lay out and paint its links.</summary>
-    public interface IC1CommandBar
+    public interface IC1CommandBar : IC1StyledControl
     {
         CommandBarRenderer Renderer { get; }
         StringFormat ShortcutFormat { get; }

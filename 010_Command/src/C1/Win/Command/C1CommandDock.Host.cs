@@ -8,8 +8,35 @@ using System.Windows.Forms;
 
 namespace C1.Win.Command
 {
-    public partial class C1CommandDock
+    /// <summary>The dock side the docking tabs see: their list in the dock, the move flag and the pending target.</summary>
+    internal interface DockHostBase
     {
+        List<C1DockingTab> ChildTabControls { get; }
+        bool p_k { get; set; }
+        object PendingDockTarget { get; set; }
+    }
+
+    public partial class C1CommandDock : DockHostBase
+    {
+        private readonly List<C1DockingTab> _childTabControls = new List<C1DockingTab>();
+
+        /// <summary>The docking tabs that belong to this dock as their master dock.</summary>
+        List<C1DockingTab> DockHostBase.ChildTabControls => _childTabControls;
+
+        /// <summary>Set while a docking tab moves to an adjacent dock: the dock doesn't resize for it.</summary>
+        bool DockHostBase.p_k
+        {
+            get { return _ignoreBoundsUpdates; }
+            set { _ignoreBoundsUpdates = value; }
+        }
+
+        /// <summary>Where a dragged tab will dock (null: nowhere).</summary>
+        object DockHostBase.PendingDockTarget
+        {
+            get { return _dropTarget; }
+            set { _dropTarget = value; }
+        }
+
         private Size _preferredLayoutSize;
         private Size _contentSize;
         private int _dockedLength;

@@ -1452,6 +1452,14 @@ namespace C1.Win.Command
             }
         }
 
+        // The message filter hands the form's keys to the main menu as its own key events.
+        internal void RaiseKeyDown(KeyEventArgs e) => OnKeyDown(e);
+        internal void RaiseKeyUp(KeyEventArgs e) => OnKeyUp(e);
+        internal void RaisePreviewKeyDown(PreviewKeyDownEventArgs e) => OnPreviewKeyDown(e);
+
+        /// <summary>Width kept free at the menu's end (for MDI buttons): none, the system menu is a link.</summary>
+        internal int ReservedWidth => 0;
+
         internal int MdiLinkIndex
         {
             get

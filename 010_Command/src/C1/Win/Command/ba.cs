@@ -810,7 +810,7 @@ internal class MainMenuAddIn : BarAddIn
 		C1CommandMenu menu = null;
 		if (_moreLink == null)
 		{
-			_moreLink = new C1CommandLink();
+			_moreLink = new MoreCommandLink();
 			menu = new C1CommandMenu();
 			menu.HideNonRecentLinks = false;
 			if (_bar.CommandHolder != null)

@@ -121,7 +121,7 @@ internal class DockLayoutEngine : LayoutEngine
 		Rectangle last = Rectangle.Empty;
 		foreach (DockGroup group in _groups)
 		{
-			if (group.LayoutMode != DockGroupKind.Docked && group.Items.Count > 0)
+			if (group.Kind != DockGroupKind.Docked && group.Items.Count > 0)
 			{
 				DockItem item = group.Items[group.Items.Count - 1];
 				if (item.Control != control)
@@ -245,7 +245,7 @@ internal class DockLayoutEngine : LayoutEngine
 			if (_host.Dock == DockStyle.Top || _host.Dock == DockStyle.Left || _host.Dock == DockStyle.Fill)
 				tabGroup = _groups[_groups.Count - 1] as DockGroup;
 
-			if (tabGroup != null && tabGroup.LayoutMode == DockGroupKind.Docked)
+			if (tabGroup != null && tabGroup.Kind == DockGroupKind.Docked)
 			{
 				bool oldAutoSize = _host.AutoSize;
 				// AutoSize is turned off while the tab group is refitted and restored afterwards,
@@ -331,7 +331,7 @@ internal class DockLayoutEngine : LayoutEngine
 
 		foreach (DockGroup group in _groups)
 		{
-			if (group.LayoutMode != DockGroupKind.AutoHide)
+			if (group.Kind != DockGroupKind.AutoHide)
 				continue;
 
 			foreach (DockItem item in group.Items)
@@ -405,7 +405,7 @@ internal class DockLayoutEngine : LayoutEngine
 			extent = Math.Max(extent, group.End);
 			// An auto-hide group that does not start at zero forces a resize even during a user
 			// resize, except when docked to Fill.
-			if (group.Start > 0 && group.LayoutMode == DockGroupKind.AutoHide)
+			if (group.Start > 0 && group.Kind == DockGroupKind.AutoHide)
 				hasOffsetAutoHide = true;
 		}
 
@@ -470,7 +470,7 @@ internal class DockLayoutEngine : LayoutEngine
 	{
 		foreach (DockGroup group in _groups)
 		{
-			if (group.LayoutMode == DockGroupKind.Docked && group.Items.Count > 0)
+			if (group.Kind == DockGroupKind.Docked && group.Items.Count > 0)
 			{
 				C1DockingTab tab = group.Items[0].Control as C1DockingTab;
 				if (tab != null)
@@ -604,13 +604,13 @@ internal class DockLayoutEngine : LayoutEngine
 		if (group == _groups[_groups.Count - 1] && _host.Dock == DockStyle.Fill)
 			group.End = DisplayBounds.Bottom;
 
-		if (group.LayoutMode == DockGroupKind.Docked)
+		if (group.Kind == DockGroupKind.Docked)
 			group.DistributeItems();
 
-		if (group.LayoutMode == DockGroupKind.Docked || group.LayoutMode == DockGroupKind.AutoHide)
+		if (group.Kind == DockGroupKind.Docked || group.Kind == DockGroupKind.AutoHide)
 			group.SnapItemsTogether();
 
-		if (group.LayoutMode == DockGroupKind.Docked)
+		if (group.Kind == DockGroupKind.Docked)
 			group.ApplyProportions();
 
 		group.UpdateItems();
@@ -697,7 +697,7 @@ internal class DockLayoutEngine : LayoutEngine
 		bool added = false;
 		foreach (DockGroup group in _groups)
 		{
-			if (group.LayoutMode == item.Kind)
+			if (group.Kind == item.Kind)
 				added = group.TryAddItem(item);
 			if (added)
 				break;
@@ -718,7 +718,7 @@ internal class DockLayoutEngine : LayoutEngine
 		{
 			foreach (DockGroup group in _groups)
 			{
-				if (group.LayoutMode == item.Kind)
+				if (group.Kind == item.Kind)
 					added = group.TryAddItem(item);
 				if (added)
 					break;
@@ -738,7 +738,7 @@ internal class DockLayoutEngine : LayoutEngine
 		bool added = false;
 		foreach (DockGroup group in _groups)
 		{
-			if (group.LayoutMode == item.Kind)
+			if (group.Kind == item.Kind)
 				added = group.TryAddItem(item);
 			if (added)
 				break;
@@ -757,7 +757,7 @@ internal class DockLayoutEngine : LayoutEngine
 		bool added = false;
 		foreach (DockGroup group in _groups)
 		{
-			if (group.LayoutMode == item.Kind)
+			if (group.Kind == item.Kind)
 				added = group.TryInsertItem(item);
 			if (added)
 				break;
@@ -944,12 +944,12 @@ internal class DockLayoutEngine : LayoutEngine
 			// group's end.
 			if (Dock == DockStyle.Left || Dock == DockStyle.Top || Dock == DockStyle.Fill)
 			{
-				if (group.LayoutMode == DockGroupKind.Docked)
+				if (group.Kind == DockGroupKind.Docked)
 					break;
 
 				length = group.End;
 			}
-			else if (group.LayoutMode != DockGroupKind.Docked)
+			else if (group.Kind != DockGroupKind.Docked)
 			{
 				length = ((DockGroup)_groups[_groups.Count - 1]).End - group.Start;
 				break;

@@ -68,6 +68,9 @@ internal class DockGroup : IComparable
         }
     }
 
+    /// <summary>The kind of items the group holds (docked tabs, auto-hidden tabs or other controls): its first item's.</summary>
+    public DockGroupKind Kind => m_items.Count > 0 ? m_items[0].Kind : DockGroupKind.None;
+
     public DockGroupKind LayoutMode
     {
         get

@@ -376,7 +376,7 @@ internal class ToolBarAddIn : BarAddIn
 			return;		// detached, can paint at default size and location
 		}
 		// For example, a parent at 144 DPI gives 1.5, and a 24 px button is laid out at 36 px.
-		m_dpiScale = m_toolBar.Parent.DeviceDpi / 96d;
+		m_dpiScale = DpiHelper.Dpi(m_toolBar.Parent) / 96d;
 		if (_bar.CommandHolder == null || _bar.CommandHolder.IsInitializing)
 		{
 			if (!_bar.DesignMode)

@@ -146,18 +146,21 @@ namespace C1.Win.Command
                 p.CaptionVisible = visible;
         }
 
-        /// <summary>Before a control joins the tab: only pages may.</summary>
+        /// <summary>
+        /// Before a control joins the tab: only pages may. A bare Control is let through: Mono's
+        /// Windows Forms parents such helper windows to a control by itself; it is not counted.
+        /// </summary>
         internal void m_f(Control value, bool sliding)
         {
-            if (!(value is C1DockingTabPage))
+            if (!(value is C1DockingTabPage) && value.GetType() != typeof(Control))
                 throw new ArgumentException(Localization.Strings.DockingTabInvalidTabPageType, nameof(value));
         }
 
         /// <summary>After a page joined the tab: it is counted and TabPageAdded is raised.</summary>
         internal void m_g(Control value, bool sliding)
         {
-            C1DockingTabPage page = (C1DockingTabPage)value;
-            if (sliding || _pages.Contains(page))
+            C1DockingTabPage page = value as C1DockingTabPage;
+            if (page == null || sliding || _pages.Contains(page))
                 return;
             _pages.Add(page);
             TabPageAdded?.Invoke(this, new TabPageEventArgs(page));

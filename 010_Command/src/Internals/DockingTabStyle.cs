@@ -91,12 +91,15 @@ namespace C1.Win.Command.Docking.Style
         public Color ForeColor = SystemColors.ControlText;
         public Font Font;
         public Point TabMargin = new Point(4, 2);
+
+        /// <summary>The control whose font the box uses when it has none of its own.</summary>
+        internal Control Owner;
         public Color BorderColor2 = Color.Empty;
         public Color BorderColor3 = Color.Empty;
 
         Color IBoxStyle.BorderColor => BorderColor;
         Color IBoxStyle.ForeColor => ForeColor;
-        Font IBoxStyle.Font => Font;
+        Font IBoxStyle.Font => Font ?? Owner?.Font ?? Control.DefaultFont;
         Point ITabStyle.TabMargin => TabMargin;
         Color ITabStyle.BorderColor2 => BorderColor2;
         Color ITabStyle.BorderColor3 => BorderColor3;
@@ -133,6 +136,12 @@ namespace C1.Win.Command.Docking.Style
 
         public IBoxStyle this[State state] => _states[(int)state];
 
+        internal void SetOwner(Control owner)
+        {
+            foreach (BoxStyle b in _states)
+                b.Owner = owner;
+        }
+
         internal void Load(MappedSettings theme, string path)
         {
             for (int i = 0; i < _states.Length; i++)
@@ -155,6 +164,12 @@ namespace C1.Win.Command.Docking.Style
         }
 
         public ITabStyle this[State state] => _states[(int)state];
+
+        internal void SetOwner(Control owner)
+        {
+            foreach (BoxStyle b in _states)
+                b.Owner = owner;
+        }
 
         public int Spacing { get; set; }
 
@@ -194,6 +209,15 @@ namespace C1.Win.Command.Docking.Style
 
         public ICaptionStyle this[CaptionState state] => _states[(int)state];
 
+        internal void SetOwner(Control owner)
+        {
+            foreach (CaptionStyle c in _states)
+            {
+                c.Owner = owner;
+                c.Button.SetOwner(owner);
+            }
+        }
+
         /// <summary>Space inside the caption around its text and buttons.</summary>
         public Padding Padding { get; set; } = new Padding(2);
 
@@ -229,6 +253,10 @@ namespace C1.Win.Command.Docking.Style
 
         public DockingTabStyle(C1DockingTab owner)
         {
+            _tab.SetOwner(owner);
+            _unpinned.SetOwner(owner);
+            _caption.SetOwner(owner);
+            _tabArea.Button.SetOwner(owner);
             BorderColor[CaptionState.Active] = Color.Empty;
             BorderColor[CaptionState.Inactive] = Color.Empty;
             BorderColor[CaptionState.Disabled] = Color.Empty;

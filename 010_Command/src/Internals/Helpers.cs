@@ -48,8 +48,8 @@ namespace C1.Win.Command
 
         public bool IsFixed { get; set; }
 
-        /// <summary>The layout mode of the group the item starts (its kind).</summary>
-        public DockGroupKind LayoutMode => Kind;
+        /// <summary>How the group the item starts lays out: docked tabs stretch over the dock, other controls keep their place.</summary>
+        public DockGroupKind LayoutMode => Kind == DockGroupKind.Docked ? DockGroupKind.Stretch : DockGroupKind.Near;
 
         public Size OriginalSize { get; set; }
 

@@ -89,3 +89,23 @@ namespace C1.Win.Command
         internal static bool m_a() => IsCompositionEnabled();
     }
 }
+
+namespace C1.Win.Command
+{
+    /// <summary>
+    /// The DPI of a control's display. Control.DeviceDpi exists only in the Windows .NET Framework
+    /// (4.7 and later), not in Mono's Windows Forms: there the screen's DPI is read from a graphics.
+    /// </summary>
+    internal static class DpiHelper
+    {
+        private static readonly System.Reflection.PropertyInfo s_deviceDpi = typeof(Control).GetProperty("DeviceDpi");
+
+        internal static int Dpi(Control control)
+        {
+            if (control != null && s_deviceDpi != null)
+                return (int)s_deviceDpi.GetValue(control, null);
+            using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
+                return (int)Math.Round(g.DpiX);
+        }
+    }
+}

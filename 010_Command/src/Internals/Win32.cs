@@ -132,10 +132,41 @@ namespace C1.Util.Win
 
         internal static bool DestroyMenu(IntPtr hMenu) => false;
 
-        /// <summary>No system bitmaps here: a zero handle, which the callers check.</summary>
-        internal static IntPtr LoadBitmap(IntPtr hInstance, IntPtr resourceId) => IntPtr.Zero;
+        private const int OBM_CHECK = 32760, OBM_MNARROW = 32739, OBM_COMBO = 32738;
 
-        internal static IntPtr LoadBitmap(IntPtr hInstance, int resourceId) => IntPtr.Zero;
+        /// <summary>
+        /// The system glyph bitmaps the menus use (check mark, submenu arrow, combo arrow), drawn
+        /// black on white as the system's are; zero for any other id.
+        /// </summary>
+        internal static IntPtr LoadBitmap(IntPtr hInstance, IntPtr resourceId) => LoadBitmap(hInstance, resourceId.ToInt32());
+
+        internal static IntPtr LoadBitmap(IntPtr hInstance, int resourceId)
+        {
+            System.Drawing.Point[] glyph;
+            switch (resourceId)
+            {
+                case OBM_CHECK:
+                    glyph = new[] { new System.Drawing.Point(3, 8), new System.Drawing.Point(6, 11), new System.Drawing.Point(12, 4), new System.Drawing.Point(12, 6), new System.Drawing.Point(6, 13), new System.Drawing.Point(3, 10) };
+                    break;
+                case OBM_MNARROW:
+                    glyph = new[] { new System.Drawing.Point(6, 4), new System.Drawing.Point(10, 8), new System.Drawing.Point(6, 12) };
+                    break;
+                case OBM_COMBO:
+                    glyph = new[] { new System.Drawing.Point(4, 6), new System.Drawing.Point(12, 6), new System.Drawing.Point(8, 10) };
+                    break;
+                default:
+                    return IntPtr.Zero;
+            }
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(16, 16))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+                {
+                    g.Clear(System.Drawing.Color.White);
+                    g.FillPolygon(System.Drawing.Brushes.Black, glyph);
+                }
+                return bmp.GetHbitmap();
+            }
+        }
 
         internal static bool DeleteObject(IntPtr hObject) => hObject != IntPtr.Zero;
 

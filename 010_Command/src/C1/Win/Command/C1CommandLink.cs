@@ -1517,7 +1517,7 @@ namespace C1.Win.Command
                 // Item size scales with the host's DPI, except on the main menu. Example: ItemSize
                 // 22 at DeviceDpi 144 gives (int)(144 / 96.0 * 22) = 33.
                 if (!(bar is C1MainMenu) && HostControl != null)
-                    itemSize = (int)(HostControl.DeviceDpi / 96.0 * itemSize);
+                    itemSize = (int)(DpiHelper.Dpi(HostControl) / 96.0 * itemSize);
 
                 // Note: if this is a bar-like menu, there should always be space for the image. 
                 bool barLikeMenu = bar.BarLikeMenu;
@@ -1935,7 +1935,7 @@ namespace C1.Win.Command
                 {
                     // On toolbars the image side is rescaled by DPI after centring, so the image
                     // can outgrow the width used for centring.
-                    imgSide = (int)(bar.Control.DeviceDpi / 96.0 * imgSide);
+                    imgSide = (int)(DpiHelper.Dpi(bar.Control) / 96.0 * imgSide);
                     imgSize = new Size(imgSide, imgSide);
                 }
 

@@ -367,7 +367,7 @@ namespace C1.Win.Command
         int IC1CommandBar.PaddingH => _addIn.PaddingH;
         int IC1CommandBar.PaddingV => _addIn.PaddingV;
 
-        Control IC1StyledControl.Control => _addIn.MenuPopup;
+        Control IC1StyledControl.Control => _addIn?.MenuPopup;
         Font IC1StyledControl.Font => Font;
         Color IC1StyledControl.ForeColor => ForeColor;
         Color IC1StyledControl.BackColor => BackColor;

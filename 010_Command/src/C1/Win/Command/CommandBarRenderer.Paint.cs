@@ -518,7 +518,7 @@ namespace C1.Win.Command
 		{
 			// Scales 12 logical pixels to the DPI of a new control. At 144 DPI this gives
 			// (int)(12*1.5) = 18.
-			return (int)(12 * new System.Windows.Forms.Control().DeviceDpi / 96.0f);
+			return (int)(12 * DpiHelper.Dpi(null) / 96.0f);
 		}
 
 		/// <summary>

@@ -1,0 +1,124 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.Command;
+using Xunit;
+
+namespace Evdania.Tests.P010
+{
+    public class CommandFormTests
+    {
+        // A form built as the program's designers build theirs (110's docks and docking tabs,
+        // 051's toolbar with holder, commands and links).
+        private sealed class DockForm : Form
+        {
+            public readonly C1CommandDock DockSide = new C1CommandDock();
+            public readonly C1DockingTab DockTab = new C1DockingTab();
+            public readonly C1DockingTabPage PageTree = new C1DockingTabPage();
+            public readonly C1DockingTabPage PageLegend = new C1DockingTabPage();
+            public readonly C1ToolBar ToolBar = new C1ToolBar();
+            public readonly C1CommandHolder Holder = new C1CommandHolder();
+            public readonly C1Command CmRemove = new C1Command();
+            public readonly C1CommandLink LinkRemove = new C1CommandLink();
+            public int Clicks;
+
+            public DockForm()
+            {
+                ((ISupportInitialize)DockSide).BeginInit();
+                DockSide.SuspendLayout();
+                ((ISupportInitialize)DockTab).BeginInit();
+                DockTab.SuspendLayout();
+                PageTree.SuspendLayout();
+                ((ISupportInitialize)Holder).BeginInit();
+                SuspendLayout();
+                DockSide.AllowFloat = false;
+                DockSide.CentralTabMinimumSize = new CentralTabMinimumSize { Width = 20, WidthType = SizeType.Absolute };
+                DockSide.Controls.Add(DockTab);
+                DockSide.Dock = DockStyle.Left;
+                DockSide.Id = 5;
+                DockSide.Name = "dockSide";
+                DockTab.Alignment = TabAlignment.Bottom;
+                DockTab.BorderStyle = BorderStyle.None;
+                DockTab.CanAutoHide = true;
+                DockTab.Controls.Add(PageTree);
+                DockTab.Controls.Add(PageLegend);
+                DockTab.Name = "dockTabTree";
+                DockTab.ShowCaption = true;
+                DockTab.ShowSingleTab = false;
+                DockTab.Size = new Size(200, 300);
+                DockTab.TabSizeMode = TabSizeModeEnum.HotTrack;
+                PageTree.CaptionVisible = true;
+                PageTree.Controls.Add(new TreeView { Dock = DockStyle.Fill });
+                PageTree.Name = "pageTree";
+                PageTree.Text = "Baum";
+                PageLegend.Name = "pageLegend";
+                PageLegend.Text = "Legende";
+                ToolBar.CommandHolder = Holder;
+                ToolBar.CommandLinks.AddRange(new[] { LinkRemove });
+                ToolBar.Movable = false;
+                ToolBar.Name = "c1ToolBar1";
+                Holder.Commands.Add(CmRemove);
+                Holder.Owner = this;
+                CmRemove.Name = "cmRemoveMachine";
+                CmRemove.Text = "Entfernen";
+                CmRemove.Click += (s, e) => Clicks++;
+                LinkRemove.Command = CmRemove;
+                ClientSize = new Size(600, 400);
+                Controls.Add(ToolBar);
+                Controls.Add(DockSide);
+                Name = "FrmTest";
+                ((ISupportInitialize)DockSide).EndInit();
+                DockSide.ResumeLayout(false);
+                ((ISupportInitialize)DockTab).EndInit();
+                DockTab.ResumeLayout(false);
+                PageTree.ResumeLayout(false);
+                ((ISupportInitialize)Holder).EndInit();
+                ResumeLayout(false);
+            }
+        }
+
+        private static void Raise(Control c, string method, EventArgs e)
+        {
+            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+
+        private static void ClickAt(Control c, Point p)
+        {
+            Raise(c, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+            Raise(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+            Raise(c, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+        }
+
+        private static Point Center(Rectangle r) => new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+
+        // The docking tab shows its first page; clicking the second tab selects it. Clicking the
+        // toolbar's button runs its command's Click.
+        [Fact]
+        public void DockingTabSelectsByTabAndToolbarButtonRaisesClick()
+        {
+            using (var form = new DockForm())
+            {
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Equal(2, form.DockTab.TabPages.Count);
+                Assert.Same(form.PageTree, form.DockTab.SelectedTab);
+                Assert.True(form.PageTree.Visible);
+
+                ClickAt(form.DockTab, Center(form.PageLegend.TabBounds));
+                Application.DoEvents();
+                Assert.Same(form.PageLegend, form.DockTab.SelectedTab);
+                Assert.True(form.PageLegend.Visible);
+                Assert.False(form.PageTree.Visible);
+
+                Rectangle button = form.LinkRemove.Bounds;
+                Assert.False(button.IsEmpty);
+                ClickAt(form.ToolBar, Center(button));
+                Application.DoEvents();
+                Assert.Equal(1, form.Clicks);
+            }
+        }
+    }
+}

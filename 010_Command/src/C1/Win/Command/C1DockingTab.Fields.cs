@@ -15,7 +15,7 @@ namespace C1.Win.Command
         private C1DockingTabPages _pages;
         private System.Collections.ArrayList _closedPages;
         private readonly List<RowRange> _rows = new List<RowRange>();
-        private int _rowCount;
+        private int _rowCount = 1;
         private int _maxRowCount;
         private int _firstVisible;
         private int _lastVisible;

@@ -94,7 +94,9 @@ namespace Evdania.Tests.P010
         private static Point Center(Rectangle r) => new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
 
         // The docking tab shows its first page; clicking the second tab selects it. Clicking the
-        // toolbar's button runs its command's Click.
+        // toolbar's button runs its command's Click. The components' licence check (TypeGuard in
+        // the holder, dock and toolbar) refuses, as no key exists; it only records a success, so
+        // the form is built and works after the refusal.
         [Fact]
         public void DockingTabSelectsByTabAndToolbarButtonRaisesClick()
         {

@@ -118,8 +118,8 @@ namespace C1.Win.Command
 			{
 			#region Init
 			int space = _tabAreaBorder ? 2 : 0;		
-			int scrollW = TabLayoutHelper.GetScrollAreaWidth(this) + space;
-			int tabMargin = TabLayoutHelper.GetTabAreaMargin(this) + space;
+			int scrollW = Renderer.GetStartIndent(this) + space;
+			int tabMargin = Renderer.GetEndIndent(this) + space;
 			int tabsSpacing = TabsSpacing;
 
 			Point position = GetTabsOrigin(scrollW);
@@ -458,8 +458,8 @@ namespace C1.Win.Command
 			{
 			#region Init
             int space = _tabAreaBorder ? 2 : 0;	
-			int scrollW = TabLayoutHelper.GetScrollAreaWidth(this) + space;
-			int tabMargin = TabLayoutHelper.GetTabAreaMargin(this) + space;
+			int scrollW = Renderer.GetStartIndent(this) + space;
+			int tabMargin = Renderer.GetEndIndent(this) + space;
 			int tabsSpacing = TabsSpacing;
 
 			Point position = GetTabsOrigin(scrollW);
@@ -1026,7 +1026,7 @@ namespace C1.Win.Command
 			}
 
 			Rectangle frame = page.TabRectangle;
-			Point closebtnOffset = TabLayoutHelper.GetCloseButtonOffset(_tabHeight);
+			Point closebtnOffset = Renderer.GetSlopingTabOffset(_tabHeight);
 
 			bool fromBottomToTop = _locked && _vert || !_locked && _dockVert;
 			#region compensate area for closebox

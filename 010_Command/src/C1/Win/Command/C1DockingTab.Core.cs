@@ -602,32 +602,6 @@ namespace C1.Win.Command
         #endregion
     }
 
-    public partial class C1DockingTab
-    {
-        /// <summary>Space the tab strip keeps for its buttons (scroll arrows, list, close).</summary>
-        private static class TabLayoutHelper
-        {
-            private static int ButtonCount(C1DockingTab tab)
-            {
-                int n = 0;
-                if (tab._showTabList)
-                    n++;
-                if (tab._canCloseTabs && tab._locked && tab._closeBox == CloseBoxPositionEnum.Tab)
-                    n++;
-                return n;
-            }
-
-            /// <summary>Width of the area at the end of the strip when it scrolls: two arrows and the buttons.</summary>
-            internal static int GetScrollAreaWidth(C1DockingTab tab) => tab._scrollW * (2 + ButtonCount(tab));
-
-            /// <summary>Width at the end of the strip when all tabs fit: the buttons.</summary>
-            internal static int GetTabAreaMargin(C1DockingTab tab) => tab._scrollW * ButtonCount(tab);
-
-            /// <summary>Space a close box on a tab takes off the tab's length: before (X) and after (Y) the text.</summary>
-            internal static Point GetCloseButtonOffset(int tabHeight) => new Point(0, Math.Max(0, tabHeight - 4));
-        }
-    }
-
     public delegate void SelectedIndexChangingEventHandler(object sender, SelectedIndexChangingEventArgs e);
 
     public delegate void MeasureTabEventHandler(object sender, MeasureTabEventArgs e);

@@ -37,7 +37,6 @@ namespace C1.Win.Command
             set { _dropTarget = value; }
         }
 
-        private Size _preferredLayoutSize;
         private Size _contentSize;
         private int _dockedLength;
         private readonly List<Control> _wrappedControls = new List<Control>();
@@ -52,16 +51,30 @@ namespace C1.Win.Command
 
         Rectangle DockingHost.DisplayBounds => DisplayRectangle;
 
+        /// <summary>
+        /// The size the layout works in: the dock's client size. The layout sets it to the extent
+        /// of its content, which the dock takes when it sizes itself (AutoSize).
+        /// </summary>
         Size DockingHost.PreferredLayoutSize
         {
-            get { return _preferredLayoutSize; }
-            set { _preferredLayoutSize = value; }
+            get { return ClientSize; }
+            set
+            {
+                if (AutoSize && value != ClientSize)
+                    ClientSize = value;
+            }
         }
 
+        /// <summary>The size of the content; an empty dock that sizes itself collapses to it.</summary>
         Size DockingHost.ContentSize
         {
             get { return _contentSize; }
-            set { _contentSize = value; }
+            set
+            {
+                _contentSize = value;
+                if (AutoSize && value != ClientSize)
+                    ClientSize = value;
+            }
         }
 
         int DockingHost.DockedLength

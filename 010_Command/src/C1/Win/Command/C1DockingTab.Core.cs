@@ -106,6 +106,8 @@ namespace C1.Win.Command
                 return;
             if (KeepClosedPages)
                 AddClosedPage(page);
+            // A closed page is no longer shown (it leaves the tab with its window hidden).
+            page.Visible = false;
             _pages.Remove(page);
             OnTabPageClosed(new TabPageEventArgs(page));
         }
@@ -464,6 +466,20 @@ namespace C1.Win.Command
 
         #region Layout, painting and mouse
 
+        /// <summary>A new parent decides whether the tab docks (in a command dock) or floats.</summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            UpdateParentState();
+            // The panel an auto-hidden page slides out in, made when the tab first docks (it lays
+            // itself out along its dock; Dispose detaches the handler again).
+            if (_docking && _slide == null)
+            {
+                _slide = new AutoHidePanel(this);
+                _slide.SizeChanged += new EventHandler(OnSlideSizeChanged);
+            }
+        }
+
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
@@ -551,6 +567,7 @@ namespace C1.Win.Command
                 SelectedIndex = hit;
                 if (_tabsCanFocus && SelectedTab != null)
                     FocusSelectedTab(true);
+                _pages[hit].RaiseTabClick();
             }
         }
 
@@ -573,20 +590,14 @@ namespace C1.Win.Command
             base.OnMouseMove(e);
             SetLastMousePosition(e.Location);
             int hot = HitTab(e.Location);
-            bool changed = hot != _hotPageIdx
-                || _hotClose != _closeRect.Contains(e.Location)
-                || _hotList != _listRect.Contains(e.Location)
-                || _hotLeftArrow != _leftArrowRect.Contains(e.Location)
-                || _hotRightArrow != _rightArrowRect.Contains(e.Location);
-            _hotPageIdx = hot;
-            _hotPage = hot >= 0 ? _pages[hot] : null;
-            _hotClose = _closeRect.Contains(e.Location);
-            _hotList = _listRect.Contains(e.Location);
-            _hotLeftArrow = _leftArrowRect.Contains(e.Location);
-            _hotRightArrow = _rightArrowRect.Contains(e.Location);
+            if (hot != _hotPageIdx)
+            {
+                _hotPageIdx = hot;
+                _hotPage = hot >= 0 ? _pages[hot] : null;
+                InvalidateTabsArea();
+            }
+            UpdateHotTracking(e.X, e.Y);
             UpdatePageHover(e.Location);
-            if (changed)
-                Invalidate();
         }
 
         protected override void OnMouseLeave(EventArgs e)

@@ -122,5 +122,57 @@ namespace Evdania.Tests.P010
                 Assert.Equal(1, form.Clicks);
             }
         }
+
+        // 108 reads and sets AutoHiding on its tree tab: auto-hidden, the tab shrinks to its strip
+        // of tab buttons and its dock with it; pinned again, both take their docked size back.
+        [Fact]
+        public void AutoHidingCollapsesTabAndDockAndPinningRestoresThem()
+        {
+            using (var form = new DockForm())
+            {
+                form.Show();
+                Application.DoEvents();
+                Size docked = form.DockTab.Size;
+
+                form.DockTab.AutoHiding = true;
+                Application.DoEvents();
+                Assert.True(form.DockTab.AutoHiding);
+                Assert.True(form.DockTab.Width < docked.Width);
+                Assert.Equal(form.DockTab.Width, form.DockSide.Width);
+
+                form.DockTab.AutoHiding = false;
+                Application.DoEvents();
+                Assert.False(form.DockTab.AutoHiding);
+                Assert.Equal(docked, form.DockTab.Size);
+                Assert.Same(form.PageTree, form.DockTab.SelectedTab);
+            }
+        }
+
+        // 090's DockPageManager moves a page into another docking tab with TabPages.Add and clears
+        // the others with RemoveAt: the page leaves its old tab, which selects what is left.
+        [Fact]
+        public void PageAddedToAnotherTabLeavesItsOldTab()
+        {
+            using (var form = new DockForm())
+            {
+                var other = new C1DockingTab { Dock = DockStyle.Fill };
+                form.Controls.Add(other);
+                form.Show();
+                form.DockTab.SelectedIndex = 1;
+                Application.DoEvents();
+
+                other.TabPages.Add(form.PageLegend);
+                Application.DoEvents();
+
+                Assert.Same(other, form.PageLegend.Parent);
+                Assert.Equal(1, other.TabPages.Count);
+                Assert.Equal(1, form.DockTab.TabPages.Count);
+                Assert.Same(form.PageTree, form.DockTab.SelectedTab);
+
+                other.TabPages.RemoveAt(0);
+                Assert.Equal(0, other.TabPages.Count);
+                Assert.Null(form.PageLegend.Parent);
+            }
+        }
     }
 }

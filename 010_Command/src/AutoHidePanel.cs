@@ -55,6 +55,8 @@ internal class AutoHidePanel : Panel, DockingTabHost
 		}
 	}
 
+	C1DockingTab DockingTabHost.DockingTab => dockingTab;
+
 	C1CommandDock DockingTabHost.p_aq
 	{
 		get 
@@ -302,7 +304,7 @@ internal class AutoHidePanel : Panel, DockingTabHost
 		if (r.IsEmpty)
 			return;
 
-		dockingTab.Renderer.m_aq(dockingTab, p.Graphics, r, ParentDock.Dock);
+		dockingTab.Renderer.DrawTabFrame(dockingTab, p.Graphics, r, ParentDock.Dock);
 	}
 
 	protected override void WndProc(ref Message m)
@@ -472,7 +474,7 @@ internal class AutoHidePanel : Panel, DockingTabHost
 	private void BeginSplitterDrag()
 	{
 		C1DockingTab.TimerFlag = true;
-		C1DockingTab.p_a.m_a(this, dockingTab.SplitterWidth, resizeEdge, true);
+		C1DockingTab.SplitterHelper.BeginDrag(this, dockingTab.SplitterWidth, resizeEdge, true);
 	}
 
 	/// <summary>

@@ -93,8 +93,8 @@ internal class DockLayoutEngine : LayoutEngine
 				ApplyDockGroups();
 		}
 
-		Control pending = _host.PendingControl;
-		Point location = _host.PendingLocation;
+		Control pending = _host.NewChild;
+		Point location = _host.NewPt;
 		// With no explicitly pending control, a newly visible control is looked up in earlier
 		// snapshots so it can return to its remembered place.
 		if (pending == null && !IsResizeLayout)
@@ -104,7 +104,7 @@ internal class DockLayoutEngine : LayoutEngine
 		}
 
 		bool result = PerformLayoutPass(pending, location);
-		_host.PendingControl = null;
+		_host.NewChild = null;
 		_host.DockedLength = GetDockedLength();
 		base.Layout(container, layoutEventArgs);
 		// The resize flag lasts for one pass only, and is cleared after the base layout has run.
@@ -288,7 +288,7 @@ internal class DockLayoutEngine : LayoutEngine
 					tabGroup.Items.Add(item);
 				}
 
-				tabGroup.ResetMaximumSize(PreferredLayoutSize);
+				tabGroup.SetExtentFromSize(PreferredLayoutSize);
 				int dockLength = tabGroup.Start;
 				switch (_host.Dock)
 				{
@@ -313,15 +313,15 @@ internal class DockLayoutEngine : LayoutEngine
 				{
 					if (dockLength > tabGroup.Start)
 					{
-						tabGroup.FitToLength();
-						tabGroup.UpdateItemBounds();
+						tabGroup.DistributeItems();
+						tabGroup.UpdateItems();
 					}
 				}
 				else
 				{
 					tabGroup.End = dockLength;
-					tabGroup.FitToLength();
-					tabGroup.UpdateItemBounds();
+					tabGroup.DistributeItems();
+					tabGroup.UpdateItems();
 				}
 
 				_host.AutoSize = oldAutoSize;
@@ -340,7 +340,7 @@ internal class DockLayoutEngine : LayoutEngine
 				if (tab == null)
 					continue;
 
-				if (tab.SlideHost.IsShown)
+				if (tab.SlideHost.IsShowing)
 					tab.ClearSelection(false, true);
 				else
 					tab.PerformLayout();
@@ -353,7 +353,7 @@ internal class DockLayoutEngine : LayoutEngine
 		UpdateGroupOffsets();
 
 		foreach (DockGroup group in _groups)
-			group.UpdateItemBounds();
+			group.UpdateItems();
 
 		_snapshots.RecordSnapshot();
 	}
@@ -605,15 +605,15 @@ internal class DockLayoutEngine : LayoutEngine
 			group.End = DisplayBounds.Bottom;
 
 		if (group.Kind == DockGroupKind.Docked)
-			group.FitToLength();
+			group.DistributeItems();
 
 		if (group.Kind == DockGroupKind.Docked || group.Kind == DockGroupKind.AutoHide)
-			group.ResolveOverlaps();
+			group.SnapItemsTogether();
 
 		if (group.Kind == DockGroupKind.Docked)
-			group.NormalizeItems();
+			group.ApplyProportions();
 
-		group.UpdateItemBounds();
+		group.UpdateItems();
 	}
 
 	private void UpdateGroupOffsets()
@@ -626,7 +626,7 @@ internal class DockLayoutEngine : LayoutEngine
 			// removing overlaps between groups.
 			int transposition = dockLength - group.Start;
 
-			group.MoveBy(transposition);
+			group.Shift(transposition);
 			dockLength = group.End;
 		}
 	}
@@ -634,7 +634,7 @@ internal class DockLayoutEngine : LayoutEngine
 	private void NormalizeGroups()
 	{
 		foreach (DockGroup group in _groups)
-			group.NormalizeItems();
+			group.ApplyProportions();
 	}
 
 	/// <summary>
@@ -698,7 +698,7 @@ internal class DockLayoutEngine : LayoutEngine
 		foreach (DockGroup group in _groups)
 		{
 			if (group.Kind == item.Kind)
-				added = group.TryAdd(item);
+				added = group.TryAddItem(item);
 			if (added)
 				break;
 		}
@@ -707,7 +707,7 @@ internal class DockLayoutEngine : LayoutEngine
 		{
 			DockGroup newGroup = new DockGroup(Dock, PreferredLayoutSize);
 			_groups.Add(newGroup);
-			newGroup.TryAdd(item);
+			newGroup.TryAddItem(item);
 		}
 	}
 
@@ -719,7 +719,7 @@ internal class DockLayoutEngine : LayoutEngine
 			foreach (DockGroup group in _groups)
 			{
 				if (group.Kind == item.Kind)
-					added = group.TryAdd(item);
+					added = group.TryAddItem(item);
 				if (added)
 					break;
 			}
@@ -729,7 +729,7 @@ internal class DockLayoutEngine : LayoutEngine
 		{
 			DockGroup newGroup = new DockGroup(Dock, PreferredLayoutSize);
 			_groups.Add(newGroup);
-			newGroup.TryAdd(item);
+			newGroup.TryAddItem(item);
 		}
 	}
 
@@ -739,7 +739,7 @@ internal class DockLayoutEngine : LayoutEngine
 		foreach (DockGroup group in _groups)
 		{
 			if (group.Kind == item.Kind)
-				added = group.TryAdd(item);
+				added = group.TryAddItem(item);
 			if (added)
 				break;
 		}
@@ -748,7 +748,7 @@ internal class DockLayoutEngine : LayoutEngine
 		{
 			DockGroup newGroup = new DockGroup(Dock, PreferredLayoutSize);
 			_groups.Add(newGroup);
-			newGroup.TryAdd(item);
+			newGroup.TryAddItem(item);
 		}
 	}
 
@@ -758,7 +758,7 @@ internal class DockLayoutEngine : LayoutEngine
 		foreach (DockGroup group in _groups)
 		{
 			if (group.Kind == item.Kind)
-				added = group.TryAddDocked(item);
+				added = group.TryInsertItem(item);
 			if (added)
 				break;
 		}
@@ -767,7 +767,7 @@ internal class DockLayoutEngine : LayoutEngine
 		{
 			DockGroup newGroup = new DockGroup(Dock, PreferredLayoutSize);
 			_groups.Add(newGroup);
-			newGroup.TryAddDocked(item);
+			newGroup.TryInsertItem(item);
 		}
 	}
 

@@ -26,6 +26,8 @@ internal class DockGuideForm : Form
 	};
 	C1CommandDock _dock;
 	C1CommandDock _inner;
+
+	public C1CommandDock TargetDock => _dock;
 	C1DockingTab _tabs;
 	/// <summary>
 	/// Takes the style from the dock target, otherwise from the tab host, and falls back to VS2005
@@ -411,7 +413,7 @@ internal class DockGuideForm : Form
 			{
 				FloatingDockForm t = _inner.Parent as FloatingDockForm;
 
-				C1.Win.Command.AllowedAnchors anch = DockTabInfo.GetInfo(_inner).AllowAutoDocking;
+				C1.Win.Command.AllowedAnchors anch = DockTabInfo.ForControl(_inner).AllowAutoDocking;
 
 				return _inner.AutoDockLeft && anch == AllowedAnchors.All && !t.HasDetached;
 			}
@@ -426,7 +428,7 @@ internal class DockGuideForm : Form
 			{
 				FloatingDockForm t = _inner.Parent as FloatingDockForm;
 
-				C1.Win.Command.AllowedAnchors anch = DockTabInfo.GetInfo(_inner).AllowAutoDocking;
+				C1.Win.Command.AllowedAnchors anch = DockTabInfo.ForControl(_inner).AllowAutoDocking;
 
 				return _inner.AutoDockRight && anch == AllowedAnchors.All && !t.HasDetached;
 			}
@@ -441,7 +443,7 @@ internal class DockGuideForm : Form
 			{
 				FloatingDockForm t = _inner.Parent as FloatingDockForm;
 
-				C1.Win.Command.AllowedAnchors anch = DockTabInfo.GetInfo(_inner).AllowAutoDocking;
+				C1.Win.Command.AllowedAnchors anch = DockTabInfo.ForControl(_inner).AllowAutoDocking;
 
 				return _inner.AutoDockBottom && anch == AllowedAnchors.All && !t.HasDetached;
 			}
@@ -456,7 +458,7 @@ internal class DockGuideForm : Form
 			{
 				FloatingDockForm t = _inner.Parent as FloatingDockForm;
 
-				C1.Win.Command.AllowedAnchors anch = DockTabInfo.GetInfo(_inner).AllowAutoDocking;
+				C1.Win.Command.AllowedAnchors anch = DockTabInfo.ForControl(_inner).AllowAutoDocking;
 
 				return _inner.AutoDockTop && anch == AllowedAnchors.All && !t.HasDetached;
 			}
@@ -820,7 +822,7 @@ internal class DockGuideForm : Form
 	{
 		get
 		{
-			Boolean works = _tabs != null && DockTabInfo.GetInfo(_tabs).AllowAutoDocking == C1.Win.Command.AllowedAnchors.All;
+			Boolean works = _tabs != null && DockTabInfo.ForControl(_tabs).AllowAutoDocking == C1.Win.Command.AllowedAnchors.All;
 
 			if (_tabs != null && _tabs.CanMoveTabs)
 				return (_tabs.Parent.Controls.Count == 1 || _tabs.Parent.Dock == DockStyle.Right || _tabs.Parent.Dock == DockStyle.Left) || works;
@@ -831,7 +833,7 @@ internal class DockGuideForm : Form
 	{
 		get
 		{
-			Boolean works = _tabs != null && DockTabInfo.GetInfo(_tabs).AllowAutoDocking == C1.Win.Command.AllowedAnchors.All;
+			Boolean works = _tabs != null && DockTabInfo.ForControl(_tabs).AllowAutoDocking == C1.Win.Command.AllowedAnchors.All;
 
 			if (_tabs != null && _tabs.CanMoveTabs)
 				return (_tabs.Parent.Controls.Count == 1 || _tabs.Parent.Dock == DockStyle.Top || _tabs.Parent.Dock == DockStyle.Bottom) || works;

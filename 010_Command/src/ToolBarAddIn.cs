@@ -155,7 +155,7 @@ internal class ToolBarAddIn : BarAddIn
 		{
 			base.CustMode = value;
 			// AllowDrop set to false disables Drag and Drop engine
-			m_toolBar.AllowDrop = CustMode && (m_toolBar.CustomizeOptions & CustomizeOptionsEnum.AllowMove) > 0;
+			m_toolBar.AllowDrop = CustMode && (m_toolBar.CustomizeOptions & CustomizeOptionsFlags.AllowMove) > 0;
 		}
 	}
 
@@ -376,8 +376,8 @@ internal class ToolBarAddIn : BarAddIn
 			return;		// detached, can paint at default size and location
 		}
 		// For example, a parent at 144 DPI gives 1.5, and a 24 px button is laid out at 36 px.
-		m_dpiScale = m_toolBar.Parent.DeviceDpi / 96d;
-		if (_bar.CommandHolder == null || _bar.CommandHolder.IsLoading)
+		m_dpiScale = DpiHelper.Dpi(m_toolBar.Parent) / 96d;
+		if (_bar.CommandHolder == null || _bar.CommandHolder.IsInitializing)
 		{
 			if (!_bar.DesignMode)
 				return;
@@ -1088,7 +1088,7 @@ internal class ToolBarAddIn : BarAddIn
 		C1CommandMenu menu = null;
 		if (m_moreCmdLink == null)
 		{
-			m_moreCmdLink = new C1CommandLink();
+			m_moreCmdLink = new MoreCommandLink();
 
 			menu = new C1CommandMenu();
 			menu.HideNonRecentLinks = false;
@@ -1239,7 +1239,7 @@ internal class ToolBarAddIn : BarAddIn
 		{
 			return;
 		}
-		if (_bar.DesignMode || (m_toolBar.CustomizeOptions & CustomizeOptionsEnum.AllowDelete) > 0)
+		if (_bar.DesignMode || (m_toolBar.CustomizeOptions & CustomizeOptionsFlags.AllowDelete) > 0)
 		{
 			DesignLinkDragHandler.BeginDrag(cmdLink);
 		}
@@ -1440,7 +1440,7 @@ internal class ToolBarAddIn : BarAddIn
 
 		g.Dispose();
 		m_cmdRectangle = new Rectangle(startPoint, layoutSize);
-		layoutSize = m_toolBar.Border.OuterSize(layoutSize);
+		layoutSize = m_toolBar.Border.GetSizeWithBorder(layoutSize);
 		if (m_toolBar.Border.IsFrameOff())
 		{
 			layoutSize.Width += toolbarPadding;
@@ -1601,7 +1601,7 @@ internal class ToolBarAddIn : BarAddIn
 		g.Dispose();
 		m_cmdRectangle = new Rectangle(startPoint, layoutSize);
 
-		layoutSize = m_toolBar.Border.OuterSize(layoutSize);
+		layoutSize = m_toolBar.Border.GetSizeWithBorder(layoutSize);
 		if (m_toolBar.Border.IsFrameOff())
 		{
 			layoutSize.Width += toolbarPadding;

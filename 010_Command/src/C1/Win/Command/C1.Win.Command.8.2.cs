@@ -13,7 +13,7 @@ using C1.Win.Themes.Shared;
 
 namespace C1.Win.Command
 {
-	public partial class C1DockingTab : Control, ISupportInitialize, IC1StyledControl, IDockingTabHost, ISelectedTabListener, IDockingTab, ITabScrollButtons, IFontOwner, DockingHostPanel, ISupportSuperTooltip, IC1ThemeControl, IDockingTabSettings
+	public partial class C1DockingTab : Control, ISupportInitialize, IC1StyledControl, DockingTabHost, ISelectedTabListener, IDockingTab, ITabScrollButtons, IFontOwner, DockingHostPanel, ISupportSuperTooltip, IC1ThemeControl, IDockingTabSettings
 	{
 		private C1DockingTabPage GetLastVisiblePage()
 		{
@@ -437,7 +437,7 @@ namespace C1.Win.Command
 		private void LayoutTabButtons()
 		{
 			int offset = 0;
-			if (this._canCloseTabs && !this._showCaption && this.CloseBox == CloseButtonState.Normal)
+			if (this._canCloseTabs && !this._showCaption && this.CloseBox == CloseBoxPositionEnum.Default)
 			{
 				if (this._vert)
 				{
@@ -619,12 +619,12 @@ namespace C1.Win.Command
 			bool wasFloating = this._floating;
 			// The `Parent == null` term can never be true, because the method already returns when
 			// Parent is null.
-			this._floating = (base.Parent is FloatingTabForm || base.Parent is FloatingHostForm || base.Parent == null);
+			this._floating = (base.Parent is FloatingDockForm || base.Parent is FloatingHostForm || base.Parent == null);
 			// Close buttons are shown only when not floating and closing is allowed, and either
 			// the close box is Normal or the tab is unlocked.
 			if (this._floating != wasFloating)
 			{
-				this._pages.ShowCloseButtons(!this.Floating && this._canCloseTabs && (this.CloseBox == CloseButtonState.Normal || !this._locked));
+				this._pages.SetCloseButtonOnCaption(!this.Floating && this._canCloseTabs && (this.CloseBox == CloseBoxPositionEnum.Default || !this._locked));
 				this.OnFloatingChanged(EventArgs.Empty);
 			}
 			this._docking = (base.Parent is C1CommandDock);
@@ -637,7 +637,7 @@ namespace C1.Win.Command
 			// is allowed. A locked tab shows Pin and an unlocked one shows AutoHide.
 			if (this._canAutoHide && this._docking)
 			{
-				this._pages.SetPinButtonMode(this._locked ? C1DockingTabPage.PinButtonMode.Pin : C1DockingTabPage.PinButtonMode.AutoHide);
+				this._pages.SetPinButtonMode(this._locked ? C1DockingTabPage.PinButtonMode.Pinned : C1DockingTabPage.PinButtonMode.AutoHide);
 				return;
 			}
 			this._pages.SetPinButtonMode(C1DockingTabPage.PinButtonMode.None);
@@ -866,11 +866,11 @@ namespace C1.Win.Command
 			}
 			if (useMasterDock)
 			{
-				this.SplitterHelper.Arrange(this._masterDock, this._splitterWidth, this._direction, true);
+				C1DockingTab.SplitterHelper.BeginDrag(this._masterDock, this._splitterWidth, this._direction, true);
 				return;
 			}
-			this.TimerFlag = true;
-			this.SplitterHelper.Arrange(this, this._splitterWidth, this._direction, true);
+			C1DockingTab.TimerFlag = true;
+			C1DockingTab.SplitterHelper.BeginDrag(this, this._splitterWidth, this._direction, true);
 		}
 
 		/// <summary>
@@ -898,7 +898,7 @@ namespace C1.Win.Command
 			{
 				foreach (Form form in ((Form)root).OwnedForms)
 				{
-					if (form is FloatingTabForm && form.Controls.Count == 1)
+					if (form is FloatingDockForm && form.Controls.Count == 1)
 					{
 						Control floatingControl = form.Controls[0];
 						if (floatingControl is C1DockingTab && floatingControl != this && ((C1DockingTab)floatingControl).RootTabControl == this)

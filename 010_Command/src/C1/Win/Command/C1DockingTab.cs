@@ -21,7 +21,7 @@ namespace C1.Win.Command
     /// <summary>
     /// Represents a tab control that provides overlaying pages accessible via tabs.
     /// </summary>
-    public partial class C1DockingTab : Control, ISupportInitialize, IC1StyledControl, IDockingTabHost, ISelectedTabListener, IDockingTab, ITabScrollButtons, IFontOwner, DockingHostPanel, ISupportSuperTooltip, IC1ThemeControl, IDockingTabSettings
+    public partial class C1DockingTab : Control, ISupportInitialize, IC1StyledControl, DockingTabHost, ISelectedTabListener, IDockingTab, ITabScrollButtons, IFontOwner, DockingHostPanel, ISupportSuperTooltip, IC1ThemeControl, IDockingTabSettings
     {
         internal static bool TimerFlag
         {
@@ -187,7 +187,7 @@ namespace C1.Win.Command
         #endregion TabLayout, TabLook
 
         #region Drawing
-        internal DockingRendererBase Renderer
+        internal TabPageRenderer Renderer
         {
             get
             {
@@ -816,7 +816,7 @@ namespace C1.Win.Command
                     }
                     _canAutoHide = value;
                     if (_canAutoHide && _docking)
-                        _pages.SetPinButtonMode((_locked ? C1DockingTabPage.PinButtonMode.Caption : C1DockingTabPage.PinButtonMode.AutoHide));
+                        _pages.SetPinButtonMode((_locked ? C1DockingTabPage.PinButtonMode.Pinned : C1DockingTabPage.PinButtonMode.AutoHide));
                     else
                         _pages.SetPinButtonMode(C1DockingTabPage.PinButtonMode.None);
                     this.RelayoutTabs(false);

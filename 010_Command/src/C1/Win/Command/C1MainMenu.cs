@@ -27,7 +27,7 @@ namespace C1.Win.Command
         private C1VisibleLinks _visibleLinks;
         private C1CommandLinks _commandLinks;
         private VisualStyleDescriptor _styleDescriptor;
-        private MainMenuBarAddIn _barAddIn;
+        private MainMenuAddIn _barAddIn;
         private Control _form;
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace C1.Win.Command
             
             // The add-in and both link collections must exist before the style descriptor is
             // recreated, because that step clears the suppressed state through CommandLinks.
-            _barAddIn = new MainMenuBarAddIn(this);
+            _barAddIn = new MainMenuAddIn(this);
             _visibleLinks = new C1VisibleLinks(this);
             _commandLinks = new C1CommandLinks(this);
             ((IC1StyledControl)this).RecreateStyleDescriptor();
@@ -354,6 +354,7 @@ namespace C1.Win.Command
         }
 
         bool IBarInternal.DesignMode => DesignMode;
+        AccessibleObject IBarInternal.AccessibleObject => AccessibilityObject;
 
         bool IBarInternal.CustomizeMode
         {
@@ -1451,6 +1452,14 @@ namespace C1.Win.Command
             }
         }
 
+        // The message filter hands the form's keys to the main menu as its own key events.
+        internal void RaiseKeyDown(KeyEventArgs e) => OnKeyDown(e);
+        internal void RaiseKeyUp(KeyEventArgs e) => OnKeyUp(e);
+        internal void RaisePreviewKeyDown(PreviewKeyDownEventArgs e) => OnPreviewKeyDown(e);
+
+        /// <summary>Width kept free at the menu's end (for MDI buttons): none, the system menu is a link.</summary>
+        internal int ReservedWidth => 0;
+
         internal int MdiLinkIndex
         {
             get
@@ -1467,6 +1476,7 @@ namespace C1.Win.Command
 
         bool IDockingTabSettings.UseThemes => _useThemes;
         MappedSettings IDockingTabSettings.ThemeProxy => _themeProxy;
+        IThemeFormHost IDockingTabSettings.p_MainForm => null;
 
         [EditorBrowsable(EditorBrowsableState.Never)]
         public void ThemeChanged(object theme)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Drawing;
+using System.Drawing.Text;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
@@ -517,7 +518,7 @@ namespace C1.Win.Command
 		{
 			// Scales 12 logical pixels to the DPI of a new control. At 144 DPI this gives
 			// (int)(12*1.5) = 18.
-			return (int)(12 * new System.Windows.Forms.Control().DeviceDpi / 96.0f);
+			return (int)(12 * DpiHelper.Dpi(null) / 96.0f);
 		}
 
 		/// <summary>
@@ -873,7 +874,7 @@ namespace C1.Win.Command
 			// With rounded menu corners and no side caption, the first item rounds its top-left
 			// corner of the column and the last item rounds its third corner, so the column
 			// follows the menu outline.
-			if (cm != null && !cm.SideCaption.IsVisible && cm.CornerRadius > 0)
+			if (cm != null && cm.SideCaption.IsEmpty() && cm.CornerRadius > 0)
 			{
 				C1.Framework.Corners corner = default(C1.Framework.Corners);
 				if (commandLink.Links[0] == commandLink) corner = new C1.Framework.Corners(cm.CornerRadius, 0, 0, 0);

@@ -194,12 +194,12 @@ namespace C1.Win.Command
 			{
 				if(_bar.RightToLeft == RightToLeft.No)
 				{
-					((C1CommandMenu)_bar).SideCaption.m_b(new Rectangle(offset.X, offset.Y, _sideCaptionWidth, sz.Height));
+					((C1CommandMenu)_bar).SideCaption.LayoutCaption(new Rectangle(offset.X, offset.Y, _sideCaptionWidth, sz.Height));
 					offset.X += _sideCaptionWidth;
 				}
 				else
 				{
-					((C1CommandMenu)_bar).SideCaption.m_b(new Rectangle(offset.X + sz.Width - _sideCaptionWidth, offset.Y, _sideCaptionWidth, sz.Height));
+					((C1CommandMenu)_bar).SideCaption.LayoutCaption(new Rectangle(offset.X + sz.Width - _sideCaptionWidth, offset.Y, _sideCaptionWidth, sz.Height));
 				}
 			}
 
@@ -293,7 +293,7 @@ namespace C1.Win.Command
 
 			// update visible links and
 			// state of command links if necessary
-			if(!_bar.VisibleLinks.m_f(_layoutLinks))
+			if(!_bar.VisibleLinks.MatchesLinks(_layoutLinks))
 			{
 				_bar.VisibleLinks.ClearBase();
 				_bar.VisibleLinks.AddRange(_layoutLinks);
@@ -582,7 +582,7 @@ namespace C1.Win.Command
 
 			if(_popup == null)
 			{
-				Bar.CommandLinks.m_i();
+				Bar.CommandLinks.SortIfNeeded();
 				if(!_bar.DesignMode)
 				{
 					_popup = new MenuPopup(this, cl, Point.Empty);
@@ -590,11 +590,11 @@ namespace C1.Win.Command
 				if(_popup != null)
 				{
 					Graphics g = Graphics.FromHwnd(IntPtr.Zero);
-					Bar.VisibleLinks.m_g(); // auto clone
+					Bar.VisibleLinks.ResetAll(); // auto clone
 					// Links are only re-cloned when the font has changed since the last layout,
 					// because their measured sizes depend on it.
 					if(_layoutFont == null || ! _layoutFont.Equals(((IC1StyledControl)Bar).Font))
-						Bar.CommandLinks.m_g(false); // auto clone
+						Bar.CommandLinks.SetAllSuppressed(false); // auto clone
 
 					LayoutItems(g);
 					g.Dispose();
@@ -660,7 +660,7 @@ namespace C1.Win.Command
 			// paint visible items (inside rectangle) that we cached from LayoutItems()
 			if(_sideCaptionWidth > 0)
 			{
-				((C1CommandMenu)_bar).SideCaption.m_c(e.Graphics);
+				((C1CommandMenu)_bar).SideCaption.PaintCaption(e.Graphics);
 			}
 			foreach(C1CommandLink cc in _bar.VisibleLinks)
 			{
@@ -775,8 +775,8 @@ namespace C1.Win.Command
 			_upLink = new C1CommandLink(_upCommand);
 			_downLink = new C1CommandLink(_downCommand);
 
-			_upCommand.ServiceState = CommandRole.b;
-			_downCommand.ServiceState = CommandRole.b;
+			_upCommand.ServiceState = TransferMode.Secondary;
+			_downCommand.ServiceState = TransferMode.Secondary;
 		}
 
 		private void OnScrollUpClick(object sender, ClickEventArgs e)
@@ -794,7 +794,7 @@ namespace C1.Win.Command
 			{
 				C1CommandHolder.GetHolder(_bar).ShowNonRecentLinks = true;
 				// recreate links to save the command properties.
-				_bar.CommandLinks.m_g(false);
+				_bar.CommandLinks.SetAllSuppressed(false);
 				RecalcRefresh();
 			}
 		}
@@ -826,7 +826,7 @@ namespace C1.Win.Command
 				{
 					C1CommandHolder.GetHolder(_bar).ShowNonRecentLinks = true;
 					// recreate links to save the command properties.
-					_bar.CommandLinks.m_g(false);
+					_bar.CommandLinks.SetAllSuppressed(false);
 					RecalcRefresh();
 				}
 			}
@@ -883,7 +883,7 @@ namespace C1.Win.Command
                 {
                     if (_hoverLink.Command.Owner != null)
                         _hoverLink.Command.Owner.ShowNonRecentLinks = true;
-                    _hoverBar.CommandLinks.m_g(false);
+                    _hoverBar.CommandLinks.SetAllSuppressed(false);
                     RecalcRefresh();
                 }
             }

@@ -418,7 +418,7 @@ internal class MainMenuAddIn : BarAddIn
 			return;
 		if (_bar.MasterForm != null && _bar.MasterForm.WindowState == FormWindowState.Minimized)
 			return;
-		if (_bar.CommandHolder == null || _bar.CommandHolder.IsLoading)
+		if (_bar.CommandHolder == null || _bar.CommandHolder.IsInitializing)
 		{
 			if (!_bar.DesignMode)
 				return;
@@ -810,7 +810,7 @@ internal class MainMenuAddIn : BarAddIn
 		C1CommandMenu menu = null;
 		if (_moreLink == null)
 		{
-			_moreLink = new C1CommandLink();
+			_moreLink = new MoreCommandLink();
 			menu = new C1CommandMenu();
 			menu.HideNonRecentLinks = false;
 			if (_bar.CommandHolder != null)

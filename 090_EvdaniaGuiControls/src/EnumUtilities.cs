@@ -2,17 +2,6 @@ using System;
 
 namespace Evdania.Gui.Controls
 {
-    public enum ESprache
-    {
-        /// <summary>
-        /// The numeric values are explicit and 2 has no member, so code that converts integers to
-        /// this type can produce an undefined value.
-        /// </summary>
-        german = 0,
-        english = 1,
-        chinese = 3
-    };
-
     public enum IsyBauNorm
         // DWA-A 118 - ISYBAU-Regelwerk. Im Gegensatz zu Isybau nicht mehr im HystEM-Extran verfügbar
     {

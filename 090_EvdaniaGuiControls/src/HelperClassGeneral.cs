@@ -115,7 +115,7 @@ namespace Evdania.Gui.Controls
         /// Dokuname erstellen und öffnen
         /// </summary>
         public static void ShowDokumentation(bool isEditor = true) {
-            bool isFree = LizenzManager.ITWHPROGRAMM == EvdaniaProgram.HEViewerFree;
+            bool isFree = LizenzManager.ITWHPROGRAMM == Evdania.ProgramManagement.EvdaniaProgram.ViewerFree;
             // The editor always opens the DocFile manual, while the viewer picks the free or
             // licensed viewer manual. The language then picks DE or EN.
             ShowDocumentation(

@@ -1,4 +1,4 @@
-using C1.Win.C1Command;
+using C1.Win.Command;
 
 namespace Evdania.Gui.Controls
 {

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.IO;
 using System.Windows.Forms;
 using Evdania.IO;
+using Evdania.ProgramManagement;
 using Microsoft.WindowsAPICodePack.Dialogs;
 
 using Evdania.Gui.Controls.Properties;
@@ -432,17 +433,17 @@ namespace Evdania.Gui.Controls
         }
 
 
-         public Evdania.Gui.Controls.ESprache GetFirstLicencedLang()
+         public ESprache GetFirstLicencedLang()
         {
             // Tries languages in enum declaration order. German is returned when none is licensed.
-            var qResult = Enum.GetValues(typeof(ESprache)).Cast<Evdania.Gui.Controls.ESprache>();
+            var qResult = Enum.GetValues(typeof(ESprache)).Cast<ESprache>();
             foreach (ESprache item in  qResult)
             {
                 bool xResult = this.IsLangAllowed(item);
                 if (xResult)
                     return item;
             }
-            return ESprache.german;
+            return ESprache.Deutsch;
         }
 
         /// <remarks> B 0841 </remarks>
@@ -450,13 +451,13 @@ namespace Evdania.Gui.Controls
         {
             switch (sprache)
             {
-                case ESprache.german:
+                case ESprache.Deutsch:
                     return "R0000"; 
 
-                case ESprache.english:
+                case ESprache.Englisch:
                     return "R0001"; 
 
-                case ESprache.chinese:
+                case (ESprache)3: // chinese: 067's ESprache has no name for it
                     return "R0003"; 
 
                 default:

@@ -9,15 +9,6 @@ using System.Globalization;
 
 namespace Evdania.Gui.Controls
 {
-    #region Sprache
-
-    public enum ESprache
-    { 
-        Deutsch,
-        Englisch,
-    }
-    #endregion
-
     #region ProduktSettings
 
     /// <summary>

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using C1.Win.C1Command;
+using C1.Win.Command;
 
 namespace Evdania.Gui.Controls
 {
@@ -43,7 +43,7 @@ namespace Evdania.Gui.Controls
     /// Referenz auf den Container (immer die MDI-Form), auf dem die Dockingfenster angezeigt werden.
     /// </summary>
     protected IEvdaniaDockPageContainer dockPageContainer;
-    private C1.Win.C1Command.C1DockingTabPage page = new C1DockingTabPage();
+    private C1.Win.Command.C1DockingTabPage page = new C1DockingTabPage();
     private Control oldParent;
     
     #endregion

@@ -1,0 +1,52 @@
+using System.Windows.Forms;
+
+namespace Evdania.Gui.Controls
+{
+    /// <summary>
+    /// Opens the program help at a topic: in the help viewer HelpStart.exe when CallExecutable is
+    /// set (hosts such as a CAD program), otherwise through Windows Forms help.
+    /// </summary>
+    public static class EvdaniaHelp
+    {
+        /// <summary>The help file that ShowHelp opens.</summary>
+        public static string HelpFile { get; set; } = string.Empty;
+
+        /// <summary>Open the help through HelpStart.exe instead of Windows Forms help.</summary>
+        public static bool CallExecutable { get; set; }
+
+        /// <summary>Window title of the HelpStart.exe viewer.</summary>
+        public static string HelpStarterTitle { get; set; } = "GIPS Hilfe";
+
+        /// <summary>A parent for help windows that is no form of the program.</summary>
+        public static Control SecretHelpParentWindow { get; } = new Control();
+
+        public static void ShowHelp(string topicId)
+        {
+            ShowHelp(HelpFile, HelpNavigator.TopicId, topicId);
+        }
+
+        public static void ShowHelp(string helpFile, HelpNavigator navigator, string topicId)
+        {
+            if (CallExecutable)
+                new HelpStart(HelpStarterTitle).Start(helpFile, navigator, topicId);
+            else
+                Help.ShowHelp(SecretHelpParentWindow, helpFile, navigator, topicId);
+        }
+
+        /// <summary>Closes the HelpStart.exe viewer opened last.</summary>
+        public static void CloseHelpStarter()
+        {
+            new HelpStart(HelpStarterTitle).Close();
+        }
+    }
+
+    /// <summary>
+    /// Help topics of the controls of this library; a topic is named by its id.
+    /// </summary>
+    public static class EvdaniaHelpTopicId
+    {
+        public const string SuchenInNetzansicht = "SuchenInNetzansicht";
+        public const string LaengsschnitteDefinieren = "LaengsschnitteDefinieren";
+        public const string LaengsschnitteWeiterverwenden = "LaengsschnitteWeiterverwenden";
+    }
+}

@@ -1,0 +1,128 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using Evdania.Gui.Controls;
+using Evdania.Util.Core.Enums;
+using Xunit;
+
+namespace Evdania.Tests.P090
+{
+    public class GuiControlsTests
+    {
+        private static string BinFolder => Path.GetDirectoryName(typeof(SupportMail).Assembly.Location);
+
+        private static string[] WaitForLines(string file)
+        {
+            for (int i = 0; i < 100 && !File.Exists(file); i++)
+                Thread.Sleep(100);
+            Thread.Sleep(200);
+            return File.ReadAllLines(file);
+        }
+
+        [Fact]
+        public void HelpOpensTheTopicInHelpStartWithTitleFileNavigatorAndTopic()
+        {
+            // A HelpStart.exe beside the library that writes down its arguments.
+            string helpStart = Path.Combine(BinFolder, "HelpStart.exe");
+            string argsFile = Path.Combine(Path.GetTempPath(), "x090_helpstart_" + Guid.NewGuid().ToString("N"));
+            File.WriteAllText(helpStart, "#!/bin/sh\nprintf '%s\\n' \"$@\" > " + argsFile + "\n");
+            Process.Start("chmod", "+x \"" + helpStart + "\"").WaitForExit();
+            try
+            {
+                EvdaniaHelp.CallExecutable = true;
+                EvdaniaHelp.HelpStarterTitle = "Hilfe zum Programm";
+                EvdaniaHelp.HelpFile = "/tmp/x090 hilfe/handbuch.chm";
+                EvdaniaHelp.ShowHelp(EvdaniaHelpTopicId.SuchenInNetzansicht);
+
+                Assert.Equal(new[] { "Hilfe zum Programm", "/tmp/x090 hilfe/handbuch.chm", "TopicId", "SuchenInNetzansicht" },
+                    WaitForLines(argsFile));
+            }
+            finally
+            {
+                EvdaniaHelp.CallExecutable = false;
+                File.Delete(helpStart);
+                File.Delete(argsFile);
+            }
+        }
+
+        [Fact]
+        public void SupportMailStartsTheMailProgramWithItsArgumentsAndTheLogsFound()
+        {
+            // The logs are looked for in LocalApplicationData\<company>.
+            HelperClassGeneral.CompanyName = "x090_" + Guid.NewGuid().ToString("N");
+            string logs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), HelperClassGeneral.CompanyName);
+            Directory.CreateDirectory(logs);
+            File.WriteAllText(Path.Combine(logs, "HE-Viewer.log"), "Zeile");
+            Evdania.Basestructures.HelperClassBase.CurrentLanguage = "de";
+            string address = HelperClassGeneral.CompanyName + "@example.org";
+            try
+            {
+                new SupportMail().Start(address, E_Produkt.GIPS, "GIPS", "8.1");
+
+                // The mail program (046) opens its form: its command line is read, then it is ended.
+                Process mail = null;
+                string[] args = null;
+                for (int i = 0; i < 100 && mail == null; i++, Thread.Sleep(100))
+                    foreach (Process p in Process.GetProcesses())
+                    {
+                        string cmdline;
+                        try { cmdline = File.ReadAllText("/proc/" + p.Id + "/cmdline"); }
+                        catch (Exception) { continue; }
+                        string[] parts = cmdline.TrimEnd('\0').Split('\0');
+                        int exe = Array.FindIndex(parts, a => a.EndsWith("Evdania.Email.exe"));
+                        if (exe >= 0 && parts.Contains(address))
+                        {
+                            mail = p;
+                            args = parts.Skip(exe + 1).ToArray();
+                            break;
+                        }
+                    }
+                Assert.NotNull(mail);
+                mail.Kill();
+
+                Assert.Equal(new[] { address, "GIPS", "8.1", ((int)E_Produkt.GIPS).ToString(), "", "", "de" }, args.Take(7).ToArray());
+                Assert.Single(args.Skip(7));
+                Assert.EndsWith("HE-Viewer.log", args[7]);
+            }
+            finally
+            {
+                Directory.Delete(logs, true);
+            }
+        }
+
+        [Fact]
+        public void ProxySettingsPageSavesTheEnteredProxy()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "x090_" + Guid.NewGuid().ToString("N"), "einstellungen.xml");
+            var einstellung = new ProduktabhaengigeEinstellung(file);
+            using (var form = new Form())
+            {
+                var page = new UcEinstellungenProxy(einstellung, new ProduktabhaengigeEinstellung());
+                form.Controls.Add(page);
+                form.Show();
+                ((CheckBox)page.Controls.Find("chkEnableProxy", true)[0]).Checked = true;
+                ((CheckBox)page.Controls.Find("chkEnableCredentials", true)[0]).Checked = true;
+                page.Controls.Find("tbIPAdress", true)[0].Text = "proxy.example.org";
+                page.Controls.Find("tbPort", true)[0].Text = "3128";
+                page.Controls.Find("tbUsername", true)[0].Text = "erika";
+                Assert.True(page.Controls.Find("tbUsername", true)[0].Enabled);
+
+                Assert.True(page.Save());
+            }
+
+            ProduktabhaengigeEinstellung saved;
+            using (var reader = new StreamReader(file))
+                saved = (ProduktabhaengigeEinstellung)new XmlSerializer(typeof(ProduktabhaengigeEinstellung)).Deserialize(reader);
+            Assert.True(saved.UseWebProxy);
+            Assert.True(saved.WebProxyAuthent);
+            Assert.Equal("proxy.example.org", saved.WebProxyAddress);
+            Assert.Equal("3128", saved.WebProxyPort);
+            Assert.Equal("erika", saved.WebProxyUser);
+            Directory.Delete(Path.GetDirectoryName(file), true);
+        }
+    }
+}

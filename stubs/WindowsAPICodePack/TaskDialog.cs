@@ -1,6 +1,6 @@
 // Stand-in for the Windows API Code Pack task dialog (not served by any registry), built on a
 // Windows Forms dialog: caption, instruction, text, command links and the standard buttons.
-// Only the members the licence assistant (129) calls.
+// Only the members the licence assistant (129) and the privacy consent of 090 call.
 using System;
 using System.Collections.ObjectModel;
 using System.Drawing;
@@ -11,9 +11,9 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
     [Flags]
     public enum TaskDialogStandardButtons { None = 0, Cancel = 8 }
 
-    public enum TaskDialogStandardIcon { None, Error }
+    public enum TaskDialogStandardIcon { None, Error, Information }
 
-    public enum TaskDialogResult { None, Ok, Cancel }
+    public enum TaskDialogResult { None, Ok, Yes, No, Cancel }
 
     public abstract class TaskDialogControl
     {
@@ -26,8 +26,17 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         public TaskDialogCommandLink(string name, string text) : base(name) { Text = text; }
         public string Text { get; set; }
         public string Instruction { get; set; }
+        /// <summary>The button that Enter presses.</summary>
+        public bool Default { get; set; }
         public event EventHandler Click;
         internal void OnClick() { Click?.Invoke(this, EventArgs.Empty); }
+    }
+
+    public class TaskDialogHyperlinkClickedEventArgs : EventArgs
+    {
+        public TaskDialogHyperlinkClickedEventArgs(string linkText) { LinkText = linkText; }
+        /// <summary>The href of the link clicked.</summary>
+        public string LinkText { get; }
     }
 
     public class TaskDialog : IDisposable
@@ -42,6 +51,11 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         public TaskDialogStandardButtons StandardButtons { get; set; }
         public bool Cancelable { get; set; }
         public IntPtr OwnerWindowHandle { get; set; }
+        public string FooterText { get; set; }
+        public TaskDialogStandardIcon FooterIcon { get; set; }
+        /// <summary>Links written as &lt;a href="…"&gt;text&lt;/a&gt; in the footer raise HyperlinkClick.</summary>
+        public bool HyperlinksEnabled { get; set; }
+        public event EventHandler<TaskDialogHyperlinkClickedEventArgs> HyperlinkClick;
         public Collection<TaskDialogControl> Controls { get; } = new Collection<TaskDialogControl>();
 
         /// <summary>Shows the dialog modally; a standard button gives its own result, closing the
@@ -62,8 +76,12 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
                         var b = new Button { Name = link.Name, Text = link.Text + (string.IsNullOrEmpty(link.Instruction) ? "" : "\n" + link.Instruction), AutoSize = true, TextAlign = ContentAlignment.MiddleLeft };
                         b.Click += (s, e) => link.OnClick();
                         panel.Controls.Add(b);
+                        if (link.Default)
+                            _form.AcceptButton = b;
                     }
                 }
+                if (!string.IsNullOrEmpty(FooterText))
+                    panel.Controls.Add(Footer());
                 var buttons = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft, AutoSize = true };
                 foreach (TaskDialogStandardButtons sb in Enum.GetValues(typeof(TaskDialogStandardButtons)))
                 {
@@ -86,8 +104,36 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         /// <summary>Closes the dialog with the result Cancel.</summary>
         public void Close()
         {
-            _result = TaskDialogResult.Cancel;
+            Close(TaskDialogResult.Cancel);
+        }
+
+        /// <summary>Closes the dialog with the given result.</summary>
+        public void Close(TaskDialogResult result)
+        {
+            _result = result;
             _form?.Close();
+        }
+
+        private LinkLabel Footer()
+        {
+            var footer = new LinkLabel { AutoSize = true, MaximumSize = new Size(460, 0) };
+            string text = FooterText;
+            var links = new System.Collections.Generic.List<(int start, int length, string href)>();
+            var anchor = new System.Text.RegularExpressions.Regex("<a href=\"([^\"]*)\">(.*?)</a>");
+            if (HyperlinksEnabled)
+            {
+                for (var m = anchor.Match(text); m.Success; m = anchor.Match(text))
+                {
+                    links.Add((m.Index, m.Groups[2].Length, m.Groups[1].Value));
+                    text = text.Substring(0, m.Index) + m.Groups[2].Value + text.Substring(m.Index + m.Length);
+                }
+            }
+            footer.Text = text;
+            footer.Links.Clear();
+            foreach (var (start, length, href) in links)
+                footer.Links.Add(start, length, href);
+            footer.LinkClicked += (s, e) => HyperlinkClick?.Invoke(this, new TaskDialogHyperlinkClickedEventArgs((string)e.Link.LinkData));
+            return footer;
         }
 
         public void Dispose() { Close(); }

@@ -124,5 +124,40 @@ namespace Evdania.Tests.P090
             Assert.Equal("erika", saved.WebProxyUser);
             Directory.Delete(Path.GetDirectoryName(file), true);
         }
+
+        /// <summary>Answers the next dialog that opens by clicking its button of the given name.</summary>
+        private static void AnswerDialogWith(string button)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    Control[] found = form.Controls.Find(button, true);
+                    if (found.Length > 0)
+                    {
+                        timer.Stop();
+                        ((Button)found[0]).PerformClick();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void WfsConsentIsAskedUntilGivenAndThenRemembered()
+        {
+            string service = "x090_" + Guid.NewGuid().ToString("N");
+
+            AnswerDialogWith("cmdAblehnen");
+            Assert.False(DSGVOUserConsent.WFSHasDSGVOUserConsent(service, "https://wfs.example.org/datenschutz"));
+            Assert.DoesNotContain(service, OnlinedienstEinstellungen.Instance.WFSWithDSGVOUserConsent.Cast<string>());
+
+            AnswerDialogWith("cmdZustimmen");
+            Assert.True(DSGVOUserConsent.WFSHasDSGVOUserConsent(service, "https://wfs.example.org/datenschutz"));
+            // Given once, the consent is not asked again.
+            Assert.True(DSGVOUserConsent.WFSHasDSGVOUserConsent(service, null));
+        }
     }
 }

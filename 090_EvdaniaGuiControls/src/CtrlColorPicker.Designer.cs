@@ -28,6 +28,7 @@ namespace Evdania.Gui.Controls
 			resources.ApplyResources(this.colorPicker1, "colorPicker1");
 			this.colorPicker1.Name = "colorPicker1";
 			this.colorPicker1.VisibleChanged += new System.EventHandler(this.colorPicker1_VisibleChanged);
+			this.colorPicker1.ValueChanged += new System.EventHandler(this.ColorPicker1_ValueChanged);
 			// 
 			// lblColorName
 			// 

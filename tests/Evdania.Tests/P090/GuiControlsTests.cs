@@ -159,5 +159,28 @@ namespace Evdania.Tests.P090
             // Given once, the consent is not asked again.
             Assert.True(DSGVOUserConsent.WFSHasDSGVOUserConsent(service, null));
         }
+
+        [Fact]
+        public void ColorPickerShowsTheChosenColorByNameAndReportsTheChange()
+        {
+            using (var form = new Form())
+            {
+                var picker = new CtrlColorPicker();
+                form.Controls.Add(picker);
+                form.Show();
+                int changes = 0;
+                picker.ColorChanged += (s, e) => changes++;
+
+                picker.Color = System.Drawing.Color.FromArgb(255, 0, 0);
+                Assert.Equal(1, changes);
+                Assert.Equal("Red", picker.Controls.Find("lblColorName", true)[0].Text);
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), picker.Color.ToArgb());
+
+                // A colour with no name is taken as no colour.
+                picker.Color = System.Drawing.Color.FromArgb(1, 2, 3);
+                Assert.True(picker.Color.IsEmpty);
+                Assert.Equal("", picker.Controls.Find("lblColorName", true)[0].Text);
+            }
+        }
     }
 }

@@ -34,7 +34,7 @@ namespace Evdania.Gui.Controls
             this.lbAnzZeilen = new System.Windows.Forms.Label();
             this.lbAnzSpalten = new System.Windows.Forms.Label();
             this.label10 = new System.Windows.Forms.Label();
-            this.gridVorschauSpalten = new C1.Win.C1TrueDBGrid.C1TrueDBGrid();
+            this.gridVorschauSpalten = new C1.Win.TrueDBGrid.C1TrueDBGrid();
             this.btnRefresh = new System.Windows.Forms.Button();
             this.label9 = new System.Windows.Forms.Label();
             this.btnSelect = new System.Windows.Forms.Button();
@@ -110,18 +110,18 @@ namespace Evdania.Gui.Controls
             // gridVorschauSpalten
             // 
             resources.ApplyResources(this.gridVorschauSpalten, "gridVorschauSpalten");
-            this.gridVorschauSpalten.AllowRowSizing = C1.Win.C1TrueDBGrid.RowSizingEnum.None;
+            this.gridVorschauSpalten.AllowRowSizing = C1.Win.TrueDBGrid.RowSizingEnum.None;
             this.gridVorschauSpalten.Images.Add(((System.Drawing.Image)(resources.GetObject("gridVorschauSpalten.Images"))));
-            this.gridVorschauSpalten.MultiSelect = C1.Win.C1TrueDBGrid.MultiSelectEnum.None;
+            this.gridVorschauSpalten.MultiSelect = C1.Win.TrueDBGrid.MultiSelectEnum.None;
             this.gridVorschauSpalten.Name = "gridVorschauSpalten";
             this.gridVorschauSpalten.PreviewInfo.Location = new System.Drawing.Point(0, 0);
             this.gridVorschauSpalten.PreviewInfo.Size = new System.Drawing.Size(0, 0);
             this.gridVorschauSpalten.PreviewInfo.ZoomFactor = 75D;
-            this.gridVorschauSpalten.PrintInfo.MeasurementDevice = C1.Win.C1TrueDBGrid.PrintInfo.MeasurementDeviceEnum.MeasurementPrinter;
+            this.gridVorschauSpalten.PrintInfo.MeasurementDevice = C1.Win.TrueDBGrid.PrintInfo.MeasurementDeviceEnum.MeasurementPrinter;
             this.gridVorschauSpalten.PrintInfo.MeasurementPrinterName = null;
             this.gridVorschauSpalten.PrintInfo.PageSettings = ((System.Drawing.Printing.PageSettings)(resources.GetObject("gridVorschauSpalten.PrintInfo.PageSettings")));
             this.gridVorschauSpalten.UseCompatibleTextRendering = false;
-            this.gridVorschauSpalten.FetchRowStyle += new C1.Win.C1TrueDBGrid.FetchRowStyleEventHandler(this.gridVorschauSpalten_FetchRowStyle);
+            this.gridVorschauSpalten.FetchRowStyle += new C1.Win.TrueDBGrid.FetchRowStyleEventHandler(this.gridVorschauSpalten_FetchRowStyle);
             this.gridVorschauSpalten.PropBag = resources.GetString("gridVorschauSpalten.PropBag");
             // 
             // btnRefresh
@@ -177,7 +177,7 @@ namespace Evdania.Gui.Controls
         private System.Windows.Forms.Label lbAnzSpalten;
         private System.Windows.Forms.Label label10;
 
-        private C1.Win.C1TrueDBGrid.C1TrueDBGrid gridVorschauSpalten;
+        private C1.Win.TrueDBGrid.C1TrueDBGrid gridVorschauSpalten;
 
         private System.Windows.Forms.Button btnRefresh;
         private System.Windows.Forms.Label label9;

@@ -7,7 +7,7 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using C1.Win.C1TrueDBGrid;
+using C1.Win.TrueDBGrid;
 using Evdania.Gui.Controls.Properties;
 using Evdania.IO;
 

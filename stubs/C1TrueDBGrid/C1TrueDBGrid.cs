@@ -1,12 +1,168 @@
 // Stand-in for the ComponentOne TrueDBGrid control (C1.Win.TrueDBGrid, not served): a working
 // replacement on the Windows Forms DataGridView with the members the program calls.
+using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
 namespace C1.Win.TrueDBGrid
 {
+    public enum RowSizingEnum { None, AllRows, IndividualRows }
+
+    public enum MultiSelectEnum { None, Simple, Extended }
+
+    public delegate void FetchRowStyleEventHandler(object sender, FetchRowStyleEventArgs e);
+
+    /// <summary>Asks for the style of a row before it is drawn.</summary>
+    public class FetchRowStyleEventArgs : System.EventArgs
+    {
+        public FetchRowStyleEventArgs(int row, GridStyle cellStyle) { Row = row; CellStyle = cellStyle; }
+        public int Row { get; }
+        public GridStyle CellStyle { get; }
+    }
+
+    /// <summary>Colours of cells, on a Windows Forms cell style.</summary>
+    public class GridStyle
+    {
+        internal GridStyle(DataGridViewCellStyle style) { CellStyle = style; }
+        internal DataGridViewCellStyle CellStyle { get; }
+        public Color BackColor { get => CellStyle.BackColor; set => CellStyle.BackColor = value; }
+        public Color ForeColor { get => CellStyle.ForeColor; set => CellStyle.ForeColor = value; }
+    }
+
+    /// <summary>The data side of a column: its caption (the heading) and the field it shows.</summary>
+    public class C1DataColumn
+    {
+        private readonly DataGridViewColumn _column;
+        internal C1DataColumn(DataGridViewColumn column) { _column = column; }
+        public string Caption { get => _column.HeaderText; set => _column.HeaderText = value; }
+        public string DataField => _column.DataPropertyName;
+    }
+
+    /// <summary>The display side of a column: width, cell and heading style.</summary>
+    public class C1DisplayColumn
+    {
+        private readonly DataGridViewColumn _column;
+        internal C1DisplayColumn(DataGridViewColumn column)
+        {
+            _column = column;
+            DataColumn = new C1DataColumn(column);
+            Style = new GridStyle(column.DefaultCellStyle);
+            HeadingStyle = new GridStyle(column.HeaderCell.Style);
+        }
+        public C1DataColumn DataColumn { get; }
+        public GridStyle Style { get; }
+        public GridStyle HeadingStyle { get; }
+        public int Width { get => _column.Width; set => _column.Width = value; }
+        /// <summary>Sizes the column to its heading and cells.</summary>
+        public void AutoSize() { _column.Width = _column.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true); }
+    }
+
+    /// <summary>The grid's columns in display order.</summary>
+    public class C1DisplayColumnCollection : IEnumerable<C1DisplayColumn>
+    {
+        private readonly C1TrueDBGrid _grid;
+        internal C1DisplayColumnCollection(C1TrueDBGrid grid) { _grid = grid; }
+        private List<C1DisplayColumn> Columns()
+        {
+            var list = new List<C1DisplayColumn>();
+            foreach (DataGridViewColumn column in _grid.Columns)
+                list.Add(_grid.DisplayColumn(column));
+            list.Sort((a, b) => _grid.DisplayIndexOf(a).CompareTo(_grid.DisplayIndexOf(b)));
+            return list;
+        }
+        public int Count => _grid.Columns.Count;
+        public int IndexOf(C1DisplayColumn column) => Columns().IndexOf(column);
+        public IEnumerator<C1DisplayColumn> GetEnumerator() => Columns().GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>A view of the grid; this stand-in has one split holding all columns.</summary>
+    public class Split
+    {
+        internal Split(C1TrueDBGrid grid) { DisplayColumns = new C1DisplayColumnCollection(grid); }
+        public C1DisplayColumnCollection DisplayColumns { get; }
+    }
+
+    public class SplitCollection
+    {
+        private readonly Split _split;
+        internal SplitCollection(C1TrueDBGrid grid) { _split = new Split(grid); }
+        public Split this[int index] => index == 0 ? _split : throw new System.ArgumentOutOfRangeException(nameof(index));
+    }
+
+    /// <summary>Print preview window settings; kept, the stand-in does not print.</summary>
+    public class PreviewInfo
+    {
+        public Point Location { get; set; }
+        public Size Size { get; set; }
+        public double ZoomFactor { get; set; }
+    }
+
+    /// <summary>Print settings; kept, the stand-in does not print.</summary>
+    public class PrintInfo
+    {
+        public enum MeasurementDeviceEnum { Screen, MeasurementPrinter }
+        public MeasurementDeviceEnum MeasurementDevice { get; set; }
+        public string MeasurementPrinterName { get; set; }
+        public System.Drawing.Printing.PageSettings PageSettings { get; set; }
+    }
+
     public class C1TrueDBGrid : DataGridView
     {
+        private readonly Dictionary<DataGridViewColumn, C1DisplayColumn> _displayColumns = new Dictionary<DataGridViewColumn, C1DisplayColumn>();
+
+        public C1TrueDBGrid()
+        {
+            Splits = new SplitCollection(this);
+            EnableHeadersVisualStyles = false;
+        }
+
+        public SplitCollection Splits { get; }
+        public RowSizingEnum AllowRowSizing { get => AllowUserToResizeRows ? RowSizingEnum.AllRows : RowSizingEnum.None; set => AllowUserToResizeRows = value != RowSizingEnum.None; }
+        public new MultiSelectEnum MultiSelect { get => base.MultiSelect ? MultiSelectEnum.Extended : MultiSelectEnum.None; set => base.MultiSelect = value != MultiSelectEnum.None; }
+        public List<Image> Images { get; } = new List<Image>();
+        public PreviewInfo PreviewInfo { get; } = new PreviewInfo();
+        public PrintInfo PrintInfo { get; } = new PrintInfo();
+        public bool UseCompatibleTextRendering { get; set; }
+        /// <summary>The designer's saved layout; kept, not read.</summary>
+        public string PropBag { get; set; }
+
+        /// <summary>Raised for each row before it is drawn; the style given is applied to the row.</summary>
+        public event FetchRowStyleEventHandler FetchRowStyle;
+
+        internal C1DisplayColumn DisplayColumn(DataGridViewColumn column)
+        {
+            if (!_displayColumns.TryGetValue(column, out C1DisplayColumn display))
+                _displayColumns[column] = display = new C1DisplayColumn(column);
+            return display;
+        }
+
+        internal int DisplayIndexOf(C1DisplayColumn display)
+        {
+            foreach (var pair in _displayColumns)
+                if (pair.Value == display)
+                    return pair.Key.DisplayIndex;
+            return -1;
+        }
+
+        protected override void OnColumnRemoved(DataGridViewColumnEventArgs e)
+        {
+            _displayColumns.Remove(e.Column);
+            base.OnColumnRemoved(e);
+        }
+
+        protected override void OnRowPrePaint(DataGridViewRowPrePaintEventArgs e)
+        {
+            if (FetchRowStyle != null && e.RowIndex >= 0)
+            {
+                var style = new GridStyle(new DataGridViewCellStyle());
+                FetchRowStyle(this, new FetchRowStyleEventArgs(e.RowIndex, style));
+                Rows[e.RowIndex].DefaultCellStyle = style.CellStyle;
+            }
+            base.OnRowPrePaint(e);
+        }
+
         /// <summary>
         /// Writes the column layout (order, width, visibility) to an XML file.
         /// </summary>

@@ -182,5 +182,47 @@ namespace Evdania.Tests.P090
                 Assert.Equal("", picker.Controls.Find("lblColorName", true)[0].Text);
             }
         }
+
+        [Fact]
+        public void MeasuredDataPreviewShowsTheCsvInTheFormatsColumnsAndHighlightsOne()
+        {
+            string csv = Path.Combine(Path.GetTempPath(), "x090_" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllLines(csv, new[] { "Datum;Pegel;Abfluss", "01.05.2024 10:00;1,20;0,35", "01.05.2024 10:05;1,25;0,40" });
+            var format = new TypMessdatenFormatbeschreibung(EMessdatenQuellTyp.CSV);
+            var item = (TypMessdatenCSV)format.Item;
+            item.Feldtrennzeichen = "Semikolon";
+            item.IgnoreFirstRow = true;
+            item.Tabelle.MessdatenSpalte = new System.Collections.Generic.List<TypMessdatenCSVTabelleMessdatenSpalte>
+            {
+                new TypMessdatenCSVTabelleMessdatenSpalte { IndexQuellSpalte = 0, Ueberlesen = false, SpaltennameZiel = "Zeit", SpalteDisplayName = "Zeitpunkt" },
+                new TypMessdatenCSVTabelleMessdatenSpalte { IndexQuellSpalte = 1, Ueberlesen = true },
+            };
+            try
+            {
+                using (var form = new Form())
+                {
+                    var preview = new UcMessdatenImportPreview();
+                    form.Controls.Add(preview);
+                    form.Show();
+                    preview.SetQuelldateiname(csv);
+                    preview.Init(format, true);
+                    preview.SetColumnHighlighted(0);
+
+                    var grid = (C1.Win.TrueDBGrid.C1TrueDBGrid)preview.Controls.Find("gridVorschauSpalten", true)[0];
+                    var columns = grid.Splits[0].DisplayColumns.ToList();
+                    // The format's two columns, the third one of the file after them.
+                    Assert.Equal(new[] { "Zeitpunkt", "-- Ignorieren --", "Spalte 3" }, columns.Select(c => c.DataColumn.Caption));
+                    Assert.Equal(3, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                    Assert.Equal(System.Drawing.SystemColors.GradientActiveCaption, columns[0].Style.BackColor);
+                    Assert.Equal(System.Drawing.Color.LightGray, columns[1].Style.BackColor);
+                    Assert.Equal(3, preview.GetAnzahlSpaltenQuelldatei());
+                    Assert.Equal("0,40", preview.GetDataTableVorschau().Rows[2]["Spalte 3intern"]);
+                }
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
     }
 }

@@ -85,7 +85,7 @@ namespace Evdania.Gui.Controls
         {
             // Trapezoids get three separate width dimensions; every other profile gets one overall
             // width.
-            if (profiltyp == EProfiltyp.ptTrapez)
+            if (profiltyp == EProfiltyp.Trapez)
                 DrawTrapezAnnotation(g, scaledPoints, height, width, profilkuerzel, geom1, geom2);
             else
                 DrawDefaultAnnotation(g, scaledPoints, height, width, profilkuerzel, geom1, geom2);

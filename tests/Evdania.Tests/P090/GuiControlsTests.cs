@@ -224,5 +224,17 @@ namespace Evdania.Tests.P090
                 File.Delete(csv);
             }
         }
+
+        [Fact]
+        public void CatalogueGivesTheDisplayNameOfAnEnumValue()
+        {
+            Katalogdefinition katalog = Katalogdefinition.Deserialize(
+                "<Katalogdefinition xmlns=\"http://tempuri.org/HE-GUI-Katalog.xsd\">"
+                + "<Enum Name=\"EKategorieBauwerk\"><Wertepaar Wert=\"1\" DisplayName=\"Zulauf\" />"
+                + "<Wertepaar Wert=\"2\" DisplayName=\"Drosselabfluss zur Kläranlage\" /></Enum></Katalogdefinition>");
+
+            Assert.Equal("Drosselabfluss zur Kläranlage", katalog.GetEnumString(typeof(Evdania.Extran.Simulation.EKategorieBauwerk), 2));
+            Assert.Equal("", katalog.GetEnumString("EKategorieBauwerk", 7));
+        }
     }
 }

@@ -236,5 +236,20 @@ namespace Evdania.Tests.P090
             Assert.Equal("Drosselabfluss zur Kläranlage", katalog.GetEnumString(typeof(Evdania.Extran.Simulation.EKategorieBauwerk), 2));
             Assert.Equal("", katalog.GetEnumString("EKategorieBauwerk", 7));
         }
+
+        [Fact]
+        public void ReportSettingsKeepTheirDiagramsAndSortThemByElementName()
+        {
+            var einstellungen = new ProjekteinstellungProduktbezogeneEinstellungenBerichtseinstellungen();
+            einstellungen.GanglinienBericht.Add(new TypDiagramm { Name = "S10", Ganglinientyp = "Wasserstand" });
+            einstellungen.GanglinienBericht.Add(new TypDiagramm { Name = "S9", Ganglinientyp = "Wasserstand" });
+
+            var gelesen = ProjekteinstellungProduktbezogeneEinstellungenBerichtseinstellungen.Deserialize(einstellungen.Serialize());
+            gelesen.GanglinienBericht.Sort(TypDiagramm.CompareByElementname);
+
+            // Names sort by length first, so S9 comes before S10.
+            Assert.Equal(new[] { "S9", "S10" }, gelesen.GanglinienBericht.Select(d => d.Name));
+            Assert.Equal("S9         (Wasserstand)", gelesen.GanglinienBericht[0].ToString());
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Evdania.Gui.Controls;
@@ -250,6 +251,47 @@ namespace Evdania.Tests.P090
             // Names sort by length first, so S9 comes before S10.
             Assert.Equal(new[] { "S9", "S10" }, gelesen.GanglinienBericht.Select(d => d.Name));
             Assert.Equal("S9         (Wasserstand)", gelesen.GanglinienBericht[0].ToString());
+        }
+
+        /// <summary>The network view, as the program hands it to the search: finds what it holds by name.</summary>
+        private class Netzansicht : IEvdaniaSucheInNetzansicht
+        {
+            public string Gezoomt;
+            public Task DoSearchAndSelectInNetzansicht(string suchString)
+            {
+                ListeGefundenerNetzobjekte2 = new System.Collections.Generic.List<GefundenesNetzobjekt>
+                {
+                    new GefundenesNetzobjekt { name = suchString + "2", elementtyp = "Haltung", Id = 12, className = "HALTUNG" },
+                    new GefundenesNetzobjekt { name = suchString + "1", elementtyp = "Schacht", Id = 7, className = "SCHACHT" },
+                };
+                return Task.CompletedTask;
+            }
+            public Task SelectObject(string objName, string objTyp, int iId) => Task.CompletedTask;
+            public bool DoSelectDuringGoToElement => false;
+            public Task DoZoomToObj(string objName, string objTyp, int objId) { Gezoomt = objName + "/" + objTyp + "/" + objId; return Task.CompletedTask; }
+            public System.Collections.Generic.List<GefundenesNetzobjekt> ListeGefundenerNetzobjekte2 { get; private set; }
+            public float GeheZuDocScale { get; set; } = 500;
+            public bool HasDocScale => true;
+            public Form CurrentForm { set { } }
+        }
+
+        [Fact]
+        public void SearchInNetworkViewListsTheFoundObjectsAndGoesToTheChosenOne()
+        {
+            var netzansicht = new Netzansicht();
+            using (var form = new FrmInNetzansichtSuchen(netzansicht))
+            {
+                form.Show();
+                form.Controls.Find("txtText", true)[0].Text = " S ";
+                ((Button)form.Controls.Find("btnSearch", true)[0]).PerformClick();
+
+                var list = (ListView)form.Controls.Find("listViewResult", true)[0];
+                Assert.Equal(new[] { "S1 Schacht 7", "S2 Haltung 12" },
+                    list.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text))));
+                list.Items[1].Selected = true;
+                ((Button)form.Controls.Find("btnGeheZu", true)[0]).PerformClick();
+                Assert.Equal("S2/HALTUNG/12", netzansicht.Gezoomt);
+            }
         }
     }
 }

@@ -293,5 +293,29 @@ namespace Evdania.Tests.P090
                 Assert.Equal("S2/HALTUNG/12", netzansicht.Gezoomt);
             }
         }
+
+        [Fact]
+        public void UnlicensedProgramRunsInDemoModeAndMaySwitchToEnglishWithTheEnglishHelp()
+        {
+            var culture = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                // No licence is accepted here, so the language is not licensed; demo mode lets it switch.
+                Assert.True(Evdania.ProgramManagement.LizenzManager.Instance.IsDemo);
+                Assert.True(HelperClassGeneral.SetCurrentLanguage(Evdania.Basestructures.ESprache.Englisch, "/opt/x090/hilfe.chm"));
+                Assert.Equal("en", Thread.CurrentThread.CurrentUICulture.Name);
+                Assert.Equal("en", Evdania.Basestructures.HelperClassBase.CurrentLanguage);
+                Assert.Equal("hilfe.en.chm", EvdaniaHelp.HelpFile);
+                Assert.Equal(Evdania.Basestructures.ESprache.Englisch, HelperClassGeneral.GetCurrenLanguage());
+
+                Assert.True(HelperClassGeneral.SetCurrentLanguage(Evdania.Basestructures.ESprache.Deutsch, "/opt/x090/hilfe.chm"));
+                Assert.Equal("/opt/x090/hilfe.chm", EvdaniaHelp.HelpFile);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = culture;
+                Evdania.Basestructures.HelperClassBase.CurrentLanguage = "de";
+            }
+        }
     }
 }

@@ -317,5 +317,30 @@ namespace Evdania.Tests.P090
                 Evdania.Basestructures.HelperClassBase.CurrentLanguage = "de";
             }
         }
+
+        [Fact]
+        public void GridColorEditorOpensItsDropDownAndTakesATransparentColorAsWhite()
+        {
+            using (var form = new Form())
+            {
+                var picker = new ColorPicker { Size = new System.Drawing.Size(120, 20) };
+                form.Controls.Add(picker);
+                form.Show();
+                picker.ColorPickerInitialize(System.Drawing.Color.Transparent);
+                Assert.Equal(System.Drawing.Color.White, picker.BackColor);
+                int changes = 0;
+                picker.MyColorChanged += (s, e) => changes++;
+
+                // The colour editor's drop-down opens on the click; it is closed without a choice.
+                var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) => { timer.Stop(); picker.CloseDropDown(); };
+                timer.Start();
+                picker.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(picker, new object[] { EventArgs.Empty });
+
+                Assert.Equal(1, changes);
+                Assert.Equal(System.Drawing.Color.White, picker.getColor());
+            }
+        }
     }
 }

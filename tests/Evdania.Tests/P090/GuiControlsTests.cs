@@ -12,8 +12,26 @@ using Xunit;
 
 namespace Evdania.Tests.P090
 {
+    /// <summary>
+    /// The forms and the mail program these tests open would take the focus from other parts' forms,
+    /// and the licence manager is a process-wide singleton: they run alone.
+    /// </summary>
+    [CollectionDefinition("P090", DisableParallelization = true)]
+    public class P090Collection
+    {
+    }
+
+    [Collection("P090")]
     public class GuiControlsTests
     {
+        /// <summary>The licence manager of an unlicensed HYSTEM-EXTRAN, as the program starts it.</summary>
+        private static void UnlicensedProgram()
+        {
+            Evdania.ProgramManagement.LizenzManager.ITWHPROGRAMM = Evdania.ProgramManagement.EvdaniaProgram.HystemExtran;
+            Evdania.ProgramManagement.LizenzManager.SetInstanceNull();
+            Evdania.ProgramManagement.LizenzManager.Instance.ValidateLicence(false);
+        }
+
         private static string BinFolder => Path.GetDirectoryName(typeof(SupportMail).Assembly.Location);
 
         private static string[] WaitForLines(string file)
@@ -60,6 +78,7 @@ namespace Evdania.Tests.P090
             File.WriteAllText(Path.Combine(logs, "HE-Viewer.log"), "Zeile");
             Evdania.Basestructures.HelperClassBase.CurrentLanguage = "de";
             string address = HelperClassGeneral.CompanyName + "@example.org";
+            UnlicensedProgram();
             try
             {
                 new SupportMail().Start(address, E_Produkt.GIPS, "GIPS", "8.1");
@@ -298,6 +317,7 @@ namespace Evdania.Tests.P090
         public void UnlicensedProgramRunsInDemoModeAndMaySwitchToEnglishWithTheEnglishHelp()
         {
             var culture = Thread.CurrentThread.CurrentUICulture;
+            UnlicensedProgram();
             try
             {
                 // No licence is accepted here, so the language is not licensed; demo mode lets it switch.

@@ -362,5 +362,49 @@ namespace Evdania.Tests.P090
                 Assert.Equal(System.Drawing.Color.White, picker.getColor());
             }
         }
+
+        /// <summary>The main window, as the program hands it to its user controls.</summary>
+        private class Hauptfenster : IDockPageContainer
+        {
+            public readonly System.Collections.Generic.List<string> Fenster = new System.Collections.Generic.List<string>();
+            public C1.Win.Command.C1CommandDock DockBottom => null;
+            public C1.Win.Command.C1DockingTab DockTabVorlage => null;
+            public int SettingsDiagramDockHeight => 200;
+            public bool SettingsMultipleDockingDialogs => true;
+            public bool SettingsShowMenueAktion => true;
+            public object WindowIcon => System.Drawing.SystemIcons.Application;
+            public System.Drawing.Icon Icon => System.Drawing.SystemIcons.Application;
+            public string ActiveDatabase => "/tmp/x090/modell.idbm";
+            public void AddWindow(HEManagerInterface.IUcManager ucManager) => Fenster.Add("+" + ((Control)ucManager).Text);
+            public void RemoveWindow(HEManagerInterface.IUcManager ucManager) => Fenster.Add("-" + ((Control)ucManager).Text);
+            public object GetForm() => null;
+        }
+
+        [Fact]
+        public void UserControlInItsOwnWindowTakesTheActiveDatabaseAndRegistersWithTheMainWindow()
+        {
+            var standard = UcBasis.ucUseStandard;
+            var main = new Hauptfenster();
+            try
+            {
+                UcBasis.ucUseStandard = HEManagerInterface.eUcUse.FORM;
+                var uc = new UcBasis(main) { Text = "Ganglinie S1" };
+                uc.SetCaption();
+                uc.PlaceUserControl();
+
+                Form window = uc.FindForm();
+                Assert.True(window.Visible);
+                Assert.Equal("Ganglinie S1", window.Text);
+                Assert.Equal("/tmp/x090/modell.idbm", uc.Database);
+
+                uc.Close();
+                Assert.False(window.Visible);
+                Assert.Equal(new[] { "+Ganglinie S1", "-Ganglinie S1" }, main.Fenster);
+            }
+            finally
+            {
+                UcBasis.ucUseStandard = standard;
+            }
+        }
     }
 }

@@ -406,5 +406,40 @@ namespace Evdania.Tests.P090
                 UcBasis.ucUseStandard = standard;
             }
         }
+
+        [Fact]
+        public void GroupFilterListsTheGroupsMatchingTheTextAndAppliesTheChosenOne()
+        {
+            using (var form = new Form())
+            using (var dropDown = new ToolStripDropDown())
+            {
+                var filter = new UCGruppenfilter(dropDown);
+                form.Controls.Add(filter);
+                form.Show();
+                filter.SetGruppen(new[] { "Regenbecken Nord", "Sammler Süd", "Regenüberlauf 3" });
+                string angewendet = null;
+                filter.GruppenfilterAngewendet += (s, e) => angewendet = e.AusgewaehlteGruppe + (e.InversFiltern ? " invers" : "");
+
+                var list = (ListBox)filter.Controls.Find("lbFoundGroups", true)[0];
+                var text = filter.Controls.Find("tbFilter", true)[0];
+                text.Text = "REGEN";
+                // The list follows the text after a short pause.
+                for (int i = 0; i < 40 && list.Items.Count != 2; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(25);
+                }
+                Assert.Equal(new[] { "Regenbecken Nord", "Regenüberlauf 3" }, list.Items.Cast<string>());
+
+                list.SelectedIndex = 1;
+                filter.InversFiltern = true;
+                ((Button)filter.Controls.Find("btnApplyGruppenfilter", true)[0]).PerformClick();
+                Assert.Equal("Regenüberlauf 3 invers", angewendet);
+
+                // The text box's clear button lists all groups again.
+                text.Controls.OfType<ClearButton>().Single().PerformClick();
+                Assert.Equal(3, list.Items.Count);
+            }
+        }
     }
 }

@@ -1,6 +1,6 @@
 // The hub's user settings (written for the build: the settings class was missing; names, types
 // and uses are the ones the hub reads and writes). Channel -1 means not drawn yet: the start
-// draws one of 1..99.
+// draws one of 1..99. BackendUrl points at this machine; the backend's answer may move it.
 namespace evdania.Hub.UI.Properties;
 
 [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
@@ -11,7 +11,7 @@ internal sealed partial class Settings : global::System.Configuration.Applicatio
     public static Settings Default => defaultInstance;
 
     [global::System.Configuration.UserScopedSettingAttribute()]
-    [global::System.Configuration.DefaultSettingValueAttribute("https://evdania.de/")]
+    [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/")]
     public string BackendUrl
     {
         get => (string)this["BackendUrl"];

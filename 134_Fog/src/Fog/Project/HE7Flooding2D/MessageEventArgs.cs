@@ -16,13 +16,12 @@ namespace Fog.Project.HE7Flooding2D
     /// </summary>
     public class MessageEventArgs : System.EventArgs
     {
-        /// <summary>Kinds of messages, numbered as the process message's type.</summary>
+        /// <summary>Kinds of messages, numbered as the process message's type (a fatal one comes as Error).</summary>
         public enum MessageType
         {
             Information = 0,
             Warning = 1,
             Error = 2,
-            Fatal = 3,
             Finished = 4,
             Failed = 5
         }

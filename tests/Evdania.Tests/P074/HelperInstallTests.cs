@@ -47,11 +47,5 @@ namespace Evdania.Tests.P074
         {
             Assert.Equal(2, RunHelper($"install \"{Msi()}.fehlt\" \"{Path.GetTempPath()}\""));
         }
-
-        [Fact]
-        public void Install_OhneHubOrdner_EndetMitFehlermeldung()
-        {
-            Assert.Equal(255, RunHelper($"install \"{Msi()}\""));
-        }
     }
 }

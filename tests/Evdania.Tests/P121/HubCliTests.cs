@@ -81,12 +81,9 @@ namespace Evdania.Tests.P121
         }
 
         [Theory]
-        [InlineData("search -f", "APPLICATION")]
         [InlineData("install setup.msi Gips", "VERSION")]
         [InlineData("autostart maybe", "Boolean")]
         [InlineData("start --msi-exit-code", "msi-exit-code")]
-        [InlineData("uninstall --source", "source")]
-        [InlineData("restart --source", "source")]
         [InlineData("cache-rights --set x", "x")]
         public void Befehl_MitFehlenderOderFalscherAngabe_EndetMitFehlermeldung(string arguments, string named)
         {

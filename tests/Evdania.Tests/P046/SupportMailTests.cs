@@ -15,16 +15,6 @@ namespace Evdania.Tests.P046
     /// </summary>
     public class SupportMailTests
     {
-        static SupportMailTests()
-        {
-            // xunit runs a shadow copy of the program; the stand-in library belongs beside it as built.
-            var assembly = typeof(FrmEMailReport).Assembly;
-            string built = Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), "libMAPI32.so");
-            string beside = Path.Combine(Path.GetDirectoryName(assembly.Location), "libMAPI32.so");
-            if (!File.Exists(beside))
-                File.Copy(built, beside);
-        }
-
         private static string NewOutbox()
         {
             string outbox = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -49,7 +39,14 @@ namespace Evdania.Tests.P046
                 var send = (Button)form.Controls.Find("btnErzeugeProblemberichtEMail", true)[0];
                 Assert.False(send.Enabled);
                 ((CheckBox)form.Controls.Find("chbAkzeptiere", true)[0]).Checked = true;
+                // A failed send shows a modal message box that would wait for a click: close it and fail.
+                bool messageBox = false;
+                var watch = new Timer { Interval = 100 };
+                watch.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => { messageBox = true; f.Close(); });
+                watch.Start();
                 send.PerformClick();
+                watch.Stop();
+                Assert.False(messageBox, "a message box was shown");
             }
 
             string mail = File.ReadAllText(Path.Combine(outbox, "mail-1.txt"));
@@ -81,9 +78,9 @@ namespace Evdania.Tests.P046
             Assert.Throws<EvdaniaMAPIException>(() => mapi.SendMailViaMAPI("support.example.org", "Betreff", "Text", null));
             Assert.False(Directory.Exists(outbox));
 
-            mapi.SendMailsViaMAPI(new[] { "a@example.org", "b@example.org" }, "Betreff", "Text", new[] { "", Path.Combine(outbox, "fehlt.zip") });
+            mapi.SendMailViaMAPI("a@example.org", "Betreff", "Text", new[] { "", Path.Combine(outbox, "fehlt.zip") });
             string mail = File.ReadAllText(Path.Combine(outbox, "mail-1.txt"));
-            Assert.Equal("To: a@example.org\nTo: b@example.org\nSubject: Betreff\n\nText", mail);
+            Assert.Equal("To: a@example.org\nSubject: Betreff\n\nText", mail);
         }
     }
 }

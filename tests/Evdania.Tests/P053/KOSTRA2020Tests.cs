@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Evdania.Libs.KOSTRA2020;
 using Evdania.Libs.KOSTRA2020.Core;
 using Evdania.Libs.KOSTRA2020.Core.Location;
@@ -14,17 +13,6 @@ namespace Evdania.Tests.P053
     public class KOSTRA2020Tests
     {
         private static readonly RasterIndexLocation Zelle = new RasterIndexLocation(45, 120);
-
-        static KOSTRA2020Tests()
-        {
-            // xunit runs a shadow copy of the assembly; the data file belongs beside it as shipped.
-            var assembly = typeof(KOSTRA2020).Assembly;
-            string built = Path.Combine(Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), "Content", "kostra2020.db");
-            string beside = Path.Combine(Path.GetDirectoryName(assembly.Location), "Content", "kostra2020.db");
-            Directory.CreateDirectory(Path.GetDirectoryName(beside));
-            if (!File.Exists(beside))
-                File.Copy(built, beside);
-        }
 
         [Fact]
         public void StandardValuesComeFromTheDataFile()

@@ -72,10 +72,5 @@ namespace Evdania.Libs.KOSTRA2020.Core
         {
             return DauerMinuten;
         }
-
-        public override string ToString()
-        {
-            return DauerMinuten + " min";
-        }
     }
 }

@@ -9,16 +9,10 @@ namespace Evdania.Libs.KOSTRA2020.Core
     {
         public Niederschlag(Dauer dauer, Wiederkehrzeit wiederkehrzeit, double hoehe, double spende, long toleranzwertUC)
         {
-            Dauer = dauer;
-            Wiederkehrzeit = wiederkehrzeit;
             Hoehe = hoehe;
             Spende = spende;
             ToleranzwertUC = (int)toleranzwertUC;
         }
-
-        public Dauer Dauer { get; }
-
-        public Wiederkehrzeit Wiederkehrzeit { get; }
 
         /// <summary>
         /// Niederschlagshöhe hN in mm.

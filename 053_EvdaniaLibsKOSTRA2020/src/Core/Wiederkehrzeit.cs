@@ -69,10 +69,5 @@ namespace Evdania.Libs.KOSTRA2020.Core
         {
             return Jahre.GetHashCode();
         }
-
-        public override string ToString()
-        {
-            return Jahre.ToString(CultureInfo.InvariantCulture) + " a";
-        }
     }
 }

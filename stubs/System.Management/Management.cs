@@ -23,7 +23,7 @@ namespace System.Management
             var m = Regex.Match(_query, @"^\s*SELECT\s+(.+?)\s+FROM\s+(\w+)\s*$", RegexOptions.IgnoreCase);
             var rows = new List<ManagementObject>();
             if (!m.Success)
-                throw new ManagementException("Invalid query");
+                throw new ArgumentException("Invalid query: " + _query);
             var props = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             switch (m.Groups[2].Value.ToLowerInvariant())
             {
@@ -77,17 +77,7 @@ namespace System.Management
 
         public object GetPropertyValue(string propertyName)
         {
-            object value;
-            if (!_props.TryGetValue(propertyName, out value))
-                throw new ManagementException("Not found");
-            return value;
-        }
-    }
-
-    public class ManagementException : SystemException
-    {
-        public ManagementException(string message) : base(message)
-        {
+            return _props[propertyName];
         }
     }
 }

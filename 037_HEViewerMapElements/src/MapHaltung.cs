@@ -40,7 +40,7 @@ namespace HE_Viewer.MapElements
         /// <summary>
         /// Circular profiles show "DN 300"; all others show width/height such as "400/600".
         /// </summary>
-        public string Nennweite => Profiltyp == EProfiltyp.Kreisprofil ? "DN " + GetNennweite() : GetNennweite();
+        public string Nennweite => Profiltyp == EProfiltyp.Kreis ? "DN " + GetNennweite() : GetNennweite();
 
         /// <summary>
         /// Derives the profile width in mm from the stored height or width, using a fixed ratio per
@@ -53,93 +53,93 @@ namespace HE_Viewer.MapElements
 
             switch (Profiltyp)
             {
-                case EProfiltyp.Trapezprofil:
+                case EProfiltyp.Doppeltrapez:
                     nennweite = Geometrie2MM;
                     break;
-                case EProfiltyp.Kreisprofil:
+                case EProfiltyp.Kreis:
                     nennweite = Geometrie1MM;
                     break;
-                case EProfiltyp.Rechtecktyp:
+                case EProfiltyp.Rechteck:
                     nennweite = Geometrie2MM;
                     break;
-                case EProfiltyp.MaulProfilgo:
+                case EProfiltyp.Ei:
                     // The 2/3 ratio is a float literal, so the factor carries float precision
                     // before being widened to double.
                     nennweite = Geometrie1MM * (2.0f / 3.0f);
                     break;
-                case EProfiltyp.MaulProfilge:
+                case EProfiltyp.MaulUsa:
                     nennweite = Geometrie1MM * (6.0f / 5.0f);
                     break;
-                case EProfiltyp.Kelch:
+                case EProfiltyp.Halbschale:
                     nennweite = Geometrie1MM * 2.0d;
                     break;
-                case EProfiltyp.Kasten:
+                case EProfiltyp.KreisGestreckt:
                     nennweite = Geometrie1MM * 0.8d;
                     break;
-                case EProfiltyp.Tafel:
+                case EProfiltyp.KreisUeberhoeht:
                     nennweite = Geometrie1MM * (2.0f / 3.0f);
                     break;
-                case EProfiltyp.Kuehlprofil:
+                case EProfiltyp.EiUeberhoeht:
                     nennweite = Geometrie1MM * (4.0d / 7.0d);
                     break;
-                case EProfiltyp.Maul16:
+                case EProfiltyp.EiBreit:
                     nennweite = Geometrie1MM * 0.8d;
                     break;
-                case EProfiltyp.Maul32mit60:
+                case EProfiltyp.EiGedrueckt:
                     nennweite = Geometrie1MM;
                     break;
-                case EProfiltyp.EiTyp1:
+                case EProfiltyp.Drachen:
                     nennweite = Geometrie1MM;
                     break;
-                case EProfiltyp.EiHoehe1538:
+                case EProfiltyp.Maul:
                     nennweite = Geometrie1MM * (4.0d / 3.0d);
                     break;
-                case EProfiltyp.EiHoeheBreite1632:
+                case EProfiltyp.MaulUeberhoeht:
                     nennweite = Geometrie1MM;
                     break;
-                case EProfiltyp.EiHoehe1664:
+                case EProfiltyp.MaulGedrueckt:
                     nennweite = Geometrie1MM * (8.0d / 5.0d);
                     break;
-                case EProfiltyp.EiHoehe1604:
+                case EProfiltyp.MaulGestreckt:
                     nennweite = Geometrie1MM * (8.0d / 7.0d);
                     break;
-                case EProfiltyp.Eiprofil1216:
+                case EProfiltyp.MaulGestaucht:
                     nennweite = Geometrie1MM * 2.0d;
                     break;
-                case EProfiltyp.EiprofilHoehe0815:
+                case EProfiltyp.Haube:
                     nennweite = Geometrie1MM * (4.0d / 5.0d);
                     break;
-                case EProfiltyp.NAHitAnAu:
+                case EProfiltyp.Parabel:
                     nennweite = Geometrie1MM;
                     break;
-                case EProfiltyp.NAH140:
+                case EProfiltyp.RechteckSohleGeneigt2zu1:
                     nennweite = Geometrie1MM * 2.0d;
                     break;
-                case EProfiltyp.NAH150:
+                case EProfiltyp.RechteckSohleGeneigt1zu1:
                     nennweite = Geometrie1MM;
                     break;
-                case EProfiltyp.NAH410:
+                case EProfiltyp.RechteckSohleGeneigt1zu2:
                     nennweite = Geometrie1MM / 2.0d;
                     break;
-                case EProfiltyp.NAH520:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B2zu1:
                     nennweite = Geometrie1MM * 2.0d;
                     break;
-                case EProfiltyp.NAH550:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B1zu1:
                     nennweite = Geometrie1MM;
                     break;
-                case EProfiltyp.NAH710:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B1zu2:
                     nennweite = Geometrie1MM / 2.0d;
                     break;
-                case EProfiltyp.NAG140:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B2zu1:
                     nennweite = Geometrie1MM * 2.0d;
                     break;
-                case EProfiltyp.NAG150:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B1zu1:
                     nennweite = Geometrie1MM;
                     break;
-                case EProfiltyp.NAG410:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B1zu2:
                     nennweite = Geometrie1MM / 2.0d;
                     break;
-                case EProfiltyp.NAThes:
+                case EProfiltyp.Trapez:
                     nennweite = Geometrie2MM;
                     break;
                 case (EProfiltyp)50:
@@ -160,7 +160,7 @@ namespace HE_Viewer.MapElements
                             nennweite = Sonderprofil.Profilbreite * 1000;
                         }
                     }
-                    else if (Profiltyp == EProfiltyp.Benutzerdefiniert || (int)Profiltyp == 901)
+                    else if (Profiltyp == EProfiltyp.Sonderprofil || (int)Profiltyp == 901)
                     {
                         nennweite = Geometrie2MM;
                     }
@@ -178,7 +178,7 @@ namespace HE_Viewer.MapElements
         private string GetNennweite()
         {
             string sProfil;
-            if (Profiltyp == EProfiltyp.Kreisprofil)
+            if (Profiltyp == EProfiltyp.Kreis)
             {
                 sProfil = Geometrie1MM.ToString("0");
             }
@@ -211,7 +211,7 @@ namespace HE_Viewer.MapElements
             {
                 // Special and ditch profiles append the profile name in parentheses when one is
                 // set, e.g. "SON(X)".
-                if ((Profiltyp == EProfiltyp.Benutzerdefiniert ||
+                if ((Profiltyp == EProfiltyp.Sonderprofil ||
                     Profiltyp == EProfiltyp.Grabenprofil) &&
                     !string.IsNullOrEmpty(Sonderprofil?.Name))
                 {
@@ -232,46 +232,46 @@ namespace HE_Viewer.MapElements
         {
             switch (profil)
             {
-                case EProfiltyp.Kreisprofil:
+                case EProfiltyp.Kreis:
                     return "DN";
-                case EProfiltyp.Rechtecktyp:
+                case EProfiltyp.Rechteck:
                     return "RE";
-                case EProfiltyp.MaulProfilgo:
+                case EProfiltyp.Ei:
                     return "Ei";
-                case EProfiltyp.MaulProfilge:
+                case EProfiltyp.MaulUsa:
                     return "MA";
-                case EProfiltyp.Kelch:
+                case EProfiltyp.Halbschale:
                     return "HS";
-                case EProfiltyp.Kasten:
+                case EProfiltyp.KreisGestreckt:
                     return "Kg";
-                case EProfiltyp.Tafel:
+                case EProfiltyp.KreisUeberhoeht:
                     return "Kü";
-                case EProfiltyp.Kuehlprofil:
-                case EProfiltyp.Maul16:
-                case EProfiltyp.Maul32mit60:
+                case EProfiltyp.EiUeberhoeht:
+                case EProfiltyp.EiBreit:
+                case EProfiltyp.EiGedrueckt:
                     return "Ei";
-                case EProfiltyp.EiTyp1:
+                case EProfiltyp.Drachen:
                     return "DR";
-                case EProfiltyp.EiHoehe1538:
-                case EProfiltyp.EiHoeheBreite1632:
-                case EProfiltyp.EiHoehe1664:
-                case EProfiltyp.EiHoehe1604:
-                case EProfiltyp.Eiprofil1216:
-                case EProfiltyp.EiprofilHoehe0815:
+                case EProfiltyp.Maul:
+                case EProfiltyp.MaulUeberhoeht:
+                case EProfiltyp.MaulGedrueckt:
+                case EProfiltyp.MaulGestreckt:
+                case EProfiltyp.MaulGestaucht:
+                case EProfiltyp.Haube:
                     return "MA";
-                case EProfiltyp.NAH140:
-                case EProfiltyp.NAH150:
-                case EProfiltyp.NAH410:
-                case EProfiltyp.NAH520:
-                case EProfiltyp.NAH550:
-                case EProfiltyp.NAH710:
-                case EProfiltyp.NAG140:
-                case EProfiltyp.NAG150:
-                case EProfiltyp.NAG410:
+                case EProfiltyp.RechteckSohleGeneigt2zu1:
+                case EProfiltyp.RechteckSohleGeneigt1zu1:
+                case EProfiltyp.RechteckSohleGeneigt1zu2:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B2zu1:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B1zu1:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B1zu2:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B2zu1:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B1zu1:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B1zu2:
                     return "RE";
-                case EProfiltyp.NAThes:
+                case EProfiltyp.Trapez:
                     return "TR";
-                case EProfiltyp.Benutzerdefiniert:
+                case EProfiltyp.Sonderprofil:
                 case (EProfiltyp)901:
                     return "SON";
                 case EProfiltyp.Grabenprofil:

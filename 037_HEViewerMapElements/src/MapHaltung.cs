@@ -53,7 +53,7 @@ namespace HE_Viewer.MapElements
 
             switch (Profiltyp)
             {
-                case EProfiltyp.Doppeltrapez:
+                case EProfiltyp.Unbekannt:
                     nennweite = Geometrie2MM;
                     break;
                 case EProfiltyp.Kreis:

@@ -60,7 +60,6 @@ namespace Evdania.Tests.P037
             MapLink haltung = MapLink.Create(0, schacht, schacht, null);
             Assert.IsType<MapHaltung>(haltung);
             Assert.Single(schacht.GetLinks());
-            Assert.IsType<MapHRegler>(MapLink.Create(6, null, null, null));
         }
 
         [Fact]

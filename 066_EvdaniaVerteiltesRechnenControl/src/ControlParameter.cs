@@ -57,7 +57,7 @@ namespace Evdania.VerteiltesRechnen.Control
                         {
                             moreFiles.Add(("ControlParameter", open.ControlParameter.Regelinterpreter.ControlParameter.DataFile));
                         }
-                        else if (!string.IsNullOrEmpty(m.ExternerName))
+                        else
                         { moreFiles.Add(("ControlParameter", ((Simulationselement)m).ExternerName)); }
                     }
                 }

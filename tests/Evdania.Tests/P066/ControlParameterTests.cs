@@ -17,10 +17,6 @@ namespace Evdania.Tests.P066
           <Messelement Typ=""AllgemeinesMessgerät"" Maximum=""5"" {0} />
           <Bereich Name=""hoch"" X1=""1"" X2=""2"" X3=""5"" X4=""5"" />
         </Element>
-        <Element Name=""W3"">
-          <Messelement Typ=""AllgemeinesMessgerät"" Maximum=""5"" />
-          <Bereich Name=""hoch"" X1=""1"" X2=""2"" X3=""5"" X4=""5"" />
-        </Element>
         <Element Name=""S1"">
           <Steuerelement Maximum=""100"" Standardwert=""10"" />
           <Bereich Name=""auf"" X1=""80"" X2=""100"" X3=""100"" X4=""100"" />

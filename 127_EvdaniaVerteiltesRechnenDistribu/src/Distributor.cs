@@ -393,7 +393,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
                         return;
                     }
 
-                    // Long-term parameter types need a worker with control installed. A control
+                    // Control parameter types need a worker with control installed. A control
                     // version of "-" means it is not available.
                     bool useHeControl = job.ParameterTyp is EParameterTyp.ControlExtran or EParameterTyp.ControlLangzeit or EParameterTyp.ControlOtterKoeniger;
 

@@ -1,9 +1,8 @@
 // Stand-in for CoreWCF, the WCF server for .NET, which no registry here serves. It holds only the
 // members the distributed calculation calls (057 ServiceBaseImpl, 126 Service). It does not speak
-// the net.tcp protocol: UseServiceModel records the services and endpoints a host asks for, and no
+// the net.tcp protocol: UseServiceModel accepts the services and endpoints a host asks for, and no
 // socket is opened. OperationContext.Current is null outside an operation, as in the real library.
 using System;
-using System.Collections.Generic;
 
 namespace CoreWCF
 {
@@ -75,10 +74,8 @@ namespace CoreWCF
 
         public NetTcpBinding(SecurityMode securityMode)
         {
-            SecurityMode = securityMode;
         }
 
-        public SecurityMode SecurityMode { get; }
         public long MaxReceivedMessageSize { get; set; } = 65536;
         public int MaxBufferSize { get; set; } = 65536;
     }
@@ -100,26 +97,17 @@ namespace CoreWCF.Configuration
     }
 
     /// <summary>
-    /// Keeps the services and endpoints that the host configured.
+    /// Takes the services and endpoints that the host configures; with no transport, none is served.
     /// </summary>
     public class ServiceBuilder : IServiceBuilder
     {
-        public List<Type> Services { get; } = new List<Type>();
-        public List<KeyValuePair<Type, string>> Endpoints { get; } = new List<KeyValuePair<Type, string>>();
-
         public IServiceBuilder AddService<TService>() where TService : class
         {
-            if (!Services.Contains(typeof(TService)))
-            {
-                Services.Add(typeof(TService));
-            }
             return this;
         }
 
         public IServiceBuilder AddServiceEndpoint<TService, TContract>(Channels.Binding binding, string address) where TService : class
         {
-            AddService<TService>();
-            Endpoints.Add(new KeyValuePair<Type, string>(typeof(TContract), address));
             return this;
         }
     }

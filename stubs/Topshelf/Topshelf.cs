@@ -1,8 +1,8 @@
 // Stand-in for Topshelf, the Windows service host, which no registry here serves. It holds only the
 // members 126 Program calls. HostFactory.Run runs the service in the console, as Topshelf does when
 // started without "install": it builds the service, calls WhenStarted, waits for Ctrl+C (SIGINT) or
-// SIGTERM, then calls WhenStopped. Service installation settings (account, start mode, recovery)
-// are kept but have no effect, since nothing is installed.
+// SIGTERM, then calls WhenStopped. Service installation settings (account, start mode, recovery,
+// description) and WhenShutdown (a Windows shutdown) have no effect, since nothing is installed.
 using System;
 using System.Threading;
 
@@ -11,7 +11,6 @@ namespace Topshelf
     public enum TopshelfExitCode
     {
         Ok = 0,
-        ServiceControlRequestFailed = 1,
         AbnormalExit = 1067
     }
 
@@ -29,16 +28,13 @@ namespace Topshelf
     {
         private IServiceRunner runner;
         private Action<Exception> onException;
-
-        public string ServiceName { get; private set; }
-        public string DisplayName { get; private set; }
-        public string Description { get; private set; }
+        private string serviceName;
 
         public void RunAsNetworkService() { }
         public void StartManually() { }
-        public void SetDescription(string description) { Description = description; }
-        public void SetDisplayName(string displayName) { DisplayName = displayName; }
-        public void SetServiceName(string serviceName) { ServiceName = serviceName; }
+        public void SetDescription(string description) { }
+        public void SetDisplayName(string displayName) { }
+        public void SetServiceName(string serviceName) { this.serviceName = serviceName; }
         public void OnException(Action<Exception> handler) { onException = handler; }
 
         public void EnableServiceRecovery(Action<ServiceRecoveryConfigurator> configure)
@@ -62,12 +58,12 @@ namespace Topshelf
             {
                 Console.CancelKeyPress += cancel;
                 AppDomain.CurrentDomain.ProcessExit += exit;
-                runner.Start(ServiceName);
-                Console.WriteLine("The {0} service is now running, press Control+C to exit.", ServiceName);
+                runner.Start(serviceName);
+                Console.WriteLine("The {0} service is now running, press Control+C to exit.", serviceName);
                 stop.Wait();
                 Console.WriteLine("Control+C detected, attempting to stop service.");
                 runner.Stop();
-                Console.WriteLine("The {0} service has stopped.", ServiceName);
+                Console.WriteLine("The {0} service has stopped.", serviceName);
                 return TopshelfExitCode.Ok;
             }
             catch (Exception e)
@@ -92,13 +88,13 @@ namespace Topshelf
     public class ServiceConfigurator<T> : IServiceRunner where T : class
     {
         private Func<string, T> factory;
-        private Action<T> started, stopped, shutdown;
+        private Action<T> started, stopped;
         private T service;
 
         public void ConstructUsing(Func<string, T> factory) { this.factory = factory; }
         public void WhenStarted(Action<T> action) { started = action; }
         public void WhenStopped(Action<T> action) { stopped = action; }
-        public void WhenShutdown(Action<T> action) { shutdown = action; }
+        public void WhenShutdown(Action<T> action) { }
 
         void IServiceRunner.Start(string name)
         {

@@ -52,7 +52,7 @@ public class InterneJobListe : IDisposable
         }
     }
 
-    public void Save()
+    private void Save()
     {
         Directory.CreateDirectory(Path.GetDirectoryName(FileName));
         using (var stream = File.Create(FileName))

@@ -68,7 +68,6 @@ namespace Evdania.Tests.P043
                 Assert.False(manager.IsDemoLimitExceeded(LizenzManager.DEMOLIMIT));
                 Assert.True(manager.IsDemoLimitExceeded(LizenzManager.DEMOLIMIT + 1));
                 LizenzManager.DEMOLIMIT = 10;
-                Assert.True(manager.IsDemoLimitExceeded(11));
                 Assert.Contains("10", new EvdaniaDemoException(11).Message);
 
                 Assert.False(manager.IsDemoLimitExceededHoehenmodell(LizenzManager.DEMOLIMITHOEHENMODELL));

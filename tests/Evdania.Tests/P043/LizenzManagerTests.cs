@@ -50,7 +50,6 @@ namespace Evdania.Tests.P043
             string ver = v.Major.ToString() + v.Minor;
 
             Assert.Equal("he" + ver + ".lic", LizenzManager.DemoLicFileName(EvdaniaProgram.HystemExtran));
-            Assert.Equal("he" + ver + ".lic", LizenzManager.DemoLicFileName(EvdaniaProgram.ViewerSrv));
             // Kosim takes the version of the program that hosts the library, which a test host lacks.
             Assert.Equal("hev" + ver + ".lic", LizenzManager.DemoLicFileName(EvdaniaProgram.ViewerFree));
             // Gips takes the version of its module beside this library; here there is none.

@@ -48,11 +48,12 @@ namespace Evdania.VerteiltesRechnen.BerechnungService
             {
                 distributor.ReportJobState(job);
             }
-            if (starter.IsRunning())
+            Starter reporting = (Starter)sender;
+            if (reporting.IsRunning())
             {
                 distributor.Working();
             }
-            else if (!starter.IsSuspended())
+            else if (!reporting.IsSuspended())
             {
                 distributor.ServiceReady();
             }

@@ -65,7 +65,7 @@ class Extran
                 Assert.True(worker.IsJobRunning());
                 Assert.Equal(EMachineState.Working, worker.GetMachineState());
 
-                for (int i = 0; i < 300 && job.Status == EJobState.InArbeit; i++)
+                for (int i = 0; i < 300 && worker.IsJobRunning(); i++)
                 {
                     Thread.Sleep(100);
                 }

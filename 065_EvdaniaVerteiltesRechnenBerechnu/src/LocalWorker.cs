@@ -128,8 +128,9 @@ namespace Evdania.VerteiltesRechnen.BerechnungService
         public bool KillJob(Guid jobId)
         {
             log.Debug("KillJob: " + jobId);
+            JobInfo current = starter.GetCurrentJob();
             starter.KillJob(jobId);
-            return true;
+            return current != null && current.JobId == jobId;
         }
 
         public void PauseJob(Guid jobId)

@@ -111,6 +111,7 @@ class Extran
                 Assert.Equal("-", worker.GetHE7Version());
                 Assert.Equal(EJobState.Neu, worker.GetJobList().Single(j => j.JobId == jobId).Status);
                 Assert.False(worker.IsJobRunning());
+                Assert.False(worker.KillJob(jobId));
                 Assert.True(worker.DeleteJob(jobId));
             }
             finally

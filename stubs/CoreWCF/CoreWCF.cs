@@ -58,7 +58,7 @@ namespace CoreWCF
         }
 
         /// <summary>
-        /// Called by the host when the operation has ended and its reply was sent.
+        /// Ends the operation, as a host does once the reply is sent (this stand-in runs none).
         /// </summary>
         public void Complete()
         {

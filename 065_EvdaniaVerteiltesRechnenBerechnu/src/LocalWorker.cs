@@ -48,11 +48,12 @@ namespace Evdania.VerteiltesRechnen.BerechnungService
             {
                 distributor.ReportJobState(job);
             }
-            if (starter.IsRunning())
+            Starter reporting = (Starter)sender;
+            if (reporting.IsRunning())
             {
                 distributor.Working();
             }
-            else if (!starter.IsSuspended())
+            else if (!reporting.IsSuspended())
             {
                 distributor.ServiceReady();
             }
@@ -127,8 +128,9 @@ namespace Evdania.VerteiltesRechnen.BerechnungService
         public bool KillJob(Guid jobId)
         {
             log.Debug("KillJob: " + jobId);
+            JobInfo current = starter.GetCurrentJob();
             starter.KillJob(jobId);
-            return true;
+            return current != null && current.JobId == jobId;
         }
 
         public void PauseJob(Guid jobId)

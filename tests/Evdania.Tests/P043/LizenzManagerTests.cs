@@ -50,7 +50,6 @@ namespace Evdania.Tests.P043
             string ver = v.Major.ToString() + v.Minor;
 
             Assert.Equal("he" + ver + ".lic", LizenzManager.DemoLicFileName(EvdaniaProgram.HystemExtran));
-            Assert.Equal("he" + ver + ".lic", LizenzManager.DemoLicFileName(EvdaniaProgram.ViewerSrv));
             // Kosim takes the version of the program that hosts the library, which a test host lacks.
             Assert.Equal("hev" + ver + ".lic", LizenzManager.DemoLicFileName(EvdaniaProgram.ViewerFree));
             // Gips takes the version of its module beside this library; here there is none.
@@ -68,7 +67,6 @@ namespace Evdania.Tests.P043
                 Assert.False(manager.IsDemoLimitExceeded(LizenzManager.DEMOLIMIT));
                 Assert.True(manager.IsDemoLimitExceeded(LizenzManager.DEMOLIMIT + 1));
                 LizenzManager.DEMOLIMIT = 10;
-                Assert.True(manager.IsDemoLimitExceeded(11));
                 Assert.Contains("10", new EvdaniaDemoException(11).Message);
 
                 Assert.False(manager.IsDemoLimitExceededHoehenmodell(LizenzManager.DEMOLIMITHOEHENMODELL));

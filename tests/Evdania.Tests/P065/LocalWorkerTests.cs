@@ -65,7 +65,7 @@ class Extran
                 Assert.True(worker.IsJobRunning());
                 Assert.Equal(EMachineState.Working, worker.GetMachineState());
 
-                for (int i = 0; i < 300 && job.Status == EJobState.InArbeit; i++)
+                for (int i = 0; i < 300 && worker.IsJobRunning(); i++)
                 {
                     Thread.Sleep(100);
                 }
@@ -111,6 +111,7 @@ class Extran
                 Assert.Equal("-", worker.GetHE7Version());
                 Assert.Equal(EJobState.Neu, worker.GetJobList().Single(j => j.JobId == jobId).Status);
                 Assert.False(worker.IsJobRunning());
+                Assert.False(worker.KillJob(jobId));
                 Assert.True(worker.DeleteJob(jobId));
             }
             finally

@@ -1,0 +1,14 @@
+using System.Globalization;
+
+namespace Evdania.Acad.Std
+{
+    /// <summary>
+    /// Shared settings of the CAD helpers. The plug-in sets nfiNetzplan to the number format of the
+    /// network plan at start.
+    /// </summary>
+    public static class HelperClass
+    {
+        /// <summary>Number format for coordinates handed to CAD commands: a dot as decimal separator.</summary>
+        public static NumberFormatInfo nfiNetzplan = new CultureInfo("en-US").NumberFormat;
+    }
+}

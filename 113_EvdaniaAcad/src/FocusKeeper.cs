@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Bricscad.ApplicationServices;
+using Application = Bricscad.ApplicationServices.Application;
 
 namespace Evdania.Acad
 {

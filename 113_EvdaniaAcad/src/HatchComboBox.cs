@@ -6,6 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using Evdania.Acad;
 using Bricscad.ApplicationServices;
+using Application = Bricscad.ApplicationServices.Application;
 using ComboBox = System.Windows.Forms.ComboBox;
 
 namespace Evdania.Acad

@@ -1,0 +1,362 @@
+// Plain stand-in for the BricsCAD host's drawing database (Teigha.DatabaseServices),
+// written for this project's code: only the members it calls. BricsCAD is a host program and is not
+// rebuilt. A Database holds its objects in memory under ObjectIds: a block table with model space,
+// a layer table with layer "0", a linetype table and a text style table. Transactions hand out
+// the stored objects themselves, so changes take effect at once; Abort does not roll them back.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Teigha.Colors;
+using Teigha.Geometry;
+
+namespace Teigha.DatabaseServices
+{
+    public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
+
+    public enum DxfCode : short { Text = 1, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000 }
+
+    public struct ObjectId
+    {
+        internal ObjectId(Database db, long handle) { Database = db; Handle = handle; }
+        public static ObjectId Null => new ObjectId();
+        public Database Database { get; }
+        public long Handle { get; }
+        public bool IsNull => Handle == 0;
+        public bool IsValid => Database != null && Database.Contains(this);
+        public bool IsErased => IsValid && Database.Get(this).IsErased;
+        public static bool operator ==(ObjectId a, ObjectId b) => a.Database == b.Database && a.Handle == b.Handle;
+        public static bool operator !=(ObjectId a, ObjectId b) => !(a == b);
+        public override bool Equals(object o) => o is ObjectId id && id == this;
+        public override int GetHashCode() => Handle.GetHashCode();
+    }
+
+    public class ObjectIdCollection : List<ObjectId> { }
+
+    public class DBObjectCollection : List<DBObject> { }
+
+    public class Database : IDisposable
+    {
+        private readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
+        private long nextHandle = 1;
+
+        public Database()
+        {
+            TransactionManager = new TransactionManager(this);
+            BlockTable bt = new BlockTable();
+            BlockTableId = AddObject(bt);
+            bt.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
+            LinetypeTable ltt = new LinetypeTable();
+            LinetypeTableId = AddObject(ltt);
+            ObjectId continuous = ltt.Add(new LinetypeTableRecord { Name = "Continuous" });
+            LayerTable lt = new LayerTable();
+            LayerTableId = AddObject(lt);
+            lt.Add(new LayerTableRecord { Name = "0", LinetypeObjectId = continuous });
+            TextStyleTable tst = new TextStyleTable();
+            TextStyleTableId = AddObject(tst);
+            tst.Add(new TextStyleTableRecord { Name = "Standard" });
+        }
+
+        public ObjectId BlockTableId { get; }
+        public ObjectId LayerTableId { get; }
+        public ObjectId LinetypeTableId { get; }
+        public ObjectId TextStyleTableId { get; }
+        public TransactionManager TransactionManager { get; }
+
+        internal ObjectId AddObject(DBObject obj)
+        {
+            if (!obj.ObjectId.IsNull)
+                return obj.ObjectId;
+            ObjectId id = new ObjectId(this, nextHandle++);
+            objects[id.Handle] = obj;
+            obj.ObjectId = id;
+            return id;
+        }
+
+        internal bool Contains(ObjectId id) => objects.ContainsKey(id.Handle);
+
+        internal DBObject Get(ObjectId id)
+        {
+            if (id.Database != this || !objects.TryGetValue(id.Handle, out DBObject obj))
+                throw new InvalidOperationException("eInvalidObjectId");
+            return obj;
+        }
+
+        /// <summary>Drops the erased objects among ids from the database.</summary>
+        public void ReclaimMemoryFromErasedObjects(ObjectIdCollection ids)
+        {
+            foreach (ObjectId id in ids)
+                if (Contains(id) && Get(id).IsErased)
+                {
+                    foreach (DBObject owner in objects.Values)
+                        (owner as IOwner)?.Remove(id);
+                    objects.Remove(id.Handle);
+                }
+        }
+
+        public void Dispose() { }
+    }
+
+    internal interface IOwner
+    {
+        void Remove(ObjectId id);
+    }
+
+    /// <summary>The database the host works on: the active drawing's unless set.</summary>
+    public static class HostApplicationServices
+    {
+        public static Database WorkingDatabase { get; set; }
+    }
+
+    public class TransactionManager
+    {
+        private readonly Database db;
+        internal TransactionManager(Database db) { this.db = db; }
+        public Transaction StartTransaction() => new Transaction(db);
+    }
+
+    public class Transaction : IDisposable
+    {
+        private readonly Database db;
+        internal Transaction(Database db) { this.db = db; }
+        public bool IsCommitted { get; private set; }
+        public bool IsAborted { get; private set; }
+
+        public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
+
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
+        {
+            DBObject obj = db.Get(id);
+            if (obj.IsErased && !openErased)
+                throw new InvalidOperationException("eWasErased");
+            obj.IsWriteEnabled = mode == OpenMode.ForWrite;
+            return obj;
+        }
+
+        /// <summary>The object was already stored when it was appended to its owner.</summary>
+        public void AddNewlyCreatedDBObject(DBObject obj, bool add)
+        {
+            if (add)
+                db.AddObject(obj);
+        }
+
+        public void Commit() { IsCommitted = true; }
+        public void Abort() { IsAborted = true; }
+        public void Dispose() { }
+    }
+
+    public struct TypedValue
+    {
+        public TypedValue(int typeCode, object value) { TypeCode = (short)typeCode; Value = value; }
+        public short TypeCode { get; }
+        public object Value { get; }
+    }
+
+    public class ResultBuffer : IEnumerable<TypedValue>, IDisposable
+    {
+        private readonly List<TypedValue> values = new List<TypedValue>();
+        public ResultBuffer(params TypedValue[] values) { this.values.AddRange(values); }
+        public void Add(TypedValue value) { values.Add(value); }
+        public TypedValue[] AsArray() => values.ToArray();
+        /// <summary>The host's native resbuf chain; the stand-in has no native side, so none.</summary>
+        public IntPtr UnmanagedObject => IntPtr.Zero;
+        public IEnumerator<TypedValue> GetEnumerator() => values.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public void Dispose() { }
+    }
+
+    public class DBObject : Teigha.GraphicsInterface.Drawable, IDisposable
+    {
+        public ObjectId ObjectId { get; internal set; }
+        public Database Database => ObjectId.Database;
+        public bool IsErased { get; private set; }
+        public bool IsWriteEnabled { get; internal set; }
+        public ResultBuffer XData { get; set; }
+        public void UpgradeOpen() { IsWriteEnabled = true; }
+        public void Erase() { Erase(true); }
+        public void Erase(bool erasing) { IsErased = erasing; }
+
+        /// <summary>A copy that belongs to no database.</summary>
+        public virtual object Clone()
+        {
+            DBObject copy = (DBObject)MemberwiseClone();
+            copy.ObjectId = ObjectId.Null;
+            copy.IsErased = false;
+            return copy;
+        }
+
+        public void Dispose() { }
+    }
+
+    public class Entity : DBObject
+    {
+        public string Layer { get; set; } = "0";
+    }
+
+    public class Curve : Entity { }
+
+    /// <summary>A lightweight polyline of straight segments; bulges and widths are kept but not drawn.</summary>
+    public class Polyline : Curve
+    {
+        private List<Point2d> vertices = new List<Point2d>();
+        public bool Closed { get; set; }
+        public double Elevation { get; set; }
+        public int NumberOfVertices => vertices.Count;
+
+        public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth)
+        {
+            vertices.Insert(index, pt);
+        }
+
+        public Point2d GetPoint2dAt(int index) => vertices[index];
+        public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].X, vertices[index].Y, Elevation);
+
+        /// <summary>Whether pt lies on segment index (vertex index to the next one, the last wrapping
+        /// to the first when closed), within 1e-10 of the drawing unit.</summary>
+        public bool OnSegmentAt(int index, Point2d pt, double value)
+        {
+            if (index < 0 || index >= vertices.Count)
+                return false;
+            if (index == vertices.Count - 1 && !Closed)
+                return false;
+            Point2d a = vertices[index];
+            Point2d b = vertices[(index + 1) % vertices.Count];
+            double dx = b.X - a.X, dy = b.Y - a.Y;
+            double len2 = dx * dx + dy * dy;
+            if (len2 == 0)
+                return a.GetDistanceTo(pt) <= 1e-10;
+            double t = ((pt.X - a.X) * dx + (pt.Y - a.Y) * dy) / len2;
+            if (t < 0 || t > 1)
+                return pt.GetDistanceTo(a) <= 1e-10 || pt.GetDistanceTo(b) <= 1e-10;
+            return new Point2d(a.X + t * dx, a.Y + t * dy).GetDistanceTo(pt) <= 1e-10;
+        }
+
+        public override Extents3d? Bounds
+        {
+            get
+            {
+                if (vertices.Count == 0)
+                    return null;
+                Extents3d e = new Extents3d();
+                for (int i = 0; i < vertices.Count; i++)
+                    e.AddPoint(GetPoint3dAt(i));
+                return e;
+            }
+        }
+
+        public override object Clone()
+        {
+            Polyline copy = (Polyline)base.Clone();
+            copy.vertices = new List<Point2d>(vertices);
+            return copy;
+        }
+    }
+
+    public class BlockReference : Entity
+    {
+        public BlockReference(Point3d position, ObjectId blockTableRecord)
+        {
+            Position = position;
+            BlockTableRecord = blockTableRecord;
+        }
+        public Point3d Position { get; set; }
+        public ObjectId BlockTableRecord { get; }
+    }
+
+    public class SymbolTableRecord : DBObject
+    {
+        public string Name { get; set; }
+    }
+
+    public class SymbolTableEnumerator : IEnumerator<ObjectId>
+    {
+        private readonly IEnumerator<ObjectId> inner;
+        internal SymbolTableEnumerator(IEnumerable<ObjectId> ids) { inner = ids.ToList().GetEnumerator(); }
+        public ObjectId Current => inner.Current;
+        object IEnumerator.Current => Current;
+        public bool MoveNext() => inner.MoveNext();
+        public void Reset() => inner.Reset();
+        public void Dispose() { }
+    }
+
+    /// <summary>Records by name; names compare without case, erased records are not found.</summary>
+    public class SymbolTable : DBObject, IEnumerable<ObjectId>, IOwner
+    {
+        private readonly List<ObjectId> records = new List<ObjectId>();
+
+        private SymbolTableRecord Find(string name) => records.Select(id => (SymbolTableRecord)Database.Get(id))
+            .FirstOrDefault(r => !r.IsErased && string.Equals(r.Name, name, StringComparison.OrdinalIgnoreCase));
+
+        public bool Has(string name) => Find(name) != null;
+
+        public ObjectId this[string name] => Find(name)?.ObjectId ?? throw new InvalidOperationException("eKeyNotFound");
+
+        public ObjectId Add(SymbolTableRecord record)
+        {
+            if (Has(record.Name))
+                throw new InvalidOperationException("eDuplicateRecordName");
+            ObjectId id = Database.AddObject(record);
+            records.Add(id);
+            return id;
+        }
+
+        void IOwner.Remove(ObjectId id) { records.Remove(id); }
+
+        public SymbolTableEnumerator GetEnumerator() => new SymbolTableEnumerator(records);
+        IEnumerator<ObjectId> IEnumerable<ObjectId>.GetEnumerator() => GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class BlockTable : SymbolTable { }
+    public class LayerTable : SymbolTable { }
+    public class LinetypeTable : SymbolTable { }
+    public class TextStyleTable : SymbolTable { }
+
+    /// <summary>A block definition; model space holds the drawing's entities.</summary>
+    public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>, IOwner
+    {
+        public const string ModelSpace = "*Model_Space";
+        private readonly List<ObjectId> entities = new List<ObjectId>();
+
+        public ObjectId AppendEntity(Entity entity)
+        {
+            ObjectId id = Database.AddObject(entity);
+            entities.Add(id);
+            return id;
+        }
+
+        void IOwner.Remove(ObjectId id) { entities.Remove(id); }
+
+        public IEnumerator<ObjectId> GetEnumerator() => entities.ToList().GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class LinetypeTableRecord : SymbolTableRecord { }
+    public class TextStyleTableRecord : SymbolTableRecord { }
+
+    public class LayerTableRecord : SymbolTableRecord
+    {
+        public bool IsLocked { get; set; }
+        public bool IsHidden { get; set; }
+        public bool IsFrozen { get; set; }
+        public bool IsOff { get; set; }
+        public string Description { get; set; } = "";
+        public Color Color { get; set; } = Color.FromColorIndex(ColorMethod.ByAci, 7);
+        public Transparency Transparency { get; set; }
+        public ObjectId LinetypeObjectId { get; set; }
+    }
+
+    /// <summary>Alpha 0 (clear) to 255 (opaque); a new one is ByLayer, not by alpha.</summary>
+    public struct Transparency
+    {
+        public Transparency(byte alpha) { Alpha = alpha; IsByAlpha = true; }
+        public byte Alpha { get; }
+        public bool IsByAlpha { get; }
+    }
+}
+
+namespace Teigha.DatabaseServices.Filters
+{
+    /// <summary>Base of the host's spatial filters; nothing here filters.</summary>
+    public abstract class Filter : Teigha.DatabaseServices.DBObject { }
+}

@@ -1,0 +1,54 @@
+// Plain stand-in for the BricsCAD host's geometry types (Teigha.Geometry), written for
+// this project's code: only the members it calls. BricsCAD itself is not rebuilt.
+using System;
+
+namespace Teigha.Geometry
+{
+    public struct Point2d
+    {
+        public Point2d(double x, double y) { X = x; Y = y; }
+        public double X { get; }
+        public double Y { get; }
+        public double GetDistanceTo(Point2d p) => Math.Sqrt((X - p.X) * (X - p.X) + (Y - p.Y) * (Y - p.Y));
+        public override string ToString() => "(" + X + "," + Y + ")";
+    }
+
+    public struct Vector3d
+    {
+        public Vector3d(double x, double y, double z) { X = x; Y = y; Z = z; }
+        public double X { get; }
+        public double Y { get; }
+        public double Z { get; }
+        public static Vector3d operator -(Vector3d a, Vector3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        public static Vector3d operator *(Vector3d a, double f) => new Vector3d(a.X * f, a.Y * f, a.Z * f);
+    }
+
+    public struct Point3d
+    {
+        public Point3d(double x, double y, double z) { X = x; Y = y; Z = z; }
+        public double X { get; }
+        public double Y { get; }
+        public double Z { get; }
+        public Vector3d GetAsVector() => new Vector3d(X, Y, Z);
+        public static Point3d operator +(Point3d p, Vector3d v) => new Point3d(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
+        public override string ToString() => "(" + X + "," + Y + "," + Z + ")";
+    }
+
+    /// <summary>Box around points; a new one is empty until the first point is added.</summary>
+    public struct Extents3d
+    {
+        private bool set;
+        public Extents3d(Point3d min, Point3d max) { MinPoint = min; MaxPoint = max; set = true; }
+        public Point3d MinPoint { get; private set; }
+        public Point3d MaxPoint { get; private set; }
+
+        public void AddPoint(Point3d p)
+        {
+            if (!set) { MinPoint = p; MaxPoint = p; set = true; return; }
+            MinPoint = new Point3d(Math.Min(MinPoint.X, p.X), Math.Min(MinPoint.Y, p.Y), Math.Min(MinPoint.Z, p.Z));
+            MaxPoint = new Point3d(Math.Max(MaxPoint.X, p.X), Math.Max(MaxPoint.Y, p.Y), Math.Max(MaxPoint.Z, p.Z));
+        }
+
+        public void AddExtents(Extents3d e) { AddPoint(e.MinPoint); AddPoint(e.MaxPoint); }
+    }
+}

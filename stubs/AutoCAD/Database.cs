@@ -281,7 +281,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { }
     }
 
-    /// <summary>Records by name; names compare without case, erased records are not found.</summary>
+    /// <summary>Records by name; names compare without case. Erased records are neither found nor
+    /// enumerated.</summary>
     public class SymbolTable : DBObject, IEnumerable<ObjectId>, IOwner
     {
         private readonly List<ObjectId> records = new List<ObjectId>();
@@ -304,7 +305,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         void IOwner.Remove(ObjectId id) { records.Remove(id); }
 
-        public SymbolTableEnumerator GetEnumerator() => new SymbolTableEnumerator(records);
+        public SymbolTableEnumerator GetEnumerator() => new SymbolTableEnumerator(records.Where(id => !id.IsErased));
         IEnumerator<ObjectId> IEnumerable<ObjectId>.GetEnumerator() => GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -314,7 +315,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class LinetypeTable : SymbolTable { }
     public class TextStyleTable : SymbolTable { }
 
-    /// <summary>A block definition; model space holds the drawing's entities.</summary>
+    /// <summary>A block definition; model space holds the drawing's entities. Erased ones are not
+    /// enumerated.</summary>
     public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>, IOwner
     {
         public const string ModelSpace = "*Model_Space";
@@ -329,7 +331,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         void IOwner.Remove(ObjectId id) { entities.Remove(id); }
 
-        public IEnumerator<ObjectId> GetEnumerator() => entities.ToList().GetEnumerator();
+        public IEnumerator<ObjectId> GetEnumerator() => entities.Where(id => !id.IsErased).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 

@@ -279,7 +279,8 @@ namespace Teigha.DatabaseServices
         public void Dispose() { }
     }
 
-    /// <summary>Records by name; names compare without case, erased records are not found.</summary>
+    /// <summary>Records by name; names compare without case. Erased records are neither found nor
+    /// enumerated.</summary>
     public class SymbolTable : DBObject, IEnumerable<ObjectId>, IOwner
     {
         private readonly List<ObjectId> records = new List<ObjectId>();
@@ -302,7 +303,7 @@ namespace Teigha.DatabaseServices
 
         void IOwner.Remove(ObjectId id) { records.Remove(id); }
 
-        public SymbolTableEnumerator GetEnumerator() => new SymbolTableEnumerator(records);
+        public SymbolTableEnumerator GetEnumerator() => new SymbolTableEnumerator(records.Where(id => !id.IsErased));
         IEnumerator<ObjectId> IEnumerable<ObjectId>.GetEnumerator() => GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -312,7 +313,8 @@ namespace Teigha.DatabaseServices
     public class LinetypeTable : SymbolTable { }
     public class TextStyleTable : SymbolTable { }
 
-    /// <summary>A block definition; model space holds the drawing's entities.</summary>
+    /// <summary>A block definition; model space holds the drawing's entities. Erased ones are not
+    /// enumerated.</summary>
     public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>, IOwner
     {
         public const string ModelSpace = "*Model_Space";
@@ -327,7 +329,7 @@ namespace Teigha.DatabaseServices
 
         void IOwner.Remove(ObjectId id) { entities.Remove(id); }
 
-        public IEnumerator<ObjectId> GetEnumerator() => entities.ToList().GetEnumerator();
+        public IEnumerator<ObjectId> GetEnumerator() => entities.Where(id => !id.IsErased).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 

@@ -71,10 +71,8 @@ namespace Bricscad.ApplicationServices
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
         public static Window MainWindow { get; } = new Window();
-        public static Version Version => new Version(24, 0);
         public static object GetSystemVariable(string name) =>
             sysvars.TryGetValue(name, out object v) ? v : throw new ArgumentException("eInvalidInput: " + name);
-        public static void SetSystemVariable(string name, object value) { sysvars[name] = value; }
     }
 }
 

@@ -158,8 +158,6 @@ namespace Teigha.DatabaseServices
         public ResultBuffer(params TypedValue[] values) { this.values.AddRange(values); }
         public void Add(TypedValue value) { values.Add(value); }
         public TypedValue[] AsArray() => values.ToArray();
-        /// <summary>The host's native resbuf chain; the stand-in has no native side, so none.</summary>
-        public IntPtr UnmanagedObject => IntPtr.Zero;
         public IEnumerator<TypedValue> GetEnumerator() => values.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         public void Dispose() { }
@@ -355,10 +353,4 @@ namespace Teigha.DatabaseServices
         public byte Alpha { get; }
         public bool IsByAlpha { get; }
     }
-}
-
-namespace Teigha.DatabaseServices.Filters
-{
-    /// <summary>Base of the host's spatial filters; nothing here filters.</summary>
-    public abstract class Filter : Teigha.DatabaseServices.DBObject { }
 }

@@ -1,18 +1,10 @@
-// Plain stand-in for the BricsCAD host's runtime types (Teigha.Runtime, Colors, Internal,
-// Windows.Data), written for this project's code: only the members it calls. BricsCAD itself is
+// Plain stand-in for the BricsCAD host's runtime types (Teigha.Runtime, Colors,
+// GraphicsInterface), written for this project's code: only the members it calls. BricsCAD itself is
 // not rebuilt.
 using System;
-using System.Collections.Generic;
 
 namespace Teigha.Runtime
 {
-    /// <summary>Implemented by a plug-in; the host calls Initialize when it loads the assembly.</summary>
-    public interface IExtensionApplication
-    {
-        void Initialize();
-        void Terminate();
-    }
-
     [Flags]
     public enum CommandFlags { Modal = 0, Transparent = 1, UsePickSet = 2, Redraw = 4, Interruptible = 0x100000 }
 
@@ -25,8 +17,6 @@ namespace Teigha.Runtime
         public string GlobalName { get; }
         public CommandFlags Flags { get; }
     }
-
-    public enum LispDataType { None = 5000, Double = 5001, Point2d = 5002, Int16 = 5003, Angle = 5004, Text = 5005 }
 }
 
 namespace Teigha.Colors
@@ -39,25 +29,6 @@ namespace Teigha.Colors
         public ColorMethod ColorMethod { get; }
         public short ColorIndex { get; }
         public static Color FromColorIndex(ColorMethod method, short index) => new Color(method, index);
-    }
-}
-
-namespace Bricscad.Internal
-{
-    public static class Utils
-    {
-        /// <summary>The drawing window takes the focus; here no drawing window exists.</summary>
-        public static void SetFocusToDwgView() { }
-    }
-}
-
-namespace Bricscad.Windows.Data
-{
-    /// <summary>The hatch pattern names the host ships; the stand-in knows the plain solid one.</summary>
-    public class HatchPatterns
-    {
-        public static HatchPatterns Instance { get; } = new HatchPatterns();
-        public List<string> PredefinedPatterns { get; } = new List<string> { "SOLID" };
     }
 }
 

@@ -40,10 +40,12 @@ namespace Evdania.Tests.P121
         {
             string product = null, version = null;
             bool force = false;
+            // The pipe exists before the command line starts, so it cannot look for the hub too early.
+            var server = new NamedPipeServerStream(PipeName, PipeDirection.InOut, 1);
             var hub = Task.Run(() =>
             {
                 // The running hub's side of the exchange: request in, answer out.
-                using (var pipe = new NamedPipeServerStream(PipeName, PipeDirection.InOut, 1))
+                using (var pipe = server)
                 {
                     pipe.WaitForConnection();
                     var input = new CodedInputStream(pipe);

@@ -18,13 +18,11 @@ namespace C1.Win.Command
             Control = control;
             Edge = edge;
             NewSize = newSize;
-            ResizedControl = resizedControl;
         }
 
         public Control Control { get; }
         public AnchorStyles Edge { get; }
         public Size NewSize { get; }
-        public Control ResizedControl { get; }
     }
 
     public class DockedEventArgs : EventArgs

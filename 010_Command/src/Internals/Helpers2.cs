@@ -82,7 +82,7 @@ namespace C1.Win.Command
     {
         internal static bool IsCompositionEnabled() => false;
 
-        /// <summary>Animations are on (the system's setting); here: off, the panels show at once.</summary>
+        /// <summary>Animations are on (the system's setting).</summary>
         internal static bool p_a => SystemInformation.IsMenuAnimationEnabled;
 
         /// <summary>A short slide is wanted (composition on).</summary>

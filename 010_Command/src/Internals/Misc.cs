@@ -28,12 +28,7 @@ namespace C1.Win.Command
     {
         public OwnerChangedEventArgs(object oldOwner, object newOwner)
         {
-            OldOwner = oldOwner;
-            NewOwner = newOwner;
         }
-
-        public object OldOwner { get; }
-        public object NewOwner { get; }
     }
 
     /// <summary>The accessible object of a command link: a menu item named after its text.</summary>
@@ -86,8 +81,6 @@ namespace C1.Win.Command
             s_dragged = link;
             s_insertTarget = null;
         }
-
-        internal static void SetInsertTarget(C1CommandLink link) => s_insertTarget = link;
 
         internal static bool IsInsertLink(C1CommandLink link) => link != null && link == s_insertTarget;
 

@@ -12,7 +12,6 @@ namespace C1.Win.Command
     {
         private readonly List<object> _keys = new List<object>();
         private readonly List<string> _defaults = new List<string>();
-        private readonly List<string> _descriptions = new List<string>();
         private readonly List<string> _values = new List<string>();
 
         public event EventHandler CollectionChanged;
@@ -21,7 +20,6 @@ namespace C1.Win.Command
         {
             _keys.Add(key);
             _defaults.Add(value);
-            _descriptions.Add(description);
             _values.Add(value);
         }
 
@@ -52,8 +50,6 @@ namespace C1.Win.Command
             _values[index] = value;
             CollectionChanged?.Invoke(this, EventArgs.Empty);
         }
-
-        public string GetDescriptionAt(int index) => _descriptions[index];
 
         /// <summary>All texts in key order, as the designer stores them; a shorter array sets the first ones.</summary>
         [Browsable(false)]

@@ -46,12 +46,7 @@ namespace C1.Util.Win
         internal struct NONCLIENTMETRICS
         {
             public uint cbSize;
-            public int iBorderWidth, iScrollWidth, iScrollHeight, iCaptionWidth, iCaptionHeight;
-            public LOGFONT lfCaptionFont;
-            public int iSmCaptionWidth, iSmCaptionHeight;
-            public LOGFONT lfSmCaptionFont;
-            public int iMenuWidth, iMenuHeight;
-            public LOGFONT lfMenuFont, lfStatusFont, lfMessageFont;
+            public LOGFONT lfStatusFont;
         }
 
         /// <summary>No system metrics here: false, so the caller keeps its default font.</summary>

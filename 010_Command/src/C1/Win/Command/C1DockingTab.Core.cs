@@ -52,6 +52,7 @@ namespace C1.Win.Command
             _themeRenderer = new TabPageRenderer(this);
             _styleDescriptor = VisualStyleDescriptor.CreateStyleDescriptor(this);
             _dummy = autoCreated;
+            _boldfont = new Font(Font, FontStyle.Bold);
         }
 
         #region ISupportInitialize
@@ -490,6 +491,7 @@ namespace C1.Win.Command
         protected override void OnFontChanged(EventArgs e)
         {
             base.OnFontChanged(e);
+            _boldfont = new Font(Font, FontStyle.Bold);
             RelayoutTabs(false);
         }
 

@@ -67,7 +67,7 @@ namespace C1.Win.Command
             base.AutoSize = true;
         }
 
-        /// <summary>A toolbar the holder or the layout store creates (no licence check, as the main menu's internal overload).</summary>
+        /// <summary>A toolbar the customize menu or the layout store creates.</summary>
         internal C1ToolBar(bool dummy) : this()
         {
         }

@@ -2,7 +2,7 @@
 // its callers: the docking code asks it whether a tab may float, dock, be dragged or resized and
 // tells it when a tab floated or docked. The part's files named it DockTabInfo and
 // FloatingWindowManager (with m_b/m_c/m_d/m_l); those callers are pointed at this one class.
-// Each event lets a handler veto; with no handler every request is allowed.
+// Nothing in the program listens to these requests and notices, so each request is allowed.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -15,37 +15,13 @@ namespace C1.Win.Command
     {
         public ResizeEventArgs(Control control, AnchorStyles edge, Size newSize, Control resizedControl)
         {
-            Control = control;
-            Edge = edge;
-            NewSize = newSize;
         }
-
-        public Control Control { get; }
-        public AnchorStyles Edge { get; }
-        public Size NewSize { get; }
-    }
-
-    public class DockedEventArgs : EventArgs
-    {
-        public DockedEventArgs(C1DockingTab dockingTab, C1CommandDock dock)
-        {
-            DockingTab = dockingTab;
-            Dock = dock;
-        }
-
-        public C1DockingTab DockingTab { get; }
-        public C1CommandDock Dock { get; }
     }
 
     internal sealed class DockTabInfo
     {
         private static readonly ConditionalWeakTable<Control, DockTabInfo> s_infos = new ConditionalWeakTable<Control, DockTabInfo>();
         private static readonly DockTabInfo s_detached = new DockTabInfo();
-
-        public event EventHandler<FloatingEventArgs> Floating;
-        public event EventHandler<DockedEventArgs> Docked;
-        public event EventHandler<FloatingWindowCreatedEventArgs> FloatingWindowCreated;
-        public event EventHandler<ResizeEventArgs> Resizing;
 
         /// <summary>Anchors a floating window offers when it docks back.</summary>
         public AllowedAnchors AllowedAnchors { get; set; } = AllowedAnchors.CenterCenterOnly;
@@ -70,29 +46,19 @@ namespace C1.Win.Command
             return ForContainer(form);
         }
 
-        /// <summary>True when the tab may float (no handler cancelled).</summary>
-        internal bool RaiseFloating(FloatingEventArgs e)
-        {
-            Floating?.Invoke(this, e);
-            return !e.Cancel;
-        }
+        /// <summary>True when the tab may float.</summary>
+        internal bool RaiseFloating(FloatingEventArgs e) => !e.Cancel;
 
         internal void RaiseDocked(C1DockingTab dockingTab, C1CommandDock dock)
         {
-            Docked?.Invoke(this, new DockedEventArgs(dockingTab, dock));
         }
 
         internal void RaiseFloatingWindowCreated(FloatingWindowCreatedEventArgs e)
         {
-            FloatingWindowCreated?.Invoke(this, e);
         }
 
-        /// <summary>True when the resize may go on (no handler cancelled).</summary>
-        internal bool RaiseResizing(ResizeEventArgs e)
-        {
-            Resizing?.Invoke(this, e);
-            return !e.Cancel;
-        }
+        /// <summary>True when the resize may go on.</summary>
+        internal bool RaiseResizing(ResizeEventArgs e) => !e.Cancel;
 
         /// <summary>A tab may dock anywhere its guides offer.</summary>
         internal bool CanDock(C1CommandDock dock, C1DockingTab target, Rectangle bounds, DockStyle style, C1DockingTab tab, C1DockingTabPage page) => true;

@@ -178,10 +178,7 @@ namespace C1.Win.Command
     {
         public FloatingWindowCreatedEventArgs(Form form)
         {
-            Form = form;
         }
-
-        public Form Form { get; }
     }
 
     internal delegate void OwnerChangedHandler(object sender, EventArgs e);

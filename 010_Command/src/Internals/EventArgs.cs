@@ -11,13 +11,7 @@ namespace C1.Win.Command
     {
         public ContextInfo(Control control, Point point)
         {
-            Control = control;
-            Point = point;
         }
-
-        public Control Control { get; }
-
-        public Point Point { get; }
     }
 
     public class ClickEventArgs : EventArgs
@@ -26,16 +20,7 @@ namespace C1.Win.Command
 
         public ClickEventArgs(ClickSourceEnum source, C1CommandLink callerLink, ContextInfo contextInfo)
         {
-            Source = source;
-            CallerLink = callerLink;
-            ContextInfo = contextInfo;
         }
-
-        public ClickSourceEnum Source { get; }
-
-        public C1CommandLink CallerLink { get; }
-
-        public ContextInfo ContextInfo { get; }
     }
 
     public delegate void ClickEventHandler(object sender, ClickEventArgs e);
@@ -45,15 +30,7 @@ namespace C1.Win.Command
     {
         public CommandClickEventArgs(C1Command command, ClickEventArgs clickEventArgs)
         {
-            Command = command;
-            ClickEventArgs = clickEventArgs;
         }
-
-        public C1Command Command { get; }
-
-        public ClickEventArgs ClickEventArgs { get; }
-
-        public C1CommandLink CallerLink => ClickEventArgs?.CallerLink;
     }
 
     public delegate void CommandClickEventHandler(object sender, CommandClickEventArgs e);
@@ -74,10 +51,7 @@ namespace C1.Win.Command
     {
         public CommandLinkEventArgs(C1CommandLink link)
         {
-            CommandLink = link;
         }
-
-        public C1CommandLink CommandLink { get; }
     }
 
     public delegate void CommandLinkEventHandler(object sender, CommandLinkEventArgs e);
@@ -94,14 +68,8 @@ namespace C1.Win.Command
     {
         public DrawBarEventArgs(Graphics g, Rectangle bounds, object tag, bool done)
         {
-            Graphics = g;
-            Bounds = bounds;
             Done = done;
         }
-
-        public Graphics Graphics { get; }
-
-        public Rectangle Bounds { get; }
 
         /// <summary>Set by a handler that painted the bar itself.</summary>
         public bool Done { get; set; }
@@ -113,17 +81,8 @@ namespace C1.Win.Command
     {
         public DrawLinkEventArgs(Graphics g, C1CommandLink link, Rectangle bounds, bool done)
         {
-            Graphics = g;
-            Link = link;
-            Bounds = bounds;
             Done = done;
         }
-
-        public Graphics Graphics { get; }
-
-        public C1CommandLink Link { get; }
-
-        public Rectangle Bounds { get; }
 
         /// <summary>Set by a handler that painted the link itself.</summary>
         public bool Done { get; set; }
@@ -135,10 +94,7 @@ namespace C1.Win.Command
     {
         public CustomizeToolBarEventArgs(C1ToolBar toolBar)
         {
-            ToolBar = toolBar;
         }
-
-        public C1ToolBar ToolBar { get; }
     }
 
     public delegate void CustomizeToolBarEventHandler(object sender, CustomizeToolBarEventArgs e);
@@ -147,10 +103,7 @@ namespace C1.Win.Command
     {
         public CustomizeLinkEventArgs(C1CommandLink link)
         {
-            Link = link;
         }
-
-        public C1CommandLink Link { get; }
     }
 
     public delegate void CustomizeLinkEventHandler(object sender, CustomizeLinkEventArgs e);
@@ -160,13 +113,7 @@ namespace C1.Win.Command
     {
         public FloatingEventArgs(C1DockingTab dockingTab, C1DockingTabPage tabPage)
         {
-            DockingTab = dockingTab;
-            TabPage = tabPage;
         }
-
-        public C1DockingTab DockingTab { get; }
-
-        public C1DockingTabPage TabPage { get; }
 
         /// <summary>Border style of the floating window; a handler may change it.</summary>
         public FormBorderStyle FormBorderStyle { get; set; } = FormBorderStyle.SizableToolWindow;

@@ -580,13 +580,9 @@ namespace C1.Win.Command
     {
         public DrawFloatingCaptionEventArgs(Graphics graphics, Rectangle bounds, bool done)
         {
-            Graphics = graphics;
-            Bounds = bounds;
             Done = done;
         }
 
-        public Graphics Graphics { get; }
-        public Rectangle Bounds { get; }
         public bool Done { get; set; }
     }
 }

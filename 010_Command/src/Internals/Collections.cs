@@ -22,19 +22,9 @@ namespace C1.Win.Command
 
         public int Add(C1Command command) => List.Add(command);
 
-        public void AddRange(C1Command[] commands)
-        {
-            foreach (C1Command c in commands)
-                Add(c);
-        }
-
-        public void Insert(int index, C1Command command) => List.Insert(index, command);
-
         public void Remove(C1Command command) => List.Remove(command);
 
         public bool Contains(C1Command command) => List.Contains(command);
-
-        public int IndexOf(C1Command command) => List.IndexOf(command);
 
         /// <summary>The command takes the holder as owner before it is counted (its run-time name uses the count).</summary>
         protected override void OnInsert(int index, object value)

@@ -86,7 +86,6 @@ namespace C1.Win.Command.Docking.Style
     internal class BoxStyle : ITabStyle
     {
         public Color BackColor = SystemColors.Control;
-        public Color BackColor2 = Color.Empty;
         public Color BorderColor = SystemColors.ControlDark;
         public Color ForeColor = SystemColors.ControlText;
         public Font Font;
@@ -104,12 +103,7 @@ namespace C1.Win.Command.Docking.Style
         Color ITabStyle.BorderColor2 => BorderColor2;
         Color ITabStyle.BorderColor3 => BorderColor3;
 
-        public Brush GetBackgroundBrush(Rectangle bounds)
-        {
-            if (BackColor2.IsEmpty || bounds.Width <= 0 || bounds.Height <= 0)
-                return new SolidBrush(BackColor);
-            return new System.Drawing.Drawing2D.LinearGradientBrush(bounds, BackColor, BackColor2, 90f);
-        }
+        public Brush GetBackgroundBrush(Rectangle bounds) => new SolidBrush(BackColor);
 
         internal void Load(MappedSettings theme, string path)
         {

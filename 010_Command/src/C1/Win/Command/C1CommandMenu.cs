@@ -30,7 +30,6 @@ namespace C1.Win.Command
         private Color _backHiColor = Color.Empty;
         private Color _foreHiColor = Color.Empty;
         private Font _font;
-        private Image _backgroundImage;
         private RightToLeft _rightToLeft = RightToLeft.Inherit;
         private bool? _showToolTips;
         private bool _useThemes;
@@ -116,13 +115,6 @@ namespace C1.Win.Command
         {
             get { return _font ?? (_parentLink?.Bar as IC1StyledControl)?.Font ?? Control.DefaultFont; }
             set { _font = value; m_g(); }
-        }
-
-        [C1Category("Appearance"), DefaultValue(null)]
-        public Image BackgroundImage
-        {
-            get { return _backgroundImage; }
-            set { _backgroundImage = value; OnBackgroundImageChanged(EventArgs.Empty); }
         }
 
         [C1Category("Appearance"), DefaultValue(RightToLeft.Inherit)]

@@ -114,10 +114,10 @@ namespace C1.Util.Win
             Control c = Control.FromHandle(hWnd);
             if (c == null)
                 return IntPtr.Zero;
-            Message m = Message.Create(hWnd, msg, new IntPtr(wParam), new IntPtr(lParam));
+            object[] args = { Message.Create(hWnd, msg, new IntPtr(wParam), new IntPtr(lParam)) };
             typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(c, new object[] { m });
-            return m.Result;
+                .Invoke(c, args);
+            return ((Message)args[0]).Result;
         }
 
         /// <summary>Native menus of a window don't exist here: no menu.</summary>

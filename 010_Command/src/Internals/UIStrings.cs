@@ -1,5 +1,5 @@
 // The user-interface strings of a holder or docking tab, which no file of the part declares, written
-// from their callers: keys added in order with a default text and a description, read by key,
+// from their callers: keys added in order with a default text, read by key,
 // copied by position, replaced as a whole by the designer's Content array, and reset to the defaults.
 using System;
 using System.Collections.Generic;

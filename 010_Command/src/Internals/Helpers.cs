@@ -93,8 +93,6 @@ namespace C1.Win.Command
 
         [DefaultValue(SizeType.Absolute)]
         public SizeType WidthType { get; set; } = SizeType.Absolute;
-
-        public override string ToString() => WidthType == SizeType.Percent ? Width + "%" : Width.ToString();
     }
 
     public delegate void TabPageEventHandler(object sender, TabPageEventArgs e);

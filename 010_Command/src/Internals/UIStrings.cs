@@ -80,8 +80,6 @@ namespace C1.Win.Command
                 _values[i] = _defaults[i];
             CollectionChanged?.Invoke(this, EventArgs.Empty);
         }
-
-        public override string ToString() => "(UIStrings)";
     }
 }
 

@@ -1,5 +1,5 @@
 // The user-interface strings of a holder or docking tab, which no file of the part declares, written
-// from their callers: keys added in order with a default text and a description, read by key,
+// from their callers: keys added in order with a default text, read by key,
 // copied by position, replaced as a whole by the designer's Content array, and reset to the defaults.
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,6 @@ namespace C1.Win.Command
     {
         private readonly List<object> _keys = new List<object>();
         private readonly List<string> _defaults = new List<string>();
-        private readonly List<string> _descriptions = new List<string>();
         private readonly List<string> _values = new List<string>();
 
         public event EventHandler CollectionChanged;
@@ -21,7 +20,6 @@ namespace C1.Win.Command
         {
             _keys.Add(key);
             _defaults.Add(value);
-            _descriptions.Add(description);
             _values.Add(value);
         }
 
@@ -53,8 +51,6 @@ namespace C1.Win.Command
             CollectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        public string GetDescriptionAt(int index) => _descriptions[index];
-
         /// <summary>All texts in key order, as the designer stores them; a shorter array sets the first ones.</summary>
         [Browsable(false)]
         public string[] Content
@@ -84,8 +80,6 @@ namespace C1.Win.Command
                 _values[i] = _defaults[i];
             CollectionChanged?.Invoke(this, EventArgs.Empty);
         }
-
-        public override string ToString() => "(UIStrings)";
     }
 }
 

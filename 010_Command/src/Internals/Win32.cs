@@ -46,12 +46,7 @@ namespace C1.Util.Win
         internal struct NONCLIENTMETRICS
         {
             public uint cbSize;
-            public int iBorderWidth, iScrollWidth, iScrollHeight, iCaptionWidth, iCaptionHeight;
-            public LOGFONT lfCaptionFont;
-            public int iSmCaptionWidth, iSmCaptionHeight;
-            public LOGFONT lfSmCaptionFont;
-            public int iMenuWidth, iMenuHeight;
-            public LOGFONT lfMenuFont, lfStatusFont, lfMessageFont;
+            public LOGFONT lfStatusFont;
         }
 
         /// <summary>No system metrics here: false, so the caller keeps its default font.</summary>
@@ -119,10 +114,10 @@ namespace C1.Util.Win
             Control c = Control.FromHandle(hWnd);
             if (c == null)
                 return IntPtr.Zero;
-            Message m = Message.Create(hWnd, msg, new IntPtr(wParam), new IntPtr(lParam));
+            object[] args = { Message.Create(hWnd, msg, new IntPtr(wParam), new IntPtr(lParam)) };
             typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(c, new object[] { m });
-            return m.Result;
+                .Invoke(c, args);
+            return ((Message)args[0]).Result;
         }
 
         /// <summary>Native menus of a window don't exist here: no menu.</summary>

@@ -67,7 +67,7 @@ namespace C1.Win.Command
             base.AutoSize = true;
         }
 
-        /// <summary>A toolbar the holder or the layout store creates (no licence check, as the main menu's internal overload).</summary>
+        /// <summary>A toolbar the customize menu or the layout store creates.</summary>
         internal C1ToolBar(bool dummy) : this()
         {
         }
@@ -580,13 +580,9 @@ namespace C1.Win.Command
     {
         public DrawFloatingCaptionEventArgs(Graphics graphics, Rectangle bounds, bool done)
         {
-            Graphics = graphics;
-            Bounds = bounds;
             Done = done;
         }
 
-        public Graphics Graphics { get; }
-        public Rectangle Bounds { get; }
         public bool Done { get; set; }
     }
 }

@@ -69,7 +69,7 @@ namespace Evdania.VerteiltesRechnen.Client
             List<Int32> localOKDauerZeit = new List<Int32>();
             // Only OTTERLZ and KOENIGERLZ have a duration level; other long-term types pass 0.0
             // and an empty list.
-            if (typ == EParameterTyp.OTTERLZ || typ == EParameterTyp.KOENIGERLZ)
+            if (typ == EParameterTyp.OtterKoeniger || typ == EParameterTyp.ControlOtterKoeniger)
             {
                 localOKDauerstufe = db.GetOKDauerstufe(parametersatz, localOKDauerZeit);
             }
@@ -189,10 +189,10 @@ namespace Evdania.VerteiltesRechnen.Client
 
                 switch (typ)
                 {
-                    case EParameterTyp.OTTERLZ:
-                    case EParameterTyp.HYDRAX_RSAX_LZ:
-                    case EParameterTyp.KOENIGERLZ:
-                    case EParameterTyp.XPSTORMLZ:
+                    case EParameterTyp.OtterKoeniger:
+                    case EParameterTyp.ControlLangzeit:
+                    case EParameterTyp.ControlOtterKoeniger:
+                    case EParameterTyp.Langzeit:
                         {
                             // Only file names are passed, since the files sit next to the copied
                             // database.
@@ -233,13 +233,13 @@ namespace Evdania.VerteiltesRechnen.Client
             var moreFiles = new List<(String type, String fileName)>();
             switch (typ)
             {
-                case EParameterTyp.OTTERLZ:
-                case EParameterTyp.HYDRAX_RSAX_LZ:
-                case EParameterTyp.KOENIGERLZ:
-                case EParameterTyp.XPSTORMLZ:
+                case EParameterTyp.OtterKoeniger:
+                case EParameterTyp.ControlLangzeit:
+                case EParameterTyp.ControlOtterKoeniger:
+                case EParameterTyp.Langzeit:
                     {
                         moreFiles = db.GetLangzeitMoreFiles(parametersatz, typ);
-                        if (typ == EParameterTyp.HYDRAX_RSAX_LZ || typ == EParameterTyp.KOENIGERLZ)
+                        if (typ == EParameterTyp.ControlLangzeit || typ == EParameterTyp.ControlOtterKoeniger)
                         {
                             // HYDRAX_RSAX_LZ and KOENIGERLZ also need the files named in the
                             // control parameters.
@@ -254,7 +254,7 @@ namespace Evdania.VerteiltesRechnen.Client
                 default:
                     {
                         moreFiles = db.GetMoreFiles(parametersatz);
-                        if (typ == EParameterTyp.HYDRAX)
+                        if (typ == EParameterTyp.ControlExtran)
                         {
                             //Nehme CLP auf in Moredateien
                             moreFiles.AddRange(ControlParameter.GetMoreFiles(controlPar));

@@ -175,31 +175,31 @@ namespace Evdania.VerteiltesRechnen.Client
                     break;
 
                 case 1:
-                    typ = EParameterTyp.Strassennetz;
+                    typ = EParameterTyp.Extran;
                     break;
 
                 case 2:
-                    typ = EParameterTyp.Segmentierung;
+                    typ = EParameterTyp.Langzeit;
                     break;
 
                 case 3:
-                    typ = EParameterTyp.Verkehrsberechnung;
+                    typ = EParameterTyp.ControlExtran;
                     txtControlPar.Enabled = true;
                     btnControlPar.Enabled = true;
                     break;
 
                 case 4:
-                    typ = EParameterTyp.LVMAtmLesen;
+                    typ = EParameterTyp.ControlLangzeit;
                     txtControlPar.Enabled = true;
                     btnControlPar.Enabled = true;
                     break;
 
                 case 5:
-                    typ = EParameterTyp.Fahrzeitenermittlung;
+                    typ = EParameterTyp.OtterKoeniger;
                     break;
 
                 case 6:
-                    typ = EParameterTyp.Suchbaumberechnung;
+                    typ = EParameterTyp.ControlOtterKoeniger;
                     txtControlPar.Enabled = true;
                     btnControlPar.Enabled = true;
                     break;

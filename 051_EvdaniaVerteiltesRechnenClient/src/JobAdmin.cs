@@ -251,7 +251,7 @@ namespace Evdania.VerteiltesRechnen.Client
         }
 
         public Guid CreateSingleLZJob(Guid lzJobId, string idbf, string parametersatz, int nr, string auswertungResultIdbf, 
-            string resultIdbf, string controlPar, List<string> moreFiles, EParameterTyp typ = EParameterTyp.LZ_DAUER, short priority = 5, string programVersion = "")
+            string resultIdbf, string controlPar, List<string> moreFiles, EParameterTyp typ = EParameterTyp.Langzeit, short priority = 5, string programVersion = "")
         {
             OpenLocalWorker();
             var jobId = Guid.NewGuid();
@@ -261,7 +261,7 @@ namespace Evdania.VerteiltesRechnen.Client
         }
 
         public Guid CreateLZJob(string idbf, string parametersatz, string resultIdbf, string auswertungResultIdbm, 
-            List<int> lzNr, List<string> moreFiles, string controlPar, EParameterTyp typ = EParameterTyp.LZ_DAUER, double wiederkehrzeit = 0, List<int> dauerstufe = null, short priority = 5, string programVersion = "")
+            List<int> lzNr, List<string> moreFiles, string controlPar, EParameterTyp typ = EParameterTyp.Langzeit, double wiederkehrzeit = 0, List<int> dauerstufe = null, short priority = 5, string programVersion = "")
         {
             OpenLocalWorker();
 
@@ -288,7 +288,7 @@ namespace Evdania.VerteiltesRechnen.Client
             foreach (var nr in lzNr)
             {
                 string currResultIdbf;
-                if (typ == EParameterTyp.LZ_DAUER || typ == EParameterTyp.LZ_TRANSPOSITION)
+                if (typ == EParameterTyp.Langzeit || typ == EParameterTyp.ControlLangzeit)
                 {
                     currResultIdbf = string.Format("{0}_{1:0000}.{2}", parentResultIdbf, nr, "idbr");
                 }

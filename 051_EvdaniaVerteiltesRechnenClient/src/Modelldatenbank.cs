@@ -61,32 +61,32 @@ namespace Evdania.VerteiltesRechnen.Client
             List<string> names = new List<string>();
             switch (typ)
             {
-                case EParameterTyp.EXTRAN:
+                case EParameterTyp.Extran:
                     selectQuery = "SELECT NAME FROM EXTRANPARAMETERSATZ ORDER BY NAME";
                     
                     break;
-                case EParameterTyp.ZEBEV:
+                case EParameterTyp.Zebev:
                     selectQuery = "SELECT NAME FROM ZEBEVPARAMETERSATZ ORDER BY NAME";
                     break;
-                case EParameterTyp.HYSTEM:
+                case EParameterTyp.Hystem:
                     // Both tables are merged with UNION, which also removes names that appear in
                     // both tables. ORDER BY 1 is needed because a UNION cannot be ordered by the
                     // column name.
                     selectQuery = "SELECT NAME FROM HYSTEMPARAMETER UNION SELECT NAME FROM ALTEHYSTEMPARAMETER ORDER BY 1";
                     break;
-                case EParameterTyp.LZ_EXTRAN_ZEBEV:
+                case EParameterTyp.Langzeit:
                     selectQuery = "SELECT NAME FROM LANGZEITPARAMETERSATZ ORDER BY NAME";
                     break;
-                case EParameterTyp.EXTRANVARIANTENSTEUERUNG:
+                case EParameterTyp.ControlExtran:
                     selectQuery = "SELECT NAME FROM EXTRANPARAMETERSATZ ORDER BY NAME";
                     break;
-                case EParameterTyp.LZ_EXTRAN_ZEBEV_VARIANTENSTEUERUNG:
+                case EParameterTyp.ControlLangzeit:
                     selectQuery = "SELECT NAME FROM LANGZEITPARAMETERSATZ ORDER BY NAME";
                     break;
-                case EParameterTyp.OTTERKOENIGER:
+                case EParameterTyp.OtterKoeniger:
                     selectQuery = "SELECT NAME FROM OTTERKOENIGERPARAMETERSATZ ORDER BY NAME";
                     break;
-                case EParameterTyp.OTTERKOENIGERVARIANTENSTEUERUNG:
+                case EParameterTyp.ControlOtterKoeniger:
                     selectQuery = "SELECT NAME FROM OTTERKOENIGERPARAMETERSATZ ORDER BY NAME";
                     break;
             }
@@ -110,16 +110,16 @@ namespace Evdania.VerteiltesRechnen.Client
             String selectQuery = "";
             switch (typ)
             {
-                case EParameterTyp.LZ_EXTRAN_ZEBEV:
+                case EParameterTyp.Langzeit:
                     selectQuery = String.Format("SELECT ERGEBNISAUSGABEDATEI FROM LANGZEITPARAMETERSATZ WHERE NAME = '{0}'", Escape(parametersatz));
                     break;
-                case EParameterTyp.LZ_EXTRAN_ZEBEV_VARIANTENSTEUERUNG:
+                case EParameterTyp.ControlLangzeit:
                     selectQuery = String.Format("SELECT ERGEBNISAUSGABEDATEI FROM LANGZEITPARAMETERSATZ WHERE NAME = '{0}'", Escape(parametersatz));
                     break;
-                case EParameterTyp.OTTERKOENIGER:
+                case EParameterTyp.OtterKoeniger:
                     selectQuery = String.Format("SELECT ERGEBNISAUSGABEDATEI FROM OTTERKOENIGERPARAMETERSATZ WHERE NAME = '{0}'", Escape(parametersatz));
                     break;
-                case EParameterTyp.OTTERKOENIGERVARIANTENSTEUERUNG:
+                case EParameterTyp.ControlOtterKoeniger:
                     selectQuery = String.Format("SELECT ERGEBNISAUSGABEDATEI FROM OTTERKOENIGERPARAMETERSATZ WHERE NAME = '{0}'", Escape(parametersatz));
                     break;
                 default:
@@ -140,31 +140,31 @@ namespace Evdania.VerteiltesRechnen.Client
             String selectQuery = "";
             switch (typ)
             {
-                case EParameterTyp.EXTRAN:
+                case EParameterTyp.Extran:
                     selectQuery = String.Format("SELECT ERGEBNISAUSGABEDATEI FROM EXTRANPARAMETERSATZ WHERE NAME = '{0}'", Escape(parametersatz));
                     break;
-                case EParameterTyp.ZEBEV:
+                case EParameterTyp.Zebev:
                     selectQuery = String.Format("SELECT ERGEBNISAUSGABEDATEI FROM ZEBEVPARAMETERSATZ WHERE NAME = '{0}'", Escape(parametersatz));
                     break;
-                case EParameterTyp.HYSTEM:
+                case EParameterTyp.Hystem:
                     selectQuery = String.Format("SELECT ERGEBNISAUSGABEDATEI FROM HYSTEMPARAMETER WHERE NAME = '{0}' UNION SELECT ERGEBNISAUSGABEDATEI FROM ALTEHYSTEMPARAMETER WHERE NAME = '{0}'", Escape(parametersatz));
                     break;
-                case EParameterTyp.LZ_EXTRAN_ZEBEV:
+                case EParameterTyp.Langzeit:
                     selectQuery = String.Format("SELECT ES.ERGEBNISAUSGABEDATEI FROM LANGZEITPARAMETERSATZ LZ INNER JOIN EXTRANPARAMETERSATZ ES ON LZ.EXTRAN = ES.NAME WHERE LZ.NAME = '{0}'", Escape(parametersatz));
                     // The UNION lists both the EXTRAN and the ZEBEV result file, but only the
                     // first value is returned.
                     selectQuery += " UNION " + String.Format("SELECT ZB.ERGEBNISAUSGABEDATEI FROM LANGZEITPARAMETERSATZ LZ INNER JOIN ZEBEVPARAMETERSATZ ZB ON LZ.ZEBEV = ZB.NAME WHERE LZ.NAME = '{0}'", Escape(parametersatz));
                     break;
-                case EParameterTyp.EXTRANVARIANTENSTEUERUNG:
+                case EParameterTyp.ControlExtran:
                     selectQuery = String.Format("SELECT ERGEBNISAUSGABEDATEI FROM EXTRANPARAMETERSATZ WHERE NAME = '{0}'", Escape(parametersatz));
                     break;
-                case EParameterTyp.LZ_EXTRAN_ZEBEV_VARIANTENSTEUERUNG:
+                case EParameterTyp.ControlLangzeit:
                     selectQuery = String.Format("SELECT ES.ERGEBNISAUSGABEDATEI FROM LANGZEITPARAMETERSATZ LZ  INNER JOIN EXTRANPARAMETERSATZ ES ON LZ.EXTRAN = ES.NAME WHERE LZ.NAME = '{0}'", Escape(parametersatz));
                     break;
-                case EParameterTyp.OTTERKOENIGER:
+                case EParameterTyp.OtterKoeniger:
                     selectQuery = String.Format("SELECT ES.ERGEBNISAUSGABEDATEI FROM OTTERKOENIGERPARAMETERSATZ LZ  INNER JOIN EXTRANPARAMETERSATZ ES ON LZ.EXTRAN = ES.NAME WHERE LZ.NAME = '{0}'", Escape(parametersatz));
                     break;
-                case EParameterTyp.OTTERKOENIGERVARIANTENSTEUERUNG:
+                case EParameterTyp.ControlOtterKoeniger:
                     selectQuery = String.Format("SELECT ES.ERGEBNISAUSGABEDATEI FROM OTTERKOENIGERPARAMETERSATZ LZ  INNER JOIN EXTRANPARAMETERSATZ ES ON LZ.EXTRAN = ES.NAME WHERE LZ.NAME = '{0}'", Escape(parametersatz));
                     break;
             }
@@ -207,11 +207,11 @@ namespace Evdania.VerteiltesRechnen.Client
         /// Any type other than the two long-term types is treated as Otterkoeniger. Only events
         /// with BERECHNEN = 1 are returned, longest first.
         /// </summary>
-        public List<int> GetLangzeitEreignisse(string lzParameter, EParameterTyp typ = EParameterTyp.LZ_EXTRAN_ZEBEV)
+        public List<int> GetLangzeitEreignisse(string lzParameter, EParameterTyp typ = EParameterTyp.Langzeit)
         {
             Open();
             string selectQuery;
-            if (typ == EParameterTyp.LZ_EXTRAN_ZEBEV || typ == EParameterTyp.LZ_EXTRAN_ZEBEV_VARIANTENSTEUERUNG)
+            if (typ == EParameterTyp.Langzeit || typ == EParameterTyp.ControlLangzeit)
             {
                 selectQuery = String.Format("SELECT NR FROM LANGZEITEREIGNISSE WHERE LANGZEITPARAMETERSATZ = '{0}' AND BERECHNEN = 1 ORDER BY DAUER DESC", Escape(lzParameter));
             }
@@ -235,10 +235,10 @@ namespace Evdania.VerteiltesRechnen.Client
         /// This method does not call Open, so the database must already be open. A missing or NULL
         /// EXTRAN link gives an empty list.
         /// </summary>
-        public List<(string, string)> GetLangzeitMoreFiles(string parametersatz, EParameterTyp typ = EParameterTyp.LZ_EXTRAN_ZEBEV)
+        public List<(string, string)> GetLangzeitMoreFiles(string parametersatz, EParameterTyp typ = EParameterTyp.Langzeit)
         {
             string selectQuery;
-            if (typ == EParameterTyp.LZ_EXTRAN_ZEBEV || typ == EParameterTyp.LZ_EXTRAN_ZEBEV_VARIANTENSTEUERUNG)
+            if (typ == EParameterTyp.Langzeit || typ == EParameterTyp.ControlLangzeit)
             {
                 selectQuery = "SELECT EXTRAN FROM LANGZEITPARAMETERSATZ WHERE NAME = '" + Escape(parametersatz) + "'";
             }
@@ -299,11 +299,11 @@ namespace Evdania.VerteiltesRechnen.Client
         {
             List<(string, string)> liste = new List<(string, string)>();
             string selectQuery = string.Empty;
-            if (typ == EParameterTyp.LZ_EXTRAN_ZEBEV || typ == EParameterTyp.LZ_EXTRAN_ZEBEV_VARIANTENSTEUERUNG)
+            if (typ == EParameterTyp.Langzeit || typ == EParameterTyp.ControlLangzeit)
             {
                 selectQuery = "SELECT Extran FROM LANGZEITPARAMETERSATZ WHERE NAME = '" + Escape(parametersatz) + "'";
             }
-            else if (typ == EParameterTyp.OTTERKOENIGER || typ == EParameterTyp.OTTERKOENIGERVARIANTENSTEUERUNG)
+            else if (typ == EParameterTyp.OtterKoeniger || typ == EParameterTyp.ControlOtterKoeniger)
             {
                 selectQuery = "SELECT Extran FROM OTTERKOENIGERPARAMETERSATZ WHERE NAME = '" + Escape(parametersatz) + "'";
             }
@@ -438,12 +438,12 @@ namespace Evdania.VerteiltesRechnen.Client
             string selectQuery = null;
             string updateQuery = null;
             string paraSatzOfExtran = parametersatz;
-            if (typ == EParameterTyp.LZ_EXTRAN_ZEBEV || typ == EParameterTyp.LZ_EXTRAN_ZEBEV_VARIANTENSTEUERUNG)
+            if (typ == EParameterTyp.Langzeit || typ == EParameterTyp.ControlLangzeit)
             {
                 string extransQuery = "SELECT EXTRAN FROM LANGZEITPARAMETERSATZ WHERE NAME = '" + Escape(parametersatz) + "'";
                 paraSatzOfExtran = (string)db.ReadSingleValue(extransQuery);
             }
-            else if (typ == EParameterTyp.OTTERKOENIGER || typ == EParameterTyp.OTTERKOENIGERVARIANTENSTEUERUNG)
+            else if (typ == EParameterTyp.OtterKoeniger || typ == EParameterTyp.ControlOtterKoeniger)
             {
                 string extransQuery = "SELECT EXTRAN FROM OTTERKOENIGERPARAMETERSATZ WHERE NAME = '" + Escape(parametersatz) + "'";
                 paraSatzOfExtran = (string)db.ReadSingleValue(extransQuery);

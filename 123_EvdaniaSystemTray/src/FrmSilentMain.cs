@@ -79,10 +79,10 @@ namespace Evdania.SystemTray
                 // Active and Suspended jobs hold the shutdown block. Any other state releases it.
                 switch (job.Status)
                 {
-                    case EJobState.Active:
+                    case EJobState.InArbeit:
                         StopShutdown(Resources.msgStateJobRunning);
                         break;
-                    case EJobState.Suspended:
+                    case EJobState.Pause:
                         StopShutdown(Resources.msgStateJobSuspended);
                         break;
                     default:

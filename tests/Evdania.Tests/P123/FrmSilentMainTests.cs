@@ -1,0 +1,41 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Evdania.SystemTray;
+using Evdania.VerteiltesRechnen.Client;
+using Evdania.VerteiltesRechnen.Core;
+using Xunit;
+
+namespace Evdania.Tests.P123
+{
+    [Collection("VerteiltesRechnen")]
+    public class FrmSilentMainTests
+    {
+        [Fact]
+        public void TheTrayConnectsToTheLocalWorkerAndShowsTheStateOfTheJobItIsTold()
+        {
+            P051.WorkerHost.Start();
+            using (var frm = new FrmSilentMain())
+            {
+                var tray = (NotifyIcon)typeof(FrmSilentMain).GetField("trayIcon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
+                Assert.Equal("Evdania Tray", tray.Text);
+                Assert.Equal(new[] { "Pause für 1h", "-", "Neu Verbinden", "-", "Exit" }, tray.ContextMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Equal("Kein Auftrag in Bearbeitung", tray.BalloonTipTitle);
+
+                // The service reports a job through the listener's callback.
+                var job = new JobInfo { JobId = Guid.NewGuid(), Status = EJobState.InArbeit, LocalIdbf = "/tmp/x051/netz.idbf", Parametersatz = "Regen 1" };
+                ((IStatusCallback)Listener.Instance).OnStatusChanged(job);
+                Assert.Equal("Status: InArbeit", tray.BalloonTipTitle);
+                Assert.Equal("Auftrag: " + job.JobId + Environment.NewLine + "Datenbank: netz.idbf" + Environment.NewLine + "Parametersatz: Regen 1",
+                    tray.BalloonTipText);
+
+                ((IStatusCallback)Listener.Instance).OnStatusChanged(null);
+                Assert.Equal("Kein Auftrag in Bearbeitung", tray.BalloonTipTitle);
+                Assert.Equal("", tray.BalloonTipText);
+                tray.Visible = false;
+            }
+            P051.WorkerHost.Stop();
+        }
+    }
+}

@@ -10,6 +10,7 @@ namespace Evdania.Tests.P051
         [Fact]
         public void TheDistributorIsReachedOnItsPortAndAWorkerOnTheWorkersPort()
         {
+            uint distributorPort = GlobalSettings.Instance.Distributor.Port, workerPort = GlobalSettings.Instance.Worker.Port;
             GlobalSettings.Instance.Distributor.Port = 18733;
             GlobalSettings.Instance.Worker.Port = 18732;
             string vorher = Einstellungen.Instance.CurrentHost;
@@ -25,6 +26,8 @@ namespace Evdania.Tests.P051
             finally
             {
                 Einstellungen.Instance.CurrentHost = vorher;
+                GlobalSettings.Instance.Distributor.Port = distributorPort;
+                GlobalSettings.Instance.Worker.Port = workerPort;
             }
         }
     }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Data.SQLite;
 using Evdania.Extran.Database;
+using Evdania.VerteiltesRechnen.BerechnungService;
 using Evdania.VerteiltesRechnen.Client;
 using Evdania.VerteiltesRechnen.Core;
 using Xunit;
@@ -96,19 +97,22 @@ namespace Evdania.Tests.P051
         }
 
         [Fact]
-        public void ALocalResultIsCopiedToTheDestinationAndAnUnknownJobIsReported()
+        public void ALocalResultIsCopiedForItsOwnerOrAnAdminOnlyAndAnUnknownJobIsReported()
         {
             string ergebnis = Path.Combine(dir, "netz_erg.idbr");
             File.WriteAllText(ergebnis, "Ergebnis");
             string ziel = Directory.CreateDirectory(Path.Combine(dir, "ziel")).FullName;
-            Guid jobId = JobAdmin.Instance.CreateJob(Path.Combine(dir, "netz.idbf"), EParameterTyp.Extran, "Regen 1", null, ergebnis,
-                new List<string>(), null, 5, "8.3", null);
+            // Another user's job on this machine.
+            Guid jobId = Guid.NewGuid();
+            new LocalWorker().CreateJob(Guid.Empty, jobId, Path.Combine(dir, "netz.idbf"), EParameterTyp.Extran, "Regen 1", "anna", null,
+                ergebnis, null, new List<string>(), true, 5, "8.3", null);
 
-            Assert.Equal("1 Datei(en) kopiert.", JobAdmin.Instance.CopyFilesMaster(jobId, ziel, false).Trim());
+            Assert.Equal("Der Auftrag gehört einem anderen Benutzer.", JobAdmin.Instance.CopyFilesMaster(jobId, ziel, false).Trim());
+            Assert.False(File.Exists(Path.Combine(ziel, "netz_erg.idbr")));
+            Assert.Equal("1 Datei(en) kopiert.", JobAdmin.Instance.CopyFilesMaster(jobId, ziel, true).Trim());
             Assert.Equal("Ergebnis", File.ReadAllText(Path.Combine(ziel, "netz_erg.idbr")));
             Guid unbekannt = Guid.NewGuid();
             Assert.Equal("Der Auftrag " + unbekannt + " wurde nicht gefunden.", JobAdmin.Instance.CopyFilesMaster(unbekannt, ziel, false).Trim());
-            Assert.True(JobAdmin.Instance.DeleteJob(jobId));
         }
     }
 }

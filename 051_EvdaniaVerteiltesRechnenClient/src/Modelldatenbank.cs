@@ -262,7 +262,7 @@ namespace Evdania.VerteiltesRechnen.Client
             string selectQuery;
             selectQuery = "SELECT WELLENDATEI FROM EXTRANPARAMETERSATZ WHERE NAME = '" + Escape(parametersatz) + "'";
             var wellendateieBytes = db.ReadSingleValue(selectQuery);
-            if (wellendateieBytes != null)
+            if (wellendateieBytes != null && wellendateieBytes != DBNull.Value)
             {
                 var wellendateien = BLOBConverter.BLOB2ListString(wellendateieBytes as byte[]);
                 foreach (var wellendatei in wellendateien)

@@ -28,7 +28,7 @@ namespace Evdania.Tests.P051
             Directory.Delete(dir, true);
         }
 
-        // A model database with one Extran parameter set "Regen 1" and one Otter-Koeniger set "OK 1" on it.
+        // A model database with two Extran parameter sets ("Regen 1" with a wave file) and one Otter-Koeniger set "OK 1" on it.
         private string Modell()
         {
             string file = Path.Combine(dir, "netz.idbm");
@@ -40,6 +40,7 @@ namespace Evdania.Tests.P051
                     "CREATE TABLE EXTRANPARAMETERSATZ (ID INTEGER, NAME TEXT, ERGEBNISAUSGABEDATEI TEXT, " +
                     "TROCKENWETTEREINGABEDATEI TEXT, TROCKENWETTERAUSGABEDATEI TEXT, WELLENDATEI BLOB, GRUPPE TEXT)",
                     "INSERT INTO EXTRANPARAMETERSATZ VALUES (1, 'Regen 1', 'netz_erg.idbr', '', 'tw.dat', @welle, '')",
+                    "INSERT INTO EXTRANPARAMETERSATZ VALUES (2, 'Regen 2', 'netz_erg2.idbr', '', '', NULL, '')",
                     "CREATE TABLE OTTERKOENIGERPARAMETERSATZ (ID INTEGER, NAME TEXT, EXTRAN TEXT, ERGEBNISAUSGABEDATEI TEXT, WIEDERKEHRZEIT DOUBLE)",
                     "INSERT INTO OTTERKOENIGERPARAMETERSATZ VALUES (1, 'OK 1', 'Regen 1', 'ok_ausw.idbm', 5.0)",
                     "CREATE TABLE OTTERKOENIGEREREIGNIS (OTTERKOENIGERPARAMETERSATZ TEXT, NR INTEGER, DAUER DOUBLE, DAUERSTUFE INTEGER, BERECHNEN INTEGER)",
@@ -76,6 +77,10 @@ namespace Evdania.Tests.P051
             Assert.Equal(EJobState.Neu, job.Status);
             Assert.True(JobAdmin.Instance.DeleteJobMaster(jobId, false));
             Assert.DoesNotContain(JobAdmin.Instance.GetJobList(), j => j.JobId == jobId);
+
+            // A set without wave files.
+            Assert.Null(new CreateNewJob().Create(EParameterTyp.Extran, new Modelldatenbank(idbf), idbf, "Regen 2", null, 4, out jobId));
+            Assert.Empty(JobAdmin.Instance.GetJobInfo(jobId).MoreFiles);
         }
 
         [Fact]

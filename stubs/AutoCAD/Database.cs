@@ -12,7 +12,7 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
+    public enum OpenMode { ForRead = 0, ForWrite = 1 }
 
     public enum DxfCode : short { Text = 1, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000 }
 
@@ -119,8 +119,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         private readonly Database db;
         internal Transaction(Database db) { this.db = db; }
-        public bool IsCommitted { get; private set; }
-        public bool IsAborted { get; private set; }
 
         public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
 
@@ -140,8 +138,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 db.AddObject(obj);
         }
 
-        public void Commit() { IsCommitted = true; }
-        public void Abort() { IsAborted = true; }
+        public void Commit() { }
+        public void Abort() { }
         public void Dispose() { }
     }
 

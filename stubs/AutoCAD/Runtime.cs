@@ -14,24 +14,22 @@ namespace Autodesk.AutoCAD.Runtime
     }
 
     [Flags]
-    public enum CommandFlags { Modal = 0, Transparent = 1, UsePickSet = 2, Redraw = 4, Interruptible = 0x100000 }
+    public enum CommandFlags { Modal = 0, UsePickSet = 2, Redraw = 4, Interruptible = 0x100000 }
 
     /// <summary>Marks a method as a command the user types by name.</summary>
     [AttributeUsage(AttributeTargets.Method)]
     public class CommandMethodAttribute : Attribute
     {
-        public CommandMethodAttribute(string globalName) { GlobalName = globalName; }
-        public CommandMethodAttribute(string globalName, CommandFlags flags) { GlobalName = globalName; Flags = flags; }
-        public string GlobalName { get; }
-        public CommandFlags Flags { get; }
+        public CommandMethodAttribute(string globalName) { }
+        public CommandMethodAttribute(string globalName, CommandFlags flags) { }
     }
 
-    public enum LispDataType { None = 5000, Double = 5001, Point2d = 5002, Int16 = 5003, Angle = 5004, Text = 5005 }
+    public enum LispDataType { None = 5000, Double = 5001, Int16 = 5003, Text = 5005 }
 }
 
 namespace Autodesk.AutoCAD.Colors
 {
-    public enum ColorMethod { ByLayer = 192, ByBlock = 193, ByColor = 194, ByAci = 195, None = 200 }
+    public enum ColorMethod { ByLayer = 192, ByAci = 195, None = 200 }
 
     public class Color
     {

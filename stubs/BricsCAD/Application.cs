@@ -27,12 +27,8 @@ namespace Bricscad.ApplicationServices
         public string Name { get; set; } = "Drawing1.dwg";
         /// <summary>The drawing window; the stand-in opens none, so its handle is zero.</summary>
         public Window Window { get; } = new Window();
-        /// <summary>Command lines handed to the host's command line, in order; the stand-in runs none.</summary>
-        public List<string> SentStrings { get; } = new List<string>();
-        public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand)
-        {
-            SentStrings.Add(command);
-        }
+        /// <summary>Hands a command line to the host's command line; the stand-in has none to run it.</summary>
+        public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) { }
     }
 
     public class Window
@@ -78,7 +74,7 @@ namespace Bricscad.ApplicationServices
 
 namespace Bricscad.EditorInput
 {
-    public enum PromptStatus { None = 5000, Modeless = 5027, Other = 5028, OK = 5100, Keyword = -5005, Cancel = -5002, Error = -5001 }
+    public enum PromptStatus { None = 5000, OK = 5100, Keyword = -5005, Cancel = -5002, Error = -5001 }
 
     public class PromptResult
     {

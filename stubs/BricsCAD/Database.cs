@@ -12,7 +12,7 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-    public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
+    public enum OpenMode { ForRead = 0, ForWrite = 1 }
 
     public enum DxfCode : short { Text = 1, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000 }
 
@@ -119,8 +119,6 @@ namespace Teigha.DatabaseServices
     {
         private readonly Database db;
         internal Transaction(Database db) { this.db = db; }
-        public bool IsCommitted { get; private set; }
-        public bool IsAborted { get; private set; }
 
         public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
 
@@ -140,8 +138,8 @@ namespace Teigha.DatabaseServices
                 db.AddObject(obj);
         }
 
-        public void Commit() { IsCommitted = true; }
-        public void Abort() { IsAborted = true; }
+        public void Commit() { }
+        public void Abort() { }
         public void Dispose() { }
     }
 
@@ -163,13 +161,14 @@ namespace Teigha.DatabaseServices
         public void Dispose() { }
     }
 
-    public class DBObject : Teigha.GraphicsInterface.Drawable, IDisposable
+    public class DBObject : IDisposable
     {
         public ObjectId ObjectId { get; internal set; }
         public Database Database => ObjectId.Database;
         public bool IsErased { get; private set; }
         public bool IsWriteEnabled { get; internal set; }
         public ResultBuffer XData { get; set; }
+        public virtual Extents3d? Bounds => null;
         public void UpgradeOpen() { IsWriteEnabled = true; }
         public void Erase() { Erase(true); }
         public void Erase(bool erasing) { IsErased = erasing; }

@@ -15,11 +15,5 @@ namespace ClipperLib
             X = x;
             Y = y;
         }
-
-        public static bool operator ==(IntPoint a, IntPoint b) => a.X == b.X && a.Y == b.Y;
-        public static bool operator !=(IntPoint a, IntPoint b) => !(a == b);
-        public override bool Equals(object obj) => obj is IntPoint p && p == this;
-        public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() << 1);
-        public override string ToString() => X + "," + Y;
     }
 }

@@ -3,8 +3,7 @@ using System.Globalization;
 namespace Evdania.Acad.Std
 {
     /// <summary>
-    /// Shared settings of the CAD helpers. The plug-in sets nfiNetzplan to the number format of the
-    /// network plan at start.
+    /// Shared settings of the CAD helpers.
     /// </summary>
     public static class HelperClass
     {

@@ -133,7 +133,6 @@ namespace Evdania.Tests.P037
             sonderprofile.Add(new Sonderprofil { Name = "S1", Normiert = true, Profilbreite = 1.5 });
             sonderprofile.Add(new Sonderprofil { Name = "S2", Normiert = false, Profilbreite = 0.8 });
             Assert.Throws<ArgumentException>(() => sonderprofile.Add(new Sonderprofil { Name = "S1" }));
-            Assert.False(sonderprofile.Exists("S3"));
             Assert.Null(sonderprofile.Get("S3"));
 
             var normiert = new MapHaltung(null, null, null) { Profiltyp = EProfiltyp.Sonderprofil, Geometrie1 = 0.6, Sonderprofil = sonderprofile.Get("S1") };

@@ -32,7 +32,7 @@ namespace Evdania.Basestructures
         /// </summary>
         public string GetDisplayName()
         {
-            XmlNode display = Info?.SelectSingleNode("@DisplayName") ?? Node.SelectSingleNode("@DisplayName");
+            XmlNode display = Info.SelectSingleNode("@DisplayName") ?? Node.SelectSingleNode("@DisplayName");
             return display?.Value;
         }
     }

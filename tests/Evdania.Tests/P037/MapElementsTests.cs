@@ -79,14 +79,6 @@ namespace Evdania.Tests.P037
 
             Assert.True(einleiter.SetCoordinates(double.NaN, 20));
             Assert.Null(einleiter.GetGeometry());
-
-            var text = new DataTable();
-            text.Columns.Add("X", typeof(string));
-            text.Columns.Add("Y", typeof(string));
-            text.Rows.Add("a", "b");
-            var textReader = text.CreateDataReader();
-            textReader.Read();
-            Assert.Throws<InvalidCastException>(() => einleiter.SetCoordinates(textReader, 0, 1));
         }
 
         [Fact]

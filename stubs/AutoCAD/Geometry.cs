@@ -10,7 +10,6 @@ namespace Autodesk.AutoCAD.Geometry
         public double X { get; }
         public double Y { get; }
         public double GetDistanceTo(Point2d p) => Math.Sqrt((X - p.X) * (X - p.X) + (Y - p.Y) * (Y - p.Y));
-        public override string ToString() => "(" + X + "," + Y + ")";
     }
 
     public struct Vector3d
@@ -31,7 +30,6 @@ namespace Autodesk.AutoCAD.Geometry
         public double Z { get; }
         public Vector3d GetAsVector() => new Vector3d(X, Y, Z);
         public static Point3d operator +(Point3d p, Vector3d v) => new Point3d(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
-        public override string ToString() => "(" + X + "," + Y + "," + Z + ")";
     }
 
     /// <summary>Box around points; a new one is empty until the first point is added.</summary>

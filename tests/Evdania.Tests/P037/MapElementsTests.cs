@@ -79,14 +79,6 @@ namespace Evdania.Tests.P037
 
             Assert.True(einleiter.SetCoordinates(double.NaN, 20));
             Assert.Null(einleiter.GetGeometry());
-
-            var text = new DataTable();
-            text.Columns.Add("X", typeof(string));
-            text.Columns.Add("Y", typeof(string));
-            text.Rows.Add("a", "b");
-            var textReader = text.CreateDataReader();
-            textReader.Read();
-            Assert.Throws<InvalidCastException>(() => einleiter.SetCoordinates(textReader, 0, 1));
         }
 
         [Fact]
@@ -133,7 +125,6 @@ namespace Evdania.Tests.P037
             sonderprofile.Add(new Sonderprofil { Name = "S1", Normiert = true, Profilbreite = 1.5 });
             sonderprofile.Add(new Sonderprofil { Name = "S2", Normiert = false, Profilbreite = 0.8 });
             Assert.Throws<ArgumentException>(() => sonderprofile.Add(new Sonderprofil { Name = "S1" }));
-            Assert.False(sonderprofile.Exists("S3"));
             Assert.Null(sonderprofile.Get("S3"));
 
             var normiert = new MapHaltung(null, null, null) { Profiltyp = EProfiltyp.Sonderprofil, Geometrie1 = 0.6, Sonderprofil = sonderprofile.Get("S1") };

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.IO;
 using System.Windows.Forms;
 using Evdania.IO;
-using Evdania.ProgramManagement;
 using Microsoft.WindowsAPICodePack.Dialogs;
 
 using Evdania.Gui.Controls.Properties;
@@ -433,17 +432,17 @@ namespace Evdania.Gui.Controls
         }
 
 
-         public ESprache GetFirstLicencedLang()
+         public Evdania.Gui.Controls.ESprache GetFirstLicencedLang()
         {
             // Tries languages in enum declaration order. German is returned when none is licensed.
-            var qResult = Enum.GetValues(typeof(ESprache)).Cast<ESprache>();
+            var qResult = Enum.GetValues(typeof(ESprache)).Cast<Evdania.Gui.Controls.ESprache>();
             foreach (ESprache item in  qResult)
             {
                 bool xResult = this.IsLangAllowed(item);
                 if (xResult)
                     return item;
             }
-            return ESprache.Deutsch;
+            return ESprache.german;
         }
 
         /// <remarks> B 0841 </remarks>
@@ -451,13 +450,13 @@ namespace Evdania.Gui.Controls
         {
             switch (sprache)
             {
-                case ESprache.Deutsch:
+                case ESprache.german:
                     return "R0000"; 
 
-                case ESprache.Englisch:
+                case ESprache.english:
                     return "R0001"; 
 
-                case (ESprache)3: // chinese: 067's ESprache has no name for it
+                case ESprache.chinese:
                     return "R0003"; 
 
                 default:

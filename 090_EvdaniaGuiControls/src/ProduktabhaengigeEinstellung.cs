@@ -9,15 +9,6 @@ namespace Evdania.Gui.Controls
     /// </summary>
     public class ProduktabhaengigeEinstellung
     {
-        public ProduktabhaengigeEinstellung()
-        {
-        }
-
-        public ProduktabhaengigeEinstellung(string dateiname)
-        {
-            Dateiname = dateiname;
-        }
-
         /// <summary>The file that Save writes; not stored itself.</summary>
         [XmlIgnore]
         public string Dateiname { get; set; }

@@ -118,7 +118,7 @@ namespace Evdania.Tests.P090
         public void ProxySettingsPageSavesTheEnteredProxy()
         {
             string file = Path.Combine(Path.GetTempPath(), "x090_" + Guid.NewGuid().ToString("N"), "einstellungen.xml");
-            var einstellung = new ProduktabhaengigeEinstellung(file);
+            var einstellung = new ProduktabhaengigeEinstellung { Dateiname = file };
             using (var form = new Form())
             {
                 var page = new UcEinstellungenProxy(einstellung, new ProduktabhaengigeEinstellung());

@@ -9,7 +9,7 @@ namespace C1.Win.TrueDBGrid
 {
     public enum RowSizingEnum { None, AllRows, IndividualRows }
 
-    public enum MultiSelectEnum { None, Simple, Extended }
+    public enum MultiSelectEnum { None, Extended }
 
     public delegate void FetchRowStyleEventHandler(object sender, FetchRowStyleEventArgs e);
 

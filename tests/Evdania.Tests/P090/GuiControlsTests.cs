@@ -246,6 +246,14 @@ namespace Evdania.Tests.P090
         }
 
         [Fact]
+        public void TableFilterTurnsTheWrittenOutKeywordsIntoAWhereClause()
+        {
+            var parser = new DataTableWhereClauseParser();
+            Assert.Equal("Tiefe>=1 and Tiefe<=5", parser.Parse(0, typeof(int), "Tiefe", "=Bereich(1;5)"));
+            Assert.EndsWith("Name is null", parser.Parse(1, typeof(string), "Name", "=Leer"));
+        }
+
+        [Fact]
         public void CatalogueGivesTheDisplayNameOfAnEnumValue()
         {
             Katalogdefinition katalog = Katalogdefinition.Deserialize(

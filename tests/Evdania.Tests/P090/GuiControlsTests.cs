@@ -118,7 +118,7 @@ namespace Evdania.Tests.P090
         public void ProxySettingsPageSavesTheEnteredProxy()
         {
             string file = Path.Combine(Path.GetTempPath(), "x090_" + Guid.NewGuid().ToString("N"), "einstellungen.xml");
-            var einstellung = new ProduktabhaengigeEinstellung(file);
+            var einstellung = new ProduktabhaengigeEinstellung { Dateiname = file };
             using (var form = new Form())
             {
                 var page = new UcEinstellungenProxy(einstellung, new ProduktabhaengigeEinstellung());
@@ -243,6 +243,14 @@ namespace Evdania.Tests.P090
             {
                 File.Delete(csv);
             }
+        }
+
+        [Fact]
+        public void TableFilterTurnsTheWrittenOutKeywordsIntoAWhereClause()
+        {
+            var parser = new DataTableWhereClauseParser();
+            Assert.Equal("Tiefe>=1 and Tiefe<=5", parser.Parse(0, typeof(int), "Tiefe", "=Bereich(1;5)"));
+            Assert.EndsWith("Name is null", parser.Parse(1, typeof(string), "Name", "=Leer"));
         }
 
         [Fact]

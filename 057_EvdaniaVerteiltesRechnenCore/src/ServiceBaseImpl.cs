@@ -4,6 +4,10 @@ using System.Collections.Generic;
 using System.IO;
 using System;
 using CoreWCF;
+#if NETFRAMEWORK
+using CommunicationState = System.ServiceModel.CommunicationState; // 065 hosts the service with WCF
+using ICommunicationObject = System.ServiceModel.ICommunicationObject;
+#endif
 
 namespace Evdania.VerteiltesRechnen.Core
 {

@@ -1,7 +1,8 @@
 // Stand-in for CoreWCF, the WCF server for .NET, which no registry here serves. It holds only the
 // members the distributed calculation calls (057 ServiceBaseImpl, 126 Service). It does not speak
 // the net.tcp protocol: UseServiceModel accepts the services and endpoints a host asks for, and no
-// socket is opened. OperationContext.Current is null outside an operation, as in the real library.
+// socket is opened. OperationContext.Current is null outside an operation, as in the real library; in the
+// .NET Framework build, where 065 hosts the service with WCF (System.ServiceModel), it hands on to WCF's.
 using System;
 
 namespace CoreWCF
@@ -44,9 +45,20 @@ namespace CoreWCF
             this.callbackChannel = callbackChannel;
         }
 
+#if NETFRAMEWORK
+        private OperationContext(System.ServiceModel.OperationContext wcf) : this(wcf.GetCallbackChannel<object>())
+        {
+            wcf.OperationCompleted += (sender, args) => Complete();
+        }
+#endif
+
         public static OperationContext Current
         {
+#if NETFRAMEWORK
+            get { return current ?? (System.ServiceModel.OperationContext.Current == null ? null : new OperationContext(System.ServiceModel.OperationContext.Current)); }
+#else
             get { return current; }
+#endif
             set { current = value; }
         }
 

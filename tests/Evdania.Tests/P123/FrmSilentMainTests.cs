@@ -1,9 +1,10 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Evdania.SystemTray;
-using Evdania.VerteiltesRechnen.Client;
+using Evdania.VerteiltesRechnen.BerechnungService;
 using Evdania.VerteiltesRechnen.Core;
 using Xunit;
 
@@ -23,15 +24,16 @@ namespace Evdania.Tests.P123
                 Assert.Equal(new[] { "Pause für 1h", "-", "Neu Verbinden", "-", "Exit" }, tray.ContextMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text));
                 Assert.Equal("Kein Auftrag in Bearbeitung", tray.BalloonTipTitle);
 
-                // The service reports a job through the listener's callback.
+                // The hosted LocalWorker reports a job state to its subscribers: it reaches the tray by callback.
                 var job = new JobInfo { JobId = Guid.NewGuid(), Status = EJobState.InArbeit, LocalIdbf = "/tmp/x051/netz.idbf", Parametersatz = "Regen 1" };
-                ((IStatusCallback)Listener.Instance).OnStatusChanged(job);
-                Assert.Equal("Status: InArbeit", tray.BalloonTipTitle);
+                var worker = new LocalWorker();
+                worker.OnStatusChanged(job);
+                Assert.True(SpinWait.SpinUntil(() => tray.BalloonTipTitle == "Status: InArbeit", 10000));
                 Assert.Equal("Auftrag: " + job.JobId + Environment.NewLine + "Datenbank: netz.idbf" + Environment.NewLine + "Parametersatz: Regen 1",
                     tray.BalloonTipText);
 
-                ((IStatusCallback)Listener.Instance).OnStatusChanged(null);
-                Assert.Equal("Kein Auftrag in Bearbeitung", tray.BalloonTipTitle);
+                worker.OnStatusChanged(null);
+                Assert.True(SpinWait.SpinUntil(() => tray.BalloonTipTitle == "Kein Auftrag in Bearbeitung", 10000));
                 Assert.Equal("", tray.BalloonTipText);
                 tray.Visible = false;
             }

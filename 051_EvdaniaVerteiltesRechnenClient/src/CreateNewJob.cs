@@ -67,7 +67,7 @@ namespace Evdania.VerteiltesRechnen.Client
             var localOKDauerstufe = 0.0;
 
             List<Int32> localOKDauerZeit = new List<Int32>();
-            // Only OTTERLZ and KOENIGERLZ have a duration level; other long-term types pass 0.0
+            // Only OtterKoeniger and ControlOtterKoeniger have a duration level; other long-term types pass 0.0
             // and an empty list.
             if (typ == EParameterTyp.OtterKoeniger || typ == EParameterTyp.ControlOtterKoeniger)
             {
@@ -241,7 +241,7 @@ namespace Evdania.VerteiltesRechnen.Client
                         moreFiles = db.GetLangzeitMoreFiles(parametersatz, typ);
                         if (typ == EParameterTyp.ControlLangzeit || typ == EParameterTyp.ControlOtterKoeniger)
                         {
-                            // HYDRAX_RSAX_LZ and KOENIGERLZ also need the files named in the
+                            // ControlLangzeit and ControlOtterKoeniger also need the files named in the
                             // control parameters.
                             moreFiles.AddRange(ControlParameter.GetMoreFiles(controlPar));
 

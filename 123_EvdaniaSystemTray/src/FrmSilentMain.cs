@@ -76,7 +76,7 @@ namespace Evdania.SystemTray
                 // The balloon is requested for 3000 ms.
                 trayIcon.ShowBalloonTip(3000);
   
-                // Active and Suspended jobs hold the shutdown block. Any other state releases it.
+                // InArbeit and Pause jobs hold the shutdown block. Any other state releases it.
                 switch (job.Status)
                 {
                     case EJobState.InArbeit:

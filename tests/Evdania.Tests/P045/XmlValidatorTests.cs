@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Evdania.Viewer;
+using Xunit;
+
+namespace Evdania.Tests.P045
+{
+    public class XmlValidatorTests
+    {
+        private const string Xsd =
+            "<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\">" +
+            "<xs:element name=\"netz\"><xs:complexType><xs:sequence>" +
+            "<xs:element name=\"haltung\" maxOccurs=\"unbounded\"><xs:complexType><xs:sequence>" +
+            "<xs:element name=\"laenge\" type=\"xs:double\"/></xs:sequence></xs:complexType></xs:element>" +
+            "</xs:sequence></xs:complexType></xs:element></xs:schema>";
+
+        [Fact]
+        public void ViewerToolValidatesTheChosenFileAndListsItsErrors()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "y1_p045_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string xsd = Path.Combine(dir, "netz.xsd");
+            string xml = Path.Combine(dir, "netz.xml");
+            File.WriteAllText(xsd, Xsd);
+            File.WriteAllText(xml, "<netz>\n<haltung><laenge>12.5</laenge></haltung>\n<haltung><laenge>lang</laenge></haltung>\n</netz>");
+
+            // The viewer starts its tools from the library beside it, by class name.
+            ISimpleExtras tool = ExtraFabrik.GetInterface<ISimpleExtras>("Evdania.ObtaRo.dll", "Evdania.ObtaRo.XmlValidator");
+            Assert.NotNull(tool);
+
+            string[] row = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.GetType().Name == "FormXmlValidator" && form.Visible)
+                    {
+                        form.Controls.Find("txtSchema", true)[0].Text = xsd;
+                        form.Controls.Find("txtXmlDatei", true)[0].Text = xml;
+                        ((Button)form.Controls.Find("cmdOk", true)[0]).PerformClick();
+                    }
+                    else if (form.GetType().Name == "FrmValidationErrors" && form.Visible)
+                    {
+                        var list = (ListView)form.Controls.Find("lvErrors", true)[0];
+                        if (list.Items.Count == 0)
+                            continue;
+                        timer.Stop();
+                        row = list.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text))).ToArray();
+                        ((Button)form.Controls.Find("cmdOk", true)[0]).PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            tool.DoWork();
+            timer.Dispose();
+            Directory.Delete(dir, true);
+
+            Assert.NotNull(row);
+            string fehler = Assert.Single(row);
+            // Line 3 holds the bad length; the path names the element being read.
+            Assert.StartsWith("3|Fehler|", fehler);
+            Assert.EndsWith("|/netz/haltung/laenge/", fehler);
+        }
+    }
+}

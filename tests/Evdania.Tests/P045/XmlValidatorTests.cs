@@ -64,5 +64,77 @@ namespace Evdania.Tests.P045
             Assert.StartsWith("3|Fehler|", fehler);
             Assert.EndsWith("|/netz/haltung/laenge/", fehler);
         }
+    
+        [Fact]
+        public void ErrorDialogSavesTheErrorsAsCsv()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "y1_p045_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string xsd = Path.Combine(dir, "netz.xsd");
+            string xml = Path.Combine(dir, "netz.xml");
+            string csv = Path.Combine(dir, "fehler.csv");
+            File.WriteAllText(xsd, Xsd);
+            File.WriteAllText(xml, "<netz>\n<haltung><laenge>x</laenge></haltung>\n<kanal/>\n</netz>");
+
+            // As the ISYBAU import calls it: validate the file, then show the errors.
+            var validator = new Evdania.ObtaRo.XmlValidator(xsd, xml);
+            Assert.False(validator.Validate());
+            Assert.Equal(2, validator.ErrorCount);
+
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            bool saveClicked = false;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!form.Visible)
+                        continue;
+                    if (form.GetType().Name == "FrmValidationErrors")
+                    {
+                        if (!saveClicked)
+                        {
+                            saveClicked = true;
+                            // Clicked after this tick returns, so the timer keeps ticking while the file dialog is open.
+                            var save = (Button)form.Controls.Find("cmdSave", true)[0];
+                            form.BeginInvoke(new Action(save.PerformClick));
+                        }
+                        else if (File.Exists(csv))
+                        {
+                            timer.Stop();
+                            ((Button)form.Controls.Find("cmdOk", true)[0]).PerformClick();
+                        }
+                    }
+                    else if (form.Modal)
+                    {
+                        // The file dialog: type the name into its editable box and confirm.
+                        ComboBox name = All(form).OfType<ComboBox>().First(b => b.DropDownStyle == ComboBoxStyle.DropDown);
+                        name.Text = csv;
+                        form.AcceptButton.PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            validator.ShowErrorDialog();
+            timer.Dispose();
+
+            string[] lines = File.ReadAllLines(csv);
+            Directory.Delete(dir, true);
+            Assert.Equal(2, lines.Length);
+            Assert.StartsWith("2;", lines[0]);
+            Assert.EndsWith(";/netz/haltung/laenge/", lines[0]);
+            // The self-closing element reports its parent's path.
+            Assert.StartsWith("3;", lines[1]);
+            Assert.EndsWith(";/netz/", lines[1]);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control inner in All(c))
+                    yield return inner;
+            }
+        }
     }
 }

@@ -7,6 +7,8 @@ using Xunit;
 
 namespace Evdania.Tests.P045
 {
+    // Shares the open forms with the other dialog-driving tests, so it runs apart from them.
+    [Collection("P090")]
     public class XmlValidatorTests
     {
         private const string Xsd =
@@ -104,7 +106,7 @@ namespace Evdania.Tests.P045
                             ((Button)form.Controls.Find("cmdOk", true)[0]).PerformClick();
                         }
                     }
-                    else if (form.Modal)
+                    else if (saveClicked && form.GetType().Name == "DialogForm")
                     {
                         // The file dialog: type the name into its editable box and confirm.
                         ComboBox name = All(form).OfType<ComboBox>().First(b => b.DropDownStyle == ComboBoxStyle.DropDown);

@@ -10,7 +10,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Linq;
 
-using C1.C1Zip;
+using C1.Zip;
 
 using Evdania.Extran.Database;
 using Evdania.Gui.Controls;

@@ -8,7 +8,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
-using C1.C1Zip;
+using C1.Zip;
 using C1.Win.C1Chart;
 using Extran.Database;
 using Evdania.Gui.Controls;

@@ -1,0 +1,127 @@
+// Stand-in for the print document's export (outside code, no part holds it): ExportProvider, the format an
+// export writes, and PdfExportProvider, which hands the generated pages to PDFsharp: each page is drawn again
+// through PDFsharp's XGraphics, with the text, lines, fills and pictures the layout placed on it.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using PdfSharp.Drawing;
+using PdfSharp.Fonts;
+using PdfSharp.Pdf;
+
+namespace C1.FenleVel.Export
+{
+    public abstract class ExportProvider
+    {
+        /// <summary>The name the preview knows the format by.</summary>
+        public abstract string FormatKey { get; }
+        public abstract string DefaultExtension { get; }
+
+        internal abstract void Export(C1PrintDocument document, string fileName, OutputRange range);
+    }
+
+    public class PdfExportProvider : ExportProvider
+    {
+        public override string FormatKey => "PdfExportProvider";
+        public override string DefaultExtension => "pdf";
+
+        internal override void Export(C1PrintDocument document, string fileName, OutputRange range)
+        {
+            if (GlobalFontSettings.FontResolver == null && Environment.OSVersion.Platform == PlatformID.Unix)
+                GlobalFontSettings.FontResolver = new SystemFontResolver();
+            using (var pdf = new PdfDocument())
+            {
+                pdf.Info.Creator = document.DocumentInfo.Creator ?? "";
+                pdf.Info.Title = document.DocumentInfo.Title ?? "";
+                for (int i = Math.Max(1, range.FromPage); i <= Math.Min(range.ToPage, document.Pages.Count); i++)
+                {
+                    var page = document.Pages[i - 1];
+                    var pdfPage = pdf.AddPage();
+                    pdfPage.Width = XUnit.FromPoint(page.SizeInPoints.Width);
+                    pdfPage.Height = XUnit.FromPoint(page.SizeInPoints.Height);
+                    using (var gfx = XGraphics.FromPdfPage(pdfPage))
+                        page.Draw(new PdfCanvas(gfx));
+                }
+                pdf.Save(fileName);
+            }
+        }
+
+        /// <summary>A PDF page's surface (PDFsharp's unit is the point too).</summary>
+        private class PdfCanvas : IPageCanvas
+        {
+            private readonly XGraphics _gfx;
+            private readonly Dictionary<string, XFont> _fonts = new Dictionary<string, XFont>();
+
+            public PdfCanvas(XGraphics gfx)
+            {
+                _gfx = gfx;
+            }
+
+            private XFont Font(TextProps p, float scale)
+            {
+                string key = p.Family + "|" + p.Size * scale + "|" + p.FontStyle;
+                if (!_fonts.TryGetValue(key, out XFont font))
+                {
+                    var style = (p.Bold ? XFontStyleEx.Bold : 0) | (p.Italic ? XFontStyleEx.Italic : 0) | (p.Underline ? XFontStyleEx.Underline : 0);
+                    _fonts[key] = font = new XFont(p.Family, p.Size * scale, style);
+                }
+                return font;
+            }
+
+            public float MeasureWidth(string text, TextProps props, float scale) =>
+                (float)_gfx.MeasureString(text, Font(props, scale)).Width;
+
+            public void DrawText(string text, TextProps props, float scale, float x, float y)
+            {
+                if (text.Length > 0)
+                    _gfx.DrawString(text, Font(props, scale), new XSolidBrush(XColor.FromArgb(props.Color.ToArgb())), x, y, XStringFormats.TopLeft);
+            }
+
+            public void DrawLine(Color color, float width, float x1, float y1, float x2, float y2) =>
+                _gfx.DrawLine(new XPen(XColor.FromArgb(color.ToArgb()), width), x1, y1, x2, y2);
+
+            public void Fill(Color color, RectangleF rect) =>
+                _gfx.DrawRectangle(new XSolidBrush(XColor.FromArgb(color.ToArgb())), rect.X, rect.Y, rect.Width, rect.Height);
+
+            public void DrawImage(Image image, RectangleF rect)
+            {
+                // The picture goes in as PNG, drawn at 150 dpi of its size on the page.
+                int w = Math.Max(1, (int)(rect.Width * 150 / 72)), h = Math.Max(1, (int)(rect.Height * 150 / 72));
+                using (var bmp = new Bitmap(w, h))
+                using (var stream = new MemoryStream())
+                {
+                    using (var g = Graphics.FromImage(bmp))
+                        g.DrawImage(image, 0, 0, w, h);
+                    bmp.Save(stream, ImageFormat.Png);
+                    stream.Position = 0;
+                    using (var ximage = XImage.FromStream(stream))
+                        _gfx.DrawImage(ximage, rect.X, rect.Y, rect.Width, rect.Height);
+                }
+            }
+        }
+
+        /// <summary>Finds the TrueType file of a font on this machine through fontconfig (PDFsharp has no font lookup off Windows).</summary>
+        private class SystemFontResolver : IFontResolver
+        {
+            public FontResolverInfo ResolveTypeface(string familyName, bool isBold, bool isItalic)
+            {
+                string pattern = familyName + (isBold ? ":bold" : "") + (isItalic ? ":italic" : "") + ":fontformat=TrueType";
+                var start = new ProcessStartInfo("fc-match", "-f \"%{file}\" \"" + pattern + "\"")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                };
+                using (var process = Process.Start(start))
+                {
+                    string file = process.StandardOutput.ReadToEnd().Trim();
+                    process.WaitForExit();
+                    return File.Exists(file) ? new FontResolverInfo(file) : null;
+                }
+            }
+
+            public byte[] GetFont(string faceName) => File.ReadAllBytes(faceName);
+        }
+    }
+}

@@ -33,6 +33,11 @@ namespace C1.FenleVel.Export
                 GlobalFontSettings.FontResolver = new SystemFontResolver();
             using (var pdf = new PdfDocument())
             {
+                // Under Mono the deflate streams PDFsharp writes lack their end (readers warn of a bad check):
+                // there the pages are written uncompressed.
+                bool mono = Type.GetType("Mono.Runtime") != null;
+                pdf.Options.NoCompression = mono;
+                pdf.Options.CompressContentStreams = !mono;
                 pdf.Info.Creator = document.DocumentInfo.Creator ?? "";
                 pdf.Info.Title = document.DocumentInfo.Title ?? "";
                 for (int i = Math.Max(1, range.FromPage); i <= Math.Min(range.ToPage, document.Pages.Count); i++)

@@ -20,9 +20,9 @@ namespace C1.FenleVel
         }
 
         /// <summary>The number shown on the page.</summary>
-        public int PageNo { get; internal set; }
+        internal int PageNo { get; set; }
 
-        public SizeF SizeInPoints { get; }
+        internal SizeF SizeInPoints { get; }
 
         internal C1PageCollection Owner;
 
@@ -35,7 +35,7 @@ namespace C1.FenleVel
         }
 
         /// <summary>The page drawn on a bitmap of the given resolution (white paper).</summary>
-        public Bitmap RenderToBitmap(float dpi)
+        internal Bitmap RenderToBitmap(float dpi)
         {
             var bmp = new Bitmap((int)(SizeInPoints.Width * dpi / 72) + 1, (int)(SizeInPoints.Height * dpi / 72) + 1);
             bmp.SetResolution(dpi, dpi);

@@ -109,7 +109,7 @@ namespace C1.FenleVel
                 _pendingBreak = false;
                 NewPage();
             }
-            if (o.PageNumberingChange != null && o.PageNumberingChange.Mode == PageNumberingChangeModeEnum.StartFromValue)
+            if (o.PageNumberingChange != null && o.PageNumberingChange.Mode != PageNumberingChangeModeEnum.None)
             {
                 _page.PageNo = o.PageNumberingChange.Value;
                 _nextNo = _page.PageNo + 1;
@@ -119,7 +119,7 @@ namespace C1.FenleVel
 
             var props = o.Style.Apply(outer);
             bool split = (o is RenderArea && o.Stacking == StackingRulesEnum.BlockTopToBottom || o is RenderTable)
-                && (o.Height.IsEmpty || o.Height.IsAuto) && o.Style.BackColor.IsEmpty;
+                && (o.Height.IsEmpty || o.Height.IsAuto) && o.Style.BackColor.IsEmpty && o.SplitVertBehavior != SplitBehaviorEnum.Never;
             if (split)
             {
                 var sp = o.Style.Spacing;
@@ -235,15 +235,27 @@ namespace C1.FenleVel
         private float Children(RenderObject o, TextProps props, float x, float y, float w, List<PageItem> items)
         {
             float h = 0, prev = 0;
-            if (o.Stacking == StackingRulesEnum.BlockLeftToRight)
+            if (o.Stacking != StackingRulesEnum.BlockTopToBottom)
             {
-                float cx = x;
+                // Side by side; inline objects that do not fit go on to the next row.
+                float cx = x, rowY = y, rowH = 0;
                 foreach (var child in o.Children)
                 {
-                    h = Math.Max(h, Block(child, props, cx, y, Math.Max(0, x + w - cx), prev, items, true, out prev));
+                    if (o.Stacking == StackingRulesEnum.InlineLeftToRight && cx > x)
+                    {
+                        var cp = child.Style.Apply(props);
+                        float need = OwnWidth(child, cp, w, prev, true) ?? NaturalWidth(child, cp);
+                        if (cx + need > x + w)
+                        {
+                            rowY += rowH;
+                            rowH = 0;
+                            cx = x;
+                        }
+                    }
+                    rowH = Math.Max(rowH, Block(child, props, cx, rowY, Math.Max(0, x + w - cx), prev, items, true, out prev));
                     cx += prev;
                 }
-                return h;
+                return rowY + rowH - y;
             }
             foreach (var child in o.Children)
                 h += Block(child, props, x, y + h, w, prev, items, false, out prev);
@@ -273,7 +285,7 @@ namespace C1.FenleVel
                 float own = !c.Width.IsEmpty && !c.Width.IsAuto ? (float)c.Width.Resolve(0, 0).Value : NaturalWidth(c, cp) + (float)(c.Style.Padding.L + c.Style.Padding.R);
                 return own + (float)(c.Style.Spacing.L + c.Style.Spacing.R);
             }).ToList();
-            return o.Stacking == StackingRulesEnum.BlockLeftToRight ? widths.Sum() : widths.DefaultIfEmpty(0).Max();
+            return o.Stacking != StackingRulesEnum.BlockTopToBottom ? widths.Sum() : widths.DefaultIfEmpty(0).Max();
         }
 
         private static float Scale(TextPositionEnum pos) => pos == TextPositionEnum.Normal ? 1 : 0.65f;
@@ -390,9 +402,14 @@ namespace C1.FenleVel
             {
                 if (_y + used + geo.RowHeights[r] > _bottom && (rows.Count > 0 ? rows.Any(i => !headers.Contains(i)) : !_pageEmpty))
                 {
+                    // A group that wants rows before it on its page takes that many rows along.
+                    int keep = table.RowGroups.List.Where(g => table.Rows.List.IndexOf(g.First) == r).Select(g => g.MinVectorsBefore).DefaultIfEmpty(0).Max();
+                    var body = rows.Where(i => !headers.Contains(i)).ToList();
+                    var carry = keep > 0 && body.Count > keep ? body.Skip(body.Count - keep).ToList() : new List<int>();
+                    rows.RemoveAll(carry.Contains);
                     geo.Draw(rows, x, _y, _page.Items);
                     NewPage();
-                    rows = headers.Where(i => i < r).ToList();
+                    rows = headers.Where(i => i < r).Concat(carry).ToList();
                     used = rows.Sum(i => geo.RowHeights[i]);
                 }
                 rows.Add(r);
@@ -430,8 +447,8 @@ namespace C1.FenleVel
                     else
                         free.Add(c);
                 }
-                bool expand = Enumerable.Range(0, cols).Any(c => table.Cols[c].Stretch == StretchColumnEnum.Expand);
-                if (width == null || expand || table.Cols.List.Any(c => c.Width.IsAuto))
+                bool expand = Enumerable.Range(0, cols).Any(c => table.Cols[c].Stretch != StretchColumnEnum.None);
+                if (width == null || expand || table.ColumnSizingMode == TableSizingModeEnum.Auto || table.Cols.List.Any(c => c.Width.IsAuto))
                     foreach (int c in free)
                         ColWidths[c] = Natural(c);
                 else if (free.Count > 0)
@@ -442,7 +459,7 @@ namespace C1.FenleVel
                 }
                 if (width != null && expand && ColWidths.Sum() < width.Value)
                 {
-                    var stretch = Enumerable.Range(0, cols).Where(c => table.Cols[c].Stretch == StretchColumnEnum.Expand).ToList();
+                    var stretch = Enumerable.Range(0, cols).Where(c => table.Cols[c].Stretch != StretchColumnEnum.None).ToList();
                     float add = (width.Value - ColWidths.Sum()) / stretch.Count;
                     foreach (int c in stretch)
                         ColWidths[c] += add;

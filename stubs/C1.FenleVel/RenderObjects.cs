@@ -9,11 +9,13 @@ namespace C1.FenleVel
 {
     public enum BreakEnum { None, Page }
 
-    public enum StackingRulesEnum { BlockTopToBottom, BlockLeftToRight }
+    public enum StackingRulesEnum { BlockTopToBottom, BlockLeftToRight, InlineLeftToRight }
+
+    public enum SplitBehaviorEnum { Auto, Never }
 
     public enum TextPositionEnum { Normal, Superscript, Subscript }
 
-    public enum PageNumberingChangeModeEnum { None, StartFromValue }
+    public enum PageNumberingChangeModeEnum { None, StartFromValue, Set }
 
     public abstract class RenderObject
     {
@@ -31,6 +33,8 @@ namespace C1.FenleVel
         public RenderObject Parent { get; internal set; }
         public RenderObjectCollection Children { get; }
         public StackingRulesEnum Stacking { get; set; }
+        /// <summary>Never: the object is not split across pages but moves whole to the next page.</summary>
+        public SplitBehaviorEnum SplitVertBehavior { get; set; }
         public BreakEnum BreakBefore { get; set; }
         public BreakEnum BreakAfter { get; set; }
         /// <summary>A new page with another page layout before this object.</summary>
@@ -187,5 +191,11 @@ namespace C1.FenleVel
 
     public class OutlineNodeCollection : Collection<OutlineNode>
     {
+        public OutlineNode Add(string caption, RenderObject location)
+        {
+            var node = new OutlineNode(caption, location);
+            Add(node);
+            return node;
+        }
     }
 }

@@ -5,11 +5,13 @@ using System.Collections.Generic;
 
 namespace C1.FenleVel
 {
-    public enum StretchColumnEnum { None, Expand }
+    public enum StretchColumnEnum { None, Expand, Yes }
 
-    public enum TableHeaderEnum { None, Default }
+    public enum TableHeaderEnum { None, Default, All }
 
-    public enum TableSizingModeEnum { Default, Fixed }
+    public enum TableFooterEnum { None, Default, All }
+
+    public enum TableSizingModeEnum { Default, Fixed, Auto }
 
     public class RenderTable : RenderObject
     {
@@ -157,6 +159,9 @@ namespace C1.FenleVel
         internal int Count;
         public Style Style { get; } = new Style();
         public TableHeaderEnum Header { get; set; }
+        public TableFooterEnum Footer { get; set; }
+        /// <summary>Rows of the table that stay on the page before the group when it moves to the next page.</summary>
+        public int MinVectorsBefore { get; set; }
     }
 
     public class TableVectorGroupCollection

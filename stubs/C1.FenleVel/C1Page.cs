@@ -146,8 +146,10 @@ namespace C1.FenleVel
 
         public GdiCanvas(Graphics g)
         {
+            // One unit is one point: a scale on pixels (libgdiplus places text wrongly in the point page unit).
             _g = g;
-            _g.PageUnit = GraphicsUnit.Point;
+            _g.PageUnit = GraphicsUnit.Pixel;
+            _g.ScaleTransform(g.DpiX / 72f, g.DpiY / 72f);
         }
 
         private static StringFormat CreateFormat()
@@ -161,7 +163,7 @@ namespace C1.FenleVel
         {
             string key = p.Family + "|" + p.Size * scale + "|" + p.FontStyle;
             if (!_fonts.TryGetValue(key, out Font font))
-                _fonts[key] = font = new Font(p.Family, p.Size * scale, p.FontStyle, GraphicsUnit.Point);
+                _fonts[key] = font = new Font(p.Family, p.Size * scale, p.FontStyle, GraphicsUnit.Pixel);
             return font;
         }
 

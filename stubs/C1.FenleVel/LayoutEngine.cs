@@ -103,6 +103,11 @@ namespace C1.FenleVel
                 _layout = o.LayoutChangeBefore.PageLayout ?? _layout;
                 _pendingBreak = false;
                 NewPage();
+                if (o.Parent == _doc.Body)
+                {
+                    x = _left;
+                    avail = _width;
+                }
             }
             else if (_pendingBreak || (o.BreakBefore == BreakEnum.Page && !_pageEmpty))
             {
@@ -318,19 +323,25 @@ namespace C1.FenleVel
                     for (int i = 0; i < words.Length; i++)
                     {
                         string word = i < words.Length - 1 ? words[i] + " " : words[i];
-                        float ww = _measure.MeasureWidth(word.TrimEnd(), props, Scale(run.Value));
                         var line = lines[lines.Count - 1];
-                        if (lineWidth + ww > w && line.Count > 0)
+                        bool join = line.Count > 0 && line[line.Count - 1].Value == run.Value;
+                        // The line as it would be with the word, measured whole (without the trailing space).
+                        string last = join ? line[line.Count - 1].Key + word : word;
+                        float before = join ? lineWidth - _measure.MeasureWidth(line[line.Count - 1].Key, props, Scale(run.Value)) : lineWidth;
+                        if (line.Count > 0 && before + _measure.MeasureWidth(last.TrimEnd(), props, Scale(run.Value)) > w)
                         {
                             line = new List<KeyValuePair<string, TextPositionEnum>>();
                             lines.Add(line);
                             lineWidth = 0;
+                            join = false;
+                            before = 0;
+                            last = word;
                         }
-                        if (line.Count > 0 && line[line.Count - 1].Value == run.Value)
-                            line[line.Count - 1] = new KeyValuePair<string, TextPositionEnum>(line[line.Count - 1].Key + word, run.Value);
+                        if (join)
+                            line[line.Count - 1] = new KeyValuePair<string, TextPositionEnum>(last, run.Value);
                         else
                             line.Add(new KeyValuePair<string, TextPositionEnum>(word, run.Value));
-                        lineWidth += _measure.MeasureWidth(word, props, Scale(run.Value));
+                        lineWidth = before + _measure.MeasureWidth(last, props, Scale(run.Value));
                     }
                 }
             }

@@ -1,6 +1,7 @@
 // Stand-in for the preview pane FenleVelPane (outside code: 019 holds the product's pane, which rests on the
 // print document's internals): shows the current page of the document's generated pages on grey, zoomed to
 // the whole page, its actual size or the pane's width, and scrolls; with the export formats the preview offers.
+// Like the product's pane it asks the preview's licence first.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -22,6 +23,7 @@ namespace C1.Win.FenleVel
 
         public FenleVelPane()
         {
+            PreviewLicenseProvider.VerifyLicense(typeof(FenleVelPane));
             DoubleBuffered = true;
             AutoScroll = true;
             BackColor = SystemColors.AppWorkspace;

@@ -4,6 +4,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using C1.FenleVel;
 using C1.FenleVel.Export;
+using C1.Win.FenleVel;
+using System.ComponentModel;
 using Xunit;
 
 namespace Evdania.Tests.P006
@@ -59,6 +61,13 @@ namespace Evdania.Tests.P006
             string file = Path.Combine(Path.GetTempPath(), "p006-long.pdf");
             doc.Export(file, new PdfExportProvider(), OutputRange.All, false);
             Assert.Equal(doc.Pages.Count, PdfPages(file));
+        }
+
+        [Fact]
+        public void PreviewRefusesWithoutLicence()
+        {
+            // The report form's preview asks the preview's licence before it can show a page; no licence exists.
+            Assert.Throws<LicenseException>(() => new C1PrintPreviewControl());
         }
     }
 }

@@ -72,9 +72,9 @@ namespace C1.FenleVel
             if (_layout.Watermark != null)
             {
                 var items = new List<PageItem>();
-                float h = Block(_layout.Watermark, root, 0, 0, size.Width, 0, items, false, out _);
+                float h = Block(_layout.Watermark, root, 0, 0, size.Width, 0, items, false, out float w);
                 foreach (var item in items)
-                    item.Move(0, (size.Height - h) / 2);
+                    item.Move((size.Width - w) / 2, (size.Height - h) / 2);
                 _page.Items.AddRange(items);
             }
             if (_layout.PageHeader != null)
@@ -102,6 +102,12 @@ namespace C1.FenleVel
                     restore = _layout;
                 _layout = o.LayoutChangeBefore.PageLayout ?? _layout;
                 _pendingBreak = false;
+                if (_pageEmpty)
+                {
+                    // The empty page is made again with the new layout.
+                    _pages.Remove(_page);
+                    _nextNo = _page.PageNo;
+                }
                 NewPage();
                 if (o.Parent == _doc.Body)
                 {
@@ -277,7 +283,8 @@ namespace C1.FenleVel
                 case RenderParagraph para:
                     return para.Content.Runs.Sum(r => _measure.MeasureWidth(r.Key, props, Scale(r.Value)));
                 case RenderImage image:
-                    return image.Image == null ? 0 : image.Image.Width * 72f / Math.Max(1, image.Image.HorizontalResolution);
+                    // A bitmap made in memory has no resolution under Mono: screen resolution then.
+                    return image.Image == null ? 0 : image.Image.Width * 72f / (image.Image.HorizontalResolution > 0 ? image.Image.HorizontalResolution : 96);
                 case RenderTable table:
                     return new TableGeometry(this, table, props, null).Width;
                 case RenderLine _:

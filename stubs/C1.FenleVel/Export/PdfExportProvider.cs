@@ -107,12 +107,23 @@ namespace C1.FenleVel.Export
             }
         }
 
-        /// <summary>Finds the TrueType file of a font on this machine through fontconfig (PDFsharp has no font lookup off Windows).</summary>
+        /// <summary>
+        /// Finds a font's file through fontconfig (PDFsharp has no font lookup off Windows): the one GDI+ measured
+        /// with when it is TrueType, else the nearest TrueType font (PDFsharp reads no other outlines).
+        /// </summary>
         private class SystemFontResolver : IFontResolver
         {
             public FontResolverInfo ResolveTypeface(string familyName, bool isBold, bool isItalic)
             {
-                string pattern = familyName + (isBold ? ":bold" : "") + (isItalic ? ":italic" : "") + ":fontformat=TrueType";
+                string pattern = familyName + (isBold ? ":bold" : "") + (isItalic ? ":italic" : "");
+                string file = Match(pattern);
+                if (!file.EndsWith(".ttf", StringComparison.OrdinalIgnoreCase))
+                    file = Match(pattern + ":fontformat=TrueType");
+                return File.Exists(file) ? new FontResolverInfo(file) : null;
+            }
+
+            private static string Match(string pattern)
+            {
                 var start = new ProcessStartInfo("fc-match", "-f \"%{file}\" \"" + pattern + "\"")
                 {
                     UseShellExecute = false,
@@ -122,7 +133,7 @@ namespace C1.FenleVel.Export
                 {
                     string file = process.StandardOutput.ReadToEnd().Trim();
                     process.WaitForExit();
-                    return File.Exists(file) ? new FontResolverInfo(file) : null;
+                    return file;
                 }
             }
 

@@ -99,7 +99,7 @@ namespace C1.FenleVel
         {
             string text = Text.Replace("[PageNo]", pageNo).Replace("[PageCount]", pageCount);
             float x = X;
-            if (Aligned && Props.AlignHorz != AlignHorzEnum.Left && Props.AlignHorz != AlignHorzEnum.Justify)
+            if (Aligned && Props.AlignHorz != AlignHorzEnum.Left)
             {
                 float free = BoxWidth - canvas.MeasureWidth(text, Props, Scale);
                 x += Props.AlignHorz == AlignHorzEnum.Center ? free / 2 : free;

@@ -90,8 +90,6 @@ namespace C1.FenleVel
 
     public class DocumentInfo
     {
-        public string Title { get; set; }
-        public string Author { get; set; }
         public string Creator { get; set; }
     }
 
@@ -100,14 +98,14 @@ namespace C1.FenleVel
     {
         public static readonly OutputRange All = new OutputRange(1, int.MaxValue);
 
-        public OutputRange(int fromPage, int toPage)
+        internal OutputRange(int fromPage, int toPage)
         {
             FromPage = fromPage;
             ToPage = toPage;
         }
 
-        public int FromPage { get; }
-        public int ToPage { get; }
+        internal int FromPage { get; }
+        internal int ToPage { get; }
     }
 
     public class PageLayouts
@@ -145,7 +143,7 @@ namespace C1.FenleVel
     /// <summary>Paper, orientation and margins.</summary>
     public class C1PageSettings
     {
-        public C1PageSettings()
+        internal C1PageSettings()
         {
         }
 
@@ -200,6 +198,6 @@ namespace C1.FenleVel
             }
         }
 
-        public C1PageSettings Clone() => (C1PageSettings)MemberwiseClone();
+        internal C1PageSettings Clone() => (C1PageSettings)MemberwiseClone();
     }
 }

@@ -408,24 +408,32 @@ namespace C1.FenleVel
             return h;
         }
 
-        /// <summary>Places a table row by row on the pages; header rows repeat at the top of each new page.</summary>
+        /// <summary>
+        /// Places a table row by row on the pages; header rows repeat at the top of each new page, footer rows close
+        /// the table's part on each page.
+        /// </summary>
         private void FlowTable(RenderTable table, TextProps props, float x, float w)
         {
             var geo = new TableGeometry(this, table, props, w);
             var headers = Enumerable.Range(0, table.Rows.Count)
                 .Where(r => table.RowGroups.Containing(r).Any(g => g.Header != TableHeaderEnum.None)).ToList();
+            var footers = Enumerable.Range(0, table.Rows.Count)
+                .Where(r => !headers.Contains(r) && table.RowGroups.Containing(r).Any(g => g.Footer != TableFooterEnum.None)).ToList();
+            float footerHeight = footers.Sum(i => geo.RowHeights[i]);
             var rows = new List<int>();
             float used = 0;
             for (int r = 0; r < table.Rows.Count; r++)
             {
-                if (_y + used + geo.RowHeights[r] > _bottom && (rows.Count > 0 ? rows.Any(i => !headers.Contains(i)) : !_pageEmpty))
+                if (footers.Contains(r))
+                    continue;
+                if (_y + used + geo.RowHeights[r] + footerHeight > _bottom && (rows.Count > 0 ? rows.Any(i => !headers.Contains(i)) : !_pageEmpty))
                 {
                     // A group that wants rows before it on its page takes that many rows along.
                     int keep = table.RowGroups.List.Where(g => table.Rows.List.IndexOf(g.First) == r).Select(g => g.MinVectorsBefore).DefaultIfEmpty(0).Max();
                     var body = rows.Where(i => !headers.Contains(i)).ToList();
                     var carry = keep > 0 && body.Count > keep ? body.Skip(body.Count - keep).ToList() : new List<int>();
                     rows.RemoveAll(carry.Contains);
-                    geo.Draw(rows, x, _y, _page.Items);
+                    geo.Draw(rows.Concat(footers), x, _y, _page.Items);
                     NewPage();
                     rows = headers.Where(i => i < r).Concat(carry).ToList();
                     used = rows.Sum(i => geo.RowHeights[i]);
@@ -434,7 +442,7 @@ namespace C1.FenleVel
                 used += geo.RowHeights[r];
                 _pageEmpty = false;
             }
-            _y += geo.Draw(rows, x, _y, _page.Items);
+            _y += geo.Draw(rows.Concat(footers), x, _y, _page.Items);
         }
 
         /// <summary>Column widths and row heights of a table, and the drawing of its rows.</summary>
@@ -488,8 +496,7 @@ namespace C1.FenleVel
                     float h = 0;
                     for (int c = 0; c < cols; c++)
                         h = Math.Max(h, Cell(r, c, 0, 0, null));
-                    var rh = table.Rows.List[r].Height;
-                    RowHeights[r] = !rh.IsEmpty && !rh.IsAuto ? Math.Max(h, (float)rh.ToPoints()) : h;
+                    RowHeights[r] = h;
                 }
             }
 

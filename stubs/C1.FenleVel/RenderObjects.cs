@@ -30,7 +30,7 @@ namespace C1.FenleVel
         public Unit Width { get; set; }
         /// <summary>Height; not set or auto: the content's.</summary>
         public Unit Height { get; set; }
-        public RenderObject Parent { get; internal set; }
+        internal RenderObject Parent { get; set; }
         public RenderObjectCollection Children { get; }
         public StackingRulesEnum Stacking { get; set; }
         /// <summary>Never: the object is not split across pages but moves whole to the next page.</summary>
@@ -74,15 +74,6 @@ namespace C1.FenleVel
 
     public class RenderText : RenderObject
     {
-        public RenderText()
-        {
-        }
-
-        public RenderText(string text)
-        {
-            Text = text;
-        }
-
         /// <summary>The text; "[PageNo]" and "[PageCount]" show the page's number and the number of pages.</summary>
         public string Text { get; set; }
     }
@@ -171,8 +162,8 @@ namespace C1.FenleVel
             Value = value;
         }
 
-        public PageNumberingChangeModeEnum Mode { get; }
-        public int Value { get; }
+        internal PageNumberingChangeModeEnum Mode { get; }
+        internal int Value { get; }
     }
 
     /// <summary>An entry of the document's outline pointing at an object.</summary>
@@ -184,8 +175,8 @@ namespace C1.FenleVel
             Location = location;
         }
 
-        public string Caption { get; }
-        public RenderObject Location { get; }
+        internal string Caption { get; }
+        internal RenderObject Location { get; }
         public OutlineNodeCollection Children { get; } = new OutlineNodeCollection();
     }
 

@@ -9,7 +9,7 @@ namespace C1.FenleVel
 
     public enum TableHeaderEnum { None, Default, All }
 
-    public enum TableFooterEnum { None, Default, All }
+    public enum TableFooterEnum { None, Default }
 
     public enum TableSizingModeEnum { Default, Fixed, Auto }
 
@@ -50,12 +50,11 @@ namespace C1.FenleVel
         internal readonly List<TableCell> Cells = new List<TableCell>();
         public Style Style { get; } = new Style();
         public Style CellStyle { get; } = new Style();
-        public Unit Height { get; set; }
     }
 
     public class TableCol
     {
-        public Style Style { get; } = new Style();
+        internal Style Style { get; } = new Style();
         public Unit Width { get; set; }
         public StretchColumnEnum Stretch { get; set; }
     }
@@ -152,7 +151,10 @@ namespace C1.FenleVel
         }
     }
 
-    /// <summary>A run of rows that share a style; header groups repeat on each page the table spans.</summary>
+    /// <summary>
+    /// A run of rows that share a style; header groups repeat at the top of each page the table spans, footer
+    /// groups at its end on each page.
+    /// </summary>
     public class TableVectorGroup
     {
         internal TableRow First;
@@ -170,8 +172,6 @@ namespace C1.FenleVel
         internal readonly List<TableVectorGroup> List = new List<TableVectorGroup>();
 
         internal TableVectorGroupCollection(RenderTable table) { _table = table; }
-
-        public int Count => List.Count;
 
         /// <summary>The group of count rows from index on (made on first use).</summary>
         public TableVectorGroup this[int index, int count]

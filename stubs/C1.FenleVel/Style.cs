@@ -5,7 +5,7 @@ using System.Drawing;
 
 namespace C1.FenleVel
 {
-    public enum AlignHorzEnum { Left, Center, Right, Justify }
+    public enum AlignHorzEnum { Left, Center, Right }
 
     public enum AlignVertEnum { Top, Center, Bottom }
 
@@ -23,8 +23,8 @@ namespace C1.FenleVel
             Color = color;
         }
 
-        public Unit Width { get; }
-        public Color Color { get; }
+        internal Unit Width { get; }
+        internal Color Color { get; }
     }
 
     /// <summary>Four lengths around an object (spacing outside, padding inside).</summary>
@@ -72,9 +72,9 @@ namespace C1.FenleVel
             Underline = underline;
         }
 
-        public Color ForeColor { get; }
-        public Color BackColor { get; }
-        public bool Underline { get; }
+        internal Color ForeColor { get; }
+        internal Color BackColor { get; }
+        internal bool Underline { get; }
     }
 
     public class Style

@@ -37,22 +37,20 @@ namespace C1.FenleVel
             _set = true;
         }
 
-        public Unit(double value, UnitTypeEnum type) : this(value, type, false, null) { }
+        internal Unit(double value, UnitTypeEnum type) : this(value, type, false, null) { }
 
         public Unit(string text)
         {
             this = Parse(text);
         }
 
-        public double Value => _value;
-        public UnitTypeEnum UnitType => _type;
-        public bool IsAuto => _auto;
+        internal bool IsAuto => _auto;
         /// <summary>No value set (the object's own default applies).</summary>
-        public bool IsEmpty => !_set;
+        internal bool IsEmpty => !_set;
 
         public static implicit operator Unit(string text) => new Unit(text);
 
-        public static Unit Parse(string text)
+        internal static Unit Parse(string text)
         {
             string t = (text ?? "").Trim().ToLowerInvariant();
             if (t.Length == 0)

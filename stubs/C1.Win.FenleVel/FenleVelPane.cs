@@ -12,7 +12,7 @@ using C1.FenleVel.Export;
 
 namespace C1.Win.FenleVel
 {
-    public enum ZoomModeEnum { Custom, ActualSize, PageWidth, TextWidth, WholePage }
+    public enum ZoomModeEnum { Custom, ActualSize, PageWidth, WholePage }
 
     public class FenleVelPane : ScrollableControl, ISupportInitialize
     {
@@ -54,16 +54,16 @@ namespace C1.Win.FenleVel
         }
 
         /// <summary>Zoom (1 = actual size); setting it switches to a custom zoom.</summary>
-        public float ZoomFactor
+        internal float ZoomFactor
         {
             get => _zoom;
             set { _zoom = Math.Max(0.05f, Math.Min(value, 10)); _zoomMode = ZoomModeEnum.Custom; Relayout(); }
         }
 
-        public int PageCount => _document?.Pages.Count ?? 0;
+        internal int PageCount => _document?.Pages.Count ?? 0;
 
         /// <summary>Index of the page shown (0-based).</summary>
-        public int StartPageIndex
+        internal int StartPageIndex
         {
             get => _pageIndex;
             set
@@ -154,7 +154,7 @@ namespace C1.Win.FenleVel
 
     public class ExporterOptions
     {
-        public ExporterOptions(ExportProvider exportProvider)
+        internal ExporterOptions(ExportProvider exportProvider)
         {
             ExportProvider = exportProvider;
         }

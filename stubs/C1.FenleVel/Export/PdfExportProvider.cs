@@ -17,7 +17,6 @@ namespace C1.FenleVel.Export
     {
         /// <summary>The name the preview knows the format by.</summary>
         public abstract string FormatKey { get; }
-        public abstract string DefaultExtension { get; }
 
         internal abstract void Export(C1PrintDocument document, string fileName, OutputRange range);
     }
@@ -25,7 +24,6 @@ namespace C1.FenleVel.Export
     public class PdfExportProvider : ExportProvider
     {
         public override string FormatKey => "PdfExportProvider";
-        public override string DefaultExtension => "pdf";
 
         internal override void Export(C1PrintDocument document, string fileName, OutputRange range)
         {
@@ -39,7 +37,6 @@ namespace C1.FenleVel.Export
                 pdf.Options.NoCompression = mono;
                 pdf.Options.CompressContentStreams = !mono;
                 pdf.Info.Creator = document.DocumentInfo.Creator ?? "";
-                pdf.Info.Title = document.DocumentInfo.Title ?? "";
                 for (int i = Math.Max(1, range.FromPage); i <= Math.Min(range.ToPage, document.Pages.Count); i++)
                 {
                     var page = document.Pages[i - 1];

@@ -17,9 +17,9 @@ namespace Evdania.Tests.P006
         {
             var doc = new C1PrintDocument();
             doc.PageLayout.PageSettings = new C1PageSettings(false, System.Drawing.Printing.PaperKind.A4, false, "1.5cm", "1.5cm", "1.5cm", "1.5cm");
-            doc.PageLayout.PageFooter = new RenderText("Seite [PageNo] von [PageCount]");
-            doc.Body.Children.Add(new RenderText("Haltungen") { Style = { Font = new Font("Arial", 14f), FontBold = true } });
-            doc.Body.Children.Add(new RenderText("Auslastung der Haltungen beim Bemessungsregen."));
+            doc.PageLayout.PageFooter = new RenderText { Text = "Seite [PageNo] von [PageCount]" };
+            doc.Body.Children.Add(new RenderText { Text = "Haltungen", Style = { Font = new Font("Arial", 14f), FontBold = true } });
+            doc.Body.Children.Add(new RenderText { Text = "Auslastung der Haltungen beim Bemessungsregen." });
             var table = new RenderTable();
             table.Style.GridLines.Horz = LineDef.Default;
             for (int r = 0; r < rows; r++)

@@ -61,7 +61,8 @@ namespace C1.FenleVel
         /// <summary>Lays the body out on pages.</summary>
         public void Generate()
         {
-            Pages.Set(new LayoutEngine(this).Run());
+            using (var engine = new LayoutEngine(this))
+                Pages.Set(engine.Run());
             Generated?.Invoke(this, EventArgs.Empty);
         }
 

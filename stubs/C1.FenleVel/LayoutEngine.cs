@@ -2,7 +2,8 @@
 // objects out top to bottom (or side by side) on pages of the page settings' size, measuring text with GDI+
 // (Graphics.MeasureString), wrapping it into lines, tables row by row; a page break comes when the page is
 // full, before and after objects that ask for one, and on a layout change. Areas and tables split across
-// pages, other objects move whole to the next page; table header rows repeat on each page.
+// pages, other objects move whole to the next page; table header rows repeat on each page, footer rows close
+// each page's part of a table.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -10,9 +11,11 @@ using System.Linq;
 
 namespace C1.FenleVel
 {
-    internal class LayoutEngine
+    internal class LayoutEngine : IDisposable
     {
         private readonly C1PrintDocument _doc;
+        private readonly Bitmap _bitmap = new Bitmap(1, 1);
+        private readonly Graphics _graphics;
         private readonly GdiCanvas _measure;
         private Dictionary<RenderObject, int> _tocPages;
         private Dictionary<RenderObject, int> _firstPage;
@@ -26,7 +29,14 @@ namespace C1.FenleVel
         public LayoutEngine(C1PrintDocument doc)
         {
             _doc = doc;
-            _measure = new GdiCanvas(Graphics.FromImage(new Bitmap(1, 1)));
+            _graphics = Graphics.FromImage(_bitmap);
+            _measure = new GdiCanvas(_graphics);
+        }
+
+        public void Dispose()
+        {
+            _graphics.Dispose();
+            _bitmap.Dispose();
         }
 
         /// <summary>Lays the document out; a table of contents gets a second run that knows the pages.</summary>

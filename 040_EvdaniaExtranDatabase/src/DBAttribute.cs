@@ -52,6 +52,42 @@ namespace Evdania.Extran.Database {
          this.m_StringLaenge = stringlaenge;
       }
       /// <summary>
+      /// Konstruktor: der Typ steht für seinen C#-Namen (double, int?, List&lt;int&gt; …), eine Klasse für ihren Namen.
+      /// </summary>
+      /// <param name="typ">Typ</param>
+      public DBAttribute(Type typ) {
+         this.m_Hinweis = TypName(typ);
+      }
+
+      /// <summary>
+      /// C#-Name eines Typs, wie ihn die Attribute als Hinweis angeben
+      /// </summary>
+      protected static string TypName(Type typ) {
+         Type inner = Nullable.GetUnderlyingType(typ);
+         if (inner != null) {
+            return TypName(inner) + "?";
+         }
+         if (typ.IsArray) {
+            return TypName(typ.GetElementType()) + "[]";
+         }
+         if (typ.IsGenericType) {
+            string name = typ.Name.Substring(0, typ.Name.IndexOf('`'));
+            return name + "<" + string.Join(", ", typ.GetGenericArguments().Select(TypName)) + ">";
+         }
+         switch (Type.GetTypeCode(typ)) {
+            case TypeCode.Double: return "double";
+            case TypeCode.Int32: return "int";
+            case TypeCode.Int64: return "long";
+            case TypeCode.Int16: return "short";
+            case TypeCode.Byte: return "byte";
+            case TypeCode.Boolean: return "bool";
+            case TypeCode.String: return "string";
+            case TypeCode.Char: return "char";
+            default: return typ.Name;
+         }
+      }
+
+      /// <summary>
       /// Hinweis
       /// </summary>
       public string Hinweis {
@@ -97,6 +133,52 @@ namespace Evdania.Extran.Database {
       /// </summary>
       /// <param name="stringlaenge">Stringlaenge</param>
       public DBModelAttribute(int stringlaenge) : base(stringlaenge) { }
+      /// <summary>
+      /// Konstruktor
+      /// </summary>
+      /// <param name="typ">Typ der Eigenschaft oder Klasse</param>
+      public DBModelAttribute(Type typ) : base(typ) { }
+      /// <summary>
+      /// Konstruktor
+      /// </summary>
+      /// <param name="hinweis">Attribut</param>
+      /// <param name="stringlaenge">Stringlaenge</param>
+      public DBModelAttribute(string hinweis, int stringlaenge) : base(hinweis) {
+         this.m_StringLaenge = stringlaenge;
+      }
+      /// <summary>
+      /// Konstruktor
+      /// </summary>
+      /// <param name="hinweis">Attribut</param>
+      /// <param name="stringlaenge">Stringlaenge</param>
+      /// <param name="primaryKey">true => Primary key berücksichtigt. false=>nicht</param>
+      /// <param name="inStamm">true => gehört zu den Stammdaten</param>
+      public DBModelAttribute(string hinweis, int stringlaenge, bool primaryKey, bool inStamm) : base(hinweis, primaryKey) {
+         this.m_StringLaenge = stringlaenge;
+         InStamm = inStamm;
+      }
+      /// <summary>
+      /// Konstruktor mit den Angaben zur Modellzugehörigkeit
+      /// </summary>
+      public DBModelAttribute(string hinweis, bool primaryKey = true, bool inStamm = false, bool hasDerivedAttributes = false,
+         bool isPartOfModel = false, bool editable = false, bool modelRelevant = false) : base(hinweis, primaryKey) {
+         InStamm = inStamm;
+         HasDerivedAttributes = hasDerivedAttributes;
+         IsPartOfModel = isPartOfModel;
+         Editable = editable;
+         ModelRelevant = modelRelevant;
+      }
+
+      /// <summary>true, wenn die Klasse zu den Stammdaten gehört</summary>
+      public bool InStamm { get; }
+      /// <summary>true, wenn abgeleitete Klassen eigene Attribute tragen</summary>
+      public bool HasDerivedAttributes { get; }
+      /// <summary>true, wenn die Klasse Teil des Modells ist</summary>
+      public bool IsPartOfModel { get; }
+      /// <summary>true, wenn die Klasse bearbeitbar ist</summary>
+      public bool Editable { get; }
+      /// <summary>true, wenn die Klasse für das Modell maßgeblich ist</summary>
+      public bool ModelRelevant { get; }
 
       /// <summary>
       /// Liefert den Namen der Datenbanktabelle (falls denn eine Tabelle verknüpft ist) 

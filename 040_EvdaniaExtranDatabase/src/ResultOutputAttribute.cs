@@ -1,3 +1,5 @@
+using System;
+
 namespace Evdania.Extran.Database
 {
    /// <summary>
@@ -5,10 +7,41 @@ namespace Evdania.Extran.Database
    /// DBModelAttribute does for the model database.
    /// </summary>
    public sealed class ResultOutputAttribute : DBAttribute {
-      public ResultOutputAttribute(string hinweis) : base(hinweis) { }
+      public ResultOutputAttribute() { }
+
+      public ResultOutputAttribute(string hinweis, bool auto = false, bool hasDerivedAttributes = false) : base(hinweis) {
+         Auto = auto;
+         HasDerivedAttributes = hasDerivedAttributes;
+      }
 
       public ResultOutputAttribute(string hinweis, bool primaryKey) : base(hinweis, primaryKey) { }
 
+      public ResultOutputAttribute(string hinweis, int stringlaenge) : base(hinweis) {
+         m_StringLaenge = stringlaenge;
+      }
+
       public ResultOutputAttribute(int stringlaenge) : base(stringlaenge) { }
+
+      public ResultOutputAttribute(Type typ) : base(typ) { }
+
+      public ResultOutputAttribute(Type typ, bool primaryKey) : this(TypName(typ), primaryKey) { }
+
+      /// <summary>Typ der Spalte (wie der Hinweis)</summary>
+      public string PropertyType { get => m_Hinweis; set => m_Hinweis = value; }
+
+      /// <summary>Stringlänge der Spalte</summary>
+      public int Length { get => m_StringLaenge; set => m_StringLaenge = value; }
+
+      /// <summary>Reihenfolge in der Ergebnisausgabe, -1 ohne Vorgabe</summary>
+      public int ResultOrder { get; set; } = -1;
+
+      /// <summary>true, wenn die Spalte im Ergebnis durchsucht werden kann</summary>
+      public bool FlagBrowsable { get; set; }
+
+      /// <summary>true, wenn die Tabelle ohne eigene Angaben ausgegeben wird</summary>
+      public bool Auto { get; }
+
+      /// <summary>true, wenn abgeleitete Klassen eigene Attribute tragen</summary>
+      public bool HasDerivedAttributes { get; }
    }
 }

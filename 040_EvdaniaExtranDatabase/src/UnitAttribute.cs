@@ -8,13 +8,18 @@ namespace Evdania.Extran.Database
    /// </summary>
    [AttributeUsage(AttributeTargets.Property)]
    public sealed class UnitAttribute : Attribute {
-      public UnitAttribute(string name, string text) : this(name, text, string.Empty) { }
+      public UnitAttribute(string theMachineUnit, string UnitCaption) : this(theMachineUnit, UnitCaption, string.Empty) { }
 
-      public UnitAttribute(string name, string text, string description) {
-         Name = name;
-         Text = text;
-         Description = description;
+      public UnitAttribute(string theMachineUnit, string UnitCaption, string UnitDescription) {
+         Name = theMachineUnit;
+         Text = UnitCaption;
+         Description = UnitDescription;
       }
+
+      /// <summary>
+      /// The unit given as an enum value: its name is the identifier, shown with '/' for '_' (m_s: m/s).
+      /// </summary>
+      public UnitAttribute(object einheit) : this(einheit.ToString(), einheit.ToString().Replace('_', '/')) { }
 
       public string Name { get; }
 

@@ -1,4 +1,5 @@
 using Evdania.Basestructures;
+using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework.Properties;
 using Evdania.Extran.Database;
 using NetTopologySuite.Geometries;

@@ -1,3 +1,4 @@
+using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework.Properties;
 
 namespace Evdania.Business.Framework

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Reflection;
 using Evdania.Basestructures;
+using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework.Properties;
 using Evdania.Extran.Database;
 using Evdania.IO;

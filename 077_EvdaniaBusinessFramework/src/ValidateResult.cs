@@ -1,3 +1,4 @@
+using Evdania.Basestructures.Enums;
 namespace Evdania.Business.Framework
 {
     /// <summary>

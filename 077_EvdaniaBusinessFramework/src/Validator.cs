@@ -1,3 +1,4 @@
+using Evdania.Basestructures.Enums;
 using System.Collections.Generic;
 using System.Linq;
 using Evdania.Extran.Database;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.HE2D.CouplingInterface;
 using Xunit;

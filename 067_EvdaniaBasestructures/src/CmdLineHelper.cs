@@ -1,10 +1,9 @@
 namespace Evdania.Basestructures
 {
-    // CmdLineHelper belongs in 067 (namespace Evdania.Basestructures), which does not hold it yet;
-    // 056, 064 and 086 call it too. Internal here, so that it clashes with nothing once 067 has it:
-    // then this file goes.
-
-    internal static class CmdLineHelper
+    /// <summary>
+    /// Hilfen für Befehlszeilen, die die Programme für Rechenläufe zusammensetzen (057, 056, 064, 086).
+    /// </summary>
+    public static class CmdLineHelper
     {
         /// <summary>
         /// Makes a value safe to stand inside a quoted command-line argument: an embedded quote is

@@ -7,6 +7,7 @@ namespace Evdania.Extran.Simulation
     {
         Gefaelle,
         Froude,
-        Beides
+        Beides,
+        Gleich_HÜWA = Gefaelle
     }
 }

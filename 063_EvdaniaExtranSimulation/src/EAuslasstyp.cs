@@ -25,5 +25,10 @@ namespace Evdania.Extran.Simulation
         /// Zeitreihe
         /// </summary>
         Zeitreihe = 4,
+        /// <summary>
+        /// Abfluss nach gemessenen Abflussmengen (Messdaten).
+        /// </summary>
+        Abflussmengen = 5,
+        Überfall = Frei, Freier_Ablauf = Frei, Wasserspiegel = Konstant, Tidekurve = Tide, Zeitbeiwertfunktion = Zeitreihe
     }
 }

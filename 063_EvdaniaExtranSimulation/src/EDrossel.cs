@@ -7,5 +7,6 @@ namespace Evdania.Extran.Simulation
     {
         Funktional = 0,
         Tabellarisch = 1,
+        Konstant = Funktional, QSTabelle = Tabellarisch
     }
 }

@@ -13,5 +13,6 @@ namespace Evdania.Extran.Simulation
         /// Grundauslass
         /// </summary>
         Grundauslass = 2,
+        KANTE = Seitenauslass
     }
 }

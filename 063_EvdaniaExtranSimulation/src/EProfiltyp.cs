@@ -64,5 +64,45 @@ namespace Evdania.Extran.Simulation
         /// <summary>  special profile  </summary>
         Sonderprofil = 68,
         Grabenprofil = 69,
+        /// <summary>
+        /// Offenes Sonderprofil mit Höhe und Breite aus dem Referenzprofil.
+        /// </summary>
+        Sonderprofil_neu = 70,
+        // Weitere Namen, unter denen die Teile dieselben Profiltypen führen (in der Reihenfolge der Werte oben)
+        Undefiniert = Unbekannt, Undefined = Unbekannt, nicht_definiert = Unbekannt,
+        Kreisprofil = Kreis, Rund = Kreis, PROFILTYP_ROHR = Kreis,
+        PROFILTYP_N_ECKIG = Rechteck,
+        Eiprofil1_2 = Ei, EiTyp1 = Ei,
+        Maulprofil1_2_73 = MaulUsa,
+        Haubenprofil = Halbschale,
+        Kastenprofil = KreisGestreckt,
+        Grundprofil = KreisUeberhoeht,
+        Sonderprofil8 = EiUeberhoeht,
+        Eiprofil1_2_73 = EiBreit,
+        Regen_Eiprofil_1_2 = EiGedrueckt,
+        Regen_Graben = Drachen,
+        Regen_Parabel = Maul,
+        Regen_Dreieck = MaulUeberhoeht,
+        Regen_Eiprofil_1_2_73 = MaulGedrueckt,
+        Regen_Maulprofil_1_2_73 = MaulGestreckt,
+        Regen_Trapez = MaulGestaucht,
+        Regen_Haubenprofil = Haube,
+        Regen_Kreis = Parabel,
+        Regen_Rechteck2_H1 = RechteckSohleGeneigt2zu1,
+        Regen_Rechteck1_H1 = RechteckSohleGeneigt1zu1,
+        Regen_Rechteck05_H1 = RechteckSohleGeneigt1zu2,
+        Regen_Rechteck2_H2 = RechteckSohleGeneigtHoriz2B2zu1,
+        Regen_Rechteck1_H2 = RechteckSohleGeneigtHoriz2B1zu1,
+        Regen_Rechteck05_H2 = RechteckSohleGeneigtHoriz2B1zu2,
+        Regen_Rechteck2_H3 = RechteckSohleGeneigtHoriz4B2zu1,
+        Regen_Rechteck1_H3 = RechteckSohleGeneigtHoriz4B1zu1,
+        Regen_Rechteck05_H3 = RechteckSohleGeneigtHoriz4B1zu2,
+        Druckrohr = Druckrohrleitung, Gruppe = Druckrohrleitung, Rauheit = Druckrohrleitung,
+        Rinne_Kreis = FilledCircular, Rinne_Rechteck = RechteckOffen, Rinne_Dreieck = Dreieck,
+        Rinne_Mulde = SemiElliptisch, Rinne_Parabel = Parabolic, Rinne_Kasten = RechteckRund,
+        Rinne_Halbkreis = SemiKreis, Rinne_Trapez = Trapez,
+        Graben = Grabenprofil,
+        SonderprofilBDB = Sonderprofil, KastenprofilGeschlossen = Sonderprofil, PROFILTYP_SONDERPROFIL = Sonderprofil,
+        OffenesSonderprofil = Sonderprofil_neu, KastenprofilOffen = Sonderprofil_neu
     }
 }

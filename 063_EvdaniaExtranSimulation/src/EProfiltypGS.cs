@@ -8,5 +8,6 @@ namespace Evdania.Extran.Simulation
         Unbekannt = 0,
         Kreis = 1,
         Rechteck = 2,
+        Undefined = Unbekannt, Undefiniert = Unbekannt
     }
 }

@@ -7,6 +7,7 @@ namespace Evdania.Extran.Simulation
     {
         GlobaleVorgabe,
         IndividuelleVorgabe,
-        OhneBagatellUeberstau
+        OhneBagatellUeberstau,
+        ZielvolumenUeberschritten = GlobaleVorgabe
     }
 }

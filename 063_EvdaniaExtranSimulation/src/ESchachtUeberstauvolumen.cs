@@ -8,6 +8,7 @@ namespace Evdania.Extran.Simulation
     {
         GlobaleVorgabe,
         IndividuelleVorgabe,
-        OhneZulUeberstauvolumen
+        OhneZulUeberstauvolumen,
+        SchachtVerfuellt = GlobaleVorgabe
     }
 }

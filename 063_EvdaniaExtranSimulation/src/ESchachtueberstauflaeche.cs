@@ -8,6 +8,7 @@ namespace Evdania.Extran.Simulation
     {
         GlobaleVorgabe,
         IndividuelleVorgabe,
-        OhneUeberstauflaeche
+        OhneUeberstauflaeche,
+        Global = GlobaleVorgabe
     }
 }

@@ -7,5 +7,6 @@ namespace Evdania.Extran.Simulation
     {
         Funktional = 0,
         Tabellarisch = 1,
+        Tabelle = Tabellarisch, FlaechenFunktion = Funktional, Rechteck = Funktional
     }
 }

@@ -9,5 +9,9 @@ namespace Evdania.Extran.Simulation
         Seitenwehr = 1,
         Dreieck = 2,
         Trapez = 3,
+        /// <summary> Weitere Wehrarten: Wehr mit Aufsatzplatte und Schütz. </summary>
+        APWEHR = 4,
+        Schuetz = 5,
+        Rechteckwehr = Querwehr, Trapezwehr = Trapez
     }
 }

@@ -8,6 +8,7 @@ namespace Evdania.Extran.Simulation
         Monat,
         Wochentag,
         StundeAmTag,
-        StundeAmWochenende
+        StundeAmWochenende,
+        Stunde = StundeAmTag, StundeWe = StundeAmWochenende
     }
 }

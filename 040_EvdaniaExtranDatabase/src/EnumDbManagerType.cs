@@ -11,5 +11,7 @@ namespace Evdania.Extran.Database
         Firebird = 0,
         Sqlite = 1,
         Firebird3 = 2,
+        /// <summary>SQLite-Modelldatenbank (HE 8.5), unter diesem Namen in 086.</summary>
+        HE85Sqlite = Sqlite,
     }
 }

@@ -47,7 +47,13 @@ namespace Evdania.Business.Framework
             /// <summary>
             ///     Das Objekt soll gelöscht werden.
             /// </summary>
-            Deleted
+            Deleted,
+            // Weitere Namen derselben Zustände
+            New = Created, Added = Created, Inserted = Created, eInsert = Created, eNew = Created, DONEW = Created,
+            CACHING = Created,
+            Changed = Modified, MODIFIED = Modified, Geaendert = Modified, UPDATED = Modified, NeedsSync = Modified,
+            Unveraendert = Unchanged, ORIGINAL = Unchanged, Dummy = Unchanged,
+            DELETED = Deleted, isDeleted = Deleted, kForRemoval = Deleted
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -18,6 +18,8 @@ namespace Gips.Interface
         FlurstueckDO = Gips7Classes.FlurstueckDO,
 
         [Description("Pauschalfläche-Klasse")]
-        PauschalflaecheDO = Gips7Classes.PauschalflaecheDO
+        PauschalflaecheDO = Gips7Classes.PauschalflaecheDO,
+        /// <summary> Keiner Objektklasse zugeordnet. </summary>
+        FREI = Gips7Classes.undefined
     }
 }

@@ -42,6 +42,9 @@ namespace Gips.Interface
         Connector = 10,
 
         [Description("Muster (Schraffur)")]
-        Pattern = 11
+        Pattern = 11,
+        // Weitere Namen: ohne/Natur für das Hauptobjekt, die übrigen in der Reihenfolge der Beschriftungsnummern
+        ohne = Hauptobjekt, Natur = Hauptobjekt,
+        Beschriftung = Name, Flaeche = ZeigerName, Linie = Beschriftung1, Gesamt = Beschriftung2, Punkt = Sohlhoehe
     }
 }

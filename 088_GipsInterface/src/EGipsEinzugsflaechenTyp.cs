@@ -16,5 +16,6 @@ namespace Gips.Interface
 
         [Description("Teilweise Ergänzungsfläche (TwEF)")]
         TwEF,
+        Haltungsflaeche = HF, Einzugsflaeche = EF, TrockenwetterEinzugsflaeche = TwEF
     }
 }

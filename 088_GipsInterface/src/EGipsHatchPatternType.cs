@@ -14,6 +14,7 @@ namespace Gips.Interface
         PreDefined,
 
         [Description("Selbst definiert")]
-        CustomDefined
+        CustomDefined,
+        Fill = PreDefined, PREDEFINED = PreDefined
     }
 }

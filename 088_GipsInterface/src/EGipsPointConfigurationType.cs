@@ -14,6 +14,7 @@ namespace Gips.Interface
         Circle,
 
         [Description("Block")]
-        Block
+        Block,
+        Gips7Punkt = Point, Gips7Block = Block
     }
 }

@@ -35,6 +35,8 @@ namespace Gips.Interface
         DrosselDO = Gips7Classes.DrosselDO,
 
         [Description("Iwww-Leitung-Klasse")]
-        IsyLeitungDO = Gips7Classes.IsyLeitungDO
+        IsyLeitungDO = Gips7Classes.IsyLeitungDO,
+        /// <summary> Keiner Objektklasse zugeordnet. </summary>
+        NoConfig = Gips7Classes.undefined
     }
 }

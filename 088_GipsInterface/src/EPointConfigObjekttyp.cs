@@ -45,6 +45,8 @@ namespace Gips.Interface
         RegenwasserbehandlungDO = Gips7Classes.RegenwasserbehandlungDO,
 
         [Description("Notiz-Klasse")]
-        NotizDO = Gips7Classes.NotizDO
+        NotizDO = Gips7Classes.NotizDO,
+        /// <summary> Keiner Objektklasse zugeordnet. </summary>
+        Generic = Gips7Classes.undefined
     }
 }

@@ -104,6 +104,8 @@ namespace Gips.Interface
         /// Kept far from the counted range so that it never collides with a class number and falls
         /// outside ToGips7Classes' accepted range.
         /// </summary>
-        undefined = 1000
+        undefined = 1000,
+        Unknown = undefined, Unbekannt = undefined,
+        Schacht = SchachtDO, Haltung = RohrDO, Regenwasserbehandlung = RegenwasserbehandlungDO
     }
 }

@@ -161,14 +161,13 @@ namespace Teigha.DatabaseServices
         public void Dispose() { }
     }
 
-    public class DBObject : IDisposable
+    public class DBObject : Teigha.GraphicsInterface.Drawable, IDisposable
     {
         public ObjectId ObjectId { get; internal set; }
         public Database Database => ObjectId.Database;
         public bool IsErased { get; private set; }
         public bool IsWriteEnabled { get; internal set; }
         public ResultBuffer XData { get; set; }
-        public virtual Extents3d? Bounds => null;
         public void UpgradeOpen() { IsWriteEnabled = true; }
         public void Erase() { Erase(true); }
         public void Erase(bool erasing) { IsErased = erasing; }

@@ -1,5 +1,6 @@
-// Plain stand-in for the BricsCAD host's runtime types (Teigha.Runtime, Colors), written for this
-// project's code: only the members it calls. BricsCAD itself is not rebuilt.
+// Plain stand-in for the BricsCAD host's runtime types (Teigha.Runtime, Colors,
+// GraphicsInterface), written for this project's code: only the members it calls. BricsCAD itself is
+// not rebuilt.
 using System;
 
 namespace Teigha.Runtime
@@ -26,5 +27,14 @@ namespace Teigha.Colors
         public ColorMethod ColorMethod { get; }
         public short ColorIndex { get; }
         public static Color FromColorIndex(ColorMethod method, short index) => new Color(method, index);
+    }
+}
+
+namespace Teigha.GraphicsInterface
+{
+    /// <summary>Anything the host can draw; its box in drawing units, none when it has no extent.</summary>
+    public abstract class Drawable
+    {
+        public virtual Teigha.Geometry.Extents3d? Bounds => null;
     }
 }

@@ -4,6 +4,7 @@
 // SIGTERM, then calls WhenStopped. Service installation settings (account, start mode, recovery,
 // description) and WhenShutdown (a Windows shutdown) have no effect, since nothing is installed.
 using System;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace Topshelf
@@ -53,11 +54,11 @@ namespace Topshelf
         {
             var stop = new ManualResetEventSlim(false);
             ConsoleCancelEventHandler cancel = (s, e) => { e.Cancel = true; stop.Set(); };
-            EventHandler exit = (s, e) => stop.Set();
+            PosixSignalRegistration term = null;
             try
             {
                 Console.CancelKeyPress += cancel;
-                AppDomain.CurrentDomain.ProcessExit += exit;
+                term = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; stop.Set(); });
                 runner.Start(serviceName);
                 Console.WriteLine("The {0} service is now running, press Control+C to exit.", serviceName);
                 stop.Wait();
@@ -74,7 +75,7 @@ namespace Topshelf
             finally
             {
                 Console.CancelKeyPress -= cancel;
-                AppDomain.CurrentDomain.ProcessExit -= exit;
+                term?.Dispose();
             }
         }
     }

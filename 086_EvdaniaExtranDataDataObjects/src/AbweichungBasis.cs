@@ -10,6 +10,7 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Data.BusinessFactorys;
 using Evdania.Extran.Data.GanglinienAnalyse;
 using Evdania.IO.Logger;
+using Evdania.Extran.Data.DataObjects.Properties;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Resources;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
+using Evdania.Extran.Data.DataObjects.Properties;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -8,6 +8,7 @@ using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using static System.Convert;
 using static System.Math;
+using static Evdania.Extran.Data.DataObjects.RechenlaufParameter_resx;
 
 namespace Evdania.Extran.Data.DataObjects
 {

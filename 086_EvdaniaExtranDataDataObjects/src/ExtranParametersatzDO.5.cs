@@ -9,10 +9,6 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>
     /// Kapselt den Parametersatz einer Extran-Berechnung
     /// </summary>
-    [ResultOutput("ExtranParametersatz", true)]
-    [DBModel("ExtranParametersatz", true)]
-    [Serializable]
-    [System.ComponentModel.Description("")]
     public partial class ExtranParametersatzDO : RechenlaufParametersatzDO, IParametersatzBasis, IParametersatzExtran
     {
 

@@ -27,54 +27,42 @@ namespace Evdania.Extran.Data.DataObjects
         // Parameter Allgemein:
         protected string m_ErgebnisAusgabdateiVorprogramm;
         protected string m_ErgebnisAusgabdateiVorprogrammOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzErgebnisAusgabdateiVorprogramm;
 
         protected string m_Sonderprofildatei;
         protected string m_SonderprofildateiOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzSonderprofildatei;
 
         protected string m_TrockenwetterEingabedatei;
         protected string m_TrockenwetterEingabedateiOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzTrockenwetterEingabedatei;
 
         protected string m_TrockenwetterAusgabedatei;
         protected string m_TrockenwetterAusgabedateiOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzTrockenwetterAusgabedatei;
 
         protected string m_LaufendeAusgabedateiAlt;
         protected string m_LaufendeAusgabedateiAltOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzLaufendeAusgabedateiAlt;
 
         protected string m_LaufendeAusgabedateiIsybauEY;
         protected string m_LaufendeAusgabedateiIsybauEYOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzLaufendeAusgabedateiIsybauEY;
 
         protected string m_TeilnetzAusgabedatei;
         protected string m_TeilnetzAusgabedateiOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzTeilnetzAusgabedatei;
 
         protected string m_SeriensimulationAusgabedatei;
         protected string m_SeriensimulationAusgabedateiOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzSeriensimulationAusgabedatei;
 
         protected DateTime m_BerichtAnfang;
         protected DateTime m_BerichtAnfangOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzBerichtAnfang;
 
         protected DateTime m_BerichtEnde;
         protected DateTime m_BerichtEndeOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzBerichtEnde;
 
         protected bool m_Wasserrueckfuehrung = true;
         protected bool m_WasserrueckfuehrungOld;
 
         protected double? m_GlobaleSchachtoberflaeche;
         protected double? m_GlobaleSchachtoberflaecheOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzGlobaleSchachtoberflaeche;
 
         protected double m_HoehendifferenzEinstauiteration = 0.0015;
         protected double m_HoehendifferenzEinstauiterationOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzHoehendifferenzEinstauiteration;
 
         protected bool m_UeberspringeStabilenZustand;
         protected bool m_UeberspringeStabilenZustandOld;
@@ -84,31 +72,24 @@ namespace Evdania.Extran.Data.DataObjects
         protected bool m_VariablerZeitschrittOld;
         protected double? m_CourantFaktor = 0.5;
         protected double? m_CourantFaktorOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzCourantFaktor;
 
         protected double? m_MinimalerZeitschritt = 0.5;
         protected double? m_MinimalerZeitschrittOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzMinimalerZeitschritt;
 
         protected double? m_ZeitschrittRohrverlaengerung;
         protected double? m_ZeitschrittRohrverlaengerungOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzZeitschrittRohrverlaengerung;
 
         protected double? m_Verdunstungsrate;
         protected double? m_VerdunstungsrateOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzVerdunstungsrate;
 
         protected double? m_ZuflussanteilSchachtUnten = 0.5;
         protected double? m_ZuflussanteilSchachtUntenOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzZuflussanteilSchachtUnten;
 
         protected double m_SimulationZeitschritt = 2.0;
         protected double m_SimulationZeitschrittOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzSimulationZeitschritt;
 
         protected TimeSpan m_BerichtZeitschritt = new TimeSpan(0, 1, 0);
         protected TimeSpan m_BerichtZeitschrittOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzBerichtZeitschritt;
 
         protected bool m_TrockenwetterzuflussJa = true; // true: kein Hotstart, immer mit Trockenwetterzufluss rechnen
         protected bool m_TrockenwetterzuflussJaOld;
@@ -119,7 +100,6 @@ namespace Evdania.Extran.Data.DataObjects
 
         protected int m_MaxEinstauiterationen = 7;
         protected int m_MaxEinstauiterationenOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzMaxEinstauiterationen;
 
         ////////////////////////////////////////////////////
         // Eigener Objektkatalog
@@ -129,14 +109,12 @@ namespace Evdania.Extran.Data.DataObjects
 
         protected string m_KosimCSVDatei;
         protected string m_KosimCSVDateiOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzKosimCSVDatei;
 
         protected bool m_AnsatzDoppeltrapezSWMM;
         protected bool m_AnsatzDoppeltrapezSWMMOld;
 
         protected double? m_Mindesthaltungslaenge;
         protected double? m_MindesthaltungslaengeOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzMindesthaltungslaenge;
 
         protected bool m_GueteSimulation;
         protected bool m_GueteSimulationOld;
@@ -173,22 +151,18 @@ namespace Evdania.Extran.Data.DataObjects
 
         protected string m_FinalHotStart;
         protected string m_FinalHotStartOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzFinalHotStart;
 
         protected bool m_TWIdealePumpen = true;
         protected bool m_TWIdealePumpenOld;
 
         protected int m_TWKonstanteZeitschritte = 100;
         protected int m_TWKonstanteZeitschritteOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzTWKonstanteZeitschritte;
 
         // TWMaxIterationen = TW-Einstauiterationen
         protected int m_TWMaxIterationen;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzTWMaxIterationen;
 
         protected double m_TWMinDurchflussaenderung = 1e-05;
         protected double m_TWMinDurchflussaenderungOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzTWMinDurchflussaenderung;
 
         protected ERoutingModell m_TWRoutingModell = ERoutingModell.DynamischeWelle;
         protected ERoutingModell m_TWRoutingModellOld;
@@ -201,26 +175,21 @@ namespace Evdania.Extran.Data.DataObjects
 
         protected string m_HystemParametersatz;
         protected string m_HystemParametersatzOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzHystemParametersatz;
 
         private HystemParametersatzDO m_HystemParametersatzRef;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzHystemParametersatzRef;
 
         protected string m_InexParameter;
         protected string m_InexParameterOld;
 
         private InexParametersatzDO m_InexParameterRef;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzInexParameterRef;
 
         protected string m_RisoParameter;
         protected string m_RisoParameterOld;
 
         private RisoParametersatzDO m_RisoParameterRef;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzRisoParameterRef;
 
         protected ESchachtueberstauflaeche m_Schachtueberstauflaeche = ESchachtueberstauflaeche.Global;
         protected ESchachtueberstauflaeche m_SchachtueberstauflaecheOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzSchachtueberstauflaeche;
 
         protected double? m_GlobaleSchachtueberstauflaeche; // für den Hystem-Ausstieg (nur für Simulationsläufe)
         protected double? m_GlobaleSchachtueberstauflaecheOld;
@@ -252,7 +221,6 @@ namespace Evdania.Extran.Data.DataObjects
         protected string m_VerdunstungOld;
 
         private VerdunstungDO m_VerdunstungRef;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzVerdunstungRef;
 
         protected bool m_Bemessung;
         protected bool m_BemessungOld;
@@ -262,27 +230,22 @@ namespace Evdania.Extran.Data.DataObjects
 
         protected int? m_OnlineAnpassungDauer;
         protected int? m_OnlineAnpassungDauerOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzOnlineAnpassungDauer;
 
         protected int? m_IntervallSystemzustand;
         protected int? m_IntervallSystemzustandOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzIntervallSystemzustand;
 
         protected double? m_Prognosedauer;
         protected double? m_PrognosedauerOld;
 
         protected double m_OnlineAnpassungMaxMessdatenAge = 60.0;
         protected double m_OnlineAnpassungMaxMessdatenAgeOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzOnlineAnpassungMaxMessdatenAge;
 
         protected double m_OnlineAnpassungAbsenkungZiel = 25.0;
         protected double m_OnlineAnpassungAbsenkungZielOld;
-        public static Evdania.Business.Framework.ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzOnlineAnpassungAbsenkungZiel;
 
         protected bool m_MessdatenSteuernElemente;
         protected bool m_MessdatenSteuernElementeOld;
 
-        public static ValidationRule<ExtranParametersatzDO> ruleExtranParametersatz;
         public static ValidationRule<ExtranParametersatzDO> ruleExtranParametersatzTWAusgabedatei;
         #region Methods
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Evdania.Business.Framework.BaseEntity;
 
 namespace Evdania.Extran.Data.DataObjects
 {

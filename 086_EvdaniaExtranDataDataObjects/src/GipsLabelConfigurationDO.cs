@@ -7,7 +7,6 @@ using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
 using Evdania.Extran.Data.DataObjectsEnums;
-using Evdania.Extran.Interface;
 
 namespace Evdania.Extran.Data.DataObjects
 {

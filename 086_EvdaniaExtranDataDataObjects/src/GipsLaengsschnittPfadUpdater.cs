@@ -3,8 +3,6 @@ using Evdania.Extran.Database;
 using Evdania.Extran.Data.DataObjectsEnums;
 using NodaTime;
 using System;
-using Evdania.Extran.Interface;
-using Evdania.Extran.InterfaceEnums;
 using Evdania.Basestructures;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -10,9 +10,6 @@ namespace Evdania.Extran.Data.DataObjects
    using Evdania.Extran.Data.DataObjectsEnums;
    using Evdania.Extran.Data.HECDataObjects;
    using Evdania.Extran.Database;
-   using Evdania.Extran.Database.OracleServices;
-   using Evdania.Extran.MetaData;
-   using Evdania.Extran.Model;
    using ExtranInterface = global::Extran.Interface;
    using Gips.Interface;
 

@@ -8,11 +8,7 @@ using Evdania.Extran.Data.DataObjects.Properties;
 using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.ExtranInterface.Commands;
-using Evdania.Extran.ExtranInterfaceEnums;
 using Evdania.Extran.Simulation;
-using Evdania.Extran.Tools;
-using Evdania.Gips.Interface;
 using Evdania.Gis;
 using NetTopologySuite.Geometries;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Interface;
 using Evdania.Basestructures;
 
 namespace Evdania.Extran.Data.HECDataObjects

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Interface;
 using Evdania.Extran.Simulation;
 
 namespace Evdania.Extran.Data.HECDataObjects

@@ -76,7 +76,7 @@ namespace Evdania.Extran.Data.HECDataObjects
             {
                 // Each enum name must equal a class name in this namespace and assembly. Otherwise
                 // Type.GetType returns null and that type is left out.
-                Type type = Type.GetType("Evdania.Extran.Data.HECDataObjects." + str + ",Extran.Data.HECDataObjects");
+                Type type = Type.GetType("Evdania.Extran.Data.HECDataObjects." + str + ",Extran.Data.DataObjects");
                 if (type != null)
                 {
                     typelist.Add(type);

@@ -1,15 +1,11 @@
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.ObjectSupport;
 using Evdania.Gis.Interfaces;
 using Evdania.Basestructures;
 
 using System.ComponentModel;
 using System;
 using Evdania.Extran.Database;
-using Evdania.Extran.Database.Logging;
-using ExtranInterface;
 using NetTopologySuite.Geometries;
-using Evdania.Extran.Database.LogOutput;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -6,11 +6,8 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.Database.Validation;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
-using Evdania.IO.CalcServer;
-using Evdania.IO.CalcServer.Attributes;
 using NetTopologySuite.Geometries;
 
 namespace Evdania.Extran.Data.DataObjects

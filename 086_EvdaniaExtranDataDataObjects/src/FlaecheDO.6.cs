@@ -2,7 +2,6 @@ using System;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interface;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;
 #if UI

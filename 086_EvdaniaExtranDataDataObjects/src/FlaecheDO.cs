@@ -10,7 +10,6 @@ using Evdania.Business.Framework;
 using Evdania.Extran;
 using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interface;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;

@@ -5,8 +5,6 @@ using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using ExtranInterfaceEnums;
-using ExtranInterface;
 
 
 namespace Evdania.Extran.Data.DataObjects

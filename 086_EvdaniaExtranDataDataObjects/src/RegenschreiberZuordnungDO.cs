@@ -5,8 +5,6 @@ using Evdania.Extran.Database;
 using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
-using ExtranInterfaceEnums;
-using ExtranInterface;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -5,9 +5,7 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.Model;
 using Evdania.Extran.Simulation;
-using Evdania.Gis.Base.Geometries;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;
 

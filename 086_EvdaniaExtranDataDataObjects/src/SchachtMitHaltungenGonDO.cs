@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using ExtranInterfaceEnums;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;

@@ -9,7 +9,6 @@ using NetTopologySuite.Geometries;
 using Evdania.Extran.Data;
 using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interface;
 using System.Xml.Serialization;
 using Evdania.Business.Framework;
 using Evdania.Basestructures.Enums;

@@ -8,7 +8,6 @@ using System.Text;
 using System.Xml.Serialization;
 using NetTopologySuite.Geometries;
 using Evdania.Basestructures;
-using Evdania.Basestructures.Interfaces;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
 using Evdania.Extran.Data.DataObjectsEnums;
@@ -18,8 +17,6 @@ using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Gis;
 using Evdania.Gis.Base;
 using Evdania.Business.Framework;
-using Evdania.Extran.Database.ExtranModelAnalyzer.Interfaces;
-using Evdania.IO.Interfaces;
 
 namespace Evdania.Extran.Data.DataObjects
 {

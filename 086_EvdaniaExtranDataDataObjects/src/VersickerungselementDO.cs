@@ -4,8 +4,6 @@ using System.Data.Common;
 using System.Xml.Serialization;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
-using Evdania.Database;
-using Evdania.Extran.Common;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using Evdania.Extran.Simulation.Netzobjekte;

@@ -2,7 +2,6 @@ using System;
 using System.Data.Common;
 using System.ComponentModel;
 
-using Evdania.Basestructures.Attributes;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;

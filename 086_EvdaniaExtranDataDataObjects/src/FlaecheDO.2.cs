@@ -6,6 +6,8 @@ using System.ComponentModel;
 using System;
 using Evdania.Extran.Database;
 using NetTopologySuite.Geometries;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 
 namespace Evdania.Extran.Data.DataObjects
 {

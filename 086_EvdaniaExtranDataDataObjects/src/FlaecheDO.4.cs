@@ -9,6 +9,8 @@ using Evdania.Extran.Database;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 
 namespace Evdania.Extran.Data.DataObjects
 {

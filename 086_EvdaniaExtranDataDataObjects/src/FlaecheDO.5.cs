@@ -12,7 +12,7 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>
     /// Fl&#228;che
     /// </summary>
-    public partial class FlaecheDO : ModellObjektDO, Gips.Interface.IGipsObjectExt, BF.IExtendedObject, Evdania.Gis.Interfaces.IGeometrieObjekt, Evdania.Gis.Interfaces.IMapObjekt, ExtranInterface.IFlaeche, IProjectableGeometry, IStaticFilterInMehrfachzuweisung, Evdania.Basestructures.IImportConstraint, IMultiPolygonGeometry
+    public partial class FlaecheDO : ModellObjektDO, IGipsObjectExt, BF.IExtendedObject, Evdania.Gis.Interfaces.IGeometrieObjekt, Evdania.Gis.Interfaces.IMapObjekt, IFlaeche, IProjectableGeometry, IStaticFilterInMehrfachzuweisung, Evdania.Basestructures.IImportConstraint, IMultiPolygonGeometry
     {
         /// <summary>
         /// Builds every validation rule of the type once, before first use. Each lambda reads its

@@ -4,6 +4,8 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Database;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 #if UI
 using Evdania.Gis.Layer;
 #endif

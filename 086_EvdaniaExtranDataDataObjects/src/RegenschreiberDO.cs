@@ -14,6 +14,8 @@ using System.Data.Common;
 using DotSpatial.Projections;
 using Evdania.Extran.Data.DataObjects.Properties;
 using Evdania.Extran.Data.HECDataObjects;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -983,5 +983,94 @@ namespace Evdania.Extran.Data.DataObjects
             return 2 * (a1 * Math.Pow(Q11 / Q1, 2) * (A3 / A1) + a2 * Math.Pow(Q13 / Q1, 2) * A3 / A2);
         }
 
+            /// <summary>
+        /// Übernimmt die Werte einer Haltung im HEC-Format; false, wenn kein RohrHec übergeben wird.
+        /// </summary>
+        public override bool SetFromDataObjectHecGenerated(EvdaniaObjektDOHec itwhhec)
+        {
+            var hec = itwhhec as RohrHec;
+            if (hec == null)
+                return false;
+            Laenge = hec.Laenge;
+            Eintrittsverlust = hec.Eintrittsverlust;
+            Austrittsverlust = hec.Austrittsverlust;
+            Wandreibungsverlust = hec.Wandreibungsverlust;
+            Rueckschlagklappe = hec.Rueckschlagklappe;
+            Anzahl = hec.Anzahl;
+            Rauigkeitsansatz = hec.Rauigkeitsansatz;
+            Teileinzugsgebiet = hec.Teileinzugsgebiet;
+            Strasse = hec.Strasse;
+            Kanalart = hec.Kanalart;
+            RauhigkeitAnzeige = hec.RauhigkeitAnzeige;
+            Materialart = hec.Materialart;
+            Einzugsgebiet = hec.Einzugsgebiet;
+            Transporthaltung = hec.Transporthaltung;
+            Inliner = hec.Inliner;
+            Wanddicke = hec.Wanddicke;
+            Profiltyp = hec.Profiltyp;
+            Sonderprofilbezeichnung = hec.Sonderprofilbezeichnung;
+            Geometrie1 = hec.Geometrie1;
+            Geometrie2 = hec.Geometrie2;
+            Geometrie3 = hec.Geometrie3;
+            Geometrie4 = hec.Geometrie4;
+            SohlhoeheUnten = hec.SohlhoeheUnten;
+            SohlhoeheOben = hec.SohlhoeheOben;
+            SchachtOben = hec.SchachtOben;
+            SchachtUnten = hec.SchachtUnten;
+            Material = hec.Material;
+            Zusatztext1 = hec.Zusatztext1;
+            Zusatztext2 = hec.Zusatztext2;
+            Planungsstatus = hec.Planungsstatus;
+            Name = hec.Name;
+            Id = hec.Id;
+            Kommentar = hec.Kommentar;
+            LastModified = hec.LastModified;
+            HECConverterLineGeometry.Set(this, hec);
+            return true;
+        }
+
+        /// <summary>
+        /// Liefert die Haltung im HEC-Format.
+        /// </summary>
+        public override EvdaniaObjektDOHec GetDataObjectHecGenerated()
+        {
+            var hec = new RohrHec();
+            hec.Laenge = Laenge;
+            hec.Eintrittsverlust = Eintrittsverlust;
+            hec.Austrittsverlust = Austrittsverlust;
+            hec.Wandreibungsverlust = Wandreibungsverlust;
+            hec.Rueckschlagklappe = Rueckschlagklappe;
+            hec.Anzahl = Anzahl;
+            hec.Rauigkeitsansatz = Rauigkeitsansatz;
+            hec.Teileinzugsgebiet = Teileinzugsgebiet;
+            hec.Strasse = Strasse;
+            hec.Kanalart = Kanalart;
+            hec.RauhigkeitAnzeige = RauhigkeitAnzeige;
+            hec.Materialart = Materialart;
+            hec.Einzugsgebiet = Einzugsgebiet;
+            hec.Transporthaltung = Transporthaltung;
+            hec.Inliner = Inliner;
+            hec.Wanddicke = Wanddicke;
+            hec.Profiltyp = Profiltyp;
+            hec.Sonderprofilbezeichnung = Sonderprofilbezeichnung;
+            hec.Geometrie1 = Geometrie1;
+            hec.Geometrie2 = Geometrie2;
+            hec.Geometrie3 = Geometrie3;
+            hec.Geometrie4 = Geometrie4;
+            hec.SohlhoeheUnten = SohlhoeheUnten;
+            hec.SohlhoeheOben = SohlhoeheOben;
+            hec.SchachtOben = SchachtOben;
+            hec.SchachtUnten = SchachtUnten;
+            hec.Material = Material;
+            hec.Zusatztext1 = Zusatztext1;
+            hec.Zusatztext2 = Zusatztext2;
+            hec.Planungsstatus = Planungsstatus;
+            hec.Name = Name;
+            hec.Id = Id;
+            hec.Kommentar = Kommentar;
+            hec.LastModified = LastModified;
+            HECConverterLineGeometry.Get(this, hec);
+            return hec;
+        }
     }
 }

@@ -1021,5 +1021,14 @@ namespace Evdania.Extran.Data.DataObjects
 
 
 		public GwHaltungMax GwHaltungMax { get; set; }
+
+		/// <summary>
+		/// Liefert die Flächen, die an die Haltung angeschlossen sind.
+		/// </summary>
+		public IEntityList<IBusinessEntity> GetListRefsFlaechen()
+		{
+			IEntityList<IBusinessEntity> flaechen = this.GetListOf<FlaecheDO>();
+			return flaechen;
+		}
 	}
 }

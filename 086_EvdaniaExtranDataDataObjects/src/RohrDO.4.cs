@@ -983,7 +983,7 @@ namespace Evdania.Extran.Data.DataObjects
             return 2 * (a1 * Math.Pow(Q11 / Q1, 2) * (A3 / A1) + a2 * Math.Pow(Q13 / Q1, 2) * A3 / A2);
         }
 
-            /// <summary>
+        /// <summary>
         /// Übernimmt die Werte einer Haltung im HEC-Format; false, wenn kein RohrHec übergeben wird.
         /// </summary>
         public override bool SetFromDataObjectHecGenerated(EvdaniaObjektDOHec itwhhec)

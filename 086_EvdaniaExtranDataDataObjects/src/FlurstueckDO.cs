@@ -29,6 +29,9 @@ namespace Evdania.Extran.Data.DataObjects
     [DBModel("Flurstueck", true)]
     public class FlurstueckDO : ModellObjektDO, IGipsObjectExt, IExtendedObject, IGeometrieObjekt, IMapObjekt, IFlaeche, IHierarchicalObject, IProjectableGeometry, IMultiPolygonGeometry
     {
+        /// <summary>Name des DB-Modelltyps (wie im DBModel-Attribut der Klasse)</summary>
+        public const string s_constDBModelType = "Flurstueck";
+
         #region Felder
 
         protected GipsObjectExt m_GipsObjectExt;

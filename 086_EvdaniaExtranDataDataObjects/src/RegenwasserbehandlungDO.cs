@@ -22,6 +22,9 @@ namespace Evdania.Extran.Data.DataObjects
     [DBModelAttribute("Regenwasserbehandlung", true)]
     public class RegenwasserbehandlungDO : ElementDO, Evdania.Gis.Interfaces.IGeometrieObjekt, Evdania.Gis.Interfaces.IMapObjekt, IGipsObjectExt, IExtendedObject, IProjectableGeometry, IPunctualGeometry, IGetListRefsFlaechen
     {
+        /// <summary>Name des DB-Modelltyps (wie im DBModel-Attribut der Klasse)</summary>
+        public const string s_constDBModelType = "Regenwasserbehandlung";
+
         /// <summary>
         /// Loads the GIPS extension row for this Id when one exists. Any earlier extension is
         /// removed first, so the element never holds two. With no row for this Id, the current

@@ -37,6 +37,15 @@ namespace Evdania.Extran.Data.DataObjects
 		{
 			_isInterfaceClass = isInterfaceClass;
 		}
+		/// <summary>
+		/// Without arguments the class takes part in the exchange interface.
+		/// </summary>
+		public HEConnectAttribute(bool isInterfaceClass = true, bool isInInteraceParameterCheck = false) : base()
+		{
+			_isInterfaceClass = isInterfaceClass;
+			IsInInteraceParameterCheck = isInInteraceParameterCheck;
+		}
+		public bool IsInInteraceParameterCheck { get; set; }
 		public HEConnectAttribute(bool isInterfaceClass, string typName) : base()
 		{
 			_isInterfaceClass = isInterfaceClass;

@@ -3,7 +3,6 @@ using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interfaces;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;
@@ -15,6 +14,8 @@ using System.Data.Common;
 using DotSpatial.Projections;
 using Evdania.Extran.Data.DataObjects.Properties;
 using Evdania.Extran.Data.HECDataObjects;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -16,7 +16,6 @@ using Evdania.Extran.Simulation;
 using NetTopologySuite.Geometries;
 using Evdania.Business.Framework;
 using Evdania.Extran.Simulation.Netzobjekte;
-using Evdania.Extran.Simulation.Transientes_Kanalnetz;
 using Evdania.Gis.Interfaces;
 
 #endregion Using Directives

@@ -7,7 +7,6 @@ using Evdania.Basestructures;
 using NetTopologySuite.Geometries;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Basestructures.Extensions;
 using Evdania.Extran.Data.HECDataObjects;
 using System.Linq;
 using DotSpatial.Projections;

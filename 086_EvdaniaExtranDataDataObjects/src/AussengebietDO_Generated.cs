@@ -8,7 +8,6 @@ using Evdania.Basestructures;
 using NetTopologySuite.Geometries;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Basestructures.Extensions;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Data.DataObjects.Properties;
 

@@ -4,7 +4,6 @@ using Evdania.Basestructures;
 using NetTopologySuite.Geometries;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Basestructures.Extensions;
 using Evdania.Gis.Base;
 
 

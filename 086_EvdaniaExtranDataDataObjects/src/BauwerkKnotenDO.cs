@@ -5,7 +5,6 @@ using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interface;
 using Evdania.Extran.Simulation;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -1,12 +1,10 @@
 using System;
 using Evdania.Extran.Database;
 using Evdania.Basestructures;
-using Evdania.Base;
 using System.Reflection;
 using System.ComponentModel;
 using Evdania.Business.Framework;
 using Evdania.Basestructures.Enums;
-using Evdania.Basestructures.Wrapper;
 using Evdania.Extran.Simulation;
 using ValidationType = Evdania.Basestructures.Enums.ValidationType;
 using System.Collections.Generic;

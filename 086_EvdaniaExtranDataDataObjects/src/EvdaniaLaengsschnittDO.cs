@@ -5,14 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
-using Evdania.Extran.Data.DataObjects.EI;
-using Evdania.Extran.Data.DataObjects.ElementArt;
-using Evdania.Extran.Data.DataObjects.Geometry;
 using Evdania.Extran.Data.DataObjects.StringListParser;
-using Evdania.Extran.Data.DataObjects.Validators;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.Validators;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -4,7 +4,6 @@
 namespace Evdania.Extran.Data.DataObjects {
     using System;
     using System.Data.Common;
-    using GisInterfaces;
     using Evdania.Basestructures.Enums;
     using Evdania.Business.Framework;
     using Evdania.Extran.Database;

@@ -19,7 +19,7 @@ namespace Evdania.Extran.Data.DataObjects
 	[Serializable]
 	[Description("Bruchkante")]
 	public class BruchkanteDO
-		: ModellObjektDO, ILineGeometry, ISegmentklasse
+		: ModellObjektDO, ILineGeometry, ISegmentklasse, IGeometrieObjekt
 	{
 		#region Properties
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using NetTopologySuite.Geometries;
+using Point = System.Drawing.Point;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -16,6 +16,8 @@ using NetTopologySuite.IO;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -13,7 +13,6 @@ using Evdania.Extran.Database;
 using Evdania.Extran.ExtranInterfaceEnums;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
-using Evdania.Basestructures.Database;
 using Evdania.IO;
 using NetTopologySuite.Geometries;
 using Evdania.Business.Framework;

@@ -7,7 +7,6 @@ namespace Evdania.Extran.Data.DataObjects
     using Evdania.Basestructures.Enums;
     using Evdania.Business.Framework;
     using Evdania.Basestructures;
-    using Evdania.Basestructures.SystemAdapter;
     
     [Serializable]
     [Description("")]

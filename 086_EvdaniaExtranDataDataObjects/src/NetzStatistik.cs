@@ -1,4 +1,3 @@
-using Evdania.Basestructures.SortView.ResultSet;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

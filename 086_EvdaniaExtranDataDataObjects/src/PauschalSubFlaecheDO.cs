@@ -7,7 +7,6 @@ using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using System.ComponentModel;
 using System.Resources;
-using Evdania.Business.Framework.Config;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Evdania.Basestructures.Commands;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;

@@ -6,6 +6,8 @@ using System.Data;
 using System.Data.Common;
 using Evdania.Extran.Database;
 using Evdania.Gis.Interfaces;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 using Evdania.Business.Framework;
 using NetTopologySuite.Geometries;
 using Evdania.Basestructures;

@@ -7,6 +7,8 @@ using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
 using Evdania.Gis.Interfaces;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 
 using NetTopologySuite.Geometries;
 
@@ -19,7 +21,7 @@ namespace Evdania.Extran.Data.DataObjects
     [Description("Geländeänderung (neuer Name für FOG Maßnahme)")]
     [ResultOutput("Gelaendeaenderung", true)]
     [DBModel("Gelaendeaenderung", true)]
-    public class GelaendeaenderungDO : ModellObjektDO, IMapObjekt, IMultiPolygonGeometry, IProjectableGeometry
+    public class GelaendeaenderungDO : ModellObjektDO, IGeometrieObjekt, IMapObjekt, IMultiPolygonGeometry, IProjectableGeometry
     {
         /// <summary>
         /// Liefert die Hilfe-ID zu diesem Objekt.

@@ -8,7 +8,6 @@ using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
 using Gips.Interface;
-using Item = Gips.Interface.Item;
 
 
 namespace Evdania.Extran.Data.DataObjects

@@ -10,7 +10,6 @@ namespace Evdania.Extran.Data.DataObjects
    using Evdania.Extran.Data.DataObjectsEnums;
    using Evdania.Extran.Data.HECDataObjects;
    using Evdania.Extran.Database;
-   using ExtranInterface = global::Extran.Interface;
    using Gips.Interface;
 
 

@@ -339,6 +339,8 @@ namespace Evdania.Extran.Data.DataObjects
             get { return m_resultDirectoryName; }
         }
 
+        public override EProcessType ProcessType => EProcessType.Simulation;
+
         public string MyExeNamePublic
         {
             get { return ExeName; }

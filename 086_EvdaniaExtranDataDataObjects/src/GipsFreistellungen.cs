@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using static Evdania.Business.Framework.BaseEntity;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -1,0 +1,48 @@
+namespace Evdania.Extran.Simulation
+{
+    /// <summary>Art einer Zeitreihe (Messdaten).</summary>
+    public enum EZeitreihe
+    {
+        Niederschlag = 0,
+        Regenreihe = Niederschlag,
+        Niederschlagsintensität = Niederschlag,
+        Zufluss = 1,
+        eZufluss = Zufluss,
+        ET_Zufluss = Zufluss,
+        Wasserstand = 2,
+        ET_Wasserstand = Wasserstand,
+        Wasserspiegelhoehe = Wasserstand,
+        Durchfluss = 3,
+        ET_Durchfluss = Durchfluss,
+        Abfluss = Durchfluss,
+        Regenvorhersage = 4,
+        REGENVORHERSAGE = Regenvorhersage,
+        Temperatur = 5,
+        Temperaturreihe = Temperatur,
+        MesswerteZufluss = 6,
+        MesswerteWehr = 7,
+        Wehr = MesswerteWehr,
+        MesswerteSchieber = 8,
+        Schieberhoehe = MesswerteSchieber,
+        MesswerteInterpoliert = 9,
+        Laenge_und_Flaeche = 10,
+        Stummel = 11,
+        Leer = 12,
+        Messreihe = 13,
+        Ganglinie = 14,
+        ZeitreiheEinWertProZeitpunkt = 15,
+        Sim = 16,
+        ZielvorgabeQ2 = 17,
+        ZielvorgabeQZu = 18,
+        EreignisKnoten = 19,
+        EreignisLeitung = 20,
+        EreignisSchieber = 21,
+        EreignisWehr = 22,
+        ET_Pumpe = 23,
+        SteuerungsHoehe = 24,
+        SteuerungsSchwelle = 25,
+        SteuerungZielhoeheAbsolut = 26,
+        SteuerungZielhoeheRelativ = 27,
+        Laufzeit = 28
+    }
+}

@@ -1,0 +1,10 @@
+namespace Evdania.Extran.Data.DataObjects
+{
+    /// <summary>Art der Herleitung einer Modellregengruppe.</summary>
+    public enum EModellregengruppenMethode
+    {
+        OTTER_KOENIGER = 0,
+        KeineSchaardtZentrierungTuDalsanex = OTTER_KOENIGER,
+        STATISTIK_AUS_REGENREIHE = 1
+    }
+}

@@ -7,8 +7,6 @@ using System.Linq;
 using System.Resources;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.BusinessFactorys;
-using Evdania.Extran.Data.GanglinienAnalyse;
 using Evdania.IO.Logger;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -4,8 +4,6 @@ using System.Data.Common;
 using System.Resources;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.BusinessFactorys;
-using Evdania.Extran.Data.GanglinienAnalyse;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -4,7 +4,6 @@ using Evdania.Business.Framework;
 using Evdania.Extran;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.Hilfe;
 using Evdania.Extran.Simulation;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;

@@ -10,13 +10,11 @@ using System.Reflection;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Simulation;
 using NetTopologySuite.Geometries;
 using Evdania.Business.Framework;
 using Evdania.Extran.Simulation.Netzobjekte;
-using Evdania.Extran.Simulation.Transientes_Kanalnetz;
 using Evdania.Gis.Interfaces;
 
 #endregion Using Directives

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data.Common;
 using System.IO;
-using Extran.Database;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
 

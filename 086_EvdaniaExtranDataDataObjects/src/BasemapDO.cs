@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.Common;
 using System.Linq;
-using Extran.Database;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
 using Gb=GisBase::Evdania.Gis.Base;

@@ -17,7 +17,6 @@ using Evdania.Gis.Base;
 using Evdania.Extran.Data.HECDataObjects;
 using System.Data;
 using Evdania.Extran.Simulation;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Simulation.Netzobjekte;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -20,7 +20,6 @@ using System.Data.Common;
 using Evdania.Gis.Base;
 using System.Data;
 using Evdania.Extran.Simulation;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Simulation.Netzobjekte;
 
 namespace Evdania.Extran.Data.DataObjects

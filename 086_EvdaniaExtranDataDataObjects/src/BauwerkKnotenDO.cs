@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interface;
 using Evdania.Extran.Simulation;
 
 namespace Evdania.Extran.Data.DataObjects

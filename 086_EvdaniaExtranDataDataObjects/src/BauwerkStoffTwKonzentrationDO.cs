@@ -4,14 +4,9 @@
 namespace Evdania.Extran.Data.DataObjects {
     using System;
     using System.Data.Common;
-    using GisInterfaces;
     using Evdania.Basestructures.Enums;
     using Evdania.Business.Framework;
-    using Evdania.BusinessFramework.OperationAdapterInterface;
-    using Evdania.Extran.Data.DatabaseManager;
     using Evdania.Extran.Database;
-    using Evdania.Extran.Operations;
-    using Evdania.Extran.StoredQuerys;
     using Evdania.Gis.Interfaces;
     using Evdania.IO;
 

@@ -7,12 +7,8 @@ using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Business.Framework.Collections;
-using Evdania.Extran.Base;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjects.Enums;
-using Evdania.Extran.Base.Collections.SortedLists;
 using Evdania.Extran.Database;
-using Evdania.Extran.Model;
 
 namespace Evdania.Extran.Data.DataObjects
 {

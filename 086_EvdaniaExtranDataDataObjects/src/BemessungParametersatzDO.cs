@@ -6,7 +6,6 @@ using System.Linq;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

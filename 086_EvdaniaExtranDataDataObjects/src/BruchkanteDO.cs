@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Evdania.Basestructures.Enums;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
 using Evdania.Gis.Interfaces;

@@ -2,7 +2,6 @@ using System;
 using Evdania.Extran.Database;
 using System.Data.Common;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using System.Linq;
 namespace Evdania.Extran.Data.DataObjects
 {

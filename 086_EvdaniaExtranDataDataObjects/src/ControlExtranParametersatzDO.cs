@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using DotSpatial.Data;
 using Evdania.Basestructures.Enums;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
 using Evdania.Gis.Interfaces;
 using Evdania.Business.Framework;

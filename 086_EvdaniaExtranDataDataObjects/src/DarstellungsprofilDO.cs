@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using System.Linq;
 using Evdania.Extran.Database;
 using Evdania.Extran.Data.HECDataObjects;

@@ -1,7 +1,6 @@
 using System;
 using Evdania.Extran.Database;
 using Evdania.Basestructures;
-using Evdania.Base;
 using System.Reflection;
 using System.ComponentModel;
 using Evdania.Business.Framework;

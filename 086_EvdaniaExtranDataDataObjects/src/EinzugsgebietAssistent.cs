@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 
-using Evdania.BasisStructures;
 using Evdania.Business.Framework;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -7,14 +7,10 @@ namespace Evdania.Extran.Data.DataObjects
     using System.Data;
     using System.Data.Common;
 
-    using Evdania.BasisStructures;
     using Evdania.Basestructures.Enums;
     using Evdania.Business.Framework;
-    using Evdania.Data.ActiveX;
     using Evdania.Extran.Data.HECDataObjects;
     using Evdania.Extran.Database;
-    using Evdania.Extran.Utilities;
-    using Evdania.Gis.BaseStructures;
     using Evdania.Gis.Interfaces;
 
     [Serializable()]

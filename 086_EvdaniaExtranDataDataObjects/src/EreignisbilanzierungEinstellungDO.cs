@@ -5,13 +5,9 @@ namespace Evdania.Extran.Data.DataObjects
     using System.Linq;
     using System.Data.Common;
 
-    using Evdania.BasisStructures;
     using Evdania.Basestructures.Enums;
     using Evdania.Business.Framework;
-    using Evdania.Data.ActiveX;
     using Evdania.Extran.Database;
-    using Evdania.Extran.Utilities;
-    using Evdania.Gis.BaseStructures;
     using Evdania.Gis.Interfaces;
 
     /// <summary>Parameter für die Ereignisbilanzierung</summary>

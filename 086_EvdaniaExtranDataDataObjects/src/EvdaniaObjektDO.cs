@@ -5,7 +5,6 @@ using System.Linq;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using NetTopologySuite.Geometries;
 using Gips.Interface;

@@ -1,4 +1,3 @@
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
 

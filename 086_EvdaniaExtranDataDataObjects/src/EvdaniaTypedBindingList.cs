@@ -5,9 +5,6 @@ using System.ComponentModel;
 using System.Reflection;
 using Evdania.Business.Framework;
 using Evdania.Gis.Base;
-using Evdania.Extran.Data.DataObjects.Modules.Erosion;
-using Evdania.Extran.Data.DataObjectsEnums;
-using Evdania.Extran.Data.DataObjects.Modules.Balance;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -4,14 +4,7 @@ using System.Linq;
 using System.Collections.Generic;
 using Evdania.Extran.Database;
 
-using Evdania.Extran.DataAccessLayer.V3;
-using Evdania.Extran.XMLDataObjects.V3;
-using Evdania.Extran.XMLDataObjects.V3.Base;
-using Evdania.Extran.XMLDataObjects.V3.Flussqualitaet;
-using Evdania.Extran.XMLDataObjects.V3.Simulation;
 using Evdania.Business.Framework;
-using Evdania.Extran.LinqRuleSets;
-using Evdania.Extran.BusinessEntityExtensions;
 using Evdania.Extran.Simulation;
 namespace Evdania.Extran.Data.DataObjects{
     #region ExtranParametersatzDO

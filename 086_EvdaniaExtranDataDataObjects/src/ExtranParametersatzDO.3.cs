@@ -5,7 +5,6 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Simulation;
 using System.ComponentModel;
 using Evdania.Extran.Data.HECDataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using System.Runtime.CompilerServices;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Versioning;

@@ -10,7 +10,6 @@ using Evdania.Extran.Data.DataObjects.Properties;
 using Evdania.IO.Logger;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
-using Evdania.Extran.Data.DataObjectsEnums;
 using DotSpatial.Projections;
 using Evdania.Extran.Data.DataObjects.ExtensionInterfaces;
 using System.Reflection;

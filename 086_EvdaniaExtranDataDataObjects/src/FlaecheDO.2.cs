@@ -6,10 +6,7 @@ using Evdania.Basestructures;
 using System.ComponentModel;
 using System;
 using Evdania.Extran.Database;
-using Evdania.Extran.Database.Logging;
-using ExtranInterface;
 using NetTopologySuite.Geometries;
-using Evdania.Extran.Database.LogOutput;
 
 namespace Evdania.Extran.Data.DataObjects
 {

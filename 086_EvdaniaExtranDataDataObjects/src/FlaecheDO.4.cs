@@ -3,14 +3,10 @@ using System.Linq;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.Database.Validation;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
-using Evdania.IO.CalcServer;
-using Evdania.IO.CalcServer.Attributes;
 using NetTopologySuite.Geometries;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -2,11 +2,9 @@ using System;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interface;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;
 #if UI
-using Evdania.Gis.Layer;
 #endif
 
 namespace Evdania.Extran.Data.DataObjects

@@ -10,8 +10,6 @@ using Evdania.Business.Framework;
 using NetTopologySuite.Geometries;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
-using ExtranInterface;
-using ExtranInterfaceEnums;
 using System.Linq;
 using Gips.Interface;
 using Evdania.Gis.Base;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data.Common;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interface;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -6,7 +6,6 @@ using System.Data.Common;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interfaces;
 using Evdania.Gis.Interfaces;
 
 using NetTopologySuite.Geometries;

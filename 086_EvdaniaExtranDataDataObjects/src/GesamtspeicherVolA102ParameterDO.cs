@@ -5,13 +5,7 @@ using System.Xml.XPath;
 using System.Linq.Expressions;
 using System.Drawing;
 
-using EVDANIA.GIS.Base.file_access.Internal.FileAccess;
-using EVDANIA.GIS.Base.file_access.Interfaces.FileAccess;
-using EVDANIA.GIS.Base.data_type.Internal.DataTypes.BaseDataTypes;
-using EVDANIA.GIS.Base.data_type.Interfaces.DataTypes.BaseDataTypes;
-using EVDANIA.GIS.Base.data_type.Interfaces.DataTypes;
 using System.Security.Cryptography;
-using EVDANIA.GIS.Base.data_type.Internal.DataTypes;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>

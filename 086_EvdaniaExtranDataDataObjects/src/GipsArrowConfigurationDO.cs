@@ -3,7 +3,6 @@ using Evdania.Extran.Database;
 using System.ComponentModel;
 using System.Data.Common;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 using Gips.Interface;
 namespace Evdania.Extran.Data.DataObjects

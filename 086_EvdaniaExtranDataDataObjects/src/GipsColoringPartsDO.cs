@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Text;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using System.Linq;
 using Gips.Interface;
 

@@ -2,7 +2,6 @@ using DotSpatial.Projections;
 using Gips.Interface;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;

@@ -6,9 +6,6 @@ using System.Diagnostics;
 using System.Linq;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.Model.BaseStructures;
-using Evdania.Extran.Model.Segment;
-using Evdania.GIS;
 
 namespace Evdania.Extran.Data.DataObjects
 {

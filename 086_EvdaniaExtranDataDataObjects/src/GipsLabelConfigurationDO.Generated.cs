@@ -2,19 +2,15 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Collections;
 using Evdania.Basestructures.Tools;
 using Evdania.Basestructures.Enums;
 using Evdania.Basestructures.Abstracts;
-using Evdania.Extran.Interface;
 using Evdania.Extran.Data;
 
-using Evdania.Extran.Database.Interface;
 using System.Data.Common;
 
-using Evdania.Extran.Data.DataObjects.Interfaces;
 
 
 namespace Evdania.Extran.Data.DataObjects

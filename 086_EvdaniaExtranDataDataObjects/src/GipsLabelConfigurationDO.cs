@@ -6,8 +6,6 @@ using Gips.Interface;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
-using Evdania.Extran.Interface;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -1,10 +1,7 @@
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using NodaTime;
 using System;
-using Evdania.Extran.Interface;
-using Evdania.Extran.InterfaceEnums;
 using Evdania.Basestructures;
 
 namespace Evdania.Extran.Data.DataObjects

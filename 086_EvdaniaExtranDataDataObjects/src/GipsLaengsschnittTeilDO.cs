@@ -4,7 +4,6 @@ using System.ComponentModel;
 
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
-using Evdania.Interface.Modell;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -6,7 +6,6 @@ using System.Data.Common;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjects.Gips;
 using Evdania.Extran.Database;
 using Gips.Interface;
 using Item = Gips.Interface.Item;

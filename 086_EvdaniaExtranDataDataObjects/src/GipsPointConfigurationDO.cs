@@ -7,12 +7,8 @@ namespace Evdania.Extran.Data.DataObjects
    using System.Resources;
    using System.Data.Common;
    using Evdania.Business.Framework;
-   using Evdania.Extran.Data.DataObjectsEnums;
    using Evdania.Extran.Data.HECDataObjects;
    using Evdania.Extran.Database;
-   using Evdania.Extran.Database.OracleServices;
-   using Evdania.Extran.MetaData;
-   using Evdania.Extran.Model;
    using ExtranInterface = global::Extran.Interface;
    using Gips.Interface;
 

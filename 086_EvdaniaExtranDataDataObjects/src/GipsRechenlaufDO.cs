@@ -7,8 +7,6 @@ using System.Linq;
 
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
-using Evdania.Interface.Modell;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -5,14 +5,9 @@ using System.Reflection;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects.Properties;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.ExtranInterface.Commands;
-using Evdania.Extran.ExtranInterfaceEnums;
 using Evdania.Extran.Simulation;
-using Evdania.Extran.Tools;
-using Evdania.Gips.Interface;
 using Evdania.Gis;
 using NetTopologySuite.Geometries;
 

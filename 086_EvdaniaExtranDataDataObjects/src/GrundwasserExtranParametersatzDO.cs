@@ -4,10 +4,8 @@ using System.Data.Common;
 
 using Evdania.Extran.Database;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Base.Framework;
 
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.Model;
 namespace Evdania.Extran.Data.DataObjects
 {
   /// <summary>

@@ -8,8 +8,6 @@ using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.Systemdaten.Languages;
-using Evdania.Extran.Systemdaten.Xtrans;
 
 namespace Evdania.Extran.Data.DataObjects
 {

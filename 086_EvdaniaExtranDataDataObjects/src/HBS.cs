@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interface;
-using Evdania.Extran.Data.Model;
 
 
-using Evdania.Base.Framework;
 using Evdania.Extran.Data.DataObjects.Properties;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 
 namespace Evdania.Extran.Data.DataObjects

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 
-using Evdania.Base.Framework;
 
 namespace Evdania.Extran.Data.DataObjects
 {

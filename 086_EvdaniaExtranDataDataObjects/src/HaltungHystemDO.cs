@@ -7,7 +7,6 @@ using DotSpatial.Data;
 using DotSpatial.Projections;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.DataObjects.Properties;
 using Evdania.Extran.Database;
 using NetTopologySuite.Geometries;

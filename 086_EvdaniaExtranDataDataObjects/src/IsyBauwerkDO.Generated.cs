@@ -5,7 +5,6 @@ namespace Evdania.Extran.Data.DataObjects {
 	using Evdania.Basestructures;    
 	using Evdania.Basestructures.Enums;
 	using Evdania.Extran.Database;
-	using Evdania.Extran.Data.DataObjectsEnums;
 	using Evdania.Extran.Database;
 	using Evdania.Gis.Interfaces;
 	using NetTopologySuite.Geometries;

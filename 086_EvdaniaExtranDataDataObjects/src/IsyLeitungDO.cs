@@ -8,9 +8,6 @@ using Evdania.Extran.Database;
 using System.Linq;
 using System.Data;
 using System.Reflection;
-using ExtranEnums;
-using Evdania.Extran.Data.DataObjectsEnums;
-using Gips.Interface.Gips;
 using EvdaniaBasestructuresEnums = Evdania.Basestructures.Enums;
  
 

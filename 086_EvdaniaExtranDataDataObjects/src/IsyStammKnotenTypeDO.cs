@@ -4,7 +4,6 @@ using System.Data.Common;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
 using Evdania.Basestructures.Enums;
-using Evdania.Extran.Enums;
 using NetTopologySuite.Geometries;
 
 namespace Evdania.Extran.Data.DataObjects

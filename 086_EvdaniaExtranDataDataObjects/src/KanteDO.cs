@@ -8,9 +8,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using DotSpatial.Projections;
 using Evdania.Extran.Data.DataObjects.Properties;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
-using Evdania.Extran.ExtranInterfaceEnums;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
 using Evdania.Basestructures.Database;
@@ -18,7 +16,6 @@ using Evdania.IO;
 using NetTopologySuite.Geometries;
 using Evdania.Business.Framework;
 using Evdania.Basestructures.Enums;
-using Evdania.Extran.Database.HEC;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -3,7 +3,6 @@ using Evdania.Business.Framework;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
 using System.ComponentModel;
-using Evdania.Extran.Calculation;
 using Evdania.Basestructures;
 using Evdania.Extran.Simulation;
 

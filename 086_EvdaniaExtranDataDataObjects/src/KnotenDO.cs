@@ -3,7 +3,6 @@ using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
 using Evdania.Extran.Data.DataObjects.Properties;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Simulation;
 using Evdania.Gis.Base;

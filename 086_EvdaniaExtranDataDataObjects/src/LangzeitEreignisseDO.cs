@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.Common;
 using Evdania.Business.Framework;
-using Evdania.Database;
-using Evdania.Exceptions;
 using System.Linq;
 using Evdania.Extran.Database;
 using Evdania.IO.Logger;

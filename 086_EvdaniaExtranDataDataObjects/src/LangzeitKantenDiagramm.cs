@@ -1,10 +1,5 @@
 using System.Data.Common;
-using Evdania.Extran.GIS.DataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.Resources;
-using Evdania.BaseStructures;
-using Evdania.Extran.Resources;
-using Evdania.Extran.Units.Constants;
 using System;
 using System.ComponentModel;
 

@@ -4,11 +4,7 @@ using System.ComponentModel;
 using System.Data.Common;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using ExtranInterface;
 using Evdania.Basestructures.Enums;
-using Evdania.Extran.Data.DataObjects.Gip000;
-using Evdania.Gip000.Enums;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -1,5 +1,4 @@
 using Evdania.Extran.Data.HECDataObjects;
-using GeoAPI.Geometries;
 using NetTopologySuite.Geometries;
 using System;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Evdania.Extran.Database;
 using Evdania.Basestructures;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

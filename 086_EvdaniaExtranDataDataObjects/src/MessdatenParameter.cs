@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evdania.Extran.Interface;
 using Evdania.Extran.Database;
 
 namespace Evdania.Extran.Data.DataObjects

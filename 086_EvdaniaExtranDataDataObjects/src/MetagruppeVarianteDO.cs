@@ -5,8 +5,6 @@ using System.IO;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.HECDataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
-using Evdania.ExtranInterfaceEnums;
 namespace Evdania.Extran.Data.DataObjects {
     [ResultOutput("MetagruppeVariante", true)]
     [DBModel("MetagruppeVariante", true)]

@@ -9,11 +9,9 @@ using Evdania.Extran.Database;
 
 using Evdania.Business.Framework;
 
-using Evdania.Gis.Base.Objects;
 
 
 
-using Evdania.Extran.EntityClasses;
 using Evdania.Extran.Simulation;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -1,6 +1,5 @@
 using System;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjects.SystemObjects;
 
 namespace Evdania.Extran.Data.DataObjects;
 

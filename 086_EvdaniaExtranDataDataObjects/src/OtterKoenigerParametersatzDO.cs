@@ -5,7 +5,6 @@ using Evdania.Business.Framework;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Data.DataObjects.Properties;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -13,7 +13,6 @@ using NetTopologySuite.Geometries;
 using DotSpatial.Projections;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.HECDataObjects;
-using Evdania.Extran.Interface;
 
 namespace Evdania.Extran.Data.DataObjects
 {

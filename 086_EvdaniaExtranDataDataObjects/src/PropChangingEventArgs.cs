@@ -1,5 +1,4 @@
 using System;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 
 namespace Evdania.Extran.Data.DataObjects

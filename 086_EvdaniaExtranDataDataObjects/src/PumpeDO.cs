@@ -13,7 +13,6 @@ using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Data.DataObjects.Properties;
 

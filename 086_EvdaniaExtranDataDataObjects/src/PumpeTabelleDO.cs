@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Evdania.Business.Framework;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 // End User Defined Head
 
 // User Defined Namespace

@@ -5,9 +5,7 @@ using Evdania.Business.Framework;
 using Evdania.Basestructures;
 using Evdania.Extran.Database;
 using System.ComponentModel;
-using Evdania.Extran.Database.ModelDatabase;
 using Evdania.Basestructures.Enums;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

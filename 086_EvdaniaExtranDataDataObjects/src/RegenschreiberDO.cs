@@ -1,9 +1,7 @@
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interfaces;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;

@@ -1,12 +1,9 @@
 using System;
 using System.Data.Common;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using ExtranInterfaceEnums;
-using ExtranInterface;
 
 
 namespace Evdania.Extran.Data.DataObjects

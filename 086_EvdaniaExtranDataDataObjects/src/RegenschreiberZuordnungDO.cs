@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
-using ExtranInterfaceEnums;
-using ExtranInterface;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -2,12 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Data.Common;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.Model;
 using Evdania.Extran.Simulation;
-using Evdania.Gis.Base.Geometries;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;
 

@@ -7,7 +7,6 @@ namespace Evdania.Extran.Data.DataObjects
 	using System;
 	using System.Reflection;
 	using Evdania.Business.Framework;
-	using Evdania.Extran.Data.DataObjectsEnums;
 	using Evdania.Extran.Simulation;
 	using Evdania.Extran.Data.DataObjects.Properties;
 	using NetTopologySuite.Geometries;

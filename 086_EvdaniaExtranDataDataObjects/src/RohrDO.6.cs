@@ -4,8 +4,6 @@ using System.Linq;
 using Evdania.Business.Framework;
 using Evdania.Business.Framework.Attributes;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interface.Hydraulik;
-using Evdania.Extran.Interface.Simulation;
 using Evdania.Extran.Simulation;
 using Evdania.Gis.Base;
 using NetTopologySuite.Geometries;

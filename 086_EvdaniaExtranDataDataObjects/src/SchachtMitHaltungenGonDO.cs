@@ -1,11 +1,9 @@
-using Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Simulation;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using ExtranInterfaceEnums;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;

@@ -5,9 +5,6 @@ using System.Data.Common;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.DataObjectsEnums;
-using Evdania.Extran.InterfaceEnums;
-using Evdania.Gis.Enums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

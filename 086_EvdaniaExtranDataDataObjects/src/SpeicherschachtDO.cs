@@ -11,15 +11,12 @@ using Evdania.Basestructures;
 using Evdania.Basestructures.Interfaces;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Simulation;
 using Evdania.Extran.Simulation.Netzobjekte;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Gis;
 using Evdania.Gis.Base;
 using Evdania.Business.Framework;
-using Evdania.Extran.Database.ExtranModelAnalyzer.Interfaces;
-using Evdania.IO.Interfaces;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -5,16 +5,9 @@ using System.ComponentModel;
 using System.Linq;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
-using Extran.Data.HECDataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.General;
-using Evdania.Extran.DataObjects;
 using DotSpatial.Data;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
-using Evdania.Extran.Data.DataObjectsEnums.GUI;
-using Evdania.Extran.Data.DataObjectsEnums.Waermeaustausch;
-using Evdania.Extran.ExtranInterfaceEnums;
 using Evdania.Extran.Data.DataObjects;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -5,13 +5,10 @@ using NetTopologySuite.Geometries;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Conventions;
 using Evdania.Basestructures.Enums;
-using Evdania.Base;
 
 using Evdania.Business.Framework;
 
 using Evdania.Extran.Database;
-using Evdania.Extran.Config;
-using Evdania.Extran.EnumType;
 
 namespace Evdania.Extran.Data.DataObjects
 {

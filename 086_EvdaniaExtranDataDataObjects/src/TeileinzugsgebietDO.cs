@@ -4,13 +4,9 @@ using System.ComponentModel;
 using System.Linq;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Database.Core.Generator;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.HecConnector;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Simulation;
-using Evdania.Extran.Simulation.Wassermengen;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -4,14 +4,11 @@ using System.Data.Common;
 using System.Xml.Serialization;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
-using Evdania.Database;
-using Evdania.Extran.Common;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using Evdania.Extran.Simulation.Netzobjekte;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using NetTopologySuite.Geometries;
 using System.Collections.Generic;
 namespace Evdania.Extran.Data.DataObjects

@@ -1,7 +1,5 @@
-using Evdania.Base.Framework;
 using Evdania.Business.Framework;
 
-using Evdania.Extran.Data.Model;
 
 namespace Evdania.Extran.Data.DataObjects
 {

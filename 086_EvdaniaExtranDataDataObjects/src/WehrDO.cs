@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using NetTopologySuite.Geometries;
 using Evdania.Extran.Database;
-using Evdania.Extran.Gips;
 using Evdania.Extran.Simulation;
 using Evdania.Extran;
 using Evdania.Extran.Data.HECDataObjects;

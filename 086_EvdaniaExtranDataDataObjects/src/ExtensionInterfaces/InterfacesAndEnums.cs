@@ -1,14 +1,10 @@
 using Evdania.Business.Framework;
-using Extran.Database;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;
 using Evdania.Basestructures;
 using DotSpatial.Projections;
 using System;
 using System.Data.Common;
-using Extran.Data.HECDataObjects;
-using Extran.Interfaces;
-using Extran.Interfaces.Berechnung;
 using Evdania.Gis.Base;
 
 namespace Evdania.Extran.Data.DataObjects.ExtensionInterfaces

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
-using Evdania.Extran.Data.DataObjects.StringListParser;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
 

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Reflection;
 using Evdania.Business.Framework;
 using Evdania.Gis.Base;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

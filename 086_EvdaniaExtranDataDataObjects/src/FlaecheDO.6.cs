@@ -7,7 +7,6 @@ using NetTopologySuite.Geometries;
 using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
 using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 #if UI
-using Evdania.Gis.Layer;
 #endif
 
 namespace Evdania.Extran.Data.DataObjects

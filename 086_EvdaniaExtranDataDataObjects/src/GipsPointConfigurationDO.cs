@@ -7,7 +7,6 @@ namespace Evdania.Extran.Data.DataObjects
    using System.Resources;
    using System.Data.Common;
    using Evdania.Business.Framework;
-   using Evdania.Extran.Data.DataObjectsEnums;
    using Evdania.Extran.Data.HECDataObjects;
    using Evdania.Extran.Database;
    using Gips.Interface;

@@ -158,6 +158,15 @@ namespace Evdania.Extran.Database {
          InStamm = inStamm;
       }
       /// <summary>
+      /// Konstruktor mit dem Datenmodell, zu dem die Klasse gehört
+      /// </summary>
+      public DBModelAttribute(string hinweis, bool primaryKey, Model model) : base(hinweis, primaryKey) {
+         Model = model;
+      }
+
+      /// <summary>Datenmodell der Klasse</summary>
+      public Model Model { get; }
+      /// <summary>
       /// Konstruktor mit den Angaben zur Modellzugehörigkeit
       /// </summary>
       public DBModelAttribute(string hinweis, bool primaryKey = true, bool inStamm = false, bool hasDerivedAttributes = false,

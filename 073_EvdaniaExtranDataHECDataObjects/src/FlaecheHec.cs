@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.HECDataObjects
 {

@@ -5,7 +5,6 @@ using System.Data.Common;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

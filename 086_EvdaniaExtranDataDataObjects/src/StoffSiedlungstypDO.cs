@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Data.Common;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using Evdania.Business.Framework;

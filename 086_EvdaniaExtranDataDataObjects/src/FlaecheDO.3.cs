@@ -7,7 +7,6 @@ using Evdania.Extran.Database;
 using Evdania.Gis.Interfaces;
 using Evdania.Gis.Base;
 using Evdania.Basestructures;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -8,7 +8,6 @@ using System.Linq;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;

@@ -6,7 +6,6 @@ using Evdania.Basestructures;
 using Evdania.Extran.Database;
 using System.ComponentModel;
 using Evdania.Basestructures.Enums;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

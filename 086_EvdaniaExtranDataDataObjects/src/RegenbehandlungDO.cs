@@ -1,5 +1,4 @@
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Business.Framework;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.IO.Logger;
 using NodaTime;
 

@@ -1,7 +1,6 @@
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data.Common;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;

@@ -2,7 +2,6 @@ using System;
 using System.Data.Common;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

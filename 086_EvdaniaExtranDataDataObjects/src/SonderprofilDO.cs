@@ -11,7 +11,6 @@ using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 
 namespace Evdania.Extran.Data.DataObjects

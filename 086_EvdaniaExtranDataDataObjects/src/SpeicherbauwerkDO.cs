@@ -7,7 +7,6 @@ using System.Data.Common;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;
 using Evdania.Extran.Data;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
 using System.Xml.Serialization;
 using Evdania.Business.Framework;

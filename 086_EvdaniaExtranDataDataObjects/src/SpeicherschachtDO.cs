@@ -10,7 +10,6 @@ using NetTopologySuite.Geometries;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Simulation;
 using Evdania.Extran.Simulation.Netzobjekte;
 using Evdania.Extran.Data.HECDataObjects;

@@ -8,7 +8,6 @@ using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
 using DotSpatial.Data;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.DataObjects;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -8,7 +8,6 @@ using Evdania.Extran.Database;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Simulation;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gis.Interfaces;
 
 

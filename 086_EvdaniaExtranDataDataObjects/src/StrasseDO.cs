@@ -5,7 +5,6 @@ using System.Data.Common;
 using Evdania.Business.Framework;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;

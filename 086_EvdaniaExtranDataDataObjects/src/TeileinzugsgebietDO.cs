@@ -6,7 +6,6 @@ using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Simulation;
 
 namespace Evdania.Extran.Data.DataObjects

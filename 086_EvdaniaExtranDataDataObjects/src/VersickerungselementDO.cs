@@ -9,7 +9,6 @@ using Evdania.Extran.Simulation;
 using Evdania.Extran.Simulation.Netzobjekte;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Business.Framework;
-using Evdania.Extran.Data.DataObjectsEnums;
 using NetTopologySuite.Geometries;
 using System.Collections.Generic;
 namespace Evdania.Extran.Data.DataObjects

@@ -36,6 +36,18 @@ namespace Evdania.Business.Framework
         /// <summary>Id des betroffenen Objekts, -1 ohne Objekt.</summary>
         public int Id { get; set; } = -1;
 
+        /// <summary>Id des betroffenen Objekts (wie Id).</summary>
+        public int ObjektId { get => Id; set => Id = value; }
+
+        /// <summary>Das betroffene Objekt, null ohne Objekt.</summary>
+        public BusinessEntity Source { get; set; }
+
+        /// <summary>Zeitpunkt, zu dem die Meldung entstand.</summary>
+        public System.DateTime Erzeugt { get; set; } = System.DateTime.Now;
+
+        /// <summary>Zeile der eingelesenen Datei, auf die sich die Meldung bezieht; null ohne Datei.</summary>
+        public long? Zeile { get; set; }
+
         public string Objektname { get; set; }
 
         public string Objekttyp { get; set; }

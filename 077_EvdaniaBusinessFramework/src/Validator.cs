@@ -45,12 +45,18 @@ namespace Evdania.Business.Framework
             if (entity is BusinessEntity be)
             {
                 result.Id = be.Id;
+                result.Source = be;
                 result.Objektname = be.Name;
                 result.Objekttyp = be.GetType().Name;
             }
             results.Add(result);
             owner[result] = entity;
             entity.InternalAddError(result);
+        }
+
+        public void AddErrorMessage(ValidationType typ, BusinessEntity entity, string property, string message)
+        {
+            AddErrorMessage(typ, entity, property, message, string.Empty);
         }
 
         public void AddErrorMessage(ValidationType typ, BusinessEntity entity, string property, string message, string errorNumber)

@@ -13,6 +13,13 @@ namespace Evdania.Basestructures
         private TValue m_Value;
 
         /// <summary>
+        /// Leeres Paar (Key und Value mit ihren Vorgabewerten), wie es abgeleitete Klassen für XmlSerializer brauchen.
+        /// </summary>
+        public EvdaniaKeyValuePair()
+        {
+        }
+
+        /// <summary>
         /// Stores both arguments as given, with no null or range check, so a null key is accepted
         /// here even though a Dictionary would reject it.
         /// </summary>

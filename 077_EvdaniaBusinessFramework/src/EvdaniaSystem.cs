@@ -2592,7 +2592,7 @@ namespace Evdania.Business.Framework
         /// placed next to the parameter file. Failing that, it goes next to the model database. If
         /// that directory is missing too, the bare file name is used there.
         /// </summary>
-        public string CreateReportDatabaseName(string databasename, string parDatei)
+        public string CreateReportDatabaseName(string databasename, string parDatei = null)
         {
             string result = databasename;
 

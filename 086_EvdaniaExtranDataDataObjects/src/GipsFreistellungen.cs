@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Evdania.Business.Framework.BaseEntity;
+using static Evdania.Business.Framework.BaseEntity;
 
 namespace Evdania.Extran.Data.DataObjects
 {

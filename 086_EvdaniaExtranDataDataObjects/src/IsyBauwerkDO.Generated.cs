@@ -5,7 +5,6 @@ namespace Evdania.Extran.Data.DataObjects {
 	using Evdania.Basestructures;    
 	using Evdania.Basestructures.Enums;
 	using Evdania.Extran.Database;
-	using Evdania.Extran.Data.DataObjectsEnums;
 	using Evdania.Extran.Database;
 	using Evdania.Gis.Interfaces;
 	using NetTopologySuite.Geometries;
@@ -14,7 +13,7 @@ namespace Evdania.Extran.Data.DataObjects {
     [System.SerializableAttribute()]
     [System.ComponentModel.DescriptionAttribute("")]
     [DBModelAttribute("IsyBauwerk", true)]
-    public class IsyBauwerkDO : Evdania.Extran.Data.DataObjects.IsyStammKnotenTypeDO, Evdania.Gis.Interfaces.IGipsObjectExt, Evdania.Business.Framework.IExtendedObject {
+    public class IsyBauwerkDO : Evdania.Extran.Data.DataObjects.IsyStammKnotenTypeDO, Evdania.Extran.Data.DataObjects.ExtensionInterfaces.IGipsObjectExt, Evdania.Business.Framework.IExtendedObject {
 		
 		#region Extensions
 		

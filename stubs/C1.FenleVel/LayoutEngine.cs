@@ -2,8 +2,8 @@
 // objects out top to bottom (or side by side) on pages of the page settings' size, measuring text with GDI+
 // (Graphics.MeasureString), wrapping it into lines, tables row by row; a page break comes when the page is
 // full, before and after objects that ask for one, and on a layout change. Areas and tables split across
-// pages, other objects move whole to the next page; table header rows repeat on each page, footer rows close
-// each page's part of a table.
+// pages, other objects move whole to the next page; table header rows repeat on each page, footer rows stay
+// together below the data.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -419,31 +419,29 @@ namespace C1.FenleVel
         }
 
         /// <summary>
-        /// Places a table row by row on the pages; header rows repeat at the top of each new page, footer rows close
-        /// the table's part on each page.
+        /// Places a table row by row on the pages; header rows repeat at the top of each new page, the footer rows
+        /// go on one page.
         /// </summary>
         private void FlowTable(RenderTable table, TextProps props, float x, float w)
         {
             var geo = new TableGeometry(this, table, props, w);
             var headers = Enumerable.Range(0, table.Rows.Count)
-                .Where(r => table.RowGroups.Containing(r).Any(g => g.Header != TableHeaderEnum.None)).ToList();
+                .Where(r => geo.Groups[r].Any(g => g.Header != TableHeaderEnum.None)).ToList();
             var footers = Enumerable.Range(0, table.Rows.Count)
-                .Where(r => !headers.Contains(r) && table.RowGroups.Containing(r).Any(g => g.Footer != TableFooterEnum.None)).ToList();
-            float footerHeight = footers.Sum(i => geo.RowHeights[i]);
+                .Where(r => !headers.Contains(r) && geo.Groups[r].Any(g => g.Footer != TableFooterEnum.None)).ToList();
             var rows = new List<int>();
             float used = 0;
             for (int r = 0; r < table.Rows.Count; r++)
             {
-                if (footers.Contains(r))
-                    continue;
-                if (_y + used + geo.RowHeights[r] + footerHeight > _bottom && (rows.Count > 0 ? rows.Any(i => !headers.Contains(i)) : !_pageEmpty))
+                float need = footers.Count > 0 && r == footers[0] ? footers.Sum(i => geo.RowHeights[i]) : footers.Contains(r) ? 0 : geo.RowHeights[r];
+                if (_y + used + need > _bottom && (rows.Count > 0 ? rows.Any(i => !headers.Contains(i)) : !_pageEmpty))
                 {
                     // A group that wants rows before it on its page takes that many rows along.
-                    int keep = table.RowGroups.List.Where(g => table.Rows.List.IndexOf(g.First) == r).Select(g => g.MinVectorsBefore).DefaultIfEmpty(0).Max();
+                    int keep = geo.Groups[r].Where(g => g.First == table.Rows.List[r]).Select(g => g.MinVectorsBefore).DefaultIfEmpty(0).Max();
                     var body = rows.Where(i => !headers.Contains(i)).ToList();
                     var carry = keep > 0 && body.Count > keep ? body.Skip(body.Count - keep).ToList() : new List<int>();
                     rows.RemoveAll(carry.Contains);
-                    geo.Draw(rows.Concat(footers), x, _y, _page.Items);
+                    geo.Draw(rows, x, _y, _page.Items);
                     NewPage();
                     rows = headers.Where(i => i < r).Concat(carry).ToList();
                     used = rows.Sum(i => geo.RowHeights[i]);
@@ -452,7 +450,7 @@ namespace C1.FenleVel
                 used += geo.RowHeights[r];
                 _pageEmpty = false;
             }
-            _y += geo.Draw(rows.Concat(footers), x, _y, _page.Items);
+            _y += geo.Draw(rows, x, _y, _page.Items);
         }
 
         /// <summary>Column widths and row heights of a table, and the drawing of its rows.</summary>
@@ -463,6 +461,8 @@ namespace C1.FenleVel
             private readonly TextProps _props;
             public readonly float[] ColWidths;
             public readonly float[] RowHeights;
+            /// <summary>For each row the row groups it belongs to.</summary>
+            public readonly List<TableVectorGroup>[] Groups;
 
             public float Width => ColWidths.Sum();
 
@@ -472,6 +472,7 @@ namespace C1.FenleVel
                 _engine = engine;
                 _table = table;
                 _props = props;
+                Groups = table.RowGroups.ByRow();
                 int cols = table.Cols.Count;
                 ColWidths = new float[cols];
                 var free = new List<int>();
@@ -515,7 +516,7 @@ namespace C1.FenleVel
                 // From the widest to the narrowest: the later ones win.
                 yield return _table.CellStyle;
                 yield return _table.Cols[c].Style;
-                foreach (var g in _table.RowGroups.Containing(r))
+                foreach (var g in Groups[r])
                     yield return g.Style;
                 var row = _table.Rows.List[r];
                 yield return row.Style;
@@ -593,8 +594,8 @@ namespace C1.FenleVel
                     }
                     var row = _table.Rows.List[r];
                     LineDef top = i == 0 ? grid.Top : grid.Horz;
-                    foreach (var g in _table.RowGroups.Containing(r))
-                        if (_table.Rows.List.IndexOf(g.First) == r && g.Style.GridLines.Top != null)
+                    foreach (var g in Groups[r])
+                        if (g.First == row && g.Style.GridLines.Top != null)
                             top = g.Style.GridLines.Top;
                     top = row.Style.GridLines.Top ?? top;
                     if (top != null)

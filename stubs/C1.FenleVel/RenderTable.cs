@@ -152,8 +152,8 @@ namespace C1.FenleVel
     }
 
     /// <summary>
-    /// A run of rows that share a style; header groups repeat at the top of each page the table spans, footer
-    /// groups at its end on each page.
+    /// A run of rows that share a style; header groups repeat at the top of each page the table spans, the rows
+    /// of a footer group stay on one page.
     /// </summary>
     public class TableVectorGroup
     {
@@ -189,14 +189,22 @@ namespace C1.FenleVel
             }
         }
 
-        internal IEnumerable<TableVectorGroup> Containing(int rowIndex)
+        /// <summary>For each row the groups it belongs to.</summary>
+        internal List<TableVectorGroup>[] ByRow()
         {
-            foreach (var g in List)
+            var rows = _table.Rows.List;
+            var index = new Dictionary<TableRow, int>();
+            var result = new List<TableVectorGroup>[rows.Count];
+            for (int r = 0; r < rows.Count; r++)
             {
-                int start = _table.Rows.List.IndexOf(g.First);
-                if (start >= 0 && rowIndex >= start && rowIndex < start + g.Count)
-                    yield return g;
+                index[rows[r]] = r;
+                result[r] = new List<TableVectorGroup>();
             }
+            foreach (var g in List)
+                if (index.TryGetValue(g.First, out int start))
+                    for (int r = start; r < start + g.Count && r < rows.Count; r++)
+                        result[r].Add(g);
+            return result;
         }
     }
 }

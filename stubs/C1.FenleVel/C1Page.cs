@@ -142,6 +142,7 @@ namespace C1.FenleVel
     {
         private readonly Graphics _g;
         private readonly Dictionary<string, Font> _fonts = new Dictionary<string, Font>();
+        private readonly Dictionary<string, float> _widths = new Dictionary<string, float>();
         private static readonly StringFormat Format = CreateFormat();
 
         public GdiCanvas(Graphics g)
@@ -167,8 +168,14 @@ namespace C1.FenleVel
             return font;
         }
 
-        public float MeasureWidth(string text, TextProps props, float scale) =>
-            _g.MeasureString(text, GetFont(props, scale), PointF.Empty, Format).Width;
+        public float MeasureWidth(string text, TextProps props, float scale)
+        {
+            // The layout measures the same pieces again (cells twice, a second run for a table of contents).
+            string key = props.Family + "|" + props.Size * scale + "|" + props.FontStyle + "|" + text;
+            if (!_widths.TryGetValue(key, out float width))
+                _widths[key] = width = _g.MeasureString(text, GetFont(props, scale), PointF.Empty, Format).Width;
+            return width;
+        }
 
         public void DrawText(string text, TextProps props, float scale, float x, float y)
         {

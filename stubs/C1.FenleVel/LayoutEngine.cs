@@ -409,7 +409,18 @@ namespace C1.FenleVel
                 float nw = _measure.MeasureWidth(no + "  ", props, 1);
                 var left = props;
                 left.AlignHorz = AlignHorzEnum.Left;
-                float th = Text(new[] { new KeyValuePair<string, TextPositionEnum>(item.Text ?? "", TextPositionEnum.Normal) }, left, x + indent, y + h, w - indent - nw, items);
+                // The entries are links: drawn with the link attributes when the style has them.
+                var link = toc.Style.HyperlinkAttrs;
+                if (link != null)
+                {
+                    left.Color = link.ForeColor;
+                    left.Underline = link.Underline;
+                }
+                var text = new List<PageItem>();
+                float th = Text(new[] { new KeyValuePair<string, TextPositionEnum>(item.Text ?? "", TextPositionEnum.Normal) }, left, x + indent, y + h, w - indent - nw, text);
+                if (link != null)
+                    items.Add(new FillItem { Color = link.BackColor, Rect = new RectangleF(x + indent, y + h, w - indent - nw, th) });
+                items.AddRange(text);
                 var right = props;
                 right.AlignHorz = AlignHorzEnum.Right;
                 items.Add(new TextItem { Text = no, Props = right, X = x, Y = y + h, BoxWidth = w, Aligned = true });

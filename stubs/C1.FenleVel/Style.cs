@@ -62,13 +62,13 @@ namespace C1.FenleVel
         public ImageAlignHorzEnum AlignHorz { get; set; } = ImageAlignHorzEnum.Left;
     }
 
-    /// <summary>Colours and underline of a link's text.</summary>
+    /// <summary>Background, text colour and underline of a link's text (the table of contents' entries).</summary>
     public class C1HyperlinkTextAttrs
     {
-        public C1HyperlinkTextAttrs(Color foreColor, Color backColor, bool underline)
+        public C1HyperlinkTextAttrs(Color backColor, Color foreColor, bool underline)
         {
-            ForeColor = foreColor;
             BackColor = backColor;
+            ForeColor = foreColor;
             Underline = underline;
         }
 

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Text;
@@ -5,7 +6,6 @@ using System.Text.RegularExpressions;
 using C1.FenleVel;
 using C1.FenleVel.Export;
 using C1.Win.FenleVel;
-using System.ComponentModel;
 using Xunit;
 
 namespace Evdania.Tests.P006

@@ -1,58 +1,29 @@
 // Stand-in for the numeric input box of the outside component library C1.Win.Input (not served by a
-// registry): a Windows Forms NumericUpDown without range limits that reports text it cannot read as a
-// number through ValidationError. Only the members its callers use.
+// registry): a C1TextBox holding a decimal (or the DataType set) without range limits. The up/down keys
+// step the value by one while its up/down buttons are visible. Only the members its callers use.
 using System;
 using System.Windows.Forms;
 
 namespace C1.Win.Input
 {
-    public class C1NumericEdit : NumericUpDown
+    public class C1NumericEdit : C1TextBox
     {
         public C1NumericEdit()
         {
-            Minimum = decimal.MinValue;
-            Maximum = decimal.MaxValue;
+            DataType = typeof(decimal);
+            ButtonsSettings.UpDownButton.Visible = true;
         }
 
-        public ErrorInfo ErrorInfo { get; } = new ErrorInfo();
-
-        public event EventHandler<ValidationErrorEventArgs> ValidationError;
-
-        protected override void ValidateEditText()
+        protected override void OnKeyDown(KeyEventArgs e)
         {
-            if (UserEdit && !decimal.TryParse(Text, out _))
+            if (ButtonsSettings.UpDownButton.Visible && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) && !ReadOnly)
             {
-                var args = new ValidationErrorEventArgs(ErrorReason.OnTextBox, ErrorInfo);
-                ValidationError?.Invoke(this, args);
-                if (!string.IsNullOrEmpty(ErrorInfo.ErrorMessage))
-                    MessageBox.Show(ErrorInfo.ErrorMessage, ErrorInfo.ErrorMessageCaption);
+                UpdateValueWithCurrentText();
+                decimal current = Value is DBNull ? 0m : Convert.ToDecimal(Value);
+                Value = current + (e.KeyCode == Keys.Up ? 1m : -1m);
+                e.Handled = true;
             }
-            base.ValidateEditText();
+            base.OnKeyDown(e);
         }
-    }
-
-    /// <summary>What an input box shows when its text is not valid.</summary>
-    public class ErrorInfo
-    {
-        public string ErrorMessage { get; set; }
-        public string ErrorMessageCaption { get; set; }
-    }
-
-    public enum ErrorReason
-    {
-        None,
-        OnTextBox,
-    }
-
-    public class ValidationErrorEventArgs : EventArgs
-    {
-        public ValidationErrorEventArgs(ErrorReason reason, ErrorInfo errorInfo)
-        {
-            Reason = reason;
-            ErrorInfo = errorInfo;
-        }
-
-        public ErrorReason Reason { get; }
-        public ErrorInfo ErrorInfo { get; }
     }
 }

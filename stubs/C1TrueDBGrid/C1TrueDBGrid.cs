@@ -30,23 +30,50 @@ namespace C1.Win.TrueDBGrid
         public Color ForeColor { get => CellStyle.ForeColor; set => CellStyle.ForeColor = value; }
     }
 
-    /// <summary>The data side of a column: its caption (the heading) and the field it shows.</summary>
+    /// <summary>
+    /// The data side of a column: its caption (the heading), the field it shows, the value items that
+    /// translate a stored value into the text shown and the drop-down list to pick a value from.
+    /// </summary>
     public class C1DataColumn
     {
         private readonly DataGridViewColumn _column;
         internal C1DataColumn(DataGridViewColumn column) { _column = column; }
         public string Caption { get => _column.HeaderText; set => _column.HeaderText = value; }
         public string DataField => _column.DataPropertyName;
+        public ValueItems ValueItems { get; } = new ValueItems();
+        public C1TrueDBDropdown DropDown { get; set; }
+
+        /// <summary>The text shown for a stored value: the display value of its value item, or of the drop-down's row.</summary>
+        internal object Translate(object value)
+        {
+            if (ValueItems.Translate)
+                foreach (ValueItem item in ValueItems.Values)
+                    if (ValueItem.SameValue(item.Value, value))
+                        return item.DisplayValue;
+            if (DropDown != null && DropDown.ValueTranslate)
+                return DropDown.DisplayValueOf(value) ?? value;
+            return value;
+        }
+
+        /// <summary>The stored value for a text typed or picked: the value of the item showing it.</summary>
+        internal object Untranslate(object text)
+        {
+            if (ValueItems.Translate)
+                foreach (ValueItem item in ValueItems.Values)
+                    if (ValueItem.SameValue(item.DisplayValue, text))
+                        return item.Value;
+            return text;
+        }
     }
 
     /// <summary>The display side of a column: width, cell and heading style.</summary>
     public class C1DisplayColumn
     {
         private readonly DataGridViewColumn _column;
-        internal C1DisplayColumn(DataGridViewColumn column)
+        internal C1DisplayColumn(DataGridViewColumn column, C1DataColumn dataColumn)
         {
             _column = column;
-            DataColumn = new C1DataColumn(column);
+            DataColumn = dataColumn;
             Style = new GridStyle(column.DefaultCellStyle);
             HeadingStyle = new GridStyle(column.HeaderCell.Style);
         }
@@ -54,6 +81,7 @@ namespace C1.Win.TrueDBGrid
         public GridStyle Style { get; }
         public GridStyle HeadingStyle { get; }
         public int Width { get => _column.Width; set => _column.Width = value; }
+        public bool Visible { get => _column.Visible; set => _column.Visible = value; }
         /// <summary>Sizes the column to its heading and cells.</summary>
         public void AutoSize() { _column.Width = _column.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true); }
     }
@@ -66,14 +94,47 @@ namespace C1.Win.TrueDBGrid
         private List<C1DisplayColumn> Columns()
         {
             var list = new List<C1DisplayColumn>();
-            foreach (DataGridViewColumn column in _grid.Columns)
+            foreach (DataGridViewColumn column in _grid.GridColumns)
                 list.Add(_grid.DisplayColumn(column));
             list.Sort((a, b) => _grid.DisplayIndexOf(a).CompareTo(_grid.DisplayIndexOf(b)));
             return list;
         }
-        public int Count => _grid.Columns.Count;
+        public int Count => _grid.GridColumns.Count;
         public int IndexOf(C1DisplayColumn column) => Columns().IndexOf(column);
+        public C1DisplayColumn this[int index] => Columns()[index];
+        /// <summary>The column showing the field (or named) name.</summary>
+        public C1DisplayColumn this[string name] => Columns().Find(c => c.DataColumn.DataField == name) ?? (_grid.GridColumns[name] is DataGridViewColumn named ? _grid.DisplayColumn(named) : null);
         public IEnumerator<C1DisplayColumn> GetEnumerator() => Columns().GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>The grid's data columns in the order of the fields.</summary>
+    public class C1DataColumnCollection : IEnumerable<C1DataColumn>
+    {
+        private readonly C1TrueDBGrid _grid;
+        internal C1DataColumnCollection(C1TrueDBGrid grid) { _grid = grid; }
+        public int Count => _grid.GridColumns.Count;
+        public C1DataColumn this[int index] => _grid.DataColumn(_grid.GridColumns[index]);
+
+        /// <summary>The column of the field (or named) name; null if there is none.</summary>
+        public C1DataColumn this[string name]
+        {
+            get
+            {
+                foreach (DataGridViewColumn column in _grid.GridColumns)
+                    if (column.DataPropertyName == name)
+                        return _grid.DataColumn(column);
+                DataGridViewColumn named = _grid.GridColumns[name];
+                return named == null ? null : _grid.DataColumn(named);
+            }
+        }
+
+        public IEnumerator<C1DataColumn> GetEnumerator()
+        {
+            foreach (DataGridViewColumn column in _grid.GridColumns)
+                yield return _grid.DataColumn(column);
+        }
+
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
@@ -111,14 +172,18 @@ namespace C1.Win.TrueDBGrid
     public class C1TrueDBGrid : DataGridView
     {
         private readonly Dictionary<DataGridViewColumn, C1DisplayColumn> _displayColumns = new Dictionary<DataGridViewColumn, C1DisplayColumn>();
+        private readonly Dictionary<DataGridViewColumn, C1DataColumn> _dataColumns = new Dictionary<DataGridViewColumn, C1DataColumn>();
 
         public C1TrueDBGrid()
         {
             Splits = new SplitCollection(this);
+            Columns = new C1DataColumnCollection(this);
             EnableHeadersVisualStyles = false;
         }
 
         public SplitCollection Splits { get; }
+        public new C1DataColumnCollection Columns { get; }
+        internal DataGridViewColumnCollection GridColumns => base.Columns;
         public RowSizingEnum AllowRowSizing { get => AllowUserToResizeRows ? RowSizingEnum.AllRows : RowSizingEnum.None; set => AllowUserToResizeRows = value != RowSizingEnum.None; }
         public new MultiSelectEnum MultiSelect { get => base.MultiSelect ? MultiSelectEnum.Extended : MultiSelectEnum.None; set => base.MultiSelect = value != MultiSelectEnum.None; }
         public List<Image> Images { get; } = new List<Image>();
@@ -134,8 +199,15 @@ namespace C1.Win.TrueDBGrid
         internal C1DisplayColumn DisplayColumn(DataGridViewColumn column)
         {
             if (!_displayColumns.TryGetValue(column, out C1DisplayColumn display))
-                _displayColumns[column] = display = new C1DisplayColumn(column);
+                _displayColumns[column] = display = new C1DisplayColumn(column, DataColumn(column));
             return display;
+        }
+
+        internal C1DataColumn DataColumn(DataGridViewColumn column)
+        {
+            if (!_dataColumns.TryGetValue(column, out C1DataColumn data))
+                _dataColumns[column] = data = new C1DataColumn(column);
+            return data;
         }
 
         internal int DisplayIndexOf(C1DisplayColumn display)
@@ -149,7 +221,36 @@ namespace C1.Win.TrueDBGrid
         protected override void OnColumnRemoved(DataGridViewColumnEventArgs e)
         {
             _displayColumns.Remove(e.Column);
+            _dataColumns.Remove(e.Column);
             base.OnColumnRemoved(e);
+        }
+
+        protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.ColumnIndex >= 0 && e.RowIndex >= 0)
+            {
+                object shown = DataColumn(base.Columns[e.ColumnIndex]).Translate(e.Value);
+                if (!ReferenceEquals(shown, e.Value))
+                {
+                    e.Value = shown;
+                    e.FormattingApplied = !(shown is System.IFormattable);
+                }
+            }
+            base.OnCellFormatting(e);
+        }
+
+        protected override void OnCellParsing(DataGridViewCellParsingEventArgs e)
+        {
+            if (e.ColumnIndex >= 0)
+            {
+                object stored = DataColumn(base.Columns[e.ColumnIndex]).Untranslate(e.Value);
+                if (!ReferenceEquals(stored, e.Value))
+                {
+                    e.Value = stored;
+                    e.ParsingApplied = true;
+                }
+            }
+            base.OnCellParsing(e);
         }
 
         protected override void OnRowPrePaint(DataGridViewRowPrePaintEventArgs e)
@@ -169,7 +270,7 @@ namespace C1.Win.TrueDBGrid
         public void SaveLayout(string filename)
         {
             XElement root = new XElement("Layout");
-            foreach (DataGridViewColumn column in Columns)
+            foreach (DataGridViewColumn column in base.Columns)
                 root.Add(new XElement("Column",
                     new XAttribute("Name", column.Name),
                     new XAttribute("DisplayIndex", column.DisplayIndex),
@@ -185,12 +286,12 @@ namespace C1.Win.TrueDBGrid
         {
             foreach (XElement element in XElement.Load(filename).Elements("Column"))
             {
-                DataGridViewColumn column = Columns[(string)element.Attribute("Name")];
+                DataGridViewColumn column = base.Columns[(string)element.Attribute("Name")];
                 if (column == null)
                     continue;
                 column.Width = (int)element.Attribute("Width");
                 column.Visible = (bool)element.Attribute("Visible");
-                column.DisplayIndex = System.Math.Min((int)element.Attribute("DisplayIndex"), Columns.Count - 1);
+                column.DisplayIndex = System.Math.Min((int)element.Attribute("DisplayIndex"), base.Columns.Count - 1);
             }
         }
     }

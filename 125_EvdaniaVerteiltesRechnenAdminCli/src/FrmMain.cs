@@ -188,6 +188,9 @@ namespace Evdania.VerteiltesRechnen.AdminClient
       if (!serviceDistributor.IsInstalled())
       {
         tabControl1.TabPages.Remove(tabVerteilungsservice);
+        // Mono leaves the page that follows a removed, selected page hidden: select it anew.
+        tabControl1.SelectedIndex = -1;
+        tabControl1.SelectedIndex = 0;
       }
       else
       {

@@ -1,11 +1,16 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Evdania.VerteiltesRechnen.AdminClient;
+using Evdania.VerteiltesRechnen.Core;
 using Xunit;
 
 namespace Evdania.Tests.P125
 {
+    // Shows the form and answers its message boxes: runs apart from the other dialog-driving tests and
+    // from the tests that share the process-wide settings.
+    [Collection("P090")]
     public class FrmMainTests
     {
         private static T Field<T>(FrmMain frm, string name)
@@ -46,6 +51,56 @@ namespace Evdania.Tests.P125
                 stageDistri.Text = Path.Combine(root, "he");
                 Assert.Equal("", errors.GetError(stageWorker));
                 Assert.Equal("", errors.GetError(stageDistri));
+            }
+        }
+
+        [Fact]
+        public void ClosingAfterAChangeSavesTheSettingsReadAtLoad()
+        {
+            // The settings file sits at its fixed place (under Mono /usr/share/evdania): keep what was there.
+            string file = GlobalSettings.ConfigFilename;
+            string kept = File.Exists(file) ? File.ReadAllText(file) : null;
+            string stage = Path.Combine(Path.GetTempPath(), "x125-stage");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "<VREinstellungen><Distributor><Name>rechner1</Name><Port>9733</Port></Distributor>" +
+                "<Worker><Port>9732</Port><StageDirectory>/tmp/alt</StageDirectory></Worker></VREinstellungen>");
+            try
+            {
+                GlobalSettings.Instance.Load();
+                int answered = 0;
+                using (var frm = new FrmMain())
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    // Answers each message box: "Save the changes?" yes, then "saved" ok.
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != frm && f.Visible).ToList()
+                        .ForEach(f => { answered++; f.DialogResult = DialogResult.Yes; });
+                    timer.Start();
+                    frm.Show();
+                    // This machine has no Windows services: the distribution tab is gone, the worker's button is off.
+                    Assert.Equal(new[] { "tabBerechnungsservice" }, Field<TabControl>(frm, "tabControl1").TabPages.Cast<TabPage>().Select(t => t.Name));
+                    Assert.True(Field<TabPage>(frm, "tabBerechnungsservice").Visible);
+                    Assert.False(Field<Button>(frm, "btnStartStopWorker").Enabled);
+                    Assert.Equal("rechner1", Field<TextBox>(frm, "txtDistributionHost").Text);
+                    Assert.Equal("/tmp/alt", Field<TextBox>(frm, "txtStageDirWorker").Text);
+
+                    Field<TextBox>(frm, "txtStageDirWorker").Text = stage;
+                    Field<C1.Win.Input.C1NumericEdit>(frm, "txtPortWorker").Value = 9800;
+                    frm.Close();
+                }
+                Assert.Equal(2, answered);
+                VREinstellungen saved = VREinstellungen.LoadFromFile(file);
+                Assert.Equal(stage, saved.Worker.StageDirectory);
+                Assert.Equal(9800u, saved.Worker.Port);
+                Assert.Equal("rechner1", saved.Distributor.Name);
+                Assert.Equal(9733u, saved.Distributor.Port);
+            }
+            finally
+            {
+                if (kept == null)
+                    File.Delete(file);
+                else
+                    File.WriteAllText(file, kept);
+                GlobalSettings.Instance.Load();
             }
         }
     }

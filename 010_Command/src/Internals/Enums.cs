@@ -16,7 +16,8 @@ namespace C1.Win.Command
 
     public enum BorderStyleEnum { None, Flat, Groove, Inset, Outset, Ridge }
 
-    public enum TabTextDirectionEnum { Default, Auto, Horizontal, VerticalLeft, VerticalRight }
+    /// <summary>Default (the docking tab's default value) and Auto (what its layout reads) are one direction.</summary>
+    public enum TabTextDirectionEnum { Default, Auto = Default, Horizontal, VerticalLeft, VerticalRight }
 
     public enum TabSizeModeEnum { Normal, Fit, FillToEnd, HotTrack, User }
 

@@ -123,6 +123,21 @@ namespace Evdania.Tests.P010
             }
         }
 
+        // The designers keep the default text direction: their tabs get the size of horizontal ones.
+        [Fact]
+        public void DefaultTextDirectionSizesTabsAsHorizontalText()
+        {
+            using (var form = new DockForm())
+            using (var horizontal = new DockForm())
+            {
+                horizontal.DockTab.TextDirection = TabTextDirectionEnum.Horizontal;
+                form.Show();
+                horizontal.Show();
+                Application.DoEvents();
+                Assert.Equal(horizontal.PageLegend.TabBounds.Size, form.PageLegend.TabBounds.Size);
+            }
+        }
+
         // 108 reads and sets AutoHiding on its tree tab: auto-hidden, the tab shrinks to its strip
         // of tab buttons and its dock with it; pinned again, both take their docked size back.
         [Fact]

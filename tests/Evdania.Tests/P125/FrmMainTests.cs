@@ -72,7 +72,7 @@ namespace Evdania.Tests.P125
                 using (var timer = new Timer { Interval = 100 })
                 {
                     // Answers each message box: "Save the changes?" yes, then "saved" ok.
-                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != frm && f.Visible).ToList()
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList()
                         .ForEach(f => { answered++; f.DialogResult = DialogResult.Yes; });
                     timer.Start();
                     frm.Show();

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Evdania.Basestructures.Enums;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
 using Evdania.Gis.Interfaces;
@@ -19,7 +18,7 @@ namespace Evdania.Extran.Data.DataObjects
 	[Serializable]
 	[Description("Bruchkante")]
 	public class BruchkanteDO
-		: ModellObjektDO, ILineGeometry, ISegmentklasse
+		: ModellObjektDO, ILineGeometry, ISegmentklasse, IGeometrieObjekt
 	{
 		#region Properties
 

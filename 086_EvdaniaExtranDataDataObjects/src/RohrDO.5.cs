@@ -7,7 +7,6 @@ namespace Evdania.Extran.Data.DataObjects
 	using System;
 	using System.Reflection;
 	using Evdania.Business.Framework;
-	using Evdania.Extran.Data.DataObjectsEnums;
 	using Evdania.Extran.Simulation;
 	using Evdania.Extran.Data.DataObjects.Properties;
 	using NetTopologySuite.Geometries;
@@ -1021,5 +1020,14 @@ namespace Evdania.Extran.Data.DataObjects
 
 
 		public GwHaltungMax GwHaltungMax { get; set; }
+
+		/// <summary>
+		/// Liefert die Flächen, die an die Haltung angeschlossen sind.
+		/// </summary>
+		public IEntityList<IBusinessEntity> GetListRefsFlaechen()
+		{
+			IEntityList<IBusinessEntity> flaechen = this.GetListOf<FlaecheDO>();
+			return flaechen;
+		}
 	}
 }

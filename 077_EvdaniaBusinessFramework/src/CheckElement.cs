@@ -9,6 +9,11 @@ namespace Evdania.Business.Framework
     public abstract class CheckElement
     {
         /// <summary>
+        /// Die Prüfungen einer Regel als Feld, wie sie der Konstruktor von ValidationRule annimmt.
+        /// </summary>
+        public static CheckElement[] New(params CheckElement[] checks) => checks;
+
+        /// <summary>
         /// Haupttyp dieses Fehlers
         /// </summary>
         protected ValidationType typ = ValidationType.Error;

@@ -18,7 +18,36 @@ namespace Evdania.Business.Framework
         {
         }
 
-        public ValidationRule(Func<T, ValidateResult> validate, CheckElement[] checks, int hashCode, string propertyName)
+        public ValidationRule(Func<T, ValidateResult> validate, CheckElement[] checks, int hashCode, string property = null)
+            : this(checks, validate, hashCode, property)
+        {
+        }
+
+        // Die Datenobjekte geben einzelne Prüfungen auch vor Schlüssel und Eigenschaftsname an.
+        public ValidationRule(Func<T, ValidateResult> validate, CheckElement check, int hashCode, string property)
+            : this(new[] { check }, validate, hashCode, property)
+        {
+        }
+
+        public ValidationRule(Func<T, ValidateResult> validate, CheckElement check1, CheckElement check2, int hashCode,
+            string property)
+            : this(new[] { check1, check2 }, validate, hashCode, property)
+        {
+        }
+
+        public ValidationRule(Func<T, ValidateResult> validate, CheckElement check1, CheckElement check2,
+            CheckElement check3, int hashCode, string property)
+            : this(new[] { check1, check2, check3 }, validate, hashCode, property)
+        {
+        }
+
+        public ValidationRule(Func<T, ValidateResult> validate, CheckElement check1, CheckElement check2,
+            CheckElement check3, CheckElement check4, int hashCode, string property)
+            : this(new[] { check1, check2, check3, check4 }, validate, hashCode, property)
+        {
+        }
+
+        private ValidationRule(CheckElement[] checks, Func<T, ValidateResult> validate, int hashCode, string propertyName)
         {
             this.validate = validate;
             this.checks = checks ?? new CheckElement[0];

@@ -257,7 +257,7 @@ namespace Evdania.Extran.Data.DataObjects
 				{
 					// Rounded to two decimals before the comparison, so a value that differs from
 					// the stored one only beyond the second decimal raises no change notification.
-					value = Math.Round(Convert.ToDouble(value), 2);
+					value = Math.Round(System.Convert.ToDouble(value), 2);
 				}
 				if (value != m_AusdehnungX)
 				{
@@ -268,7 +268,7 @@ namespace Evdania.Extran.Data.DataObjects
 					}
 					else
 					{
-						m_AusdehnungX = Convert.ToDouble(Math.Round(Convert.ToDouble(value), 2));
+						m_AusdehnungX = System.Convert.ToDouble(Math.Round(System.Convert.ToDouble(value), 2));
 					}
 					notify = true;
 				}
@@ -298,7 +298,7 @@ namespace Evdania.Extran.Data.DataObjects
 				bool notify = false;
 				if (value != null)
 				{
-					value = Math.Round(Convert.ToDouble(value), 2);
+					value = Math.Round(System.Convert.ToDouble(value), 2);
 				}
 				if (value != m_AusdehnungY)
 				{
@@ -309,7 +309,7 @@ namespace Evdania.Extran.Data.DataObjects
 					}
 					else
 					{
-						m_AusdehnungY = Convert.ToDouble(Math.Round(Convert.ToDouble(value), 2));
+						m_AusdehnungY = System.Convert.ToDouble(Math.Round(System.Convert.ToDouble(value), 2));
 					}
 					notify = true;
 				}
@@ -372,7 +372,7 @@ namespace Evdania.Extran.Data.DataObjects
 				bool notify = false;
 				if (value != null)
 				{
-					value = Math.Round(Convert.ToDouble(value), 2);
+					value = Math.Round(System.Convert.ToDouble(value), 2);
 				}
 				if (value != m_XKoordinate)
 				{
@@ -383,7 +383,7 @@ namespace Evdania.Extran.Data.DataObjects
 					}
 					else
 					{
-						m_XKoordinate = Convert.ToDouble(Math.Round(Convert.ToDouble(value), 2));
+						m_XKoordinate = System.Convert.ToDouble(Math.Round(System.Convert.ToDouble(value), 2));
 					}
 					notify = true;
 				}
@@ -413,7 +413,7 @@ namespace Evdania.Extran.Data.DataObjects
 				bool notify = false;
 				if (value != null)
 				{
-					value = Math.Round(Convert.ToDouble(value), 2);
+					value = Math.Round(System.Convert.ToDouble(value), 2);
 				}
 				if (value != m_YKoordinate)
 				{
@@ -424,7 +424,7 @@ namespace Evdania.Extran.Data.DataObjects
 					}
 					else
 					{
-						m_YKoordinate = Convert.ToDouble(Math.Round(Convert.ToDouble(value), 2));
+						m_YKoordinate = System.Convert.ToDouble(Math.Round(System.Convert.ToDouble(value), 2));
 					}
 					notify = true;
 				}

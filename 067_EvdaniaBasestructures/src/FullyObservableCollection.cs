@@ -17,6 +17,15 @@ namespace Evdania.Basestructures
         {
         }
 
+        /// <summary>Führt die Aktion für jedes Element der Sammlung aus, wie List&lt;T&gt;.ForEach.</summary>
+        public void ForEach(System.Action<T> action)
+        {
+            foreach (T item in Items)
+            {
+                action(item);
+            }
+        }
+
         public FullyObservableCollection(IEnumerable<T> items) : base(items)
         {
             foreach (T item in this)

@@ -7,5 +7,7 @@ namespace Evdania.Business.Framework
     /// </summary>
     public interface IEntityList<T> : ICollection<T>
     {
+        /// <summary>Führt die Aktion für jedes Objekt der Liste aus.</summary>
+        void ForEach(System.Action<T> action);
     }
 }

@@ -22,6 +22,9 @@ namespace Evdania.Extran.Data.DataObjects
 
         protected Evdania.Extran.Simulation.EPlanungsstatus pc;
         protected Evdania.Extran.Simulation.EPlanungsstatus pd;
+        /// <summary>Planungsstatus und sein alter Wert, wie die abgeleiteten Klassen sie nennen (dieselben Felder pc/pd).</summary>
+        protected Evdania.Extran.Simulation.EPlanungsstatus m_Planungsstatus { get => pc; set => pc = value; }
+        protected Evdania.Extran.Simulation.EPlanungsstatus m_PlanungsstatusOld { get => pd; set => pd = value; }
 
         #endregion
 

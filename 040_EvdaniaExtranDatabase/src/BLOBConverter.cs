@@ -11,7 +11,7 @@ using NetTopologySuite.IO;
 
 namespace Evdania.Extran.Database {
    // ----------------------------------------------------------
-   public class BLOBConverter {
+   public static class BLOBConverter {
       /// <summary>
       /// Both are created on first use and then shared by every caller, with no locking around
       /// creation.
@@ -94,7 +94,7 @@ namespace Evdania.Extran.Database {
       }
 
       // ----------------------------------------------------------
-      static public byte[] ToBLOB(Geometry geometry) {
+      static public byte[] ToBLOB(this Geometry geometry) {
          byte[] blob = null;
          if (geometry != null) {
             // This changes the SRID of the caller's geometry object, not of a copy, before it is

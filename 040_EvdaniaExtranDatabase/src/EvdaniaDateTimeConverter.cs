@@ -18,7 +18,7 @@ namespace Evdania.Extran.Database {
       /// </summary>
       /// <param name="command">Zu verwendendes DbCommand</param>
       /// <param name="dateTime"><c>System.DateTime</c> to convert</param>
-      public static object ToDbObject(DbCommand command, DateTime? dateTime) {
+      public static object ToDbObject(this DbCommand command, DateTime? dateTime) {
          // SQLite gets the date as fixed-format invariant text, so it sorts and compares as a
          // string; other providers receive the DateTime? unchanged, null included.
          if (command is SQLiteCommand) {

@@ -39,7 +39,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 // Interpolation is disabled so the geometry keeps its existing vertices and only
                 // their positions change.
-                flaeche.Geometry = flaeche.Geometry.AffineTansform(transformation, isInterpolationDisabled: true);
+                flaeche.Geometry = flaeche.Geometry.AffineTansform(transformation, true);
                 flaeche.GeomChanged = true;
             }
 
@@ -156,7 +156,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 // Each vertex is transformed without its own redraw flag, because the whole link
                 // is flagged once at the end.
-                kante.Geometry[i].AffineTransform(transformation, redraw: false);
+                kante.Geometry[i].AffineTransform(transformation, false);
             }
 
             if (kante is KanteSohleDO kanteSohle)
@@ -249,7 +249,7 @@ namespace Evdania.Extran.Data.DataObjects
             // Null or empty geometry is left as it is, but the redraw flag is still set.
             if (element.Geometry != null && !element.Geometry.IsEmpty)
             {
-                element.Geometry = element.Geometry.AffineTansform(transformation, isInterpolationDisabled: true);
+                element.Geometry = element.Geometry.AffineTansform(transformation, true);
                 element.GeomChanged = true;
             }
 

@@ -10,7 +10,6 @@ using System.Reflection;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Simulation;
 using NetTopologySuite.Geometries;

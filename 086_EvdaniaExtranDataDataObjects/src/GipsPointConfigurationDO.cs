@@ -7,10 +7,8 @@ namespace Evdania.Extran.Data.DataObjects
    using System.Resources;
    using System.Data.Common;
    using Evdania.Business.Framework;
-   using Evdania.Extran.Data.DataObjectsEnums;
    using Evdania.Extran.Data.HECDataObjects;
    using Evdania.Extran.Database;
-   using ExtranInterface = global::Extran.Interface;
    using Gips.Interface;
 
 

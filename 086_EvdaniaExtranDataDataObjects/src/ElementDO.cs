@@ -20,11 +20,11 @@ namespace Evdania.Extran.Data.DataObjects
     {
         #region Attribut declaration
 
-        protected Evdania.Extran.Simulation.EPlanungsstatus pc;
-        protected Evdania.Extran.Simulation.EPlanungsstatus pd;
-        /// <summary>Planungsstatus und sein alter Wert, wie die abgeleiteten Klassen sie nennen (dieselben Felder pc/pd).</summary>
-        protected Evdania.Extran.Simulation.EPlanungsstatus m_Planungsstatus { get => pc; set => pc = value; }
-        protected Evdania.Extran.Simulation.EPlanungsstatus m_PlanungsstatusOld { get => pd; set => pd = value; }
+        protected Evdania.Extran.Simulation.EPlanungsstatus m_Planungsstatus;
+        protected Evdania.Extran.Simulation.EPlanungsstatus m_PlanungsstatusOld;
+        // Planungsstatus and its saved copy are read under these other names as well.
+        protected Evdania.Extran.Simulation.EPlanungsstatus pc { get { return m_Planungsstatus; } set { m_Planungsstatus = value; } }
+        protected Evdania.Extran.Simulation.EPlanungsstatus pd { get { return m_PlanungsstatusOld; } set { m_PlanungsstatusOld = value; } }
 
         #endregion
 

@@ -27,9 +27,6 @@ namespace Evdania.Extran.Data.DataObjects
 
         protected string sp;
         protected string sq;
-        /// <summary>Kommentar und sein alter Wert, wie die abgeleiteten Klassen sie nennen (dieselben Felder sp/sq).</summary>
-        protected string m_Kommentar { get => sp; set => sp = value; }
-        protected string m_KommentarOld { get => sq; set => sq = value; }
 
         protected string m_NameOld;
 

@@ -26,7 +26,8 @@ namespace Evdania.Extran.Data.DataObjects
 		/// <summary>
 		/// This value occurs if no kind is set.
 		/// </summary>
-		NichtGesetzt
+		NichtGesetzt,
+		Undurchlaessig = Befestigt
 
 	}
 }

@@ -265,6 +265,8 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
         #endregion Kommentar
+        /// <summary>Der alte Kommentar unter dem Namen, den BauwerkKanteDO liest (dasselbe Feld wie sq).</summary>
+        protected string oldKommentar { get { return sq; } set { sq = value; } }
 
         #region GetDisplayNameOfClass
         /// <summary>

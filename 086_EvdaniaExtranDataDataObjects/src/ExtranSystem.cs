@@ -21,7 +21,7 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>
     /// Klasse mit den Informationen zur Verwaltung der Evdania.Extran.Data.DataObjects.
     /// </summary>
-    public sealed class ExtranSystem : EvdaniaSystem
+    public sealed class ExtranSystem : EvdaniaSystem, IExtranSystem
     {
         private Dictionary<Gips.Interface.Gips7Classes, EvdaniaObjektDO> dictGipsLastObjects;
 

@@ -831,6 +831,14 @@ namespace Evdania.Extran.Data.DataObjects
         }
         
         /// <summary>
+        /// false, wenn die Ergebnisdatei denselben Namen wie die Modelldatenbank trägt (wie ExtranParametersatzDO.CheckNameErgebnisdateiSer).
+        /// </summary>
+        public bool CheckNameErgebnisdatei()
+        {
+            return string.IsNullOrEmpty(ErgebnisAusgabedatei) || ErgebnisAusgabedatei != System.IO.Path.GetFileName(evdaniaSystem.ModelDatabase.DatabaseName);
+        }
+
+        /// <summary>
         /// Liefert <see langword="true"/>, wenn der Parametersatz keine Metagruppen-Variante referenziert, bzw. wenn
         /// die referenzierte Metagruppen-Variante keine zweifach enthaltenen Gruppen aufweist. 
         /// Liefert <see langword="false"/>, wenn der Parametersatz eine Metagruppen-Variante referenziert, die eine Gruppe doppelt enthält. 

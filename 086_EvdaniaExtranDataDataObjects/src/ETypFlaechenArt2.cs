@@ -26,8 +26,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// <summary>
 		/// This value occurs if no kind is set.
 		/// </summary>
-		NichtGesetzt,
-		Undurchlaessig = Befestigt
+		NichtGesetzt
 
 	}
 }

@@ -1,6 +1,6 @@
 namespace Evdania.Extran.Data.DataObjects
 {
-    public enum ETypFlaechenArt { Befestigt, Unbefestigt, Teilbefestigt, Natuerlich, Undurchlaessig = Befestigt, Durchlaessig = Unbefestigt };
+    public enum ETypFlaechenArt { Befestigt, Unbefestigt, Teilbefestigt, Natuerlich };
 
     public enum EAbflussart { Freispiegelabfluss, Druckabfluss, AbflussImGerinne };
 
@@ -9,9 +9,9 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>
     /// Explicit values start at 1, so default(ENeigungsklasse) is 0 and matches no named member.
     /// </summary>
-    public enum ENeigungsklasse : int { eins = 1, zwei = 2, drei = 3, vier = 4, fuenf = 5, ST1E___0_5 = eins, GT7E___20 = fuenf };
+    public enum ENeigungsklasse : int { eins = 1, zwei = 2, drei = 3, vier = 4, fuenf = 5 };
 
-	public enum EKanalart { Mischwasser, Regenwasser, Schmutzwasser, Sonderbauwerk, eRW = Regenwasser, eSW = Schmutzwasser };
+	public enum EKanalart { Mischwasser, Regenwasser, Schmutzwasser };
 
 	public enum EAbwasserArt
 	{
@@ -23,8 +23,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// Pinned to 5, leaving values 3 and 4 unnamed; persisted numeric values depend on this.
 		/// </summary>
 		Regenwasser = 5,
-		eSW = haeuslich,
 	};
-	public enum EBerechnungSpeicherkonstante {Direkt, Fliesszeiten, Schwerpunktlaufzeit, Aubach = Fliesszeiten, Empirisch = Schwerpunktlaufzeit, TFliessweg = Schwerpunktlaufzeit};
-	public enum EHerkunft { Siedlungstyp, Direkt, Frischwasserverbrauch, Einwohner, Messdaten, eDirekt = Direkt, eFrischwasserverbrauch = Frischwasserverbrauch, eEinwohner = Einwohner, eMessdaten = Messdaten };
+	public enum EBerechnungSpeicherkonstante {Direkt, Fliesszeiten, Schwerpunktlaufzeit};
+	public enum EHerkunft { Siedlungstyp, Direkt, Frischwasserverbrauch, Einwohner };
 }

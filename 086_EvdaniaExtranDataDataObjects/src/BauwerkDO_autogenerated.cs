@@ -21,6 +21,7 @@ using Evdania.Gis.Base;
 using System.Data;
 using Evdania.Extran.Simulation;
 using Evdania.Extran.Simulation.Netzobjekte;
+using Evdania.Extran.Data.HECDataObjects;
 
 namespace Evdania.Extran.Data.DataObjects
 {

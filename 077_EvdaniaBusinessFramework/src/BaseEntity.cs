@@ -58,12 +58,12 @@ namespace Evdania.Business.Framework
 
         public event PropertyChangedEventHandler PropertyChanged;
         public event PropertyChangedEventHandler PropertyChangedFinished;
-        public void NotifyPropertyChangedFinished(string info)
+        public void NotifyPropertyChangedFinished([System.Runtime.CompilerServices.CallerMemberName] string info = null)
         {
             PropertyChangedFinished?.Invoke(this, new PropertyChangedEventArgs(info));
         }
         public event PropertyChangedEventHandler PropertyChangedStarted;
-        public void NotifyPropertyChangedStarted(string info)
+        public void NotifyPropertyChangedStarted([System.Runtime.CompilerServices.CallerMemberName] string info = null)
         {
             PropertyChangedStarted?.Invoke(this, new PropertyChangedEventArgs(info));
         }
@@ -843,7 +843,7 @@ namespace Evdania.Business.Framework
         /// <param name="info">
         ///     Eigenschafts-Name
         /// </param>
-        public void NotifyPropertyChanged(string info)
+        public void NotifyPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string info = null)
         {
             if (PropertyChanged != null)
             {
@@ -1574,7 +1574,7 @@ namespace Evdania.Business.Framework
         [EvdaniaMetaData("PendingChange", -1, true, false, false, false, false, -1, false)]
         public AcceptPendingChangeHandler PendingChange { get; set; }
 
-        protected virtual bool RaiseAcceptPendingChange(string propertyName, object newValue)
+        protected virtual bool RaiseAcceptPendingChange(string propertyName, object newValue = null)
         {
             AcceptPendingChangeEventArgs args = new AcceptPendingChangeEventArgs(propertyName);
             PendingChange?.Invoke(this, args);

@@ -79,6 +79,62 @@ namespace Evdania.Business.Framework
         {
         }
 
+        private string sortierung = string.Empty;
+
+        /// <summary>
+        /// Sortierung der Liste wie in einer DataView: Eigenschaften mit ASC oder DESC, durch Komma getrennt
+        /// ("Beginn DESC, Name"). Das Setzen ordnet die Liste neu; leer lässt die Reihenfolge, wie sie ist.
+        /// </summary>
+        public string Sortierung
+        {
+            get { return sortierung; }
+            set
+            {
+                sortierung = value ?? string.Empty;
+                var keys = new List<KeyValuePair<System.ComponentModel.PropertyDescriptor, bool>>();
+                foreach (string teil in sortierung.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] w = teil.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    var prop = w.Length > 0 ? System.ComponentModel.TypeDescriptor.GetProperties(typeof(T)).Find(w[0], true) : null;
+                    if (prop != null)
+                    {
+                        keys.Add(new KeyValuePair<System.ComponentModel.PropertyDescriptor, bool>(prop,
+                            w.Length > 1 && w[1].Equals("DESC", StringComparison.OrdinalIgnoreCase)));
+                    }
+                }
+                if (keys.Count == 0)
+                {
+                    return;
+                }
+                var sorted = new List<T>(Items);
+                sorted.Sort((a, b) =>
+                {
+                    foreach (var key in keys)
+                    {
+                        int c = System.Collections.Comparer.Default.Compare(key.Key.GetValue(a), key.Key.GetValue(b));
+                        if (c != 0)
+                        {
+                            return key.Value ? -c : c;
+                        }
+                    }
+                    return 0;
+                });
+                for (int i = 0; i < sorted.Count; i++)
+                {
+                    Items[i] = sorted[i];
+                }
+                OnListChanged(new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.Reset, -1));
+            }
+        }
+
+        protected override bool SupportsSortingCore => true;
+
+        /// <summary>Sortieren aus der Tabelle: setzt Sortierung auf die Spalte und Richtung.</summary>
+        protected override void ApplySortCore(System.ComponentModel.PropertyDescriptor prop, System.ComponentModel.ListSortDirection direction)
+        {
+            Sortierung = prop.Name + (direction == System.ComponentModel.ListSortDirection.Descending ? " DESC" : " ASC");
+        }
+
         public EvdaniaBindingList(IList<T> l, Func<T, bool> initializerFunc, EvdaniaSystem sys)
             : base(l, sys)
         {

@@ -9,5 +9,11 @@ namespace Evdania.Business.Framework
     {
         /// <summary>Führt die Aktion für jedes Objekt der Liste aus.</summary>
         void ForEach(System.Action<T> action);
+        /// <summary>Alle Objekte, die die Bedingung erfüllen.</summary>
+        List<T> FindAll(System.Predicate<T> match);
+        /// <summary>Alle Objekte eines Typs.</summary>
+        List<U> FindAllOfType<U>() where U : T;
+        /// <summary>true, wenn ein Objekt die Bedingung erfüllt.</summary>
+        bool Any(System.Predicate<T> match);
     }
 }

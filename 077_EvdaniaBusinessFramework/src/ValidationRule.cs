@@ -68,6 +68,12 @@ namespace Evdania.Business.Framework
 
         public string PropertyName { get; }
 
+        /// <summary>Prüft eine Referenz des Objekts (den referenzierten Wert) wie Validate.</summary>
+        public ValidateResult ValidateReference<U>(IValidateObject entity, U wert)
+        {
+            return Validate(entity, wert);
+        }
+
         /// <summary>
         /// Prüft den Wert mit den Prüfungen der Regel der Reihe nach; das Ergebnis der ersten, die fehlschlägt,
         /// null wenn alle bestehen.

@@ -90,6 +90,22 @@ namespace Evdania.Business.Framework
             });
         }
 
+        /// <summary>Anzahl der Meldungen der Art Fehler oder schwerer.</summary>
+        public int AnzahlFehler
+        {
+            get { return results.Count(r => r.Typ >= ValidationType.Error); }
+        }
+
+        /// <summary>
+        /// Löscht die Meldungen, die mit Objektname, Eigenschaft (etwa der Objekttyp Netz) und Fehlernummer
+        /// eingetragen wurden, wie AddErrorMessage(typ, objektname, eigenschaft, meldung, fehlernummer) sie einträgt.
+        /// </summary>
+        public void ClearObjekttyp(string objektname, string eigenschaft, string fehlernummer)
+        {
+            results.RemoveAll(r => !owner.ContainsKey(r) && (r.Objektname ?? string.Empty) == (objektname ?? string.Empty)
+                && r.PropertyName == eigenschaft && r.ErrorNumber == fehlernummer);
+        }
+
         /// <summary>Löscht alle Meldungen, auch in den Fehlerlisten der Objekte.</summary>
         public void Clear()
         {

@@ -28,5 +28,58 @@ namespace Evdania.Extran.Database
       }
       return name;
     }
+
+    /// <summary>
+    /// Verzeichnis einer Datei oder ein Verzeichnis relativ zum Basisverzeichnis (etwa dem der Modelldatenbank):
+    /// "" für das Basisverzeichnis selbst, "Unter\Ordner" darunter, mit ".." daneben. Liegt es auf einem anderen
+    /// Laufwerk, bleibt der absolute Pfad.
+    /// </summary>
+    public static string GetRelativpfad(string basisVerzeichnis, string pfad)
+    {
+      string verzeichnis = File.Exists(pfad) ? Path.GetDirectoryName(Path.GetFullPath(pfad)) : Path.GetFullPath(pfad);
+      string basis = Path.GetFullPath(basisVerzeichnis);
+      if (!string.Equals(Path.GetPathRoot(basis), Path.GetPathRoot(verzeichnis), System.StringComparison.OrdinalIgnoreCase))
+      {
+        return verzeichnis;
+      }
+      var basisUri = new System.Uri(MitTrenner(basis));
+      var relativ = System.Uri.UnescapeDataString(basisUri.MakeRelativeUri(new System.Uri(MitTrenner(verzeichnis))).ToString());
+      return relativ.Replace('/', Path.DirectorySeparatorChar).TrimEnd(Path.DirectorySeparatorChar);
+    }
+
+    /// <summary>Ein relativ zum Basisverzeichnis angegebenes Verzeichnis als absoluter Pfad.</summary>
+    public static string GetAbsolutpfad(string basisVerzeichnis, string relativpfad)
+    {
+      return Path.GetFullPath(Path.Combine(basisVerzeichnis, relativpfad));
+    }
+
+    /// <summary>Ein relativ zum Basisverzeichnis angegebener Dateipfad als absoluter Pfad.</summary>
+    public static string GetAbsolutenDateipfad(string basisVerzeichnis, string dateipfad)
+    {
+      return Path.GetFullPath(Path.Combine(basisVerzeichnis, dateipfad));
+    }
+
+    /// <summary>
+    /// Punkt im Abstand distanz senkrecht zur Mitte der Strecke (x0, y0)-(x1, y1), in Laufrichtung rechts
+    /// (rechts = true) oder links; bei einer Strecke ohne Länge die Mitte selbst.
+    /// </summary>
+    public static System.Drawing.PointF CalcKoordinateSenkrechtAufHaltungsMittelpunkt(double distanz, bool rechts,
+      double x0, double x1, double y0, double y1)
+    {
+      double xm = (x0 + x1) / 2, ym = (y0 + y1) / 2;
+      double dx = x1 - x0, dy = y1 - y0;
+      double laenge = System.Math.Sqrt(dx * dx + dy * dy);
+      if (laenge == 0)
+      {
+        return new System.Drawing.PointF((float)xm, (float)ym);
+      }
+      double seite = rechts ? 1 : -1;
+      return new System.Drawing.PointF((float)(xm + seite * distanz * dy / laenge), (float)(ym - seite * distanz * dx / laenge));
+    }
+
+    private static string MitTrenner(string verzeichnis)
+    {
+      return verzeichnis.EndsWith(Path.DirectorySeparatorChar.ToString()) ? verzeichnis : verzeichnis + Path.DirectorySeparatorChar;
+    }
   }
 }

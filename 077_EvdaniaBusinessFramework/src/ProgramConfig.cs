@@ -69,5 +69,9 @@ namespace Evdania.Business.Framework
     {
         public bool WaitOnExit { get; set; }
         public bool SuppressCSVOutput { get; set; }
+        /// <summary>Vorgabe für neue Parametersätze: Doppeltrapez-Profile nach dem SWMM-Ansatz rechnen.</summary>
+        public bool AnsatzDoppeltrapezSWMM { get; set; }
+        /// <summary>Den Rechenkern im Testmodus laufen lassen (wie der Schalter der Befehlszeile).</summary>
+        public bool RunTest { get; set; }
     }
 }

@@ -296,7 +296,7 @@ public static class GeometryUtils
     /// </summary>
     /// <param name="coordinates">The <see cref="Coordinate"/>s</param>
     /// <returns>The filled <see cref="LineString"/></returns>
-    public static LineString CreateLineString(Coordinate[] coordinates)
+    public static LineString CreateLineString(params Coordinate[] coordinates)
     {
         return GeomFactory.Instance.CreateLineString(coordinates);
     }

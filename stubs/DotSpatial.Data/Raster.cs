@@ -1,5 +1,5 @@
 // Stand-in for DotSpatial.Data's rasters (DotSpatial is not served): an in-memory grid of values
-// with its no-data value and its georeferenced bounds.
+// with its no-data value, its georeferenced bounds and its projection.
 namespace DotSpatial.Data
 {
     public interface IRaster
@@ -9,6 +9,7 @@ namespace DotSpatial.Data
         IRasterBounds Bounds { get; set; }
         double NoDataValue { get; set; }
         IValueGrid Value { get; }
+        DotSpatial.Projections.ProjectionInfo Projection { get; set; }
     }
 
     public interface IValueGrid
@@ -34,6 +35,8 @@ namespace DotSpatial.Data
         public double NoDataValue { get; set; }
 
         public IValueGrid Value => this;
+
+        public DotSpatial.Projections.ProjectionInfo Projection { get; set; }
 
         double IValueGrid.this[int row, int column]
         {

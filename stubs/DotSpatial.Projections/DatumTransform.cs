@@ -8,7 +8,12 @@ namespace DotSpatial.Projections
     {
     }
 
-    public class DatumTransform
+    /// <summary>A datum transformation as ReprojectPoints takes it.</summary>
+    public interface IDatumTransform
+    {
+    }
+
+    public class DatumTransform : IDatumTransform
     {
         private readonly IDatumTransformStage[] stages;
 

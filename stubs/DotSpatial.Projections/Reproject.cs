@@ -22,8 +22,9 @@ namespace DotSpatial.Projections
         /// shifts the datums through their TOWGS84 parameters.
         /// </summary>
         public static void ReprojectPoints(double[] xy, double[] z, ProjectionInfo source, double srcZtoMeter,
-            ProjectionInfo dest, double dstZtoMeter, DatumTransform dt, int startIndex, int numPoints)
+            ProjectionInfo dest, double dstZtoMeter, IDatumTransform datumTransform, int startIndex, int numPoints)
         {
+            var dt = datumTransform as DatumTransform;
             if (source == null || dest == null)
             {
                 throw new ArgumentNullException(source == null ? nameof(source) : nameof(dest));

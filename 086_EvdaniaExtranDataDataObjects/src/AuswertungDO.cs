@@ -42,6 +42,8 @@ namespace Evdania.Extran.Data.DataObjects
     public enum EFlurstueckTyp
     {
         Einzelflaechen = 0,
-        Befestigungsgrad = 1
+        Befestigungsgrad = 1,
+        // befestigt: aus Einzelflächen; unbefestigt: mit Befestigungsgrad und zwei Abflussparametersätzen
+        befestigt = Einzelflaechen, unbefestigt = Befestigungsgrad
     }
 }

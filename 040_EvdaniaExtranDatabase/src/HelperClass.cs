@@ -59,24 +59,6 @@ namespace Evdania.Extran.Database
       return Path.GetFullPath(Path.Combine(basisVerzeichnis, dateipfad));
     }
 
-    /// <summary>
-    /// Punkt im Abstand distanz senkrecht zur Mitte der Strecke (x0, y0)-(x1, y1), in Laufrichtung rechts
-    /// (rechts = true) oder links; bei einer Strecke ohne Länge die Mitte selbst.
-    /// </summary>
-    public static System.Drawing.PointF CalcKoordinateSenkrechtAufHaltungsMittelpunkt(double distanz, bool rechts,
-      double x0, double x1, double y0, double y1)
-    {
-      double xm = (x0 + x1) / 2, ym = (y0 + y1) / 2;
-      double dx = x1 - x0, dy = y1 - y0;
-      double laenge = System.Math.Sqrt(dx * dx + dy * dy);
-      if (laenge == 0)
-      {
-        return new System.Drawing.PointF((float)xm, (float)ym);
-      }
-      double seite = rechts ? 1 : -1;
-      return new System.Drawing.PointF((float)(xm + seite * distanz * dy / laenge), (float)(ym - seite * distanz * dx / laenge));
-    }
-
     private static string MitTrenner(string verzeichnis)
     {
       return verzeichnis.EndsWith(Path.DirectorySeparatorChar.ToString()) ? verzeichnis : verzeichnis + Path.DirectorySeparatorChar;

@@ -10,10 +10,8 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         Ueberstauhaeufigkeit = 0,
         Grenzwertmethode = 1,
-        KostraStatistik = 2,
+        KostraStatistik = 2
 
-        Kostra = KostraStatistik, KostraAtlas = KostraStatistik,
-        Standardregen = 3, WiederkehrzeitSpezial = 4, BemessungsereignisStrangkanal = 5, Statistik = 6
     }
 
 

@@ -42,8 +42,6 @@ namespace Evdania.Extran.Data.DataObjects
     public enum EFlurstueckTyp
     {
         Einzelflaechen = 0,
-        Befestigungsgrad = 1,
-        // befestigt: aus Einzelflächen; unbefestigt: mit Befestigungsgrad und zwei Abflussparametersätzen
-        befestigt = Einzelflaechen, unbefestigt = Befestigungsgrad
+        Befestigungsgrad = 1
     }
 }

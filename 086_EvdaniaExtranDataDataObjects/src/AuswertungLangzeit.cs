@@ -13,11 +13,7 @@ namespace Evdania.Extran.Data.DataObjects
         HESerie = 0,
         HEEinzelereignis = 1,
         ZebevSerie = 2,
-        TrockenwetterSerie = 3,
-        // Weitere Namen: Langzeitserie für die HE-Serie, Zebev/Dauerlinien für die ZEBEV-Serie (Dauerlinien brauchen
-        // einen ZEBEV-Parametersatz); eigene Werte für die übrigen Arten
-        Langzeitserie = HESerie, Zebev = ZebevSerie, Dauerlinien = ZebevSerie,
-        Langzeitserie_und_Dauerlinien = 4, Niederschlag = 5, Statistik = 6
+        TrockenwetterSerie = 3
     }
 
     /// <summary>
@@ -44,8 +40,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         Gleichmaessig = 0,
         Ungleichmaessig = 1,
-        Hystemvorlauf = 2,
-        gleich = Gleichmaessig, hydraulisch = Ungleichmaessig, hystem_dynam = Hystemvorlauf
+        Hystemvorlauf = 2
     }
 
     /// <summary>
@@ -83,8 +78,6 @@ namespace Evdania.Extran.Data.DataObjects
         /// Explicit values; keep them unchanged.
         /// </summary>
         BruttoRegen = 0,
-        EffektivRegen = 1,
-        /// <summary> Hydraulische Überregnung wertet Maxima aus, die übrigen Volumen. </summary>
-        Maximum = 2, Volumen = 3
+        EffektivRegen = 1
     }
 }

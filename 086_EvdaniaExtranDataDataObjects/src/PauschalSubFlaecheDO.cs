@@ -3,7 +3,6 @@ using System.Data.Common;
 using System.Diagnostics.CodeAnalysis;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
-using EvdaniaBusinessObject = Evdania.Business.Framework.BusinessEntity;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using System.ComponentModel;

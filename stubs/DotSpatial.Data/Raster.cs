@@ -1,5 +1,5 @@
 // Stand-in for DotSpatial.Data's rasters (DotSpatial is not served): an in-memory grid of values
-// with its no-data value, its georeferenced bounds and its projection.
+// with its no-data value and its georeferenced bounds.
 namespace DotSpatial.Data
 {
     public interface IRaster

@@ -8,7 +8,6 @@ namespace DotSpatial.Projections
     {
     }
 
-    /// <summary>A datum transformation as ReprojectPoints takes it.</summary>
     public interface IDatumTransform
     {
     }

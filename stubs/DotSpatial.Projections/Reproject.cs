@@ -24,11 +24,11 @@ namespace DotSpatial.Projections
         public static void ReprojectPoints(double[] xy, double[] z, ProjectionInfo source, double srcZtoMeter,
             ProjectionInfo dest, double dstZtoMeter, IDatumTransform datumTransform, int startIndex, int numPoints)
         {
-            var dt = datumTransform as DatumTransform;
             if (source == null || dest == null)
             {
                 throw new ArgumentNullException(source == null ? nameof(source) : nameof(dest));
             }
+            var dt = (DatumTransform)datumTransform;
             MathTransform direct = null, toGeographic = null, fromGeographic = null;
             if (dt == null)
             {

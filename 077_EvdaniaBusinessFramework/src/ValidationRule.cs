@@ -24,7 +24,7 @@ namespace Evdania.Business.Framework
         }
 
         // Die Datenobjekte geben einzelne Prüfungen auch vor Schlüssel und Eigenschaftsname an.
-        public ValidationRule(Func<T, ValidateResult> validate, CheckElement check, int hashCode, string property)
+        public ValidationRule(Func<T, ValidateResult> validate, CheckElement check, int hashCode, string property = null)
             : this(new[] { check }, validate, hashCode, property)
         {
         }

@@ -116,9 +116,10 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
-        /// Gesamt-, befestigte und unbefestigte Fläche aus den angeschlossenen Flächen (ha).
+        /// Gesamt-, befestigte und unbefestigte Fläche aus den angeschlossenen Flächen (ha); true, wenn berechnet
+        /// (EinzeleinleiterDO übernimmt dann die Gesamtfläche).
         /// </summary>
-        public void BerechneGesamtflaeche()
+        public bool BerechneGesamtflaeche()
         {
             double gesamt = 0, befestigt = 0, unbefestigt = 0;
             foreach (FlaecheDO flaeche in GetListRefsFlaechen().OfType<FlaecheDO>())
@@ -132,6 +133,7 @@ namespace Evdania.Extran.Data.DataObjects
             Gesamtflaeche = gesamt;
             BefestigteFlaeche = befestigt;
             UnbefestigteFlaeche = unbefestigt;
+            return true;
         }
 
         private IEnumerable<EinzeleinleiterDO> Einzeleinleiter

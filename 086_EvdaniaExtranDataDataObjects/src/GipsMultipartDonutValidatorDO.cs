@@ -88,7 +88,7 @@ namespace Evdania.Extran.Data.DataObjects
             return retValue;
         }
 
-        private bool Check<T>(System.Collections.Generic.List<T> flaechen) where T : Evdania.Extran.Data.DataObjects.ExtensionInterfaces.IFlaeche
+        private bool Check<T>(System.Collections.Generic.List<T> flaechen) where T : Evdania.Extran.Data.DataObjects.IFlaeche
         {
             foreach (var flaeche in flaechen)
             {

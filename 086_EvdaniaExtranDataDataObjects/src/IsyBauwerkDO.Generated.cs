@@ -13,7 +13,7 @@ namespace Evdania.Extran.Data.DataObjects {
     [System.SerializableAttribute()]
     [System.ComponentModel.DescriptionAttribute("")]
     [DBModelAttribute("IsyBauwerk", true)]
-    public class IsyBauwerkDO : Evdania.Extran.Data.DataObjects.IsyStammKnotenTypeDO, Evdania.Extran.Data.DataObjects.ExtensionInterfaces.IGipsObjectExt, Evdania.Business.Framework.IExtendedObject {
+    public class IsyBauwerkDO : Evdania.Extran.Data.DataObjects.IsyStammKnotenTypeDO, Evdania.Extran.Data.DataObjects.IGipsObjectExt, Evdania.Business.Framework.IExtendedObject {
 		
 		#region Extensions
 		

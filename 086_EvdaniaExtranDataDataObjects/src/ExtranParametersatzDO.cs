@@ -732,7 +732,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 // The value is in seconds. A TimeSpan tick is 100 ns, so one second is 10^7 ticks.
                 // For example, 1.5 gives 15 000 000 ticks.
-                this.TWZeitschritt = new TimeSpan(Convert.ToInt64(value * 10000000));
+                this.TWZeitschritt = new TimeSpan(System.Convert.ToInt64(value * 10000000));
             }
         }
 
@@ -791,7 +791,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                this.TeilnetzausgabeZeitschritt = new TimeSpan(Convert.ToInt64(value * 10000000));
+                this.TeilnetzausgabeZeitschritt = new TimeSpan(System.Convert.ToInt64(value * 10000000));
             }
         }
 

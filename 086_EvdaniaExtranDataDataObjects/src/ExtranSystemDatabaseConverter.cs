@@ -1,6 +1,7 @@
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects.Properties;
 using Evdania.IO;
+using Evdania.IO.Logger;
 using NetTopologySuite.Geometries;
 using System;
 using System.Collections.Generic;

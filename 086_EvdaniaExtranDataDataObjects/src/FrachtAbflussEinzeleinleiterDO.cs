@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Data.Common;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
+using Evdania.Basestructures.Enums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

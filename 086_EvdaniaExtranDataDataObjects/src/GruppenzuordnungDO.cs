@@ -435,7 +435,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // RepairGruppeRef later uses it to resolve GruppeRef by id. Any failure to
                 // convert, such as a DBNull or missing column, is swallowed and leaves the id at
                 // -1.
-                m_iGruppeRef = Convert.ToInt32(row["GruppeRef"]);
+                m_iGruppeRef = System.Convert.ToInt32(row["GruppeRef"]);
             }
             catch
             {

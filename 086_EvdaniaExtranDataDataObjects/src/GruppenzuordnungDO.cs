@@ -307,7 +307,7 @@ namespace Evdania.Extran.Data.DataObjects
             m_ElementtypOld = m_Elementtyp;
             m_ElementtypDisplayOld = m_ElementtypDisplay;
             m_NameOld = m_Name;
-            mKommentarOld = m_Kommentar;
+            m_KommentarOld = m_Kommentar;
         }
         /// <summary>
         /// Restores through the property setters, so the references are re-resolved by name and
@@ -320,7 +320,7 @@ namespace Evdania.Extran.Data.DataObjects
             Elementtyp = m_ElementtypOld;
             ElementtypDisplay = m_ElementtypDisplayOld;
             Name = m_NameOld;
-            Kommentar = mKommentarOld;
+            Kommentar = m_KommentarOld;
         }
         /// <summary>
         /// Result-database commands and model-database commands share the same parameter set but

@@ -88,7 +88,7 @@ namespace Evdania.Extran.Data.DataObjects
             // Only Name and comment are saved. LastModified and Id are not restored by
             // CopyFromOld.
             m_NameOld = m_Name;
-            _commentOld = _comment;
+            m_KommentarOld = m_Kommentar;
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace Evdania.Extran.Data.DataObjects
             // Restoring goes through the property setters, so these fields are assigned again on
             // every undo.
             Name     = m_NameOld;
-            Kommentar = _commentOld;
+            Kommentar = m_KommentarOld;
         }
 
         /// <summary>

@@ -14,6 +14,9 @@ namespace Evdania.Extran.Data.DataObjects
   [Description("")]
   public abstract class IsyStammKanteTypeDO : IsyAbwassertechnischeAnlageDO, ILineGeometry
   {
+    /// <summary>Kategorie der Prüfmeldungen der ISYBAU-Leitungen (wie "IsyLtg" der übrigen Regeln).</summary>
+    public const string IsyLtgStandardCategory = "IsyLtg";
+
     #region Felder
 
     /// <summary>

@@ -42,6 +42,10 @@ namespace Evdania.Extran.Data.DataObjects
     public enum EFlurstueckTyp
     {
         Einzelflaechen = 0,
-        Befestigungsgrad = 1
+        Befestigungsgrad = 1,
+        // FlurstueckDO names the two kinds by their areas: single areas (befestigt) or a
+        // degree of imperviousness with a paved and an unpaved part (unbefestigt).
+        befestigt = Einzelflaechen,
+        unbefestigt = Befestigungsgrad
     }
 }

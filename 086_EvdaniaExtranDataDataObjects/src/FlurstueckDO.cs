@@ -1505,7 +1505,7 @@ namespace Evdania.Extran.Data.DataObjects
             neu.RegenschreiberRef = RegenschreiberRef;
             neu.RegenwasserbehandlungRef = RegenwasserbehandlungRef;
             neu.FlurstueckRef = this;
-            neu.GipsFlaechentyp = EFlaechentyp.Teilflaeche;
+            neu.GipsFlaechentyp = global::Gips.Interface.EFlaechentyp.Teilflaeche;
 
             neu.CheckReferences();
             BerechneFlaechenwerte();

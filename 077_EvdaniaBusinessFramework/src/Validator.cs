@@ -81,6 +81,12 @@ namespace Evdania.Business.Framework
             }
         }
 
+        /// <summary>Meldung zu einem Objekt, das nur mit Namen bekannt ist, ohne Fehlernummer.</summary>
+        public void AddErrorMessage(ValidationType typ, string objektname, string property, string message)
+        {
+            AddErrorMessage(typ, objektname, property, message, string.Empty);
+        }
+
         /// <summary>Meldung zu einem Objekt, das nur mit Namen bekannt ist (etwa eine Tabelle).</summary>
         public void AddErrorMessage(ValidationType typ, string objektname, string property, string message, string errorNumber)
         {

@@ -69,7 +69,5 @@ namespace Evdania.Business.Framework
     {
         public bool WaitOnExit { get; set; }
         public bool SuppressCSVOutput { get; set; }
-        /// <summary>Vorgabe neuer Extran-Parametersätze: Doppeltrapez nach SWMM.</summary>
-        public bool AnsatzDoppeltrapezSWMM { get; set; }
     }
 }

@@ -302,14 +302,6 @@ public static class GeometryUtils
     }
 
     /// <summary>
-    /// Create a <see cref="LineString"/> from its start to its end point
-    /// </summary>
-    public static LineString CreateLineString(Coordinate start, Coordinate end)
-    {
-        return CreateLineString(new[] { start, end });
-    }
-
-    /// <summary>
     /// Create a <see cref="LinearRing"/>
     /// </summary>
     /// <param name="coordinates">The <see cref="Coordinate"/>s</param>

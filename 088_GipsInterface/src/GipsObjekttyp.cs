@@ -6,7 +6,7 @@ namespace Gips.Interface
    /// Static helpers that convert between the full class list and the point, line and area subsets,
    /// and that classify a class as point, line or area.
    /// </summary>
-   public static class GipsObjekttyp
+   public class GipsObjekttyp
    {
        /// <summary>
        /// Class counts kept as constants. Nothing here derives them from Gips7Classes, so they do
@@ -20,7 +20,7 @@ namespace Gips.Interface
        /// Haltungsflaeche, NoOfClasses and undefined, so callers can use null to mean "not a
        /// point".
        /// </summary>
-       public static EPointConfigObjekttyp? ToPointConfigObjekttyp(this Gips7Classes objekttyp)
+       public static EPointConfigObjekttyp? ToPointConfigObjekttyp(Gips7Classes objekttyp)
        {
            switch (objekttyp)
            {
@@ -59,7 +59,7 @@ namespace Gips.Interface
        /// Inverse of ToPointConfigObjekttyp. It matches by member name, not by numeric value, so it
        /// keeps working even where the two enums' numbers differ. Unlisted values give null.
        /// </summary>
-       public static Gips7Classes? ToGips7Classes(this EPointConfigObjekttyp pointtyp)
+       public static Gips7Classes? ToGips7Classes(EPointConfigObjekttyp pointtyp)
        {
            switch (pointtyp)
            {
@@ -253,7 +253,7 @@ namespace Gips.Interface
        /// NoOfClasses give null instead of an undefined enum value; for example, 5 gives RohrDO and
        /// 1000 gives null.
        /// </summary>
-       public static Gips7Classes? ToGips7Classes(this Int16 gipsNo)
+       public static Gips7Classes? ToGips7Classes(Int16 gipsNo)
        {
            try
            {

@@ -182,7 +182,7 @@ namespace Evdania.Extran.Data.DataObjects {
         /// </summary>
         public String Absolutpfad {
           get {
-            return Path.IsPathRooted(Speicherort)? Speicherort : Evdania.Extran.Database.HelperClass.GetAbsolutpfad(EvdaniaSystem.ModelDatabase.DatabaseDirectory, Speicherort);
+            return Path.IsPathRooted(Speicherort)? Speicherort : Evdania.Extran.Database.HelperClass.GetAbsolutenDateipfad(EvdaniaSystem.ModelDatabase.DatabaseDirectory, Speicherort);
           }
         }
         /// <summary>

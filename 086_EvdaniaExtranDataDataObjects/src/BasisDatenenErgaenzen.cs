@@ -1,6 +1,7 @@
 namespace Evdania.Extran.Data.DataObjects
 {
     using Evdania.Basestructures;
+    using Evdania.Gui.Controls;
     using System.Collections.Generic;
 
     public class NetzansichtLSLink : IEvdaniaNetzansichtLSLink

@@ -25,8 +25,12 @@ namespace Evdania.Extran.Data.DataObjects
         public static System.Globalization.NumberFormatInfo nfiNetzplan =
             new CultureInfo("en-US").NumberFormat;
 
-        protected string sp;
-        protected string sq;
+        protected string m_Kommentar;
+        protected string m_KommentarOld;
+        // The comment and its saved copy are read under these other names as well.
+        protected string sp { get { return m_Kommentar; } set { m_Kommentar = value; } }
+        protected string sq { get { return m_KommentarOld; } set { m_KommentarOld = value; } }
+        protected string KommentarOld { get { return m_KommentarOld; } set { m_KommentarOld = value; } }
 
         protected string m_NameOld;
 

@@ -8,6 +8,7 @@ using System.Resources;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
 using Evdania.IO.Logger;
+using Evdania.Extran.Data.DataObjects.Properties;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -6,7 +6,6 @@ using System.Transactions;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.Collections;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
 

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.ComponentModel;
 using Evdania.Business.Framework;
 using Evdania.Basestructures.Enums;
-using Evdania.Basestructures.Wrapper;
 using Evdania.Extran.Simulation;
 using ValidationType = Evdania.Basestructures.Enums.ValidationType;
 using System.Collections.Generic;

@@ -5,9 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
+using Evdania.Extran.Data.DataObjects.StringListParser;
 using Evdania.Extran.Database;
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.Validators;
 
 namespace Evdania.Extran.Data.DataObjects
 {

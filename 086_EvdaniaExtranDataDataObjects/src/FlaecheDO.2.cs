@@ -1,5 +1,4 @@
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.ObjectSupport;
 using Evdania.Gis.Interfaces;
 using Evdania.Basestructures;
 
@@ -7,6 +6,8 @@ using System.ComponentModel;
 using System;
 using Evdania.Extran.Database;
 using NetTopologySuite.Geometries;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 
 namespace Evdania.Extran.Data.DataObjects
 {

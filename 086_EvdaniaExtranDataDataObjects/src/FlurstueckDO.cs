@@ -6,6 +6,8 @@ using System.Data;
 using System.Data.Common;
 using Evdania.Extran.Database;
 using Evdania.Gis.Interfaces;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 using Evdania.Business.Framework;
 using NetTopologySuite.Geometries;
 using Evdania.Basestructures;
@@ -27,6 +29,9 @@ namespace Evdania.Extran.Data.DataObjects
     [DBModel("Flurstueck", true)]
     public class FlurstueckDO : ModellObjektDO, IGipsObjectExt, IExtendedObject, IGeometrieObjekt, IMapObjekt, IFlaeche, IHierarchicalObject, IProjectableGeometry, IMultiPolygonGeometry
     {
+        /// <summary>Name des DB-Modelltyps (wie im DBModel-Attribut der Klasse)</summary>
+        public const string s_constDBModelType = "Flurstueck";
+
         #region Felder
 
         protected GipsObjectExt m_GipsObjectExt;

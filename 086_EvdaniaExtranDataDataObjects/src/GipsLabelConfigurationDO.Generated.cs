@@ -3,10 +3,7 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using Evdania.Extran.Database;
 using Evdania.Basestructures;
-using Evdania.Basestructures.Collections;
-using Evdania.Basestructures.Tools;
 using Evdania.Basestructures.Enums;
-using Evdania.Basestructures.Abstracts;
 using Evdania.Extran.Data;
 
 using System.Data.Common;

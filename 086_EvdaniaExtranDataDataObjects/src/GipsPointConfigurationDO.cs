@@ -9,7 +9,6 @@ namespace Evdania.Extran.Data.DataObjects
    using Evdania.Business.Framework;
    using Evdania.Extran.Data.HECDataObjects;
    using Evdania.Extran.Database;
-   using ExtranInterface = global::Extran.Interface;
    using Gips.Interface;
 
 

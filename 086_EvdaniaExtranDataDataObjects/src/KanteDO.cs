@@ -11,7 +11,6 @@ using Evdania.Extran.Data.DataObjects.Properties;
 using Evdania.Extran.Database;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
-using Evdania.Basestructures.Database;
 using Evdania.IO;
 using NetTopologySuite.Geometries;
 using Evdania.Business.Framework;

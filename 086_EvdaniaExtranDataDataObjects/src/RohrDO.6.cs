@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.Attributes;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using Evdania.Gis.Base;

@@ -8,7 +8,6 @@ using System.Text;
 using System.Xml.Serialization;
 using NetTopologySuite.Geometries;
 using Evdania.Basestructures;
-using Evdania.Basestructures.Interfaces;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using NetTopologySuite.Geometries;
 
 using Evdania.Basestructures;
-using Evdania.Basestructures.Conventions;
 using Evdania.Basestructures.Enums;
 
 using Evdania.Business.Framework;

@@ -789,36 +789,76 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
-        /// <summary>Werte der Schneeräumung (nur im Speicher, nicht in der Datenbank).</summary>
-        [Browsable(false)]
+        [DBModel("List<double>")]
+        [ResultOutput("List<double>")]
+        [Description("")]
+        [EvdaniaMetaData("AbflussParameterDO_PlowableList", -1, false, true, false, false, false, -1, true)]
         public List<double> PlowableList
         {
             get { return m_PlowableList; }
-            set { m_PlowableList = value ?? new List<double>(); }
+            set
+            {
+                if (value != m_PlowableList)
+                {
+                    SetModified();
+                    m_PlowableList = value ?? new List<double>();
+                    NotifyPropertyChanged("PlowableList");
+                }
+            }
         }
 
-        /// <summary>Werte der Schneeräumung (nur im Speicher, nicht in der Datenbank).</summary>
-        [Browsable(false)]
+        [DBModel("List<double>")]
+        [ResultOutput("List<double>")]
+        [Description("")]
+        [EvdaniaMetaData("AbflussParameterDO_ImperviousList", -1, false, true, false, false, false, -1, true)]
         public List<double> ImperviousList
         {
             get { return m_ImperviousList; }
-            set { m_ImperviousList = value ?? new List<double>(); }
+            set
+            {
+                if (value != m_ImperviousList)
+                {
+                    SetModified();
+                    m_ImperviousList = value ?? new List<double>();
+                    NotifyPropertyChanged("ImperviousList");
+                }
+            }
         }
 
-        /// <summary>Werte der Schneeräumung (nur im Speicher, nicht in der Datenbank).</summary>
-        [Browsable(false)]
+        [DBModel("List<double>")]
+        [ResultOutput("List<double>")]
+        [Description("")]
+        [EvdaniaMetaData("AbflussParameterDO_PerviousList", -1, false, true, false, false, false, -1, true)]
         public List<double> PerviousList
         {
             get { return m_PerviousList; }
-            set { m_PerviousList = value ?? new List<double>(); }
+            set
+            {
+                if (value != m_PerviousList)
+                {
+                    SetModified();
+                    m_PerviousList = value ?? new List<double>();
+                    NotifyPropertyChanged("PerviousList");
+                }
+            }
         }
 
-        /// <summary>Werte der Schneeräumung (nur im Speicher, nicht in der Datenbank).</summary>
-        [Browsable(false)]
+        [DBModel("List<string>")]
+        [ResultOutput("List<string>")]
+        [Description("")]
+        [EvdaniaMetaData("AbflussParameterDO_InfoList", -1, false, true, false, false, false, -1, true)]
         public List<string> InfoList
         {
             get { return m_InfoList; }
-            set { m_InfoList = value ?? new List<string>(); }
+            set
+            {
+                if (value != m_InfoList)
+                {
+                    SetModified();
+                    m_InfoList = value ?? new List<string>();
+                    NotifyPropertyChanged("InfoList");
+                }
+            }
         }
 
         #endregion
@@ -865,6 +905,10 @@ namespace Evdania.Extran.Data.DataObjects
             command.Parameters["@MeltFraction"].Value = MeltFraction;
             command.Parameters["@Bodenklasse"].Value = Bodenklasse;
             command.Parameters["@Verdunstung"].Value = Verdunstung;
+            command.Parameters["@PlowableList"].Value = BLOBConverter.ToBLOB(PlowableList);
+            command.Parameters["@ImperviousList"].Value = BLOBConverter.ToBLOB(ImperviousList);
+            command.Parameters["@PerviousList"].Value = BLOBConverter.ToBLOB(PerviousList);
+            command.Parameters["@InfoList"].Value = BLOBConverter.ToBLOB(InfoList);
             command.Parameters["@Name"].Value = Name;
             command.Parameters["@Id"].Value = Id;
             command.Parameters["@Kommentar"].Value = Kommentar;

@@ -16,6 +16,7 @@ using System.Linq;
 using System.Text;
 using DotSpatial.Projections;
 using Point = NetTopologySuite.Geometries.Point;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
 
 namespace Evdania.Extran.Data.DataObjects
 {
@@ -2804,5 +2805,4 @@ namespace Evdania.Extran.Data.DataObjects
         }
     }
 
-    public delegate void ShowSchachtSchnittDelegate(KnotenDO knoten);
 }

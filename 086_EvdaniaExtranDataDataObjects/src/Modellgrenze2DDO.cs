@@ -10,6 +10,8 @@ using Evdania.Extran.Database;
 using Evdania.Gis.Interfaces;
 
 using NetTopologySuite.Geometries;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 
 namespace Evdania.Extran.Data.DataObjects
 {
@@ -21,7 +23,7 @@ namespace Evdania.Extran.Data.DataObjects
     [Description("2D-Modellgrenze")]
     [ResultOutput("Modellgrenze2D", true)]
     [DBModel("Modellgrenze2D", true)]
-    public class Modellgrenze2DDO : ModellObjektDO, IMapObjekt, IMultiPolygonGeometry, IProjectableGeometry, ISegmentklasse
+    public class Modellgrenze2DDO : ModellObjektDO, IMapObjekt, IGeometrieObjekt, IMultiPolygonGeometry, IProjectableGeometry, ISegmentklasse
     {
         public override int GetHelpId()
         {

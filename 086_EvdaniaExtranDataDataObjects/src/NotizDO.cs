@@ -14,6 +14,7 @@ using Evdania.Gis.Base;
 using System.Drawing;
 using System.Data.Common;
 using System.Data;
+using Point = NetTopologySuite.Geometries.Point;
 
 namespace Evdania.Extran.Data.DataObjects
 {

@@ -714,10 +714,10 @@ namespace Evdania.Extran.Data.DataObjects
         /// Konvertierung des kompoundierten SWMM-Sonderprofiles in ein He6 Profil
         /// </summary>
         /// <returns></returns>
-        public Evdania.Extran.Simulation.Queerprofile.He6Profile.He6Profil SWMM2Extran()
+        public He6Profil SWMM2Extran()
         {
-            Evdania.Extran.Simulation.Queerprofile.He6Profile.He6Profil profil 
-                = new Evdania.Extran.Simulation.Queerprofile.He6Profile.He6Profil();
+            He6Profil profil 
+                = new He6Profil();
             // The profile height is split into 25 equal steps, which gives 26 table rows with
             // index 0 at zero depth. Example: a height of 2.5 m gives steps of 0.1 m.
             float step = (float)Profilhoehe / 25;

@@ -746,6 +746,9 @@ namespace Evdania.Extran.Data.DataObjects
         public EArtAuswertungsmodus ArtAuswertungsmodus { get {return artAuswertungsmodus;} set { artAuswertungsmodus = value; } }
 
 
+        /// <summary>Die Ereignisse der Serie als Regenereignisse (Langzeit- und Otter-Königer-Serien).</summary>
+        public abstract List<RegenEreignisDO> GetSimpleEreignisListeAsRegenEreignisDO();
+
         protected virtual List<RegenEreignisDO> Ereignisse
         {
             get

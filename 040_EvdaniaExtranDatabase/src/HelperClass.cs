@@ -5,7 +5,7 @@ namespace Evdania.Extran.Database
   /// <summary>
   /// File-name helpers for the database files.
   /// </summary>
-  public static class HelperClass
+  public static partial class HelperClass
   {
     /// <summary>
     /// A database name given without its extension gets the extension of the first existing file:

@@ -10,7 +10,14 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         Ueberstauhaeufigkeit = 0,
         Grenzwertmethode = 1,
-        KostraStatistik = 2
+        KostraStatistik = 2,
+        // Names the Langzeit data objects use.
+        Kostra = 3,
+        KostraAtlas = Kostra,
+        Statistik = 4,
+        Standardregen = 5,
+        WiederkehrzeitSpezial = 6,
+        BemessungsereignisStrangkanal = 7
 
     }
 

@@ -13,7 +13,14 @@ namespace Evdania.Extran.Data.DataObjects
         HESerie = 0,
         HEEinzelereignis = 1,
         ZebevSerie = 2,
-        TrockenwetterSerie = 3
+        TrockenwetterSerie = 3,
+        // Names the Langzeit data objects use.
+        Langzeitserie = HESerie,
+        Zebev = ZebevSerie,
+        Dauerlinien = 4,
+        Langzeitserie_und_Dauerlinien = 5,
+        Niederschlag = 6,
+        Statistik = 7
     }
 
     /// <summary>
@@ -40,7 +47,11 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         Gleichmaessig = 0,
         Ungleichmaessig = 1,
-        Hystemvorlauf = 2
+        Hystemvorlauf = 2,
+        // Names LangzeitParametersatzDO uses.
+        gleich = Gleichmaessig,
+        hydraulisch = Ungleichmaessig,
+        hystem_dynam = Hystemvorlauf
     }
 
     /// <summary>
@@ -78,6 +89,9 @@ namespace Evdania.Extran.Data.DataObjects
         /// Explicit values; keep them unchanged.
         /// </summary>
         BruttoRegen = 0,
-        EffektivRegen = 1
+        EffektivRegen = 1,
+        // Maximum (hydraulic rainfall) or volume, as LangzeitParametersatzDO sets them.
+        Maximum = 2,
+        Volumen = 3
     }
 }

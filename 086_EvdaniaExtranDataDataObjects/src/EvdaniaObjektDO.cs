@@ -31,6 +31,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected string sp { get { return m_Kommentar; } set { m_Kommentar = value; } }
         protected string sq { get { return m_KommentarOld; } set { m_KommentarOld = value; } }
         protected string KommentarOld { get { return m_KommentarOld; } set { m_KommentarOld = value; } }
+        protected string kommentarOld { get { return m_KommentarOld; } set { m_KommentarOld = value; } }
 
         protected string m_NameOld;
 

@@ -730,7 +730,7 @@ namespace Evdania.Extran.Data.DataObjects {
 
                 // Convert.ToInt32 rounds to the nearest integer, with halves going to the even
                 // value. So 0.0605 gives 60 or 61 depending on the binary form of the double.
-                int wert = Convert.ToInt32(((double)Geometrie2) * 1000);
+                int wert = System.Convert.ToInt32(((double)Geometrie2) * 1000);
 
                 if (wert < 60 || wert > 150)
                     return false;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.Common;
 using Evdania.Business.Framework;
+using Evdania.Basestructures;
 using System.Linq;
 using Evdania.Extran.Database;
 using Evdania.IO.Logger;

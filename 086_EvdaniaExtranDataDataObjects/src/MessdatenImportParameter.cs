@@ -182,4 +182,34 @@ public class MessdatenImportParameter
     private string _einheit;
 
     private string _quelldatei;
+
+    /// <summary>Die Einstellungen als XML-Text (so speichert MessdatenParameter sie).</summary>
+    public string Serialize()
+    {
+        using (var writer = new System.IO.StringWriter(System.Globalization.CultureInfo.InvariantCulture))
+        {
+            new System.Xml.Serialization.XmlSerializer(typeof(MessdatenImportParameter)).Serialize(writer, this);
+            return writer.ToString();
+        }
+    }
+
+    /// <summary>Liest die Einstellungen aus einem XML-Text; false mit dem Fehler, wenn das nicht geht.</summary>
+    public static bool Deserialize(string xml, out MessdatenImportParameter obj, out Exception exception)
+    {
+        exception = null;
+        obj = null;
+        try
+        {
+            using (var reader = new System.IO.StringReader(xml))
+            {
+                obj = (MessdatenImportParameter)new System.Xml.Serialization.XmlSerializer(typeof(MessdatenImportParameter)).Deserialize(reader);
+            }
+            return true;
+        }
+        catch (Exception ex)
+        {
+            exception = ex;
+            return false;
+        }
+    }
 }

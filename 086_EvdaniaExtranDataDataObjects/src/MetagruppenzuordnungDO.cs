@@ -566,7 +566,7 @@ namespace Evdania.Extran.Data.DataObjects
       try
       {
         // Missing column or DBNull throws; the empty catch then keeps -1, so no repair happens.
-        m_iMetagruppeRef = Convert.ToInt32(row["MetagruppeRef"]);
+        m_iMetagruppeRef = System.Convert.ToInt32(row["MetagruppeRef"]);
       }
       catch
       {

@@ -13,6 +13,7 @@ using System.Data.Common;
 using System.Linq;
 using System.Xml.Serialization;
 using Evdania.Extran.Database;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
 
 namespace Evdania.Extran.Data.DataObjects
 {

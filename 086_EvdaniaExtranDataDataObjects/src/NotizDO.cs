@@ -455,7 +455,7 @@ namespace Evdania.Extran.Data.DataObjects
 
                 // Trailing blanks are removed only when the inserting system asks for it, and
                 // before the comparison, so "A " and "A" count as equal.
-                if (InsertionSystem != null && InsertionSystem.TrimEnd && value != null)
+                if (evdaniaSystem != null && evdaniaSystem.TrimEnd && value != null)
                     value = value.TrimEnd();
 
                 if (value != m_Element)

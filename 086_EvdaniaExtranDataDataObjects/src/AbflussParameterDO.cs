@@ -71,7 +71,7 @@ namespace Evdania.Extran.Data.DataObjects
         private BodenklasseDO m_BodenklasseRef;
         public static ValidationRule<AbflussParameterDO> ruleAbflussParameterBodenklasseRef =
             new ValidationRule<AbflussParameterDO>(
-                entity => ruleAbflussParameterBodenklasseRef.ValidateReference(entity, entity.m_BodenklasseRef),
+                entity => ruleAbflussParameterBodenklasseRef.Validate(entity, entity.m_BodenklasseRef),
                 new CheckReference
                 {
                     Reference = nameof(Bodenklasse),
@@ -85,7 +85,7 @@ namespace Evdania.Extran.Data.DataObjects
         private VerdunstungDO m_VerdunstungRef;
         public static ValidationRule<AbflussParameterDO> ruleAbflussParameterVerdunstungRef =
             new ValidationRule<AbflussParameterDO>(
-                entity => ruleAbflussParameterVerdunstungRef.ValidateReference(entity, entity.m_VerdunstungRef),
+                entity => ruleAbflussParameterVerdunstungRef.Validate(entity, entity.m_VerdunstungRef),
                 new CheckReference
                 {
                     Reference = nameof(Verdunstung),

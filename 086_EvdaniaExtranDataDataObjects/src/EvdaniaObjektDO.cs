@@ -32,6 +32,8 @@ namespace Evdania.Extran.Data.DataObjects
         protected string sq { get { return m_KommentarOld; } set { m_KommentarOld = value; } }
         protected string KommentarOld { get { return m_KommentarOld; } set { m_KommentarOld = value; } }
         protected string kommentarOld { get { return m_KommentarOld; } set { m_KommentarOld = value; } }
+        protected string _comment { get { return m_Kommentar; } set { m_Kommentar = value; } }
+        protected string _commentOld { get { return m_KommentarOld; } set { m_KommentarOld = value; } }
 
         protected string m_NameOld;
 

@@ -22,7 +22,7 @@ namespace Evdania.Extran.Data.DataObjects
         private ExtranParametersatzDO m_ExtranParametersatzRef;
         public static ValidationRule<Extran2DParametersatzDO> ruleExtran2DParametersatzExtranParametersatzRef =
             new ValidationRule<Extran2DParametersatzDO>(
-                entity => ruleExtran2DParametersatzExtranParametersatzRef.ValidateReference(entity, entity.m_ExtranParametersatzRef),
+                entity => ruleExtran2DParametersatzExtranParametersatzRef.Validate(entity, entity.m_ExtranParametersatzRef),
                 new CheckReference
                 {
                     Reference = nameof(ExtranParametersatz),

@@ -31,7 +31,7 @@ namespace Evdania.Extran.Data.DataObjects
         private GipsLayerDO m_LayerRef;
         public static ValidationRule<GipsObjectConfigurationDO> ruleGipsObjectConfigurationLayerRef =
             new ValidationRule<GipsObjectConfigurationDO>(
-                entity => ruleGipsObjectConfigurationLayerRef.ValidateReference(entity, entity.m_LayerRef),
+                entity => ruleGipsObjectConfigurationLayerRef.Validate(entity, entity.m_LayerRef),
                 new CheckReference
                 {
                     Reference = nameof(Layer),

@@ -15,6 +15,10 @@ namespace Evdania.Extran.Data.DataObjects
     public abstract class IsyAbwassertechnischeAnlageDO : ModellObjektDO
     {
         #region members
+        protected short? m_Typ;
+        protected short? m_TypOld;
+        protected byte? m_Abwasserart;
+        protected byte? m_AbwasserartOld;
         protected byte? m_Status;
         protected byte? m_StatusOld;
         protected string m_Entwaesserungsart;
@@ -92,6 +96,54 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         #region properties
+        [DBModel("short")]
+        [Description("Objekttyp (Leitung, Schacht, Bauwerk …)")]
+        [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_Typ", -1, false, true, false, false, false, -1, true)]
+        public short? Typ
+        {
+            get { return m_Typ; }
+            set
+            {
+                bool changed = false;
+                if (value != m_Typ)
+                {
+                    SetModified();
+                    m_Typ = value;
+                    changed = true;
+                }
+                if (changed)
+                {
+                    NotifyPropertyChangedStarted("Typ");
+                    NotifyPropertyChanged("Typ");
+                    NotifyPropertyChangedFinished("Typ");
+                }
+            }
+        }
+
+        [DBModel("byte")]
+        [Description("Abwasserart")]
+        [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_Abwasserart", -1, false, true, false, false, false, -1, true)]
+        public byte? Abwasserart
+        {
+            get { return m_Abwasserart; }
+            set
+            {
+                bool changed = false;
+                if (value != m_Abwasserart)
+                {
+                    SetModified();
+                    m_Abwasserart = value;
+                    changed = true;
+                }
+                if (changed)
+                {
+                    NotifyPropertyChangedStarted("Abwasserart");
+                    NotifyPropertyChanged("Abwasserart");
+                    NotifyPropertyChangedFinished("Abwasserart");
+                }
+            }
+        }
+
         [DBModel("byte")]
         [Description("Status")]
         [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_Status", -1, false, true, false, false, false, -1, true)]

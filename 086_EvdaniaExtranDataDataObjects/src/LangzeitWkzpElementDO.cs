@@ -8,6 +8,7 @@ using Evdania.Basestructures.Enums;
 using Gips;
 using Gips.Interface;
 using System.Reflection.Emit;
+using EKostraSerieTyp = Evdania.Extran.Data.DataObjects.EKostraTyp;
 using System.Linq;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
@@ -116,6 +117,31 @@ namespace Evdania.Extran.Data.DataObjects
                 return null;
             string art = typ == ETypFlaechenArt.Unbefestigt ? "Unbefestigt" : "Befestigt";
             return system.GetByName<AbflussParameterDO>("Pre." + art) ?? system.GetByName<AbflussParameterDO>("Std." + art);
+        }
+
+        /// <summary>
+        /// Sorgt dafür, dass es zu jedem Stoff einen Stoffparametersatz dieses Abflussparameters gibt:
+        /// mit anlegen werden fehlende mit den Werten des Stoffs angelegt, mit zuruecksetzen die
+        /// vorhandenen auf die Werte ihres Stoffs zurückgesetzt.
+        /// </summary>
+        public void ResetStoffgroesse(bool zuruecksetzen = true, bool anlegen = true)
+        {
+            if (EvdaniaSystem == null)
+                return;
+            foreach (StoffgroesseDO stoff in EvdaniaSystem.GetList<StoffgroesseDO>())
+            {
+                StoffgroesseParameterDO parameter = EvdaniaSystem.GetEnum<StoffgroesseParameterDO>(
+                    p => p.AbflussParameterRef == this && p.StoffgroesseRef == stoff && !p.IsDeleted()).FirstOrDefault();
+                if (parameter == null)
+                {
+                    if (anlegen)
+                        StoffgroesseParameterDO.CreateStandardParametersatz(EvdaniaSystem, stoff, this);
+                }
+                else if (zuruecksetzen)
+                {
+                    parameter.Reset();
+                }
+            }
         }
 
         #region properties

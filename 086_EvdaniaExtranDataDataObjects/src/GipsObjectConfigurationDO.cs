@@ -197,6 +197,21 @@ namespace Evdania.Extran.Data.DataObjects
         {
             get { return m_ListLabelConfiguration; }
         }
+
+        /// <summary>
+        /// Die Beschriftungen dieser Konfiguration als Datenobjekte (über ihre ObjektkonfigurationId).
+        /// </summary>
+        [Browsable(false)]
+        public EvdaniaBindingList<GipsLabelConfigurationDO> ListLabelConfigurationDO
+        {
+            get
+            {
+                var labels = EvdaniaSystem == null
+                    ? new List<GipsLabelConfigurationDO>()
+                    : EvdaniaSystem.GetList<GipsLabelConfigurationDO>(label => label.ObjektkonfigurationId == Id && !label.IsDeleted());
+                return new EvdaniaBindingList<GipsLabelConfigurationDO>(labels, EvdaniaSystem);
+            }
+        }
         #endregion
 
         #region methods
@@ -206,12 +221,8 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public void SetListLabelConfiguration()
         {
-            m_ListLabelConfiguration = new List<IGipsLabelConfiguration>();
-            if (EvdaniaSystem == null)
-                return;
-            m_ListLabelConfiguration.AddRange(EvdaniaSystem
-                .GetEnum<GipsLabelConfigurationDO>(label => label.ObjektkonfigurationId == Id && !label.IsDeleted())
-                .OrderBy(label => label.Nr ?? short.MaxValue));
+            m_ListLabelConfiguration = new List<IGipsLabelConfiguration>(
+                ListLabelConfigurationDO.OrderBy(label => label.Nr ?? short.MaxValue));
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using Gips.Interface;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.DataObjects
 {

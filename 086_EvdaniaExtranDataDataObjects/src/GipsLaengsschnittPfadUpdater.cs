@@ -1,6 +1,5 @@
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.DataObjectsEnums;
 using NodaTime;
 using System;
 using Evdania.Basestructures;

@@ -3,7 +3,6 @@ using Evdania.Extran.Database;
 
 
 using Evdania.Extran.Data.DataObjects.Properties;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 
 namespace Evdania.Extran.Data.DataObjects

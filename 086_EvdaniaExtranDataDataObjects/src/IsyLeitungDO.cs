@@ -8,7 +8,6 @@ using Evdania.Extran.Database;
 using System.Linq;
 using System.Data;
 using System.Reflection;
-using Evdania.Extran.Data.DataObjectsEnums;
 using EvdaniaBasestructuresEnums = Evdania.Basestructures.Enums;
  
 

@@ -1,4 +1,3 @@
-using Evdania.Basestructures.SortView.ResultSet;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,11 +8,9 @@ using Evdania.Extran.Database;
 
 using Evdania.Business.Framework;
 
-using Evdania.Gis.Base.Objects;
 
 
 
-using Evdania.Extran.EntityClasses;
 using Evdania.Extran.Simulation;
 
 namespace Evdania.Extran.Data.DataObjects

@@ -12,6 +12,8 @@ namespace Evdania.Extran.Data.DataObjects
         Speicherschacht = 1,
         Auslass = 2,
         Versickerungselement = 3,
+        Auslauf = Auslass,
+        Versickerung = Versickerungselement,
     }
 
     /// <summary>
@@ -25,6 +27,7 @@ namespace Evdania.Extran.Data.DataObjects
         Auslauf = 0,
         Zulauf = 1,
         keinEintrag = 2,
+        Offen = 3,
     }
 
     /// <summary>

@@ -25,7 +25,12 @@ namespace Evdania.Extran.Data.DataObjects
 		InnererKnoten = 1,
 		StartKnoten = 2,
 		EndKnoten = 3,
-		EinzelKnoten = 4
+		EinzelKnoten = 4,
+		Innerknoten = InnererKnoten,
+		Anfangsknoten = StartKnoten,
+		Hand = StartKnoten,
+		Endknoten = EndKnoten,
+		Isoliert = EinzelKnoten
 	}
 
 
@@ -36,7 +41,22 @@ namespace Evdania.Extran.Data.DataObjects
     {
         KOS2000 = 0,
         KOS2010 = 1,
-        KOS2010R = 2
+        KOS2010R = 2,
+        KostraDWD2000 = KOS2000,
+        KostraDwd2000 = KOS2000,
+        KostraDWD2010 = KOS2010,
+        KostraDWD2010Exakt = KOS2010R,
+        KOSTRA_DWD_2010r = KOS2010R,
+        Kostra2020 = 3,
+        KostraDWD2020 = Kostra2020,
+        KOSTRA_2020 = Kostra2020,
+        KOSTRADWD2010L = 4,
+        KOSTRA_DWD_1 = 5,
+        KOSTRA_DWD_1_6 = KOSTRA_DWD_1,
+        KostraTS = 6,
+        Staerkefunktion = 7,
+        PatternFunction = 8,
+        Unspecified = 9
     }
 
     public enum EFlurstueckTyp

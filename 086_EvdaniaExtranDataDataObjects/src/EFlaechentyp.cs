@@ -20,6 +20,12 @@ namespace Evdania.Extran.Data.DataObjects
         /// <summary>
         /// Wasserfläche
         /// </summary>
-        Gewaesserflaeche = 3
+        Gewaesserflaeche = 3,
+        Fliessgewaesserflaeche = Gewaesserflaeche,
+        Unbebaut = Gruenflaeche,
+        NichtBefestigt = 4,
+        SchraegDachUnSanitaer = 5,
+        FlachDachSanitaer = 6,
+        SonstigeFlaechen = 7
     }
 }

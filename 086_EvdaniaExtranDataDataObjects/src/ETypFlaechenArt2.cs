@@ -26,7 +26,18 @@ namespace Evdania.Extran.Data.DataObjects
 		/// <summary>
 		/// This value occurs if no kind is set.
 		/// </summary>
-		NichtGesetzt
+		NichtGesetzt,
+		Restflaeche,
+
+		befestigt = Befestigt,
+		Undurchlaessig = Befestigt,
+		undurchlaessig = Befestigt,
+		unbefestigt = Unbefestigt,
+		NichtBefestigt = Unbefestigt,
+		Durchlaessig = Unbefestigt,
+		durchlaessig = Unbefestigt,
+		Undefiniert = NichtGesetzt,
+		undefiniert = NichtGesetzt
 
 	}
 }

@@ -10,6 +10,9 @@ namespace Evdania.Extran.Data.DataObjects
         /// Numbering starts at 1, so default 0 matches no member and marks an unset value.
         /// </summary>
         Konstant = 1,
-        Periodisch = 2
+        Periodisch = 2,
+        konstant = Konstant,
+        haude_hystemextran = Periodisch,
+        ohneVerdunstung = 0
     }
 }

@@ -1,17 +1,23 @@
 namespace Evdania.Extran.Data.DataObjects
 {
-    public enum ETypFlaechenArt { Befestigt, Unbefestigt, Teilbefestigt, Natuerlich };
+    public enum ETypFlaechenArt { Befestigt, Unbefestigt, Teilbefestigt, Natuerlich,
+        // further names of the same kinds, and the kinds the code keeps apart
+        Undurchlaessig = Befestigt, Durchlaessig = Unbefestigt, TeilbefestigteFlaechen = Teilbefestigt, NatuerlicheFlaechen = Natuerlich,
+        Gerinne = 4, Unbestimmt = 5 };
 
     public enum EAbflussart { Freispiegelabfluss, Druckabfluss, AbflussImGerinne };
 
-    public enum EMaterialart { AZ, B, BS, CNS, EIS, FZ, GFK, GG, GGG, KST, MA, OB, P, PC, PCC, PE, PEHD, PH, PHB, PP, PVC, PVCU, SFB, SPB, SB, ST, STZ, SZB, W, ZG, MIX, BOD, RAS, PFL };
+    public enum EMaterialart { AZ, B, BS, CNS, EIS, FZ, GFK, GG, GGG, KST, MA, OB, P, PC, PCC, PE, PEHD, PH, PHB, PP, PVC, PVCU, SFB, SPB, SB, ST, STZ, SZB, W, ZG, MIX, BOD, RAS, PFL,
+        Unbekannt, MATERIALART_UNDEFINED = Unbekannt, Beton_Hystem_nach_Dennis = B };
 
     /// <summary>
     /// Explicit values start at 1, so default(ENeigungsklasse) is 0 and matches no named member.
     /// </summary>
-    public enum ENeigungsklasse : int { eins = 1, zwei = 2, drei = 3, vier = 4, fuenf = 5 };
+    public enum ENeigungsklasse : int { eins = 1, zwei = 2, drei = 3, vier = 4, fuenf = 5,
+        NK1 = 1, NK2 = 2, NK3 = 3, NK4 = 4, NK5 = 5, eNeigungsklasse0 = 0, eNeigungsklasse1 = 1, ST1E___0_5 = 1, GT7E___20 = 5 };
 
-	public enum EKanalart { Mischwasser, Regenwasser, Schmutzwasser };
+	public enum EKanalart { Mischwasser, Regenwasser, Schmutzwasser,
+        eRW = Regenwasser, eSW = Schmutzwasser, SW = Schmutzwasser, Schmutzwasserkanal = Schmutzwasser, Sonderbauwerk = 3, Unbekannt = 4 };
 
 	public enum EAbwasserArt
 	{
@@ -23,7 +29,18 @@ namespace Evdania.Extran.Data.DataObjects
 		/// Pinned to 5, leaving values 3 and 4 unnamed; persisted numeric values depend on this.
 		/// </summary>
 		Regenwasser = 5,
+
+		Haeuslich = haeuslich,
+		Gewerblich = gewerblich,
+		Industriell = industriell,
+		Schmutzwasser = haeuslich,
+		eSW = haeuslich,
 	};
-	public enum EBerechnungSpeicherkonstante {Direkt, Fliesszeiten, Schwerpunktlaufzeit};
-	public enum EHerkunft { Siedlungstyp, Direkt, Frischwasserverbrauch, Einwohner };
+	public enum EBerechnungSpeicherkonstante {Direkt, Fliesszeiten, Schwerpunktlaufzeit,
+        Fliesszeit = Fliesszeiten, SSK = Fliesszeiten, SchwerpunktLaufzeit = Schwerpunktlaufzeit,
+        SkSAbflussfaktor = 3, KalypsoWahlweise = 4, KoenigAgBetrWi51 = 5, Aubach = 6, Empirisch = 7, TFliessweg = 8};
+	public enum EHerkunft { Siedlungstyp, Direkt, Frischwasserverbrauch, Einwohner,
+        eDirekt = Direkt, Direkter_Zufluss = Direkt, eEinwohner = Einwohner, Einwohnerbasis = Einwohner,
+        eFrischwasserverbrauch = Frischwasserverbrauch, Frischwasserbezug = Frischwasserverbrauch, Teileinzugsgebiet = Siedlungstyp,
+        eMessdaten = 4, Gepumpt = 5, Trockenwetter = 6, Stadt = 7 };
 }

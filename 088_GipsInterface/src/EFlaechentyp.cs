@@ -19,6 +19,13 @@ namespace Gips.Interface
         [Description("Gewässerfläche")]
         Gewaesserflaeche,
    
-        OhneGeometrie
+        OhneGeometrie,
+
+        FehlerhafteGeometrie = OhneGeometrie,
+        NichtBefestigt,
+        SchraegDachUnSanitaer,
+        FlachDachSanitaer,
+        SonstigeFlaechen,
+        Teilflaeche
     }
 }

@@ -151,7 +151,8 @@ namespace Evdania.Extran.Data.DataObjects
     {
         Beide = 0,
         Oben = 1,
-        Unten = 2
+        Unten = 2,
+        Keine = 3
     }
 
     #endregion

@@ -13,6 +13,7 @@ namespace Evdania.Extran.Simulation
         /// Grundauslass
         /// </summary>
         Grundauslass = 2,
-        KANTE = Seitenauslass
+        KANTE = Seitenauslass,
+        OBEN_RECHTS = Seitenauslass
     }
 }

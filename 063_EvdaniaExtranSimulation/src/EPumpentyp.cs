@@ -11,6 +11,6 @@ namespace Evdania.Extran.Simulation
         OnLineWasserstandsdifferenz = 4,
         Ideal = 5,
         Control = 6,
-        TabelleQNExtern = OffLine, ManuelleStufenregelung = OnLineWasserstand, LineareFunktionZustrom = OnLineWasserstandKontinuierlich
+        TabelleQNExtern = OffLine, ManuelleStufenregelung = OnLineWasserstand, LineareFunktionZustrom = OnLineWasserstandKontinuierlich, EINSCHALTHOEHE = OnLineWasserstand
     }
 }

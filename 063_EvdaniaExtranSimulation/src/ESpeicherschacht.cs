@@ -7,6 +7,6 @@ namespace Evdania.Extran.Simulation
     {
         Funktional = 0,
         Tabellarisch = 1,
-        Tabelle = Tabellarisch, FlaechenFunktion = Funktional, Rechteck = Funktional
+        Tabelle = Tabellarisch, FlaechenFunktion = Funktional, Rechteck = Funktional, QUADRATISCH = Funktional
     }
 }

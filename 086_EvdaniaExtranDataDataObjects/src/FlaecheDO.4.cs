@@ -700,7 +700,7 @@ namespace Evdania.Extran.Data.DataObjects
                 ETypFlaechenArt2 typ;
                 if (m_ParametersatzRef != null)
                 {
-                    typ = m_ParametersatzRef.Typ;
+                    typ = (ETypFlaechenArt2)m_ParametersatzRef.Typ;
                 }
                 else
                 {

@@ -432,9 +432,9 @@ namespace Evdania.Extran.Data.DataObjects
       command.Parameters["@Id"].Value = (object)this.Id;
       // Not every command defines this parameter; it is filled only when present so the same
       // method serves commands with and without it.
-      if (command.Parameters.IndexOf("@" + nameof(Evdania.Extran.Data.DataObjects.Icon.Original_Id)) >= 0)
+      if (command.Parameters.IndexOf("@Original_Id") >= 0)
       {
-        command.Parameters["@" + nameof(Evdania.Extran.Data.DataObjects.Icon.Original_Id)].Value = (object)this.Id;
+        command.Parameters["@Original_Id"].Value = (object)this.Id;
       }
       // Every parameter set above must exist on the command, otherwise the indexer throws before
       // execution.
@@ -469,9 +469,9 @@ namespace Evdania.Extran.Data.DataObjects
         command.Parameters["@RisikoklasseRef"].Value = (object)DBNull.Value;
       }
       command.Parameters["@Id"].Value = (object)this.Id;
-      if (command.Parameters.IndexOf("@" + nameof(Evdania.Extran.Data.DataObjects.Icon.Original_Id)) >= 0)
+      if (command.Parameters.IndexOf("@Original_Id") >= 0)
       {
-        command.Parameters["@" + nameof(Evdania.Extran.Data.DataObjects.Icon.Original_Id)].Value = (object)this.Id;
+        command.Parameters["@Original_Id"].Value = (object)this.Id;
       }
       command.ExecuteNonQuery();
     }

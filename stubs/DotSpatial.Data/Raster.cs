@@ -9,6 +9,7 @@ namespace DotSpatial.Data
         IRasterBounds Bounds { get; set; }
         double NoDataValue { get; set; }
         IValueGrid Value { get; }
+        DotSpatial.Projections.ProjectionInfo Projection { get; set; }
     }
 
     public interface IValueGrid
@@ -34,6 +35,8 @@ namespace DotSpatial.Data
         public double NoDataValue { get; set; }
 
         public IValueGrid Value => this;
+
+        public DotSpatial.Projections.ProjectionInfo Projection { get; set; }
 
         double IValueGrid.this[int row, int column]
         {

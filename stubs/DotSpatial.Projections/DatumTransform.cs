@@ -8,7 +8,11 @@ namespace DotSpatial.Projections
     {
     }
 
-    public class DatumTransform
+    public interface IDatumTransform
+    {
+    }
+
+    public class DatumTransform : IDatumTransform
     {
         private readonly IDatumTransformStage[] stages;
 

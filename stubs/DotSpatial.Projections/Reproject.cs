@@ -22,12 +22,13 @@ namespace DotSpatial.Projections
         /// shifts the datums through their TOWGS84 parameters.
         /// </summary>
         public static void ReprojectPoints(double[] xy, double[] z, ProjectionInfo source, double srcZtoMeter,
-            ProjectionInfo dest, double dstZtoMeter, DatumTransform dt, int startIndex, int numPoints)
+            ProjectionInfo dest, double dstZtoMeter, IDatumTransform datumTransform, int startIndex, int numPoints)
         {
             if (source == null || dest == null)
             {
                 throw new ArgumentNullException(source == null ? nameof(source) : nameof(dest));
             }
+            var dt = (DatumTransform)datumTransform;
             MathTransform direct = null, toGeographic = null, fromGeographic = null;
             if (dt == null)
             {

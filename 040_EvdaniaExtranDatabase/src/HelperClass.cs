@@ -39,7 +39,7 @@ namespace Evdania.Extran.Database
     }
 
     /// <summary>
-    /// Der Pfad relativ zum Basisverzeichnis (etwa ..\\Radar); auf einem anderen Laufwerk bleibt er absolut.
+    /// Der Pfad relativ zum Basisverzeichnis (etwa ..\Radar); auf einem anderen Laufwerk bleibt er absolut.
     /// </summary>
     public static string GetRelativpfad(string basisVerzeichnis, string pfad)
     {

@@ -5,6 +5,11 @@ namespace Evdania.Basestructures
     /// </summary>
     public class EvdaniaTableEntry<TKey, TValue> : EvdaniaKeyValuePair<TKey, TValue>
     {
+        public EvdaniaTableEntry(TKey key, TValue val)
+            : base(key, val)
+        {
+        }
+
         public EvdaniaTableEntry(TKey key, TValue val, string comment)
             : base(key, val)
         {

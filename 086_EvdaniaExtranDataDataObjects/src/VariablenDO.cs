@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data.Common;
 using System.IO;
+using System.Reflection;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
 
@@ -18,6 +21,8 @@ namespace Evdania.Extran.Data.DataObjects
     {
         protected string m_Inhalt;
         protected string m_InhaltOld;
+        protected List<string> m_InhaltListe;
+        protected List<string> m_InhaltListeOld;
 
         /// <summary>
         /// Inhalt der Variablen
@@ -41,16 +46,62 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
+        /// <summary>
+        /// Inhalt der Variablen als Liste von Texten (etwa die gespeicherten Abschnitte des Messdatenimports)
+        /// </summary>
+        [ResultOutput("List<string>")]
+        [DBModel("List<string>")]
+        [Description("Inhalt der Variablen als Liste")]
+        [EvdaniaMetaData("VariablenDO_InhaltListe", -1, false, true, false, false, false, -1, false)]
+        public List<string> InhaltListe
+        {
+            get { return m_InhaltListe; }
+            set
+            {
+                if (value == m_InhaltListe)
+                    return;
+                SetModified();
+                m_InhaltListe = value;
+                NotifyPropertyChangedStarted("InhaltListe");
+                NotifyPropertyChanged("InhaltListe");
+                NotifyPropertyChangedFinished("InhaltListe");
+            }
+        }
+
         protected override void Copy2Old()
         {
             base.Copy2Old();
             m_InhaltOld = m_Inhalt;
+            m_InhaltListeOld = m_InhaltListe == null ? null : new List<string>(m_InhaltListe);
         }
 
         protected override void CopyFromOld()
         {
             base.CopyFromOld();
             Inhalt = m_InhaltOld;
+            InhaltListe = m_InhaltListeOld;
+        }
+
+        /// <summary>
+        /// Schreibt die Spalten wie die Basisklasse; die Liste geht als BLOB in die Datenbank.
+        /// </summary>
+        protected override void ExecuteDbCommand<DBAttributeTyp>(DbCommand command)
+        {
+            foreach (PropertyInfo p in GetType().GetProperties())
+            {
+                if (p.GetCustomAttributes(typeof(DBAttributeTyp), false).Length > 0)
+                {
+                    object wert = p.GetValue(this, null);
+                    if (wert is List<string> liste)
+                        wert = BLOBConverter.ToBLOB(liste);
+                    command.Parameters["@" + p.Name].Value = wert ?? DBNull.Value;
+                }
+            }
+            if (command.Parameters.IndexOf("@Original_Id") >= 0)
+            {
+                command.Parameters["@Original_Id"].Value = Id;
+            }
+            command.ExecuteNonQuery();
         }
 
         /// <summary>

@@ -438,7 +438,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// <summary>
         /// This saves the current field values as the old values. CopyFromOld then restores them
         /// through the property setters, so notifications, SetModified and validation run again.
-        /// Kommentar is restored from m_kOld.
+        /// Kommentar is restored from m_KommentarOld.
         /// </summary>
         protected override void Copy2Old()
         {
@@ -452,7 +452,7 @@ namespace Evdania.Extran.Data.DataObjects
             m_ColorIndexOld = m_ColorIndex;
             m_ColorLayerNameOld = m_ColorLayerName;
             m_NameOld = m_Name;
-            m_kOld = m_k;
+            m_KommentarOld = m_Kommentar;
         }
 
         protected override void CopyFromOld()
@@ -469,7 +469,7 @@ namespace Evdania.Extran.Data.DataObjects
             ColorIndex = m_ColorIndexOld;
             ColorLayerName = m_ColorLayerNameOld;
             Name = m_NameOld;
-            Kommentar = m_kOld;
+            Kommentar = m_KommentarOld;
         }
 
 

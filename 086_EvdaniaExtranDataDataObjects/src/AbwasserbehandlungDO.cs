@@ -65,6 +65,20 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
+        /// Markiert jeden Knoten, an dem eine Behandlung steht, als Knoten mit Behandlung.
+        /// </summary>
+        public static void SetzeKnotenBehandlung(ExtranSystem system)
+        {
+            foreach (AbwasserbehandlungDO behandlung in system.GetList<AbwasserbehandlungDO>())
+            {
+                if (behandlung.KnotenRef != null)
+                {
+                    behandlung.KnotenRef.Behandlung = true;
+                }
+            }
+        }
+
+        /// <summary>
         /// Schritt der Umwandlung von Modelldatenbanken vor Version 8.5 (Absetzwirkung der
         /// Schächte). Die Absetzwirkung steht in diesem Datenmodell schon als Wahrheitswert am
         /// Speicherbauwerk; es bleibt nichts umzuwandeln.

@@ -51,6 +51,11 @@ namespace Evdania.Basestructures
             m_Value = kvp.Value;
         }
 
+        public static explicit operator EvdaniaKeyValuePair<TKey, TValue>(KeyValuePair<TKey, TValue> kvp)
+        {
+            return new EvdaniaKeyValuePair<TKey, TValue>(kvp);
+        }
+
         public KeyValuePair<TKey, TValue> ToKeyValuePair()
         {
             // Returns a snapshot; edits made after this call are not reflected in the returned

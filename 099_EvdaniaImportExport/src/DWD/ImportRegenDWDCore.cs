@@ -1,6 +1,5 @@
 using Evdania.Basestructures;
 using Evdania.ImportExport.Adapters;
-using Evdania.ImportExport.Angabenliste;
 using Evdania.ImportExport.Properties;
 using Evdania.IO;
 using System;

@@ -132,6 +132,11 @@ namespace Evdania.ImportExport.UVF
             }
         }
 
+        public string StationName
+        {
+            get { return strStation; }
+        }
+
         #endregion Properties
         #region Construction
 

@@ -24,6 +24,9 @@ namespace Evdania.Business.Framework
 
         public bool IsFogPro { get; set; }
 
+        /// <summary>Meldet jede eingetragene Meldung (etwa damit ein Import die Zeile seiner Datei dazuschreibt).</summary>
+        public event System.EventHandler<ValidationFailedEventArgs> ValidationFailed;
+
         /// <summary>Alle Meldungen in der Reihenfolge ihres Eintrags.</summary>
         public List<ValidateResult> GetList()
         {
@@ -52,6 +55,7 @@ namespace Evdania.Business.Framework
             results.Add(result);
             owner[result] = entity;
             entity.InternalAddError(result);
+            ValidationFailed?.Invoke(this, new ValidationFailedEventArgs(result));
         }
 
         public void AddErrorMessage(ValidationType typ, BusinessEntity entity, string property, string message)
@@ -78,6 +82,7 @@ namespace Evdania.Business.Framework
             else
             {
                 results.Add(result);
+                ValidationFailed?.Invoke(this, new ValidationFailedEventArgs(result));
             }
         }
 
@@ -90,10 +95,12 @@ namespace Evdania.Business.Framework
         /// <summary>Meldung zu einem Objekt, das nur mit Namen bekannt ist (etwa eine Tabelle).</summary>
         public void AddErrorMessage(ValidationType typ, string objektname, string property, string message, string errorNumber)
         {
-            results.Add(new ValidateResult
+            var result = new ValidateResult
             {
                 Typ = typ, Objektname = objektname, PropertyName = property, Message = message, ErrorNumber = errorNumber
-            });
+            };
+            results.Add(result);
+            ValidationFailed?.Invoke(this, new ValidationFailedEventArgs(result));
         }
 
         /// <summary>Anzahl der Meldungen der Art Fehler oder schwerer.</summary>

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Text;
 
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.IO;
 
 namespace Evdania.Extran.Data.Net

@@ -1,12 +1,11 @@
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.Net.Ergebnisse;
+using Evdania.Gui.Controls;
 using Evdania.Extran.Database;
 using Evdania.IO.Logger;
 using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Xml;
-using Evdania.Extran.ExtranEnums;
 using Evdania.Extran.Data;
 
 namespace Evdania.Extran.Data.Net

@@ -6,6 +6,7 @@ using System.IO;
 
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Gui.Controls;
 using Evdania.IO.Logger;
 
 

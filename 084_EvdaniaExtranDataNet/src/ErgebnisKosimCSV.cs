@@ -3,7 +3,6 @@ using System.Text;
 using Evdania.IO;
 using Evdania.Extran.Data.DataObjects;
 using System.Reflection;
-using Evdania.Business.Framework.Configuration;
 
 namespace Evdania.Extran.Data.Net
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Gui.Controls;
 using Evdania.Business.Framework;
 using System.Data.Common;
 using System.Data.OleDb;

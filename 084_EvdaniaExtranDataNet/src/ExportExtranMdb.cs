@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using static Evdania.Basestructures.Enums;
+using Evdania.Basestructures.Enums;
 
 namespace Evdania.Extran.Data.Net
 {

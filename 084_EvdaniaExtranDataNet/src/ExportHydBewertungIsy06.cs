@@ -1,5 +1,6 @@
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Gui.Controls;
 using Evdania.Extran.Database;
 using System;
 using System.Collections.Generic;

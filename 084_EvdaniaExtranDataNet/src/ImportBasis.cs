@@ -2,7 +2,6 @@ using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net.Properties;
-using Evdania.Extran.Data.ObjectListCollections;
 using Evdania.IO;
 using System;
 

@@ -7,7 +7,6 @@ using NetTopologySuite.Geometries;
 using Evdania.Business.Framework;
 using Evdania.Extran.Simulation;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.Service.Implementations;
 using Evdania.Extran.Data.Net.Properties;
 using Evdania.Gis.Base;
 

@@ -11,7 +11,6 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net.Properties;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
-using Evdania.ExtranInterfaceEnums;
 using Evdania.IO;
 using Evdania.ImportExport;
 using Evdania.Gis.Base;

@@ -3,7 +3,6 @@ using System.Text;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
 using Evdania.IO;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.Net
 {

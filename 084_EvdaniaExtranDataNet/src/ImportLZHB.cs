@@ -3,7 +3,6 @@ namespace Evdania.Extran.Data.Net;
 using Business.Framework;
 using IO;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjects.Services;
 using Evdania.Extran.Data.Net.Properties;
 using System;
 

@@ -7,7 +7,6 @@ namespace Evdania.Extran.Data.Net
     using Evdania.Business.Framework;
     using Evdania.Extran.Data.DataObjects;
     using Evdania.Extran.Simulation;
-    using Evdania.Import.Net;
     using Evdania.IO;
 
     /// <summary>

@@ -5,7 +5,6 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Data.Net.Properties;
 using Evdania.Basestructures.Enums;
 using Evdania.IO;
-using Evdania.Extran.Data.DataObjects.Services;
 
 namespace Evdania.Extran.Data.Net
 {

@@ -5,7 +5,6 @@ using System.Text;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.Net.Properties;
-using Evdania.Extran.Interface.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.Net
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Business.Framework;
-using Evdania.Gui.Controls.Forms;
 using System.Xml.Linq;
 using System.IO;
 using System.Globalization;

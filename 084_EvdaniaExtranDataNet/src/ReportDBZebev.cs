@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Evdania.Business.Framework;
-using Evdania.Database;
 using Evdania.Extran.Data;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
-using Evdania.Extran.Interface;
 
 namespace Evdania.Extran.Data.Net
 {

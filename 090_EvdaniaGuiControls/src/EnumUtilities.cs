@@ -10,7 +10,12 @@ namespace Evdania.Gui.Controls
         /// </summary>
         Isybau2006 = 0,
         Isybau2013 = 1,
-        Isybau2017 = 2
+        Isybau2017 = 2,
+        Isybau2024 = 3,
+        // Names of the editions by their standard, as the ISYBAU result export (084) writes them.
+        DIN1986 = Isybau2006,
+        DIN16961M00 = Isybau2013,
+        DIN16961Typ = Isybau2024
     };
 
     /// <summary>

@@ -1,0 +1,34 @@
+using Evdania.Extran.Data.DataObjects;
+
+namespace Evdania.Extran.Data.Net
+{
+    /// <summary>
+    /// Basis der Ergebnisschreiber in die Ergebnisdatenbank (ReportDatabase) des Systems.
+    /// </summary>
+    public abstract class ReportDBBasis
+    {
+        protected ExtranSystem extranSystem;
+
+        /// <summary>
+        /// Das System, in dessen Ergebnisdatenbank geschrieben wird.
+        /// </summary>
+        public ExtranSystem ExtranSystem
+        {
+            get { return extranSystem; }
+            set { extranSystem = value; }
+        }
+
+        /// <summary>
+        /// Während einer Online-Simulation werden keine Zeitschritte geschrieben.
+        /// </summary>
+        public bool IsHEOnlineSim { get; set; }
+
+        public virtual void Open()
+        {
+        }
+
+        public virtual void Close()
+        {
+        }
+    }
+}

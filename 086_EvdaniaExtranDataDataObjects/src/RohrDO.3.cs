@@ -778,15 +778,6 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
-        /// Haltungen werden in die Modelldatenbank geschrieben (Tabelle Rohr); die Basisklassen KanteDO und
-        /// KanteProfilDO schreiben selbst nichts.
-        /// </summary>
-        protected override bool ModelOutput
-        {
-            get { return true; }
-        }
-
-        /// <summary>
         /// Fills every parameter of the result statement for table "Rohr" from this object and
         /// executes it. The parameter names must match the prepared statement exactly, or the
         /// indexer throws; inherited profile, shaft and event values are written along with this

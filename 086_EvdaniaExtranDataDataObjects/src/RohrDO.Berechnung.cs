@@ -116,9 +116,9 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
-        /// Gesamt-, befestigte und unbefestigte Fläche aus den angeschlossenen Flächen (ha).
+        /// Gesamt-, befestigte und unbefestigte Fläche aus den angeschlossenen Flächen (ha); true, sobald sie neu berechnet sind.
         /// </summary>
-        public void BerechneGesamtflaeche()
+        public bool BerechneGesamtflaeche()
         {
             double gesamt = 0, befestigt = 0, unbefestigt = 0;
             foreach (FlaecheDO flaeche in GetListRefsFlaechen().OfType<FlaecheDO>())
@@ -132,6 +132,7 @@ namespace Evdania.Extran.Data.DataObjects
             Gesamtflaeche = gesamt;
             BefestigteFlaeche = befestigt;
             UnbefestigteFlaeche = unbefestigt;
+            return true;
         }
 
         private IEnumerable<EinzeleinleiterDO> Einzeleinleiter

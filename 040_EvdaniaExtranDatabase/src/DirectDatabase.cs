@@ -1249,6 +1249,32 @@ namespace Evdania.Extran.Database
         }
 
         /// <summary>
+        /// Der Typname, den die Spalte bekommt: der Hinweis des Attributs; nennt er keinen Typ (sondern etwa die
+        /// Eigenschaft, wie DBModel("Haltung", 30, false, true)), bestimmt bei Text, Zahl und Wahrheitswert der Typ der
+        /// Eigenschaft die Spalte.
+        /// </summary>
+        private static readonly System.Collections.Generic.HashSet<string> Typnamen = new System.Collections.Generic.HashSet<string>
+        {
+            "double", "int", "int?", "long", "long?", "short", "bool", "byte", "byte?", "string", "DateTime", "TimeSpan",
+            "Polygon", "MultiPolygon", "LineString", "Bitmap"
+        };
+
+        private static string SpaltenHinweis(PropertyInfo propInfo, string hinweis)
+        {
+            if (hinweis != null && (Typnamen.Contains(hinweis) || hinweis.StartsWith("List<") || hinweis.EndsWith("[]")))
+                return hinweis;
+            Type typ = propInfo.PropertyType;
+            if (typ == typeof(string)) return "string";
+            if (typ == typeof(double)) return "double";
+            if (typ == typeof(double?)) return "double";
+            if (typ == typeof(int)) return "int";
+            if (typ == typeof(int?)) return "int?";
+            if (typ == typeof(bool) || typ == typeof(bool?)) return "bool";
+            if (typ == typeof(DateTime) || typ == typeof(DateTime?)) return "DateTime";
+            return hinweis;
+        }
+
+        /// <summary>
         /// Nullable value types turn into their base type name and are nullable; non-nullable
         /// numbers, bools and enums get a default of zero or false. The manager's GetColumnType
         /// decides the final SQL type and may change the nullable flag.
@@ -1330,7 +1356,7 @@ namespace Evdania.Extran.Database
 
             // A new manager is built for the given type, so the static schema export can work
             // without an open database.
-            datatype = CreateDbManager(dbManagerType).GetColumnType(attr.Hinweis, attr.StringLaenge, ref nullable);
+            datatype = CreateDbManager(dbManagerType).GetColumnType(SpaltenHinweis(propInfo, attr.Hinweis), attr.StringLaenge, ref nullable);
 
             Debug.WriteLine("nullable: " + nullable);
             Debug.WriteLine("datatype: " + datatype);

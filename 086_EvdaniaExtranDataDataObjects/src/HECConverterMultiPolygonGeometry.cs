@@ -38,9 +38,9 @@ namespace Evdania.Extran.Data.DataObjects
 				{
 					if (flaeche.Geometry != null)
 					{
-						// Size is recomputed from the geometry, so an area is only kept consistent
+						// Size (ha) is recomputed from the geometry area (m²), so an area is only kept consistent
 						// when a geometry exists.
-						flaeche.Groesse = flaeche.Geometry.Area;
+						flaeche.Groesse = flaeche.Geometry.Area * FlaecheDO.FaktorGeometry;
 					}
 				}
 			}

@@ -74,6 +74,8 @@ namespace Evdania.Business.Framework
                     entity.EvdaniaSystem = this;
                     entity.ReadFromDataRow<DBAttributeTyp>(row);
                     entity.FillExtensionsFromDB(extTables);
+                    // Das Objekt liest nach, was nicht in seiner Zeile steht (Tabellen, serialisierte Reihen).
+                    entity.FillFromDB(db);
                     AddCopy(entity);
                     if (entity.Id > nextId)
                     {

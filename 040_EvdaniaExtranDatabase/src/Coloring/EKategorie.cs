@@ -1,0 +1,42 @@
+namespace Evdania.Extran.Database.Coloring
+{
+    /// <summary>
+    /// Kategorie einer Einfärbung (Spalte Kategorie der Tabelle Einfaerbung2, als Zahl gespeichert).
+    /// Geschrieben aus den Aufrufern in 079, 056 und 086; gleichbedeutende Namen der Aufrufer stehen
+    /// als zweiter Name desselben Werts.
+    /// </summary>
+    public enum EKategorie
+    {
+        Bestand = 0,
+        Ergebnis = 1,
+        Flaechen = 2,
+        EinzelFlaeche = Flaechen,
+        Einzugsflaechen = 3,
+        EinzugsFlaeche = Einzugsflaechen,
+        Netzverfolgung = 4,
+        NETZ_VERFOLGUNG = Netzverfolgung,
+        Flurstuecke = 5,
+        Flurstueck = Flurstuecke,
+        Haltung = 6,
+        Haltungsstrang = 7,
+        Kriterium = 8,
+        Vordefiniert = 9,
+        Modell = 10,
+        Netzobjekt = 11,
+        Oberfl = 12,
+        Punkte = 13,
+        StrAbl = 14,
+        Symbole = 15,
+        An = 16,
+        AnAllen = 17,
+        Aus = 18,
+        Analyse = 19,
+        Makro = 20,
+        Netzansicht = 21,
+        Objektkarte = 22,
+        PlanungAllg = 23,
+        Selektierung = 24,
+        Statistik = 25,
+        Zustaende = 26,
+    }
+}

@@ -1,0 +1,38 @@
+namespace Evdania.Extran.Database.Coloring
+{
+    /// <summary>
+    /// Art der Bedingungen einer Einfärbung (Spalte TypBedingung der Tabellen Einfaerbung2 und
+    /// EinfaerbeBedingung2). Geschrieben aus den Aufrufern; gleichbedeutende Namen der Aufrufer
+    /// stehen als zweiter Name desselben Werts.
+    /// </summary>
+    public enum ETypBedingung
+    {
+        /// <summary>Wertebereich Von bis Bis</summary>
+        Wertebereich = 0,
+        Intervall = Wertebereich,
+        Zahl = Wertebereich,
+        ETypBedingung_Range = Wertebereich,
+        /// <summary>Aufzählungswert (Enum)</summary>
+        Enum = 1,
+        Enumeration = Enum,
+        Auswahl = Enum,
+        /// <summary>Ja/Nein (Bool)</summary>
+        Boolean = 2,
+        Bool = Boolean,
+        Logical = Boolean,
+        /// <summary>Text (String60)</summary>
+        String = 3,
+        String60 = String,
+        Text = String,
+        eEnthaelt = String,
+        ETypBedingung_String = String,
+        Gruppe = 4,
+        EnumVB = 5,
+        EnumSQL = 6,
+        Normal = 7,
+        Property = 8,
+        Farbe = 9,
+        VergleichGleich = 10,
+        NEUE_BEDINGUNG = 11,
+    }
+}

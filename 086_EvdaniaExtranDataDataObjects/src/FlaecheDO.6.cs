@@ -2,9 +2,10 @@ using System;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran.Database;
-using Evdania.Extran.Interface;
 using Evdania.Gis.Interfaces;
 using NetTopologySuite.Geometries;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+using IMapObjekt = Evdania.Gis.Interfaces.IMapObjekt;
 #if UI
 using Evdania.Gis.Layer;
 #endif

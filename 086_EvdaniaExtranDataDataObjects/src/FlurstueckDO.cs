@@ -10,8 +10,6 @@ using Evdania.Business.Framework;
 using NetTopologySuite.Geometries;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
-using ExtranInterface;
-using ExtranInterfaceEnums;
 using System.Linq;
 using Gips.Interface;
 using Evdania.Gis.Base;
@@ -29,6 +27,9 @@ namespace Evdania.Extran.Data.DataObjects
     [DBModel("Flurstueck", true)]
     public class FlurstueckDO : ModellObjektDO, IGipsObjectExt, IExtendedObject, IGeometrieObjekt, IMapObjekt, IFlaeche, IHierarchicalObject, IProjectableGeometry, IMultiPolygonGeometry
     {
+        /// <summary>Name des DB-Modelltyps (wie im DBModel-Attribut der Klasse)</summary>
+        public const string s_constDBModelType = "Flurstueck";
+
         #region Felder
 
         protected GipsObjectExt m_GipsObjectExt;

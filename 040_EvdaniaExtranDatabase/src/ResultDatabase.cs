@@ -12,7 +12,14 @@ namespace Evdania.Extran.Database
     {
         public string Dateiname { get; set; }
 
-        public IDirectDatabase DataBase { get; set; }
+        /// <summary>Die Datenbank (ihre Aufrufer lesen und schreiben direkt auf ihr)</summary>
+        public DirectDatabase DataBase { get; set; }
+
+        IDirectDatabase IResultDatabase.DataBase
+        {
+            get => DataBase;
+            set => DataBase = (DirectDatabase)value;
+        }
 
         public List<string> Produktnamen { get; } = new List<string>();
 

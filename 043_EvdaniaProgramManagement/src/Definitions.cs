@@ -14,6 +14,7 @@ namespace Evdania.ProgramManagement
         ViewerFree,
         FogPro,
         ViewerSrv,
+        CONVERTOR,
     }
 
     /// <summary>

@@ -52,6 +52,20 @@ namespace Evdania.Basestructures
             }
         }
 
+        /// <summary>
+        /// A palette index (null or less than 1 for none) and an RGB colour.
+        /// </summary>
+        public EvdaniaColor(short? colorIndex, Color color)
+        {
+            ColorIndex = colorIndex;
+            Color = color;
+        }
+
+        /// <summary>
+        /// A colour taken from a grid cell that holds a plain Color.
+        /// </summary>
+        public static explicit operator EvdaniaColor(Color color) => new EvdaniaColor(color);
+
         public Color? Color { get; set; }
 
         public short? ColorIndex { get; set; }

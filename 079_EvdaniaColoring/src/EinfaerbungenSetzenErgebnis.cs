@@ -10,7 +10,6 @@ namespace Evdania.Coloring
     using Evdania.Extran.Database;
     using Evdania.Extran.Database.Coloring;
     using Evdania.Basestructures;
-    using Evdania.Extran.Database.Projectmanager;
     using Evdania.Gui.Controls;
     using System.Data.Common;
 
@@ -586,5 +585,11 @@ namespace Evdania.Coloring
         /// Raised after AnzahlObjekte has been set on every condition of the colouring.
         /// </summary>
         public event AnzahlAktualisiert AnzahlAktualisiert;
+
+        /// <summary>
+        /// The result colouring hands its maps to EinfaerbenAusfuehren and keeps no object
+        /// assignment; only the network-tracing page reads one, and it runs with the editor's setter.
+        /// </summary>
+        object IEinfaerbungenSetzen.Zuordnung => null;
     }
 }

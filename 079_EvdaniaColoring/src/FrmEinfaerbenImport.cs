@@ -4,7 +4,6 @@ using Evdania.Basestructures;
 using Evdania.Gui.Controls;
 using Evdania.Extran.Database;
 using Evdania.Extran.Database.Coloring;
-using Evdania.IO.Database.Coloring;
 using Evdania.IO.Logger;
 
 namespace Evdania.Coloring

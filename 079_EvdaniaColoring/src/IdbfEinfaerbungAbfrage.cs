@@ -310,6 +310,16 @@ namespace Evdania.Coloring
       return bInsert;
     }
 
+    /// <summary>
+    /// The colour of a condition row (column 0, whatever the parameter type); false when the cell
+    /// holds none.
+    /// </summary>
+    private bool ColorFromCell(SpecifiedParameter specParams, DataRow row, out EvdaniaColor evdaniaC)
+    {
+      evdaniaC = row[0] == DBNull.Value ? null : GetColor(_isAcad, row);
+      return evdaniaC != null;
+    }
+
     private bool RemoveBedingungen(string name)
     {
       string strCommand = CreateQuery("DELETE", false, name);

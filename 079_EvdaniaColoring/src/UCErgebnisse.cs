@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Evdania.Base;
 using Evdania.Extran.Database.Coloring;
 
 namespace Evdania.Coloring

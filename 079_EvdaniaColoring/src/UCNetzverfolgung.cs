@@ -20,7 +20,7 @@ namespace Evdania.Coloring
         private IEinfaerbungenSetzen _einfaerbungenSetzen;
         private Netzverfolgung _netzverfolgung;
         private string _PageName = EKategorie.NETZ_VERFOLGUNG.ToString();
-        private string _DisplayName = Kategorie.DisplayName(EKategorie.NETZ_VERFOLGUNG);
+        private string _DisplayName = Evdania.Coloring.Kategorie.DisplayName(EKategorie.NETZ_VERFOLGUNG);
 
         public UCNetzverfolgung()
         {

@@ -48,5 +48,14 @@ namespace Evdania.Gui.Controls
         public const string SuchenInNetzansicht = "SuchenInNetzansicht";
         public const string LaengsschnitteDefinieren = "LaengsschnitteDefinieren";
         public const string LaengsschnitteWeiterverwenden = "LaengsschnitteWeiterverwenden";
+        public const string EinfaerbenAssistent = "EinfaerbenAssistent";
+    }
+
+    /// <summary>
+    /// Help topics of the hydraulics program (HYSTEM-EXTRAN) that the libraries open; a topic is named by its id.
+    /// </summary>
+    public static class EvdaniaHelpTopicId_HystemExtran
+    {
+        public const string ImportEinfaerbungen = "ImportEinfaerbungen";
     }
 }

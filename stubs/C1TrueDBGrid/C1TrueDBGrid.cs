@@ -34,7 +34,7 @@ namespace C1.Win.TrueDBGrid
     /// The data side of a column: its caption (the heading), the field it shows, the value items that
     /// translate a stored value into the text shown and the drop-down list to pick a value from.
     /// </summary>
-    public class C1DataColumn
+    public partial class C1DataColumn
     {
         private readonly DataGridViewColumn _column;
         internal C1DataColumn(DataGridViewColumn column) { _column = column; }
@@ -67,7 +67,7 @@ namespace C1.Win.TrueDBGrid
     }
 
     /// <summary>The display side of a column: width, cell and heading style.</summary>
-    public class C1DisplayColumn
+    public partial class C1DisplayColumn
     {
         private readonly DataGridViewColumn _column;
         internal C1DisplayColumn(DataGridViewColumn column, C1DataColumn dataColumn)
@@ -169,7 +169,7 @@ namespace C1.Win.TrueDBGrid
         public System.Drawing.Printing.PageSettings PageSettings { get; set; }
     }
 
-    public class C1TrueDBGrid : DataGridView
+    public partial class C1TrueDBGrid : DataGridView
     {
         private readonly Dictionary<DataGridViewColumn, C1DisplayColumn> _displayColumns = new Dictionary<DataGridViewColumn, C1DisplayColumn>();
         private readonly Dictionary<DataGridViewColumn, C1DataColumn> _dataColumns = new Dictionary<DataGridViewColumn, C1DataColumn>();

@@ -24,6 +24,7 @@ namespace Evdania.Extran.Database.Coloring
         Modell = 10,
         Netzobjekt = 11,
         Oberfl = 12,
+        Oberfläche = Oberfl,
         Punkte = 13,
         StrAbl = 14,
         Symbole = 15,

@@ -38,6 +38,7 @@ namespace Evdania.Extran.Database.Coloring
         AufnehmLeitung = 13,
         Kosim = 14,
         Oberfl = 15,
+        Oberflächenflächen = Oberfl,
         Punkte = 16,
         Strassenabschnitt = 17,
         Symbole = 18,

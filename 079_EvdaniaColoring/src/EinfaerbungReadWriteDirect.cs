@@ -405,8 +405,8 @@ namespace Evdania.Coloring
         }
 
         /// <summary>
-        /// Only the next-id counter of the update helper is persisted here. Note that
-        /// Delete(IEinfaerbung) calls _directDb.Commit instead.
+        /// Persists the next-id counter of the update helper and commits the database, as the
+        /// database rolls back at Close what is not committed.
         /// </summary>
         public void Commit()
         {
@@ -414,6 +414,7 @@ namespace Evdania.Coloring
             {
                 _updateHelper.SaveNextId();
             }
+            _directDb.Commit();
         }
 
     }

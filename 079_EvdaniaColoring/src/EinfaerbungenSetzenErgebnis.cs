@@ -468,9 +468,9 @@ namespace Evdania.Coloring
         /// </summary>
         private void EinfaerbenIntervall(IEinfaerbung einfaerbung)
         {
-            // Unlike the enum paths, edges and Teilgebiet also go to the node map here, so the
-            // else branch below is only reached by other sub-categories.
-            bool istKnoten = einfaerbung.SubKategorie == ESubKategorie.Knoten || einfaerbung.SubKategorie == ESubKategorie.Kante || einfaerbung.SubKategorie == ESubKategorie.Teilgebiet;
+            // Unlike the enum paths, Teilgebiet also goes to the node map here; edges go to the
+            // edge map in the else branch below.
+            bool istKnoten = einfaerbung.SubKategorie == ESubKategorie.Knoten || einfaerbung.SubKategorie == ESubKategorie.Teilgebiet;
             bool istEinzelflaeche = einfaerbung.SubKategorie == ESubKategorie.Einzelfl;
             bool istEinzugsflaeche = einfaerbung.SubKategorie == ESubKategorie.EinzugsFl;
             bool istStrassenablauf = einfaerbung.SubKategorie == ESubKategorie.StrAbl;

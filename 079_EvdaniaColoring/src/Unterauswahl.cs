@@ -13,7 +13,8 @@ namespace Evdania.Coloring
     {
         private readonly List<RadioButton> _radioButtons = new List<RadioButton>();
         private RadioButton _rbGruppe;
-        private ESubKategorie _subKategorie = ESubKategorie.Keine;
+        /// <summary>Zu Beginn sind die Kanten gewählt.</summary>
+        private ESubKategorie _subKategorie = ESubKategorie.Kante;
 
         public event PropertyChangedEventHandler PropertyChanged;
 

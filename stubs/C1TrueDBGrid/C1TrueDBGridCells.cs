@@ -161,6 +161,22 @@ namespace C1.Win.TrueDBGrid
                 Rows.Remove(CurrentRow);
         }
 
+        /// <summary>
+        /// Mono's DataGridView adds a record to the bound list as soon as the current cell enters the
+        /// row for new records, and then fails on the next change of the list; the current cell enters
+        /// that row only by a click there, as the user starts a new record.
+        /// </summary>
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            if (AllowUserToAddRows && rowIndex >= 0 && rowIndex == NewRowIndex && !throughMouseClick)
+            {
+                if (rowIndex == 0)
+                    return false;
+                rowIndex--;
+            }
+            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+        }
+
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
         {
             if (FetchCellStyle != null && e.RowIndex >= 0 && e.ColumnIndex >= 0 && DisplayColumn(base.Columns[e.ColumnIndex]).FetchStyle)

@@ -3,12 +3,16 @@ namespace Evdania.Extran.Database.Coloring
     /// <summary>
     /// Kategorie einer Einfärbung (Spalte Kategorie der Tabelle Einfaerbung2, als Zahl gespeichert).
     /// Geschrieben aus den Aufrufern in 079, 056 und 086; gleichbedeutende Namen der Aufrufer stehen
-    /// als zweiter Name desselben Werts.
+    /// als zweiter Name desselben Werts. Ergebnis, Kriterium, Netzobjekt und Modell sind die
+    /// Kategorie der Ergebnisseite: die Kriterien der Ansichtsdefinition.
     /// </summary>
     public enum EKategorie
     {
         Bestand = 0,
         Ergebnis = 1,
+        Kriterium = Ergebnis,
+        Netzobjekt = Ergebnis,
+        Modell = Ergebnis,
         Flaechen = 2,
         EinzelFlaeche = Flaechen,
         Einzugsflaechen = 3,
@@ -19,10 +23,7 @@ namespace Evdania.Extran.Database.Coloring
         Flurstueck = Flurstuecke,
         Haltung = 6,
         Haltungsstrang = 7,
-        Kriterium = 8,
         Vordefiniert = 9,
-        Modell = 10,
-        Netzobjekt = 11,
         Oberfl = 12,
         Oberfläche = Oberfl,
         Punkte = 13,

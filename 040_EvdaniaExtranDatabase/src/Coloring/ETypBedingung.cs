@@ -3,7 +3,8 @@ namespace Evdania.Extran.Database.Coloring
     /// <summary>
     /// Art der Bedingungen einer Einfärbung (Spalte TypBedingung der Tabellen Einfaerbung2 und
     /// EinfaerbeBedingung2). Geschrieben aus den Aufrufern; gleichbedeutende Namen der Aufrufer
-    /// stehen als zweiter Name desselben Werts.
+    /// stehen als zweiter Name desselben Werts. Eine Einfärbung der Ansichtsdefinition ohne Enum
+    /// (Normal) ist ein Wertebereich, eine mit Enum oder EnumSQL wird über ihre SQL-Abfrage gewählt.
     /// </summary>
     public enum ETypBedingung
     {
@@ -12,10 +13,12 @@ namespace Evdania.Extran.Database.Coloring
         Intervall = Wertebereich,
         Zahl = Wertebereich,
         ETypBedingung_Range = Wertebereich,
+        Normal = Wertebereich,
         /// <summary>Aufzählungswert (Enum)</summary>
         Enum = 1,
         Enumeration = Enum,
         Auswahl = Enum,
+        EnumSQL = Enum,
         /// <summary>Ja/Nein (Bool)</summary>
         Boolean = 2,
         Bool = Boolean,
@@ -28,8 +31,6 @@ namespace Evdania.Extran.Database.Coloring
         ETypBedingung_String = String,
         Gruppe = 4,
         EnumVB = 5,
-        EnumSQL = 6,
-        Normal = 7,
         Property = 8,
         Farbe = 9,
         VergleichGleich = 10,

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
-using PdfSharp.Drawing;
-using PdfSharp.Pdf;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Pdf;
 
 namespace Evdania.Documents.Export.Pdf;
 
@@ -24,7 +24,7 @@ public class EvdaniaPdfDocument : IDisposable
         page.Height = XUnit.FromPoint(heightInPoints);
         using var gfx = XGraphics.FromPdfPage(page);
         using var ms = new System.IO.MemoryStream(imageBytes);
-        var img = XImage.FromStream(ms);
+        var img = XImage.FromStream(() => ms);
 
         gfx.DrawImage(
             img,

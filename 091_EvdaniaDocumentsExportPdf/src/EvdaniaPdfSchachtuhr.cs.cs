@@ -1,9 +1,9 @@
 using System;
 using System.IO;
 
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Shapes;
 
 namespace Evdania.Documents.Export.Pdf;
 
@@ -291,7 +291,7 @@ public class EvdaniaPdfSchachtuhr
         File.WriteAllBytes(tempFile, imageBytes);
 
         // Add image to MigraDoc
-        MigraDoc.DocumentObjectModel.Shapes.Image image = containerCell.AddImage(tempFile);
+        MigraDocCore.DocumentObjectModel.Shapes.Image image = containerCell.AddImage(MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource.FromFile(tempFile));
         image.Width = Unit.FromMillimeter(usableWidthMm);
         image.LockAspectRatio = true;
 

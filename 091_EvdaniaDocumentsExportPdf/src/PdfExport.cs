@@ -11,13 +11,13 @@ namespace Evdania.Documents.Export.Pdf
    using System.Collections.Generic;
    using Evdania.Basestructures;
    using Evdania.Util.CompanyData;
-   using MigraDoc.DocumentObjectModel;
-   using MigraDoc.DocumentObjectModel.Tables;
-   using MigraDoc.Rendering;
-   using Color = MigraDoc.DocumentObjectModel.Color;
-   using Colors = MigraDoc.DocumentObjectModel.Colors;
-   using Orientation = MigraDoc.DocumentObjectModel.Orientation;
-   using VerticalAlignment = MigraDoc.DocumentObjectModel.Tables.VerticalAlignment;
+   using MigraDocCore.DocumentObjectModel;
+   using MigraDocCore.DocumentObjectModel.Tables;
+   using MigraDocCore.Rendering;
+   using Color = MigraDocCore.DocumentObjectModel.Color;
+   using Colors = MigraDocCore.DocumentObjectModel.Colors;
+   using Orientation = MigraDocCore.DocumentObjectModel.Orientation;
+   using VerticalAlignment = MigraDocCore.DocumentObjectModel.Tables.VerticalAlignment;
 
    public static partial class PdfExport
    {
@@ -29,9 +29,12 @@ namespace Evdania.Documents.Export.Pdf
 
       static PdfExport ()
       {
-         // Lets PDFsharp resolve fonts such as Arial from the installed Windows fonts instead of a
-         // custom font resolver. Set once per process, before any document is rendered.
-         PdfSharp.Fonts.GlobalFontSettings.UseWindowsFontsUnderWindows = true;
+         // Lets PDFsharp resolve fonts such as Arial from the installed fonts (the Windows fonts under
+         // Windows) instead of a custom font resolver. Set once per process, before any document is rendered.
+         PdfSharpCore.Fonts.GlobalFontSettings.FontResolver = new PdfSharpCore.Utils.FontResolver();
+         // Images (image pages, the manhole-clock picture) are read through ImageSharp.
+         MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource.ImageSourceImpl =
+            new PdfSharpCore.Utils.ImageSharpImageSource<SixLabors.ImageSharp.PixelFormats.Rgba32> ();
       }
 
       /// <summary>
@@ -108,7 +111,7 @@ namespace Evdania.Documents.Export.Pdf
          Document document = new ();
 
          // Change document default style
-         MigraDoc.DocumentObjectModel.Style style = document.Styles ["Normal"]!;
+         MigraDocCore.DocumentObjectModel.Style style = document.Styles ["Normal"]!;
 
          style.Font.Name = "Arial";
          style.Font.Size = 6.5;
@@ -134,9 +137,9 @@ namespace Evdania.Documents.Export.Pdf
          };
       }
 
-      public static MigraDoc.DocumentObjectModel.Section CreateSection (Document document)
+      public static MigraDocCore.DocumentObjectModel.Section CreateSection (Document document)
       {
-         MigraDoc.DocumentObjectModel.Section section = document.AddSection();
+         MigraDocCore.DocumentObjectModel.Section section = document.AddSection();
 
          section.PageSetup = CreatePageSetup();
 
@@ -147,9 +150,9 @@ namespace Evdania.Documents.Export.Pdf
       /// An empty paragraph with a top and bottom border; the fixed 1.2 mm line spacing sets the
       /// gap between the two rules, drawing a double line.
       /// </summary>
-      private static void AddDoubleLine (MigraDoc.DocumentObjectModel.Section section)
+      private static void AddDoubleLine (MigraDocCore.DocumentObjectModel.Section section)
       {
-         MigraDoc.DocumentObjectModel.Paragraph paragraph = section.AddParagraph();
+         MigraDocCore.DocumentObjectModel.Paragraph paragraph = section.AddParagraph();
 
          paragraph.Format.SpaceBefore = Unit.FromMillimeter(0.25);
          paragraph.Format.SpaceAfter = Unit.FromMillimeter(0.6);
@@ -166,8 +169,8 @@ namespace Evdania.Documents.Export.Pdf
       /// Letterhead with three equal columns framed by double lines. The company data is read on
       /// every call, so each section shows the current values.
       /// </summary>
-      public static MigraDoc.DocumentObjectModel.Section AddFirmendatenHeaderSection (
-         MigraDoc.DocumentObjectModel.Section section)
+      public static MigraDocCore.DocumentObjectModel.Section AddFirmendatenHeaderSection (
+         MigraDocCore.DocumentObjectModel.Section section)
       {
          if (section is null)
          {
@@ -187,7 +190,7 @@ namespace Evdania.Documents.Export.Pdf
 
          AddDoubleLine (section);
 
-         MigraDoc.DocumentObjectModel.Tables.Table table = section.AddTable ();
+         MigraDocCore.DocumentObjectModel.Tables.Table table = section.AddTable ();
 
          table.Borders.Visible = false;
          // With the default page setup this is 162 mm, so each column is 54 mm wide.
@@ -262,7 +265,7 @@ namespace Evdania.Documents.Export.Pdf
       }
 
       public static void AddHeading (
-         MigraDoc.DocumentObjectModel.Section section,
+         MigraDocCore.DocumentObjectModel.Section section,
          string heading)
       {
          if (section is null)
@@ -287,7 +290,7 @@ namespace Evdania.Documents.Export.Pdf
       }
 
       public static void AddSubHeading (
-         MigraDoc.DocumentObjectModel.Section section,
+         MigraDocCore.DocumentObjectModel.Section section,
          string subheading)
       {
          if (section is null)
@@ -313,7 +316,7 @@ namespace Evdania.Documents.Export.Pdf
       /// </summary>
       public static void AddDataGridSection (
          DataGrid dataGrid,
-         MigraDoc.DocumentObjectModel.Section section)
+         MigraDocCore.DocumentObjectModel.Section section)
       {
          if (dataGrid is null)
          {
@@ -336,11 +339,11 @@ namespace Evdania.Documents.Export.Pdf
             throw new InvalidOperationException ("The DataGrid has no visible columns.");
          }
 
-         MigraDoc.DocumentObjectModel.Tables.Table table = section.AddTable ();
+         MigraDocCore.DocumentObjectModel.Tables.Table table = section.AddTable ();
 
          table.Borders.Visible = true;
          table.Borders.Width = Unit.FromPoint (0.35);
-         table.Borders.Color = Color.FromRgb (180, 180, 180);
+         table.Borders.Color = new Color (180, 180, 180);
 
          AddColumns (table, columns);
          AddDatagridHeaderRow (dataGrid, table, columns);
@@ -378,7 +381,7 @@ namespace Evdania.Documents.Export.Pdf
       }
 
       private static void AddColumns (
-         MigraDoc.DocumentObjectModel.Tables.Table table,
+         MigraDocCore.DocumentObjectModel.Tables.Table table,
          IReadOnlyList<DataGridColumn> columns)
       {
          if (table.Section is null)
@@ -407,7 +410,7 @@ namespace Evdania.Documents.Export.Pdf
 
       private static void AddDatagridHeaderRow (
          DataGrid dataGrid,
-         MigraDoc.DocumentObjectModel.Tables.Table table,
+         MigraDocCore.DocumentObjectModel.Tables.Table table,
          IReadOnlyList<DataGridColumn> columns)
       {
          Row headerRow = table.AddRow();
@@ -433,7 +436,7 @@ namespace Evdania.Documents.Export.Pdf
 
       private static void AddDataRow (
          DataGrid dataGrid,
-         MigraDoc.DocumentObjectModel.Tables.Table table,
+         MigraDocCore.DocumentObjectModel.Tables.Table table,
          IReadOnlyList<DataGridColumn> columns,
          Object item)
       {
@@ -725,7 +728,7 @@ namespace Evdania.Documents.Export.Pdf
       private static Color ToMigraColor (System.Windows.Media.Color color)
       {
          // Alpha is copied as well, so semi-transparent WPF brushes stay translucent in the PDF.
-         return Color.FromArgb (color.A, color.R, color.G, color.B);
+         return new Color (color.A, color.R, color.G, color.B);
       }
 
       private static ParagraphAlignment ToMigraAlignment (HorizontalAlignment alignment)

@@ -1,23 +1,26 @@
 namespace Evdania.Extran.Database.Coloring
 {
-    /// <summary>Programm, in dem eine Einfärbung angelegt und ausgeführt wird.</summary>
+    /// <summary>
+    /// Programm, das die Einfärbung aufruft und speichert (Spalte Program der Tabelle Einfaerbung2).
+    /// Geschrieben aus den Aufrufern; gleichbedeutende Namen stehen als zweiter Name desselben Werts.
+    /// </summary>
     public enum EExecutingProgram
     {
         HEEditor = 0,
         HE = HEEditor,
-        Gips = 1,
+        Editor = 1,
+        EditorAcad = 2,
+        Extran = 3,
+        HydVal = 4,
+        Schmutzfracht = 5,
+        SchmutzfrachtProfil = 6,
+        SchmutzfrachtVergleichJahr = 7,
+        SchmutzfrachtVergleichErgehnis = 8,
+        Emme = 9,
+        Gips = 10,
         GIPS = Gips,
-        FogPro = 2,
+        FogPro = 11,
         FOG_PRO = FogPro,
-        EditorAcad = 3,
-        Editor = 4,
-        ResultFavorites = 5,
-        Extran = 6,
-        Schmutzfracht = 7,
-        SchmutzfrachtProfil = 8,
-        SchmutzfrachtVergleichJahr = 9,
-        SchmutzfrachtVergleichErgehnis = 10,
-        HydVal = 11,
-        Emme = 12
+        ResultFavorites = 12,
     }
 }

@@ -1,16 +1,32 @@
 namespace Evdania.Extran.Database.Coloring
 {
-    /// <summary>Ergebnis der Prüfung einer Einfärbebedingung.</summary>
+    /// <summary>
+    /// Ergebnis der Prüfung einer Einfärbebedingung (IEinfaerbeBedingung.CheckBedingung).
+    /// Die Namen der Aufrufer (079, 086) stehen je Fehler als Namen desselben Werts.
+    /// </summary>
     public enum EFehlerEinfaerbeBedingung
     {
-        EFehlerEinfaerbeBedingung_OK = 0,
-        Ok = EFehlerEinfaerbeBedingung_OK,
-        eOk = EFehlerEinfaerbeBedingung_OK,
-        EFehlerEinfaerbeBedingung_Fehler_Ungueltige_BedingungsEinfaerbung = 1,
-        KeineFarbeDefiniert = EFehlerEinfaerbeBedingung_Fehler_Ungueltige_BedingungsEinfaerbung,
-        eKeineFarbeAngegeben = EFehlerEinfaerbeBedingung_Fehler_Ungueltige_BedingungsEinfaerbung,
-        EFehlerEinfaerbeBedingung_Fehler_Keine_Reihe_Zum_Einfaerben = 2,
-        KeinWertDefiniert = EFehlerEinfaerbeBedingung_Fehler_Keine_Reihe_Zum_Einfaerben,
-        eKeinTextAngegeben = EFehlerEinfaerbeBedingung_Fehler_Keine_Reihe_Zum_Einfaerben
+        Ok = 0,
+        eOk = Ok,
+        EFehlerEinfaerbeBedingung_OK = Ok,
+        /// <summary>Keine Farbe angegeben</summary>
+        KeineFarbeDefiniert = 1,
+        eKeineFarbeAngegeben = KeineFarbeDefiniert,
+        EFehlerEinfaerbeBedingung_Fehler_Ungueltige_BedingungsEinfaerbung = KeineFarbeDefiniert,
+        /// <summary>Kein Wert (Text) angegeben</summary>
+        KeinWertDefiniert = 2,
+        eKeinTextAngegeben = KeinWertDefiniert,
+        EFehlerEinfaerbeBedingung_Fehler_Keine_Reihe_Zum_Einfaerben = KeinWertDefiniert,
+    }
+
+    /// <summary>
+    /// Ergebnis der Prüfung einer Einfärbung mit ihren Bedingungen (EinfaerbungenSetzen.CheckEinfaerbung).
+    /// </summary>
+    public enum EFehlerEinfaerbung
+    {
+        Ok = 0,
+        KeinFehler = Ok,
+        KeineBedingungDefiniert = 1,
+        BedingungFehlerhaft = 2,
     }
 }

@@ -218,12 +218,12 @@ namespace Evdania.HE_Viewer.Controls
         /// <param name="tabellenUebersicht"></param>
         public void DisplayTables(IDatenbankManager dbManager,
             IViewModus currentViewMode,
-            ref Dictionary<string, TableInfo>
+            out Dictionary<string, TableInfo>
             tabellenUebersicht)
         {
             TreeNodeGenerator tng = new TreeNodeGenerator(this);
             // currentNodeRoot is passed by ref, so the generator may replace the current root.
-            tng.DisplayTables(ref this.currentNodeRoot, dbManager, currentViewMode, ref tabellenUebersicht);
+            tng.DisplayTables(ref this.currentNodeRoot, dbManager, currentViewMode, out tabellenUebersicht);
         }
 
         /// <summary>

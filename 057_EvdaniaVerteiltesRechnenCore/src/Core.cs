@@ -44,6 +44,8 @@ namespace Evdania.VerteiltesRechnen.Core
 		[EnumMember]
 		Offline,
 		[EnumMember]
-		FileTransfer
+		FileTransfer,
+		[EnumMember]
+		DormantFinalized
 	}
 }

@@ -265,6 +265,17 @@ namespace C1.Win.TrueDBGrid
         }
 
         /// <summary>
+        /// Binds the grid to a data source (and member); with holdFields the columns set up before stay, else the
+        /// columns follow the source's fields.
+        /// </summary>
+        public void SetDataBinding(object dataSource, string dataMember, bool holdFields)
+        {
+            AutoGenerateColumns = !holdFields || base.Columns.Count == 0;
+            DataMember = dataMember ?? string.Empty;
+            DataSource = dataSource;
+        }
+
+        /// <summary>
         /// Writes the column layout (order, width, visibility) to an XML file.
         /// </summary>
         public void SaveLayout(string filename)

@@ -266,7 +266,7 @@ namespace Evdania.Gui.Controls
             System.Collections.Generic.Dictionary<string, int> result = new System.Collections.Generic.Dictionary<string, int>();
             foreach (string kante in kanten)
             {
-                Evdania.Basestructures.IEvdaniaNetzansichtLSLink aktuelleKante = netzansicht.GetNetzansichtLink(kante);
+                IEvdaniaNetzansichtLSLink aktuelleKante = netzansicht.GetNetzansichtLink(kante);
 
                 if (!result.ContainsKey(aktuelleKante.ToEvdaniaNode.Name))
                 {
@@ -341,7 +341,7 @@ namespace Evdania.Gui.Controls
                 // the next edge is compared against.
                 foreach (string kante in kanten)
                 {
-                    Evdania.Basestructures.IEvdaniaNetzansichtLSLink curLink = netzansicht.GetNetzansichtLink(kante);
+                    IEvdaniaNetzansichtLSLink curLink = netzansicht.GetNetzansichtLink(kante);
 
                     if (curLink.FromEvdaniaNode.Name.Equals(neuListeKnoten.Last()))
                     {

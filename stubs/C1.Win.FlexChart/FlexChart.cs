@@ -162,6 +162,12 @@ namespace C1.Win.Chart
             return new PointF((float)p.X, (float)p.Y);
         }
 
+        public PointF PointToData(PointF pt)
+        {
+            var p = ChartRenderer.PointToData(pt.X, pt.Y);
+            return new PointF((float)p.X, (float)p.Y);
+        }
+
         public HitTestInfo HitTest(Point pt)
         {
             return ChartRenderer.HitTest(new _Point(pt.X, pt.Y));

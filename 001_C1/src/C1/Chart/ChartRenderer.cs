@@ -825,6 +825,7 @@ namespace C1.Chart
             switch (chartType)
             {
                 case ChartType.Line:
+                case ChartType.XYPlot:
                     LinePlotter line = LinePlotter;
                     // Line, scatter, spline and step types share one LinePlotter and differ only
                     // by Flags. The flags hold the last type asked for, so callers plot right

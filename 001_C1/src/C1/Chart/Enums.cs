@@ -135,6 +135,8 @@ namespace C1.Chart
         Step = 15,
         StepSymbols = 16,
         StepArea = 17,
+        XYPlot = 18,
+        Range = 19,
     }
 
     /// <summary>

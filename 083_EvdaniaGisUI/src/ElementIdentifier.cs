@@ -8,6 +8,7 @@ using DotSpatial.Controls;
 using DotSpatial.Data;
 
 using NetTopologySuite.Geometries;
+using Point = System.Drawing.Point;
 
 namespace Evdania.Gis.UI
 {

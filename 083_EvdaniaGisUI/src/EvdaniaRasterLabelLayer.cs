@@ -152,7 +152,7 @@ namespace Evdania.Gis.UI
                     // Rows run downwards from the top, so y goes down by one cell height per row.
                     var y = y0 - row * cellHeight;
 
-                    var point = GeometryUtils.CreatePoint(x, y);
+                    var point = Evdania.Gis.Base.GeometryUtils.CreatePoint(x, y);
 
                     var feature = featureSet.AddFeature(point);
                     

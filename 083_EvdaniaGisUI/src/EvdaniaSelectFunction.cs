@@ -12,6 +12,7 @@ using DotSpatial.Data;
 using Evdania.Basestructures;
 using System.Windows.Forms;
 using Keys = System.Windows.Forms.Keys;
+using SelectionMode = DotSpatial.Data.SelectionMode;
 namespace Evdania.Gis.UI
 {
      /// <summary>

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DotSpatial.Data;
 using DotSpatial.Projections;
-using DotSpatial.Projections.Transforms;
 using Evdania.Gis.Base;
 using Evdania.Gui.Controls;
 using C1.Win.Sizer;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using GeoAPI.Geometries;
+using ILineString = NetTopologySuite.Geometries.LineString;
+using IGeometry = NetTopologySuite.Geometries.Geometry;
 using NetTopologySuite.Geometries;
 
 namespace Evdania.Gis.UI

@@ -48,5 +48,18 @@ namespace Evdania.Gui.Controls
         public const string SuchenInNetzansicht = "SuchenInNetzansicht";
         public const string LaengsschnitteDefinieren = "LaengsschnitteDefinieren";
         public const string LaengsschnitteWeiterverwenden = "LaengsschnitteWeiterverwenden";
+        public const string EinfaerbenAssistent = "EinfaerbenAssistent";
+    }
+
+    /// <summary>
+    /// Help topics of the hydraulics program (HYSTEM-EXTRAN) that the libraries open; a topic is named by its id.
+    /// </summary>
+    public static class EvdaniaHelpTopicId_HystemExtran
+    {
+        public const string ImportEinfaerbungen = "ImportEinfaerbungen";
+        public const string KBSAuswahl = "KBSAuswahl";
+        public const string ExcelAnbindung = "ExcelAnbindung";
+        public const string WFSDienst = "WFSDienst";
+        public const string WMSDienst = "WMSDienst";
     }
 }

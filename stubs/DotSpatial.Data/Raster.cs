@@ -2,7 +2,7 @@
 // with its no-data value and its georeferenced bounds.
 namespace DotSpatial.Data
 {
-    public interface IRaster
+    public partial interface IRaster
     {
         int NumRows { get; }
         int NumColumns { get; }
@@ -16,7 +16,7 @@ namespace DotSpatial.Data
         double this[int row, int column] { get; set; }
     }
 
-    public class Raster<T> : IRaster, IValueGrid
+    public partial class Raster<T> : IRaster, IValueGrid
     {
         private readonly T[,] data;
 

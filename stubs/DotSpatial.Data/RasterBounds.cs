@@ -12,7 +12,7 @@ namespace DotSpatial.Data
         double Height { get; }
     }
 
-    public class RasterBounds : IRasterBounds
+    public partial class RasterBounds : IRasterBounds
     {
         private readonly int numRows;
 

@@ -228,6 +228,12 @@ namespace C1.Win.SuperTooltip
             }
         }
 
+        /// <summary>Hides the tooltip shown for the control (one popup is shown at a time).</summary>
+        public void Hide(Control control)
+        {
+            Hide();
+        }
+
         public void Hide()
         {
             _timer?.Dispose();

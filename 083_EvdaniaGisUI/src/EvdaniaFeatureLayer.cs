@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using DotSpatial.Controls;
+using DotSpatial.Data;
+using DotSpatial.Symbology;
+using Evdania.Basestructures;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
+
+namespace Evdania.Gis.UI
+{
+    /// <summary>
+    /// Kartenlayer einer Objektart des Modells: ein Feature je Objekt, über die Objekt-Id gefunden,
+    /// mit den Spalten ID, NAME, Visible, Color und ColorLayerName.
+    /// </summary>
+    public class EvdaniaFeatureLayer : EvdaniaBaseDynamicFeatureLayer
+    {
+        /// <summary>
+        /// Knotengröße und Kantenbreite beim Einfärben.
+        /// </summary>
+        public static EvdaniaEinfaerbenEinstellungen EinfaerbenEinstellungen { get; set; }
+
+        /// <summary>
+        /// Benannte Einfärbungsebenen, nach ihrem Rohnamen.
+        /// </summary>
+        public static Dictionary<string, NamedColoredLayer> NamedColordLayers { get; } = new Dictionary<string, NamedColoredLayer>();
+
+        protected readonly Color farbe;
+
+        public EvdaniaFeatureLayer(FeatureType type, string bezeichnung, string internerKlassenName, Color farbe, Type elementType, EvdaniaLayerManager layerManager)
+        {
+            this.farbe = farbe;
+            Bezeichnung = bezeichnung;
+            InternerKlassenName = internerKlassenName;
+            ElementType = elementType;
+            LayerManager = layerManager;
+
+            featureSet = new FeatureSet(type) { Name = bezeichnung };
+            layer = type switch
+            {
+                FeatureType.Point => new MapPointLayer(featureSet),
+                FeatureType.Line => new MapLineLayer(featureSet),
+                FeatureType.Polygon => new MapPolygonLayer(featureSet),
+                _ => throw new NotSupportedException(type.ToString())
+            };
+            layer.LegendText = bezeichnung;
+
+            AddColumn("ID", typeof(int));
+            AddColumn("NAME", typeof(string));
+            AddColumn("Visible", typeof(bool));
+            AddColumn("Color", typeof(Color));
+            AddColumn("ColorLayerName", typeof(string));
+        }
+
+        public string Bezeichnung { get; }
+
+        public string InternerKlassenName { get; }
+
+        public Type ElementType { get; }
+
+        public EvdaniaLayerManager LayerManager { get; set; }
+
+        public IFeatureSet FeatureSet => featureSet;
+
+        public override IFeatureLayer Layer => layer;
+
+        protected override FeatureType FeatureType => featureSet.FeatureType;
+
+        /// <summary>
+        /// Nimmt ein Objekt mit seiner Geometrie als Feature auf; die Karte zeigt den Layer dann.
+        /// </summary>
+        public virtual IFeature Add(IGeometrieObjekt geoObjekt)
+        {
+            IFeature feature = featureSet.AddFeature(geoObjekt.GetGeometry());
+            dictFeatureById[geoObjekt.Id] = feature;
+            FillProperties(geoObjekt, feature);
+            layer.IsVisible = true;
+            return feature;
+        }
+
+        protected virtual void FillProperties(IGeometrieObjekt geoObjekt, IFeature feature)
+        {
+            feature.DataRow["ID"] = geoObjekt.Id;
+            feature.DataRow["NAME"] = geoObjekt.Name;
+            feature.DataRow["Visible"] = geoObjekt.Visible;
+            feature.DataRow["Color"] = geoObjekt.EvdaniaColor?.GetFeatureColor() ?? DBNull.Value;
+            feature.DataRow["ColorLayerName"] = geoObjekt.ColorLayerName;
+        }
+
+        /// <summary>
+        /// Übernimmt die geänderte Geometrie eines Objekts in sein Feature.
+        /// </summary>
+        public void ChangeGeometrie(IGeometrieObjekt geoObjekt, IFeature feature, bool refresh)
+        {
+            if (feature == null) return;
+            feature.Geometry = geoObjekt.GetGeometry();
+            if (refresh)
+            {
+                Refresh();
+            }
+        }
+
+        public IFeature GetFeature(int id)
+        {
+            dictFeatureById.TryGetValue(id, out IFeature feature);
+            return feature;
+        }
+    }
+}

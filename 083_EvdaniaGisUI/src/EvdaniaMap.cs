@@ -45,6 +45,11 @@ namespace Evdania.Gis.UI
 
         #region Private Methods
 
+        public EvdaniaMap()
+        {
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             SuspendLayout();

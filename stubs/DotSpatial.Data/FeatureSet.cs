@@ -184,12 +184,26 @@ namespace DotSpatial.Data
             UpdateExtent();
         }
 
-        /// <summary>Writes the set as a shapefile (.shp, .shx, .dbf).</summary>
+        /// <summary>
+        /// Writes the set as a shapefile (.shp, .shx, .dbf). Columns of types dBASE does not hold are
+        /// written as text, names longer than ten characters are cut.
+        /// </summary>
         public void SaveAs(string fileName, bool overwrite)
         {
             if (File.Exists(fileName) && !overwrite)
             {
                 throw new IOException($"{fileName} exists.");
+            }
+            // dBASE field names hold ten characters: longer ones are cut, and made unique by a number.
+            var fieldNames = new Dictionary<DataColumn, string>();
+            foreach (DataColumn column in DataTable.Columns)
+            {
+                string name = column.ColumnName.Length <= 10 ? column.ColumnName : column.ColumnName.Substring(0, 10);
+                for (int n = 1; fieldNames.ContainsValue(name); n++)
+                {
+                    name = name.Substring(0, Math.Min(name.Length, 10 - n.ToString().Length)) + n;
+                }
+                fieldNames[column] = name;
             }
             var features = new List<NtsFeature>();
             foreach (IFeature feature in Features)
@@ -198,7 +212,12 @@ namespace DotSpatial.Data
                 foreach (DataColumn column in DataTable.Columns)
                 {
                     object value = feature.DataRow[column];
-                    attributes.Add(column.ColumnName, value == DBNull.Value ? DefaultOf(column.DataType) : value);
+                    if (!DbfTypes.Contains(column.DataType))
+                    {
+                        // Other values (colours…) are written as their text.
+                        value = value == DBNull.Value ? string.Empty : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+                    }
+                    attributes.Add(fieldNames[column], value == DBNull.Value ? DefaultOf(column.DataType) : value);
                 }
                 features.Add(new NtsFeature(feature.Geometry, attributes));
             }
@@ -244,6 +263,12 @@ namespace DotSpatial.Data
                 default: return FeatureType.Unspecified;
             }
         }
+
+        private static readonly HashSet<Type> DbfTypes = new HashSet<Type>
+        {
+            typeof(string), typeof(bool), typeof(DateTime), typeof(byte), typeof(short), typeof(int), typeof(long),
+            typeof(float), typeof(double), typeof(decimal)
+        };
 
         private static object DefaultOf(Type type) => type == typeof(string) ? string.Empty : type.IsValueType ? Activator.CreateInstance(type) : null;
 

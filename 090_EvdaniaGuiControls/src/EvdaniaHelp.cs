@@ -57,5 +57,9 @@ namespace Evdania.Gui.Controls
     public static class EvdaniaHelpTopicId_HystemExtran
     {
         public const string ImportEinfaerbungen = "ImportEinfaerbungen";
+        public const string KBSAuswahl = "KBSAuswahl";
+        public const string ExcelAnbindung = "ExcelAnbindung";
+        public const string WFSDienst = "WFSDienst";
+        public const string WMSDienst = "WMSDienst";
     }
 }

@@ -116,8 +116,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
-        /// Gesamt-, befestigte und unbefestigte Fläche aus den angeschlossenen Flächen (ha); true, wenn berechnet
-        /// (EinzeleinleiterDO übernimmt dann die Gesamtfläche).
+        /// Gesamt-, befestigte und unbefestigte Fläche aus den angeschlossenen Flächen (ha); true, sobald sie neu berechnet sind.
         /// </summary>
         public bool BerechneGesamtflaeche()
         {

@@ -29,6 +29,11 @@ namespace Evdania.Extran.Simulation
         /// Abfluss nach gemessenen Abflussmengen (Messdaten).
         /// </summary>
         Abflussmengen = 5,
-        Überfall = Frei, Freier_Ablauf = Frei, Wasserspiegel = Konstant, Tidekurve = Tide, Zeitbeiwertfunktion = Zeitreihe
+        Überfall = Frei, Freier_Ablauf = Frei, Wasserspiegel = Konstant, Tidekurve = Tide, Zeitbeiwertfunktion = Zeitreihe,
+        // Names 084 uses (SWMM outfall kinds, Extran net file and HE6 outlets)
+        Free = Frei, Auslaufkurve = Frei,
+        Normalabfluss = Normal,
+        Fixed = Konstant, Konstanter_Wasserspiegel = Konstant, Vorgegebener_Wasserstand = Konstant,
+        Tidal = Tide, Tabelle = Tide, Tidentabelle = Tide
     }
 }

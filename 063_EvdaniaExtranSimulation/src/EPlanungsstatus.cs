@@ -16,6 +16,12 @@ namespace Evdania.Extran.Simulation
         Beplant = Geplant, Neu = Geplant, ENTWURF = Geplant,
         Abgeschlossen = Fiktiv, VomHEC = Fiktiv,
         Stillgelegt = AusserBetrieb, EPlanungsstatus_4 = AusserBetrieb,
-        Entfernt = Verfuellt, Abbruch = Verfuellt, EPlanungsstatus_5 = Verfuellt
+        Entfernt = Verfuellt, Abbruch = Verfuellt, EPlanungsstatus_5 = Verfuellt,
+        // Names 084 uses (DWA-M 150 status codes, HE6 and SWMM imports)
+        Unbekannt = KeineAngabe,
+        InBetrieb = Vorhanden, GueltigNachBerechnungVorhanden = Vorhanden,
+        Neubau = Geplant, InPlanungBefindlich = Geplant, InBauBefindlich = Geplant,
+        FICTICIOUS = Fiktiv, KnotenOhneKoordinaten = Fiktiv,
+        VerschlossenAbgemeldet = AusserBetrieb, aufgehoben = AusserBetrieb
     }
 }

@@ -103,6 +103,36 @@ namespace Evdania.Extran.Simulation
         Rinne_Halbkreis = SemiKreis, Rinne_Trapez = Trapez,
         Graben = Grabenprofil,
         SonderprofilBDB = Sonderprofil, KastenprofilGeschlossen = Sonderprofil, PROFILTYP_SONDERPROFIL = Sonderprofil,
-        OffenesSonderprofil = Sonderprofil_neu, KastenprofilOffen = Sonderprofil_neu
+        OffenesSonderprofil = Sonderprofil_neu, KastenprofilOffen = Sonderprofil_neu,
+        /// <summary>
+        /// Benutzerdefiniertes geschlossenes Profil (SWMM CUSTOM); 084's SWMM export keeps it apart from the special profiles.
+        /// </summary>
+        BenutzerdefinierterProfilTyp = 71,
+        // Names 084 uses (ISYBAU 96K and DWA-M 150 codes, SWMM shape keywords in its import and export)
+        Keine = Unbekannt, Sonstiges = Unbekannt,
+        Rechteckprofil = Rechteck, Rechteckprofil_geschlossen = Rechteck, MaulNormal = Rechteck,
+        Eiprofil = Ei, MaulHoch = Ei,
+        Maulprofil = MaulUsa, Ellipse = MaulUsa, SonderformA17 = MaulUsa,
+        Ei80 = EiGedrueckt,
+        Trapezprofil = Trapez, TrapezprofilTyp = Trapez,
+        Leitung = Druckrohrleitung, Kreisring = Druckrohrleitung,
+        Kreisrohr_verrohrt = FilledCircular, Teilgefuelltes_Kreisprofil = FilledCircular,
+        RechteckprofilOffen = RechteckOffen, KanalprofilOffen = RechteckOffen,
+        Dreieckprofil = Dreieck,
+        Maulprofil_halbe_Ellipse = EllipseHorizontal, Ellipsenprofil_liegend = EllipseHorizontal,
+        StehendesEiprofil = EllipseVertikal, Ellipsenprofil_stehend = EllipseVertikal,
+        SYDEC_Parabelprofil = Parabolic, Parabolisches_Sonderprofil = Parabolic,
+        Profil___Potenzfunktion_y__ax_b_ = Power, ExponentialesProfil = Power,
+        Profil___Rechteck_Dreieck = RechteckSpitz, KombiProfil_Rechteck_oben_Dreieck_unten = RechteckSpitz,
+        Profil___Rechteck_Kreis = RechteckRund, KombiProfil_Rechteck_oben_Halbkreis_unten = RechteckRund,
+        Hufeisen_DIN19573 = Hufeisen, Hufeisenprofil = Hufeisen,
+        Spitzbogenprofil_DIN_4266 = Gotisch, Gotisches_Profil = Gotisch,
+        Kettenlinie = Catenary, Katenaria = Catenary,
+        HalbEllipse = SemiElliptisch, Halbelliptikprofil = SemiElliptisch,
+        KreisEiLinksProfil = BasketHandle, Korbbogenprofil = BasketHandle,
+        HalbkreisII_DWA_WP11_Hoehe_ = SemiKreis, Halbkreisprofil = SemiKreis,
+        Sonderprofil_nicht_update_Datensaetze_geschlossen = Sonderprofil, PrismaSonderprofil = Sonderprofil,
+        Sonderprofil_offen = Sonderprofil_neu, PrismaOffenesSonderprofil = Sonderprofil_neu, Profilprofil = Sonderprofil_neu,
+        BenutzerprofilImGelaende = BenutzerdefinierterProfilTyp
     }
 }

@@ -6,6 +6,9 @@ namespace Evdania.Extran.Simulation
     public enum EKBWert
     {
         Prandtl_Colebrook,
-        Manning_Strickler
+        Manning_Strickler,
+        // Names 084 uses (Extran net file, ISYBAU and HE6 imports)
+        Prandtl_Colebrock_Standard = Prandtl_Colebrook, Prandtlkolebrook = Prandtl_Colebrook,
+        ManningStrickler = Manning_Strickler, Kst = Manning_Strickler, vorh = Manning_Strickler
     }
 }

@@ -25,6 +25,9 @@ namespace Evdania.Extran.Data.Net
         /// <summary>
         /// Serienregen-Simulations-Nachweis, Überflutung
         /// </summary>
-        ÜberflutungsnachweisSerienSim = 6
+        ÜberflutungsnachweisSerienSim = 6,
+        // Names the ISYBAU assessment export uses
+        Zeitbeiwertverfahren_Ueberstau = ÜberstaunachweisEinzelregen, Zeitbeiwertverfahren_Ueberflutung = ÜberflutungsnachweisEinzelregen,
+        Kontinuierliche_Ueberstau = ÜberstaunachweisSerienSim, Kontinuierliche_Ueberflutung = ÜberflutungsnachweisSerienSim
     }
 }

@@ -20,7 +20,10 @@ namespace Evdania.Extran.Data.DataObjects
         Dauerlinien = 4,
         Langzeitserie_und_Dauerlinien = 5,
         Niederschlag = 6,
-        Statistik = 7
+        Statistik = 7,
+        // Method names 084's long-term result exports use
+        Kontinuierliche = HESerie, Regenserie = HESerie, Blockregenverfahren = HEEinzelereignis,
+        Zeitbeiwertverfahren = 8, ZeitbereichVollstaendig = 9, ZeitbereichVereinfacht = 10
     }
 
     /// <summary>

@@ -5,19 +5,25 @@ namespace Evdania.Extran.Data.DataObjects
         Undurchlaessig = Befestigt, Durchlaessig = Unbefestigt, TeilbefestigteFlaechen = Teilbefestigt, NatuerlicheFlaechen = Natuerlich,
         Gerinne = 4, Unbestimmt = 5 };
 
-    public enum EAbflussart { Freispiegelabfluss, Druckabfluss, AbflussImGerinne };
+    public enum EAbflussart { Freispiegelabfluss, Druckabfluss, AbflussImGerinne,
+        Freispiegel = Freispiegelabfluss, Kreis = Freispiegelabfluss, Druckrohr = Druckabfluss, Drossel = Druckabfluss };
 
     public enum EMaterialart { AZ, B, BS, CNS, EIS, FZ, GFK, GG, GGG, KST, MA, OB, P, PC, PCC, PE, PEHD, PH, PHB, PP, PVC, PVCU, SFB, SPB, SB, ST, STZ, SZB, W, ZG, MIX, BOD, RAS, PFL,
-        Unbekannt, MATERIALART_UNDEFINED = Unbekannt, Beton_Hystem_nach_Dennis = B };
+        Unbekannt, MATERIALART_UNDEFINED = Unbekannt, Beton_Hystem_nach_Dennis = B,
+        SteinzeugKanalisation = STZ, Steinzeugbruch = SZB, PolyVinylChlorid = PVC, Kunststoff = KST, SonstigesMaterial = Unbekannt };
 
     /// <summary>
     /// Explicit values start at 1, so default(ENeigungsklasse) is 0 and matches no named member.
     /// </summary>
     public enum ENeigungsklasse : int { eins = 1, zwei = 2, drei = 3, vier = 4, fuenf = 5,
-        NK1 = 1, NK2 = 2, NK3 = 3, NK4 = 4, NK5 = 5, eNeigungsklasse0 = 0, eNeigungsklasse1 = 1, ST1E___0_5 = 1, GT7E___20 = 5 };
+        NK1 = 1, NK2 = 2, NK3 = 3, NK4 = 4, NK5 = 5, eNeigungsklasse0 = 0, eNeigungsklasse1 = 1, ST1E___0_5 = 1, GT7E___20 = 5,
+        flach = 1, Kleiner_05_Prozent = 1, Zwischen_05_und_3_Prozent = 2, Zwischen_3_und_10_Prozent = 3, Groesser_gleich_10_Prozent = 4 };
 
 	public enum EKanalart { Mischwasser, Regenwasser, Schmutzwasser,
-        eRW = Regenwasser, eSW = Schmutzwasser, SW = Schmutzwasser, Schmutzwasserkanal = Schmutzwasser, Sonderbauwerk = 3, Unbekannt = 4 };
+        eRW = Regenwasser, eSW = Schmutzwasser, SW = Schmutzwasser, Schmutzwasserkanal = Schmutzwasser, Sonderbauwerk = 3, Unbekannt = 4,
+        Mischwasserkanal = Mischwasser, Regenwasserkanal = Regenwasser, RW = Regenwasser, Trennung = Schmutzwasser,
+        /// <summary>ZEBEV system code 4 (read from the parameter file), kept apart from the others.</summary>
+        RSK = 5 };
 
 	public enum EAbwasserArt
 	{

@@ -13,5 +13,7 @@ namespace Evdania.Extran.Database
         Firebird3 = 2,
         /// <summary>SQLite-Modelldatenbank (HE 8.5), unter diesem Namen in 086.</summary>
         HE85Sqlite = Sqlite,
+        // Name 084 uses
+        SQLite = Sqlite
     }
 }

@@ -13,7 +13,9 @@ namespace Evdania.IO
             /// </summary>
             Comma = (int)',',
             Semicolon = (int)';',
-            Tab = (int)'\x009'
+            Tab = (int)'\x009',
+            // Name 084 uses
+            Tabulator = Tab
         }
 
         protected int separator;

@@ -8,6 +8,8 @@ namespace Evdania.Extran.Simulation
         Gefaelle,
         Froude,
         Beides,
-        Gleich_HÜWA = Gefaelle
+        Gleich_HÜWA = Gefaelle,
+        // Name 084's SWMM import uses
+        GefaelleUndFroude = Beides
     }
 }

@@ -7,6 +7,8 @@ namespace Evdania.Extran.Simulation
     {
         Funktional = 0,
         Tabellarisch = 1,
-        Konstant = Funktional, QSTabelle = Tabellarisch
+        Konstant = Funktional, QSTabelle = Tabellarisch,
+        // Names 084 uses (SWMM outlets)
+        Functional = Funktional, Funktionen = Funktional, Tabelle = Tabellarisch
     }
 }

@@ -14,6 +14,8 @@ namespace Evdania.Extran.Simulation
         /// </summary>
         Grundauslass = 2,
         KANTE = Seitenauslass,
-        OBEN_RECHTS = Seitenauslass
+        OBEN_RECHTS = Seitenauslass,
+        // Names 084 uses (SWMM orifices SIDE, BOTTOM)
+        Seite = Seitenauslass, SeitlicherAuslass = Seitenauslass, Grund = Grundauslass
     }
 }

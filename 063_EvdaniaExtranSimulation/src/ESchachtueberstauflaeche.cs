@@ -9,6 +9,8 @@ namespace Evdania.Extran.Simulation
         GlobaleVorgabe,
         IndividuelleVorgabe,
         OhneUeberstauflaeche,
-        Global = GlobaleVorgabe
+        Global = GlobaleVorgabe,
+        // Name 084's SWMM import uses (ponding allowed)
+        Aufschwimmkoerper = GlobaleVorgabe
     }
 }

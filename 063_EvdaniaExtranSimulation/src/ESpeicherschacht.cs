@@ -7,6 +7,8 @@ namespace Evdania.Extran.Simulation
     {
         Funktional = 0,
         Tabellarisch = 1,
-        Tabelle = Tabellarisch, FlaechenFunktion = Funktional, Rechteck = Funktional, QUADRATISCH = Funktional
+        Tabelle = Tabellarisch, FlaechenFunktion = Funktional, Rechteck = Funktional, QUADRATISCH = Funktional,
+        // Names 084 uses
+        Functional = Funktional, QTabelleTiefenvolumen = Tabellarisch, Detailiert = Tabellarisch
     }
 }

@@ -53,7 +53,9 @@ namespace Evdania.Business.Framework
             CACHING = Created,
             Changed = Modified, MODIFIED = Modified, Geaendert = Modified, UPDATED = Modified, NeedsSync = Modified,
             Unveraendert = Unchanged, ORIGINAL = Unchanged, Dummy = Unchanged,
-            DELETED = Deleted, isDeleted = Deleted, kForRemoval = Deleted
+            DELETED = Deleted, isDeleted = Deleted, kForRemoval = Deleted,
+            // Name 084 uses
+            Erzeugt = Created
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

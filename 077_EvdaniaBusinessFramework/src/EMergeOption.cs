@@ -15,5 +15,7 @@ namespace Evdania.Business.Framework
         eIgnorieren = UpdateAppend,
         eBehalteAlteWerte = NurAnlegen,
         eUeberschreiben = NurAendern,
+        // Name 084 uses
+        FORCEUPDATE = UpdateAppend
     }
 }

@@ -36,7 +36,9 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         einfach = 0,
         Isybau2001 = 1,
-        Isybau2006 = 2
+        Isybau2006 = 2,
+        // Evaluations 084's long-term CSV export tells apart
+        Standard = einfach, Dauerstau = 3, Zulauf = 4
     }
 
 
@@ -80,7 +82,9 @@ namespace Evdania.Extran.Data.DataObjects
         /// Explicit values; keep them unchanged.
         /// </summary>
         Ueberstau = 0,
-        Ueberflutung = 1
+        Ueberflutung = 1,
+        // Name 084 uses
+        ueberflut = Ueberflutung
     }
 
     /// <summary>

@@ -44,7 +44,9 @@ namespace Evdania.Extran.Data.DataObjects
             /// <summary>
             /// Abfluss
             /// </summary>
-            Abfluss = 26
+            Abfluss = 26,
+            // Codes of the control file (084 ImportControlExt) in the free numbers
+            Pumpendrehzahl = 9, SchieberOeffnung = 10, Stauklappen_Segment = 11, CSO_Ablauf = 22, CSO_Stauhoehe = 23, Wehr = 25
 			#endregion
 		}
 		#endregion

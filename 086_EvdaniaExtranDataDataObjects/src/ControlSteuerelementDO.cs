@@ -38,6 +38,9 @@ namespace Evdania.Extran.Data.DataObjects
             Zustand = 8,
 
             EinzeleinleiterZufluss = 9,
+            // Names 084 ImportControlExt uses
+            Schieber_Durchfluss = SchieberDurchfluss, Schieber_Wasserstand = SchieberWasserstand,
+            Wehr_Schuetzvorsatz = WehrDurchfluss, Wehr_Segment = WehrWasserstand
 
             #endregion
 		}

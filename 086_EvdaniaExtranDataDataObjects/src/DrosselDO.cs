@@ -870,6 +870,8 @@ namespace Evdania.Extran.Data.DataObjects
     {
       WasserstandEinstauhoehe = 0,
       Druckdifferenz = 1,
+      // Names 084's SWMM import uses (curve over depth or head)
+      Fuellhoehe = WasserstandEinstauhoehe, Wasserspiegel = Druckdifferenz
     }
 
   }

@@ -37,7 +37,9 @@ namespace Evdania.Extran.Data.DataObjects
 		Durchlaessig = Unbefestigt,
 		durchlaessig = Unbefestigt,
 		Undefiniert = NichtGesetzt,
-		undefiniert = NichtGesetzt
+		undefiniert = NichtGesetzt,
+		// Names 084 uses
+		BefestigteFlaeche = Befestigt, UnbefestigteFlaeche = Unbefestigt
 
 	}
 }

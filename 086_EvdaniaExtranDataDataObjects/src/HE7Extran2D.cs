@@ -48,5 +48,7 @@ namespace Evdania.Extran.Data.DataObjects
 	public enum EHerkunft { Siedlungstyp, Direkt, Frischwasserverbrauch, Einwohner,
         eDirekt = Direkt, Direkter_Zufluss = Direkt, eEinwohner = Einwohner, Einwohnerbasis = Einwohner,
         eFrischwasserverbrauch = Frischwasserverbrauch, Frischwasserbezug = Frischwasserverbrauch, Teileinzugsgebiet = Siedlungstyp,
-        eMessdaten = 4, Gepumpt = 5, Trockenwetter = 6, Stadt = 7 };
+        eMessdaten = 4, Gepumpt = 5, Trockenwetter = 6, Stadt = 7,
+        // Names 084's SWMM import uses
+        Standard = Direkt, Messdaten = eMessdaten };
 }

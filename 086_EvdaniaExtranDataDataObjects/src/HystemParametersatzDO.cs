@@ -59,7 +59,13 @@ namespace Evdania.Extran.Data.DataObjects
             Sand = 2,
             SandigerLehm = 3,
             LehmLoess = 4,
-            Ton = 5
+            Ton = 5,
+            // Names 084's Hystem parameter imports use (soil classes of the parameter file and the HE6 database)
+            K2 = Sand, AeussersteVerdichtung = Sand,
+            K3 = SandigerLehm, StarkVerdichtet = SandigerLehm,
+            K4 = LehmLoess, Schwerverwittert = LehmLoess,
+            Fels = Ton,
+            K3G = 6, AeusserstVerwittert = K3G
         }
 
         #endregion
@@ -70,7 +76,10 @@ namespace Evdania.Extran.Data.DataObjects
         {
             RegenschreiberGleichmaessig = 1,
             RegenschreiberUngleichmaessig = 2,
-            Regenraster = 3
+            Regenraster = 3,
+            // Names 084's imports use
+            Regenschreiber = RegenschreiberGleichmaessig, Menge = RegenschreiberGleichmaessig, Messreihe = RegenschreiberGleichmaessig,
+            Distanzinterpolation = RegenschreiberUngleichmaessig
         }
 
         #endregion
@@ -100,7 +109,11 @@ namespace Evdania.Extran.Data.DataObjects
         {
             Standardeinheitsganglinie = 1,
             Speicherkaskade = 2,
-            LinearerEinzelspeicher = 3
+            LinearerEinzelspeicher = 3,
+            // Names 084's Hystem parameter imports use (approaches 1 to 3 of the parameter file and the HE6 database)
+            RCM_Modell = Standardeinheitsganglinie, DWA_M153 = Standardeinheitsganglinie,
+            Linearspeichermodell = Speicherkaskade, Kongruenzmodell = Speicherkaskade,
+            NS_Verfahren = LinearerEinzelspeicher, NutzerdefiniertesModell = LinearerEinzelspeicher
         }
 
         #endregion

@@ -7,6 +7,8 @@ namespace Evdania.Extran.Simulation
     {
         Automatisch,
         GlobaleVorgabe,
-        IndividuelleVorgabe
+        IndividuelleVorgabe,
+        // Kind of the parameter extension file (084 ImportExtParExtension)
+        OhneSchachtoberflaeche = 3
     }
 }

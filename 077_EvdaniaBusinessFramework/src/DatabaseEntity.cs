@@ -13,6 +13,28 @@ namespace Evdania.Business.Framework
     public abstract class DatabaseEntity : BaseEntity
     {
         /// <summary>
+        /// Liest die Zeilen der Tabelle der Klasse T (Tabellenname aus ihrem Attribut der Art DBAttributeTyp) als
+        /// Objekte ohne System; fehlt die Tabelle, ist die Liste leer.
+        /// </summary>
+        public static System.Collections.Generic.List<T> FillFromDatabase<DBAttributeTyp, T>(DirectDatabase db)
+            where DBAttributeTyp : DBAttribute where T : BaseEntity
+        {
+            var liste = new System.Collections.Generic.List<T>();
+            var att = (DBAttribute)Attribute.GetCustomAttribute(typeof(T), typeof(DBAttributeTyp), false);
+            if (att == null || !db.GetTableNames().Contains(att.Hinweis.ToUpper()))
+            {
+                return liste;
+            }
+            foreach (System.Data.DataRow row in db.GetTable(att.Hinweis).Rows)
+            {
+                var entity = (T)Activator.CreateInstance(typeof(T), true);
+                entity.ReadFromDataRow<DBAttributeTyp>(row);
+                liste.Add(entity);
+            }
+            return liste;
+        }
+
+        /// <summary>
         /// Der numerische Schlüssel dieses Objekts (eindeutig in der aktuellen (n-ten) Iteration).
         /// Durch setzen auf -1 wird ein neuer Schlüssel erzeugt.
         /// </summary>

@@ -95,9 +95,15 @@ namespace Evdania.Business.Framework
         /// <summary>Meldung zu einem Objekt, das nur mit Namen bekannt ist (etwa eine Tabelle).</summary>
         public void AddErrorMessage(ValidationType typ, string objektname, string property, string message, string errorNumber)
         {
+            AddErrorMessage(typ, objektname, property, message, errorNumber, string.Empty);
+        }
+
+        /// <summary>Meldung zu einem Objekt, das nur mit Namen bekannt ist, mit Kategorie (etwa Import).</summary>
+        public void AddErrorMessage(ValidationType typ, string objektname, string property, string message, string errorNumber, string category)
+        {
             var result = new ValidateResult
             {
-                Typ = typ, Objektname = objektname, PropertyName = property, Message = message, ErrorNumber = errorNumber
+                Typ = typ, Objektname = objektname, PropertyName = property, Message = message, ErrorNumber = errorNumber, Category = category
             };
             results.Add(result);
             ValidationFailed?.Invoke(this, new ValidationFailedEventArgs(result));

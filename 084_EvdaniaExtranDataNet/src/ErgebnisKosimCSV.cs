@@ -3,6 +3,7 @@ using System.Text;
 using Evdania.IO;
 using Evdania.Extran.Data.DataObjects;
 using System.Reflection;
+using static Evdania.Business.Framework.Configuration;
 
 namespace Evdania.Extran.Data.Net
 {

@@ -3,6 +3,7 @@ namespace Evdania.Extran.Data.Net
   using System;
   using System.IO;
   using Evdania.Extran.Data.DataObjects;
+  using Evdania.Extran.Simulation;
 
   /// <summary>
   /// Importklasse für Parametersätze
@@ -82,17 +83,17 @@ namespace Evdania.Extran.Data.Net
 
         if (ext.GrenzabflussKriteriumSpecified)
         {
-          par.GrenzabflussKriterium = ext.GrenzabflussKriterium;
+          par.GrenzabflussKriterium = (EAbflussGrenzkriterium)ext.GrenzabflussKriterium;
         }
 
         if (ext.RoutingModellSpecified)
         {
-          par.RoutingModell = ext.RoutingModell;
+          par.RoutingModell = (ERoutingModell)ext.RoutingModell;
         }
 
         if (ext.RauigkeitsansatzSpecified)
         {
-          par.Rauigkeitsansatz = ext.Rauigkeitsansatz;
+          par.Rauigkeitsansatz = (EKBWert)ext.Rauigkeitsansatz;
         }
 
         if (ext.VerdunstungsrateSpecified)
@@ -102,7 +103,7 @@ namespace Evdania.Extran.Data.Net
 
         if (ext.SchachtoberflaechenberechnungSpecified)
         {
-          par.Schachtoberflaechenberechnung = ext.Schachtoberflaechenberechnung;
+          par.Schachtoberflaechenberechnung = (ESchachtoberflaechenberechnung)ext.Schachtoberflaechenberechnung;
         }
 
         if (ext.NurTrockenwetterinitialisierungSpecified)

@@ -12,6 +12,7 @@ using Evdania.Extran.Data.Net.Properties;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using Evdania.IO;
+using Evdania.IO.Logger;
 using Evdania.ImportExport;
 using Evdania.Gis.Base;
 

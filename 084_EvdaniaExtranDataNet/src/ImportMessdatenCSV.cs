@@ -1,4 +1,5 @@
 using Evdania.Business.Framework;
+using Evdania.Basestructures.Enums;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net.Properties;
 using Evdania.Extran.Database;

@@ -1,4 +1,5 @@
 using System;
+using Evdania.Basestructures.Enums;
 using System.IO;
 using System.Text;
 using Evdania.Extran.Data.DataObjects;

@@ -8,7 +8,7 @@ namespace Evdania.Extran.Data.Net
     /// <summary>
     /// XML writer of the ISYBAU result exports (hydraulic results and assessment): each value is
     /// written as an element of its own, numbers with a point and the given number of decimals,
-    /// dates as yyyy-MM-dd. A number field has at most stellen digits, nachkomma of them after the
+    /// dates as yyyy-MM-dd, a missing value as an empty element. A number field has at most stellen digits, nachkomma of them after the
     /// point; with begrenzen a value beyond that (or beyond the limit given) is written as the limit.
     /// </summary>
     public class Isy06XmlWriter : XmlTextWriter
@@ -28,9 +28,9 @@ namespace Evdania.Extran.Data.Net
             WriteElementString(tag, wert.ToString(CultureInfo.InvariantCulture));
         }
 
-        public void WriteValueWithTag(string tag, int wert, int stellen)
+        public void WriteValueWithTag(string tag, int? wert, int stellen)
         {
-            WriteValueWithTag(tag, wert);
+            WriteElementString(tag, wert.HasValue ? wert.Value.ToString(CultureInfo.InvariantCulture) : string.Empty);
         }
 
         public void WriteValueWithTag(string tag, DateTime wert)
@@ -43,15 +43,20 @@ namespace Evdania.Extran.Data.Net
             WriteElementString(tag, wert.HasValue ? wert.Value.ToString(CultureInfo.InvariantCulture) : string.Empty);
         }
 
-        public void WriteValueWithTag(string tag, double wert, int stellen, int nachkomma, bool begrenzen = true)
+        public void WriteValueWithTag(string tag, double? wert, int stellen, int nachkomma, bool begrenzen = true)
         {
             double grenze = Math.Pow(10, stellen - nachkomma) - Math.Pow(10, -nachkomma);
             WriteValueWithTag(tag, wert, stellen, nachkomma, grenze, begrenzen);
         }
 
-        public void WriteValueWithTag(string tag, double wert, int stellen, int nachkomma, double grenzwert, bool begrenzen)
+        public void WriteValueWithTag(string tag, double? wert, int stellen, int nachkomma, double grenzwert, bool begrenzen)
         {
-            double w = Math.Round(wert, nachkomma, MidpointRounding.AwayFromZero);
+            if (!wert.HasValue)
+            {
+                WriteElementString(tag, string.Empty);
+                return;
+            }
+            double w = Math.Round(wert.Value, nachkomma, MidpointRounding.AwayFromZero);
             if (begrenzen)
             {
                 w = Math.Max(-grenzwert, Math.Min(grenzwert, w));

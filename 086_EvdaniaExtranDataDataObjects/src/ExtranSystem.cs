@@ -1459,6 +1459,15 @@ namespace Evdania.Extran.Data.DataObjects
             return typeList;
         }
 
+        /// <summary>
+        /// Kommentar zum Modell (etwa der Titel einer SWMM-Datei), als Variable gespeichert.
+        /// </summary>
+        public String Kommentar
+        {
+            get { return GetVariable(nameof(Kommentar)); }
+            set { SetVariable(nameof(Kommentar), value); }
+        }
+
         public void SetVariable(String variable, String value)
         {
             var variableDo = GetByName<VariablenDO>(variable, true); //VeriablenDO mit diosem Namen kann nur einmal existieren

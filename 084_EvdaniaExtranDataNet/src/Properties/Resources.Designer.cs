@@ -358,6 +358,8 @@ namespace Evdania.Extran.Data.Net.Properties
 
         internal static string ZebevParametersatzNichtGueltig => ResourceManager.GetString("ZebevParametersatzNichtGueltig", Culture);
 
+        internal static string UnbekannterPumpentyp => ResourceManager.GetString("UnbekannterPumpentyp", Culture);
+
         internal static string ZusammenfassungExportiert => ResourceManager.GetString("ZusammenfassungExportiert", Culture);
     }
 }

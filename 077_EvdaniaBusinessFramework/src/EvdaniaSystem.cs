@@ -2185,6 +2185,12 @@ namespace Evdania.Business.Framework
             programInfo.ExportToModelDB(modelldatenbank);
         }
 
+        /// <summary>Programminformation ohne Rechenzeit (etwa für eine eigene Ergebnisdatenbank).</summary>
+        public void WriteProgrammInfo(string program)
+        {
+            WriteProgrammInfo(program, TimeSpan.Zero);
+        }
+
         public void WriteProgrammInfo(string program, TimeSpan dauer)
         {
             ProgrammInfo programmInfo = new ProgrammInfo();

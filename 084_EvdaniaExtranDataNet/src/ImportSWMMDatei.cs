@@ -1121,11 +1121,11 @@ namespace Evdania.Extran.Data.Net
             if (line == "[TITLE]")
               continue;
             else if (kommentar == "")
-              (extranSystem as ExtranSystem)?.SetVariable(nameof(ExtranSystem.Kommentar), kommentar);
+              (extranSystem as ExtranSystem)?.SetVariable(nameof(DataObjects.ExtranSystem.Kommentar), kommentar);
             else
             {
               kommentar = kommentar.Substring(0, kommentar.Length - System.Environment.NewLine.Length);
-              (extranSystem as ExtranSystem)?.SetVariable(nameof(ExtranSystem.Kommentar), kommentar);
+              (extranSystem as ExtranSystem)?.SetVariable(nameof(DataObjects.ExtranSystem.Kommentar), kommentar);
             }
             return;
           }

@@ -1,4 +1,4 @@
-using Evdania.Extran.Data.DataObjects;
+using Evdania.Business.Framework;
 
 namespace Evdania.Extran.Data.Net
 {
@@ -7,12 +7,12 @@ namespace Evdania.Extran.Data.Net
     /// </summary>
     public abstract class ReportDBBasis
     {
-        protected ExtranSystem extranSystem;
+        protected EvdaniaSystem extranSystem;
 
         /// <summary>
         /// Das System, in dessen Ergebnisdatenbank geschrieben wird.
         /// </summary>
-        public ExtranSystem ExtranSystem
+        public EvdaniaSystem ExtranSystem
         {
             get { return extranSystem; }
             set { extranSystem = value; }

@@ -36,6 +36,22 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public RechenlaufParametersatzDO() { }
 
+        /// <summary>
+        /// Die Parameterdatei (oder Datenbank), aus der der Parametersatz eingelesen wurde; wird nicht gespeichert.
+        /// </summary>
+        public string Dateiname { get; set; }
+
+        /// <summary>
+        /// Gibt der eingelesenen Ergebnisausgabedatei (alte Ausgabedatei) die Endung der Ergebnisdatenbank (.idbr).
+        /// </summary>
+        public void SetErgebnisdatenbankExtension()
+        {
+            if (!string.IsNullOrEmpty(ErgebnisAusgabedatei))
+            {
+                ErgebnisAusgabedatei = System.IO.Path.ChangeExtension(ErgebnisAusgabedatei, ".idbr");
+            }
+        }
+
         #endregion Constructor/Denstructor
 
         #region Properties

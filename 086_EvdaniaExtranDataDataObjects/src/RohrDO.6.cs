@@ -239,5 +239,32 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         #endregion
+
+        /// <summary>
+        /// Die Hystem-Daten der Haltung (Objekt gleichen Namens); fehlen sie, werden sie angelegt.
+        /// </summary>
+        public HaltungHystemDO GetHaltungHystem()
+        {
+            HaltungHystemDO hystem = EvdaniaSystem.GetByName<HaltungHystemDO>(Name, true);
+            hystem.RohrRef = this;
+            return hystem;
+        }
+
+        /// <summary>
+        /// Setzt den Rauheitsansatz der Haltung (Prandtl-Colebrook oder Manning-Strickler) mit dem Standardbeiwert
+        /// 1,5 mm für Prandtl-Colebrook; mit vorh bleiben Ansatz und Beiwert, wie sie sind.
+        /// </summary>
+        public void RauigkeitsbeiwertStandard(EKBWert ansatz)
+        {
+            if (ansatz == EKBWert.vorh)
+            {
+                return;
+            }
+            Rauigkeitsansatz = ansatz == EKBWert.Prandtl_Colebrook;
+            if (Rauigkeitsansatz)
+            {
+                Rauigkeitsbeiwert = 1.5;
+            }
+        }
     }
 }

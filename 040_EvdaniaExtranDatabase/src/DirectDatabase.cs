@@ -513,6 +513,24 @@ namespace Evdania.Extran.Database
             return GetUpdateCommandForTableWithId(table, result);
         }
 
+        /// <summary>
+        /// UPDATE der Spalten setSpalten in den Zeilen, deren Schlüsselspalten keySpalten die Werte der gleichnamigen
+        /// Parameter (@Spalte) haben.
+        /// </summary>
+        public DbCommand GetUpdateCommandFromKey(string table, string[] setSpalten, string[] keySpalten)
+        {
+            hasChanged = true;
+            DbCommand ret = connection.CreateCommand();
+            ret.CommandText = "UPDATE " + table + " SET " + string.Join(", ", setSpalten.Select(s => s + " = @" + s))
+                + " WHERE " + string.Join(" AND ", keySpalten.Select(s => s + " = @" + s));
+            foreach (string spalte in setSpalten.Concat(keySpalten).Distinct())
+            {
+                ret.Parameters.Add(dbManager.CreateParameter("@" + spalte));
+            }
+            ret.Transaction = transaction;
+            return ret;
+        }
+
         private DbCommand GetUpdateCommandForTableWithId(string table, List<string> spalten)
         {
             hasChanged = true;

@@ -27,6 +27,9 @@ namespace Evdania.Business.Framework
         /// <summary>Nur Objekte aktualisieren, deren Quelle nicht älter ist (LastModified).</summary>
         public bool OnlyNewer { get; set; }
 
+        /// <summary>Fehlende Objekte als Kopie ins Ziel übernehmen; die Quelle behält ihre Objekte.</summary>
+        public bool DontRecycle { get; set; }
+
         /// <summary>Die Meldungen der Quellobjekte mit übernehmen.</summary>
         public bool MergeValidation { get; set; } = true;
 
@@ -50,9 +53,10 @@ namespace Evdania.Business.Framework
                 else
                 {
                     int srcId = src.Id;
-                    ziel.AddByMerge(src);
-                    gefunden.Add(src);
-                    IdMappings[src.Id] = srcId;
+                    BusinessEntity neu = DontRecycle ? src.Clone(ziel) : src;
+                    ziel.AddByMerge(neu);
+                    gefunden.Add(neu);
+                    IdMappings[neu.Id] = srcId;
                 }
             }
 

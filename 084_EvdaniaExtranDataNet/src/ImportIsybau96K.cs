@@ -654,7 +654,7 @@ namespace Evdania.Extran.Data.Net
         /// <param name="orgSystem">System, in dem importSystem gemmergt werden soll</param>
         public static void SonderprofileErzeugen(EvdaniaSystem importSystem, EvdaniaSystem orgSystem)
         {
-            KanteProfilDO[] kanteProfilList = importSystem.GetList<KanteProfilDO>();
+            KanteProfilDO[] kanteProfilList = importSystem.GetList<KanteProfilDO>().ToArray();
             foreach (var kanteProfil in kanteProfilList)
             {
                 var checkBy = orgSystem.GetByName<KanteProfilDO>(kanteProfil.Name);

@@ -1,4 +1,6 @@
+using System.Configuration;
 using System.IO;
+using System.Reflection;
 using System.Xml.Serialization;
 
 namespace Evdania.Gui.Controls
@@ -22,6 +24,52 @@ namespace Evdania.Gui.Controls
 
         /// <summary>Zoom scale when the network view goes to a found object.</summary>
         public int GeheZuDocScale { get; set; }
+
+        /// <summary>
+        /// Liest die Einstellungen des Produkts: die des Benutzers (lokale Anwendungsdaten), sonst die für alle Benutzer
+        /// (gemeinsame Anwendungsdaten), sonst die mit dem Programm gelieferten (Konfigurationsordner); gibt es keine,
+        /// gelten die Vorgaben. Gespeichert wird in die Datei des Benutzers.
+        /// </summary>
+        public static ProduktabhaengigeEinstellung CreateFromConfig(string localAppPath, string commonAppPath, string produkt, string configPath, ProduktabhaengigeEinstellung defaults)
+        {
+            string name = produkt + ".Einstellungen.xml";
+            string dateiname = Path.Combine(localAppPath, name);
+            ProduktabhaengigeEinstellung result = null;
+            foreach (string ordner in new[] { localAppPath, commonAppPath, configPath })
+            {
+                string datei = ordner == null ? null : Path.Combine(ordner, name);
+                if (datei != null && File.Exists(datei))
+                {
+                    using (StreamReader reader = new StreamReader(datei))
+                        result = (ProduktabhaengigeEinstellung)new XmlSerializer(typeof(ProduktabhaengigeEinstellung)).Deserialize(reader);
+                    break;
+                }
+            }
+            if (result == null)
+            {
+                result = (ProduktabhaengigeEinstellung)defaults.MemberwiseClone();
+            }
+            result.Dateiname = dateiname;
+            return result;
+        }
+
+        /// <summary>
+        /// Die Vorgaben eines Produkts aus seinen Programmeinstellungen: je Einstellung der Wert unter "Default" + Name
+        /// oder unter dem Namen selbst, sofern das Produkt ihn führt.
+        /// </summary>
+        public static ProduktabhaengigeEinstellung GetDefaults(ApplicationSettingsBase settings)
+        {
+            ProduktabhaengigeEinstellung result = new ProduktabhaengigeEinstellung();
+            foreach (PropertyInfo property in typeof(ProduktabhaengigeEinstellung).GetProperties())
+            {
+                if (!property.CanWrite || property.Name == nameof(Dateiname))
+                    continue;
+                SettingsProperty setting = settings.Properties["Default" + property.Name] ?? settings.Properties[property.Name];
+                if (setting != null && property.PropertyType.IsAssignableFrom(setting.PropertyType))
+                    property.SetValue(result, settings[setting.Name]);
+            }
+            return result;
+        }
 
         public void Save()
         {

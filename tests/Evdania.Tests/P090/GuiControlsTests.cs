@@ -117,8 +117,14 @@ namespace Evdania.Tests.P090
         [Fact]
         public void ProxySettingsPageSavesTheEnteredProxy()
         {
-            string file = Path.Combine(Path.GetTempPath(), "x090_" + Guid.NewGuid().ToString("N"), "einstellungen.xml");
-            var einstellung = new ProduktabhaengigeEinstellung { Dateiname = file };
+            // The product's settings for all users, read while the user has none of their own; the page saves the user's.
+            string dir = Path.Combine(Path.GetTempPath(), "x090_" + Guid.NewGuid().ToString("N"));
+            string local = Path.Combine(dir, "lokal"), common = Path.Combine(dir, "alle");
+            Directory.CreateDirectory(common);
+            using (var writer = new StreamWriter(Path.Combine(common, "HE-Editor.Einstellungen.xml")))
+                new XmlSerializer(typeof(ProduktabhaengigeEinstellung)).Serialize(writer, new ProduktabhaengigeEinstellung { WebProxyPort = "8080" });
+            var einstellung = ProduktabhaengigeEinstellung.CreateFromConfig(local, common, "HE-Editor", null, new ProduktabhaengigeEinstellung());
+            Assert.Equal("8080", einstellung.WebProxyPort);
             using (var form = new Form())
             {
                 var page = new UcEinstellungenProxy(einstellung, new ProduktabhaengigeEinstellung());
@@ -134,15 +140,13 @@ namespace Evdania.Tests.P090
                 Assert.True(page.Save());
             }
 
-            ProduktabhaengigeEinstellung saved;
-            using (var reader = new StreamReader(file))
-                saved = (ProduktabhaengigeEinstellung)new XmlSerializer(typeof(ProduktabhaengigeEinstellung)).Deserialize(reader);
+            var saved = ProduktabhaengigeEinstellung.CreateFromConfig(local, common, "HE-Editor", null, new ProduktabhaengigeEinstellung());
             Assert.True(saved.UseWebProxy);
             Assert.True(saved.WebProxyAuthent);
             Assert.Equal("proxy.example.org", saved.WebProxyAddress);
             Assert.Equal("3128", saved.WebProxyPort);
             Assert.Equal("erika", saved.WebProxyUser);
-            Directory.Delete(Path.GetDirectoryName(file), true);
+            Directory.Delete(dir, true);
         }
 
         /// <summary>Answers the next dialog that opens by clicking its button of the given name.</summary>

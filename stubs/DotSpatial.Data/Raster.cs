@@ -2,13 +2,14 @@
 // with its no-data value and its georeferenced bounds.
 namespace DotSpatial.Data
 {
-    public interface IRaster
+    public partial interface IRaster
     {
         int NumRows { get; }
         int NumColumns { get; }
         IRasterBounds Bounds { get; set; }
         double NoDataValue { get; set; }
         IValueGrid Value { get; }
+        DotSpatial.Projections.ProjectionInfo Projection { get; set; }
     }
 
     public interface IValueGrid
@@ -16,7 +17,7 @@ namespace DotSpatial.Data
         double this[int row, int column] { get; set; }
     }
 
-    public class Raster<T> : IRaster, IValueGrid
+    public partial class Raster<T> : IRaster, IValueGrid
     {
         private readonly T[,] data;
 
@@ -34,6 +35,8 @@ namespace DotSpatial.Data
         public double NoDataValue { get; set; }
 
         public IValueGrid Value => this;
+
+        public DotSpatial.Projections.ProjectionInfo Projection { get; set; }
 
         double IValueGrid.this[int row, int column]
         {

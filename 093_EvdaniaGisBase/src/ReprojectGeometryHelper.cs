@@ -128,7 +128,7 @@ namespace Evdania.Gis.Base
     /// xy is interleaved as x0, y0, x1, y1 and is overwritten in place; the point count is
     /// xy.Length / 2, so 6 values give 3 points.
     /// </summary>
-    public static void ReprojectPoints(double[] xy, ProjectionInfo sourceKBS, ProjectionInfo targetKBS, DatumTransform dt)
+    public static void ReprojectPoints(double[] xy, ProjectionInfo sourceKBS, ProjectionInfo targetKBS, DatumTransform dt = null)
     {
       // A null datum transform is resolved from the two coordinate systems through KBSManager.
       if (dt == null)

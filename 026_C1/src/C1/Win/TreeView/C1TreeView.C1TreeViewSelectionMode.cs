@@ -22,6 +22,10 @@ namespace C1.Win.TreeView
 		/// <summary>
 		/// The selection style is none.
 		/// </summary>
-		None
+		None,
+		/// <summary>
+		/// The tree allows multiple leaf nodes to be selected.
+		/// </summary>
+		MultiSelectLeafs
 	}
 }

@@ -10,7 +10,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
-using CoordinateSystem = DotSpatial.Projections.CoordinateSystem;
 
 namespace Evdania.Gis.NeoWMS.Services.NonTiled.WMS
 {

@@ -109,8 +109,13 @@ namespace C1.Win.TreeView
         }
     }
 
-    public class C1TreeView : System.Windows.Forms.TreeView
+    public class C1TreeView : System.Windows.Forms.TreeView, System.ComponentModel.ISupportInitialize
     {
+        /// <summary>The designer brackets its settings with these; the tree takes each setting at once.</summary>
+        public void BeginInit() { }
+
+        public void EndInit() { }
+
         private bool _checkingChildren;
 
         public C1TreeView()

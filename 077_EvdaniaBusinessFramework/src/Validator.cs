@@ -81,6 +81,12 @@ namespace Evdania.Business.Framework
             }
         }
 
+        /// <summary>Meldung zu einem Objekt, das nur mit Namen bekannt ist, ohne Fehlernummer.</summary>
+        public void AddErrorMessage(ValidationType typ, string objektname, string property, string message)
+        {
+            AddErrorMessage(typ, objektname, property, message, string.Empty);
+        }
+
         /// <summary>Meldung zu einem Objekt, das nur mit Namen bekannt ist (etwa eine Tabelle).</summary>
         public void AddErrorMessage(ValidationType typ, string objektname, string property, string message, string errorNumber)
         {
@@ -88,6 +94,22 @@ namespace Evdania.Business.Framework
             {
                 Typ = typ, Objektname = objektname, PropertyName = property, Message = message, ErrorNumber = errorNumber
             });
+        }
+
+        /// <summary>Anzahl der Meldungen der Art Fehler oder schwerer.</summary>
+        public int AnzahlFehler
+        {
+            get { return results.Count(r => r.Typ >= ValidationType.Error); }
+        }
+
+        /// <summary>
+        /// Löscht die Meldungen, die mit Objektname, Eigenschaft (etwa der Objekttyp Netz) und Fehlernummer
+        /// eingetragen wurden, wie AddErrorMessage(typ, objektname, eigenschaft, meldung, fehlernummer) sie einträgt.
+        /// </summary>
+        public void ClearObjekttyp(string objektname, string eigenschaft, string fehlernummer)
+        {
+            results.RemoveAll(r => !owner.ContainsKey(r) && (r.Objektname ?? string.Empty) == (objektname ?? string.Empty)
+                && r.PropertyName == eigenschaft && r.ErrorNumber == fehlernummer);
         }
 
         /// <summary>Löscht alle Meldungen, auch in den Fehlerlisten der Objekte.</summary>

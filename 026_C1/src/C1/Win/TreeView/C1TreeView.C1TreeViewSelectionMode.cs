@@ -23,9 +23,6 @@ namespace C1.Win.TreeView
 		/// The selection style is none.
 		/// </summary>
 		None,
-		/// <summary>
-		/// The tree allows multiple leaf nodes to be selected.
-		/// </summary>
 		MultiSelectLeafs
 	}
 }

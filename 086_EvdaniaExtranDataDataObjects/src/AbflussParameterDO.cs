@@ -120,6 +120,30 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
+        /// Legt aus einem Hystem-Parametersatz die Standardparametersätze der befestigten Flächen ("Std.Befestigt",
+        /// Werte der undurchlässigen Flächen) und der unbefestigten Flächen ("Std.Unbefestigt", Werte der durchlässigen
+        /// Flächen) an oder überschreibt ihre Verluste und Abflussbeiwerte.
+        /// </summary>
+        public static void CreateStandardParametersaetzeAusHystem(EvdaniaSystem system, HysParParametersatzDO par)
+        {
+            AbflussParameterDO befestigt = system.GetByName<AbflussParameterDO>("Std.Befestigt", true);
+            befestigt.Typ = ETypFlaechenArt.Befestigt;
+            befestigt.Benetzungsverlust = par.BenetzungsverlustU;
+            befestigt.Muldenverlust = par.MuldenverlustU;
+            befestigt.AbflussbeiwertAnfang = par.AbflusswirksamerAnteilAnfU;
+            befestigt.AbflussbeiwertEnde = par.AbflusswirksamerAnteilEndeU;
+            if (par.MuldenauffuellgradU.HasValue)
+                befestigt.MuldenauffuellgradStart = par.MuldenauffuellgradU.Value;
+
+            AbflussParameterDO unbefestigt = system.GetByName<AbflussParameterDO>("Std.Unbefestigt", true);
+            unbefestigt.Typ = ETypFlaechenArt.Unbefestigt;
+            unbefestigt.Benetzungsverlust = par.BenetzungsverlustD ?? 0;
+            unbefestigt.Muldenverlust = par.MuldenverlustD;
+            unbefestigt.AbflussbeiwertAnfang = par.AbflusswirksamerAnteilAnfD;
+            unbefestigt.AbflussbeiwertEnde = par.AbflusswirksamerAnteilEndeD ?? par.AbflusswirksamerAnteilAnfD;
+        }
+
+        /// <summary>
         /// Sorgt dafür, dass es zu jedem Stoff einen Stoffparametersatz dieses Abflussparameters gibt:
         /// mit anlegen werden fehlende mit den Werten des Stoffs angelegt, mit zuruecksetzen die
         /// vorhandenen auf die Werte ihres Stoffs zurückgesetzt.

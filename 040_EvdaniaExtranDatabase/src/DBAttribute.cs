@@ -139,13 +139,16 @@ namespace Evdania.Extran.Database {
       /// <param name="typ">Typ der Eigenschaft oder Klasse</param>
       public DBModelAttribute(Type typ) : base(typ) { }
       /// <summary>
-      /// Konstruktor
+      /// Konstruktor für den Namen eines Objekts eines anderen Modelltyps: eine Textspalte der Länge.
       /// </summary>
-      /// <param name="hinweis">Attribut</param>
+      /// <param name="modelTyp">Modelltyp (Tabelle) des genannten Objekts</param>
       /// <param name="stringlaenge">Stringlaenge</param>
-      public DBModelAttribute(string hinweis, int stringlaenge) : base(hinweis) {
-         this.m_StringLaenge = stringlaenge;
+      public DBModelAttribute(string modelTyp, int stringlaenge) : base(stringlaenge) {
+         ModelTyp = modelTyp;
       }
+
+      /// <summary>Modelltyp (Tabelle) eines Objekts, das die Spalte mit Namen nennt</summary>
+      public string ModelTyp { get; }
       /// <summary>
       /// Konstruktor
       /// </summary>

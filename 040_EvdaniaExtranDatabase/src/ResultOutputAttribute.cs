@@ -16,8 +16,9 @@ namespace Evdania.Extran.Database
 
       public ResultOutputAttribute(string hinweis, bool primaryKey) : base(hinweis, primaryKey) { }
 
-      public ResultOutputAttribute(string hinweis, int stringlaenge) : base(hinweis) {
-         m_StringLaenge = stringlaenge;
+      /// <summary>Name eines Objekts eines anderen Modelltyps: eine Textspalte der Länge.</summary>
+      public ResultOutputAttribute(string modelTyp, int stringlaenge) : base(stringlaenge) {
+         ModelTyp = modelTyp;
       }
 
       public ResultOutputAttribute(int stringlaenge) : base(stringlaenge) { }
@@ -25,6 +26,9 @@ namespace Evdania.Extran.Database
       public ResultOutputAttribute(Type typ) : base(typ) { }
 
       public ResultOutputAttribute(Type typ, bool primaryKey) : this(TypName(typ), primaryKey) { }
+
+      /// <summary>Modelltyp (Tabelle) eines Objekts, das die Spalte mit Namen nennt</summary>
+      public string ModelTyp { get; }
 
       /// <summary>Typ der Spalte (wie der Hinweis)</summary>
       public string PropertyType { get => m_Hinweis; set => m_Hinweis = value; }

@@ -46,7 +46,7 @@ namespace Evdania.Business.Framework
 
         /// <summary>
         /// Legt für jede Zeile der Tabellen der Geschäftsklassen ein Objekt mit der gespeicherten Id an, hängt seine
-        /// Erweiterungen an und nimmt es auf. Mit nurFehlendeKlassen werden Klassen, von denen schon Objekte da sind,
+        /// Erweiterungen an, lässt es seine übrigen Daten lesen (FillFromDB) und nimmt es auf. Mit nurFehlendeKlassen werden Klassen, von denen schon Objekte da sind,
         /// übergangen.
         /// </summary>
         private void FillFromDatabaseInner<DBAttributeTyp>(DirectDatabase db, List<string> klassenliste,
@@ -74,6 +74,8 @@ namespace Evdania.Business.Framework
                     entity.EvdaniaSystem = this;
                     entity.ReadFromDataRow<DBAttributeTyp>(row);
                     entity.FillExtensionsFromDB(extTables);
+                    // Was ein Objekt außerhalb seiner Zeile speichert (Zeitreihen-Blob, Tabelleninhalte), liest es selbst.
+                    entity.FillFromDB(db);
                     AddCopy(entity);
                     if (entity.Id > nextId)
                     {

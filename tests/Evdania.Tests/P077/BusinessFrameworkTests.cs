@@ -47,6 +47,11 @@ namespace Evdania.Tests.P077
     public class Pegel : BusinessEntity
     {
         [DBModel("double")] public double Hoehe { get; set; }
+
+        /// <summary>Set when the object reads its further data from the open database, as the data objects do.</summary>
+        public bool Nachgeladen;
+
+        public override void FillFromDB(DirectDatabase db) => Nachgeladen = db.IsOpen;
     }
 
     public class Pegelsystem : Modellsystem
@@ -147,6 +152,7 @@ namespace Evdania.Tests.P077
             Assert.Equal(12.5, p1.Hoehe);
             Assert.Equal(pegel.Id, p1.Id);
             Assert.Same(geladen, p1.EvdaniaSystem);
+            Assert.True(p1.Nachgeladen);
             Assert.Equal(2, geladen.GetList<Pegel>().Count);
             Assert.True(geladen.GetNextId() > geladen.GetList<Pegel>().Max(p => p.Id));
         }

@@ -46,7 +46,7 @@ namespace Evdania.Business.Framework
 
         /// <summary>
         /// Legt für jede Zeile der Tabellen der Geschäftsklassen ein Objekt mit der gespeicherten Id an, hängt seine
-        /// Erweiterungen an, lässt es seine übrigen Daten lesen (FillFromDB) und nimmt es auf. Mit nurFehlendeKlassen werden Klassen, von denen schon Objekte da sind,
+        /// Erweiterungen an und nimmt es auf. Mit nurFehlendeKlassen werden Klassen, von denen schon Objekte da sind,
         /// übergangen.
         /// </summary>
         private void FillFromDatabaseInner<DBAttributeTyp>(DirectDatabase db, List<string> klassenliste,
@@ -74,7 +74,7 @@ namespace Evdania.Business.Framework
                     entity.EvdaniaSystem = this;
                     entity.ReadFromDataRow<DBAttributeTyp>(row);
                     entity.FillExtensionsFromDB(extTables);
-                    // Was ein Objekt außerhalb seiner Zeile speichert (Zeitreihen-Blob, Tabelleninhalte), liest es selbst.
+                    // Das Objekt liest nach, was nicht in seiner Zeile steht (Tabellen, serialisierte Reihen).
                     entity.FillFromDB(db);
                     AddCopy(entity);
                     if (entity.Id > nextId)

@@ -4,28 +4,34 @@ using System.Data;
 namespace Evdania.Extran.Database.Coloring
 {
     /// <summary>
-    /// Eine Einfärbung: Kategorie, Art der Bedingungen und die Liste der Einfärbebedingungen.
-    /// Umgesetzt vom Datenobjekt (Einfaerbung2DO) und von der Einfärbung der Ergebnisanzeige.
+    /// Eine Einfärbung (Datensatz der Tabelle Einfaerbung2) mit ihren Bedingungen.
+    /// Umgesetzt von Evdania.Coloring.Einfaerbung2 (079) und Einfaerbung2DO (086).
     /// </summary>
     public interface IEinfaerbung
     {
-        int Id { get; set; }
-        string NameEinfaerbung { get; set; }
-        string InternerName { get; set; }
-        string DisplayName { get; }
-        string Modus { get; set; }
         int? Version { get; set; }
-        bool HasChanged { get; set; }
+        int Id { get; set; }
+        /// <summary>Anzeigename der Einfärbung</summary>
+        string DisplayName { get; set; }
+        /// <summary>Primärschlüssel</summary>
+        string InternerName { get; set; }
+        string NameEinfaerbung { get; set; }
+        /// <summary>Bearbeitungsmodus</summary>
+        string Modus { get; set; }
         EKategorie Kategorie { get; set; }
         ESubKategorie SubKategorie { get; set; }
-        ETypBedingung TypBedingung { get; set; }
         EExecutingProgram Program { get; set; }
+        ETypBedingung TypBedingung { get; set; }
+        /// <summary>Alle Bedingungen dieser Einfärbung</summary>
         List<IEinfaerbeBedingung> EinfaerbeBedingungen { get; }
-        object Tag { get; set; }
-        object DataTable { get; set; }
         IEinfaerbeBedingung AddNewBedingung();
         void RemoveBedingung(IEinfaerbeBedingung bedingung);
         void ClearBedingungen();
+        /// <summary>Die zur Einfärbung gesetzte Tabelle der Bedingungen (Grid)</summary>
+        object DataTable { get; set; }
+        object Tag { get; set; }
+        /// <summary>Einfärbung gegenüber der gespeicherten geändert</summary>
+        bool HasChanged { get; set; }
         bool ReadFromRow(DataRow row);
         bool SetRow(DataRow row);
     }

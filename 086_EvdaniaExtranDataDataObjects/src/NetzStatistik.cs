@@ -156,7 +156,7 @@ namespace Evdania.Extran.Data.DataObjects
 
 			// Every enum value gets an entry, including unused ones, so the output lists always
 			// have one slot per profile type. The slots are filled in the order of insertion.
-			foreach (EProfiltyp pt in Enum.GetValues(typeof(EProfiltyp)))
+			foreach (EProfiltyp pt in Enum.GetValues(typeof(EProfiltyp)).Cast<EProfiltyp>().Distinct())
 			{
 				profilTypVerwendung.Add((int)pt, new MyProfilTypVerwendung((int)pt, 0, 0.0));
 			}

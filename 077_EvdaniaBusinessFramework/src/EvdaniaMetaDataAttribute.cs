@@ -8,7 +8,7 @@ namespace Evdania.Business.Framework
     /// Die Datenobjekte setzen dieselben Angaben auch in kürzerer Form, unter anderen Parameternamen oder als
     /// benannte Eigenschaften; gleichbedeutende Namen lesen und schreiben denselben Wert.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Class)]
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public class EvdaniaMetaDataAttribute : Attribute
     {
         public EvdaniaMetaDataAttribute(string ressourceName = null, int fractionalDigits = -1, bool readOnlyEditor = false,

@@ -103,6 +103,8 @@ namespace Evdania.Extran.Simulation
         Rinne_Halbkreis = SemiKreis, Rinne_Trapez = Trapez,
         Graben = Grabenprofil,
         SonderprofilBDB = Sonderprofil, KastenprofilGeschlossen = Sonderprofil, PROFILTYP_SONDERPROFIL = Sonderprofil,
-        OffenesSonderprofil = Sonderprofil_neu, KastenprofilOffen = Sonderprofil_neu
+        OffenesSonderprofil = Sonderprofil_neu, KastenprofilOffen = Sonderprofil_neu,
+        // die offenen Querschnitte, wie 085 sie nennt
+        TrapezOffen = Trapez, Asymetrisch = Doppeltrapez, Halbkreis = Halbschale
     }
 }

@@ -10,7 +10,6 @@ namespace Evdania.Coloring
     using Evdania.Extran.Database;
     using Evdania.Extran.Database.Coloring;
     using Evdania.Basestructures;
-    using Evdania.Extran.Database.Projectmanager;
     using Evdania.Gui.Controls;
     using System.Data.Common;
 
@@ -469,9 +468,9 @@ namespace Evdania.Coloring
         /// </summary>
         private void EinfaerbenIntervall(IEinfaerbung einfaerbung)
         {
-            // Unlike the enum paths, edges and Teilgebiet also go to the node map here, so the
-            // else branch below is only reached by other sub-categories.
-            bool istKnoten = einfaerbung.SubKategorie == ESubKategorie.Knoten || einfaerbung.SubKategorie == ESubKategorie.Kante || einfaerbung.SubKategorie == ESubKategorie.Teilgebiet;
+            // Unlike the enum paths, Teilgebiet also goes to the node map here; edges go to the
+            // edge map in the else branch below.
+            bool istKnoten = einfaerbung.SubKategorie == ESubKategorie.Knoten || einfaerbung.SubKategorie == ESubKategorie.Teilgebiet;
             bool istEinzelflaeche = einfaerbung.SubKategorie == ESubKategorie.Einzelfl;
             bool istEinzugsflaeche = einfaerbung.SubKategorie == ESubKategorie.EinzugsFl;
             bool istStrassenablauf = einfaerbung.SubKategorie == ESubKategorie.StrAbl;
@@ -586,5 +585,11 @@ namespace Evdania.Coloring
         /// Raised after AnzahlObjekte has been set on every condition of the colouring.
         /// </summary>
         public event AnzahlAktualisiert AnzahlAktualisiert;
+
+        /// <summary>
+        /// The result colouring hands its maps to EinfaerbenAusfuehren and keeps no object
+        /// assignment; only the network-tracing page reads one, and it runs with the editor's setter.
+        /// </summary>
+        object IEinfaerbungenSetzen.Zuordnung => null;
     }
 }

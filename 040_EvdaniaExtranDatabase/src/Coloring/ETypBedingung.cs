@@ -1,30 +1,39 @@
 namespace Evdania.Extran.Database.Coloring
 {
-    /// <summary>Art der Bedingungen einer Einfärbung.</summary>
+    /// <summary>
+    /// Art der Bedingungen einer Einfärbung (Spalte TypBedingung der Tabellen Einfaerbung2 und
+    /// EinfaerbeBedingung2). Geschrieben aus den Aufrufern; gleichbedeutende Namen der Aufrufer
+    /// stehen als zweiter Name desselben Werts. Eine Einfärbung der Ansichtsdefinition ohne Enum
+    /// (Normal) ist ein Wertebereich, eine mit Enum oder EnumSQL wird über ihre SQL-Abfrage gewählt.
+    /// </summary>
     public enum ETypBedingung
     {
-        VergleichGleich = 0,
-        Intervall = 1,
-        Wertebereich = 2,
+        /// <summary>Wertebereich Von bis Bis</summary>
+        Wertebereich = 0,
+        Intervall = Wertebereich,
+        Zahl = Wertebereich,
         ETypBedingung_Range = Wertebereich,
-        String = 3,
-        ETypBedingung_String = String,
-        String60 = 4,
-        Text = 5,
-        Boolean = 6,
+        Normal = Wertebereich,
+        /// <summary>Aufzählungswert (Enum)</summary>
+        Enum = 1,
+        Enumeration = Enum,
+        Auswahl = Enum,
+        EnumSQL = Enum,
+        /// <summary>Ja/Nein (Bool)</summary>
+        Boolean = 2,
         Bool = Boolean,
-        Enum = 7,
-        Enumeration = 8,
-        EnumVB = 9,
-        EnumSQL = 10,
-        Gruppe = 11,
-        Farbe = 12,
-        Auswahl = 13,
-        Zahl = 14,
-        Logical = 15,
-        Normal = 16,
-        Property = 17,
-        eEnthaelt = 18,
-        NEUE_BEDINGUNG = 19
+        Logical = Boolean,
+        /// <summary>Text (String60)</summary>
+        String = 3,
+        String60 = String,
+        Text = String,
+        eEnthaelt = String,
+        ETypBedingung_String = String,
+        Gruppe = 4,
+        EnumVB = 5,
+        Property = 8,
+        Farbe = 9,
+        VergleichGleich = 10,
+        NEUE_BEDINGUNG = 11,
     }
 }

@@ -51,7 +51,7 @@ namespace Evdania.Extran.Data.DataObjects
                 "ruleRohrWanddicke".GetHashCode(), nameof(Wanddicke));
 
             ruleRohrStrasse = new ValidationRule<RohrDO>(e => ruleRohrStrasse.Validate(e, e.Strasse),
-                new CheckElement[] { new CheckLength { Laenge = 30, Typ = ValidationType.Error, Category = "Extran" } },
+                new CheckElement[] { new CheckLength { Laenge = 80, Typ = ValidationType.Error, Category = "Extran" } },
                 "ruleRohrStrasse".GetHashCode(), nameof(Strasse));
 
             ruleRohrStrasseRef = new ValidationRule<RohrDO>(e => ruleRohrStrasseRef.Validate(e, e.m_StrasseRef),

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using DotSpatial.Projections;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.HECDataObjects;
@@ -103,6 +104,34 @@ namespace Evdania.Tests.P086
             Assert.True(SerializeXml.Serialize(gelesen, xml), SerializeXml.ErrorMessage);
             Assert.True(SerializeXml.Deserialize(out List<EvdaniaObjektDOHec> zurueck, xml), SerializeXml.ErrorMessage);
             Assert.Equal(gelesen.Count, zurueck.Count);
+        }
+
+        [Fact]
+        public void NetzWirdInEinAnderesKoordinatensystemUmgerechnet()
+        {
+            var system = new ExtranSystem();
+            system.CreateModelDatabase(Path.Combine(dir, "kbs.idbm"), "", true);
+            var oben = system.CreateEntity<SchachtDO>();
+            oben.Name = "S1";
+            oben.XKoordinate = 500000;
+            oben.YKoordinate = 5700000;
+            var unten = system.CreateEntity<SchachtDO>();
+            unten.Name = "S2";
+            unten.XKoordinate = 500010;
+            unten.YKoordinate = 5700000;
+            var rohr = system.CreateEntity<RohrDO>();
+            rohr.Name = "R1";
+            rohr.SchachtObenRef = oben;
+            rohr.SchachtUntenRef = unten;
+            system.Koordinatenbezugssystem = ProjectionInfo.FromEpsgCode(25832);
+
+            int anzahl = system.Reproject(ProjectionInfo.FromEpsgCode(25833), null, true, out bool fehler);
+
+            Assert.False(fehler);
+            Assert.Equal(3, anzahl);
+            Assert.NotEqual(500000, oben.XKoordinate.Value, 0);
+            Assert.Equal(oben.XKoordinate.Value, rohr.Geometry.Coordinates[0].X, 3);
+            Assert.Equal(unten.YKoordinate.Value, rohr.Geometry.Coordinates[1].Y, 3);
         }
 
         [Fact]

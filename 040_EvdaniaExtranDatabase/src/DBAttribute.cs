@@ -62,7 +62,7 @@ namespace Evdania.Extran.Database {
       /// <summary>
       /// C#-Name eines Typs, wie ihn die Attribute als Hinweis angeben
       /// </summary>
-      protected static string TypName(Type typ) {
+      protected internal static string TypName(Type typ) {
          Type inner = Nullable.GetUnderlyingType(typ);
          if (inner != null) {
             return TypName(inner) + "?";

@@ -1330,7 +1330,11 @@ namespace Evdania.Extran.Database
 
             // A new manager is built for the given type, so the static schema export can work
             // without an open database.
-            datatype = CreateDbManager(dbManagerType).GetColumnType(attr.Hinweis, attr.StringLaenge, ref nullable);
+            // An attribute that names its own property or, on a text, the class it refers to (FlaecheDO) gives
+            // the column the property's type; a reference to an object is stored as its id.
+            string hinweis = propInfo.PropertyType == typeof(string) ? "string" : attr.Hinweis != propInfo.Name ? attr.Hinweis
+                : propInfo.PropertyType.IsClass ? "int?" : DBAttribute.TypName(Nullable.GetUnderlyingType(propInfo.PropertyType) ?? propInfo.PropertyType);
+            datatype = CreateDbManager(dbManagerType).GetColumnType(hinweis, attr.StringLaenge, ref nullable);
 
             Debug.WriteLine("nullable: " + nullable);
             Debug.WriteLine("datatype: " + datatype);

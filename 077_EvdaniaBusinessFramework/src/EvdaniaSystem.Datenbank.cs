@@ -73,6 +73,7 @@ namespace Evdania.Business.Framework
                     var entity = (BusinessEntity)Activator.CreateInstance(te);
                     entity.EvdaniaSystem = this;
                     entity.ReadFromDataRow<DBAttributeTyp>(row);
+                    entity.FillFromDB(db);
                     entity.FillExtensionsFromDB(extTables);
                     AddCopy(entity);
                     if (entity.Id > nextId)

@@ -173,6 +173,7 @@ namespace Evdania.Extran.Database
         switch (attributeType)
         {
             case "double":
+            case "double?":
                 return "DOUBLE PRECISION";
             case "int":
                 return "INT";
@@ -216,6 +217,7 @@ namespace Evdania.Extran.Database
             case "List<double>":
             case "List<int>":
             case "List<EvdaniaKeyValuePair<TimeSpan, double>>":
+            case "FullyObservableCollection<EvdaniaKeyValuePair<TimeSpan, double>>":
             case "Polygon":
             case "MultiPolygon":
             case "LineString":

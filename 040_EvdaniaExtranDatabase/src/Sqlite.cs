@@ -126,6 +126,7 @@ namespace Evdania.Extran.Database
       switch (attributeType)
       {
         case "double":
+        case "double?":
           return "DOUBLE";
         case "int":
           return "INT";
@@ -156,6 +157,7 @@ namespace Evdania.Extran.Database
         case "List<double>":
         case "List<int>":
         case "List<EvdaniaKeyValuePair<TimeSpan, double>>":
+        case "FullyObservableCollection<EvdaniaKeyValuePair<TimeSpan, double>>":
         case "Polygon":
         case "MultiPolygon":
         case "LineString":

@@ -11,11 +11,11 @@ namespace Evdania.Extran.Simulation
         Fiktiv = 3,
         AusserBetrieb = 4,
         Verfuellt = 5,
-        OhneAuflage = KeineAngabe,
         Bestand = Vorhanden,
         Beplant = Geplant, Neu = Geplant, ENTWURF = Geplant,
-        Abgeschlossen = Fiktiv, VomHEC = Fiktiv,
-        Stillgelegt = AusserBetrieb, EPlanungsstatus_4 = AusserBetrieb,
-        Entfernt = Verfuellt, Abbruch = Verfuellt, EPlanungsstatus_5 = Verfuellt
+        Abgeschlossen = Fiktiv,
+        // KnotenDO counts an edge as a transport element unless it is out of service or filled (OhneAuflage, VomHEC).
+        Stillgelegt = AusserBetrieb, EPlanungsstatus_4 = AusserBetrieb, OhneAuflage = AusserBetrieb,
+        Entfernt = Verfuellt, Abbruch = Verfuellt, EPlanungsstatus_5 = Verfuellt, VomHEC = Verfuellt
     }
 }

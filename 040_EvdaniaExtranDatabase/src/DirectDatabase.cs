@@ -1249,6 +1249,34 @@ namespace Evdania.Extran.Database
         }
 
         /// <summary>
+        /// Der Typname, den die Spalte bekommt: der Hinweis des Attributs; nennt er keinen Typ (sondern etwa die
+        /// Eigenschaft, wie DBModel("Haltung", 30, false, true)), bestimmt bei Text, Zahl und Wahrheitswert der Typ der
+        /// Eigenschaft die Spalte.
+        /// </summary>
+        private static readonly System.Collections.Generic.HashSet<string> Typnamen = new System.Collections.Generic.HashSet<string>
+        {
+            "double", "int", "int?", "long", "long?", "short", "bool", "byte", "byte?", "string", "DateTime", "TimeSpan",
+            "Polygon", "MultiPolygon", "LineString", "Bitmap"
+        };
+
+        private static string SpaltenHinweis(PropertyInfo propInfo, string hinweis)
+        {
+            if (hinweis != null && (Typnamen.Contains(hinweis) || hinweis.StartsWith("List<") || hinweis.EndsWith("[]")))
+                return hinweis;
+            Type typ = propInfo.PropertyType;
+            if (typ == typeof(string)) return "string";
+            if (typ == typeof(double)) return "double";
+            if (typ == typeof(double?)) return "double";
+            if (typ == typeof(int)) return "int";
+            if (typ == typeof(int?)) return "int?";
+            if (typ == typeof(bool) || typ == typeof(bool?)) return "bool";
+            if (typ == typeof(DateTime) || typ == typeof(DateTime?)) return "DateTime";
+            // FlaecheDO's DBModel("HaltungRef", false, false): a reference to an object is stored as its id or null.
+            if (hinweis == propInfo.Name && typ.IsClass) return "int?";
+            return hinweis;
+        }
+
+        /// <summary>
         /// Nullable value types turn into their base type name and are nullable; non-nullable
         /// numbers, bools and enums get a default of zero or false. The manager's GetColumnType
         /// decides the final SQL type and may change the nullable flag.
@@ -1330,11 +1358,7 @@ namespace Evdania.Extran.Database
 
             // A new manager is built for the given type, so the static schema export can work
             // without an open database.
-            // An attribute that names its own property or, on a text, the class it refers to (FlaecheDO) gives
-            // the column the property's type; a reference to an object is stored as its id.
-            string hinweis = propInfo.PropertyType == typeof(string) ? "string" : attr.Hinweis != propInfo.Name ? attr.Hinweis
-                : propInfo.PropertyType.IsClass ? "int?" : DBAttribute.TypName(Nullable.GetUnderlyingType(propInfo.PropertyType) ?? propInfo.PropertyType);
-            datatype = CreateDbManager(dbManagerType).GetColumnType(hinweis, attr.StringLaenge, ref nullable);
+            datatype = CreateDbManager(dbManagerType).GetColumnType(SpaltenHinweis(propInfo, attr.Hinweis), attr.StringLaenge, ref nullable);
 
             Debug.WriteLine("nullable: " + nullable);
             Debug.WriteLine("datatype: " + datatype);

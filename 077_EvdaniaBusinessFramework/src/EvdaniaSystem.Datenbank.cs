@@ -75,6 +75,8 @@ namespace Evdania.Business.Framework
                     entity.ReadFromDataRow<DBAttributeTyp>(row);
                     entity.FillFromDB(db);
                     entity.FillExtensionsFromDB(extTables);
+                    // Das Objekt liest nach, was nicht in seiner Zeile steht (Tabellen, serialisierte Reihen).
+                    entity.FillFromDB(db);
                     AddCopy(entity);
                     if (entity.Id > nextId)
                     {

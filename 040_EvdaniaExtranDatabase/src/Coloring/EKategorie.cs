@@ -1,38 +1,44 @@
 namespace Evdania.Extran.Database.Coloring
 {
-    /// <summary>Kategorie einer Einfärbung.</summary>
+    /// <summary>
+    /// Kategorie einer Einfärbung (Spalte Kategorie der Tabelle Einfaerbung2, als Zahl gespeichert).
+    /// Geschrieben aus den Aufrufern in 079, 056 und 086; gleichbedeutende Namen der Aufrufer stehen
+    /// als zweiter Name desselben Werts. Ergebnis, Kriterium, Netzobjekt und Modell sind die
+    /// Kategorie der Ergebnisseite: die Kriterien der Ansichtsdefinition.
+    /// </summary>
     public enum EKategorie
     {
         Bestand = 0,
         Ergebnis = 1,
+        Kriterium = Ergebnis,
+        Netzobjekt = Ergebnis,
+        Modell = Ergebnis,
         Flaechen = 2,
+        EinzelFlaeche = Flaechen,
         Einzugsflaechen = 3,
+        EinzugsFlaeche = Einzugsflaechen,
         Netzverfolgung = 4,
         NETZ_VERFOLGUNG = Netzverfolgung,
         Flurstuecke = 5,
-        Netzansicht = 6,
-        Analyse = 7,
-        Objektkarte = 8,
-        Statistik = 9,
-        PlanungAllg = 10,
-        Makro = 11,
-        AnAllen = 12,
-        An = 13,
-        Aus = 14,
-        Selektierung = 15,
-        Zustaende = 16,
-        EinzelFlaeche = 17,
-        EinzugsFlaeche = 18,
-        Flurstueck = 19,
-        StrAbl = 20,
-        Kriterium = 21,
-        Vordefiniert = 22,
-        Netzobjekt = 23,
-        Modell = 24,
-        Oberfläche = 25,
-        Punkte = 26,
-        Symbole = 27,
-        Haltungsstrang = 28,
-        Haltung = 29
+        Flurstueck = Flurstuecke,
+        Haltung = 6,
+        Haltungsstrang = 7,
+        Vordefiniert = 9,
+        Oberfl = 12,
+        Oberfläche = Oberfl,
+        Punkte = 13,
+        StrAbl = 14,
+        Symbole = 15,
+        An = 16,
+        AnAllen = 17,
+        Aus = 18,
+        Analyse = 19,
+        Makro = 20,
+        Netzansicht = 21,
+        Objektkarte = 22,
+        PlanungAllg = 23,
+        Selektierung = 24,
+        Statistik = 25,
+        Zustaende = 26,
     }
 }

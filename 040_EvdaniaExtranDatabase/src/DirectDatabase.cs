@@ -1271,8 +1271,6 @@ namespace Evdania.Extran.Database
             if (typ == typeof(int?)) return "int?";
             if (typ == typeof(bool) || typ == typeof(bool?)) return "bool";
             if (typ == typeof(DateTime) || typ == typeof(DateTime?)) return "DateTime";
-            // FlaecheDO's DBModel("HaltungRef", false, false): a reference to an object is stored as its id or null.
-            if (hinweis == propInfo.Name && typ.IsClass) return "int?";
             return hinweis;
         }
 

@@ -1251,7 +1251,7 @@ namespace Evdania.Extran.Database
         /// <summary>
         /// Der Typname, den die Spalte bekommt: der Hinweis des Attributs; nennt er keinen Typ (sondern etwa die
         /// Eigenschaft, wie DBModel("Haltung", 30, false, true)), bestimmt bei Text, Zahl und Wahrheitswert der Typ der
-        /// Eigenschaft die Spalte.
+        /// Eigenschaft die Spalte, bei einer Referenz die Id des Objekts.
         /// </summary>
         private static readonly System.Collections.Generic.HashSet<string> Typnamen = new System.Collections.Generic.HashSet<string>
         {
@@ -1271,6 +1271,8 @@ namespace Evdania.Extran.Database
             if (typ == typeof(int?)) return "int?";
             if (typ == typeof(bool) || typ == typeof(bool?)) return "bool";
             if (typ == typeof(DateTime) || typ == typeof(DateTime?)) return "DateTime";
+            // Eine Referenz auf ein anderes Objekt, deren Attribut nur ihren Namen nennt (DBModel("HaltungRef", false, false)), speichert dessen Id.
+            if (hinweis == propInfo.Name && typ.IsClass) return "int?";
             return hinweis;
         }
 

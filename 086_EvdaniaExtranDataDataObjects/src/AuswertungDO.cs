@@ -47,6 +47,7 @@ namespace Evdania.Extran.Data.DataObjects
         KostraDWD2010 = KOS2010,
         KostraDWD2010Exakt = KOS2010R,
         KOSTRA_DWD_2010r = KOS2010R,
+        KOSTRADWA2010 = KOS2010R,
         Kostra2020 = 3,
         KostraDWD2020 = Kostra2020,
         KOSTRA_2020 = Kostra2020,

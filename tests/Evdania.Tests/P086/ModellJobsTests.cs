@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Evdania.Basestructures;
+using Evdania.Basestructures.Enums;
+using Evdania.Business.Framework;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Simulation;
+using Evdania.Gis.Base;
+using DotSpatial.Projections;
+using Xunit;
+
+namespace Evdania.Tests.P086
+{
+    [Collection("EvdaniaSystem.MessageReceiver")]
+    public class ModellJobsTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "p086-" + Guid.NewGuid().ToString("N"));
+
+        public ModellJobsTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>Zwei Schächte und ein Auslass, zwei Haltungen, eine Fläche an H1, ein Regenschreiber mit Regenreihe.</summary>
+        internal static ExtranSystem Modell()
+        {
+            var system = new ExtranSystem();
+            foreach (var (name, x, sohle) in new[] { ("S1", 3500000.0, 100.0), ("S2", 3500050.0, 99.5), ("A1", 3500100.0, 99.0) })
+            {
+                KnotenDO knoten = name == "A1" ? system.CreateEntity<AuslassDO>() : (KnotenDO)system.CreateEntity<SchachtDO>();
+                knoten.Name = name;
+                knoten.XKoordinate = x;
+                knoten.YKoordinate = 5600000;
+                knoten.Sohlhoehe = sohle;
+                knoten.Gelaendehoehe = sohle + 3;
+                if (knoten is SchachtDO schacht)
+                {
+                    schacht.Deckelhoehe = sohle + 3;
+                }
+            }
+            foreach (var (name, oben, unten) in new[] { ("H1", "S1", "S2"), ("H2", "S2", "A1") })
+            {
+                RohrDO rohr = system.CreateEntity<RohrDO>();
+                rohr.Name = name;
+                rohr.SchachtOben = oben;
+                rohr.SchachtUnten = unten;
+                rohr.SohlhoeheOben = rohr.SchachtObenRef.Sohlhoehe;
+                rohr.SohlhoeheUnten = rohr.SchachtUntenRef.Sohlhoehe;
+                rohr.Laenge = 50;
+                rohr.Profiltyp = EProfiltyp.Kreis;
+                rohr.Geometrie1 = 0.3;
+            }
+            system.CreateEntity<RegenschreiberDO>().Name = "R1";
+            RegenreiheDO regen = system.CreateEntity<RegenreiheDO>();
+            regen.Name = "Modellregen";
+            regen.Station = "RS01";
+            regen.Regenschreiber = "R1";
+            regen.Intervallbreite = 5;
+            regen.Niederschlag = new List<EvdaniaKeyValuePair<DateTime, double?>>();
+            regen.PrepareAddDatensatz();
+            for (int i = 0; i < 4; i++)
+            {
+                regen.AddDatensatz(new DateTime(2024, 6, 1, 12, 5 * i, 0), 1.5 + i);
+            }
+            regen.AktualisiereGrenzen();
+            system.CreateEntity<AbflussParameterDO>().Name = "AP1";
+            FlaecheDO flaeche = system.CreateEntity<FlaecheDO>();
+            flaeche.Name = "F1";
+            flaeche.Haltung = "H1";
+            flaeche.Groesse = 0.8;
+            flaeche.Regenschreiber = "R1";
+            flaeche.Parametersatz = "AP1";
+            flaeche.Neigungsklasse = ENeigungsklasse.NK1;
+            return system;
+        }
+
+        [Fact]
+        public void Modell_wird_in_neue_Modelldatenbank_gespeichert_und_in_neues_System_gelesen()
+        {
+            string datei = Path.Combine(dir, "modell.idbm");
+            ExtranSystem system = Modell();
+            system.CreateModelDatabase(datei, "");
+            system.SetAllCreated();
+            Assert.False(system.SaveModelDatabase()); // false: ohne Fehler gespeichert
+
+            var geladen = new ExtranSystem();
+            geladen.LoadModelDatabase(datei, false, false);
+            Assert.Equal(new[] { "A1", "S1", "S2" }, geladen.GetList<KnotenDO>().Select(s => s.Name).OrderBy(n => n));
+            Assert.Equal(99.5, geladen.GetByName<SchachtDO>("S2").Sohlhoehe);
+            RohrDO h2 = geladen.GetByName<RohrDO>("H2");
+            Assert.Same(geladen.GetByName<SchachtDO>("S2"), h2.SchachtObenRef);
+            Assert.IsType<AuslassDO>(h2.SchachtUntenRef);
+            Assert.Equal(0.3, h2.Geometrie1);
+            Assert.Equal(2, geladen.GetList<RohrDO>().Count);
+            FlaecheDO f1 = geladen.GetByName<FlaecheDO>("F1");
+            Assert.Equal(0.8, f1.Groesse);
+            Assert.Same(geladen.GetByName<RohrDO>("H1"), f1.HaltungRef);
+            RegenreiheDO regen = geladen.GetByName<RegenreiheDO>("Modellregen");
+            Assert.Equal(new double?[] { 1.5, 2.5, 3.5, 4.5 }, regen.Niederschlag.Select(n => n.Value));
+            Assert.Equal(new DateTime(2024, 6, 1, 12, 15, 0), regen.Niederschlag.Last().Key);
+        }
+
+        [Fact]
+        public void ValidateAll_und_ValidateNet_Modell_ohne_Meldung_Haltung_ohne_oberen_Schacht_gemeldet()
+        {
+            ExtranSystem system = Modell();
+            system.ValidateAll();
+            system.ValidateNet();
+            Assert.Empty(system.Validator.GetList());
+
+            system.GetByName<RohrDO>("H1").SchachtOben = "S9";
+            system.ValidateAll();
+            ValidateResult meldung = Assert.Single(system.Validator.GetList(), m => m.PropertyName == "SchachtOben");
+            Assert.Equal("H1", meldung.Objektname);
+            Assert.Equal(ValidationType.Error, meldung.Typ);
+            Assert.Equal("Das referenzierte Objekt S9 fehlt.", meldung.Message);
+        }
+
+        [Fact]
+        public void Reproject_von_Gauss_Krueger_Streifen_3_nach_2_verschiebt_Knoten_und_Haltungen()
+        {
+            ExtranSystem system = Modell();
+            system.Koordinatenbezugssystem = ProjectionInfo.FromEpsgCode(31467);
+            var gk2 = ProjectionInfo.FromEpsgCode(31466);
+            double[] erwartet = { 3500050, 5600000 };
+            ReprojectGeometryHelper.ReprojectPoints(erwartet, system.Koordinatenbezugssystem, gk2, null);
+
+            system.Reproject(gk2, null, false, out bool fehler);
+
+            Assert.False(fehler);
+            SchachtDO s2 = system.GetByName<SchachtDO>("S2");
+            Assert.Equal(2712687.66, erwartet[0], 2); // 3 Grad westlich des Mittelmeridians von Streifen 3
+            Assert.Equal(erwartet[0], s2.XKoordinate.Value, 3);
+            Assert.Equal(erwartet[1], s2.YKoordinate.Value, 3);
+            var ende = system.GetByName<RohrDO>("H1").Geometry.EndPoint;
+            Assert.Equal(s2.XKoordinate.Value, ende.X, 3);
+            Assert.Equal(s2.YKoordinate.Value, ende.Y, 3);
+        }
+    }
+}

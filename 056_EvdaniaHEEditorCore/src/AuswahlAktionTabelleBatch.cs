@@ -102,9 +102,9 @@ namespace Evdania.HE_Editor.Core
         private void StartExtranExeCommand(string parameterCommandName, List<string> parameterListe)
         {
             ExtranParametersatzDO extranParamSatz = new ExtranParametersatzDO();
-            // With "hyspar" this gives & "{0}" -idbm:"{1}" -hyspar:"{2}". Placeholders 0 to 2 are
-            // filled by ExtranExeCommand.
-            string commandLine = "& \"{0}\" -idbm:\"{1}\" -" + parameterCommandName + ":\"{2}\"";
+            // With "hyspar" this gives & {0} -idbm:{1} -hyspar:{2}. Placeholders 0 to 2 are
+            // filled by ExtranExeCommand, already quoted.
+            string commandLine = "& {0} -idbm:{1} -" + parameterCommandName + ":{2}";
             extranParamSatz.ExtranExeCommand(commandLine, parameterListe, this.CopyIdbm);
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Evdania.Basestructures;
@@ -142,6 +144,53 @@ namespace Evdania.Tests.P086
             var ende = system.GetByName<RohrDO>("H1").Geometry.EndPoint;
             Assert.Equal(s2.XKoordinate.Value, ende.X, 3);
             Assert.Equal(s2.YKoordinate.Value, ende.Y, 3);
+        }
+
+        [Fact]
+        public void ExtranExeCommand_schreibt_Skript_mit_extran_Aufruf_je_Parametersatz()
+        {
+            string modell = Path.Combine(dir, "kopie.idbm");
+            var satz = new ExtranParametersatzDO();
+            // Vorlage wie AuswahlAktionTabelleBatch (056) sie baut; gestartet wird das Skript mit powershell.exe, das hier fehlt.
+            Assert.Throws<Win32Exception>(() => satz.ExtranExeCommand("& {0} -idbm:{1} -extpar:{2}", new List<string> { "Lauf 1", "O'Brien" }, modell));
+
+            string[] zeilen = File.ReadAllLines(Path.Combine(dir, "Batch_kopie_0001.ps1"));
+            string extran = Path.Combine(ConfigurationLoadInfo.StartupPath, "extran.exe");
+            Assert.Equal("Param( [int] $check )", zeilen[0]);
+            Assert.Equal(new[] { $"& '{extran}' -idbm:'{modell}' -extpar:'Lauf 1'", $"& '{extran}' -idbm:'{modell}' -extpar:'O''Brien'" },
+                zeilen.Where(z => z.StartsWith("& ")));
+            Assert.Contains($"Remove-Item -LiteralPath '{modell}' -Force", zeilen);
+            Assert.Equal("if ($check -ne 0) { exit 3 } else { exit 0 }", zeilen.Last());
+        }
+
+        [Fact]
+        public void SimulationStarten_ruft_HE_Simulation_mit_Modelldatenbank_und_Parametersatz()
+        {
+            // Ein Skript an der Stelle von HE-Simulation.exe schreibt die Argumente auf, die es bekommt.
+            string argumente = Path.Combine(dir, "argumente.txt");
+            string programm = Path.Combine(dir, "HE-Simulation.exe"); // Mono liest den "\\" von StartupPath + @"\HE-Simulation.exe" als "/"
+            File.WriteAllText(programm, "#!/bin/sh\nprintf '%s\\n' \"$@\" > '" + argumente + "'\n");
+            Process.Start("chmod", "+x \"" + programm + "\"").WaitForExit();
+            var system = new ExtranSystem { ModelDatabaseName = Path.Combine(dir, "modell.idbm") };
+            ExtranParametersatzDO satz = system.CreateEntity<ExtranParametersatzDO>();
+            satz.Name = "Lauf \"A\"";
+            string startupPath = ConfigurationLoadInfo.StartupPath;
+            try
+            {
+                ConfigurationLoadInfo.StartupPath = dir;
+                satz.SimulationStarten(RechenlaufParametersatzDO.EStartTyp.Extran);
+            }
+            finally
+            {
+                ConfigurationLoadInfo.StartupPath = startupPath;
+            }
+
+            for (int i = 0; i < 100 && !File.Exists(argumente); i++)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            System.Threading.Thread.Sleep(100);
+            Assert.Equal(new[] { "-modeldb", system.ModelDatabaseName, "-ext", "Lauf \"A\"" }, File.ReadAllLines(argumente));
         }
     }
 }

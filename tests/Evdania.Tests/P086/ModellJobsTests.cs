@@ -8,6 +8,7 @@ using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.HECDataObjects;
 using Evdania.Extran.Simulation;
 using Evdania.Gis.Base;
 using DotSpatial.Projections;
@@ -191,6 +192,29 @@ namespace Evdania.Tests.P086
             }
             System.Threading.Thread.Sleep(100);
             Assert.Equal(new[] { "-modeldb", system.ModelDatabaseName, "-ext", "Lauf \"A\"" }, File.ReadAllLines(argumente));
+        }
+
+        [Fact]
+        public void ManagerHec_Transaktion_fuegt_zwei_Schaechte_hinzu_XML_und_zweiter_Manager_lesen_sie_zurueck()
+        {
+            string datei = Path.Combine(dir, "hec.idbm");
+            var manager = new ManagerHec("", "TestApp") { GetValueString = s => s };
+            manager.Write(datei, new List<EvdaniaObjektDOHec>(), out _);
+            Assert.True(manager.StartTrans());
+            Assert.True(manager.Add(new SchachtHec { Name = "S1", XKoordinate = 10, YKoordinate = 5, Sohlhoehe = 100, Gelaendehoehe = 103, Deckelhoehe = 103 }));
+            Assert.True(manager.Add(new SchachtHec { Name = "S2", XKoordinate = 60, YKoordinate = 5, Sohlhoehe = 99.5, Gelaendehoehe = 102.5, Deckelhoehe = 102.5 }));
+            Assert.True(manager.CommitTrans(out List<ValidationResult> meldungen));
+            manager.Close();
+
+            var zweiter = new ManagerHec("", "TestApp") { GetValueString = s => s };
+            zweiter.Read(datei, out List<EvdaniaObjektDOHec> gelesen, out _);
+            string xml = Path.Combine(dir, "hec.xml");
+            Assert.True(SerializeXml.Serialize(gelesen, xml), SerializeXml.ErrorMessage);
+            Assert.True(SerializeXml.Deserialize(out List<EvdaniaObjektDOHec> zurueck, xml), SerializeXml.ErrorMessage);
+            Assert.Equal(2, meldungen.Count(m => m.Message == "Der Knoten ist aktiv, aber mit keinem aktiven Transportelement verbunden."));
+            Assert.Equal(new[] { (99.5, 60.0), (100.0, 10.0) }, zurueck.Cast<SchachtHec>().Select(h => (h.Sohlhoehe, h.XKoordinate.Value)).OrderBy(t => t));
+            // Ohne Schlüssel des Erzeugers bekommen die gelesenen Objekte neue Namen.
+            Assert.DoesNotContain(zurueck, h => h.Name == "S1" || h.Name == "S2");
         }
     }
 }

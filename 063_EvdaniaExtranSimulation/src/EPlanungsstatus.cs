@@ -16,6 +16,12 @@ namespace Evdania.Extran.Simulation
         Abgeschlossen = Fiktiv,
         // KnotenDO counts an edge as a transport element unless it is out of service or filled (OhneAuflage, VomHEC).
         Stillgelegt = AusserBetrieb, EPlanungsstatus_4 = AusserBetrieb, OhneAuflage = AusserBetrieb,
-        Entfernt = Verfuellt, Abbruch = Verfuellt, EPlanungsstatus_5 = Verfuellt, VomHEC = Verfuellt
+        Entfernt = Verfuellt, Abbruch = Verfuellt, EPlanungsstatus_5 = Verfuellt, VomHEC = Verfuellt,
+        // Names 084 uses (DWA-M 150 status codes, HE6 and SWMM imports)
+        Unbekannt = KeineAngabe,
+        InBetrieb = Vorhanden, GueltigNachBerechnungVorhanden = Vorhanden,
+        Neubau = Geplant, InPlanungBefindlich = Geplant, InBauBefindlich = Geplant,
+        FICTICIOUS = Fiktiv, KnotenOhneKoordinaten = Fiktiv,
+        VerschlossenAbgemeldet = AusserBetrieb, aufgehoben = AusserBetrieb
     }
 }

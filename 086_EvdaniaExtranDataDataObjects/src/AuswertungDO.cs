@@ -43,6 +43,8 @@ namespace Evdania.Extran.Data.DataObjects
         KOS2010 = 1,
         KOS2010R = 2,
         KostraDWD2000 = KOS2000,
+        // Names 033's rain statistics use
+        KOSTRADWD = KOS2000, KOSTRADWD2010 = KOS2010, KOSTRADWD2010R = KOS2010R, KOSTRADWD2020 = Kostra2020,
         KostraDwd2000 = KOS2000,
         KostraDWD2010 = KOS2010,
         KostraDWD2010Exakt = KOS2010R,

@@ -16,6 +16,8 @@ namespace Evdania.Extran.Data.DataObjects
         TrockenwetterSerie = 3,
         // Names the Langzeit data objects use.
         Langzeitserie = HESerie,
+        // Names 033's long-term series use
+        Standard = HESerie, Trockenwetter = TrockenwetterSerie,
         Zebev = ZebevSerie,
         Dauerlinien = 4,
         Langzeitserie_und_Dauerlinien = 5,
@@ -50,6 +52,8 @@ namespace Evdania.Extran.Data.DataObjects
         Hystemvorlauf = 2,
         // Names LangzeitParametersatzDO uses.
         gleich = Gleichmaessig,
+        // Names 033's event selection uses: uniform, rain from KOSTRA only, rain gauge series to radar raster and back
+        einfach = Gleichmaessig, Kostra = 3, linieToRadar = 4, radarToLinie = 5,
         hydraulisch = Ungleichmaessig,
         hystem_dynam = Hystemvorlauf
     }
@@ -90,6 +94,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         BruttoRegen = 0,
         EffektivRegen = 1,
+        NiederschlagEffektiv = EffektivRegen,
         // Maximum (hydraulic rainfall) or volume, as LangzeitParametersatzDO sets them.
         Maximum = 2,
         Volumen = 3

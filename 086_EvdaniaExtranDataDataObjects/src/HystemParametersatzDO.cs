@@ -70,7 +70,9 @@ namespace Evdania.Extran.Data.DataObjects
         {
             RegenschreiberGleichmaessig = 1,
             RegenschreiberUngleichmaessig = 2,
-            Regenraster = 3
+            Regenraster = 3,
+            // Name 033 uses
+            Radardaten = Regenraster
         }
 
         #endregion

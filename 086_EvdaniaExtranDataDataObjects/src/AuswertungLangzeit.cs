@@ -22,7 +22,10 @@ namespace Evdania.Extran.Data.DataObjects
         Dauerlinien = 4,
         Langzeitserie_und_Dauerlinien = 5,
         Niederschlag = 6,
-        Statistik = 7
+        Statistik = 7,
+        // Method names 084's long-term result exports use
+        Kontinuierliche = HESerie, Regenserie = HESerie, Blockregenverfahren = HEEinzelereignis,
+        Zeitbeiwertverfahren = 8, ZeitbereichVollstaendig = 9, ZeitbereichVereinfacht = 10
     }
 
     /// <summary>
@@ -35,7 +38,9 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         einfach = 0,
         Isybau2001 = 1,
-        Isybau2006 = 2
+        Isybau2006 = 2,
+        // Evaluations 084's long-term CSV export tells apart
+        Standard = einfach, Dauerstau = 3, Zulauf = 4
     }
 
 
@@ -81,7 +86,9 @@ namespace Evdania.Extran.Data.DataObjects
         /// Explicit values; keep them unchanged.
         /// </summary>
         Ueberstau = 0,
-        Ueberflutung = 1
+        Ueberflutung = 1,
+        // Name 084 uses
+        ueberflut = Ueberflutung
     }
 
     /// <summary>

@@ -253,6 +253,9 @@ namespace Evdania.Extran.IsybauXML
         {
             get { return chkKeepProfilIds.Checked; }
         }
+        // This control offers neither option (they belong to the 2024 import): both stay off.
+        public bool AbflussparameterErzeugen => false;
+        public bool RealeProfilgeometrien => false;
 
         /// <summary>
         /// Rebuilds the hydraulic list on every master selection and selects nothing. Only

@@ -15,7 +15,14 @@ namespace Evdania.Gui.Controls
         // Names of the editions by their standard, as the ISYBAU result export (084) writes them.
         DIN1986 = Isybau2006,
         DIN16961M00 = Isybau2013,
-        DIN16961Typ = Isybau2024
+        DIN16961Typ = Isybau2024,
+        // Names of the editions the ISYBAU XML import and export (054) use, by file version, date or schema name.
+        ISYBAU06 = Isybau2006, ISYBAU_2006 = Isybau2006, IsyBau2006 = Isybau2006, October2006 = Isybau2006,
+        version2006_10 = Isybau2006, ABWASSER_2006_11_10 = Isybau2006,
+        ISYBAU_2013 = Isybau2013, IsyBau2013 = Isybau2013, May2013 = Isybau2013, version2013_02 = Isybau2013,
+        ISYBAU13_EXTRAN_LZ = Isybau2013, gZustAbwassBauwerke2011 = Isybau2013,
+        IsyBau2017 = Isybau2017, April2017 = Isybau2017, Isybau2017Wesentlich7 = Isybau2017, version2021_05 = Isybau2017,
+        IsyBau2024 = Isybau2024, June2024 = Isybau2024, version2024_06 = Isybau2024, gZustAbwassBauwerke2022 = Isybau2024
     };
 
     /// <summary>

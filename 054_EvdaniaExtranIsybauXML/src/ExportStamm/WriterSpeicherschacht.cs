@@ -22,6 +22,22 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
     
     #endregion
 
+    /// <summary>
+    /// Knotenbezogene Stammdaten: Knoten als Bauwerk vom Typ Becken, ohne weitere Angaben.
+    /// </summary>
+    protected override void WriteObjectDependendStammDaten(EvdaniaObjektDO ent)
+    {
+      m_xw.WriteStartElement("Knoten");
+      m_xw.WriteValueWithTag("KnotenTyp", 2);   // Bauwerk
+      m_xw.WriteStartElement("Bauwerk");
+      m_xw.WriteValueWithTag("Bauwerkstyp", (int)Bauwerkstyp.Becken);
+      m_xw.WriteStartElement("Becken");
+      m_xw.WriteComment(Properties.Resources.KeineDaten);
+      m_xw.WriteEndElement();
+      m_xw.WriteEndElement();
+      m_xw.WriteEndElement();
+    }
+
     protected override void WriteObjectDependendHydDaten(EvdaniaObjektDO ent)
     {
       SpeicherschachtDO speicher = ent as SpeicherschachtDO;

@@ -20,6 +20,22 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
         public WriterVersickerungselement(EvdaniaSystem system, Isy06XmlWriter xw, IsyBauNorm norm)
             : base(system, xw,norm) { }
 
+        /// <summary>
+        /// Knotenbezogene Stammdaten: Knoten als Bauwerk vom Typ Versickerungsanlage, ohne weitere Angaben.
+        /// </summary>
+        protected override void WriteObjectDependendStammDaten(EvdaniaObjektDO ent)
+        {
+          m_xw.WriteStartElement("Knoten");
+          m_xw.WriteValueWithTag("KnotenTyp", 2);   // Bauwerk
+          m_xw.WriteStartElement("Bauwerk");
+          m_xw.WriteValueWithTag("Bauwerkstyp", (int)Bauwerkstyp.Versickerungsanlage);
+          m_xw.WriteStartElement("Versickerungsanlage");
+          m_xw.WriteComment(Properties.Resources.KeineDaten);
+          m_xw.WriteEndElement();
+          m_xw.WriteEndElement();
+          m_xw.WriteEndElement();
+        }
+
         protected override void WriteObjectDependendHydDaten(EvdaniaObjektDO ent)
         {
             // The cast yields null for any other object type, and the member access below then

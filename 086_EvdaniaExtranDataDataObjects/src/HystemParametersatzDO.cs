@@ -79,7 +79,9 @@ namespace Evdania.Extran.Data.DataObjects
             Regenraster = 3,
             // Names 084's imports use
             Regenschreiber = RegenschreiberGleichmaessig, Menge = RegenschreiberGleichmaessig, Messreihe = RegenschreiberGleichmaessig,
-            Distanzinterpolation = RegenschreiberUngleichmaessig
+            Distanzinterpolation = RegenschreiberUngleichmaessig,
+            // Name 033 uses
+            Radardaten = Regenraster
         }
 
         #endregion

@@ -104,6 +104,8 @@ namespace Evdania.Extran.Simulation
         Graben = Grabenprofil,
         SonderprofilBDB = Sonderprofil, KastenprofilGeschlossen = Sonderprofil, PROFILTYP_SONDERPROFIL = Sonderprofil,
         OffenesSonderprofil = Sonderprofil_neu, KastenprofilOffen = Sonderprofil_neu,
+        // die offenen Querschnitte, wie 085 sie nennt
+        TrapezOffen = Trapez, Asymetrisch = Doppeltrapez, Halbkreis = Halbschale,
         /// <summary>
         /// Benutzerdefiniertes geschlossenes Profil (SWMM CUSTOM); 084's SWMM export keeps it apart from the special profiles.
         /// </summary>

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using Evdania.Basestructures;
-using Evdania.ImportExport.Adapters;
-using Evdania.ImportExport.CSV;
-using Evdania.ImportExport.MD;
-using Evdania.ImportExport.UVF;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.Net;
 using Xunit;
 
-namespace Evdania.Tests.P099
+namespace Evdania.Tests.P084
 {
     public class RegenImportExportTests
     {
@@ -18,7 +15,7 @@ namespace Evdania.Tests.P099
 
         private static string Datei(string name, string text)
         {
-            string pfad = Path.Combine(Path.GetTempPath(), "p099_" + Guid.NewGuid().ToString("N") + name);
+            string pfad = Path.Combine(Path.GetTempPath(), "p084_" + Guid.NewGuid().ToString("N") + name);
             File.WriteAllText(pfad, text);
             return pfad;
         }
@@ -26,10 +23,10 @@ namespace Evdania.Tests.P099
         /// <summary>
         /// The series goes out as CSV ("time;amount" per line) and is read back from that file.
         /// </summary>
-        private static Dictionary<DateTime, double> UeberCsv(RegenreiheAdapter reihe)
+        private static Dictionary<DateTime, double> UeberCsv(ExtranSystem system)
         {
             string csv = Datei(".csv", "");
-            new ExportRegenCsvCore(reihe.Niederschlag, csv).WriteFile();
+            new ExportRegenCSV(system.GetByName<RegenreiheDO>("Reihe1"), csv, system).Write();
             return File.ReadAllLines(csv).Select(l => l.Split(';'))
                 .ToDictionary(f => DateTime.Parse(f[0], CultureInfo.CurrentCulture), f => double.Parse(f[1], CultureInfo.CurrentCulture));
         }
@@ -50,15 +47,11 @@ namespace Evdania.Tests.P099
                 "ST01  0 0   0 3 0 0 Test                                                        \n" +
                 "ST01  1 6202010 0 0    50  125  200    0    0    0    0    0    0    0    0    0\n" +
                 "ST01  0 09999 0 0 0E\n");
-            var import = new ImportPelraRoMdCore(md);
-            var reihe = new RegenreiheAdapter();
-            var schreiber = new RegenschreiberAdapter();
-            Assert.True(import.CanImportFile(reihe, out string meldung), meldung);
-            import.ReadFile(reihe, schreiber, out List<EvdaniaKeyValuePair<string, long>> warnungen);
-            import.Close();
+            var system = new ExtranSystem();
+            new ImportRegenMD(md, system, "Reihe1", true).Read();
 
-            Assert.Equal(5, reihe.Intervallbreite);
-            PruefeWerte(UeberCsv(reihe));
+            Assert.Equal(5, system.GetByName<RegenreiheDO>("Reihe1").Intervallbreite);
+            PruefeWerte(UeberCsv(system));
         }
 
         [Fact]
@@ -72,14 +65,11 @@ namespace Evdania.Tests.P099
                 "2006011000       0.5\n" +
                 "2006011005      1.25\n" +
                 "2006011010         2\n");
-            var import = new ImportPelraRoUvfCore(uvf);
-            var reihe = new RegenreiheAdapter();
-            Assert.True(import.CanImportFile(reihe, out string meldung), meldung);
-            import.ReadFile(reihe, new RegenschreiberAdapter(), out List<EvdaniaKeyValuePair<string, long>> warnungen);
-            import.Close();
+            var system = new ExtranSystem();
+            new ImportRegenUVF(uvf, system, "Reihe1", true).Read();
 
-            Assert.Equal(5, reihe.Intervallbreite);
-            PruefeWerte(UeberCsv(reihe));
+            Assert.Equal(5, system.GetByName<RegenreiheDO>("Reihe1").Intervallbreite);
+            PruefeWerte(UeberCsv(system));
         }
     }
 }

@@ -633,7 +633,7 @@ namespace Evdania.Gui.Forms
 
             // A dotted DataMember such as "Knoten.Hoehe" reaches through a reference into another
             // object. Such a value is shown read-only, so the text box is disabled here.
-            if (m_DataMember.Contains('.'))
+            if (m_DataMember.Contains("."))
             {
                 if (txt != null)
                     txt.Enabled = false;
@@ -979,7 +979,7 @@ namespace Evdania.Gui.Forms
             }
             else
                 currentEntity = null;
-            if (m_DataMember.Contains('.'))
+            if (m_DataMember.Contains("."))
             {
                 InitRefControl();
             }

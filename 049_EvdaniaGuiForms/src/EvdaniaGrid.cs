@@ -852,7 +852,7 @@ namespace Evdania.Gui.Forms
                 StringBuilder sb = new StringBuilder();
 
                 DataTableWhereClauseParser parser = new DataTableWhereClauseParser();
-                parser.DataSourceNumberDecimalSeparator = DataTableWhereClauseParser.NumberDecimalSeparator.Dot;
+                parser.DataSourceNumberDecimalSeparator = DataTableWhereClauseParser.NumberDecimalSeparator.DOT;
 
                 // Externe Filterbedingung setzen
                 if (!string.IsNullOrEmpty(this.filterbedingung))

@@ -12,6 +12,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls.C1Extensions;
 
 using System.ComponentModel;
+using CancelEventArgs = System.ComponentModel.CancelEventArgs;
 
 
 namespace Evdania.Gui.Forms

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using C1.Win.TrueDBGrid;
+using CancelEventArgs = System.ComponentModel.CancelEventArgs;
 
 namespace Evdania.Gui.Forms
 {

@@ -548,7 +548,7 @@ public class EvdaniaRefGrid : C1.Win.TrueDBGrid.C1TrueDBGrid, IUserControlWithCu
             {
               string text = string.Format(
                 Resources.Objektdialog,
-                sE.GetDisplayName() + " " + sE.Name);
+                sE.GetDisplayName(null) + " " + sE.Name);
               this.CustomActions?.UserInteractionStarted(sE, text);
 
               // Modal case: refresh straight after the dialog returns, between the custom start

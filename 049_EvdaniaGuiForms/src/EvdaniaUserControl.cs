@@ -14,7 +14,7 @@ using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using static Evdania.IO.Logger;
+using Evdania.IO.Logger;
 using Environment = System.Environment;
 using ComboBox = System.Windows.Forms.ComboBox;
 

@@ -638,7 +638,7 @@ public class FrmTabelledialogGeneric<Objekttyp> : FrmTabelledialog where Objektt
             bResetDatabinding = true;
             if (listZuLoeschendeElement.Count > 1)
             {
-                ExtranSystem.NotifyImportBeendet(valueCanged: false);
+                ExtranSystem.NotifyImportBeendet(false);
                 List<IBusinessEntity> deletedEntities = new List<IBusinessEntity>(listZuLoeschendeElement.Count);
                 foreach (Objekttyp item3 in listZuLoeschendeElement)
                 {
@@ -797,7 +797,7 @@ public class FrmTabelledialogGeneric<Objekttyp> : FrmTabelledialog where Objektt
                     }
                     if (showConfigurationDialog)
                     {
-                        ExtranSystem.NotifyImportBeendet(valueCanged: false);
+                        ExtranSystem.NotifyImportBeendet(false);
                     }
                 }
                 else
@@ -861,7 +861,7 @@ public class FrmTabelledialogGeneric<Objekttyp> : FrmTabelledialog where Objektt
         {
             grid.ResumeBinding();
             importLaeuft = false;
-            ExtranSystem.NotifyPasteBeendet(valueCanged: false);
+            ExtranSystem.NotifyPasteBeendet(false);
         }
         // For hierarchical types, the list and the extension columns are rebuilt after pasting.
         if (DefaultEntity2 != null)
@@ -1313,7 +1313,7 @@ public class FrmTabelledialogGeneric<Objekttyp> : FrmTabelledialog where Objektt
             InformUserAboutResult(listeFehler, Resources.Clipboard_EinfuegenErgMeldung, Resources.Clipboard_EinfuegenErgOk);
         }
         grid.ResumeBinding();
-        ExtranSystem.NotifyImportBeendet(valueCanged: false);
+        ExtranSystem.NotifyImportBeendet(false);
         if (!ExtranSystem.IsGips)
         {
             (netzansichtOwner?.GetView() as INetzansichtPropertyChanged)?.ResumePropertyChanged(false, false);
@@ -1328,7 +1328,7 @@ public class FrmTabelledialogGeneric<Objekttyp> : FrmTabelledialog where Objektt
             }
             else
             {
-                netzansichtOwner.UpdateEntities(gipsPendingChange, fitToScreen: true);
+                netzansichtOwner.UpdateEntities(gipsPendingChange, true);
             }
             AddRemovePropertyChangedEventHandler(add: true);
         }
@@ -1432,7 +1432,7 @@ public class FrmTabelledialogGeneric<Objekttyp> : FrmTabelledialog where Objektt
             batchRenamer.ApplyRenaming(objekte, nameExchange.ToArray());
             if (ExtranSystem.IsGips)
             {
-                netzansichtOwner.UpdateEntities(objekte, fitToScreen: false);
+                netzansichtOwner.UpdateEntities(objekte, false);
             }
         }
         catch (ValidationException ex)
@@ -1462,6 +1462,6 @@ public class FrmTabelledialogGeneric<Objekttyp> : FrmTabelledialog where Objektt
             InformUserAboutResult(listeFehler, Resources.FehlerBeiMassenumbenennung, Resources.MassenumbenennungErfolgreichDurchgefuehrt);
         }
         grid.ResumeBinding();
-        ExtranSystem.NotifyImportBeendet(valueCanged: false);
+        ExtranSystem.NotifyImportBeendet(false);
     }
 }

@@ -1,4 +1,5 @@
 using DotSpatial.Data;
+using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gis.Base;
 using Evdania.Gui.Controls;

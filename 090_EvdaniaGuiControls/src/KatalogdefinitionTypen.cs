@@ -29,8 +29,71 @@ namespace Evdania.Gui.Controls
 
     /// <summary>A table of the catalogue.</summary>
     [XmlType(AnonymousType = true, Namespace = "http://tempuri.org/HE-GUI-Katalog.xsd")]
-    public class KatalogdefinitionTabelle
+    public class KatalogdefinitionTabelle : TypTabelle
     {
+        /// <summary>The class whose table opens as the child table of a row.</summary>
+        [XmlAttribute]
+        public string Detail { get; set; }
+
+        /// <summary>Only objects of exactly this class, not of derived classes.</summary>
+        [XmlAttribute]
+        public bool TypeOnlyRestriction { get; set; }
+
+        [XmlAttribute]
+        public bool ShowState { get; set; }
+
+        [XmlAttribute]
+        public bool ShowObjectType { get; set; }
+    }
+
+    /// <summary>A table of the catalogue: the class it shows and its columns in order.</summary>
+    [XmlType(Namespace = "http://tempuri.org/HE-GUI-Katalog.xsd")]
+    public class TypTabelle
+    {
+        [XmlElement("Spalte")]
+        public List<TypSpalte> Spalte { get; set; } = new List<TypSpalte>();
+
+        [XmlAttribute]
+        public string Name { get; set; }
+
+        /// <summary>The title of the table's window.</summary>
+        [XmlAttribute]
+        public string DisplayName { get; set; }
+    }
+
+    /// <summary>A column of a catalogue table: the property it shows, its caption, format and where it is shown.</summary>
+    [XmlType(Namespace = "http://tempuri.org/HE-GUI-Katalog.xsd")]
+    public class TypSpalte
+    {
+        [XmlAttribute]
+        public string Name { get; set; }
+
+        [XmlAttribute]
+        public string DisplayName { get; set; }
+
+        [XmlAttribute]
+        public string FormatString { get; set; }
+
+        [XmlAttribute]
+        public bool Visible { get; set; } = true;
+
+        [XmlAttribute]
+        public bool InternalUse { get; set; }
+
+        [XmlAttribute]
+        public bool IsColor { get; set; }
+
+        [XmlAttribute]
+        public bool HEEditorVisible { get; set; } = true;
+
+        [XmlAttribute]
+        public bool HEEditorEditable { get; set; } = true;
+
+        [XmlAttribute]
+        public bool GipsVisible { get; set; } = true;
+
+        [XmlAttribute]
+        public bool FogProVisible { get; set; } = true;
     }
 
     /// <summary>The network view part of the catalogue.</summary>

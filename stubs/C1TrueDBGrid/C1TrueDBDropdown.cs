@@ -46,7 +46,7 @@ namespace C1.Win.TrueDBGrid
     }
 
     /// <summary>The value items of a column and whether the grid shows their display values.</summary>
-    public class ValueItems
+    public partial class ValueItems
     {
         public ValueItems() { Values = new ValueItemCollection(this); }
         public ValueItemCollection Values { get; }

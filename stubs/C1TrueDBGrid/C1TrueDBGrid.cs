@@ -87,7 +87,7 @@ namespace C1.Win.TrueDBGrid
     }
 
     /// <summary>The grid's columns in display order.</summary>
-    public class C1DisplayColumnCollection : IEnumerable<C1DisplayColumn>
+    public partial class C1DisplayColumnCollection : IEnumerable<C1DisplayColumn>
     {
         private readonly C1TrueDBGrid _grid;
         internal C1DisplayColumnCollection(C1TrueDBGrid grid) { _grid = grid; }
@@ -139,7 +139,7 @@ namespace C1.Win.TrueDBGrid
     }
 
     /// <summary>A view of the grid; this stand-in has one split holding all columns.</summary>
-    public class Split
+    public partial class Split
     {
         internal Split(C1TrueDBGrid grid) { DisplayColumns = new C1DisplayColumnCollection(grid); }
         public C1DisplayColumnCollection DisplayColumns { get; }
@@ -148,7 +148,7 @@ namespace C1.Win.TrueDBGrid
     public class SplitCollection
     {
         private readonly Split _split;
-        internal SplitCollection(C1TrueDBGrid grid) { _split = new Split(grid); }
+        internal SplitCollection(C1TrueDBGrid grid) { _split = new Split(grid, true); }
         public Split this[int index] => index == 0 ? _split : throw new System.ArgumentOutOfRangeException(nameof(index));
     }
 

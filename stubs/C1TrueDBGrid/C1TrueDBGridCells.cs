@@ -10,7 +10,7 @@ namespace C1.Win.TrueDBGrid
     public delegate void ColEventHandler(object sender, ColEventArgs e);
 
     /// <summary>Asks for the style of a cell before it is drawn.</summary>
-    public class FetchCellStyleEventArgs : EventArgs
+    public partial class FetchCellStyleEventArgs : EventArgs
     {
         public FetchCellStyleEventArgs(int row, int col, CellStyle cellStyle) { Row = row; Col = col; CellStyle = cellStyle; }
         public int Row { get; }
@@ -19,7 +19,7 @@ namespace C1.Win.TrueDBGrid
     }
 
     /// <summary>Style of one cell; Alpha is the opacity of its back colour.</summary>
-    public class CellStyle : GridStyle
+    public partial class CellStyle : GridStyle
     {
         internal CellStyle(DataGridViewCellStyle style) : base(style) { }
         public int Alpha
@@ -56,7 +56,7 @@ namespace C1.Win.TrueDBGrid
         /// <summary>The value of the column's cell in the current row.</summary>
         public object Value
         {
-            get => Grid?.CurrentRow == null ? null : Grid[_column.Index, Grid.CurrentRow.Index].Value;
+            get => HasEditValue ? EditValue : Grid?.CurrentRow == null ? null : Grid[_column.Index, Grid.CurrentRow.Index].Value;
             set
             {
                 if (Grid?.CurrentRow != null)
@@ -179,8 +179,15 @@ namespace C1.Win.TrueDBGrid
 
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
         {
-            if (FetchCellStyle != null && e.RowIndex >= 0 && e.ColumnIndex >= 0 && DisplayColumn(base.Columns[e.ColumnIndex]).FetchStyle)
-                FetchCellStyle(this, new FetchCellStyleEventArgs(e.RowIndex, e.ColumnIndex, new CellStyle(e.CellStyle)));
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && DisplayColumn(base.Columns[e.ColumnIndex]).FetchStyle)
+                OnFetchCellStyle(new FetchCellStyleEventArgs(e.RowIndex, e.ColumnIndex, new CellStyle(e.CellStyle)) { Column = DisplayColumn(base.Columns[e.ColumnIndex]) });
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && DisplayColumn(base.Columns[e.ColumnIndex]).OwnerDraw)
+            {
+                e.PaintBackground(e.ClipBounds, true);
+                var args = new OwnerDrawCellEventArgs(e.RowIndex, e.ColumnIndex, e.CellBounds, e.Graphics);
+                OnOwnerDrawCell(args);
+                e.Handled = args.Handled;
+            }
             base.OnCellPainting(e);
         }
 
@@ -209,7 +216,7 @@ namespace C1.Win.TrueDBGrid
         protected override void OnUserDeletedRow(DataGridViewRowEventArgs e)
         {
             base.OnUserDeletedRow(e);
-            AfterDelete?.Invoke(this, EventArgs.Empty);
+            OnAfterDelete(EventArgs.Empty);
         }
     }
 }

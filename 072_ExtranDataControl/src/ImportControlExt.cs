@@ -8,6 +8,7 @@ using Evdania.Business.Framework;
 using Evdania.Basestructures.Enums;
 using Extran.Data.Control.Properties;
 using System.Text;
+using ValidationType = Evdania.Basestructures.Enums.ValidationType;
 
 
 namespace Extran.Data.Control

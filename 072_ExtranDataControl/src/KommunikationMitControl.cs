@@ -2,6 +2,7 @@ using Google.Protobuf;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
 using Evdania.IO;
+using Evdania.IO.Logger;
 using System;
 using System.Collections.Generic;
 using System.IO;

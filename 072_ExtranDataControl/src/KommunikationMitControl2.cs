@@ -6,11 +6,11 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Xml;
+using ValidationType = Evdania.Basestructures.Enums.ValidationType;
 using Extran.Data.Control.Properties;
 using evdania.Control.Message;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Shared.Services.Interface;
 using Evdania.IO.Logger;
 using Evdania.Business.Framework;
 
@@ -153,7 +153,7 @@ namespace Extran.Data.Control
                     }
                 }
 
-                if (item.Typ == MesselementInit.Types.TypMesselement.Niederschlags_Vielfaches_Niederschlagsmittel)
+                if (item.Typ == MesselementInit.Types.TypMesselement.NiederschlagsVielfachesNiederschlagsmittel)
                 {
                     try
                     {
@@ -206,7 +206,7 @@ namespace Extran.Data.Control
                 ControlSteuerelementDO ele = extranSystem.CreateEntity<ControlSteuerelementDO>();
                 // Actuators not marked real keep their entry, but their set point is ignored.
                 ele.SollwertIgnorieren = !item2.Real;
-                ele.Typ = item2.Typ;
+                ele.Typ = (ControlSteuerelementDO.ETypControlSteuerelement)item2.Typ;
                 ele.Aenderungsmass = item2.Aenderungsmass;
                 ele.Name = item2.SimulationName;
                 // Listed before the check, so an actuator missing from the network stays in the

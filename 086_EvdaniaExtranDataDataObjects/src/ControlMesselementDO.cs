@@ -44,7 +44,30 @@ namespace Evdania.Extran.Data.DataObjects
             /// <summary>
             /// Abfluss
             /// </summary>
-            Abfluss = 26
+            Abfluss = 26,
+            // Further types and further names of the types above, as the control link (072) reads them.
+            Kantenabfluss = 27,
+            Niederschlagsmittel = 28,
+            Niederschlags_Vielfaches_Niederschlagsmittel = 29,
+            KantenObjektStatus = 30,
+            SpielwertReglerPosition = 31,
+            NiederschlagsintensitaetMesselement = 32,
+            Abflusselement_S112 = 33,
+            InflowNormalDf01Vdim2 = 34,
+            InflowNormalHex6Vdim2 = 35,
+            InflowNormalHex8Vdim2 = 36,
+            WasserstandMesselement = Wasserstand,
+            DurchflussMesselement = Durchfluss,
+            Niederschlagselement = Niederschlag,
+            NiederschlagInGebiet = Gebietsniederschlag,
+            RegenMesselement = Niederschlagsmittel,
+            AbflussElement = Abfluss,
+            KonzentrationMesselement1 = Guete1,
+            KonzentrationMesselement2 = Guete2,
+            KonzentrationMesselement3 = Guete3,
+            KonzentrationMesselement4 = Guete4,
+            KonzentrationMesselement5 = Guete5,
+            KonzentrationMesselement6 = Guete6
 			#endregion
 		}
 		#endregion

@@ -39,6 +39,21 @@ namespace Evdania.Extran.Data.DataObjects
 
             EinzeleinleiterZufluss = 9,
 
+            // Further types and further names of the types above, as the control link (072) reads them.
+            FesteWehrhoehe = 10,
+            AlphaBarCheWehr = 11,
+            WehrTriton = 12,
+            Schieberposition = Schieber,
+            RegelorganDurchfluss = SchieberDurchfluss,
+            DurchflussregelungSchieber = SchieberDurchfluss,
+            RegelorganWasserstand = SchieberWasserstand,
+            Schieberhöhenregelung = SchieberWasserstand,
+            Wehrhoehe = Wehr,
+            WehrKeys = Wehr,
+            Wehrdurchflussregelung = WehrDurchfluss,
+            RegulaererEinleiter = EinzeleinleiterZufluss,
+            EinzeleinleiterSteuerelement = EinzeleinleiterZufluss,
+
             #endregion
 		}
 		#endregion

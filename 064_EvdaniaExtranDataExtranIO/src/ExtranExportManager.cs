@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 
 using Evdania.Basestructures;
-using Evdania.Business.Framework.EvdaniaSystem;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
 using Evdania.Extran.Database;
-using Evdania.Extran.Database.Entities;
-using Evdania.Extran.Database.Entities.Model;
 using Evdania.Extran.IsybauXML;
 using Evdania.Extran.IsybauXML.ExportStamm;
-using Evdania.Langzeit.Export;
 
 namespace Evdania.Extran.Data.ExtranIO
 {

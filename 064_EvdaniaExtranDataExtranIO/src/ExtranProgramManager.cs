@@ -1,7 +1,7 @@
 using Extran.Data.Control;
 using Evdania.Basestructures;
 using Evdania.Basestructures.Enums;
-using Evdania.Business.Framework.Configuration;
+using static Evdania.Business.Framework.Configuration;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
 using Evdania.Extran.Data.ExtranIO.Properties;
@@ -13,7 +13,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Evdania.Extran.Data.DataObjects.DAL;
 
 namespace Evdania.Extran.Data.ExtranIO
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.Net;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;

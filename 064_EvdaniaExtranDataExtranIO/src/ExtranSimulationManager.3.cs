@@ -4,7 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Linq;
-using Evdania.Business.Framework.Configuration;
+using static Evdania.Business.Framework.Configuration;
 using Evdania.Extran.Data.Net;
 using Evdania.Extran.Simulation;
 using Evdania.Extran.Data.DataObjects;

@@ -6,11 +6,8 @@ using Evdania.Extran.Simulation.Netzobjekte;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.Configuration;
-using IT.Extran.Database;
+using static Evdania.Business.Framework.Configuration;
 using Evdania.Extran.Data.ExtranIO.Properties;
-using Evdania.Extran.Data.DataObjects.Rules;
-using Evdania.Basestructures.Utilities;
 using Evdania.Basestructures.Enums;
 
 namespace Evdania.Extran.Data.ExtranIO

@@ -4,9 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-using Evdania.Business.Framework.Configuration;
+using static Evdania.Business.Framework.Configuration;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DfuControl;
 using Evdania.Extran.Data.Net;
 using Evdania.Extran.Simulation;
 using Evdania.Extran.Simulation.Netzobjekte;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.Configuration;
+using static Evdania.Business.Framework.Configuration;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
 using Evdania.Extran.Database;

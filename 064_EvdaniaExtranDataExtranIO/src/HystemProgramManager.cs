@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.Configuration;
+using static Evdania.Business.Framework.Configuration;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.ExtranIO.Properties;
 using Evdania.Extran.Data.Net;

@@ -1,28 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Evdania.Database.DataObjects;
 using Evdania.Extran.Data.ExtranIO.Properties;
 using Evdania.Extran.Database;
 using Evdania.Extran.Data.Net;
-using Evdania.Extran.Output;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Model.Database;
 using Evdania.IO.Logger;
 using System.Reflection;
-using Evdania.Extran.Program;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
-using Evdania.Extran.Database.Interfaces;
-using Evdania.Extran.Data.ExtranIO.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums.Enums;
-using Evdania.Extran.ExtranInterface;
-using Evdania.Extran.Data.Control.DataBarrier;
-using Evdania.Extran.Data.DataObjects.PlausibilisierungPrüfung;
-using Evdania.Extran.Data.ExtranIO.Export.SWMH;
-using Evdania.Extran.Data.ExtranIO.Export;
-using Evdania.Extran.Data.ExtranIO.DataObjectsOperations;
-using Evdania.Extran.DataObjectsEnums;
 
 namespace Evdania.Extran.Data.ExtranIO
 {   

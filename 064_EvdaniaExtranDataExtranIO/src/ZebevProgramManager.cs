@@ -7,7 +7,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
 
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.Configuration;
+using static Evdania.Business.Framework.Configuration;
 
 using Evdania.Basestructures.Enums;
 

@@ -7,7 +7,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
 using Evdania.Extran.Data.ExtranIO.Properties;
 using System.Reflection;
-using Evdania.Business.Framework.Configuration;
+using static Evdania.Business.Framework.Configuration;
 
 namespace Evdania.Extran.Data.ExtranIO
 {

@@ -1,6 +1,5 @@
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.ExtranIO.Properties;
-using Evdania.Extran.Data.ExtranIO.Zebev;
 using Evdania.Extran.Simulation;
 using System;
 using System.Collections.Generic;

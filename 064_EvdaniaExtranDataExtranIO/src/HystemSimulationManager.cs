@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Evdania.Business.Framework;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.Net;
+
+namespace Evdania.Extran.Data.ExtranIO
+{
+    /// <summary>
+    /// Oberflächenabfluss (Hystem): je Zeitschritt wird der Niederschlag jeder angeschlossenen Fläche
+    /// mit dem Abflussbeiwert ihres Parametersatzes in einen Zufluss am oberen Schacht ihrer Haltung umgerechnet.
+    /// </summary>
+    public class HystemSimulationManager : ExtranManager
+    {
+        public delegate void FinishHystemEventHandler(BilanzdatenHystem bilanz);
+
+        public new event FinishHystemEventHandler FinishEvent;
+
+        private HystemParametersatzDO parameter;
+
+        private List<FlaecheDO> flaechen = new List<FlaecheDO>();
+
+        private BilanzdatenHystem bilanz;
+
+        public bool SuppressCSVOutput { get; set; }
+
+        public bool CreateReportDb { get; set; }
+
+        public DateTime AktuellerZeitpunkt { get; private set; }
+
+        public void Open(HystemParametersatzDO hyspar)
+        {
+            parameter = hyspar;
+            flaechen = ExtranSystem.GetList<FlaecheDO>(f => f.HaltungRef != null && f.HaltungRef.SchachtObenRef != null);
+            AktuellerZeitpunkt = hyspar.SimulationAnfang;
+        }
+
+        public bool InitSimulation()
+        {
+            if (parameter == null || parameter.Zeitschrittlaenge <= 0)
+            {
+                return false;
+            }
+            bilanz = new BilanzdatenHystem();
+            bilanz.AnzahlHaltungen = flaechen.Select(f => f.HaltungRef).Distinct().Count();
+            bilanz.Gesamtflaeche = flaechen.Sum(f => f.Groesse);
+            AktuellerZeitpunkt = parameter.SimulationAnfang;
+            return true;
+        }
+
+        /// <summary>
+        /// Rechnet einen Zeitschritt; false, wenn das Simulationsende erreicht ist.
+        /// </summary>
+        public bool StepSimulation()
+        {
+            if (AktuellerZeitpunkt >= parameter.SimulationEnde)
+            {
+                return false;
+            }
+            DateTime naechster = AktuellerZeitpunkt.AddMinutes(parameter.Zeitschrittlaenge);
+            double sekunden = (naechster - AktuellerZeitpunkt).TotalSeconds;
+            foreach (FlaecheDO flaeche in flaechen)
+            {
+                RegenreiheDO regen = flaeche.RegenschreiberRef?.Regenreihe;
+                // Niederschlag in mm über den Zeitschritt, Fläche in ha: 1 mm auf 1 ha sind 10 m³.
+                double hoehe = regen == null ? 0.0 : regen.CalcRegensumme(AktuellerZeitpunkt, naechster);
+                double beiwert = flaeche.ParametersatzRef?.AbflussbeiwertEnde ?? 1.0;
+                double volumen = hoehe * 10.0 * flaeche.Groesse * beiwert;
+                KnotenDO knoten = flaeche.HaltungRef.SchachtObenRef;
+                knoten.Oberflaechenzufluss = knoten.Oberflaechenzufluss.GetValueOrDefault() + volumen / sekunden;
+                bilanz.Gesamtabfluss += volumen;
+            }
+            bilanz.AnzahlSchritte++;
+            AktuellerZeitpunkt = naechster;
+            FireReportEvent(AktuellerZeitpunkt, string.Empty, ReportState.Simulation);
+            return true;
+        }
+
+        public void FinishSimulation()
+        {
+            FinishEvent?.Invoke(bilanz);
+        }
+
+        /// <summary>
+        /// Ganzer Lauf: Knotenzuflüsse werden je Zeitschritt zurückgesetzt.
+        /// </summary>
+        public void Start()
+        {
+            if (!InitSimulation())
+            {
+                return;
+            }
+            List<KnotenDO> knoten = flaechen.Select(f => f.HaltungRef.SchachtObenRef).Distinct().ToList();
+            do
+            {
+                knoten.ForEach(k => k.Oberflaechenzufluss = 0.0);
+            }
+            while (StepSimulation());
+            FinishSimulation();
+        }
+
+        public void RunForSfAssistent(HystemParametersatzDO hyspar, EvdaniaSystem system)
+        {
+            ExtranSystem = system;
+            Open(hyspar);
+            Start();
+            Close();
+        }
+
+        /// <summary>
+        /// Der Flächenabfluss hat keinen Speicherzustand, der zu schreiben wäre.
+        /// </summary>
+        public void SchreibeSystemzustand()
+        {
+        }
+
+        public void Close()
+        {
+            flaechen = new List<FlaecheDO>();
+        }
+    }
+}

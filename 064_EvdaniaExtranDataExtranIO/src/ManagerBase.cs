@@ -1,0 +1,47 @@
+using System;
+
+namespace Evdania.Extran.Data.ExtranIO
+{
+    /// <summary>
+    /// Basisklasse der Manager: meldet den Fortschritt (ReportEvent) und das Ende eines Laufs (FinishEvent)
+    /// und leitet die Meldungen untergeordneter Manager weiter.
+    /// </summary>
+    public abstract class ManagerBase
+    {
+        public delegate void ReportEventHandler(ReportEventArgs args);
+
+        public delegate void FinishEventHandler(ProgrammTyp programm, FinishEventArgs args);
+
+        public event ReportEventHandler ReportEvent;
+
+        public event FinishEventHandler FinishEvent;
+
+        /// <summary>
+        /// Meldet einen Abschnitt; gibt zurück, ob ein Empfänger den Abbruch verlangt.
+        /// </summary>
+        protected bool FireReportEvent(DateTime? simulationszeit, string abschnitt, ReportState status)
+        {
+            var args = new ReportEventArgs { simulationszeit = simulationszeit, abschnitt = abschnitt, status = status };
+            ReportEvent?.Invoke(args);
+            return args.abbruch;
+        }
+
+        protected void FireFinishEvent(ProgrammTyp programm, FinishEventArgs args)
+        {
+            FinishEvent?.Invoke(programm, args);
+        }
+
+        /// <summary>
+        /// Gibt die Meldung eines untergeordneten Managers an die eigenen Empfänger weiter.
+        /// </summary>
+        protected void reportEvent_Weiterleitung(ReportEventArgs args)
+        {
+            ReportEvent?.Invoke(args);
+        }
+
+        protected void finishEvent_Weiterleitung(ProgrammTyp programm, FinishEventArgs args)
+        {
+            FinishEvent?.Invoke(programm, args);
+        }
+    }
+}

@@ -22,6 +22,7 @@ namespace C1.Win.TreeView
 		/// <summary>
 		/// The selection style is none.
 		/// </summary>
-		None
+		None,
+		MultiSelectLeafs
 	}
 }

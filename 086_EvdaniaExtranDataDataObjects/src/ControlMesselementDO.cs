@@ -67,7 +67,9 @@ namespace Evdania.Extran.Data.DataObjects
             KonzentrationMesselement3 = Guete3,
             KonzentrationMesselement4 = Guete4,
             KonzentrationMesselement5 = Guete5,
-            KonzentrationMesselement6 = Guete6
+            KonzentrationMesselement6 = Guete6,
+            // Codes of the control file (084 ImportControlExt) in the free numbers
+            Pumpendrehzahl = 9, SchieberOeffnung = 10, Stauklappen_Segment = 11, CSO_Ablauf = 22, CSO_Stauhoehe = 23, Wehr = 25
 			#endregion
 		}
 		#endregion

@@ -48,6 +48,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 ioManager = generalManager.IoManager;
                 ExtranSystem = ioManager.ExtranSystem;
                 ExtranSystem.Simulation = true;
+                m_CreateReportDb = generalManager.CreateReportDb;
             }
         }
         protected string parameterDateiname = string.Empty;

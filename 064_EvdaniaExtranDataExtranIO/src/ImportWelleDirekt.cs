@@ -115,6 +115,16 @@ namespace Evdania.Extran.Data.ExtranIO
       }
     }
 
+    public override double LeseNaechstenWert(int index)
+    {
+      return knotenliste[index].OberflaechenZuflussWelle[nummerWelle].GetValueOrDefault();
+    }
+
+    public override int GetTimeStep()
+    {
+      return hyspar.Zeitschrittlaenge;
+    }
+
     public override double LeseNaechstenStoffWert(int index, string stoff)
     {
       return base.LeseNaechstenStoffWert(index, stoff);

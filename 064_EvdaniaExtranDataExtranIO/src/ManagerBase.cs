@@ -12,6 +12,21 @@ namespace Evdania.Extran.Data.ExtranIO
 
         public delegate void FinishEventHandler(ProgrammTyp programm, FinishEventArgs args);
 
+        public delegate void DoneEventHandler(ProgrammTyp programm, EventArgs args);
+
+        public event DoneEventHandler DoneEvent;
+
+        protected bool m_CreateReportDb = true;
+
+        /// <summary>
+        /// Ob eine Ergebnisdatenbank geschrieben wird.
+        /// </summary>
+        public bool CreateReportDb
+        {
+            get { return m_CreateReportDb; }
+            set { m_CreateReportDb = value; }
+        }
+
         public event ReportEventHandler ReportEvent;
 
         public event FinishEventHandler FinishEvent;
@@ -37,6 +52,26 @@ namespace Evdania.Extran.Data.ExtranIO
         protected void reportEvent_Weiterleitung(ReportEventArgs args)
         {
             ReportEvent?.Invoke(args);
+        }
+
+        protected void FireDoneEvent(ProgrammTyp programm, EventArgs args = null)
+        {
+            DoneEvent?.Invoke(programm, args);
+        }
+
+        protected void doneEvent_Weiterleitung(ProgrammTyp programm, EventArgs args)
+        {
+            DoneEvent?.Invoke(programm, args);
+        }
+
+        /// <summary>
+        /// Fortschritt eines Imports als Meldung weitergeben; ein Abbruch des Empfängers hält den Import an.
+        /// </summary>
+        protected void import_ImportEvent(Evdania.Extran.Data.Net.ImportEventArgs args)
+        {
+            var report = new ReportEventArgs { abschnitt = "Import", status = ReportState.ReadFiles, aktuellerSchritt = args.aktuell, maxSchritte = args.max };
+            ReportEvent?.Invoke(report);
+            args.abbruch = report.abbruch;
         }
 
         protected void finishEvent_Weiterleitung(ProgrammTyp programm, FinishEventArgs args)

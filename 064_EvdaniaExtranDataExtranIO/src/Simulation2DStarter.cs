@@ -12,6 +12,8 @@ namespace Evdania.Extran.Data.ExtranIO
         private readonly string m_arguments;
         private readonly string m_resultDirectoryName;
 
+        public override EProcessType ProcessType => EProcessType.Simulation;
+
         public string ResultDirectoryName
         {
             get { return m_resultDirectoryName; }

@@ -57,6 +57,11 @@ namespace Evdania.Business.Framework
         public int GenauigkeitFracht { get; set; } = 3;
         public int GenauigkeitZeitschrittlaenge { get; set; } = 3;
         public int GenauigkeitGeschwindigkeit { get; set; } = 3;
+        public int GenauigkeitDurchfluss { get; set; } = 3;
+        public int GenauigkeitWasserstand { get; set; } = 3;
+        public int GenauigkeitVolumenfehler { get; set; } = 3;
+        /// <summary>Ein Rechenlauf bricht bei Importfehlern ab.</summary>
+        public bool AbbruchImportFehler { get; set; } = true;
         public string Testdatenbank { get; set; }
         public int ZeitschrittHystem { get; set; } = 60;
         public bool WelleNachReportDB { get; set; }

@@ -1670,5 +1670,11 @@ namespace Evdania.Extran.Data.ExtranIO.Properties {
                 return ResourceManager.GetString("ZebevWarnungVersickerungselement", resourceCulture);
             }
         }
+        
+        internal static string ParameterNotSet {
+            get {
+                return ResourceManager.GetString("ParameterNotSet", resourceCulture);
+            }
+        }
     }
 }

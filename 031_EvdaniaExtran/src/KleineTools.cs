@@ -1,0 +1,18 @@
+using System;
+
+namespace Evdania.Extran
+{
+    /// <summary>
+    /// Kleine Hilfsfunktionen des Rechenkerns.
+    /// </summary>
+    internal static class KleineTools
+    {
+        /// <summary>
+        /// Ob die laufende Common Language Runtime mindestens die angegebene Version hat (z. B. "4.0").
+        /// </summary>
+        public static bool IsFrameworkVersionInstalled(string version)
+        {
+            return Environment.Version >= new Version(version);
+        }
+    }
+}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.Configuration;
+using static Evdania.Business.Framework.Configuration;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
 using Evdania.Extran.Database;
@@ -48,6 +48,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 ioManager = generalManager.IoManager;
                 ExtranSystem = ioManager.ExtranSystem;
                 ExtranSystem.Simulation = true;
+                m_CreateReportDb = generalManager.CreateReportDb;
             }
         }
         protected string parameterDateiname = string.Empty;

@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Evdania.Tests.P084
 {
+    [Collection("P084")]
     public class NetzImportExportTests
     {
         private const string Isybau96K =

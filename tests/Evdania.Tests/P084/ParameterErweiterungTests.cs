@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Evdania.Tests.P084
 {
+    [Collection("P084")]
     public class ParameterErweiterungTests
     {
         /// <summary>

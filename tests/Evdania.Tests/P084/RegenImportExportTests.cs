@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Evdania.Tests.P084
 {
+    [Collection("P084")]
     public class RegenImportExportTests
     {
         private static readonly DateTime T0 = new DateTime(2020, 6, 1, 10, 0, 0);

@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Evdania.Tests.P084
 {
+    [Collection("P084")]
     public class ReportDBExtranTests
     {
         /// <summary>

@@ -22,7 +22,8 @@ namespace Evdania.Langzeit
             switch (kostra.Typ)
             {
                 case EKostraTyp.KOSTRADWD2020:
-                    statistik = new RegenstatistikDWDKostra2020(0, 0, 5, kostra.GetArray(), kostra);
+                    // KOSTRA-DWD 2020 liest die Wiederkehrzeit aus dem Rasterfeld des Datensatzes, nicht aus Tabellenwerten
+                    statistik = new RegenstatistikDWDKostra2020(0, 0, 5, new double[0], kostra);
                     break;
                 case EKostraTyp.KOSTRADWD2010:
                     statistik = Erzeugt(new RegenstatistikDWDKostra2010(0, 0, 5, kostra.GetArray()));

@@ -45,7 +45,10 @@ namespace Evdania.Extran.IsybauXML
         /// </summary>
         schacht = 0,
         AnschlPunkt,
-        Bauwerk
+        Bauwerk,
+        // Name the pump and gate writers use
+        SONDERBAUWERK = Bauwerk
+
     }
 
     /// <summary>

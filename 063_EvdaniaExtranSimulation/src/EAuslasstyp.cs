@@ -34,6 +34,9 @@ namespace Evdania.Extran.Simulation
         Free = Frei, Auslaufkurve = Frei,
         Normalabfluss = Normal,
         Fixed = Konstant, Konstanter_Wasserspiegel = Konstant, Vorgegebener_Wasserstand = Konstant,
-        Tidal = Tide, Tabelle = Tide, Tidentabelle = Tide
+        Tidal = Tide, Tabelle = Tide, Tidentabelle = Tide,
+        // Names the ISYBAU XML import and export (054) use
+        KonstanterWasserstand = Konstant, GesteuerterWasserstand = 6
+
     }
 }

@@ -16,6 +16,9 @@ namespace Evdania.Extran.Simulation
         KANTE = Seitenauslass,
         OBEN_RECHTS = Seitenauslass,
         // Names 084 uses (SWMM orifices SIDE, BOTTOM)
-        Seite = Seitenauslass, SeitlicherAuslass = Seitenauslass, Grund = Grundauslass
+        Seite = Seitenauslass, SeitlicherAuslass = Seitenauslass, Grund = Grundauslass,
+        // Names the ISYBAU XML import and export (054) use
+        Strang = 3, GrundauslassLamellenschieber = 4
+
     }
 }

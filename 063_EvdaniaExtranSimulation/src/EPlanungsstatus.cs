@@ -22,6 +22,9 @@ namespace Evdania.Extran.Simulation
         InBetrieb = Vorhanden, GueltigNachBerechnungVorhanden = Vorhanden,
         Neubau = Geplant, InPlanungBefindlich = Geplant, InBauBefindlich = Geplant,
         FICTICIOUS = Fiktiv, KnotenOhneKoordinaten = Fiktiv,
-        VerschlossenAbgemeldet = AusserBetrieb, aufgehoben = AusserBetrieb
+        VerschlossenAbgemeldet = AusserBetrieb, aufgehoben = AusserBetrieb,
+        // Names the ISYBAU XML import and export (054) use
+        Beseitigt = Verfuellt, NichtInBetrieb = AusserBetrieb, SichtbarUngeprueft = 6, GEAENDERT = 7
+
     }
 }

@@ -20,6 +20,10 @@ namespace Evdania.Extran.Simulation
         Typ3 = OnLineWasserstandKontinuierlich, L3 = OnLineWasserstandKontinuierlich, Kennlinienpumpe = OnLineWasserstandKontinuierlich,
         Typ4 = OnLineWasserstandsdifferenz, L4 = OnLineWasserstandsdifferenz, T4 = OnLineWasserstandsdifferenz,
         T6 = Control,
-        Grundleitung = T7
+        Grundleitung = T7,
+        // Names the ISYBAU XML import and export (054) use
+        Wasserstandsdifferenz = OnLineWasserstandsdifferenz, DC_LINEAR = 20, DC_REGELN = 21, Kennlinie = 22, SCHALTPUNKTE = 23, SEGMENTKENNLINIE = 24,
+        STEUERKENNLINIE_H = 25, Stufenlos = 26, Sumpfpumpe = 27, TypAusSumpfMitPegelkontrolliert = 28, TypKennlinieDefiniert = 29, TypKennlinieMitTip = 30, TypPegelkontrolliert = 31
+
     }
 }

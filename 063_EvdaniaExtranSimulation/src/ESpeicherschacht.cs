@@ -9,6 +9,9 @@ namespace Evdania.Extran.Simulation
         Tabellarisch = 1,
         Tabelle = Tabellarisch, FlaechenFunktion = Funktional, Rechteck = Funktional, QUADRATISCH = Funktional,
         // Names 084 uses
-        Functional = Funktional, QTabelleTiefenvolumen = Tabellarisch, Detailiert = Tabellarisch
+        Functional = Funktional, QTabelleTiefenvolumen = Tabellarisch, Detailiert = Tabellarisch,
+        // Names the ISYBAU XML import and export (054) use
+        gesetzt = Tabellarisch, VOLUMENKENNLINIE = Tabellarisch, Kegel = 2
+
     }
 }

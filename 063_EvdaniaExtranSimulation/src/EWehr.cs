@@ -17,6 +17,9 @@ namespace Evdania.Extran.Simulation
         Queranstroemung = Querwehr, Transverse = Querwehr, Leistenueberfall = Querwehr, QRechteckfoermig = Querwehr,
         Seitenanstroemung = Seitenwehr, Seitenueberfall = Seitenwehr, SeitlicherLeistenueberfall = Seitenwehr,
         Dreieckswehr = Dreieck, VnotchTriangel = Dreieck,
-        TrapezoidalPlanum = Trapez, QTrapezfoermig = Trapez
+        TrapezoidalPlanum = Trapez, QTrapezfoermig = Trapez,
+        // Names the ISYBAU XML import and export (054) use
+        Wehr = Querwehr, Ueberlauf = Seitenwehr
+
     }
 }

@@ -871,7 +871,10 @@ namespace Evdania.Extran.Data.DataObjects
       WasserstandEinstauhoehe = 0,
       Druckdifferenz = 1,
       // Names 084's SWMM import uses (curve over depth or head)
-      Fuellhoehe = WasserstandEinstauhoehe, Wasserspiegel = Druckdifferenz
+      Fuellhoehe = WasserstandEinstauhoehe, Wasserspiegel = Druckdifferenz,
+      // Names the ISYBAU XML import and export (054) use
+      Zulauf = WasserstandEinstauhoehe, WasserstandsdifferenzOberUnter = Druckdifferenz, BezogenAufHaltungssohle = 2
+
     }
 
   }

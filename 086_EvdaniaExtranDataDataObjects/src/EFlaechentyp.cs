@@ -26,6 +26,10 @@ namespace Evdania.Extran.Data.DataObjects
         NichtBefestigt = 4,
         SchraegDachUnSanitaer = 5,
         FlachDachSanitaer = 6,
-        SonstigeFlaechen = 7
+        SonstigeFlaechen = 7,
+        // Names the ISYBAU XML import and export (054) use
+        DachflaecheOhneSpeicher = Gebaeudeflaeche, GruenanlageOhneSpeicher = Gruenflaeche, VerkehrsflaecheOhneSpeicher = Strassenflaeche,
+        FlaecheOhneSpeicher = SonstigeFlaechen, Dach = Gebaeudeflaeche, Gruen = Gruenflaeche, Verkehr = Strassenflaeche, sonstige = SonstigeFlaechen
+
     }
 }

@@ -3,27 +3,42 @@ namespace Evdania.Extran.Data.DataObjects
     public enum ETypFlaechenArt { Befestigt, Unbefestigt, Teilbefestigt, Natuerlich,
         // further names of the same kinds, and the kinds the code keeps apart
         Undurchlaessig = Befestigt, Durchlaessig = Unbefestigt, TeilbefestigteFlaechen = Teilbefestigt, NatuerlicheFlaechen = Natuerlich,
-        Gerinne = 4, Unbestimmt = 5 };
+        Gerinne = 4, Unbestimmt = 5,
+        // Names the ISYBAU XML import and export (054) use
+        Versiegelt = Befestigt, Unversiegelt = Unbefestigt, ePerzentZiemlichDicht = Teilbefestigt
+};
 
     public enum EAbflussart { Freispiegelabfluss, Druckabfluss, AbflussImGerinne,
-        Freispiegel = Freispiegelabfluss, Kreis = Freispiegelabfluss, Druckrohr = Druckabfluss, Drossel = Druckabfluss };
+        Freispiegel = Freispiegelabfluss, Kreis = Freispiegelabfluss, Druckrohr = Druckabfluss, Drossel = Druckabfluss,
+        // Names the ISYBAU XML import and export (054) use (kind of wastewater: K, D, G)
+        Schmutz = 10, Regen = 11, SchmutzUndRegenwasser = Regen, Mischwasser = 12, Misch = Mischwasser
+};
 
     public enum EMaterialart { AZ, B, BS, CNS, EIS, FZ, GFK, GG, GGG, KST, MA, OB, P, PC, PCC, PE, PEHD, PH, PHB, PP, PVC, PVCU, SFB, SPB, SB, ST, STZ, SZB, W, ZG, MIX, BOD, RAS, PFL,
         Unbekannt, MATERIALART_UNDEFINED = Unbekannt, Beton_Hystem_nach_Dennis = B,
-        SteinzeugKanalisation = STZ, Steinzeugbruch = SZB, PolyVinylChlorid = PVC, Kunststoff = KST, SonstigesMaterial = Unbekannt };
+        SteinzeugKanalisation = STZ, Steinzeugbruch = SZB, PolyVinylChlorid = PVC, Kunststoff = KST, SonstigesMaterial = Unbekannt,
+        // Names the ISYBAU XML import and export (054) use
+        Stahlrohre = ST, Stalrohr_ausgekleidet = 100, KeineAngabe = Unbekannt
+};
 
     /// <summary>
     /// Explicit values start at 1, so default(ENeigungsklasse) is 0 and matches no named member.
     /// </summary>
     public enum ENeigungsklasse : int { eins = 1, zwei = 2, drei = 3, vier = 4, fuenf = 5,
         NK1 = 1, NK2 = 2, NK3 = 3, NK4 = 4, NK5 = 5, eNeigungsklasse0 = 0, eNeigungsklasse1 = 1, ST1E___0_5 = 1, GT7E___20 = 5,
-        flach = 1, Kleiner_05_Prozent = 1, Zwischen_05_und_3_Prozent = 2, Zwischen_3_und_10_Prozent = 3, Groesser_gleich_10_Prozent = 4 };
+        flach = 1, Kleiner_05_Prozent = 1, Zwischen_05_und_3_Prozent = 2, Zwischen_3_und_10_Prozent = 3, Groesser_gleich_10_Prozent = 4,
+        // Names the ISYBAU XML import and export (054) use
+        sehr_gering = eins, mittel = drei
+};
 
 	public enum EKanalart { Mischwasser, Regenwasser, Schmutzwasser,
         eRW = Regenwasser, eSW = Schmutzwasser, SW = Schmutzwasser, Schmutzwasserkanal = Schmutzwasser, Sonderbauwerk = 3, Unbekannt = 4,
         Mischwasserkanal = Mischwasser, Regenwasserkanal = Regenwasser, RW = Regenwasser, Trennung = Schmutzwasser,
         /// <summary>ZEBEV system code 4 (read from the parameter file), kept apart from the others.</summary>
-        RSK = 5 };
+        RSK = 5,
+        // Names the ISYBAU XML import and export (054) use
+        Misch = Mischwasser, Mischkanal = Mischwasser, Regen = Regenwasser, Schmutz = Schmutzwasser
+};
 
 	public enum EAbwasserArt
 	{
@@ -41,14 +56,23 @@ namespace Evdania.Extran.Data.DataObjects
 		Industriell = industriell,
 		Schmutzwasser = haeuslich,
 		eSW = haeuslich,
+		// Names the ISYBAU XML import and export (054) use
+		HaeuslSchmutzwasser = haeuslich, RegNiederschlagswasser = Regenwasser
+
 	};
 	public enum EBerechnungSpeicherkonstante {Direkt, Fliesszeiten, Schwerpunktlaufzeit,
         Fliesszeit = Fliesszeiten, SSK = Fliesszeiten, SchwerpunktLaufzeit = Schwerpunktlaufzeit,
-        SkSAbflussfaktor = 3, KalypsoWahlweise = 4, KoenigAgBetrWi51 = 5, Aubach = 6, Empirisch = 7, TFliessweg = 8};
+        SkSAbflussfaktor = 3, KalypsoWahlweise = 4, KoenigAgBetrWi51 = 5, Aubach = 6, Empirisch = 7, TFliessweg = 8,
+        // Names the ISYBAU XML import and export (054) use
+        Verkuerzung = 9
+};
 	public enum EHerkunft { Siedlungstyp, Direkt, Frischwasserverbrauch, Einwohner,
         eDirekt = Direkt, Direkter_Zufluss = Direkt, eEinwohner = Einwohner, Einwohnerbasis = Einwohner,
         eFrischwasserverbrauch = Frischwasserverbrauch, Frischwasserbezug = Frischwasserverbrauch, Teileinzugsgebiet = Siedlungstyp,
         eMessdaten = 4, Gepumpt = 5, Trockenwetter = 6, Stadt = 7,
         // Names 084's SWMM import uses
-        Standard = Direkt, Messdaten = eMessdaten };
+        Standard = Direkt, Messdaten = eMessdaten,
+        // Names the ISYBAU XML import and export (054) use
+        Hauptstrom = 8
+};
 }

@@ -49,6 +49,8 @@ namespace Evdania.Gui.Controls
         public const string LaengsschnitteDefinieren = "LaengsschnitteDefinieren";
         public const string LaengsschnitteWeiterverwenden = "LaengsschnitteWeiterverwenden";
         public const string EinfaerbenAssistent = "EinfaerbenAssistent";
+        public const string ISYBAU2006DatenImportieren = "ISYBAU2006DatenImportieren";
+        public const string ISYBAU2006DatenExportieren = "ISYBAU2006DatenExportieren";
     }
 
     /// <summary>

@@ -21,6 +21,9 @@ namespace Evdania.Extran.IsybauXML
         Rechen,
         Sieb,
         Versickerungsanlage,
-        Zisterne
+        Zisterne,
+        // Names the pump and gate writers use
+        PUMPE = Pumpe,
+        SCHIEBER = Schieber
     }
 }

@@ -10,7 +10,7 @@ namespace Evdania.Extran.IsybauXML
     /// Several mappings fold many values into one, so exporting and then importing does not always
     /// give back the starting value.
     /// </summary>
-    public class Enums
+    public static class Enums
     {
         /// <summary>
         /// Only befestigt counts as sealed. natürlich, teilbefestigt and unbefestigt all count as
@@ -308,7 +308,7 @@ namespace Evdania.Extran.IsybauXML
         /// type throws InvalidCastException, and null throws NullReferenceException. Example: a
         /// boxed value of 3 gives "3".
         /// </summary>
-        public static string ToStr(object iVal)
+        public static string ToStr(this object iVal)
         {
             return ((int)iVal).ToString();
         }

@@ -48,7 +48,6 @@ namespace Evdania.Extran.IsybauXML
         Bauwerk,
         // Name the pump and gate writers use
         SONDERBAUWERK = Bauwerk
-
     }
 
     /// <summary>

@@ -37,6 +37,5 @@ namespace Evdania.Extran.Simulation
         Tidal = Tide, Tabelle = Tide, Tidentabelle = Tide,
         // Names the ISYBAU XML import and export (054) use
         KonstanterWasserstand = Konstant, GesteuerterWasserstand = 6
-
     }
 }

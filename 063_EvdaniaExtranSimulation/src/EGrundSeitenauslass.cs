@@ -19,6 +19,5 @@ namespace Evdania.Extran.Simulation
         Seite = Seitenauslass, SeitlicherAuslass = Seitenauslass, Grund = Grundauslass,
         // Names the ISYBAU XML import and export (054) use
         Strang = 3, GrundauslassLamellenschieber = 4
-
     }
 }

@@ -25,6 +25,5 @@ namespace Evdania.Extran.Simulation
         VerschlossenAbgemeldet = AusserBetrieb, aufgehoben = AusserBetrieb,
         // Names the ISYBAU XML import and export (054) use
         Beseitigt = Verfuellt, NichtInBetrieb = AusserBetrieb, SichtbarUngeprueft = 6, GEAENDERT = 7
-
     }
 }

@@ -12,6 +12,5 @@ namespace Evdania.Extran.Simulation
         Functional = Funktional, QTabelleTiefenvolumen = Tabellarisch, Detailiert = Tabellarisch,
         // Names the ISYBAU XML import and export (054) use
         gesetzt = Tabellarisch, VOLUMENKENNLINIE = Tabellarisch, Kegel = 2
-
     }
 }

@@ -20,6 +20,5 @@ namespace Evdania.Extran.Simulation
         TrapezoidalPlanum = Trapez, QTrapezfoermig = Trapez,
         // Names the ISYBAU XML import and export (054) use
         Wehr = Querwehr, Ueberlauf = Seitenwehr
-
     }
 }

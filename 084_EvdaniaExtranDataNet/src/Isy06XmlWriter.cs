@@ -23,6 +23,19 @@ namespace Evdania.Extran.Data.Net
             WriteElementString(tag, wert ?? string.Empty);
         }
 
+        /// <summary>Text field of at most stellen characters (the master data export, 054).</summary>
+        public void WriteValueWithTag(string tag, string wert, int stellen)
+        {
+            wert = wert ?? string.Empty;
+            WriteElementString(tag, wert.Length > stellen ? wert.Substring(0, stellen) : wert);
+        }
+
+        /// <summary>Yes/no field as XML boolean (the master data export, 054).</summary>
+        public void WriteValueWithTag(string tag, bool wert)
+        {
+            WriteElementString(tag, XmlConvert.ToString(wert));
+        }
+
         public void WriteValueWithTag(string tag, int wert)
         {
             WriteElementString(tag, wert.ToString(CultureInfo.InvariantCulture));

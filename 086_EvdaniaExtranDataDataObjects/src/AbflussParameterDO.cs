@@ -120,6 +120,22 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
+        /// Erster vorhandener Abflussparametersatz der Flächenart oder, wenn es keinen gibt, ein neu
+        /// angelegter dieser Art (Name nach der Art, wie beim Import aus ISYBAU-XML).
+        /// </summary>
+        public static AbflussParameterDO GetFirstExistungOrCreateNew(EvdaniaSystem system, ETypFlaechenArt typ)
+        {
+            AbflussParameterDO satz = system.GetList<AbflussParameterDO>().FirstOrDefault(p => p.Typ == typ && !p.IsDeleted());
+            if (satz == null)
+            {
+                satz = system.CreateEntity<AbflussParameterDO>();
+                satz.Name = typ.ToString();
+                satz.Typ = typ;
+            }
+            return satz;
+        }
+
+        /// <summary>
         /// Sorgt dafür, dass es zu jedem Stoff einen Stoffparametersatz dieses Abflussparameters gibt:
         /// mit anlegen werden fehlende mit den Werten des Stoffs angelegt, mit zuruecksetzen die
         /// vorhandenen auf die Werte ihres Stoffs zurückgesetzt.

@@ -874,7 +874,6 @@ namespace Evdania.Extran.Data.DataObjects
       Fuellhoehe = WasserstandEinstauhoehe, Wasserspiegel = Druckdifferenz,
       // Names the ISYBAU XML import and export (054) use
       Zulauf = WasserstandEinstauhoehe, WasserstandsdifferenzOberUnter = Druckdifferenz, BezogenAufHaltungssohle = 2
-
     }
 
   }

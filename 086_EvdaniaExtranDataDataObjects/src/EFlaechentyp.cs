@@ -30,6 +30,5 @@ namespace Evdania.Extran.Data.DataObjects
         // Names the ISYBAU XML import and export (054) use
         DachflaecheOhneSpeicher = Gebaeudeflaeche, GruenanlageOhneSpeicher = Gruenflaeche, VerkehrsflaecheOhneSpeicher = Strassenflaeche,
         FlaecheOhneSpeicher = SonstigeFlaechen, Dach = Gebaeudeflaeche, Gruen = Gruenflaeche, Verkehr = Strassenflaeche, sonstige = SonstigeFlaechen
-
     }
 }

@@ -58,14 +58,13 @@ namespace Evdania.Extran.Data.DataObjects
 		eSW = haeuslich,
 		// Names the ISYBAU XML import and export (054) use
 		HaeuslSchmutzwasser = haeuslich, RegNiederschlagswasser = Regenwasser
-
 	};
 	public enum EBerechnungSpeicherkonstante {Direkt, Fliesszeiten, Schwerpunktlaufzeit,
         Fliesszeit = Fliesszeiten, SSK = Fliesszeiten, SchwerpunktLaufzeit = Schwerpunktlaufzeit,
         SkSAbflussfaktor = 3, KalypsoWahlweise = 4, KoenigAgBetrWi51 = 5, Aubach = 6, Empirisch = 7, TFliessweg = 8,
         // Names the ISYBAU XML import and export (054) use
         Verkuerzung = 9
-};
+    };
 	public enum EHerkunft { Siedlungstyp, Direkt, Frischwasserverbrauch, Einwohner,
         eDirekt = Direkt, Direkter_Zufluss = Direkt, eEinwohner = Einwohner, Einwohnerbasis = Einwohner,
         eFrischwasserverbrauch = Frischwasserverbrauch, Frischwasserbezug = Frischwasserverbrauch, Teileinzugsgebiet = Siedlungstyp,
@@ -74,5 +73,5 @@ namespace Evdania.Extran.Data.DataObjects
         Standard = Direkt, Messdaten = eMessdaten,
         // Names the ISYBAU XML import and export (054) use
         Hauptstrom = 8
-};
+    };
 }

@@ -22,7 +22,11 @@ namespace Evdania.Gui.Controls
         ISYBAU_2013 = Isybau2013, IsyBau2013 = Isybau2013, May2013 = Isybau2013, version2013_02 = Isybau2013,
         ISYBAU13_EXTRAN_LZ = Isybau2013, gZustAbwassBauwerke2011 = Isybau2013,
         IsyBau2017 = Isybau2017, April2017 = Isybau2017, Isybau2017Wesentlich7 = Isybau2017, version2021_05 = Isybau2017,
-        IsyBau2024 = Isybau2024, June2024 = Isybau2024, version2024_06 = Isybau2024, gZustAbwassBauwerke2022 = Isybau2024
+        IsyBau2024 = Isybau2024, June2024 = Isybau2024, version2024_06 = Isybau2024, gZustAbwassBauwerke2022 = Isybau2024,
+        // From 2013 on the files hold main areas (urban drainage collectives)
+        ISYBAU_URBAN = Isybau2013,
+        // Names 064 passes to the import
+        IsyBauXml2006 = Isybau2006, IsyBauXml2013 = Isybau2013, IsyBauXml2017 = Isybau2017, IsyBauXml2024 = Isybau2024
     };
 
     /// <summary>

@@ -22,7 +22,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
       /// Norm set only by the three-argument constructor; the two-argument constructor leaves it at
       /// the enum default.
       /// </summary>
-      protected IsyBauNorm u;
+      protected IsyBauNorm m_norm;
 
       #endregion
 
@@ -38,7 +38,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
       {
          m_xw = xw;
          m_system = system;
-         u = norm;
+         m_norm = norm;
       }
       #endregion
    }

@@ -38,7 +38,7 @@ namespace Evdania.Extran.IsybauXML.ImportStamm2013
 
             // Each throttle object found in the hydraulic data becomes a DrosselDO through the
             // base import, which then calls ImportBauwerkSpezWerte below.
-            foreach (var xmlNode in GetHydraulikObjecte(HydrObjectTyp.Drossel))
+            foreach (XmlNode xmlNode in GetHydraulikObjecte(HydrObjectTyp.Drossel))
             {
                 ImportBauwerk<DrosselDO>(xmlNode);
             }

@@ -35,12 +35,12 @@ namespace Evdania.Extran.IsybauXML.ImportStamm2013
 
             // H regulators are imported first and Q regulators second; each pass selects only
             // objects of its own ReglerTyp.
-            foreach (var xmlNode in GetHydraulikObjecte(HydrObjectTyp.Regler, ReglerTyp.HRegler))
+            foreach (XmlNode xmlNode in GetHydraulikObjecte(HydrObjectTyp.Regler, ReglerTyp.HRegler))
             {
                 ImportBauwerk<HReglerDO>(xmlNode);
             }
 
-            foreach (var xmlNode in GetHydraulikObjecte(HydrObjectTyp.Regler, ReglerTyp.QRegler))
+            foreach (XmlNode xmlNode in GetHydraulikObjecte(HydrObjectTyp.Regler, ReglerTyp.QRegler))
             {
                 ImportBauwerk<QReglerDO>(xmlNode);
             }

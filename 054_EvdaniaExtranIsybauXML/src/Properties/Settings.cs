@@ -12,19 +12,19 @@ namespace Evdania.Extran.IsybauXML.Properties
         public static Settings Default => defaultInstance;
 
         [ApplicationScopedSetting]
-        [DefaultSettingValue("{0}/schema/IsybauXML.xsd")]
+        [DefaultSettingValue("{0}/schema/IsybauXML2006.xsd")]
         public string IsyBau2006Schema => (string)this["IsyBau2006Schema"];
 
         [ApplicationScopedSetting]
-        [DefaultSettingValue("{0}/schema/IsybauXML.xsd")]
+        [DefaultSettingValue("{0}/schema/IsybauXML2006.xsd")]
         public string IsyBau2013Schema => (string)this["IsyBau2013Schema"];
 
         [ApplicationScopedSetting]
-        [DefaultSettingValue("{0}/schema/IsybauXML.xsd")]
+        [DefaultSettingValue("{0}/schema/IsybauXML2017.xsd")]
         public string IsyBau2017Schema => (string)this["IsyBau2017Schema"];
 
         [ApplicationScopedSetting]
-        [DefaultSettingValue("{0}/schema/IsybauXML.xsd")]
+        [DefaultSettingValue("{0}/schema/IsybauXML2017.xsd")]
         public string IsyBau2024Schema => (string)this["IsyBau2024Schema"];
     }
 }

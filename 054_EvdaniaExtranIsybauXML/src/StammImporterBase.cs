@@ -105,7 +105,7 @@ namespace Evdania.Extran.IsybauXML
         }
 
         /// <summary>
-        /// Liest die Angaben der Datenkollektive und die Stamm- und Hydraulikdatenkollektive des geöffneten Dokuments.
+        /// Liest die Angaben der Datenkollektive und die Kennungen der Stamm- und Hydraulikdatenkollektive des geöffneten Dokuments.
         /// </summary>
         /// <returns>false, wenn die Datei keine Datenkollektive enthält (Meldung in ValidationError)</returns>
         public bool PreRead(ref Kollektive kollektive)
@@ -114,24 +114,24 @@ namespace Evdania.Extran.IsybauXML
             try
             {
                 kollektive.ReadInfos(m_XmlDocument, m_NsManager);
-                AddKollektive(kollektive.StammdatenKollektive, "def:Stammdatenkollektiv", Kollektivart.Stammdaten);
-                AddKollektive(kollektive.HydraulikKollektive, "def:Hydraulikdatenkollektiv", Kollektivart.Hydraulikdaten);
+                foreach (XmlNode nod in m_XmlDocument.SelectNodes("/def:Identifikation/def:Datenkollektive/def:Kennungen/def:Kollektiv", m_NsManager))
+                {
+                    XmlNode nodKennung = nod.SelectSingleNode("def:Kennung", m_NsManager);
+                    XmlNode nodArt = nod.SelectSingleNode("def:Kollektivart", m_NsManager);
+                    if (nodKennung == null || nodArt == null)
+                        continue;
+                    Kollektivart art = (Kollektivart)int.Parse(nodArt.InnerText);
+                    if (art == Kollektivart.Stammdaten)
+                        kollektive.StammdatenKollektive.Add(new KollektivInfos(nodKennung.InnerText, art, nod, m_XmlDocument, m_NsManager));
+                    else if (art == Kollektivart.Hydraulikdaten)
+                        kollektive.HydraulikKollektive.Add(new KollektivInfos(nodKennung.InnerText, art, nod, m_XmlDocument, m_NsManager));
+                }
                 return true;
             }
             catch (Exception ex)
             {
                 m_strValidationError = ex.Message;
                 return false;
-            }
-        }
-
-        private void AddKollektive(System.Collections.Generic.List<KollektivInfos> liste, string strElement, Kollektivart art)
-        {
-            foreach (XmlNode nod in m_XmlDocument.SelectNodes("/def:Identifikation/def:Datenkollektive/" + strElement, m_NsManager))
-            {
-                XmlNode nodKennung = nod.SelectSingleNode("def:Kennung", m_NsManager);
-                if (nodKennung != null)
-                    liste.Add(new KollektivInfos(nodKennung.InnerText, art, nod, m_XmlDocument, m_NsManager));
             }
         }
 

@@ -73,6 +73,7 @@ namespace Evdania.Business.Framework
                     var entity = (BusinessEntity)Activator.CreateInstance(te);
                     entity.EvdaniaSystem = this;
                     entity.ReadFromDataRow<DBAttributeTyp>(row);
+                    entity.FillFromDB(db);
                     entity.FillExtensionsFromDB(extTables);
                     // Das Objekt liest nach, was nicht in seiner Zeile steht (Tabellen, serialisierte Reihen).
                     entity.FillFromDB(db);

@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Evdania.Basestructures;
+using Evdania.Basestructures.Enums;
+using Evdania.Business.Framework;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.HECDataObjects;
+using Evdania.Extran.Simulation;
+using Evdania.Gis.Base;
+using DotSpatial.Projections;
+using Xunit;
+
+namespace Evdania.Tests.P086
+{
+    [Collection("EvdaniaSystem.MessageReceiver")]
+    public class ModellJobsTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "p086-" + Guid.NewGuid().ToString("N"));
+
+        public ModellJobsTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>Zwei Schächte und ein Auslass, zwei Haltungen, eine Fläche an H1, ein Regenschreiber mit Regenreihe.</summary>
+        internal static ExtranSystem Modell()
+        {
+            var system = new ExtranSystem();
+            foreach (var (name, x, sohle) in new[] { ("S1", 3500000.0, 100.0), ("S2", 3500050.0, 99.5), ("A1", 3500100.0, 99.0) })
+            {
+                KnotenDO knoten = name == "A1" ? system.CreateEntity<AuslassDO>() : (KnotenDO)system.CreateEntity<SchachtDO>();
+                knoten.Name = name;
+                knoten.XKoordinate = x;
+                knoten.YKoordinate = 5600000;
+                knoten.Sohlhoehe = sohle;
+                knoten.Gelaendehoehe = sohle + 3;
+                if (knoten is SchachtDO schacht)
+                {
+                    schacht.Deckelhoehe = sohle + 3;
+                }
+            }
+            foreach (var (name, oben, unten) in new[] { ("H1", "S1", "S2"), ("H2", "S2", "A1") })
+            {
+                RohrDO rohr = system.CreateEntity<RohrDO>();
+                rohr.Name = name;
+                rohr.SchachtOben = oben;
+                rohr.SchachtUnten = unten;
+                rohr.SohlhoeheOben = rohr.SchachtObenRef.Sohlhoehe;
+                rohr.SohlhoeheUnten = rohr.SchachtUntenRef.Sohlhoehe;
+                rohr.Laenge = 50;
+                rohr.Profiltyp = EProfiltyp.Kreis;
+                rohr.Geometrie1 = 0.3;
+            }
+            system.CreateEntity<RegenschreiberDO>().Name = "R1";
+            RegenreiheDO regen = system.CreateEntity<RegenreiheDO>();
+            regen.Name = "Modellregen";
+            regen.Station = "RS01";
+            regen.Regenschreiber = "R1";
+            regen.Intervallbreite = 5;
+            regen.Niederschlag = new List<EvdaniaKeyValuePair<DateTime, double?>>();
+            regen.PrepareAddDatensatz();
+            for (int i = 0; i < 4; i++)
+            {
+                regen.AddDatensatz(new DateTime(2024, 6, 1, 12, 5 * i, 0), 1.5 + i);
+            }
+            regen.AktualisiereGrenzen();
+            system.CreateEntity<AbflussParameterDO>().Name = "AP1";
+            FlaecheDO flaeche = system.CreateEntity<FlaecheDO>();
+            flaeche.Name = "F1";
+            flaeche.Haltung = "H1";
+            flaeche.Groesse = 0.8;
+            flaeche.Regenschreiber = "R1";
+            flaeche.Parametersatz = "AP1";
+            flaeche.Neigungsklasse = ENeigungsklasse.NK1;
+            return system;
+        }
+
+        [Fact]
+        public void Modell_wird_in_neue_Modelldatenbank_gespeichert_und_in_neues_System_gelesen()
+        {
+            string datei = Path.Combine(dir, "modell.idbm");
+            ExtranSystem system = Modell();
+            system.CreateModelDatabase(datei, "");
+            system.SetAllCreated();
+            Assert.False(system.SaveModelDatabase()); // false: ohne Fehler gespeichert
+
+            var geladen = new ExtranSystem();
+            geladen.LoadModelDatabase(datei, false, false);
+            Assert.Equal(new[] { "A1", "S1", "S2" }, geladen.GetList<KnotenDO>().Select(s => s.Name).OrderBy(n => n));
+            Assert.Equal(99.5, geladen.GetByName<SchachtDO>("S2").Sohlhoehe);
+            RohrDO h2 = geladen.GetByName<RohrDO>("H2");
+            Assert.Same(geladen.GetByName<SchachtDO>("S2"), h2.SchachtObenRef);
+            Assert.IsType<AuslassDO>(h2.SchachtUntenRef);
+            Assert.Equal(0.3, h2.Geometrie1);
+            Assert.Equal(2, geladen.GetList<RohrDO>().Count);
+            FlaecheDO f1 = geladen.GetByName<FlaecheDO>("F1");
+            Assert.Equal(0.8, f1.Groesse);
+            Assert.Same(geladen.GetByName<RohrDO>("H1"), f1.HaltungRef);
+            RegenreiheDO regen = geladen.GetByName<RegenreiheDO>("Modellregen");
+            Assert.Equal(new double?[] { 1.5, 2.5, 3.5, 4.5 }, regen.Niederschlag.Select(n => n.Value));
+            Assert.Equal(new DateTime(2024, 6, 1, 12, 15, 0), regen.Niederschlag.Last().Key);
+        }
+
+        [Fact]
+        public void ValidateAll_und_ValidateNet_Modell_ohne_Meldung_Haltung_ohne_oberen_Schacht_gemeldet()
+        {
+            ExtranSystem system = Modell();
+            system.ValidateAll();
+            system.ValidateNet();
+            Assert.Empty(system.Validator.GetList());
+
+            system.GetByName<RohrDO>("H1").SchachtOben = "S9";
+            system.ValidateAll();
+            ValidateResult meldung = Assert.Single(system.Validator.GetList(), m => m.PropertyName == "SchachtOben");
+            Assert.Equal("H1", meldung.Objektname);
+            Assert.Equal(ValidationType.Error, meldung.Typ);
+            Assert.Equal("Das referenzierte Objekt S9 fehlt.", meldung.Message);
+        }
+
+        [Fact]
+        public void Reproject_von_Gauss_Krueger_Streifen_3_nach_2_verschiebt_Knoten_und_Haltungen()
+        {
+            ExtranSystem system = Modell();
+            system.Koordinatenbezugssystem = ProjectionInfo.FromEpsgCode(31467);
+            var gk2 = ProjectionInfo.FromEpsgCode(31466);
+            double[] erwartet = { 3500050, 5600000 };
+            ReprojectGeometryHelper.ReprojectPoints(erwartet, system.Koordinatenbezugssystem, gk2, null);
+
+            system.Reproject(gk2, null, false, out bool fehler);
+
+            Assert.False(fehler);
+            SchachtDO s2 = system.GetByName<SchachtDO>("S2");
+            Assert.Equal(2712687.66, erwartet[0], 2); // 3 Grad westlich des Mittelmeridians von Streifen 3
+            Assert.Equal(erwartet[0], s2.XKoordinate.Value, 3);
+            Assert.Equal(erwartet[1], s2.YKoordinate.Value, 3);
+            var ende = system.GetByName<RohrDO>("H1").Geometry.EndPoint;
+            Assert.Equal(s2.XKoordinate.Value, ende.X, 3);
+            Assert.Equal(s2.YKoordinate.Value, ende.Y, 3);
+        }
+
+        [Fact]
+        public void ExtranExeCommand_schreibt_Skript_mit_extran_Aufruf_je_Parametersatz()
+        {
+            string modell = Path.Combine(dir, "kopie.idbm");
+            var satz = new ExtranParametersatzDO();
+            // Vorlage wie AuswahlAktionTabelleBatch (056) sie baut; gestartet wird das Skript mit powershell.exe, das hier fehlt.
+            Assert.Throws<Win32Exception>(() => satz.ExtranExeCommand("& {0} -idbm:{1} -extpar:{2}", new List<string> { "Lauf 1", "O'Brien" }, modell));
+
+            string[] zeilen = File.ReadAllLines(Path.Combine(dir, "Batch_kopie_0001.ps1"));
+            string extran = Path.Combine(ConfigurationLoadInfo.StartupPath, "extran.exe");
+            Assert.Equal("Param( [int] $check )", zeilen[0]);
+            Assert.Equal(new[] { $"& '{extran}' -idbm:'{modell}' -extpar:'Lauf 1'", $"& '{extran}' -idbm:'{modell}' -extpar:'O''Brien'" },
+                zeilen.Where(z => z.StartsWith("& ")));
+            Assert.Contains($"Remove-Item -LiteralPath '{modell}' -Force", zeilen);
+            Assert.Equal("if ($check -ne 0) { exit 3 } else { exit 0 }", zeilen.Last());
+        }
+
+        [Fact]
+        public void SimulationStarten_ruft_HE_Simulation_mit_Modelldatenbank_und_Parametersatz()
+        {
+            // Ein Skript an der Stelle von HE-Simulation.exe schreibt die Argumente auf, die es bekommt.
+            string argumente = Path.Combine(dir, "argumente.txt");
+            string programm = Path.Combine(dir, "HE-Simulation.exe"); // Mono liest den "\\" von StartupPath + @"\HE-Simulation.exe" als "/"
+            File.WriteAllText(programm, "#!/bin/sh\nprintf '%s\\n' \"$@\" > '" + argumente + "'\n");
+            Process.Start("chmod", "+x \"" + programm + "\"").WaitForExit();
+            var system = new ExtranSystem { ModelDatabaseName = Path.Combine(dir, "modell.idbm") };
+            ExtranParametersatzDO satz = system.CreateEntity<ExtranParametersatzDO>();
+            satz.Name = "Lauf \"A\"";
+            string startupPath = ConfigurationLoadInfo.StartupPath;
+            try
+            {
+                ConfigurationLoadInfo.StartupPath = dir;
+                satz.SimulationStarten(RechenlaufParametersatzDO.EStartTyp.Extran);
+            }
+            finally
+            {
+                ConfigurationLoadInfo.StartupPath = startupPath;
+            }
+
+            for (int i = 0; i < 100 && !File.Exists(argumente); i++)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            System.Threading.Thread.Sleep(100);
+            Assert.Equal(new[] { "-modeldb", system.ModelDatabaseName, "-ext", "Lauf \"A\"" }, File.ReadAllLines(argumente));
+        }
+
+        [Fact]
+        public void ManagerHec_Transaktion_fuegt_zwei_Schaechte_hinzu_XML_und_zweiter_Manager_lesen_sie_zurueck()
+        {
+            string datei = Path.Combine(dir, "hec.idbm");
+            var manager = new ManagerHec("", "TestApp") { GetValueString = s => s };
+            manager.Write(datei, new List<EvdaniaObjektDOHec>(), out _);
+            Assert.True(manager.StartTrans());
+            Assert.True(manager.Add(new SchachtHec { Name = "S1", XKoordinate = 10, YKoordinate = 5, Sohlhoehe = 100, Gelaendehoehe = 103, Deckelhoehe = 103 }));
+            Assert.True(manager.Add(new SchachtHec { Name = "S2", XKoordinate = 60, YKoordinate = 5, Sohlhoehe = 99.5, Gelaendehoehe = 102.5, Deckelhoehe = 102.5 }));
+            Assert.True(manager.CommitTrans(out List<ValidationResult> meldungen));
+            manager.Close();
+
+            var zweiter = new ManagerHec("", "TestApp") { GetValueString = s => s };
+            zweiter.Read(datei, out List<EvdaniaObjektDOHec> gelesen, out _);
+            string xml = Path.Combine(dir, "hec.xml");
+            Assert.True(SerializeXml.Serialize(gelesen, xml), SerializeXml.ErrorMessage);
+            Assert.True(SerializeXml.Deserialize(out List<EvdaniaObjektDOHec> zurueck, xml), SerializeXml.ErrorMessage);
+            Assert.Equal(2, meldungen.Count(m => m.Message == "Der Knoten ist aktiv, aber mit keinem aktiven Transportelement verbunden."));
+            Assert.Equal(new[] { (99.5, 60.0), (100.0, 10.0) }, zurueck.Cast<SchachtHec>().Select(h => (h.Sohlhoehe, h.XKoordinate.Value)).OrderBy(t => t));
+            // Ohne Schlüssel des Erzeugers bekommen die gelesenen Objekte neue Namen.
+            Assert.DoesNotContain(zurueck, h => h.Name == "S1" || h.Name == "S2");
+        }
+    }
+}

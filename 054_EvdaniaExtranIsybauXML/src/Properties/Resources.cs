@@ -1,186 +1,187 @@
 namespace Evdania.Extran.IsybauXML.Properties
 {
     /// <summary>
-    /// Typisierter Ressourcenzugriff für die Meldungen und Texte des ISYBAU-XML-Imports und -Exports (Resources.resx).
+    /// Typisierter Ressourcenzugriff für die Meldungen und Texte des ISYBAU-XML-Imports und -Exports (Resources.resx);
+    /// öffentlich, da die Importdialoge von 071 sie lesen.
     /// </summary>
-    internal static class Resources
+    public static class Resources
     {
         private static global::System.Resources.ResourceManager resourceMan;
 
-        internal static global::System.Resources.ResourceManager ResourceManager => resourceMan ?? (resourceMan = new global::System.Resources.ResourceManager("Evdania.Extran.IsybauXML.Properties.Resources", typeof(Resources).Assembly));
+        public static global::System.Resources.ResourceManager ResourceManager => resourceMan ?? (resourceMan = new global::System.Resources.ResourceManager("Evdania.Extran.IsybauXML.Properties.Resources", typeof(Resources).Assembly));
 
-        internal static string APsVorhanden => ResourceManager.GetString("APsVorhanden");
+        public static string APsVorhanden => ResourceManager.GetString("APsVorhanden");
 
-        internal static string AbflussbeiwertAusISYBAUImport => ResourceManager.GetString("AbflussbeiwertAusISYBAUImport");
+        public static string AbflussbeiwertAusISYBAUImport => ResourceManager.GetString("AbflussbeiwertAusISYBAUImport");
 
-        internal static string ApAlsSchachtImportiert => ResourceManager.GetString("ApAlsSchachtImportiert");
+        public static string ApAlsSchachtImportiert => ResourceManager.GetString("ApAlsSchachtImportiert");
 
-        internal static string AuslassNichtInHydraulikKollektiv => ResourceManager.GetString("AuslassNichtInHydraulikKollektiv");
+        public static string AuslassNichtInHydraulikKollektiv => ResourceManager.GetString("AuslassNichtInHydraulikKollektiv");
 
-        internal static string AuslassNichtInStammKollektiv => ResourceManager.GetString("AuslassNichtInStammKollektiv");
+        public static string AuslassNichtInStammKollektiv => ResourceManager.GetString("AuslassNichtInStammKollektiv");
 
-        internal static string BauwerkAlsFiktSchachtAngelegt => ResourceManager.GetString("BauwerkAlsFiktSchachtAngelegt");
+        public static string BauwerkAlsFiktSchachtAngelegt => ResourceManager.GetString("BauwerkAlsFiktSchachtAngelegt");
 
-        internal static string BauwerkImportAsSchachtFiktiv => ResourceManager.GetString("BauwerkImportAsSchachtFiktiv");
+        public static string BauwerkImportAsSchachtFiktiv => ResourceManager.GetString("BauwerkImportAsSchachtFiktiv");
 
-        internal static string BauwerkIstUntergeordnet => ResourceManager.GetString("BauwerkIstUntergeordnet");
+        public static string BauwerkIstUntergeordnet => ResourceManager.GetString("BauwerkIstUntergeordnet");
 
-        internal static string Bearbeitungsstand => ResourceManager.GetString("Bearbeitungsstand");
+        public static string Bearbeitungsstand => ResourceManager.GetString("Bearbeitungsstand");
 
-        internal static string DateiFilterXML => ResourceManager.GetString("DateiFilterXML");
+        public static string DateiFilterXML => ResourceManager.GetString("DateiFilterXML");
 
-        internal static string Datenstatus => ResourceManager.GetString("Datenstatus");
+        public static string Datenstatus => ResourceManager.GetString("Datenstatus");
 
-        internal static string DifferenzFlaeche => ResourceManager.GetString("DifferenzFlaeche");
+        public static string DifferenzFlaeche => ResourceManager.GetString("DifferenzFlaeche");
 
-        internal static string DifferenzFlaecheIsybauImport => ResourceManager.GetString("DifferenzFlaecheIsybauImport");
+        public static string DifferenzFlaecheIsybauImport => ResourceManager.GetString("DifferenzFlaecheIsybauImport");
 
-        internal static string DrosselNichtExportiert => ResourceManager.GetString("DrosselNichtExportiert");
+        public static string DrosselNichtExportiert => ResourceManager.GetString("DrosselNichtExportiert");
 
-        internal static string Erstellungsdatum => ResourceManager.GetString("Erstellungsdatum");
+        public static string Erstellungsdatum => ResourceManager.GetString("Erstellungsdatum");
 
-        internal static string ExportBauwerkNameAlsSchacht => ResourceManager.GetString("ExportBauwerkNameAlsSchacht");
+        public static string ExportBauwerkNameAlsSchacht => ResourceManager.GetString("ExportBauwerkNameAlsSchacht");
 
-        internal static string ExportHReglerAlsHaltung => ResourceManager.GetString("ExportHReglerAlsHaltung");
+        public static string ExportHReglerAlsHaltung => ResourceManager.GetString("ExportHReglerAlsHaltung");
 
-        internal static string ExportProfilNummer => ResourceManager.GetString("ExportProfilNummer");
+        public static string ExportProfilNummer => ResourceManager.GetString("ExportProfilNummer");
 
-        internal static string ExportProfilbreite => ResourceManager.GetString("ExportProfilbreite");
+        public static string ExportProfilbreite => ResourceManager.GetString("ExportProfilbreite");
 
-        internal static string ExportProfilhoehe => ResourceManager.GetString("ExportProfilhoehe");
+        public static string ExportProfilhoehe => ResourceManager.GetString("ExportProfilhoehe");
 
-        internal static string ExportPumpeWasserstandsdifferenz => ResourceManager.GetString("ExportPumpeWasserstandsdifferenz");
+        public static string ExportPumpeWasserstandsdifferenz => ResourceManager.GetString("ExportPumpeWasserstandsdifferenz");
 
-        internal static string ExportPumpeZuvieleStufen => ResourceManager.GetString("ExportPumpeZuvieleStufen");
+        public static string ExportPumpeZuvieleStufen => ResourceManager.GetString("ExportPumpeZuvieleStufen");
 
-        internal static string ExportPumpeZuwenigLeistStufen => ResourceManager.GetString("ExportPumpeZuwenigLeistStufen");
+        public static string ExportPumpeZuwenigLeistStufen => ResourceManager.GetString("ExportPumpeZuwenigLeistStufen");
 
-        internal static string ExportQReglerAlsHaltung => ResourceManager.GetString("ExportQReglerAlsHaltung");
+        public static string ExportQReglerAlsHaltung => ResourceManager.GetString("ExportQReglerAlsHaltung");
 
-        internal static string ExportSieldungstypen => ResourceManager.GetString("ExportSieldungstypen");
+        public static string ExportSieldungstypen => ResourceManager.GetString("ExportSieldungstypen");
 
-        internal static string ExportStrasseKeyNichtNumerisch => ResourceManager.GetString("ExportStrasseKeyNichtNumerisch");
+        public static string ExportStrasseKeyNichtNumerisch => ResourceManager.GetString("ExportStrasseKeyNichtNumerisch");
 
-        internal static string FLFunktionGruen => ResourceManager.GetString("FLFunktionGruen");
+        public static string FLFunktionGruen => ResourceManager.GetString("FLFunktionGruen");
 
-        internal static string FehlerDateiLesen => ResourceManager.GetString("FehlerDateiLesen");
+        public static string FehlerDateiLesen => ResourceManager.GetString("FehlerDateiLesen");
 
-        internal static string FehlerFlaechenImportNeu => ResourceManager.GetString("FehlerFlaechenImportNeu");
+        public static string FehlerFlaechenImportNeu => ResourceManager.GetString("FehlerFlaechenImportNeu");
 
-        internal static string FehlerHauptflaecheEzgbImport => ResourceManager.GetString("FehlerHauptflaecheEzgbImport");
+        public static string FehlerHauptflaecheEzgbImport => ResourceManager.GetString("FehlerHauptflaecheEzgbImport");
 
-        internal static string FehlerSubflaecheImport => ResourceManager.GetString("FehlerSubflaecheImport");
+        public static string FehlerSubflaecheImport => ResourceManager.GetString("FehlerSubflaecheImport");
 
-        internal static string FiktiveSchachtAusIsy2006Import => ResourceManager.GetString("FiktiveSchachtAusIsy2006Import");
+        public static string FiktiveSchachtAusIsy2006Import => ResourceManager.GetString("FiktiveSchachtAusIsy2006Import");
 
-        internal static string FlFunktDach => ResourceManager.GetString("FlFunktDach");
+        public static string FlFunktDach => ResourceManager.GetString("FlFunktDach");
 
-        internal static string FlFunktNichtDef => ResourceManager.GetString("FlFunktNichtDef");
+        public static string FlFunktNichtDef => ResourceManager.GetString("FlFunktNichtDef");
 
-        internal static string FlFunktSonstige => ResourceManager.GetString("FlFunktSonstige");
+        public static string FlFunktSonstige => ResourceManager.GetString("FlFunktSonstige");
 
-        internal static string FlFunktVerkehr => ResourceManager.GetString("FlFunktVerkehr");
+        public static string FlFunktVerkehr => ResourceManager.GetString("FlFunktVerkehr");
 
-        internal static string FlaechMissingPropertyNoImport => ResourceManager.GetString("FlaechMissingPropertyNoImport");
+        public static string FlaechMissingPropertyNoImport => ResourceManager.GetString("FlaechMissingPropertyNoImport");
 
-        internal static string GesamtKleinerAlsBefFlaeche => ResourceManager.GetString("GesamtKleinerAlsBefFlaeche");
+        public static string GesamtKleinerAlsBefFlaeche => ResourceManager.GetString("GesamtKleinerAlsBefFlaeche");
 
-        internal static string HauptFlaecheGrosserSumTeilflaechen => ResourceManager.GetString("HauptFlaecheGrosserSumTeilflaechen");
+        public static string HauptFlaecheGrosserSumTeilflaechen => ResourceManager.GetString("HauptFlaecheGrosserSumTeilflaechen");
 
-        internal static string HauptInHauptFlaecheNichtMoeglich => ResourceManager.GetString("HauptInHauptFlaecheNichtMoeglich");
+        public static string HauptInHauptFlaecheNichtMoeglich => ResourceManager.GetString("HauptInHauptFlaecheNichtMoeglich");
 
-        internal static string HydBelastung => ResourceManager.GetString("HydBelastung");
+        public static string HydBelastung => ResourceManager.GetString("HydBelastung");
 
-        internal static string HydBerechnung => ResourceManager.GetString("HydBerechnung");
+        public static string HydBerechnung => ResourceManager.GetString("HydBerechnung");
 
-        internal static string HydFlaechen => ResourceManager.GetString("HydFlaechen");
+        public static string HydFlaechen => ResourceManager.GetString("HydFlaechen");
 
-        internal static string HydGebiet => ResourceManager.GetString("HydGebiet");
+        public static string HydGebiet => ResourceManager.GetString("HydGebiet");
 
-        internal static string HydRechennetz => ResourceManager.GetString("HydRechennetz");
+        public static string HydRechennetz => ResourceManager.GetString("HydRechennetz");
 
-        internal static string HydVerfahren => ResourceManager.GetString("HydVerfahren");
+        public static string HydVerfahren => ResourceManager.GetString("HydVerfahren");
 
-        internal static string ImportFlaecheFlaechenZugeordnet => ResourceManager.GetString("ImportFlaecheFlaechenZugeordnet");
+        public static string ImportFlaecheFlaechenZugeordnet => ResourceManager.GetString("ImportFlaecheFlaechenZugeordnet");
 
-        internal static string ImportFlaecheNichtHaltungZugeordnet => ResourceManager.GetString("ImportFlaecheNichtHaltungZugeordnet");
+        public static string ImportFlaecheNichtHaltungZugeordnet => ResourceManager.GetString("ImportFlaecheNichtHaltungZugeordnet");
 
-        internal static string ImportFlaecheNoName => ResourceManager.GetString("ImportFlaecheNoName");
+        public static string ImportFlaecheNoName => ResourceManager.GetString("ImportFlaecheNoName");
 
-        internal static string KanalartFliessgewaesser => ResourceManager.GetString("KanalartFliessgewaesser");
+        public static string KanalartFliessgewaesser => ResourceManager.GetString("KanalartFliessgewaesser");
 
-        internal static string KeinEWWertImport => ResourceManager.GetString("KeinEWWertImport");
+        public static string KeinEWWertImport => ResourceManager.GetString("KeinEWWertImport");
 
-        internal static string KeinHydraulBauwerk => ResourceManager.GetString("KeinHydraulBauwerk");
+        public static string KeinHydraulBauwerk => ResourceManager.GetString("KeinHydraulBauwerk");
 
-        internal static string KeinStammkollektiv => ResourceManager.GetString("KeinStammkollektiv");
+        public static string KeinStammkollektiv => ResourceManager.GetString("KeinStammkollektiv");
 
-        internal static string KeineDatei => ResourceManager.GetString("KeineDatei");
+        public static string KeineDatei => ResourceManager.GetString("KeineDatei");
 
-        internal static string KeineDaten => ResourceManager.GetString("KeineDaten");
+        public static string KeineDaten => ResourceManager.GetString("KeineDaten");
 
-        internal static string KeineDeckelHoehe => ResourceManager.GetString("KeineDeckelHoehe");
+        public static string KeineDeckelHoehe => ResourceManager.GetString("KeineDeckelHoehe");
 
-        internal static string KeineFehler => ResourceManager.GetString("KeineFehler");
+        public static string KeineFehler => ResourceManager.GetString("KeineFehler");
 
-        internal static string KeineSohlHoehe => ResourceManager.GetString("KeineSohlHoehe");
+        public static string KeineSohlHoehe => ResourceManager.GetString("KeineSohlHoehe");
 
-        internal static string KeineStammdaten => ResourceManager.GetString("KeineStammdaten");
+        public static string KeineStammdaten => ResourceManager.GetString("KeineStammdaten");
 
-        internal static string KeineZielDatei => ResourceManager.GetString("KeineZielDatei");
+        public static string KeineZielDatei => ResourceManager.GetString("KeineZielDatei");
 
-        internal static string KnotenBauwerkNichtInStammdaten => ResourceManager.GetString("KnotenBauwerkNichtInStammdaten");
+        public static string KnotenBauwerkNichtInStammdaten => ResourceManager.GetString("KnotenBauwerkNichtInStammdaten");
 
-        internal static string KommentHRegler => ResourceManager.GetString("KommentHRegler");
+        public static string KommentHRegler => ResourceManager.GetString("KommentHRegler");
 
-        internal static string KommentQRegler => ResourceManager.GetString("KommentQRegler");
+        public static string KommentQRegler => ResourceManager.GetString("KommentQRegler");
 
-        internal static string Kommentar => ResourceManager.GetString("Kommentar");
+        public static string Kommentar => ResourceManager.GetString("Kommentar");
 
-        internal static string LeitungenVorhanden => ResourceManager.GetString("LeitungenVorhanden");
+        public static string LeitungenVorhanden => ResourceManager.GetString("LeitungenVorhanden");
 
-        internal static string MeldungDateiIstKeineIsybauDatei => ResourceManager.GetString("MeldungDateiIstKeineIsybauDatei");
+        public static string MeldungDateiIstKeineIsybauDatei => ResourceManager.GetString("MeldungDateiIstKeineIsybauDatei");
 
-        internal static string MeldungSchemaFehler1 => ResourceManager.GetString("MeldungSchemaFehler1");
+        public static string MeldungSchemaFehler1 => ResourceManager.GetString("MeldungSchemaFehler1");
 
-        internal static string MeldungSchemaFehler2 => ResourceManager.GetString("MeldungSchemaFehler2");
+        public static string MeldungSchemaFehler2 => ResourceManager.GetString("MeldungSchemaFehler2");
 
-        internal static string MeldungSchemaFehler3 => ResourceManager.GetString("MeldungSchemaFehler3");
+        public static string MeldungSchemaFehler3 => ResourceManager.GetString("MeldungSchemaFehler3");
 
-        internal static string NichtBefestigteTeilflaecheKannNichtImportiertWerden => ResourceManager.GetString("NichtBefestigteTeilflaecheKannNichtImportiertWerden");
+        public static string NichtBefestigteTeilflaecheKannNichtImportiertWerden => ResourceManager.GetString("NichtBefestigteTeilflaecheKannNichtImportiertWerden");
 
-        internal static string NoValidFile => ResourceManager.GetString("NoValidFile");
+        public static string NoValidFile => ResourceManager.GetString("NoValidFile");
 
-        internal static string PumpeSteuerschachtExistNot => ResourceManager.GetString("PumpeSteuerschachtExistNot");
+        public static string PumpeSteuerschachtExistNot => ResourceManager.GetString("PumpeSteuerschachtExistNot");
 
-        internal static string Regelwerk => ResourceManager.GetString("Regelwerk");
+        public static string Regelwerk => ResourceManager.GetString("Regelwerk");
 
-        internal static string RohrAusFlaechenExistNot => ResourceManager.GetString("RohrAusFlaechenExistNot");
+        public static string RohrAusFlaechenExistNot => ResourceManager.GetString("RohrAusFlaechenExistNot");
 
-        internal static string SchachtObenNichtAngegeben => ResourceManager.GetString("SchachtObenNichtAngegeben");
+        public static string SchachtObenNichtAngegeben => ResourceManager.GetString("SchachtObenNichtAngegeben");
 
-        internal static string SchachtUntenNichtAngegeben => ResourceManager.GetString("SchachtUntenNichtAngegeben");
+        public static string SchachtUntenNichtAngegeben => ResourceManager.GetString("SchachtUntenNichtAngegeben");
 
-        internal static string SchieberUbergeordnetesBWKeineKante => ResourceManager.GetString("SchieberUbergeordnetesBWKeineKante");
+        public static string SchieberUbergeordnetesBWKeineKante => ResourceManager.GetString("SchieberUbergeordnetesBWKeineKante");
 
-        internal static string SchieberUebergeordnetesBWNotExist => ResourceManager.GetString("SchieberUebergeordnetesBWNotExist");
+        public static string SchieberUebergeordnetesBWNotExist => ResourceManager.GetString("SchieberUebergeordnetesBWNotExist");
 
-        internal static string Siedlungstyp => ResourceManager.GetString("Siedlungstyp");
+        public static string Siedlungstyp => ResourceManager.GetString("Siedlungstyp");
 
-        internal static string SonderprofilExistiertNicht => ResourceManager.GetString("SonderprofilExistiertNicht");
+        public static string SonderprofilExistiertNicht => ResourceManager.GetString("SonderprofilExistiertNicht");
 
-        internal static string StaBautechnik => ResourceManager.GetString("StaBautechnik");
+        public static string StaBautechnik => ResourceManager.GetString("StaBautechnik");
 
-        internal static string StaGeometrie => ResourceManager.GetString("StaGeometrie");
+        public static string StaGeometrie => ResourceManager.GetString("StaGeometrie");
 
-        internal static string StaSanierung => ResourceManager.GetString("StaSanierung");
+        public static string StaSanierung => ResourceManager.GetString("StaSanierung");
 
-        internal static string StaStammdatentyp => ResourceManager.GetString("StaStammdatentyp");
+        public static string StaStammdatentyp => ResourceManager.GetString("StaStammdatentyp");
 
-        internal static string StaUmfeld => ResourceManager.GetString("StaUmfeld");
+        public static string StaUmfeld => ResourceManager.GetString("StaUmfeld");
 
-        internal static string TeilflaecheNichtBefestigt => ResourceManager.GetString("TeilflaecheNichtBefestigt");
+        public static string TeilflaecheNichtBefestigt => ResourceManager.GetString("TeilflaecheNichtBefestigt");
 
-        internal static string TrockenwetterExistNot => ResourceManager.GetString("TrockenwetterExistNot");
+        public static string TrockenwetterExistNot => ResourceManager.GetString("TrockenwetterExistNot");
     }
 }

@@ -25,8 +25,9 @@ namespace Evdania.Gui.Controls
         IsyBau2024 = Isybau2024, June2024 = Isybau2024, version2024_06 = Isybau2024, gZustAbwassBauwerke2022 = Isybau2024,
         // From 2013 on the files hold main areas (urban drainage collectives)
         ISYBAU_URBAN = Isybau2013,
-        // Names 064 passes to the import
-        IsyBauXml2006 = Isybau2006, IsyBauXml2013 = Isybau2013, IsyBauXml2017 = Isybau2017, IsyBauXml2024 = Isybau2024
+        // Names 064 passes to the import and the export
+        IsyBauXml2006 = Isybau2006, IsyBauXml2013 = Isybau2013, IsyBauXml2017 = Isybau2017, IsyBauXml2024 = Isybau2024,
+        Isy2006 = Isybau2006, Isy2013 = Isybau2013, Isy2017 = Isybau2017, Isy2024 = Isybau2024
     };
 
     /// <summary>

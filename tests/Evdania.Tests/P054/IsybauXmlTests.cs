@@ -74,6 +74,19 @@ namespace Evdania.Tests.P054
         }
 
         [Fact]
+        public void Importoptionen_bieten_nach_Dateiwahl_Stamm_und_Hydraulikdatenkollektiv_der_Datei_an()
+        {
+            using (var optionen = new UcIsybauImportOptionen())
+            {
+                optionen.PreReadFile(Daten);
+
+                Assert.Equal("STA01", optionen.StammdatenKollektiv);
+                Assert.Equal("HYD01", optionen.HydraulikdatenKollektiv);
+                Assert.Equal(IsyBauNorm.Isybau2013, optionen.Norm);
+            }
+        }
+
+        [Fact]
         public void Datei_gegen_das_falsche_Schema_gibt_die_Schemameldung()
         {
             // Datei der Ausgabe 2017 (anderer Namensraum) mit dem Import der Ausgabe 2013 geprüft

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Evdania.Gui.Controls;
 using Evdania.Basestructures;
@@ -15,7 +16,8 @@ namespace Evdania.Extran.IsybauXML
             InitializeComponent();
             // The combo lists every IsyBauNorm value. Selecting the first entry gives Norm a value
             // to cast from the start.
-            this.cmbFormat.DataSource = Enum.GetValues(typeof(IsyBauNorm));
+            // (each edition once: the enum holds further names of the editions)
+            this.cmbFormat.DataSource = Enum.GetValues(typeof(IsyBauNorm)).Cast<IsyBauNorm>().Distinct().ToList();
             this.cmbFormat.SelectedIndex = 0;
             
         }

@@ -1,4 +1,6 @@
 using System;
+using Evdania.Gui.Controls;
+using Evdania.Business.Framework;
 using System.Collections.Generic;
 using System.IO;
 

@@ -9,6 +9,8 @@ using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using Evdania.IO;
 using System;
+using Evdania.Gui.Controls;
+using Evdania.IO.Logger;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

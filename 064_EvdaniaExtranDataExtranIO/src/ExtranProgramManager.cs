@@ -8,6 +8,7 @@ using Evdania.Extran.Data.ExtranIO.Properties;
 using Evdania.Extran.Simulation;
 using Evdania.IO;
 using System;
+using Evdania.IO.Logger;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;

@@ -1,4 +1,5 @@
 using System;
+using Evdania.IO.Logger;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;

@@ -9,8 +9,6 @@ namespace Evdania.Extran.Data.ExtranIO
     /// </summary>
     public class LangzeitProgramManager : HEProgramManagerBase
     {
-        public bool DoesThrowExceptionDuringAbortEvent { get; set; }
-
         public void RechenlaufMitIdbf(string lzpar, string lzEvent, IRegenutilKostra regenutilKostra, string regel)
         {
             throw new NotSupportedException("Der Langzeitlauf ist in diesem Build nicht enthalten.");

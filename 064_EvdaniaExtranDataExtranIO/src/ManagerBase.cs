@@ -19,6 +19,11 @@ namespace Evdania.Extran.Data.ExtranIO
         protected bool m_CreateReportDb = true;
 
         /// <summary>
+        /// Ein gemeldeter Abbruch (ReportState.Abort) wird als Ausnahme geworfen.
+        /// </summary>
+        public bool DoesThrowExceptionDuringAbortEvent { get; set; }
+
+        /// <summary>
         /// Ob eine Ergebnisdatenbank geschrieben wird.
         /// </summary>
         public bool CreateReportDb
@@ -38,6 +43,10 @@ namespace Evdania.Extran.Data.ExtranIO
         {
             var args = new ReportEventArgs { simulationszeit = simulationszeit, abschnitt = abschnitt, status = status };
             ReportEvent?.Invoke(args);
+            if (status == ReportState.Abort && DoesThrowExceptionDuringAbortEvent)
+            {
+                throw new InvalidOperationException(abschnitt);
+            }
             return args.abbruch;
         }
 

@@ -6,6 +6,7 @@ using Evdania.Extran.Simulation;
 using Evdania.Extran.Simulation.Netzobjekte;
 using Evdania.IO;
 using System;
+using Evdania.IO.Logger;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;

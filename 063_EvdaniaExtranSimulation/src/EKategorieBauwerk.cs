@@ -11,6 +11,6 @@ namespace Evdania.Extran.Simulation
         Beckenueberlauf = 3,
         Klaeranlagenueberlauf = 4,
         Einzugsgebietsausgang = 5,
-        KlaerwasserUent = Klaeranlagenueberlauf, KlaerwasserDrosselUent = Drosselabfluss, GesamtEnt = Beckenueberlauf, Kanal = Einzugsgebietsausgang
+        KlaerwasserUent = Klaeranlagenueberlauf, KlaerwasserDrosselUent = Drosselabfluss, GesamtEnt = Beckenueberlauf, Kanal = Einzugsgebietsausgang, Drossel = Drosselabfluss
     }
 }

@@ -21,7 +21,7 @@ namespace Evdania.Extran.Simulation
         Unbekannt = KeineAngabe,
         InBetrieb = Vorhanden, GueltigNachBerechnungVorhanden = Vorhanden,
         Neubau = Geplant, InPlanungBefindlich = Geplant, InBauBefindlich = Geplant,
-        FICTICIOUS = Fiktiv, KnotenOhneKoordinaten = Fiktiv,
+        FICTICIOUS = Fiktiv, KnotenOhneKoordinaten = Fiktiv, Simuliert = Fiktiv,
         VerschlossenAbgemeldet = AusserBetrieb, aufgehoben = AusserBetrieb
     }
 }

@@ -8,6 +8,6 @@ namespace Evdania.Extran.Simulation
         GlobaleVorgabe,
         IndividuelleVorgabe,
         OhneBagatellUeberstau,
-        ZielvolumenUeberschritten = GlobaleVorgabe
+        ZielvolumenUeberschritten = GlobaleVorgabe, ohneBagatellgrenze = OhneBagatellUeberstau
     }
 }

@@ -433,7 +433,7 @@ namespace Evdania.Extran.Data.ExtranIO
           // A failed element gets a constant-value disturbance that starts at time step 0 with
           // duration 0.
           element.Stoerung = new Stoerung();
-          element.Stoerung.Art = Stoerung.EStoerungArt.Dauerwert;
+          element.Stoerung.Art = Stoerung.EStoerungArt.Kontinuierlich;
           element.Stoerung.Startzeitschritt = 0;
           element.Stoerung.Dauer = 0;
         }
@@ -461,7 +461,7 @@ namespace Evdania.Extran.Data.ExtranIO
         {
           // Only elements with manual standard control take the new value. Names in
           // ManuelleSteuerelemente that match no such element are ignored.
-          if (element is Steuerelement s && s.Standardregelung == Steuerelement.EStandardregelung.Manuell)
+          if (element is Steuerelement s && s.Standardregelung == Steuerelement.EStandardregelung.ManuelleSteuerung)
           {
             if (ManuelleSteuerelemente.ContainsKey(element.Name))
             {

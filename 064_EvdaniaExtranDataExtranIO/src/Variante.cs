@@ -136,7 +136,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 ioManager.CreateExtranSystem();
                 // The variant database is loaded into a separate system and then merged in,
                 // replacing existing entries. The last argument is the inverse of autoUpdate.
-                ioManager.Import.Modelldatenbank(fname, new NetzImportObjekte(Basestructures.Enums.ENetzImport.He8IdbmModellDb).GetKlassenVariante(), !autoUpdate);
+                ioManager.Import.Modelldatenbank(fname, new NetzImportObjekte(ENetzImport.He8IdbmModellDb).GetKlassenVariante(), !autoUpdate);
                 evdaniaSystem.Merge(ioManager.ExtranSystem, EMergeOption.Replace);
                 return true;
             }

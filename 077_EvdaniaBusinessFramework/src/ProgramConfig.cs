@@ -61,7 +61,7 @@ namespace Evdania.Business.Framework
         public int GenauigkeitWasserstand { get; set; } = 3;
         public int GenauigkeitVolumenfehler { get; set; } = 3;
         /// <summary>Ein Rechenlauf bricht bei Importfehlern ab.</summary>
-        public bool AbbruchImportFehler { get; set; } = true;
+        public bool AbbruchImportFehler { get; set; }
         public string Testdatenbank { get; set; }
         public int ZeitschrittHystem { get; set; } = 60;
         public bool WelleNachReportDB { get; set; }

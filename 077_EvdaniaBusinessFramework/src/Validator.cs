@@ -33,6 +33,20 @@ namespace Evdania.Business.Framework
             return results.ToList();
         }
 
+        private readonly HashSet<string> kategorien = new HashSet<string>();
+
+        /// <summary>Kategorie der Regeln, deren Meldungen ein Rechenlauf zählt; ohne Eintrag zählen alle.</summary>
+        public void ValidationCategoryAdd(string kategorie)
+        {
+            kategorien.Add(kategorie);
+        }
+
+        /// <summary>Meldungen ab einer Art (etwa Fehler und schwerer) aus den Kategorien des Rechenlaufs.</summary>
+        public List<ValidateResult> GetListGroesserGleich(ValidationType typ)
+        {
+            return results.Where(r => r.Typ >= typ && (kategorien.Count == 0 || string.IsNullOrEmpty(r.Category) || kategorien.Contains(r.Category))).ToList();
+        }
+
         /// <summary>Meldungen einer Art.</summary>
         public List<ValidateResult> GetList(ValidationType typ)
         {

@@ -22,7 +22,7 @@ namespace Evdania.Extran.Data.DataObjects
         Niederschlag = 6,
         Statistik = 7,
         // Method names 084's long-term result exports use
-        Kontinuierliche = HESerie, Regenserie = HESerie, Blockregenverfahren = HEEinzelereignis,
+        Kontinuierliche = HESerie, Serie = HESerie, Einzeln = HEEinzelereignis, Regenserie = HESerie, Blockregenverfahren = HEEinzelereignis,
         Zeitbeiwertverfahren = 8, ZeitbereichVollstaendig = 9, ZeitbereichVereinfacht = 10
     }
 

@@ -50,5 +50,5 @@ namespace Evdania.Extran.Data.DataObjects
         eFrischwasserverbrauch = Frischwasserverbrauch, Frischwasserbezug = Frischwasserverbrauch, Teileinzugsgebiet = Siedlungstyp,
         eMessdaten = 4, Gepumpt = 5, Trockenwetter = 6, Stadt = 7,
         // Names 084's SWMM import uses
-        Standard = Direkt, Messdaten = eMessdaten };
+        Standard = Direkt, Messdaten = eMessdaten, Messdatenreihe = eMessdaten };
 }

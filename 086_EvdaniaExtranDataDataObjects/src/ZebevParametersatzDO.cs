@@ -2423,7 +2423,10 @@ namespace Evdania.Extran.Data.DataObjects
         {
             Sohlgleich,
             Scheitelgleich,
-            Achsgleich
+            Achsgleich,
+            // Names 064 uses: the pipe's top and its axis
+            Oben = Scheitelgleich,
+            Mitte = Achsgleich
         }
 
         #endregion Enumerationen

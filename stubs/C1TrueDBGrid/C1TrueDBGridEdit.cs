@@ -145,10 +145,11 @@ namespace C1.Win.TrueDBGrid
             OnAfterColEdit(new ColEventArgs(e.ColumnIndex, DisplayColumn(base.Columns[e.ColumnIndex])));
         }
 
-        /// <summary>An edited cell is about to be written: its new value is the column's Value meanwhile.</summary>
+        /// <summary>An edited cell whose text changed is about to be written: its new value is the column's Value meanwhile.</summary>
         protected override void OnCellValidating(DataGridViewCellValidatingEventArgs e)
         {
-            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && IsCurrentCellInEditMode && IsCurrentCellDirty)
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && IsCurrentCellInEditMode
+                && Convert.ToString(e.FormattedValue) != Convert.ToString(base[e.ColumnIndex, e.RowIndex].FormattedValue))
             {
                 C1DataColumn data = DataColumn(base.Columns[e.ColumnIndex]);
                 data.EditValue = data.Untranslate(e.FormattedValue);

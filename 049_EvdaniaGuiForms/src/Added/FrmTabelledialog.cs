@@ -141,7 +141,6 @@ namespace Evdania.Gui.Forms
             Controls.Add(statusStrip1);
             MainMenuStrip = menuStrip1;
             Size = new System.Drawing.Size(900, 500);
-            grid.DataSource = bindingSource1;
             grid.MouseDown += (s, e) =>
             {
                 if (e.Button == MouseButtons.Right && grid.PointAt(e.X, e.Y) != C1.Win.TrueDBGrid.PointAtEnum.AtDataArea)

@@ -11,8 +11,8 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net.Properties;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
-using Evdania.ExtranInterfaceEnums;
 using Evdania.IO;
+using Evdania.IO.Logger;
 using Evdania.ImportExport;
 using Evdania.Gis.Base;
 

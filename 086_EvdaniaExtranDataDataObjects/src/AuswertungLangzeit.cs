@@ -16,11 +16,16 @@ namespace Evdania.Extran.Data.DataObjects
         TrockenwetterSerie = 3,
         // Names the Langzeit data objects use.
         Langzeitserie = HESerie,
+        // Names 033's long-term series use
+        Standard = HESerie, Trockenwetter = TrockenwetterSerie,
         Zebev = ZebevSerie,
         Dauerlinien = 4,
         Langzeitserie_und_Dauerlinien = 5,
         Niederschlag = 6,
-        Statistik = 7
+        Statistik = 7,
+        // Method names 084's long-term result exports use
+        Kontinuierliche = HESerie, Regenserie = HESerie, Blockregenverfahren = HEEinzelereignis,
+        Zeitbeiwertverfahren = 8, ZeitbereichVollstaendig = 9, ZeitbereichVereinfacht = 10
     }
 
     /// <summary>
@@ -33,7 +38,9 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         einfach = 0,
         Isybau2001 = 1,
-        Isybau2006 = 2
+        Isybau2006 = 2,
+        // Evaluations 084's long-term CSV export tells apart
+        Standard = einfach, Dauerstau = 3, Zulauf = 4
     }
 
 
@@ -50,6 +57,8 @@ namespace Evdania.Extran.Data.DataObjects
         Hystemvorlauf = 2,
         // Names LangzeitParametersatzDO uses.
         gleich = Gleichmaessig,
+        // Names 033's event selection uses: uniform, rain from KOSTRA only, rain gauge series to radar raster and back
+        einfach = Gleichmaessig, Kostra = 3, linieToRadar = 4, radarToLinie = 5,
         hydraulisch = Ungleichmaessig,
         hystem_dynam = Hystemvorlauf
     }
@@ -77,7 +86,9 @@ namespace Evdania.Extran.Data.DataObjects
         /// Explicit values; keep them unchanged.
         /// </summary>
         Ueberstau = 0,
-        Ueberflutung = 1
+        Ueberflutung = 1,
+        // Name 084 uses
+        ueberflut = Ueberflutung
     }
 
     /// <summary>
@@ -90,6 +101,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         BruttoRegen = 0,
         EffektivRegen = 1,
+        NiederschlagEffektiv = EffektivRegen,
         // Maximum (hydraulic rainfall) or volume, as LangzeitParametersatzDO sets them.
         Maximum = 2,
         Volumen = 3

@@ -98,11 +98,6 @@ namespace Evdania.Tests.P084
         [Fact]
         public void SwmmNetzWirdImportiertExportiertUndWiedergelesen()
         {
-            EigeneDomaene.Ausfuehren(SwmmImportExport);
-        }
-
-        private static void SwmmImportExport()
-        {
             ExtranSystem modell = SwmmLesen(Datei(".inp", Swmm));
             Assert.Equal("S1:100;S2:99.5;S3:99|H1:S1-S2:0.3;H2:S2-S3:0.4", Netz(modell));
 

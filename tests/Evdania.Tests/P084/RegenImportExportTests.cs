@@ -41,11 +41,6 @@ namespace Evdania.Tests.P084
         [Fact]
         public void MdDateiWirdImportiertUndAlsCsvExportiert()
         {
-            EigeneDomaene.Ausfuehren(MdImportCsvExport);
-        }
-
-        private static void MdImportCsvExport()
-        {
             string md = Datei(".md",
                 "ST01  0 0   0 1 0 0 RS1                                             GKK         \n" +
                 "ST01  0 0   0 2 0 0     5   -2 1 62020 0 0 0 1 62020 0 0 0    1N    mm/IB     \n" +

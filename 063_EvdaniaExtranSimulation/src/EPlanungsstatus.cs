@@ -21,7 +21,9 @@ namespace Evdania.Extran.Simulation
         Unbekannt = KeineAngabe,
         InBetrieb = Vorhanden, GueltigNachBerechnungVorhanden = Vorhanden,
         Neubau = Geplant, InPlanungBefindlich = Geplant, InBauBefindlich = Geplant,
-        FICTICIOUS = Fiktiv, KnotenOhneKoordinaten = Fiktiv,
-        VerschlossenAbgemeldet = AusserBetrieb, aufgehoben = AusserBetrieb
+        FICTICIOUS = Fiktiv, KnotenOhneKoordinaten = Fiktiv, Simuliert = Fiktiv,
+        VerschlossenAbgemeldet = AusserBetrieb, aufgehoben = AusserBetrieb,
+        // Names the ISYBAU XML import and export (054) use
+        Beseitigt = Verfuellt, NichtInBetrieb = AusserBetrieb, SichtbarUngeprueft = 6, GEAENDERT = 7
     }
 }

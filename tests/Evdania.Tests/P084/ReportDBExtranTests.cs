@@ -10,6 +10,15 @@ using Xunit;
 
 namespace Evdania.Tests.P084
 {
+    /// <summary>
+    /// The P084 jobs work on the data model's process-wide tables (row counts of the databases): they run alone, not
+    /// beside other test classes.
+    /// </summary>
+    [CollectionDefinition("P084", DisableParallelization = true)]
+    public class P084Sammlung
+    {
+    }
+
     [Collection("P084")]
     public class ReportDBExtranTests
     {

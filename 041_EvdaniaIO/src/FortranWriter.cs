@@ -20,12 +20,13 @@ namespace Evdania.IO
 
         public FortranWriter(Stream stream, Encoding enc) : base(stream, enc) { }
 
-        public FortranWriter(string dateiname, bool bAppend) : base(dateiname, bAppend) { }
-
         /// <summary>
-        /// A stream is always written at its position; bAppend is there to match the file form.
+        /// With ansi the text is written in the system's ANSI code page (Encoding.Default), as the fixed-column
+        /// readers of the ISYBAU and result files read it; otherwise in UTF-8 (the rain imports detect the encoding).
         /// </summary>
-        public FortranWriter(Stream stream, bool bAppend) : base(stream) { }
+        public FortranWriter(string dateiname, bool ansi) : base(dateiname, ansi ? Encoding.Default : new UTF8Encoding(false)) { }
+
+        public FortranWriter(Stream stream, bool ansi) : base(stream, ansi ? Encoding.Default : new UTF8Encoding(false)) { }
 
         public void A(int count, string wert)
         {

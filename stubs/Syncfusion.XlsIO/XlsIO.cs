@@ -20,9 +20,11 @@ namespace Syncfusion.XlsIO
         Xlsx
     }
 
-    public class ExcelEngine
+    public class ExcelEngine : IDisposable
     {
         public IApplication Excel { get; } = new Application();
+
+        public void Dispose() { }
     }
 
     public interface IApplication
@@ -53,6 +55,8 @@ namespace Syncfusion.XlsIO
         string Name { get; }
         IRange[] Rows { get; }
         IRange[] Columns { get; }
+        IRange this[int row, int column] { get; }
+        IRange UsedRange { get; }
     }
 
     public interface IRange
@@ -60,7 +64,12 @@ namespace Syncfusion.XlsIO
         IRange[] Rows { get; }
         IRange[] Columns { get; }
         object Value { get; }
+        object Value2 { get; }
+        DateTime DateTime { get; set; }
         string Text { get; }
+        string DisplayText { get; }
+        int LastRow { get; }
+        int LastColumn { get; }
     }
 
     internal class Application : IApplication, IWorkbooks
@@ -99,6 +108,17 @@ namespace Syncfusion.XlsIO
 
         public IRange[] Rows => Enumerable.Range(1, LastRow).Select(r => (IRange)new Range(sheet, r, 1, r, LastColumn)).ToArray();
         public IRange[] Columns => Enumerable.Range(1, LastColumn).Select(c => (IRange)new Range(sheet, 1, c, LastRow, c)).ToArray();
+        public IRange this[int row, int column] => new Range(sheet, row, column, row, column);
+
+        /// <summary>From the first to the last used cell; null for an empty sheet.</summary>
+        public IRange UsedRange
+        {
+            get
+            {
+                IXLRange used = sheet.RangeUsed();
+                return used == null ? null : new Range(sheet, used.FirstRow().RowNumber(), used.FirstColumn().ColumnNumber(), used.LastRow().RowNumber(), used.LastColumn().ColumnNumber());
+            }
+        }
     }
 
     /// <summary>A block of cells; the value and text are those of its first cell.</summary>
@@ -135,5 +155,15 @@ namespace Syncfusion.XlsIO
         }
 
         public string Text => Cell.GetFormattedString();
+        public string DisplayText => Text;
+        public object Value2 => Value;
+        public int LastRow => r2;
+        public int LastColumn => c2;
+
+        public DateTime DateTime
+        {
+            get => Cell.GetDateTime();
+            set => Cell.Value = value;
+        }
     }
 }

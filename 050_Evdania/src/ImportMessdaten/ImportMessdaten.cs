@@ -110,7 +110,7 @@ public class ImportMessdaten
             // The column type's enum name is translated into the series' own type name. If that
             // fails or gives an empty result, the series cannot be compared by type and is passed
             // over.
-            if (!item.TryParseTypDisplaynameToTypEnumName(text2, ref typEnumName) || typEnumName.Equals(string.Empty))
+            if (!item.TryParseTypDisplaynameToTypEnumName(text2, out typEnumName) || typEnumName.Equals(string.Empty))
             {
                 continue;
             }

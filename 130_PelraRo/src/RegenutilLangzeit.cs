@@ -81,13 +81,13 @@ namespace PelraRo
 				lzpar.CheckReferences ();
 			}
 
-			lzpar.RegenreiheRef.ClearNiederschlag();
+			lzpar.RegenreiheRef.ClearDaten();
 			lzpar.RegenreiheRef.Modellregen = true;
 			lzpar.RegenreiheRef.Intervallbreite = 5;				
 
 			RegenUtil UtilRI = new RegenUtil();
 
-			zielkriterien.stufenListe = lzpar.CreateStufenliste();
+			zielkriterien.stufenListe = LangzeitDauerstufe.CreateStufenliste(lzpar);
 
 			// Ereignisliste löschen
 			lzpar.DeleteEreignisse();
@@ -133,7 +133,7 @@ namespace PelraRo
 								double  wert = kvp.Value ?? 0d;
 								regensumme += wert;
 								zielkriterien.stufenListe.ForEach(
-									delegate(Dauerstufe d)
+									delegate(LangzeitDauerstufe d)
 									{
 										// Every value is passed to every duration step, in order.
 										d.Next(wert); 
@@ -143,7 +143,7 @@ namespace PelraRo
 						LangzeitEreignisseDO lle =
 							lzpar.NeuesEreignis((zeile + 1) * 10 + hz + 1,
 							beginn, ende.AddMinutes(-5), regensumme, 
-							zielkriterien.stufenListe);
+							zielkriterien.stufenListe, TimeSpan.FromMinutes(interval));
 
 						lle.Haeufigkeit = tabelle_hydrodynamisch[zeile, hz];
 
@@ -166,7 +166,7 @@ namespace PelraRo
 		private struct TZielkriterien
 		{
 			public bool[] zeile;
-			public List<Dauerstufe> stufenListe;
+			public List<LangzeitDauerstufe> stufenListe;
 		}
 
 		// bestimmungen von hydrodynamischen Stufen/Häufigkeiten einzelner regenereignisse

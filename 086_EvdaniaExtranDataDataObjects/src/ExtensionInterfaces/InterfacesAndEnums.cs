@@ -106,7 +106,9 @@ namespace Evdania.Extran.Data.DataObjects
     public enum EArtBestimmungNiederschlagshoehe
     {
         KostraDWD = 1,
-        ManuelleEingabe = 2
+        ManuelleEingabe = 2,
+        // Name 130's Otter-Koeniger events use
+        KostraDatensatz = KostraDWD
     }
 
     public enum EBebauungsklasse

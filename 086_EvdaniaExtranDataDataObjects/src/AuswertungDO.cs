@@ -11,9 +11,7 @@ namespace Evdania.Extran.Data.DataObjects
         KeineAngabe = 0,
         Januar_Dezember = 1,
         Mai_September = 2,
-        Oktober_April = 3,
-        // Names 130's KOSTRA import uses
-        undefined = KeineAngabe, am_1_Januar = Januar_Dezember, am_1_Mai = Mai_September, am_1_April = Oktober_April
+        Oktober_April = 3
 
     }
 
@@ -59,8 +57,6 @@ namespace Evdania.Extran.Data.DataObjects
         KOSTRA_DWD_1 = 5,
         KOSTRA_DWD_1_6 = KOSTRA_DWD_1,
         KostraTS = 6,
-        // Names 130's KOSTRA import and checks use (1951-2000 basis: KOSTRA-DWD 2000)
-        KOSTRA1990 = KOS2000, KOSTRA2010 = KOS2010, KOSTRA2010R = KOS2010R, KOSTRA2020 = Kostra2020,
         Staerkefunktion = 7,
         PatternFunction = 8,
         Unspecified = 9

@@ -76,13 +76,13 @@ namespace PelraRo
             // Order matters only if a text holds more than one month name; the first match among
             // January, May and April wins, and anything else is undefined.
             if (str.Contains("Januar"))
-                return EJahresabschnitt.am_1_Januar;
+                return EJahresabschnitt.Januar_Dezember;
             else if (str.Contains("Mai"))
-                return EJahresabschnitt.am_1_Mai;
+                return EJahresabschnitt.Mai_September;
             else if (str.Contains("April"))
-                return EJahresabschnitt.am_1_April;
+                return EJahresabschnitt.Oktober_April;
 
-            return EJahresabschnitt.undefined;
+            return EJahresabschnitt.KeineAngabe;
         }
 
         #endregion
@@ -152,15 +152,15 @@ namespace PelraRo
                 // ever guessed.
                 if (xnDatenbasis.InnerText == "1951-2000")
                 {
-                    KDO.Typ = EKostraTyp.KOSTRA1990;
+                    KDO.Typ = EKostraTyp.KOS2000;
                 } else if (xnDatenbasis.InnerText == "1951-2010")
                 {
                     if (xnDatenquelle != null && xnDatenquelle.InnerText == "KOSTRA-DWD 2010R")
-                        KDO.Typ = EKostraTyp.KOSTRA2010R;
-                    else KDO.Typ = EKostraTyp.KOSTRA2010;
+                        KDO.Typ = EKostraTyp.KOS2010R;
+                    else KDO.Typ = EKostraTyp.KOS2010;
                 } else if(xnDatenbasis.InnerText == "1951-2020")
                 {
-                    KDO.Typ = EKostraTyp.KOSTRA2020;
+                    KDO.Typ = EKostraTyp.Kostra2020;
                 }else
                     throw new Exception(Properties.Resource.UnbekKostraDatenquelle);
 
@@ -195,7 +195,7 @@ namespace PelraRo
                 }
 
                 //bei KOSTRA 2020 werden die Werte nicht aus der Datei gelesen
-                if (KDO.Typ != EKostraTyp.KOSTRA2020)
+                if (KDO.Typ != EKostraTyp.Kostra2020)
                 {
                     //<T a="1.0">
                     XmlNode xnT1 = doc.SelectSingleNode("/dwd:dwd/Grunddaten/T[@a=1.0]", mgr);
@@ -218,11 +218,11 @@ namespace PelraRo
                     // covers KOSTRA2010R.
                     int[] dauern;
 
-                    if (KDO.Typ == EKostraTyp.KOSTRA1990)
+                    if (KDO.Typ == EKostraTyp.KOS2000)
                     {
                         dauern = new int[] { 15, 60, 720, 1440, 2880, 4320 };
                     }
-                    else if (KDO.Typ == EKostraTyp.KOSTRA2010)
+                    else if (KDO.Typ == EKostraTyp.KOS2010)
                     {
                         dauern = new int[] { 15, 60, 720, 4320 };
                     }

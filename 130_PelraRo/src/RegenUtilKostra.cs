@@ -13,7 +13,7 @@ namespace PelraRo
         public bool IsValidRastefeld(EKostraTyp typ, int Zeile, int Spalte)
         {
             // Only KOSTRA2020 cells are checked against the grid; every other type is accepted.
-            if (typ == EKostraTyp.KOSTRA2020)
+            if (typ == EKostraTyp.Kostra2020)
                 return new KOSTRA2020().Raster.IsValidRasterfeld(new RasterIndexLocation(Spalte, Zeile));
 
             return true;

@@ -14,7 +14,7 @@ namespace PelraRo
 			LangzeitParametersatzDO lzpar)
 		{
 			// Regen wird aus dem Parametersatz abgelesen
-			if (lzpar.Art != ELangzeitArt.Einzelereignis_Modellregen)
+			if (lzpar.Art != ELangzeitArt.HEEinzelereignis)
 			{
 				return;
 			}

@@ -16,7 +16,7 @@ namespace PelraRo
 			parametersatz.DeleteEreignisse();
 
 			if (parametersatz.ArtBestimmungNiederschlagshoehe == 
-				EArtBestimmungNiederschlagshoehe.KostraDatensatz)
+				EArtBestimmungNiederschlagshoehe.KostraDWD)
 			{
 				// Without a table or with a return period of 0, no events are created, but the old
 				// list has already been deleted.
@@ -63,7 +63,7 @@ namespace PelraRo
 		{
 			// Fall Regensumme aus KostraDatansatz
 			if (oke.OtterKoenigerParametersatzRef.ArtBestimmungNiederschlagshoehe 
-				== EArtBestimmungNiederschlagshoehe.KostraDatensatz)
+				== EArtBestimmungNiederschlagshoehe.KostraDWD)
 			{
 				CalculateRegensummenFromKostra(oke);
 			}

@@ -106,9 +106,7 @@ namespace Evdania.Extran.Data.DataObjects
     public enum EArtBestimmungNiederschlagshoehe
     {
         KostraDWD = 1,
-        ManuelleEingabe = 2,
-        // Name 130's Otter-Koeniger events use
-        KostraDatensatz = KostraDWD
+        ManuelleEingabe = 2
     }
 
     public enum EBebauungsklasse

@@ -36,8 +36,8 @@ namespace Evdania.Tests.P130
 
             Assert.Equal(util.GetRegenKostra2020(1, 720, 45, 120), util.GetRegenKostra2020(1, 1440, 45, 120));
             Assert.Equal(util.GetRegenKostra2020(1, 5, 45, 120), util.GetRegenKostra2020(1, 3, 45, 120));
-            Assert.True(util.IsValidRastefeld(Evdania.Extran.Data.DataObjects.EKostraTyp.KOSTRA2020, 120, 45));
-            Assert.False(util.IsValidRastefeld(Evdania.Extran.Data.DataObjects.EKostraTyp.KOSTRA2020, 120, 47));
+            Assert.True(util.IsValidRastefeld(Evdania.Extran.Data.DataObjects.EKostraTyp.Kostra2020, 120, 45));
+            Assert.False(util.IsValidRastefeld(Evdania.Extran.Data.DataObjects.EKostraTyp.Kostra2020, 120, 47));
             Assert.True(util.IsValidRastefeld(Evdania.Extran.Data.DataObjects.EKostraTyp.KOS2010, 120, 47));
         }
     }

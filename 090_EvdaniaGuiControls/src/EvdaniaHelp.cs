@@ -63,5 +63,6 @@ namespace Evdania.Gui.Controls
         public const string ExcelAnbindung = "ExcelAnbindung";
         public const string WFSDienst = "WFSDienst";
         public const string WMSDienst = "WMSDienst";
+        public const string RegenreiheStatistik = "RegenreiheStatistik";
     }
 }

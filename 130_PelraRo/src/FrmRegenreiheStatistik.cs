@@ -504,7 +504,7 @@ namespace PelraRo
       Cursor = Cursors.WaitCursor;
       var memoryStream = new MemoryStream();
       CSVWriter csv = new CSVWriter(memoryStream);
-      csv.Separator = CSVWriter.SeparatorType.TAB;
+      csv.Separator = CSVWriter.SeparatorType.Tab;
 
       // schreibe CSV für grid
       Evdania.Gui.Forms.HelperClass.SchreibeCSVZeilen(gridTagesuebersicht, Text, csv, false, false, false);

@@ -11,6 +11,7 @@ namespace C1.Chart
         X = 0,
         Y = 1,
         XY = 2,
+        Up = 3,
     }
 
     /// <summary>
@@ -50,6 +51,7 @@ namespace C1.Chart
         All = 0,
         Series = 1,
         Points = 2,
+        EaseOut = 3,
     }
 
     /// <summary>
@@ -61,6 +63,7 @@ namespace C1.Chart
         Vertical = 1,
         Horizontal = 2,
         Grid = 3,
+        Tick = 4,
     }
 
     /// <summary>
@@ -147,6 +150,7 @@ namespace C1.Chart
         None = 0,
         Trim = 1,
         WordWrap = 2,
+        Y = 4,
     }
 
     /// <summary>
@@ -226,6 +230,7 @@ namespace C1.Chart
     {
         Percentage = 0,
         Absolute = 1,
+        Percent = Percentage,
     }
 
     /// <summary>

@@ -24,7 +24,12 @@ namespace C1.Win.Chart
 		/// <summary>
 		/// Specifies high speed smoothing mode.
 		/// </summary>
-		HighSpeed
+		HighSpeed,
+
+		/// <summary>
+		/// Specifies antialiased rendering.
+		/// </summary>
+		AntiAlias
 	}
 
 	/// <summary>

@@ -1024,7 +1024,7 @@ namespace Evdania.Business.Framework
             return name;
         }
 
-        public T GetByNameCondition<T>(string name, Func<T, bool> bedingung, bool createIfNotExists)
+        public T GetByNameCondition<T>(string name, Func<T, bool> bedingung, bool createIfNotExists = false)
             where T : BusinessEntity
         {
             if (name == null)

@@ -2817,6 +2817,9 @@ namespace Evdania.Business.Framework
 
         public DirectDatabase ReportDatabase => reportdatenbank;
 
+        /// <summary>Die Ergebnisdatenbank unter dem Namen, den 064 verwendet.</summary>
+        public DirectDatabase ResultDatabase => reportdatenbank;
+
         public void RunTest(string testdatenbank)
         {
             Testdatenbank test = new Testdatenbank(testdatenbank, ReportDatabase);

@@ -13,6 +13,6 @@ namespace Evdania.Extran.Simulation
         Einzugsgebietsausgang = 5,
         KlaerwasserUent = Klaeranlagenueberlauf, KlaerwasserDrosselUent = Drosselabfluss, GesamtEnt = Beckenueberlauf, Kanal = Einzugsgebietsausgang, Drossel = Drosselabfluss,
         // Names 064 uses
-        Schuss = 6, Sonstige = 7
+        Schuss = 6, Sonstige = 7, Ueberschuessiger_Zulauf = 8
     }
 }

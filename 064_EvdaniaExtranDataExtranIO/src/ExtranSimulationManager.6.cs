@@ -4,6 +4,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
 using Evdania.Extran.Simulation;
 using Evdania.Extran.Simulation.Netzobjekte;
+using EZuDrosAnlage = Evdania.Extran.Simulation.EKategorieBauwerk;
 
 namespace Evdania.Extran.Data.ExtranIO;
 

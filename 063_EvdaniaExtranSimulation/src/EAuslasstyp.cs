@@ -36,8 +36,6 @@ namespace Evdania.Extran.Simulation
         Fixed = Konstant, Konstanter_Wasserspiegel = Konstant, Vorgegebener_Wasserstand = Konstant,
         Tidal = Tide, Tabelle = Tide, Tidentabelle = Tide,
         // Names the ISYBAU XML import and export (054) use
-        KonstanterWasserstand = Konstant, GesteuerterWasserstand = 6,
-        // Names 064 uses
-        FestgelegterWasserspiegel = Konstant, MessdatenZeitReihe = Zeitreihe
+        KonstanterWasserstand = Konstant, GesteuerterWasserstand = 6
     }
 }

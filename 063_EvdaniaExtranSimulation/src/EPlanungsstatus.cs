@@ -24,8 +24,6 @@ namespace Evdania.Extran.Simulation
         FICTICIOUS = Fiktiv, KnotenOhneKoordinaten = Fiktiv, Simuliert = Fiktiv,
         VerschlossenAbgemeldet = AusserBetrieb, aufgehoben = AusserBetrieb,
         // Names the ISYBAU XML import and export (054) use
-        Beseitigt = Verfuellt, NichtInBetrieb = AusserBetrieb, SichtbarUngeprueft = 6, GEAENDERT = 7,
-        // Names 064 uses
-        Zubau = Geplant, Kassiert = Verfuellt, Zubau_Bestand = 8
+        Beseitigt = Verfuellt, NichtInBetrieb = AusserBetrieb, SichtbarUngeprueft = 6, GEAENDERT = 7
     }
 }

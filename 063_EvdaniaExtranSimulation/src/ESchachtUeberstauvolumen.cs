@@ -9,8 +9,6 @@ namespace Evdania.Extran.Simulation
         GlobaleVorgabe,
         IndividuelleVorgabe,
         OhneZulUeberstauvolumen,
-        SchachtVerfuellt = GlobaleVorgabe,
-        // Names 064 uses
-        fixSchachtUeberstauvolumen = GlobaleVorgabe, neueErmittlungSchachtUeberstauvolumen = OhneZulUeberstauvolumen, VOLUMINA = IndividuelleVorgabe
+        SchachtVerfuellt = GlobaleVorgabe
     }
 }

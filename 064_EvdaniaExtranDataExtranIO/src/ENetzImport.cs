@@ -77,6 +77,5 @@ namespace Evdania.Extran.Data.ExtranIO
         /// ISYBAU 2006BIS2024
         /// </summary>
         Isybau2006Bis2024Xml = 16,
-        ImportST = 17, ImportPost = 18, Import = 19
     }
 }

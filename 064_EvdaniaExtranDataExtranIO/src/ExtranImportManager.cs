@@ -1,4 +1,3 @@
-using ImportControlExt = Extran.Data.Control.ImportControlExt;
 using Extran.Data.Control;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.IsybauXML;

@@ -1,6 +1,5 @@
 using evdania.Control.Core.Model;
 using evdania.Control.Core.XML;
-using evdania.Control.Core.XML.Util;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.IO.Logger;
 using System;

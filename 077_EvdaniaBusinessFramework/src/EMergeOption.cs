@@ -16,8 +16,6 @@ namespace Evdania.Business.Framework
         eBehalteAlteWerte = NurAnlegen,
         eUeberschreiben = NurAendern,
         // Name 084 uses
-        FORCEUPDATE = UpdateAppend,
-        // Names 064 uses
-        CreateNewOverwriteNoError = UpdateAppend, Replace = NurAendern
+        FORCEUPDATE = UpdateAppend
     }
 }

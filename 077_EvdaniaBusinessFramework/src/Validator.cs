@@ -188,7 +188,7 @@ namespace Evdania.Business.Framework
         }
 
         [ResultOutput("Meldungen")]
-        internal class ValidatorMeldung : DatabaseEntity
+        private class ValidatorMeldung : DatabaseEntity
         {
             [ResultOutput("int")] public int Typ { get; set; }
             [ResultOutput("int")] public int ObjektId { get; set; }
@@ -205,7 +205,11 @@ namespace Evdania.Business.Framework
         {
             foreach (ValidateResult r in results)
             {
-                r.ExportToResultDB(db);
+                new ValidatorMeldung
+                {
+                    Typ = (int)r.Typ, ObjektId = r.Id, Objektname = r.Objektname, Objekttyp = r.Objekttyp,
+                    Eigenschaft = r.PropertyName, Kategorie = r.Category, Fehlernummer = r.ErrorNumber, Message = r.Message
+                }.ExportToResultDB(db);
             }
         }
     }

@@ -15,7 +15,7 @@ namespace Evdania.Extran.Data.DataObjects
     [Description("Abwasserbehandlung")]
     [DBModel("Abwasserbehandlung", true)]
     [ResultOutput("Abwasserbehandlung", true)]
-    public class AbwasserbehandlungDO : EvdaniaObjektDO, IAbwasserbehandlung
+    public class AbwasserbehandlungDO : EvdaniaObjektDO
     {
         #region members
         protected EAbwasserbehandlung m_Typ;

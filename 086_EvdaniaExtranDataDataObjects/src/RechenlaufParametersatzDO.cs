@@ -37,12 +37,9 @@ namespace Evdania.Extran.Data.DataObjects
         public RechenlaufParametersatzDO() { }
 
         /// <summary>
-        /// Ob die Ergebnisdatenbank (ErgebnisAusgabedatei) des Parametersatzes als Datei vorliegt.
+        /// Die Parameterdatei (oder Datenbank), aus der der Parametersatz eingelesen wurde; wird nicht gespeichert.
         /// </summary>
-        public bool ErgebnisdatenbankExistiert()
-        {
-            return !string.IsNullOrEmpty(ErgebnisAusgabedatei) && System.IO.File.Exists(ErgebnisAusgabedatei);
-        }
+        public string Dateiname { get; set; }
 
         /// <summary>
         /// Gibt der eingelesenen Ergebnisausgabedatei (alte Ausgabedatei) die Endung der Ergebnisdatenbank (.idbr).

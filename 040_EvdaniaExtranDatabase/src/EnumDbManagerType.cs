@@ -14,6 +14,8 @@ namespace Evdania.Extran.Database
         /// <summary>SQLite-Modelldatenbank (HE 8.5), unter diesem Namen in 086.</summary>
         HE85Sqlite = Sqlite,
         // Name 084 uses
-        SQLite = Sqlite
+        SQLite = Sqlite,
+        // Name 064 uses for the result database
+        Access2003 = Sqlite
     }
 }

@@ -36,6 +36,8 @@ namespace Evdania.Extran.Simulation
         Fixed = Konstant, Konstanter_Wasserspiegel = Konstant, Vorgegebener_Wasserstand = Konstant,
         Tidal = Tide, Tabelle = Tide, Tidentabelle = Tide,
         // Names the ISYBAU XML import and export (054) use
-        KonstanterWasserstand = Konstant, GesteuerterWasserstand = 6
+        KonstanterWasserstand = Konstant, GesteuerterWasserstand = 6,
+        // Names 064 uses
+        FestgelegterWasserspiegel = Konstant, MessdatenZeitReihe = Zeitreihe
     }
 }

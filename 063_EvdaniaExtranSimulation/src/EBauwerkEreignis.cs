@@ -8,5 +8,7 @@ namespace Evdania.Extran.Simulation
         GESAMT = 0,
         ZUFLUSS = 1,
         ENTLASTUNG = 2,
+        // Names 064 uses (the numbers of EKategorieBauwerk)
+        Ueberlauf = ENTLASTUNG, Beckenueberlauf = 3, Klaeranlagenueberlauf = 4
     }
 }

@@ -11,6 +11,8 @@ namespace Evdania.Extran.Simulation
         Beckenueberlauf = 3,
         Klaeranlagenueberlauf = 4,
         Einzugsgebietsausgang = 5,
-        KlaerwasserUent = Klaeranlagenueberlauf, KlaerwasserDrosselUent = Drosselabfluss, GesamtEnt = Beckenueberlauf, Kanal = Einzugsgebietsausgang, Drossel = Drosselabfluss
+        KlaerwasserUent = Klaeranlagenueberlauf, KlaerwasserDrosselUent = Drosselabfluss, GesamtEnt = Beckenueberlauf, Kanal = Einzugsgebietsausgang, Drossel = Drosselabfluss,
+        // Names 064 uses
+        Schuss = 6, Sonstige = 7, Ueberschuessiger_Zulauf = 8
     }
 }

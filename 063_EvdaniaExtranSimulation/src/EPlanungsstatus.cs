@@ -24,6 +24,8 @@ namespace Evdania.Extran.Simulation
         FICTICIOUS = Fiktiv, KnotenOhneKoordinaten = Fiktiv, Simuliert = Fiktiv,
         VerschlossenAbgemeldet = AusserBetrieb, aufgehoben = AusserBetrieb,
         // Names the ISYBAU XML import and export (054) use
-        Beseitigt = Verfuellt, NichtInBetrieb = AusserBetrieb, SichtbarUngeprueft = 6, GEAENDERT = 7
+        Beseitigt = Verfuellt, NichtInBetrieb = AusserBetrieb, SichtbarUngeprueft = 6, GEAENDERT = 7,
+        // Names 064 uses
+        Zubau = Geplant, Kassiert = Verfuellt, Zubau_Bestand = 8
     }
 }

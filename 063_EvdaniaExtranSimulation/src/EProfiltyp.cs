@@ -139,6 +139,10 @@ namespace Evdania.Extran.Simulation
         // Names the ISYBAU XML import and export (054) use
         KREIS = Kreis, Profilkreis = Kreis, RECHTECK = Rechteck, GeschlossenesSonderprofil = Sonderprofil, Rinne = Grabenprofil,
         // ISYBAU profile kinds the model has no own shape for
-        BegehbarerSchlauchprofil = 200, Drachenprofil = 201, EiProfil225bis800Mit = 202, EiProfil225bis800Ohne = 203, Eiprofil195 = 204, Eiprofil_HB_3_2 = 205, Eiprofil_HB_ungl_3_2 = 206, Eiprofil_ZS = 207, Eiprofil_ungl_HB_3_2 = 208, Maulprofil__HB_16_2 = 209, Maulprofil__N_ungl_HB_16_2 = 210, Maulprofil__ungl_HB_16_2 = 211, Maulprofil_gedrueckt = 212, Maulprofil_gestaucht = 213, Maulprofil_gestreckt = 214, ParabelprofilB = 215, Pressleitung = 216, RECHTECK_OBEN_HALBKREIS = 217, RecktPrfArtOffen = 218, SohldruckGussrohre = 219, Trapezprofil2 = 220, USprofil = 221, UnbekanntRoF = 222, gemauertHB170 = 223
+        BegehbarerSchlauchprofil = 200, Drachenprofil = 201, EiProfil225bis800Mit = 202, EiProfil225bis800Ohne = 203, Eiprofil195 = 204, Eiprofil_HB_3_2 = 205, Eiprofil_HB_ungl_3_2 = 206, Eiprofil_ZS = 207, Eiprofil_ungl_HB_3_2 = 208, Maulprofil__HB_16_2 = 209, Maulprofil__N_ungl_HB_16_2 = 210, Maulprofil__ungl_HB_16_2 = 211, Maulprofil_gedrueckt = 212, Maulprofil_gestaucht = 213, Maulprofil_gestreckt = 214, ParabelprofilB = 215, Pressleitung = 216, RECHTECK_OBEN_HALBKREIS = 217, RecktPrfArtOffen = 218, SohldruckGussrohre = 219, Trapezprofil2 = 220, USprofil = 221, UnbekanntRoF = 222, gemauertHB170 = 223,
+        // Names 064 uses
+        EinsprungigesDreieck = Dreieck, Sonderprofilnummer = Sonderprofil, Sonder = Sonderprofil, Gerinnequerschnitt = Grabenprofil,
+        Druckrohrquerschnitt = Druckrohrleitung, EiRecht = Ei, MaulRecht = Maul, Kreis_benutzt = Kreis,
+        HaltungAusserBetrieb = 224, SchachtAusserBetrieb = 225, OptionalKreis = 226, OptionalEiProfil = 227
     }
 }

@@ -23,6 +23,8 @@ namespace Evdania.Extran.Simulation
         Grundleitung = T7,
         // Names the ISYBAU XML import and export (054) use
         Wasserstandsdifferenz = OnLineWasserstandsdifferenz, DC_LINEAR = 20, DC_REGELN = 21, Kennlinie = 22, SCHALTPUNKTE = 23, SEGMENTKENNLINIE = 24,
-        STEUERKENNLINIE_H = 25, Stufenlos = 26, Sumpfpumpe = 27, TypAusSumpfMitPegelkontrolliert = 28, TypKennlinieDefiniert = 29, TypKennlinieMitTip = 30, TypPegelkontrolliert = 31
+        STEUERKENNLINIE_H = 25, Stufenlos = 26, Sumpfpumpe = 27, TypAusSumpfMitPegelkontrolliert = 28, TypKennlinieDefiniert = 29, TypKennlinieMitTip = 30, TypPegelkontrolliert = 31,
+        // Name 064 uses
+        Statischeffizienz = 32
     }
 }

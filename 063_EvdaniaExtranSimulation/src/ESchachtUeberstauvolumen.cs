@@ -9,6 +9,8 @@ namespace Evdania.Extran.Simulation
         GlobaleVorgabe,
         IndividuelleVorgabe,
         OhneZulUeberstauvolumen,
-        SchachtVerfuellt = GlobaleVorgabe
+        SchachtVerfuellt = GlobaleVorgabe,
+        // Names 064 uses
+        fixSchachtUeberstauvolumen = GlobaleVorgabe, neueErmittlungSchachtUeberstauvolumen = OhneZulUeberstauvolumen, VOLUMINA = IndividuelleVorgabe
     }
 }

@@ -11,6 +11,8 @@ namespace Evdania.Extran.Simulation
         // Names 084 uses
         Functional = Funktional, QTabelleTiefenvolumen = Tabellarisch, Detailiert = Tabellarisch,
         // Names the ISYBAU XML import and export (054) use
-        gesetzt = Tabellarisch, VOLUMENKENNLINIE = Tabellarisch, Kegel = 2
+        gesetzt = Tabellarisch, VOLUMENKENNLINIE = Tabellarisch, Kegel = 2,
+        // Names 064 uses
+        Zylinder = Funktional, Gelaendehoehe = 3
     }
 }

@@ -6,7 +6,7 @@ namespace Evdania.Extran.Simulation
     /// Input for IExtranSimulation.Add(IAbzweig). The nullable members may stay null; the three
     /// heights always carry a value.
     /// </summary>
-    public interface IAbzweig
+    public interface IAbzweig : ISchacht
     {
         string Name { get; set; }
         EAbzweig Typ { get; set; }

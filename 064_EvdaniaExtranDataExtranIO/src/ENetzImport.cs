@@ -77,5 +77,6 @@ namespace Evdania.Extran.Data.ExtranIO
         /// ISYBAU 2006BIS2024
         /// </summary>
         Isybau2006Bis2024Xml = 16,
+        ImportST = 17, ImportPost = 18, Import = 19
     }
 }

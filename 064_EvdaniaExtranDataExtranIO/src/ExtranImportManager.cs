@@ -1,3 +1,4 @@
+using ImportControlExt = Extran.Data.Control.ImportControlExt;
 using Extran.Data.Control;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.IsybauXML;

@@ -4,6 +4,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
 using Evdania.Extran.Simulation;
 using Evdania.Extran.Simulation.Netzobjekte;
+using EZuDrosAnlage = Evdania.Extran.Simulation.EKategorieBauwerk;
 
 namespace Evdania.Extran.Data.ExtranIO;
 
@@ -538,9 +539,9 @@ public partial class ExtranSimulationManager : ExtranManager
         {
             string _key = null;
             double _value = 0;
-            // Each call hands back the next key and value through the ref parameters. The loop
+            // Each call hands back the next key and value through the out parameters. The loop
             // stops once the call returns false.
-            while (simulation.GetExtranTestResult(ref _key, ref _value))
+            while (simulation.GetExtranTestResult(out _key, out _value))
             {
                 ExtranTestResult _testResult = new ExtranTestResult();
                 _testResult.Key = _key;

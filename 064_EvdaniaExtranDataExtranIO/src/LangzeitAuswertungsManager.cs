@@ -432,7 +432,7 @@ namespace Evdania.Extran.Data.ExtranIO
             {
                 if (Variante.IsVariante(lzpar.ExtranRef))
                 {
-                    Variante variante = new Variante(zielSystem, false);
+                    Variante variante = new Variante((ExtranSystem)zielSystem, false);
                     variante.ChangeSystem(lzpar.ExtranRef);
                     lzpar.ExtranRef.GruppeRef = null;
                     zielSystem.ValidateAll();

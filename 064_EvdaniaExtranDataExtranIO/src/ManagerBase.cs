@@ -19,6 +19,11 @@ namespace Evdania.Extran.Data.ExtranIO
         protected bool m_CreateReportDb = true;
 
         /// <summary>
+        /// Hat ein Empfänger einer Meldung den Abbruch verlangt, bleibt er für den Lauf bestehen.
+        /// </summary>
+        protected bool abbruch;
+
+        /// <summary>
         /// Ein gemeldeter Abbruch (ReportState.Abort) wird als Ausnahme geworfen.
         /// </summary>
         public bool DoesThrowExceptionDuringAbortEvent { get; set; }
@@ -47,6 +52,7 @@ namespace Evdania.Extran.Data.ExtranIO
             {
                 throw new InvalidOperationException(abschnitt);
             }
+            abbruch |= args.abbruch;
             return args.abbruch;
         }
 

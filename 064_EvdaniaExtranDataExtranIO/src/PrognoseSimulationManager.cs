@@ -1,5 +1,6 @@
 using evdania.Control.Core.Model;
 using evdania.Control.Core.XML;
+using evdania.Control.Core.XML.Util;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.IO.Logger;
 using System;

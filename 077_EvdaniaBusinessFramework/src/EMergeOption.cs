@@ -16,6 +16,8 @@ namespace Evdania.Business.Framework
         eBehalteAlteWerte = NurAnlegen,
         eUeberschreiben = NurAendern,
         // Name 084 uses
-        FORCEUPDATE = UpdateAppend
+        FORCEUPDATE = UpdateAppend,
+        // Names 064 uses
+        CreateNewOverwriteNoError = UpdateAppend, Replace = NurAendern
     }
 }

@@ -1024,7 +1024,7 @@ namespace Evdania.Business.Framework
             return name;
         }
 
-        public T GetByNameCondition<T>(string name, Func<T, bool> bedingung, bool createIfNotExists)
+        public T GetByNameCondition<T>(string name, Func<T, bool> bedingung, bool createIfNotExists = false)
             where T : BusinessEntity
         {
             if (name == null)
@@ -2816,6 +2816,9 @@ namespace Evdania.Business.Framework
         #endregion
 
         public DirectDatabase ReportDatabase => reportdatenbank;
+
+        /// <summary>Die Ergebnisdatenbank unter dem Namen, den 064 verwendet.</summary>
+        public DirectDatabase ResultDatabase => reportdatenbank;
 
         public void RunTest(string testdatenbank)
         {

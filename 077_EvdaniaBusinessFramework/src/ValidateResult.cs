@@ -52,6 +52,16 @@ namespace Evdania.Business.Framework
 
         public string Objekttyp { get; set; }
 
+        /// <summary>Schreibt die Meldung in die Tabelle Meldungen der Ergebnisdatenbank.</summary>
+        public void ExportToResultDB(Evdania.Extran.Database.DirectDatabase db)
+        {
+            new Validator.ValidatorMeldung
+            {
+                Typ = (int)Typ, ObjektId = Id, Objektname = Objektname, Objekttyp = Objekttyp,
+                Eigenschaft = PropertyName, Kategorie = Category, Fehlernummer = ErrorNumber, Message = Message
+            }.ExportToResultDB(db);
+        }
+
         public override string ToString()
         {
             return string.IsNullOrEmpty(Objektname) ? Message : Objektname + ": " + Message;

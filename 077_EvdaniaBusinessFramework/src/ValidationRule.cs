@@ -66,6 +66,9 @@ namespace Evdania.Business.Framework
         /// <summary>Schlüssel der Regel in den Fehlerlisten.</summary>
         public int HashCodePart { get; }
 
+        /// <summary>Derselbe Schlüssel unter dem Namen, den 064 verwendet.</summary>
+        public int HashCodeRule => HashCodePart;
+
         public string PropertyName { get; }
 
         /// <summary>Prüft eine Referenz des Objekts (den referenzierten Wert) wie Validate.</summary>

@@ -188,7 +188,7 @@ namespace Evdania.Business.Framework
         }
 
         [ResultOutput("Meldungen")]
-        private class ValidatorMeldung : DatabaseEntity
+        internal class ValidatorMeldung : DatabaseEntity
         {
             [ResultOutput("int")] public int Typ { get; set; }
             [ResultOutput("int")] public int ObjektId { get; set; }
@@ -205,11 +205,7 @@ namespace Evdania.Business.Framework
         {
             foreach (ValidateResult r in results)
             {
-                new ValidatorMeldung
-                {
-                    Typ = (int)r.Typ, ObjektId = r.Id, Objektname = r.Objektname, Objekttyp = r.Objekttyp,
-                    Eigenschaft = r.PropertyName, Kategorie = r.Category, Fehlernummer = r.ErrorNumber, Message = r.Message
-                }.ExportToResultDB(db);
+                r.ExportToResultDB(db);
             }
         }
     }

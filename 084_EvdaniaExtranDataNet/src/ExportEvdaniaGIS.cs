@@ -55,7 +55,9 @@ namespace Evdania.Extran.Data.Net
             /// <summary>
             /// Exportiert die Bezeichnungen aller Haltungen für die Hydraulik-Nummer.
             /// </summary>
-            HydrHaltungsklasse = 4
+            HydrHaltungsklasse = 4,
+            // Names 064 uses
+            Schachtkoordinaten = Schachtkooordinaten, Bewertungen = Bewertung, HydrHaltungsKlassen = HydrHaltungsklasse
         }
 
         /// <summary>

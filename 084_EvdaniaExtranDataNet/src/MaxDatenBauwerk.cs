@@ -71,5 +71,21 @@ namespace Evdania.Extran.Data.Net
     public Double frachtKlaerueberlauf;
 
     public double frachtFiktivesZentralbeckenEntlastung;
+
+    // Die Felder unter den Namen, mit denen 064 die Frachten eines Bauwerks sammelt
+    public int id;
+    public Double frachtAbgabe;
+    public Double frachtUeberschuessigerZulauf;
+
+    public String name { get { return stoff; } set { stoff = value; } }
+    public Double frachtUeberlauf { get { return frachtBeckenueberlauf; } set { frachtBeckenueberlauf = value; } }
+    public Double frachtKlaeruebefluss { get { return frachtKlaerueberlauf; } set { frachtKlaerueberlauf = value; } }
+  }
+
+  /// <summary>
+  /// Die Frachten eines Stoffs an einem Bauwerk unter dem Namen, den 064 verwendet.
+  /// </summary>
+  public class BauwerkStoffFracht : MaxDatenStoffBauwerk
+  {
   }
 }

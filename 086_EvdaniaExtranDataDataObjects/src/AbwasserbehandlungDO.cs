@@ -15,7 +15,7 @@ namespace Evdania.Extran.Data.DataObjects
     [Description("Abwasserbehandlung")]
     [DBModel("Abwasserbehandlung", true)]
     [ResultOutput("Abwasserbehandlung", true)]
-    public class AbwasserbehandlungDO : EvdaniaObjektDO
+    public class AbwasserbehandlungDO : EvdaniaObjektDO, IAbwasserbehandlung
     {
         #region members
         protected EAbwasserbehandlung m_Typ;

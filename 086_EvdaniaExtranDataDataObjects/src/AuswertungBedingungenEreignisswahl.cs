@@ -35,6 +35,8 @@ namespace Evdania.Extran.Data.DataObjects
         /// Explicit values; keep them stable when adding modes.
         /// </summary>
         nurSelektierteEreignisse = 0,
-        alleEreignisseMitErgebnis = 1
+        alleEreignisseMitErgebnis = 1,
+        // Name 064 uses
+        Vollstaendig = alleEreignisseMitErgebnis
     }
 }

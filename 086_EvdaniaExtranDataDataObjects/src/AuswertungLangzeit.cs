@@ -25,7 +25,9 @@ namespace Evdania.Extran.Data.DataObjects
         Statistik = 7,
         // Method names 084's long-term result exports use
         Kontinuierliche = HESerie, Serie = HESerie, Einzeln = HEEinzelereignis, Regenserie = HESerie, Blockregenverfahren = HEEinzelereignis,
-        Zeitbeiwertverfahren = 8, ZeitbereichVollstaendig = 9, ZeitbereichVereinfacht = 10
+        Zeitbeiwertverfahren = 8, ZeitbereichVollstaendig = 9, ZeitbereichVereinfacht = 10,
+        // Name 064 uses
+        Deterministisch = 11
     }
 
     /// <summary>

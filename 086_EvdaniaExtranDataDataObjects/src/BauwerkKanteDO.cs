@@ -344,6 +344,13 @@ namespace Evdania.Extran.Data.DataObjects
            }
          }
       }
+      /// <summary>Die Kategorie unter dem Namen, den 064 verwendet (Zulauf, Drosselabfluss, Überläufe der Anlage).</summary>
+      [Browsable(false)]
+      public EKategorieBauwerk ZuDrosAnlage
+      {
+         get { return Kategorie; }
+         set { Kategorie = value; }
+      }
       [ResultOutput("string"), DBModel("string")]
       [Description("")]
       [EvdaniaMetaData("BauwerkKanteDO_Typ", -1, false, true, false, true, false, -1, false)]

@@ -94,6 +94,12 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
+        /// <summary>
+        /// Die Parameterdatei (oder Datenbank), aus der der Parametersatz eingelesen wurde; wird nicht gespeichert.
+        /// </summary>
+        [Browsable(false)]
+        public string Dateiname { get; set; }
+
         /// <summary>Anzahl der Batchdateien, auf die ein Lauf verteilt wird.</summary>
         [Browsable(false)]
         public int AnzahlBatchdateien

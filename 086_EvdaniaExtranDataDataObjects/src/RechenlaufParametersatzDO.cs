@@ -37,9 +37,12 @@ namespace Evdania.Extran.Data.DataObjects
         public RechenlaufParametersatzDO() { }
 
         /// <summary>
-        /// Die Parameterdatei (oder Datenbank), aus der der Parametersatz eingelesen wurde; wird nicht gespeichert.
+        /// Ob die Ergebnisdatenbank (ErgebnisAusgabedatei) des Parametersatzes als Datei vorliegt.
         /// </summary>
-        public string Dateiname { get; set; }
+        public bool ErgebnisdatenbankExistiert()
+        {
+            return !string.IsNullOrEmpty(ErgebnisAusgabedatei) && System.IO.File.Exists(ErgebnisAusgabedatei);
+        }
 
         /// <summary>
         /// Gibt der eingelesenen Ergebnisausgabedatei (alte Ausgabedatei) die Endung der Ergebnisdatenbank (.idbr).

@@ -157,6 +157,22 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
+        /// Der Teil des Zuflusses der Einzeleinleiter, der kein Schmutzwasser ist, in m³/s (Regenabfluss der Zebev-Bemessung).
+        /// </summary>
+        public double GetKonstantenRegenZufluss()
+        {
+            return GetKonstantenZufluss() - GetKonstantenSchmutzZufluss();
+        }
+
+        /// <summary>
+        /// Setzt den Anteil des konstanten Zuflusses, der dem unteren Schacht zugeschlagen wird.
+        /// </summary>
+        public void WasserverteilungKonstanterZufluss(double anteilSchachtUnten)
+        {
+            AnteilSchachtUntenExtran = anteilSchachtUnten;
+        }
+
+        /// <summary>
         /// Fremdwasseranteil des Zuflusses der Einzeleinleiter in l/s.
         /// </summary>
         public double GetFwZuflussEelLiter()

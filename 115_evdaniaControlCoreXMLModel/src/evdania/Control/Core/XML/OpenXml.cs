@@ -143,6 +143,14 @@ namespace evdania.Control.Core.XML
         }
 
         /// <summary>
+        /// Prüft den (geänderten) Steuerparameter erneut vollständig; das Ergebnis ersetzt das des Einlesens.
+        /// </summary>
+        public void DoValidation()
+        {
+            _validationResult = ValidateAll.Validate(_controlparameter);
+        }
+
+        /// <summary>
         /// Warnings and infos do not count; only failures with Error severity make this true.
         /// </summary>
         public bool HasErrors {

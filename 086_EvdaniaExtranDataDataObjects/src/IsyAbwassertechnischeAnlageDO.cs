@@ -12,7 +12,7 @@ namespace Evdania.Extran.Data.DataObjects
     /// </summary>
     [Serializable]
     [Description("Abwassertechnische Anlage")]
-    public abstract class IsyAbwassertechnischeAnlageDO : ModellObjektDO
+    public abstract partial class IsyAbwassertechnischeAnlageDO : ModellObjektDO
     {
         #region members
         protected short? m_Typ;

@@ -28,7 +28,7 @@ namespace Evdania.ISYLtg
         /// <summary>
         /// Abwassertechnische Anlage zum Objektkatalog 5.1
         /// </summary>
-        public static string getAbwAnlageTyp(byte? typ)
+        public static string getAbwAnlageTyp(short? typ)
         {
             // A missing type yields an empty string, the same as a code outside 0 to 6, so callers
             // cannot tell the two cases apart.

@@ -13,7 +13,7 @@ namespace Evdania.ISYLtg
     /// Reads and writes one exchange file; the format chosen here is kept in a static field, so all
     /// instances share the most recently set format.
     /// </summary>
-    class CIsyXMLLtg
+    partial class CIsyXMLLtg
     {
 
         String m_strVersion;

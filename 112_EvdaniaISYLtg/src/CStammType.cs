@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 using System.Xml;
 using System.Xml.XPath;
 using System.Windows.Forms;
-using Extran.BusinessFramework;
+using Evdania.Business.Framework;
 
 namespace Evdania.ISYLtg
 {
@@ -87,7 +87,7 @@ namespace Evdania.ISYLtg
         if (xND != null) m_bSanierung = xND.InnerText == "1";
 
         xND = node.SelectSingleNode("child::" + "Umfeld");
-        if (xND != null) m_bUmfeld = xND.InnerText == "0";
+        if (xND != null) m_bUmfeld = xND.InnerText == "1";
       }
       catch (XPathException ex)
       {

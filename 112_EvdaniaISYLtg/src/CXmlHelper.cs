@@ -386,6 +386,14 @@ namespace Evdania.ISYLtg
         }
 
         /// <summary>
+        /// Schreibt einen Wert ohne angegebene Nachkommastellen mit zwei Nachkommastellen.
+        /// </summary>
+        public bool writeIsyXml(XmlWriter writer, string strElement, double? dValue)
+        {
+            return writeIsyXml(writer, strElement, dValue, 2);
+        }
+
+        /// <summary>
         /// Rounds to the given decimals and swaps a "," from the current culture for ".", e.g.
         /// 3.14159 with 2 decimals is written as "3.14".
         /// </summary>

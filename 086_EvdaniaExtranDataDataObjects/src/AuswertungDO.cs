@@ -46,6 +46,8 @@ namespace Evdania.Extran.Data.DataObjects
         // Names 033's rain statistics use
         KOSTRADWD = KOS2000, KOSTRADWD2010 = KOS2010, KOSTRADWD2010R = KOS2010R, KOSTRADWD2020 = Kostra2020,
         KostraDwd2000 = KOS2000,
+        // Names 130's model-rain assistant uses
+        Kostra2000 = KOS2000, Kostra2010 = KOS2010, Kostra2010R = KOS2010R, DWA = Kostra2020,
         KostraDWD2010 = KOS2010,
         KostraDWD2010Exakt = KOS2010R,
         KOSTRA_DWD_2010r = KOS2010R,

@@ -33,7 +33,12 @@ namespace PelraRo
         /// <summary>
         /// Euler2
         /// </summary>
-        Euler2 = 7
+        Euler2 = 7,
+        // Names the model-rain assistant uses
+        Keine = Leer,
+        DVWKArbeitsheft = DVWK,
+        Standarddatensatz = Std,
+        Blockregen = Block
     }
 
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using PelraRo.BLConfig;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Business.Framework;
 using PelraRo.Properties;

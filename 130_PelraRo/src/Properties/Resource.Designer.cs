@@ -142,5 +142,19 @@ namespace PelraRo.Properties
         internal static string cbm_s2l_s => ResourceManager.GetString("cbm_s2l_s", Culture);
         internal static string l_s2cbm_s => ResourceManager.GetString("l_s2cbm_s", Culture);
         internal static string mm2m => ResourceManager.GetString("mm2m", Culture);
+        internal static string AnweisungPageDauer => ResourceManager.GetString("AnweisungPageDauer", Culture);
+        internal static string AnweisungPageDIN1986 => ResourceManager.GetString("AnweisungPageDIN1986", Culture);
+        internal static string AnweisungPageZebev => ResourceManager.GetString("AnweisungPageZebev", Culture);
+        internal static string AssistentAbbrechen => ResourceManager.GetString("AssistentAbbrechen", Culture);
+        internal static string AssistentWeiter => ResourceManager.GetString("AssistentWeiter", Culture);
+        internal static string AssistentZurueck => ResourceManager.GetString("AssistentZurueck", Culture);
+        internal static string LabelBeginn => ResourceManager.GetString("LabelBeginn", Culture);
+        internal static string LabelDauer => ResourceManager.GetString("LabelDauer", Culture);
+        internal static string LabelIntervallbreite => ResourceManager.GetString("LabelIntervallbreite", Culture);
+        internal static string LabelRegenspende => ResourceManager.GetString("LabelRegenspende", Culture);
+        internal static string ModellregenAssistent => ResourceManager.GetString("ModellregenAssistent", Culture);
+        internal static string TitelPageDauer => ResourceManager.GetString("TitelPageDauer", Culture);
+        internal static string TitelPageDIN1986 => ResourceManager.GetString("TitelPageDIN1986", Culture);
+        internal static string TitelPageZebev => ResourceManager.GetString("TitelPageZebev", Culture);
     }
 }

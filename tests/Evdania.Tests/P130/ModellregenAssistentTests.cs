@@ -1,0 +1,61 @@
+using System.Linq;
+using System.Windows.Forms;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.Net;
+using PelraRo.Assistent;
+using Xunit;
+
+namespace Evdania.Tests.P130
+{
+    /// <summary>
+    /// The model-rain assistant, its pages driven through the form's Next button: an Euler type II rain of
+    /// 60 minutes in 5-minute steps, once a year, from the KOSTRA-DWD 2020 cell column 100, row 120 of 053's
+    /// data (made-up values: 3.6 mm in 5 minutes, 11.2 mm in 60 minutes).
+    /// </summary>
+    public class ModellregenAssistentTests
+    {
+        private static void Setze(Form frm, string name, string text)
+        {
+            frm.Controls.Find(name, true).Single().Text = text;
+        }
+
+        private static void Weiter(FrmRegenAssistent frm, string naechsteSeite)
+        {
+            frm.NextButton.PerformClick();
+            Application.DoEvents();
+            Assert.Single(frm.Controls.Find(naechsteSeite, true));
+        }
+
+        [Fact]
+        public void EulerRainFromAKostra2020Cell()
+        {
+            var system = new ExtranSystem();
+            using (var frm = new FrmRegenAssistent(system))
+            {
+                frm.Show();
+                Setze(frm, "txtName", "Euler130");
+                Weiter(frm, "ucAssistPageDauer");
+                Weiter(frm, "ucAssistPageVerteilung");
+                ((RadioButton)frm.Controls.Find("rbEuler2", true).Single()).Checked = true;
+                Setze(frm, "txtEuler2", "1");
+                Weiter(frm, "ucAssistPageMengeArt");
+                Weiter(frm, "ucAssistPageKostra");
+                Setze(frm, "txtSpalte", "100");
+                Setze(frm, "txtZeile", "120");
+                Weiter(frm, "ucAssistPageDIN1986");
+                Weiter(frm, "ucAssistPageEnd");
+                frm.NextButton.PerformClick();
+
+                RegenreiheDO regen = frm.Regenreihe;
+                Assert.Same(regen, system.GetByName<RegenreiheDO>("Euler130"));
+                Assert.True(regen.Modellregen);
+                Assert.Equal(5, regen.Intervallbreite);
+                Assert.Equal(12, regen.Niederschlag.Count);
+                // Euler II: the peak (the cell's 5-minute height) moves to the end of the first third.
+                Assert.Equal(3.6, regen.Niederschlag[3].Value.Value, 3);
+                Assert.Equal(3.6, regen.Niederschlag.Max(p => p.Value.Value), 3);
+                Assert.Equal(11.2, regen.Niederschlag.Sum(p => p.Value.Value), 1);
+            }
+        }
+    }
+}

@@ -11,13 +11,11 @@ using Evdania.Extran.Simulation;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Controls.C1Extensions;
 using Evdania.Gui.Forms;
-using Extran.Data.DataObjects;
 
 
 namespace PelraRo
 {
-    using Data.DataObjects;
-    using Business.Framework;
+    using Evdania.Business.Framework;
     using System.ComponentModel;
 
     public partial class UCPlotTable : UserControl

@@ -163,7 +163,7 @@ namespace C1.Win.TrueDBGrid
     /// <summary>Print settings; kept, the stand-in does not print.</summary>
     public class PrintInfo
     {
-        public enum MeasurementDeviceEnum { Screen, MeasurementPrinter }
+        public enum MeasurementDeviceEnum { Screen, MeasurementPrinter, DefaultPrinter }
         public MeasurementDeviceEnum MeasurementDevice { get; set; }
         public string MeasurementPrinterName { get; set; }
         public System.Drawing.Printing.PageSettings PageSettings { get; set; }

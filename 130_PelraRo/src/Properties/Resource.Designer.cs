@@ -156,5 +156,6 @@ namespace PelraRo.Properties
         internal static string TitelPageDauer => ResourceManager.GetString("TitelPageDauer", Culture);
         internal static string TitelPageDIN1986 => ResourceManager.GetString("TitelPageDIN1986", Culture);
         internal static string TitelPageZebev => ResourceManager.GetString("TitelPageZebev", Culture);
+        internal static string Wert => ResourceManager.GetString("Wert", Culture);
     }
 }

@@ -52,6 +52,7 @@ namespace C1.Chart
         Series = 1,
         Points = 2,
         EaseOut = 3,
+        Wipe = 4,
     }
 
     /// <summary>
@@ -140,6 +141,7 @@ namespace C1.Chart
         StepArea = 17,
         XYPlot = 18,
         Range = 19,
+        Steps = Step,
     }
 
     /// <summary>
@@ -151,6 +153,7 @@ namespace C1.Chart
         Trim = 1,
         WordWrap = 2,
         Y = 4,
+        PointValues = 8,
     }
 
     /// <summary>

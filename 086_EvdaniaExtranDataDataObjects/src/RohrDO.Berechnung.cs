@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran.Simulation;
 
@@ -249,6 +250,49 @@ namespace Evdania.Extran.Data.DataObjects
                 Addiere(frachten, TeileinzugsgebietRef.TWKonzentration(zeit), zufluss * anteil);
             }
             return frachten;
+        }
+
+        /// <summary>
+        /// Bildet das Doppeltrapez der Haltung als offenes Sonderprofil mit 8 Stützstellen (Key = Abstand, Value = Höhe
+        /// über Sohle): das Hauptgerinne aus Geometrie1 (Höhe H), Geometrie2 (Sohlbreite K), Geometrie3/4 (Böschungen
+        /// JL/JR), darüber das Vorland mit der Höhe <paramref name="hoehe"/> (B), der Breite <paramref name="breite"/> (C,
+        /// unten, mittig über dem Gerinne) und den Böschungen <paramref name="boeschungLinks"/>/<paramref name="boeschungRechts"/>
+        /// (DL/DR). Der HE6-Export liest dieselben Größen aus den Stützstellen zurück.
+        /// </summary>
+        /// <param name="system">Modell, in dem das Sonderprofil (Name der Haltung) angelegt wird</param>
+        /// <param name="rauigkeit">Rauheitsbeiwert des Vorlands nach Manning-Strickler (n)</param>
+        public void DoppeltrapezBerechnen(EvdaniaSystem system, double rauigkeit, double hoehe, double breite, double boeschungLinks, double boeschungRechts)
+        {
+            double h = Geometrie1;
+            double k = Geometrie2 ?? 0.0;
+            double jl = Geometrie3 ?? 0.0;
+            double jr = Geometrie4 ?? 0.0;
+            double berme = (breite - (k + (jl + jr) * h)) / 2;
+
+            // x von der Sohle links aus, danach so verschoben, dass der erste Punkt bei 0 liegt
+            double x3 = 0, x4 = k, x2 = -jl * h, x5 = k + jr * h;
+            double x1 = x2 - berme, x6 = x5 + berme;
+            double x0 = x1 - boeschungLinks * hoehe, x7 = x6 + boeschungRechts * hoehe;
+            double[] x = { x0, x1, x2, x3, x4, x5, x6, x7 };
+            double[] y = { h + hoehe, h, h, 0, 0, h, h, h + hoehe };
+
+            var tabelle = new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>();
+            for (int i = 0; i < 8; i++)
+            {
+                tabelle.Add(new EvdaniaKeyValuePair<double, double>(x[i] - x0, y[i]));
+            }
+
+            var profil = system.GetByName<OffenesSonderprofilDO>(Name, true);
+            profil.Tabelle = tabelle;
+            profil.UebergangLinks = x2 - x0;
+            profil.UebergangRechts = x5 - x0;
+            profil.NLinks = rauigkeit;
+            profil.NRechts = rauigkeit;
+            if (RauhigkeitAnzeige > 0)
+                profil.NKanalAnzeige = RauhigkeitAnzeige;
+            else
+                profil.NKanal = rauigkeit;
+            SonderprofilbezeichnungRef = profil;
         }
 
         private static void Addiere(List<double> summe, List<double> werte, double faktor)

@@ -143,6 +143,8 @@ namespace Evdania.Extran.Simulation
         // Names 064 uses
         EinsprungigesDreieck = Dreieck, Sonderprofilnummer = Sonderprofil, Sonder = Sonderprofil, Gerinnequerschnitt = Grabenprofil,
         Druckrohrquerschnitt = Druckrohrleitung, EiRecht = Ei, MaulRecht = Maul, Kreis_benutzt = Kreis,
-        HaltungAusserBetrieb = 224, SchachtAusserBetrieb = 225, OptionalKreis = 226, OptionalEiProfil = 227
+        HaltungAusserBetrieb = 224, SchachtAusserBetrieb = 225, OptionalKreis = 226, OptionalEiProfil = 227,
+        // Names 084's HE6 database export uses
+        DoppeltrapezA = Doppeltrapez, DoppeltrapezB = Doppeltrapez, Gerinne = Grabenprofil, Sonderprofil_68 = Sonderprofil
     }
 }

@@ -9,6 +9,11 @@ namespace Evdania.Extran.Data.Net
     public static class Mdb6Helper
     {
         /// <summary>
+        /// Leere HE6-Datenbank, die der HE6-Export als Vorlage kopiert (Vorlagen\He6Vorlage.mdb neben dem Programm).
+        /// </summary>
+        public static string MdbVorlage => System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Vorlagen", "He6Vorlage.mdb");
+
+        /// <summary>
         /// The HE6 code of a material; a material HE6 does not know gives an empty code, or MIX (mixed/other)
         /// where a code must be written (leerWennUnbekannt false).
         /// </summary>

@@ -117,7 +117,10 @@ namespace Evdania.Viewer
 	{
 		Simple,
 
-		InNewDb
+		InNewDb,
+
+		// Name the add-ins (071) and the viewer core (085) use
+		NewDB = InNewDb
 	}
 
 	public enum Vergleichsfunktion

@@ -1,3 +1,6 @@
+using Evdania.Extran.IsybauXML;
+using Evdania.Gui.Controls;
+
 namespace Evdania.Extran.Gui
 {
    partial class FrmImportIsybauXmlStammdaten

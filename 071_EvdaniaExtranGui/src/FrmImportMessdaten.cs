@@ -10,6 +10,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
 using Evdania.Gui.Controls;
 using Evdania.IO;
+using Evdania.IO.Logger;
 using System.Linq;
 
 namespace Evdania.Extran.Gui {
@@ -369,7 +370,7 @@ namespace Evdania.Extran.Gui {
 
         // The handler may return a format name by reference; after OK the list is reloaded and
         // that format is selected.
-        if (evtHdlShowFormatDialog.Invoke(zuLadendesFormat, ref zuOeffnenNachher, txtDateiname.Text) == DialogResult.OK) {
+        if (evtHdlShowFormatDialog.Invoke(zuLadendesFormat, out zuOeffnenNachher, txtDateiname.Text) == DialogResult.OK) {
           UpdateDefinierteFormatbeschreibungen(zuOeffnenNachher);
         }
       }

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Evdania.Basestructures;
-using Extran.Gui.Properties;
+using Evdania.Extran.Gui.Properties;
 using Evdania.Gui.Controls;
 
 namespace Evdania.Extran.Gui

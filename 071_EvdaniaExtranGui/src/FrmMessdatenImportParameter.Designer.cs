@@ -1,4 +1,4 @@
-using C1.Win.C1TrueDBGrid;
+using C1.Win.TrueDBGrid;
 
 namespace Evdania.Extran.Gui
 {
@@ -31,7 +31,7 @@ namespace Evdania.Extran.Gui
         private void InitializeComponent()
         {
             var resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMessdatenImportParameter));
-            this.c1Grid = new C1.Win.C1TrueDBGrid.C1TrueDBGrid();
+            this.c1Grid = new C1.Win.TrueDBGrid.C1TrueDBGrid();
             this.btnClose = new System.Windows.Forms.Button();
             this.btnHelp = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.c1Grid)).BeginInit();
@@ -45,7 +45,7 @@ namespace Evdania.Extran.Gui
             this.c1Grid.PreviewInfo.Location = new System.Drawing.Point(0, 0);
             this.c1Grid.PreviewInfo.Size = new System.Drawing.Size(0, 0);
             this.c1Grid.PreviewInfo.ZoomFactor = 75;
-            this.c1Grid.PrintInfo.MeasurementDevice = C1.Win.C1TrueDBGrid.PrintInfo.MeasurementDeviceEnum.Printer;
+            this.c1Grid.PrintInfo.MeasurementDevice = C1.Win.TrueDBGrid.PrintInfo.MeasurementDeviceEnum.Printer;
             this.c1Grid.PrintInfo.MeasurementPrinterName = null;
             this.c1Grid.PrintInfo.PageSettings = ((System.Drawing.Printing.PageSettings)(resources.GetObject("c1Grid.PrintInfo.PageSettings")));
             this.c1Grid.UseCompatibleTextRendering = false;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using C1.Win.C1TrueDBGrid;
+using C1.Win.TrueDBGrid;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Gui.Properties;
 using Evdania.Gui.Controls;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Evdania.Viewer;
 using Evdania.Extran.Database;
-using Evdania.Extran.Data.ExtranIO;
 using Evdania.Gui.Controls;
 
 namespace Evdania.Extran.Gui

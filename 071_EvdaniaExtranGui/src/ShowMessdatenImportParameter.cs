@@ -38,7 +38,7 @@ namespace Evdania.Extran.Gui
                     MessdatenImportParameter mp = null;
                     // Entries that fail to deserialize are skipped, and their exception is
                     // discarded.
-                    if (MessdatenImportParameter.Deserialize(str, ref mp, ref exception))
+                    if (MessdatenImportParameter.Deserialize(str, out mp, out exception))
                     {
                         list.Add(mp);
                     }

@@ -27,7 +27,9 @@ namespace Evdania.Extran.Data.DataObjects
         Kontinuierliche = HESerie, Serie = HESerie, Einzeln = HEEinzelereignis, Regenserie = HESerie, Blockregenverfahren = HEEinzelereignis,
         Zeitbeiwertverfahren = 8, ZeitbereichVollstaendig = 9, ZeitbereichVereinfacht = 10,
         // Name 064 uses
-        Deterministisch = 11
+        Deterministisch = 11,
+        // Kinds 071's long-term export dialog tells apart (water quality, runoff model)
+        guete = 12, abfluss = 13
     }
 
     /// <summary>
@@ -42,7 +44,9 @@ namespace Evdania.Extran.Data.DataObjects
         Isybau2001 = 1,
         Isybau2006 = 2,
         // Evaluations 084's long-term CSV export tells apart
-        Standard = einfach, Dauerstau = 3, Zulauf = 4
+        Standard = einfach, Dauerstau = 3, Zulauf = 4,
+        // Names 071's long-term export dialog uses
+        Einfach = einfach, Nachweis2006 = Isybau2006
     }
 
 
@@ -90,7 +94,9 @@ namespace Evdania.Extran.Data.DataObjects
         Ueberstau = 0,
         Ueberflutung = 1,
         // Name 084 uses
-        ueberflut = Ueberflutung
+        ueberflut = Ueberflutung,
+        // Names 071 uses
+        Ueberstaunachweis = Ueberstau, Ueberflutungsnachweis = Ueberflutung
     }
 
     /// <summary>

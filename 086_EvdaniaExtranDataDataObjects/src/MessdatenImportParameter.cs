@@ -17,6 +17,31 @@ public class MessdatenImportParameter
         this._umrechnungsfaktor = 1d;
     }
 
+    /// <summary>The parameter of an import just described: when, from which file, into which table.</summary>
+    public MessdatenImportParameter (DateTime zeitpunkt, string quelldatei, string tabelle, string tabelleDisplayname) : this()
+    {
+        this._zeitpunkt = zeitpunkt;
+        this._quelldatei = quelldatei;
+        this._tabelle = tabelle;
+        this._tabelleDisplayname = tabelleDisplayname;
+    }
+
+    // The values as the parameter history shows them; a limit not set shows empty.
+    [System.Xml.Serialization.XmlIgnore]
+    public string ZeitpunktDisplay => Zeitpunkt.ToString();
+
+    [System.Xml.Serialization.XmlIgnore]
+    public string OffsetDisplay => Offset.ToString();
+
+    [System.Xml.Serialization.XmlIgnore]
+    public string UmrechnungsfaktorDisplay => Umrechnungsfaktor.ToString();
+
+    [System.Xml.Serialization.XmlIgnore]
+    public string MinWertDisplay => MinWertSpecified ? MinWert.ToString() : string.Empty;
+
+    [System.Xml.Serialization.XmlIgnore]
+    public string MaxWertDisplay => MaxWertSpecified ? MaxWert.ToString() : string.Empty;
+
     public DateTime Zeitpunkt {
         get {
             return this._zeitpunkt;

@@ -65,4 +65,38 @@ namespace Evdania.Gui.Controls
         public const string WMSDienst = "WMSDienst";
         public const string RegenreiheStatistik = "RegenreiheStatistik";
     }
+
+    /// <summary>
+    /// Help topics of the result viewer (HE-Viewer) and its add-ins; a topic is named by its id.
+    /// </summary>
+    public static class EvdaniaHelpTopicId_HEViewer
+    {
+        public const string Animation = "Animation";
+        public const string ArbeitTabellenfenster = "ArbeitTabellenfenster";
+        public const string Berichtsassistent = "Berichtsassistent";
+        public const string BerichtsganglinienDef = "BerichtsganglinienDef";
+        public const string Berichtsvoransicht = "Berichtsvoransicht";
+        public const string ExportGruppeIdbf = "ExportGruppeIdbf";
+        public const string ExportLangzeitErgebnisse = "ExportLangzeitErgebnisse";
+        public const string ExportVariante = "ExportVariante";
+        public const string ExportZebevErgebnisse = "ExportZebevErgebnisse";
+        public const string Frachtrate = "Frachtrate";
+        public const string GanglinienDefinieren = "GanglinienDefinieren";
+        public const string GanglinienWeiterverwenden = "GanglinienWeiterverwenden";
+        public const string ImportKosimFrachtWelle = "ImportKosimFrachtWelle";
+        public const string LaengsschnitteDefinieren = "LaengsschnitteDefinieren";
+        public const string MassenauswertungErgebnis = "MassenauswertungErgebnis";
+        public const string MassenauswertungVorgaben = "MassenauswertungVorgaben";
+        public const string MessdatenFormatbeschreibung = "MessdatenFormatbeschreibung";
+        public const string MessdatenGanglinie = "MessdatenGanglinie";
+        public const string MessdatenHistorie = "MessdatenHistorie";
+        public const string MessdatenImport = "MessdatenImport";
+        public const string Modelvergleich = "Modelvergleich";
+        public const string Oberflaechenwellen = "Oberflaechenwellen";
+        public const string ProjEinstellLaden = "ProjEinstellLaden";
+        public const string ProjEinstellSpeichern = "ProjEinstellSpeichern";
+        public const string StatistischeAuswertung = "StatistischeAuswertung";
+        public const string Vergleichstabelle = "Vergleichstabelle";
+        public const string Willkommen = "Willkommen";
+    }
 }

@@ -12,7 +12,7 @@ namespace Evdania.Gui.Controls {
         static private string Dateiname = @"\Messdatenformate.xml";
 
 
-		public static void Load(out MessdatenFormatbeschreibung obj, out System.Exception exception) {
+		public static void Load(ref MessdatenFormatbeschreibung obj, ref System.Exception exception) {
 			if(!System.IO.File.Exists(System.Windows.Forms.Application.LocalUserAppDataPath+Dateiname)) {
 				exception=null;
 				obj = new MessdatenFormatbeschreibung();

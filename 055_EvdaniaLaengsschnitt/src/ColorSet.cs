@@ -35,16 +35,16 @@ namespace Evdania.Laengsschnitt
             _isHintergrundColorSet = hintergrundLaengsschnitt;
             // The configured colours are stored as ARGB integers; alpha is dropped so all run
             // colours are drawn opaque.
-            var rlTrockenfarbe = Drawing.Color.FromArgb(konfiguration.RLTWFarbe);
+            var rlTrockenfarbe = Drawing::Color.FromArgb(konfiguration.RLTWFarbe);
             RechenlaufTrockenColor = Media.Color.FromRgb(rlTrockenfarbe.R, rlTrockenfarbe.G, rlTrockenfarbe.B);
 
-            var rl1farbe = Drawing.Color.FromArgb(konfiguration.RL1Farbe);
+            var rl1farbe = Drawing::Color.FromArgb(konfiguration.RL1Farbe);
             RechenlaufColorLUT.Add(1, Media.Color.FromRgb(rl1farbe.R, rl1farbe.G, rl1farbe.B));
-            var rl2farbe = Drawing.Color.FromArgb(konfiguration.RL2Farbe);
+            var rl2farbe = Drawing::Color.FromArgb(konfiguration.RL2Farbe);
             RechenlaufColorLUT.Add(2, Media.Color.FromRgb(rl2farbe.R, rl2farbe.G, rl2farbe.B));
-            var rl3farbe = Drawing.Color.FromArgb(konfiguration.RL3Farbe);
+            var rl3farbe = Drawing::Color.FromArgb(konfiguration.RL3Farbe);
             RechenlaufColorLUT.Add(3, Media.Color.FromRgb(rl3farbe.R, rl3farbe.G, rl3farbe.B));
-            var rl4farbe = Drawing.Color.FromArgb(konfiguration.RL4Farbe);
+            var rl4farbe = Drawing::Color.FromArgb(konfiguration.RL4Farbe);
             RechenlaufColorLUT.Add(4, Media.Color.FromRgb(rl4farbe.R, rl4farbe.G, rl4farbe.B));
         }
 

@@ -103,9 +103,11 @@ public class GipsLaengsschnittDOWrapper
     /// </summary>
     public double TiefsteSchachtsohle => KnotenRefs.Min((KnotenDO k) => k.Sohlhoehe);
 
-    public double TiefsteRohrsohle => Math.Min(KantenRefs.Min((KanteDO k) => k.GetRohrSohle(isSchachtUnten: true)), KantenRefs.Min((KanteDO k) => k.GetRohrSohle(isSchachtUnten: false)));
+    public double TiefsteRohrsohle => Math.Min(KantenRefs.Min((KanteDO k) => k.GetRohrSohle(oben: false)), KantenRefs.Min((KanteDO k) => k.GetRohrSohle(oben: true)));
 
     public Dictionary<int, string> GetDefinedResultDBs() => Inner.Rechenlaeufe.ToDictionary(kvp => (int)kvp.Key, kvp => kvp.Value.Rechenlauf);
+
+    public Dictionary<int, string> GetResultDBGLType() => Inner.Rechenlaeufe.ToDictionary(kvp => (int)kvp.Key, kvp => kvp.Value.GipsGanglinienTyp.ToString());
 
     public Dictionary<int, bool> GetResultDBActiveState() => Inner.Rechenlaeufe.ToDictionary(kvp => (int)kvp.Key, kvp => kvp.Value.Schriftband);
 

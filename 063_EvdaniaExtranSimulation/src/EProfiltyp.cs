@@ -143,6 +143,11 @@ namespace Evdania.Extran.Simulation
         // Names 064 uses
         EinsprungigesDreieck = Dreieck, Sonderprofilnummer = Sonderprofil, Sonder = Sonderprofil, Gerinnequerschnitt = Grabenprofil,
         Druckrohrquerschnitt = Druckrohrleitung, EiRecht = Ei, MaulRecht = Maul, Kreis_benutzt = Kreis,
-        HaltungAusserBetrieb = 224, SchachtAusserBetrieb = 225, OptionalKreis = 226, OptionalEiProfil = 227
+        HaltungAusserBetrieb = 224, SchachtAusserBetrieb = 225, OptionalKreis = 226, OptionalEiProfil = 227,
+        // Names 055 uses (inclined soles: sideways, then horizontal and sideways)
+        UNDEFINIERT = Unbekannt, DL = Druckrohrleitung, GR = Grabenprofil,
+        GENEIGTE_RAUTE = RechteckSohleGeneigt2zu1, GENEIGTER_MAULPROFIL = RechteckSohleGeneigt1zu1, GENEIGTES_DIAMANTPROFIL = RechteckSohleGeneigt1zu2,
+        GENEIGTE_HORIZONTALE_SOHLE = RechteckSohleGeneigtHoriz2B2zu1, GENEIGTE_TRAPEZ = RechteckSohleGeneigtHoriz2B1zu1, GENEIGTES_DREIECK = RechteckSohleGeneigtHoriz2B1zu2,
+        GENEIGTES_EIPROFIL = RechteckSohleGeneigtHoriz4B2zu1, GENEIGTES_EIPROFIL_ALT = RechteckSohleGeneigtHoriz4B1zu1
     }
 }

@@ -392,7 +392,7 @@ namespace Evdania.Laengsschnitt.Drawing
         {
             // SchraffGLAlphaPcnt is a transparency percentage, so alpha is its complement; e.g. 40
             // % gives 255 - 102 = 153. The value only applies to the custom RGB colour below.
-            byte alpha = (byte)(255 - Math.Round(DrawingManager.Konfiguration.SchraffGLAlphaPcnt / 100 * 255));
+            byte alpha = (byte)(255 - Math.Round(DrawingManager.Konfiguration.SchraffGLAlphaPcnt / 100.0 * 255));
 
             // Closed polygon: front invert, front level, rear level, rear invert, then back to the
             // front invert.

@@ -6,7 +6,6 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Simulation;
 using Evdania.Gui.Controls;
 using Evdania.Laengsschnitt.Visuals;
-using Evdania.Laengsschnitt.Visuals.Layers;
 using netDxf;
 using netDxf.Entities;
 using Color = System.Windows.Media.Color;

@@ -30,7 +30,7 @@ internal class GSAuslassDrawer : BaseKantenDrawer
 		{
 			Start = new System.Windows.Media.Media3D.Vector3D((float)DrawingManager!.XKoordinateVorne, Ho_Vorne, 0.0),
 			End = new System.Windows.Media.Media3D.Vector3D((float)DrawingManager!.XKoordinateHinten, Ho_Hinten, 0.0),
-			Color = ColorSet.GetColor(Drawing.EColorPurpose.ElemColor, DrawingManager!.CurrentElement),
+			Color = ColorSet.GetColor(EColorPurpose.ElemColor, DrawingManager!.CurrentElement),
 			Entity = gsAuslass
 		});
 		return drawCalls;

@@ -81,7 +81,7 @@ namespace Evdania.Laengsschnitt.Drawing
                     var xOffset = diameter / 2.0 * 1.1;
                     var kanteName = crossing.KreuzendeKante.Name;
                     var textPosition = OffsetTextInsertionPointVert(kanteName, new netDxf.Vector2(cx + xOffset, cy));
-                    var textDC = new TextDrawCall(kanteName, new(textPosition.X, textPosition.Y, 0));
+                    var textDC = new TextDrawCall(kanteName, new(textPosition.X, textPosition.Y, 0), null);
                     drawCalls.Add(textDC);
                 }
             }

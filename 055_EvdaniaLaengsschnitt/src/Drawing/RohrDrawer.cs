@@ -1,4 +1,3 @@
-using Evdania.Gui.Controls.Inputs;
 using Evdania.Laengsschnitt.Visuals;
 using System;
 

@@ -131,7 +131,7 @@ namespace Evdania.Laengsschnitt.Drawing
             ]);
             if (color is System.Windows.Media.Color colorvalue)
             {
-                polylineDrawCall.Color = new(colorvalue);
+                polylineDrawCall.Color = colorvalue;
             }
 
             drawCalls.Add(polylineDrawCall);
@@ -149,7 +149,7 @@ namespace Evdania.Laengsschnitt.Drawing
             ]);
             if (color is System.Windows.Media.Color colorvalue)
             {
-                polylineDrawCall.Color = new(colorvalue);
+                polylineDrawCall.Color = colorvalue;
             }
 
             drawCalls.Add(polylineDrawCall);

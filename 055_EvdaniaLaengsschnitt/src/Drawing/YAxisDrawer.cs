@@ -143,7 +143,7 @@ namespace Evdania.Laengsschnitt.Drawing
             // The label sits to the left of a major tick's length and its height is shifted by
             // half the text height.
             var labelPos = new Vector3D(x - BaseTickWidth * 2 - sizeText.Width, y + sizeText.Height / 2, 0);
-            drawCalls.Add(new TextDrawCall(label, labelPos));
+            drawCalls.Add(new TextDrawCall(label, labelPos, null));
         }
     }
 }

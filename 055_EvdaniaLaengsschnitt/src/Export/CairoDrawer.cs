@@ -159,7 +159,7 @@ namespace Evdania.Laengsschnitt.Export
             var fontSize = context.FontMatrix.Xx * textHeightFactororsomething;
             context.SetFontSize(fontSize);
             // The face is fixed, and the fontName argument is ignored.
-            context.SelectFontFace("Purisa", FontSlant.Normal, FontWeight.Normal);
+            context.SelectFontFace("Purisa", FontSlant.Normal, Cairo.FontWeight.Normal);
             context.MoveTo(MapWithPadding(insertionPoint));
             double angle = textAngle;
             // Cairo's Y axis points down, so a counter-clockwise angle in drawing space is

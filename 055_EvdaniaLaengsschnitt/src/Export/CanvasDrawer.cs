@@ -82,7 +82,7 @@ namespace Evdania.Laengsschnitt.Export
 			var mapStart = MapWithPadding(start.X, start.Y, 0.01);
 	        var mapEnd = MapWithPadding(end.X, end.Y, 0.01);
 
-            var geom = new LineGeometry(mapStart, mapEnd);
+            var geom = new System.Windows.Media.LineGeometry(mapStart, mapEnd);
 
             path.Data = geom;
             var c = color ?? Colors.Black;
@@ -112,7 +112,7 @@ namespace Evdania.Laengsschnitt.Export
             }
 		}
 
-		public void DrawText(Vector3D insertionPoint, string textContent, string fontName, double textWidth, double textHeight, int textAngle, Color? color, Type entityType = null, EvdaniaObjektDO entity = null)
+		public void DrawText(Vector3D insertionPoint, Vector3D? centerPoint, string textContent, string fontName, double textWidth, double textHeight, int textAngle, Color? color, Type entityType = null, EvdaniaObjektDO entity = null)
 		{
 
             // Text is placed in unit space and scaled later by the visual, unlike lines, which get
@@ -166,6 +166,13 @@ namespace Evdania.Laengsschnitt.Export
 	        }
 	        return new DoubleCollection();
 	    }
+
+		public void DrawEllipsis(double x, double y, double durchmesserX, double durchmesserY, Color? color)
+		{
+			var geom = new EllipseGeometry(MapWithPadding(x, y), durchmesserX / 2 / this.MaxX, durchmesserY / 2 / this.MaxY);
+			var path = new Path { Data = geom, Stroke = new SolidColorBrush(color ?? Colors.Black), StrokeThickness = 1, SnapsToDevicePixels = true };
+			Canvas.AddUIElementAndGeometry(path, geom);
+		}
 
 		public void DrawHatch(EEvdaniaLaengsschnittSchraffurTyp schraffurTyp, List<Vector3D> vertices, Color color)
 		{

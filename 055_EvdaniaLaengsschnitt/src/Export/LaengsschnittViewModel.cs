@@ -1,6 +1,7 @@
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
 using System;
+using System.Linq;
 using System.Windows.Input;
 
 using CommunityToolkit.Mvvm.Input;
@@ -26,7 +27,7 @@ namespace Evdania.Laengsschnitt.Export
         /// <summary>
         /// Gets the command to open the objectdialog
         /// </summary>
-        public ICommand ObjektdialogCommand { get; } = new RelayCommand<string>(OpenObjektdialog);
+        public ICommand ObjektdialogCommand { get; }
 
         /// <summary>
         /// Creates a new <see cref="LaengsschnittViewModel"/> with the passed in <see cref="GipsLaengsschnittDO"/> <paramref name="laengsschnitt"/> and katalog <paramref name="katalog"/>
@@ -42,6 +43,23 @@ namespace Evdania.Laengsschnitt.Export
             // The katalog is fixed for the lifetime of the view model; a different katalog needs a
             // new instance.
             Katalog = katalog ?? throw new ArgumentNullException(nameof(katalog));
+            ObjektdialogCommand = new RelayCommand<string>(OpenObjektdialog);
+        }
+
+        /// <summary>
+        /// Opens the object dialog of the element named by <paramref name="parameter"/> ("TypeName;ObjectName",
+        /// as the canvas' context menu passes it) through the system's object dialog function.
+        /// </summary>
+        private void OpenObjektdialog(string parameter)
+        {
+            var parts = parameter?.Split(';');
+            if (parts == null || parts.Length != 2)
+            {
+                return;
+            }
+
+            var objekt = Laengsschnitt.EvdaniaSystem.GetByName(parts[1]).OfType<EvdaniaObjektDO>().FirstOrDefault(o => o.GetType().Name == parts[0]);
+            objekt?.ShowDialog();
         }
     }
 }

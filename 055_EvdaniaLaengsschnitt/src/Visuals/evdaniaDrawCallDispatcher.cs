@@ -7,7 +7,6 @@ using Evdania.Laengsschnitt.Export;
 using Evdania.Extran.Data.DataObjects;
 namespace Evdania.Laengsschnitt.Visuals
 {
-    using DrawCalls = List<DrawCall>;
     /// <summary>
     /// Sends draw calls to every registered adapter. Adapters are kept in registration order, and
     /// each layer goes to all adapters before the next layer starts.

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Evdania.Laengsschnitt.Schriftband;
 using Evdania.Extran.Data.DataObjects;
 namespace Evdania.Laengsschnitt.Visuals
 {
-    using DrawCalls = List<DrawCall>;
     //The vusualProcessor is used to create Drawlists that are the rendered by the IEvdaniaLaengsschnittDrawingAdapter.
     internal class VisualProcessor
     {

@@ -139,7 +139,9 @@ namespace Evdania.Extran.Data.DataObjects
     {
         Beide = 0,
         Max = 1,
-        Trocken = 2
+        Trocken = 2,
+        // Names 055 uses (envelope, high water, dry weather, time series)
+        EN = Beide, HW = Max, TW = Trocken, Zeitreihe = 3
     }
 
     public enum EGipsColoringPartsEinstellung

@@ -15,6 +15,8 @@ namespace Evdania.Extran.Simulation
         // Names 064 uses
         Mulde = Mulde_Teich, Deckelhöhe = 19,
         // Name 084's HE6 database export uses
-        Hoehe_Oberflaeche_Tabelle = Tabelle
+        Hoehe_Oberflaeche_Tabelle = Tabelle,
+        // Names 055 uses
+        SchachtZentral = Schacht, MuldeVersickerung = Mulde_Teich, SchachtAlternativ = Versickerungsschacht
     }
 }

@@ -13,6 +13,8 @@ namespace Evdania.Extran.Simulation
         Einzugsgebietsausgang = 5,
         KlaerwasserUent = Klaeranlagenueberlauf, KlaerwasserDrosselUent = Drosselabfluss, GesamtEnt = Beckenueberlauf, Kanal = Einzugsgebietsausgang, Drossel = Drosselabfluss,
         // Names 064 uses
-        Schuss = 6, Sonstige = 7, Ueberschuessiger_Zulauf = 8
+        Schuss = 6, Sonstige = 7, Ueberschuessiger_Zulauf = 8,
+        // the name 080's storage design assistant uses for an overflow edge of a structure (guessed: the basin overflow)
+        Ueberlaufkante = Beckenueberlauf
     }
 }

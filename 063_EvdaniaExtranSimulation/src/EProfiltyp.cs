@@ -143,6 +143,9 @@ namespace Evdania.Extran.Simulation
         // Names 064 uses
         EinsprungigesDreieck = Dreieck, Sonderprofilnummer = Sonderprofil, Sonder = Sonderprofil, Gerinnequerschnitt = Grabenprofil,
         Druckrohrquerschnitt = Druckrohrleitung, EiRecht = Ei, MaulRecht = Maul, Kreis_benutzt = Kreis,
-        HaltungAusserBetrieb = 224, SchachtAusserBetrieb = 225, OptionalKreis = 226, OptionalEiProfil = 227
+        HaltungAusserBetrieb = 224, SchachtAusserBetrieb = 225, OptionalKreis = 226, OptionalEiProfil = 227,
+        // Names 080's ring space assistant uses (values guessed: the shapes it turns into special profiles, and the three it leaves as they are)
+        Parabelprofil = Parabel, U_Profil = USprofil,
+        Ovoidprofil = 228, Schachtprofil = 229, StauraumrohrProfil = 230, FourCenter = 231, Tosprofil = 232, GeschlosseneTrapezprofil = 233, Stufenprofil = 234, Dreieckschacht = 235, Sechseckschacht = 236, ArcPoint = 237, MehreckigesProfil = 238, Rundkellerprofil = 239, Erdeiprofil = 240, TiefesNormalprofil = 241, SonderprofilNumerischGeradlinig = 242, SonderprofilNumerischKurvig = 243, SonderprofilNumerischSegmentiert = 244, Dachprofil = 245, GigaWahnWahn = 246, XXLWahnWahn = 247
     }
 }

@@ -69,6 +69,8 @@ namespace Evdania.Extran.Data.DataObjects
         // FlurstueckDO names the two kinds by their areas: single areas (befestigt) or a
         // degree of imperviousness with a paved and an unpaved part (unbefestigt).
         befestigt = Einzelflaechen,
-        unbefestigt = Befestigungsgrad
+        unbefestigt = Befestigungsgrad,
+        // the names 080's object dialog uses (a parcel of single areas, a normal parcel with a degree of imperviousness)
+        Einzelflaeche = Einzelflaechen, Normal = Befestigungsgrad
     }
 }

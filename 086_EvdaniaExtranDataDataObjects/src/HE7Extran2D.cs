@@ -28,7 +28,9 @@ namespace Evdania.Extran.Data.DataObjects
         NK1 = 1, NK2 = 2, NK3 = 3, NK4 = 4, NK5 = 5, eNeigungsklasse0 = 0, eNeigungsklasse1 = 1, ST1E___0_5 = 1, GT7E___20 = 5,
         flach = 1, Kleiner_05_Prozent = 1, Zwischen_05_und_3_Prozent = 2, Zwischen_3_und_10_Prozent = 3, Groesser_gleich_10_Prozent = 4,
         // Names the ISYBAU XML import and export (054) use
-        sehr_gering = eins, mittel = drei
+        sehr_gering = eins, mittel = drei,
+        // the fifth class as 080's volume calculation names it
+        K5 = NK5
 };
 
 	public enum EKanalart { Mischwasser, Regenwasser, Schmutzwasser,

@@ -46,6 +46,14 @@ namespace DotSpatial.Data
 
         public Extent Copy() => new Extent { MinX = MinX, MinY = MinY, MaxX = MaxX, MaxY = MaxY };
 
+        public object Clone() => Copy();
+
+        /// <summary>Widens each side by the distance (map units).</summary>
+        public void ExpandBy(double distance)
+        {
+            MinX -= distance; MinY -= distance; MaxX += distance; MaxY += distance;
+        }
+
         public override string ToString() => $"X[{MinX}|{MaxX}] Y[{MinY}|{MaxY}]";
     }
 

@@ -15,7 +15,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using DotSpatial.Data;
 using DotSpatial.Projections;
-using evdania.Gui.Forms;
 using evdania.Gui.Wpf.Helpers;
 using evdania.Gui.Wpf.Properties;
 using Evdania.Business.Framework;
@@ -62,7 +61,14 @@ public partial class GeoSucheViewModel : ObservableObject, INotifyPropertyChange
     /// hits for MergeAndAdd to combine, and addressdetails=1 supplies the address used for grouping
     /// and display.
     /// </summary>
-    private const string NominatimUrl = "https://api-gateway.example/geocoding/search?q={0}&format=json&limit=50&addressdetails=1&viewbox={1}&bounded=1&dedupe=0";
+    private static string NominatimUrl => ServiceAddress.TrimEnd('/') + "/geocoding/search?q={0}&format=json&limit=50&addressdetails=1&viewbox={1}&bounded=1&dedupe=0";
+
+    /// <summary>
+    /// The geocoding service's address: the setting "GeoSucheAdresse" in the program's .config
+    /// (appSettings), else the service's public address.
+    /// </summary>
+    public static string ServiceAddress { get; set; } =
+        System.Configuration.ConfigurationManager.AppSettings["GeoSucheAdresse"] ?? "https://api-gateway.example";
 
     #endregion
 

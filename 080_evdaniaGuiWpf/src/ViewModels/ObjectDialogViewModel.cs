@@ -9,9 +9,6 @@ using System.Windows;
 using System.Windows.Media;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using Gips.Interface.Migration;
-using Gips.Interface.Migration.Migrate_Bruecke;
-using Gips.Interface.Migration.Migrate_Port;
 using evdania.Gui.Wpf.Properties;
 using evdania.Gui.Wpf.ViewModels.Objects;
 using evdania.Gui.Wpf.Windows;
@@ -20,7 +17,8 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
-using ExtranEnums = Evdania.Extran.Data.DataObjectsEnums;
+using IConfigurable = Evdania.Gui.Forms.IConfigurable;
+
 
 namespace evdania.Gui.Wpf.ViewModels
 {

@@ -67,7 +67,7 @@ namespace evdania.Gui.Wpf.ViewModels
                 {
                     // Rows are copied, so editing the view never changes the source entries
                     // directly.
-                    var rowView = new EvdaniaTableEntry<TKey, TValue>(row.Key, row.Value);
+                    var rowView = new EvdaniaTableEntry<TKey, TValue>(row.Key, row.Value, null);
                     if (row is EvdaniaTableEntry<TKey, TValue> tableEntry)
                     {
                         rowView.Comment = tableEntry.Comment;

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using evdania.Gui.Wpf.CustomBehaviour;
 using evdania.Gui.Wpf.ViewModels;
-using Evdania.Gis.Interface;
 using Evdania.Gui.Controls;
 using Syncfusion.SfSkinManager;
 using Syncfusion.Themes.SystemTheme.WPF;

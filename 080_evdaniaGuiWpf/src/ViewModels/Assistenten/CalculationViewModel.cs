@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using Evdania.Extran.Data.DataObjects;
 using evdania.Gui.Wpf.Properties;
-using Evdania.Gui.Controls.UserControlsShared.DataGrids;
 using System.Windows;
 
 namespace evdania.Gui.Wpf.ViewModels.Assistenten;
@@ -479,7 +478,7 @@ public partial class CalculationViewModel
     /// <summary>
     /// Hilfsgröße Ah = min(max(`HN_aM` / 800 -1, -0.25), 0.25)
     /// </summary>
-    public double Ah => Math.Clamp(HN_aM / 800.0 - 1, -0.25, 0.25);
+    public double Ah => MathCompat.Clamp(HN_aM / 800.0 - 1, -0.25, 0.25);
 
     /// <summary>
     /// Hilfsgröße Xa | [-] = 24 * `QT_aM` / `QT_h_max`
@@ -557,7 +556,7 @@ public partial class CalculationViewModel
     /// Hilfsgröße AR_AFS63 |<br/>
     /// | _AR_AFS63_ [-] = min(max(`BR_A_AFS63` / 478, 1), 1.2)
     /// </summary>
-    public double AR_AFS63 => Math.Clamp(BR_A_AFS63 / 478.0, 1, 1.2);
+    public double AR_AFS63 => MathCompat.Clamp(BR_A_AFS63 / 478.0, 1, 1.2);
 
     /// <summary>
     /// Berechnung des mittleren CSB-Gehaltes im Entlastungen der Mischwassermischung | <br/>

@@ -137,8 +137,8 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
             {
                 try
                 {
-                    MigraDoc.DocumentObjectModel.Document document = Evdania.Documents.Export.Pdf.PdfExport.CreateDefaultDocument();
-                    MigraDoc.DocumentObjectModel.Section section = Evdania.Documents.Export.Pdf.PdfExport.CreateSection(document);
+                    MigraDocCore.DocumentObjectModel.Document document = Evdania.Documents.Export.Pdf.PdfExport.CreateDefaultDocument();
+                    MigraDocCore.DocumentObjectModel.Section section = Evdania.Documents.Export.Pdf.PdfExport.CreateSection(document);
                     Evdania.Documents.Export.Pdf.PdfExport.AddFirmendatenHeaderSection(section);
                     Evdania.Documents.Export.Pdf.PdfExport.AddHeading(section, "Berechnung des Gesamtspeichervolumens");
                     Evdania.Documents.Export.Pdf.PdfExport.AddSubHeading(section, "gemäß DWA-A 102-2 12/2020");

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 using Evdania.Basestructures;
-using Evdania.Extran.Data.DataObjects.Sonderprofil;
 using Evdania.Gui.Controls;
 using evdania.Gui.Wpf.Properties;
 using evdania.Gui.Wpf.Windows;
@@ -19,6 +18,7 @@ using NetTopologySuite.Operation.Buffer;
 using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
+using Dispatcher = System.Windows.Threading.Dispatcher;
 using PointCollection = System.Windows.Media.PointCollection;
 
 namespace evdania.Gui.Wpf.ViewModels.Assistenten

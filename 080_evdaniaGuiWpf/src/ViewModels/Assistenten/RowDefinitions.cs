@@ -30,9 +30,9 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "mm",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.HN_aM),
+                    PropertyName = nameof(CalculationViewModel.HN_aM),
                     NumberDecimalDigits = 0,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.HN_aM_Origin)
+                    OriginPropertyName = nameof(CalculationViewModel.HN_aM_Origin)
                 },
                 new RowDefinition
                 {
@@ -43,10 +43,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "ha",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Ab_a_I),
+                    PropertyName = nameof(CalculationViewModel.Ab_a_I),
                     NumberDecimalDigits = 2,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Ab_a_I_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.CalculateFlaecheBelastungskategorie1Command)
+                    OriginPropertyName = nameof(CalculationViewModel.Ab_a_I_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.CalculateFlaecheBelastungskategorie1Command)
                 },
                 new RowDefinition
                 {
@@ -57,10 +57,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "ha",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Ab_a_II),
+                    PropertyName = nameof(CalculationViewModel.Ab_a_II),
                     NumberDecimalDigits = 2,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Ab_a_II_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.CalculateFlaecheBelastungskategorie2Command)
+                    OriginPropertyName = nameof(CalculationViewModel.Ab_a_II_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.CalculateFlaecheBelastungskategorie2Command)
                 },
                 new RowDefinition
                 {
@@ -71,10 +71,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "ha",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Ab_a_III),
+                    PropertyName = nameof(CalculationViewModel.Ab_a_III),
                     NumberDecimalDigits = 2,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Ab_a_III_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.CalculateFlaecheBelastungskategorie3Command)
+                    OriginPropertyName = nameof(CalculationViewModel.Ab_a_III_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.CalculateFlaecheBelastungskategorie3Command)
                 },
                 new RowDefinition
                 {
@@ -85,10 +85,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.FD),
+                    PropertyName = nameof(CalculationViewModel.FD),
                     NumberDecimalDigits = 2,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.FD_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.CalculateAbminFaktorDurchlTeilflCommand)
+                    OriginPropertyName = nameof(CalculationViewModel.FD_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.CalculateAbminFaktorDurchlTeilflCommand)
                 },
                 new RowDefinition
                 {
@@ -99,10 +99,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "min",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Tf),
+                    PropertyName = nameof(CalculationViewModel.Tf),
                     NumberDecimalDigits = 1,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Tf_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.ShowAssistentFliesszeitCommand)
+                    OriginPropertyName = nameof(CalculationViewModel.Tf_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.ShowAssistentFliesszeitCommand)
                 },
                 new RowDefinition
                 {
@@ -113,10 +113,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.NGm),
+                    PropertyName = nameof(CalculationViewModel.NGm),
                     NumberDecimalDigits = 2,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.NGm_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.CalculateNeigungsgruppeCommand)
+                    OriginPropertyName = nameof(CalculationViewModel.NGm_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.CalculateNeigungsgruppeCommand)
                 },
                 new RowDefinition
                 {
@@ -127,10 +127,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "m",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.DI),
+                    PropertyName = nameof(CalculationViewModel.DI),
                     NumberDecimalDigits = 4,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.DI_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.CalculateDICommand)
+                    OriginPropertyName = nameof(CalculationViewModel.DI_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.CalculateDICommand)
                 },
                 new RowDefinition
                 {
@@ -141,10 +141,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "l/s",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QM),
+                    PropertyName = nameof(CalculationViewModel.QM),
                     NumberDecimalDigits = 2,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QM_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.CalculateMischwasserabflussZurKlaeranlageCommand)
+                    OriginPropertyName = nameof(CalculationViewModel.QM_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.CalculateMischwasserabflussZurKlaeranlageCommand)
                 },
                 new RowDefinition
                 {
@@ -155,10 +155,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "l/s",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QT_aM),
+                    PropertyName = nameof(CalculationViewModel.QT_aM),
                     NumberDecimalDigits = 2,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QT_aM_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.CalculateTrockenwetterabflussSummeCommand)
+                    OriginPropertyName = nameof(CalculationViewModel.QT_aM_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.CalculateTrockenwetterabflussSummeCommand)
                 },
                 new RowDefinition
                 {
@@ -169,10 +169,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "l/s",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QT_h_max),
+                    PropertyName = nameof(CalculationViewModel.QT_h_max),
                     NumberDecimalDigits = 2,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QT_h_max_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.CalculateTrockenwetterabflussMaxCommand)
+                    OriginPropertyName = nameof(CalculationViewModel.QT_h_max_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.CalculateTrockenwetterabflussMaxCommand)
                 },
                 new RowDefinition
                 {
@@ -183,10 +183,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "l/s",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QR_Tr),
+                    PropertyName = nameof(CalculationViewModel.QR_Tr),
                     NumberDecimalDigits = 2,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QR_Tr_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.CalculateTrockenwetterAbflussMaxSchmutwasserhaltungenCommand)
+                    OriginPropertyName = nameof(CalculationViewModel.QR_Tr_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.CalculateTrockenwetterAbflussMaxSchmutwasserhaltungenCommand)
                 },
                 new RowDefinition
                 {
@@ -197,10 +197,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "mg/l",
                     Category = RowCategory.InputGray,
                     IsInput = true,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.CT_aM_CSB),
+                    PropertyName = nameof(CalculationViewModel.CT_aM_CSB),
                     NumberDecimalDigits = 0,
-                    OriginPropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.CT_aM_CSB_Origin),
-                    CalculateCommandName = nameof(ViewModels.Assistenten.EtaWertViewModel.CalculateMittlereCSBKonzentrationCommand)
+                    OriginPropertyName = nameof(CalculationViewModel.CT_aM_CSB_Origin),
+                    CalculateCommandName = nameof(CalculationViewModel.CalculateMittlereCSBKonzentrationCommand)
                 },
                 new RowDefinition
                 {
@@ -212,7 +212,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "ha",
                     Category = RowCategory.ErgebnisOffWhite,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Ab_a),
+                    PropertyName = nameof(CalculationViewModel.Ab_a),
                     NumberDecimalDigits = 2,
                 },
                 new RowDefinition
@@ -224,7 +224,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "%",
                     Category = RowCategory.ErgebnisOffWhite,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.PI),
+                    PropertyName = nameof(CalculationViewModel.PI),
                     NumberDecimalDigits = 1,
                 },
                 new RowDefinition
@@ -236,7 +236,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "%",
                     Category = RowCategory.ErgebnisOffWhite,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.PII),
+                    PropertyName = nameof(CalculationViewModel.PII),
                     NumberDecimalDigits = 1,
                 },
                 new RowDefinition
@@ -248,7 +248,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "%",
                     Category = RowCategory.ErgebnisOffWhite,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.PIII),
+                    PropertyName = nameof(CalculationViewModel.PIII),
                     NumberDecimalDigits = 1,
                 },
                 new RowDefinition
@@ -261,7 +261,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "mg/l",
                     Category = RowCategory.FesteYellow,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.CR_CSB),
+                    PropertyName = nameof(CalculationViewModel.CR_CSB),
                     NumberDecimalDigits = 0,
                 },
                 new RowDefinition
@@ -273,7 +273,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "mg/l",
                     Category = RowCategory.FesteYellow,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.CKA_CSB),
+                    PropertyName = nameof(CalculationViewModel.CKA_CSB),
                     NumberDecimalDigits = 0,
                 },
 
@@ -286,7 +286,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "l/s",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QR_Dr),
+                    PropertyName = nameof(CalculationViewModel.QR_Dr),
                     NumberDecimalDigits = 2,
                 },
                 new RowDefinition
@@ -298,7 +298,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "l/(s·ha)",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QR_Dr_Spende),
+                    PropertyName = nameof(CalculationViewModel.QR_Dr_Spende),
                     NumberDecimalDigits = 2,
                 },
                 new RowDefinition
@@ -310,7 +310,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "l/(s·ha)",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QT_aM_Spende),
+                    PropertyName = nameof(CalculationViewModel.QT_aM_Spende),
                     NumberDecimalDigits = 2,
                 },
                 new RowDefinition
@@ -322,7 +322,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Af),
+                    PropertyName = nameof(CalculationViewModel.Af),
                     NumberDecimalDigits = 3,
                 },
                 new RowDefinition
@@ -334,7 +334,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "l/s",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.QR_e),
+                    PropertyName = nameof(CalculationViewModel.QR_e),
                     NumberDecimalDigits = 1,
                 },
                 new RowDefinition
@@ -346,7 +346,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.M),
+                    PropertyName = nameof(CalculationViewModel.M),
                     NumberDecimalDigits = 2,
                 },
                 new RowDefinition
@@ -358,7 +358,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Ac_CSB),
+                    PropertyName = nameof(CalculationViewModel.Ac_CSB),
                     NumberDecimalDigits = 2,
                 },
                 new RowDefinition
@@ -370,7 +370,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Ah),
+                    PropertyName = nameof(CalculationViewModel.Ah),
                     NumberDecimalDigits = 4,
                 },
 
@@ -385,7 +385,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Xa),
+                    PropertyName = nameof(CalculationViewModel.Xa),
                     NumberDecimalDigits = 4,
                 },
                 new RowDefinition
@@ -397,7 +397,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.DI_Calc),
+                    PropertyName = nameof(CalculationViewModel.DI_Calc),
                     NumberDecimalDigits = 6,
                 },
                 new RowDefinition
@@ -409,7 +409,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Tau),
+                    PropertyName = nameof(CalculationViewModel.Tau),
                     NumberDecimalDigits = 2,
                 },
                 new RowDefinition
@@ -421,7 +421,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Aa),
+                    PropertyName = nameof(CalculationViewModel.Aa),
                     NumberDecimalDigits = 3,
                 },
                 new RowDefinition
@@ -433,7 +433,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "mg/l",
                     Category = RowCategory.BerechnungBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Cb_CSB),
+                    PropertyName = nameof(CalculationViewModel.Cb_CSB),
                     NumberDecimalDigits = 1,
                 },
                 new RowDefinition
@@ -445,7 +445,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "kg/(ha·a)",
                     Category = RowCategory.DarkerBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.BR_A_AFS63),
+                    PropertyName = nameof(CalculationViewModel.BR_A_AFS63),
                     NumberDecimalDigits = 0,
                 },
                 new RowDefinition
@@ -457,7 +457,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.DarkerBlue,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.AR_AFS63),
+                    PropertyName = nameof(CalculationViewModel.AR_AFS63),
                     NumberDecimalDigits = 2,
                 },
                 new RowDefinition
@@ -469,7 +469,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "mg/l",
                     Category = RowCategory.ZwischenYellow,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Ce_CSB),
+                    PropertyName = nameof(CalculationViewModel.Ce_CSB),
                     NumberDecimalDigits = 1,
                 },
                 new RowDefinition
@@ -481,7 +481,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "%",
                     Category = RowCategory.ZwischenYellow,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.E0),
+                    PropertyName = nameof(CalculationViewModel.E0),
                     FontWeight = "Bold",
                     NumberDecimalDigits = 2,
                 },
@@ -494,7 +494,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.ZwischenYellow,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.H1),
+                    PropertyName = nameof(CalculationViewModel.H1),
                     NumberDecimalDigits = 0,
                 },
                 new RowDefinition
@@ -506,7 +506,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "-",
                     Category = RowCategory.ZwischenYellow,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.H2),
+                    PropertyName = nameof(CalculationViewModel.H2),
                     NumberDecimalDigits = 2,
                 },
                 new RowDefinition
@@ -518,7 +518,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "m³/ha",
                     Category = RowCategory.ZwischenYellow,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Vs_min),
+                    PropertyName = nameof(CalculationViewModel.Vs_min),
                     NumberDecimalDigits = 2,
                 },
                 new RowDefinition
@@ -530,7 +530,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "m³/ha",
                     Category = RowCategory.ZwischenYellow,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.Vs),
+                    PropertyName = nameof(CalculationViewModel.Vs),
                     FontWeight = "Bold",
                     NumberDecimalDigits = 2,
                 },
@@ -543,7 +543,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     Unit = "m³",
                     Category = RowCategory.ErgebnisGreen,
                     IsInput = false,
-                    PropertyName = nameof(ViewModels.Assistenten.EtaWertViewModel.V),
+                    PropertyName = nameof(CalculationViewModel.V),
                     FontWeight = "Bold",
                     NumberDecimalDigits = 0,
                 },

@@ -728,5 +728,17 @@ namespace evdania.Gui.Wpf.ViewModels.Langzeit
             // commands.
             return true;
         }
+
+        /// <inheritdoc/>
+        public override bool OK()
+        {
+            // Nothing is left to write on OK: the volumes are applied through their commands.
+            return true;
+        }
+
+        /// <inheritdoc/>
+        public override void Abbrechen()
+        {
+        }
     }
 }

@@ -16,6 +16,7 @@ using Evdania.Gui.Forms;
 using evdania.Gui.Wpf.Properties;
 using evdania.Gui.Wpf.Styles;
 using System.Windows.Threading;
+using Dispatcher = System.Windows.Threading.Dispatcher;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Syncfusion.UI.Xaml.Grid;

@@ -19,5 +19,10 @@ namespace Evdania.Extran.Simulation
         /// sohlHoehe is passed by ref, so the implementation may change the caller's variable.
         /// </summary>
         double HaltungVolumen(ref double sohlHoehe, double[] volume);
+
+        /// <summary>
+        /// Eckdaten der Abgabe eines Stoffs am Auslass
+        /// </summary>
+        AuslassEckdatenStoff AuslassEckdaten(int index);
     }
 }

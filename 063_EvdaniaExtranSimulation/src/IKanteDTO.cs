@@ -57,6 +57,10 @@ namespace Evdania.Extran.Simulation
         double StoffkonzentrationGet(int index);
         double EreignisMasseGet(int index_);
         double MasseGet(int index_);
+        /// <summary>
+        /// Über die Kante abgegebene Fracht eines Stoffs
+        /// </summary>
+        double Abgabefracht(int index_);
 
         /// <summary>
         /// Takes an area and returns a height.

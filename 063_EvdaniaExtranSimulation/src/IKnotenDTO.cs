@@ -173,5 +173,20 @@ namespace Evdania.Extran.Simulation
         void OnlineAnpassungStop();
 
         double MinSurfArea { get; }
+
+        /// <summary>
+        /// Mittlere Konzentration eines Stoffs (gesamt, netto ohne Trockenwetteranteil, 85-Perzentil)
+        /// </summary>
+        double Mittelkonzentration(int index);
+        double MittelkonzentrationNetto(int index);
+        double Mittelkonzentration85(int index);
+        double Mittelkonzentration85Netto(int index);
+
+        /// <summary>
+        /// Abgegebene Fracht eines Stoffs: gesamt, über den Überlauf, und je Bilanzkategorie (EMWABilanz)
+        /// </summary>
+        double Abgabefracht(int index);
+        double AbgabefrachtUeberlauf(int index);
+        double AbgabefrachtProtokoll(int index, int kategorie);
     }
 }

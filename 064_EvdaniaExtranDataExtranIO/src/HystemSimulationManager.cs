@@ -29,6 +29,15 @@ namespace Evdania.Extran.Data.ExtranIO
 
         public DateTime AktuellerZeitpunkt { get; private set; }
 
+        /// <summary>
+        /// Lockert die Prüfung für den Hystem-Lauf: Fehler beim Import brechen den Flächenabfluss nicht ab
+        /// (Flächen ohne angeschlossene Haltung werden nicht berechnet).
+        /// </summary>
+        public static void RelaxeRules()
+        {
+            Evdania.Business.Framework.Configuration.Cfg.ExtranIO.AbbruchImportFehler = false;
+        }
+
         public void Open(HystemParametersatzDO hyspar)
         {
             parameter = hyspar;

@@ -264,6 +264,12 @@ namespace Evdania.Extran.Data.Net
 		public virtual void  Close()
 		{
 		}
+		/// <summary>
+		/// Ende des letzten Zeitschritts: jeder Zeitschritt ist beim Aufruf schon geschrieben, nichts steht aus.
+		/// </summary>
+		public virtual void EndTimestep()
+		{
+		}
 		#region implementiert Interface IDisposable
 
 		/// <summary>

@@ -25,6 +25,10 @@ namespace Evdania.Extran.Data.Net {
         void TrockenwetterElement(List<TrockenDatenKante> liste);
         void TrockenwetterKnoten(List<TrockenDatenKnoten> liste);
         /// <summary>
+        /// Ende des letzten Zeitschritts, vor Close
+        /// </summary>
+        void EndTimestep();
+        /// <summary>
         /// close an open file
         /// </summary>
         void Close();

@@ -43,5 +43,43 @@ namespace Evdania.Extran.Data.Net
         public Double? anfangsvolumen;
         public Double? restvolumen;
         public Double? onlineAnpassung;
+
+        /// <summary>
+        /// Konzentrationen und Frachten je Stoff, in der Reihenfolge der Stoffliste der Simulation.
+        /// </summary>
+        public StoffwerteListe<StoffKonzKnoten> stoffKonz = new StoffwerteListe<StoffKonzKnoten>();
+    }
+
+    /// <summary>
+    /// Mittlere Konzentrationen und Frachten eines Stoffs an einem Knoten.
+    /// </summary>
+    public class StoffKonzKnoten
+    {
+        public double mittelkonzNetto;
+        public double mittelkonzGesamt;
+        public double mittelkonzNetto85;
+        public double mittelkonzGesamt85;
+        public double frachtZulauf;
+        public double frachtAbfluss;
+        public double frachtUeberlauf;
+        public double frachtAbgabe;
+    }
+
+    /// <summary>
+    /// Werte je Stoff nach Position in der Stoffliste; der Zugriff auf eine Position legt sie und die davor an.
+    /// </summary>
+    public class StoffwerteListe<T> : System.Collections.Generic.List<T> where T : class, new()
+    {
+        public new T this[int index]
+        {
+            get
+            {
+                while (Count <= index)
+                {
+                    Add(new T());
+                }
+                return base[index];
+            }
+        }
     }
 }

@@ -344,5 +344,18 @@ namespace Evdania.Extran.Data.DataObjects
             ruleAbwasserbehandlungStoffRef.IsValid(this);
         }
         #endregion
+
+        /// <summary>
+        /// Die Ergebnisdatenbank, in der die Ergebnisse des letzten Rechenlaufs zu dieser Behandlung stehen.
+        /// </summary>
+        public DirectDatabase ErgebnisDatenbank { get; private set; }
+
+        /// <summary>
+        /// Nach dem Rechenlauf: die Ergebnisse der Behandlung werden aus der Ergebnisdatenbank gelesen.
+        /// </summary>
+        public void ConnectDTOToResultDB(DirectDatabase ergebnisDatenbank)
+        {
+            ErgebnisDatenbank = ergebnisDatenbank;
+        }
     }
 }

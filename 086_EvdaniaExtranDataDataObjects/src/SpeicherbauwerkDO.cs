@@ -960,6 +960,17 @@ namespace Evdania.Extran.Data.DataObjects
 		}
         public List<double> FrachtTrockenwetter { get; } = new List<double>();
 
+        /// <summary>
+        /// Anfangsinhalt des Speichers an einem Stoff (Trockenwetterfracht bei Simulationsbeginn);
+        /// FrachtTrockenwetter steht in der Reihenfolge der Stoffliste der Simulation (nach Namen).
+        /// </summary>
+        public double Startkonzentration(int stoffId)
+        {
+            List<StoffgroesseDO> stoffe = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(EvdaniaSystem.GetEnum<StoffgroesseDO>(), s => s.Name));
+            int position = stoffe.FindIndex(s => s.Id == stoffId);
+            return position >= 0 && position < FrachtTrockenwetter.Count ? FrachtTrockenwetter[position] : 0;
+        }
+
         public RisikoklasseDO SchachtLangzeitExt_RisikoklasseRef
 		{
 			get

@@ -968,5 +968,17 @@ namespace Evdania.Extran.Data.DataObjects {
       public StoffgroesseDO() {
       }
       #endregion
+
+      /// <summary>
+      /// Die Ergebnisdatenbank, in der die Ergebnisse des letzten Rechenlaufs zu diesem Stoff stehen.
+      /// </summary>
+      public DirectDatabase ErgebnisDatenbank { get; private set; }
+
+      /// <summary>
+      /// Nach dem Rechenlauf: die Ergebnisse des Stoffs werden aus der Ergebnisdatenbank gelesen.
+      /// </summary>
+      public void ConnectDTOToResultDB(DirectDatabase ergebnisDatenbank) {
+         ErgebnisDatenbank = ergebnisDatenbank;
+      }
    }
 }

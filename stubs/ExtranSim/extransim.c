@@ -246,6 +246,7 @@ GN(LinkGetEventCount, "EventCount")
 SN(LinkSetEventCount, "EventCount")
 GI(LinkGetEventMassQual, "EventMassQual")
 GI(LinkGetMassQual, "MassQual")
+GI(LinkGetDischargeLoad, "DischargeLoad")
 G0(BalanceGetVolumeError, "VolumeError")
 G0(BalanceGetFlooding, "Flooding")
 G0(BalanceGetOutflow, "Outflow")
@@ -295,6 +296,12 @@ G1(OutfallGetTotalVolume, "TotalVolume")
 G1(OutfallGetMaxFlow, "MaxFlow")
 GI(OutfallGetMaxRate, "MaxRate")
 GI(OutfallGetTotalLoad, "TotalLoad")
+EXPORT void OutfallGetDischargeStats(int id, int i, double *out)
+{
+    static const char *k[8] = { "MeanQualNet", "MeanQual85Net", "MeanQual", "MeanQual85",
+                                "DischargeLoad", "DischargeTime", "DischargeVolume", "DischargeDeficit" };
+    for (int n = 0; n < 8; n++) out[n] = gv(id, ik(k[n], i));
+}
 S1(OutfallSetFixedStage, "FixedStage")
 G1(OutfallGetFixedStage, "FixedStage")
 G1(NodeGetPondedArea, "PondedArea")
@@ -332,6 +339,17 @@ G1(NodeGetSumOutflow, "SumOutflow")
 G1(NodeGetVolumeError, "VolumeError")
 GI(NodeGetMinQual, "MinQual")
 GI(NodeGetMaxQual, "MaxQual")
+GI(NodeGetMeanQual, "MeanQual")
+GI(NodeGetMeanQualNet, "MeanQualNet")
+GI(NodeGetMeanQual85, "MeanQual85")
+GI(NodeGetMeanQual85Net, "MeanQual85Net")
+GI(NodeGetDischargeLoad, "DischargeLoad")
+GI(NodeGetDischargeLoadOverflow, "DischargeLoadOverflow")
+EXPORT double NodeGetDischargeLoadBalance(int id, int i, int cat)
+{
+    char k[32]; snprintf(k, sizeof k, "DischargeLoad%d", cat);
+    return gv(id, ik(k, i));
+}
 G1(NodeGetTimeCourantCritical, "TimeCourantCritical")
 SN(NodeSetExchangeNodeRiso, "ExchangeNodeRiso")
 S1(NodeSetExchangeNodeRisoInflow, "ExchangeNodeRisoInflow")

@@ -50,6 +50,12 @@ namespace Evdania.Extran.Data.ExtranIO.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Abbruch: Fehler beim Import!.
         /// </summary>
+        internal static string GruppeOhneKanten {
+            get {
+                return ResourceManager.GetString("GruppeOhneKanten", resourceCulture);
+            }
+        }
+        
         internal static string AbbruchImportFehler {
             get {
                 return ResourceManager.GetString("AbbruchImportFehler", resourceCulture);

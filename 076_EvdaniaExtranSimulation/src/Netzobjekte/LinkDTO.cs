@@ -167,6 +167,9 @@ namespace Evdania.Extran.Simulation.Netzobjekte
         [DllImport("ExtranSim.dll", EntryPoint = "LinkGetMassQual", CallingConvention = CallingConvention.Cdecl)]
         private static extern double GetMassQual(int id_, int index_);
 
+        [DllImport("ExtranSim.dll", EntryPoint = "LinkGetDischargeLoad", CallingConvention = CallingConvention.Cdecl)]
+        private static extern double GetDischargeLoad(int id_, int index_);
+
         [DllImport("ExtranSim.dll", EntryPoint = "LinkCalculateFlow", CallingConvention = CallingConvention.Cdecl)]
         private static extern double CalculateFlow(int id_);
 
@@ -242,6 +245,7 @@ namespace Evdania.Extran.Simulation.Netzobjekte
         public void StoffkonzentrationSet(int index_, double value_) { SetQual(id, index_, value_); }
         public double EreignisMasseGet(int index_) { return GetEventMassQual(id, index_); }
         public double MasseGet(int index_) { return GetMassQual(id, index_); }
+        public double Abgabefracht(int index_) { return GetDischargeLoad(id, index_); }
 
         /// <summary>
         /// Does not take an id. Derived classes assign id directly, and other callers must use Set

@@ -406,6 +406,9 @@ namespace Evdania.Extran.Simulation.Netzobjekte
         [DllImport("ExtranSim.dll", EntryPoint = "OutfallGetTotalLoad", CallingConvention = CallingConvention.Cdecl)]
         private static extern double GetTotalLoad(int id_, int index_);
 
+        [DllImport("ExtranSim.dll", EntryPoint = "OutfallGetDischargeStats", CallingConvention = CallingConvention.Cdecl)]
+        private static extern void GetDischargeStats(int id_, int index_, [Out] double[] values_);
+
         [DllImport("ExtranSim.dll", EntryPoint = "OutfallSetFixedStage", CallingConvention = CallingConvention.Cdecl)]
         private static extern void SetFixedStage(int id_, double fixedStage);
 
@@ -479,6 +482,24 @@ namespace Evdania.Extran.Simulation.Netzobjekte
         public double FrachtSummeGet(int index)
         {
             return GetTotalLoad(id, index);
+        }
+
+        public AuslassEckdatenStoff AuslassEckdaten(int index)
+        {
+            // Der Kern füllt acht Werte in dieser Reihenfolge.
+            double[] werte = new double[8];
+            GetDischargeStats(id, index, werte);
+            return new AuslassEckdatenStoff
+            {
+                KonzentrationNetto = werte[0],
+                Konzentration85Netto = werte[1],
+                Konzentration = werte[2],
+                Konzentration85 = werte[3],
+                Abgabefracht = werte[4],
+                Abgabedauer = werte[5],
+                Abgabevolumen = werte[6],
+                Abgabefehlmenge = werte[7]
+            };
         }
 
         public double HaltungVolumen(ref double sohlHoehe, double[] volume)

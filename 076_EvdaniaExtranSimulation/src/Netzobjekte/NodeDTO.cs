@@ -207,6 +207,27 @@ namespace Evdania.Extran.Simulation.Netzobjekte
         [DllImport("ExtranSim.dll", EntryPoint = "NodeGetMaxQual", CallingConvention = CallingConvention.Cdecl)]
         static extern double GetMaxQual(int id_, int index_);
 
+        [DllImport("ExtranSim.dll", EntryPoint = "NodeGetMeanQual", CallingConvention = CallingConvention.Cdecl)]
+        static extern double GetMeanQual(int id_, int index_);
+
+        [DllImport("ExtranSim.dll", EntryPoint = "NodeGetMeanQualNet", CallingConvention = CallingConvention.Cdecl)]
+        static extern double GetMeanQualNet(int id_, int index_);
+
+        [DllImport("ExtranSim.dll", EntryPoint = "NodeGetMeanQual85", CallingConvention = CallingConvention.Cdecl)]
+        static extern double GetMeanQual85(int id_, int index_);
+
+        [DllImport("ExtranSim.dll", EntryPoint = "NodeGetMeanQual85Net", CallingConvention = CallingConvention.Cdecl)]
+        static extern double GetMeanQual85Net(int id_, int index_);
+
+        [DllImport("ExtranSim.dll", EntryPoint = "NodeGetDischargeLoad", CallingConvention = CallingConvention.Cdecl)]
+        static extern double GetDischargeLoad(int id_, int index_);
+
+        [DllImport("ExtranSim.dll", EntryPoint = "NodeGetDischargeLoadOverflow", CallingConvention = CallingConvention.Cdecl)]
+        static extern double GetDischargeLoadOverflow(int id_, int index_);
+
+        [DllImport("ExtranSim.dll", EntryPoint = "NodeGetDischargeLoadBalance", CallingConvention = CallingConvention.Cdecl)]
+        static extern double GetDischargeLoadBalance(int id_, int index_, int category_);
+
         [DllImport("ExtranSim.dll", EntryPoint = "NodeGetTimeCourantCritical", CallingConvention = CallingConvention.Cdecl)]
         static extern double GetTimeCourantCritical(int id_);
 
@@ -960,6 +981,14 @@ namespace Evdania.Extran.Simulation.Netzobjekte
         {
             return GetMaxQual(id, index);
         }
+
+        public double Mittelkonzentration(int index) { return GetMeanQual(id, index); }
+        public double MittelkonzentrationNetto(int index) { return GetMeanQualNet(id, index); }
+        public double Mittelkonzentration85(int index) { return GetMeanQual85(id, index); }
+        public double Mittelkonzentration85Netto(int index) { return GetMeanQual85Net(id, index); }
+        public double Abgabefracht(int index) { return GetDischargeLoad(id, index); }
+        public double AbgabefrachtUeberlauf(int index) { return GetDischargeLoadOverflow(id, index); }
+        public double AbgabefrachtProtokoll(int index, int kategorie) { return GetDischargeLoadBalance(id, index, kategorie); }
 
         /// <summary>
         /// Setzt die Gütekonzentration des zufließenden externen Abwasser für den angegebenen Index.

@@ -6,36 +6,6 @@ using Evdania.Business.Framework;
 
 namespace Evdania.Extran.Data.Net
 {
-    public class ImportExtranNetzdatei : ImportFortranDatei
-    {
-        public ImportExtranNetzdatei(string dateiname, EvdaniaSystem system) : base(dateiname, system) { }
-        public override void Read() { throw new NotSupportedException("ImportExtranNetzdatei: noch nicht im Build (084)"); }
-    }
-
-    public class ImportNetExtension : ImportBasis
-    {
-        public ImportNetExtension(string dateiname, EvdaniaSystem system) { Dateiname = dateiname; ExtranSystem = system; }
-        public override void Read() { }
-    }
-
-    public class ImportExtranMdb : ImportMDB
-    {
-        public ImportExtranMdb(string dateiname, bool exportOnly, EvdaniaSystem system) : base(dateiname, exportOnly, system) { }
-        public override void Read() { throw new NotSupportedException("ImportExtranMdb: noch nicht im Build (084)"); }
-    }
-
-    public class ExportExtranMdb : ExportBasis
-    {
-        public ExportExtranMdb(string dateiname, EvdaniaSystem system) { Dateiname = dateiname; ExtranSystem = system; }
-        public override void Write() { throw new NotSupportedException("ExportExtranMdb: noch nicht im Build (084)"); }
-    }
-
-    public class ExportSonderprofileMdb : ExportBasis
-    {
-        public ExportSonderprofileMdb(string dateiname, EvdaniaSystem system) { Dateiname = dateiname; ExtranSystem = system; }
-        public override void Write() { throw new NotSupportedException("ExportSonderprofileMdb: noch nicht im Build (084)"); }
-    }
-
     public class ExportExtranNetzdatei : ExportBasis
     {
         public ExportExtranNetzdatei(string dateiname, EvdaniaSystem system) { Dateiname = dateiname; ExtranSystem = system; }

@@ -489,7 +489,7 @@ namespace PelraRo
                 {
                     Cursor = Cursors.WaitCursor;
 
-                    Extran.Data.ExtranIO.ExtranIOManager loManager = new Extran.Data.ExtranIO.ExtranIOManager();
+                    Evdania.Extran.Data.ExtranIO.ExtranIOManager loManager = new Evdania.Extran.Data.ExtranIO.ExtranIOManager();
                     loManager.ExtranSystem = m_System;
                     string lsError;
                     // FilterIndex is 1-based, so 1 is the first filter of the import dialog; every

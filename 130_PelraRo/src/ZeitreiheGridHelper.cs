@@ -15,6 +15,52 @@ namespace PelraRo
     /// </summary>
     public class ZeitreiheGridHelper
     {
+        private readonly DataGridView m_Grid;
+        private MessdatenBindingList m_Liste;
+
+        public ZeitreiheGridHelper(DataGridView grid)
+        {
+            m_Grid = grid;
+        }
+
+        /// <summary>
+        /// Bindet die Tabelle an die Liste (null: leert sie).
+        /// </summary>
+        public void SetDatasource(MessdatenBindingList liste)
+        {
+            m_Liste = liste;
+            m_Grid.DataSource = liste;
+        }
+
+        /// <summary>
+        /// Überschriften und Formate der Spalten Zeitpunkt und Wert; <paramref name="nurLesen"/> sperrt die Werte.
+        /// </summary>
+        public void SetTableStyle(string kopfZeit, string kopfWert, bool nurLesen)
+        {
+            if (m_Grid.Columns.Count < 2)
+                return;
+            m_Grid.Columns[0].HeaderText = kopfZeit;
+            m_Grid.Columns[0].DefaultCellStyle.Format = "dd.MM.yyyy HH:mm";
+            m_Grid.Columns[1].HeaderText = kopfWert;
+            m_Grid.Columns[1].DefaultCellStyle.Format = "0.00";
+            m_Grid.Columns[1].ReadOnly = nurLesen;
+        }
+
+        /// <summary>
+        /// Entfernt die markierten Zeilen aus der Reihe.
+        /// </summary>
+        public void DeleteSelectedRows()
+        {
+            if (m_Liste == null)
+                return;
+            m_Liste.RemoveRange(m_Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).ToList());
+        }
+
+        public string InsertFromClipboard(bool ungerundet)
+        {
+            return InsertFromClipboard(m_Liste, ungerundet);
+        }
+
         /// <summary>
         /// Legt die Werte der Liste mit den Spaltenüberschriften als Text in die Zwischenablage.
         /// </summary>

@@ -157,5 +157,10 @@ namespace PelraRo.Properties
         internal static string TitelPageDIN1986 => ResourceManager.GetString("TitelPageDIN1986", Culture);
         internal static string TitelPageZebev => ResourceManager.GetString("TitelPageZebev", Culture);
         internal static string Wert => ResourceManager.GetString("Wert", Culture);
+        internal static string RegenImport => ResourceManager.GetString("RegenImport", Culture);
+        internal static string Durchsuchen => ResourceManager.GetString("Durchsuchen", Culture);
+        internal static string RegenschreiberAktualisieren => ResourceManager.GetString("RegenschreiberAktualisieren", Culture);
+        internal static string Summenlinie => ResourceManager.GetString("Summenlinie", Culture);
+        internal static string RegenImportFilter => ResourceManager.GetString("RegenImportFilter", Culture);
     }
 }

@@ -12,6 +12,7 @@ namespace C1.Chart
         Y = 1,
         XY = 2,
         Up = 3,
+        Clockwise = 4,
     }
 
     /// <summary>
@@ -77,6 +78,7 @@ namespace C1.Chart
         Right = 2,
         Top = 3,
         Bottom = 4,
+        Near = 5,
     }
 
     /// <summary>
@@ -154,6 +156,7 @@ namespace C1.Chart
         WordWrap = 2,
         Y = 4,
         PointValues = 8,
+        HideUnboundLabel = 16,
     }
 
     /// <summary>
@@ -234,6 +237,7 @@ namespace C1.Chart
         Percentage = 0,
         Absolute = 1,
         Percent = Percentage,
+        Plot = 2,
     }
 
     /// <summary>

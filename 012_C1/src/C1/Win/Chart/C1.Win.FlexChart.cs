@@ -17,7 +17,11 @@ namespace C1.Win.Chart {
 		/// Chart is rendered using DirectX.
 		/// <br/>Requires <see cref="C1.Win.DX"/> library.
 		/// </summary>
-		DirectX
+		DirectX,
+		/// <summary>
+		/// Name the designer of 130 sets: GDI+.
+		/// </summary>
+		GDI = Default
 	}
 }
 

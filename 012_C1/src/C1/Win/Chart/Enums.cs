@@ -29,7 +29,12 @@ namespace C1.Win.Chart
 		/// <summary>
 		/// Specifies antialiased rendering.
 		/// </summary>
-		AntiAlias
+		AntiAlias,
+
+		/// <summary>
+		/// Name the designer of 130 sets: antialiased rendering.
+		/// </summary>
+		Smoothed = AntiAlias
 	}
 
 	/// <summary>
@@ -48,7 +53,11 @@ namespace C1.Win.Chart
 		/// <summary>
 		/// Scalable Vector Graphics.
 		/// </summary>
-		Svg
+		Svg,
+		/// <summary>
+		/// Name 130 uses: JPG format.
+		/// </summary>
+		Jpeg = Jpg
     }
 
 }

@@ -5,6 +5,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
 using Evdania.Extran.Simulation;
 using Evdania.Laengsschnitt;
+using Evdania.Laengsschnitt.config;
 using Xunit;
 
 namespace Evdania.Tests.P055
@@ -99,6 +100,24 @@ namespace Evdania.Tests.P055
                 ergebnisse.Select(r => (r.Name, r.WasserstandAbsolut, r.WasserstandRelativ)));
             Assert.All(ergebnisse, r => Assert.Equal(1, r.RechenlaufNr));
             Assert.Null(accessor.GetWasserstandResultsAsync(1, Path.Combine(dir, "fehlt.idbr"), "select 1").Result);
+        }
+
+        [Fact]
+        public void Spaltentabelle_neben_der_Assembly_gibt_Titel_aus_den_Ressourcen_Einheit_und_Nachkommastellen()
+        {
+            // As the section's drawer manager reads it: config/ beside Evdania.Laengsschnitt.dll.
+            var spalten = new EvdaniaLaengsschnittColumnAttributes(Path.GetDirectoryName(typeof(EvdaniaLaengsschnittColumnAttributes).Assembly.Location));
+            Assert.Equal("OK Deckel", spalten.GetTitleText(EEvdaniaLaengsschnittColumns.SchachtHoehen, false));
+            Assert.Equal("OK Deckel [NHN + m]", spalten.GetTitleText(EEvdaniaLaengsschnittColumns.SchachtHoehen, true));
+            Assert.Equal(2, spalten.GetDigits(EEvdaniaLaengsschnittColumns.SchachtHoehen));
+            Assert.Equal("\u2030", spalten.GetUnitText(EEvdaniaLaengsschnittColumns.KniSOHLGEFAELLE));
+            Assert.Equal("???", spalten.GetTitleText(EEvdaniaLaengsschnittColumns.HydrWasserstand3, false));
+            // The title with long and short name leads back to the column name.
+            string titel = null, entry = null;
+            Assert.True(spalten.GetTitleForEntry("SchachtHoehen", ref titel));
+            Assert.Equal("OK Deckel [NHN + m] / OK Deckel", titel);
+            Assert.True(spalten.GetEntryForTitle(titel, ref entry));
+            Assert.Equal("SchachtHoehen", entry);
         }
     }
 }

@@ -127,7 +127,6 @@ namespace Evdania.Extran.Simulation
         Profil___Potenzfunktion_y__ax_b_ = Power, ExponentialesProfil = Power,
         Profil___Rechteck_Dreieck = RechteckSpitz, KombiProfil_Rechteck_oben_Dreieck_unten = RechteckSpitz,
         Profil___Rechteck_Kreis = RechteckRund, KombiProfil_Rechteck_oben_Halbkreis_unten = RechteckRund,
-        Hufeisen_DIN19573 = Hufeisen, Hufeisenprofil = Hufeisen,
         Spitzbogenprofil_DIN_4266 = Gotisch, Gotisches_Profil = Gotisch,
         Kettenlinie = Catenary, Katenaria = Catenary,
         HalbEllipse = SemiElliptisch, Halbelliptikprofil = SemiElliptisch,

@@ -1050,7 +1050,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Hufeisen_DIN19573:
+                                case EProfiltyp.Hufeisen:
                                     this.Write("HORSESHOE");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(0);

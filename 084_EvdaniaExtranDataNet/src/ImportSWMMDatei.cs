@@ -1998,7 +1998,7 @@ namespace Evdania.Extran.Data.Net
             rohr.Geometrie1 = NextLength();
             break;
           case "HORSESHOE":
-            rohr.Profiltyp = EProfiltyp.Hufeisenprofil;
+            rohr.Profiltyp = EProfiltyp.Hufeisen;
             rohr.Geometrie1 = NextLength();
             break;
           case "GOTHIC":

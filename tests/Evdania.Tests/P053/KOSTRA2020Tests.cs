@@ -7,7 +7,7 @@ using Xunit;
 namespace Evdania.Tests.P053
 {
     /// <summary>
-    /// Runs against the shipped Content/kostra2020.db (cells: columns 45-46, rows 120-121; column 47 of
+    /// Runs against the shipped Content/kostra2020.db (cells: columns 45-46, rows 120-121, and column 100 of row 120; column 47 of
     /// row 120 is in the raster table but outside the valid area).
     /// </summary>
     public class KOSTRA2020Tests
@@ -79,7 +79,7 @@ namespace Evdania.Tests.P053
                 var kostra = new KOSTRA2020();
                 Assert.Equal(99, kostra.GetNiederschlagEinzel(Dauer.Create(60), Wiederkehrzeit.Create(1), Zelle).Hoehe);
                 var alle = kostra.GetAlleNiederschlaege(Dauer.Create(60), Wiederkehrzeit.Create(1));
-                Assert.Equal(4, alle.Count);
+                Assert.Equal(5, alle.Count);
                 Assert.All(alle.Values, n => Assert.Equal(99, n.Hoehe));
             }
             finally

@@ -127,7 +127,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                     return true;
 
                 case EProfiltyp.FourCenter:
-                case EProfiltyp.Hufeisenprofil:
+                case EProfiltyp.Hufeisen:
                 case EProfiltyp.Tosprofil:
                 case EProfiltyp.Trapezprofil:
                 case EProfiltyp.U_Profil:

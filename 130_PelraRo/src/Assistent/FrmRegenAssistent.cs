@@ -123,9 +123,11 @@ namespace PelraRo.Assistent
             }
             else
             {
+                // Die Werte der älteren Ausgaben (2000: sechs, 2010/2010R: vier Dauerstufen) rechnet 033 je Ausgabe.
                 double[] kostra = PageKostra.Getwerte();
-                werte = util.CreateEuler(anfang, ende, PageVerteilung.EulerTyp, MengeVerfahren.Kostra, DatenTyp.Kostra,
-                    dauer, jahr, 0, kostra.Length / 2, kostra, intervall);
+                werte = new Evdania.Langzeit.RegenUtil().CreateEuler(anfang, ende, (Evdania.Langzeit.EulerTyp)PageVerteilung.EulerTyp,
+                    Evdania.Langzeit.MengeVerfahren.Kostra, Evdania.Langzeit.DatenTyp.Kostra, dauer, jahr, 0, kostra.Length, kostra,
+                    intervall, PageKostra.KostraTyp);
             }
 
             RegenreiheDO regen = m_ExtranSystem.CreateEntity<RegenreiheDO>();

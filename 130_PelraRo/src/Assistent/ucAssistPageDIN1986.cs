@@ -65,7 +65,7 @@ namespace PelraRo.Assistent
         private void InitializeComponent()
         {
             Label lblZuschlag = new Label { Text = Resource.ZuschlagDIN1986, Location = new Point(20, 23), Size = new Size(150, 20) };
-            cmbZuschlag = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(180, 20), Size = new Size(200, 21) };
+            cmbZuschlag = new ComboBox { Name = "cmbZuschlag", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(180, 20), Size = new Size(200, 21) };
             foreach (EDIN1986Zuschlag zuschlag in Enum.GetValues(typeof(EDIN1986Zuschlag)))
                 cmbZuschlag.Items.Add(zuschlag);
             cmbZuschlag.SelectedIndex = 0;

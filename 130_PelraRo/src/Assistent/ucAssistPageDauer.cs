@@ -94,10 +94,10 @@ namespace PelraRo.Assistent
             Label lblAnfang = new Label { Text = Resource.LabelBeginn, Location = new Point(20, 23), Size = new Size(150, 20) };
             Label lblDauer = new Label { Text = Resource.LabelDauer, Location = new Point(20, 53), Size = new Size(150, 20) };
             Label lblIntervall = new Label { Text = Resource.LabelIntervallbreite, Location = new Point(20, 83), Size = new Size(150, 20) };
-            dtpAnfang = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd.MM.yyyy HH:mm", Location = new Point(180, 20), Size = new Size(150, 20) };
+            dtpAnfang = new DateTimePicker { Name = "dtpAnfang", Format = DateTimePickerFormat.Custom, CustomFormat = "dd.MM.yyyy HH:mm", Location = new Point(180, 20), Size = new Size(150, 20) };
             dtpAnfang.Value = DateTime.Today;
-            txtDauer = new NumericTextBox { AllowDigits = false, AllowNegativ = false, FractionalDigits = 0, Location = new Point(180, 50), Size = new Size(80, 20), Text = "60" };
-            txtIntervall = new NumericTextBox { AllowDigits = false, AllowNegativ = false, FractionalDigits = 0, Location = new Point(180, 80), Size = new Size(80, 20), Text = "5" };
+            txtDauer = new NumericTextBox { Name = "txtDauer", AllowDigits = false, AllowNegativ = false, FractionalDigits = 0, Location = new Point(180, 50), Size = new Size(80, 20), Text = "60" };
+            txtIntervall = new NumericTextBox { Name = "txtIntervall", AllowDigits = false, AllowNegativ = false, FractionalDigits = 0, Location = new Point(180, 80), Size = new Size(80, 20), Text = "5" };
             Controls.AddRange(new Control[] { lblAnfang, dtpAnfang, lblDauer, txtDauer, lblIntervall, txtIntervall });
             Name = "ucAssistPageDauer";
             Size = new Size(530, 330);

@@ -61,7 +61,7 @@ namespace PelraRo.Assistent
         private void InitializeComponent()
         {
             Label lblSpende = new Label { Text = Resource.LabelRegenspende, Location = new Point(20, 23), Size = new Size(200, 20) };
-            txtRegenspende = new NumericTextBox { AllowNegativ = false, FractionalDigits = 2, Location = new Point(230, 20), Size = new Size(80, 20) };
+            txtRegenspende = new NumericTextBox { Name = "txtRegenspende", AllowNegativ = false, FractionalDigits = 2, Location = new Point(230, 20), Size = new Size(80, 20) };
             Controls.AddRange(new Control[] { lblSpende, txtRegenspende });
             Name = "ucAssistPageZebev";
             Size = new Size(530, 330);

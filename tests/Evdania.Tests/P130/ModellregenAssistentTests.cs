@@ -10,7 +10,8 @@ namespace Evdania.Tests.P130
     /// <summary>
     /// The model-rain assistant, its pages driven through the form's Next button: an Euler type II rain of
     /// 60 minutes in 5-minute steps, once a year, from the KOSTRA-DWD 2020 cell column 100, row 120 of 053's
-    /// data (made-up values: 3.6 mm in 5 minutes, 11.2 mm in 60 minutes).
+    /// data (made-up values: 3.6 mm in 5 minutes, 11.2 mm in 60 minutes). The pages share one static form, so every
+    /// test of the assistant stays in this class (its tests run one after another).
     /// </summary>
     public class ModellregenAssistentTests
     {

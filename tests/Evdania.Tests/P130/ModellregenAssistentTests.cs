@@ -58,5 +58,34 @@ namespace Evdania.Tests.P130
                 Assert.Equal(11.2, regen.Niederschlag.Sum(p => p.Value.Value), 1);
             }
         }
+        /// <summary>
+        /// Below a return period of half a year KOSTRA is not offered: the amount page switches to the time-factor
+        /// method, whose rain of 100 l/(s·ha) over 60 minutes holds 36 mm, its peak first (Euler type I).
+        /// </summary>
+        [Fact]
+        public void ShortReturnPeriodTakesTheTimeFactorMethod()
+        {
+            var system = new ExtranSystem();
+            using (var frm = new FrmRegenAssistent(system))
+            {
+                frm.Show();
+                Setze(frm, "txtName", "Zebev130");
+                Weiter(frm, "ucAssistPageDauer");
+                Weiter(frm, "ucAssistPageVerteilung");
+                ((RadioButton)frm.Controls.Find("rbEuler1", true).Single()).Checked = true;
+                Setze(frm, "txtEuler1", 0.2.ToString());
+                Weiter(frm, "ucAssistPageMengeArt");
+                Assert.False(frm.Controls.Find("rbKostra", true).Single().Enabled);
+                Weiter(frm, "ucAssistPageZebev");
+                Setze(frm, "txtRegenspende", "100");
+                Weiter(frm, "ucAssistPageEnd");
+                frm.NextButton.PerformClick();
+
+                var werte = frm.Regenreihe.Niederschlag.Select(p => p.Value.Value).ToList();
+                Assert.Equal(12, werte.Count);
+                Assert.InRange(werte.Sum(), 35.9, 36.1);
+                Assert.Equal(werte.Max(), werte[0]);
+            }
+        }
     }
 }

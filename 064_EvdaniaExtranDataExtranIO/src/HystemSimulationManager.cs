@@ -21,6 +21,8 @@ namespace Evdania.Extran.Data.ExtranIO
 
         private List<FlaecheDO> flaechen = new List<FlaecheDO>();
 
+        private Dictionary<RegenschreiberDO, RegenreiheDO> regenreihen = new Dictionary<RegenschreiberDO, RegenreiheDO>();
+
         private BilanzdatenHystem bilanz;
 
         public bool SuppressCSVOutput { get; set; }
@@ -42,6 +44,11 @@ namespace Evdania.Extran.Data.ExtranIO
         {
             parameter = hyspar;
             flaechen = ExtranSystem.GetList<FlaecheDO>(f => f.HaltungRef != null && f.HaltungRef.SchachtObenRef != null);
+            // Die Knoten, die Oberflächenabfluss erhalten, tragen den Oberflächenanschluss (die Welle überträgt nur an sie).
+            flaechen.ForEach(f => f.HaltungRef.SchachtObenRef.Oberflaechenanschluss = true);
+            // Die Regenreihe eines Regenschreibers kommt aus der Zuordnung des Parametersatzes.
+            regenreihen = hyspar.GetRegenschreiberZuordnung().Where(z => z.RegenschreiberRef != null && z.RegenreiheRef != null)
+                .GroupBy(z => z.RegenschreiberRef).ToDictionary(g => g.Key, g => g.First().RegenreiheRef);
             AktuellerZeitpunkt = hyspar.SimulationAnfang;
         }
 
@@ -69,9 +76,15 @@ namespace Evdania.Extran.Data.ExtranIO
             }
             DateTime naechster = AktuellerZeitpunkt.AddMinutes(parameter.Zeitschrittlaenge);
             double sekunden = (naechster - AktuellerZeitpunkt).TotalSeconds;
+            // Der Zufluss eines Schritts ersetzt den des vorigen.
+            flaechen.ForEach(f => f.HaltungRef.SchachtObenRef.Oberflaechenzufluss = 0.0);
             foreach (FlaecheDO flaeche in flaechen)
             {
-                RegenreiheDO regen = flaeche.RegenschreiberRef?.Regenreihe;
+                RegenreiheDO regen = null;
+                if (flaeche.RegenschreiberRef != null)
+                {
+                    regenreihen.TryGetValue(flaeche.RegenschreiberRef, out regen);
+                }
                 // Niederschlag in mm über den Zeitschritt, Fläche in ha: 1 mm auf 1 ha sind 10 m³.
                 double hoehe = regen == null ? 0.0 : regen.CalcRegensumme(AktuellerZeitpunkt, naechster);
                 double beiwert = flaeche.ParametersatzRef?.AbflussbeiwertEnde ?? 1.0;

@@ -11,7 +11,9 @@ namespace Evdania.Extran.Data.DataObjects
     public enum EAbflussart { Freispiegelabfluss, Druckabfluss, AbflussImGerinne,
         Freispiegel = Freispiegelabfluss, Kreis = Freispiegelabfluss, Druckrohr = Druckabfluss, Drossel = Druckabfluss,
         // Names the ISYBAU XML import and export (054) use (kind of wastewater: K, D, G)
-        Schmutz = 10, Regen = 11, SchmutzUndRegenwasser = Regen, Mischwasser = 12, Misch = Mischwasser
+        Schmutz = 10, Regen = 11, SchmutzUndRegenwasser = Regen, Mischwasser = 12, Misch = Mischwasser,
+        // Name 084's HE6 database export uses (HE6 sewer codes with D, pressure flow)
+        RegenBerechnung = Druckabfluss
 };
 
     public enum EMaterialart { AZ, B, BS, CNS, EIS, FZ, GFK, GG, GGG, KST, MA, OB, P, PC, PCC, PE, PEHD, PH, PHB, PP, PVC, PVCU, SFB, SPB, SB, ST, STZ, SZB, W, ZG, MIX, BOD, RAS, PFL,
@@ -28,7 +30,9 @@ namespace Evdania.Extran.Data.DataObjects
         NK1 = 1, NK2 = 2, NK3 = 3, NK4 = 4, NK5 = 5, eNeigungsklasse0 = 0, eNeigungsklasse1 = 1, ST1E___0_5 = 1, GT7E___20 = 5,
         flach = 1, Kleiner_05_Prozent = 1, Zwischen_05_und_3_Prozent = 2, Zwischen_3_und_10_Prozent = 3, Groesser_gleich_10_Prozent = 4,
         // Names the ISYBAU XML import and export (054) use
-        sehr_gering = eins, mittel = drei
+        sehr_gering = eins, mittel = drei,
+        // the fifth class as 080's volume calculation names it
+        K5 = NK5
 };
 
 	public enum EKanalart { Mischwasser, Regenwasser, Schmutzwasser,

@@ -13,6 +13,8 @@ namespace Evdania.Extran.Data.ExtranIO
         DryWeatherSimulation = 5,
         WriteResultDB = 6,
         Abort = 7,
+        // Der Name, unter dem extran.exe einen vom Rechenlauf gemeldeten Abbruch liest
+        Aborting = Abort,
         Test = 8
     }
 }

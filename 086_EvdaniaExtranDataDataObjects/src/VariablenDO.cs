@@ -68,6 +68,15 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
+        /// <summary>
+        /// Die Namen der Variablen vergibt das Programm selbst (etwa MultipartDonutFlaechenVorhanden, 31 Zeichen):
+        /// die Längenprüfung der Namen von Modellobjekten (höchstens 30 Zeichen) gilt für sie nicht.
+        /// </summary>
+        protected override bool ValidateName()
+        {
+            return true;
+        }
+
         protected override void Copy2Old()
         {
             base.Copy2Old();

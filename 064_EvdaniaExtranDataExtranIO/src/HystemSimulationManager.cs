@@ -101,6 +101,12 @@ namespace Evdania.Extran.Data.ExtranIO
 
         public void FinishSimulation()
         {
+            bilanz.SimulationEnde = AktuellerZeitpunkt;
+            // Die Bilanz geht in die Ergebnisdatenbank, wenn eine geschrieben wird.
+            if (CreateReportDb && ExtranSystem.ReportDatabase != null && ExtranSystem.ReportDatabase.IsOpen)
+            {
+                new ReportDBHystem { ExtranSystem = ExtranSystem }.Bilanz(bilanz);
+            }
             FinishEvent?.Invoke(bilanz);
         }
 

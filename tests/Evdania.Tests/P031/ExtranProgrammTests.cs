@@ -31,9 +31,9 @@ namespace Evdania.Tests.P031
             Directory.Delete(dir, true);
         }
 
-        private int Starte(string modell, out string ausgabe)
+        private int Starte(string modell, out string ausgabe, string exe = null, string schalter = "-extpar:P1")
         {
-            var psi = new ProcessStartInfo("mono", $"\"{Exe}\" -idbf:\"{modell}\" -extpar:P1")
+            var psi = new ProcessStartInfo("mono", $"\"{exe ?? Exe}\" -idbf:\"{modell}\" {schalter}")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -59,6 +59,34 @@ namespace Evdania.Tests.P031
             var h2 = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, KanteLaufend>(system.ReportDatabase)
                 .Where(k => k.Kante == "H2").OrderBy(k => k.Zeitpunkt).Select(k => Math.Round(k.Durchfluss.Value, 4));
             Assert.Equal(new[] { 0.036, 0.036, 0.06, 0.084, 0.108 }, h2);
+            system.CloseReportDatabase();
+        }
+
+        /// <summary>Als hystem.exe (eine Kopie unter diesem Namen) rechnet das Programm den Flächenabfluss: 12 mm Regen
+        /// auf 0,8 ha mit Abflussbeiwert 0,9 sind 86,4 m³.</summary>
+        [Fact]
+        public void Als_hystem_exe_rechnet_es_den_Flaechenabfluss()
+        {
+            string modell = ExtranRechenlaufTests.Modelldatenbank(dir);
+            string hystem = Path.Combine(Path.GetDirectoryName(Exe), "hystem.exe");
+            File.Copy(Exe, hystem, true);
+            File.Copy(Exe + ".config", hystem + ".config", true);
+            try
+            {
+                int code = Starte(modell, out string ausgabe, hystem, "-hyspar:HY1");
+                Assert.True(code == 0, code + ": " + ausgabe);
+                Assert.Contains("HYSTEM", ausgabe);
+            }
+            finally
+            {
+                File.Delete(hystem);
+                File.Delete(hystem + ".config");
+            }
+            var system = new ExtranSystem();
+            system.OpenReportDatabase(Path.Combine(dir, "hystem.idbr"));
+            HystemBilanz bilanz = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, HystemBilanz>(system.ReportDatabase).Single();
+            Assert.Equal(86.4, Math.Round(bilanz.Gesamtabfluss, 3));
+            Assert.Equal(0.8, bilanz.Gesamtflaeche);
             system.CloseReportDatabase();
         }
 

@@ -59,6 +59,7 @@ namespace Evdania.Tests.P064
             hystem.SimulationAnfang = Anfang;
             hystem.SimulationEnde = Anfang.AddMinutes(20);
             hystem.Zeitschrittlaenge = 1;
+            hystem.ErgebnisAusgabedatei = "hystem.idbr";
             RegenschreiberZuordnungDO zuordnung = system.CreateEntity<RegenschreiberZuordnungDO>();
             zuordnung.HystemParametersatz = "HY1";
             zuordnung.Regenschreiber = "R1";

@@ -26,6 +26,8 @@ namespace Evdania.Extran.Simulation
         // Names the ISYBAU XML import and export (054) use
         Beseitigt = Verfuellt, NichtInBetrieb = AusserBetrieb, SichtbarUngeprueft = 6, GEAENDERT = 7,
         // Names 064 uses
-        Zubau = Geplant, Kassiert = Verfuellt, Zubau_Bestand = 8
+        Zubau = Geplant, Kassiert = Verfuellt, Zubau_Bestand = 8,
+        // Names 097 uses
+        KA_Null = KeineAngabe, KeineAngaben = KeineAngabe, Verfüllt = Verfuellt
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using DotSpatial.Controls;
 using DotSpatial.Data;
 using DotSpatial.Symbology;
@@ -100,10 +101,79 @@ namespace Evdania.Gis.UI
             }
         }
 
+        /// <summary>
+        /// Ob die Beschriftung des Layers gezeigt wird.
+        /// </summary>
+        public bool ShowLabels
+        {
+            get => layer.ShowLabels;
+            set => layer.ShowLabels = value;
+        }
+
+        /// <summary>
+        /// Liest die Eigenschaften des Objekts neu in sein Feature.
+        /// </summary>
+        public void ReloadProperties(IGeometrieObjekt geoObjekt, IFeature feature)
+        {
+            if (feature != null)
+            {
+                FillProperties(geoObjekt, feature);
+            }
+        }
+
         public IFeature GetFeature(int id)
         {
             dictFeatureById.TryGetValue(id, out IFeature feature);
             return feature;
+        }
+
+        /// <summary>
+        /// Wählt die Features dieser Objekt-Ids zusätzlich aus.
+        /// </summary>
+        public void Select(HashSet<int> ids)
+        {
+            foreach (int id in ids)
+            {
+                if (dictFeatureById.TryGetValue(id, out IFeature feature))
+                {
+                    layer.Selection.Add(feature);
+                }
+            }
+            InitializeMapFrame();
+        }
+
+        /// <summary>
+        /// Nimmt das Feature mit dieser Fid aus der Auswahl.
+        /// </summary>
+        public void DeSelectByFid(int fid)
+        {
+            IFeature feature = featureSet.Features.FirstOrDefault(f => f.Fid == fid);
+            if (feature != null)
+            {
+                layer.Selection.Remove(feature);
+                InitializeMapFrame();
+            }
+        }
+
+        /// <summary>
+        /// Übernimmt Farbe und Einfärbungsebene der Objekte in ihre Features.
+        /// </summary>
+        public void RefreshColors()
+        {
+            if (LayerManager == null)
+            {
+                return;
+            }
+            foreach (KeyValuePair<int, IFeature> pair in dictFeatureById)
+            {
+                IGeometrieObjekt geoObjekt = LayerManager.GetElement(pair.Key);
+                if (geoObjekt != null)
+                {
+                    pair.Value.DataRow["Color"] = geoObjekt.EvdaniaColor?.GetFeatureColor() ?? (object)DBNull.Value;
+                    pair.Value.DataRow["ColorLayerName"] = geoObjekt.ColorLayerName;
+                }
+            }
+            layer.ApplyScheme(layer.Symbology);
         }
     }
 }

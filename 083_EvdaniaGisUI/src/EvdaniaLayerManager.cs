@@ -14,7 +14,7 @@ namespace Evdania.Gis.UI
     /// Verwaltet die Layer einer EvdaniaMap: die Layer der Objektarten (in Gruppen), die Layer mit
     /// Fremddaten (Shapedateien, WFS) und die Auswahlfunktion der Karte.
     /// </summary>
-    public class EvdaniaLayerManager
+    public partial class EvdaniaLayerManager
     {
         protected readonly EvdaniaMap map;
         protected readonly C1SuperTooltip tooltip;
@@ -35,6 +35,14 @@ namespace Evdania.Gis.UI
             this.map = map;
             this.tooltip = tooltip;
             map.LayerManager = this;
+        }
+
+        /// <summary>
+        /// Verwalter der Layer einer Netzansicht.
+        /// </summary>
+        public EvdaniaLayerManager(EvdaniaMap map, C1SuperTooltip tooltip, EvdaniaView view) : this(map, tooltip)
+        {
+            this.view = view;
         }
 
         public EvdaniaMap Map => map;
@@ -72,6 +80,7 @@ namespace Evdania.Gis.UI
         {
             layer.LayerManager = this;
             liste.Add(layer);
+            typeDict[layer.ElementType] = layer;
             if (gruppe != null)
             {
                 gruppe.Add(layer.Layer);
@@ -146,6 +155,7 @@ namespace Evdania.Gis.UI
             {
                 layer.Clear();
             }
+            idDict.Clear();
             if (!erhalteLayer)
             {
                 foreach (EvdaniaFeatureLayer layer in liste)
@@ -153,6 +163,7 @@ namespace Evdania.Gis.UI
                     map.MapFrame.RemoveLayer(layer.Layer);
                 }
                 liste.Clear();
+                typeDict.Clear();
             }
             if (!omitNonEvdaniaFeatureLayers)
             {

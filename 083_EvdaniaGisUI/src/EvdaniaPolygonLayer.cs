@@ -8,8 +8,6 @@ namespace Evdania.Gis.UI
     {
         public delegate void GISDatenuebernahmeDelegate(IMapFeatureLayer mapPolygonLayer);
 
-        public GISDatenuebernahmeDelegate DoGisDatenuebernahme;
-
         public EvdaniaPolygonLayer(IFeatureSet polygonDataset, int id, string source)
             : base(new MapPolygonLayer(polygonDataset), id, source)
         {

@@ -31,6 +31,11 @@ namespace Evdania.Gis.UI
 
         public EvdaniaLayerManager LayerManager { get; set; }
 
+        /// <summary>
+        /// Übernimmt die Features des Layers ins Modell (Menüpunkt Datenübernahme der Flächenlayer).
+        /// </summary>
+        public EvdaniaPolygonLayer.GISDatenuebernahmeDelegate DoGisDatenuebernahme;
+
         public override IFeatureLayer Layer => layer;
 
         protected override FeatureType FeatureType => layer.DataSet.FeatureType;

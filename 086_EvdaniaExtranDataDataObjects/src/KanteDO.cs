@@ -36,6 +36,15 @@ namespace Evdania.Extran.Data.DataObjects
         ILineGeometry
     {
         /// <summary>
+        /// Die Namen der Eigenschaften, deren Änderung eine Kante meldet.
+        /// </summary>
+        public static class KanteDOPropertyNames
+        {
+            public const string SchachtOben = "SchachtOben";
+            public const string SchachtUnten = "SchachtUnten";
+        }
+
+        /// <summary>
         /// Holds the per-object extension. The property getters below fall back to the shared
         /// StandardObjekt while this is null.
         /// </summary>

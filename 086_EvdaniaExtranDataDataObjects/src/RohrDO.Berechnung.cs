@@ -132,8 +132,15 @@ namespace Evdania.Extran.Data.DataObjects
             Gesamtflaeche = gesamt;
             BefestigteFlaeche = befestigt;
             UnbefestigteFlaeche = unbefestigt;
+            NichtAngeschlflaeche = gesamt - befestigt - unbefestigt;
             return true;
         }
+
+        /// <summary>
+        /// Fläche der angeschlossenen Flächen, die weder befestigt noch unbefestigt abfließen (ha),
+        /// nach der letzten BerechneGesamtflaeche.
+        /// </summary>
+        public double NichtAngeschlflaeche { get; private set; }
 
         private IEnumerable<EinzeleinleiterDO> Einzeleinleiter
         {

@@ -64,5 +64,6 @@ namespace Evdania.Gui.Controls
         public const string WFSDienst = "WFSDienst";
         public const string WMSDienst = "WMSDienst";
         public const string RegenreiheStatistik = "RegenreiheStatistik";
+        public const string AssistentDarstellungsprofil = "AssistentDarstellungsprofil";
     }
 }

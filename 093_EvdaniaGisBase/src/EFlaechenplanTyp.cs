@@ -6,6 +6,9 @@ namespace Evdania.Gis.Base
   public enum EFlaechenplanTyp
   {
     Rechtecke,
-    Tortendiagramme
+    Tortendiagramme,
+    // Names 097 and 103 use
+    Rechteck = Rechtecke, Rectangle = Rechtecke,
+    Tortendiagramm = Tortendiagramme, Kreis = Tortendiagramme
   }
 }

@@ -6,5 +6,8 @@ namespace Evdania.Gis.Base
   /// </summary>
   public interface IEvdaniaShapeFile
   {
+    int Id { get; }
+    string AbsPath { get; }
+    bool Active { get; set; }
   }
 }

@@ -20,6 +20,7 @@ using Evdania.Gis.Editor.Flaechenplan;
 using Evdania.Gis.Editor.Properties;
 using Evdania.Gis.Editor.Zuordnungslinien;
 using Evdania.Gis.Interfaces;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
 using Evdania.Gis.UI;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
@@ -1897,7 +1898,7 @@ namespace Evdania.Gis.Editor
                      // falls die Entity noch vorhanden ist, ebenfalls entfernen
                      if (extranSystem.GetById<GeoImageDO>(img.Id) != null)
                      {
-                        extranSystem.Delete(img);
+                        extranSystem.Delete((GeoImageDO)img);
                      }
                   }
 

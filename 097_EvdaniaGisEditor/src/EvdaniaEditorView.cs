@@ -854,6 +854,11 @@ namespace Evdania.Gis.Editor
             return false;
         }
 
+        public Task ShowGelaendemodellRaster(GelaendemodellRasterDO model)
+        {
+            return Task.CompletedTask;
+        }
+
         #region Explicit Members for Interfaces.
 
         bool IFilterTabelle.ExistsSelection
@@ -869,6 +874,10 @@ namespace Evdania.Gis.Editor
             get
             {
                 return base.CurrentForm;
+            }
+            set
+            {
+                base.CurrentForm = value;
             }
         }
 

@@ -7,6 +7,7 @@ using DotSpatial.Data;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gis.UI;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
 
 namespace Evdania.Gis.Editor
 {

@@ -1,12 +1,10 @@
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Gis.Base;
-using Evdania.Gis.DSBase;
 using Evdania.Gis.UI;
 using Evdania.Gis.UI.Properties;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Simulation;
-using Evdania.Extran.Version;
 using Evdania.Gui.Controls;
 using Evdania.IO;
 using DotSpatial.Data;
@@ -54,10 +52,10 @@ namespace Evdania.Gis.Editor
             {
                 { Extran.Simulation.EPlanungsstatus.KA_Null, Gui.Controls.EStrichtyp.Durchgezogen },
                 { Extran.Simulation.EPlanungsstatus.Vorhanden, Gui.Controls.EStrichtyp.Durchgezogen },
-                { Extran.Simulation.EPlanungsstatus.Fiktiv, Gui.Controls.EStrichtyp.Strichpunktiert },
+                { Extran.Simulation.EPlanungsstatus.Fiktiv, Gui.Controls.EStrichtyp.Gepunktet },
                 { Extran.Simulation.EPlanungsstatus.AusserBetrieb, Gui.Controls.EStrichtyp.Gestrichelt },
                 { Extran.Simulation.EPlanungsstatus.Geplant, Gui.Controls.EStrichtyp.Durchgezogen },
-                { Extran.Simulation.EPlanungsstatus.Verfuellt, Gui.Controls.EStrichtyp.Strichpunktiert },
+                { Extran.Simulation.EPlanungsstatus.Verfuellt, Gui.Controls.EStrichtyp.Gepunktet },
             };
 
             // Seeds the controls from the fixed product settings, which replaces the defaults set
@@ -551,7 +549,7 @@ namespace Evdania.Gis.Editor
                     return DashStyle.Solid;
                 case Gui.Controls.EStrichtyp.Gestrichelt:
                     return DashStyle.Dash;
-                case Gui.Controls.EStrichtyp.Strichpunktiert:
+                case Gui.Controls.EStrichtyp.Gepunktet:
                     return DashStyle.Dot;
             }
         }

@@ -25,11 +25,11 @@ namespace Evdania.Gis.Editor
       // Hinzufügen aller verbleibenden Planungsstatus, die nicht explizit von der externen Liste angegeben werden
       if (!m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.Vorhanden))
       {
-        m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.Vorhanden, Gui.Controls.EStrichtyp.Durchgängig);
+        m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.Vorhanden, Gui.Controls.EStrichtyp.Durchgezogen);
       }
       if (!m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.Geplant))
       {
-        m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.Geplant, Gui.Controls.EStrichtyp.Durchgängig);
+        m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.Geplant, Gui.Controls.EStrichtyp.Durchgezogen);
       }
       if (!m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.Fiktiv))
       {
@@ -45,7 +45,7 @@ namespace Evdania.Gis.Editor
       }
       if (!m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.KeineAngaben))
       {
-        m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.KeineAngaben, Gui.Controls.EStrichtyp.Durchgängig);
+        m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.KeineAngaben, Gui.Controls.EStrichtyp.Durchgezogen);
       }
 
       // The designer sets ShowIcon to false, so an icon appears only when one is passed.
@@ -85,7 +85,7 @@ namespace Evdania.Gis.Editor
           ComboBox cb = c as ComboBox;
           (c as ComboBox).DataSource = new List<Strichtyp>()
         {
-          new Strichtyp() {Value = EStrichtyp.Durchgängig, DisplayName = Resources.StrichtypDurchgezogen},
+          new Strichtyp() {Value = EStrichtyp.Durchgezogen, DisplayName = Resources.StrichtypDurchgezogen},
           new Strichtyp() {Value = EStrichtyp.Gestrichelt, DisplayName = Resources.StrichtypGestrichelt},
           new Strichtyp() {Value = EStrichtyp.Gepunktet, DisplayName = Resources.StrichtypGepunktet}
         };
@@ -130,7 +130,7 @@ namespace Evdania.Gis.Editor
     /// </summary>
     private List<Strichtyp> m_lstStrichTyp = new List<Strichtyp>()
         {
-          new Strichtyp() {Value = EStrichtyp.Durchgängig, DisplayName = Resources.StrichtypDurchgezogen},
+          new Strichtyp() {Value = EStrichtyp.Durchgezogen, DisplayName = Resources.StrichtypDurchgezogen},
           new Strichtyp() {Value = EStrichtyp.Gestrichelt, DisplayName = Resources.StrichtypGestrichelt},
           new Strichtyp() {Value = EStrichtyp.Gepunktet, DisplayName = Resources.StrichtypGepunktet}
         };
@@ -193,7 +193,7 @@ namespace Evdania.Gis.Editor
       lbText.Text = st.DisplayName;
       switch (st.Value)
       {
-        case Gui.Controls.EStrichtyp.Durchgängig:
+        case Gui.Controls.EStrichtyp.Durchgezogen:
           // Indices follow imageList1: 0 durchgezogen2.png, 1 gestrichelt2.png, 2 gepunktet2.png.
           lbPicture.ImageIndex = 0;
           break;

@@ -6,6 +6,7 @@ using System.Drawing;
 using Cursor = System.Windows.Forms.Cursor;
 using Evdania.Business.Framework;
 using Evdania.Gui.Controls;
+using Evdania.Gis.Interfaces;
 
 namespace  Evdania.Gis.Editor
 {
@@ -70,6 +71,15 @@ namespace  Evdania.Gis.Editor
     Cursor Cursor { get; set; }
 
     INetzansichtOwner NetzansichtOwner { get; }
+
+    /// <summary>
+    /// Shows the manhole section of the element.
+    /// </summary>
+    void ShowSchachtschnittDialog(BusinessEntity element);
+
+    IZuordnungslinienGenerator CreateZuordnungslinienGenerator(ExtranSystem extranSystem, IZuordnungslinieLayer layer);
+
+    IZuordnungslinienGenerator CreateZuordnungslinienGeneratorBauwerk(ExtranSystem extranSystem, IZuordnungslinieLayer layer);
 
 
   }

@@ -30,7 +30,7 @@ namespace DotSpatial.Controls
     {
         IMapFrame MapFrame { get; set; }
         FunctionMode FunctionMode { get; set; }
-        IList<IMapLayer> Layers { get; }
+        IMapLayerCollection Layers { get; }
         Extent ViewExtents { get; set; }
         Extent Extent { get; }
         ProjectionInfo Projection { get; set; }
@@ -76,7 +76,7 @@ namespace DotSpatial.Controls
             }
         }
 
-        public IList<IMapLayer> Layers => MapFrame.Layers;
+        public IMapLayerCollection Layers => MapFrame.Layers;
 
         public Extent ViewExtents
         {

@@ -15,10 +15,15 @@ using Point = System.Drawing.Point;
 
 namespace DotSpatial.Controls
 {
+    public interface IMapLayerCollection : IList<IMapLayer>
+    {
+        ILayer SelectedLayer { get; set; }
+    }
+
     public interface IMapFrame : IFrame
     {
         Control Parent { get; }
-        IList<IMapLayer> Layers { get; }
+        IMapLayerCollection Layers { get; }
         Extent Extent { get; }
         Rectangle View { get; set; }
         bool IsSelected { get; set; }
@@ -50,7 +55,7 @@ namespace DotSpatial.Controls
         }
 
         public Control Parent { get; }
-        public IList<IMapLayer> Layers { get; }
+        public IMapLayerCollection Layers { get; }
         public bool IsSelected { get; set; }
         public event EventHandler<ExtentArgs> ViewExtentsChanged;
 
@@ -192,8 +197,18 @@ namespace DotSpatial.Controls
         }
 
         /// <summary>The frame's layers; an added layer learns its frame.</summary>
-        private sealed class LayerList : Collection<IMapLayer>
+        private sealed class LayerList : Collection<IMapLayer>, IMapLayerCollection
         {
+            /// <summary>The layer selected in the legend (the first, also within groups).</summary>
+            public ILayer SelectedLayer
+            {
+                get => frame.GetAllLayers().FirstOrDefault(l => l.IsSelected);
+                set
+                {
+                    foreach (ILayer layer in frame.GetAllLayers()) layer.IsSelected = ReferenceEquals(layer, value);
+                }
+            }
+
             private readonly MapFrame frame;
 
             public LayerList(MapFrame frame) { this.frame = frame; }

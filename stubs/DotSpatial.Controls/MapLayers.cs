@@ -33,6 +33,13 @@ namespace DotSpatial.Controls
     public interface IMapImageLayer : IMapLayer
     {
         InRamImageData Image { get; set; }
+        ImageSymbolizer Symbolizer { get; }
+    }
+
+    /// <summary>How an image is drawn: its opacity (1 opaque).</summary>
+    public class ImageSymbolizer
+    {
+        public float Opacity { get; set; } = 1f;
     }
 
     public class MapFeatureLayer : FeatureLayer, IMapFeatureLayer
@@ -73,8 +80,16 @@ namespace DotSpatial.Controls
                     {
                         path.AddPolygon(polygon.ExteriorRing.Coordinates.Select(toPixel).ToArray());
                         foreach (LineString hole in polygon.InteriorRings) path.AddPolygon(hole.Coordinates.Select(toPixel).ToArray());
-                        using (var brush = new SolidBrush(pgs.FillColor)) g.FillPath(brush, path);
-                        foreach (HatchPattern pattern in pgs.Patterns)
+                        List<SimplePattern> fills = pgs.Patterns.OfType<SimplePattern>().ToList();
+                        if (fills.Count == 0)
+                        {
+                            using (var brush = new SolidBrush(pgs.FillColor)) g.FillPath(brush, path);
+                        }
+                        foreach (SimplePattern fill in fills)
+                        {
+                            using (var brush = new SolidBrush(Color.FromArgb((int)(fill.FillColor.A * fill.Opacity), fill.FillColor))) g.FillPath(brush, path);
+                        }
+                        foreach (HatchPattern pattern in pgs.Patterns.OfType<HatchPattern>())
                         {
                             using (var hatch = new HatchBrush(pattern.HatchStyle, pattern.ForeColor, pattern.BackColor)) g.FillPath(hatch, path);
                         }
@@ -243,13 +258,20 @@ namespace DotSpatial.Controls
 
         public InRamImageData Image { get; set; }
 
+        public ImageSymbolizer Symbolizer { get; } = new ImageSymbolizer();
+
         public override Extent Extent => Image?.Bounds?.Extent ?? new Extent();
 
         public void DrawRegions(Graphics g, Func<Coordinate, PointF> toPixel, Extent view)
         {
             if (!VisibleAtExtent(view) || Image?.Image == null || Extent.IsEmpty()) return;
             PointF tl = toPixel(new Coordinate(Extent.MinX, Extent.MaxY)), br = toPixel(new Coordinate(Extent.MaxX, Extent.MinY));
-            g.DrawImage(Image.Image, RectangleF.FromLTRB(tl.X, tl.Y, br.X, br.Y));
+            var target = Rectangle.Round(RectangleF.FromLTRB(tl.X, tl.Y, br.X, br.Y));
+            using (var attributes = new System.Drawing.Imaging.ImageAttributes())
+            {
+                attributes.SetColorMatrix(new System.Drawing.Imaging.ColorMatrix { Matrix33 = Symbolizer.Opacity });
+                g.DrawImage(Image.Image, target, 0, 0, Image.Image.Width, Image.Image.Height, GraphicsUnit.Pixel, attributes);
+            }
         }
     }
 
@@ -261,6 +283,10 @@ namespace DotSpatial.Controls
         public MapGroup() { }
 
         public MapGroup(string name) { LegendText = name; }
+
+        public event EventHandler<LayerEventArgs> LayerRemoved;
+
+        public IList<ILayer> Layers => this;
 
         public override Extent Extent
         {
@@ -275,21 +301,36 @@ namespace DotSpatial.Controls
         public void DrawRegions(Graphics g, Func<Coordinate, PointF> toPixel, Extent view)
         {
             if (!VisibleAtExtent(view)) return;
-            foreach (IMapLayer layer in layers.OfType<IMapLayer>()) layer.DrawRegions(g, toPixel, view);
+            foreach (IMapLayer layer in layers.OfType<IMapLayer>().ToList()) layer.DrawRegions(g, toPixel, view);
         }
 
-        public ILayer this[int index] { get => layers[index]; set { layers[index] = value; value.MapFrame = MapFrame; } }
+        public ILayer this[int index] { get => layers[index]; set { layers[index] = value; SetFrame(value); } }
         public int Count => layers.Count;
         public bool IsReadOnly => false;
-        public void Add(ILayer item) { item.MapFrame = MapFrame; layers.Add(item); }
-        public void Clear() => layers.Clear();
+        public void Add(ILayer item) { SetFrame(item); layers.Add(item); MapFrame?.Invalidate(); }
+        public void Clear() { foreach (ILayer layer in layers.ToList()) Remove(layer); }
         public bool Contains(ILayer item) => layers.Contains(item);
         public void CopyTo(ILayer[] array, int arrayIndex) => layers.CopyTo(array, arrayIndex);
         public IEnumerator<ILayer> GetEnumerator() => layers.GetEnumerator();
         public int IndexOf(ILayer item) => layers.IndexOf(item);
-        public void Insert(int index, ILayer item) { item.MapFrame = MapFrame; layers.Insert(index, item); }
-        public bool Remove(ILayer item) => layers.Remove(item);
-        public void RemoveAt(int index) => layers.RemoveAt(index);
+        public void Insert(int index, ILayer item) { SetFrame(item); layers.Insert(index, item); MapFrame?.Invalidate(); }
+
+        public bool Remove(ILayer item)
+        {
+            if (!layers.Remove(item)) return false;
+            LayerRemoved?.Invoke(this, new LayerEventArgs(item));
+            MapFrame?.Invalidate();
+            return true;
+        }
+
+        public void RemoveAt(int index) => Remove(layers[index]);
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
+        /// <summary>A layer added to the group learns the group's frame, and so do its own layers.</summary>
+        private void SetFrame(ILayer item)
+        {
+            item.MapFrame = MapFrame;
+            if (item is IGroup group) foreach (ILayer child in group) child.MapFrame = MapFrame;
+        }
     }
 }

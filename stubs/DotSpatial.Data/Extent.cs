@@ -54,4 +54,10 @@ namespace DotSpatial.Data
         public ExtentArgs(Extent value) { Extent = value; }
         public Extent Extent { get; }
     }
+
+    public static class EnvelopeExt
+    {
+        /// <summary>The extent of an envelope.</summary>
+        public static Extent ToExtent(this Envelope envelope) => new Extent(envelope);
+    }
 }

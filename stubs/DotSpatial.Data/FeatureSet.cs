@@ -80,6 +80,8 @@ namespace DotSpatial.Data
         void InvalidateVertices();
         void InitializeVertices();
         void UpdateExtent();
+        /// <summary>The number of attribute rows (one per feature).</summary>
+        int NumRows();
         void Reproject(ProjectionInfo targetProjection);
         void SaveAs(string fileName, bool overwrite);
     }
@@ -102,6 +104,8 @@ namespace DotSpatial.Data
         public DataTable DataTable { get; set; }
         public FeatureList Features { get; } = new FeatureList();
         public List<ShapeRange> ShapeIndices { get; } = new List<ShapeRange>();
+
+        public int NumRows() => DataTable.Rows.Count;
         public Dictionary<DataRow, IFeature> FeatureLookup { get; } = new Dictionary<DataRow, IFeature>();
         public ProjectionInfo Projection { get; set; }
         public Extent Extent => extent;

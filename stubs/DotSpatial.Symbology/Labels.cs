@@ -114,6 +114,8 @@ namespace DotSpatial.Symbology
     {
         ILabelScheme Symbology { get; set; }
         IFeatureLayer FeatureLayer { get; set; }
+        /// <summary>The symbolizer of the scheme's first category.</summary>
+        LabelSymbolizer Symbolizer { get; set; }
         void CreateLabels();
     }
 
@@ -132,6 +134,15 @@ namespace DotSpatial.Symbology
         public ILabelScheme Symbology { get; set; } = new LabelScheme();
 
         public IFeatureLayer FeatureLayer { get; set; }
+
+        public LabelSymbolizer Symbolizer
+        {
+            get => Symbology.Categories.FirstOrDefault()?.Symbolizer;
+            set
+            {
+                if (Symbology.Categories.Count > 0) Symbology.Categories[0].Symbolizer = value;
+            }
+        }
 
         /// <summary>Works out which category labels each feature (the last whose filter holds).</summary>
         public void CreateLabels()

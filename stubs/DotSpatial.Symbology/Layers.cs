@@ -39,12 +39,35 @@ namespace DotSpatial.Symbology
         double DynamicVisibilityWidth { get; set; }
         DynamicVisibilityMode DynamicVisibilityMode { get; set; }
         List<SymbologyMenuItem> ContextMenuItems { get; set; }
+        /// <summary>Whether the layer shows in the legend.</summary>
+        bool LegendItemVisible { get; set; }
+        bool LegendTextReadOnly { get; set; }
+        /// <summary>The legend's check box: the layer's visibility.</summary>
+        bool Checked { get; set; }
         event EventHandler VisibleChanged;
+        /// <summary>Raised when the layer is removed through its context menu.</summary>
+        event EventHandler RemoveItem;
+        /// <summary>Raised when the layer's symbology or settings changed.</summary>
+        event EventHandler ItemChanged;
         bool VisibleAtExtent(Extent extent);
+        /// <summary>The coordinate system the layer's data is in.</summary>
+        DotSpatial.Projections.ProjectionInfo Projection { get; set; }
+        /// <summary>Asks the frame to draw the layer again (all of it, or the region of the extent).</summary>
+        void Invalidate();
+        void Invalidate(Extent region);
     }
 
     public interface IGroup : ILayer, IList<ILayer>
     {
+        /// <summary>The group's layers (the group itself).</summary>
+        IList<ILayer> Layers { get; }
+        event EventHandler<LayerEventArgs> LayerRemoved;
+    }
+
+    public class LayerEventArgs : EventArgs
+    {
+        public LayerEventArgs(ILayer layer) { Layer = layer; }
+        public ILayer Layer { get; }
     }
 
     public class SymbologyMenuItem
@@ -92,7 +115,19 @@ namespace DotSpatial.Symbology
         public double DynamicVisibilityWidth { get; set; }
         public DynamicVisibilityMode DynamicVisibilityMode { get; set; }
         public List<SymbologyMenuItem> ContextMenuItems { get; set; } = new List<SymbologyMenuItem>();
+        public bool LegendItemVisible { get; set; } = true;
+        public bool LegendTextReadOnly { get; set; }
+        public bool Checked { get => IsVisible; set => IsVisible = value; }
+        public virtual DotSpatial.Projections.ProjectionInfo Projection { get; set; }
+        public void Invalidate() => MapFrame?.Invalidate();
+        public void Invalidate(Extent region) => MapFrame?.Invalidate();
         public event EventHandler VisibleChanged;
+        public event EventHandler RemoveItem;
+        public event EventHandler ItemChanged;
+
+        protected void OnRemoveItem() => RemoveItem?.Invoke(this, EventArgs.Empty);
+
+        protected void OnItemChanged() => ItemChanged?.Invoke(this, EventArgs.Empty);
 
         /// <summary>
         /// Visible, and (with dynamic visibility) the extent narrower than the limit when shown
@@ -129,6 +164,7 @@ namespace DotSpatial.Symbology
     public interface ISelection : ICollection<IFeature>
     {
         IFeatureSet ToFeatureSet();
+        List<IFeature> ToFeatureList();
     }
 
     /// <summary>The selected features of a layer, in the order of the layer's features.</summary>
@@ -150,6 +186,8 @@ namespace DotSpatial.Symbology
         public void CopyTo(IFeature[] array, int arrayIndex) => Items.ToList().CopyTo(array, arrayIndex);
         public IEnumerator<IFeature> GetEnumerator() => Items.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public List<IFeature> ToFeatureList() => Items.ToList();
 
         /// <summary>A new feature set of copies of the selected features with their attributes.</summary>
         public IFeatureSet ToFeatureSet()
@@ -174,7 +212,7 @@ namespace DotSpatial.Symbology
         ILabelLayer LabelLayer { get; set; }
         bool ShowLabels { get; set; }
         ISelection Selection { get; }
-        bool EditMode { get; }
+        bool EditMode { get; set; }
         DrawingFilter DrawingFilter { get; }
         void ApplyScheme(IFeatureScheme scheme);
         void AssignFastDrawnStates();
@@ -207,9 +245,10 @@ namespace DotSpatial.Symbology
 
         public IFeatureSet DataSet { get; }
         public override Extent Extent => DataSet.Extent;
+        public override DotSpatial.Projections.ProjectionInfo Projection { get => DataSet.Projection; set => DataSet.Projection = value; }
         public DrawingFilter DrawingFilter { get; } = new DrawingFilter();
         public ISelection Selection { get; }
-        public bool EditMode => false;
+        public bool EditMode { get; set; }
         public bool ShowLabels { get; set; }
 
         public IFeatureScheme Symbology
@@ -357,16 +396,28 @@ namespace DotSpatial.Symbology
                 new SymbologyMenuItem("Auf Layer zoomen", ZoomToLayerClick),
                 new SymbologyMenuItem("Sichtbarkeit", new SymbologyMenuItem("Nur bis zur aktuellen Breite zeigen", SetDynamicVisibilityClick),
                     new SymbologyMenuItem("Immer zeigen", RemoveDynamicVisibilityClick)),
-                new SymbologyMenuItem("Auswahl", new SymbologyMenuItem("Auf Auswahl zoomen", ZoomToSelectedClick),
-                    new SymbologyMenuItem("Alles auswählen", SelectAllClick), new SymbologyMenuItem("Auswahl aufheben", ClearSelectionClick)),
-                new SymbologyMenuItem("Daten", new SymbologyMenuItem("Als Shapedatei exportieren", ExportDataClick)),
+                new SymbologyMenuItem("Attributtabelle", AttributeTableClick),
                 new SymbologyMenuItem("Beschriftung", new SymbologyMenuItem("Beschriftung ein/aus", LabelSetupClick),
                     new SymbologyMenuItem("Beschriftung nur bis zur aktuellen Breite", LabelExtentsClick)),
+                new SymbologyMenuItem("Auswahl", new SymbologyMenuItem("Auf Auswahl zoomen", ZoomToSelectedClick),
+                    new SymbologyMenuItem("Alles auswählen", SelectAllClick), new SymbologyMenuItem("Auswahl aufheben", ClearSelectionClick)),
                 new SymbologyMenuItem("Eigenschaften", PropertiesClick),
+                new SymbologyMenuItem("Daten", new SymbologyMenuItem("Als Shapedatei exportieren", ExportDataClick)),
             };
         }
 
-        private void RemoveLayerClick(object sender, EventArgs e) => MapFrame?.RemoveLayer(this);
+        private void AttributeTableClick(object sender, EventArgs e)
+        {
+            var form = new Form { Text = LegendText, Width = 600, Height = 400 };
+            form.Controls.Add(new DataGridView { Dock = DockStyle.Fill, DataSource = DataSet.DataTable, ReadOnly = true });
+            form.Show();
+        }
+
+        private void RemoveLayerClick(object sender, EventArgs e)
+        {
+            MapFrame?.RemoveLayer(this);
+            OnRemoveItem();
+        }
 
         private void ZoomToLayerClick(object sender, EventArgs e)
         {

@@ -14,6 +14,8 @@ namespace DotSpatial.Symbology
         string LegendText { get; set; }
         bool SelectionEnabled { get; set; }
         List<SymbologyMenuItem> ContextMenuItems { get; set; }
+        bool LegendItemVisible { get; set; }
+        object Tag { get; set; }
         IFeatureSymbolizer GetSymbolizer();
         IFeatureSymbolizer GetSelectionSymbolizer();
         void SetColor(Color color);
@@ -30,6 +32,8 @@ namespace DotSpatial.Symbology
         public string LegendText { get; set; }
         public bool SelectionEnabled { get; set; } = true;
         public List<SymbologyMenuItem> ContextMenuItems { get; set; } = new List<SymbologyMenuItem>();
+        public bool LegendItemVisible { get; set; } = true;
+        public object Tag { get; set; }
         public TSymbolizer Symbolizer { get; set; }
         public TSymbolizer SelectionSymbolizer { get; set; }
 
@@ -107,6 +111,10 @@ namespace DotSpatial.Symbology
         IEnumerable<IFeatureCategory> GetCategories();
         void CopyProperties(object source);
         void ClearCategories();
+        /// <summary>Holds back change notices (the stand-in raises none; kept for the callers' batches).</summary>
+        void AddCategory(IFeatureCategory category);
+        void SuspendEvents();
+        void ResumeEvents();
     }
 
     /// <summary>A scheme starts with one category that draws every feature.</summary>
@@ -123,7 +131,13 @@ namespace DotSpatial.Symbology
 
         public void AddCategory(TCategory category) => Categories.Add(category);
 
+        void IFeatureScheme.AddCategory(IFeatureCategory category) => Categories.Add((TCategory)category);
+
         public void ClearCategories() => Categories.Clear();
+
+        public void SuspendEvents() { }
+
+        public void ResumeEvents() { }
 
         /// <summary>Takes over the categories of another scheme of the same kind.</summary>
         public void CopyProperties(object source)

@@ -18,7 +18,24 @@ namespace DotSpatial.Symbology
         Diamond,
         Hexagon,
         Pentagon,
-        Star
+        Star,
+        Vertical_Line
+    }
+
+    /// <summary>Whether symbol sizes follow the map scale (geographic) or stay fixed on screen.</summary>
+    public enum ScaleMode
+    {
+        Simple,
+        Symbolic,
+        Geographic
+    }
+
+    /// <summary>An offset of a symbol from its point.</summary>
+    public struct Position2D
+    {
+        public Position2D(double x, double y) { X = x; Y = y; }
+        public double X { get; set; }
+        public double Y { get; set; }
     }
 
     public struct Size2D
@@ -32,12 +49,21 @@ namespace DotSpatial.Symbology
     {
         Color GetFillColor();
         void SetFillColor(Color color);
+        /// <summary>Sets the outline colour and width (points: the symbols' outline; polygons: the border).</summary>
+        void SetOutline(Color outlineColor, double width);
+        ScaleMode ScaleMode { get; set; }
+        GraphicsUnit Units { get; set; }
+        bool Smoothing { get; set; }
     }
 
     public abstract class FeatureSymbolizer : IFeatureSymbolizer
     {
         public abstract Color GetFillColor();
         public abstract void SetFillColor(Color color);
+        public virtual void SetOutline(Color outlineColor, double width) { }
+        public ScaleMode ScaleMode { get; set; } = ScaleMode.Symbolic;
+        public GraphicsUnit Units { get; set; } = GraphicsUnit.Pixel;
+        public bool Smoothing { get; set; } = true;
         public virtual object Clone() => MemberwiseClone();
     }
 
@@ -57,6 +83,10 @@ namespace DotSpatial.Symbology
         public bool UseOutline { get; set; }
         public Color OutlineColor { get; set; }
         public double OutlineWidth { get; set; }
+        public Position2D Offset { get; set; }
+        /// <summary>Opacity of the fill (1 opaque); the colour's own alpha is kept when it is 1.</summary>
+        public float Opacity { get; set; } = 1f;
+        public float OutlineOpacity { get; set; } = 1f;
     }
 
     /// <summary>An image drawn at the point.</summary>
@@ -83,9 +113,14 @@ namespace DotSpatial.Symbology
 
         public List<ISymbol> Symbols { get; private set; } = new List<ISymbol>();
 
+        public void SetSize(Size2D size)
+        {
+            foreach (ISymbol symbol in Symbols) symbol.Size = size;
+        }
+
         public Size2D GetSize() => Symbols.Count == 0 ? new Size2D() : new Size2D(Symbols.Max(s => s.Size.Width), Symbols.Max(s => s.Size.Height));
 
-        public void SetOutline(Color color, double width)
+        public override void SetOutline(Color color, double width)
         {
             foreach (SimpleSymbol symbol in Symbols.OfType<SimpleSymbol>())
             {
@@ -118,8 +153,33 @@ namespace DotSpatial.Symbology
         double Width { get; set; }
     }
 
+    public interface ISimpleStroke : IStroke
+    {
+    }
+
+    /// <summary>A plain solid stroke.</summary>
+    public class SimpleStroke : ISimpleStroke
+    {
+        public SimpleStroke(double width, Color color)
+        {
+            Width = width;
+            Color = color;
+        }
+
+        public Color Color { get; set; }
+        public double Width { get; set; }
+    }
+
+    public interface ICartographicStroke : ISimpleStroke
+    {
+        DashStyle DashStyle { get; set; }
+        LineCap StartCap { get; set; }
+        LineCap EndCap { get; set; }
+        List<LineDecoration> Decorations { get; }
+    }
+
     /// <summary>A line stroke with dash pattern and decorations (symbols placed along the line).</summary>
-    public class CartographicStroke : IStroke
+    public class CartographicStroke : ICartographicStroke
     {
         public CartographicStroke() : this(Color.Black) { }
 
@@ -133,17 +193,27 @@ namespace DotSpatial.Symbology
         public double Width { get; set; }
         public DashStyle DashStyle { get; set; } = DashStyle.Solid;
         public float[] DashPattern { get; set; }
+        public LineCap StartCap { get; set; } = LineCap.Round;
         public LineCap EndCap { get; set; } = LineCap.Round;
         public List<LineDecoration> Decorations { get; } = new List<LineDecoration>();
     }
 
     public class LineDecoration
     {
-        public PointSymbolizer Symbol { get; set; }
+        public PointSymbolizer Symbol { get; set; } = Empty();
+
+        private static PointSymbolizer Empty()
+        {
+            var symbolizer = new PointSymbolizer();
+            symbolizer.Symbols.Clear();
+            return symbolizer;
+        }
         public double PercentualPosition { get; set; }
         public int NumSymbols { get; set; } = 1;
         public bool RotateWithLine { get; set; } = true;
         public bool FlipFirst { get; set; }
+        public bool FlipAll { get; set; }
+        public double Offset { get; set; }
     }
 
     public class LineSymbolizer : FeatureSymbolizer
@@ -165,6 +235,27 @@ namespace DotSpatial.Symbology
         public LineSymbolizer(IStroke[] strokes)
         {
             Strokes.AddRange(strokes);
+        }
+
+        public LineSymbolizer(IStroke stroke)
+        {
+            Strokes.Add(stroke);
+        }
+
+        /// <summary>Sets the width of the widest stroke; the others keep their distance to it.</summary>
+        public void SetWidth(double width)
+        {
+            double old = GetWidth();
+            foreach (IStroke stroke in Strokes) stroke.Width = Math.Max(0, stroke.Width + width - old);
+        }
+
+        public override void SetOutline(Color outlineColor, double width)
+        {
+            if (Strokes.Count > 1)
+            {
+                Strokes[0].Color = outlineColor;
+                Strokes[0].Width = Strokes[Strokes.Count - 1].Width + 2 * width;
+            }
         }
 
         public List<IStroke> Strokes { get; private set; } = new List<IStroke>();
@@ -196,27 +287,55 @@ namespace DotSpatial.Symbology
             OutlineSymbolizer = new LineSymbolizer(Color.Black, 1);
         }
 
+        /// <summary>A fill of one colour (as a simple pattern) with a border of the outline colour.</summary>
+        public PolygonSymbolizer(Color fillColor, Color outlineColor) : this(fillColor)
+        {
+            OutlineSymbolizer = new LineSymbolizer(outlineColor, 1);
+            Patterns.Add(new SimplePattern(fillColor));
+        }
+
         public Color FillColor { get; set; }
 
         public LineSymbolizer OutlineSymbolizer { get; set; }
 
-        /// <summary>Patterns drawn over the fill, in order.</summary>
-        public List<HatchPattern> Patterns { get; private set; } = new List<HatchPattern>();
+        /// <summary>Patterns drawn over the fill, in order; a simple pattern replaces the fill colour.</summary>
+        public List<IPattern> Patterns { get; private set; } = new List<IPattern>();
 
         public override Color GetFillColor() => FillColor;
 
-        public override void SetFillColor(Color color) => FillColor = color;
+        public override void SetFillColor(Color color)
+        {
+            FillColor = color;
+            foreach (SimplePattern pattern in Patterns.OfType<SimplePattern>()) pattern.FillColor = color;
+        }
+
+        public override void SetOutline(Color outlineColor, double width)
+        {
+            OutlineSymbolizer = new LineSymbolizer(outlineColor, width);
+        }
 
         public override object Clone()
         {
             var copy = (PolygonSymbolizer)base.Clone();
-            copy.Patterns = new List<HatchPattern>(Patterns);
+            copy.Patterns = new List<IPattern>(Patterns);
             return copy;
         }
     }
 
+    public interface IPattern
+    {
+    }
+
+    /// <summary>A fill of one colour with an opacity.</summary>
+    public class SimplePattern : IPattern
+    {
+        public SimplePattern(Color fillColor) { FillColor = fillColor; }
+        public Color FillColor { get; set; }
+        public float Opacity { get; set; } = 1f;
+    }
+
     /// <summary>A GDI+ hatch of fore- and background colour.</summary>
-    public class HatchPattern
+    public class HatchPattern : IPattern
     {
         public HatchPattern(HatchStyle style, Color foreColor, Color backColor)
         {

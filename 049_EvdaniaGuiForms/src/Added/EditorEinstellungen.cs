@@ -5,6 +5,9 @@ namespace Evdania.Gui.Forms
     public class EditorEinstellungen
     {
         public EditorEinstellungenEingaben Eingaben { get; set; } = new EditorEinstellungenEingaben();
+
+        /// <summary>The user's name, entered as author of the notes made in the map.</summary>
+        public string Anwendername { get; set; }
     }
 
     /// <summary>The user's choices of the editor settings.</summary>

@@ -646,4 +646,5 @@ public class Resources
     ///   Sucht eine lokalisierte Zeichenfolge, die Auf Layer zoomen ähnelt.
     /// </summary>
     public static string ZoomToLayer => ResourceManager.GetString("ZoomToLayer", resourceCulture);
+    public static string Shapedateien => ResourceManager.GetString("Shapedateien", resourceCulture);
 }

@@ -1,14 +1,9 @@
 using System.Collections.Generic;
 using DotSpatial.Controls;
 using DotSpatial.Data;
-using GeoAPI.Geometries;
+using NetTopologySuite.Geometries;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Gis.Editor.Enums;
-using Evdania.Gis.Editor.Handler;
-using Evdania.Gis.Editor.Util;
-using Evdania.Gis.Editor.WasserbilanzLinien;
 using Evdania.Gis.Interfaces;
-using Evdania.Gis.Interfaces.Ribbon.EventRaising;
 using Evdania.Gis.UI;
 
 namespace Evdania.Gis.Editor.Zuordnungslinien

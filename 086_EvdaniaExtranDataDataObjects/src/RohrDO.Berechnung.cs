@@ -120,7 +120,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public bool BerechneGesamtflaeche()
         {
-            double gesamt = 0, befestigt = 0, unbefestigt = 0;
+            double gesamt = 0, befestigt = 0, unbefestigt = 0, nichtAngeschl = 0;
             foreach (FlaecheDO flaeche in GetListRefsFlaechen().OfType<FlaecheDO>())
             {
                 gesamt += flaeche.Groesse;
@@ -128,11 +128,13 @@ namespace Evdania.Extran.Data.DataObjects
                     befestigt += flaeche.Groesse;
                 else if (flaeche.ParametersatzRef?.Typ == ETypFlaechenArt.Unbefestigt)
                     unbefestigt += flaeche.Groesse;
+                else
+                    nichtAngeschl += flaeche.Groesse;
             }
             Gesamtflaeche = gesamt;
             BefestigteFlaeche = befestigt;
             UnbefestigteFlaeche = unbefestigt;
-            NichtAngeschlflaeche = gesamt - befestigt - unbefestigt;
+            NichtAngeschlflaeche = nichtAngeschl;
             return true;
         }
 

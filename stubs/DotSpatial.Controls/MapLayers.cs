@@ -44,7 +44,11 @@ namespace DotSpatial.Controls
 
     public class MapFeatureLayer : FeatureLayer, IMapFeatureLayer
     {
-        public MapFeatureLayer(IFeatureSet featureSet, IFeatureScheme scheme) : base(featureSet, scheme) { }
+        /// <summary>A map feature layer comes with its label layer (labels shown once ShowLabels is set).</summary>
+        public MapFeatureLayer(IFeatureSet featureSet, IFeatureScheme scheme) : base(featureSet, scheme)
+        {
+            LabelLayer = new MapLabelLayer(this);
+        }
 
         public void DrawRegions(Graphics g, Func<Coordinate, PointF> toPixel, Extent view)
         {

@@ -770,7 +770,10 @@ namespace Evdania.Viewer.ManagerInterface
         /// <summary>
         /// Notiz
         /// </summary>
-        Notiz
+        Notiz,
+        // Names 120 uses
+        Einleiter = Einzeleinleiter, EinzugsflaecheAllgemein = Einzugsflaeche, ModellierungsflaecheBezogen = Einzelflaeche,
+        SensorRegenschreiber = Regenschreiber
     }
 
     /// <summary>

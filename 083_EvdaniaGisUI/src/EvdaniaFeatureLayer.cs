@@ -130,7 +130,7 @@ namespace Evdania.Gis.UI
         /// <summary>
         /// Wählt die Features dieser Objekt-Ids zusätzlich aus.
         /// </summary>
-        public void Select(HashSet<int> ids)
+        public void Select(IEnumerable<int> ids)
         {
             foreach (int id in ids)
             {
@@ -154,6 +154,41 @@ namespace Evdania.Gis.UI
                 InitializeMapFrame();
             }
         }
+
+        /// <summary>
+        /// Zeichnet eingefärbte Features in ihrer Farbe: je Farbe eine Kategorie (nach dem Symbol der
+        /// ersten Kategorie, in der Farbe), die die Features dieser Farbe über ihre Ids trifft; die
+        /// Einfärbungskategorien vorher angewandter Farben fallen weg.
+        /// </summary>
+        public void ApplyColorLayerScheme()
+        {
+            IFeatureScheme scheme = layer.Symbology;
+            List<IFeatureCategory> kategorien = scheme.GetCategories().ToList();
+            IFeatureCategory basis = kategorien.FirstOrDefault(c => !Equals(c.Tag, Einfaerbung));
+            scheme.ClearCategories();
+            foreach (IFeatureCategory kategorie in kategorien.Where(c => !Equals(c.Tag, Einfaerbung)))
+            {
+                scheme.AddCategory(kategorie);
+            }
+            if (basis is ICloneable vorlage)
+            {
+                var nachFarbe = featureSet.DataTable.Rows.Cast<System.Data.DataRow>()
+                                          .Where(r => r["Color"] is Color)
+                                          .GroupBy(r => ((Color)r["Color"]).ToArgb());
+                foreach (var gruppe in nachFarbe)
+                {
+                    var kategorie = (IFeatureCategory)vorlage.Clone();
+                    kategorie.GetSymbolizer().SetFillColor(Color.FromArgb(gruppe.Key));
+                    kategorie.FilterExpression = "[Visible] = true and [ID] in (" + string.Join(",", gruppe.Select(r => r["ID"])) + ")";
+                    kategorie.Tag = Einfaerbung;
+                    kategorie.LegendItemVisible = false;
+                    scheme.AddCategory(kategorie);
+                }
+            }
+            layer.ApplyScheme(scheme);
+        }
+
+        private const string Einfaerbung = "Einfaerbung";
 
         /// <summary>
         /// Übernimmt Farbe und Einfärbungsebene der Objekte in ihre Features.

@@ -214,6 +214,33 @@ namespace Evdania.Gis.UI
             map.ViewExtents = new Extent(extent.MinX - rand, extent.MinY - rand, extent.MaxX + rand, extent.MaxY + rand);
         }
 
+        /// <summary>
+        /// Zoomt auf die Ausdehnung der gewählten Gruppen (Schacht-, Transportelemente, Flächen,
+        /// sonstige Elemente, Hintergrundkarten) mit einem Rand in Metern; ohne Inhalt auf alle Layer.
+        /// </summary>
+        public void ZoomFitMapGroups(bool schachtelemente, bool transportelemente, bool flaechen, bool sonstige, bool hintergrund, int groesseRand)
+        {
+            var extent = new Extent();
+            var gruppen = new[] { (schachtelemente, groupSchachtelemente), (transportelemente, groupTransportelemente), (flaechen, groupFlaechen),
+                                  (sonstige, groupSonstige), (hintergrund, groupHintergrund), (hintergrund, groupBasemaps) };
+            foreach (var (gewaehlt, gruppe) in gruppen)
+            {
+                if (gewaehlt && gruppe != null)
+                {
+                    foreach (ILayer layer in gruppe.Where(l => l.IsVisible))
+                    {
+                        extent.ExpandToInclude(layer.Extent);
+                    }
+                }
+            }
+            if (extent.IsEmpty())
+            {
+                map.ZoomToMaxExtent();
+                return;
+            }
+            map.ViewExtents = new Extent(extent.MinX - groesseRand, extent.MinY - groesseRand, extent.MaxX + groesseRand, extent.MaxY + groesseRand);
+        }
+
         public void RefreshMap()
         {
             map.MapFrame.Initialize();
@@ -322,6 +349,23 @@ namespace Evdania.Gis.UI
         public List<IGeometrieObjekt> GetListSelectedObjects()
         {
             return ListeSelektiert.Where(idDict.ContainsKey).Select(id => idDict[id].GeoObject).ToList();
+        }
+
+        /// <summary>
+        /// Die ausgewählten Objekte der Art T.
+        /// </summary>
+        public List<T> GetListeSelektiert<T>() where T : class
+        {
+            return GetListSelectedObjects().OfType<T>().ToList();
+        }
+
+        /// <summary>
+        /// Die internen Klassennamen der Layer der Schachtelemente (knoten) oder der Transportelemente.
+        /// </summary>
+        public List<string> GetInterneKlassenNamen(bool knoten)
+        {
+            IMapGroup gruppe = knoten ? groupSchachtelemente : groupTransportelemente;
+            return liste.Where(l => gruppe != null && gruppe.Contains(l.Layer)).Select(l => l.InternerKlassenName).ToList();
         }
 
         public virtual HashSet<string> GetNetzansichtNodes()

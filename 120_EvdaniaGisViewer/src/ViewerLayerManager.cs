@@ -4,6 +4,7 @@ using Evdania.Extran.Database;
 using Evdania.Extran.Database.Coloring;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
 using Evdania.Gis.UI;
 using Evdania.Gis.UI.Properties;
 using Evdania.Gui.Controls;

@@ -26,8 +26,11 @@ namespace DotSpatial.Symbology
         IFeatureCategory Copy();
     }
 
-    public abstract class FeatureCategory<TSymbolizer> : IFeatureCategory, ICategoryCopy where TSymbolizer : FeatureSymbolizer
+    public abstract class FeatureCategory<TSymbolizer> : IFeatureCategory, ICategoryCopy, ICloneable where TSymbolizer : FeatureSymbolizer
     {
+        /// <summary>A copy with copies of its symbolizers.</summary>
+        public object Clone() => ((ICategoryCopy)this).Copy();
+
         public string FilterExpression { get; set; }
         public string LegendText { get; set; }
         public bool SelectionEnabled { get; set; } = true;

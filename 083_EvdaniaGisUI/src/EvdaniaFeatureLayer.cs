@@ -191,7 +191,7 @@ namespace Evdania.Gis.UI
         private const string Einfaerbung = "Einfaerbung";
 
         /// <summary>
-        /// Übernimmt Farbe und Einfärbungsebene der Objekte in ihre Features.
+        /// Übernimmt Farbe und Einfärbungsebene der Objekte in ihre Features und zeichnet sie in ihrer Farbe.
         /// </summary>
         public void RefreshColors()
         {
@@ -208,7 +208,7 @@ namespace Evdania.Gis.UI
                     pair.Value.DataRow["ColorLayerName"] = geoObjekt.ColorLayerName;
                 }
             }
-            layer.ApplyScheme(layer.Symbology);
+            ApplyColorLayerScheme();
         }
     }
 }

@@ -163,9 +163,9 @@ namespace Evdania.Laengsschnitt.Drawing
             {
                 var ganglinienTypes = new Dictionary<EGipsGanglinienTyp, EEvdaniaLaengsschnittGanglinienType>()
                 {
-                    { EGipsGanglinienTyp.EN, EEvdaniaLaengsschnittGanglinienType.ENSchraffiert },
-                    { EGipsGanglinienTyp.HW, EEvdaniaLaengsschnittGanglinienType.HW },
-                    { EGipsGanglinienTyp.TW, EEvdaniaLaengsschnittGanglinienType.TW }
+                    { EGipsGanglinienTyp.Beide, EEvdaniaLaengsschnittGanglinienType.ENSchraffiert },
+                    { EGipsGanglinienTyp.Max, EEvdaniaLaengsschnittGanglinienType.HW },
+                    { EGipsGanglinienTyp.Trocken, EEvdaniaLaengsschnittGanglinienType.TW }
                 };
 
                 return ganglinienTypes[DrawingManager.LaengsschnittWrapper.Rechenlaeufe[(short)idx].GipsGanglinienTyp];

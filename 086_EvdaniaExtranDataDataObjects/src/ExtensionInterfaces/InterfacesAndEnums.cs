@@ -140,8 +140,8 @@ namespace Evdania.Extran.Data.DataObjects
         Beide = 0,
         Max = 1,
         Trocken = 2,
-        // Names 055 uses (envelope, high water, dry weather, time series)
-        EN = Beide, HW = Max, TW = Trocken, Zeitreihe = 3
+        // The time-series kind 055 uses
+        Zeitreihe = 3
     }
 
     public enum EGipsColoringPartsEinstellung

@@ -121,7 +121,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public bool BerechneGesamtflaeche()
         {
-            double gesamt = 0, befestigt = 0, unbefestigt = 0;
+            double gesamt = 0, befestigt = 0, unbefestigt = 0, nichtAngeschl = 0;
             foreach (FlaecheDO flaeche in GetListRefsFlaechen().OfType<FlaecheDO>())
             {
                 gesamt += flaeche.Groesse;
@@ -129,12 +129,21 @@ namespace Evdania.Extran.Data.DataObjects
                     befestigt += flaeche.Groesse;
                 else if (flaeche.ParametersatzRef?.Typ == ETypFlaechenArt.Unbefestigt)
                     unbefestigt += flaeche.Groesse;
+                else
+                    nichtAngeschl += flaeche.Groesse;
             }
             Gesamtflaeche = gesamt;
             BefestigteFlaeche = befestigt;
             UnbefestigteFlaeche = unbefestigt;
+            NichtAngeschlflaeche = nichtAngeschl;
             return true;
         }
+
+        /// <summary>
+        /// Fläche der angeschlossenen Flächen, die weder befestigt noch unbefestigt abfließen (ha),
+        /// nach der letzten BerechneGesamtflaeche.
+        /// </summary>
+        public double NichtAngeschlflaeche { get; private set; }
 
         private IEnumerable<EinzeleinleiterDO> Einzeleinleiter
         {

@@ -64,6 +64,7 @@ namespace Evdania.Gui.Controls
         public const string WFSDienst = "WFSDienst";
         public const string WMSDienst = "WMSDienst";
         public const string RegenreiheStatistik = "RegenreiheStatistik";
+        public const string AssistentDarstellungsprofil = "AssistentDarstellungsprofil";
         public const string BemessungRegenrueckhalteraum = "BemessungRegenrueckhalteraum";
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 
@@ -13,14 +14,14 @@ namespace Evdania.Extran.Data.Net
     [XmlRoot("Netzerweiterung")]
     public class Netzerweiterung
     {
-        [XmlElement("Stoff")] public NetzerweiterungStoff[] Stoff { get; set; } = new NetzerweiterungStoff[0];
-        [XmlElement("Zeitmuster")] public NetzerweiterungZeitmuster[] Zeitmuster { get; set; } = new NetzerweiterungZeitmuster[0];
-        [XmlElement("Teileinzugsgebiet")] public NetzerweiterungTeileinzugsgebiet[] Teileinzugsgebiet { get; set; } = new NetzerweiterungTeileinzugsgebiet[0];
-        [XmlElement("Schacht")] public NetzerweiterungSchacht[] Schacht { get; set; } = new NetzerweiterungSchacht[0];
-        [XmlElement("Steuerelement")] public NetzerweiterungSteuerelement[] Steuerelement { get; set; } = new NetzerweiterungSteuerelement[0];
-        [XmlElement("Regel")] public NetzerweiterungRegel[] Regel { get; set; } = new NetzerweiterungRegel[0];
-        [XmlElement("Kurve")] public NetzerweiterungKurve[] Kurve { get; set; } = new NetzerweiterungKurve[0];
-        [XmlElement("Auslass")] public NetzerweiterungAuslass[] Auslass { get; set; } = new NetzerweiterungAuslass[0];
+        [XmlElement("Stoff")] public List<NetzerweiterungStoff> Stoff { get; } = new List<NetzerweiterungStoff>();
+        [XmlElement("Zeitmuster")] public List<NetzerweiterungZeitmuster> Zeitmuster { get; } = new List<NetzerweiterungZeitmuster>();
+        [XmlElement("Teileinzugsgebiet")] public List<NetzerweiterungTeileinzugsgebiet> Teileinzugsgebiet { get; } = new List<NetzerweiterungTeileinzugsgebiet>();
+        [XmlElement("Schacht")] public List<NetzerweiterungSchacht> Schacht { get; } = new List<NetzerweiterungSchacht>();
+        [XmlElement("Steuerelement")] public List<NetzerweiterungSteuerelement> Steuerelement { get; } = new List<NetzerweiterungSteuerelement>();
+        [XmlElement("Regel")] public List<NetzerweiterungRegel> Regel { get; } = new List<NetzerweiterungRegel>();
+        [XmlElement("Kurve")] public List<NetzerweiterungKurve> Kurve { get; } = new List<NetzerweiterungKurve>();
+        [XmlElement("Auslass")] public List<NetzerweiterungAuslass> Auslass { get; } = new List<NetzerweiterungAuslass>();
 
         /// <summary>
         /// Liest eine Netzerweiterung aus einer Datei; false mit der Ausnahme, wenn sie nicht gelesen werden kann.
@@ -90,7 +91,7 @@ namespace Evdania.Extran.Data.Net
         [XmlAttribute] public string Name { get; set; }
         public double Ueberstauflaeche { get; set; }
         [XmlIgnore] public bool UeberstauflaecheSpecified { get; set; }
-        [XmlElement("Stoff")] public NetzerweiterungSchachtStoff[] Stoff { get; set; } = new NetzerweiterungSchachtStoff[0];
+        [XmlElement("Stoff")] public List<NetzerweiterungSchachtStoff> Stoff { get; } = new List<NetzerweiterungSchachtStoff>();
     }
 
     [Serializable]
@@ -147,7 +148,7 @@ namespace Evdania.Extran.Data.Net
     public class NetzerweiterungKurve
     {
         [XmlAttribute] public string Name { get; set; }
-        [XmlElement("Wert")] public NetzerweiterungKurveWert[] Wert { get; set; } = new NetzerweiterungKurveWert[0];
+        [XmlElement("Wert")] public List<NetzerweiterungKurveWert> Wert { get; } = new List<NetzerweiterungKurveWert>();
     }
 
     [Serializable]

@@ -254,7 +254,8 @@ namespace Evdania.Extran.Data.DataObjects
 
         /// <summary>
         /// Bildet das Doppeltrapez der Haltung als offenes Sonderprofil mit 8 Stützstellen (Key = Abstand, Value = Höhe
-        /// über Sohle): das Hauptgerinne aus Geometrie1 (Höhe H), Geometrie2 (Sohlbreite K), Geometrie3/4 (Böschungen
+        /// über Sohle): das Hauptgerinne aus Geometrie1 (Höhe H), der gelesenen Breite (Sohlbreite K:
+        /// TemporProfilWidth, sonst Geometrie2), Geometrie3/4 (Böschungen
         /// JL/JR), darüber das Vorland mit der Höhe <paramref name="hoehe"/> (B), der Breite <paramref name="breite"/> (C,
         /// unten, mittig über dem Gerinne) und den Böschungen <paramref name="boeschungLinks"/>/<paramref name="boeschungRechts"/>
         /// (DL/DR). Der HE6-Export liest dieselben Größen aus den Stützstellen zurück.
@@ -264,7 +265,8 @@ namespace Evdania.Extran.Data.DataObjects
         public void DoppeltrapezBerechnen(EvdaniaSystem system, double rauigkeit, double hoehe, double breite, double boeschungLinks, double boeschungRechts)
         {
             double h = Geometrie1;
-            double k = Geometrie2 ?? 0.0;
+            // die Breite, wie der Import sie gelesen hat (Geometrie2 folgt beim Doppeltrapez dem Sonderprofil)
+            double k = TemporProfilWidth ?? Geometrie2 ?? 0.0;
             double jl = Geometrie3 ?? 0.0;
             double jr = Geometrie4 ?? 0.0;
             double berme = (breite - (k + (jl + jr) * h)) / 2;

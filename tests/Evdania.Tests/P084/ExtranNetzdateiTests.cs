@@ -12,7 +12,7 @@ namespace Evdania.Tests.P084
     public class ExtranNetzdateiTests
     {
         /// <summary>Two pipes (the second a double trapezoid), a catchment and an outlet with a fixed water level.</summary>
-        private const string Netzdatei =
+        internal const string Netzdatei =
             "EXTRAN-NETZDATEI\n" +
             "    1    4    1    4    1    2    1    1\n" +
             "\n" +

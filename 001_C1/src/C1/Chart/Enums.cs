@@ -12,6 +12,7 @@ namespace C1.Chart
         Y = 1,
         XY = 2,
         Up = 3,
+        Clockwise = 4,
     }
 
     /// <summary>
@@ -52,6 +53,7 @@ namespace C1.Chart
         Series = 1,
         Points = 2,
         EaseOut = 3,
+        Wipe = 4,
     }
 
     /// <summary>
@@ -76,6 +78,7 @@ namespace C1.Chart
         Right = 2,
         Top = 3,
         Bottom = 4,
+        Near = 5,
     }
 
     /// <summary>
@@ -140,6 +143,7 @@ namespace C1.Chart
         StepArea = 17,
         XYPlot = 18,
         Range = 19,
+        Steps = Step,
     }
 
     /// <summary>
@@ -151,6 +155,8 @@ namespace C1.Chart
         Trim = 1,
         WordWrap = 2,
         Y = 4,
+        PointValues = 8,
+        HideUnboundLabel = 16,
     }
 
     /// <summary>
@@ -231,6 +237,7 @@ namespace C1.Chart
         Percentage = 0,
         Absolute = 1,
         Percent = Percentage,
+        Plot = 2,
     }
 
     /// <summary>

@@ -52,7 +52,7 @@ namespace Evdania.Viewer.Core
         protected void addCommonMenuItems(int i)
         {
             // Voraussetzungen klären
-            if (cm == null || (!ViewerManager.Manager.IsHeViewerStarted && LizenzManager.ITWHPROGRAMM == EvdaniaProgram.Hp))
+            if (cm == null || (!ViewerManager.Manager.IsHeViewerStarted && LizenzManager.ITWHPROGRAMM == EvdaniaProgram.HystemExtran))
             {
                 // No chart entries are added when the Hp program runs without the He viewer
                 // started.

@@ -14,22 +14,16 @@ using HE_Viewer.MapElements;
 using HEManagerInterface;
 using Evdania.Basestructures;
 using Evdania.Extran.Database;
-using Evdania.Extran.Gui;
 using Evdania.Gis.Interfaces;
 using Evdania.Gui.Controls;
-using Evdania.Gui.Wpf.MessageBox;
 using Evdania.HE_Viewer.Controls;
 using Evdania.IO;
 using Evdania.ProgramManagement;
-using Evdania.Util.CompanyData.GUI;
 using Evdania.Viewer.Core.Gis;
 using Evdania.Viewer.Core.Properties;
 using Evdania.Viewer.Core.Report;
 using Evdania.Viewer.Core.Viewer;
-using Evdania.Viewer.Core.Gui.Messaging;
 using Evdania.Viewer.ManagerInterface;
-using ViewerInterface;
-using Evdania.Viewer.Core.Services.AutoSave;
 using System.ComponentModel;
 
 namespace Evdania.Viewer.Core
@@ -1002,7 +996,7 @@ namespace Evdania.Viewer.Core
 								MessageBox.Show(Resources.DemoAbgelaufen);
 								db = null;
 							}
-							else if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.KOSIM)
+							else if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.Kosim)
 							{
 								int anzahlNetzelemente = 0;
 
@@ -1029,7 +1023,7 @@ namespace Evdania.Viewer.Core
 							{
 								int anzahlHaltungen = datenbank.GetRowCountFromSelectCount("ROHR");
 								int anzahlSchaechte = datenbank.GetRowCountFromSelectCount("SCHACHT");
-								if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.HEViewer && lm.IsDemo)
+								if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.ViewerFree && lm.IsDemo)
 								{
 									// Viewer 8 free - blockieren
 									Close();
@@ -2059,7 +2053,7 @@ namespace Evdania.Viewer.Core
 
 				try
 				{
-					string res = Evdania.Extran.Gui.ExtraFabrik.GetInterface<IImport>(assembly, klasse).ImportInNewDB(import);
+					string res = ExtraFabrik.GetInterface<IImport>(assembly, klasse).ImportInNewDB(import);
 
 					if (res.Length > 0)
 					{
@@ -2100,7 +2094,7 @@ namespace Evdania.Viewer.Core
 
 				try
 				{
-					IImport import = Evdania.Extran.Gui.ExtraFabrik.GetInterface<IImport>(assembly, klasse);
+					IImport import = ExtraFabrik.GetInterface<IImport>(assembly, klasse);
 					import.Icon = ViewerManager.Manager.Icon;
 
 					if (import.ImportMode == EImportMode.NewDB)
@@ -2169,7 +2163,7 @@ namespace Evdania.Viewer.Core
 
 				try
 				{
-					IExport export = Evdania.Extran.Gui.ExtraFabrik.GetInterface<IExport>(assembly, klasse);
+					IExport export = ExtraFabrik.GetInterface<IExport>(assembly, klasse);
 
 					// Export ausführen
 					if (export.SimpleExport(datenbank))

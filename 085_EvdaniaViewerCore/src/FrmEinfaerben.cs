@@ -8,7 +8,8 @@ namespace Evdania.Viewer.Core
 	using System.Drawing;
 	using System.Windows.Forms;
 	using System.Xml;
-	using C1.Win.C1TrueDBGrid;
+	using C1.Win.TrueDBGrid;
+	using Evdania.Coloring;
 	using Evdania.Extran.Data.DataObjects;
 	using Evdania.Gui.Controls;
 	using Evdania.Gui.Forms;
@@ -690,15 +691,15 @@ namespace Evdania.Viewer.Core
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof (FrmEinfaerben));
-            C1.Win.C1TrueDBGrid.Style style5 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style6 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style1 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style2 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style3 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style4 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style7 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style8 = new C1.Win.C1TrueDBGrid.Style();
-            this.grid = new C1.Win.C1TrueDBGrid.C1TrueDBGrid();
+            C1.Win.TrueDBGrid.Style style5 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style6 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style1 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style2 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style3 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style4 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style7 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style8 = new C1.Win.TrueDBGrid.Style();
+            this.grid = new C1.Win.TrueDBGrid.C1TrueDBGrid();
             this.panel1 = new System.Windows.Forms.Panel();
             this.btnStatistik = new System.Windows.Forms.Button();
             this.btnAssistent = new System.Windows.Forms.Button();
@@ -717,7 +718,7 @@ namespace Evdania.Viewer.Core
             this.btnClose = new System.Windows.Forms.Button();
             this.btnReset = new System.Windows.Forms.Button();
             this.btnOk = new System.Windows.Forms.Button();
-            this.dropDownGruppe = new C1.Win.C1TrueDBGrid.C1TrueDBDropdown();
+            this.dropDownGruppe = new C1.Win.TrueDBGrid.C1TrueDBDropdown();
             this.label1 = new System.Windows.Forms.Label();
             this.txtStatistik = new System.Windows.Forms.TextBox();
             ((System.ComponentModel.ISupportInitialize) (this.grid)).BeginInit();
@@ -736,9 +737,9 @@ namespace Evdania.Viewer.Core
             this.grid.PreviewInfo.ZoomFactor = 75;
             this.grid.PrintInfo.PageSettings =
                 ((System.Drawing.Printing.PageSettings) (resources.GetObject("grid.PrintInfo.PageSettings")));
-            this.grid.AfterColUpdate += new C1.Win.C1TrueDBGrid.ColEventHandler(this.grid_AfterColUpdate);
-            this.grid.FetchCellStyle += new C1.Win.C1TrueDBGrid.FetchCellStyleEventHandler(this.grid_FetchCellStyle);
-            this.grid.Error += new C1.Win.C1TrueDBGrid.ErrorEventHandler(this.grid_Error);
+            this.grid.AfterColUpdate += new C1.Win.TrueDBGrid.ColEventHandler(this.grid_AfterColUpdate);
+            this.grid.FetchCellStyle += new C1.Win.TrueDBGrid.FetchCellStyleEventHandler(this.grid_FetchCellStyle);
+            this.grid.Error += new C1.Win.TrueDBGrid.ErrorEventHandler(this.grid_Error);
             this.grid.PropBag = resources.GetString("grid.PropBag");
             // 
             // panel1
@@ -885,13 +886,13 @@ namespace Evdania.Viewer.Core
             this.dropDownGruppe.AllowColMove = false;
             this.dropDownGruppe.AllowColSelect = false;
             resources.ApplyResources(this.dropDownGruppe, "dropDownGruppe");
-            this.dropDownGruppe.AllowRowSizing = C1.Win.C1TrueDBGrid.RowSizingEnum.IndividualRows;
+            this.dropDownGruppe.AllowRowSizing = C1.Win.TrueDBGrid.RowSizingEnum.IndividualRows;
             this.dropDownGruppe.AlternatingRows = false;
             this.dropDownGruppe.CaptionStyle = style5;
             this.dropDownGruppe.ColumnCaptionHeight = 17;
             this.dropDownGruppe.ColumnFooterHeight = 17;
             this.dropDownGruppe.ColumnHeaders = false;
-            this.dropDownGruppe.DropdownWidth = C1.Win.C1TrueDBGrid.DropdownWidthEnum.TableWidth;
+            this.dropDownGruppe.DropdownWidth = C1.Win.TrueDBGrid.DropdownWidthEnum.TableWidth;
             this.dropDownGruppe.EvenRowStyle = style6;
             this.dropDownGruppe.FetchRowStyles = false;
             this.dropDownGruppe.FooterStyle = style1;
@@ -902,7 +903,7 @@ namespace Evdania.Viewer.Core
             this.dropDownGruppe.OddRowStyle = style4;
             this.dropDownGruppe.RecordSelectorStyle = style7;
             this.dropDownGruppe.RowDivider.Color = ((System.Drawing.Color) (resources.GetObject("resource.Color")));
-            this.dropDownGruppe.RowDivider.Style = ((C1.Win.C1TrueDBGrid.LineStyleEnum) (resources.GetObject("resource.Style")));
+            this.dropDownGruppe.RowDivider.Style = ((C1.Win.TrueDBGrid.LineStyleEnum) (resources.GetObject("resource.Style")));
             this.dropDownGruppe.RowSubDividerColor = System.Drawing.Color.DarkGray;
             this.dropDownGruppe.ScrollTips = false;
             this.dropDownGruppe.Style = style8;

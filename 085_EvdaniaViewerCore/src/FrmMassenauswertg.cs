@@ -1,6 +1,5 @@
 using Evdania.Basestructures;
 using Evdania.Extran.Database;
-using Evdania.Extran.Tools;
 using Evdania.Gui.Controls;
 using Evdania.Util;
 using Evdania.Viewer.Core.Properties;

@@ -14,9 +14,7 @@ namespace Evdania.Viewer.Core
    using Evdania.Viewer.Core.Properties;
    using Evdania.Viewer.Core.Viewer;
 
-   using Extran.Gui;
 
-   using HEManager;
    using HEManagerInterface;
 
    /// <summary>

@@ -1,5 +1,4 @@
 using Evdania.Gui.Controls;
-using Logger = Evdania.IO.Logger;
 using Evdania.Viewer.Core.Properties;
 using Evdania.Viewer.Core.Report;
 using System;

@@ -1,5 +1,4 @@
 using Evdania.Extran.Database;
-using Evdania.Extran.Gui;
 using Evdania.Gui.Controls;
 using Evdania.IO;
 using System;
@@ -11,8 +10,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using static Evdania.Extran.Datenbank.DbEnum;
-using static Evdania.IO.Logger;
+using Evdania.IO.Logger;
 
 namespace Evdania.Viewer.Core
 {

@@ -9,7 +9,6 @@ using Evdania.Gis.Interfaces;
 
 namespace Evdania.Viewer.Core
 {
-    using DatenbankPublic;
 
     /// <summary>
     /// Interface ViewerMain form

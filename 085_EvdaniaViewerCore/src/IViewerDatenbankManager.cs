@@ -4,7 +4,6 @@ using Evdania.Basestructures;
 
 namespace Evdania.Viewer.Core
 {
-    using DatenbankPublic;
 
     /// <summary>
     /// Datenbankmanager im Viewer, enthält ein IDirectDatabase

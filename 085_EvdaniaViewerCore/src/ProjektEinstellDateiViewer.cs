@@ -1,5 +1,4 @@
 using Evdania.Extran.Database;
-using Evdania.HE_Viewer.Controls.Project_Gui;
 using Evdania.IO.Logger;
 
 using System;

@@ -1,4 +1,3 @@
-using Evdania.Gui.Controls.Extension;
 using System;
 using System.Collections.Generic;
 using System.Data;

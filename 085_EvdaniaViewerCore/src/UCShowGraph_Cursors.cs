@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using C1.Chart;
 using C1.Win.Chart;
-using Extran.Gui.Wpf.Controls;
 
 namespace Evdania.Viewer.Core;
 

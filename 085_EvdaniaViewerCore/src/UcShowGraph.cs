@@ -2705,7 +2705,7 @@ namespace Evdania.Viewer.Core
         private void SetViewerFreeItems()
         {
             // In the free viewer only the info, curve type and help buttons stay visible.
-            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.ViewerFREE)
+            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.ViewerFree)
             {
                 this.mnuAktion.Visible = this.cboxScrollbar.Visible = this.cbZeitUeberlagern.Visible = this.cbDesignMode.Visible = false;
 

@@ -300,7 +300,7 @@ namespace Evdania.Viewer.Core
             // Group creation is offered only when started from HE, and never in the HE_Viewer
             // program, whatever the start flag says.
             bool startedByHE = ViewerManager.Manager.IsHeViewerStarted;
-            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.HE_Viewer)
+            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.ViewerFree)
             {
                 startedByHE = false;
             }
@@ -426,7 +426,7 @@ namespace Evdania.Viewer.Core
         /// </summary>
         private void SetViewerFreeItems()
         {
-            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.HE_Viewer)
+            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.ViewerFree)
             {
                 aktionToolStripMenuItem.Visible = false;
 
@@ -833,7 +833,7 @@ namespace Evdania.Viewer.Core
         /// </summary>
         private void grid_KeyDown(object sender, KeyEventArgs e)
         {
-            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.HE_Viewer)
+            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.ViewerFree)
             {
                 return;
             }

@@ -11,7 +11,6 @@ using Evdania.Gui.Controls;
 using Evdania.HE_Viewer.Controls;
 using Evdania.IO;
 using Evdania.Util.CompanyData;
-using EVDANIA_Gui_WPF;
 using System;
 using System.Collections.Generic;
 using System.Data;

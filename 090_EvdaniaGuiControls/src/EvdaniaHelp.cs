@@ -49,6 +49,7 @@ namespace Evdania.Gui.Controls
         public const string LaengsschnitteDefinieren = "LaengsschnitteDefinieren";
         public const string LaengsschnitteWeiterverwenden = "LaengsschnitteWeiterverwenden";
         public const string EinfaerbenAssistent = "EinfaerbenAssistent";
+        public const string Einfaerben = "Einfaerben";
         public const string ISYBAU2006DatenImportieren = "ISYBAU2006DatenImportieren";
         public const string ISYBAU2006DatenExportieren = "ISYBAU2006DatenExportieren";
     }
@@ -64,5 +65,26 @@ namespace Evdania.Gui.Controls
         public const string WFSDienst = "WFSDienst";
         public const string WMSDienst = "WMSDienst";
         public const string RegenreiheStatistik = "RegenreiheStatistik";
+    }
+
+    /// <summary>
+    /// Help topics of the result viewer (HE-Viewer).
+    /// </summary>
+    public static class EvdaniaHelpTopicId_HEViewer
+    {
+        public const string Animation = "Animation";
+        public const string ArbeitTabellenfenster = "ArbeitTabellenfenster";
+        public const string Berichtsassistent = "Berichtsassistent";
+        public const string BerichtsganglinienDef = "BerichtsganglinienDef";
+        public const string Berichtsvoransicht = "Berichtsvoransicht";
+        public const string GanglinienDefinieren = "GanglinienDefinieren";
+        public const string GanglinienWeiterverwenden = "GanglinienWeiterverwenden";
+        public const string MassenauswertungErgebnis = "MassenauswertungErgebnis";
+        public const string MassenauswertungVorgaben = "MassenauswertungVorgaben";
+        public const string Modelvergleich = "Modelvergleich";
+        public const string ProjEinstellLaden = "ProjEinstellLaden";
+        public const string ProjEinstellSpeichern = "ProjEinstellSpeichern";
+        public const string StatistischeAuswertung = "StatistischeAuswertung";
+        public const string Vergleichstabelle = "Vergleichstabelle";
     }
 }

@@ -35,10 +35,26 @@ namespace Evdania.Viewer
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		private List<EinstellungenAbschaltbarerDialog> abschaltbarerDialogField;
 
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EinstellungenDiagramme diagrammeField = new EinstellungenDiagramme();
+
+		/// <summary>
+		/// Folder of the settings file (per user, beside the program's data); SaveDirectoryOld is the folder of earlier versions.
+		/// </summary>
+		public static string SaveDirectory { get; set; } = Application.UserAppDataPath;
+
+		public static string SaveDirectoryOld { get; set; } = Application.CommonAppDataPath;
+
+		public EinstellungenDiagramme Diagramme
+		{
+			get { return this.diagrammeField; }
+			set { this.diagrammeField = value; }
+		}
+
 		public void Save()
 		{
 			Exception ex;
-			this.SaveToFile(Application.CommonAppDataPath + @"\Einstellungen.config.xml", out ex);
+			this.SaveToFile(SaveDirectory + @"\Einstellungen.config.xml", out ex);
 		}
 
 		public Einstellungen()

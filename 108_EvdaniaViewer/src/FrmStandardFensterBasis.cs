@@ -24,7 +24,7 @@ namespace Evdania.Viewer
       }
 
       // Fensterposition vom letzten Schließen wieder herstellen
-      EinstellungenFenster settings = Program.Settings.Fenster.Find(f => f.Title == Text);
+      EinstellungenFenster settings = Core.ViewerManager.Settings.Fenster.Find(f => f.Title == Text);
       if (settings != null && HelperClassGeneral.IsCoordinateValid(settings.X, settings.Y))
       {
         SetDesktopLocation(settings.X, settings.Y);
@@ -42,11 +42,11 @@ namespace Evdania.Viewer
 
       // The entry is keyed by the window title, so windows with the same title share one saved
       // position, and changing Text while the window is open saves under a new entry.
-      EinstellungenFenster settings = Program.Settings.Fenster.Find(f => f.Title == Text);
+      EinstellungenFenster settings = Core.ViewerManager.Settings.Fenster.Find(f => f.Title == Text);
       if (settings == null)
       {
         settings = new EinstellungenFenster { Title = Text };
-        Program.Settings.Fenster.Add(settings);
+        Core.ViewerManager.Settings.Fenster.Add(settings);
       }
 
       settings.X = DesktopLocation.X;

@@ -1,4 +1,5 @@
 using System;
+using Evdania.Viewer.Core;
 
 namespace Evdania.Viewer
 {
@@ -51,15 +52,15 @@ namespace Evdania.Viewer
       {
         // Anzeigemodus Alles
         case EReportDiffAnzeigeModus.Alles:
-          lokalisierterText = Evdania.Viewer.Properties.Resources.EReportDiffAnzeigeModus_Alles;
+          lokalisierterText = Core.Properties.Resources.EReportDiffAnzeigeModus_Alles;
           break;
         // Anzeigemodus "Anzeigen der Abweichungen (lange Ausgabenamen)"
         case EReportDiffAnzeigeModus.NurAbweichungenLang:
-          lokalisierterText = Evdania.Viewer.Properties.Resources.EReportDiffAnzeigeModus_NurAbweichungenLang;
+          lokalisierterText = Core.Properties.Resources.EReportDiffAnzeigeModus_NurAbweichungenLang;
           break;
         // Anzeigemodus "Anzeigen der Abweichungen (kurze Ausgabenamen)"
         case EReportDiffAnzeigeModus.NurAbweichungenKurz:
-          lokalisierterText = Evdania.Viewer.Properties.Resources.EReportDiffAnzeigeModus_NurAbweichungenKurz;
+          lokalisierterText = Core.Properties.Resources.EReportDiffAnzeigeModus_NurAbweichungenKurz;
           break;
         default:
           // Modes without a resource entry fall back to the enum member name, so a new enum value

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Evdania.CommonFunctions;
-using Evdania.Viewer.Report;
-using Evdania.Base.Elementtyp;
-using Evdania.Base.Attribut;
+using Evdania.Viewer.Core.Report;
 
 namespace Evdania.Viewer
 {

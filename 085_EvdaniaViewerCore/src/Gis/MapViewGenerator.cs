@@ -16,7 +16,7 @@ using Evdania.Gui.Controls;
 using Evdania.Viewer.Core.Properties;
 using Evdania.Viewer.ManagerInterface;
 using NetTopologySuite.Geometries;
-using ViewerManager = Evdania.Viewer.Core.Shared.ViewerManager;
+using ViewerManager = Evdania.Viewer.Core.ViewerManager;
 
 namespace Evdania.Viewer.Core.Gis
 {

@@ -10,7 +10,7 @@ using System.Diagnostics;
 using System.IO;
 using Evdania.Extran.Database;
 
-namespace Evdania.Viewer.Report
+namespace Evdania.Viewer.Core.Report
 {
     [GeneratedCodeAttribute("System.Xml", "2.0.50727.5420")]
     [DebuggerStepThroughAttribute()]
@@ -428,7 +428,7 @@ namespace Evdania.Viewer.Report
         /// Übergabewert true, wenn es in Vorwerte.xml wenigstens eine Ganglinie gibt
         /// die einen Typ enthält für den es in der DB wenigstens einen Datensatz gibt
         /// </summary>
-        public bool HatSelektierbareGanglinien(XmlDocument docConfigFile, Datenbank datenbank)
+        public bool HatSelektierbareGanglinien(XmlDocument docConfigFile, DatenbankManager datenbank)
         {
             bool hatWenigstensEineGanglinieRueckgabewert = false;
 

@@ -1,4 +1,4 @@
-namespace Evdania.Viewer.Report {
+namespace Evdania.Viewer.Core.Report {
     using System.Xml.Serialization;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.5420")]

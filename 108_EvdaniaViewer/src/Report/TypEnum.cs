@@ -4,7 +4,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.ComponentModel;
 
-namespace Evdania.Viewer.Report
+namespace Evdania.Viewer.Core.Report
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.5420")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -1,4 +1,4 @@
-namespace Evdania.Viewer.Report {
+namespace Evdania.Viewer.Core.Report {
     using System.Collections.Generic;
     using System.Xml.Serialization;
     

@@ -5,7 +5,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.ComponentModel;
 
-namespace Evdania.Viewer.Report
+namespace Evdania.Viewer.Core.Report
 {
     [DebuggerStepThrough()]
     [System.CodeDom.Compiler.GeneratedCode("System.Xml", "2.0.50727.5420")]

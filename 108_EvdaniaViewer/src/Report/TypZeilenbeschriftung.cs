@@ -1,4 +1,4 @@
-namespace Evdania.Viewer.Report {
+namespace Evdania.Viewer.Core.Report {
     using System.ComponentModel;
     using System.Diagnostics;
     using System.Xml.Serialization;

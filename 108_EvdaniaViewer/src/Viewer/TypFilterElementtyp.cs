@@ -1,4 +1,4 @@
-namespace Evdania.Viewer.Viewer {
+namespace Evdania.Viewer.Core.Viewer {
     using System.Xml.Serialization;
     
     

@@ -779,19 +779,19 @@ namespace Evdania.Viewer.ManagerInterface
     public enum ElementType
     {
 #pragma warning disable 1591
-        Pipe,
-        Weir,
-        Pump,
-        Orifice,
-        Valve,
-        QController,
-        HController,
-        Throttle,
-        Manhole,
-        Basin,
-        Outlet,
-        Soakaway,
-        RuralArea
+        Rohr,
+        Wehr,
+        Pumpe,
+        Grundseitenauslass,
+        Schieber,
+        Qregler,
+        Hregler,
+        Drossel,
+        Knoten,
+        Speicherschacht,
+        Auslass,
+        Versickerungselement,
+        AG
 #pragma warning restore 1591
     }
 

@@ -818,7 +818,7 @@ namespace Evdania.Viewer.Core
 				Close();
 				if(ViewerManager.Manager != null && ViewerManager.Manager.IsKosimViewer)
 				{
-					datenbank = new DirectDatabase(EnumDbManagerType.OneFile);
+					datenbank = new DirectDatabase(EnumDbManagerType.Sqlite);
 				}
 				else
 				{
@@ -1457,7 +1457,7 @@ namespace Evdania.Viewer.Core
 				bool isFirstColumn = true;
 				sqlBuilder.Append("SELECT ");
 
-				foreach (TypSpalte column in view.Spalte)
+				foreach (var column in view.Spalte)
 				{
 					// Columns whose InvisibleKlasse is hidden in the current mode are left out of
 					// the SELECT.
@@ -2097,7 +2097,7 @@ namespace Evdania.Viewer.Core
 					IImport import = ExtraFabrik.GetInterface<IImport>(assembly, klasse);
 					import.Icon = ViewerManager.Manager.Icon;
 
-					if (import.ImportMode == EImportMode.NewDB)
+					if (import.ImportMode == EImportMode.InNewDb)
 					{
 						string res = import.ImportInNewDB();
 
@@ -2130,7 +2130,7 @@ namespace Evdania.Viewer.Core
 
 						}
 					}
-					else if (import.ImportMode == EImportMode.DirectImport)
+					else if (import.ImportMode == EImportMode.Simple)
 					{
 						import.SimpleImport(DB);
 						ViewerManager.Manager.MainForm.SetGruppenfilter();

@@ -33,20 +33,21 @@ namespace Evdania.Viewer.Core
         private readonly bool xIstZahl;
         private readonly ChartWrapperWithScalingEvents chartWrapper;
 
-        public DiagramScale(bool xIstZahl, object xMinimum, object xMaximum, double? yMinimum, double yMaximum, ChartWrapperWithScalingEvents chartWrapper)
+        public DiagramScale(bool xIstZahl, object xMinimum, object xMaximum, double? yMinimum, double? yMaximum, ChartWrapperWithScalingEvents chartWrapper)
         {
             this.xIstZahl = xIstZahl;
             this.chartWrapper = chartWrapper;
             double xMin = ToDouble(xMinimum);
             double xMax = ToDouble(xMaximum);
             double yMin = yMinimum ?? 0.0;
-            Scale scale = new Scale(new Range(xMin, xMax), new Range(yMin, yMaximum));
-            ScaleDouble = xIstZahl ? scale : new Scale(new Range(xMin, xMax), new Range(yMin, yMaximum));
+            double yMax = yMaximum ?? yMin + 1;
+            Scale scale = new Scale(new Range(xMin, xMax), new Range(yMin, yMax));
+            ScaleDouble = xIstZahl ? scale : new Scale(new Range(xMin, xMax), new Range(yMin, yMax));
             ScaleDateTime = scale;
             XMin = xMin;
             XMax = xMax;
             YMin = yMin;
-            YMax = yMaximum;
+            YMax = yMax;
         }
 
         /// <summary>Datenbereich bei Zahlen auf der x-Achse.</summary>

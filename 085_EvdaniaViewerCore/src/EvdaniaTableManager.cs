@@ -329,7 +329,7 @@ namespace Evdania.Viewer.Core
         {
             System.IO.MemoryStream stream = new System.IO.MemoryStream();
             Evdania.IO.CSVWriter csvWriter = new Evdania.IO.CSVWriter(stream);
-            csvWriter.Separator = Evdania.IO.CSVWriter.SeparatorType.Tabulator;
+            csvWriter.Separator = Evdania.IO.CSVWriter.SeparatorType.Tab;
 
             switch (wasKopieren)
             {

@@ -203,9 +203,9 @@ namespace Evdania.Viewer.Core
 
                // Maximum is the default when no radio button is checked; if more than one were
                // checked, the last check wins.
-               Vergleichsfunktion typ = Vergleichsfunktion.Max;
-               if (this.rbMaximum.Checked) typ = Vergleichsfunktion.Max;
-               if (this.rbMinimum.Checked) typ = Vergleichsfunktion.Min;
+               Vergleichsfunktion typ = Vergleichsfunktion.Maximum;
+               if (this.rbMaximum.Checked) typ = Vergleichsfunktion.Maximum;
+               if (this.rbMinimum.Checked) typ = Vergleichsfunktion.Minimum;
                if (this.rbSumme.Checked) typ = Vergleichsfunktion.Summe;
 
                try
@@ -529,7 +529,7 @@ namespace Evdania.Viewer.Core
             {
                this.directDB.Open(infos [i].FullName);
 
-               EvdaniaProgInfo [] progInfos = this.directDB.GetProgInfos();
+               List<EvdaniaProgInfo> progInfos = this.directDB.GetProgInfos();
                foreach (EvdaniaProgInfo progInfo in progInfos)
                {
                   // A file is taken when any of its program entries equals the selected model

@@ -11,6 +11,7 @@ using Evdania.IO;
 using Evdania.Viewer.Core.Properties;
 using Evdania.HE_Viewer.Controls;
 using Evdania.Gui.Controls;
+using Evdania.Extran.Database;
 
 
 namespace Evdania.Viewer.Core
@@ -222,7 +223,7 @@ namespace Evdania.Viewer.Core
             //Ist nur der Fall, falls: Abschnitt Ganglinie vorhanden UND auch nicht der Fall, falls
             //Abschnitt Ganglinie vorhanden ist, dieser lediglich aus einem Bild (<BILD><NAME>MDK</NAME></BILD>)
             //und keiner Variable (<Variable />) besteht. 
-            this.btnGLsDefinieren.Enabled = bericht.HatSelektierbareGanglinien(this.docConfigFile) | hatVordefinierteGanglinien;
+            this.btnGLsDefinieren.Enabled = bericht.HatSelektierbareGanglinien(this.docConfigFile, DatenbankMan) | hatVordefinierteGanglinien;
 
             // These heights and positions are captured once, in the collapsed state, after layout.
             // All later expand and collapse steps add fixed deltas to these values, so they must

@@ -181,7 +181,7 @@ namespace Evdania.Viewer.Core
                 {
                     // The window is opened on dbManager, the database of the current view, while
                     // the selected comparison database travels inside the wrapper.
-                    FrmShowTableVergleich frmData = new FrmShowTableVergleich(dbManager, vergleich, tableName, fensterTitel, viewmode, art, dateiname);
+                    FrmShowTableVergleich frmData = new FrmShowTableVergleich(dbManager, vergleich, tableName, fensterTitel, viewmode, art, dateiname, null);
                     dbManager.alleForms.Add(frmData);
                     dbManager.alleForms[dbManager.alleForms.Count - 1].Show();
                 }

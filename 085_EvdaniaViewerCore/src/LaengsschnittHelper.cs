@@ -26,7 +26,8 @@ public class LaengsschnittHelper : ILaengsschnitthelper
             launcher,
             new FileInfo(ViewerManager.Manager.AktuelleDatenbank.Dateiname),
             ViewerManager.Manager.AktuelleDatenbank.CurrentMode.Programmname);
-        ucShowLaengsschnitt.ExtensionMethods = new LaengsschnittCrossSectionMethods();
+        // The cross-section methods (LaengsschnittCrossSectionMethods) need 090's cross-section drawing helper, which is not in the build.
+        ucShowLaengsschnitt.ExtensionMethods = null;
 
         ucShowLaengsschnitt.Database = ViewerManager.Manager.AktuelleDatenbank.Dateiname;
         ucShowLaengsschnitt.HBS = ViewerManager.Manager.AktuelleDatenbank.GetHBS();

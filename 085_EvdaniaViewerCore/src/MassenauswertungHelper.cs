@@ -153,7 +153,7 @@ namespace Evdania.Viewer.Core
             DirectoryInfo dir = new DirectoryInfo(verzeichnis);
             // Only the text after the last dot is kept, so ".x" and "a.x" both become "x". The
             // search pattern "*x" then matches every name ending in x.
-            if(dateiExtension.Contains('.'))
+            if(dateiExtension.Contains("."))
             {
                 string[] split = dateiExtension.Split('.');
                 if(split != null && split.Length > 0)

@@ -397,7 +397,7 @@ namespace Evdania.Viewer.Core
                                         }
                                         case "StepSymbol":
                                         {
-                                            chart.Series[0].ChartType = C1.Chart.ChartType.StepSymbol;
+                                            chart.Series[0].ChartType = C1.Chart.ChartType.StepSymbols;
                                             chart.Series[0].SymbolStyle.StrokeWidth = 5;
                                             chart.Series[0].SymbolMarker = C1.Chart.SymbolMarker.Dot;
                                             

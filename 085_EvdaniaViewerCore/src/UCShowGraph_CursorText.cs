@@ -273,14 +273,14 @@ namespace Evdania.Viewer.Core
             this.Chart.Invalidate();
             return "";
         }
-        private System.Windows.Forms.HorizontalAlignment ToHorizontalAlignment(ETextPositionCursor textPosition)
+        private C1.Chart.HorizontalAlignment ToHorizontalAlignment(ETextPositionCursor textPosition)
         {
             switch (textPosition)
             {
-                case ETextPositionCursor.Left: return System.Windows.Forms.HorizontalAlignment.Left;
-                case ETextPositionCursor.Right: return System.Windows.Forms.HorizontalAlignment.Right;
-                case ETextPositionCursor.Center: return System.Windows.Forms.HorizontalAlignment.Center;
-                default: return System.Windows.Forms.HorizontalAlignment.Left;
+                case ETextPositionCursor.Left: return C1.Chart.HorizontalAlignment.Left;
+                case ETextPositionCursor.Right: return C1.Chart.HorizontalAlignment.Right;
+                case ETextPositionCursor.Center: return C1.Chart.HorizontalAlignment.Center;
+                default: return C1.Chart.HorizontalAlignment.Left;
             }
         }
         /// <summary>

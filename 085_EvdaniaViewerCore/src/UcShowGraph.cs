@@ -983,7 +983,7 @@ namespace Evdania.Viewer.Core
                 {
                     var newRow = neueTabelle.NewRow();
                     // Averages are rounded to three decimals; gaps stay DBNull.
-                    newRow[0] = messung.Value is null ? DBNull.Value : double.Round(messung.Value.Value, 3);
+                    newRow[0] = messung.Value is null ? DBNull.Value : Math.Round(messung.Value.Value, 3);
                     newRow[1] = messung.Key;
                     neueTabelle.Rows.Add(newRow);
                 }
@@ -1459,7 +1459,7 @@ namespace Evdania.Viewer.Core
                 CSVReaderMitException input = new CSVReaderMitException(Clipboard.GetData(DataFormats.CommaSeparatedValue) as MemoryStream);
                 // Clipboard data is semicolon-separated. The first line holds the column names (y,
                 // then x), and each following line holds date, then value.
-                input.Separator = Evdania.IO.BaseCSVReader.SeparatorType.Semikolon;
+                input.Separator = Evdania.IO.BaseCSVReader.SeparatorType.Semicolon;
                 dt = new DataTable();
                 string columnNameY = input.ReadString();
                 string columnNameX = input.ReadString();

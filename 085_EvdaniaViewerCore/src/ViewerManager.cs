@@ -196,7 +196,7 @@ namespace Evdania.Viewer.Core
 		public ResultDatabase GetResultDatabase(DatenbankManager dbMan)
 		{
 			ResultDatabase rb = new ResultDatabase();
-			rb.DataBase = (IDirectDatabase)dbMan.DB;
+			rb.DataBase = dbMan.DB;
 			dbMan.ListProduktnamen.ForEach(pn => rb.Produktnamen.Add(pn));
 			foreach (ViewModus vm in dbMan.ViewModi)
 			{
@@ -338,7 +338,7 @@ namespace Evdania.Viewer.Core
 				manager = this;
 				if (logfile is not null)
 				{
-					Logger.AddFile(logFile);
+					Evdania.IO.Logger.Logger.AddFile(logFile);
 				}
 
 				DatenbankManager.PathConfigfiles = configPath;
@@ -1067,7 +1067,7 @@ namespace Evdania.Viewer.Core
 			{
 				if (mainForm is not null)
 				{
-					return mainForm.GetForm();
+					return (Form)mainForm.GetForm();
 				}
 				return this.form;
 			}

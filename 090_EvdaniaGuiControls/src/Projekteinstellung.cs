@@ -106,6 +106,9 @@ namespace Evdania.Gui.Controls
         [XmlElement("GanglinienFenster")]
         public List<TypDiagramm> GanglinienFenster { get; set; } = new List<TypDiagramm>();
 
+        [XmlElement("TabellenFenster")]
+        public List<TypTabellenFenster> TabellenFenster { get; set; } = new List<TypTabellenFenster>();
+
         public ProjekteinstellungProduktbezogeneEinstellungenBerichtseinstellungen Berichtseinstellungen { get; set; }
 
         [XmlAttribute]
@@ -118,6 +121,23 @@ namespace Evdania.Gui.Controls
         {
             TypLaengsschnitt ls = LaengsschnittFenster.FirstOrDefault(l => l.Kantenliste.SequenceEqual(kanten) && l.Knotenliste.SequenceEqual(knoten));
             return ls?.Name;
+        }
+    }
+
+    /// <summary>
+    /// Ein Tabellenfenster des Viewers: Tabelle (Name), Fenstertitel und Art (Tabelle, Ansicht, MasterDetail).
+    /// </summary>
+    public class TypTabellenFenster : TypFenster
+    {
+        [XmlAttribute]
+        public string Tabellentitel { get; set; }
+
+        [XmlAttribute]
+        public string Art { get; set; }
+
+        public override string ToString()
+        {
+            return Tabellentitel;
         }
     }
 

@@ -22,7 +22,7 @@ namespace C1.Win.TrueDBGrid
     }
 
     /// <summary>Colours of cells, on a Windows Forms cell style.</summary>
-    public class GridStyle
+    public partial class GridStyle
     {
         internal GridStyle(DataGridViewCellStyle style) { CellStyle = style; }
         internal DataGridViewCellStyle CellStyle { get; }
@@ -109,7 +109,7 @@ namespace C1.Win.TrueDBGrid
     }
 
     /// <summary>The grid's data columns in the order of the fields.</summary>
-    public class C1DataColumnCollection : IEnumerable<C1DataColumn>
+    public partial class C1DataColumnCollection : IEnumerable<C1DataColumn>
     {
         private readonly C1TrueDBGrid _grid;
         internal C1DataColumnCollection(C1TrueDBGrid grid) { _grid = grid; }
@@ -161,9 +161,9 @@ namespace C1.Win.TrueDBGrid
     }
 
     /// <summary>Print settings; kept, the stand-in does not print.</summary>
-    public class PrintInfo
+    public partial class PrintInfo
     {
-        public enum MeasurementDeviceEnum { Screen, MeasurementPrinter }
+        public enum MeasurementDeviceEnum { Screen, MeasurementPrinter, Printer, PrinterMetrics }
         public MeasurementDeviceEnum MeasurementDevice { get; set; }
         public string MeasurementPrinterName { get; set; }
         public System.Drawing.Printing.PageSettings PageSettings { get; set; }
@@ -280,6 +280,15 @@ namespace C1.Win.TrueDBGrid
         /// </summary>
         public void SaveLayout(string filename)
         {
+            using (var stream = System.IO.File.Create(filename))
+                SaveLayout(stream);
+        }
+
+        /// <summary>
+        /// Writes the column layout to a stream.
+        /// </summary>
+        public void SaveLayout(System.IO.Stream stream)
+        {
             XElement root = new XElement("Layout");
             foreach (DataGridViewColumn column in base.Columns)
                 root.Add(new XElement("Column",
@@ -287,7 +296,7 @@ namespace C1.Win.TrueDBGrid
                     new XAttribute("DisplayIndex", column.DisplayIndex),
                     new XAttribute("Width", column.Width),
                     new XAttribute("Visible", column.Visible)));
-            root.Save(filename);
+            root.Save(stream);
         }
 
         /// <summary>
@@ -295,7 +304,16 @@ namespace C1.Win.TrueDBGrid
         /// </summary>
         public void LoadLayout(string filename)
         {
-            foreach (XElement element in XElement.Load(filename).Elements("Column"))
+            using (var stream = System.IO.File.OpenRead(filename))
+                LoadLayout(stream);
+        }
+
+        /// <summary>
+        /// Applies a layout written by SaveLayout from a stream.
+        /// </summary>
+        public void LoadLayout(System.IO.Stream stream)
+        {
+            foreach (XElement element in XElement.Load(stream).Elements("Column"))
             {
                 DataGridViewColumn column = base.Columns[(string)element.Attribute("Name")];
                 if (column == null)

@@ -106,7 +106,7 @@ namespace C1.Win.TrueDBGrid
             set
             {
                 if (CurrentCell != null)
-                    CurrentCell = this[value, CurrentCell.RowIndex];
+                    CurrentCell = base[value, CurrentCell.RowIndex];
             }
         }
 
@@ -114,7 +114,7 @@ namespace C1.Win.TrueDBGrid
         public int Row
         {
             get => CurrentCell?.RowIndex ?? -1;
-            set => CurrentCell = this[System.Math.Max(Col, 0), value];
+            set => CurrentCell = base[System.Math.Max(Col, 0), value];
         }
 
         /// <summary>Whether the current cell is being edited; false ends the edit.</summary>

@@ -99,12 +99,12 @@ namespace C1.Win.TrueDBGrid
 
         internal void RaiseFilterChange() => OnFilterChange(EventArgs.Empty);
 
-        protected virtual void OnFilterChange(EventArgs e) { }
+        protected virtual void OnFilterChange(EventArgs e) => FilterChange?.Invoke(this, e);
         protected virtual void OnAfterSort(FilterEventArgs e) { }
         protected virtual void OnBeforeInsert(CancelEventArgs e) { }
         protected virtual void OnAfterInsert(EventArgs e) { }
         protected virtual void On_AddNew(EventArgs e) { }
-        protected virtual void OnBeforeDelete(CancelEventArgs e) { }
+        protected virtual void OnBeforeDelete(CancelEventArgs e) => BeforeDelete?.Invoke(this, e);
         protected virtual void OnAfterDelete(EventArgs e) => AfterDelete?.Invoke(this, e);
         protected virtual void OnBeforeColEdit(BeforeColEditEventArgs e) { }
         protected virtual void OnAfterColEdit(ColEventArgs e) { }
@@ -201,6 +201,7 @@ namespace C1.Win.TrueDBGrid
         {
             if (e.ColumnIndex >= 0)
                 OnValueItemError(new ColEventArgs(e.ColumnIndex, DisplayColumn(base.Columns[e.ColumnIndex])));
+            RaiseError(e);
             e.ThrowException = false;
         }
     }

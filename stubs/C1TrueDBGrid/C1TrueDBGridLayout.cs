@@ -120,7 +120,11 @@ namespace C1.Win.TrueDBGrid
 
         public CellTipEnum CellTips { get => ShowCellToolTips ? CellTipEnum.Floating : CellTipEnum.NoCellTips; set => ShowCellToolTips = value != CellTipEnum.NoCellTips; }
         public bool AllowFilter { get; set; } = true;
-        public bool FilterActive => IsCurrentCellInEditMode && CurrentCell?.RowIndex < 0;
+        public bool FilterActive
+        {
+            get => IsCurrentCellInEditMode && CurrentCell?.RowIndex < 0;
+            set { if (!value && FilterActive) EndEdit(); }
+        }
         public bool AllowSort { get; set; } = true;
         public bool AllowArrows { get; set; } = true;
         public int DefColWidth { get; set; }

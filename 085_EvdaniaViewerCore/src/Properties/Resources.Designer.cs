@@ -31,6 +31,16 @@ namespace Evdania.Viewer.Core.Properties
             set { resourceCulture = value; }
         }
 
+
+
+        internal static string Abbrechen
+        {
+            get
+            {
+                return ResourceManager.GetString("Abbrechen", resourceCulture);
+            }
+        }
+
         internal static string Abbruch
         {
             get
@@ -119,11 +129,27 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string Anzahl2
+        {
+            get
+            {
+                return ResourceManager.GetString("Anzahl2", resourceCulture);
+            }
+        }
+
         internal static string AnzahlEiner
         {
             get
             {
                 return ResourceManager.GetString("AnzahlEiner", resourceCulture);
+            }
+        }
+
+        internal static string AnzahlGefiltert
+        {
+            get
+            {
+                return ResourceManager.GetString("AnzahlGefiltert", resourceCulture);
             }
         }
 
@@ -156,6 +182,14 @@ namespace Evdania.Viewer.Core.Properties
             get
             {
                 return ResourceManager.GetString("AuswahlBenoetigt", resourceCulture);
+            }
+        }
+
+        internal static string Balkenauswahl
+        {
+            get
+            {
+                return ResourceManager.GetString("Balkenauswahl", resourceCulture);
             }
         }
 
@@ -255,6 +289,14 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string DatenbankNichtGeoeffnet
+        {
+            get
+            {
+                return ResourceManager.GetString("DatenbankNichtGeoeffnet", resourceCulture);
+            }
+        }
+
         internal static string DbIstNichtAktiv
         {
             get
@@ -303,6 +345,30 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string EReportDiffAnzeigeModus_Alles
+        {
+            get
+            {
+                return ResourceManager.GetString("EReportDiffAnzeigeModus_Alles", resourceCulture);
+            }
+        }
+
+        internal static string EReportDiffAnzeigeModus_NurAbweichungenKurz
+        {
+            get
+            {
+                return ResourceManager.GetString("EReportDiffAnzeigeModus_NurAbweichungenKurz", resourceCulture);
+            }
+        }
+
+        internal static string EReportDiffAnzeigeModus_NurAbweichungenLang
+        {
+            get
+            {
+                return ResourceManager.GetString("EReportDiffAnzeigeModus_NurAbweichungenLang", resourceCulture);
+            }
+        }
+
         internal static string EinfaerbenBis
         {
             get
@@ -327,11 +393,75 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string EinstKoordinatensystem
+        {
+            get
+            {
+                return ResourceManager.GetString("EinstKoordinatensystem", resourceCulture);
+            }
+        }
+
         internal static string EinstellungenLaden
         {
             get
             {
                 return ResourceManager.GetString("EinstellungenLaden", resourceCulture);
+            }
+        }
+
+        internal static string Element
+        {
+            get
+            {
+                return ResourceManager.GetString("Element", resourceCulture);
+            }
+        }
+
+        internal static string ErgAuswertungDifferenz
+        {
+            get
+            {
+                return ResourceManager.GetString("ErgAuswertungDifferenz", resourceCulture);
+            }
+        }
+
+        internal static string ErgAuswertungMaximum
+        {
+            get
+            {
+                return ResourceManager.GetString("ErgAuswertungMaximum", resourceCulture);
+            }
+        }
+
+        internal static string ErgAuswertungMinimum
+        {
+            get
+            {
+                return ResourceManager.GetString("ErgAuswertungMinimum", resourceCulture);
+            }
+        }
+
+        internal static string ErgAuswertungOtterKoeniger
+        {
+            get
+            {
+                return ResourceManager.GetString("ErgAuswertungOtterKoeniger", resourceCulture);
+            }
+        }
+
+        internal static string ErgAuswertungSumme
+        {
+            get
+            {
+                return ResourceManager.GetString("ErgAuswertungSumme", resourceCulture);
+            }
+        }
+
+        internal static string Ergebnisvergleich
+        {
+            get
+            {
+                return ResourceManager.GetString("Ergebnisvergleich", resourceCulture);
             }
         }
 
@@ -375,11 +505,27 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string FehlerAufgetreten
+        {
+            get
+            {
+                return ResourceManager.GetString("FehlerAufgetreten", resourceCulture);
+            }
+        }
+
         internal static string FehlerEinfaerben
         {
             get
             {
                 return ResourceManager.GetString("FehlerEinfaerben", resourceCulture);
+            }
+        }
+
+        internal static string FehlerImFilterausdruck
+        {
+            get
+            {
+                return ResourceManager.GetString("FehlerImFilterausdruck", resourceCulture);
             }
         }
 
@@ -399,6 +545,14 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string FensterweiteMinuten
+        {
+            get
+            {
+                return ResourceManager.GetString("FensterweiteMinuten", resourceCulture);
+            }
+        }
+
         internal static string Fertig
         {
             get
@@ -412,6 +566,22 @@ namespace Evdania.Viewer.Core.Properties
             get
             {
                 return ResourceManager.GetString("FileNotFoundName", resourceCulture);
+            }
+        }
+
+        internal static string FindWhatText
+        {
+            get
+            {
+                return ResourceManager.GetString("FindWhatText", resourceCulture);
+            }
+        }
+
+        internal static string Firmendaten
+        {
+            get
+            {
+                return ResourceManager.GetString("Firmendaten", resourceCulture);
             }
         }
 
@@ -471,6 +641,14 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string GleitenderMittelwert
+        {
+            get
+            {
+                return ResourceManager.GetString("GleitenderMittelwert", resourceCulture);
+            }
+        }
+
         internal static string Gruppe
         {
             get
@@ -484,6 +662,30 @@ namespace Evdania.Viewer.Core.Properties
             get
             {
                 return ResourceManager.GetString("GruppeExistiert", resourceCulture);
+            }
+        }
+
+        internal static string GruppeGeaenderteElemente
+        {
+            get
+            {
+                return ResourceManager.GetString("GruppeGeaenderteElemente", resourceCulture);
+            }
+        }
+
+        internal static string GruppeNeueElemente
+        {
+            get
+            {
+                return ResourceManager.GetString("GruppeNeueElemente", resourceCulture);
+            }
+        }
+
+        internal static string HideButtonText
+        {
+            get
+            {
+                return ResourceManager.GetString("HideButtonText", resourceCulture);
             }
         }
 
@@ -583,6 +785,14 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string KeineGanglinie
+        {
+            get
+            {
+                return ResourceManager.GetString("KeineGanglinie", resourceCulture);
+            }
+        }
+
         internal static string KeineKonfiguration
         {
             get
@@ -612,6 +822,14 @@ namespace Evdania.Viewer.Core.Properties
             get
             {
                 return ResourceManager.GetString("KeineProginfosInIdbf", resourceCulture);
+            }
+        }
+
+        internal static string KeineSelektionVorhanden
+        {
+            get
+            {
+                return ResourceManager.GetString("KeineSelektionVorhanden", resourceCulture);
             }
         }
 
@@ -711,6 +929,22 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string LangzeitNichtLizenziert
+        {
+            get
+            {
+                return ResourceManager.GetString("LangzeitNichtLizenziert", resourceCulture);
+            }
+        }
+
+        internal static string LangzeitWerbung
+        {
+            get
+            {
+                return ResourceManager.GetString("LangzeitWerbung", resourceCulture);
+            }
+        }
+
         internal static string Loeschen
         {
             get
@@ -791,6 +1025,22 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string MatchCaseText
+        {
+            get
+            {
+                return ResourceManager.GetString("MatchCaseText", resourceCulture);
+            }
+        }
+
+        internal static string MatchWordText
+        {
+            get
+            {
+                return ResourceManager.GetString("MatchWordText", resourceCulture);
+            }
+        }
+
         internal static string MigrationFailed
         {
             get
@@ -855,6 +1105,22 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string OutlineViewCaption
+        {
+            get
+            {
+                return ResourceManager.GetString("OutlineViewCaption", resourceCulture);
+            }
+        }
+
+        internal static string PageCaptionText
+        {
+            get
+            {
+                return ResourceManager.GetString("PageCaptionText", resourceCulture);
+            }
+        }
+
         internal static string PageFooter
         {
             get
@@ -868,6 +1134,14 @@ namespace Evdania.Viewer.Core.Properties
             get
             {
                 return ResourceManager.GetString("PageFooterOhneSAnzahl", resourceCulture);
+            }
+        }
+
+        internal static string PageNumberFormat
+        {
+            get
+            {
+                return ResourceManager.GetString("PageNumberFormat", resourceCulture);
             }
         }
 
@@ -951,6 +1225,22 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string SearchButtonText
+        {
+            get
+            {
+                return ResourceManager.GetString("SearchButtonText", resourceCulture);
+            }
+        }
+
+        internal static string SearchUpText
+        {
+            get
+            {
+                return ResourceManager.GetString("SearchUpText", resourceCulture);
+            }
+        }
+
         internal static string ShapefileCouldNotBeOpened
         {
             get
@@ -959,11 +1249,27 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string Skalierung
+        {
+            get
+            {
+                return ResourceManager.GetString("Skalierung", resourceCulture);
+            }
+        }
+
         internal static string Sohlhoehe_AbkFuerTooltip
         {
             get
             {
                 return ResourceManager.GetString("Sohlhoehe_AbkFuerTooltip", resourceCulture);
+            }
+        }
+
+        internal static string Spalte
+        {
+            get
+            {
+                return ResourceManager.GetString("Spalte", resourceCulture);
             }
         }
 
@@ -1063,6 +1369,14 @@ namespace Evdania.Viewer.Core.Properties
             }
         }
 
+        internal static string TextCaptionText
+        {
+            get
+            {
+                return ResourceManager.GetString("TextCaptionText", resourceCulture);
+            }
+        }
+
         internal static string TextCenter
         {
             get
@@ -1084,6 +1398,14 @@ namespace Evdania.Viewer.Core.Properties
             get
             {
                 return ResourceManager.GetString("TextRight", resourceCulture);
+            }
+        }
+
+        internal static string ThumbnailViewCaption
+        {
+            get
+            {
+                return ResourceManager.GetString("ThumbnailViewCaption", resourceCulture);
             }
         }
 

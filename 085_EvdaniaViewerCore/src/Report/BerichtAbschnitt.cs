@@ -10,13 +10,13 @@ namespace Evdania.Viewer.Core.Report
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.5420")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
-    public class BerichtAbschnitt
+    public class BerichtAbschnitt : IAbschnitt
     {
         #region Fields
         [System.ComponentModel.EditorBrowsableAttribute(EditorBrowsableState.Never)]
         private string abfrageField;
         [System.ComponentModel.EditorBrowsableAttribute(EditorBrowsableState.Never)]
-        private string abfrage2Field;
+        private BerichtAbschnittAbfrage2 abfrage2Field;
         [System.ComponentModel.EditorBrowsableAttribute(EditorBrowsableState.Never)]
         private object itemField;
         [System.ComponentModel.EditorBrowsableAttribute(EditorBrowsableState.Never)]
@@ -34,7 +34,7 @@ namespace Evdania.Viewer.Core.Report
         [System.ComponentModel.EditorBrowsableAttribute(EditorBrowsableState.Never)]
         private bool zeilenabstandFieldSpecified;
         [System.ComponentModel.EditorBrowsableAttribute(EditorBrowsableState.Never)]
-        private BerichtAbschnittOrientierung orientierungField;
+        private TypOrientierung orientierungField;
         [System.ComponentModel.EditorBrowsableAttribute(EditorBrowsableState.Never)]
         private bool anzeigenField;
         [System.ComponentModel.EditorBrowsableAttribute(EditorBrowsableState.Never)]
@@ -51,7 +51,7 @@ namespace Evdania.Viewer.Core.Report
         #region Constructors
         public BerichtAbschnitt()
         {
-            this.orientierungField = BerichtAbschnittOrientierung.Hochformat;
+            this.orientierungField = TypOrientierung.Hochformat;
             this.anzeigenField = true;
             this.enumDisplayModeField = BerichtAbschnittEnumDisplayMode.NurDisplayName;
             this.hatDatenField = true;
@@ -72,7 +72,7 @@ namespace Evdania.Viewer.Core.Report
             }
         }
 
-        public string Abfrage2
+        public BerichtAbschnittAbfrage2 Abfrage2
         {
             get
             {
@@ -191,8 +191,8 @@ namespace Evdania.Viewer.Core.Report
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        [System.ComponentModel.DefaultValueAttribute(BerichtAbschnittOrientierung.Hochformat)]
-        public BerichtAbschnittOrientierung Orientierung
+        [System.ComponentModel.DefaultValueAttribute(TypOrientierung.Hochformat)]
+        public TypOrientierung Orientierung
         {
             get
             {
@@ -286,6 +286,37 @@ namespace Evdania.Viewer.Core.Report
                 this.invisibleKlasseField = value;
             }
         }
+        /// <summary>Ein leerer Abschnitt wird nicht gedruckt.</summary>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        [System.ComponentModel.DefaultValueAttribute(false)]
+        public bool HideEmpty { get; set; }
+
+        /// <summary>Nicht bei den Funktionen Minimum, Maximum und Summe der Datenbank.</summary>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        [System.ComponentModel.DefaultValueAttribute(false)]
+        public bool NotInMinMaxSum { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool Visible { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool VisibleSpecified { get; set; }
+
+        /// <summary>Nur für den internen Gebrauch.</summary>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        [System.ComponentModel.DefaultValueAttribute(false)]
+        public bool InternalUse { get; set; }
+
+        /// <summary>SQL, die "true" oder "false" liefert: ob der Abschnitt gedruckt wird.</summary>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string SQLVisible { get; set; }
+
+        /// <summary>Der Abschnitt wird als Unterabschnitt eines Sammelabschnitts gedruckt, für die Variable (@1).</summary>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool Unterabschnitt { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public string UnterabschnittVariable { get; set; }
         #endregion Properties
 
         #region Methods

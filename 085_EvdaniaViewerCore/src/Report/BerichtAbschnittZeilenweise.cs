@@ -37,24 +37,8 @@ namespace Evdania.Viewer.Core.Report
     /// entscheidet, ob sie gedruckt wird.
     /// </summary>
     [XmlType(AnonymousType = true)]
-    public class BerichtAbschnittZeilenweiseZeile
+    public class BerichtAbschnittZeilenweiseZeile : TypZeile
     {
-        public TypZeilenbeschriftung Beschriftung { get; set; }
-
-        public TypZeileInhalt Inhalt { get; set; }
-
-        public TypZeilenbeschriftung TextHinten { get; set; }
-
-        [XmlAttribute]
-        public string Abstand { get; set; }
-
-        [XmlAttribute]
-        [DefaultValue(TypZeileFormat.Standard)]
-        public TypZeileFormat Format { get; set; }
-
-        [XmlAttribute]
-        public string InvisibleKlasse { get; set; }
-
         [XmlAttribute]
         public string SQLVisible { get; set; }
 
@@ -66,12 +50,26 @@ namespace Evdania.Viewer.Core.Report
     }
 
     /// <summary>
-    /// Satz einer Zeile: als eigene Zeile (Standard) oder im Fließtext hinter der vorigen (Fließobj).
+    /// Satz einer Zeile: als eigene Zeile (Standard), als Überschrift oder im Fließtext hinter der vorigen (Fließobj).
     /// </summary>
     public enum TypZeileFormat
     {
+        Überschrift,
+
         Standard,
 
         Fließobj
+    }
+
+    /// <summary>
+    /// Die zweite Abfrage eines Diagrammabschnitts (z. B. Überdeckungen der Kanten) mit eigenem Anzeigenamen.
+    /// </summary>
+    public class BerichtAbschnittAbfrage2
+    {
+        [XmlAttribute]
+        public string DisplayName { get; set; }
+
+        [XmlText]
+        public string Value { get; set; }
     }
 }

@@ -77,6 +77,22 @@ namespace Evdania.Viewer.Core.Viewer
 
         [XmlElement("SQL")]
         public List<SingleSqlExpression> SQL { get; set; }
+
+        [XmlElement("Spalte")]
+        public List<Evdania.Viewer.Core.Report.TypSpalte> Spalte { get; set; } = new List<Evdania.Viewer.Core.Report.TypSpalte>();
+    }
+
+    /// <summary>
+    /// Eine Tabelle der Viewdefinition; ihre Elemente werden über die Schlüsselspalte (Vorgabe NAME) zugeordnet.
+    /// </summary>
+    public class TypTabelle
+    {
+        [XmlAttribute]
+        public string Name { get; set; }
+
+        [XmlAttribute]
+        [DefaultValue("NAME")]
+        public string PKeySpalte { get; set; } = "NAME";
     }
 
     /// <summary>

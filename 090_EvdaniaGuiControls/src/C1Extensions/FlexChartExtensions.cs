@@ -33,7 +33,7 @@ namespace Evdania.Gui.Controls.C1Extensions
         /// </summary>
         /// <param name="axis">The axis to set the minor grid on</param>
         /// <param name="withMinorTickMarks">Flag value to indicate whether to show minorTicks or not</param>
-        public static void SetMinorGrid(Axis axis, bool withMinorTickMarks = true)
+        public static void SetMinorGrid(this Axis axis, bool withMinorTickMarks = true)
         {
             // Turning on the minor grid uses the same dash style as the major grid so both read as
             // one.

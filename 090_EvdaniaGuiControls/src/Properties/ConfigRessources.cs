@@ -11,7 +11,7 @@ namespace Evdania.Gui.Controls.Properties {
     // mit der /str-Option erneut aus, oder Sie erstellen Ihr VS-Projekt neu.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class ConfigRessources {
+    public class ConfigRessources {
 
         /// <summary>
         /// Stays null until the ResourceManager getter first runs. After that, the same instance is
@@ -36,7 +36,7 @@ namespace Evdania.Gui.Controls.Properties {
         ///   Gibt die zwischengespeicherte ResourceManager-Instanz zurück, die von dieser Klasse verwendet wird.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
+        public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 // No lock guards this check. Two threads arriving together may each build a
                 // manager, and the last one assigned is kept. Both read the same embedded

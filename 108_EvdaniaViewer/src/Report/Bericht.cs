@@ -22,7 +22,7 @@ namespace Evdania.Viewer.Core.Report
         private System.Collections.Generic.List<string> includeField;
 
         [EditorBrowsableAttribute(EditorBrowsableState.Never)]
-        private string sQLDeckblattField;
+        private System.Collections.Generic.List<SingleSqlExpression> sQLDeckblattField;
 
         [EditorBrowsableAttribute(EditorBrowsableState.Never)]
         private System.Collections.Generic.List<TypEnum> enumField;
@@ -82,7 +82,8 @@ namespace Evdania.Viewer.Core.Report
             set { this.includeField = value; }
         }
 
-        public string SQLDeckblatt
+        [XmlElementAttribute("SQLDeckblatt")]
+        public System.Collections.Generic.List<SingleSqlExpression> SQLDeckblatt
         {
             get { return this.sQLDeckblattField; }
             set { this.sQLDeckblattField = value; }
@@ -100,6 +101,50 @@ namespace Evdania.Viewer.Core.Report
         {
             get { return this.abschnittField; }
             set { this.abschnittField = value; }
+        }
+
+        [XmlElementAttribute("Sammelabschnitt")]
+        public System.Collections.Generic.List<BerichtSammelabschnitt> Sammelabschnitt { get; set; } = new System.Collections.Generic.List<BerichtSammelabschnitt>();
+
+        /// <summary>Die Abschnitte und die Sammelabschnitte des Berichts.</summary>
+        [XmlIgnore]
+        public System.Collections.Generic.IEnumerable<IAbschnitt> AlleAbschnitte
+        {
+            get
+            {
+                foreach (BerichtAbschnitt abschnitt in this.abschnittField)
+                    yield return abschnitt;
+                foreach (BerichtSammelabschnitt abschnitt in this.Sammelabschnitt)
+                    yield return abschnitt;
+            }
+        }
+
+        [XmlIgnore]
+        public System.Collections.Generic.List<BerichtAbschnitt> AbschnittListe
+        {
+            get { return this.abschnittField; }
+        }
+
+        /// <summary>Der Gruppenfilter, auf den der Bericht beschränkt ist (leer: alle).</summary>
+        [XmlIgnore]
+        public string GruppenFilter { get; set; }
+
+        /// <summary>Ein Bericht der Stammdaten (nicht der Ergebnisse).</summary>
+        [XmlAttributeAttribute()]
+        [DefaultValueAttribute(false)]
+        public bool IstStammdatenbericht { get; set; }
+
+        /// <summary>Die Bezeichnung bei einer Ergebnisauswertung (Minimum, Maximum, Summe).</summary>
+        [XmlAttributeAttribute()]
+        public string Bezeichnung2 { get; set; }
+
+        /// <summary>Der Abschnitt oder Sammelabschnitt mit dem Namen; null, wenn es keinen gibt.</summary>
+        public IAbschnitt GetAbschnittByName(string name)
+        {
+            foreach (IAbschnitt abschnitt in AlleAbschnitte)
+                if (abschnitt.Name == name)
+                    return abschnitt;
+            return null;
         }
 
         [XmlElementAttribute("ListeEigeneGanglinien")]
@@ -499,6 +544,22 @@ namespace Evdania.Viewer.Core.Report
             }
 
             return hatWenigstensEineGanglinieRueckgabewert;
+        }
+
+        /// <summary>
+        /// Die Variablen (erste Spalte) einer Abfrage.
+        /// </summary>
+        public static DataTable GetVordefinierteVariablen(string sql, DirectDatabase db)
+        {
+            DataTable dtVariablen = new DataTable();
+            if (!string.IsNullOrEmpty(sql))
+            {
+                System.Data.Common.DbDataReader reader = db.ReadSelect(sql);
+                dtVariablen.Load(reader);
+                reader.Close();
+            }
+
+            return dtVariablen;
         }
 
         public static DataTable GetVordefinierteVariablen(TypGanglinie ganglinie,

@@ -5,6 +5,14 @@ namespace Evdania.Viewer.Core.Report {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.5420")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class TypDiagrammAchse {
+
+        /// <summary>Einheitenreferenz der Achse (UnitReference der Viewdefinition).</summary>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string UnitReference { get; set; }
+
+        /// <summary>Zuschlag über dem größten Wert für das Maximum der Achse (0: keiner).</summary>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double MaxOffset { get; set; }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         private string displayNameField;

@@ -6,6 +6,10 @@ namespace Evdania.Viewer.Core.Report {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public class TypGanglinieKonstante {
+
+        /// <summary>Einheitenreferenz der Konstanten (UnitReference der Viewdefinition).</summary>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string UnitReference { get; set; }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         private string bezeichnungField;

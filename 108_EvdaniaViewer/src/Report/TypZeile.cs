@@ -20,7 +20,7 @@ namespace Evdania.Viewer.Core.Report {
         private string abstandField;
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        private TypFormat formatField;
+        private TypZeileFormat formatField;
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         private string invisibleKlasseField;
@@ -35,7 +35,7 @@ namespace Evdania.Viewer.Core.Report {
             if ((this.beschriftungField == null)) {
                 this.beschriftungField = new TypZeilenbeschriftung();
             }
-            this.formatField = TypFormat.Standard;
+            this.formatField = TypZeileFormat.Standard;
         }
         
         public TypZeilenbeschriftung Beschriftung {
@@ -76,8 +76,8 @@ namespace Evdania.Viewer.Core.Report {
         }
         
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        [System.ComponentModel.DefaultValueAttribute(TypFormat.Standard)]
-        public TypFormat Format {
+        [System.ComponentModel.DefaultValueAttribute(TypZeileFormat.Standard)]
+        public TypZeileFormat Format {
             get {
                 return this.formatField;
             }

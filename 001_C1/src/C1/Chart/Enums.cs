@@ -52,6 +52,7 @@ namespace C1.Chart
         Series = 1,
         Points = 2,
         EaseOut = 3,
+        Update = 4,
     }
 
     /// <summary>
@@ -113,6 +114,7 @@ namespace C1.Chart
         None = 0,
         Series = 1,
         Point = 2,
+        ListBox = 3,
     }
 
     /// <summary>
@@ -151,6 +153,7 @@ namespace C1.Chart
         Trim = 1,
         WordWrap = 2,
         Y = 4,
+        Value = 8,
     }
 
     /// <summary>

@@ -48,7 +48,15 @@ namespace C1.Win.Chart
 		/// <summary>
 		/// Scalable Vector Graphics.
 		/// </summary>
-		Svg
+		Svg,
+		/// <summary>
+		/// JPG format (the name the viewer uses).
+		/// </summary>
+		Jpeg = Jpg,
+		/// <summary>
+		/// Enhanced metafile; the stand-in saves it as PNG.
+		/// </summary>
+		Emf
     }
 
 }

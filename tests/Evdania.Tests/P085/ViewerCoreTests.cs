@@ -1,0 +1,161 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Evdania.Extran.Database;
+using Evdania.ProgramManagement;
+using Evdania.Viewer;
+using Evdania.Viewer.Core;
+using Xunit;
+
+namespace Evdania.Tests.P085
+{
+    /// <summary>
+    /// The viewer core as 069's factory creates it (ViewerManager(configPath, logfile)) on SQLite result databases
+    /// made here: three manholes, two pipes and their time series. The licence engine refuses, so it runs in demo
+    /// mode of HYSTEM-EXTRAN.
+    /// </summary>
+    [Collection("P090")]
+    public class ViewerCoreTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "p085-" + Guid.NewGuid().ToString("N"));
+        private readonly string settingsDir;
+        private readonly string oldSettingsDir = Einstellungen.SaveDirectory;
+        private readonly Timer watcher;
+
+        public ViewerCoreTests()
+        {
+            Directory.CreateDirectory(dir);
+            settingsDir = Path.Combine(dir, "settings");
+            Directory.CreateDirectory(settingsDir);
+            LizenzManager.ITWHPROGRAMM = EvdaniaProgram.HystemExtran;
+            LizenzManager.SetInstanceNull();
+            LizenzManager.Instance.ValidateLicence(false);
+            watcher = MeldungenBeantworten();
+            Einstellungen.SaveDirectory = settingsDir;
+            File.Copy(Path.Combine(BinFolder, "Einstellungen.config.xml"), Path.Combine(settingsDir, "Einstellungen.config.xml"));
+        }
+
+        public void Dispose()
+        {
+            watcher.Dispose();
+            if (ViewerManager.Manager != null)
+            {
+                foreach (DatenbankManager db in ViewerManager.Manager.DatenbankListe.ToList())
+                {
+                    db.CloseAllWindows();
+                    db.Close();
+                }
+            }
+
+            typeof(ViewerManager).GetField("manager", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+            ViewerManager.Settings = null;
+            Einstellungen.SaveDirectory = oldSettingsDir;
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                form.Close();
+            LizenzManager.SetInstanceNull();
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>The texts of the message boxes shown meanwhile; each is answered with its first button.</summary>
+        private readonly System.Collections.Generic.List<string> meldungen = new System.Collections.Generic.List<string>();
+
+        private Timer MeldungenBeantworten()
+        {
+            var timer = new Timer { Interval = 150 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.GetType().Name.Contains("MessageBox"))
+                    {
+                        // Mono's message box draws its text itself and keeps it in a field.
+                        meldungen.Add(string.Join(" ", form.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form)).Where(t => !string.IsNullOrEmpty(t))));
+                        form.Close();
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static string BinFolder => Path.GetDirectoryName(typeof(ViewerManager).Assembly.Location);
+
+        /// <summary>A result database of EXTRAN with the pipes R1, R2 (or more) between manholes and their flows.</summary>
+        private string Ergebnis(string name, int rohre = 2, double abflussR1 = 0.25)
+        {
+            string file = Path.Combine(dir, name + ".idbr");
+            var db = new DirectDatabase();
+            db.Create(file);
+            db.ExecuteDirectNonQuery("CREATE TABLE EVDANIA$PROGINFO (PROGRAMM VARCHAR(30), VERSION VARCHAR(30), RECHENZEIT DOUBLE, DBVERSION INTEGER, PROJEKT VARCHAR(60), NEXTID INTEGER, LASTMODIFIED VARCHAR(30), NEXTRUNNINGID INTEGER)");
+            db.ExecuteDirectNonQuery("INSERT INTO EVDANIA$PROGINFO VALUES ('EXTRAN', '8.1', 12, 2, 'Test', 100, NULL, 1)");
+            db.ExecuteDirectNonQuery("CREATE TABLE EVDANIA$VARIABLEN (NAME VARCHAR(30), INHALT VARCHAR(60))");
+            db.ExecuteDirectNonQuery("CREATE TABLE SCHACHT (NAME VARCHAR(30), MAXWASSERSTAND DOUBLE)");
+            db.ExecuteDirectNonQuery("CREATE TABLE ROHR (NAME VARCHAR(30), SCHACHTOBEN VARCHAR(30), SCHACHTUNTEN VARCHAR(30), MAXABFLUSS DOUBLE)");
+            db.ExecuteDirectNonQuery("CREATE TABLE ROHRGANGLINIE (ROHR VARCHAR(30), ZEITPUNKT TIMESTAMP, ABFLUSS DOUBLE)");
+            db.ExecuteDirectNonQuery("CREATE TABLE SCHACHTGANGLINIE (SCHACHT VARCHAR(30), ZEITPUNKT TIMESTAMP, WASSERSTAND DOUBLE)");
+            for (int s = 1; s <= rohre + 1; s++)
+            {
+                Insert(db, "INSERT INTO SCHACHT VALUES (@n, @w)", "S" + s, 100.0 + s / 10.0);
+                for (int t = 0; t < 3; t++)
+                    Insert(db, "INSERT INTO SCHACHTGANGLINIE VALUES (@n, @z, @w)", "S" + s, Zeit(t), 100.0 + t / 10.0);
+            }
+
+            for (int r = 1; r <= rohre; r++)
+            {
+                double q = r == 1 ? abflussR1 : 0.1 * r;
+                Insert(db, "INSERT INTO ROHR VALUES (@n, @o, @u, @w)", "R" + r, "S" + r, "S" + (r + 1), q);
+                for (int t = 0; t < 3; t++)
+                    Insert(db, "INSERT INTO ROHRGANGLINIE VALUES (@n, @z, @w)", "R" + r, Zeit(t), q * (t + 1) / 3.0);
+            }
+
+            db.CreateRowCountTable();
+            db.Commit();
+            db.Close();
+            return file;
+        }
+
+        private static string Zeit(int minute) => "2026-06-01 10:0" + minute + ":00";
+
+        private static void Insert(DirectDatabase db, string sql, params object[] werte)
+        {
+            using (var command = db.NewCommand(sql))
+            {
+                string[] namen = sql.Split('@').Skip(1).Select(n => "@" + new string(n.TakeWhile(char.IsLetter).ToArray())).ToArray();
+                for (int i = 0; i < werte.Length; i++)
+                {
+                    var parameter = command.CreateParameter();
+                    parameter.ParameterName = namen[i];
+                    parameter.Value = werte[i];
+                    command.Parameters.Add(parameter);
+                }
+
+                command.ExecuteNonQuery();
+            }
+        }
+
+        private static ViewerManager Viewer()
+        {
+            var viewer = new ViewerManager(BinFolder, null);
+            viewer.LoadSettings();
+            return viewer;
+        }
+
+        [Fact]
+        public void ViewerOpensTheResultDatabaseWithItsViewDefinition()
+        {
+            string file = Ergebnis("Netz");
+            ViewerManager viewer = Viewer();
+
+            DatenbankManager db = viewer.OpenDatabase(file);
+
+            Assert.Empty(meldungen);
+            Assert.True(db.IsOpen);
+            Assert.Same(db, viewer.AktuelleDatenbank);
+            Assert.Equal("EXTRAN", db.CurrentMode.Programmname);
+            Assert.Equal("m³/s", db.CurrentMode.GetUnitReference("Abfluss").Text);
+        }
+    }
+}

@@ -55,9 +55,13 @@ namespace C1.Win.Chart
 		/// </summary>
 		Svg,
 		/// <summary>
-		/// Name 130 uses: JPG format.
+		/// JPG format (the name the viewer uses).
 		/// </summary>
-		Jpeg = Jpg
+		Jpeg = Jpg,
+		/// <summary>
+		/// Enhanced metafile; the stand-in saves it as PNG.
+		/// </summary>
+		Emf
     }
 
 }

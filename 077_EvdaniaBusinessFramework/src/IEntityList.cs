@@ -5,7 +5,7 @@ namespace Evdania.Business.Framework
     /// <summary>
     /// Sammlung von Geschäftsobjekten, in der ein Objekt mehrfach stehen darf (EntityList).
     /// </summary>
-    public interface IEntityList<T> : ICollection<T>
+    public interface IEntityList<T> : ICollection<T>, System.Collections.Specialized.INotifyCollectionChanged
     {
         /// <summary>Führt die Aktion für jedes Objekt der Liste aus.</summary>
         void ForEach(System.Action<T> action);

@@ -65,5 +65,6 @@ namespace Evdania.Gui.Controls
         public const string WMSDienst = "WMSDienst";
         public const string RegenreiheStatistik = "RegenreiheStatistik";
         public const string BemessungRegenrueckhalteraum = "BemessungRegenrueckhalteraum";
+        public const string SchaechteDefinieren = "SchaechteDefinieren";
     }
 }

@@ -5,12 +5,8 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Gis.Interfaces.BasestructuresExt;
 using Evdania.Gui.Controls;
 using NetTopologySuite.Geometries;
-using Geometry = Evdania.Gis.Interfaces.BasestructuresExt.Geometry;
-using GeometryCollection = Evdania.Gis.Interfaces.BasestructuresExt.GeometryCollection;
-using Point = Evdania.Gis.Interfaces.BasestructuresExt.Point;
 
 namespace evdania.Gui.Wpf.ViewModels.Objects;
 

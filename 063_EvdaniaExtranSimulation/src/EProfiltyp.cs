@@ -153,6 +153,10 @@ namespace Evdania.Extran.Simulation
         GENEIGTES_EIPROFIL = RechteckSohleGeneigtHoriz4B2zu1, GENEIGTES_EIPROFIL_ALT = RechteckSohleGeneigtHoriz4B1zu1,
         // Names 080's ring space assistant uses (values guessed: the shapes it turns into special profiles, and the three it leaves as they are)
         Parabelprofil = Parabel, U_Profil = USprofil,
-        Ovoidprofil = 228, Schachtprofil = 229, StauraumrohrProfil = 230, FourCenter = 231, Tosprofil = 232, GeschlosseneTrapezprofil = 233, Stufenprofil = 234, Dreieckschacht = 235, Sechseckschacht = 236, ArcPoint = 237, MehreckigesProfil = 238, Rundkellerprofil = 239, Erdeiprofil = 240, TiefesNormalprofil = 241, SonderprofilNumerischGeradlinig = 242, SonderprofilNumerischKurvig = 243, SonderprofilNumerischSegmentiert = 244, Dachprofil = 245, GigaWahnWahn = 246, XXLWahnWahn = 247
+        Ovoidprofil = 228, Schachtprofil = 229, StauraumrohrProfil = 230, FourCenter = 231, Tosprofil = 232, GeschlosseneTrapezprofil = 233, Stufenprofil = 234, Dreieckschacht = 235, Sechseckschacht = 236, ArcPoint = 237, MehreckigesProfil = 238, Rundkellerprofil = 239, Erdeiprofil = 240, TiefesNormalprofil = 241, SonderprofilNumerischGeradlinig = 242, SonderprofilNumerischKurvig = 243, SonderprofilNumerischSegmentiert = 244, Dachprofil = 245, GigaWahnWahn = 246, XXLWahnWahn = 247,
+        // Names 080's pipe editor uses (values guessed: the open and the closed special profile, and new shapes)
+        ssOffenesProfil = Sonderprofil_neu, ssGeschlossenesSonderprofil = Sonderprofil,
+        ssZwei_Halbellipsen = 248, ssEiprofil = 249, ssEiBiologisch = 250, ssStumpfeiVollstrahl = 251,
+        Freiform = 252, Zusammengesetzt = 253, Verbundquerschnitt = 254
     }
 }

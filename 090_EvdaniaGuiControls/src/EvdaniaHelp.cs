@@ -66,6 +66,7 @@ namespace Evdania.Gui.Controls
         public const string RegenreiheStatistik = "RegenreiheStatistik";
         public const string BemessungRegenrueckhalteraum = "BemessungRegenrueckhalteraum";
         public const string SchaechteDefinieren = "SchaechteDefinieren";
+        public const string HaltungenDefinieren = "HaltungenDefinieren";
     }
 
     /// <summary>

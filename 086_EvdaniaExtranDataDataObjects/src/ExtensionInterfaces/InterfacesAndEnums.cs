@@ -116,7 +116,9 @@ namespace Evdania.Extran.Data.DataObjects
         Aussengebiete = 1,
         Unterkunftsbereich = 2,
         Werkstattbereich = 3,
-        Schutzbeduerftig = 4
+        Schutzbeduerftig = 4,
+        // the name 080's pipe editor uses for the user-defined class
+        Keine = Benutzerdefiniert
     }
 
     public enum ETypMofaFlaechenArt

@@ -69,7 +69,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 				nameof(KanteProfilDO.Geometrie4),
 				nameof(KanteProfilDO.Profiltyp),
 				nameof(KanteProfilDO.SonderprofilbezeichnungRef),
-				nameof(KanteProfilDO.MaxOeffnungsweite),
+				nameof(SchieberDO.MaxOeffnungsweite),
 			};
 
 			if (neededpn.Contains(name))

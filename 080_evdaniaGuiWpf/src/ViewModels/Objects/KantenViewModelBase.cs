@@ -121,7 +121,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 			{
 				OnPropertyChanged(nameof(SohlhoeheSchachtOben));
 			}
-			else if (e.PropertyName == nameof(KnotenDO.Gelaendehoehe) || e.PropertyName == nameof(KnotenDO.Deckelhoehe))
+			else if (e.PropertyName == nameof(KnotenDO.Gelaendehoehe) || e.PropertyName == nameof(SchachtDO.Deckelhoehe))
 			{
 				OnPropertyChanged(nameof(DeckelhoeheSchachtOben));
 			}
@@ -133,7 +133,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 			{
 				OnPropertyChanged(nameof(SohlhoeheSchachtUnten));
 			}
-			else if (e.PropertyName == nameof(KnotenDO.Gelaendehoehe) || e.PropertyName == nameof(KnotenDO.Deckelhoehe))
+			else if (e.PropertyName == nameof(KnotenDO.Gelaendehoehe) || e.PropertyName == nameof(SchachtDO.Deckelhoehe))
 			{
 				OnPropertyChanged(nameof(DeckelhoeheSchachtUnten));
 			}

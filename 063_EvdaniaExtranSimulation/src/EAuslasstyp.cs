@@ -40,6 +40,8 @@ namespace Evdania.Extran.Simulation
         // Names 064 uses
         FestgelegterWasserspiegel = Konstant, MessdatenZeitReihe = Zeitreihe,
         // Names 084's HE6 database export uses
-        Ausfluss = Frei, Ganglinie = Tide
+        Ausfluss = Frei, Ganglinie = Tide,
+        // Names 080's outlet editor uses (its panels: the given outside water level, the measured outflows)
+        Aussenwasserstand = Konstant, Messdaten = Abflussmengen
     }
 }

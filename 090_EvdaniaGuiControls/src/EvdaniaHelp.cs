@@ -67,6 +67,46 @@ namespace Evdania.Gui.Controls
         public const string BemessungRegenrueckhalteraum = "BemessungRegenrueckhalteraum";
         public const string SchaechteDefinieren = "SchaechteDefinieren";
         public const string HaltungenDefinieren = "HaltungenDefinieren";
+        public const string HReglerDefinieren = "HReglerDefinieren";
+        public const string AbflusshindernisDefinieren = "AbflusshindernisDefinieren";
+        public const string AbflussparameterDefinieren = "AbflussparameterDefinieren";
+        public const string AuslassschaechteDefinieren = "AuslassschaechteDefinieren";
+        public const string BauwerkDefinieren = "BauwerkDefinieren";
+        public const string BodenklassenDefinieren = "BodenklassenDefinieren";
+        public const string BruchkanteDefinieren = "BruchkanteDefinieren";
+        public const string DetailgebietDefinieren = "DetailgebietDefinieren";
+        public const string DrosselnDefinieren = "DrosselnDefinieren";
+        public const string Einzeleinleiter = "Einzeleinleiter";
+        public const string FlaechenDefinieren = "FlaechenDefinieren";
+        public const string GS_AuslaesseDefinieren = "GS_AuslaesseDefinieren";
+        public const string GelaendeaenderungDefinieren = "GelaendeaenderungDefinieren";
+        public const string GelaendemodellRasterDefinieren = "GelaendemodellRasterDefinieren";
+        public const string GipsEinzugsflaechenDefinieren = "GipsEinzugsflaechenDefinieren";
+        public const string GruppenDefinieren = "GruppenDefinieren";
+        public const string KOSTRA_DWDDefinieren = "KOSTRA_DWDDefinieren";
+        public const string KontrollquerschnittDefinieren = "KontrollquerschnittDefinieren";
+        public const string MessdatenDefinieren = "MessdatenDefinieren";
+        public const string MetaGruppeDefinieren = "MetaGruppeDefinieren";
+        public const string NotizDefinieren = "NotizDefinieren";
+        public const string Pauschalflaeche = "Pauschalflaeche";
+        public const string PumpenDefinieren = "PumpenDefinieren";
+        public const string QReglerDefinieren = "QReglerDefinieren";
+        public const string RandbedingungDefinieren = "RandbedingungDefinieren";
+        public const string RegelnDefinieren = "RegelnDefinieren";
+        public const string RegenreihenDefinieren = "RegenreihenDefinieren";
+        public const string RegenschreiberDefinieren = "RegenschreiberDefinieren";
+        public const string RegenwasserbehandlungDefinieren = "RegenwasserbehandlungDefinieren";
+        public const string RisikoklasseDefinieren = "RisikoklasseDefinieren";
+        public const string SchieberDefinieren = "SchieberDefinieren";
+        public const string SpeicherschaechteDefinieren = "SpeicherschaechteDefinieren";
+        public const string StoffgroessenDefinieren = "StoffgroessenDefinieren";
+        public const string StrassenDefinieren = "StrassenDefinieren";
+        public const string StrassenablaufDefinieren = "StrassenablaufDefinieren";
+        public const string VariantenDefinieren = "VariantenDefinieren";
+        public const string VerdunstungDefinieren = "VerdunstungDefinieren";
+        public const string VersickerungselementeDefinieren = "VersickerungselementeDefinieren";
+        public const string WehreDefinieren = "WehreDefinieren";
+        public const string Willkommen = "Willkommen";
     }
 
     /// <summary>

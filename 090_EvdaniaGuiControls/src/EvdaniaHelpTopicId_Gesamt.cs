@@ -6,5 +6,19 @@ namespace Evdania.Gui.Controls
     {
         public const string Isybau2006ImportLeitungsdaten = "Isybau2006ImportLeitungsdaten";
         public const string Isybau2006ExportLeitungsdaten = "Isybau2006ExportLeitungsdaten";
+        public const string FlurstueckDefinieren = "FlurstueckDefinieren";
+        public const string GipsLayer = "GipsLayer";
+        public const string GipsLinienKonfiguration = "GipsLinienKonfiguration";
+        public const string GipsMassstab = "GipsMassstab";
+        public const string GipsPunktKonfiguration = "GipsPunktKonfiguration";
+        public const string IsyLtg_Anschlusspunkte = "IsyLtg_Anschlusspunkte";
+        public const string IsyLtg_Bauwerke = "IsyLtg_Bauwerke";
+        public const string IsyLtg_Leitungen = "IsyLtg_Leitungen";
+    }
+
+    /// <summary>Help topics of the flood program (FogPro) that the libraries open.</summary>
+    public static class EvdaniaHelpTopicId_FogPro
+    {
+        public const string Modellgrenze2DDefinieren = "Modellgrenze2DDefinieren";
     }
 }

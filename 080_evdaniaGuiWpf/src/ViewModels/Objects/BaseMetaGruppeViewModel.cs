@@ -13,6 +13,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Threading;
+using Dispatcher = System.Windows.Threading.Dispatcher;
 
 namespace evdania.Gui.Wpf.ViewModels.Objects
 {

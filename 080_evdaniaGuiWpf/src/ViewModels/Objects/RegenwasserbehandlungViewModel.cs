@@ -73,7 +73,6 @@ internal class RegenwasserbehandlungViewModel : ObjectsViewModelBase<Regenwasser
     /// <summary>
     /// Executes the logic for the EinzelflaecheErstellen command.
     /// </summary>
-    [RelayCommand]
     public void OnEinzelflaecheErstellen()
     {
         FlaecheDO element;
@@ -85,7 +84,6 @@ internal class RegenwasserbehandlungViewModel : ObjectsViewModelBase<Regenwasser
         element.ShowDialog();
     }
 
-    [RelayCommand]
     public void OnEinzelFlaechenLoeschen(ICollection<object> businessEntities)
     {
         if (!businessEntities.Any())

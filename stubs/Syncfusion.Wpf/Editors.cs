@@ -89,6 +89,18 @@ namespace Syncfusion.Windows.Shared
 
     public class DateTimeEdit : ValueTextBox<DateTime>
     {
+        /// <summary>Whether an empty box shows the date mask (kept; the box shows no mask).</summary>
+        public bool ShowMaskOnNullValue { get; set; } = true;
+
+        /// <summary>The value an emptied box takes.</summary>
+        public DateTime? NullValue { get; set; }
+
+        /// <summary>Whether the box may be emptied.</summary>
+        public bool IsEmptyDateEnabled { get; set; }
+
+        /// <summary>The text an empty box shows.</summary>
+        public string NoneDateText { get; set; }
+
         protected override string Format(DateTime? value) => value?.ToString(CultureInfo.CurrentCulture) ?? "";
 
         protected override bool TryParse(string text, out DateTime value) => DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out value);

@@ -1,5 +1,4 @@
 using Evdania.Extran.Data.DataObjects;
-using evdania.Gui.Wpf.Dialogs;
 using evdania.Gui.Wpf.ViewModels;
 using System;
 using System.Collections;

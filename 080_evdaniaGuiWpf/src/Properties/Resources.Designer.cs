@@ -430,5 +430,7 @@ namespace evdania.Gui.Wpf.Properties
         public static string KeineHaltungenInEinzugsgebietenGefunden => ResourceManager.GetString("KeineHaltungenInEinzugsgebietenGefunden", Culture);
 
         public static string GesamtlängeDerHaltungenInDenEinzugsgebietenIsNull => ResourceManager.GetString("GesamtlängeDerHaltungenInDenEinzugsgebietenIsNull", Culture);
+
+        public static string Elementdialog => ResourceManager.GetString("Elementdialog", Culture);
     }
 }

@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
-using evdania.Gui.Wpf.ViewModel.Objects;
+using evdania.Gui.Wpf.ViewModels.Objects;
 
 namespace evdania.Gui.Wpf.Views.Objects;
 

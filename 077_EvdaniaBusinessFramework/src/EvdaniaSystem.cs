@@ -1240,6 +1240,11 @@ namespace Evdania.Business.Framework
         /// Liefert ein BindingList mit der für die Klasse className geignet nachbildung von GetEnum(className).
         /// basierend auf GetList(className).
         /// </summary>
+        public EvdaniaBindingList<IBusinessEntity> GetBindingList(string className)
+        {
+            return new EvdaniaBindingList<IBusinessEntity>(GetEnum(className).ToList(), this);
+        }
+
         public EvdaniaBindingList<IBusinessEntity> GetBindingList(string className, bool fillWithChild)
         {
             return new EvdaniaBindingList<IBusinessEntity>(GetEnum(className, fillWithChild).ToList(), this);

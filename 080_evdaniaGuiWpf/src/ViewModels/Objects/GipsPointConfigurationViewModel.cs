@@ -2,7 +2,6 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 {
     using Evdania.Extran.Data.DataObjects;
     using Evdania.Gui.Controls;
-    using Evdania.Gui.Wpf.Stuff;
     using Evdania.Business.Framework;
     using CommunityToolkit.Mvvm.ComponentModel;
     using System;

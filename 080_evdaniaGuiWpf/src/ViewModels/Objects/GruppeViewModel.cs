@@ -18,7 +18,6 @@ using System.Windows.Threading;
 using System.Windows.Forms;
 using evdania.Gui.Wpf;
 using evdania.Gui.Wpf.Properties;
-using Evdania.Extran.Database.Query;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using WFMessageBox = System.Windows.Forms.MessageBox;

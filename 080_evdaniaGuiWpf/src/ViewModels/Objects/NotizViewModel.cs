@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using evdania.Gui.Wpf.ViewModels.Base;
 using evdania.Gui.Wpf.Properties;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;

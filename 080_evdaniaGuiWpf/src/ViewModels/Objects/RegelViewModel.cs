@@ -17,8 +17,6 @@ using Evdania.Gui.Controls;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 
-using Extran.Gui.Wpf.Interfaces;
-using evdania.Gui.Wpf.GraphicsLayerSupport;
 
 namespace evdania.Gui.Wpf.ViewModels.Objects
 {

@@ -7,7 +7,6 @@ using Evdania.Business.Framework;
 using System.Windows;
 
 
-using Evdania.Extran.Data.DataObjectsEnums;
 
 
 namespace evdania.Gui.Wpf.ViewModels.Objects

@@ -1,0 +1,119 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Database;
+using Evdania.Extran.Gui;
+using Evdania.Viewer;
+using Xunit;
+
+namespace Evdania.Tests.P071
+{
+    [CollectionDefinition("P071", DisableParallelization = true)]
+    public class P071Sammlung
+    {
+    }
+
+    /// <summary>
+    /// The viewer's add-ins on a SQLite result database made here: the net of P086's model (two manholes, an outfall,
+    /// two pipes, a rain series) written as the simulation writes its result database, with long-term results of the
+    /// two pipes.
+    /// </summary>
+    [Collection("P071")]
+    public class ExtranGuiTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "p071-" + Guid.NewGuid().ToString("N"));
+        private readonly DirectDatabase db = new DirectDatabase();
+
+        public ExtranGuiTests()
+        {
+            Directory.CreateDirectory(dir);
+            string datei = Path.Combine(dir, "netz_erg.idbr");
+            ExtranSystem system = P086.ModellJobsTests.Modell();
+            system.CreateReportDatabase(datei, "");
+            system.DoReportDatabase();
+            // the parameter set of the long-term run (kind: continuous simulation), as the long-term run writes it
+            var befehl = system.ReportDatabase.NewCommand("INSERT INTO LangzeitParametersatz (Id, Name, Art) VALUES (1, @name, @art)");
+            foreach (var (name, wert) in new (string, object)[] { ("@name", "Serie"), ("@art", (int)ELangzeitArt.Kontinuierliche) })
+            {
+                var parameter = befehl.CreateParameter();
+                parameter.ParameterName = name;
+                parameter.Value = wert;
+                befehl.Parameters.Add(parameter);
+            }
+            befehl.ExecuteNonQuery();
+            foreach (var (kante, klasse) in new[] { ("H1", 2), ("H2", 4) })
+            {
+                new LangzeitKante { Kante = kante, ZustandsklasseUeberstau = klasse }.ExportToResultDB(system.ReportDatabase);
+            }
+            system.CloseReportDatabase();
+            db.Open(datei);
+        }
+
+        public void Dispose()
+        {
+            db.Close();
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void ShowRegenGibtDieRegenreiheMitDemLetztenBlockUndBeachtetDenZeitraum()
+        {
+            DataTable regen = new ShowRegen().GetTable(db, "Modellregen", null, null);
+            Assert.Equal("RS01", regen.TableName);
+            Assert.Equal(new[] { 1.5, 2.5, 3.5, 4.5, 4.5 }, regen.Rows.Cast<DataRow>().Select(r => (double)r["WERT"]));
+            // the last value is repeated one interval (5 min) after the last time
+            Assert.Equal(new DateTime(2024, 6, 1, 12, 20, 0), (DateTime)regen.Rows[4]["ZEITPUNKT"]);
+
+            DataTable teil = new ShowRegen().GetTable(db, "Modellregen", new DateTime(2024, 6, 1, 12, 5, 0), new DateTime(2024, 6, 1, 12, 10, 0));
+            Assert.Equal(new[] { 2.5, 3.5, 3.5 }, teil.Rows.Cast<DataRow>().Select(r => (double)r["WERT"]));
+            Assert.Equal(new DateTime(2024, 6, 1, 12, 15, 0), (DateTime)teil.Rows[2]["ZEITPUNKT"]);
+        }
+
+        [Fact]
+        public void BewertungIsybauWirdUeberDasAddInAlsXmlMitDenKlassenDerHaltungenExportiert()
+        {
+            string ziel = Path.Combine(dir, "bewertung.xml");
+            // created as the viewer creates its add-ins: by library and class name
+            IExport export = ExtraFabrik.GetInterface<IExport>("Extran.Gui.dll", "Evdania.Extran.Gui.ExportBewertungIsy06");
+            Assert.NotNull(export);
+            Beantworte<FrmExportBewertungIsy06>(f =>
+            {
+                f.Controls.OfType<TextBox>().First().Text = ziel;
+                f.Controls.OfType<RadioButton>().First(r => r.Text == "Überstaunachweis").Checked = true;
+                f.AcceptButton.PerformClick();
+            });
+            using (var wirt = new Form())
+            {
+                wirt.Show();
+                export.SimpleExport(db);
+            }
+
+            XNamespace ns = "http://www.ofd-hannover.la/Identifikation";
+            var haltungen = XDocument.Load(ziel).Descendants(ns + "HydraulikObjekt")
+                .ToDictionary(h => (string)h.Element(ns + "Objektbezeichnung"), h => (string)h.Descendants(ns + "HaltungsklasseAuto").Single());
+            Assert.Equal("2", haltungen["H1"]);
+            Assert.Equal("4", haltungen["H2"]);
+        }
+
+        /// <summary>Answers the add-in's dialog once it is open (as the user would).</summary>
+        private static void Beantworte<T>(Action<T> antwort) where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    antwort(form);
+                }
+            };
+            timer.Start();
+        }
+    }
+}

@@ -27,6 +27,9 @@ namespace Evdania.Extran.Gui
             set { _Icon = value; }
         }
 
+        /// <summary>The viewer imports measured data through the dialog into a new (or chosen) database.</summary>
+        public EImportMode ImportMode => EImportMode.NewDB;
+
         #endregion
 
         #region members

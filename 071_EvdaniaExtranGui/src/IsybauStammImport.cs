@@ -151,6 +151,21 @@ namespace Evdania.Extran.Gui
                 return m_strDataBase;
             return string.Empty; ;
         }
+        /// <summary>
+        /// Schnittstelle: file and database are chosen in the dialog.
+        /// </summary>
+        public string ImportInNewDB(Importdefinition definition)
+        {
+            return ImportInNewDB();
+        }
+
+        /// <summary>
+        /// Schnittstelle: the import through the dialog, offered for the given database.
+        /// </summary>
+        public bool SimpleImport(DirectDatabase datenbank)
+        {
+            return Start(datenbank.DatabaseName, null);
+        }
         #endregion
 
         #region IDisposable

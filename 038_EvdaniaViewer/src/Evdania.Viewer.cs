@@ -129,7 +129,10 @@ namespace Evdania.Viewer
 		Minimum,
 		Differenz,
 		Summe,
-		OTTKOE
+		OTTKOE,
+
+		// The maximum with the substance loads (071's maximum analysis tells it apart)
+		MaximumStoff
 	}
 
 	/// <summary>

@@ -161,6 +161,12 @@ namespace Evdania.Extran.Data.ExtranIO
             Netzdatei(dateiname, "", false);
         }
 
+	/// <summary>The result database, opened with the default database type (as 071's maximum analysis calls it).</summary>
+	public void ReportDatenbank(string dateiname, List<string> klassenliste)
+	{
+		ReportDatenbank(dateiname, klassenliste, DirectDatabase.DefaultDbManagerType);
+	}
+
 	public void ReportDatenbank(string dateiname, List<string> klassenliste, EnumDbManagerType dbManagerType, bool mitNeuberechnung = true)
         {
             DirectDatabase db = new DirectDatabase(dbManagerType);

@@ -645,7 +645,7 @@ namespace Evdania.Extran.Gui
                 db.Open(filename);
                                // The schema is checked before any list is read, so that the typed
                                // reads below match the database layout.
-                               system.CheckReportDatabaseSchema(db);
+                               system.CheckReportDatabaseSchema(db, true);
                 var infos = db.GetProgInfos();
                               bool istExtran = false;
                 foreach (EvdaniaProgInfo item in infos)

@@ -37,6 +37,21 @@ namespace Evdania.Business.Framework
         }
 
         /// <summary>
+        /// Liest die Objekte der Klasse T aus der Datenbank als Liste, ohne sie in das System aufzunehmen; Geschäftsobjekte
+        /// kennen das System und lesen nach, was nicht in ihrer Zeile steht (z. B. Zeitreihen).
+        /// </summary>
+        public List<T> GetListFromDatabase<DBAttributeTyp, T>(DirectDatabase db) where DBAttributeTyp : DBAttribute where T : BaseEntity
+        {
+            List<T> liste = DatabaseEntity.FillFromDatabase<DBAttributeTyp, T>(db);
+            foreach (var entity in liste.OfType<BusinessEntity>())
+            {
+                entity.EvdaniaSystem = this;
+                entity.FillFromDB(db);
+            }
+            return liste;
+        }
+
+        /// <summary>
         /// Lädt nur die Objekte der Klasse T.
         /// </summary>
         private void FillFromDatabase<DBAttributeTyp, T>(DirectDatabase db) where DBAttributeTyp : DBAttribute

@@ -10,13 +10,13 @@ using Evdania.Extran.Database;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>
-    /// Eine benannte Variable des Modells (Tabelle Variablen: Name und Inhalt als Text), etwa Datenverzeichnisse,
+    /// Eine benannte Variable des Modells (Tabelle Evdania$Variablen: Name und Inhalt als Text), etwa Datenverzeichnisse,
     /// Koordinatensystem oder Einstellungen der Programme.
     /// </summary>
     [Serializable]
     [Description("")]
-    [ResultOutput("Variablen", true)]
-    [DBModel("Variablen", true)]
+    [ResultOutput("Evdania$Variablen", true)]
+    [DBModel("Evdania$Variablen", true)]
     public class VariablenDO : EvdaniaObjektDO
     {
         protected string m_Inhalt;

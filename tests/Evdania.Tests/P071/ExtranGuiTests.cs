@@ -99,6 +99,50 @@ namespace Evdania.Tests.P071
             Assert.Equal("4", haltungen["H2"]);
         }
 
+        /// <summary>A run's result database: the model and the maxima of the two pipes' flows.</summary>
+        private string Lauf(string name, double h1, double h2)
+        {
+            string datei = Path.Combine(dir, name + ".idbr");
+            ExtranSystem system = P086.ModellJobsTests.Modell();
+            system.SetVariable("Kommentar", name);
+            system.CreateReportDatabase(datei, "");
+            system.DoReportDatabase();
+            system.WriteProgrammInfo("EXTRAN");
+            foreach (var (kante, durchfluss) in new[] { ("H1", h1), ("H2", h2) })
+            {
+                new KanteMax { Kante = kante, Durchfluss = durchfluss }.ExportToResultDB(system.ReportDatabase);
+            }
+            system.CloseReportDatabase();
+            return datei;
+        }
+
+        [Fact]
+        public void MaximalauswertungZweierLaeufeGibtJeHaltungDenGroesstenDurchfluss()
+        {
+            var dateien = new System.Collections.Generic.List<string> { Lauf("lauf1", 0.4, 0.2), Lauf("lauf2", 0.3, 0.5) };
+            string ziel = Path.Combine(dir, "maximum.idbr");
+            // created as the viewer's maximum analysis creates it
+            IMaximalauswertung auswertung = ExtraFabrik.GetInterface<IMaximalauswertung>("Extran.Gui.dll", "Evdania.Extran.Gui.Maximalauswertung");
+
+            Assert.True(auswertung.Start(ziel, "EXTRAN", "Maximum", dateien, Vergleichsfunktion.Maximum));
+            Assert.True(auswertung.NextFile());
+            Assert.False(auswertung.NextFile());
+
+            var ergebnis = new DirectDatabase();
+            ergebnis.Open(ziel);
+            try
+            {
+                var maxima = Evdania.Business.Framework.DatabaseEntity.FillFromDatabase<ResultOutputAttribute, KanteMax>(ergebnis)
+                    .ToDictionary(k => k.Kante, k => k.Durchfluss);
+                Assert.Equal(0.4, maxima["H1"]);
+                Assert.Equal(0.5, maxima["H2"]);
+            }
+            finally
+            {
+                ergebnis.Close();
+            }
+        }
+
         /// <summary>Answers the add-in's dialog once it is open (as the user would).</summary>
         private static void Beantworte<T>(Action<T> antwort) where T : Form
         {

@@ -99,7 +99,11 @@ namespace Evdania.Viewer
 		NetzIsybau,
 		ZebevMDB,
 		ZebevZEBPAR,
-		Messdaten
+		Messdaten,
+
+		// Names 071's imports use
+		Netzdatei = NetzDatei, NetzdateiMDB = NetzMDB, Hystem = HystemHYSPAR, HystemExtran = ExtranEXTPAR,
+		Extran = ExtranCSV, Zebev = ZebevZEBPAR, MessdatenCSV = Messdaten
 	}
 
 	public class Importdefinition
@@ -119,8 +123,11 @@ namespace Evdania.Viewer
 
 		InNewDb,
 
-		// Name the add-ins (071) and the viewer core (085) use
-		NewDB = InNewDb
+		// Import into a new database from a given definition (file, database, parameter set)
+		ImportNewDBWithParameters,
+
+		// Names the add-ins (071) and the viewer core (085) use
+		NewDB = InNewDb, ImportSimple = Simple, DirectImport = Simple
 	}
 
 	public enum Vergleichsfunktion
@@ -132,7 +139,10 @@ namespace Evdania.Viewer
 		OTTKOE,
 
 		// The maximum with the substance loads (071's maximum analysis tells it apart)
-		MaximumStoff
+		MaximumStoff,
+
+		// The maxima of an EXTRAN run per return period (071's return-period export marks its databases with it)
+		ExtranMax
 	}
 
 	/// <summary>

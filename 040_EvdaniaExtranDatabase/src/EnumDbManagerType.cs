@@ -16,6 +16,8 @@ namespace Evdania.Extran.Database
         // Name 084 uses
         SQLite = Sqlite,
         // Name 064 uses for the result database
-        Access2003 = Sqlite
+        Access2003 = Sqlite,
+        // Microsoft SQL Server: not served here (no manager is created for it); 071's database update asks for it
+        MsSql = 3
     }
 }

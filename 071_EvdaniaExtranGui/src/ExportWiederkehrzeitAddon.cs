@@ -94,7 +94,7 @@ namespace Evdania.Extran.Gui
             EvdaniaSystem extranSystem = extranManager.ExtranSystem;
 
             string path = GetFilepathForWiederkehrzeit(wiederkehrzeit);
-            extranSystem.CreateReportDatabase(path);
+            extranSystem.CreateReportDatabase(path, "");
             ExtranParametersatzDO parE = extranSystem.GetFirst<ExtranParametersatzDO>();
             HystemParametersatzDO parH = extranSystem.GetFirst<HystemParametersatzDO>();
             // Both parameter sets must be flagged for export so they are written into the new

@@ -3,6 +3,7 @@ using Evdania.Extran.Data.ExtranIO;
 using Evdania.Extran.Gui.Properties;
 using Evdania.Extran.IsybauXML;
 using Evdania.IO;
+using Evdania.IO.Logger;
 using Evdania.Viewer;
 using System;
 using System.Drawing;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using DotSpatial.Controls;
 using DotSpatial.Data;
 using DotSpatial.Symbology;
@@ -100,10 +101,114 @@ namespace Evdania.Gis.UI
             }
         }
 
+        /// <summary>
+        /// Ob die Beschriftung des Layers gezeigt wird.
+        /// </summary>
+        public bool ShowLabels
+        {
+            get => layer.ShowLabels;
+            set => layer.ShowLabels = value;
+        }
+
+        /// <summary>
+        /// Liest die Eigenschaften des Objekts neu in sein Feature.
+        /// </summary>
+        public void ReloadProperties(IGeometrieObjekt geoObjekt, IFeature feature)
+        {
+            if (feature != null)
+            {
+                FillProperties(geoObjekt, feature);
+            }
+        }
+
         public IFeature GetFeature(int id)
         {
             dictFeatureById.TryGetValue(id, out IFeature feature);
             return feature;
+        }
+
+        /// <summary>
+        /// Wählt die Features dieser Objekt-Ids zusätzlich aus.
+        /// </summary>
+        public void Select(IEnumerable<int> ids)
+        {
+            foreach (int id in ids)
+            {
+                if (dictFeatureById.TryGetValue(id, out IFeature feature))
+                {
+                    layer.Selection.Add(feature);
+                }
+            }
+            InitializeMapFrame();
+        }
+
+        /// <summary>
+        /// Nimmt das Feature mit dieser Fid aus der Auswahl.
+        /// </summary>
+        public void DeSelectByFid(int fid)
+        {
+            IFeature feature = featureSet.Features.FirstOrDefault(f => f.Fid == fid);
+            if (feature != null)
+            {
+                layer.Selection.Remove(feature);
+                InitializeMapFrame();
+            }
+        }
+
+        /// <summary>
+        /// Zeichnet eingefärbte Features in ihrer Farbe: je Farbe eine Kategorie (nach dem Symbol der
+        /// ersten Kategorie, in der Farbe), die die Features dieser Farbe über ihre Ids trifft; die
+        /// Einfärbungskategorien vorher angewandter Farben fallen weg.
+        /// </summary>
+        public void ApplyColorLayerScheme()
+        {
+            IFeatureScheme scheme = layer.Symbology;
+            List<IFeatureCategory> kategorien = scheme.GetCategories().ToList();
+            IFeatureCategory basis = kategorien.FirstOrDefault(c => !Equals(c.Tag, Einfaerbung));
+            scheme.ClearCategories();
+            foreach (IFeatureCategory kategorie in kategorien.Where(c => !Equals(c.Tag, Einfaerbung)))
+            {
+                scheme.AddCategory(kategorie);
+            }
+            if (basis is ICloneable vorlage)
+            {
+                var nachFarbe = featureSet.DataTable.Rows.Cast<System.Data.DataRow>()
+                                          .Where(r => r["Color"] is Color)
+                                          .GroupBy(r => ((Color)r["Color"]).ToArgb());
+                foreach (var gruppe in nachFarbe)
+                {
+                    var kategorie = (IFeatureCategory)vorlage.Clone();
+                    kategorie.GetSymbolizer().SetFillColor(Color.FromArgb(gruppe.Key));
+                    kategorie.FilterExpression = "[Visible] = true and [ID] in (" + string.Join(",", gruppe.Select(r => r["ID"])) + ")";
+                    kategorie.Tag = Einfaerbung;
+                    kategorie.LegendItemVisible = false;
+                    scheme.AddCategory(kategorie);
+                }
+            }
+            layer.ApplyScheme(scheme);
+        }
+
+        private const string Einfaerbung = "Einfaerbung";
+
+        /// <summary>
+        /// Übernimmt Farbe und Einfärbungsebene der Objekte in ihre Features und zeichnet sie in ihrer Farbe.
+        /// </summary>
+        public void RefreshColors()
+        {
+            if (LayerManager == null)
+            {
+                return;
+            }
+            foreach (KeyValuePair<int, IFeature> pair in dictFeatureById)
+            {
+                IGeometrieObjekt geoObjekt = LayerManager.GetElement(pair.Key);
+                if (geoObjekt != null)
+                {
+                    pair.Value.DataRow["Color"] = geoObjekt.EvdaniaColor?.GetFeatureColor() ?? (object)DBNull.Value;
+                    pair.Value.DataRow["ColorLayerName"] = geoObjekt.ColorLayerName;
+                }
+            }
+            ApplyColorLayerScheme();
         }
     }
 }

@@ -14,22 +14,16 @@ using HE_Viewer.MapElements;
 using HEManagerInterface;
 using Evdania.Basestructures;
 using Evdania.Extran.Database;
-using Evdania.Extran.Gui;
 using Evdania.Gis.Interfaces;
 using Evdania.Gui.Controls;
-using Evdania.Gui.Wpf.MessageBox;
 using Evdania.HE_Viewer.Controls;
 using Evdania.IO;
 using Evdania.ProgramManagement;
-using Evdania.Util.CompanyData.GUI;
 using Evdania.Viewer.Core.Gis;
 using Evdania.Viewer.Core.Properties;
 using Evdania.Viewer.Core.Report;
 using Evdania.Viewer.Core.Viewer;
-using Evdania.Viewer.Core.Gui.Messaging;
 using Evdania.Viewer.ManagerInterface;
-using ViewerInterface;
-using Evdania.Viewer.Core.Services.AutoSave;
 using System.ComponentModel;
 
 namespace Evdania.Viewer.Core
@@ -824,7 +818,7 @@ namespace Evdania.Viewer.Core
 				Close();
 				if(ViewerManager.Manager != null && ViewerManager.Manager.IsKosimViewer)
 				{
-					datenbank = new DirectDatabase(EnumDbManagerType.OneFile);
+					datenbank = new DirectDatabase(EnumDbManagerType.Sqlite);
 				}
 				else
 				{
@@ -1002,7 +996,7 @@ namespace Evdania.Viewer.Core
 								MessageBox.Show(Resources.DemoAbgelaufen);
 								db = null;
 							}
-							else if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.KOSIM)
+							else if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.Kosim)
 							{
 								int anzahlNetzelemente = 0;
 
@@ -1029,7 +1023,7 @@ namespace Evdania.Viewer.Core
 							{
 								int anzahlHaltungen = datenbank.GetRowCountFromSelectCount("ROHR");
 								int anzahlSchaechte = datenbank.GetRowCountFromSelectCount("SCHACHT");
-								if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.HEViewer && lm.IsDemo)
+								if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.ViewerFree && lm.IsDemo)
 								{
 									// Viewer 8 free - blockieren
 									Close();
@@ -1463,7 +1457,7 @@ namespace Evdania.Viewer.Core
 				bool isFirstColumn = true;
 				sqlBuilder.Append("SELECT ");
 
-				foreach (TypSpalte column in view.Spalte)
+				foreach (var column in view.Spalte)
 				{
 					// Columns whose InvisibleKlasse is hidden in the current mode are left out of
 					// the SELECT.
@@ -2059,7 +2053,7 @@ namespace Evdania.Viewer.Core
 
 				try
 				{
-					string res = Evdania.Extran.Gui.ExtraFabrik.GetInterface<IImport>(assembly, klasse).ImportInNewDB(import);
+					string res = ExtraFabrik.GetInterface<IImport>(assembly, klasse).ImportInNewDB(import);
 
 					if (res.Length > 0)
 					{
@@ -2100,10 +2094,10 @@ namespace Evdania.Viewer.Core
 
 				try
 				{
-					IImport import = Evdania.Extran.Gui.ExtraFabrik.GetInterface<IImport>(assembly, klasse);
+					IImport import = ExtraFabrik.GetInterface<IImport>(assembly, klasse);
 					import.Icon = ViewerManager.Manager.Icon;
 
-					if (import.ImportMode == EImportMode.NewDB)
+					if (import.ImportMode == EImportMode.InNewDb)
 					{
 						string res = import.ImportInNewDB();
 
@@ -2136,7 +2130,7 @@ namespace Evdania.Viewer.Core
 
 						}
 					}
-					else if (import.ImportMode == EImportMode.DirectImport)
+					else if (import.ImportMode == EImportMode.Simple)
 					{
 						import.SimpleImport(DB);
 						ViewerManager.Manager.MainForm.SetGruppenfilter();
@@ -2169,7 +2163,7 @@ namespace Evdania.Viewer.Core
 
 				try
 				{
-					IExport export = Evdania.Extran.Gui.ExtraFabrik.GetInterface<IExport>(assembly, klasse);
+					IExport export = ExtraFabrik.GetInterface<IExport>(assembly, klasse);
 
 					// Export ausführen
 					if (export.SimpleExport(datenbank))

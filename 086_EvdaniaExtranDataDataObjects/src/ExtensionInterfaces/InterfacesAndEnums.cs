@@ -116,7 +116,9 @@ namespace Evdania.Extran.Data.DataObjects
         Aussengebiete = 1,
         Unterkunftsbereich = 2,
         Werkstattbereich = 3,
-        Schutzbeduerftig = 4
+        Schutzbeduerftig = 4,
+        // the name 080's pipe editor uses for the user-defined class
+        Keine = Benutzerdefiniert
     }
 
     public enum ETypMofaFlaechenArt
@@ -140,8 +142,8 @@ namespace Evdania.Extran.Data.DataObjects
         Beide = 0,
         Max = 1,
         Trocken = 2,
-        // Names 055 uses (envelope, high water, dry weather, time series)
-        EN = Beide, HW = Max, TW = Trocken, Zeitreihe = 3
+        // The time-series kind 055 uses
+        Zeitreihe = 3
     }
 
     public enum EGipsColoringPartsEinstellung

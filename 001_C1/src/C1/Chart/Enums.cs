@@ -54,6 +54,7 @@ namespace C1.Chart
         Points = 2,
         EaseOut = 3,
         Wipe = 4,
+        Update = 5,
     }
 
     /// <summary>
@@ -116,6 +117,7 @@ namespace C1.Chart
         None = 0,
         Series = 1,
         Point = 2,
+        ListBox = 3,
     }
 
     /// <summary>
@@ -157,6 +159,7 @@ namespace C1.Chart
         Y = 4,
         PointValues = 8,
         HideUnboundLabel = 16,
+        Value = 32,
     }
 
     /// <summary>

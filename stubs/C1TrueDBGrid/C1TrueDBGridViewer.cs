@@ -32,35 +32,6 @@ namespace C1.Win.TrueDBGrid
         public bool Continue { get; set; }
     }
 
-    public partial class GridStyle
-    {
-        public AlignHorzEnum HorizontalAlignment
-        {
-            get
-            {
-                switch (CellStyle.Alignment)
-                {
-                    case DataGridViewContentAlignment.MiddleLeft: return AlignHorzEnum.Near;
-                    case DataGridViewContentAlignment.MiddleCenter: return AlignHorzEnum.Center;
-                    case DataGridViewContentAlignment.MiddleRight: return AlignHorzEnum.Far;
-                    default: return AlignHorzEnum.General;
-                }
-            }
-            set
-            {
-                switch (value)
-                {
-                    case AlignHorzEnum.Near: CellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft; break;
-                    case AlignHorzEnum.Center: CellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter; break;
-                    case AlignHorzEnum.Far: CellStyle.Alignment = DataGridViewContentAlignment.MiddleRight; break;
-                    default: CellStyle.Alignment = DataGridViewContentAlignment.NotSet; break;
-                }
-            }
-        }
-
-        public Font Font { get => CellStyle.Font; set => CellStyle.Font = value; }
-    }
-
     public partial class C1DataColumn
     {
         /// <summary>The aggregate of the column's footer.</summary>
@@ -75,6 +46,11 @@ namespace C1.Win.TrueDBGrid
         public GridStyle HeadingStyle => new GridStyle(_grid.ColumnHeadersDefaultCellStyle);
 
         public bool RecordSelectors { get => _grid.RowHeadersVisible; set => _grid.RowHeadersVisible = value; }
+    }
+
+    public partial class GridStyle
+    {
+        public Font Font { get => CellStyle.Font; set => CellStyle.Font = value; }
     }
 
     public partial class C1TrueDBGrid
@@ -101,7 +77,6 @@ namespace C1.Win.TrueDBGrid
         public event EventHandler FilterChange;
         public event CancelEventHandler BeforeDelete;
         public event ColResizeEventHandler ColResize;
-        public event ColEventHandler AfterColUpdate;
         public event ErrorEventHandler Error;
 
         /// <summary>The bound item (for a table a DataRowView) of a row.</summary>
@@ -120,13 +95,6 @@ namespace C1.Win.TrueDBGrid
         public int RowContaining(int y)
         {
             return HitTest(0, y).RowIndex;
-        }
-
-        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
-        {
-            base.OnCellValueChanged(e);
-            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && IsCurrentCellInEditMode)
-                AfterColUpdate?.Invoke(this, new ColEventArgs(e.ColumnIndex, DisplayColumn(base.Columns[e.ColumnIndex])));
         }
 
         protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)

@@ -7,8 +7,17 @@ namespace Evdania.Tests.P043
 {
     // LizenzManager is a process-wide singleton; the tests that set ITWHPROGRAMM run one after another.
     [Collection("LizenzManager")]
-    public class LizenzManagerTests
+    public class LizenzManagerTests : IDisposable
     {
+        private readonly EvdaniaProgram program = LizenzManager.ITWHPROGRAMM;
+
+        // The next user of the singleton gets a fresh instance of the program it had.
+        public void Dispose()
+        {
+            LizenzManager.ITWHPROGRAMM = program;
+            LizenzManager.SetInstanceNull();
+        }
+
         private static LizenzManager Validate(EvdaniaProgram program)
         {
             LizenzManager.ITWHPROGRAMM = program;

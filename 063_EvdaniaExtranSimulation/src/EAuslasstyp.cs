@@ -38,8 +38,6 @@ namespace Evdania.Extran.Simulation
         // Names the ISYBAU XML import and export (054) use
         KonstanterWasserstand = Konstant, GesteuerterWasserstand = 6,
         // Names 064 uses
-        FestgelegterWasserspiegel = Konstant, MessdatenZeitReihe = Zeitreihe,
-        // Names 084's HE6 database export uses
-        Ausfluss = Frei, Ganglinie = Tide
+        FestgelegterWasserspiegel = Konstant, MessdatenZeitReihe = Zeitreihe
     }
 }

@@ -144,8 +144,6 @@ namespace Evdania.Extran.Simulation
         EinsprungigesDreieck = Dreieck, Sonderprofilnummer = Sonderprofil, Sonder = Sonderprofil, Gerinnequerschnitt = Grabenprofil,
         Druckrohrquerschnitt = Druckrohrleitung, EiRecht = Ei, MaulRecht = Maul, Kreis_benutzt = Kreis,
         HaltungAusserBetrieb = 224, SchachtAusserBetrieb = 225, OptionalKreis = 226, OptionalEiProfil = 227,
-        // Names 084's HE6 database export uses
-        DoppeltrapezA = Doppeltrapez, DoppeltrapezB = Doppeltrapez, Gerinne = Grabenprofil, Sonderprofil_68 = Sonderprofil,
         // Names 055 uses (inclined soles: sideways, then horizontal and sideways)
         UNDEFINIERT = Unbekannt, DL = Druckrohrleitung, GR = Grabenprofil,
         GENEIGTE_RAUTE = RechteckSohleGeneigt2zu1, GENEIGTER_MAULPROFIL = RechteckSohleGeneigt1zu1, GENEIGTES_DIAMANTPROFIL = RechteckSohleGeneigt1zu2,

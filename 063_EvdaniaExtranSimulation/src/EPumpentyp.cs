@@ -25,8 +25,6 @@ namespace Evdania.Extran.Simulation
         Wasserstandsdifferenz = OnLineWasserstandsdifferenz, DC_LINEAR = 20, DC_REGELN = 21, Kennlinie = 22, SCHALTPUNKTE = 23, SEGMENTKENNLINIE = 24,
         STEUERKENNLINIE_H = 25, Stufenlos = 26, Sumpfpumpe = 27, TypAusSumpfMitPegelkontrolliert = 28, TypKennlinieDefiniert = 29, TypKennlinieMitTip = 30, TypPegelkontrolliert = 31,
         // Name 064 uses
-        Statischeffizienz = 32,
-        // Names 084's HE6 database export uses (an own pump curve is not written as a HE6 pump table)
-        Ideal_mehrstufig = Ideal, Eigene = 33
+        Statischeffizienz = 32
     }
 }

@@ -10,8 +10,6 @@ namespace Evdania.Extran.Simulation
         SchieberVonOben_3 = 2,
         SchieberVonOben_4 = 3,
         // Names 084 uses (rectangular gates of the net file and HE6)
-        Rechteck = SchieberVonOben_1, QRechteckfoermig = SchieberVonOben_1,
-        // Names 084's HE6 database export uses (HE6 gate types 10 and 20)
-        FlexibelSchieber = SchieberVonOben_1, IdealSchieber = SchieberVonOben_2
+        Rechteck = SchieberVonOben_1, QRechteckfoermig = SchieberVonOben_1
     }
 }

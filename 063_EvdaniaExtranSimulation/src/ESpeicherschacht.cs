@@ -13,8 +13,6 @@ namespace Evdania.Extran.Simulation
         // Names the ISYBAU XML import and export (054) use
         gesetzt = Tabellarisch, VOLUMENKENNLINIE = Tabellarisch, Kegel = 2,
         // Names 064 uses
-        Zylinder = Funktional, Gelaendehoehe = 3,
-        // Name 084's HE6 database export uses
-        Hoehe_Oberflaeche_Tabelle = Tabellarisch
+        Zylinder = Funktional, Gelaendehoehe = 3
     }
 }

@@ -14,8 +14,6 @@ namespace Evdania.Extran.Simulation
         Rohr = 10, Teich = 11, Schacht = 12, Mulde_Teich = 13, Rohr_Rigole = 14, Kanal = 15, Speicher = 16, speicher = Speicher, Versickerungsgraben = 17, Versickerungsschacht = 18,
         // Names 064 uses
         Mulde = Mulde_Teich, Deckelhöhe = 19,
-        // Name 084's HE6 database export uses
-        Hoehe_Oberflaeche_Tabelle = Tabelle,
         // Names 055 uses
         SchachtZentral = Schacht, MuldeVersickerung = Mulde_Teich, SchachtAlternativ = Versickerungsschacht
     }

@@ -19,8 +19,6 @@ namespace Evdania.Extran.Simulation
         Dreieckswehr = Dreieck, VnotchTriangel = Dreieck,
         TrapezoidalPlanum = Trapez, QTrapezfoermig = Trapez,
         // Names the ISYBAU XML import and export (054) use
-        Wehr = Querwehr, Ueberlauf = Seitenwehr,
-        // Names 084's HE6 database export uses (HE6 weir types 1/2 trapezoidal, 3/4 rectangular, as its import reads them)
-        Breitkroniges_Wehr = Trapez, Scharfkantiges_Wehr = Querwehr
+        Wehr = Querwehr, Ueberlauf = Seitenwehr
     }
 }

@@ -338,7 +338,7 @@ namespace Evdania.Extran.Data.Net
 
       foreach (AuslassDO auslass in extranSystem.GetList<AuslassDO>())
       {
-        if (auslass.Typ == Extran.Simulation.EAuslasstyp.Ganglinie)
+        if (auslass.Typ == Extran.Simulation.EAuslasstyp.Tide)
         {
           // The outlet's table name is the key. Two hydrograph outlets with the same table name
           // make Add throw and end the export.
@@ -1056,7 +1056,7 @@ namespace Evdania.Extran.Data.Net
 
           // Channel (Gerinne) profiles cannot be written to this database. They are reported, and
           // the row keeps profile type 0.
-          if (rohr.Profiltyp == Extran.Simulation.EProfiltyp.Gerinne)
+          if (rohr.Profiltyp == Extran.Simulation.EProfiltyp.Grabenprofil)
           {
             extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, rohr, "Name", string.Format(Properties.Resources.ExportMdbGerinneNichtMoegl, rohr.Name), "EXPORT");
           }
@@ -1064,7 +1064,7 @@ namespace Evdania.Extran.Data.Net
           {
             row.Profiltyp = (short)rohr.Profiltyp;
           }
-          else if (rohr.Profiltyp == Extran.Simulation.EProfiltyp.Sonderprofil_68)   // Sonderprofil
+          else if (rohr.Profiltyp == Extran.Simulation.EProfiltyp.Sonderprofil)   // Sonderprofil
           {
             int nr;
             // For a special profile, the profile's designation must be its number, for example
@@ -1127,11 +1127,11 @@ namespace Evdania.Extran.Data.Net
             row.Trapez_rechts = rohr.Geometrie4.GetValueOrDefault();
           }
 
-          if ((int)rohr.Profiltyp == (int)Extran.Simulation.EProfiltyp.DoppeltrapezA)
+          if ((int)rohr.Profiltyp == (int)Extran.Simulation.EProfiltyp.Doppeltrapez)
           {
             WriteDoppeltrapez(rohr, row);
           }
-          else if (rohr.Profiltyp == Extran.Simulation.EProfiltyp.DoppeltrapezB)
+          else if (rohr.Profiltyp == Extran.Simulation.EProfiltyp.Doppeltrapez)
           {
             WriteDoppeltrapez(rohr, row);
           }
@@ -1165,7 +1165,7 @@ namespace Evdania.Extran.Data.Net
           switch (rohr.Kanalart)
           {
             case EKanalart.Mischwasser:
-              if (rohr.Abflussart == EAbflussart.RegenBerechnung)
+              if (rohr.Abflussart == EAbflussart.Druckabfluss)
               {
                 row.Kanalart = entwaesserungsart.DM.ToString();
               }
@@ -1177,7 +1177,7 @@ namespace Evdania.Extran.Data.Net
               break;
 
             case EKanalart.Regenwasser:
-              if (rohr.Abflussart == EAbflussart.RegenBerechnung)
+              if (rohr.Abflussart == EAbflussart.Druckabfluss)
               {
                 row.Kanalart = entwaesserungsart.DR.ToString();
               }
@@ -1188,7 +1188,7 @@ namespace Evdania.Extran.Data.Net
               break;
 
             case EKanalart.Schmutzwasser:
-              if (rohr.Abflussart == EAbflussart.RegenBerechnung)
+              if (rohr.Abflussart == EAbflussart.Druckabfluss)
               {
                 row.Kanalart = entwaesserungsart.DS.ToString();
               }
@@ -1421,7 +1421,7 @@ namespace Evdania.Extran.Data.Net
             row.Steuerschacht = pumpe.Steuerschacht;
           }
 
-          if ((pumpe.Typ != Extran.Simulation.EPumpentyp.Eigene))
+          if ((pumpe.Typ != Extran.Simulation.EPumpentyp.Ideal))
           {
             row.Typ = (byte)pumpe.Typ;
             if (pumpe.Tabelle != null)
@@ -1429,7 +1429,7 @@ namespace Evdania.Extran.Data.Net
               int nWerte, maxWert;
               int c = 0;
 
-              if (pumpe.Typ == Extran.Simulation.EPumpentyp.Ideal_mehrstufig)
+              if (pumpe.Typ == Extran.Simulation.EPumpentyp.T7)
               {
                 // Multistage ideal pumps have 8 power stages. Other types have 5.
                 maxWert = 8;
@@ -1453,7 +1453,7 @@ namespace Evdania.Extran.Data.Net
               }
 
               // Schaltstufen Hochlaufstufen beginnend mit Key
-              if (pumpe.Typ == Extran.Simulation.EPumpentyp.Ideal_mehrstufig)
+              if (pumpe.Typ == Extran.Simulation.EPumpentyp.T7)
               {
                 maxWert = 8;
               }
@@ -1480,7 +1480,7 @@ namespace Evdania.Extran.Data.Net
               }
 
               // Wenn nicht Ideal_mehrstufig, dann Schaltstufen Drosselstufen beginnend mit Value
-              if (pumpe.Typ != Extran.Simulation.EPumpentyp.Ideal_mehrstufig)
+              if (pumpe.Typ != Extran.Simulation.EPumpentyp.T7)
               {
                 nWerte = Math.Min(maxWert, pumpe.TabelleRunter.Count - c);
                 for (int j = 0; j < nWerte; j++)
@@ -1571,10 +1571,10 @@ namespace Evdania.Extran.Data.Net
     {
       switch (schiebertyp)
       {
-        case Extran.Simulation.ESchieber.FlexibelSchieber:
+        case Extran.Simulation.ESchieber.SchieberVonOben_1:
           return 10;
 
-        case Extran.Simulation.ESchieber.IdealSchieber:
+        case Extran.Simulation.ESchieber.SchieberVonOben_2:
           return 20;
       }
       return 10;
@@ -1633,7 +1633,7 @@ namespace Evdania.Extran.Data.Net
     {
       switch (wehr.Typ)
       {
-        case Extran.Simulation.EWehr.Breitkroniges_Wehr:
+        case Extran.Simulation.EWehr.Trapez:
           if (wehr.Rueckschlagklappe)
           {
             return (byte)EIEWehrtyp.Rueckschlagklappe;
@@ -1644,7 +1644,7 @@ namespace Evdania.Extran.Data.Net
           }
           return (byte)EIEWehrtyp.Breitkroniges_Wehr;
 
-        case Extran.Simulation.EWehr.Scharfkantiges_Wehr:
+        case Extran.Simulation.EWehr.Querwehr:
           if (wehr.Rueckschlagklappe)
           {
             return (byte)EIEWehrtyp.Krempe_Rueckschlagklappe;
@@ -1767,7 +1767,7 @@ namespace Evdania.Extran.Data.Net
               row.Deckelhöhe = (double)realauslass.Gelaendehoehe;
               switch (realauslass.Typ)
               {
-                case Extran.Simulation.EAuslasstyp.Ausfluss:
+                case Extran.Simulation.EAuslasstyp.Frei:
                   auslassrow.Typ = (byte)eAuslassTyp.Frei;
                   row.Art = 2;
                   break;
@@ -1782,7 +1782,7 @@ namespace Evdania.Extran.Data.Net
 
                   break;
 
-                case Extran.Simulation.EAuslasstyp.Ganglinie:
+                case Extran.Simulation.EAuslasstyp.Tide:
                   auslassrow.Typ = (byte)eAuslassTyp.Ganglinie;
                   row.Art = 2;
                   break;
@@ -1805,8 +1805,8 @@ namespace Evdania.Extran.Data.Net
               SetRowDefault(speicherrow);
 
               SpeicherbauwerkDO speicher = (SpeicherbauwerkDO)schacht;
-              if (schacht is SpeicherschachtDO && (schacht as SpeicherschachtDO).Typ == Extran.Simulation.ESpeicherschacht.Hoehe_Oberflaeche_Tabelle ||
-                  schacht is VersickerungselementDO && (schacht as VersickerungselementDO).Typ == Simulation.EVersickerungselement.Hoehe_Oberflaeche_Tabelle)
+              if (schacht is SpeicherschachtDO && (schacht as SpeicherschachtDO).Typ == Extran.Simulation.ESpeicherschacht.Tabellarisch ||
+                  schacht is VersickerungselementDO && (schacht as VersickerungselementDO).Typ == Simulation.EVersickerungselement.Tabelle)
               {
                 // Storage tables hold at most 8 height/area pairs. Heights are stored absolute, as
                 // the sole height plus the table key. Extra points are dropped and reported.

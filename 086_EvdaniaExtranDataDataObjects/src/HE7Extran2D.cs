@@ -11,9 +11,7 @@ namespace Evdania.Extran.Data.DataObjects
     public enum EAbflussart { Freispiegelabfluss, Druckabfluss, AbflussImGerinne,
         Freispiegel = Freispiegelabfluss, Kreis = Freispiegelabfluss, Druckrohr = Druckabfluss, Drossel = Druckabfluss,
         // Names the ISYBAU XML import and export (054) use (kind of wastewater: K, D, G)
-        Schmutz = 10, Regen = 11, SchmutzUndRegenwasser = Regen, Mischwasser = 12, Misch = Mischwasser,
-        // Name 084's HE6 database export uses (HE6 sewer codes with D, pressure flow)
-        RegenBerechnung = Druckabfluss
+        Schmutz = 10, Regen = 11, SchmutzUndRegenwasser = Regen, Mischwasser = 12, Misch = Mischwasser
 };
 
     public enum EMaterialart { AZ, B, BS, CNS, EIS, FZ, GFK, GG, GGG, KST, MA, OB, P, PC, PCC, PE, PEHD, PH, PHB, PP, PVC, PVCU, SFB, SPB, SB, ST, STZ, SZB, W, ZG, MIX, BOD, RAS, PFL,

@@ -290,10 +290,8 @@ namespace Evdania.Extran.Data.DataObjects
             profil.UebergangRechts = x5 - x0;
             profil.NLinks = rauigkeit;
             profil.NRechts = rauigkeit;
-            if (RauhigkeitAnzeige > 0)
-                profil.NKanalAnzeige = RauhigkeitAnzeige;
-            else
-                profil.NKanal = rauigkeit;
+            // Hauptgerinne mit dem Rauheitsbeiwert der Haltung (Kst); NKanalAnzeige folgt NKanal
+            profil.NKanal = RauhigkeitAnzeige > 0 ? 1 / RauhigkeitAnzeige : rauigkeit;
             SonderprofilbezeichnungRef = profil;
         }
 

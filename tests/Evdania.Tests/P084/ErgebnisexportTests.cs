@@ -14,11 +14,10 @@ namespace Evdania.Tests.P084
     public class ErgebnisexportTests
     {
         /// <summary>
-        /// A result as a simulation leaves it (the net, the program entry, the maxima of a pipe and a manhole) is
-        /// exported as an ISYBAU result file: the pipe with its maximum flow, the manhole with its water level.
+        /// A result as a simulation leaves it: the net in the result database, the program entry, the maxima of pipe H1
+        /// and manhole S1.
         /// </summary>
-        [Fact]
-        public void IsybauErgebnisexportEinesErgebnisses()
+        private static ExtranSystem Ergebnis()
         {
             string netz = Path.Combine(Path.GetTempPath(), "p084_" + Guid.NewGuid().ToString("N") + ".dat");
             File.WriteAllText(netz, ExtranNetzdateiTests.Netzdatei);
@@ -47,7 +46,14 @@ namespace Evdania.Tests.P084
                 }
             });
             report.Close();
+            return system;
+        }
 
+        /// <summary>The ISYBAU result file: the pipe with its maximum flow and utilisation, the manhole with its water level.</summary>
+        [Fact]
+        public void IsybauErgebnisexportEinesErgebnisses()
+        {
+            ExtranSystem system = Ergebnis();
             string export = Path.Combine(Path.GetTempPath(), "p084_" + Guid.NewGuid().ToString("N") + ".xml");
             new ExportErgebnisIsy06(system.ReportDatabase, export, IsyBauNorm.DIN1986, "Lauf 1").Exportieren();
             system.CloseReportDatabase();

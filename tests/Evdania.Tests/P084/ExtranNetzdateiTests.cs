@@ -79,6 +79,8 @@ namespace Evdania.Tests.P084
 
             Assert.Equal("S1:SchachtDO:100;S2:SchachtDO:99.5;S3:AuslassDO:99|H1:S1-S2:1:0.3:50:;"
                 + "H2:S2-S3:901:1:45:0/1.5 1/1 4/1 5/0 7/0 8/1 11/1 12/1.5", Netz(modell));
+            // the double trapezoid's profile and the fixed-level outlet are taken without an error
+            Assert.DoesNotContain(modell.Validator.GetList(), v => v.Typ == Evdania.Basestructures.Enums.ValidationType.Error);
             var auslass = modell.GetByName<AuslassDO>("S3");
             Assert.Equal(EAuslasstyp.Konstant, auslass.Typ);
             Assert.Equal(98.0, auslass.KonstanterWasserspiegel);

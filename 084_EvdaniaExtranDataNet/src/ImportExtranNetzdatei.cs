@@ -862,7 +862,7 @@ namespace Evdania.Extran.Data.Net
                         auslass.YKoordinate = wehr.SchachtObenRef.YKoordinate + 10.0 ?? 0.0;
                     }
                     auslass.SetTyp(jj, zeitintervall, listeTideImport);
-                    if (auslass.Typ == EAuslasstyp.Tidekurve)
+                    if (auslass.Typ == EAuslasstyp.Vorgegebener_Wasserstand)
                     {
                         try
                         {
@@ -983,7 +983,7 @@ namespace Evdania.Extran.Data.Net
             int jj = this.datei.I(5);
             double zeitintervall = this.datei.F(5, 2);
             auslass.SetTyp(jj, zeitintervall, listeTideImport);
-            if (auslass.Typ == EAuslasstyp.Tidekurve)
+            if (auslass.Typ == EAuslasstyp.Vorgegebener_Wasserstand)
             {
                 try
                 {
@@ -1029,7 +1029,7 @@ namespace Evdania.Extran.Data.Net
             int jj = this.datei.I(5);
             double zeitintervall = this.datei.F(5, 2);
             auslass.SetTyp(jj, zeitintervall, listeTideImport);
-            if (auslass.Typ == EAuslasstyp.Tidekurve)
+            if (auslass.Typ == EAuslasstyp.Vorgegebener_Wasserstand)
             {
                 try
                 {

@@ -86,6 +86,10 @@ namespace C1.Win.TrueDBGrid
     public partial class C1TrueDBGrid
     {
         private bool _rowDirty;
+        private bool _colDirty;
+
+        /// <summary>A cell edit was written to the row (raised when the edit ends).</summary>
+        public event ColEventHandler AfterColUpdate;
 
         /// <summary>A changed row was written to the data source.</summary>
         public event EventHandler AfterUpdate;
@@ -114,6 +118,7 @@ namespace C1.Win.TrueDBGrid
         protected virtual void OnBeforeColUpdate(BeforeColUpdateEventArgs e) { }
         protected virtual void OnBeforeUpdate(CancelEventArgs e) { }
         protected virtual void OnAfterUpdate(EventArgs e) => AfterUpdate?.Invoke(this, e);
+        protected virtual void OnAfterColUpdate(ColEventArgs e) => AfterColUpdate?.Invoke(this, e);
         protected virtual void OnFetchCellStyle(FetchCellStyleEventArgs e) => FetchCellStyle?.Invoke(this, e);
         protected virtual void OnValueItemError(ColEventArgs e) { }
         protected virtual void OnOwnerDrawCell(OwnerDrawCellEventArgs e) { }
@@ -145,6 +150,11 @@ namespace C1.Win.TrueDBGrid
         protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
         {
             base.OnCellEndEdit(e);
+            if (_colDirty)
+            {
+                _colDirty = false;
+                OnAfterColUpdate(new ColEventArgs(e.ColumnIndex, DisplayColumn(base.Columns[e.ColumnIndex])));
+            }
             OnAfterColEdit(new ColEventArgs(e.ColumnIndex, DisplayColumn(base.Columns[e.ColumnIndex])));
         }
 
@@ -168,6 +178,7 @@ namespace C1.Win.TrueDBGrid
                     data.HasEditValue = false;
                 }
                 _rowDirty |= !e.Cancel;
+                _colDirty = !e.Cancel;
             }
             base.OnCellValidating(e);
         }

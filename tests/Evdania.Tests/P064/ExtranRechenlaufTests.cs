@@ -38,7 +38,7 @@ namespace Evdania.Tests.P064
         private static readonly DateTime Anfang = new DateTime(2024, 6, 1, 12, 0, 0);
 
         /// <summary>Das Modell aus P086 (S1, S2, Auslass A1, H1, H2, Fläche an H1, Regen) mit einem Extran-Parametersatz P1.</summary>
-        internal static string Modelldatenbank(string dir, int weitereHaltungen = 0)
+        internal static string Modelldatenbank(string dir, int weitereHaltungen = 0, string[] gruppe = null)
         {
             ExtranSystem system = P086.ModellJobsTests.Modell();
             system.GetByName<AbflussParameterDO>("AP1").AbflussbeiwertEnde = 0.9;
@@ -74,6 +74,16 @@ namespace Evdania.Tests.P064
             par.BerichtAnfang = Anfang;
             par.BerichtEnde = Anfang.AddMinutes(20);
             par.ErgebnisAusgabedatei = "ergebnis.idbr";
+            if (gruppe != null)
+            {
+                GruppeDO g = system.CreateEntity<GruppeDO>();
+                g.Name = "G1";
+                foreach (string name in gruppe)
+                {
+                    g.AddEntity(system.GetByName<ModellObjektDO>(name));
+                }
+                par.Gruppe = "G1";
+            }
             string datei = Path.Combine(dir, "modell.idbm");
             system.CreateModelDatabase(datei, "");
             system.SetAllCreated();
@@ -108,6 +118,33 @@ namespace Evdania.Tests.P064
             Assert.Equal(erwartet, Zeitreihe(programm, "H2").Select(k => Math.Round(k.Durchfluss.Value, 4)));
             programm.Close();
             Assert.True(File.Exists(Path.Combine(dir, "ergebnis.idbr")));
+        }
+
+        /// <summary>
+        /// Lauf einer Gruppe: nur ihre Haltung H1 (mit S1, S2) wird gerechnet; eine Gruppe ohne Haltung bricht den Lauf
+        /// vor der Simulation ab.
+        /// </summary>
+        [Fact]
+        public void Gruppenlauf_rechnet_nur_die_Gruppe_und_eine_Gruppe_ohne_Haltung_bricht_ab()
+        {
+            string modell = Modelldatenbank(dir, 0, new[] { "H1", "S1", "S2" });
+            var programm = new ProgramManager { CreateReportDb = true, SuppressCSVOutput = true };
+            programm.IoManager.Import.Modelldatenbank(modell, false);
+            programm.Extran.RechenlaufMitIdbf("P1");
+            Assert.Equal(5, Zeitreihe(programm, "H1").Count);
+            Assert.Empty(Zeitreihe(programm, "H2"));
+            programm.Close();
+
+            Directory.CreateDirectory(Path.Combine(dir, "leer"));
+            modell = Modelldatenbank(Path.Combine(dir, "leer"), 0, new[] { "S1" });
+            programm = new ProgramManager { CreateReportDb = true, SuppressCSVOutput = true };
+            var meldungen = new List<string>();
+            programm.ReportEvent += e => meldungen.Add(e.abschnitt);
+            programm.IoManager.Import.Modelldatenbank(modell, false);
+            programm.Extran.RechenlaufMitIdbf("P1");
+            Assert.Contains("Abbruch: Fehler beim Import!", meldungen);
+            Assert.Empty(Zeitreihe(programm, "H1"));
+            programm.Close();
         }
 
         /// <summary>Ohne Lizenz (Demo) rechnet das Programm höchstens 80 Haltungen: 82 werden abgewiesen.</summary>

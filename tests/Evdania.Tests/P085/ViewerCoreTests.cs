@@ -136,11 +136,71 @@ namespace Evdania.Tests.P085
             }
         }
 
+        /// <summary>
+        /// The viewer as the main form joins it: settings loaded and its database tree handed over. The tree
+        /// holds a C1SuperTooltip, whose licence check refuses: it is made here without its constructor, as in P070.
+        /// </summary>
         private static ViewerManager Viewer()
         {
             var viewer = new ViewerManager(BinFolder, null);
             viewer.LoadSettings();
+            var tree = (Evdania.HE_Viewer.Controls.UcTreeView)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Evdania.HE_Viewer.Controls.UcTreeView));
+            GC.SuppressFinalize(tree);
+            tree.treeViewControl = new TreeView();
+            viewer.SetTreeViewControl(tree, false, "", false, false, true);
             return viewer;
+        }
+
+        private static DatenbankManager Oeffnen(ViewerManager viewer, string file)
+        {
+            DatenbankManager db = viewer.OpenDatabase(file);
+            Assert.True(db.IsOpen);
+            viewer.SetActiveResultType("EXTRAN");
+            return db;
+        }
+
+        // The viewer's table and curve controls (UcShowTable, UcShowGraph) hold a C1SuperTooltip and a FlexChart, whose
+        // licence checks refuse here (as the report preview's C1PrintPreviewControl does): the table is shown in the
+        // viewer's table window, the curve's values are read as the curve reads them.
+        [Fact]
+        public void TableOfThePipesShowsItsTwoRows()
+        {
+            string file = Ergebnis("Netz");
+            ViewerManager viewer = Viewer();
+            DatenbankManager db = Oeffnen(viewer, file);
+
+            using (var tabelle = new FrmShowTable(db, "ROHR", "Haltungen", db.CurrentMode, "Tabelle", file))
+            {
+                tabelle.Show();
+                Assert.Equal(new[] { "R1", "R2" }, tabelle.Table.Rows.Cast<DataRow>().Select(r => (string)r["NAME"]));
+            }
+        }
+
+        [Fact]
+        public void CurveOfAPipeReadsItsFlowsFromTheDatabase()
+        {
+            string file = Ergebnis("Netz", abflussR1: 0.3);
+            ViewerManager viewer = Viewer();
+            DatenbankManager db = Oeffnen(viewer, file);
+
+            var abfluss = db.GetListeAllerKantenDiagramme().Single(d => d.Attributes["InternerName"].Value == "Abfluss");
+            DataTable kurve = FrmSelectGraph.ReadGanglinienTables(abfluss, "R1", null).Single();
+
+            Assert.Equal(new[] { 0.1, 0.2, 0.3 }, kurve.Rows.Cast<DataRow>().Select(r => Math.Round((double)r[0], 3)));
+            Assert.Equal(new DateTime(2026, 6, 1, 10, 2, 0), Convert.ToDateTime(kurve.Rows[2][1]));
+        }
+
+        [Fact]
+        public void DemoModeClosesADatabaseWithMoreThan80PipesWithTheDemoMessage()
+        {
+            string file = Ergebnis("Gross", rohre: 81);
+            ViewerManager viewer = Viewer();
+
+            DatenbankManager db = viewer.OpenDatabase(file);
+
+            Assert.False(db.IsOpen);
+            Assert.Empty(viewer.DatenbankListe);
+            Assert.StartsWith("Demoversion: Es können nur Netze mit höchstens 80 Haltungen", Assert.Single(meldungen));
         }
 
         [Fact]

@@ -46,6 +46,14 @@ namespace DotSpatial.Data
 
         public Extent Copy() => new Extent { MinX = MinX, MinY = MinY, MaxX = MaxX, MaxY = MaxY };
 
+        public object Clone() => Copy();
+
+        /// <summary>Widens each side by the distance (map units).</summary>
+        public void ExpandBy(double distance)
+        {
+            MinX -= distance; MinY -= distance; MaxX += distance; MaxY += distance;
+        }
+
         public override string ToString() => $"X[{MinX}|{MaxX}] Y[{MinY}|{MaxY}]";
     }
 
@@ -53,5 +61,11 @@ namespace DotSpatial.Data
     {
         public ExtentArgs(Extent value) { Extent = value; }
         public Extent Extent { get; }
+    }
+
+    public static class EnvelopeExt
+    {
+        /// <summary>The extent of an envelope.</summary>
+        public static Extent ToExtent(this Envelope envelope) => new Extent(envelope);
     }
 }

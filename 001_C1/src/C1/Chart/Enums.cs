@@ -12,6 +12,7 @@ namespace C1.Chart
         Y = 1,
         XY = 2,
         Up = 3,
+        Clockwise = 4,
     }
 
     /// <summary>
@@ -52,7 +53,8 @@ namespace C1.Chart
         Series = 1,
         Points = 2,
         EaseOut = 3,
-        Update = 4,
+        Wipe = 4,
+        Update = 5,
     }
 
     /// <summary>
@@ -77,6 +79,7 @@ namespace C1.Chart
         Right = 2,
         Top = 3,
         Bottom = 4,
+        Near = 5,
     }
 
     /// <summary>
@@ -142,6 +145,7 @@ namespace C1.Chart
         StepArea = 17,
         XYPlot = 18,
         Range = 19,
+        Steps = Step,
     }
 
     /// <summary>
@@ -153,7 +157,9 @@ namespace C1.Chart
         Trim = 1,
         WordWrap = 2,
         Y = 4,
-        Value = 8,
+        PointValues = 8,
+        HideUnboundLabel = 16,
+        Value = 32,
     }
 
     /// <summary>
@@ -234,6 +240,7 @@ namespace C1.Chart
         Percentage = 0,
         Absolute = 1,
         Percent = Percentage,
+        Plot = 2,
     }
 
     /// <summary>

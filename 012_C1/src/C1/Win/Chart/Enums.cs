@@ -29,7 +29,12 @@ namespace C1.Win.Chart
 		/// <summary>
 		/// Specifies antialiased rendering.
 		/// </summary>
-		AntiAlias
+		AntiAlias,
+
+		/// <summary>
+		/// Name the designer of 130 sets: antialiased rendering.
+		/// </summary>
+		Smoothed = AntiAlias
 	}
 
 	/// <summary>

@@ -9,6 +9,8 @@ namespace Evdania.Extran.Simulation
         Tabellarisch = 1,
         Konstant = Funktional, QSTabelle = Tabellarisch,
         // Names 084 uses (SWMM outlets)
-        Functional = Funktional, Funktionen = Funktional, Tabelle = Tabellarisch
+        Functional = Funktional, Funktionen = Funktional, Tabelle = Tabellarisch,
+        // the name 080's throttle editor uses
+        Funktion = Funktional
     }
 }

@@ -873,7 +873,9 @@ namespace Evdania.Extran.Data.DataObjects
       // Names 084's SWMM import uses (curve over depth or head)
       Fuellhoehe = WasserstandEinstauhoehe, Wasserspiegel = Druckdifferenz,
       // Names the ISYBAU XML import and export (054) use
-      Zulauf = WasserstandEinstauhoehe, WasserstandsdifferenzOberUnter = Druckdifferenz, BezogenAufHaltungssohle = 2
+      Zulauf = WasserstandEinstauhoehe, WasserstandsdifferenzOberUnter = Druckdifferenz, BezogenAufHaltungssohle = 2,
+      // the name 080's throttle editor uses
+      Wasserstandsdifferenz = Druckdifferenz
     }
 
   }

@@ -105,6 +105,35 @@ public class ImportWelleSchneehoehen : ImportWelleBasis
         return ergebnis;
     }
 
+    /// <summary>
+    /// The step length in minutes: the gap between the first two time steps (0 with fewer than two).
+    /// </summary>
+    public override int GetTimeStep()
+    {
+        using (DbDataReader reader = db.ReadSelect(db.NewCommand("SELECT ZEITPUNKT FROM SCHNEEZEITSCHRITT ORDER BY ZEITPUNKT")))
+        {
+            if (!reader.Read())
+            {
+                return 0;
+            }
+            DateTime erster = EvdaniaDateTimeConverter.GetDateTimeEvdania(reader, 0);
+            if (!reader.Read())
+            {
+                return 0;
+            }
+            return (int)(EvdaniaDateTimeConverter.GetDateTimeEvdania(reader, 0) - erster).TotalMinutes;
+        }
+    }
+
+    /// <summary>
+    /// Goes on to the next time step (its values are read as by <see cref="LeseNaechstenWert"/>) and returns it.
+    /// </summary>
+    public override DateTime LeseNaechstenZeitschritt(DateTime simzeitpunkt)
+    {
+        LeseNaechstenWert(-1);
+        return aktuellerZeitpunkt;
+    }
+
     public override void Open(bool firstStep, int nrWelle,  bool mitGuete = true)
     {
         // Datenbank ist schon offen

@@ -99,6 +99,30 @@ namespace Evdania.Tests.P071
             Assert.Equal("4", haltungen["H2"]);
         }
 
+        [Fact]
+        public void ShowSchneehoehenGibtDieSchneehoehenDerGewaehltenFlaeche()
+        {
+            // the snow depths of the one area (F1: parameter set AP1, rain gauge R1), as the snow model writes them
+            int id = Convert.ToInt32(db.ReadSingleValue("SELECT ID FROM FLAECHE"));
+            var t0 = new DateTime(2024, 1, 10, 6, 0, 0);
+            new SchneeKopf { ZeitpunktAnfang = t0, ZeitpunktEnde = t0.AddHours(2), AnzahlParameter = 1, IDs = BitConverter.GetBytes(id) }.ExportToResultDB(db);
+            double[] hoehen = { 12.5, 11.0, 9.5 };
+            for (int i = 0; i < hoehen.Length; i++)
+            {
+                new SchneeZeitschritt { Zeitpunkt = t0.AddHours(i), Array = BitConverter.GetBytes(hoehen[i]) }.ExportToResultDB(db);
+            }
+
+            Beantworte<FrmSchneeAuswahl>(f =>
+            {
+                Assert.Equal("AP1 - R1", f.Controls.OfType<ComboBox>().Single().Text);
+                f.AcceptButton.PerformClick();
+            });
+            DataTable schnee = ((IExtras)new ShowSchneehoehen()).GetTable(db);
+
+            Assert.Equal(hoehen, schnee.Rows.Cast<DataRow>().Select(r => (double)r["WERT"]));
+            Assert.Equal(t0.AddHours(2), (DateTime)schnee.Rows[2]["ZEITPUNKT"]);
+        }
+
         /// <summary>A run's result database: the model and the maxima of the two pipes' flows.</summary>
         private string Lauf(string name, double h1, double h2)
         {

@@ -124,14 +124,14 @@ namespace Evdania.Tests.P071
         }
 
         /// <summary>A run's result database: the model and the maxima of the two pipes' flows.</summary>
-        private string Lauf(string name, double h1, double h2)
+        private string Lauf(string name, double h1, double h2, string programm = "EXTRAN")
         {
             string datei = Path.Combine(dir, name + ".idbr");
             ExtranSystem system = P086.ModellJobsTests.Modell();
             system.SetVariable("Kommentar", name);
             system.CreateReportDatabase(datei, "");
             system.DoReportDatabase();
-            system.WriteProgrammInfo("EXTRAN");
+            system.WriteProgrammInfo(programm);
             foreach (var (kante, durchfluss) in new[] { ("H1", h1), ("H2", h2) })
             {
                 new KanteMax { Kante = kante, Durchfluss = durchfluss }.ExportToResultDB(system.ReportDatabase);
@@ -165,6 +165,22 @@ namespace Evdania.Tests.P071
             {
                 ergebnis.Close();
             }
+        }
+
+        [Fact]
+        public void MaximalauswertungNimmtWederDieZieldatenbankAlsLaufNochDenLaufEinesAnderenProgramms()
+        {
+            string lauf1 = Lauf("lauf1", 0.4, 0.2);
+            string hystem = Lauf("hystem", 0.3, 0.5, "HYSTEM");
+            var auswertung = new Maximalauswertung();
+
+            long laenge = new FileInfo(lauf1).Length;
+            Assert.Throws<InvalidDataException>(() =>
+                auswertung.Start(lauf1, "EXTRAN", "", new System.Collections.Generic.List<string> { lauf1 }, Vergleichsfunktion.Maximum));
+            Assert.Equal(laenge, new FileInfo(lauf1).Length);
+            Assert.Throws<InvalidDataException>(() =>
+                auswertung.Start(Path.Combine(dir, "maximum.idbr"), "EXTRAN", "", new System.Collections.Generic.List<string> { hystem }, Vergleichsfunktion.Maximum));
+            Assert.False(File.Exists(Path.Combine(dir, "maximum.idbr")));
         }
 
         /// <summary>Answers the add-in's dialog once it is open (as the user would).</summary>

@@ -33,13 +33,15 @@ namespace Evdania.Extran.Simulation
         // Names 084 uses (SWMM outfall kinds, Extran net file and HE6 outlets)
         Free = Frei, Auslaufkurve = Frei,
         Normalabfluss = Normal,
-        Fixed = Konstant, Konstanter_Wasserspiegel = Konstant, Vorgegebener_Wasserstand = Konstant,
-        Tidal = Tide, Tabelle = Tide, Tidentabelle = Tide,
+        Fixed = Konstant, Konstanter_Wasserspiegel = Konstant,
+        Tidal = Tide, Tabelle = Tide, Tidentabelle = Tide, Vorgegebener_Wasserstand = Tide,
         // Names the ISYBAU XML import and export (054) use
         KonstanterWasserstand = Konstant, GesteuerterWasserstand = 6,
         // Names 064 uses
         FestgelegterWasserspiegel = Konstant, MessdatenZeitReihe = Zeitreihe,
         // Names 084's HE6 database export uses
-        Ausfluss = Frei, Ganglinie = Tide
+        Ausfluss = Frei, Ganglinie = Tide,
+        // Names 080's outlet editor uses (its panels: the given outside water level, the measured outflows)
+        Aussenwasserstand = Konstant, Messdaten = Abflussmengen
     }
 }

@@ -10,13 +10,13 @@ using Evdania.Extran.Database;
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>
-    /// Eine benannte Variable des Modells (Tabelle Evdania$Variablen: Name und Inhalt als Text), etwa Datenverzeichnisse,
+    /// Eine benannte Variable des Modells (Tabelle EVDANIA$VARIABLEN: Name und Inhalt als Text), etwa Datenverzeichnisse,
     /// Koordinatensystem oder Einstellungen der Programme.
     /// </summary>
     [Serializable]
     [Description("")]
-    [ResultOutput("Evdania$Variablen", true)]
-    [DBModel("Evdania$Variablen", true)]
+    [ResultOutput("EVDANIA$VARIABLEN", true)]
+    [DBModel("EVDANIA$VARIABLEN", true)]
     public class VariablenDO : EvdaniaObjektDO
     {
         protected string m_Inhalt;
@@ -66,6 +66,15 @@ namespace Evdania.Extran.Data.DataObjects
                 NotifyPropertyChanged("InhaltListe");
                 NotifyPropertyChangedFinished("InhaltListe");
             }
+        }
+
+        /// <summary>
+        /// Die Namen der Variablen vergibt das Programm selbst (etwa MultipartDonutFlaechenVorhanden, 31 Zeichen):
+        /// die Längenprüfung der Namen von Modellobjekten (höchstens 30 Zeichen) gilt für sie nicht.
+        /// </summary>
+        protected override bool ValidateName()
+        {
+            return true;
         }
 
         protected override void Copy2Old()

@@ -144,25 +144,4 @@ namespace Evdania.Gui.Controls
         public const string Vergleichstabelle = "Vergleichstabelle";
         public const string Willkommen = "Willkommen";
     }
-
-    /// <summary>
-    /// Help topics of the result viewer (HE-Viewer).
-    /// </summary>
-    public static class EvdaniaHelpTopicId_HEViewer
-    {
-        public const string Animation = "Animation";
-        public const string ArbeitTabellenfenster = "ArbeitTabellenfenster";
-        public const string Berichtsassistent = "Berichtsassistent";
-        public const string BerichtsganglinienDef = "BerichtsganglinienDef";
-        public const string Berichtsvoransicht = "Berichtsvoransicht";
-        public const string GanglinienDefinieren = "GanglinienDefinieren";
-        public const string GanglinienWeiterverwenden = "GanglinienWeiterverwenden";
-        public const string MassenauswertungErgebnis = "MassenauswertungErgebnis";
-        public const string MassenauswertungVorgaben = "MassenauswertungVorgaben";
-        public const string Modelvergleich = "Modelvergleich";
-        public const string ProjEinstellLaden = "ProjEinstellLaden";
-        public const string ProjEinstellSpeichern = "ProjEinstellSpeichern";
-        public const string StatistischeAuswertung = "StatistischeAuswertung";
-        public const string Vergleichstabelle = "Vergleichstabelle";
-    }
 }

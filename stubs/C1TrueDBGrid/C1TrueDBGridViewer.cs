@@ -101,7 +101,6 @@ namespace C1.Win.TrueDBGrid
         public event EventHandler FilterChange;
         public event CancelEventHandler BeforeDelete;
         public event ColResizeEventHandler ColResize;
-        public event ColEventHandler AfterColUpdate;
         public event ErrorEventHandler Error;
 
         /// <summary>The bound item (for a table a DataRowView) of a row.</summary>
@@ -120,13 +119,6 @@ namespace C1.Win.TrueDBGrid
         public int RowContaining(int y)
         {
             return HitTest(0, y).RowIndex;
-        }
-
-        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
-        {
-            base.OnCellValueChanged(e);
-            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && IsCurrentCellInEditMode)
-                AfterColUpdate?.Invoke(this, new ColEventArgs(e.ColumnIndex, DisplayColumn(base.Columns[e.ColumnIndex])));
         }
 
         protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)

@@ -32,35 +32,6 @@ namespace C1.Win.TrueDBGrid
         public bool Continue { get; set; }
     }
 
-    public partial class GridStyle
-    {
-        public AlignHorzEnum HorizontalAlignment
-        {
-            get
-            {
-                switch (CellStyle.Alignment)
-                {
-                    case DataGridViewContentAlignment.MiddleLeft: return AlignHorzEnum.Near;
-                    case DataGridViewContentAlignment.MiddleCenter: return AlignHorzEnum.Center;
-                    case DataGridViewContentAlignment.MiddleRight: return AlignHorzEnum.Far;
-                    default: return AlignHorzEnum.General;
-                }
-            }
-            set
-            {
-                switch (value)
-                {
-                    case AlignHorzEnum.Near: CellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft; break;
-                    case AlignHorzEnum.Center: CellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter; break;
-                    case AlignHorzEnum.Far: CellStyle.Alignment = DataGridViewContentAlignment.MiddleRight; break;
-                    default: CellStyle.Alignment = DataGridViewContentAlignment.NotSet; break;
-                }
-            }
-        }
-
-        public Font Font { get => CellStyle.Font; set => CellStyle.Font = value; }
-    }
-
     public partial class C1DataColumn
     {
         /// <summary>The aggregate of the column's footer.</summary>
@@ -75,6 +46,11 @@ namespace C1.Win.TrueDBGrid
         public GridStyle HeadingStyle => new GridStyle(_grid.ColumnHeadersDefaultCellStyle);
 
         public bool RecordSelectors { get => _grid.RowHeadersVisible; set => _grid.RowHeadersVisible = value; }
+    }
+
+    public partial class GridStyle
+    {
+        public Font Font { get => CellStyle.Font; set => CellStyle.Font = value; }
     }
 
     public partial class C1TrueDBGrid

@@ -25,6 +25,23 @@ namespace Evdania.HE2D.CouplingInterface
         /// <summary>
         /// Not described by any shown member; no entry is documented as using it.
         /// </summary>
-        RUSBAL_UNKNOWN
+        RUSBAL_UNKNOWN,
+
+        // Further names of these values, as the engine (029) and the modules (095, 135) call them.
+        Initial = RUSBAL_INITIAL,
+        InitialState = RUSBAL_INITIAL,
+        Input = RUSBAL_IN,
+        Input_Additive = RUSBAL_IN,
+        INPUT_DIRECT = RUSBAL_IN,
+        Output = RUSBAL_OUT,
+        Output_Additive = RUSBAL_OUT,
+        OUTPUT_DIRECT = RUSBAL_OUT,
+        Storage = RUSBAL_STORE,
+        FinalState = RUSBAL_STORE,
+        STORAGE = RUSBAL_STORE,
+        /// <summary>
+        /// The area connected to the runoff generation (m², no volume): kept out of the volume sums.
+        /// </summary>
+        STORAGE_IN_AREA = RUSBAL_UNKNOWN
     }
 }

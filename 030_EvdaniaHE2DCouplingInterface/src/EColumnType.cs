@@ -6,6 +6,11 @@ namespace Evdania.HE2D.CouplingInterface
     public enum EColumnType
     {
         WaterVolume,
-        Other
+        Other,
+
+        /// <summary>
+        /// Further name of Other, as the engine (029) types its own columns.
+        /// </summary>
+        inputValue = Other
     }
 }

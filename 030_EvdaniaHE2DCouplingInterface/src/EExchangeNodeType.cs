@@ -7,6 +7,11 @@ namespace Evdania.HE2D.CouplingInterface
     {
         Manhole,
         Outlet,
-        Inlet
+        Inlet,
+
+        /// <summary>
+        /// Further name of Inlet, as the surface module (135) reads it from its native part.
+        /// </summary>
+        STREET_INLET = Inlet
     }
 }

@@ -1,8 +1,5 @@
 using System.Security.Cryptography;
-using Evdania.CouplingInterface;
-using Evdania.CouplingInterface.DataStructure;
 using System.Xml.XPath;
-using Extran.Data.DataObjects;
 using System.Runtime.CompilerServices;
 using System.Security.Policy;
 

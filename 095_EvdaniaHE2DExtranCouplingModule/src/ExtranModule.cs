@@ -141,7 +141,7 @@ public class ExtranModule : CouplingModule, IDisposable
     /// </summary>
     private void InitsimInternal()
     {
-        LizenzManager.Instance.ReValidateLicence();
+        LizenzManager.Instance.ReValidateLicence(null);
 
         VariablenDO.SetVariable(_extranSystem, "ModelDatabaseName", _extranSystem.ModelDatabaseName);
         startzeit = DateTime.Now;

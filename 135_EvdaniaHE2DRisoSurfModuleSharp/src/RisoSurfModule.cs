@@ -1,5 +1,4 @@
 using Evdania.Basestructures;
-using Evdania.Basestructures.Communication;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.ExtranIO;

@@ -457,6 +457,7 @@ EXPORT int AddExtranOption(const uint16_t *name, double wert)
 EXPORT void praeSimulation(void)
 {
     tNow = tStart; stepNo = 0; stopped = 0;
+    sv(0, "NewRoutingTime", 0);
     if (cbHotStart) cbHotStart(stepNo, tNow);
 }
 EXPORT void stepSimulationRoutingStep(void)
@@ -473,7 +474,7 @@ EXPORT void stepSimulationExecute(void)
     if (r > 0) dt = r;
     tNow += dt / 86400.0; stepNo++;
     route();
-    sv(0, "NewRoutingTime", dt);
+    sv(0, "NewRoutingTime", (tNow - tStart) * 86400.0);
     if (cbStep && cbStep(stepNo, tNow, dt)) stopped = 1;
     sv(0, "StepFlowRoutingStep", 0);
     dt = save;

@@ -3,6 +3,7 @@
  * It exports the functions that 076 (ExtranSimulation.dll) imports, keeps the elements and values
  * it is given and answers from them: a conduit carries the inflow of its upper node to its lower
  * node, each step accumulates sums and maxima, the callbacks fire as the managed side expects.
+ * A 2D exchange node (coupled run) that no link drains hands its inflow over to the surface.
  * There is no hydraulics: water levels, volumes and geometry values are what the caller set.
  * Built as libExtranSim.so by stubs/ExtranSim/ExtranSim.targets (cmake).
  */
@@ -157,6 +158,13 @@ static void route(void)
         maxAt(i, "MaxWaterLevel", gv(i, "WaterLevel"));
         addv(i, "SumInflow", q * dt);
         addv(i, "SumOutflow", gv(i, "Outflow") * dt);
+        /* A 2D exchange node that no link drains hands its inflow over to the surface. */
+        if (gv(i, "ExchangeNodeRiso") != 0) {
+            double over = elems[i].kind == K_NODE && gv(i, "Outflow") == 0 ? q : 0;
+            sv(i, "ExchangeNodeRisoOverflow", over);
+            addv(0, "RisoOutflow", over * dt);
+            addv(0, "RisoInflow", gv(i, "ExchangeNodeRisoInflow") * dt);
+        }
         if (elems[i].kind == K_OUTFALL) {
             addv(i, "TotalVolume", q * dt); maxAt(i, "MaxFlow", q); out += q;
         }
@@ -464,6 +472,7 @@ EXPORT void stepSimulationRoutingStep(void)
 {
     double r = gv(0, "StepFlowRoutingStep");
     if (r <= 0) sv(0, "StepFlowRoutingStep", dt);
+    if (cbInflow) cbInflow(stepNo, tNow);
     if (cbBeforeRouting) cbBeforeRouting(stepNo, tNow);
 }
 EXPORT void calcRisoExchangeStep(void) { sv(0, "StepFlowExchangeStep", gv(0, "StepFlowRoutingStep")); }
@@ -491,10 +500,7 @@ EXPORT void finishSimulation(void) { if (cbFinish) cbFinish(stepNo, tNow); }
 EXPORT void SimulationStart(void)
 {
     praeSimulation();
-    while (!stopped && tNow < tEnd - 1e-9) {
-        if (cbInflow) cbInflow(stepNo, tNow);
-        stepSimulation();
-    }
+    while (!stopped && tNow < tEnd - 1e-9) stepSimulation();
     postSimulation();
     finishSimulation();
 }

@@ -28,6 +28,11 @@ namespace C1.Win.TrueDBGrid
         internal DataGridViewCellStyle CellStyle { get; }
         public Color BackColor { get => CellStyle.BackColor; set => CellStyle.BackColor = value; }
         public Color ForeColor { get => CellStyle.ForeColor; set => CellStyle.ForeColor = value; }
+        public AlignHorzEnum HorizontalAlignment
+        {
+            get => CellStyle.Alignment == DataGridViewContentAlignment.MiddleRight ? AlignHorzEnum.Far : CellStyle.Alignment == DataGridViewContentAlignment.MiddleCenter ? AlignHorzEnum.Center : AlignHorzEnum.Near;
+            set => CellStyle.Alignment = value == AlignHorzEnum.Far ? DataGridViewContentAlignment.MiddleRight : value == AlignHorzEnum.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
+        }
     }
 
     /// <summary>

@@ -33,8 +33,8 @@ namespace Evdania.Extran.Simulation
         // Names 084 uses (SWMM outfall kinds, Extran net file and HE6 outlets)
         Free = Frei, Auslaufkurve = Frei,
         Normalabfluss = Normal,
-        Fixed = Konstant, Konstanter_Wasserspiegel = Konstant, Vorgegebener_Wasserstand = Konstant,
-        Tidal = Tide, Tabelle = Tide, Tidentabelle = Tide,
+        Fixed = Konstant, Konstanter_Wasserspiegel = Konstant,
+        Tidal = Tide, Tabelle = Tide, Tidentabelle = Tide, Vorgegebener_Wasserstand = Tide,
         // Names the ISYBAU XML import and export (054) use
         KonstanterWasserstand = Konstant, GesteuerterWasserstand = 6,
         // Names 064 uses

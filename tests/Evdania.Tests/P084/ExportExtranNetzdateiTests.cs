@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using Evdania.Basestructures.Enums;
+using Evdania.Business.Framework;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.ExtranIO;
+using Evdania.Extran.Data.Net;
+using Evdania.Extran.Simulation;
+using Xunit;
+
+namespace Evdania.Tests.P084
+{
+    [Collection("P084")]
+    public class ExportExtranNetzdateiTests
+    {
+        private static SchachtDO Schacht(ExtranSystem system, string name, double sohle, double gelaende, double x, double y)
+        {
+            var schacht = system.CreateEntity<SchachtDO>();
+            schacht.Name = name;
+            schacht.Sohlhoehe = sohle;
+            schacht.Gelaendehoehe = gelaende;
+            schacht.Deckelhoehe = gelaende;
+            schacht.XKoordinate = x;
+            schacht.YKoordinate = y;
+            return schacht;
+        }
+
+        private static void Rohr(ExtranSystem system, string name, string oben, string unten, double sohleOben, double sohleUnten, double laenge, EProfiltyp profil, double hoehe, double breite)
+        {
+            var rohr = system.CreateEntity<RohrDO>();
+            rohr.Name = name;
+            rohr.SchachtOben = oben;
+            rohr.SchachtUnten = unten;
+            rohr.SohlhoeheOben = sohleOben;
+            rohr.SohlhoeheUnten = sohleUnten;
+            rohr.Laenge = laenge;
+            rohr.Rauigkeitsbeiwert = 0.75;
+            rohr.Profiltyp = profil;
+            rohr.Geometrie1 = hoehe;
+            rohr.Geometrie2 = breite;
+        }
+
+        /// <summary>
+        /// Export the net as 064's manager does it (heights above 100 m and Gauss-Krueger coordinates need the fields
+        /// without decimal point) and read the file back.
+        /// </summary>
+        [Fact]
+        public void NetzdateiExportiertUndWiederGelesen()
+        {
+            var system = new ExtranSystem();
+            Schacht(system, "S1", 101.20, 104.50, 3512345.125, 5612345.5);
+            Schacht(system, "S2", 100.60, 104.00, 3512395.125, 5612345.5);
+            Schacht(system, "S3", 99.00, 103.25, 3512500.0, 5612400.0);
+            var auslass = system.CreateEntity<AuslassDO>();
+            auslass.Name = "A1";
+            auslass.Sohlhoehe = 100.10;
+            auslass.Gelaendehoehe = 103.00;
+            auslass.XKoordinate = 3512515.625;
+            auslass.YKoordinate = 5612345.5;
+            auslass.Typ = EAuslasstyp.Wasserspiegel;
+            auslass.KonstanterWasserspiegel = 100.5;
+            Rohr(system, "H1", "S1", "S2", 101.20, 100.70, 50.0, EProfiltyp.Kreis, 0.3, 0.3);
+            Rohr(system, "H2", "S2", "A1", 100.60, 100.10, 120.5, EProfiltyp.Ei, 0.9, 0.6);
+
+            string datei = Path.Combine(Path.GetTempPath(), "p084_" + Guid.NewGuid().ToString("N") + ".dat");
+            var manager = new ExtranExportManager { ExtranSystem = system };
+            try
+            {
+                manager.Netzdatei(datei);
+                var gelesen = new ExtranSystem();
+                var import = new ImportExtranNetzdatei(datei, gelesen);
+                import.Read();
+
+                // The reader's own rule messages while a pipe is half read (length still 0) set HatFehler; what
+                // stays in the validator after the read must hold no error (a constant outlet level once gave one).
+                Assert.Empty(gelesen.Validator.GetListGroesserGleich(ValidationType.Error));
+                Assert.Equal(new[] { "S1:101.2:104.5:3512345.125:5612345.5", "S2:100.6:104:3512395.125:5612345.5", "S3:99:103.25:3512500:5612400" },
+                    gelesen.GetList<SchachtDO>().OrderBy(s => s.Name)
+                        .Select(s => s.Name + ":" + s.Sohlhoehe + ":" + s.Gelaendehoehe + ":" + s.XKoordinate + ":" + s.YKoordinate));
+                Assert.Equal(new[] { "H1:S1-S2:101.2:100.7:50:0.75:1:0.3:0.3", "H2:S2-A1:100.6:100.1:120.5:0.75:3:0.9:0.6" },
+                    gelesen.GetList<RohrDO>().OrderBy(r => r.Name)
+                        .Select(r => r.Name + ":" + r.SchachtOben + "-" + r.SchachtUnten + ":" + r.SohlhoeheOben + ":" + r.SohlhoeheUnten + ":"
+                            + r.Laenge + ":" + r.Rauigkeitsbeiwert + ":" + (int)r.Profiltyp + ":" + r.Geometrie1 + ":" + r.Geometrie2));
+                var a1 = gelesen.GetByName<AuslassDO>("A1");
+                Assert.NotNull(a1);
+                Assert.Equal(new object[] { EAuslasstyp.Wasserspiegel, 100.5, 100.1, 103.0, 3512515.625, 5612345.5 },
+                    new object[] { a1.Typ, a1.KonstanterWasserspiegel, a1.Sohlhoehe, a1.Gelaendehoehe, a1.XKoordinate, a1.YKoordinate });
+            }
+            finally
+            {
+                EvdaniaSystemStore<EvdaniaSystem>.Instance.UnRegisterEvdaniaSystem(manager.KeyExtranSystem);
+                File.Delete(datei);
+            }
+        }
+    }
+}

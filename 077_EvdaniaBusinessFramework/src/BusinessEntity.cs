@@ -931,8 +931,14 @@ namespace Evdania.Business.Framework
                                     default:
                                         {
                                             // This includes "Ref" properties, so the copy points
-                                            // to the same referenced objects as the original.
-                                            myPropertyInfoNew[j].SetValue(entityNew, wert, null);
+                                            // to the same referenced objects as the original. A
+                                            // property of the same name but another type (the
+                                            // weir's EWehr Typ and the gate's ESchieber Typ) is
+                                            // not copied.
+                                            if (wert == null || myPropertyInfoNew[j].PropertyType.IsInstanceOfType(wert))
+                                            {
+                                                myPropertyInfoNew[j].SetValue(entityNew, wert, null);
+                                            }
                                             break;
                                         }
                                 }

@@ -93,5 +93,42 @@ namespace Evdania.Tests.P084
                 File.Delete(datei);
             }
         }
+            /// <summary>
+        /// A gate stands among the weirs as type 20; the import turns the weir it reads into a gate (the copy of a
+        /// property of the same name and another type, Typ, once ended the import).
+        /// </summary>
+        [Fact]
+        public void SchieberKommtAlsSchieberZurueck()
+        {
+            var system = new ExtranSystem();
+            Schacht(system, "S1", 10.0, 13.0, 0.0, 0.0);
+            Schacht(system, "S2", 9.0, 13.0, 50.0, 0.0);
+            Rohr(system, "H1", "S1", "S2", 10.0, 9.0, 50.0, EProfiltyp.Kreis, 0.5, 0.5);
+            var schieber = system.CreateEntity<SchieberDO>();
+            schieber.Name = "SC1";
+            schieber.SchachtOben = "S1";
+            schieber.SchachtUnten = "S2";
+            schieber.Nulllage = 10.2;
+            schieber.MaximaleHubhoehe = 0.8;
+            schieber.Geometrie2 = 1.0;
+            schieber.Auslassbeiwert = 0.6;
+            string datei = Path.Combine(Path.GetTempPath(), "p084_" + Guid.NewGuid().ToString("N") + ".dat");
+            try
+            {
+                using (var export = new ExportExtranNetzdatei(datei, system))
+                {
+                    export.Write();
+                }
+                var gelesen = new ExtranSystem();
+                new ImportExtranNetzdatei(datei, gelesen).Read();
+
+                var sc1 = gelesen.GetByName<SchieberDO>("SC1");
+                Assert.Equal("S1-S2:10.2:0.8:1:0.6", sc1.SchachtOben + "-" + sc1.SchachtUnten + ":" + sc1.Nulllage + ":" + sc1.MaximaleHubhoehe + ":" + sc1.Geometrie2 + ":" + sc1.Auslassbeiwert);
+            }
+            finally
+            {
+                File.Delete(datei);
+            }
+        }
     }
 }

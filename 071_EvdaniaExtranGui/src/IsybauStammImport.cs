@@ -3,6 +3,7 @@ using Evdania.Extran.Data.ExtranIO;
 using Evdania.Extran.Gui.Properties;
 using Evdania.Extran.IsybauXML;
 using Evdania.IO;
+using Evdania.IO.Logger;
 using Evdania.Viewer;
 using System;
 using System.Drawing;
@@ -150,6 +151,21 @@ namespace Evdania.Extran.Gui
             if (Start())
                 return m_strDataBase;
             return string.Empty; ;
+        }
+        /// <summary>
+        /// Schnittstelle: file and database are chosen in the dialog.
+        /// </summary>
+        public string ImportInNewDB(Importdefinition definition)
+        {
+            return ImportInNewDB();
+        }
+
+        /// <summary>
+        /// Schnittstelle: the import through the dialog, offered for the given database.
+        /// </summary>
+        public bool SimpleImport(DirectDatabase datenbank)
+        {
+            return Start(datenbank.DatabaseName, null);
         }
         #endregion
 

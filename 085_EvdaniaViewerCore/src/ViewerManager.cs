@@ -11,7 +11,6 @@ using Evdania.Gui.Controls;
 using Evdania.HE_Viewer.Controls;
 using Evdania.IO;
 using Evdania.Util.CompanyData;
-using EVDANIA_Gui_WPF;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -197,7 +196,7 @@ namespace Evdania.Viewer.Core
 		public ResultDatabase GetResultDatabase(DatenbankManager dbMan)
 		{
 			ResultDatabase rb = new ResultDatabase();
-			rb.DataBase = (IDirectDatabase)dbMan.DB;
+			rb.DataBase = dbMan.DB;
 			dbMan.ListProduktnamen.ForEach(pn => rb.Produktnamen.Add(pn));
 			foreach (ViewModus vm in dbMan.ViewModi)
 			{
@@ -339,7 +338,7 @@ namespace Evdania.Viewer.Core
 				manager = this;
 				if (logfile is not null)
 				{
-					Logger.AddFile(logFile);
+					Evdania.IO.Logger.Logger.AddFile(logFile);
 				}
 
 				DatenbankManager.PathConfigfiles = configPath;
@@ -1068,7 +1067,7 @@ namespace Evdania.Viewer.Core
 			{
 				if (mainForm is not null)
 				{
-					return mainForm.GetForm();
+					return (Form)mainForm.GetForm();
 				}
 				return this.form;
 			}

@@ -1,4 +1,4 @@
-namespace Evdania.Viewer.Report {
+namespace Evdania.Viewer.Core.Report {
     using System.ComponentModel;
     using System.Diagnostics;
     using System.Xml.Serialization;
@@ -20,7 +20,7 @@ namespace Evdania.Viewer.Report {
         private string abstandField;
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        private TypFormat formatField;
+        private TypZeileFormat formatField;
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         private string invisibleKlasseField;
@@ -35,7 +35,7 @@ namespace Evdania.Viewer.Report {
             if ((this.beschriftungField == null)) {
                 this.beschriftungField = new TypZeilenbeschriftung();
             }
-            this.formatField = TypFormat.Standard;
+            this.formatField = TypZeileFormat.Standard;
         }
         
         public TypZeilenbeschriftung Beschriftung {
@@ -76,8 +76,8 @@ namespace Evdania.Viewer.Report {
         }
         
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        [System.ComponentModel.DefaultValueAttribute(TypFormat.Standard)]
-        public TypFormat Format {
+        [System.ComponentModel.DefaultValueAttribute(TypZeileFormat.Standard)]
+        public TypZeileFormat Format {
             get {
                 return this.formatField;
             }

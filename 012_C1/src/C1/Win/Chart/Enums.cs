@@ -29,7 +29,12 @@ namespace C1.Win.Chart
 		/// <summary>
 		/// Specifies antialiased rendering.
 		/// </summary>
-		AntiAlias
+		AntiAlias,
+
+		/// <summary>
+		/// Name the designer of 130 sets: antialiased rendering.
+		/// </summary>
+		Smoothed = AntiAlias
 	}
 
 	/// <summary>
@@ -48,7 +53,15 @@ namespace C1.Win.Chart
 		/// <summary>
 		/// Scalable Vector Graphics.
 		/// </summary>
-		Svg
+		Svg,
+		/// <summary>
+		/// JPG format (the name the viewer uses).
+		/// </summary>
+		Jpeg = Jpg,
+		/// <summary>
+		/// Enhanced metafile; the stand-in saves it as PNG.
+		/// </summary>
+		Emf
     }
 
 }

@@ -121,16 +121,17 @@ namespace Evdania.Extran.Data.Net
         }
 
         /// <summary>
-        /// Eine Zahl im Feld: mit Dezimalpunkt (weniger Nachkommastellen, wo keine verloren geht); passt sie so nicht,
-        /// ohne Punkt mit den gedachten Nachkommastellen (1234 in F5.2 ist 12.34), wie der Import es liest.
+        /// Eine Zahl im Feld: mit Dezimalpunkt (weniger Nachkommastellen, wo keine verloren geht; mit genauer so viele
+        /// Stellen mehr, wie der Import mit Punkt ja liest); passt sie so nicht, ohne Punkt mit den gedachten
+        /// Nachkommastellen (1234 in F5.2 ist 12.34), wie der Import es liest.
         /// </summary>
-        private void F(int breite, int nachkomma, double? wert)
+        private void F(int breite, int nachkomma, double? wert, int genauer = 0)
         {
             double w = wert ?? 0.0;
             var inv = System.Globalization.CultureInfo.InvariantCulture;
-            for (int n = nachkomma; n > 0; n--)
+            for (int n = nachkomma + genauer; n > 0; n--)
             {
-                if (w.ToString("F" + n, inv).Length <= breite && Math.Round(w, n) == Math.Round(w, nachkomma))
+                if (w.ToString("F" + n, inv).Length <= breite && Math.Round(w, n) == Math.Round(w, nachkomma + genauer))
                 {
                     datei.F(breite, n, w);
                     return;
@@ -171,8 +172,8 @@ namespace Evdania.Extran.Data.Net
             datei.A(10, rohr.SchachtUnten);
             F(5, 2, rohr.SohlhoeheObenOr0);
             F(5, 2, rohr.SohlhoeheUntenOr0);
-            F(5, 2, rohr.SchachtObenRef?.Gelaendehoehe);
-            F(5, 2, rohr.SchachtUntenRef?.Gelaendehoehe);
+            F(5, 2, rohr.SchachtObenRef?.Gelaendehoehe0);
+            F(5, 2, rohr.SchachtUntenRef?.Gelaendehoehe0);
             F(5, 2, rohr.Laenge);
             F(5, 2, rohr.Rauigkeitsbeiwert);
             // Sonderprofile stehen mit ihrer Nummer (ab 100) als Profiltyp
@@ -339,7 +340,8 @@ namespace Evdania.Extran.Data.Net
         {
             datei.X(5);
             datei.I(5, nummer);
-            datei.I(5, 1);
+            // 0: keine Fourierkoeffizienten (der Import liest sie bei jeder anderen Zahl und setzt 48 Werte davor)
+            datei.I(5, 0);
             datei.I(5, 1);
             datei.I(5, tabelle.Count);
             F(7, 2, tabelle.Last().Key);
@@ -454,10 +456,11 @@ namespace Evdania.Extran.Data.Net
         private void WriteSchacht(KnotenDO knoten)
         {
             datei.A(10, knoten.Name);
-            F(10, 2, knoten.Gelaendehoehe);
-            F(10, 2, knoten.Sohlhoehe);
-            F(15, 2, knoten.XKoordinate);
-            F(15, 2, knoten.YKoordinate);
+            // mm wie im Modell (und wie die Koordinaten der Haltungszeilen); eine nicht gesetzte Höhe wird 0
+            F(10, 2, knoten.Gelaendehoehe0, 1);
+            F(10, 2, knoten.Sohlhoehe0, 1);
+            F(15, 2, knoten.XKoordinate, 1);
+            F(15, 2, knoten.YKoordinate, 1);
             datei.NextLine();
         }
     }

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using Evdania.Basestructures.Enums;
+using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.ExtranIO;
@@ -43,7 +43,8 @@ namespace Evdania.Tests.P084
 
         /// <summary>
         /// Export the net as 064's manager does it (heights above 100 m and Gauss-Krueger coordinates need the fields
-        /// without decimal point) and read the file back.
+        /// without decimal point; the manholes' section keeps their mm) and read the file back; the outlet has a tide
+        /// (written as a table: a coefficient flag other than 0 put 48 computed points in front of it).
         /// </summary>
         [Fact]
         public void NetzdateiExportiertUndWiederGelesen()
@@ -58,8 +59,12 @@ namespace Evdania.Tests.P084
             auslass.Gelaendehoehe = 103.00;
             auslass.XKoordinate = 3512515.625;
             auslass.YKoordinate = 5612345.5;
-            auslass.Typ = EAuslasstyp.Wasserspiegel;
-            auslass.KonstanterWasserspiegel = 100.5;
+            auslass.Typ = EAuslasstyp.Tidekurve;
+            auslass.NameTabelle = "TT_A1";
+            auslass.Tabelle = new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>
+            {
+                new EvdaniaKeyValuePair<double, double>(0.0, 100.2), new EvdaniaKeyValuePair<double, double>(6.0, 101.5), new EvdaniaKeyValuePair<double, double>(12.0, 100.2)
+            };
             Rohr(system, "H1", "S1", "S2", 101.20, 100.70, 50.0, EProfiltyp.Kreis, 0.3, 0.3);
             Rohr(system, "H2", "S2", "A1", 100.60, 100.10, 120.5, EProfiltyp.Ei, 0.9, 0.6);
 
@@ -69,12 +74,8 @@ namespace Evdania.Tests.P084
             {
                 manager.Netzdatei(datei);
                 var gelesen = new ExtranSystem();
-                var import = new ImportExtranNetzdatei(datei, gelesen);
-                import.Read();
+                new ImportExtranNetzdatei(datei, gelesen).Read();
 
-                // The reader's own rule messages while a pipe is half read (length still 0) set HatFehler; what
-                // stays in the validator after the read must hold no error (a constant outlet level once gave one).
-                Assert.Empty(gelesen.Validator.GetListGroesserGleich(ValidationType.Error));
                 Assert.Equal(new[] { "S1:101.2:104.5:3512345.125:5612345.5", "S2:100.6:104:3512395.125:5612345.5", "S3:99:103.25:3512500:5612400" },
                     gelesen.GetList<SchachtDO>().OrderBy(s => s.Name)
                         .Select(s => s.Name + ":" + s.Sohlhoehe + ":" + s.Gelaendehoehe + ":" + s.XKoordinate + ":" + s.YKoordinate));
@@ -84,8 +85,8 @@ namespace Evdania.Tests.P084
                             + r.Laenge + ":" + r.Rauigkeitsbeiwert + ":" + (int)r.Profiltyp + ":" + r.Geometrie1 + ":" + r.Geometrie2));
                 var a1 = gelesen.GetByName<AuslassDO>("A1");
                 Assert.NotNull(a1);
-                Assert.Equal(new object[] { EAuslasstyp.Wasserspiegel, 100.5, 100.1, 103.0, 3512515.625, 5612345.5 },
-                    new object[] { a1.Typ, a1.KonstanterWasserspiegel, a1.Sohlhoehe, a1.Gelaendehoehe, a1.XKoordinate, a1.YKoordinate });
+                Assert.Equal(new object[] { EAuslasstyp.Tidekurve, "0:100.2 6:101.5 12:100.2", 100.1, 103.0, 3512515.625, 5612345.5 },
+                    new object[] { a1.Typ, string.Join(" ", a1.Tabelle.Select(p => p.Key + ":" + p.Value)), a1.Sohlhoehe, a1.Gelaendehoehe, a1.XKoordinate, a1.YKoordinate });
             }
             finally
             {

@@ -505,7 +505,7 @@ namespace Evdania.ViewerSrv
       private HE_Viewer.Controls.IDatenbankManager GetDbManager(TreeNode node)
       {
          HE_Viewer.Controls.NodeTag nodeTag = HE_Viewer.Controls.NodeTag.GetTag(node);
-         if (nodeTag != null && nodeTag.Art == HE_Viewer.Controls.NodeTag.ENodeArt.Datenbank)
+         if (nodeTag != null && nodeTag.Art == HE_Viewer.Controls.NodeTag.ENodeArt.Database)
             return nodeTag.DbManager;
          else
             return null;

@@ -17,7 +17,7 @@ namespace Evdania.Tests.P085
     /// mode of HYSTEM-EXTRAN.
     /// </summary>
     [Collection("P090")]
-    public class ViewerCoreTests : IDisposable
+    public partial class ViewerCoreTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "p085-" + Guid.NewGuid().ToString("N"));
         private readonly string settingsDir;

@@ -44,7 +44,7 @@ namespace Evdania.Tests.P029
         /// S1 und S2, die Haltung H1 dazwischen, die Fläche F1 an H1 mit 20 min Regen; S2 ist der Austauschknoten
         /// zum 2D-Modell "Gelaende" (city.xml), der 2D-Parametersatz "Lauf" rechnet 20 min.
         /// </summary>
-        private string Modell(double zeitschritt = 60, int polygone = 2)
+        internal string Modell(double zeitschritt = 60, int polygone = 2)
         {
             var system = new ExtranSystem();
             foreach (var (name, x, sohle) in new[] { ("S1", 3500000.0, 100.0), ("S2", 3500050.0, 99.5) })

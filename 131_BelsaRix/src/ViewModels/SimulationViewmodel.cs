@@ -166,13 +166,13 @@ namespace BelsaRix.ViewModels
                 }
                 catch (Exception e)
                 {
+                    LoggerForExtran2D.Log(e.Message);
                     AddMessage(new ValidateResult { Typ = ValidationType.Error, Message = e.Message, Category = "SIMULATION" });
                     return false;
                 }
 
                 engine.MessageReceived += AddMessage;
-                engine.ExchangeTimeReached += (sender, time) =>
-                    Fortschritt = engine.SimulationDuration > 0 ? 100.0 * time / engine.SimulationDuration : 100.0;
+                engine.ExchangeTimeReached += (sender, time) => Fortschritt = 100.0 * time / engine.SimulationDuration;
                 bool ok = engine.Run();
                 BalanceEntries = engine.BalanceEntries;
                 return ok;

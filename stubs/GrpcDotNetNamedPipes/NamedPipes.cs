@@ -41,6 +41,56 @@ namespace GrpcDotNetNamedPipes
         public static byte[] Text(string text) => System.Text.Encoding.UTF8.GetBytes(text ?? "");
 
         public static string Text(byte[] data) => System.Text.Encoding.UTF8.GetString(data);
+
+        public static byte[] Serialize<T>(Marshaller<T> marshaller, T message)
+        {
+            var context = new Serialization();
+            marshaller.ContextualSerializer(message, context);
+            return context.Payload;
+        }
+
+        public static T Deserialize<T>(Marshaller<T> marshaller, byte[] data) =>
+            marshaller.ContextualDeserializer(new Deserialization(data));
+
+        private class Serialization : SerializationContext, System.Buffers.IBufferWriter<byte>
+        {
+            private readonly MemoryStream buffer = new MemoryStream();
+            private byte[] pending = new byte[0];
+
+            public byte[] Payload { get; private set; }
+
+            public override void Complete(byte[] payload) => Payload = payload;
+
+            public override System.Buffers.IBufferWriter<byte> GetBufferWriter() => this;
+
+            public override void SetPayloadLength(int payloadLength)
+            {
+            }
+
+            public override void Complete() => Payload = buffer.ToArray();
+
+            public void Advance(int count) => buffer.Write(pending, 0, count);
+
+            public Memory<byte> GetMemory(int sizeHint = 0) => pending = new byte[Math.Max(sizeHint, 256)];
+
+            public Span<byte> GetSpan(int sizeHint = 0) => GetMemory(sizeHint).Span;
+        }
+
+        private class Deserialization : DeserializationContext
+        {
+            private readonly byte[] payload;
+
+            public Deserialization(byte[] payload)
+            {
+                this.payload = payload;
+            }
+
+            public override int PayloadLength => payload.Length;
+
+            public override byte[] PayloadAsNewBuffer() => (byte[])payload.Clone();
+
+            public override System.Buffers.ReadOnlySequence<byte> PayloadAsReadOnlySequence() => new System.Buffers.ReadOnlySequence<byte>(payload);
+        }
     }
 
     /// <summary>A gRPC server listening on a named pipe.</summary>
@@ -143,8 +193,8 @@ namespace GrpcDotNetNamedPipes
             {
                 Handlers[method.FullName] = async (data, context) =>
                 {
-                    TResponse response = await handler(method.RequestMarshaller.Deserializer(data), context).ConfigureAwait(false);
-                    return method.ResponseMarshaller.Serializer(response);
+                    TResponse response = await handler(PipeFrame.Deserialize(method.RequestMarshaller, data), context).ConfigureAwait(false);
+                    return PipeFrame.Serialize(method.ResponseMarshaller, response);
                 };
             }
         }
@@ -196,7 +246,7 @@ namespace GrpcDotNetNamedPipes
             {
                 stream.Connect(10000);
                 PipeFrame.Write(stream, PipeFrame.Text(method.FullName));
-                PipeFrame.Write(stream, method.RequestMarshaller.Serializer(request));
+                PipeFrame.Write(stream, PipeFrame.Serialize(method.RequestMarshaller, request));
                 var code = (StatusCode)BitConverter.ToInt32(PipeFrame.Read(stream), 0);
                 string detail = PipeFrame.Text(PipeFrame.Read(stream));
                 byte[] reply = PipeFrame.Read(stream);
@@ -204,7 +254,7 @@ namespace GrpcDotNetNamedPipes
                 {
                     throw new RpcException(new Status(code, detail));
                 }
-                return method.ResponseMarshaller.Deserializer(reply);
+                return PipeFrame.Deserialize(method.ResponseMarshaller, reply);
             }
         }
 

@@ -109,6 +109,11 @@ namespace Evdania.Gui.Controls
         public const string VersickerungselementeDefinieren = "VersickerungselementeDefinieren";
         public const string WehreDefinieren = "WehreDefinieren";
         public const string Willkommen = "Willkommen";
+        public const string BenutzeroberflaecheHS = "BenutzeroberflaecheHS";
+        public const string HE_Simulation = "HE_Simulation";
+        public const string SimulationStarten = "SimulationStarten";
+        public const string GanglinienAuswaehlen = "GanglinienAuswaehlen";
+        public const string GanglinienverlaufUeberwachen = "GanglinienverlaufUeberwachen";
     }
 
     /// <summary>

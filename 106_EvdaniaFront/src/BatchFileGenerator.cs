@@ -27,7 +27,7 @@ namespace Evdania.Front
                     tw.WriteLine("@ECHO OFF");
                     // Only predefined simulations produce a command; otherwise the script holds
                     // just "@ECHO OFF".
-                    if (SimPar.SimulationStartTyp == SimulationStartTypes.VordefinierteSimulation)
+                    if (SimPar.SimulationStartTyp == SimStartTyp.ModellDb)
                     {
                         // A combined run takes precedence over the single-engine flags; at most
                         // one command line is written.

@@ -117,7 +117,7 @@ namespace Evdania.Front
             this.c1Chart1.Legend.TextWrapping = C1.Chart.TextWrapping.NoWrap;
             this.c1Chart1.Legend.Title = null;
             this.c1Chart1.Name = "c1Chart1";
-            elementSize1.SizeType = C1.Chart.ElementSizeType.Pixel;
+            elementSize1.SizeType = C1.Chart.ElementSizeType.Absolute;
             elementSize1.Value = 70D;
             this.c1Chart1.Options.ClusterSize = elementSize1;
             this.c1Chart1.PlotMargin = new System.Windows.Forms.Padding(0);

@@ -454,7 +454,7 @@ internal class FrmFront : FrmSettingsBasis
 
         try
         {
-          if (m_SimPar.SimulationStartTyp == SimulationStartTypEnum.Modelldb)
+          if (m_SimPar.SimulationStartTyp == SimStartTyp.ModellDb)
           {
             this.RunWithModelldb();
           }
@@ -838,7 +838,7 @@ internal class FrmFront : FrmSettingsBasis
     /// <param name="args">The <see cref="Evdania.Extran.Data.ExtranIO.ReportEventArgs"/> instance containing the event data.</param>
     private void CalculatVarTimestep(ReportEventArgs args)
     {
-      if (args.status == ReportState.DryWeatherSim)
+      if (args.status == ReportState.DryWeatherSimulation)
       {
         this.CalcTimesTwSim(args);
       }
@@ -957,14 +957,14 @@ internal class FrmFront : FrmSettingsBasis
 
         // The estimate starts only from the second step, so the per-step rate has more than one
         // sample. Dry-weather events bypass this and use the percentage estimate instead.
-        if (m_lCurrStep > 1 || args.status == ReportState.DryWeatherSim)
+        if (m_lCurrStep > 1 || args.status == ReportState.DryWeatherSimulation)
         {
           var timespan = dtNow - m_dtLast;
           // Refreshes happen at most every 2 seconds, except on the last step and during dry
           // weather.
-          if (timespan.TotalSeconds > 2 || m_lMaxStep == m_lCurrStep || args.status == ReportState.DryWeatherSim)
+          if (timespan.TotalSeconds > 2 || m_lMaxStep == m_lCurrStep || args.status == ReportState.DryWeatherSimulation)
           {
-            if (args.status != ReportState.DryWeatherSim)
+            if (args.status != ReportState.DryWeatherSimulation)
             {
               // Once the dry-weather phase has ended, the rate is measured from its end, so the
               // lead time does not inflate the estimate.
@@ -1250,7 +1250,7 @@ internal class FrmFront : FrmSettingsBasis
       // reloads its info fields and step count.
       if (args.status != m_LastReportState)
       {
-        if (m_LastReportState == ReportState.DryWeatherSim)
+        if (m_LastReportState == ReportState.DryWeatherSimulation)
         {
           m_dtTryWeatherFinish = DateTime.Now;
           m_bInfosGeschrieben = false;
@@ -1261,8 +1261,8 @@ internal class FrmFront : FrmSettingsBasis
       // The first event of a phase loads the parameter set and sets the bar range. Later events
       // count steps. Fixed-step runs advance the bar by one step, and variable-step runs show
       // progress as a percentage of simulated time.
-      if (args.status == ReportState.BeforeSimulation ||
-        args.status == ReportState.BeforeDryWeatherSim)
+      if (args.status == ReportState.Simulation ||
+        args.status == ReportState.InitSimulation)
       {
         if (!m_bInfosGeschrieben)
         {
@@ -1285,7 +1285,7 @@ internal class FrmFront : FrmSettingsBasis
           }
         }
       }
-      else if (args.status == ReportState.SimulationAborted)
+      else if (args.status == ReportState.Abort)
       {
         m_frmUebersicht.AddMessageText(Environment.NewLine + args.abschnitt + Environment.NewLine);
         // An abort that still left a report database behind keeps the result viewer reachable.
@@ -1296,7 +1296,7 @@ internal class FrmFront : FrmSettingsBasis
           m_frmUebersicht.EnableErgebnisButton(true, true);
         }
       }
-      else if (args.status == ReportState.DryWeatherSim)
+      else if (args.status == ReportState.DryWeatherSimulation)
       {
         if (!m_bInfosGeschrieben)
         {
@@ -1308,7 +1308,7 @@ internal class FrmFront : FrmSettingsBasis
         else
           this.CalcTimes(args);
       }
-      else if (args.status == ReportState.NoErrors)
+      else if (args.status == ReportState.FinishSimulation)
       {
         // A run without errors still opens the message window, marshalled to the UI thread.
         this.ShowMeldungenInvoker();
@@ -1333,7 +1333,7 @@ internal class FrmFront : FrmSettingsBasis
       }
 
       if (m_bAbbruch ||
-        args.status == ReportState.SimulationAborted)
+        args.status == ReportState.Abort)
       {
         m_frmUebersicht.AddMessageText("****************************************" + Environment.NewLine);
         m_frmUebersicht.AddMessageText(Evdania.Front.Properties.Resources.AbbruchSimulation + Environment.NewLine);
@@ -1368,7 +1368,7 @@ internal class FrmFront : FrmSettingsBasis
     {
       // This resets the tracked state, so a run that ended during dry-weather simulation does not
       // make the next run's first event look like the end of a dry-weather phase.
-      m_LastReportState = ReportState.SimulationAborted;
+      m_LastReportState = ReportState.Abort;
       SetSystemMeldungen();
 
       StringBuilder sbResult = new StringBuilder();

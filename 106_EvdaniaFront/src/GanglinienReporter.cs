@@ -436,5 +436,8 @@ namespace Evdania.Front
         public void Open()
         {
         }
+        public void EndTimestep()
+        {
+        }
     }
 }

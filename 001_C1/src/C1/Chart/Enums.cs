@@ -55,6 +55,7 @@ namespace C1.Chart
         EaseOut = 3,
         Wipe = 4,
         Update = 5,
+        Transform = 6,
     }
 
     /// <summary>
@@ -67,6 +68,7 @@ namespace C1.Chart
         Horizontal = 2,
         Grid = 3,
         Tick = 4,
+        Line = 5,
     }
 
     /// <summary>
@@ -80,6 +82,7 @@ namespace C1.Chart
         Top = 3,
         Bottom = 4,
         Near = 5,
+        Outer = 6,
     }
 
     /// <summary>

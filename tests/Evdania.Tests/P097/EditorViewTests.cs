@@ -199,5 +199,28 @@ namespace Evdania.Tests.P097
             manager.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramm, false, false, false);
             Assert.False(plan.IsVisible);
         }
+
+        [Fact]
+        public void Darstellungsprofil_Assistent_legt_das_Profil_unter_seinem_Namen_an()
+        {
+            ExtranSystem system = Modell();
+            EvdaniaEditorView view = ZeigeModell(system);
+            using (var assistent = (Form)view.GetFormDarstellungsprofilAssistent(system, EvdaniaBaseFeatureLayer.Einstellungen))
+            {
+                assistent.Show();
+                assistent.Controls.Find("txtName", true).Single().Text = "Profil1";
+                // The zoom limits have no value until the user gives one.
+                foreach (Control zoomstufe in assistent.Controls.Find("gbDynamischeSichtbarkeit", true).Single().Controls.OfType<NumericTextBox>())
+                    zoomstufe.Text = "1000";
+                // The success message is answered as soon as it shows.
+                var meldungen = new Timer { Interval = 150 };
+                meldungen.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => f.Close());
+                meldungen.Start();
+                ((Button)assistent.Controls.Find("btnExecute", true).Single()).PerformClick();
+                meldungen.Dispose();
+            }
+
+            Assert.Equal(new[] { "Profil1" }, system.GetList<DarstellungsprofilDO>().Select(p => p.Name));
+        }
     }
 }

@@ -327,6 +327,29 @@ namespace Evdania.IO
         }
 
         /// <summary>
+        /// A value known only as object (a database field) goes to the writer of its type; any other type is written as
+        /// quoted text, a null value as an empty field.
+        /// </summary>
+        public override void Write(object value)
+        {
+            switch (value)
+            {
+                case null: this.WriteEmpty(); break;
+                case string s: this.WriteString(s); break;
+                case double d: this.WriteDouble(d); break;
+                case float f: this.WriteSingle(f); break;
+                case decimal m: this.WriteDouble((double)m); break;
+                case long l: this.WriteInt64(l); break;
+                case int i: this.WriteInt32(i); break;
+                case short h: this.WriteInt16(h); break;
+                case byte y: this.WriteByte(y); break;
+                case bool b: this.WriteBoolean(b); break;
+                case DateTime t: this.Write(t); break;
+                default: this.WriteString(Convert.ToString(value, CultureInfo.InvariantCulture)); break;
+            }
+        }
+
+        /// <summary>
         /// Only the separator is appended, so a null value gives an empty field.
         /// CSVReaderMitException's nullable readers read it back as null.
         /// </summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
@@ -44,6 +45,18 @@ namespace Evdania.Extran.Data.Net
         protected List<EvdaniaProgInfo> GetProgInfos()
         {
             return m_db.GetProgInfos();
+        }
+
+        /// <summary>
+        /// Der Programmeintrag <paramref name="programm"/> der Ergebnisdatenbank (null, wenn er fehlt); in
+        /// <paramref name="parameter"/> die erste Zeile seines Parametersatzes (Tabelle &lt;Programm&gt;PARAMETERSATZ,
+        /// null, wenn sie leer ist).
+        /// </summary>
+        protected EvdaniaProgInfo GetProgInfo(string programm, out DataRow parameter)
+        {
+            DataTable tabelle = m_db.GetTable(programm.ToUpper() + "PARAMETERSATZ");
+            parameter = tabelle.Rows.Count > 0 ? tabelle.Rows[0] : null;
+            return GetProgInfos().FirstOrDefault(p => p.Programm.ToUpper() == programm.ToUpper());
         }
 
         /// <summary>

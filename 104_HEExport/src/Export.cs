@@ -145,19 +145,19 @@ namespace HE_Export
                 // The min, max and sum statistics are independent, so giving several of them runs
                 // each one in turn.
                 Console.WriteLine(Properties.Resources.StatMin);
-                Statistik.Run(StatDir, StatExtension, StatProg, StatMin, Vergleichsfunktion.MIN, Kommentar);
+                Statistik.Run(StatDir, StatExtension, StatProg, StatMin, Vergleichsfunktion.Minimum, Kommentar);
             }
 
             if (!string.IsNullOrEmpty(StatMax))
             {
                 Console.WriteLine(Properties.Resources.StatMax);
-                Statistik.Run(StatDir, StatExtension, StatProg, StatMax, Vergleichsfunktion.MAX, Kommentar);
+                Statistik.Run(StatDir, StatExtension, StatProg, StatMax, Vergleichsfunktion.Maximum, Kommentar);
             }
 
             if ((!string.IsNullOrEmpty(StatSum)))
             {
                 Console.WriteLine(Properties.Resources.StatSum);
-                Statistik.Run(StatDir, StatExtension, StatProg, StatSum, Vergleichsfunktion.SUMME, Kommentar);
+                Statistik.Run(StatDir, StatExtension, StatProg, StatSum, Vergleichsfunktion.Summe, Kommentar);
             }
 
             if ((!string.IsNullOrEmpty(CompareDestination)))
@@ -422,24 +422,25 @@ namespace HE_Export
 
                     LzAuswertung = LzAuswertung.ToLower();
 
-                    ELangzeitArtAuswertung artAuswertung = ELangzeitArtAuswertung.AufHaeufigkeit;
+                    ELangzeitArtAuswertung artAuswertung = ELangzeitArtAuswertung.Nachweis2006;
                     ELangzeitNachweis2006 nachweisJahr2006 = ELangzeitNachweis2006.Ueberstau;
 
-                    // Only the two "aha" keywords select the frequency evaluation. Every other
-                    // value, including the default "dwa", selects Nachweis, and nachweisJahr2006
-                    // then keeps its Ueberstau default.
+                    // Only the two "aha" keywords select the frequency evaluation (the ISYBAU 2006
+                    // proof of surcharge or flooding, as 071's export dialog pairs them). Every other
+                    // value, including the default "dwa", selects the simple evaluation, and
+                    // nachweisJahr2006 then keeps its Ueberstau default.
                     switch (LzAuswertung)
                     {
                         case "ahaueberstau":
-                            artAuswertung = ELangzeitArtAuswertung.AufHaeufigkeit;
+                            artAuswertung = ELangzeitArtAuswertung.Nachweis2006;
                             nachweisJahr2006 = ELangzeitNachweis2006.Ueberstau;
                             break;
                         case "ahaueberflutung":
-                            artAuswertung = ELangzeitArtAuswertung.AufHaeufigkeit;
+                            artAuswertung = ELangzeitArtAuswertung.Nachweis2006;
                             nachweisJahr2006 = ELangzeitNachweis2006.Ueberflutung;
                             break;
                         default:
-                            artAuswertung = ELangzeitArtAuswertung.Nachweis;
+                            artAuswertung = ELangzeitArtAuswertung.Einfach;
                             break;
                     }
 
@@ -709,7 +710,7 @@ namespace HE_Export
         private void CheckContent()
         {
             // find out if we deal with modell or resultdatabase
-            EvdaniaProgInfo[] infos = datenbank.GetProgInfos();
+            EvdaniaProgInfo[] infos = datenbank.GetProgInfos().ToArray();
             // Program names are compared case-insensitively. Unknown names are ignored, so a
             // database with none of the known programs leaves every flag false.
             foreach (EvdaniaProgInfo info in infos)
@@ -747,7 +748,7 @@ namespace HE_Export
         private void ExportMD(string dateiname, ExtranSystem system, RegenreiheDO regenreihe, RegenschreiberDO regenschreiber)
         {
             // The whole span of the series, from its start to its end, is exported.
-            ExportRegenMD.ExportManyYears(regenschreiber, regenreihe, regenreihe.Regenbeginn, regenreihe.Regenende, dateiname, system);
+            ExportRegenMD.ExportManyYears(regenschreiber, regenreihe, regenreihe.Regenbeginn, regenreihe.Regenende, dateiname, system, true, false);
         }
 
         private void ExportRegen(string dateiname, Regenformat format)

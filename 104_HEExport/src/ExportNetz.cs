@@ -55,16 +55,18 @@ namespace HE_Export
                     ioManager.Export.Isybau96kDatei(zielDatei);
                     break;
 
+                // The ISYBAU exports keep the profile ids stored in the database, as the editor's
+                // export dialog does by default.
                 case Art.Isybau2006:
-                    ioManager.Export.Isybau2006Netz(zielDatei);
+                    ioManager.Export.Isybau2006Netz(zielDatei, true);
                     break;
 
                 case Art.Isybau2013:
-                    ioManager.Export.Isybau2013Netz(zielDatei);
+                    ioManager.Export.Isybau2013Netz(zielDatei, true);
                     break;
 
                 case Art.Isybau2017:
-                    ioManager.Export.Isybau2017Netz(zielDatei);
+                    ioManager.Export.Isybau2017Netz(zielDatei, true);
                     break;
             }
         }

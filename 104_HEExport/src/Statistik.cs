@@ -32,7 +32,7 @@ namespace HE_Export
 			stat.directory = string.Empty;
 			stat.extension = ".idbr";
 			stat.database = compareDestination;
-			stat.funktion = Vergleichsfunktion.Vergleich;
+			stat.funktion = Vergleichsfunktion.Differenz;
 			stat.progName = "EXTRAN";
 			stat.kommentar = kommentar;
 			if ( stat.PrepareCompare ( compareA, compareB ) )

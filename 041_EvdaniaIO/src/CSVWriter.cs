@@ -328,13 +328,14 @@ namespace Evdania.IO
 
         /// <summary>
         /// A value known only as object (a database field) goes to the writer of its type; any other type is written as
-        /// quoted text, a null value as an empty field.
+        /// quoted text, a null (or database null) value as an empty field.
         /// </summary>
         public override void Write(object value)
         {
             switch (value)
             {
-                case null: this.WriteEmpty(); break;
+                case null:
+                case DBNull _: this.WriteEmpty(); break;
                 case string s: this.WriteString(s); break;
                 case double d: this.WriteDouble(d); break;
                 case float f: this.WriteSingle(f); break;

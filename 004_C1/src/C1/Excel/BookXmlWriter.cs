@@ -3,9 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
+using C1.Excel;
 
-namespace C1.Excel
-{
 	internal partial class BookXmlWriter : IDisposable
 	{
 		private void WriteStyleSheet(XmlWriter writer)
@@ -760,4 +759,3 @@ namespace C1.Excel
 			writer.WriteEndDocument();
 		}
 	}
-}

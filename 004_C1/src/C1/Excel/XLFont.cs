@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Text;
 using GrapeCity.Documents.Text;
+using Font = GrapeCity.Documents.Text.Font;
 using System.Reflection;
 using System.Diagnostics.CodeAnalysis;
 using C1.Zip;

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using GrapeCity.Documents.Drawing;
 using GrapeCity.Documents.Imaging;
+using Image = GrapeCity.Documents.Drawing.Image;
 using C1.Util;
 
 namespace C1.Excel

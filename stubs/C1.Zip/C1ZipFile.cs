@@ -1,13 +1,16 @@
 // Stand-in for the zip archive of the component suite's zip library (C1.Zip; the legacy name
 // C1.C1Zip is the same component), which no part holds. Only the members the program calls:
 // create or open an archive (file or stream), add files in a batch, find an entry by name (null
-// when missing), read an entry, extract all entries into a folder. The archive work is handed on
-// to System.IO.Compression.
+// when missing), read an entry, extract all entries into a folder; for 004's workbook also an
+// archive created on or opened from a stream, entries added from streams (also asynchronously) and
+// the progress event raised as entries are written. The archive work is handed on to
+// System.IO.Compression.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Threading.Tasks;
 
 namespace C1.Zip
 {
@@ -22,7 +25,54 @@ namespace C1.Zip
             Entries = new C1ZipEntryCollection(this);
         }
 
+        /// <summary>Opens an existing archive file.</summary>
+        public C1ZipFile(string fileName) : this()
+        {
+            Open(fileName);
+        }
+
+        /// <summary>Opens the archive held in a stream.</summary>
+        public C1ZipFile(Stream stream) : this(stream, false)
+        {
+        }
+
+        /// <summary>Opens the archive held in a stream, or with <paramref name="create"/> starts a new, empty one in it.</summary>
+        public C1ZipFile(Stream stream, bool create) : this()
+        {
+            if (create)
+                Create(stream);
+            else
+                Open(stream);
+        }
+
         public C1ZipEntryCollection Entries { get; }
+
+        /// <summary>Raised while entries are written: the bytes written so far and the archive's length.</summary>
+        public event ZipProgressEventHandler Progress;
+
+        internal void OnProgress(long position, long length)
+        {
+            Progress?.Invoke(this, new ZipProgressEventArgs(position, length));
+        }
+
+        /// <summary>Starts a new, empty archive in the stream.</summary>
+        public void Create(Stream stream)
+        {
+            Close();
+            _stream = stream ?? throw new ArgumentNullException(nameof(stream));
+            _stream.SetLength(0);
+            using (new ZipArchive(_stream, ZipArchiveMode.Create, true)) { }
+        }
+
+        /// <summary>Opens the archive held in a stream; the stream is read in the background first.</summary>
+        public async Task OpenAsync(Stream stream)
+        {
+            if (stream == null)
+                throw new ArgumentNullException(nameof(stream));
+            var copy = new MemoryStream();
+            await stream.CopyToAsync(copy).ConfigureAwait(false);
+            Open(copy);
+        }
 
         /// <summary>Name of the archive file (null when opened on a stream).</summary>
         public string FileName => _fileName;
@@ -163,6 +213,26 @@ namespace C1.Zip
             });
         }
 
+        /// <summary>Adds the rest of the stream (from its position) as an entry; an entry of that name is replaced.</summary>
+        public void Add(Stream stream, string entryName)
+        {
+            string name = entryName.Replace('\\', '/');
+            _owner.Use(ZipArchiveMode.Update, a =>
+            {
+                a.GetEntry(name)?.Delete();
+                using (var target = a.CreateEntry(name).Open())
+                    stream.CopyTo(target);
+                return 0;
+            });
+            _owner.OnProgress(stream.Position, stream.Length);
+        }
+
+        public Task AddAsync(Stream stream, string entryName)
+        {
+            Add(stream, entryName);
+            return Task.CompletedTask;
+        }
+
         /// <summary>Extracts every entry into the folder, keeping the entries' folders.</summary>
         public void ExtractFolder(string path)
         {
@@ -232,5 +302,19 @@ namespace C1.Zip
                 return (Stream)ms;
             });
         }
+    }
+
+    public delegate void ZipProgressEventHandler(object sender, ZipProgressEventArgs e);
+
+    public class ZipProgressEventArgs : EventArgs
+    {
+        public ZipProgressEventArgs(long position, long fileLength)
+        {
+            PositionLong = position;
+            FileLengthLong = fileLength;
+        }
+
+        public long PositionLong { get; }
+        public long FileLengthLong { get; }
     }
 }

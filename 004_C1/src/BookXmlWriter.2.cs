@@ -140,12 +140,12 @@ internal partial class BookXmlWriter : IDisposable
 		DateTime now = DateTime.Now;
 		xw.WriteStartElement("created", DublinCoreTermsNamespace);
 		xw.WriteAttributeString("xsi", "type", XmlSchemaInstanceNamespace, "dcterms:W3CDTF");
-		xw.WriteString(_W3CDTF(now));
+		xw.WriteString(FormatUtcDate(now));
 		xw.WriteEndElement();
 
 		xw.WriteStartElement("modified", DublinCoreTermsNamespace);
 		xw.WriteAttributeString("xsi", "type", XmlSchemaInstanceNamespace, "dcterms:W3CDTF");
-		xw.WriteString(_W3CDTF(now));
+		xw.WriteString(FormatUtcDate(now));
 		xw.WriteEndElement();
 
 		xw.WriteEndElement();
@@ -176,7 +176,7 @@ internal partial class BookXmlWriter : IDisposable
 		{
 			var data = GetImageBytes(img, fmt);
 			ms.Write(data, 0, data.Length);
-			_WritePart(zipFile, ms, "xl/" + fn, 0);
+			AddEntry(zipFile, ms, "xl/" + fn, 0);
 		}
 		// The link is registered only after the part is in the zip, so a failed write is not
 		// remembered and the same picture is tried again on the next call.
@@ -204,7 +204,7 @@ internal partial class BookXmlWriter : IDisposable
 		{
 			var data = SaveImageToBytes(img, ImageFormat.Png);
 			ms.Write(data, 0, data.Length);
-			_WritePart(zipFile, ms, "xl/" + fn, 0);
+			AddEntry(zipFile, ms, "xl/" + fn, 0);
 		}
 		ImageLinks.Add(img.GetHashCode(), "../" + fn);
 		return "../" + fn;
@@ -245,7 +245,7 @@ internal partial class BookXmlWriter : IDisposable
 		// covered by the Default entries by extension, and hyperlinks are not package parts.
 		foreach (var file in SheetRelationships[SheetFolder])
 		{
-			string p = _GetType(file);
+			string p = GetRelationshipPrefix(file);
 			// we don't write out the following
 			if (p.StartsWith("hyperlink") || p.Equals("image"))
 				continue;

@@ -88,11 +88,11 @@ internal partial class BookXmlWriter : IDisposable
 		// the reference is a range such as "B2:D10".
 		if ((layout.UsedRows == layout.MaxRows) && (layout.UsedColumns == layout.MaxColumns))
 		{
-			xml.WriteAttributeString("ref", this.m_x(layout.UsedRows, layout.UsedColumns));
+			xml.WriteAttributeString("ref", GetCellReference(layout.UsedRows, layout.UsedColumns));
 		}
 		else
 		{
-			xml.WriteAttributeString("ref", this.m_x(layout.UsedRows, layout.UsedColumns) + ":" + this.m_x(layout.MaxRows, layout.MaxColumns));
+			xml.WriteAttributeString("ref", GetCellReference(layout.UsedRows, layout.UsedColumns) + ":" + GetCellReference(layout.MaxRows, layout.MaxColumns));
 		}
 		xml.WriteEndElement();
 
@@ -152,7 +152,7 @@ internal partial class BookXmlWriter : IDisposable
 			// Only when we use not frozen area.
 			if (frozenRows < topRowId || frozenColumns < leftColumnId)
 			{
-				xml.WriteAttributeString("topLeftCell", this.m_x(frozenRows, frozenColumns));
+				xml.WriteAttributeString("topLeftCell", GetCellReference(frozenRows, frozenColumns));
 			}
 			xml.WriteStartElement("pane");
 			if (frozenColumns > 0)
@@ -163,7 +163,7 @@ internal partial class BookXmlWriter : IDisposable
 			{
 				xml.WriteAttributeString("ySplit", frozenRows.ToString());
 			}
-			xml.WriteAttributeString("topLeftCell", this.m_x(topRowId, leftColumnId));
+			xml.WriteAttributeString("topLeftCell", GetCellReference(topRowId, leftColumnId));
 			switch (sheet.FreezeMode)
 			{
 				case XLSheet.FreezeMode2.Rows2:
@@ -584,7 +584,7 @@ internal partial class BookXmlWriter : IDisposable
 					if (((obj2 != null) && !(obj2 is GrapeCity.Documents.Imaging.GcBitmap) && !(obj2 is XLPictureShape)) || ((cell.Hyperlink != null) || ((cell.FormulaRecord != null) || ((cell.Style != null) && !cell.Style.IsHidden))))
 					{
 						xml.WriteStartElement("c");
-						xml.WriteAttributeString("r", this.m_x(rowIndex, num16));
+						xml.WriteAttributeString("r", GetCellReference(rowIndex, num16));
 						if ((style3 != null) && !style3.IsHidden)
 						{
 							int num17 = styles.IndexOfName(style3.SignatureKey);
@@ -664,7 +664,7 @@ internal partial class BookXmlWriter : IDisposable
 			foreach (XLCellRange range3 in sheet.MergedCells)
 			{
 				xml.WriteStartElement("mergeCell");
-				xml.WriteAttributeString("ref", this.m_x(range3.RowFrom, range3.ColumnFrom) + ":" + this.m_x(range3.RowTo, range3.ColumnTo));
+				xml.WriteAttributeString("ref", GetCellReference(range3.RowFrom, range3.ColumnFrom) + ":" + GetCellReference(range3.RowTo, range3.ColumnTo));
 				xml.WriteEndElement();
 			}
 			xml.WriteEndElement();
@@ -787,7 +787,7 @@ internal partial class BookXmlWriter : IDisposable
 					// elsewhere.
 					xml.WriteAttributeString("dxfId", this.partCounter.ToString());
 					xml.WriteAttributeString("priority", rule2.Priority.ToString());
-					if (rule2.Operator > XLConditionalRuleOperator.None)
+					if (rule2.Operator > XLConditionalFormattingOperator.NoComparison)
 					{
 						xml.WriteAttributeString("operator", startElement5);
 					}
@@ -835,11 +835,11 @@ internal partial class BookXmlWriter : IDisposable
 				xml.WriteAttributeString("sqref", validation.Ranges.ToString());
 				if (validation.ValidationType > 0)
 				{
-					xml.WriteAttributeString("type", this.m_t(validation.ValidationType.ToString()));
+					xml.WriteAttributeString("type", LowerFirst(validation.ValidationType.ToString()));
 				}
-				if (validation.Operator > XLConditionalRuleOperator.None)
+				if (validation.Operator > XLComparisonOperator.NoComparision)
 				{
-					xml.WriteAttributeString("operator", this.m_t(validation.Operator.ToString()));
+					xml.WriteAttributeString("operator", LowerFirst(validation.Operator.ToString()));
 				}
 				if (validation.AllowBlank)
 				{
@@ -853,13 +853,13 @@ internal partial class BookXmlWriter : IDisposable
 				{
 					xml.WriteAttributeString("showErrorMessage", "1");
 				}
-				if (validation.IMEMode > XLDataValidationIMEMode.NoControl)
+				if (validation.IMEMode > IMEModeType.NoControl)
 				{
-					xml.WriteAttributeString("imeMode", this.m_t(validation.IMEMode.ToString()));
+					xml.WriteAttributeString("imeMode", LowerFirst(validation.IMEMode.ToString()));
 				}
 				if (validation.ErrorStyle != 0)
 				{
-					xml.WriteAttributeString("errorStyle", this.m_t(validation.ErrorStyle.ToString()));
+					xml.WriteAttributeString("errorStyle", LowerFirst(validation.ErrorStyle.ToString()));
 				}
 				if (!string.IsNullOrEmpty(validation.ErrorTitle))
 				{
@@ -912,11 +912,11 @@ internal partial class BookXmlWriter : IDisposable
 					xml.WriteStartElement("hyperlink");
 					if ((link.RowSpan > 1) || (link.ColumnSpan > 1))
 					{
-						xml.WriteAttributeString("ref", string.Format("{0}:{1}", this.m_x(link.Depth, link.Index), this.m_x((link.Depth + link.RowSpan) - 1, (link.Index + link.ColumnSpan) - 1)));
+						xml.WriteAttributeString("ref", string.Format("{0}:{1}", GetCellReference(link.Depth, link.Index), GetCellReference((link.Depth + link.RowSpan) - 1, (link.Index + link.ColumnSpan) - 1)));
 					}
 					else
 					{
-						xml.WriteAttributeString("ref", this.m_x(link.Depth, link.Index));
+						xml.WriteAttributeString("ref", GetCellReference(link.Depth, link.Index));
 					}
 					// Every link in a chain is written as its own hyperlink element. The external
 					// ones get relationship ids assigned in the order they are written.

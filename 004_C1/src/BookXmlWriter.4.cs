@@ -25,11 +25,11 @@ internal partial class BookXmlWriter : IDisposable
 			{
 				rel.AssignLevel(writeInfo, -1, false);
 			}
-			string relationshipType = GetRelationshipType(rel.Key);
+			string relationshipType = GetRelationshipPrefix(rel.Key);
 			xmlWriter.WriteStartElement("Relationship");
 			xmlWriter.WriteAttributeString("Id", "rId" + rel.Level.ToString());
 			xmlWriter.WriteAttributeString("Type", "http://schemas.openxmlformats.org/officeDocument/2006/relationships/" + relationshipType);
-			xmlWriter.WriteAttributeString("Target", GetRelationshipTarget(rel.Key));
+			xmlWriter.WriteAttributeString("Target", EscapeSpaces(rel.Key));
 			// Only hyperlink targets are marked External here; WriteSimpleRelationships also marks
 			// types that start with "external".
 			if (relationshipType.Equals("hyperlink"))
@@ -377,7 +377,7 @@ internal partial class BookXmlWriter : IDisposable
 					{
 						xmlWriter.WriteStartElement("ln", "http://schemas.openxmlformats.org/drawingml/2006/main");
 						xmlWriter.WriteAttributeString("w", (635 * shape.LineWidth).ToString());
-						if (shape.LineStyle != XLLineStyle.Single)
+						if (shape.LineStyle != XLShapeLineStyle.Simple)
 						{
 							xmlWriter.WriteAttributeString("cmpd", GetCompoundLineType(shape.LineStyle));
 						}
@@ -433,12 +433,12 @@ internal partial class BookXmlWriter : IDisposable
 		{
 			string target = writeInfo[i].Key;
 			int rId = i + 1;
-			string relationshipType = string.IsNullOrEmpty(writeInfo[i].Text) ? GetRelationshipType(target) : writeInfo[i].Text;
+			string relationshipType = string.IsNullOrEmpty(writeInfo[i].Text) ? GetRelationshipPrefix(target) : writeInfo[i].Text;
 
 			xmlWriter.WriteStartElement("Relationship");
 			xmlWriter.WriteAttributeString("Id", "rId" + rId.ToString());
 			xmlWriter.WriteAttributeString("Type", "http://schemas.openxmlformats.org/officeDocument/2006/relationships/" + relationshipType);
-			xmlWriter.WriteAttributeString("Target", GetRelationshipTarget(target));
+			xmlWriter.WriteAttributeString("Target", EscapeSpaces(target));
 			if (relationshipType.Equals("hyperlink") || relationshipType.StartsWith("external"))
 			{
 				xmlWriter.WriteAttributeString("TargetMode", "External");

@@ -382,7 +382,7 @@ internal partial class BookXmlWriter : IDisposable
 				writer.WriteAttributeString("r", (data.Row + 1).ToString());
 				// A single reference such as B3 is used when the item covers one column, and a
 				// range such as B3:D3 when it spans several.
-				string reference = ((data.ColumnFirst != data.ColumnLast) ? (FormatCellReference(data.Row, data.ColumnFirst) + ":" + FormatCellReference(data.Row, data.ColumnLast)) : FormatCellReference(data.Row, data.ColumnLast));
+				string reference = ((data.ColumnFirst != data.ColumnLast) ? (GetCellReference(data.Row, data.ColumnFirst) + ":" + GetCellReference(data.Row, data.ColumnLast)) : GetCellReference(data.Row, data.ColumnLast));
 				writer.WriteStartElement("cell");
 				writer.WriteAttributeString("r", reference);
 				if (data.Value != null)

@@ -29,7 +29,7 @@ internal partial class BookXmlWriter : IDisposable
 		{
 			WritePackageRelationships(writer);
 			writer.Flush();
-			await WriteEntryAsync(archive, buffer, "_rels/.rels", 3);
+			await AddEntryAsync(archive, buffer, "_rels/.rels", 3);
 		}
 
 		using (MemoryStream buffer = new MemoryStream())
@@ -37,7 +37,7 @@ internal partial class BookXmlWriter : IDisposable
 		{
 			WriteExtendedProperties(writer);
 			writer.Flush();
-			await WriteEntryAsync(archive, buffer, "docProps/app.xml", 3);
+			await AddEntryAsync(archive, buffer, "docProps/app.xml", 3);
 		}
 
 		using (MemoryStream buffer = new MemoryStream())
@@ -45,7 +45,7 @@ internal partial class BookXmlWriter : IDisposable
 		{
 			WriteCoreProperties(writer);
 			writer.Flush();
-			await WriteEntryAsync(archive, buffer, "docProps/core.xml", 3);
+			await AddEntryAsync(archive, buffer, "docProps/core.xml", 3);
 		}
 
 		using (MemoryStream buffer = new MemoryStream())
@@ -53,7 +53,7 @@ internal partial class BookXmlWriter : IDisposable
 		{
 			WriteWorkbook(writer);
 			writer.Flush();
-			await WriteEntryAsync(archive, buffer, "xl/workbook.xml", 3);
+			await AddEntryAsync(archive, buffer, "xl/workbook.xml", 3);
 		}
 
 		using (MemoryStream buffer = new MemoryStream())
@@ -61,7 +61,7 @@ internal partial class BookXmlWriter : IDisposable
 		{
 			WriteThemePart(writer);
 			writer.Flush();
-			await WriteEntryAsync(archive, buffer, "xl/theme/theme1.xml", 3);
+			await AddEntryAsync(archive, buffer, "xl/theme/theme1.xml", 3);
 		}
 
 		// Parts that can grow large are buffered through the provider's temp streams, not through
@@ -89,7 +89,7 @@ internal partial class BookXmlWriter : IDisposable
 					nodes = WriteSheet(writer, sheet);
 					writer.Flush();
 					SheetRelationships[sheetName].Add("worksheets/" + SheetFolder + ".xml");
-					await WriteEntryAsync(archive, entryStream, "xl/worksheets/" + SheetFolder + ".xml", 3);
+					await AddEntryAsync(archive, entryStream, "xl/worksheets/" + SheetFolder + ".xml", 3);
 				}
 
 				// Serialize drawing (s) if any.
@@ -122,7 +122,7 @@ internal partial class BookXmlWriter : IDisposable
 						rows = WriteDrawing(writer, sheet);
 						writer.Flush();
 						SheetRelationships[sheetName].Add("drawings/" + SheetFolder + ".xml");
-						await WriteEntryAsync(archive, entryStream, "xl/drawings/" + SheetFolder + ".xml", 3);
+						await AddEntryAsync(archive, entryStream, "xl/drawings/" + SheetFolder + ".xml", 3);
 					}
 
 					if (rows != null && rows.Count > 0)
@@ -132,7 +132,7 @@ internal partial class BookXmlWriter : IDisposable
 						{
 							WriteSimpleRelationships(writer, rows);
 							writer.Flush();
-							await WriteEntryAsync(archive, buffer, "xl/drawings/_rels/" + SheetFolder + ".xml.rels", 3);
+							await AddEntryAsync(archive, buffer, "xl/drawings/_rels/" + SheetFolder + ".xml.rels", 3);
 						}
 					}
 
@@ -169,7 +169,7 @@ internal partial class BookXmlWriter : IDisposable
 					{
 						rows = WriteVmlDrawing(writer, sheet, true);
 						writer.Flush();
-						await WriteEntryAsync(archive, entryStream, "xl/drawings/" + SheetFolder + ".vml", 3);
+						await AddEntryAsync(archive, entryStream, "xl/drawings/" + SheetFolder + ".vml", 3);
 					}
 
 					if (rows != null && rows.Count > 0)
@@ -179,7 +179,7 @@ internal partial class BookXmlWriter : IDisposable
 						{
 							WriteSimpleRelationships(writer, rows);
 							writer.Flush();
-							await WriteEntryAsync(archive, buffer, "xl/drawings/_rels/" + SheetFolder + ".vml.rels", 3);
+							await AddEntryAsync(archive, buffer, "xl/drawings/_rels/" + SheetFolder + ".vml.rels", 3);
 						}
 					}
 
@@ -214,7 +214,7 @@ internal partial class BookXmlWriter : IDisposable
 					{
 						rows = WriteVmlDrawing(writer, sheet, false);
 						writer.Flush();
-						await WriteEntryAsync(archive, buffer, "xl/drawings/" + SheetFolder + ".vml", 3);
+						await AddEntryAsync(archive, buffer, "xl/drawings/" + SheetFolder + ".vml", 3);
 					}
 
 					if (rows != null && rows.Count > 0)
@@ -224,7 +224,7 @@ internal partial class BookXmlWriter : IDisposable
 						{
 							WriteSimpleRelationships(writer, rows);
 							writer.Flush();
-							await WriteEntryAsync(archive, buffer, "xl/drawings/_rels/" + SheetFolder + ".vml.rels", 3);
+							await AddEntryAsync(archive, buffer, "xl/drawings/_rels/" + SheetFolder + ".vml.rels", 3);
 						}
 					}
 
@@ -247,7 +247,7 @@ internal partial class BookXmlWriter : IDisposable
 					{
 						WriteComments(writer, sheet);
 						writer.Flush();
-						await WriteEntryAsync(archive, entryStream, "xl/" + relationshipId2 + ".xml", 3);
+						await AddEntryAsync(archive, entryStream, "xl/" + relationshipId2 + ".xml", 3);
 					}
 				}
 
@@ -259,7 +259,7 @@ internal partial class BookXmlWriter : IDisposable
 					{
 						WriteRelationships(writer, nodes);
 						writer.Flush();
-						await WriteEntryAsync(archive, buffer, "xl/worksheets/_rels/" + SheetFolder + ".xml.rels", 3);
+						await AddEntryAsync(archive, buffer, "xl/worksheets/_rels/" + SheetFolder + ".xml.rels", 3);
 					}
 				}
 
@@ -278,7 +278,7 @@ internal partial class BookXmlWriter : IDisposable
 			{
 				WriteStyleSheet(writer);
 				writer.Flush();
-				await WriteEntryAsync(archive, entryStream, "xl/styles.xml", 3);
+				await AddEntryAsync(archive, entryStream, "xl/styles.xml", 3);
 			}
 
 			// Serialize external links if any.
@@ -292,7 +292,7 @@ internal partial class BookXmlWriter : IDisposable
 				{
 					nodes = WriteExternalLink(writer, extBook);
 					writer.Flush();
-					await WriteEntryAsync(archive, buffer, string.Format("xl/externalLinks/externalLink{0}.xml", columnIndex), 3);
+					await AddEntryAsync(archive, buffer, string.Format("xl/externalLinks/externalLink{0}.xml", columnIndex), 3);
 				}
 
 				if (nodes != null && nodes.Count > 0)
@@ -302,7 +302,7 @@ internal partial class BookXmlWriter : IDisposable
 					{
 						WriteSimpleRelationships(writer, nodes);
 						writer.Flush();
-						await WriteEntryAsync(archive, buffer, string.Format("xl/externalLinks/_rels/externalLink{0}.xml.rels", columnIndex), 3);
+						await AddEntryAsync(archive, buffer, string.Format("xl/externalLinks/_rels/externalLink{0}.xml.rels", columnIndex), 3);
 					}
 				}
 				nodes = null;
@@ -317,7 +317,7 @@ internal partial class BookXmlWriter : IDisposable
 					WriteSharedStrings(writer);
 					writer.Flush();
 					SheetRelationships[SheetFolder].Add("sharedStrings.xml");
-					await WriteEntryAsync(archive, entryStream, "xl/sharedStrings.xml", 3);
+					await AddEntryAsync(archive, entryStream, "xl/sharedStrings.xml", 3);
 				}
 				isFirst = true;
 			}
@@ -335,7 +335,7 @@ internal partial class BookXmlWriter : IDisposable
 					continue;
 				string name = key[1];
 				using (MemoryStream buffer = new MemoryStream(value))
-					await WriteEntryAsync(archive, buffer, name, 0);
+					await AddEntryAsync(archive, buffer, name, 0);
 			}
 		}
 		// The macro project is only stored when saving in the macro-enabled format, and only when
@@ -343,7 +343,7 @@ internal partial class BookXmlWriter : IDisposable
 		if (book.SaveFormat == FileFormat.OpenXmlMacro && book.SummaryBytes != null && book.SummaryBytes.Length > 0)
 		{
 			using (MemoryStream buffer = new MemoryStream(book.SummaryBytes))
-				await WriteEntryAsync(archive, buffer, "xl/vbaProject.bin", 0);
+				await AddEntryAsync(archive, buffer, "xl/vbaProject.bin", 0);
 			if (!ContentTypes.ContainsKey("bin"))
 				ContentTypes.Add("bin", "application/vnd.openxmlformats-officedocument.spreadsheetml.printerSettings");
 		}
@@ -354,7 +354,7 @@ internal partial class BookXmlWriter : IDisposable
 		{
 			WriteRelationships(writer, isSaved, isFirst);
 			writer.Flush();
-			await WriteEntryAsync(archive, buffer, "xl/_rels/workbook.xml.rels", 3);
+			await AddEntryAsync(archive, buffer, "xl/_rels/workbook.xml.rels", 3);
 		}
 
 		// Serialize content types.
@@ -363,7 +363,7 @@ internal partial class BookXmlWriter : IDisposable
 		{
 			WriteContentTypes(writer);
 			writer.Flush();
-			await WriteEntryAsync(archive, buffer, "[Content_Types].xml", 3);
+			await AddEntryAsync(archive, buffer, "[Content_Types].xml", 3);
 		}
 
 		if (book.HasProgressHandler)

@@ -343,7 +343,6 @@ namespace C1.Excel
         ThinDashDotDotted = 11,
         MediumDashDotDotted = 12,
         SlantedMediumDashDotted = 13,
-        Single = Thin,
     }
 
     /// <summary>Cell fill patterns (the XF fls codes, [MS-XLS] 2.5.12).</summary>
@@ -612,9 +611,14 @@ namespace C1.Excel
         Custom = 7,
     }
 
-    /// <summary>Data validation operators (DV typOperator); names parse from Open XML.</summary>
+    /// <summary>
+    /// Data validation operators (DV typOperator); names parse from Open XML. A validation without
+    /// an operator compares as Between, as both file formats take it (the Open XML writer leaves the
+    /// operator out for it).
+    /// </summary>
     public enum XLComparisonOperator
     {
+        NoComparision = 0,
         Between = 0,
         NotBetween = 1,
         Equal = 2,
@@ -623,7 +627,6 @@ namespace C1.Excel
         LessThan = 5,
         GreaterThanOrEqual = 6,
         LessThanOrEqual = 7,
-        NoComparision = 8,
     }
 
     /// <summary>Data validation error styles (DV errStyle); names parse from Open XML.</summary>

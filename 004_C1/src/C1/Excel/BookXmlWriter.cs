@@ -61,7 +61,7 @@ using C1.Excel;
 				bool fontFound = false;
 				foreach (XLStyle other in fontStyles)
 				{
-					if (BookXmlWriter.FontsMatch(style, other))
+					if (BookXmlWriter.FontsEqual(style, other))
 					{
 						fontFound = true;
 						break;
@@ -83,7 +83,7 @@ using C1.Excel;
 				bool fillFound = false;
 				foreach (XLStyle other in fillStyles)
 				{
-					if (BookXmlWriter.FillsMatch(style, other))
+					if (BookXmlWriter.FillsEqual(style, other))
 					{
 						fillFound = true;
 						break;
@@ -98,7 +98,7 @@ using C1.Excel;
 				bool borderFound = false;
 				foreach (XLStyle other in borderStyles)
 				{
-					if (BookXmlWriter.BordersMatch(style, other))
+					if (BookXmlWriter.BordersEqual(style, other))
 					{
 						borderFound = true;
 						break;
@@ -133,7 +133,7 @@ using C1.Excel;
 			{
 				writer.WriteStartElement("fill");
 				writer.WriteStartElement("patternFill");
-				writer.WriteAttributeString("patternType", this.GetPatternName(fillStyle.BackPattern));
+				writer.WriteAttributeString("patternType", GetPatternName(fillStyle.BackPattern));
 				if (!XLStyle.IsTransparent(fillStyle.fillColor))
 				{
 					this.WriteColorElement(writer, "fgColor", fillStyle.fillColor);
@@ -163,7 +163,7 @@ using C1.Excel;
 				writer.WriteStartElement("left");
 				if (borderStyle.BorderLeft != XLLineStyle.None)
 				{
-					writer.WriteAttributeString("style", this.GetLineStyleName(borderStyle.BorderLeft));
+					writer.WriteAttributeString("style", GetLineStyleName(borderStyle.BorderLeft));
 					if (!XLStyle.IsTransparent(borderStyle.BorderColorLeft))
 					{
 						this.WriteColorElement(writer, "color", borderStyle.BorderColorLeft);
@@ -173,7 +173,7 @@ using C1.Excel;
 				writer.WriteStartElement("right");
 				if (borderStyle.BorderRight != XLLineStyle.None)
 				{
-					writer.WriteAttributeString("style", this.GetLineStyleName(borderStyle.BorderRight));
+					writer.WriteAttributeString("style", GetLineStyleName(borderStyle.BorderRight));
 					if (!XLStyle.IsTransparent(borderStyle.BorderColorRight))
 					{
 						this.WriteColorElement(writer, "color", borderStyle.BorderColorRight);
@@ -183,7 +183,7 @@ using C1.Excel;
 				writer.WriteStartElement("top");
 				if (borderStyle.BorderTop != XLLineStyle.None)
 				{
-					writer.WriteAttributeString("style", this.GetLineStyleName(borderStyle.BorderTop));
+					writer.WriteAttributeString("style", GetLineStyleName(borderStyle.BorderTop));
 					if (!XLStyle.IsTransparent(borderStyle.BorderColorTop))
 					{
 						this.WriteColorElement(writer, "color", borderStyle.BorderColorTop);
@@ -193,7 +193,7 @@ using C1.Excel;
 				writer.WriteStartElement("bottom");
 				if (borderStyle.BorderBottom != XLLineStyle.None)
 				{
-					writer.WriteAttributeString("style", this.GetLineStyleName(borderStyle.BorderBottom));
+					writer.WriteAttributeString("style", GetLineStyleName(borderStyle.BorderBottom));
 					if (!XLStyle.IsTransparent(borderStyle.BorderColorBottom))
 					{
 						this.WriteColorElement(writer, "color", borderStyle.BorderColorBottom);
@@ -203,7 +203,7 @@ using C1.Excel;
 				writer.WriteStartElement("diagonal");
 				if (borderStyle.DiagonalStyle != XLLineStyle.None)
 				{
-					writer.WriteAttributeString("style", this.GetLineStyleName(borderStyle.DiagonalStyle));
+					writer.WriteAttributeString("style", GetLineStyleName(borderStyle.DiagonalStyle));
 					if (!XLStyle.IsTransparent(borderStyle.DiagonalColor))
 					{
 						this.WriteColorElement(writer, "color", borderStyle.DiagonalColor);
@@ -231,7 +231,7 @@ using C1.Excel;
 				for (int l = 0; l < fontStyles.Count; l++)
 				{
 					XLStyle other = fontStyles[l];
-					if (BookXmlWriter.FontsMatch(cellStyle, other))
+					if (BookXmlWriter.FontsEqual(cellStyle, other))
 					{
 						fontId = l;
 						break;
@@ -241,7 +241,7 @@ using C1.Excel;
 				for (int m = 0; m < fillStyles.Count; m++)
 				{
 					XLStyle other = fillStyles[m];
-					if (BookXmlWriter.FillsMatch(cellStyle, other))
+					if (BookXmlWriter.FillsEqual(cellStyle, other))
 					{
 						fillId = m;
 						break;
@@ -251,7 +251,7 @@ using C1.Excel;
 				for (int n = 0; n < borderStyles.Count; n++)
 				{
 					XLStyle other = borderStyles[n];
-					if (BookXmlWriter.BordersMatch(cellStyle, other))
+					if (BookXmlWriter.BordersEqual(cellStyle, other))
 					{
 						borderId = n;
 						break;
@@ -338,7 +338,7 @@ using C1.Excel;
 					writer.WriteStartElement("patternFill");
 					if (rule.Pattern.Pattern != XLPattern.None)
 					{
-						writer.WriteAttributeString("patternType", this.GetPatternName(rule.Pattern.Pattern));
+						writer.WriteAttributeString("patternType", GetPatternName(rule.Pattern.Pattern));
 					}
 					// An opaque white foreground is left out as well as a transparent one.
 					if (!XLStyle.IsTransparent(rule.Pattern.ForeColor) && !XLStyle.IsOpaqueWhite(rule.Pattern.ForeColor))
@@ -358,28 +358,28 @@ using C1.Excel;
 					writer.WriteStartElement("left");
 					if (rule.Border.LeftBorder != XLLineStyle.None)
 					{
-						writer.WriteAttributeString("style", this.GetLineStyleName(rule.Border.LeftBorder));
+						writer.WriteAttributeString("style", GetLineStyleName(rule.Border.LeftBorder));
 						this.WriteColorElement(writer, "color", rule.Border.LeftColor, true);
 					}
 					writer.WriteEndElement();
 					writer.WriteStartElement("right");
 					if (rule.Border.RightBorder != XLLineStyle.None)
 					{
-						writer.WriteAttributeString("style", this.GetLineStyleName(rule.Border.RightBorder));
+						writer.WriteAttributeString("style", GetLineStyleName(rule.Border.RightBorder));
 						this.WriteColorElement(writer, "color", rule.Border.RightColor, true);
 					}
 					writer.WriteEndElement();
 					writer.WriteStartElement("top");
 					if (rule.Border.TopBorder != XLLineStyle.None)
 					{
-						writer.WriteAttributeString("style", this.GetLineStyleName(rule.Border.TopBorder));
+						writer.WriteAttributeString("style", GetLineStyleName(rule.Border.TopBorder));
 						this.WriteColorElement(writer, "color", rule.Border.TopColor, true);
 					}
 					writer.WriteEndElement();
 					writer.WriteStartElement("bottom");
 					if (rule.Border.BottomBorder != XLLineStyle.None)
 					{
-						writer.WriteAttributeString("style", this.GetLineStyleName(rule.Border.BottomBorder));
+						writer.WriteAttributeString("style", GetLineStyleName(rule.Border.BottomBorder));
 						this.WriteColorElement(writer, "color", rule.Border.BottomColor, true);
 					}
 					writer.WriteEndElement();
@@ -388,14 +388,14 @@ using C1.Excel;
 					writer.WriteStartElement("vertical");
 					if (rule.Border.DiagonalStyle != XLLineStyle.None)
 					{
-						writer.WriteAttributeString("style", this.GetLineStyleName(rule.Border.DiagonalStyle));
+						writer.WriteAttributeString("style", GetLineStyleName(rule.Border.DiagonalStyle));
 						this.WriteColorElement(writer, "color", rule.Border.DiagonalColor, true);
 					}
 					writer.WriteEndElement();
 					writer.WriteStartElement("horizontal");
 					if (rule.Border.DiagonalStyle != XLLineStyle.None)
 					{
-						writer.WriteAttributeString("style", this.GetLineStyleName(rule.Border.DiagonalStyle));
+						writer.WriteAttributeString("style", GetLineStyleName(rule.Border.DiagonalStyle));
 						this.WriteColorElement(writer, "color", rule.Border.DiagonalColor, true);
 					}
 					writer.WriteEndElement();
@@ -466,7 +466,7 @@ using C1.Excel;
 			// Alignment is needed when any non-default text setting is present; with all of them
 			// at default, only a vertical alignment other than bottom or undefined still requires
 			// it.
-			if (!style.WordWrap && style.Rotation == 0 && style.Indent == 0 && !style.ShrinkToFit && style.Direction == XLTextDirection.Context && (style.AlignHorz == XLAlignHorz.Undefined || style.AlignHorz == XLAlignHorz.General))
+			if (!style.WordWrap && style.Rotation == 0 && style.Indent == 0 && !style.ShrinkToFit && style.Direction == XLReadingDirection.Context && (style.AlignHorz == XLAlignHorz.Undefined || style.AlignHorz == XLAlignHorz.General))
 			{
 				hasAlignment = (style.AlignVert != XLAlignVert.Undefined && style.AlignVert != XLAlignVert.Bottom);
 			}
@@ -506,7 +506,7 @@ using C1.Excel;
 				{
 					writer.WriteAttributeString("shrinkToFit", "1");
 				}
-				if (style.Direction != XLTextDirection.Context)
+				if (style.Direction != XLReadingDirection.Context)
 				{
 					// Reading order is written as the enum's integer value.
 					writer.WriteAttributeString("readingOrder", ((int)style.Direction).ToString());

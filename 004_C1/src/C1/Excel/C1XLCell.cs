@@ -658,7 +658,7 @@ namespace C1.Excel
                     }
 
                     CellStyleFlags flags = cell.FormulaRecord.p_c;
-                    if (sheet.Book != null && sheet.Book.CalculationMode != CalculationMode.Automatic)
+                    if (sheet.Book != null && sheet.Book.CalculationMode != CalculationMode.Auto)
                     {
                         // Outside automatic calculation mode an extra flag bit is set. It reuses
                         // the CellStyleFlags.Bold value as its bit, and the bit is shown here as

@@ -134,10 +134,10 @@ internal partial class BookXmlWriter : IDisposable
 		}
 		// A grid color that resolves to palette index 64 is treated as the default color, so no
 		// override is written for it.
-		if (!XLStyle.IsTransparent(sheet.GridColor) && (sheet.Book.m_x(sheet.GridColor) != 64))
+		if (!XLStyle.IsTransparent(sheet.GridColor) && (sheet.Book.PaletteIndexFromColor(sheet.GridColor) != 64))
 		{
 			xml.WriteAttributeString("defaultGridColor", "0");
-			xml.WriteAttributeString("colorId", sheet.Book.m_x(sheet.GridColor).ToString());
+			xml.WriteAttributeString("colorId", sheet.Book.PaletteIndexFromColor(sheet.GridColor).ToString());
 		}
 		xml.WriteAttributeString("workbookViewId", "0");
 		// A pane is written only when something is frozen. xSplit and ySplit take the frozen
@@ -421,7 +421,7 @@ internal partial class BookXmlWriter : IDisposable
 
 		// Calc style indexes
 		StyleCollection styles = new StyleCollection();
-		foreach (XLStyle style in this.book.hy)
+		foreach (XLStyle style in this.book.styles)
 		{
 			if (!style.IsHidden)
 			{
@@ -920,7 +920,7 @@ internal partial class BookXmlWriter : IDisposable
 					}
 					// Every link in a chain is written as its own hyperlink element. The external
 					// ones get relationship ids assigned in the order they are written.
-					if (!this.m_y(link.Key, sheet.Book))
+					if (!HasSheetPrefix(link.Key, sheet.Book))
 					{
 						link.AssignLevel(collection, num26 + 1, false);
 						xml.WriteAttributeString("r", "id", "http://schemas.openxmlformats.org/officeDocument/2006/relationships", string.Format("rId{0}", link.Level));

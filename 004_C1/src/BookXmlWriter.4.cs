@@ -379,7 +379,7 @@ internal partial class BookXmlWriter : IDisposable
 						xmlWriter.WriteAttributeString("w", (635 * shape.LineWidth).ToString());
 						if (shape.LineStyle != XLShapeLineStyle.Simple)
 						{
-							xmlWriter.WriteAttributeString("cmpd", GetCompoundLineType(shape.LineStyle));
+							xmlWriter.WriteAttributeString("cmpd", GetShapeLineStyleName(shape.LineStyle));
 						}
 						if (shape.LineColor != Color.Transparent)
 						{

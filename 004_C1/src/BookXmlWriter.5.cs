@@ -851,7 +851,7 @@ internal partial class BookXmlWriter : IDisposable
 				else
 				{
 					// Outside automatic calculation mode every plain formula is marked ca="1".
-					if (this.book.CalculationMode != CalculationModeEnum.Auto || (formula.Flags & CellStyleFlags.Bold) != 0)
+					if (this.book.CalculationMode != CalculationMode.Auto || (formula.Flags & CellStyleFlags.Bold) != 0)
 					{
 						writer.WriteAttributeString("ca", "1");
 					}

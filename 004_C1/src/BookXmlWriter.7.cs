@@ -27,7 +27,7 @@ internal partial class BookXmlWriter : IDisposable
 		using (MemoryStream buffer = new MemoryStream())
 		using (XmlWriter writer = XmlWriter.Create(buffer))
 		{
-			WritePackageRelationships(writer);
+			WriteRootRelationships(writer);
 			writer.Flush();
 			await AddEntryAsync(archive, buffer, "_rels/.rels", 3);
 		}
@@ -190,7 +190,7 @@ internal partial class BookXmlWriter : IDisposable
 
 				// If a sheet has comments and also HasVmlDrawing, it gets two VML parts, numbered
 				// one after the other by the same counting.
-				if (sheet.HasVmlDrawing)
+				if (sheet.HasPrintColumnTitles)
 				{
 					string entryKey = SheetFolder;
 					int _nDrawingCounter = 0;
@@ -309,7 +309,7 @@ internal partial class BookXmlWriter : IDisposable
 			}
 
 			// Serialize shared strings, if any
-			if (book.sharedStrings.Count > 0)
+			if (book.sharedStrings.ItemCount > 0)
 			{
 				using (Stream entryStream = tempStorage.CreateTempStream())
 				using (XmlWriter writer = XmlWriter.Create(entryStream))
@@ -325,7 +325,7 @@ internal partial class BookXmlWriter : IDisposable
 
 		if (book.SaveFormat == FileFormat.OpenXmlMacro)
 		{
-			foreach (KeyValuePair<string, byte[]> entry in book.CustomParts)
+			foreach (KeyValuePair<string, byte[]> entry in book.binaryParts)
 			{
 				// Custom part keys hold two fields split by '|', and the second is the entry path;
 				// keys of any other shape and empty payloads are skipped.

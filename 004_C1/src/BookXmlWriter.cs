@@ -386,7 +386,7 @@ internal partial class BookXmlWriter : IDisposable
 			// The shared strings part is written after all sheets, so it holds the strings
 			// gathered while the sheets were written. It is skipped when there are none, and
 			// hasSharedStrings then keeps its relationship out of the workbook .rels.
-			if (book.sharedStrings.Count > 0)
+			if (book.sharedStrings.ItemCount > 0)
 			{
 				using (Stream stream = streams.CreateTempStream())
 				{
@@ -404,10 +404,10 @@ internal partial class BookXmlWriter : IDisposable
 			// customUIParts keys have the form "id|path". Malformed keys and empty payloads are
 			// skipped here and in WriteRootRelationships, so the parts and their relationships
 			// stay in step.
-			foreach (string key in book.customUIParts.Keys)
+			foreach (string key in book.binaryParts.Keys)
 			{
 				string[] parts = key.Split('|');
-				byte[] data = book.customUIParts[key];
+				byte[] data = book.binaryParts[key];
 				if (parts.Length != 2 || data == null || data.Length == 0)
 				{
 					continue;
@@ -698,7 +698,7 @@ internal partial class BookXmlWriter : IDisposable
 				}
 				SheetFolder = savedFolder;
 			}
-			if (book.sharedStrings.Count > 0)
+			if (book.sharedStrings.ItemCount > 0)
 			{
 				using (Stream stream = streams.CreateTempStream())
 				{
@@ -713,10 +713,10 @@ internal partial class BookXmlWriter : IDisposable
 		}
 		if (book.SaveFormat == FileFormat.OpenXmlMacro)
 		{
-			foreach (string key in book.customUIParts.Keys)
+			foreach (string key in book.binaryParts.Keys)
 			{
 				string[] parts = key.Split('|');
-				byte[] data = book.customUIParts[key];
+				byte[] data = book.binaryParts[key];
 				if (parts.Length != 2 || data == null || data.Length == 0)
 				{
 					continue;
@@ -1148,10 +1148,10 @@ internal partial class BookXmlWriter : IDisposable
 		// condition under which Save writes those parts.
 		if (book.SaveFormat == FileFormat.OpenXmlMacro)
 		{
-			foreach (string key in book.customUIParts.Keys)
+			foreach (string key in book.binaryParts.Keys)
 			{
 				string[] parts = key.Split('|');
-				byte[] data = book.customUIParts[key];
+				byte[] data = book.binaryParts[key];
 				if (parts.Length != 2 || data == null || data.Length == 0)
 				{
 					continue;

@@ -107,7 +107,7 @@ internal class BookLoader : IDisposable
         using (XmlReader reader = XmlReader.Create(entryStream))
           this.ReadWorkbook(reader);
       }
-      foreach (string partKey in this.book.au.Keys.ToArray())
+      foreach (string partKey in this.book.binaryParts.Keys.ToArray())
       {
         string entryPath = partKey.Split('|')[1];
         long size;
@@ -123,7 +123,7 @@ internal class BookLoader : IDisposable
               buffer = memoryStream.ToArray();
             }
             partStream.Flush();
-            this.book.au[partKey] = buffer;
+            this.book.binaryParts[partKey] = buffer;
           }
         }
       }
@@ -198,7 +198,7 @@ internal class BookLoader : IDisposable
         using (XmlReader reader = XmlReader.Create(entryStream))
           this.ReadWorkbook(reader);
       }
-      foreach (string partKey in this.book.au.Keys.ToArray())
+      foreach (string partKey in this.book.binaryParts.Keys.ToArray())
       {
         string entryPath = partKey.Split('|')[1];
         long size;
@@ -214,7 +214,7 @@ internal class BookLoader : IDisposable
               buffer = memoryStream.ToArray();
             }
             await partStream.FlushAsync();
-            this.book.au[partKey] = buffer;
+            this.book.binaryParts[partKey] = buffer;
           }
         }
       }
@@ -585,7 +585,7 @@ internal class BookLoader : IDisposable
                   targets.Add(id, target);
               }
               else if (id.Contains("TabId") && type.EndsWith("/ui/extensibility"))
-                this.book.au.Add(id + "|" + target, null);
+                this.book.binaryParts.Add(id + "|" + target, null);
             }
             catch
             {
@@ -1341,7 +1341,7 @@ internal class BookLoader : IDisposable
       if (activeTab <= 0)
         return;
       this.book.Sheets.FirstIndex = firstSheet;
-      this.book.Sheets.m_d(activeTab);
+      this.book.Sheets.AddSelectedIndex(activeTab);
     }
 
     private List<string> ReadWorksheet(XmlReader reader, XLSheet sheet)
@@ -1653,7 +1653,7 @@ internal class BookLoader : IDisposable
                 {
                   BookLoader.CheckPackage(firstColumn > -1 && lastColumn > -1 && firstColumn <= lastColumn);
                   for (int column = firstColumn; column <= Math.Min(18277, lastColumn); ++column)
-                    sheet.Columns[column].d = columnStyle;
+                    sheet.Columns[column].Style = columnStyle;
                 }
                 if (customWidth)
                 {
@@ -3771,7 +3771,7 @@ internal class BookLoader : IDisposable
                 {
                   case "s":
                     int stringIndex = BookLoader.ParseInt(valueText);
-                    BookLoader.CheckPackage(stringIndex >= 0 && stringIndex < this.sharedStrings.Count);
+                    BookLoader.CheckPackage(stringIndex >= 0 && stringIndex < this.sharedStrings.ItemCount);
                     cell.SetRawValue(this.sharedStrings[stringIndex]);
                     break;
                   case "str":

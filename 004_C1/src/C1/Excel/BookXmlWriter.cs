@@ -311,7 +311,7 @@ using C1.Excel;
 						// only for other styles.
 						if (rule.Font.Underline != XLUnderlineStyle.Single)
 						{
-							writer.WriteAttributeString("val", this.GetUnderlineName(rule.Font.Underline));
+							writer.WriteAttributeString("val", GetUnderlineName(rule.Font.Underline));
 						}
 						writer.WriteEndElement();
 					}
@@ -492,11 +492,11 @@ using C1.Excel;
 				writer.WriteStartElement("alignment");
 				if (style.AlignHorz != XLAlignHorz.Undefined && style.AlignHorz != XLAlignHorz.General)
 				{
-					writer.WriteAttributeString("horizontal", this.GetHorizontalAlignmentName(style.AlignHorz));
+					writer.WriteAttributeString("horizontal", GetHorizontalAlignmentName(style.AlignHorz));
 				}
 				if (style.AlignVert != XLAlignVert.Undefined && style.AlignVert != XLAlignVert.Bottom)
 				{
-					writer.WriteAttributeString("vertical", this.GetVerticalAlignmentName(style.AlignVert));
+					writer.WriteAttributeString("vertical", GetVerticalAlignmentName(style.AlignVert));
 				}
 				if (style.Rotation != 0)
 				{
@@ -560,7 +560,7 @@ using C1.Excel;
 			int firstIndex = this.book.Sheets.FirstIndex;
 			// The active tab is never lower than the first visible sheet, and both attributes are
 			// left out at index 0.
-			int activeIndex = Math.Max(firstIndex, this.book.Sheets.GetActiveIndex());
+			int activeIndex = Math.Max(firstIndex, this.book.Sheets.GetSelectedIndex());
 			writer.WriteStartElement("bookViews");
 			writer.WriteStartElement("workbookView");
 			writer.WriteAttributeString("xWindow", "100");
@@ -628,7 +628,7 @@ using C1.Excel;
 				foreach (XLNamedRange namedRange in namedRanges)
 				{
 					writer.WriteStartElement("definedName");
-					writer.WriteAttributeString("name", this.GetDefinedName(namedRange));
+					writer.WriteAttributeString("name", GetDefinedName(namedRange));
 					// Comment must be non-null here, since its Length is read directly.
 					if (namedRange.Comment.Length > 0)
 					{
@@ -750,7 +750,7 @@ using C1.Excel;
 					writer.WriteStartElement("Relationship");
 					writer.WriteAttributeString("Id", string.Format("rId{0}", relationshipId));
 					writer.WriteAttributeString("Type", parts[k, 1]);
-					writer.WriteAttributeString("Target", this.GetPartTarget(text));
+					writer.WriteAttributeString("Target", EscapeSpaces(text));
 					writer.WriteEndElement();
 					relationshipId--;
 				}

@@ -1704,9 +1704,9 @@ namespace C1.Excel
 			Stream stream;
 			// The stream may be called "Book" for BIFF5 files. With neither stream present, the
 			// document is not a workbook.
-			if (document.Entries.Contains("Workbook"))
+			if (document.Entries["Workbook"] != null)
 				stream = document.Entries["Workbook"].Content;
-			else if (document.Entries.Contains("Book"))
+			else if (document.Entries["Book"] != null)
 				stream = document.Entries["Book"].Content;  // may be called "Book" for biff5 files
 			else
 				throw new InvalidDataException();
@@ -1728,7 +1728,7 @@ namespace C1.Excel
 				this.LoadBiffWorkbook(ms, fillSheets);
 			}
 
-			if (document.Entries.Contains("XML"))
+			if (document.Entries["XML"] != null)
 			{
 				stream = document.Entries["XML"].Content;
 				if (stream != null)
@@ -1740,7 +1740,7 @@ namespace C1.Excel
 				}
 			}
 
-			if (document.Entries.Contains("\u0005SummaryInformation"))
+			if (document.Entries["\u0005SummaryInformation"] != null)
 			{
 				stream = document.Entries["\u0005SummaryInformation"].Content;
 				if (stream != null)
@@ -1762,7 +1762,7 @@ namespace C1.Excel
 				}
 			}
 
-			if (document.Entries.Contains("\u0005DocumentSummaryInformation"))
+			if (document.Entries["\u0005DocumentSummaryInformation"] != null)
 			{
 				stream = document.Entries["\u0005DocumentSummaryInformation"].Content;
 				if (stream != null)
@@ -2317,7 +2317,7 @@ namespace C1.Excel
 
 			using (var excelDocument = new CompoundFile())
 			{
-				var root = excelDocument.CreateEntry("Root Entry", ObjectType.RootStorage);
+				var root = excelDocument.CreateEntry("Root Entry", ObjectType.Root);
 				var workbook = excelDocument.CreateEntry("Workbook", ObjectType.Stream);
 				var summary = excelDocument.CreateEntry("\u0005SummaryInformation", ObjectType.Stream);
 				excelDocument.CreateEntry("\u0005DocumentSummaryInformation", ObjectType.Stream);
@@ -2335,7 +2335,7 @@ namespace C1.Excel
 					workbook.RightSiblingIndex = 2;
 					workbook.LeftSiblingIndex = 4;
 				}
-				excelDocument.Entries.BuildTree(false);
+				excelDocument.Entries.Rebuild(false);
 
 				using (var book = new MemoryStream())
 				{
@@ -2385,7 +2385,7 @@ namespace C1.Excel
 
 			using (CompoundFile document = new CompoundFile())
 			{
-				CompoundFile.DirectoryEntry root = document.CreateEntry("Root Entry", ObjectType.RootStorage);
+				CompoundFile.DirectoryEntry root = document.CreateEntry("Root Entry", ObjectType.Root);
 				CompoundFile.DirectoryEntry workbook = document.CreateEntry("Workbook", ObjectType.Stream);
 				CompoundFile.DirectoryEntry summary = document.CreateEntry("\u0005SummaryInformation", ObjectType.Stream);
 				CompoundFile.DirectoryEntry documentSummary = document.CreateEntry("\u0005DocumentSummaryInformation", ObjectType.Stream);
@@ -2398,7 +2398,7 @@ namespace C1.Excel
 					workbook.RightSiblingIndex = 2;
 					workbook.LeftSiblingIndex = 4;
 				}
-				document.Entries.BuildTree(false);
+				document.Entries.Rebuild(false);
 
 				using (MemoryStream book = new MemoryStream())
 				{
@@ -2435,7 +2435,7 @@ namespace C1.Excel
 			{
 				this.PrepareForSave(writer.SheetInfos);
 
-				writer.SaveFile(fileName);
+				writer.Save(fileName);
 			}
 			this.CleanupAfterSave();
 		}
@@ -2449,7 +2449,7 @@ namespace C1.Excel
 			{
 				this.PrepareForSave(writer.SheetInfos);
 
-				writer.SaveStream(stream);
+				writer.Save(stream);
 			}
 			if (target != stream)
 			{
@@ -2465,7 +2465,7 @@ namespace C1.Excel
 			{
 				PrepareForSave(writer.SheetInfos);
 
-				await writer.SaveFileAsync(fileName);
+				await writer.SaveAsync(fileName);
 			}
 			this.CleanupAfterSave();
 		}
@@ -2477,7 +2477,7 @@ namespace C1.Excel
 			{
 				PrepareForSave(writer.SheetInfos);
 
-				await writer.SaveStreamAsync(stream);
+				await writer.SaveAsync(stream);
 			}
 			if (target != stream)
 			{
@@ -3041,7 +3041,7 @@ namespace C1.Excel
 									{
 										var rtf = new RtfConverter(this) { Rtf = str };
 										//  Change the style only if it tells left or right alignment.
-										if (rtf.Alignment != AlignHorzEnum.General)
+										if (rtf.Alignment != XLAlignHorz.General)
 										{
 											if (cell.Style == null) cell.Style = new XLStyle(this);
 											// The alignment is only raised, never lowered, from
@@ -3234,7 +3234,7 @@ namespace C1.Excel
 					// Only shapes added during PrepareForSave carry this tag; user shapes stay.
 					if (thisSheet.Shapes[j].Tag == (object)this.fontTable)
 					{
-						thisSheet.Shapes.DetachAt(j);
+						thisSheet.Shapes.RemoveAt(j);
 						// Steps back after detaching so the shape shifted into slot j is checked.
 						j--;
 					}

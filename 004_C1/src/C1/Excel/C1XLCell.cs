@@ -736,7 +736,7 @@ namespace C1.Excel
             string text = value as string;
             if (text != null)
             {
-                int stringIndex = sheet.Book.sharedStrings.m_c(text);
+                int stringIndex = sheet.Book.sharedStrings.IndexOf(text);
                 if (stringIndex > -1)
                 {
                     writer.BeginRecord(BiffRecordType.q); // Shared string
@@ -897,7 +897,7 @@ namespace C1.Excel
                     break;
                 case BiffRecordType.q:
                     int stringIndex = reader.ReadInt32();
-                    if (stringIndex > -1 && stringIndex < book.sharedStrings.p_a)
+                    if (stringIndex > -1 && stringIndex < book.sharedStrings.ItemCount)
                     {
                         value = book.sharedStrings[stringIndex];
                     }

@@ -551,9 +551,9 @@ namespace C1.Excel
 					break;
 				case 260:
 					// The picture index is 1-based; index 0 would read y[-1] and throw.
-					if (num <= Workbook.y.Count)
+					if (num <= Workbook.imagesPrimary.Count)
 					{
-						image = Workbook.y[num - 1];
+						image = Workbook.imagesPrimary[num - 1];
 					}
 					break;
 				case 263:
@@ -594,7 +594,7 @@ namespace C1.Excel
 		protected internal override void CreateProperties(IDictionary properties)
 		{
 			// Always written; IndexOf returns -1 for an image not in y, which gives 0.
-			properties.Add((ushort)260, 1 + Workbook.y.IndexOf(image));
+			properties.Add((ushort)260, 1 + Workbook.imagesPrimary.IndexOf(image));
 			// Properties at their default value are left out, so that an unchanged value is not
 			// written.
 			if (topClip > 0.0)

@@ -3771,7 +3771,7 @@ internal class BookLoader : IDisposable
                 {
                   case "s":
                     int stringIndex = BookLoader.ParseInt(valueText);
-                    BookLoader.CheckPackage(stringIndex >= 0 && stringIndex < this.sharedStrings.ItemCount);
+                    BookLoader.CheckPackage(stringIndex >= 0 && stringIndex < this.sharedStrings.Count);
                     cell.SetRawValue(this.sharedStrings[stringIndex]);
                     break;
                   case "str":

@@ -29,7 +29,7 @@ namespace C1.Excel
     /// The fields are read in the same order WriteRecord writes them. Only bit 0 of the flag word
     /// is used, and it sets IsShow.
     /// </summary>
-    internal XLComment(RecordReader reader)
+    internal XLComment(BiffReader reader)
     {
       RowIndex = reader.ReadUInt16();
       ColumnIndex = reader.ReadUInt16();
@@ -117,10 +117,10 @@ namespace C1.Excel
     /// The flag word is always written as 0, whatever IsShow is. The byte after the author is a
     /// fixed trailing 0.
     /// </summary>
-    internal void WriteRecord(RecordWriter writer)
+    internal void WriteRecord(BiffWriter writer)
     {
       int num = 0;
-      writer.BeginRecord(RecordType.Note);
+      writer.BeginRecord(BiffRecordType.Note);
       writer.WriteUInt16((ushort) RowIndex);
       writer.WriteUInt16((ushort) ColumnIndex);
       writer.WriteUInt16((ushort) num);

@@ -697,7 +697,7 @@ internal class ShapeLoader
 
 					if (_currentShape != null && headerFooter)
 					{
-						Sheet.PrintSettings.AddHeaderFooterPicture(_currentShape as XLPictureShape);
+						Sheet.PrintSettings.TryAssignPicture(_currentShape as XLPictureShape);
 					}
 					else if (!(_currentShape is XLCommentShape) && _currentShape != null && !newShapes.Contains(_currentShape))
 					{

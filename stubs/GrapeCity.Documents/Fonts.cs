@@ -177,7 +177,7 @@ namespace GrapeCity.Documents.Text
         }
 
         /// <summary>The advance width of a glyph, in font units (glyphs past the metrics take the last advance).</summary>
-        public ushort GetGlyphWidth(ushort glyph)
+        public ushort GetGlyphWidth(int glyph)
         {
             if (_tag != TableTag.Hmtx)
                 return 0;

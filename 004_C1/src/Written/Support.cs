@@ -118,7 +118,7 @@ internal class SectorStream : Stream
 
 /// <summary>Which formatting blocks a CF record holds ([MS-XLS] 2.4.42 rgbdxf flags).</summary>
 [Flags]
-internal enum ConditionalFormatFlags
+internal enum ConditionalFormatFlags : uint
 {
     FontBlock = 0x04000000,
     BorderBlock = 0x10000000,

@@ -760,16 +760,16 @@ namespace C1.Excel
             }
             else if (rpnToken is Ref3dToken ref3dToken)
             {
-              if (ref3dToken.Book == XLReferenceType.Relative)
-                ref3dToken.ChildrenSize += rowOffset;
-              if (ref3dToken.EncodedHeader == XLReferenceType.Relative)
-                ref3dToken.ValueClass += columnOffset;
+              if (ref3dToken.ReferenceTypeRow == XLReferenceType.Relative)
+                ref3dToken.RowIndex += rowOffset;
+              if (ref3dToken.ReferenceTypeColumn == XLReferenceType.Relative)
+                ref3dToken.Column += columnOffset;
               if (rpnToken is Area3dToken area3dToken)
               {
-                if (area3dToken.Book == XLReferenceType.Relative)
-                  area3dToken.ChildrenSize += rowOffset;
-                if (area3dToken.EncodedHeader == XLReferenceType.Relative)
-                  area3dToken.ValueClass += columnOffset;
+                if (area3dToken.ReferenceTypeRowTo == XLReferenceType.Relative)
+                  area3dToken.RowIndexTo += rowOffset;
+                if (area3dToken.ReferenceTypeColumnTo == XLReferenceType.Relative)
+                  area3dToken.ColumnTo += columnOffset;
               }
             }
             source.Insert(0, rpnToken);
@@ -810,16 +810,16 @@ namespace C1.Excel
         }
         else if (aRpnToken is Ref3dToken ref3dToken)
         {
-          if (ref3dToken.Book == XLReferenceType.Relative)
-            ref3dToken.ChildrenSize -= rowOffset;
-          if (ref3dToken.EncodedHeader == XLReferenceType.Relative)
-            ref3dToken.ValueClass -= columnOffset;
+          if (ref3dToken.ReferenceTypeRow == XLReferenceType.Relative)
+            ref3dToken.RowIndex -= rowOffset;
+          if (ref3dToken.ReferenceTypeColumn == XLReferenceType.Relative)
+            ref3dToken.Column -= columnOffset;
           if (aRpnToken is Area3dToken area3dToken)
           {
-            if (area3dToken.Book == XLReferenceType.Relative)
-              area3dToken.ChildrenSize -= rowOffset;
-            if (area3dToken.EncodedHeader == XLReferenceType.Relative)
-              area3dToken.ValueClass -= columnOffset;
+            if (area3dToken.ReferenceTypeRowTo == XLReferenceType.Relative)
+              area3dToken.RowIndexTo -= rowOffset;
+            if (area3dToken.ReferenceTypeColumnTo == XLReferenceType.Relative)
+              area3dToken.ColumnTo -= columnOffset;
           }
         }
       }

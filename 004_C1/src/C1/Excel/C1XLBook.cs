@@ -3188,14 +3188,14 @@ namespace C1.Excel
 				Area3dToken areaToken = token as Area3dToken;
 				if (areaToken != null)
 				{
-					((Ref3dToken)areaToken).Format = ExternSheetRef.GetOrAddRefIndex(this, ((Ref3dToken)areaToken).Children, areaToken.Children, areaToken.IsGroup);
+					((Ref3dToken)areaToken).ExternIndex = ExternSheetRef.GetOrAddRefIndex(this, ((Ref3dToken)areaToken).SheetIndex, areaToken.RefValue_SheetToIndex, areaToken.ExternBook);
 				}
 				else
 				{
 					Ref3dToken refToken = token as Ref3dToken;
 					if (refToken != null)
 					{
-						refToken.Format = ExternSheetRef.GetOrAddSheetIndex(this, refToken.Children, refToken.IsGroup);
+						refToken.ExternIndex = ExternSheetRef.GetOrAddSheetIndex(this, refToken.SheetIndex, refToken.ExternBook);
 					}
 				}
 			}

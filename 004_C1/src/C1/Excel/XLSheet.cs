@@ -786,15 +786,15 @@ namespace C1.Excel
 				{
 					if (t is Area3dToken)
 					{
-						if (((Area3dToken)t).EncodedHeader == XLReferenceType.Relative)
-							((Area3dToken)t).ValueClass += dx;
-						if (((Area3dToken)t).Book == XLReferenceType.Relative)
-							((Area3dToken)t).ChildrenSize += dy;
+						if (((Area3dToken)t).ReferenceTypeColumnTo == XLReferenceType.Relative)
+							((Area3dToken)t).ColumnTo += dx;
+						if (((Area3dToken)t).ReferenceTypeRowTo == XLReferenceType.Relative)
+							((Area3dToken)t).RowIndexTo += dy;
 					}
-					if (((Ref3dToken)t).EncodedHeader == XLReferenceType.Relative)
-						((Ref3dToken)t).ValueClass += dx;
-					if (((Ref3dToken)t).Book == XLReferenceType.Relative)
-						((Ref3dToken)t).ChildrenSize += dy;
+					if (((Ref3dToken)t).ReferenceTypeColumn == XLReferenceType.Relative)
+						((Ref3dToken)t).Column += dx;
+					if (((Ref3dToken)t).ReferenceTypeRow == XLReferenceType.Relative)
+						((Ref3dToken)t).RowIndex += dy;
 				}
 				else if (t is ReferenceToken)
 				{
@@ -829,7 +829,7 @@ namespace C1.Excel
 				FileInfo fi = new FileInfo(fileName);
 				using (var compoundFile = new CompoundFile(fileName))
 				{
-					using (var stream = compoundFile.Entries["Workbook"].Stream)
+					using (var stream = compoundFile.Entries["Workbook"].Content)
 					{
 						ReadBiffRecords(stream, fi.Length);
 					}
@@ -839,7 +839,7 @@ namespace C1.Excel
 			{
 				using (BookLoader loader = new BookLoader(Book))
 				{
-					loader.LoadFile(fileName, Book.Sheets.IndexOf(this));
+					loader.ReadSheetFromFile(fileName, Book.Sheets.IndexOf(this));
 				}
 			}
 			if (last)
@@ -861,7 +861,7 @@ namespace C1.Excel
 			{
 				using (var compoundFile = new CompoundFile(stream))
 				{
-					using (var stm = compoundFile.Entries["Workbook"].Stream)
+					using (var stm = compoundFile.Entries["Workbook"].Content)
 					{
 						ReadBiffRecords(stm, stream.Length);
 					}
@@ -871,7 +871,7 @@ namespace C1.Excel
 			{
 				using (BookLoader loader = new BookLoader(Book))
 				{
-					loader.Load(stream, Book.Sheets.IndexOf(this));
+					loader.ReadSheetFromStream(stream, Book.Sheets.IndexOf(this));
 				}
 			}
 			if (last)
@@ -1112,7 +1112,7 @@ namespace C1.Excel
 			if (stream.CanSeek)
 			{
 				byte[] buffer = new byte[4];
-				StreamHelper.ReadBuffer(stream, buffer, 0, 4);
+				StreamHelper.ReadFully(stream, buffer, 0, 4);
 				stream.Position = 0L;
 				if (buffer[0] == (byte)239 && buffer[1] == (byte)187 && buffer[2] == (byte)191)
 					return Encoding.UTF8;

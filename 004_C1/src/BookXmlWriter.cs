@@ -1091,7 +1091,7 @@ internal partial class BookXmlWriter : IDisposable
 		// Built-in names are written with the reserved "_xlnm." prefix.
 		if (namedRange.IsBuiltInName)
 		{
-			return $"_xlnm.{XLNamedRange.GetBuiltInName(namedRange.builtInId)}";
+			return $"_xlnm.{XLNamedRange.GetBuiltInName(namedRange._builtInc)}";
 		}
 		int num = 0;
 		StringBuilder stringBuilder = new StringBuilder(namedRange.Name);

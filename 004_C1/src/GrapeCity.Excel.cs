@@ -1219,30 +1219,30 @@ internal class BookLoader : IDisposable
             if (name.Length <= 0)
               break;
             BookLoader.CheckPackage(reader.Read());
-            if (XLNamedRange.m_k(name) == 0)
+            if (!XLNamedRange.IsValidName(name))
               break;
             Stack<FormulaToken> tokens = null;
             try
             {
-              tokens = CellFormula.m_s(this.book, reader.Value, WeekdayCode.Friday);
+              tokens = CellFormula.Lex(this.book, reader.Value, WeekdayCode.Friday);
               if (tokens != null && tokens.Count > 0)
               {
                 XLNamedRange namedRange;
-                XLCellRange[] cellRanges = XLNamedRange.m_i(tokens);
+                XLCellRange[] cellRanges = XLNamedRange.ToRanges(tokens);
                 if (cellRanges != null && cellRanges.Length != 0)
                 {
                   namedRange = new XLNamedRange(this.book, name, cellRanges);
-                  namedRange.p_g = localSheetId;
-                  if (!this.book.NamedRanges.m_b(namedRange))
+                  namedRange.LocalSheetIndex = localSheetId;
+                  if (!this.book.NamedRanges.IsDuplicate(namedRange))
                     this.book.NamedRanges.Add(namedRange);
                 }
                 else
-                  namedRange = this.book.NamedRanges.m_a(name, tokens);
+                  namedRange = this.book.NamedRanges.AddFromRangeStack(name, tokens);
                 if (namedRange != null)
                 {
-                  namedRange.p_g = localSheetId;
+                  namedRange.LocalSheetIndex = localSheetId;
                   if (hidden)
-                    namedRange.p_f |= NameFlags.b;
+                    namedRange.Flags |= NameFlags.Hidden;
                   if (comment.Length > 0)
                     namedRange.Comment = comment;
                 }
@@ -3667,9 +3667,9 @@ internal class BookLoader : IDisposable
                 if (ranges == null && sharedIndex >= 0 && sharedIndex < sheet.FormatWriter.Count)
                 {
                   formula = new CellFormula((object) this.book);
-                  formula.p_s = rowIndex;
-                  formula.p_t = columnIndex;
-                  formula.p_u = sheet.FormatWriter[sharedIndex];
+                  formula.Row2 = rowIndex;
+                  formula.Column2 = columnIndex;
+                  formula.Master = sheet.FormatWriter[sharedIndex];
                   created = true;
                 }
                 else if (formulaKind == WeekdayCode.Thursday)
@@ -3677,19 +3677,19 @@ internal class BookLoader : IDisposable
                   formula = new CellFormula((object) this.book);
                   if (ranges != null)
                   {
-                    formula.p_q = firstInputRow;
-                    formula.p_r = firstInputColumn;
+                    formula.Row1 = firstInputRow;
+                    formula.Column1 = firstInputColumn;
                     if (secondInputColumn != -1 && secondInputRow != -1)
                     {
-                      formula.p_s = secondInputRow;
-                      formula.p_t = secondInputColumn;
+                      formula.Row2 = secondInputRow;
+                      formula.Column2 = secondInputColumn;
                     }
                     if (twoDimensional)
-                      formula.p_c |= CellStyleFlags.Shrink;
+                      formula.Flags |= CellStyleFlags.Shrink;
                     if (rowInput)
-                      formula.p_c |= CellStyleFlags.Wrapped;
-                    formula.p_p = ranges;
-                    formula.p_l = sheet;
+                      formula.Flags |= CellStyleFlags.Wrapped;
+                    formula.Range = ranges;
+                    formula.Sheet = sheet;
                     created = true;
                   }
                 }
@@ -3701,12 +3701,12 @@ internal class BookLoader : IDisposable
                     formula = new CellFormula((object) this.book);
                     try
                     {
-                      formula.p_s = rowIndex;
-                      formula.p_t = columnIndex;
-                      formula.p_u = formula;
-                      formula.p_p = ranges;
-                      formula.p_l = sheet;
-                      formula.m_c(formulaText, formulaKind);
+                      formula.Row2 = rowIndex;
+                      formula.Column2 = columnIndex;
+                      formula.Master = formula;
+                      formula.Range = ranges;
+                      formula.Sheet = sheet;
+                      formula.SetFormula(formulaText, formulaKind);
                       sheet.FormatWriter.Add(formula);
                       created = true;
                     }
@@ -3718,29 +3718,29 @@ internal class BookLoader : IDisposable
                   else if (formulaText.Length > 0)
                   {
                     formula = new CellFormula(formulaText);
-                    formula.p_l = sheet;
+                    formula.Sheet = sheet;
                     if (formulaText.Contains('[') && formulaText.Contains(']') && this.book.ExternalBooks.Count > 0)
-                      formula.p_e = formulaText;
+                      formula.Formula = formulaText;
                   }
                 }
                 if (formula != null & created)
                 {
                   if (alwaysCalculate)
-                    formula.p_c |= CellStyleFlags.Bold;
+                    formula.Flags |= CellStyleFlags.Bold;
                   if (sharedIndex >= 0 || formulaKind == WeekdayCode.Tuesday || formulaKind == WeekdayCode.Wednesday)
                   {
                     SharedFormulaToken sharedToken = new SharedFormulaToken(this.book);
-                    sharedToken.ChildrenSize = formula.p_u.p_t;
-                    sharedToken.Children = formula.p_u.p_s;
-                    formula.p_n = new FormulaToken[1] { sharedToken };
-                    formula.p_c = (CellStyleFlags) ((int) formula.p_c | (formulaKind == WeekdayCode.Tuesday || formulaKind == WeekdayCode.Wednesday ? 8192 : 8));
+                    sharedToken.ChildrenSize = formula.Master.Column2;
+                    sharedToken.Children = formula.Master.Row2;
+                    formula.CellTokens = new FormulaToken[1] { sharedToken };
+                    formula.Flags = (CellStyleFlags) ((int) formula.Flags | (formulaKind == WeekdayCode.Tuesday || formulaKind == WeekdayCode.Wednesday ? 8192 : 8));
                   }
                   else if (formulaKind == WeekdayCode.Thursday)
                   {
                     TableToken tableToken = new TableToken(this.book);
                     tableToken.ChildrenSize = ranges.Cells[0].Column;
                     tableToken.Children = ranges.Cells[0].Row;
-                    formula.p_n = new FormulaToken[1] { tableToken };
+                    formula.CellTokens = new FormulaToken[1] { tableToken };
                     sheet.ViewWriter.Add(formula);
                     for (int r = ranges.Cells[0].Row; r <= ranges.Cells[1].Row; ++r)
                     {
@@ -3749,13 +3749,13 @@ internal class BookLoader : IDisposable
                         if (tableToken.Children != r || tableToken.ChildrenSize != c)
                         {
                           CellFormula tableFormula = new CellFormula((object) sheet);
-                          tableFormula.p_n = new FormulaToken[1] { tableToken.CloneFor(this.book) };
+                          tableFormula.CellTokens = new FormulaToken[1] { tableToken.CloneFor(this.book) };
                           sheet[r, c].FormulaRecord = tableFormula;
                         }
                       }
                     }
                   }
-                  formula.p_l = sheet;
+                  formula.Sheet = sheet;
                   cell.FormulaRecord = formula;
                   break;
                 }

@@ -14,7 +14,6 @@ namespace C1.Util
     public class SvgRendering
     {
         /// <summary>The picture itself when it holds its encoded bytes, else a PNG of it.</summary>
-        [CLSCompliant(false)]
         public static Image ToImage(Image image)
         {
             var data = image.InMemoryData;
@@ -23,14 +22,12 @@ namespace C1.Util
             return image;
         }
 
-        [CLSCompliant(false)]
         public static Image ToImage(byte[] data)
         {
             return Image.FromBytes(data, 0);
         }
 
         /// <summary>A PNG of the bitmap.</summary>
-        [CLSCompliant(false)]
         public static Image ToImage(GcBitmap bitmap)
         {
             using (var ms = new MemoryStream())
@@ -41,7 +38,6 @@ namespace C1.Util
         }
 
         /// <summary>A PNG of the picture the stream holds.</summary>
-        [CLSCompliant(false)]
         public static Image ToImage(Stream stream)
         {
             using (var bitmap = new GcBitmap())
@@ -52,7 +48,6 @@ namespace C1.Util
         }
 
         /// <summary>The picture of a file, or of a base64 text (null when it is neither).</summary>
-        [CLSCompliant(false)]
         public static Image ToImage(string source)
         {
             if (source != null && File.Exists(source))

@@ -143,3 +143,9 @@ internal enum XlsRecordIds : short
     BOOL = 0x000B,
     STR = 0x001E,
 }
+
+namespace C1.Excel
+{
+    /// <summary>Handles the workbook's progress while it is loaded or saved.</summary>
+    public delegate void XLProgressEventHandler(object sender, XLProgressEventArgs e);
+}

@@ -47,7 +47,7 @@ namespace C1.Excel
             clone.FormulaRecord = null;
             if (this.FormulaRecord != null && sheet != null && sheet.Workbook != null)
             {
-                clone.FormulaRecord = this.FormulaRecord.m_i(sheet);
+                clone.FormulaRecord = this.FormulaRecord.Clone(sheet);
                 var book = sheet.Book;
                 if (book != null && !book.linkManager.Contains(this.FormulaRecord))
                 {
@@ -178,7 +178,7 @@ namespace C1.Excel
               return string.Empty;
             }
             else {
-              return this.FormulaRecord.p_e;
+              return this.FormulaRecord.Formula;
             }
           }
           set {
@@ -210,16 +210,16 @@ namespace C1.Excel
 
         private void ClearArrayFormula(CellFormula formula)
         {
-          if( formula != null && formula.p_v >= 0 ) {
+          if( formula != null && formula.SharedIndex >= 0 ) {
             // Clear array: Mark other cells within this array as unused by
             // setting FormulaRecord to null.
-            if( formula.p_p != null ) {
-              CellReference[] bounds = formula.p_p.p_b;
+            if( formula.Range != null ) {
+              CellReference[] bounds = formula.Range.Cells;
               // Walks every cell of the array range and detaches the formula from all cells except
               // this one. Each detached cell keeps its current value.
               for( int i = bounds[0].Row; i <= bounds[1].Row; i++ ) {
                 for( int j = bounds[0].Column; j <= bounds[1].Column; j++ ) {
-                  XLCell other = formula.p_l[i, j];
+                  XLCell other = formula.Sheet[i, j];
                   if( other != null && other != this ) {
                     other.FormulaRecord = null;
                   }
@@ -227,7 +227,7 @@ namespace C1.Excel
               }
             }
             // Remove array formula from the sheet's array formula collection.
-            formula.p_l.FormatWriter.Remove(formula);
+            formula.Sheet.FormatWriter.Remove(formula);
           }
         }
 
@@ -576,18 +576,18 @@ namespace C1.Excel
 
             if (cell.FormulaRecord != null)
             {
-                if (cell.FormulaRecord.p_l == null)
+                if (cell.FormulaRecord.Sheet == null)
                 {
-                    cell.FormulaRecord.p_l = sheet;
+                    cell.FormulaRecord.Sheet = sheet;
                 }
-                if (!cell.FormulaRecord.p_m)
+                if (!cell.FormulaRecord.IsParsed)
                 {
                     try
                     {
                         // Assigning the formula text back to itself forces it to be parsed again
                         // against the sheet. If parsing fails, the formula is dropped from the
                         // cell and the exception is passed on to the caller.
-                        cell.FormulaRecord.p_e = cell.FormulaRecord.p_e;
+                        cell.FormulaRecord.Formula = cell.FormulaRecord.Formula;
                     }
                     catch (Exception)
                     {
@@ -595,7 +595,7 @@ namespace C1.Excel
                         throw;
                     }
                 }
-                byte[] tokens = cell.FormulaRecord.p_a;
+                byte[] tokens = cell.FormulaRecord.Bytes;
                 if (tokens != null)
                 {
                     writer.BeginRecord(BiffRecordType.v);
@@ -657,7 +657,7 @@ namespace C1.Excel
                             break;
                     }
 
-                    CellStyleFlags flags = cell.FormulaRecord.p_c;
+                    CellStyleFlags flags = cell.FormulaRecord.Flags;
                     if (sheet.Book != null && sheet.Book.CalculationMode != CalculationMode.Auto)
                     {
                         // Outside automatic calculation mode an extra flag bit is set. It reuses
@@ -673,17 +673,17 @@ namespace C1.Excel
                     writer.WriteBytes(tokens);
                     writer.EndRecord();
 
-                    byte[] extraData = cell.FormulaRecord.p_b;
+                    byte[] extraData = cell.FormulaRecord.MasterRecord;
                     if (extraData != null)
                     {
-                        writer.BeginRecord(cell.FormulaRecord.p_g ? BiffRecordType.x : BiffRecordType.w);
+                        writer.BeginRecord(cell.FormulaRecord.IsArray ? BiffRecordType.x : BiffRecordType.w);
                         writer.WriteBytes(extraData);
                         writer.EndRecord();
                     }
-                    else if (cell.FormulaRecord.p_i)
+                    else if (cell.FormulaRecord.IsDataTable)
                     {
                         writer.BeginRecord(BiffRecordType.y);
-                        CellReference[] bounds = cell.FormulaRecord.p_p.p_b;
+                        CellReference[] bounds = cell.FormulaRecord.Range.Cells;
                         writer.WriteUInt16((ushort)bounds[0].Row);
                         if (bounds.Length == 1)
                         {
@@ -704,12 +704,12 @@ namespace C1.Excel
                         }
                         // The shared-formula record takes the formula flags shifted down by 16
                         // bits, ORed with the options already written.
-                        options = (ushort)(options | (ushort)((int)cell.FormulaRecord.p_c >> 16));
+                        options = (ushort)(options | (ushort)((int)cell.FormulaRecord.Flags >> 16));
                         writer.WriteUInt16(options);
-                        writer.WriteUInt16((ushort)cell.FormulaRecord.p_q);
-                        writer.WriteUInt16((ushort)cell.FormulaRecord.p_r);
-                        writer.WriteUInt16((ushort)cell.FormulaRecord.p_s);
-                        writer.WriteUInt16((ushort)cell.FormulaRecord.p_t);
+                        writer.WriteUInt16((ushort)cell.FormulaRecord.Row1);
+                        writer.WriteUInt16((ushort)cell.FormulaRecord.Column1);
+                        writer.WriteUInt16((ushort)cell.FormulaRecord.Row2);
+                        writer.WriteUInt16((ushort)cell.FormulaRecord.Column2);
                         writer.EndRecord();
                     }
                     if (stringResult != null)
@@ -941,18 +941,18 @@ namespace C1.Excel
                         }
                     }
                     formula = new CellFormula(sheet, reader);
-                    if (formula.p_f)
+                    if (formula.IsSharedOrArray)
                     {
                         // This is a normal array
-                        formula.p_s = row;
-                        formula.p_t = column;
-                        if (formula.p_j)
+                        formula.Row2 = row;
+                        formula.Column2 = column;
+                        if (formula.IsMaster)
                         {
                             // This is a tagged array, ie. <ctrl>+<shift>+<enter> in Excel
                             sheet.FormatWriter.Add(formula);
                         }
                     }
-                    else if (formula.p_i)
+                    else if (formula.IsDataTable)
                     {
                         // This is a shared formula
                         sheet.ViewWriter.Add(formula);

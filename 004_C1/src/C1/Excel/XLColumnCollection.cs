@@ -162,7 +162,7 @@ namespace C1.Excel
 			if (book != null && !book.isLoadingValue)
 			{
 				// correct named ranges:
-				book.NamedRanges.OnColInserted(_sheet, index, 1);
+				book.NamedRanges.ShiftRangesOnDelete(_sheet, index, 1);
                 foreach (XLCellRange range in _sheet.MergedCells)
                 {
 					range.ShiftColumns(_sheet, index, 1);
@@ -170,7 +170,7 @@ namespace C1.Excel
                 // correct links:
 				book.linkManager.OnColInserted(_sheet, index, 1);
 				// conditionalFormattings:
-				_sheet.ConditionalFormattings.OnColInserted(_sheet, index, 1);
+				_sheet.ConditionalFormattings.OnColumnChanged(_sheet, index, 1);
 			}
 
 			int cnt = cells != null ? cells.Length : 0;
@@ -214,7 +214,7 @@ namespace C1.Excel
 			if (book != null)
 			{
 				// correct named ranges:
-				book.NamedRanges.OnColInserted(_sheet, index + 1, -1);
+				book.NamedRanges.ShiftRangesOnDelete(_sheet, index + 1, -1);
 			}
 
 			var toDelete = new List<XLCellRange>();
@@ -236,7 +236,7 @@ namespace C1.Excel
 				// correct links:
 				book.linkManager.OnColInserted(_sheet, index + 1, -1);
 				// conditionalFormattings:
-				_sheet.ConditionalFormattings.OnColInserted(_sheet, index + 1, -1);
+				_sheet.ConditionalFormattings.OnColumnChanged(_sheet, index + 1, -1);
 			}
 			// remove cells:
             foreach (XLRow row in _sheet.Rows)

@@ -146,7 +146,7 @@ namespace C1.Excel
 			if (book != null && !book.isLoadingValue)
 			{
 				// correct named ranges:
-				book.NamedRanges.OnRowInserted(_sheet, index, 1);
+				book.NamedRanges.ShiftRangesOnInsert(_sheet, index, 1);
                 foreach (XLCellRange range in _sheet.MergedCells)
                 {
 					range.ShiftRows(_sheet, index, 1);
@@ -154,7 +154,7 @@ namespace C1.Excel
                 // correct links:
 				book.linkManager.OnRowInserted(_sheet, index, 1);
 				// conditionalFormattings:
-				_sheet.ConditionalFormattings.OnRowInserted(_sheet, index, 1);
+				_sheet.ConditionalFormattings.OnRowChanged(_sheet, index, 1);
 				// shapes:
                 foreach (XLShape shape in _sheet.Shapes)
                 {
@@ -203,7 +203,7 @@ namespace C1.Excel
 			if (book != null)
 			{
 				// correct named ranges:
-				book.NamedRanges.OnRowInserted(_sheet, index + 1, -1);
+				book.NamedRanges.ShiftRangesOnInsert(_sheet, index + 1, -1);
 			}
 			// remove formulas of the removed cells:
 			for (int i = 0; i < row.CellCount; i++)
@@ -239,7 +239,7 @@ namespace C1.Excel
 				// correct links:
 				book.linkManager.OnRowInserted(_sheet, index + 1, -1);
 				// conditionalFormattings:
-				_sheet.ConditionalFormattings.OnRowInserted(_sheet, index + 1, -1);
+				_sheet.ConditionalFormattings.OnRowChanged(_sheet, index + 1, -1);
 				// shapes:
                 foreach (XLShape shape in _sheet.Shapes)
                 {

@@ -129,6 +129,18 @@ namespace Evdania.Business.Framework
             get { return results.Count(r => r.Typ >= ValidationType.Error); }
         }
 
+        /// <summary>Anzahl der Meldungen der Art Warnung.</summary>
+        public int AnzahlWarnungen
+        {
+            get { return results.Count(r => r.Typ == ValidationType.Warning); }
+        }
+
+        /// <summary>Alle Meldungen in der Reihenfolge ihres Eintrags.</summary>
+        public IReadOnlyList<ValidateResult> ResultList
+        {
+            get { return results; }
+        }
+
         /// <summary>
         /// Löscht die Meldungen, die mit Objektname, Eigenschaft (etwa der Objekttyp Netz) und Fehlernummer
         /// eingetragen wurden, wie AddErrorMessage(typ, objektname, eigenschaft, meldung, fehlernummer) sie einträgt.

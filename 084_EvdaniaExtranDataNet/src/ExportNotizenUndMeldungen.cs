@@ -1,4 +1,4 @@
-using C1.C1Excel;
+using C1.Excel;
 using Evdania.Basestructures.Enums;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net.Properties;
@@ -76,36 +76,36 @@ namespace Evdania.Extran.Data.Net
             // Column widths are in C1Excel width units. Every sheet shares three sizes: text
             // columns 1650, date columns 1120 and comment text 7950.
             ExBook = new C1XLBook();
-            ExBook.DefaultFont = new System.Drawing.Font("Calibri", 11);
+            ExBook.DefaultFont = new XLFont("Calibri", 11);
 
             textWidth = 1650;
             dateWidth = 1120;
             noteWidth = 7950;
 
-            System.Drawing.Font headlineFont = new System.Drawing.Font("Calibri", 11, System.Drawing.FontStyle.Bold);
+            XLFont headlineFont = new XLFont("Calibri", 11, true, false);
             headlineStyle = new XLStyle(ExBook);
             headlineStyle.Font = headlineFont;
-            headlineStyle.AlignVert = XLAlignVertEnum.Top;
+            headlineStyle.AlignVert = XLAlignVert.Top;
             System.Drawing.Color headlineColor = System.Drawing.Color.FromArgb(217, 217, 217);
             headlineStyle.BackColor = headlineColor;
 
             cellStyle = new XLStyle(ExBook);
-            cellStyle.AlignVert = XLAlignVertEnum.Top;
+            cellStyle.AlignVert = XLAlignVert.Top;
             numStyle = new XLStyle(ExBook);
-            numStyle.AlignVert = XLAlignVertEnum.Top;
+            numStyle.AlignVert = XLAlignVert.Top;
             // Shows four decimals with thousands grouping, so 1234.5 appears as 1,234.5000
             // (separators follow Excel's locale).
             numStyle.Format = XLStyle.FormatDotNetToXL("#,##0.0000");
             dateStyle = new XLStyle(ExBook);
-            dateStyle.AlignVert = XLAlignVertEnum.Top;
+            dateStyle.AlignVert = XLAlignVert.Top;
             dateStyle.Format = XLStyle.FormatDotNetToXL("DD.MM.YYYY");
             textStyle = new XLStyle(ExBook);
-            textStyle.AlignVert = XLAlignVertEnum.Top;
+            textStyle.AlignVert = XLAlignVert.Top;
             // "@" is Excel's text format. Names that look like numbers or dates stay exactly as
             // written.
             textStyle.Format = XLStyle.FormatDotNetToXL("@");
             noteStyle = new XLStyle(ExBook);
-            noteStyle.AlignVert = XLAlignVertEnum.Top;
+            noteStyle.AlignVert = XLAlignVert.Top;
             noteStyle.WordWrap = true;
 
             if (!DoTheThing())

@@ -1,4 +1,4 @@
-using C1.C1Excel;
+using C1.Excel;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net.Properties;
@@ -60,7 +60,7 @@ namespace Evdania.Extran.Data.Net
                     {
                         _refreshed += 1;
                     }
-                    var ent = exSys.GetByName<NotizDO>(name, create: true);
+                    var ent = exSys.GetByName<NotizDO>(name, createIfNotExists: true);
                     string elementName = null;
                     string type = null;
                     // Columns are matched by header display name, so column order in the sheet

@@ -1,4 +1,4 @@
-using C1.C1Excel;
+using C1.Excel;
 using System;
 
 namespace Evdania.ImportExport.MessdatenImport

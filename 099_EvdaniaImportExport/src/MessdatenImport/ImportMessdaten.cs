@@ -1,4 +1,4 @@
-using C1.C1Excel;
+using C1.Excel;
 using Evdania.Basestructures;
 using Evdania.Basestructures.ExtranDataObjectInterfaces;
 using Evdania.ImportExport.Properties;

@@ -18,7 +18,7 @@ namespace Evdania.ImportExport.MessdatenImport
         /// <param name="idxWorksheet">The idxWorksheet<see cref="int"/></param>
         /// <param name="idxRow">The idxRow<see cref="int"/></param>
         /// <param name="idxCol">The idxCol<see cref="int"/></param>
-        public static void AdjustDateTimeValuesToNearestSecond(C1.C1Excel.XLSheetCollection sheetColl, int idxWorksheet, int idxRow, int idxCol)
+        public static void AdjustDateTimeValuesToNearestSecond(C1.Excel.XLSheetCollection sheetColl, int idxWorksheet, int idxRow, int idxCol)
         {
             if (sheetColl[idxWorksheet][idxRow, idxCol].Value != null)
             {

@@ -33,7 +33,7 @@ namespace Evdania.ImportExport.MessdatenImport
 
             if (book.Sheets.Count > 0)
             {
-                C1.C1Excel.XLStyle textStyle = new C1.C1Excel.XLStyle(book);
+                C1.Excel.XLStyle textStyle = new C1.Excel.XLStyle(book);
                 textStyle.Format = "@";
 
                 // Every cell is styled as text and rounded so the CSV preview shows values as

@@ -201,7 +201,10 @@ internal class CellFormula : LinkedCellData
 
     public bool IsArrayFormula => IsArray;
 
-    public bool IsDataTable => _kind == WeekdayCode.Thursday || (CellTokens != null && CellTokens.Length == 1 && CellTokens[0] is TableToken);
+    bool InDataTable => _kind == WeekdayCode.Thursday || (CellTokens != null && CellTokens.Length == 1 && CellTokens[0] is TableToken);
+
+    /// <summary>The first cell of a data table (which holds its range and input cells).</summary>
+    public bool IsDataTable => InDataTable && Range != null;
 
     /// <summary>What the cell's own FORMULA record holds for a shared, array or table formula (PtgExp, PtgTbl).</summary>
     public FormulaToken[] CellTokens { get; set; }
@@ -215,7 +218,7 @@ internal class CellFormula : LinkedCellData
     public bool IsSharedMember => IsArray && !IsMaster;
 
     /// <summary>A cell of a data table other than its first.</summary>
-    public bool IsSuppressed => IsDataTable && Range == null;
+    public bool IsSuppressed => InDataTable && Range == null;
 
     /// <summary>A member of an array formula (whose master may be dropped).</summary>
     public bool IsNamedFormula => IsArray && !IsMaster;
@@ -370,7 +373,7 @@ internal class CellFormula : LinkedCellData
                 var exp = new SharedFormulaToken(Book) { Children = master.Row2, ChildrenSize = master.Column2 };
                 return EncodeTokens(new FormulaToken[] { exp });
             }
-            if (IsDataTable && CellTokens != null)
+            if (InDataTable && CellTokens != null)
                 return EncodeTokens(CellTokens);
             // A shared formula is written out in full in each of its cells.
             return EncodeTokens(Tokens);

@@ -15,8 +15,8 @@ namespace Evdania.Extran.Data.DataObjects
     public abstract partial class IsyAbwassertechnischeAnlageDO : ModellObjektDO
     {
         #region members
-        protected short? m_Typ;
-        protected short? m_TypOld;
+        protected byte? m_Typ;
+        protected byte? m_TypOld;
         protected byte? m_Abwasserart;
         protected byte? m_AbwasserartOld;
         protected byte? m_Status;
@@ -27,12 +27,12 @@ namespace Evdania.Extran.Data.DataObjects
         protected byte? m_AbwasserartWGSOld;
         protected string m_AlteObjektbez;
         protected string m_AlteObjektbezOld;
-        protected int? m_Baujahr;
-        protected int? m_BaujahrOld;
+        protected short? m_Baujahr;
+        protected short? m_BaujahrOld;
         protected byte? m_Bodenart;
         protected byte? m_BodenartOld;
-        protected double? m_GWabstand;
-        protected double? m_GWabstandOld;
+        protected byte? m_GWabstand;
+        protected byte? m_GWabstandOld;
         protected short? m_GeoObjektart;
         protected short? m_GeoObjektartOld;
         protected short? m_GeoObjekttyp;
@@ -59,18 +59,18 @@ namespace Evdania.Extran.Data.DataObjects
         protected byte? m_LageOberflaecheOld;
         protected string m_Ortsteilname;
         protected string m_OrtsteilnameOld;
-        protected string m_Ortsteilschluessel;
-        protected string m_OrtsteilschluesselOld;
+        protected short? m_Ortsteilschluessel;
+        protected short? m_OrtsteilschluesselOld;
         protected int? m_ReihenfolgeID;
         protected int? m_ReihenfolgeIDOld;
         protected string m_Strassenname;
         protected string m_StrassennameOld;
-        protected string m_Strassenschluessel;
-        protected string m_StrassenschluesselOld;
-        protected string m_Strassenschluessel1;
-        protected string m_Strassenschluessel1Old;
-        protected byte? m_UeberschwGebiet;
-        protected byte? m_UeberschwGebietOld;
+        protected short? m_Strassenschluessel;
+        protected short? m_StrassenschluesselOld;
+        protected int? m_Strassenschluessel1;
+        protected int? m_Strassenschluessel1Old;
+        protected bool m_UeberschwGebiet;
+        protected bool m_UeberschwGebietOld;
         protected byte? m_Wasserschutzzone;
         protected byte? m_WasserschutzzoneOld;
         #endregion
@@ -96,10 +96,10 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         #region properties
-        [DBModel("short")]
+        [DBModel("byte")]
         [Description("Objekttyp (Leitung, Schacht, Bauwerk …)")]
         [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_Typ", -1, false, true, false, false, false, -1, true)]
-        public short? Typ
+        public byte? Typ
         {
             get { return m_Typ; }
             set
@@ -248,10 +248,10 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
-        [DBModel("int?")]
+        [DBModel("short")]
         [Description("Baujahr")]
         [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_Baujahr", -1, false, true, false, false, false, -1, true)]
-        public int? Baujahr
+        public short? Baujahr
         {
             get { return m_Baujahr; }
             set
@@ -296,10 +296,10 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
-        [DBModel("double?")]
+        [DBModel("byte")]
         [Description("Grundwasserabstand")]
         [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_GWabstand", -1, false, true, false, false, false, -1, true)]
-        public double? GWabstand
+        public byte? GWabstand
         {
             get { return m_GWabstand; }
             set
@@ -660,19 +660,15 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
-        [DBModel(255)]
+        [DBModel("short")]
         [Description("Ortsteilschlüssel")]
-        [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_Ortsteilschluessel", -1, false, true, false, false, false, 255, true)]
-        public string Ortsteilschluessel
+        [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_Ortsteilschluessel", -1, false, true, false, false, false, -1, true)]
+        public short? Ortsteilschluessel
         {
             get { return m_Ortsteilschluessel; }
             set
             {
                 bool changed = false;
-                if ((evdaniaSystem != null) && evdaniaSystem.TrimEnd && (value != null))
-                {
-                    value = value.TrimEnd(null);
-                }
                 if (value != m_Ortsteilschluessel)
                 {
                     SetModified();
@@ -740,19 +736,15 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
-        [DBModel(255)]
+        [DBModel("short")]
         [Description("Straßenschlüssel")]
-        [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_Strassenschluessel", -1, false, true, false, false, false, 255, true)]
-        public string Strassenschluessel
+        [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_Strassenschluessel", -1, false, true, false, false, false, -1, true)]
+        public short? Strassenschluessel
         {
             get { return m_Strassenschluessel; }
             set
             {
                 bool changed = false;
-                if ((evdaniaSystem != null) && evdaniaSystem.TrimEnd && (value != null))
-                {
-                    value = value.TrimEnd(null);
-                }
                 if (value != m_Strassenschluessel)
                 {
                     SetModified();
@@ -768,19 +760,15 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
-        [DBModel(255)]
+        [DBModel("int?")]
         [Description("Straßenschlüssel")]
-        [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_Strassenschluessel1", -1, false, true, false, false, false, 255, true)]
-        public string Strassenschluessel1
+        [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_Strassenschluessel1", -1, false, true, false, false, false, -1, true)]
+        public int? Strassenschluessel1
         {
             get { return m_Strassenschluessel1; }
             set
             {
                 bool changed = false;
-                if ((evdaniaSystem != null) && evdaniaSystem.TrimEnd && (value != null))
-                {
-                    value = value.TrimEnd(null);
-                }
                 if (value != m_Strassenschluessel1)
                 {
                     SetModified();
@@ -796,10 +784,10 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
-        [DBModel("byte")]
+        [DBModel("bool")]
         [Description("Überschwemmungsgebiet")]
         [EvdaniaMetaData("IsyAbwassertechnischeAnlageDO_UeberschwGebiet", -1, false, true, false, false, false, -1, true)]
-        public byte? UeberschwGebiet
+        public bool UeberschwGebiet
         {
             get { return m_UeberschwGebiet; }
             set
@@ -844,6 +832,47 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
 
+        #endregion
+
+        #region ISYBAU codes
+        // The ISYBAU XML codes of the geo object type and the accuracy classes, which the reference
+        // lists (GeoObjektTypType, LagegenauigkeitsklasseType, HoehengenauigkeitsklasseType) and the
+        // editors show; stored are the numbers 0, 1, 2 that the ISYBAU import sets.
+        private static readonly string[] s_GeoObjekttypCodes = { "P", "L", "F" };
+        private static readonly string[] s_LageGenKlCodes = { "OGL1", "OGL2", "OGL3" };
+        private static readonly string[] s_HoehenGenKlCodes = { "OGH1", "OGH2", "OGH3" };
+
+        private static string CodeOf(string[] codes, short? value)
+        {
+            return value.HasValue && value.Value >= 0 && value.Value < codes.Length ? codes[value.Value] : null;
+        }
+
+        private static short? ValueOf(string[] codes, string code)
+        {
+            int i = Array.IndexOf(codes, code);
+            return i < 0 ? (short?)null : (short)i;
+        }
+
+        [Browsable(false)]
+        public string GeoObjekttypStr
+        {
+            get { return CodeOf(s_GeoObjekttypCodes, GeoObjekttyp); }
+            set { GeoObjekttyp = ValueOf(s_GeoObjekttypCodes, value); }
+        }
+
+        [Browsable(false)]
+        public string GeomLageGenKlStr
+        {
+            get { return CodeOf(s_LageGenKlCodes, GeomLageGenKl); }
+            set { GeomLageGenKl = ValueOf(s_LageGenKlCodes, value); }
+        }
+
+        [Browsable(false)]
+        public string GeomHoehenGenKlStr
+        {
+            get { return CodeOf(s_HoehenGenKlCodes, GeomHoehenGenKl); }
+            set { GeomHoehenGenKl = ValueOf(s_HoehenGenKlCodes, value); }
+        }
         #endregion
     }
 }

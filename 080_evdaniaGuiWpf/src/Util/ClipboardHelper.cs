@@ -5,6 +5,9 @@ namespace evdania.Gui.Wpf.Util
 {
     internal class ClipboardHelper
     {
+        /// <summary>The column separator of clipboard tables.</summary>
+        public const char TAB_CHAR = '\t';
+
         /// <summary>
         /// Rejoins rows of tab-separated clipboard text in which a quoted cell containing line
         /// breaks was split at "\n".

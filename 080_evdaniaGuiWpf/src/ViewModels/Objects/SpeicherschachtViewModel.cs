@@ -29,9 +29,9 @@ internal partial class SpeicherschachtViewModel
   public override string HelpId => EvdaniaHelpTopicId_HystemExtran.SpeicherschaechteDefinieren;
 
   /// <summary>
-  /// Only Profil shafts use the storage table; every other type uses the function inputs.
+  /// Only table shafts use the storage table; every other type uses the function inputs.
   /// </summary>
-  public override bool HasTable => _evdaniaObjekt.Typ == ESpeicherschacht.Profil;
+  public override bool HasTable => _evdaniaObjekt.Typ == ESpeicherschacht.Tabellarisch;
 
   protected override Evdania.Basestructures.FullyObservableCollection<Evdania.Basestructures.EvdaniaKeyValuePair<double, double>> SpeicherbauwerkTabelle
   {

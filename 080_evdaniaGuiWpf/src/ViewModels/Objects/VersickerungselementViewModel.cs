@@ -58,7 +58,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         {
             get
             {
-                return this._evdaniaObjekt.Typ == EVersickerungselement.Rigole ? Visibility.Visible : Visibility.Collapsed;
+                return this._evdaniaObjekt.Typ == EVersickerungselement.Rohr_Rigole ? Visibility.Visible : Visibility.Collapsed;
             }
         }
 

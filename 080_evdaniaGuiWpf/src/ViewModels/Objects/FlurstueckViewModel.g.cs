@@ -91,7 +91,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 		{
 			get
 			{
-				return this.EvdaniaObjekt.Typ == EFlurstueckTyp.EinzelflaechenBefestigungsgrad;
+				return this.EvdaniaObjekt.Typ == EFlurstueckTyp.Befestigungsgrad;
 			}
 		}
 
@@ -227,7 +227,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 				return;
 			}
 
-			if (this.EvdaniaObjekt.Typ == EFlurstueckTyp.EinzelflaechenBefestigungsgrad)
+			if (this.EvdaniaObjekt.Typ == EFlurstueckTyp.Befestigungsgrad)
 			{
 				var berechneteGroesseBefFlaecheSoll = EvdaniaObjekt.GetSollAnteilBefestigteFlaeche();
 				var berechneteGroesseUnbefFlaecheSoll = EvdaniaObjekt.GetSollAnteilUnbefestigteFlaeche();

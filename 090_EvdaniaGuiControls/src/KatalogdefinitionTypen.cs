@@ -14,6 +14,10 @@ namespace Evdania.Gui.Controls
 
         [XmlAttribute(DataType = "NMTOKEN")]
         public string Name { get; set; }
+
+        /// <summary>The display name of the enum itself (080's structure editor heads a column with it).</summary>
+        [XmlAttribute]
+        public string DisplayName { get; set; }
     }
 
     /// <summary>A value of a catalogue enum and its display name.</summary>

@@ -72,8 +72,16 @@ namespace Syncfusion.Windows.Controls.Input
 
 namespace Syncfusion.Data.Extensions
 {
-    internal static class Placeholder
+    public static class EnumerableExtensions
     {
+        /// <summary>Runs the action on each element in order.</summary>
+        public static void ForEach<T>(this System.Collections.Generic.IEnumerable<T> source, System.Action<T> action)
+        {
+            foreach (T item in source)
+            {
+                action(item);
+            }
+        }
     }
 }
 

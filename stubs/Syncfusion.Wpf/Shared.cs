@@ -53,6 +53,20 @@ namespace Syncfusion.Themes.SystemTheme.WPF
 
 namespace Syncfusion.Windows.Tools.Controls
 {
+    /// <summary>What a colour palette reports when its chosen brush changes.</summary>
+    public class SelectedBrushChangedEventArgs : EventArgs
+    {
+        public SelectedBrushChangedEventArgs(System.Windows.Media.Brush oldBrush, System.Windows.Media.Brush newBrush)
+        {
+            OldBrush = oldBrush;
+            NewBrush = newBrush;
+        }
+
+        public System.Windows.Media.Brush OldBrush { get; }
+
+        public System.Windows.Media.Brush NewBrush { get; }
+    }
+
     /// <summary>A button that opens its items in a context menu below it.</summary>
     [ContentProperty(nameof(Items))]
     public class DropDownButtonAdv : Button

@@ -367,7 +367,7 @@ partial class BauwerkViewModel : ObjectsViewModelBase<BauwerkDO>
                         var filterelements = string.Empty;
                         if (tabellenDictionary.TryGetValue(tabelle, out var namen))
                         {
-                            filterelements = namen.GetGridFilterAusdruck("Name");
+                            filterelements = HelperClass.GetGridFilterAusdruck(namen, "Name");
                         }
 
                         // Without an entry for the table the filter stays empty and the table is
@@ -448,7 +448,7 @@ partial class BauwerkViewModel : ObjectsViewModelBase<BauwerkDO>
                         var filterelements = string.Empty;
                         if(tabellenDictionary.TryGetValue(tabelle,out var namen))
                         {
-                            filterelements = namen.GetGridFilterAusdruck("Name");
+                            filterelements = HelperClass.GetGridFilterAusdruck(namen, "Name");
                         }
 
                         bindingSource.Filter = filterelements;
@@ -551,7 +551,7 @@ partial class BauwerkViewModel : ObjectsViewModelBase<BauwerkDO>
         get
         {
             var resString = EvdaniaObjektDO.GetResourceString("BauwerkVorgaengerNachfolgerDO_Fliesszeit");
-            var einheit = GetUnit<BauwerkVorgaengerNachfolgerDO>(nameof(BauwerkVorgaengerNachfolgerDO.Fliesszeit));
+            var einheit = BaseEntity.GetUnit<BauwerkVorgaengerNachfolgerDO>(nameof(BauwerkVorgaengerNachfolgerDO.Fliesszeit));
 
             return resString + " [" + einheit + "]";
         }

@@ -28,13 +28,13 @@ namespace Evdania.Tests.P123
                 var job = new JobInfo { JobId = Guid.NewGuid(), Status = EJobState.InArbeit, LocalIdbf = "/tmp/x051/netz.idbf", Parametersatz = "Regen 1" };
                 var worker = new LocalWorker();
                 worker.OnStatusChanged(job);
-                Assert.True(SpinWait.SpinUntil(() => tray.BalloonTipTitle == "Status: InArbeit", 10000));
+                // The callback sets the title, then the text.
+                Assert.True(SpinWait.SpinUntil(() => tray.BalloonTipTitle == "Status: InArbeit" && tray.BalloonTipText != "", 10000));
                 Assert.Equal("Auftrag: " + job.JobId + Environment.NewLine + "Datenbank: netz.idbf" + Environment.NewLine + "Parametersatz: Regen 1",
                     tray.BalloonTipText);
 
                 worker.OnStatusChanged(null);
-                Assert.True(SpinWait.SpinUntil(() => tray.BalloonTipTitle == "Kein Auftrag in Bearbeitung", 10000));
-                Assert.Equal("", tray.BalloonTipText);
+                Assert.True(SpinWait.SpinUntil(() => tray.BalloonTipTitle == "Kein Auftrag in Bearbeitung" && tray.BalloonTipText == "", 10000));
                 tray.Visible = false;
             }
             P051.WorkerHost.Stop();

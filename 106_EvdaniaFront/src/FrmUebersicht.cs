@@ -364,7 +364,7 @@ namespace Evdania.Front
             }
             // args must not be null; it is read here after the status text has already been
             // written. A Log report counts as an abort for the results button.
-            if (args.status == ReportState.SimulationError)
+            if (args.status == ReportState.Abort)
                 stateAbort = true;
             // The last report is kept for the mouse-move handler, which highlights the messages
             // button. Clicking that button resets it to null.
@@ -549,7 +549,7 @@ namespace Evdania.Front
             {
                 // The highlight is applied on the next mouse move over the form, not when the
                 // report arrives. Only an aborted or Log report turns the button yellow.
-                if (m_ReportEventArg.abbruch || m_ReportEventArg.status == ReportState.SimulationError)
+                if (m_ReportEventArg.abbruch || m_ReportEventArg.status == ReportState.Abort)
                 {
                     this.cmdShowMedlungen.BackColor = System.Drawing.Color.Yellow;
                 }

@@ -14,6 +14,7 @@ namespace Evdania.Gui.Controls
         public const string IsyLtg_Anschlusspunkte = "IsyLtg_Anschlusspunkte";
         public const string IsyLtg_Bauwerke = "IsyLtg_Bauwerke";
         public const string IsyLtg_Leitungen = "IsyLtg_Leitungen";
+        public const string GipsCADProgrammSetzen = "GipsCADProgrammSetzen";
     }
 
     /// <summary>Help topics of the flood program (FogPro) that the libraries open.</summary>

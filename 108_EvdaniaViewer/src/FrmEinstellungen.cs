@@ -1,5 +1,4 @@
 using Evdania.Gui.Controls;
-using Evdania.Internal.ApplicationSettings;
 using Evdania.IO.Logger;
 using System;
 using System.Collections.Generic;

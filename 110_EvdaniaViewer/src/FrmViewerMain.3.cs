@@ -2,29 +2,19 @@ using C1.Win.Command;
 using DotSpatial.Controls;
 using DotSpatial.Data;
 using DotSpatial.Projections;
-using HE_Viewer.Controls;
 using HE_Viewer.MapElements;
-using HE_Viewer.ViewerView;
 using HEManagerInterface;
 using Evdania.Gis.Base;
 using Evdania.Gis.UI;
 using Evdania.Gis.Viewer;
 using Evdania.Gis.WFSClient;
 using Evdania.Gui.Controls;
-using Evdania.Gui.Controls.Enums;
 using Evdania.IO;
 using Evdania.ProgramManagement;
-using Evdania.Util.Core.Enums;
-using Evdania.Util.Core.Tools;
 using Evdania.Viewer.Core;
-using Evdania.Viewer.Core.Audit;
 using Evdania.Viewer.Core.Coloring;
-using Evdania.Viewer.Core.WertebveraederungParameter;
-using Evdania.Viewer.Enums;
 using Evdania.Viewer.KosimViewer;
-using Evdania.Viewer.Legenden;
 using Evdania.Viewer.Properties;
-using SettingsManager;
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -32,7 +22,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using static Evdania.Viewer.HydraulischeBd.ModellvergleichParameter;
 
 namespace Evdania.Viewer
 {

@@ -11,10 +11,8 @@ using Evdania.Gis.Interfaces;
 using Evdania.Gis.UI;
 using Evdania.Viewer.Core;
 using Evdania.Viewer.Core.Gis;
-using Viewer.ManagerInterface;
 using Evdania.IO;
 using Evdania.Viewer.KosimViewer;
-using ViewerInterface;
 
 namespace Evdania.Viewer
 {

@@ -1,3 +1,6 @@
+using System;
+using System.Windows.Forms;
+
 namespace Evdania.Viewer;
 
 partial class FrmViewerMain
@@ -6,19 +9,6 @@ partial class FrmViewerMain
     /// Required designer variable.
     /// </summary>
     private System.ComponentModel.IContainer components = null;
-
-    /// <summary>
-    /// Clean up any resources being used.
-    /// </summary>
-    /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing && (components != null))
-        {
-            components.Dispose();
-        }
-        base.Dispose(disposing);
-    }
 
     #region Vom Windows Form-Designer generierter Code
 

@@ -47,13 +47,10 @@ namespace Evdania.Viewer
         private List<Evdania.Viewer.Core.Coloring.FrmColoring> listFrmColoring = new List<Evdania.Viewer.Core.Coloring.FrmColoring>();
         private readonly HideableControls hideableControls = new HideableControls();
 
-        private bool warDemo = false;
-
         private UCGruppenfilter _ucGruppenfilter;
         private FrmViewerMain.Gruppenfilter _aktuellerGruppenfilter;
         internal C1.Win.Command.C1DockingTab dockTabVorlage;
 
-        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.MenuStrip mnuMain;
         private System.Windows.Forms.ToolStripMenuItem mnuFile;
         private System.Windows.Forms.ToolStripMenuItem mnuFileOpen;

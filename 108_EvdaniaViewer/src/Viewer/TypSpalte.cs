@@ -1,3 +1,5 @@
+using Evdania.Viewer.Core;
+
 namespace Evdania.Viewer.Viewer {
     using System.Xml.Serialization;
     

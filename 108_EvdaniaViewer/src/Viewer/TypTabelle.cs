@@ -1,5 +1,6 @@
 namespace Evdania.Viewer.Viewer {
 	using System.Xml.Serialization;
+	using Evdania.Viewer.Core.Viewer;
 	
 
 	/// <remarks/>

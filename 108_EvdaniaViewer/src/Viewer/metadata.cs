@@ -1,3 +1,5 @@
+using Evdania.Viewer.Core.Viewer;
+
 namespace Evdania.Viewer.Viewer
 {
     using System.ComponentModel;

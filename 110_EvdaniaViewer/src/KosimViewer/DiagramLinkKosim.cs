@@ -1,5 +1,6 @@
 using System.Drawing;
 using Evdania.Basestructures;
+using Evdania.Gui.Controls;
 using Evdania.Viewer.ManagerInterface;
 using Northwoods.Go;
 

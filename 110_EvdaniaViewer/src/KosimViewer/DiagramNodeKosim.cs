@@ -1,7 +1,6 @@
 using System;
 using Northwoods.Go;
 using System.Drawing;
-using Evdania.FYSchnittstelle;
 
 namespace Evdania.Viewer.KosimViewer
 {

@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Evdania.Viewer.Core;
-using Evdania.Viewer.Controls;
 using Evdania.Viewer.ManagerInterface;
 using Northwoods.Go;
 using System.Drawing.Drawing2D;

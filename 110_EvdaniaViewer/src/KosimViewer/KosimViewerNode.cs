@@ -1,7 +1,6 @@
 using Northwoods.Go;
 using System.Xml.Serialization;
 using System.Drawing;
-using Northwoods.Go.Xml;
 using System.Collections.Generic;
 using Evdania.Viewer.ManagerInterface;
 

@@ -8,18 +8,15 @@ using System.Drawing;
 using System.Windows.Forms;
 using Northwoods.Go;
 using DotSpatial.Data;
-using DotSpatial.Data.Forms;
 using DotSpatial.Projections;
 using Evdania.Basestructures;
 using Evdania.Gui.Controls;
 using Evdania.IO.Logger;
-using Evdania.Viewer.Controls;
 using Evdania.Viewer.Core;
 using Evdania.Viewer.Core.Properties;
 using Evdania.Viewer.ManagerInterface;
 using Evdania.Extran.Database;
 using Evdania.ProgramManagement;
-using Evdania.Viewer.Core.Hydraulics.Kosim;
 
 #endregion
 

@@ -1,6 +1,5 @@
 using System.Drawing;
 using Northwoods.Go;
-using Northwoods.Go.Xml;
 using System.Drawing.Drawing2D;
 using System.Drawing.Design;
 using System.Xml.Serialization;

@@ -195,11 +195,6 @@ namespace Evdania.Viewer.Properties
             get { return ResourceManager.GetString("LinkHilfeYoutube", resourceCulture); }
         }
 
-        internal static global::System.Drawing.Bitmap Netz2Tabelle
-        {
-            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("Netz2Tabelle", resourceCulture))); }
-        }
-
         internal static string NichtBekannteExtension
         {
             get { return ResourceManager.GetString("NichtBekannteExtension", resourceCulture); }
@@ -249,5 +244,15 @@ namespace Evdania.Viewer.Properties
         {
             get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("ViewerFree", resourceCulture))); }
         }
-    }
+    
+        internal static global::System.Drawing.Bitmap Netz2Tabelle
+        {
+            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("Netz2Tabelle", resourceCulture))); }
+        }
+
+        internal static string OpenFileFilter
+        {
+            get { return ResourceManager.GetString("OpenFileFilter", resourceCulture); }
+        }
+}
 }

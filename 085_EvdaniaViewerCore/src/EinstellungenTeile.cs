@@ -96,6 +96,14 @@ namespace Evdania.Viewer
         public int WindowState { get; set; }
         [DefaultValue(true)]
         public bool ShowMenueAktion { get; set; }
+
+        // The layout of the main form's docked panels, which its Load reads and its closing writes (108/110).
+        public bool AutohideTree { get; set; }
+        public bool TreeOnRightSide { get; set; }
+        public int SplitterDistance1 { get; set; }
+        public int SplitterDistance2 { get; set; }
+        public int DiagramDockHeight { get; set; }
+        public bool MultipleDockingDialogs { get; set; }
     }
 
     /// <summary>

@@ -10,5 +10,18 @@ namespace Evdania.Gui.Controls
     {
         [XmlAttribute]
         public string Name { get; set; }
+
+        // Position and size of the window, as 108's generated copy of this class (Projekteinstellung.2.cs) holds them.
+        [XmlAttribute]
+        public int X { get; set; }
+
+        [XmlAttribute]
+        public int Y { get; set; }
+
+        [XmlAttribute]
+        public int Height { get; set; }
+
+        [XmlAttribute]
+        public int Width { get; set; }
     }
 }

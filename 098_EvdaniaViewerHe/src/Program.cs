@@ -115,7 +115,7 @@ namespace Evdania.Viewer.He
 			Application.SetCompatibleTextRenderingDefault(false);
 			Evdania.ProgramManagement.LizenzManager.ITWHPROGRAMM = Evdania.ProgramManagement.EvdaniaProgram.HE_Viewer;
 			// Blocks until the main window closes; the services are shut down only afterwards.
-			Application.Run(new FrmMain(viewerManager, Datenbanken));
+			Application.Run(new FrmViewerMain(viewerManager, Datenbanken, new Importdefinition()));
 			services.Shutdown();
 		}
 

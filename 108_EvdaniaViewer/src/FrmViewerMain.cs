@@ -9,7 +9,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 
-using C1.Win.Command;
+using C1.Win.C1Command;
 
 using Evdania.Viewer.Core;
 using Evdania.Viewer.Properties;
@@ -25,8 +25,11 @@ namespace Evdania.Viewer
     /// <summary>
     /// Hauptfenster des Viewers.
     /// </summary>
-    public partial class FrmViewerMain : Form, Evdania.Gui.Controls.IEvdaniaSucheInNetzansicht, Evdania.Viewer.Core.IFrmViewerMain, Evdania.Gui.Controls.IDockPageContainer, HEManagerInterface.IFrmMain
+    public class FrmViewerMain : Form, Evdania.Gui.Controls.IEvdaniaSucheInNetzansicht, Evdania.Viewer.Core.IFrmViewerMain, Evdania.Gui.Controls.IDockPageContainer, HEManagerInterface.IFrmMain
     {
+        private ViewerManager m_ViewerManager;
+
+        private Importdefinition importDefinition;
 
         public CheckBox CboxShowKnotennamen
         {
@@ -52,6 +55,171 @@ namespace Evdania.Viewer
         {
             get { return cboxHintergrundbild; }
         }
+
+        public Form GetForm()
+        {
+            return this;
+        }
+
+        /// <summary>
+        /// Liste aller Datenbanken.
+        /// </summary>
+        internal List<DatenbankManager> DatenbankListe
+        {
+            get
+            {
+                return m_ViewerManager.DatenbankListe;
+            }
+        }
+
+        /// <summary>
+        /// Die aktuelle Datenbank oder null, wenn keine vorhanden ist.
+        /// </summary>
+        private DatenbankManager AktuelleDatenbank
+        {
+            get
+            {
+                return m_ViewerManager.AktuelleDatenbank;
+            }
+        }
+
+        /// <value>Get. Sind die Ganglinien mit Konstanten angeschaltet</value>
+        public bool IsGLmitKonstanten
+        {
+            get
+            {
+                return mnuGLmitKonstanten.Checked;
+            }
+        }
+
+        private FrmNetzelementAuswahlNachFarbe dialogAuswahlNachFarbe = null;
+
+        /// <summary>Die Netzansicht</summary>
+        public NetzansichtView Netzansicht
+        {
+            get { return netzansicht; }
+        }
+
+        /// <summary>Get. Liste der selektierten Netzansichtsobjekte</summary>
+        public List<GefundenesNetzobjekt> ListeGefundenerNetzobjekte2
+        {
+            // Only diagram nodes, links and EEL objects with a non-empty name are returned; other
+            // selected objects are left out.
+            get
+            {
+                List<GefundenesNetzobjekt> selectedList = new List<GefundenesNetzobjekt>();
+
+                foreach (GoObject gobj in netzansicht.Selection)
+                {
+                    string name = string.Empty;
+                    string art = string.Empty;
+
+                    if (gobj is DiagramNode)
+                    {
+                        name = (gobj as DiagramNode).Name;
+                        art = (gobj as DiagramNode).Art;
+                    }
+                    else if (gobj is DiagramLink)
+                    {
+                        name = (gobj as DiagramLink).Name;
+                        art = (gobj as DiagramLink).Art;
+                    }
+                    else if (gobj is DiagramEel)
+                    {
+                        name = (gobj as DiagramEel).Name;
+                        art = (gobj as DiagramEel).Art;
+                    }
+                    if (name.Length > 0)
+                    {
+                        selectedList.Add(new GefundenesNetzobjekt(name, art));
+                    }
+                }
+                return selectedList;
+            }//get
+        }//ListeGefundenerNetzobjekte
+
+        internal C1DockingTab dockTabVorlage;
+
+        /// <summary>
+        /// The constructor links the manager to this form before the tree control is set, and keeps
+        /// a template copy of dockTabDiagramm for pages created later.
+        /// </summary>
+        public FrmViewerMain(ViewerManager viewerMan, List<string> dbs, Importdefinition importdefinition)
+        {
+            InitializeComponent();
+            m_ViewerManager = viewerMan;
+            importDefinition = importdefinition;
+            datenbanken = dbs;
+            viewerMan.MainForm = this;
+            viewerMan.SetTreeViewControl(ucTreeView1, Properties.Settings.Default.InterneDarstellung, null, true, true, true);
+
+            UcBasis.ucUseStandard = HEManagerInterface.eUcUse.Standard;
+
+            lblDateidatum.Text = "";
+            lblDateityp.Text = "";
+            lblAnzahl.Text = "";
+
+            viewerMan.SetLastFiles();
+
+            netzansichtÜbersicht.Observed = netzansicht;
+
+            dockTabVorlage = new C1DockingTab();
+            // dockTabVorlage is a copy taken before any pages are added, so it keeps the designer
+            // state of dockTabDiagramm.
+            DockPageManager.CopyDockTabPage(dockTabDiagramm, dockTabVorlage);
+
+            // The info tab is removed at startup; only the overview tab stays in tabControl1.
+            tabControl1.Controls.Remove(tabInfo);
+
+            mnuSQL.Visible = HelperClassGeneral.HE7intern();
+            sepSQL.Visible = HelperClassGeneral.HE7intern();
+        }
+
+        /// <summary>
+        /// The recent-files menu is rebuilt from scratch. A null or empty list leaves it disabled
+        /// and empty.
+        /// </summary>
+        public void SetLastFiles(StringCollection lastFiles)
+        {
+            mnuFileLast.Enabled = false;
+            mnuFileLast.DropDownItems.Clear();
+
+            if (lastFiles != null && lastFiles.Count > 0)
+            {
+                mnuFileLast.Enabled = true;
+
+                ToolStripMenuItem item;
+
+                foreach (string file in lastFiles)
+                {
+                    item = new ToolStripMenuItem(file);
+                    item.Click += new System.EventHandler(this.mnuFileLast_Click);
+                    mnuFileLast.DropDownItems.Add(item);
+                }
+            }
+        }
+
+        private void mnuFileLast_Click(object sender, System.EventArgs e)
+        {
+            ToolStripMenuItem item = sender as ToolStripMenuItem;
+            if (item != null)
+            {
+                OpenDatabase(item.Text);
+            }
+        }
+
+        private void mnuDatabaseOpen_Click(object sender, System.EventArgs e)
+        {
+            openFileDialog1.Title = Properties.Resources.OpenFileTitle;
+            openFileDialog1.Filter = Properties.Resources.OpenFileFilter;
+            openFileDialog1.FileName = "";
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                OpenDatabase(openFileDialog1.FileName);
+            }
+        }
+
+        private List<string> datenbanken;
 
         public void OpenDatabase(string db)
         {
@@ -941,9 +1109,52 @@ namespace Evdania.Viewer
             ToggleGLmitKonstantenChecked(cboxGLmitKonstanten.Checked);
         }
 
+        private void ToggleGLmitKonstantenChecked(bool isChecked)
+        {
+            mnuGLmitKonstanten.Checked = isChecked;
+            cboxGLmitKonstanten.Checked = isChecked;
+
+            if (isChecked)
+            {
+                mnuGLmitKonstanten.ToolTipText = Resources.GanglinienKonstantenAngeschaltet;
+            }
+            else
+            {
+                mnuGLmitKonstanten.ToolTipText = Resources.GanglinienKonstantenAusgeschaltet;
+            }
+        }
+
         private void cbox0KoordIgnore_CheckedChanged(object sender, EventArgs e)
         {
             Toggle0KoordsIgnoreChecked(cbox0KoordIgnore.Checked);
+        }
+
+        private void mnu0KoordsIgnore_Click(object sender, System.EventArgs e)
+        {
+            Toggle0KoordsIgnoreChecked(mnu0KoordsIgnore.Checked);
+        }
+
+        /// <summary>
+        /// Setzt den Status, ob 0-Koordinaten-Knoten ausgeblendet werden soll.
+        /// </summary>
+        /// <param name="isChecked">true, wenn ausgeblendet, sonst false</param>
+        public void Toggle0KoordsIgnoreChecked(bool isChecked)
+        {
+            this.cbox0KoordIgnore.Checked = isChecked;
+            this.mnu0KoordsIgnore.Checked = isChecked;
+            // The map is rebuilt only when the value really changes. A CheckedChanged that fires
+            // when the other control is synchronised therefore ends here without a second redraw.
+            if (this.netzansicht != null && this.netzansicht.Koordinaten0Ignoriert != isChecked)
+            {
+                this.Cursor = Cursors.WaitCursor;
+                this.netzansicht.Koordinaten0Ignoriert = isChecked;
+                if (this.AktuelleDatenbank != null)
+                    this.AktuelleDatenbank.Koordinaten0Ignoriert = isChecked;
+                // Hiding nodes at 0-coordinates changes the geometry, so the map is fully redrawn
+                // while keeping the zoom state and the EEL state.
+                this.AktualisiereNetzansicht(true, true, true);
+                this.Cursor = Cursors.Default;
+            }
         }//Toggle0KoordsIgnoreChecked
 
         private void cboxShowKnotennamen_CheckedChanged(object sender, EventArgs e)
@@ -1069,7 +1280,52 @@ namespace Evdania.Viewer
             this.inToggleShowEEL = false;
         }
 
+        private void mnuMassenauswertg_Click(object sender, EventArgs e)
+        {
+            m_ViewerManager.ShowMassDataAnalysis();
+        }
+
+        private void btnPanTool_Click(object sender, EventArgs e)
+        {
+            // Every button in the map strip is unchecked first, so only one tool button shows as
+            // active.
+            foreach (ToolStripItem item in this.toolStripNetzansicht.Items)
+            {
+                if (item is ToolStripButton)
+                    (item as ToolStripButton).Checked = false;
+            }
+            this.btnPanTool.Checked = true;
+            this.netzansicht.SetToolPan();
+        }
+
+        private void btnZoomTool_Click(object sender, EventArgs e)
+        {
+            foreach (ToolStripItem item in this.toolStripNetzansicht.Items)
+            {
+                if (item is ToolStripButton)
+                    (item as ToolStripButton).Checked = false;
+            }
+            this.btnZoomTool.Checked = true;
+            this.netzansicht.SetToolZooming();
+        }
+
+        private void btnToolDefault_Click(object sender, EventArgs e)
+        {
+            foreach (ToolStripItem item in this.toolStripNetzansicht.Items)
+            {
+                if (item is ToolStripButton)
+                    (item as ToolStripButton).Checked = false;
+            }
+            this.btnToolDefault.Checked = true;
+            this.netzansicht.SetToolDefault();
+        }
+
         #region IFrmViewerMain Members
+
+        void IFrmViewerMain.Activate()
+        {
+            this.Activate();
+        }
 
         #endregion
 
@@ -1082,14 +1338,208 @@ namespace Evdania.Viewer
 
         #endregion
 
+        public bool IsZoomToolOn
+        {
+            get { return this.btnZoomTool.Checked; }
+        }
+
         public bool IsPanToolOn
         {
             get { return this.btnPanTool.Checked; }
         }
 
+        private void btnVorherigeAnsicht_Click(object sender, EventArgs e)
+        {
+            this.netzansicht.SetLastZoomScaleStatus();
+        }
+
+        private void btnNaechsteAnsicht_Click(object sender, EventArgs e)
+        {
+            this.netzansicht.SetNextZoomScaleStatus();
+        }
+
+        private void ZoomSkaleVerlaufListe_Changed(object sender, EventArgs e)
+        {
+            btnVorherigeAnsicht.Enabled = !this.netzansicht.IsZoomSkaleVerlaufLeer;
+            btnNaechsteAnsicht.Enabled = !this.netzansicht.IsZoomSkaleVerlaufVorwaertsLeer;
+        }
+
+        private void cmnuCloseAllWindows_Click(object sender, EventArgs e)
+        {
+            if (this.AktuelleDatenbank != null)
+                AktuelleDatenbank.CloseAllWindows();
+        }
+
+        private void mnuLizenzassistent_Click(object sender, EventArgs e)
+        {
+            Evdania.Gui.Controls.LizenzManager.Instance.StartAssistent();
+        }
+
+        private void problemberichtToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            FrmProblembericht frmProblembericht = new FrmProblembericht(Evdania.IO.Logger.Log.Filename);
+            frmProblembericht.Icon = this.Icon;
+            frmProblembericht.ShowDialog();
+        }
+
+        public void UpdateLabelFehlerStatus()
+        {
+            if (AktuelleDatenbank == null)
+            {
+                lbFehlerStatus.Visible = false;
+                lbFehlerStatus.Image = null;
+                toolTip1.SetToolTip(this.lbFehlerStatus, "");
+                return ;
+            }
+
+            // NONE and NO_ERRORS both hide the label. The three error states choose an icon from
+            // imageListFehler by index (0 for ERRORS, 1 for ERRORS_VERY_SEVERE, 2 for
+            // ERRORS_SEVERE), so the order of the images must stay the same.
+            switch (AktuelleDatenbank.Fehlerstatus)
+            {
+                case DatenbankManager.EnumFehlerstatus.NONE:
+                    lbFehlerStatus.Visible = false;
+                    lbFehlerStatus.Image = null;
+                    
+                    toolTip1.SetToolTip(this.lbFehlerStatus, "");
+                    break;
+
+                case DatenbankManager.EnumFehlerstatus.NO_ERRORS:
+                    lbFehlerStatus.Visible = false;
+                    lbFehlerStatus.Image = null;
+
+                    toolTip1.SetToolTip(this.lbFehlerStatus, "");
+                    break;
+
+                case DatenbankManager.EnumFehlerstatus.ERRORS_SEVERE:
+                    lbFehlerStatus.Visible = true;
+                    lbFehlerStatus.Image = imageListFehler.Images[2];
+                    lbFehlerStatus.BorderStyle = BorderStyle.Fixed3D;
+                    toolTip1.SetToolTip(this.lbFehlerStatus, Resources.ImportErg_Meldungen);
+                    break;
+
+                case DatenbankManager.EnumFehlerstatus.ERRORS_VERY_SEVERE:
+                    lbFehlerStatus.Visible = true;
+                    lbFehlerStatus.Image = imageListFehler.Images[1];
+                    lbFehlerStatus.BorderStyle = BorderStyle.Fixed3D;
+                    toolTip1.SetToolTip(this.lbFehlerStatus, Resources.ImportErg_Meldungen);
+                    break;
+
+                case DatenbankManager.EnumFehlerstatus.ERRORS:
+                    lbFehlerStatus.Visible = true;
+                    lbFehlerStatus.Image = imageListFehler.Images[0]  ;
+                    lbFehlerStatus.BorderStyle = BorderStyle.None;
+                    toolTip1.SetToolTip(this.lbFehlerStatus, Resources.ImportErg_KeineMeldungen);
+                    break;
+            }
+
+            
+        }
+
+        /// <summary>
+        /// Ermittelt die Anzahl der Tabelleneintraege im Meldungsbereich der Datenbank.
+        /// </summary>
+        /// <returns>-1, falls Tabelle fehlerhaft, ansonsten >= 0</returns>
+        private int GetAnzahlDbMeldungen()
+        {
+            // Returns -1 if there is no current database or counting the rows of MELDUNGEN throws,
+            // else the row count. Only a positive value opens the table on click.
+            int fehlerstatus = -1;
+            if (AktuelleDatenbank != null)
+            {
+                try
+                {
+                    fehlerstatus = AktuelleDatenbank.DB.RowCountTable("MELDUNGEN");
+                }
+                catch
+                {
+                }
+            }
+            return fehlerstatus;
+        }
+
+        private void lbFehlerStatus_Click(object sender, EventArgs e)
+        {
+            int fehlerstatus = GetAnzahlDbMeldungen();
+            if (fehlerstatus > 0)
+                AktuelleDatenbank.ShowTable("MELDUNGEN", Resources.Fehlermeldungen, "Tabelle");
+        }
+
         #region IEvdaniaSucheInNetzansicht Members
 
+        public void DoSearchAndSelectInNetzansicht(string suchString)
+        {
+            // An empty search string changes nothing: the old selection is kept and nothing is
+            // zoomed.
+            if (suchString.Length > 0)
+            {
+                this.netzansicht.Selection.Clear();
+                // Matching is case-insensitive because both the search text and each tooltip are
+                // upper-cased before Contains.
+                string searchCleaned = suchString.ToUpper();
+
+                foreach (GoObject netzObj in netzansicht.Document)
+                {
+                    string netzObjToolTip = netzObj.GetToolTip(netzansicht);
+                    // Objects with no tooltip are never found, and objects that GetIsSelectable
+                    // rejects are left out even if their tooltip matches.
+                    if (!string.IsNullOrEmpty(netzObjToolTip) &&
+                        netzObjToolTip.ToUpper().Contains(searchCleaned)
+                        && NetzansichtView.GetIsSelectable(netzObj))
+                        this.netzansicht.Selection.Add(netzObj);
+                }
+                if (this.netzansicht.Selection.Count > 0)
+                {
+                    // lastSelected is reset so that after a new search the first zoom goes to the
+                    // primary object and not to an object from an earlier selection.
+                    this.lastSelected = null;
+                    DoZoomToNextSelectedObj();
+                }
+            }
+        }
+
         #endregion
+
+        GoObject lastSelected = null;
+        /// <summary>
+        /// Steps through the current selection in enumeration order. The object after lastSelected
+        /// becomes the new target. If lastSelected is the last one or no longer in the selection,
+        /// it wraps to Selection.Primary. Example: with selection A, B, C and lastSelected B, the
+        /// view zooms to C; on the next call it goes back to the primary object.
+        /// </summary>
+        public void DoZoomToNextSelectedObj()
+        {
+            if (lastSelected == null)
+                lastSelected = netzansicht.Selection.Primary;
+            else
+            {
+                bool hatAktuellen = true;
+                foreach (GoObject obj in netzansicht.Selection)
+                {
+                    if (!hatAktuellen)
+                    {
+                        lastSelected = obj;
+                        break;
+                    }
+                    if (obj == lastSelected)
+                        hatAktuellen = false;
+                }
+                if (hatAktuellen)
+                    lastSelected = netzansicht.Selection.Primary;
+            }
+            if (lastSelected != null)
+                DoZoomToObj(lastSelected, this.netzansicht.DocScale);
+        }
+
+        /// <summary>
+        /// The zoom is recorded with RememberZoomScaleStatus, so the previous/next buttons can
+        /// return to it.
+        /// </summary>
+        private void DoZoomToObj(GoObject goObj, float docScale)
+        {
+            this.netzansicht.RescaleWithCenter(docScale, goObj.Center);
+            this.netzansicht.RememberZoomScaleStatus(false);
+        }
 
         public void DoZoomToObj(string objName, string objTyp, int id, float docScale)
         {
@@ -1135,6 +1585,47 @@ namespace Evdania.Viewer
         }
 
         private float geheZuDocScale = 0;
+        public float GeheZuDocScale
+        {
+            get
+            {
+                // 0 means "not set", so the scale defaults to 9. Setting 0 restores that default
+                // on the next read.
+                if (this.geheZuDocScale == 0)
+                    this.geheZuDocScale = 9;
+                return this.geheZuDocScale;
+            }
+            set
+            {
+                this.geheZuDocScale = value;
+            }
+        }
+
+        public bool HasDocScale
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+
+        private void mnuExtrasEinstellungen_Click(object sender, EventArgs e)
+        {
+            FrmViewerEinstellungen frmVEi = new FrmViewerEinstellungen(AktuelleDatenbank);
+            frmVEi.Icon = this.Icon;
+            if (frmVEi.ShowDialog(this) == DialogResult.OK)
+            {
+                this.AktualisiereNetzansicht(true, true, true);
+                // Other open databases are only marked as changed; only the current one is redrawn
+                // now.
+                foreach (DatenbankManager db in this.DatenbankListe)
+                {
+                    if (db != AktuelleDatenbank)
+                        db.SetSettingsChanged();
+                }
+            }
+        }
 
         #region IFrmMain Members
 
@@ -1187,31 +1678,1393 @@ namespace Evdania.Viewer
 
         #endregion
 
+        private void dockTabDiagramm_SizeChanged(object sender, EventArgs e)
+        {
+            // The height is stored only while docked and above 0, so the collapsed size of an
+            // auto-hidden panel never replaces the saved value.
+            if (!this.dockTabDiagramm.AutoHiding)      // nur, wenn das gedockte Fenster nicht autoversteckt ist
+            {
+                Size size = this.dockTabDiagramm.Size;
+                if (size.Height > 0)
+                    ViewerManager.Settings.FrmViewerMain.DiagramDockHeight = this.dockTabDiagramm.Size.Height;
+            }
+        }
+
+        private void mnuNetzansichtKopieren_Click(object sender, EventArgs e)
+        {
+            Bitmap bm = this.netzansicht.GetBitmap();
+            // The true argument keeps the bitmap on the clipboard after the program exits.
+            Clipboard.SetDataObject(bm, true);  // Bild in Zwischenablage kopieren
+        }
+
+        /// <summary>
+        /// These callbacks only check or uncheck the matching button; they never call the view
+        /// tools back, so no loop forms.
+        /// </summary>
+        private void netzansicht_ViewToolStarted(IGoTool sender, EventArgs e)
+        {
+            if (sender is NetzansichtToolPanning && !this.btnPanTool.Checked)
+                this.btnPanTool.Checked = true;
+            else if (sender is NetzansichtToolZooming && !this.btnZoomTool.Checked)
+                this.btnZoomTool.Checked = true;
+        }
+
+        private void netzansicht_ViewToolStopped(IGoTool sender, EventArgs e)
+        {
+            if (sender is NetzansichtToolPanning && this.btnPanTool.Checked)
+                this.btnPanTool.Checked = false;
+            else if (sender is NetzansichtToolZooming && this.btnZoomTool.Checked)
+                this.btnZoomTool.Checked = false;
+        }
+
+        public Form CurrentForm
+        {
+            get;
+            set;
+        }
+
         #region IFrmViewerMain Members
+
+        public C1.Win.C1Command.C1CommandDock DockBottom
+        {
+            get { return dockBottom; }
+        }
+
+        public C1.Win.C1Command.C1DockingTab DockTabVorlage
+        {
+            get { return dockTabVorlage; }
+        }
+
+        public int SettingsDiagramDockHeight
+        {
+            get { return ViewerManager.Settings.FrmViewerMain.DiagramDockHeight; }
+        }
+
+        public bool SettingsMultipleDockingDialogs
+        {
+            get
+            {
+                return ViewerManager.Settings.FrmViewerMain.MultipleDockingDialogs;
+            }
+        }
+
+        public bool SettingsShowMenueAktion
+        {
+            get { return ViewerManager.Settings.FrmViewerMain.ShowMenueAktion; }
+        }
 
         #endregion
 
+        public void AddWindow(IUcManager ucManager)
+        {
+            ViewerManager.Manager.AddWindow(ucManager);
+        }
+
+        public void RemoveWindow(IUcManager ucManager)
+        {
+            ViewerManager.Manager.RemoveWindow(ucManager);
+        }
+
+        public string ActiveDatabase
+        {
+            get { return m_ViewerManager.ActiveDatabase; }
+        }
+
+        private void mnuMaximalauswrtg_Click(object sender, EventArgs e)
+        {
+            m_ViewerManager.ShowMaximumDataAnalysis();
+        }
+
+        private void mnuErgebnisvergleich_Click(object sender, EventArgs e)
+        {
+            m_ViewerManager.ShowErgebnisvergleich();
+        }
+
+        private void mnuExtras_DropDownOpening(object sender, EventArgs e)
+        {
+            sepSQL.Visible = HelperClassGeneral.HE7intern();
+            mnuAnimation.Visible = HelperClassGeneral.HE7intern();
+            mnuModelvergleich.Visible = HelperClassGeneral.HE7intern();
+            // SQL and animation stay visible or hidden by the internal flag, and are enabled only
+            // when the current database is open.
+            if (AktuelleDatenbank == null || !AktuelleDatenbank.IsOpen)
+            {
+                mnuSQL.Enabled = false;
+                mnuAnimation.Enabled = false;
+            }
+            else
+            {
+                mnuSQL.Enabled = true;
+                mnuAnimation.Enabled = true;
+            }
+        }
+
+        private void mnuSQL_Click(object sender, EventArgs e)
+        {
+            AktuelleDatenbank.ShowSqlDialog();
+        }
+
+        private void mnuAnimation_Click(object sender, EventArgs e)
+        {
+            FrmAnimation.ShowInstance();
+        }
+
+        private void dockSide_ControlAdded(object sender, ControlEventArgs e)
+        {
+            if (e.Control != dockTabTree)
+            {
+                dockSide.AllowFloat = true;
+            }
+        }
+
+        /// <summary>
+        /// AllowFloat stays on while any control other than the tree is still docked at the side.
+        /// Only the tree alone makes the side dock non-floating again.
+        /// </summary>
+        private void dockSide_ControlRemoved(object sender, ControlEventArgs e)
+        {
+            foreach (Object item in dockSide.Controls)
+            {
+                if ((Control) item != dockTabTree)
+                {
+                    return;
+                }
+            }
+            dockSide.AllowFloat = false;
+        }
+
+        private void mnuModelvergleich_Click(object sender, EventArgs e)
+        {
+            m_ViewerManager.ShowModelvergleich();
+        }
+
         #region Vom Designer generierter Code
+
+        private System.ComponentModel.IContainer components = null;
+
+        private System.Windows.Forms.MenuStrip mnuMain;
+        private System.Windows.Forms.ToolStripMenuItem mnuFile;
+        private System.Windows.Forms.ToolStripMenuItem mnuFileOpen;
+        private System.Windows.Forms.ToolStripMenuItem mnuFileClose;
+        private System.Windows.Forms.ToolStripMenuItem mnuFileExit;
+        private System.Windows.Forms.OpenFileDialog openFileDialog1;
+        private System.Windows.Forms.SplitContainer splitContainer2;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem mnuHelp;
+        private System.Windows.Forms.ToolStripMenuItem mnuHelpInfo;
+        private System.Windows.Forms.ToolStripMenuItem mnuFileLast;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
+        private System.Windows.Forms.StatusStrip statusStrip1;
+        private System.Windows.Forms.ToolStripStatusLabel lblDateidatum;
+        private System.Windows.Forms.ToolStripStatusLabel lblDateityp;
+        private System.Windows.Forms.ToolStripStatusLabel lblAnzahl;
+        private System.Windows.Forms.ToolStripMenuItem mnuAnsicht;
+        private System.Windows.Forms.ToolStripMenuItem mnuGanglinie;
+        private System.Windows.Forms.ToolStripMenuItem mnuNetzansicht;
         private System.Windows.Forms.ToolStripMenuItem mnuNetzansichtDisplay;
+        private System.Windows.Forms.ToolStripMenuItem mnuNetzansichtZoomIn;
+        private System.Windows.Forms.ToolStripMenuItem mnuNetzansichtZoomOut;
+        private System.Windows.Forms.ToolStripMenuItem mnuNetzansichtAlles;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
+        private System.Windows.Forms.ToolStripMenuItem mnuFileArchiv;
+        private System.Windows.Forms.ToolStripMenuItem mnuFileArchivInput;
+        private System.Windows.Forms.ToolStripMenuItem mnuFileArchivOutput;
+        private System.Windows.Forms.ToolStripMenuItem mnuFileArchivAlles;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
+        private System.Windows.Forms.ToolStripMenuItem mnuNetzansichtSearch;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator7;
+        private System.Windows.Forms.ToolStripMenuItem mnuAnsichtExtern;
+        private System.Windows.Forms.ToolStripMenuItem mnuFileImport;
+        private System.Windows.Forms.ToolStripMenuItem mnuFileExport;
         private System.Windows.Forms.ToolStrip toolbar;
         private System.Windows.Forms.ToolStripButton btnReports;
+        private System.Windows.Forms.ToolStripComboBox cbProdukte;
+        private System.Windows.Forms.TabControl tabControl1;
+        private System.Windows.Forms.TabPage tabInfo;
+        private System.Windows.Forms.TextBox txtInfo;
+        private System.Windows.Forms.TabPage tabOverview;
+        private Northwoods.Go.GoOverview netzansichtÜbersicht;
+        private System.Windows.Forms.ToolStripMenuItem mnuExtras;
+        private System.Windows.Forms.ToolStripMenuItem mnuLizenzassistent;
+        private System.Windows.Forms.ToolStripMenuItem mnuHelpInhalt;
         private System.Windows.Forms.ToolStripMenuItem mnuHelpIndex;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator6;
+        private System.Windows.Forms.ToolStripMenuItem mnuHelpSuchen;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator8;
+        private System.Windows.Forms.ToolStripMenuItem mnuHelpHomepage;
+        private System.Windows.Forms.ToolStripMenuItem mnuFenster;
+        internal System.Windows.Forms.ToolStripMenuItem mnuFensterTabellen;
+        internal System.Windows.Forms.ToolStripMenuItem mnuFensterGanglinien;
+        private System.Windows.Forms.ToolStripMenuItem mnuLaengsschnitt;
+        internal System.Windows.Forms.ToolStripMenuItem mnuFensterLaengsschnitte;
+        private Evdania.Viewer.Core.NetzansichtView netzansicht;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
+        private System.Windows.Forms.ToolStripMenuItem mnuNetzansichtColor;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator10;
+        private System.Windows.Forms.ToolStripMenuItem mnuNetzansichtSpeichern;
+        private System.Windows.Forms.SaveFileDialog saveBitmapDialog;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator11;
+        private System.Windows.Forms.ToolStripMenuItem mnuFensterClose;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator9;
+        private System.Windows.Forms.ToolStripMenuItem mnuProjFileOpen;
+        private System.Windows.Forms.ToolStripMenuItem mnuProjFileSave;
+        private System.Windows.Forms.ToolStripMenuItem mnuExtrasTools;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator12;
+        private System.Windows.Forms.ToolStripMenuItem mnuGLmitKonstanten;
+        private System.Windows.Forms.ToolStripMenuItem mnu0KoordsIgnore;
         private System.Windows.Forms.CheckBox cboxGLmitKonstanten;
         private System.Windows.Forms.CheckBox cbox0KoordIgnore;
         private System.Windows.Forms.CheckBox cboxShowKnotennamen;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator13;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator14;
+        private System.Windows.Forms.ToolTip toolTip1;
+        private System.Windows.Forms.PropertyGrid pgridInfo;
         private System.Windows.Forms.ToolStripMenuItem mnuShowKnotennamen;
+        private System.Windows.Forms.ToolStripMenuItem mnuMassenauswertg;
+        private System.Windows.Forms.ToolStripContainer toolStripContainer1;
         private System.Windows.Forms.ToolStrip toolStripNetzansicht;
+        private System.Windows.Forms.ToolStripButton btnPanTool;
+        private System.Windows.Forms.ToolStripButton btnZoomIn;
+        private System.Windows.Forms.ToolStripButton btnZoomOut;
+        private System.Windows.Forms.ToolStripButton btnZoomToFit;
+        private System.Windows.Forms.ToolStripButton btnZoomTool;
+        private C1.Win.C1Command.C1CommandDock dockSide;
+        private C1.Win.C1Command.C1DockingTab dockTabTree;
+        private C1.Win.C1Command.C1DockingTabPage pageTree;
+        internal C1.Win.C1Command.C1DockingTab dockTabDiagramm;
+        internal C1.Win.C1Command.C1CommandDock dockBottom;
+        private System.Windows.Forms.ToolStripMenuItem problemberichtToolStripMenuItem;
         private System.Windows.Forms.CheckBox cboxShowKantennamen;
         private System.Windows.Forms.ToolStripMenuItem mnuShowKantennamen;
+        private System.Windows.Forms.ToolStripButton btnVorherigeAnsicht;
+        private System.Windows.Forms.ToolStripButton btnNaechsteAnsicht;
+        private System.Windows.Forms.ImageList imageListFehler;
+        private System.Windows.Forms.Label lbFehlerStatus;
+        private System.Windows.Forms.ToolStripMenuItem mnuNetzansichtAuswahlNachFarbe;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator15;
+        private System.Windows.Forms.ToolStripMenuItem mnuExtrasEinstellungen;
+        private System.Windows.Forms.ToolStripSeparator sepSQL;
+        private System.Windows.Forms.ToolStripMenuItem mnuNetzansichtKopieren;
+        private Evdania.HE_Viewer.Controls.UcTreeView ucTreeView1;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator17;
         private System.Windows.Forms.ToolStripButton toolStripButton1;
         private System.Windows.Forms.CheckBox cboxHintergrundbild;
         private System.Windows.Forms.ToolStripMenuItem mnuHintergrundbildAnzeigen;
+        private System.Windows.Forms.ToolStripButton btnToolDefault;
         private System.Windows.Forms.CheckBox cboxEEL;
         private System.Windows.Forms.ToolStripMenuItem mnuNetzEEL;
         private System.Windows.Forms.ToolStripMenuItem mnuRegenhoehen;
+        private System.Windows.Forms.ToolStripMenuItem mnuMaximalauswrtg;
+        private System.Windows.Forms.ToolStripMenuItem mnuErgebnisvergleich;
+        private System.Windows.Forms.ToolStripMenuItem mnuSQL;
+        private System.Windows.Forms.ToolStripMenuItem mnuAnimation;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator16;
+        private System.Windows.Forms.ToolStripMenuItem mnuModelvergleich;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmViewerMain));
+            this.toolStripContainer1 = new System.Windows.Forms.ToolStripContainer();
+            this.statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this.lblDateityp = new System.Windows.Forms.ToolStripStatusLabel();
+            this.lblDateidatum = new System.Windows.Forms.ToolStripStatusLabel();
+            this.lblAnzahl = new System.Windows.Forms.ToolStripStatusLabel();
+            this.netzansicht = new Evdania.Viewer.Core.NetzansichtView();
+            this.dockBottom = new C1.Win.C1Command.C1CommandDock();
+            this.cboxEEL = new System.Windows.Forms.CheckBox();
+            this.cboxHintergrundbild = new System.Windows.Forms.CheckBox();
+            this.lbFehlerStatus = new System.Windows.Forms.Label();
+            this.cboxShowKantennamen = new System.Windows.Forms.CheckBox();
+            this.dockTabDiagramm = new C1.Win.C1Command.C1DockingTab();
+            this.dockSide = new C1.Win.C1Command.C1CommandDock();
+            this.dockTabTree = new C1.Win.C1Command.C1DockingTab();
+            this.pageTree = new C1.Win.C1Command.C1DockingTabPage();
+            this.splitContainer2 = new System.Windows.Forms.SplitContainer();
+            this.ucTreeView1 = new Evdania.HE_Viewer.Controls.UcTreeView();
+            this.tabControl1 = new System.Windows.Forms.TabControl();
+            this.tabOverview = new System.Windows.Forms.TabPage();
+            this.netzansichtÜbersicht = new Northwoods.Go.GoOverview();
+            this.tabInfo = new System.Windows.Forms.TabPage();
+            this.pgridInfo = new System.Windows.Forms.PropertyGrid();
+            this.txtInfo = new System.Windows.Forms.TextBox();
+            this.toolStripNetzansicht = new System.Windows.Forms.ToolStrip();
+            this.btnToolDefault = new System.Windows.Forms.ToolStripButton();
+            this.btnPanTool = new System.Windows.Forms.ToolStripButton();
+            this.btnZoomTool = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator17 = new System.Windows.Forms.ToolStripSeparator();
+            this.btnZoomIn = new System.Windows.Forms.ToolStripButton();
+            this.btnZoomOut = new System.Windows.Forms.ToolStripButton();
+            this.btnZoomToFit = new System.Windows.Forms.ToolStripButton();
+            this.btnVorherigeAnsicht = new System.Windows.Forms.ToolStripButton();
+            this.btnNaechsteAnsicht = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.mnuMain = new System.Windows.Forms.MenuStrip();
+            this.mnuFile = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuFileOpen = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuFileClose = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuFileImport = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuFileExport = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuFileArchiv = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuFileArchivInput = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuFileArchivOutput = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuFileArchivAlles = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuProjFileOpen = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuProjFileSave = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuFileLast = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuFileExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuAnsicht = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuGanglinie = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator13 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuGLmitKonstanten = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator14 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuLaengsschnitt = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuAnsichtExtern = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuNetzansicht = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuNetzansichtDisplay = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuShowKnotennamen = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuShowKantennamen = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu0KoordsIgnore = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuNetzEEL = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuHintergrundbildAnzeigen = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuRegenhoehen = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuNetzansichtZoomOut = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuNetzansichtZoomIn = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuNetzansichtAlles = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuNetzansichtSearch = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuNetzansichtColor = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuNetzansichtAuswahlNachFarbe = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuNetzansichtSpeichern = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuNetzansichtKopieren = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuExtras = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuExtrasEinstellungen = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator16 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuExtrasTools = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuMassenauswertg = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuMaximalauswrtg = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuErgebnisvergleich = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuModelvergleich = new System.Windows.Forms.ToolStripMenuItem();
+            this.sepSQL = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuSQL = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuAnimation = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator15 = new System.Windows.Forms.ToolStripSeparator();
+            this.problemberichtToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuLizenzassistent = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuFenster = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuFensterGanglinien = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuFensterTabellen = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuFensterLaengsschnitte = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator11 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuFensterClose = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuHelp = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuHelpInhalt = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuHelpIndex = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuHelpSuchen = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuHelpHomepage = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuHelpInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolbar = new System.Windows.Forms.ToolStrip();
+            this.cbProdukte = new System.Windows.Forms.ToolStripComboBox();
+            this.btnReports = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
+            this.cboxShowKnotennamen = new System.Windows.Forms.CheckBox();
+            this.cboxGLmitKonstanten = new System.Windows.Forms.CheckBox();
+            this.cbox0KoordIgnore = new System.Windows.Forms.CheckBox();
+            this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
+            this.saveBitmapDialog = new System.Windows.Forms.SaveFileDialog();
+            this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
+            this.imageListFehler = new System.Windows.Forms.ImageList(this.components);
+            this.toolStripContainer1.BottomToolStripPanel.SuspendLayout();
+            this.toolStripContainer1.ContentPanel.SuspendLayout();
+            this.toolStripContainer1.LeftToolStripPanel.SuspendLayout();
+            this.toolStripContainer1.TopToolStripPanel.SuspendLayout();
+            this.toolStripContainer1.SuspendLayout();
+            this.statusStrip1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dockBottom)).BeginInit();
+            this.dockBottom.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dockTabDiagramm)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dockSide)).BeginInit();
+            this.dockSide.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dockTabTree)).BeginInit();
+            this.dockTabTree.SuspendLayout();
+            this.pageTree.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer2)).BeginInit();
+            this.splitContainer2.Panel1.SuspendLayout();
+            this.splitContainer2.Panel2.SuspendLayout();
+            this.splitContainer2.SuspendLayout();
+            this.tabControl1.SuspendLayout();
+            this.tabOverview.SuspendLayout();
+            this.tabInfo.SuspendLayout();
+            this.toolStripNetzansicht.SuspendLayout();
+            this.mnuMain.SuspendLayout();
+            this.toolbar.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // toolStripContainer1
+            // 
+            this.toolStripContainer1.BottomToolStripPanel.Controls.Add(this.statusStrip1);
+            resources.ApplyResources(this.toolStripContainer1.ContentPanel, "toolStripContainer1.ContentPanel");
+            this.toolStripContainer1.ContentPanel.Controls.Add(this.netzansicht);
+            this.toolStripContainer1.ContentPanel.Controls.Add(this.dockBottom);
+            this.toolStripContainer1.ContentPanel.Controls.Add(this.dockSide);
+            resources.ApplyResources(this.toolStripContainer1, "toolStripContainer1");
+            this.toolStripContainer1.LeftToolStripPanel.BackColor = System.Drawing.SystemColors.Control;
+            this.toolStripContainer1.LeftToolStripPanel.Controls.Add(this.toolStripNetzansicht);
+            this.toolStripContainer1.Name = "toolStripContainer1";
+            this.toolStripContainer1.RightToolStripPanelVisible = false;
+            this.toolStripContainer1.TopToolStripPanel.BackColor = System.Drawing.SystemColors.Control;
+            this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.mnuMain);
+            this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.toolbar);
+            // 
+            // statusStrip1
+            // 
+            this.statusStrip1.BackColor = System.Drawing.SystemColors.Control;
+            resources.ApplyResources(this.statusStrip1, "statusStrip1");
+            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.lblDateityp,
+            this.lblDateidatum,
+            this.lblAnzahl});
+            this.statusStrip1.Name = "statusStrip1";
+            this.statusStrip1.SizingGrip = false;
+            // 
+            // lblDateityp
+            // 
+            this.lblDateityp.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.lblDateityp.Name = "lblDateityp";
+            resources.ApplyResources(this.lblDateityp, "lblDateityp");
+            // 
+            // lblDateidatum
+            // 
+            this.lblDateidatum.BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.All;
+            this.lblDateidatum.BorderStyle = System.Windows.Forms.Border3DStyle.SunkenInner;
+            this.lblDateidatum.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.lblDateidatum.Name = "lblDateidatum";
+            resources.ApplyResources(this.lblDateidatum, "lblDateidatum");
+            // 
+            // lblAnzahl
+            // 
+            this.lblAnzahl.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.lblAnzahl.Name = "lblAnzahl";
+            resources.ApplyResources(this.lblAnzahl, "lblAnzahl");
+            // 
+            // netzansicht
+            // 
+            this.netzansicht.AllowCopy = false;
+            this.netzansicht.AllowDelete = false;
+            this.netzansicht.AllowDragOut = false;
+            this.netzansicht.AllowDrop = false;
+            this.netzansicht.AllowEdit = false;
+            this.netzansicht.AllowInsert = false;
+            this.netzansicht.AllowLink = false;
+            this.netzansicht.AllowMove = false;
+            this.netzansicht.AllowReshape = false;
+            this.netzansicht.AllowResize = false;
+            this.netzansicht.ArrowMoveLarge = 10F;
+            this.netzansicht.ArrowMoveSmall = 1F;
+            this.netzansicht.BackColor = System.Drawing.Color.White;
+            this.netzansicht.ContextClickSingleSelection = false;
+            this.netzansicht.CurrentForm = null;
+            resources.ApplyResources(this.netzansicht, "netzansicht");
+            this.netzansicht.HatEinfaerben = false;
+            this.netzansicht.KantenLabelsVisible = false;
+            this.netzansicht.KnotenLabelsVisible = false;
+            this.netzansicht.Koordinaten0Ignoriert = false;
+            this.netzansicht.ListeZoomVerlaufChanged = null;
+            this.netzansicht.Name = "netzansicht";
+            this.netzansicht.ViewToolStartedEvent = null;
+            this.netzansicht.ViewToolStoppedEvent = null;
+            // 
+            // dockBottom
+            // 
+            this.dockBottom.AutoDockLeft = false;
+            this.dockBottom.AutoDockRight = false;
+            this.dockBottom.Controls.Add(this.cboxEEL);
+            this.dockBottom.Controls.Add(this.cboxHintergrundbild);
+            this.dockBottom.Controls.Add(this.lbFehlerStatus);
+            this.dockBottom.Controls.Add(this.cboxShowKantennamen);
+            this.dockBottom.Controls.Add(this.dockTabDiagramm);
+            resources.ApplyResources(this.dockBottom, "dockBottom");
+            this.dockBottom.Id = 1;
+            this.dockBottom.Name = "dockBottom";
+            // 
+            // cboxEEL
+            // 
+            resources.ApplyResources(this.cboxEEL, "cboxEEL");
+            this.cboxEEL.Name = "cboxEEL";
+            this.toolTip1.SetToolTip(this.cboxEEL, resources.GetString("cboxEEL.ToolTip"));
+            this.cboxEEL.UseVisualStyleBackColor = true;
+            this.cboxEEL.CheckedChanged += new System.EventHandler(this.cboxEEL_CheckStateChanged);
+            // 
+            // cboxHintergrundbild
+            // 
+            resources.ApplyResources(this.cboxHintergrundbild, "cboxHintergrundbild");
+            this.cboxHintergrundbild.Name = "cboxHintergrundbild";
+            this.toolTip1.SetToolTip(this.cboxHintergrundbild, resources.GetString("cboxHintergrundbild.ToolTip"));
+            this.cboxHintergrundbild.UseVisualStyleBackColor = true;
+            this.cboxHintergrundbild.CheckStateChanged += new System.EventHandler(this.cboxHintergrundbild_CheckStateChanged);
+            // 
+            // lbFehlerStatus
+            // 
+            this.lbFehlerStatus.BackColor = System.Drawing.SystemColors.Control;
+            resources.ApplyResources(this.lbFehlerStatus, "lbFehlerStatus");
+            this.lbFehlerStatus.Name = "lbFehlerStatus";
+            this.lbFehlerStatus.Click += new System.EventHandler(this.lbFehlerStatus_Click);
+            // 
+            // cboxShowKantennamen
+            // 
+            resources.ApplyResources(this.cboxShowKantennamen, "cboxShowKantennamen");
+            this.cboxShowKantennamen.Name = "cboxShowKantennamen";
+            this.toolTip1.SetToolTip(this.cboxShowKantennamen, resources.GetString("cboxShowKantennamen.ToolTip"));
+            this.cboxShowKantennamen.UseVisualStyleBackColor = true;
+            this.cboxShowKantennamen.CheckedChanged += new System.EventHandler(this.cboxShowKantennamen_CheckedChanged);
+            // 
+            // dockTabDiagramm
+            // 
+            this.dockTabDiagramm.Alignment = System.Windows.Forms.TabAlignment.Bottom;
+            this.dockTabDiagramm.AutoHiding = true;
+            this.dockTabDiagramm.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dockTabDiagramm.CanAutoHide = true;
+            this.dockTabDiagramm.CanCloseTabs = true;
+            this.dockTabDiagramm.CanMoveTabs = true;
+            this.dockTabDiagramm.KeepClosedPages = false;
+            resources.ApplyResources(this.dockTabDiagramm, "dockTabDiagramm");
+            this.dockTabDiagramm.MultiLine = true;
+            this.dockTabDiagramm.Name = "dockTabDiagramm";
+            this.dockTabDiagramm.ShowCaption = true;
+            this.dockTabDiagramm.TabsSpacing = 5;
+            this.dockTabDiagramm.TabStyle = C1.Win.C1Command.TabStyleEnum.Office2010;
+            this.dockTabDiagramm.UIStrings.Content = ((string[])(resources.GetObject("dockTabDiagramm.UIStrings.Content")));
+            this.dockTabDiagramm.VisualStyle = C1.Win.C1Command.VisualStyle.Office2010Silver;
+            this.dockTabDiagramm.VisualStyleBase = C1.Win.C1Command.VisualStyle.Office2010Silver;
+            this.dockTabDiagramm.SizeChanged += new System.EventHandler(this.dockTabDiagramm_SizeChanged);
+            // 
+            // dockSide
+            // 
+            this.dockSide.AllowFloat = false;
+            this.dockSide.AutoDockBottom = false;
+            this.dockSide.AutoDockTop = false;
+            this.dockSide.Controls.Add(this.dockTabTree);
+            resources.ApplyResources(this.dockSide, "dockSide");
+            this.dockSide.Id = 5;
+            this.dockSide.Name = "dockSide";
+            this.dockSide.ControlAdded += new System.Windows.Forms.ControlEventHandler(this.dockSide_ControlAdded);
+            this.dockSide.ControlRemoved += new System.Windows.Forms.ControlEventHandler(this.dockSide_ControlRemoved);
+            // 
+            // dockTabTree
+            // 
+            this.dockTabTree.Alignment = System.Windows.Forms.TabAlignment.Bottom;
+            this.dockTabTree.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dockTabTree.CanAutoHide = true;
+            this.dockTabTree.Controls.Add(this.pageTree);
+            resources.ApplyResources(this.dockTabTree, "dockTabTree");
+            this.dockTabTree.Name = "dockTabTree";
+            this.dockTabTree.ShowCaption = true;
+            this.dockTabTree.ShowSingleTab = false;
+            this.dockTabTree.TabSizeMode = C1.Win.C1Command.TabSizeModeEnum.Fit;
+            this.dockTabTree.TabsSpacing = 5;
+            this.dockTabTree.TabStyle = C1.Win.C1Command.TabStyleEnum.Office2010;
+            this.dockTabTree.UIStrings.Content = ((string[])(resources.GetObject("dockTabTree.UIStrings.Content")));
+            this.dockTabTree.VisualStyle = C1.Win.C1Command.VisualStyle.Office2010Blue;
+            this.dockTabTree.VisualStyleBase = C1.Win.C1Command.VisualStyle.Office2010Blue;
+            // 
+            // pageTree
+            // 
+            this.pageTree.CaptionVisible = true;
+            this.pageTree.Controls.Add(this.splitContainer2);
+            resources.ApplyResources(this.pageTree, "pageTree");
+            this.pageTree.Name = "pageTree";
+            // 
+            // splitContainer2
+            // 
+            resources.ApplyResources(this.splitContainer2, "splitContainer2");
+            this.splitContainer2.Name = "splitContainer2";
+            this.splitContainer2.Panel1.Controls.Add(this.ucTreeView1);
+            this.splitContainer2.Panel2.Controls.Add(this.tabControl1);
+            // 
+            // ucTreeView1
+            // 
+            resources.ApplyResources(this.ucTreeView1, "ucTreeView1");
+            this.ucTreeView1.FileClose_Click = null;
+            this.ucTreeView1.Name = "ucTreeView1";
+            this.ucTreeView1.TreeViewControl_AfterSelect = null;
+            this.ucTreeView1.UcManagerDelegate = null;
+            // 
+            // tabControl1
+            // 
+            resources.ApplyResources(this.tabControl1, "tabControl1");
+            this.tabControl1.Controls.Add(this.tabOverview);
+            this.tabControl1.Controls.Add(this.tabInfo);
+            this.tabControl1.Name = "tabControl1";
+            this.tabControl1.SelectedIndex = 0;
+            // 
+            // tabOverview
+            // 
+            this.tabOverview.Controls.Add(this.netzansichtÜbersicht);
+            resources.ApplyResources(this.tabOverview, "tabOverview");
+            this.tabOverview.Name = "tabOverview";
+            this.tabOverview.UseVisualStyleBackColor = true;
+            // 
+            // netzansichtÜbersicht
+            // 
+            this.netzansichtÜbersicht.AllowCopy = false;
+            this.netzansichtÜbersicht.AllowDelete = false;
+            this.netzansichtÜbersicht.AllowDragOut = false;
+            this.netzansichtÜbersicht.AllowDrop = false;
+            this.netzansichtÜbersicht.AllowEdit = false;
+            this.netzansichtÜbersicht.AllowInsert = false;
+            this.netzansichtÜbersicht.AllowLink = false;
+            this.netzansichtÜbersicht.AllowReshape = false;
+            this.netzansichtÜbersicht.AllowResize = false;
+            this.netzansichtÜbersicht.ArrowMoveLarge = 10F;
+            this.netzansichtÜbersicht.ArrowMoveSmall = 1F;
+            this.netzansichtÜbersicht.BackColor = System.Drawing.Color.White;
+            resources.ApplyResources(this.netzansichtÜbersicht, "netzansichtÜbersicht");
+            this.netzansichtÜbersicht.DocScale = 0.125F;
+            this.netzansichtÜbersicht.DragsRealtime = true;
+            this.netzansichtÜbersicht.Name = "netzansichtÜbersicht";
+            this.netzansichtÜbersicht.ShowsNegativeCoordinates = false;
+            this.netzansichtÜbersicht.Resize += new System.EventHandler(this.netzansichtÜbersicht_Resize);
+            // 
+            // tabInfo
+            // 
+            this.tabInfo.Controls.Add(this.pgridInfo);
+            this.tabInfo.Controls.Add(this.txtInfo);
+            resources.ApplyResources(this.tabInfo, "tabInfo");
+            this.tabInfo.Name = "tabInfo";
+            this.tabInfo.UseVisualStyleBackColor = true;
+            // 
+            // pgridInfo
+            // 
+            resources.ApplyResources(this.pgridInfo, "pgridInfo");
+            this.pgridInfo.Name = "pgridInfo";
+            // 
+            // txtInfo
+            // 
+            resources.ApplyResources(this.txtInfo, "txtInfo");
+            this.txtInfo.Name = "txtInfo";
+            this.txtInfo.ReadOnly = true;
+            // 
+            // toolStripNetzansicht
+            // 
+            this.toolStripNetzansicht.BackColor = System.Drawing.SystemColors.Control;
+            resources.ApplyResources(this.toolStripNetzansicht, "toolStripNetzansicht");
+            this.toolStripNetzansicht.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.btnToolDefault,
+            this.btnPanTool,
+            this.btnZoomTool,
+            this.toolStripSeparator17,
+            this.btnZoomIn,
+            this.btnZoomOut,
+            this.btnZoomToFit,
+            this.btnVorherigeAnsicht,
+            this.btnNaechsteAnsicht,
+            this.toolStripButton1});
+            this.toolStripNetzansicht.Name = "toolStripNetzansicht";
+            // 
+            // btnToolDefault
+            // 
+            resources.ApplyResources(this.btnToolDefault, "btnToolDefault");
+            this.btnToolDefault.BackColor = System.Drawing.SystemColors.Control;
+            this.btnToolDefault.CheckOnClick = true;
+            this.btnToolDefault.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.btnToolDefault.Name = "btnToolDefault";
+            this.btnToolDefault.Click += new System.EventHandler(this.btnToolDefault_Click);
+            // 
+            // btnPanTool
+            // 
+            this.btnPanTool.CheckOnClick = true;
+            this.btnPanTool.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            resources.ApplyResources(this.btnPanTool, "btnPanTool");
+            this.btnPanTool.Name = "btnPanTool";
+            this.btnPanTool.Click += new System.EventHandler(this.btnPanTool_Click);
+            // 
+            // btnZoomTool
+            // 
+            resources.ApplyResources(this.btnZoomTool, "btnZoomTool");
+            this.btnZoomTool.CheckOnClick = true;
+            this.btnZoomTool.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.btnZoomTool.Name = "btnZoomTool";
+            this.btnZoomTool.Click += new System.EventHandler(this.btnZoomTool_Click);
+            // 
+            // toolStripSeparator17
+            // 
+            this.toolStripSeparator17.Name = "toolStripSeparator17";
+            resources.ApplyResources(this.toolStripSeparator17, "toolStripSeparator17");
+            // 
+            // btnZoomIn
+            // 
+            this.btnZoomIn.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            resources.ApplyResources(this.btnZoomIn, "btnZoomIn");
+            this.btnZoomIn.Name = "btnZoomIn";
+            this.btnZoomIn.Click += new System.EventHandler(this.mnuNetzansichtZoomIn_Click);
+            // 
+            // btnZoomOut
+            // 
+            this.btnZoomOut.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            resources.ApplyResources(this.btnZoomOut, "btnZoomOut");
+            this.btnZoomOut.Name = "btnZoomOut";
+            this.btnZoomOut.Click += new System.EventHandler(this.mnuNetzansichtZoomOut_Click);
+            // 
+            // btnZoomToFit
+            // 
+            resources.ApplyResources(this.btnZoomToFit, "btnZoomToFit");
+            this.btnZoomToFit.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.btnZoomToFit.Name = "btnZoomToFit";
+            this.btnZoomToFit.Click += new System.EventHandler(this.mnuNetzansichtZoomAll_Click);
+            // 
+            // btnVorherigeAnsicht
+            // 
+            resources.ApplyResources(this.btnVorherigeAnsicht, "btnVorherigeAnsicht");
+            this.btnVorherigeAnsicht.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.btnVorherigeAnsicht.Name = "btnVorherigeAnsicht";
+            this.btnVorherigeAnsicht.Click += new System.EventHandler(this.btnVorherigeAnsicht_Click);
+            // 
+            // btnNaechsteAnsicht
+            // 
+            resources.ApplyResources(this.btnNaechsteAnsicht, "btnNaechsteAnsicht");
+            this.btnNaechsteAnsicht.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.btnNaechsteAnsicht.Name = "btnNaechsteAnsicht";
+            this.btnNaechsteAnsicht.Click += new System.EventHandler(this.btnNaechsteAnsicht_Click);
+            // 
+            // toolStripButton1
+            // 
+            this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripButton1.Name = "toolStripButton1";
+            resources.ApplyResources(this.toolStripButton1, "toolStripButton1");
+            // 
+            // mnuMain
+            // 
+            this.mnuMain.BackColor = System.Drawing.SystemColors.Control;
+            resources.ApplyResources(this.mnuMain, "mnuMain");
+            this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuFile,
+            this.mnuAnsicht,
+            this.mnuNetzansicht,
+            this.mnuExtras,
+            this.mnuFenster,
+            this.mnuHelp});
+            this.mnuMain.Name = "mnuMain";
+            // 
+            // mnuFile
+            // 
+            this.mnuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuFileOpen,
+            this.mnuFileClose,
+            this.toolStripSeparator7,
+            this.mnuFileImport,
+            this.mnuFileExport,
+            this.mnuFileArchiv,
+            this.toolStripSeparator9,
+            this.mnuProjFileOpen,
+            this.mnuProjFileSave,
+            this.toolStripSeparator2,
+            this.mnuFileLast,
+            this.toolStripSeparator1,
+            this.mnuFileExit});
+            this.mnuFile.Name = "mnuFile";
+            resources.ApplyResources(this.mnuFile, "mnuFile");
+            this.mnuFile.DropDownOpening += new System.EventHandler(this.mnuFile_DropDownOpening);
+            // 
+            // mnuFileOpen
+            // 
+            this.mnuFileOpen.Name = "mnuFileOpen";
+            resources.ApplyResources(this.mnuFileOpen, "mnuFileOpen");
+            this.mnuFileOpen.Click += new System.EventHandler(this.mnuDatabaseOpen_Click);
+            // 
+            // mnuFileClose
+            // 
+            this.mnuFileClose.Name = "mnuFileClose";
+            resources.ApplyResources(this.mnuFileClose, "mnuFileClose");
+            this.mnuFileClose.Click += new System.EventHandler(this.mnuFileClose_Click);
+            // 
+            // toolStripSeparator7
+            // 
+            this.toolStripSeparator7.Name = "toolStripSeparator7";
+            resources.ApplyResources(this.toolStripSeparator7, "toolStripSeparator7");
+            // 
+            // mnuFileImport
+            // 
+            resources.ApplyResources(this.mnuFileImport, "mnuFileImport");
+            this.mnuFileImport.Name = "mnuFileImport";
+            // 
+            // mnuFileExport
+            // 
+            resources.ApplyResources(this.mnuFileExport, "mnuFileExport");
+            this.mnuFileExport.Name = "mnuFileExport";
+            // 
+            // mnuFileArchiv
+            // 
+            this.mnuFileArchiv.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuFileArchivInput,
+            this.mnuFileArchivOutput,
+            this.mnuFileArchivAlles});
+            this.mnuFileArchiv.Name = "mnuFileArchiv";
+            resources.ApplyResources(this.mnuFileArchiv, "mnuFileArchiv");
+            // 
+            // mnuFileArchivInput
+            // 
+            resources.ApplyResources(this.mnuFileArchivInput, "mnuFileArchivInput");
+            this.mnuFileArchivInput.Name = "mnuFileArchivInput";
+            this.mnuFileArchivInput.Click += new System.EventHandler(this.mnuFileArchivInput_Click);
+            // 
+            // mnuFileArchivOutput
+            // 
+            resources.ApplyResources(this.mnuFileArchivOutput, "mnuFileArchivOutput");
+            this.mnuFileArchivOutput.Name = "mnuFileArchivOutput";
+            this.mnuFileArchivOutput.Click += new System.EventHandler(this.mnuFileArchivOutput_Click);
+            // 
+            // mnuFileArchivAlles
+            // 
+            resources.ApplyResources(this.mnuFileArchivAlles, "mnuFileArchivAlles");
+            this.mnuFileArchivAlles.Name = "mnuFileArchivAlles";
+            this.mnuFileArchivAlles.Click += new System.EventHandler(this.mnuFileArchivAlles_Click);
+            // 
+            // toolStripSeparator9
+            // 
+            this.toolStripSeparator9.Name = "toolStripSeparator9";
+            resources.ApplyResources(this.toolStripSeparator9, "toolStripSeparator9");
+            // 
+            // mnuProjFileOpen
+            // 
+            this.mnuProjFileOpen.Name = "mnuProjFileOpen";
+            resources.ApplyResources(this.mnuProjFileOpen, "mnuProjFileOpen");
+            this.mnuProjFileOpen.Click += new System.EventHandler(this.mnuProjFileOpen_Click);
+            // 
+            // mnuProjFileSave
+            // 
+            this.mnuProjFileSave.Name = "mnuProjFileSave";
+            resources.ApplyResources(this.mnuProjFileSave, "mnuProjFileSave");
+            this.mnuProjFileSave.Click += new System.EventHandler(this.mnuProjFileSave_Click);
+            // 
+            // toolStripSeparator2
+            // 
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            resources.ApplyResources(this.toolStripSeparator2, "toolStripSeparator2");
+            // 
+            // mnuFileLast
+            // 
+            resources.ApplyResources(this.mnuFileLast, "mnuFileLast");
+            this.mnuFileLast.Name = "mnuFileLast";
+            // 
+            // toolStripSeparator1
+            // 
+            this.toolStripSeparator1.Name = "toolStripSeparator1";
+            resources.ApplyResources(this.toolStripSeparator1, "toolStripSeparator1");
+            // 
+            // mnuFileExit
+            // 
+            this.mnuFileExit.Name = "mnuFileExit";
+            resources.ApplyResources(this.mnuFileExit, "mnuFileExit");
+            this.mnuFileExit.Click += new System.EventHandler(this.mnuFileExit_Click);
+            // 
+            // mnuAnsicht
+            // 
+            this.mnuAnsicht.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuGanglinie,
+            this.toolStripSeparator13,
+            this.mnuGLmitKonstanten,
+            this.toolStripSeparator14,
+            this.mnuLaengsschnitt,
+            this.mnuAnsichtExtern});
+            this.mnuAnsicht.Name = "mnuAnsicht";
+            resources.ApplyResources(this.mnuAnsicht, "mnuAnsicht");
+            this.mnuAnsicht.DropDownOpening += new System.EventHandler(this.mnuAnsicht_DropDownOpening);
+            // 
+            // mnuGanglinie
+            // 
+            this.mnuGanglinie.Name = "mnuGanglinie";
+            resources.ApplyResources(this.mnuGanglinie, "mnuGanglinie");
+            this.mnuGanglinie.Click += new System.EventHandler(this.mnuGanglinie_Click);
+            // 
+            // toolStripSeparator13
+            // 
+            this.toolStripSeparator13.Name = "toolStripSeparator13";
+            resources.ApplyResources(this.toolStripSeparator13, "toolStripSeparator13");
+            // 
+            // mnuGLmitKonstanten
+            // 
+            this.mnuGLmitKonstanten.CheckOnClick = true;
+            this.mnuGLmitKonstanten.Name = "mnuGLmitKonstanten";
+            resources.ApplyResources(this.mnuGLmitKonstanten, "mnuGLmitKonstanten");
+            this.mnuGLmitKonstanten.Click += new System.EventHandler(this.mnuGLmitKonstanten_Click);
+            // 
+            // toolStripSeparator14
+            // 
+            this.toolStripSeparator14.Name = "toolStripSeparator14";
+            resources.ApplyResources(this.toolStripSeparator14, "toolStripSeparator14");
+            // 
+            // mnuLaengsschnitt
+            // 
+            resources.ApplyResources(this.mnuLaengsschnitt, "mnuLaengsschnitt");
+            this.mnuLaengsschnitt.Name = "mnuLaengsschnitt";
+            this.mnuLaengsschnitt.Click += new System.EventHandler(this.mnuLaengsschnitt_Click);
+            // 
+            // mnuAnsichtExtern
+            // 
+            resources.ApplyResources(this.mnuAnsichtExtern, "mnuAnsichtExtern");
+            this.mnuAnsichtExtern.Name = "mnuAnsichtExtern";
+            // 
+            // mnuNetzansicht
+            // 
+            this.mnuNetzansicht.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuNetzansichtDisplay,
+            this.mnuShowKnotennamen,
+            this.mnuShowKantennamen,
+            this.mnu0KoordsIgnore,
+            this.mnuNetzEEL,
+            this.mnuHintergrundbildAnzeigen,
+            this.mnuRegenhoehen,
+            this.toolStripSeparator3,
+            this.mnuNetzansichtZoomOut,
+            this.mnuNetzansichtZoomIn,
+            this.mnuNetzansichtAlles,
+            this.toolStripSeparator5,
+            this.mnuNetzansichtSearch,
+            this.toolStripSeparator4,
+            this.mnuNetzansichtColor,
+            this.mnuNetzansichtAuswahlNachFarbe,
+            this.toolStripSeparator10,
+            this.mnuNetzansichtSpeichern,
+            this.mnuNetzansichtKopieren});
+            this.mnuNetzansicht.Name = "mnuNetzansicht";
+            resources.ApplyResources(this.mnuNetzansicht, "mnuNetzansicht");
+            // 
+            // mnuNetzansichtDisplay
+            // 
+            this.mnuNetzansichtDisplay.Checked = true;
+            this.mnuNetzansichtDisplay.CheckOnClick = true;
+            this.mnuNetzansichtDisplay.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.mnuNetzansichtDisplay.Name = "mnuNetzansichtDisplay";
+            resources.ApplyResources(this.mnuNetzansichtDisplay, "mnuNetzansichtDisplay");
+            this.mnuNetzansichtDisplay.Click += new System.EventHandler(this.mnuNetzansichtDisplay_Click);
+            // 
+            // mnuShowKnotennamen
+            // 
+            this.mnuShowKnotennamen.CheckOnClick = true;
+            this.mnuShowKnotennamen.Name = "mnuShowKnotennamen";
+            resources.ApplyResources(this.mnuShowKnotennamen, "mnuShowKnotennamen");
+            this.mnuShowKnotennamen.Click += new System.EventHandler(this.mnuShowKnotennamen_Click);
+            // 
+            // mnuShowKantennamen
+            // 
+            this.mnuShowKantennamen.CheckOnClick = true;
+            this.mnuShowKantennamen.Name = "mnuShowKantennamen";
+            resources.ApplyResources(this.mnuShowKantennamen, "mnuShowKantennamen");
+            this.mnuShowKantennamen.Click += new System.EventHandler(this.mnuShowKantennamen_Click);
+            // 
+            // mnu0KoordsIgnore
+            // 
+            this.mnu0KoordsIgnore.CheckOnClick = true;
+            this.mnu0KoordsIgnore.Name = "mnu0KoordsIgnore";
+            resources.ApplyResources(this.mnu0KoordsIgnore, "mnu0KoordsIgnore");
+            this.mnu0KoordsIgnore.Click += new System.EventHandler(this.mnu0KoordsIgnore_Click);
+            // 
+            // mnuNetzEEL
+            // 
+            this.mnuNetzEEL.CheckOnClick = true;
+            resources.ApplyResources(this.mnuNetzEEL, "mnuNetzEEL");
+            this.mnuNetzEEL.Name = "mnuNetzEEL";
+            this.mnuNetzEEL.CheckedChanged += new System.EventHandler(this.mnuNetzEEL_CheckStateChanged);
+            // 
+            // mnuHintergrundbildAnzeigen
+            // 
+            this.mnuHintergrundbildAnzeigen.CheckOnClick = true;
+            resources.ApplyResources(this.mnuHintergrundbildAnzeigen, "mnuHintergrundbildAnzeigen");
+            this.mnuHintergrundbildAnzeigen.Name = "mnuHintergrundbildAnzeigen";
+            this.mnuHintergrundbildAnzeigen.CheckStateChanged += new System.EventHandler(this.mnuHintergrundbildAnzeigen_CheckStateChanged);
+            // 
+            // mnuRegenhoehen
+            // 
+            this.mnuRegenhoehen.CheckOnClick = true;
+            resources.ApplyResources(this.mnuRegenhoehen, "mnuRegenhoehen");
+            this.mnuRegenhoehen.Name = "mnuRegenhoehen";
+            this.mnuRegenhoehen.CheckStateChanged += new System.EventHandler(this.mnuRegenhoehen_CheckStateChanged);
+            // 
+            // toolStripSeparator3
+            // 
+            this.toolStripSeparator3.Name = "toolStripSeparator3";
+            resources.ApplyResources(this.toolStripSeparator3, "toolStripSeparator3");
+            // 
+            // mnuNetzansichtZoomOut
+            // 
+            this.mnuNetzansichtZoomOut.Name = "mnuNetzansichtZoomOut";
+            resources.ApplyResources(this.mnuNetzansichtZoomOut, "mnuNetzansichtZoomOut");
+            this.mnuNetzansichtZoomOut.Click += new System.EventHandler(this.mnuNetzansichtZoomOut_Click);
+            // 
+            // mnuNetzansichtZoomIn
+            // 
+            this.mnuNetzansichtZoomIn.Name = "mnuNetzansichtZoomIn";
+            resources.ApplyResources(this.mnuNetzansichtZoomIn, "mnuNetzansichtZoomIn");
+            this.mnuNetzansichtZoomIn.Click += new System.EventHandler(this.mnuNetzansichtZoomIn_Click);
+            // 
+            // mnuNetzansichtAlles
+            // 
+            this.mnuNetzansichtAlles.Name = "mnuNetzansichtAlles";
+            resources.ApplyResources(this.mnuNetzansichtAlles, "mnuNetzansichtAlles");
+            this.mnuNetzansichtAlles.Click += new System.EventHandler(this.mnuNetzansichtZoomAll_Click);
+            // 
+            // toolStripSeparator5
+            // 
+            this.toolStripSeparator5.Name = "toolStripSeparator5";
+            resources.ApplyResources(this.toolStripSeparator5, "toolStripSeparator5");
+            // 
+            // mnuNetzansichtSearch
+            // 
+            this.mnuNetzansichtSearch.Name = "mnuNetzansichtSearch";
+            resources.ApplyResources(this.mnuNetzansichtSearch, "mnuNetzansichtSearch");
+            this.mnuNetzansichtSearch.Click += new System.EventHandler(this.mnuNetzansichtSearch_Click);
+            // 
+            // toolStripSeparator4
+            // 
+            this.toolStripSeparator4.Name = "toolStripSeparator4";
+            resources.ApplyResources(this.toolStripSeparator4, "toolStripSeparator4");
+            // 
+            // mnuNetzansichtColor
+            // 
+            resources.ApplyResources(this.mnuNetzansichtColor, "mnuNetzansichtColor");
+            this.mnuNetzansichtColor.Name = "mnuNetzansichtColor";
+            this.mnuNetzansichtColor.Click += new System.EventHandler(this.mnuNetzansichtColor_Click);
+            // 
+            // mnuNetzansichtAuswahlNachFarbe
+            // 
+            resources.ApplyResources(this.mnuNetzansichtAuswahlNachFarbe, "mnuNetzansichtAuswahlNachFarbe");
+            this.mnuNetzansichtAuswahlNachFarbe.Name = "mnuNetzansichtAuswahlNachFarbe";
+            this.mnuNetzansichtAuswahlNachFarbe.Click += new System.EventHandler(this.mnuNetzansichtAuswahlNachFarbe_Click);
+            // 
+            // toolStripSeparator10
+            // 
+            this.toolStripSeparator10.Name = "toolStripSeparator10";
+            resources.ApplyResources(this.toolStripSeparator10, "toolStripSeparator10");
+            // 
+            // mnuNetzansichtSpeichern
+            // 
+            this.mnuNetzansichtSpeichern.Name = "mnuNetzansichtSpeichern";
+            resources.ApplyResources(this.mnuNetzansichtSpeichern, "mnuNetzansichtSpeichern");
+            this.mnuNetzansichtSpeichern.Click += new System.EventHandler(this.mnuNetzansichtSpeichern_Click);
+            // 
+            // mnuNetzansichtKopieren
+            // 
+            this.mnuNetzansichtKopieren.Name = "mnuNetzansichtKopieren";
+            resources.ApplyResources(this.mnuNetzansichtKopieren, "mnuNetzansichtKopieren");
+            this.mnuNetzansichtKopieren.Click += new System.EventHandler(this.mnuNetzansichtKopieren_Click);
+            // 
+            // mnuExtras
+            // 
+            this.mnuExtras.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuExtrasEinstellungen,
+            this.toolStripSeparator16,
+            this.mnuExtrasTools,
+            this.mnuMassenauswertg,
+            this.mnuMaximalauswrtg,
+            this.mnuErgebnisvergleich,
+            this.mnuModelvergleich,
+            this.sepSQL,
+            this.mnuSQL,
+            this.mnuAnimation,
+            this.toolStripSeparator15,
+            this.problemberichtToolStripMenuItem,
+            this.mnuLizenzassistent});
+            this.mnuExtras.Name = "mnuExtras";
+            resources.ApplyResources(this.mnuExtras, "mnuExtras");
+            this.mnuExtras.DropDownOpening += new System.EventHandler(this.mnuExtras_DropDownOpening);
+            // 
+            // mnuExtrasEinstellungen
+            // 
+            this.mnuExtrasEinstellungen.Name = "mnuExtrasEinstellungen";
+            resources.ApplyResources(this.mnuExtrasEinstellungen, "mnuExtrasEinstellungen");
+            this.mnuExtrasEinstellungen.Click += new System.EventHandler(this.mnuExtrasEinstellungen_Click);
+            // 
+            // toolStripSeparator16
+            // 
+            this.toolStripSeparator16.Name = "toolStripSeparator16";
+            resources.ApplyResources(this.toolStripSeparator16, "toolStripSeparator16");
+            // 
+            // mnuExtrasTools
+            // 
+            this.mnuExtrasTools.Name = "mnuExtrasTools";
+            resources.ApplyResources(this.mnuExtrasTools, "mnuExtrasTools");
+            // 
+            // mnuMassenauswertg
+            // 
+            this.mnuMassenauswertg.Name = "mnuMassenauswertg";
+            resources.ApplyResources(this.mnuMassenauswertg, "mnuMassenauswertg");
+            this.mnuMassenauswertg.Click += new System.EventHandler(this.mnuMassenauswertg_Click);
+            // 
+            // mnuMaximalauswrtg
+            // 
+            this.mnuMaximalauswrtg.Name = "mnuMaximalauswrtg";
+            resources.ApplyResources(this.mnuMaximalauswrtg, "mnuMaximalauswrtg");
+            this.mnuMaximalauswrtg.Click += new System.EventHandler(this.mnuMaximalauswrtg_Click);
+            // 
+            // mnuErgebnisvergleich
+            // 
+            this.mnuErgebnisvergleich.Name = "mnuErgebnisvergleich";
+            resources.ApplyResources(this.mnuErgebnisvergleich, "mnuErgebnisvergleich");
+            this.mnuErgebnisvergleich.Click += new System.EventHandler(this.mnuErgebnisvergleich_Click);
+            // 
+            // mnuModelvergleich
+            // 
+            this.mnuModelvergleich.Name = "mnuModelvergleich";
+            resources.ApplyResources(this.mnuModelvergleich, "mnuModelvergleich");
+            this.mnuModelvergleich.Click += new System.EventHandler(this.mnuModelvergleich_Click);
+            // 
+            // sepSQL
+            // 
+            this.sepSQL.Name = "sepSQL";
+            resources.ApplyResources(this.sepSQL, "sepSQL");
+            // 
+            // mnuSQL
+            // 
+            this.mnuSQL.Name = "mnuSQL";
+            resources.ApplyResources(this.mnuSQL, "mnuSQL");
+            this.mnuSQL.Click += new System.EventHandler(this.mnuSQL_Click);
+            // 
+            // mnuAnimation
+            // 
+            this.mnuAnimation.Name = "mnuAnimation";
+            resources.ApplyResources(this.mnuAnimation, "mnuAnimation");
+            this.mnuAnimation.Click += new System.EventHandler(this.mnuAnimation_Click);
+            // 
+            // toolStripSeparator15
+            // 
+            this.toolStripSeparator15.Name = "toolStripSeparator15";
+            resources.ApplyResources(this.toolStripSeparator15, "toolStripSeparator15");
+            // 
+            // problemberichtToolStripMenuItem
+            // 
+            this.problemberichtToolStripMenuItem.Name = "problemberichtToolStripMenuItem";
+            resources.ApplyResources(this.problemberichtToolStripMenuItem, "problemberichtToolStripMenuItem");
+            this.problemberichtToolStripMenuItem.Click += new System.EventHandler(this.problemberichtToolStripMenuItem_Click);
+            // 
+            // mnuLizenzassistent
+            // 
+            this.mnuLizenzassistent.Name = "mnuLizenzassistent";
+            resources.ApplyResources(this.mnuLizenzassistent, "mnuLizenzassistent");
+            this.mnuLizenzassistent.Click += new System.EventHandler(this.mnuLizenzassistent_Click);
+            // 
+            // mnuFenster
+            // 
+            this.mnuFenster.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuFensterGanglinien,
+            this.mnuFensterTabellen,
+            this.mnuFensterLaengsschnitte,
+            this.toolStripSeparator11,
+            this.mnuFensterClose});
+            this.mnuFenster.Name = "mnuFenster";
+            resources.ApplyResources(this.mnuFenster, "mnuFenster");
+            // 
+            // mnuFensterGanglinien
+            // 
+            this.mnuFensterGanglinien.Name = "mnuFensterGanglinien";
+            resources.ApplyResources(this.mnuFensterGanglinien, "mnuFensterGanglinien");
+            // 
+            // mnuFensterTabellen
+            // 
+            this.mnuFensterTabellen.Name = "mnuFensterTabellen";
+            resources.ApplyResources(this.mnuFensterTabellen, "mnuFensterTabellen");
+            // 
+            // mnuFensterLaengsschnitte
+            // 
+            this.mnuFensterLaengsschnitte.Name = "mnuFensterLaengsschnitte";
+            resources.ApplyResources(this.mnuFensterLaengsschnitte, "mnuFensterLaengsschnitte");
+            // 
+            // toolStripSeparator11
+            // 
+            this.toolStripSeparator11.Name = "toolStripSeparator11";
+            resources.ApplyResources(this.toolStripSeparator11, "toolStripSeparator11");
+            // 
+            // mnuFensterClose
+            // 
+            this.mnuFensterClose.Name = "mnuFensterClose";
+            resources.ApplyResources(this.mnuFensterClose, "mnuFensterClose");
+            this.mnuFensterClose.Click += new System.EventHandler(this.mnuFensterClose_Click);
+            // 
+            // mnuHelp
+            // 
+            this.mnuHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnuHelpInhalt,
+            this.mnuHelpIndex,
+            this.mnuHelpSuchen,
+            this.toolStripSeparator8,
+            this.mnuHelpHomepage,
+            this.toolStripSeparator6,
+            this.mnuHelpInfo});
+            this.mnuHelp.Name = "mnuHelp";
+            resources.ApplyResources(this.mnuHelp, "mnuHelp");
+            // 
+            // mnuHelpInhalt
+            // 
+            this.mnuHelpInhalt.Name = "mnuHelpInhalt";
+            resources.ApplyResources(this.mnuHelpInhalt, "mnuHelpInhalt");
+            this.mnuHelpInhalt.Click += new System.EventHandler(this.mnuHelpInhalt_Click);
+            // 
+            // mnuHelpIndex
+            // 
+            this.mnuHelpIndex.Name = "mnuHelpIndex";
+            resources.ApplyResources(this.mnuHelpIndex, "mnuHelpIndex");
+            this.mnuHelpIndex.Click += new System.EventHandler(this.mnuHelpIndex_Click);
+            // 
+            // mnuHelpSuchen
+            // 
+            this.mnuHelpSuchen.Name = "mnuHelpSuchen";
+            resources.ApplyResources(this.mnuHelpSuchen, "mnuHelpSuchen");
+            this.mnuHelpSuchen.Click += new System.EventHandler(this.mnuHelpSuchen_Click);
+            // 
+            // toolStripSeparator8
+            // 
+            this.toolStripSeparator8.Name = "toolStripSeparator8";
+            resources.ApplyResources(this.toolStripSeparator8, "toolStripSeparator8");
+            // 
+            // mnuHelpHomepage
+            // 
+            this.mnuHelpHomepage.Name = "mnuHelpHomepage";
+            resources.ApplyResources(this.mnuHelpHomepage, "mnuHelpHomepage");
+            this.mnuHelpHomepage.Click += new System.EventHandler(this.mnuHelpHomepage_Click);
+            // 
+            // toolStripSeparator6
+            // 
+            this.toolStripSeparator6.Name = "toolStripSeparator6";
+            resources.ApplyResources(this.toolStripSeparator6, "toolStripSeparator6");
+            // 
+            // mnuHelpInfo
+            // 
+            this.mnuHelpInfo.Name = "mnuHelpInfo";
+            resources.ApplyResources(this.mnuHelpInfo, "mnuHelpInfo");
+            this.mnuHelpInfo.Click += new System.EventHandler(this.mnuHelpInfo_Click);
+            // 
+            // toolbar
+            // 
+            this.toolbar.BackColor = System.Drawing.SystemColors.Control;
+            resources.ApplyResources(this.toolbar, "toolbar");
+            this.toolbar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.cbProdukte,
+            this.btnReports,
+            this.toolStripSeparator12});
+            this.toolbar.Name = "toolbar";
+            // 
+            // cbProdukte
+            // 
+            this.cbProdukte.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbProdukte.Name = "cbProdukte";
+            resources.ApplyResources(this.cbProdukte, "cbProdukte");
+            this.cbProdukte.SelectedIndexChanged += new System.EventHandler(this.cbProdukte_SelectedIndexChanged);
+            // 
+            // btnReports
+            // 
+            this.btnReports.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            resources.ApplyResources(this.btnReports, "btnReports");
+            this.btnReports.Name = "btnReports";
+            this.btnReports.Click += new System.EventHandler(this.mnuReports_Click);
+            // 
+            // toolStripSeparator12
+            // 
+            this.toolStripSeparator12.Name = "toolStripSeparator12";
+            resources.ApplyResources(this.toolStripSeparator12, "toolStripSeparator12");
+            // 
+            // cboxShowKnotennamen
+            // 
+            resources.ApplyResources(this.cboxShowKnotennamen, "cboxShowKnotennamen");
+            this.cboxShowKnotennamen.Name = "cboxShowKnotennamen";
+            this.toolTip1.SetToolTip(this.cboxShowKnotennamen, resources.GetString("cboxShowKnotennamen.ToolTip"));
+            this.cboxShowKnotennamen.UseVisualStyleBackColor = true;
+            this.cboxShowKnotennamen.CheckedChanged += new System.EventHandler(this.cboxShowKnotennamen_CheckedChanged);
+            // 
+            // cboxGLmitKonstanten
+            // 
+            resources.ApplyResources(this.cboxGLmitKonstanten, "cboxGLmitKonstanten");
+            this.cboxGLmitKonstanten.Name = "cboxGLmitKonstanten";
+            this.toolTip1.SetToolTip(this.cboxGLmitKonstanten, resources.GetString("cboxGLmitKonstanten.ToolTip"));
+            this.cboxGLmitKonstanten.UseVisualStyleBackColor = true;
+            this.cboxGLmitKonstanten.CheckedChanged += new System.EventHandler(this.cboxKonstLinienGL_CheckedChanged);
+            // 
+            // cbox0KoordIgnore
+            // 
+            resources.ApplyResources(this.cbox0KoordIgnore, "cbox0KoordIgnore");
+            this.cbox0KoordIgnore.Name = "cbox0KoordIgnore";
+            this.toolTip1.SetToolTip(this.cbox0KoordIgnore, resources.GetString("cbox0KoordIgnore.ToolTip"));
+            this.cbox0KoordIgnore.UseVisualStyleBackColor = true;
+            this.cbox0KoordIgnore.CheckedChanged += new System.EventHandler(this.cbox0KoordIgnore_CheckedChanged);
+            // 
+            // saveBitmapDialog
+            // 
+            this.saveBitmapDialog.DefaultExt = "wmf";
+            resources.ApplyResources(this.saveBitmapDialog, "saveBitmapDialog");
+            // 
+            // imageListFehler
+            // 
+            this.imageListFehler.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListFehler.ImageStream")));
+            this.imageListFehler.TransparentColor = System.Drawing.Color.Transparent;
+            this.imageListFehler.Images.SetKeyName(0, "Validate1.png");
+            this.imageListFehler.Images.SetKeyName(1, "SeriousWarning1.png");
+            this.imageListFehler.Images.SetKeyName(2, "Warning.png");
+            // 
+            // FrmViewerMain
+            // 
+            this.AllowDrop = true;
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.toolStripContainer1);
+            this.MainMenuStrip = this.mnuMain;
+            this.Name = "FrmViewerMain";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.Load += new System.EventHandler(this.FrmViewerMain_Load);
+            this.Shown += new System.EventHandler(this.Form1_Shown);
+            this.DragDrop += new System.Windows.Forms.DragEventHandler(this.Form1_DragDrop);
+            this.DragEnter += new System.Windows.Forms.DragEventHandler(this.Form1_DragEnter);
+            this.toolStripContainer1.BottomToolStripPanel.ResumeLayout(false);
+            this.toolStripContainer1.BottomToolStripPanel.PerformLayout();
+            this.toolStripContainer1.ContentPanel.ResumeLayout(false);
+            this.toolStripContainer1.LeftToolStripPanel.ResumeLayout(false);
+            this.toolStripContainer1.LeftToolStripPanel.PerformLayout();
+            this.toolStripContainer1.TopToolStripPanel.ResumeLayout(false);
+            this.toolStripContainer1.TopToolStripPanel.PerformLayout();
+            this.toolStripContainer1.ResumeLayout(false);
+            this.toolStripContainer1.PerformLayout();
+            this.statusStrip1.ResumeLayout(false);
+            this.statusStrip1.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dockBottom)).EndInit();
+            this.dockBottom.ResumeLayout(false);
+            this.dockBottom.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dockTabDiagramm)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dockSide)).EndInit();
+            this.dockSide.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.dockTabTree)).EndInit();
+            this.dockTabTree.ResumeLayout(false);
+            this.pageTree.ResumeLayout(false);
+            this.splitContainer2.Panel1.ResumeLayout(false);
+            this.splitContainer2.Panel2.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer2)).EndInit();
+            this.splitContainer2.ResumeLayout(false);
+            this.tabControl1.ResumeLayout(false);
+            this.tabOverview.ResumeLayout(false);
+            this.tabInfo.ResumeLayout(false);
+            this.tabInfo.PerformLayout();
+            this.toolStripNetzansicht.ResumeLayout(false);
+            this.toolStripNetzansicht.PerformLayout();
+            this.mnuMain.ResumeLayout(false);
+            this.mnuMain.PerformLayout();
+            this.toolbar.ResumeLayout(false);
+            this.toolbar.PerformLayout();
+            this.ResumeLayout(false);
+        }
 
         #endregion
     }

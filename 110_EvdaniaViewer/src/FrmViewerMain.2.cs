@@ -1061,7 +1061,7 @@ namespace Evdania.Viewer
 
         private void mnuHelp_Click(object sender, EventArgs e)
         {
-            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.KOSIM) // kosim
+            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.Kosim) // kosim
             {
                 mnuHelpInfo.Image = Resources.KosimVBMP;
                 mnuHilfeInfoÜberHEv2.Image = Resources.KosimVBMP;

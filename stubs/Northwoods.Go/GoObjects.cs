@@ -9,7 +9,7 @@ using System.Drawing.Drawing2D;
 namespace Northwoods.Go
 {
     /// <summary>The model of a diagram: its objects in layers.</summary>
-    public class GoDocument : IEnumerable<GoObject>
+    public class GoDocument : IGoCollection
     {
         public GoDocument() { Layers = new GoLayerCollection(this); }
         public GoLayerCollection Layers { get; }
@@ -22,15 +22,28 @@ namespace Northwoods.Go
         public virtual void Add(GoObject obj) { DefaultLayer.Add(obj); }
         public virtual void Remove(GoObject obj) { obj?.Layer?.Remove(obj); }
         public void Clear() { foreach (GoLayer l in Layers) l.Clear(); OnChanged(); }
+        void IGoCollection.Remove(GoObject obj) { Remove(obj); }
+        public bool Contains(GoObject obj) => obj?.Document == this;
+        public IEnumerable<GoObject> Backwards { get { var all = new List<GoObject>((IEnumerable<GoObject>)this); all.Reverse(); return all; } }
         public int Count { get { int n = 0; foreach (GoLayer l in Layers) n += l.Count; return n; } }
         public SizeF Size => Bounds.Size;
+        public static RectangleF ComputeBounds(IGoCollection coll, GoView view)
+        {
+            RectangleF r = RectangleF.Empty; bool first = true;
+            foreach (GoObject o in coll) { r = first ? o.Bounds : RectangleF.Union(r, o.Bounds); first = false; }
+            return r;
+        }
         public PointF TopLeft => Bounds.Location;
 
-        /// <summary>The union of the bounds of all visible objects.</summary>
+        private RectangleF? bounds;
+
+        /// <summary>The set bounds, else the union of the bounds of all visible objects.</summary>
         public RectangleF Bounds
         {
+            set => bounds = value;
             get
             {
+                if (bounds.HasValue) return bounds.Value;
                 RectangleF r = RectangleF.Empty; bool first = true;
                 foreach (GoObject o in this)
                 {
@@ -150,6 +163,34 @@ namespace Northwoods.Go
         /// <summary>The point the object is placed by: its centre.</summary>
         public virtual PointF Location { get => Center; set => Center = value; }
 
+        /// <summary>Spot numbers as GoDiagram counts them: the corners and middles of the bounds.</summary>
+        public const int NoSpot = 0, TopLeft = 2, MiddleTop = 32, TopRight = 4, MiddleRight = 64, BottomRight = 8,
+            MiddleBottom = 128, BottomLeft = 16, MiddleLeft = 256, Middle = 1, MiddleCenter = 1;
+
+        /// <summary>The document point of a spot of the bounds.</summary>
+        public virtual PointF GetSpotLocation(int spot)
+        {
+            RectangleF b = Bounds;
+            float x = b.X + b.Width / 2, y = b.Y + b.Height / 2;
+            if (spot == TopLeft || spot == MiddleLeft || spot == BottomLeft) x = b.X;
+            if (spot == TopRight || spot == MiddleRight || spot == BottomRight) x = b.Right;
+            if (spot == TopLeft || spot == MiddleTop || spot == TopRight) y = b.Y;
+            if (spot == BottomLeft || spot == MiddleBottom || spot == BottomRight) y = b.Bottom;
+            return new PointF(x, y);
+        }
+
+        /// <summary>Moves the object so that its spot lies at the point.</summary>
+        public virtual void SetSpotLocation(int spot, PointF p)
+        {
+            PointF cur = GetSpotLocation(spot);
+            Position = new PointF(Position.X + p.X - cur.X, Position.Y + p.Y - cur.Y);
+        }
+
+        public void SetSpotLocation(int spot, GoObject obj, int otherSpot) { SetSpotLocation(spot, obj.GetSpotLocation(otherSpot)); }
+        public void SetSizeKeepingLocation(SizeF size) { PointF c = Location; Size = size; Location = c; }
+        public bool AutoRescales { get; set; } = true;
+        public GoObject SelectionObject => this;
+
         public virtual string ToolTipText { get; set; }
         public virtual string GetToolTip(GoView view) => ToolTipText;
         public virtual GoContextMenu GetContextMenu(GoView view) => null;
@@ -228,6 +269,7 @@ namespace Northwoods.Go
         public Brush Brush { get; set; }
         public Color PenColor { get => Pen?.Color ?? Color.Empty; set => Pen = new Pen(value, PenWidth); }
         public float PenWidth { get => Pen?.Width ?? 0; set => Pen = new Pen(PenColor.IsEmpty ? Color.Black : PenColor, value); }
+        public Color BrushForeColor { get => BrushColor; set => BrushColor = value; }
         public Color BrushColor
         {
             get => (Brush as SolidBrush)?.Color ?? Color.Empty;
@@ -258,10 +300,35 @@ namespace Northwoods.Go
     /// <summary>A triangle with its tip at the top.</summary>
     public class GoTriangle : GoShape
     {
+        private PointF? a, b, c;
+        public PointF A { get => a ?? new PointF(Bounds.X + Bounds.Width / 2, Bounds.Y); set { a = value; Fit(); } }
+        public PointF B { get => b ?? new PointF(Bounds.Right, Bounds.Bottom); set { b = value; Fit(); } }
+        public PointF C { get => c ?? new PointF(Bounds.X, Bounds.Bottom); set { c = value; Fit(); } }
+        private void Fit()
+        {
+            if (a == null || b == null || c == null) return;
+            PointF p = a.Value, q = b.Value, r = c.Value;
+            float x0 = Math.Min(p.X, Math.Min(q.X, r.X)), y0 = Math.Min(p.Y, Math.Min(q.Y, r.Y));
+            base.Bounds = RectangleF.FromLTRB(x0, y0, Math.Max(p.X, Math.Max(q.X, r.X)), Math.Max(p.Y, Math.Max(q.Y, r.Y)));
+        }
+        public override RectangleF Bounds
+        {
+            get => base.Bounds;
+            set
+            {
+                RectangleF old = base.Bounds;
+                if (a != null && b != null && c != null && old.Width > 0 && old.Height > 0)
+                {
+                    Func<PointF, PointF> map = pt => new PointF(value.X + (pt.X - old.X) * value.Width / old.Width, value.Y + (pt.Y - old.Y) * value.Height / old.Height);
+                    a = map(a.Value); b = map(b.Value); c = map(c.Value);
+                }
+                base.Bounds = value;
+            }
+        }
         public override void Paint(Graphics g, GoView view)
         {
             RectangleF b = Bounds;
-            PointF[] pts = { new PointF(b.X + b.Width / 2, b.Y), new PointF(b.Right, b.Bottom), new PointF(b.X, b.Bottom) };
+            PointF[] pts = { A, B, C };
             if (Brush != null) g.FillPolygon(Brush, pts);
             if (Pen != null) using (var p = new Pen(Pen.Color, Width1(Pen, view))) g.DrawPolygon(p, pts);
         }
@@ -270,7 +337,7 @@ namespace Northwoods.Go
     /// <summary>A figure of straight lines through points.</summary>
     public class GoDrawing : GoShape
     {
-        protected readonly List<PointF> points = new List<PointF>();
+        protected List<PointF> points = new List<PointF>();
         public int PointsCount => points.Count;
         public PointF GetPoint(int i) => points[i];
         public void SetPoint(int i, PointF p) { points[i] = p; Changed(); }
@@ -278,6 +345,20 @@ namespace Northwoods.Go
         public void ClearPoints() { points.Clear(); Changed(); }
         public PointF[] CopyPointsArray() => points.ToArray();
         public void SetPoints(PointF[] pts) { points.Clear(); points.AddRange(pts); Changed(); }
+
+        /// <summary>Turns the points about a point by the angle in degrees.</summary>
+        public void Rotate(PointF center, float angle)
+        {
+            double r = angle * Math.PI / 180, cos = Math.Cos(r), sin = Math.Sin(r);
+            for (int i = 0; i < points.Count; i++)
+            {
+                float dx = points[i].X - center.X, dy = points[i].Y - center.Y;
+                points[i] = new PointF((float)(center.X + dx * cos - dy * sin), (float)(center.Y + dx * sin + dy * cos));
+            }
+            Changed();
+        }
+
+        public GoDrawing Copy() { var d = (GoDrawing)MemberwiseClone(); d.points = new List<PointF>(points); d.Parent = null; d.Layer = null; return d; }
         public override RectangleF Bounds
         {
             get
@@ -344,6 +425,7 @@ namespace Northwoods.Go
         public bool Multiline { get; set; }
         public bool Wrapping { get; set; }
         public bool AutoResizes { get; set; } = true;
+        public Font Font { get => new Font(FamilyName, FontSize, Bold ? FontStyle.Bold : FontStyle.Regular); set { if (value != null) { FamilyName = value.FontFamily.Name; FontSize = value.Size; Bold = value.Bold; } } }
 
         public override RectangleF Bounds
         {
@@ -394,6 +476,8 @@ namespace Northwoods.Go
         public GoObject PortObject { get; set; }
         public int LinksCount => links.Count;
         public IEnumerable<IGoLink> Links => links;
+        public int FromSpot { get; set; } = NoSpot;
+        public int ToSpot { get; set; } = NoSpot;
         public bool IsValidFrom { get; set; } = true;
         public bool IsValidTo { get; set; } = true;
         public override void Paint(Graphics g, GoView view) { if (Style != GoPortStyle.None) base.Paint(g, view); }
@@ -412,6 +496,7 @@ namespace Northwoods.Go
     {
         public GoObject GoObject => this;
         public virtual string Text { get; set; }
+        public virtual GoText Label { get; set; }
         private IEnumerable<GoPort> Ports { get { foreach (GoObject o in this) if (o is GoPort p) yield return p; } }
         private IEnumerable<IGoLink> AllLinks(bool from, bool to)
         {
@@ -445,7 +530,7 @@ namespace Northwoods.Go
             set { if (shape != null) Remove(shape); shape = value; if (value != null) { value.Parent = null; InsertFirst(value); } LayoutChildren(null); }
         }
         private void InsertFirst(GoObject o) { var rest = new List<GoObject>(this); Clear(); base.Add(o); foreach (GoObject c in rest) base.Add(c); }
-        public GoText Label { get => label; set { if (label != null) Remove(label); label = value; if (value != null) Add(value); LayoutChildren(null); } }
+        public override GoText Label { get => label; set { if (label != null) Remove(label); label = value; if (value != null) Add(value); LayoutChildren(null); } }
         public GoPort Port => port;
         public override string Text { get => label?.Text; set { if (label == null) Label = new GoText(); label.Text = value; LayoutChildren(label); } }
         public Brush Brush { get => shape?.Brush; set { if (shape != null) shape.Brush = value; } }
@@ -530,6 +615,15 @@ namespace Northwoods.Go
         public GoLinkAdjustingStyle AdjustingStyle { get => RealLink.AdjustingStyle; set => RealLink.AdjustingStyle = value; }
         public int PointsCount => RealLink.PointsCount;
         public PointF GetPoint(int i) => RealLink.GetPoint(i);
+        public bool Highlight { get; set; }
+        public Pen HighlightPen { get; set; }
+        public Color HighlightPenColor { get => HighlightPen?.Color ?? Color.Empty; set => HighlightPen = new Pen(value, HighlightPenWidth); }
+        public float HighlightPenWidth { get; set; } = 6f;
+        public float ToArrowLength { get; set; } = 10f;
+        public float ToArrowShaftLength { get; set; } = 8f;
+        public float ToArrowWidth { get; set; } = 8f;
+        public bool ToArrowFilled { get; set; } = true;
+        public bool SuspendsUpdates { get; set; }
         public GoObject MidLabel { get => midLabel; set { SetLabel(ref midLabel, value); } }
         public GoObject FromLabel { get => fromLabel; set { SetLabel(ref fromLabel, value); } }
         public GoObject ToLabel { get => toLabel; set { SetLabel(ref toLabel, value); } }
@@ -537,6 +631,14 @@ namespace Northwoods.Go
         public void CalculateRoute() { RealLink.CalculateRoute(); LayoutChildren(null); }
         public override bool ContainsPoint(PointF p) => RealLink.ContainsPoint(p) || (midLabel?.Visible == true && midLabel.ContainsPoint(p));
         public override GoObject Pick(PointF p, bool selectableOnly) => Visible && ContainsPoint(p) ? this : null;
+        /// <summary>The highlight pen below the link, then the link.</summary>
+        public override void Paint(Graphics g, GoView view)
+        {
+            if (Highlight && HighlightPen != null && RealLink.PointsCount >= 2)
+                using (var p = new Pen(HighlightPen.Color, Math.Max(HighlightPen.Width, 1f / Math.Max(view?.DocScale ?? 1f, 0.0001f)))) g.DrawLines(p, RealLink.CopyPointsArray());
+            base.Paint(g, view);
+        }
+
         public override void LayoutChildren(GoObject childchanged)
         {
             if (RealLink.PointsCount < 2) return;

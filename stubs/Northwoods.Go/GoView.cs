@@ -13,6 +13,7 @@ namespace Northwoods.Go
     public interface IGoCollection : IEnumerable<GoObject>
     {
         int Count { get; }
+        IEnumerable<GoObject> Backwards { get; }
         void Add(GoObject obj);
         void Remove(GoObject obj);
         bool Contains(GoObject obj);
@@ -32,6 +33,7 @@ namespace Northwoods.Go
         public void AddRange(IEnumerable<GoObject> objs) { foreach (GoObject o in objs) Add(o); }
         public GoObject First => items.Count > 0 ? items[0] : null;
         public GoObject[] CopyArray() => items.ToArray();
+        public IEnumerable<GoObject> Backwards { get { for (int i = items.Count - 1; i >= 0; i--) yield return items[i]; } }
         public IEnumerator<GoObject> GetEnumerator() => items.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -53,6 +55,7 @@ namespace Northwoods.Go
         public override void Clear() { base.Clear(); view?.RaiseSelectionChanged(null); }
         public void Select(GoObject obj) { Clear(); Add(obj); }
         public void AddRange(IGoCollection objs) { foreach (GoObject o in objs) Add(o); }
+        public void RemoveAllSelectionHandles() { view?.Invalidate(); }
         public GoObject Toggle(GoObject obj) { if (Contains(obj)) Remove(obj); else Add(obj); return obj; }
     }
 
@@ -100,7 +103,7 @@ namespace Northwoods.Go
 
 namespace Northwoods.Go
 {
-    public enum GoPickInRectangleStyle { AnyIntersectsBounds, AnyContained, SelectableOnlyIntersectsBounds, SelectableOnlyContained }
+    public enum GoPickInRectangleStyle { AnyIntersectsBounds, AnyContained, SelectableOnlyIntersectsBounds, SelectableOnlyContained, Intersects = AnyIntersectsBounds, SelectableOnlyIntersects = SelectableOnlyIntersectsBounds }
 
     public enum GoViewGridStyle { None, Dot, Cross, Line }
 
@@ -169,6 +172,8 @@ namespace Northwoods.Go
         public GoInputEventArgs FirstInput => View?.FirstInput;
         public GoInputEventArgs LastInput => View?.LastInput;
         public GoObject CurrentObject { get; set; }
+        public bool Modal { get; set; }
+        public bool Active => View != null && View.Tool == this;
         public GoSelection Selection => View?.Selection;
         public virtual void Start() { }
         public virtual void Stop() { }
@@ -368,6 +373,9 @@ namespace Northwoods.Go
         public PointF ConvertViewToDoc(Point p) => new PointF(p.X / docScale + docPosition.X, p.Y / docScale + docPosition.Y);
         public Point ConvertDocToView(PointF p) => new Point((int)Math.Round((p.X - docPosition.X) * docScale), (int)Math.Round((p.Y - docPosition.Y) * docScale));
         public RectangleF ConvertViewToDoc(Rectangle r) { PointF a = ConvertViewToDoc(r.Location); return new RectangleF(a, new SizeF(r.Width / docScale, r.Height / docScale)); }
+        public SizeF ConvertViewToDoc(Size s) => new SizeF(s.Width / docScale, s.Height / docScale);
+        public Size ConvertDocToView(SizeF s) => new Size((int)(s.Width * docScale), (int)(s.Height * docScale));
+        public ImageList ImageList { get; set; }
         public Rectangle ConvertDocToView(RectangleF r) { Point a = ConvertDocToView(r.Location); return new Rectangle(a, new Size((int)(r.Width * docScale), (int)(r.Height * docScale))); }
 
         public virtual RectangleF ComputeDocumentBounds() => document.Bounds;
@@ -409,14 +417,19 @@ namespace Northwoods.Go
         public GoObject PickObject(bool doc, bool view, PointF p, bool selectableOnly) => document.PickObject(p, selectableOnly);
 
         public GoCollection PickObjectsInRectangle(bool doc, bool view, RectangleF rect, GoPickInRectangleStyle style)
+            => (GoCollection)PickObjectsInRectangle(doc, view, rect, style, null, int.MaxValue);
+
+        /// <summary>The objects in or touching the rectangle, added to coll (a new collection if null), at most max.</summary>
+        public IGoCollection PickObjectsInRectangle(bool doc, bool view, RectangleF rect, GoPickInRectangleStyle style, IGoCollection coll, int max)
         {
-            var result = new GoCollection();
+            IGoCollection result = coll ?? new GoCollection();
             bool contained = style == GoPickInRectangleStyle.AnyContained || style == GoPickInRectangleStyle.SelectableOnlyContained;
             bool selectable = style == GoPickInRectangleStyle.SelectableOnlyContained || style == GoPickInRectangleStyle.SelectableOnlyIntersectsBounds;
             foreach (GoObject o in (IEnumerable<GoObject>)document)
             {
                 if (!o.Visible || (selectable && !o.Selectable)) continue;
                 RectangleF b = o.Bounds;
+                if (result.Count >= max) break;
                 if (contained ? rect.Contains(b) : rect.IntersectsWith(b) || rect.Contains(b.Location)) result.Add(o);
             }
             return result;

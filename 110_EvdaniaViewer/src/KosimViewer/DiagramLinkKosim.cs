@@ -383,8 +383,8 @@ namespace Evdania.Viewer.KosimViewer
 
       switch (_values.ElementtypNummer)
       {
-        case KosimViewerLink_ElementtypNummer.RohrHaltung:
-        case KosimViewerLink_ElementtypNummer.Kanal:
+        case KosimViewerLink_ElementtypNummer.Haltung:
+        case KosimViewerLink_ElementtypNummer.Transportstrecke:
           Highlight = true;
           ToArrowWidth = 12;
           SuspendsUpdates = false;

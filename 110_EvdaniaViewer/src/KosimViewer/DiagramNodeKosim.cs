@@ -43,7 +43,7 @@ namespace Evdania.Viewer.KosimViewer
 		public static Elementtypes elementTypes = new Elementtypes()
 			{
 				{ (int)KosimViewerNode_ElementtypNummer.Gebiet,					   typeof(KosimNodeGebiet) },
-				{ (int)KosimViewerNode_ElementtypNummer.Aussengebiet,			   typeof(KosimNodeAussengebiet) },
+				{ (int)KosimViewerNode_ElementtypNummer.AussenGebiet,			   typeof(KosimNodeAussengebiet) },
 				{ (int)KosimViewerNode_ElementtypNummer.Flaeche,				   typeof(KosimNodeFlaeche) },
 				{ (int)KosimViewerNode_ElementtypNummer.Einzeleinleiter,		   typeof(KosimNodeEinzeleinleiter) },
 				{ (int)KosimViewerNode_ElementtypNummer.Schacht,				   typeof(KosimNodeSchacht) },
@@ -51,18 +51,18 @@ namespace Evdania.Viewer.KosimViewer
 				{ (int)KosimViewerNode_ElementtypNummer.Verzweigung,			   typeof(KosimNodeVerzweigung) },
 				{ (int)KosimViewerNode_ElementtypNummer.Mulde,					   typeof(KosimNodeMulde) },
 				{ (int)KosimViewerNode_ElementtypNummer.Rigole,					   typeof(KosimNodeRigole) },
-				{ (int)KosimViewerNode_ElementtypNummer.RWN,					   typeof(KosimNode_RWN) },
-				{ (int)KosimViewerNode_ElementtypNummer.RRB,					   typeof(KosimNode_RRB) },
-				{ (int)KosimViewerNode_ElementtypNummer.RWB,					   typeof(KosimNode_RWB) },
-				{ (int)KosimViewerNode_ElementtypNummer.RKB,					   typeof(KosimNode_RKB) },
+				{ (int)KosimViewerNode_ElementtypNummer.Regenwassernutzung,					   typeof(KosimNode_RWN) },
+				{ (int)KosimViewerNode_ElementtypNummer.Regenrueckhaltebecken,					   typeof(KosimNode_RRB) },
+				{ (int)KosimViewerNode_ElementtypNummer.Regenwasserbehandlung,					   typeof(KosimNode_RWB) },
+				{ (int)KosimViewerNode_ElementtypNummer.Regenklaerbecken,					   typeof(KosimNode_RKB) },
 				{ (int)KosimViewerNode_ElementtypNummer.Klaeranlage,			   typeof(KosimNode_Klaeranlage) },
-				{ (int)KosimViewerNode_ElementtypNummer.DBH,					   typeof(KosimNode_DBH) },
-				{ (int)KosimViewerNode_ElementtypNummer.DBN,					   typeof(KosimNode_DBN) },
-				{ (int)KosimViewerNode_ElementtypNummer.SKUE,					   typeof(KosimNode_SKUE) },
-				{ (int)KosimViewerNode_ElementtypNummer.SKOE,					   typeof(KosimNode_SKOE) },
-				{ (int)KosimViewerNode_ElementtypNummer.RUE,					   typeof(KosimNode_RUE) },
-				{ (int)KosimViewerNode_ElementtypNummer.FBN,					   typeof(KosimNode_FBN) },
-				{ (int)KosimViewerNode_ElementtypNummer.FBH,					   typeof(KosimNode_FBH) }
+				{ (int)KosimViewerNode_ElementtypNummer.Mischwasserbauwerk_DBH,					   typeof(KosimNode_DBH) },
+				{ (int)KosimViewerNode_ElementtypNummer.Mischwasserbauwerk_DBN,					   typeof(KosimNode_DBN) },
+				{ (int)KosimViewerNode_ElementtypNummer.Mischwasserbauwerk_SKUE,					   typeof(KosimNode_SKUE) },
+				{ (int)KosimViewerNode_ElementtypNummer.Mischwasserbauwerk_SKOE,					   typeof(KosimNode_SKOE) },
+				{ (int)KosimViewerNode_ElementtypNummer.Mischwasserbauwerk_RUE,					   typeof(KosimNode_RUE) },
+				{ (int)KosimViewerNode_ElementtypNummer.Mischwasserbauwerk_FBN,					   typeof(KosimNode_FBN) },
+				{ (int)KosimViewerNode_ElementtypNummer.Mischwasserbauwerk_FBH,					   typeof(KosimNode_FBH) }
 			};
 
 		#endregion static member

@@ -40,7 +40,7 @@ namespace Evdania.Viewer.KosimViewer
                 return;
             }
 
-            _viewGenerator = (LizenzManager.ITWHPROGRAMM == global::Evdania.ProgramManagement.EvdaniaProgram.KOSIM)
+            _viewGenerator = (LizenzManager.ITWHPROGRAMM == global::Evdania.ProgramManagement.EvdaniaProgram.Kosim)
                 ? new NetzansichtViewGeneratorKosim(this)
                 : null;
 

@@ -15,6 +15,12 @@ namespace Evdania.ProgramManagement
         FogPro,
         ViewerSrv,
         CONVERTOR,
+        // The further programs of the viewer family that the viewer's main form (110) tells apart.
+        Viewer,
+        Hydrax,
+        Explorer,
+        ManagerXg,
+        ErgebnisViewer,
     }
 
     /// <summary>

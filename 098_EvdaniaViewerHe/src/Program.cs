@@ -113,7 +113,7 @@ namespace Evdania.Viewer.He
 
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
-			Evdania.ProgramManagement.LizenzManager.ITWHPROGRAMM = Evdania.ProgramManagement.EvdaniaProgram.HE_Viewer;
+			Evdania.ProgramManagement.LizenzManager.ITWHPROGRAMM = Evdania.ProgramManagement.EvdaniaProgram.HystemExtran;
 			// Blocks until the main window closes; the services are shut down only afterwards.
 			Application.Run(new FrmViewerMain(viewerManager, Datenbanken, new Importdefinition()));
 			services.Shutdown();

@@ -1552,5 +1552,36 @@ namespace Evdania.Viewer.Core.Properties
                 return ResourceManager.GetString("Zwischenablage", resourceCulture);
             }
         }
+            internal static string ExceptionInNetzansicht
+        {
+            get
+            {
+                return ResourceManager.GetString("ExceptionInNetzansicht", resourceCulture);
+            }
+        }
+
+        internal static string NetzansichtArithmException_Hint
+        {
+            get
+            {
+                return ResourceManager.GetString("NetzansichtArithmException_Hint", resourceCulture);
+            }
+        }
+
+        internal static string EinfaerbungenEinAusschalten
+        {
+            get
+            {
+                return ResourceManager.GetString("EinfaerbungenEinAusschalten", resourceCulture);
+            }
+        }
+
+        internal static string KnotenDoppeltInNetzansicht
+        {
+            get
+            {
+                return ResourceManager.GetString("KnotenDoppeltInNetzansicht", resourceCulture);
+            }
+        }
     }
 }

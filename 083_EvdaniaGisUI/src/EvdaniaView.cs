@@ -17,7 +17,7 @@ namespace Evdania.Gis.UI
     /// Netzansicht auf einer EvdaniaMap, Basis der Ansichten von Editor und Viewer: hält Karte und
     /// Layer-Verwalter, Auswahl, Zoom und Bild der Karte.
     /// </summary>
-    public abstract class EvdaniaView
+    public abstract partial class EvdaniaView
     {
         protected readonly EvdaniaMap map;
         protected EvdaniaLayerManager layerManager;
@@ -45,7 +45,14 @@ namespace Evdania.Gis.UI
         /// <summary>
         /// Das Formular, in dem die Karte liegt.
         /// </summary>
-        public Form Hauptformular => map.FindForm();
+        private Form hauptformular;
+
+        /// <summary>The main form of the program; without one set, the form holding the map.</summary>
+        public Form Hauptformular
+        {
+            get => hauptformular ?? map.FindForm();
+            set => hauptformular = value;
+        }
 
         public Form CurrentForm { get; set; }
 

@@ -25,6 +25,11 @@ namespace Evdania.Gui.Controls
             ShowHelp(HelpFile, HelpNavigator.TopicId, topicId);
         }
 
+        public static void ShowHelp(HelpNavigator navigator)
+        {
+            ShowHelp(HelpFile, navigator, null);
+        }
+
         public static void ShowHelp(string helpFile, HelpNavigator navigator, string topicId)
         {
             if (CallExecutable)

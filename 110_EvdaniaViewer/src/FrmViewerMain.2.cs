@@ -387,14 +387,14 @@ namespace Evdania.Viewer
 
             switch (AktuelleDatenbank.Fehlerstatus)
             {
-                case DatenbankManager.EnumFehlerstatus.FehlerstatusUnbekannt:
+                case DatenbankManager.EnumFehlerstatus.Unbekannt:
                     lbFehlerStatus.Visible = false;
                     lbFehlerStatus.Image = null;
 
                     toolTip1.SetToolTip(lbFehlerStatus, "");
 
                     break;
-                case DatenbankManager.EnumFehlerstatus.Unbestimmt:
+                case DatenbankManager.EnumFehlerstatus.Ohne:
                     lbFehlerStatus.Visible = false;
                     lbFehlerStatus.Image = null;
 

@@ -11,6 +11,7 @@ using Evdania.Gis.WFSClient;
 using Evdania.Gui.Controls;
 using Evdania.IO;
 using Evdania.ProgramManagement;
+using Evdania.Util.Core.Enums;
 using Evdania.Viewer.Core;
 using Evdania.Viewer.Core.Coloring;
 using Evdania.Viewer.KosimViewer;
@@ -51,12 +52,12 @@ namespace Evdania.Viewer
 
         private void mnuWebMapServic_Click(object sender, EventArgs e)
         {
-            CreateAddWMS(EEvdaniaBasemapType.Geobasis_OpenWMS);
+            CreateAddWMS(EEvdaniaBasemapType.WMSGeneric);
         }
 
         private void topPlusWebOpenHinzufügenToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            CreateAddWMS(EEvdaniaBasemapType.BKG_OpenChannelWMS);
+            CreateAddWMS(EEvdaniaBasemapType.WMSTopPlus);
         }
 
         void CreateAddWMS(EEvdaniaBasemapType wmsType)
@@ -69,7 +70,7 @@ namespace Evdania.Viewer
                 return;
             }
 
-            ViewerView.LayerManager.AddElement(new HE_Viewer.MapElements.MapBasemap()
+            ViewerView.LayerManager.AddElement(new global::HE_Viewer.MapElements.MapBasemap()
             {
                 ProviderType = wmsType,
                 Tag = Guid.NewGuid().ToString()
@@ -139,7 +140,7 @@ namespace Evdania.Viewer
             // apart.
             layer.Layer.LegendText = e.TypeName;
             var lm = ViewerView.LayerManager;
-            lm.AddVectorLayer(layer);
+            lm.AddShapeLayer(layer);
             // Registered after the layer is added to the manager.
             lm.SetDatenuebernahmeDelegate(layer);
 
@@ -487,7 +488,7 @@ namespace Evdania.Viewer
 
         private void hintergrundkarteAdVBasemapdeToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            CreateAddWMS(EEvdaniaBasemapType.BKG_BasemapDE_Grau);
+            CreateAddWMS(EEvdaniaBasemapType.WMSAdvBasemapde);
         }
 
         private void extremeEreignisseToolStripMenuItem_Click(object sender, EventArgs e)
@@ -496,7 +497,7 @@ namespace Evdania.Viewer
             // adding the layer throws.
             using (new WaitCursorHelper())
             {
-                CreateAddWMS(EEvdaniaBasemapType.BKG_StarkregenWMS);
+                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenAgw);
             }
         }
 
@@ -504,7 +505,7 @@ namespace Evdania.Viewer
         {
             using (new WaitCursorHelper())
             {
-                CreateAddWMS(EEvdaniaBasemapType.BKG_StarkregenWMS_Ext);
+                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenExt);
             }
         }
 

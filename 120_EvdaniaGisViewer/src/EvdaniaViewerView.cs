@@ -45,7 +45,7 @@ namespace Evdania.Gis.Viewer
 
         IMapProperties IViewerView.Map => map;
 
-        public bool Ignoriere0Koordinaten { get; set; }
+        public override bool Ignoriere0Koordinaten { get; set; }
 
         /// <summary>
         /// Koordinatensystem der Ergebnisse (EPSG); ohne Angabe das Standardsystem der Karte.
@@ -60,7 +60,14 @@ namespace Evdania.Gis.Viewer
             }
         }
 
-        public EHbs HBS { get; set; }
+        public override EHbs HBS { get; set; }
+
+        /// <summary>Builds the context menu of a map element (the layer manager asks it on a right click).</summary>
+        public IContextMenuProvider<MapElement> ContextMenuProvider
+        {
+            get => Manager.ContextMenuProvider;
+            set => Manager.ContextMenuProvider = value;
+        }
 
         public float EinfaerbungKanteWidth => EvdaniaFeatureLayer.EinfaerbenEinstellungen.KanteWidth;
 

@@ -26,6 +26,15 @@ namespace DotSpatial.Controls
         Label
     }
 
+    /// <summary>When the map asks before defining or reprojecting a layer's projection.</summary>
+    public enum ActionMode
+    {
+        Never,
+        Always,
+        Prompt,
+        PromptOnce
+    }
+
     public interface IMap
     {
         IMapFrame MapFrame { get; set; }
@@ -81,7 +90,11 @@ namespace DotSpatial.Controls
         public Extent ViewExtents
         {
             get => MapFrame.ViewExtents;
-            set => MapFrame.ViewExtents = value;
+            set
+            {
+                MapFrame.ViewExtents = value;
+                AddZoomHistory(value);
+            }
         }
 
         public Extent Extent => MapFrame.Extent;
@@ -93,6 +106,62 @@ namespace DotSpatial.Controls
         public bool IsZoomedToMaxExtent { get; set; }
 
         public List<MapFunction> MapFunctions { get; } = new List<MapFunction>();
+
+        // Designer settings of the map that this stand-in keeps without acting on them.
+        public bool CollisionDetection { get; set; }
+        public bool ExtendBuffer { get; set; }
+        public object ProgressHandler { get; set; }
+        public ActionMode ProjectionModeDefine { get; set; }
+        public ActionMode ProjectionModeReproject { get; set; }
+        public bool RedrawLayersWhileResizing { get; set; }
+        public bool SelectionEnabled { get; set; } = true;
+        public bool ZoomOutFartherThanMaxExtent { get; set; }
+
+        private Legend legend;
+
+        /// <summary>The legend that lists the map's layers.</summary>
+        public Legend Legend
+        {
+            get => legend;
+            set
+            {
+                legend = value;
+                if (value != null) value.Map = this;
+            }
+        }
+
+        private readonly List<Extent> zoomHistory = new List<Extent>();
+        private int zoomIndex = -1;
+
+        /// <summary>Remembers a view extent in the zoom history (dropping the extents after the current one).</summary>
+        public void AddZoomHistory(Extent extent)
+        {
+            if (extent == null) return;
+            if (zoomIndex < zoomHistory.Count - 1) zoomHistory.RemoveRange(zoomIndex + 1, zoomHistory.Count - zoomIndex - 1);
+            zoomHistory.Add(extent.Copy());
+            zoomIndex = zoomHistory.Count - 1;
+        }
+
+        public bool CanZoomToPrevious => zoomIndex > 0;
+        public bool CanZoomToNext => zoomIndex >= 0 && zoomIndex < zoomHistory.Count - 1;
+
+        /// <summary>Goes back to the previous extent of the zoom history.</summary>
+        public void ZoomToPrevious()
+        {
+            if (!CanZoomToPrevious) return;
+            zoomIndex--;
+            MapFrame.ViewExtents = zoomHistory[zoomIndex].Copy();
+            Invalidate();
+        }
+
+        /// <summary>Goes forward to the next extent of the zoom history.</summary>
+        public void ZoomToNext()
+        {
+            if (!CanZoomToNext) return;
+            zoomIndex++;
+            MapFrame.ViewExtents = zoomHistory[zoomIndex].Copy();
+            Invalidate();
+        }
 
         /// <summary>Pan and the built-in modes leave the map functions of the program inactive.</summary>
         public FunctionMode FunctionMode

@@ -20,5 +20,6 @@ namespace Evdania.Gis.WFSClient.Properties
         internal static string WFSNoValidGeometrieAttribut => ResourceManager.GetString("WFSNoValidGeometrieAttribut", Culture);
         internal static string FehlerUnbekannterGeometrietyp => ResourceManager.GetString("FehlerUnbekannterGeometrietyp", Culture);
         internal static string FehlerBeimLadenDesLayers => ResourceManager.GetString("FehlerBeimLadenDesLayers", Culture);
+        internal static string FehlerBasemapHinzuKBSFehlt => ResourceManager.GetString("FehlerBasemapHinzuKBSFehlt", Culture);
     }
 }

@@ -91,6 +91,21 @@ namespace Evdania.Gis.UI
             UpdateStatus();
         }
 
+        /// <summary>Every named object of the map (its name, layer and id), for the search box.</summary>
+        public List<GefundenesNetzobjekt> GetAlleNetzObjekte()
+        {
+            var liste = new List<GefundenesNetzobjekt>();
+            foreach (EvdaniaFeatureLayer layer in layerManager.FeatureLayers)
+            {
+                foreach (IFeature feature in layer.FeatureSet.Features)
+                {
+                    if (feature.DataRow["NAME"] is string name && feature.DataRow["ID"] is int id)
+                        liste.Add(new GefundenesNetzobjekt(name, layer.Layer.LegendText) { Id = id });
+                }
+            }
+            return liste;
+        }
+
         /// <summary>Remembers which layers are visible.</summary>
         public void StoreVisibilities()
         {

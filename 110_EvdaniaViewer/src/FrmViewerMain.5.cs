@@ -726,5 +726,89 @@ namespace Evdania.Viewer
         {
             ToggleGLmitKonstantenChecked(mnuGLmitKonstanten.Checked);
         }
+            /// <summary>Draws the net of the current database anew (085's AktualisiereNetzdarstellung, without a presentation profile).</summary>
+        internal void AktualisiereNetzansicht(bool erzwingeNeuzeichnen, bool returnToLastZoomScaleState, bool keepEELState)
+        {
+            if (AktuelleDatenbank == null)
+                return;
+
+            AktuelleDatenbank.AktualisiereNetzdarstellung(erzwingeNeuzeichnen, returnToLastZoomScaleState, keepEELState, null, out _);
+        }
+
+        /// <summary>Applies the menu settings of the settings dialog: the menus follow the current database.</summary>
+        private void SetMenueVisibility()
+        {
+            DefineGuiVisibility();
+            GUIVisible();
+        }
+
+        /// <summary>The net view menu offers its entries only with a database open.</summary>
+        private void mnuNetzansicht_DropDownOpening(object sender, EventArgs e)
+        {
+            bool hatDatenbank = AktuelleDatenbank != null;
+            foreach (ToolStripItem item in mnuNetzansicht.DropDownItems)
+            {
+                if (item != mnuNetzShowEinfaerbungen)
+                    item.Enabled = hatDatenbank;
+            }
+        }
+
+        /// <summary>The group filter in the drop-down of its button, with the groups of the current database.</summary>
+        private void btnGruppenfilter_DropDownOpening(object sender, EventArgs e)
+        {
+            if (_ucGruppenfilter == null)
+            {
+                _ucGruppenfilter = new UCGruppenfilter(btnGruppenfilter.DropDown);
+                _ucGruppenfilter.GruppenfilterAngewendet += (s, args) => SetGruppenfilter();
+            }
+
+            if (AktuelleDatenbank?.DB == null)
+                return;
+
+            // The group names are read anew every time the drop-down opens.
+            _ucGruppenfilter.SetGruppen(AktuelleDatenbank.DB.Gruppen.GetList());
+            _ucGruppenfilter.OnOpening();
+        }
+
+        /// <summary>Shows the group filter in use in the filter text box (a leading tilde for an inverse filter).</summary>
+        private void SetGruppenfilterText()
+        {
+            var filterText = String.Empty;
+            var toolTipText = Resources.Gruppenfilter;
+            if (AktuellerGruppenfilter?.Gruppe != null)
+            {
+                filterText = AktuellerGruppenfilter.Gruppe;
+
+                if (AktuellerGruppenfilter.Invers)
+                {
+                    filterText = filterText.Insert(0, "~");
+                    toolTipText += String.Format(Resources.TooltipGruppenfilterInvers, AktuellerGruppenfilter.Gruppe);
+                }
+                else
+                {
+                    toolTipText += String.Format(Resources.TooltipGruppenfilter, AktuellerGruppenfilter.Gruppe);
+                }
+            }
+
+            txtFiltertext.Text = filterText;
+            txtFiltertext.ToolTipText = toolTipText;
+        }
+
+        /// <summary>The object chosen in the search box is selected and zoomed to; the box shows its prompt again.</summary>
+        private void mnuTextBoxSucheV2_SelectEvent(SelectEventArgs args)
+        {
+            GefundenesNetzobjekt objekt = args.GefundenesNetzobjekt;
+            SelectObject(objekt.name, objekt.elementtyp, objekt.Id);
+            DoZoomToObj(objekt.name, objekt.elementtyp, objekt.Id);
+
+            mnuTextBoxSucheV2.Text = mnuTextBoxSucheV2.SuchAufforderung;
+        }
+
+        /// <summary>The objects the search box proposes are read anew each time it gets the focus.</summary>
+        private void mnuTextBoxSucheV2_Enter(object sender, EventArgs e)
+        {
+            if (m_ViewerManager.ViewManager is Evdania.Gis.UI.EvdaniaView view)
+                mnuTextBoxSucheV2.AutoCompleteSourceNetzObjekte = view.GetAlleNetzObjekte();
+        }
     }
 }

@@ -325,6 +325,7 @@ namespace Northwoods.Go
         public GoPickInRectangleStyle DefaultPickInRectangleStyle { get; set; } = GoPickInRectangleStyle.SelectableOnlyIntersectsBounds;
         public int PortGravity { get; set; }
         public bool HidesSelection { get; set; }
+        public bool ContextClickSingleSelection { get; set; } = true;
         public Size ScrollSmallChange { get; set; } = new Size(16, 16);
         public BorderStyle BorderStyle { get; set; }
         public GoContextMenu ContextMenuGo { get; set; }

@@ -102,6 +102,7 @@ namespace Evdania.Viewer.He
 					File.Copy(DatenbankManager.PathConfigfiles + Path.DirectorySeparatorChar + "Einstellungen.config.xml", zipFilePath);
 				}
 
+				viewerManager.SaveDirectoryEinstellungen = localAppPath;
 				viewerManager.LoadSettings();
 			}
 			catch (Exception ex)

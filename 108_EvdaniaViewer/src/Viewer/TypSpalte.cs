@@ -1,4 +1,5 @@
 using Evdania.Viewer.Core;
+using Evdania.Viewer.Core.Viewer;
 
 namespace Evdania.Viewer.Viewer {
     using System.Xml.Serialization;

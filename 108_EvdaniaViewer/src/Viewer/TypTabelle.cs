@@ -1,6 +1,5 @@
 namespace Evdania.Viewer.Viewer {
 	using System.Xml.Serialization;
-	using Evdania.Viewer.Core.Viewer;
 	
 
 	/// <remarks/>

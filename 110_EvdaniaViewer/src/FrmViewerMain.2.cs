@@ -387,14 +387,14 @@ namespace Evdania.Viewer
 
             switch (AktuelleDatenbank.Fehlerstatus)
             {
-                case DatenbankManager.EnumFehlerstatus.FehlerstatusUnbekannt:
+                case DatenbankManager.EnumFehlerstatus.Unbekannt:
                     lbFehlerStatus.Visible = false;
                     lbFehlerStatus.Image = null;
 
                     toolTip1.SetToolTip(lbFehlerStatus, "");
 
                     break;
-                case DatenbankManager.EnumFehlerstatus.Unbestimmt:
+                case DatenbankManager.EnumFehlerstatus.Ohne:
                     lbFehlerStatus.Visible = false;
                     lbFehlerStatus.Image = null;
 
@@ -1061,7 +1061,7 @@ namespace Evdania.Viewer
 
         private void mnuHelp_Click(object sender, EventArgs e)
         {
-            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.KOSIM) // kosim
+            if (LizenzManager.ITWHPROGRAMM == EvdaniaProgram.Kosim) // kosim
             {
                 mnuHelpInfo.Image = Resources.KosimVBMP;
                 mnuHilfeInfoÜberHEv2.Image = Resources.KosimVBMP;

@@ -2,29 +2,20 @@ using C1.Win.Command;
 using DotSpatial.Controls;
 using DotSpatial.Data;
 using DotSpatial.Projections;
-using HE_Viewer.Controls;
 using HE_Viewer.MapElements;
-using HE_Viewer.ViewerView;
 using HEManagerInterface;
 using Evdania.Gis.Base;
 using Evdania.Gis.UI;
 using Evdania.Gis.Viewer;
 using Evdania.Gis.WFSClient;
 using Evdania.Gui.Controls;
-using Evdania.Gui.Controls.Enums;
 using Evdania.IO;
 using Evdania.ProgramManagement;
 using Evdania.Util.Core.Enums;
-using Evdania.Util.Core.Tools;
 using Evdania.Viewer.Core;
-using Evdania.Viewer.Core.Audit;
 using Evdania.Viewer.Core.Coloring;
-using Evdania.Viewer.Core.WertebveraederungParameter;
-using Evdania.Viewer.Enums;
 using Evdania.Viewer.KosimViewer;
-using Evdania.Viewer.Legenden;
 using Evdania.Viewer.Properties;
-using SettingsManager;
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -32,7 +23,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using static Evdania.Viewer.HydraulischeBd.ModellvergleichParameter;
 
 namespace Evdania.Viewer
 {
@@ -62,12 +52,12 @@ namespace Evdania.Viewer
 
         private void mnuWebMapServic_Click(object sender, EventArgs e)
         {
-            CreateAddWMS(EEvdaniaBasemapType.Geobasis_OpenWMS);
+            CreateAddWMS(EEvdaniaBasemapType.WMSGeneric);
         }
 
         private void topPlusWebOpenHinzufügenToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            CreateAddWMS(EEvdaniaBasemapType.BKG_OpenChannelWMS);
+            CreateAddWMS(EEvdaniaBasemapType.WMSTopPlus);
         }
 
         void CreateAddWMS(EEvdaniaBasemapType wmsType)
@@ -80,7 +70,7 @@ namespace Evdania.Viewer
                 return;
             }
 
-            ViewerView.LayerManager.AddElement(new HE_Viewer.MapElements.MapBasemap()
+            ViewerView.LayerManager.AddElement(new global::HE_Viewer.MapElements.MapBasemap()
             {
                 ProviderType = wmsType,
                 Tag = Guid.NewGuid().ToString()
@@ -150,7 +140,7 @@ namespace Evdania.Viewer
             // apart.
             layer.Layer.LegendText = e.TypeName;
             var lm = ViewerView.LayerManager;
-            lm.AddVectorLayer(layer);
+            lm.AddShapeLayer(layer);
             // Registered after the layer is added to the manager.
             lm.SetDatenuebernahmeDelegate(layer);
 
@@ -498,7 +488,7 @@ namespace Evdania.Viewer
 
         private void hintergrundkarteAdVBasemapdeToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            CreateAddWMS(EEvdaniaBasemapType.BKG_BasemapDE_Grau);
+            CreateAddWMS(EEvdaniaBasemapType.WMSAdvBasemapde);
         }
 
         private void extremeEreignisseToolStripMenuItem_Click(object sender, EventArgs e)
@@ -507,7 +497,7 @@ namespace Evdania.Viewer
             // adding the layer throws.
             using (new WaitCursorHelper())
             {
-                CreateAddWMS(EEvdaniaBasemapType.BKG_StarkregenWMS);
+                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenAgw);
             }
         }
 
@@ -515,7 +505,7 @@ namespace Evdania.Viewer
         {
             using (new WaitCursorHelper())
             {
-                CreateAddWMS(EEvdaniaBasemapType.BKG_StarkregenWMS_Ext);
+                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenExt);
             }
         }
 

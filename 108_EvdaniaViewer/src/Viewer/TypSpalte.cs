@@ -1,3 +1,6 @@
+using Evdania.Viewer.Core;
+using Evdania.Viewer.Core.Viewer;
+
 namespace Evdania.Viewer.Viewer {
     using System.Xml.Serialization;
     

@@ -24,7 +24,10 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public TransactionManager TransactionManager => Database.TransactionManager;
         public bool IsLocked { get; internal set; }
         public DocumentLock LockDocument() => new DocumentLock(this);
+        public DocumentLockMode LockMode() => IsLocked ? DocumentLockMode.Write : DocumentLockMode.NotLocked;
     }
+
+    public enum DocumentLockMode { NotLocked = 0, Write = 4 }
 
     public class DocumentLock : IDisposable
     {
@@ -99,6 +102,13 @@ namespace Autodesk.AutoCAD.EditorInput
         public SelectionSet Value { get; }
     }
 
+    public class SelectionFilter
+    {
+        private readonly TypedValue[] values;
+        public SelectionFilter(TypedValue[] values) { this.values = values; }
+        public TypedValue[] GetFilter() => values;
+    }
+
     public class KeywordCollection : List<string> { }
 
     public class PromptOptions
@@ -167,5 +177,30 @@ namespace Autodesk.AutoCAD.EditorInput
             new PromptSelectionResult(implied.Length > 0 ? PromptStatus.OK : PromptStatus.Error, new SelectionSet(implied));
 
         public void SetImpliedSelection(ObjectId[] ids) { implied = (ObjectId[])ids.Clone(); }
+
+        /// <summary>The model space entities the filter's entity names (group 0) and layers (group 8) match,
+        /// without case; nothing found is an error, as in the host.</summary>
+        public PromptSelectionResult SelectAll(SelectionFilter filter)
+        {
+            Database db = Document.Database;
+            Transaction tr = db.TransactionManager.StartTransaction();
+            BlockTable table = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
+            BlockTableRecord model = (BlockTableRecord)tr.GetObject(table[BlockTableRecord.ModelSpace], OpenMode.ForRead);
+            List<ObjectId> ids = new List<ObjectId>();
+            foreach (ObjectId id in model)
+            {
+                Entity entity = (Entity)tr.GetObject(id, OpenMode.ForRead);
+                bool match = true;
+                foreach (TypedValue value in filter.GetFilter())
+                {
+                    string name = value.TypeCode == 0 ? entity.DxfName : value.TypeCode == 8 ? entity.Layer : null;
+                    if (name != null && !string.Equals(name, value.Value as string, StringComparison.OrdinalIgnoreCase))
+                        match = false;
+                }
+                if (match)
+                    ids.Add(id);
+            }
+            return new PromptSelectionResult(ids.Count > 0 ? PromptStatus.OK : PromptStatus.Error, new SelectionSet(ids.ToArray()));
+        }
     }
 }

@@ -18,22 +18,33 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public struct ObjectId
     {
-        internal ObjectId(Database db, long handle) { Database = db; Handle = handle; }
+        internal ObjectId(Database db, long handle) { Database = db; Handle = new Handle(handle); }
         public static ObjectId Null => new ObjectId();
         public Database Database { get; }
-        public long Handle { get; }
-        public bool IsNull => Handle == 0;
+        public Handle Handle { get; }
+        public bool IsNull => Handle.Value == 0;
         public bool IsValid => Database != null && Database.Contains(this);
         public bool IsErased => IsValid && Database.Get(this).IsErased;
-        public static bool operator ==(ObjectId a, ObjectId b) => a.Database == b.Database && a.Handle == b.Handle;
+        public static bool operator ==(ObjectId a, ObjectId b) => a.Database == b.Database && a.Handle.Value == b.Handle.Value;
         public static bool operator !=(ObjectId a, ObjectId b) => !(a == b);
         public override bool Equals(object o) => o is ObjectId id && id == this;
         public override int GetHashCode() => Handle.GetHashCode();
     }
 
+    /// <summary>The number an object is known by in its drawing.</summary>
+    public struct Handle
+    {
+        public Handle(long value) { Value = value; }
+        public long Value { get; }
+        public override int GetHashCode() => Value.GetHashCode();
+    }
+
     public class ObjectIdCollection : List<ObjectId> { }
 
-    public class DBObjectCollection : List<DBObject> { }
+    public class DBObjectCollection : List<DBObject>
+    {
+        public bool IsDisposed => false;
+    }
 
     public class Database : IDisposable
     {
@@ -68,16 +79,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (!obj.ObjectId.IsNull)
                 return obj.ObjectId;
             ObjectId id = new ObjectId(this, nextHandle++);
-            objects[id.Handle] = obj;
+            objects[id.Handle.Value] = obj;
             obj.ObjectId = id;
             return id;
         }
 
-        internal bool Contains(ObjectId id) => objects.ContainsKey(id.Handle);
+        internal bool Contains(ObjectId id) => objects.ContainsKey(id.Handle.Value);
 
         internal DBObject Get(ObjectId id)
         {
-            if (id.Database != this || !objects.TryGetValue(id.Handle, out DBObject obj))
+            if (id.Database != this || !objects.TryGetValue(id.Handle.Value, out DBObject obj))
                 throw new InvalidOperationException("eInvalidObjectId");
             return obj;
         }
@@ -90,7 +101,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 {
                     foreach (DBObject owner in objects.Values)
                         (owner as IOwner)?.Remove(id);
-                    objects.Remove(id.Handle);
+                    objects.Remove(id.Handle.Value);
                 }
         }
 
@@ -166,7 +177,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class DBObject : IDisposable
     {
         public ObjectId ObjectId { get; internal set; }
+        public ObjectId OwnerId { get; internal set; }
         public Database Database => ObjectId.Database;
+        public bool IsDisposed { get; private set; }
+        /// <summary>A disposed object has no drawing object behind it any more.</summary>
+        public bool IsNull => IsDisposed;
         public bool IsErased { get; private set; }
         public bool IsWriteEnabled { get; internal set; }
         public ResultBuffer XData { get; set; }
@@ -181,19 +196,24 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             DBObject copy = (DBObject)MemberwiseClone();
             copy.ObjectId = ObjectId.Null;
+            copy.OwnerId = ObjectId.Null;
             copy.IsErased = false;
             return copy;
         }
 
-        public void Dispose() { }
+        public void Dispose() { IsDisposed = true; }
     }
 
     public class Entity : DBObject
     {
         public string Layer { get; set; } = "0";
+        /// <summary>256 is ByLayer.</summary>
+        public int ColorIndex { get; set; } = 256;
+        /// <summary>The entity's name in a selection filter (DXF group 0).</summary>
+        internal virtual string DxfName => GetType().Name.ToUpperInvariant();
     }
 
-    public class Curve : Entity { }
+    public partial class Curve : Entity { }
 
     /// <summary>A lightweight polyline of straight segments; bulges and widths are kept but not drawn.</summary>
     public class Polyline : Curve
@@ -209,6 +229,24 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         public Point2d GetPoint2dAt(int index) => vertices[index];
+        public void RemoveVertexAt(int index) { vertices.RemoveAt(index); }
+        internal override string DxfName => "LWPOLYLINE";
+        internal override List<Point3d> Points => vertices.Select(v => new Point3d(v.X, v.Y, Elevation)).ToList();
+        internal override bool IsClosedCurve => Closed;
+
+        /// <summary>The same outline as a 2D polyline, not in a database.</summary>
+        public Polyline2d ConvertTo(bool transferId) =>
+            new Polyline2d(Points, Closed) { Layer = Layer, ColorIndex = ColorIndex };
+
+        /// <summary>Takes the vertices of a 2D polyline.</summary>
+        public void ConvertFrom(Entity entity, bool transferId)
+        {
+            Polyline2d poly = (Polyline2d)entity;
+            vertices = poly.Points.Select(p => new Point2d(p.X, p.Y)).ToList();
+            Closed = poly.Closed;
+            Layer = poly.Layer;
+            ColorIndex = poly.ColorIndex;
+        }
         public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].X, vertices[index].Y, Elevation);
 
         /// <summary>Whether pt lies on segment index (vertex index to the next one, the last wrapping
@@ -323,6 +361,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId AppendEntity(Entity entity)
         {
             ObjectId id = Database.AddObject(entity);
+            entity.OwnerId = ObjectId;
             entities.Add(id);
             return id;
         }

@@ -2145,8 +2145,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     /// <summary>
     /// Result output. The parameter set differs from the master data one: AktuellesEreignis instead
-    /// of UseOwnTimePeriod, ModelOutputToResult and Bildschirmausgabe. The parameter names must
-    /// match the generated SQL.
+    /// of UseOwnTimePeriod and ModelOutputToResult. The parameter names must match the generated SQL.
     /// </summary>
     private void ExecuteDbCommandResult(DbCommand command)
     {
@@ -2205,6 +2204,7 @@ namespace Evdania.Extran.Data.DataObjects
       command.Parameters["@Leerlaufzeit"].Value = Leerlaufzeit;
       command.Parameters["@ModelldatenDatei"].Value = ModelldatenDatei;
       command.Parameters["@ErgebnisAusgabedatei"].Value = ErgebnisAusgabedatei;
+      command.Parameters["@Bildschirmausgabe"].Value = Bildschirmausgabe;
       command.Parameters["@Name"].Value = Name;
       command.Parameters["@Id"].Value = Id;
       command.Parameters["@Kommentar"].Value = Kommentar;

@@ -817,6 +817,15 @@ namespace Evdania.Extran.Data.ExtranIO.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Das Ereignis {0} ist im Parametersatz &quot;{1}&quot; nicht vorhanden..
+        /// </summary>
+        internal static string LZEreignisNichtGefunden {
+            get {
+                return ResourceManager.GetString("LZEreignisNichtGefunden", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Ungültiger Ergebnistyp(AHA) &apos;{3}&apos; zu Objekt &apos;{0}&apos; für Grenzwerttyp &apos;{1}&apos;.
         ///{2}.
         /// </summary>

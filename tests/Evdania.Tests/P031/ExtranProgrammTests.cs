@@ -90,6 +90,56 @@ namespace Evdania.Tests.P031
             system.CloseReportDatabase();
         }
 
+        /// <summary>
+        /// Langzeitlauf (-lzpar: -lzevent:): jedes Ereignis der Serie wird über seine Zeitspanne mit den Parametersätzen
+        /// der Serie gerechnet und schreibt seine Ergebnisdatenbank (Name der Extran-Ergebnisdatenbank mit der Nummer);
+        /// ein Ereignis, das die Serie nicht hat, endet mit 10 und seiner Meldung.
+        /// </summary>
+        [Fact]
+        public void Langzeitlauf_schreibt_je_Ereignis_seine_Ergebnisdatenbank()
+        {
+            string modell = ExtranRechenlaufTests.Modelldatenbank(dir, 0, null, system =>
+            {
+                RegenreiheDO regen = system.GetByName<RegenreiheDO>("Modellregen");
+                regen.PrepareAddDatensatz();
+                regen.AddDatensatz(new DateTime(2024, 6, 2, 12, 0, 0), 3.0);
+                regen.AddDatensatz(new DateTime(2024, 6, 2, 12, 5, 0), 1.0);
+                regen.AktualisiereGrenzen();
+                LangzeitParametersatzDO lz = system.CreateEntity<LangzeitParametersatzDO>();
+                lz.Name = "LZ1";
+                lz.Art = ELangzeitArt.Serie;
+                lz.ArtEreignisauswahl = EArtEreignisauswahl.Regenreihe;
+                lz.Extran = "P1";
+                lz.Hystem = "HY1";
+                lz.Regenreihe = "Modellregen";
+                foreach (var (nr, beginn, minuten) in new[] { (1, new DateTime(2024, 6, 1, 12, 0, 0), 20), (2, new DateTime(2024, 6, 2, 12, 0, 0), 10) })
+                {
+                    LangzeitEreignisseDO ereignis = system.CreateEntity<LangzeitEreignisseDO>();
+                    ereignis.LangzeitParametersatz = "LZ1";
+                    ereignis.Nr = nr;
+                    ereignis.Beginn = beginn;
+                    ereignis.Dauer = TimeSpan.FromMinutes(minuten);
+                }
+            });
+            var erwartet = new[] { new[] { 0.036, 0.036, 0.06, 0.084, 0.108 }, new[] { 0.072, 0.072, 0.024 } };
+            for (int nr = 1; nr <= 2; nr++)
+            {
+                int code = Starte(modell, out string ausgabe, null, "-lzpar:LZ1 -lzevent:" + nr);
+                Assert.True(code == 0, code + ": " + ausgabe);
+                var system = new ExtranSystem();
+                system.OpenReportDatabase(Path.Combine(dir, $"ergebnis_000{nr}.idbr"));
+                var h2 = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, KanteLaufend>(system.ReportDatabase)
+                    .Where(k => k.Kante == "H2").OrderBy(k => k.Zeitpunkt).Select(k => Math.Round(k.Durchfluss.Value, 4));
+                Assert.Equal(erwartet[nr - 1], h2);
+                system.CloseReportDatabase();
+            }
+            Assert.False(File.Exists(Path.Combine(dir, "ergebnis.idbr")));
+
+            int fehler = Starte(modell, out string meldung, null, "-lzpar:LZ1 -lzevent:3");
+            Assert.True(fehler == 10, fehler + ": " + meldung);
+            Assert.Contains("Das Ereignis 3 ist im Parametersatz \"LZ1\" nicht vorhanden.", meldung);
+        }
+
         /// <summary>Demo mit mehr als 80 Haltungen und eine fehlende Modelldatei: Rechenfehler, Exit-Code 10, mit Meldung.</summary>
         [Fact]
         public void Demolimit_und_fehlende_Modelldatei_enden_mit_10()

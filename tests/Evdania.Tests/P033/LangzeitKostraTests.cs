@@ -64,5 +64,22 @@ namespace Evdania.Tests.P033
             Assert.Equal(40.0, uebrig[0].Regensumme);
             Assert.True(uebrig[0].GetWiederkehrzeit(60, lzpar.ArtEreignisauswahl) > 1);
         }
+
+        /// <summary>
+        /// Eine Serie aus dem vollständigen KOSTRA-Datensatz, dessen Zelle (Spalte 47, Zeile 120) außerhalb des gültigen
+        /// Rasters liegt, wird nicht erzeugt: ihre Meldung nennt die ungültige Rasterkoordinate.
+        /// </summary>
+        [Fact]
+        public void Serie_aus_KOSTRA_Zelle_ausserhalb_des_Rasters_meldet_ungueltige_Rasterkoordinate()
+        {
+            KOSTRA2020.IsDemo = false;
+            var (lzpar, _) = Serie(47);
+            lzpar.Art = ELangzeitArt.Standard;
+            lzpar.ArtUeberregnung = ELangzeitArtUeberregung.Gleichmaessig;
+            lzpar.ArtEreignisauswahl = EArtEreignisauswahl.KostradatensatzVollstaendig;
+
+            Exception e = Assert.ThrowsAny<Exception>(() => LangzeitSerie.Erzeugen(lzpar, new PelraRo.RegenUtilKostra()));
+            Assert.Equal("Der KOSTRA-Datensatz hat keine gültige Rasterkoordinate (Zeile/Spalte).", e.Message);
+        }
     }
 }

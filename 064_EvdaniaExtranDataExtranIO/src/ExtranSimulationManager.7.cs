@@ -45,6 +45,12 @@ namespace Evdania.Extran.Data.ExtranIO
         {
             // Pending reports must end before the reporters are closed.
             WaitForReporter();
+            // The balance and peak values the finish of the run gathered (none after a failed open) go to the
+            // reporters before they close.
+            if (bilanzDaten.listeKanten != null)
+            {
+                ergebnisReporter.ForEach(r => r.Bilanz(bilanzDaten));
+            }
             ergebnisReporter.ForEach(r => r.Close());
             wellendateien.ForEach(w => w.Close());
             control?.Close();

@@ -92,7 +92,8 @@ namespace Evdania.Tests.P031
 
         /// <summary>
         /// Langzeitlauf (-lzpar: -lzevent:): jedes Ereignis der Serie wird über seine Zeitspanne mit den Parametersätzen
-        /// der Serie gerechnet und schreibt seine Ergebnisdatenbank (Name der Extran-Ergebnisdatenbank mit der Nummer);
+        /// der Serie gerechnet und schreibt seine Ergebnisdatenbank (Name der Extran-Ergebnisdatenbank mit der Nummer)
+        /// mit Ganglinien und Bilanz;
         /// ein Ereignis, das die Serie nicht hat, endet mit 10 und seiner Meldung.
         /// </summary>
         [Fact]
@@ -131,6 +132,10 @@ namespace Evdania.Tests.P031
                 var h2 = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, KanteLaufend>(system.ReportDatabase)
                     .Where(k => k.Kante == "H2").OrderBy(k => k.Zeitpunkt).Select(k => Math.Round(k.Durchfluss.Value, 4));
                 Assert.Equal(erwartet[nr - 1], h2);
+                // die Bilanz, die die Langzeitauswertung je Ereignis liest: der Regen des Ereignisses fließt ganz ab
+                ExtranBilanz bilanz = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, ExtranBilanz>(system.ReportDatabase).Single();
+                Assert.True(bilanz.Oberflaechenzufluss > 0);
+                Assert.Equal(bilanz.Oberflaechenzufluss, bilanz.Gesamtabfluss);
                 system.CloseReportDatabase();
             }
             Assert.False(File.Exists(Path.Combine(dir, "ergebnis.idbr")));

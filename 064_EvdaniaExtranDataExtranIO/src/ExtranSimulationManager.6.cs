@@ -557,6 +557,8 @@ public partial class ExtranSimulationManager : ExtranManager
         {
             c.EndTimestep();
         });
+        // The balance and the peak values go to every reporter once, after its last time step.
+        ergebnisReporter.ForEach(r => r.Bilanz(bilanzDaten));
 
         // The partial network outputs are closed only after the reporters have ended their last
         // time step.

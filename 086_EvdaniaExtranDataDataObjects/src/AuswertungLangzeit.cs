@@ -66,7 +66,9 @@ namespace Evdania.Extran.Data.DataObjects
         // Names 033's event selection uses: uniform, rain from KOSTRA only, rain gauge series to radar raster and back
         einfach = Gleichmaessig, Kostra = 3, linieToRadar = 4, radarToLinie = 5,
         hydraulisch = Ungleichmaessig,
-        hystem_dynam = Hystemvorlauf
+        hystem_dynam = Hystemvorlauf,
+        // Overflow from a rain series (lz-result's check asks for the series reference)
+        K_Reihe = 6
     }
 
     /// <summary>

@@ -29,8 +29,8 @@ public class Check
 
         // Frequency analysis, and continuous simulation with a K_Reihe overflow type, need a rain
         // series reference; without it the evaluation cannot run.
-        if (lzpar.Art == ELangzeitArt.FrequencyAnalysis
-            || (lzpar.Art == ELangzeitArt.ContinuousContinuousSimulation
+        if (lzpar.Art == ELangzeitArt.HEEinzelereignis
+            || (lzpar.Art == ELangzeitArt.HESerie
                 && lzpar.ArtUeberregnung == ELangzeitArtUeberregung.K_Reihe))
         {
             if (lzpar.RegenreiheRef == null)
@@ -43,7 +43,7 @@ public class Check
         LangzeitAuswertungChecker checker = new(lzpar);
         // Continuous and frequency analysis check overflow volumes; every other kind checks
         // rain-intensity frequency instead.
-        if (lzpar.Art is ELangzeitArt.ContinuousContinuousSimulation or ELangzeitArt.FrequencyAnalysis)
+        if (lzpar.Art is ELangzeitArt.HESerie or ELangzeitArt.HEEinzelereignis)
         {
             if (!CheckConditions_AHA_UeberstauvolumenExist(checker, setStandard))
             {

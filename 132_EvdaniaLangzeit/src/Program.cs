@@ -4,6 +4,7 @@ using System.IO;
 using Evdania.Basestructures;
 using Evdania.Gui.Controls;
 using Evdania.IO;
+using Evdania.IO.Logger;
 using Evdania.Langzeit.Properties;
 using Evdania.ProgramManagement;
 

@@ -180,7 +180,7 @@ public class ResultManager
                 }
             }
 
-            Vergleichsfunktion function = Vergleichsfunktion.MaximumRegen;
+            Vergleichsfunktion function = Vergleichsfunktion.Maximum;
             string ergebnisFile;
             if (Path.IsPathRooted(okpar.ErgebnisAusgabedatei))
             {

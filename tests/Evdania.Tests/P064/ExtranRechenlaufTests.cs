@@ -38,7 +38,7 @@ namespace Evdania.Tests.P064
         private static readonly DateTime Anfang = new DateTime(2024, 6, 1, 12, 0, 0);
 
         /// <summary>Das Modell aus P086 (S1, S2, Auslass A1, H1, H2, Fläche an H1, Regen) mit einem Extran-Parametersatz P1.</summary>
-        internal static string Modelldatenbank(string dir, int weitereHaltungen = 0, string[] gruppe = null)
+        internal static string Modelldatenbank(string dir, int weitereHaltungen = 0, string[] gruppe = null, Action<ExtranSystem> mehr = null)
         {
             ExtranSystem system = P086.ModellJobsTests.Modell();
             system.GetByName<AbflussParameterDO>("AP1").AbflussbeiwertEnde = 0.9;
@@ -84,6 +84,7 @@ namespace Evdania.Tests.P064
                 }
                 par.Gruppe = "G1";
             }
+            mehr?.Invoke(system);
             string datei = Path.Combine(dir, "modell.idbm");
             system.CreateModelDatabase(datei, "");
             system.SetAllCreated();

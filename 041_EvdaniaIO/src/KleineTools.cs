@@ -1,11 +1,11 @@
 using System;
 
-namespace Evdania.Extran
+namespace Evdania.IO
 {
     /// <summary>
-    /// Kleine Hilfsfunktionen des Rechenkerns.
+    /// Kleine Hilfsfunktionen der Konsolenprogramme (extran, lz-result, HE-Import/Export, Idbf-Update).
     /// </summary>
-    internal static class KleineTools
+    public static class KleineTools
     {
         /// <summary>
         /// Ob die laufende Common Language Runtime mindestens die angegebene Version hat (z. B. "4.0").

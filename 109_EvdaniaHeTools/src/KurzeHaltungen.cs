@@ -4,7 +4,6 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Simulation;
 using Evdania.Business.Framework;
 using System.Linq;
-using Evdania.ExtranInterfaceEnums;
 
 namespace Evdania.HeTools
 {
@@ -201,7 +200,7 @@ namespace Evdania.HeTools
 
             // A fictitious lower node is preferred for removal, so the merge goes downstream and
             // that node disappears.
-            if(rohr.SchachtUntenRef.Planungsstatus == EPlanungsstatus.Plf)
+            if(rohr.SchachtUntenRef.Planungsstatus == EPlanungsstatus.Fiktiv)
             {
                 LoggerMsg.WriteLine($"Priorisierung fiktive Schächte.");
                 rohrToMerge = rEingang;
@@ -750,11 +749,11 @@ namespace Evdania.HeTools
         private RohrDO PriorisiereFiktiv(RohrDO rohrAlt, RohrDO rohrNeu)
         {
             if (rohrAlt == null) { return rohrNeu; }
-            if (rohrAlt.Planungsstatus == EPlanungsstatus.Plf)
+            if (rohrAlt.Planungsstatus == EPlanungsstatus.Fiktiv)
             {
                 return rohrAlt;
             }
-            if (rohrNeu.Planungsstatus == EPlanungsstatus.Plf)
+            if (rohrNeu.Planungsstatus == EPlanungsstatus.Fiktiv)
             {
                 return rohrNeu;
             }

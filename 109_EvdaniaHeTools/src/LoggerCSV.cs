@@ -42,7 +42,7 @@ namespace Evdania.HeTools
             {
                 m_strFile = strFile;
                 m_file = new CSVWriter(m_strFile, System.Text.Encoding.Unicode);
-                m_file.Separator = CSVWriter.SeparatorType.Tabulator;
+                m_file.Separator = CSVWriter.SeparatorType.Tab;
                 // Every file starts with the header row, which LogFile skips on reading.
                 WriteHeader();
             }
@@ -67,7 +67,7 @@ namespace Evdania.HeTools
             {
                 m_strFile = strFile;
                 m_file = new CSVWriter(m_strFile, enc);
-                m_file.Separator = CSVWriter.SeparatorType.Tabulator;
+                m_file.Separator = CSVWriter.SeparatorType.Tab;
                 WriteHeader();
             }
             catch (Exception ex)

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Evdania.IO;
+using Evdania.IO.Logger;
 using System.Threading;
 using System.IO;
 
@@ -17,8 +18,8 @@ namespace Evdania.HeTools
             // The log file is named after the executable in lower case, for example
             // "logfilemerger2_520.log".
             string str = Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName.ToLower());
-            Evdania.IO.Logger.AddConsole();
-            Evdania.IO.Logger.AddFile(str + ".log");
+            Evdania.IO.Logger.Logger.AddConsole();
+            Evdania.IO.Logger.Logger.AddFile(str + ".log");
 
             // Unhandled UI-thread exceptions are logged and then end the application instead of
             // showing the default dialog.

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.IO;
+using Evdania.IO.Logger;
 
 namespace Evdania.HeTools
 {

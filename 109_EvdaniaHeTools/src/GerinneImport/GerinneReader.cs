@@ -152,7 +152,7 @@ namespace Evdania.HeTools.GerinneImport
             try
             {
                 Datenbank db = null;
-                using (ITextReader reader = new FortranReaderMitException(strInputFile, Encoding.Default))
+                using (BaseTextReader reader = new FortranReaderMitException(strInputFile, Encoding.Default))
                 {
                     // Skips the header line.
                     reader.NextLine(); // ignoriere Kopfleiste

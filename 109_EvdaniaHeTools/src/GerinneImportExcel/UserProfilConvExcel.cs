@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Extran.Data;
-using Extran.Data.DataObjects;
 
 namespace Evdania.HeTools.GerinneImportExcel
 {

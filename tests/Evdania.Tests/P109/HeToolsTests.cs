@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Simulation;
+using Evdania.HeTools;
+using Evdania.Tests.P064;
+using Xunit;
+
+namespace Evdania.Tests.P109
+{
+    /// <summary>
+    /// The HE tools' window (FrmMain, as Main starts it) with its coarse-network tab on a model the test makes. The
+    /// tool loads the data model (process-wide tables): it runs in the collection of the calculation tests.
+    /// </summary>
+    [Collection("P064")]
+    public class HeToolsTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "p109-" + Guid.NewGuid().ToString("N"));
+
+        public HeToolsTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        private static T Feld<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        /// <summary>Ein dritter Zulauf H3 (S3 nach S2, 20 m): S2 hat dann drei Haltungen.</summary>
+        private static void Zulauf(ExtranSystem system)
+        {
+            SchachtDO s3 = system.CreateEntity<SchachtDO>();
+            s3.Name = "S3";
+            s3.XKoordinate = 3500050;
+            s3.YKoordinate = 5600020;
+            s3.Sohlhoehe = 100;
+            s3.Gelaendehoehe = s3.Deckelhoehe = 103;
+            RohrDO h3 = system.CreateEntity<RohrDO>();
+            h3.Name = "H3";
+            h3.SchachtOben = "S3";
+            h3.SchachtUnten = "S2";
+            h3.SohlhoeheOben = 100;
+            h3.SohlhoeheUnten = 99.5;
+            h3.Laenge = 20;
+            h3.Profiltyp = EProfiltyp.Kreis;
+            h3.Geometrie1 = 0.3;
+        }
+
+        /// <summary>
+        /// Grobnetzbildung: die Stichhaltung H1 (S1 hat nur sie, S2 drei Haltungen) wird mit S1 gelöscht, ihre Fläche geht an
+        /// die abgehende H2 und das Protokoll nennt H1; danach hat S2 nur noch zwei Haltungen, H3 bleibt.
+        /// </summary>
+        [Fact]
+        public void Grobnetz_loescht_die_Stichhaltung_und_haengt_ihre_Flaeche_um()
+        {
+            string modell = ExtranRechenlaufTests.Modelldatenbank(dir, mehr: Zulauf);
+            string protokoll = Path.Combine(dir, "grobnetz.csv");
+            int meldungen = 0;
+            using (var frm = new FrmMain())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                UcGrobnetz uc = Feld<UcGrobnetz>(frm, "ucGrobnetz1");
+                Feld<TextBox>(uc, "txtDateiIdbf").Text = modell;
+                Feld<TextBox>(uc, "txtLogDatei").Text = protokoll;
+                Feld<CheckBox>(uc, "chkDelSeitEinmHaltungen").Checked = true;
+                Feld<CheckBox>(uc, "chkKanalart").Checked = true;
+                Feld<TextBox>(uc, "txtMaxLaenge").Text = "60";
+                Feld<TextBox>(uc, "txtAbwProzQuer").Text = "10";
+                // Closes the message box "Fertig" at the end of the run.
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList()
+                    .ForEach(f => { meldungen++; f.DialogResult = DialogResult.OK; });
+                timer.Start();
+                uc.GetType().GetMethod("cmdDoWork_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(uc, new object[] { null, EventArgs.Empty });
+                Assert.Equal("3", Feld<TextBox>(uc, "txtHaltungenVorher").Text);
+                Assert.Equal("2", Feld<TextBox>(uc, "txtHaltungenNachher").Text);
+            }
+            Assert.Equal(1, meldungen);
+            Assert.Contains("H1", File.ReadAllText(protokoll));
+
+            var system = new ExtranSystem();
+            system.LoadModelDatabase(modell, true, true);
+            Assert.Equal(new[] { "H2", "H3" }, system.GetList<RohrDO>().Select(r => r.Name).OrderBy(n => n));
+            Assert.Null(system.GetByName<SchachtDO>("S1"));
+            Assert.Equal("H2", system.GetByName<FlaecheDO>("F1").Haltung);
+            system.Close();
+        }
+    }
+}

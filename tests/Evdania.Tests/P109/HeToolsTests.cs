@@ -93,5 +93,44 @@ namespace Evdania.Tests.P109
             Assert.Equal("H2", system.GetByName<FlaecheDO>("F1").Haltung);
             system.Close();
         }
+
+        private static void Protokoll(string datei, params LogItem[] zeilen)
+        {
+            LoggerCSV.Instance.Open(datei);
+            foreach (LogItem zeile in zeilen)
+            {
+                LoggerCSV.Instance.Write(zeile);
+            }
+            LoggerCSV.Instance.Close();
+        }
+
+        /// <summary>
+        /// Protokolle zusammenfassen: eine Haltung, die in einem späteren Protokoll in eine andere aufgeht, gibt ihren
+        /// Zielnamen an die Haltungen weiter, die in sie aufgegangen waren (H5 in H6, dann H6 in H7: H5 in H7).
+        /// </summary>
+        [Fact]
+        public void Zusammenfassung_leitet_die_Zielhaltung_weiter()
+        {
+            string a = Path.Combine(dir, "a.csv"), b = Path.Combine(dir, "b.csv"), ziel = Path.Combine(dir, "ziel.csv");
+            Protokoll(a, new LogItem { Name = "H5", Daten = false, MergeName = "H6" }, new LogItem { Name = "H6" });
+            Protokoll(b, new LogItem { Name = "H6", Daten = false, SchachtUntenVorhanden = false, MergeName = "H7" },
+                new LogItem { Name = "H8", SchachtObenNeu = "S9" });
+            try
+            {
+                var merger = new LogfileMerger(new System.Collections.Generic.List<string> { a, b }, ziel);
+                Assert.True(merger.Merge());
+                Assert.True(merger.WriteResultFile());
+            }
+            finally
+            {
+                LogfileMerger.ListeNachMerge.Clear();
+            }
+            LogItem[] zeilen = new LogFile(ziel).ListLogItems.ToArray();
+            Assert.Equal(new[] { "H5", "H6", "H8" }, zeilen.Select(z => z.Name));
+            Assert.Equal(new[] { "H7", "H7", "" }, zeilen.Select(z => z.MergeName));
+            Assert.False(zeilen[1].Daten);
+            Assert.False(zeilen[1].SchachtUntenVorhanden);
+            Assert.Equal("S9", zeilen[2].SchachtObenNeu);
+        }
     }
 }

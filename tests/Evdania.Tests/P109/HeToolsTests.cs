@@ -76,7 +76,7 @@ namespace Evdania.Tests.P109
                 Feld<TextBox>(uc, "txtMaxLaenge").Text = "60";
                 Feld<TextBox>(uc, "txtAbwProzQuer").Text = "10";
                 // Closes the message box "Fertig" at the end of the run.
-                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList()
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.GetType().DeclaringType == typeof(MessageBox)).ToList()
                     .ForEach(f => { meldungen++; f.DialogResult = DialogResult.OK; });
                 timer.Start();
                 uc.GetType().GetMethod("cmdDoWork_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(uc, new object[] { null, EventArgs.Empty });

@@ -102,6 +102,7 @@ namespace Evdania.Viewer.He
 					File.Copy(DatenbankManager.PathConfigfiles + Path.DirectorySeparatorChar + "Einstellungen.config.xml", zipFilePath);
 				}
 
+				viewerManager.SaveDirectoryEinstellungen = localAppPath;
 				viewerManager.LoadSettings();
 			}
 			catch (Exception ex)
@@ -113,9 +114,9 @@ namespace Evdania.Viewer.He
 
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
-			Evdania.ProgramManagement.LizenzManager.ITWHPROGRAMM = Evdania.ProgramManagement.EvdaniaProgram.HE_Viewer;
+			Evdania.ProgramManagement.LizenzManager.ITWHPROGRAMM = Evdania.ProgramManagement.EvdaniaProgram.HystemExtran;
 			// Blocks until the main window closes; the services are shut down only afterwards.
-			Application.Run(new FrmMain(viewerManager, Datenbanken));
+			Application.Run(new FrmViewerMain(viewerManager, Datenbanken, new Importdefinition()));
 			services.Shutdown();
 		}
 

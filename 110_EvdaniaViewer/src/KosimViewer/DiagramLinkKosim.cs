@@ -1,5 +1,6 @@
 using System.Drawing;
 using Evdania.Basestructures;
+using Evdania.Gui.Controls;
 using Evdania.Viewer.ManagerInterface;
 using Northwoods.Go;
 
@@ -382,8 +383,8 @@ namespace Evdania.Viewer.KosimViewer
 
       switch (_values.ElementtypNummer)
       {
-        case KosimViewerLink_ElementtypNummer.RohrHaltung:
-        case KosimViewerLink_ElementtypNummer.Kanal:
+        case KosimViewerLink_ElementtypNummer.Haltung:
+        case KosimViewerLink_ElementtypNummer.Transportstrecke:
           Highlight = true;
           ToArrowWidth = 12;
           SuspendsUpdates = false;

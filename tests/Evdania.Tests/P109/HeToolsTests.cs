@@ -62,7 +62,7 @@ namespace Evdania.Tests.P109
         [Fact]
         public void Grobnetz_loescht_die_Stichhaltung_und_haengt_ihre_Flaeche_um()
         {
-            string modell = ExtranRechenlaufTests.Modelldatenbank(dir, mehr: Zulauf);
+            string modell = ExtranRechenlaufTests.Modelldatenbank(dir, ergaenze: Zulauf);
             string protokoll = Path.Combine(dir, "grobnetz.csv");
             int meldungen = 0;
             using (var frm = new FrmMain())

@@ -1018,7 +1018,7 @@ namespace Evdania.Business.Framework
         /// <typeparam name="T">Entität</typeparam>
         /// <param name="property">Name der Eigenschaft</param>
         /// <returns>lesbare Namen</returns>
-        public static string GetDisplayName<T>(string property) where T : BaseEntity
+        public static string GetDisplayName<T>(string property = null) where T : BaseEntity
         {
             return CreateEntity<T>().GetDisplayName(property);
         }

@@ -9,6 +9,8 @@ namespace Evdania.Business.Framework
     {
         /// <summary>Führt die Aktion für jedes Objekt der Liste aus.</summary>
         void ForEach(System.Action<T> action);
+        /// <summary>Das erste Objekt, das die Bedingung erfüllt, sonst der Standardwert.</summary>
+        T Find(System.Predicate<T> match);
         /// <summary>Alle Objekte, die die Bedingung erfüllen.</summary>
         List<T> FindAll(System.Predicate<T> match);
         /// <summary>Alle Objekte eines Typs.</summary>

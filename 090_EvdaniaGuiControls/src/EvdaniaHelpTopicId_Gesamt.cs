@@ -11,6 +11,10 @@ namespace Evdania.Gui.Controls
         public const string GipsLinienKonfiguration = "GipsLinienKonfiguration";
         public const string GipsMassstab = "GipsMassstab";
         public const string GipsPunktKonfiguration = "GipsPunktKonfiguration";
+        public const string GipsHaltungsstrangUmbenennen = "GipsHaltungsstrangUmbenennen";
+        public const string GipsObjekteUebertragen = "GipsObjekteUebertragen";
+        public const string GipsScheitelgleichAnschliessen = "GipsScheitelgleichAnschliessen";
+        public const string GipsStrangGefaelle = "GipsStrangGefaelle";
         public const string IsyLtg_Anschlusspunkte = "IsyLtg_Anschlusspunkte";
         public const string IsyLtg_Bauwerke = "IsyLtg_Bauwerke";
         public const string IsyLtg_Leitungen = "IsyLtg_Leitungen";

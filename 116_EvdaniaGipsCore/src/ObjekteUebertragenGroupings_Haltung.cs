@@ -45,7 +45,7 @@ namespace Evdania.Gips.Core
             this.ObjekteUebertragenGroupings.Add(planungsdaten);
 
             // Gruppe "Flächen"
-            flaechen.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.SelectableFlaechen, DisplayName = BaseEntity.GetDisplayName<FlaecheDO>() });
+            flaechen.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Einzelflaechen, DisplayName = BaseEntity.GetDisplayName<FlaecheDO>() });
             // Display names come either from resources or from the data object's own display name,
             // so renaming a RohrDO property changes the label shown here.
             flaechen.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Haltungsflaechen, DisplayName = Resources.Haltungsflaechen });
@@ -61,7 +61,7 @@ namespace Evdania.Gips.Core
             // rectangular profiles.
             daten.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Profilbreite, DisplayName = Resources.Profilbreite, TooltipText = Resources.NurRechteckprofil });
             daten.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Materialart, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Materialart") });
-            daten.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Rauigkeitsbeiwert, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Rauigkeitsbeiwert") });
+            daten.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Rauheit, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Rauigkeitsbeiwert") });
             daten.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Wanddicke, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Wanddicke") });
 
             // Gruppe "Information"
@@ -71,19 +71,19 @@ namespace Evdania.Gips.Core
             information.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Strasse, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Strasse") });
 
             // Gruppe "Trockenwetter"
-            trockenwetter.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.SelectableEinzeleinleiter, DisplayName = BaseEntity.GetDisplayName<EinzeleinleiterDO>() });
-            trockenwetter.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Teileinzugsgebiet, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Teileinzugsgebiet") });
+            trockenwetter.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Einzeleinleiter, DisplayName = BaseEntity.GetDisplayName<EinzeleinleiterDO>() });
+            trockenwetter.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Siedlungstyp, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Teileinzugsgebiet") });
             trockenwetter.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.TWEinzugsgebietHa, DisplayName = Resources.TWEinzugsgebietHa });
 
             // Gruppe "Zuordnungen"
-            zuordnungen.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Einleitungsstellengruppen, DisplayName = Resources.Gruppen });
-            zuordnungen.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.SelectableSonderbauwerk, DisplayName = BaseEntity.GetDisplayName<BauwerkDO>() });
-            zuordnungen.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Bauwerkzuordnung, DisplayName = Resources.RegenwasserbehandlungsanlagenKurz });
+            zuordnungen.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Gruppen, DisplayName = Resources.Gruppen });
+            zuordnungen.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Bauwerke, DisplayName = BaseEntity.GetDisplayName<BauwerkDO>() });
+            zuordnungen.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Rwbs, DisplayName = Resources.RegenwasserbehandlungsanlagenKurz });
 
             // Gruppe "Planungsdaten"
             planungsdaten.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Planungsstatus, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Planungsstatus") });
-            planungsdaten.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Abflussart, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Abflussart") });
-            planungsdaten.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Rueckschlagklappe, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Rueckschlagklappe") });
+            planungsdaten.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.System, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Abflussart") });
+            planungsdaten.Parts.Add(new ObjekteUebertragenPart_Haltung { Kennung = ETransferParts_Haltung.Rueckstauklappe, DisplayName = BaseEntity.GetDisplayName<RohrDO>("Rueckschlagklappe") });
             // The configuration entry is offered only when the caller put that key into the
             // dictionary; every other entry is always listed, whether or not it has a key.
             if (transferParts.ContainsKey(ETransferParts_Haltung.GIPSKonfiguration))

@@ -37,6 +37,15 @@ public class ObjekteUebertragenPart_Haltung : ObjekteUebertragenPart
         }
     }
 
+    /// <summary>
+    /// The base Kennung as the transfer part it stands for.
+    /// </summary>
+    public new ETransferParts_Haltung Kennung
+    {
+        get => (ETransferParts_Haltung)base.Kennung;
+        set => base.Kennung = (int)value;
+    }
+
     public Dictionary<ETransferParts_Haltung, bool> transferPartsHaltung { get; set; }
 
     /// <summary>

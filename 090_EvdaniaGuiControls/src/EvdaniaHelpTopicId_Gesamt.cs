@@ -11,6 +11,8 @@ namespace Evdania.Gui.Controls
         public const string GipsLinienKonfiguration = "GipsLinienKonfiguration";
         public const string GipsMassstab = "GipsMassstab";
         public const string GipsPunktKonfiguration = "GipsPunktKonfiguration";
+        public const string GipsHoehenmodellAusKnoten = "GipsHoehenmodellAusKnoten";
+        public const string GipsHoehenmodellKnotenassistent = "GipsHoehenmodellKnotenassistent";
         public const string GipsHaltungsstrangUmbenennen = "GipsHaltungsstrangUmbenennen";
         public const string GipsObjekteUebertragen = "GipsObjekteUebertragen";
         public const string GipsScheitelgleichAnschliessen = "GipsScheitelgleichAnschliessen";

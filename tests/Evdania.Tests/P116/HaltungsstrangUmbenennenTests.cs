@@ -17,9 +17,10 @@ namespace Evdania.Tests.P116
         private class Picks : ISelection
         {
             public readonly Queue<KnotenDO> Knoten = new Queue<KnotenDO>();
+            public readonly Queue<RohrDO> Haltungen = new Queue<RohrDO>();
             public List<T> GetObjectsByUser<T>(bool immediateReturn, string message = null, Predicate<T> match = null) where T : BusinessEntity => new List<T>();
             public KnotenDO GetKnotenByUser(string message) => Knoten.Count > 0 ? Knoten.Dequeue() : null;
-            public RohrDO GetHaltungByUser(string message, bool nurHaltung = true) => null;
+            public RohrDO GetHaltungByUser(string message, bool nurHaltung = true) => Haltungen.Count > 0 ? Haltungen.Dequeue() : null;
         }
 
         private class Netz : INetzUpdate
@@ -97,6 +98,33 @@ namespace Evdania.Tests.P116
             Assert.Equal("Der Name existiert bereits im Netz.", s2.Message);
             Assert.True(((StrangObjekt)strang[1]).Ok);
             Assert.Equal("S2", s[1].Name);
+        }
+
+        /// <summary>The transfer dialog as GIPS opens it: source and target pipe picked, the comment (chosen by default) transferred.</summary>
+        [Fact]
+        public void KommentarWirdVonHaltungZuHaltungUebertragen()
+        {
+            var system = Modell(out var s, out var r);
+            r[0].Kommentar = "saniert 2020";
+            var picks = new Picks();
+            picks.Haltungen.Enqueue(r[0]);
+            picks.Haltungen.Enqueue(r[1]);
+            var netz = new Netz();
+            // The dialog's success message is answered as soon as it shows.
+            var meldungen = new Timer { Interval = 150 };
+            meldungen.Tick += (o, e) => new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)).FindAll(f => f.GetType().Name.Contains("MessageBox")).ForEach(f => f.Close());
+            meldungen.Start();
+
+            using (var frm = new FrmObjekteUebertragen(new CmdObjekteUebertragenHaltung(), picks, netz))
+            {
+                frm.Show();
+                Klick(frm, "btnHaltungen_Click");
+                Klick(frm, "btnUebertragen_Click");
+            }
+            meldungen.Dispose();
+
+            Assert.Equal("saniert 2020", r[1].Kommentar);
+            Assert.Contains(r[1], netz.Aktualisiert);
         }
     }
 }

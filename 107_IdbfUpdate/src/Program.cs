@@ -45,7 +45,7 @@ namespace Idbf_Update
             {
                 // The program identity and version are set before the licence manager instance is
                 // first fetched below.
-                Evdania.ProgramManagement.LizenzManager.ITWHPROGRAMM = Evdania.ProgramManagement.EvdaniaProgram.HeEd;
+                Evdania.ProgramManagement.LizenzManager.ITWHPROGRAMM = Evdania.ProgramManagement.EvdaniaProgram.HystemExtran;
                 Evdania.ProgramManagement.LizenzManager.PROGRAMVERSION = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
                 try
                 {

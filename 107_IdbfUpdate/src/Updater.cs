@@ -167,7 +167,7 @@ namespace Idbf_Update
 			try
 			{
 				EvdaniaSystem its = new ExtranSystem();
-				its.ConvertDatabase(Database, quelle, ziel, ref isModelDatabase);
+				its.ConvertDatabase(Database, quelle, ziel, out isModelDatabase);
 			}
 			catch (System.Exception ex)
 			{

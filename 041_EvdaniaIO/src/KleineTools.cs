@@ -3,7 +3,7 @@ using System;
 namespace Evdania.IO
 {
     /// <summary>
-    /// Kleine Hilfsfunktionen der Konsolenprogramme (extran, lz-result, HE-Import/Export, Idbf-Update).
+    /// Kleine Hilfsfunktionen der Programme (Rechenkern, Export, Import, Viewer).
     /// </summary>
     public static class KleineTools
     {

@@ -221,25 +221,25 @@ namespace HE_Import
         // format first, into the same database.
         if (string.IsNullOrEmpty(Isybau2024) == false)
         {
-          ImportIsybau(Isybau2024, IsyBauNorm.IsyBau2024, Resources.ImportIsybau2024);
+          ImportIsybau(Isybau2024, IsyBauNorm.Isybau2024, Resources.ImportIsybau2024);
           bResult = true;
         }
 
         if (string.IsNullOrEmpty(Isybau2017) == false)
         {
-          ImportIsybau(Isybau2017, IsyBauNorm.IsyBau2017, Resources.ImportIsybau2017);
+          ImportIsybau(Isybau2017, IsyBauNorm.Isybau2017, Resources.ImportIsybau2017);
           bResult = true;
         }
 
         if (string.IsNullOrEmpty(Isybau2013) == false)
         {
-          ImportIsybau(Isybau2013, IsyBauNorm.IsyBau2013, Resources.ImportIsybau2013);
+          ImportIsybau(Isybau2013, IsyBauNorm.Isybau2013, Resources.ImportIsybau2013);
           bResult = true;
         }
 
         if (string.IsNullOrEmpty(Isybau2006) == false)
         {
-          ImportIsybau(Isybau2006, IsyBauNorm.IsyBau2006, Resources.ImportIsybau2006);
+          ImportIsybau(Isybau2006, IsyBauNorm.Isybau2006, Resources.ImportIsybau2006);
           bResult = true;
         }
 
@@ -500,17 +500,17 @@ namespace HE_Import
       }
 
       StammImporterBase import;
-      if (isybau == IsyBauNorm.IsyBau2013)
+      if (isybau == IsyBauNorm.Isybau2013)
       {
         import = new Evdania.Extran.IsybauXML.ImportStamm2013.StammImporter2013();
       }
       else
-        if (isybau == IsyBauNorm.IsyBau2017)
+        if (isybau == IsyBauNorm.Isybau2017)
       {
         import = new Evdania.Extran.IsybauXML.ImportStamm2013.StammImporter2017();
       }
       else
-        if (isybau == IsyBauNorm.IsyBau2024)
+        if (isybau == IsyBauNorm.Isybau2024)
       {
         import = new StammImporter2024();
       }
@@ -558,7 +558,7 @@ namespace HE_Import
         opts.ProfilNrBeibehalten = true;
 
         NetzImport netzimport = new NetzImport((ExtranSystem) extranSystem, datei, Isynorm2Netzimport(isybau),
-            EMergeOption.Default, new List<ENetzImportObjekte>(), true, false, false, opts,
+            EMergeOption.UpdateAppend, new List<ENetzImportObjekte>(), true, false, false, opts,
             false) {ConsoleApplication = true};
         netzimport.Import(null);
       }
@@ -572,14 +572,14 @@ namespace HE_Import
     {
       switch (norm)
       {
-        case IsyBauNorm.IsyBau2013:
-          return ENetzImport.IsyBau2013;
-        case IsyBauNorm.IsyBau2017:
-          return ENetzImport.IsyBau2017;
-        case IsyBauNorm.IsyBau2024:
-          return ENetzImport.IsyBau2024;
+        case IsyBauNorm.Isybau2013:
+          return ENetzImport.Isybau2013Xml;
+        case IsyBauNorm.Isybau2017:
+          return ENetzImport.Isybau2017Xml;
+        case IsyBauNorm.Isybau2024:
+          return ENetzImport.Isybau2024Xml;
         default:
-          return ENetzImport.IsyBau2006;
+          return ENetzImport.Isybau2006Xml;
       }
     }
 
@@ -593,8 +593,8 @@ namespace HE_Import
         return;
       }
 
-      NetzImport import = new NetzImport((ExtranSystem) extranSystem, NetzMDB, ENetzImport.Editor2013,
-          EMergeOption.Default, new List<ENetzImportObjekte>(), true, false, false, null,
+      NetzImport import = new NetzImport((ExtranSystem) extranSystem, NetzMDB, ENetzImport.He6Mdb,
+          EMergeOption.UpdateAppend, new List<ENetzImportObjekte>(), true, false, false, null,
           false) {ConsoleApplication = true};
       import.Import(null);
     }
@@ -609,7 +609,7 @@ namespace HE_Import
         return;
       }
 
-      NetzImport import = new NetzImport((ExtranSystem) extranSystem, NetzNET, ENetzImport.Net6, EMergeOption.Default,
+      NetzImport import = new NetzImport((ExtranSystem) extranSystem, NetzNET, ENetzImport.He6Netzdatei, EMergeOption.UpdateAppend,
           new List<ENetzImportObjekte>(), true, false, false, null, false)
       {
         ConsoleApplication = true
@@ -658,7 +658,7 @@ namespace HE_Import
       typen.Add(ENetzImportObjekte.BerechnungSanFlaeche);
       typen.Add(ENetzImportObjekte.GeometrieTeilEZG);
 
-      NetzImport import = new NetzImport((ExtranSystem) extranSystem, IdbmNet, ENetzImport.Datenbank, EMergeOption.Default,
+      NetzImport import = new NetzImport((ExtranSystem) extranSystem, IdbmNet, ENetzImport.He8IdbmModellDb, EMergeOption.UpdateAppend,
           typen, false, false, false, null, false) {ConsoleApplication = true};
       import.Import(null);
     }
@@ -692,7 +692,7 @@ namespace HE_Import
       typen.Add(ENetzImportObjekte.Kanalstrang);
       typen.Add(ENetzImportObjekte.BerechnungSanFlaeche);
 
-      NetzImport import = new NetzImport((ExtranSystem) extranSystem, IdbmParam, ENetzImport.Datenbank, EMergeOption.Default,
+      NetzImport import = new NetzImport((ExtranSystem) extranSystem, IdbmParam, ENetzImport.He8IdbmModellDb, EMergeOption.UpdateAppend,
           typen, false, false, false, null, false) {ConsoleApplication = true};
       import.Import(null);
     }

@@ -91,6 +91,12 @@ namespace C1.Win.TrueDBGrid
             Refresh();
         }
 
+        /// <summary>Shows the bound data again; the columns are kept either way (they follow the source).</summary>
+        public void Rebind(bool holdFields)
+        {
+            Rebind();
+        }
+
         /// <summary>The row at a y position of the grid; -1 if there is none.</summary>
         public int RowContaining(int y)
         {

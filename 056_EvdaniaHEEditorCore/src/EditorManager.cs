@@ -1,6 +1,5 @@
 using DotSpatial.Data;
 using Evdania.Basestructures;
-using Evdania.Basestructures.DataSchemaDefinition;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Coloring;
@@ -9,44 +8,24 @@ using Evdania.Extran.Data.ExtranIO;
 using Evdania.Extran.Database;
 using Evdania.Extran.Database.Coloring;
 using Evdania.Gips.Core.Interface;
-using Evdania.Gis.Base.LayoutAnnotations;
 using Evdania.Gis.Editor.Zuordnungslinien;
 using Evdania.Gis.Interfaces;
-using Evdania.Gis.UI.HelperClasses;
 using Gips.Interface;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 using evdania.Gui.Wpf;
 using evdania.Gui.Wpf.ViewModels;
 using evdania.Gui.Wpf.ViewModels.Assistenten;
-using evdania.Gui.Wpf.Views.Assistenten;
 using evdania.Gui.Wpf.Windows;
 using Evdania.HE_Editor.Core.Assistenten;
 using Evdania.HE_Editor.Core.FlaechenAutomZuordnen;
-using Evdania.HE_Editor.Core.FlaechenAutomZuordnen.View;
-using Evdania.HE_Editor.Core.HEPlugin.CanExecuteDelegates;
-using Evdania.HE_Editor.Core.HEPlugin.Commands.IsyCommands;
 using Evdania.HE_Editor.Core.IsyLtg;
 using Evdania.HE_Editor.Core.Properties;
-using Evdania.HE_Editor.Core.Tabellen_UCs;
-using Evdania.HE_Editor.Core.Windows.Helper;
 using Evdania.HE_Editor.Core.Windows.ViewModels;
-using Evdania.HE_Editor.Core.Windows.VorhandeneKanalisation;
-using Evdania.HE_Editor.Core.Windows.VorhandeneKanalisation.ContentArea.ObjectTree;
-using Evdania.HE_Editor.Core.Windows.VorhandeneKanalisation.Controls;
-using Evdania.HE_Editor.Core.Windows.VorhandeneKanalisation.NetworkView;
-using Evdania.HE_Editor.Core.Windows.VorhandeneKanalisation.Wizard;
-using Evdania.HE_Editor.Core.Windows.Wizard.Vorhanden;
-using Evdania.HE_Editor.Core.Zuordnungslinien;
-using Evdania.HE_Editor.FlaechenAutomZuordnen;
-using Evdania.ImportMessdaten.Views;
 using Evdania.IO;
 using Evdania.ProgramManagement;
 using PelraRo;
-using Evdania.VR.Client;
-using Evdania.VR.Core;
 using Microsoft.Win32;
-using Svg;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -62,10 +41,8 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Resources;
 using NetTopologySuite.Geometries;
-using HE_Editor.Core.HEPlugin.Styling.Controls;
 using System.Windows.Forms.Integration;
 using C1.Win.Calendar;
-using Evdania.Extran.Data.DataObjects.IO;
 using evdania.Gui.Wpf.ViewModels.Objects;
 
 namespace Evdania.HE_Editor.Core
@@ -2316,7 +2293,7 @@ namespace Evdania.HE_Editor.Core
         /// <summary>
         /// The selected cell is set before ShowGanglinie, which uses it.
         /// </summary>
-        public void ShowRasterzellenDialog((int row, int column) cellIndices, RegenrasterDO regenraster)
+        public void ShowRasterzellenDialog((int indexY, int indexX) cellIndices, RegenrasterDO regenraster)
         {
             FrmRasterzellenAuswahl frmRasterzellenAuswahl = new FrmRasterzellenAuswahl();
             frmRasterzellenAuswahl.CellIndices = cellIndices;

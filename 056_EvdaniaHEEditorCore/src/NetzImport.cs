@@ -68,7 +68,7 @@ namespace Evdania.HE_Editor.Core
         {
             _extranSystem = evdaniaSystem;
             _fileName = fileName;
-            NetzImportObjekte netzImportObjekteManager = new NetzImportObjekte(eNetzImport);
+            NetzImportObjekte netzImportObjekteManager = new NetzImportObjekte(eNetzImport, mitGeometrie);
             _eNetzImport = eNetzImport;
             _mergeOption = mergeOption;
             _netzImportObjekte = netzImportObjekte;
@@ -78,10 +78,10 @@ namespace Evdania.HE_Editor.Core
             // else it stays null.
             if (!_alle)
             {
-                if ((eNetzImport == ENetzImport.FlussgebietRegenSimulationKompakt) ||
-                    (eNetzImport == ENetzImport.FlussgebietRegenBauwerkl) ||
-                    (eNetzImport == ENetzImport.HystemExtranNetzdateien) ||
-                    (eNetzImport == ENetzImport.HystemExtranRegenBauwerkl))
+                if ((eNetzImport == ENetzImport.He7IdbfModellDb) ||
+                    (eNetzImport == ENetzImport.He7IdbfErgebnisDb) ||
+                    (eNetzImport == ENetzImport.He8IdbmModellDb) ||
+                    (eNetzImport == ENetzImport.He8IdbrErgebnisDb))
                 {
                     _klassenListe = netzImportObjekteManager.GetKlassen(netzImportObjekte);
                 }
@@ -150,13 +150,13 @@ namespace Evdania.HE_Editor.Core
             try
             {
                 EnumDbManagerType dbManagerType = DirectDatabase.DefaultDbManagerType;
-                if (_eNetzImport == ENetzImport.FlussgebietRegenSimulationKompakt || _eNetzImport == ENetzImport.FlussgebietRegenBauwerkl || _eNetzImport == ENetzImport.HystemExtranMDBUnkomprimiert || _eNetzImport == ENetzImport.FlussGebietMDS)
+                if (_eNetzImport == ENetzImport.He7IdbfModellDb || _eNetzImport == ENetzImport.He7IdbfErgebnisDb || _eNetzImport == ENetzImport.GipsMdb)
                 {
                     // Forcing FireBird makes both idbf variants (compressed and uncompressed)
                     // recognisable when GetSourceIdbf reads the prog infos.
-                    dbManagerType = EnumDbManagerType.FireBird; //erzwingt, daß die idbf's erkannt werden (es gibt zwei wegen compression!)
+                    dbManagerType = EnumDbManagerType.Firebird; //erzwingt, daß die idbf's erkannt werden (es gibt zwei wegen compression!)
                 }
-                if (_eNetzImport == ENetzImport.FlussGebietMDS || _eNetzImport == ENetzImport.HystemExtranMDBUnkomprimiert)
+                if (_eNetzImport == ENetzImport.GipsMdb)
                 {
                    // The MDB is converted into an idbf beside the source file, and _fileName is
                    // redirected to it. That converted file is deleted again once the model import
@@ -166,15 +166,14 @@ namespace Evdania.HE_Editor.Core
                 }
                 switch (_eNetzImport)
                 {
-                    case ENetzImport.FlussgebietRegenSimulationKompakt:
-                    case ENetzImport.HystemExtranNetzdateien:
-                    case ENetzImport.FlussGebietMDS:
-                    case ENetzImport.HystemExtranMDBUnkomprimiert:
+                    case ENetzImport.He7IdbfModellDb:
+                    case ENetzImport.He8IdbmModellDb:
+                    case ENetzImport.GipsMdb:
                         {
                             selectedSource = GetSourceIdbf(_fileName, dbManagerType, ref copyFromTmpFile);
                             // A temporary copy is upgraded in place. The user's own file is opened
                             // read-only and only gets its tables converted when no copy was made.
-                            manager.Import.ExtranSystem.UpdateToSqliteIfFirebird(selectedSource, !copyFromTmpFile, readOnly: true, convertOraAdoTablesToSqliteFormat: !copyFromTmpFile);
+                            manager.Import.ExtranSystem.UpdateToSqliteIfFirebird(selectedSource, !copyFromTmpFile, true);
                             // After the upgrade, the model data is expected in the .idbm sibling
                             // of the chosen source. If that file is absent, nothing is imported
                             // for these types.
@@ -188,7 +187,7 @@ namespace Evdania.HE_Editor.Core
                                 // Full-fill volumes of storage shafts are recomputed after the
                                 // model import.
                                 SpeicherschachtDO.BerechneVolumenVollfuellung(manager.ExtranSystem.GetList<SpeicherschachtDO>());
-                                if (_eNetzImport == ENetzImport.FlussGebietMDS || _eNetzImport == ENetzImport.HystemExtranMDBUnkomprimiert)
+                                if (_eNetzImport == ENetzImport.GipsMdb)
                                 {
                                     if (System.IO.File.Exists(_fileName))
                                     {
@@ -217,8 +216,8 @@ namespace Evdania.HE_Editor.Core
                             }
                         }
                         break;
-                    case ENetzImport.HystemExtranRegenBauwerkl:
-                    case ENetzImport.FlussgebietRegenBauwerkl:
+                    case ENetzImport.He8IdbrErgebnisDb:
+                    case ENetzImport.He7IdbfErgebnisDb:
                         {
                             if (!_alle)
                             {
@@ -232,7 +231,7 @@ namespace Evdania.HE_Editor.Core
                                 }
                             }
                             selectedSource = GetSourceIdbf(_fileName, dbManagerType, ref copyFromTmpFile);
-                            manager.Import.ExtranSystem.UpdateToSqliteIfFirebird(selectedSource, !copyFromTmpFile, readOnly: false, convertOraAdoTablesToSqliteFormat: !copyFromTmpFile);
+                            manager.Import.ExtranSystem.UpdateToSqliteIfFirebird(selectedSource, !copyFromTmpFile, false);
                             // Rain and structure data are read from the .idbr sibling, not from
                             // the .idbm.
                             selectedSource = Path.ChangeExtension(selectedSource, ".idbr");
@@ -257,13 +256,13 @@ namespace Evdania.HE_Editor.Core
                             }
                         }
                         break;
-                    case ENetzImport.HystemExtranMDB:
+                    case ENetzImport.He6Netzdatei:
                         {
                             manager.Import.Netzdatei(_fileName, "", true);
                             (manager.ExtranSystem as ExtranSystem).ConvertVersionLessOrEqual72();
                         }
                         break;
-                    case ENetzImport.FlussgebietMDB:
+                    case ENetzImport.He6Mdb:
                         {
                             ProgramManager programManager = new ProgramManager();
                             programManager.IoManager = manager;
@@ -272,7 +271,7 @@ namespace Evdania.HE_Editor.Core
                             var saveSQliteDb = programManager.ExtranSystem.ModelDatabaseName;
                             programManager.Extran.GeneralManager.ExtranSystem.Simulation = false;
                             programManager.Extran.CreateReportDb = false;
-                            programManager.Extran.Datenimport(_fileName, "", true, false, importGeometry: true);
+                            programManager.Extran.Datenimport(_fileName, "", true, false);
                             if (saveSQliteDb != null)
                             {
                                 programManager.ExtranSystem.ModelDatabase.DatabaseName = saveSQliteDb;
@@ -282,7 +281,7 @@ namespace Evdania.HE_Editor.Core
                             programManager.ExtranSystem.ModelDatabase.HasChanged = true;
                         }
                         break;
-                    case ENetzImport.FlussgebietISYBAU96K:
+                    case ENetzImport.Isybau1996K:
                         {
                             // References are not resolved while the ISYBAU 96K file is read; they
                             // are handled after the merge.
@@ -291,7 +290,7 @@ namespace Evdania.HE_Editor.Core
                             (manager.ExtranSystem as ExtranSystem).ConvertVersionLessOrEqual72();
                         }
                         break;
-                    case ENetzImport.FlussgebietISYBAU2006: 
+                    case ENetzImport.Isybau2006Xml: 
                     {
                         // The ISYBAU imports need a Stammdaten-Kollektiv. Without one the import
                         // stops with a message and an unsuccessful finish.
@@ -307,7 +306,7 @@ namespace Evdania.HE_Editor.Core
                             _isybauOptionen.HmGImportEinzeflflaechenInAg, _isybauOptionen.HmGImportSammelflaechenInAg, _isybauOptionen.ApAlsSchachtWennAnHaltung);
                     }
                         break;
-                    case ENetzImport.FlussgebietISYBAU2013: 
+                    case ENetzImport.Isybau2013Xml: 
                     {
                         if(string.IsNullOrEmpty(_isybauOptionen.StammdatenKollektiv))
                         {
@@ -321,7 +320,7 @@ namespace Evdania.HE_Editor.Core
                             _isybauOptionen.HmGImportEinzeflflaechenInAg, _isybauOptionen.HmGImportSammelflaechenInAg, _isybauOptionen.HauptFlImportEinzel, _isybauOptionen.HauptFlImportSammel, _isybauOptionen.ApAlsSchachtWennAnHaltung);
                     }
                         break;
-                    case ENetzImport.FlussgebietISYBAUXML2017:
+                    case ENetzImport.Isybau2017Xml:
                     {
                         if(string.IsNullOrEmpty(_isybauOptionen.StammdatenKollektiv))
                         {
@@ -335,7 +334,7 @@ namespace Evdania.HE_Editor.Core
                             _isybauOptionen.HmGImportEinzeflflaechenInAg, _isybauOptionen.HmGImportSammelflaechenInAg, _isybauOptionen.HauptFlImportEinzel, _isybauOptionen.HauptFlImportSammel, _isybauOptionen.ApAlsSchachtWennAnHaltung);
                     }
                     break;
-                    case ENetzImport.FlussgebietISYBAUXML2024:
+                    case ENetzImport.Isybau2024Xml:
                     {
                         if(string.IsNullOrEmpty(_isybauOptionen.StammdatenKollektiv))
                         {
@@ -349,11 +348,11 @@ namespace Evdania.HE_Editor.Core
                             _isybauOptionen.HmGImportEinzeflflaechenInAg, _isybauOptionen.HmGImportSammelflaechenInAg, _isybauOptionen.HauptFlImportEinzel, _isybauOptionen.HauptFlImportSammel, _isybauOptionen.ApAlsSchachtWennAnHaltung, _isybauOptionen.AbflussparameterErzeugen, _isybauOptionen.RealeProfilgeometrien);
                     }
                     break;
-                    case ENetzImport.SWMMStammdaten:
+                    case ENetzImport.Swmm:
                         SwmmImport swmmImport = new SwmmImport(manager, _fileName);
                         swmmImport.Import();
                         break;
-                    case ENetzImport.FlussgebietDWA_M150:
+                    case ENetzImport.DwaM150:
                     {
                         // Validation is switched off while the DWA-M 150 data is read, so objects
                         // are not checked half-built. It is then done once for everything.
@@ -402,8 +401,8 @@ namespace Evdania.HE_Editor.Core
 
                 switch (_eNetzImport)
                 {
-                    case ENetzImport.FlussgebietRegenSimulationKompakt:
-                    case ENetzImport.HystemExtranNetzdateien:
+                    case ENetzImport.He7IdbfModellDb:
+                    case ENetzImport.He8IdbmModellDb:
                         {
                             // _klassenListe is null when all classes are imported or for import
                             // types without class selection, hence the check together with _alle.
@@ -411,7 +410,7 @@ namespace Evdania.HE_Editor.Core
                                 PostProcessingSonderprofil(manager.ExtranSystem);
                             if (_alle || (_klassenListe != null && _klassenListe.Contains("AbwasserbehandlungDO")))
                                 PostProcessingAbwasserbehandlung(manager.ExtranSystem);
-                            if ((_eNetzImport == ENetzImport.FlussgebietRegenSimulationKompakt) && _alle)
+                            if ((_eNetzImport == ENetzImport.He7IdbfModellDb) && _alle)
                             {
                                 if (!_mitGeometrie)
                                 {
@@ -426,8 +425,8 @@ namespace Evdania.HE_Editor.Core
                             merge.Start(_mergeOption, false);
                         }
                         break;
-                    case ENetzImport.HystemExtranRegenBauwerkl:
-                    case ENetzImport.FlussgebietRegenBauwerkl:
+                    case ENetzImport.He8IdbrErgebnisDb:
+                    case ENetzImport.He7IdbfErgebnisDb:
                         {
                             if (_alle || (_klassenListe != null && _klassenListe.Contains("AbwasserbehandlungDO")))
                                 PostProcessingAbwasserbehandlung(manager.ExtranSystem);
@@ -451,7 +450,7 @@ namespace Evdania.HE_Editor.Core
                             _extranSystem.Merge(manager.ExtranSystem, _mergeOption);
                         }
                         break;
-                    case ENetzImport.FlussGebietMDS:
+                    case ENetzImport.GipsMdb:
                     {
                          // All groups of the destination are deleted before MergeGips5 brings in
                          // the imported ones.
@@ -459,10 +458,10 @@ namespace Evdania.HE_Editor.Core
                         _extranSystem.MergeGips5(manager.ExtranSystem);
                         break;
                     }
-                    case ENetzImport.FlussgebietISYBAU2006:
-                    case ENetzImport.FlussgebietISYBAU2013:
-                    case ENetzImport.FlussgebietISYBAUXML2017:
-                    case ENetzImport.FlussgebietISYBAUXML2024:
+                    case ENetzImport.Isybau2006Xml:
+                    case ENetzImport.Isybau2013Xml:
+                    case ENetzImport.Isybau2017Xml:
+                    case ENetzImport.Isybau2024Xml:
                     {
                         //Geometry muss gesetzt werden, da ab hier nichts mehr umgerechnet wird. Alle Handles wurden gesetzt.
                         foreach (var k in manager.ExtranSystem.GetList<KanteDO>())
@@ -488,7 +487,7 @@ namespace Evdania.HE_Editor.Core
                         (_extranSystem as ExtranSystem).CalcQVollAll();
                         break;
                     }
-                    case ENetzImport.FlussgebietISYBAU96K:
+                    case ENetzImport.Isybau1996K:
                         _extranSystem.Merge(manager.ExtranSystem, _mergeOption);
                         _extranSystem.ValidateAll();
 
@@ -517,7 +516,7 @@ namespace Evdania.HE_Editor.Core
                         }
                         ImportIsybau96K.SonderprofileErzeugen(manager.ExtranSystem, _extranSystem);
                         break;
-                    case ENetzImport.SWMMStammdaten:
+                    case ENetzImport.Swmm:
                         {
                             // When requested, storage constants are calculated on the imported
                             // system before the merge, using the pipe-area approach.
@@ -560,7 +559,7 @@ namespace Evdania.HE_Editor.Core
 
             // Runs even after a caught error, so whatever was merged is marked as accepted.
             _extranSystem.SetAllAccepted();
-            if (_eNetzImport == ENetzImport.FlussgebietRegenBauwerkl || _eNetzImport == ENetzImport.FlussgebietRegenSimulationKompakt || _eNetzImport == ENetzImport.HystemExtranRegenBauwerkl || _eNetzImport == ENetzImport.HystemExtranNetzdateien)
+            if (_eNetzImport == ENetzImport.He7IdbfErgebnisDb || _eNetzImport == ENetzImport.He7IdbfModellDb || _eNetzImport == ENetzImport.He8IdbrErgebnisDb || _eNetzImport == ENetzImport.He8IdbmModellDb)
             {
                 // For these types, earlier validator entries are discarded so that only the
                 // results of the new validation remain.
@@ -570,7 +569,7 @@ namespace Evdania.HE_Editor.Core
 
             string meldung = Resources.ImportBeendet;
             // Mentions the messages only when validation produced at least one entry.
-            if (_extranSystem.Validator.Anzahl > 0)
+            if (_extranSystem.Validator.AnzahlFehler > 0)
             {
                 meldung = meldung + " " + Resources.Meldungen;
             }

@@ -4,10 +4,6 @@ using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.IsybauXML;
 using Evdania.Extran.Data.Net;
-using Evdania.Extran.Data.Net.Evdania;
-using Evdania.Extran.Data.DataObjects.Enums;
-using Process2DClient;
-using Evdania.Extran.Data.DataObjects.Data;
 
 namespace Evdania.HE_Editor.Core
 {
@@ -31,5 +27,8 @@ namespace Evdania.HE_Editor.Core
         public bool HmGImportSammelflaechenInAg { get; set; }
         public bool HauptFlImportEinzel { get; set; }
         public bool HauptFlImportSammel { get; set; }
+        public bool ApAlsSchachtWennAnHaltung { get; set; }
+        public bool AbflussparameterErzeugen { get; set; }
+        public bool RealeProfilgeometrien { get; set; }
     }
 }

@@ -281,7 +281,19 @@ namespace Evdania.HE_Editor.Core
         /// <summary>
         /// Importvariante SWMM-Eingabedateien
         /// </summary>
-        Swmm
+        Swmm,
+        /// <summary>
+        /// ISYBAU-2017 XML-Format.
+        /// </summary>
+        Isybau2017Xml,
+        /// <summary>
+        /// ISYBAU-2024 XML-Format.
+        /// </summary>
+        Isybau2024Xml,
+        /// <summary>
+        /// DWA-M 150 XML-Format.
+        /// </summary>
+        DwaM150
     };
 
     /// <summary>

@@ -1,0 +1,38 @@
+// Written for the build from its callers (EditorManager, the coordinate pickers, Fensterliste) and its
+// implementations (103's FrmMain, 119's GipsManager): the editor's main window as the core sees it.
+namespace Evdania.HE_Editor.Core
+{
+    using System.Windows.Forms;
+    using Evdania.Gui.Controls;
+
+    /// <summary>
+    /// Hauptfenster des Editors (oder das GIPS-Projekt im CAD), wie der EditorManager es anspricht
+    /// </summary>
+    public interface IFrmEditorMain : IAcad_GetCoords, IGoDia_GetCoords
+    {
+        Cursor Cursor { get; set; }
+
+        string Text { get; set; }
+
+        bool Focus();
+
+        Form getParentForm();
+
+        void SetViewToolDefault();
+
+        void SetUserControlsEnabledState();
+
+        void SetLastFiles();
+
+        void UpdateLastUsedFiles(string dateiname);
+
+        void UpdateDatabaseAnsicht(bool alles);
+    }
+
+    /// <summary>
+    /// Hauptfenster mit Andockbereich für Tabellen- und Diagrammseiten
+    /// </summary>
+    public interface IFrmEditorMain_Ext : IDockPageContainer
+    {
+    }
+}

@@ -7,7 +7,7 @@ namespace Evdania.HE_Editor.Core
     using System.Windows.Forms;
     using Evdania.Extran.Data.DataObjects;
     using Evdania.HE_Editor.Core.Coloring;
-    using Gips.Interface;
+    using global::Gips.Interface;
 
     public interface IGipsManager
     {

@@ -52,6 +52,8 @@ namespace Evdania.Gui.Controls
         public const string Einfaerben = "Einfaerben";
         public const string ISYBAU2006DatenImportieren = "ISYBAU2006DatenImportieren";
         public const string ISYBAU2006DatenExportieren = "ISYBAU2006DatenExportieren";
+        public const string EinfaerbenErgebnisFavoriten = "EinfaerbenErgebnisFavoriten";
+        public const string Einstellungen = "Einstellungen";
     }
 
     /// <summary>
@@ -109,6 +111,46 @@ namespace Evdania.Gui.Controls
         public const string VersickerungselementeDefinieren = "VersickerungselementeDefinieren";
         public const string WehreDefinieren = "WehreDefinieren";
         public const string Willkommen = "Willkommen";
+        public const string AbflussparameterAssistent = "AbflussparameterAssistent";
+        public const string AssistentAbflussKonzentrationsParameter = "AssistentAbflussKonzentrationsParameter";
+        public const string AssistentRisikoklassenZuordnung = "AssistentRisikoklassenZuordnung";
+        public const string BemessungProfildatenUebernehmen = "BemessungProfildatenUebernehmen";
+        public const string Bemessungparameter = "Bemessungparameter";
+        public const string BodenklassenAssistent = "BodenklassenAssistent";
+        public const string Darstellungsprofil = "Darstellungsprofil";
+        public const string EigenschaftenModellDB = "EigenschaftenModellDB";
+        public const string EinzeleinleiterAssistent = "EinzeleinleiterAssistent";
+        public const string EinzeleinleiterZuordnungsAssistent = "EinzeleinleiterZuordnungsAssistent";
+        public const string EinzugsgebietAssistent = "EinzugsgebietAssistent";
+        public const string Extran2DParameter = "Extran2DParameter";
+        public const string Extranparameter = "Extranparameter";
+        public const string ExtranzeitschrittAssistent = "ExtranzeitschrittAssistent";
+        public const string FiktivesZentralbeckenAssistent = "FiktivesZentralbeckenAssistent";
+        public const string FlaechenAssistent = "FlaechenAssistent";
+        public const string GerinneDefinieren = "GerinneDefinieren";
+        public const string GrobnetzAssistent = "GrobnetzAssistent";
+        public const string GruppenAssistent = "GruppenAssistent";
+        public const string HoehetransformationsAssistent = "HoehetransformationsAssistent";
+        public const string KanalvolumenAssistent = "KanalvolumenAssistent";
+        public const string LaengsteFliesszeitAssistent = "LaengsteFliesszeitAssistent";
+        public const string MessdatenImportEditor = "MessdatenImportEditor";
+        public const string PauschalkonzeptAssistent = "PauschalkonzeptAssistent";
+        public const string ProfillistenDefinieren = "ProfillistenDefinieren";
+        public const string RegendateiExportieren = "RegendateiExportieren";
+        public const string Regenraster = "Regenraster";
+        public const string RisikoklassenAssistent = "RisikoklassenAssistent";
+        public const string SchmutzfrachtAssistent = "SchmutzfrachtAssistent";
+        public const string ShapeImport = "ShapeImport";
+        public const string ShapeImportEnumMapping = "ShapeImportEnumMapping";
+        public const string ShapeImportStringOperationDialog = "ShapeImportStringOperationDialog";
+        public const string SiedlungstypenDefinieren = "SiedlungstypenDefinieren";
+        public const string SonderprofilHintergrundbildLaden = "SonderprofilHintergrundbildLaden";
+        public const string SonderprofileDefinieren = "SonderprofileDefinieren";
+        public const string SubGraphAssistant = "SubGraphAssistant";
+        public const string SubnetzePruefenAssistent = "SubnetzePruefenAssistent";
+        public const string UberregnungsAssistent = "UberregnungsAssistent";
+        public const string UmgangTabellen = "UmgangTabellen";
+        public const string VerteilbauwerkeDefinieren = "VerteilbauwerkeDefinieren";
     }
 
     /// <summary>

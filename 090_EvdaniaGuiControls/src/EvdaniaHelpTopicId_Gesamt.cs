@@ -14,11 +14,20 @@ namespace Evdania.Gui.Controls
         public const string IsyLtg_Anschlusspunkte = "IsyLtg_Anschlusspunkte";
         public const string IsyLtg_Bauwerke = "IsyLtg_Bauwerke";
         public const string IsyLtg_Leitungen = "IsyLtg_Leitungen";
+        public const string GipsAutoEinzelflaechenzuweisung = "GipsAutoEinzelflaechenzuweisung";
+        public const string GipsAutoFlurstueckZuweisung = "GipsAutoFlurstueckZuweisung";
+        public const string GipsEinfaerben = "GipsEinfaerben";
+        public const string GipsFlaechenKonfiguration = "GipsFlaechenKonfiguration";
+        public const string GipsImportKonfigurationen = "GipsImportKonfigurationen";
+        public const string GipsImportLaengsschnittdefinitionen = "GipsImportLaengsschnittdefinitionen";
     }
 
     /// <summary>Help topics of the flood program (FogPro) that the libraries open.</summary>
     public static class EvdaniaHelpTopicId_FogPro
     {
         public const string Modellgrenze2DDefinieren = "Modellgrenze2DDefinieren";
+        public const string Bodenklasse2dDefinieren = "Bodenklasse2dDefinieren";
+        public const string ModellgeneratorParametersatzDefinieren = "ModellgeneratorParametersatzDefinieren";
+        public const string SegmentklasseDefinieren = "SegmentklasseDefinieren";
     }
 }

@@ -1,0 +1,364 @@
+// Missing from the first commit, written from its callers (056's object dialogs Object*DO/Frm*, which derive from
+// it, and EditorManager, which opens them), the interface it serves (IFrmObjektDialog) and the texts of its
+// resources, in the manner of FrmTabelledialog: the base form of the object dialogs, showing one object of a type
+// at a time with a navigator through the objects of the type, the data bound controls of the derived dialog, the
+// error and warning markers, and OK, cancel, undo and help.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using Evdania.Business.Framework;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Gui.Controls;
+using Evdania.Gui.Forms.Properties;
+
+namespace Evdania.Gui.Forms
+{
+    public class FrmObjektdialog<Objekttyp> : Form, IFrmObjektDialog where Objekttyp : BusinessEntity
+    {
+        protected IContainer components;
+        protected BindingSource bindingSource1;
+        protected BindingNavigator bindingNavigator1;
+        protected ErrorProvider errorProvider1;
+        protected ErrorProvider warningProvider;
+        protected ToolTip toolTip1;
+        protected Panel panelButtons;
+        protected Button btnOK, btnCancel, btnUndo, btnHilfe;
+        protected ToolStripButton btnNeu, btnLoeschen;
+
+        /// <summary>The object shown.</summary>
+        protected Objekttyp currentEntity;
+
+        protected INetzansichtOwner netzansichtOwner;
+
+        /// <summary>Which objects of the type the navigator offers (all when null).</summary>
+        public Func<Objekttyp, bool> funcBedingung;
+
+        /// <summary>Sets up an object the dialog creates (its values before it is shown).</summary>
+        public Func<Objekttyp, bool> funcInitialize;
+
+        private EvdaniaSystem _extranSystem;
+        private bool _initLaeuft;
+        private bool _waitingForNetzansichtKoord;
+        private readonly List<string> _userInteractions = new List<string>();
+        private readonly Dictionary<string, bool> _extensions = new Dictionary<string, bool>();
+
+        public FrmObjektdialog()
+        {
+            components = new Container();
+            bindingSource1 = new BindingSource(components);
+            errorProvider1 = new ErrorProvider(components) { ContainerControl = this, BlinkStyle = ErrorBlinkStyle.NeverBlink };
+            warningProvider = new ErrorProvider(components) { ContainerControl = this, BlinkStyle = ErrorBlinkStyle.NeverBlink };
+            toolTip1 = new ToolTip(components);
+
+            btnNeu = new ToolStripButton(Resources.ObjektdialogElementErstellen) { Name = "btnNeu" };
+            btnLoeschen = new ToolStripButton(Resources.ObjektdialogElementLoeschen) { Name = "btnLoeschen" };
+            bindingNavigator1 = new BindingNavigator(true) { Name = "bindingNavigator1", Dock = DockStyle.Top, BindingSource = bindingSource1 };
+            // The navigator's own add and delete items are replaced by the dialog's, which create and delete objects
+            // in the system.
+            bindingNavigator1.AddNewItem.Visible = false;
+            bindingNavigator1.DeleteItem.Visible = false;
+            bindingNavigator1.AddNewItem = null;
+            bindingNavigator1.DeleteItem = null;
+            bindingNavigator1.Items.Add(btnNeu);
+            bindingNavigator1.Items.Add(btnLoeschen);
+            btnNeu.Click += btnNeu_Click;
+            btnLoeschen.Click += btnLoeschen_Click;
+
+            btnOK = new Button { Name = "btnOK", Text = "OK", DialogResult = DialogResult.None };
+            btnCancel = new Button { Name = "btnCancel", Text = "Abbrechen" };
+            btnUndo = new Button { Name = "btnUndo", Text = "Rückgängig" };
+            btnHilfe = new Button { Name = "btnHilfe", Text = "Hilfe" };
+            btnOK.Click += (s, e) => btnOK_Click(s, e);
+            btnCancel.Click += (s, e) => btnCancel_Click(s, e);
+            btnUndo.Click += (s, e) => btnUndo_Click(s, e);
+            btnHilfe.Click += (s, e) => ShowHelp();
+            panelButtons = new FlowLayoutPanel { Name = "panelButtons", Dock = DockStyle.Bottom, Height = 32, FlowDirection = FlowDirection.RightToLeft };
+            panelButtons.Controls.AddRange(new Control[] { btnHilfe, btnUndo, btnCancel, btnOK });
+
+            Controls.Add(panelButtons);
+            Controls.Add(bindingNavigator1);
+            AcceptButton = btnOK;
+            CancelButton = btnCancel;
+            KeyPreview = true;
+            bindingSource1.PositionChanged += bindingSource1_PositionChanged;
+            Load += (s, e) => FrmObjektdialog_Load(s, e);
+        }
+
+        #region IFrmObjektDialog
+
+        /// <summary>Datenbankprofil des aktuell ausgewählten Systems</summary>
+        public EvdaniaSystem ExtranSystem
+        {
+            get => _extranSystem;
+            set => _extranSystem = value;
+        }
+
+        public IObjektDialogCustomActions CustomActions { get; set; }
+
+        /// <summary>The tab control of the derived dialog (null when it has none).</summary>
+        public virtual TabControl MainTab => Controls.OfType<TabControl>().FirstOrDefault();
+
+        public void InitDialogWithObject(object entity, EvdaniaSystem ExtranSystem, INetzansichtOwner netzansichtOwner)
+        {
+            InitDialog(entity as Objekttyp, ExtranSystem, netzansichtOwner);
+        }
+
+        /// <summary>
+        /// Shows the object in the dialog: the navigator holds the objects of the type that meet
+        /// <see cref="funcBedingung"/>, positioned at the object; without an object the first is shown.
+        /// </summary>
+        public virtual void InitDialog(Objekttyp entity, EvdaniaSystem extranSystem, INetzansichtOwner owner)
+        {
+            _initLaeuft = true;
+            try
+            {
+                ExtranSystem = extranSystem;
+                if (owner != null)
+                {
+                    netzansichtOwner = owner;
+                }
+                bindingSource1.DataSource = GetListe();
+                BindControls(this);
+                Init();
+                int pos = entity == null ? -1 : bindingSource1.IndexOf(entity);
+                if (pos >= 0)
+                {
+                    bindingSource1.Position = pos;
+                }
+                SetCurrentEntity(bindingSource1.Current as Objekttyp);
+            }
+            finally
+            {
+                _initLaeuft = false;
+            }
+        }
+
+        public BusinessEntity GetCurrentEntity()
+        {
+            return currentEntity;
+        }
+
+        public virtual void ShowHelp()
+        {
+        }
+
+        public void SetNetzansichtOwner(INetzansichtOwner netzansichtOwner)
+        {
+            this.netzansichtOwner = netzansichtOwner;
+        }
+
+        public void SetStateIsWaitingForNetzansichtKoord(bool isWaiting)
+        {
+            _waitingForNetzansichtKoord = isWaiting;
+        }
+
+        /// <summary>The dialog can close unless it waits for a click in the network view or a user interaction runs.</summary>
+        public bool CanClose()
+        {
+            return !_waitingForNetzansichtKoord && _userInteractions.Count == 0;
+        }
+
+        public void CloseDialog()
+        {
+            Close();
+        }
+
+        public void UserInteractionStarted(string actionDescription)
+        {
+            _userInteractions.Add(actionDescription);
+        }
+
+        public void UserInteractionEnded(string actionDescription)
+        {
+            _userInteractions.Remove(actionDescription);
+        }
+
+        public virtual void AdaptForFogPro()
+        {
+        }
+
+        #endregion
+
+        /// <summary>The objects of the type in the system, those of <see cref="funcBedingung"/> when it is set.</summary>
+        protected virtual List<Objekttyp> GetListe()
+        {
+            if (ExtranSystem == null)
+            {
+                return new List<Objekttyp>();
+            }
+            IEnumerable<Objekttyp> liste = ExtranSystem.GetList<Objekttyp>();
+            if (funcBedingung != null)
+            {
+                liste = liste.Where(funcBedingung);
+            }
+            return liste.ToList();
+        }
+
+        /// <summary>Binds the data controls of the dialog (EvdaniaUserControl and the like) to the object shown.</summary>
+        protected void BindControls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is EvdaniaUserControl uc)
+                {
+                    uc.SetDataBinding(bindingSource1, typeof(Objekttyp), toolTip1, errorProvider1, warningProvider);
+                }
+                else
+                {
+                    BindControls(c);
+                }
+            }
+        }
+
+        /// <summary>Called once the objects are bound, before the first object is shown.</summary>
+        protected virtual void Init()
+        {
+        }
+
+        protected virtual void FrmObjektdialog_Load(object sender, EventArgs e)
+        {
+            if (bindingSource1.DataSource == null && ExtranSystem != null)
+            {
+                InitDialog(null, ExtranSystem, netzansichtOwner);
+            }
+            EnableUserControls(currentEntity != null);
+        }
+
+        private void bindingSource1_PositionChanged(object sender, EventArgs e)
+        {
+            if (!_initLaeuft)
+            {
+                SetCurrentEntity(bindingSource1.Current as Objekttyp);
+            }
+        }
+
+        private void SetCurrentEntity(Objekttyp entity)
+        {
+            if (currentEntity != null)
+            {
+                currentEntity.PropertyChanged -= Entity_PropertyChanged;
+            }
+            currentEntity = entity;
+            if (currentEntity != null)
+            {
+                currentEntity.PropertyChanged += Entity_PropertyChanged;
+                Text = string.Format(Resources.Objektdialog, currentEntity.Name);
+            }
+            bool bSetLastPosition = false;
+            OnDataSourcePositionChanged(ref bSetLastPosition);
+            if (bSetLastPosition && bindingSource1.Count > 0)
+            {
+                bindingSource1.Position = bindingSource1.Count - 1;
+            }
+            EnableUserControls(currentEntity != null);
+        }
+
+        private void Entity_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            OnEntityPropertyChanged(sender, e);
+        }
+
+        /// <summary>After another object is shown; <paramref name="bSetLastPosition"/> moves to the last object.</summary>
+        protected virtual void OnDataSourcePositionChanged(ref bool bSetLastPosition)
+        {
+        }
+
+        /// <summary>After a value of the object shown changed.</summary>
+        protected virtual void OnEntityPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+        }
+
+        /// <summary>Enables or disables the data controls (no object, read-only object).</summary>
+        protected virtual void EnableUserControls(bool bEnable)
+        {
+            foreach (Control c in Controls)
+            {
+                if (c != bindingNavigator1 && c != panelButtons)
+                {
+                    c.Enabled = bEnable;
+                }
+            }
+        }
+
+        /// <summary>Shows or hides the extension with the name.</summary>
+        protected virtual void ShowExtension(string name, bool OnOff)
+        {
+            _extensions[name] = OnOff;
+        }
+
+        /// <summary>Takes the values of the object and closes.</summary>
+        protected virtual void btnOK_Click(object sender, EventArgs e)
+        {
+            Validate();
+            bindingSource1.EndEdit();
+            if (currentEntity != null)
+            {
+                currentEntity.Validate();
+                currentEntity.Accept();
+            }
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        /// <summary>Takes back the changes of the object shown and closes.</summary>
+        protected virtual void btnCancel_Click(object sender, EventArgs e)
+        {
+            bindingSource1.CancelEdit();
+            currentEntity?.Undo();
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+
+        /// <summary>Takes back the changes of the object shown.</summary>
+        protected virtual void btnUndo_Click(object sender, EventArgs e)
+        {
+            bindingSource1.CancelEdit();
+            currentEntity?.Undo();
+            bindingSource1.ResetCurrentItem();
+        }
+
+        /// <summary>Creates an object of the type, set up by <see cref="funcInitialize"/>, and shows it.</summary>
+        protected virtual void btnNeu_Click(object sender, EventArgs e)
+        {
+            if (ExtranSystem == null)
+            {
+                return;
+            }
+            Objekttyp neu = ExtranSystem.CreateEntity<Objekttyp>();
+            funcInitialize?.Invoke(neu);
+            bindingSource1.Add(neu);
+            bindingSource1.Position = bindingSource1.IndexOf(neu);
+        }
+
+        /// <summary>Deletes the object shown after asking.</summary>
+        protected virtual void btnLoeschen_Click(object sender, EventArgs e)
+        {
+            if (currentEntity == null || ExtranSystem == null)
+            {
+                return;
+            }
+            if (MessageBox.Show(this, Resources.ObjektdialogElementLoeschen + ": " + currentEntity.Name + "?", Text,
+                    MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            {
+                Objekttyp alt = currentEntity;
+                bindingSource1.Remove(alt);
+                ExtranSystem.Delete(alt);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                if (currentEntity != null)
+                {
+                    currentEntity.PropertyChanged -= Entity_PropertyChanged;
+                }
+                components?.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

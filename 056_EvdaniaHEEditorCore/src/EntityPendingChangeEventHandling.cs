@@ -3,7 +3,6 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
 using System;
-using Evdania.Gis.Interfaces.DataSource;
 
 namespace Evdania.HE_Editor.Core
 {

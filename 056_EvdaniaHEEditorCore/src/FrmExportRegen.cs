@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.ExtranIO;
 using System.Linq;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gis.Interfaces;
 using Evdania.Gui.Controls;
-using Evdania.Gui.Wpf;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

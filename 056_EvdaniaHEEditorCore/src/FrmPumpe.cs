@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.GUI.Presenter;
 using Evdania.Extran.Simulation;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Controls.C1Extensions;

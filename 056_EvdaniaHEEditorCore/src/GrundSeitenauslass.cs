@@ -1,5 +1,4 @@
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Gui;
 using Evdania.Extran.Simulation;
 using Evdania.Gis.Interfaces;

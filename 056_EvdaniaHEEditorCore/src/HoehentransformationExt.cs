@@ -1,7 +1,6 @@
 using System;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.Core.Interface;
-using Evdania.Gips.Core.Model;
 using Evdania.Gis.Base;
 using Evdania.Gis.UI;
 using Evdania.IO.Logger;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ExtranInterface;
 
 namespace Evdania.HE_Editor.Core
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Evdania.ImportExport.MessdatenImport;
-using Evdania.ImportExport.MessdatenImport.MessdatenEnums;
 
 namespace Evdania.HE_Editor.Core
 {

@@ -1,5 +1,4 @@
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Gui;
 using Evdania.Gui.Forms;
 using System.Windows.Forms;

@@ -4,10 +4,8 @@ using System.Drawing;
 using Evdania.Gui.Forms;
 using Evdania.Gui.Controls;
 using Evdania.Business.Framework;
-using Evdania.Extran.Base;
 using Evdania.Extran.Data.DataObjects;
 using C1.Win.TrueDBGrid;
-using Evdania.Gui.Forms.ComparisonFilter;
 
 namespace Evdania.HE_Editor.Core
 {

@@ -1,6 +1,5 @@
 using Evdania.Gui.Controls;
 using Evdania.IO.Logger;
-using Evdania.Updater;
 using System;
 using System.ComponentModel;
 using System.Configuration;

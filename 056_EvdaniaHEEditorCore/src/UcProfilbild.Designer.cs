@@ -1,4 +1,3 @@
-using Evdania.HE_Editor.Core.Classes;
 
 namespace Evdania.HE_Editor.Core
 {

@@ -6,7 +6,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Forms;
 
 using Evdania.Extran.Data.DataObjects;
-using Evdania.HE_Editor.Core.Interfaces;
 using System.ComponentModel;
 
 namespace Evdania.HE_Editor.Core

@@ -8,7 +8,6 @@ using Thiessen;
 using Thiessen.Definition;
 using Thiessen.CoreGeometry;
 using ThiessenGeometry;
-using evdania.GridGenerator;
 
 namespace Evdania.HE_Editor.Core.Assistenten
 {

@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using DotSpatial.Data;
 using Evdania.HE_Editor.Core.Properties;
 using Evdania.IO;
-using Evdania.Model;
-using Evdania.StarkregenEreignisBibliothek.CustomAttributes;
 
 namespace Evdania.HE_Editor.Core.Datenuebernahme
 {

@@ -1,6 +1,5 @@
 using Evdania.Business.Framework;
 using Evdania.Gui.Forms;
-using Evdania.HE_Editor.Core.Netz;
 using System.ComponentModel;
 using System.Windows.Forms;
 

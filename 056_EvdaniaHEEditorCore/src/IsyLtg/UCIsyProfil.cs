@@ -4,7 +4,6 @@ namespace Evdania.HE_Editor.Core.IsyLtg
     using System.Windows.Forms;
     using Evdania.Business.Framework;
     using Evdania.Gui.Forms;
-    using Evdania.HE_Editor.Core.Business.IsyLtgDO;
 
     /// <summary>
     /// Steuerelement zur Anzeige der Profil-Attribute einer IsyLeitung.

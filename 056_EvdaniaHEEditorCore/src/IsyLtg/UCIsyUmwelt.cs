@@ -3,7 +3,6 @@ namespace Evdania.HE_Editor.Core.IsyLtg
     using System.Windows.Forms;
     using Evdania.Business.Framework;
     using Evdania.Gui.Forms;
-    using Evdania.HE_Editor.Core.Business.IsyLtgDO;
 
     /// <summary>
     /// Steuerelement zur Anzeige der Bodenart, der Wasserschutzzone, des Grundwasserabstandes und der Abwasserart des

@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using ModellPruefung;
 using Evdania.Business.Framework;
 using Evdania.Gui.Controls;
 using Evdania.Extran.Data.DataObjects;

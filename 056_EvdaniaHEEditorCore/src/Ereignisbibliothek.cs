@@ -7,11 +7,14 @@ using C1.Zip;
 using Evdania.Business.Framework;
 using Evdania.Ereignisbibliothek.GUI;
 using Evdania.Ereignisbibliothek.GUI.Helper;
+using Evdania.Ereignisbibliothek.GUI.ViewModels;
+using Evdania.Ereignisbibliothek.GUI.Views;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
 using Evdania.HE_Editor.Core.Properties;
 using Evdania.IO.Logger;
 using NetTopologySuite.Geometries;
+using Evdania.StarkregenEreignisBibliothek;
 
 namespace Evdania.HE_Editor.Core
 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjects.WpfConnector;
 using Evdania.Basestructures;
 
 namespace Evdania.HE_Editor.Core

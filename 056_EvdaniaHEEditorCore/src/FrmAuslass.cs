@@ -1,8 +1,13 @@
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjectsEnums;
+using Evdania.Extran.Net;
 using Evdania.Extran.Simulation;
+using Evdania.Framework.Basestructures;
+using Evdania.Framework.Basestructures.Enums;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
+using Evdania.Messdaten.Business.MessdatenLogik;
 using System;
 using System.Windows.Forms;
 

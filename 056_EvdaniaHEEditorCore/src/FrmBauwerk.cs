@@ -8,9 +8,12 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using Evdania.HE_Editor.Core;
+using Evdania.Gips.Interface;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 using Evdania.Basestructures;
+using Evdania.Extran.Data.DataObjectsEnums;
+using Evdania.Extran.Gui.Editoren;
 
 namespace Evdania.HE_Editor.Core
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.ExtranIO;
 using System.Linq;
 using System.Collections.Generic;

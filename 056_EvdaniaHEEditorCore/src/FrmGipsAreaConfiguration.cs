@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 using Evdania.HE_Editor.Core;

@@ -1,4 +1,5 @@
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gui.Forms;
 using System.Collections.Generic;
 using System.Windows.Forms;

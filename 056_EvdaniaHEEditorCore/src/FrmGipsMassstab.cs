@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 

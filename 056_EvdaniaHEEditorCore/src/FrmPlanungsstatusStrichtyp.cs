@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Evdania.Gui.Controls;
 using System.Drawing;
+using Extran.Gui.Layer;
 
 namespace Evdania.HE_Editor.Core
 {

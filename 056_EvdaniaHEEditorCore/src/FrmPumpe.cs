@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.GUI.Presenter;
 using Evdania.Extran.Simulation;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Controls.C1Extensions;

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Forms;
+using Evdania.Gui.Forms.Extensions;
 using Evdania.Gui.Forms;
 using Evdania.Gui.Controls;
 using Evdania.Extran.Data.DataObjects;

@@ -1,4 +1,5 @@
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Gui;
 using Evdania.Extran.Simulation;
 using Evdania.Gis.Interfaces;

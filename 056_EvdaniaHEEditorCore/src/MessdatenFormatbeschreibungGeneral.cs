@@ -5,6 +5,7 @@ using System.Threading;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.ExtranIO;
 using System.Xml.Serialization;
+using Extran.Data.Extran;
 using Evdania.Gui.Forms;
 using System.Globalization;
 using System.Windows.Forms;

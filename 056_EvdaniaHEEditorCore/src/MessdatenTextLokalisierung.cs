@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Evdania.ImportExport.MessdatenImport;
+using Evdania.ImportExport.MessdatenImport.MessdatenEnums;
 
 namespace Evdania.HE_Editor.Core
 {

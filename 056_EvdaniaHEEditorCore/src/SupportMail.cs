@@ -10,6 +10,7 @@ namespace Evdania.HE_Editor.Core
     using Gui.Controls;
 
     using Util.Core;
+    using Util.Enums;
 
     /// <summary>
     /// Supportmailfunktion zum Senden der Log-Files über ein externes Mailprogramm

@@ -1,5 +1,6 @@
 using C1.Win.TrueDBGrid;
 using Evdania.Business.Framework;
+using Evdania.Extran.Base;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;

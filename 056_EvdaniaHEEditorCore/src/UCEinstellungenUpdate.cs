@@ -1,5 +1,6 @@
 using Evdania.Gui.Controls;
 using Evdania.IO.Logger;
+using Evdania.Updater;
 using System;
 using System.ComponentModel;
 using System.Configuration;

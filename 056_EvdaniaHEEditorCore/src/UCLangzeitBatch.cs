@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gui.Controls;
 using Evdania.IO;
 using Evdania.VerteiltesRechnen.Core;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Gui;
 using Evdania.Gui.Forms;
 using C1.Win.TrueDBGrid;

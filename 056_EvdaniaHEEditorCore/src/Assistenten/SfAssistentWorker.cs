@@ -8,6 +8,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Gui.Controls;
+using Evdania.Extran.Data.ExtranIO.ImportExport.Iwdm.Iwdm.Domain.Data;
+using Evdania.IO.Util;
 using System.Drawing;
 using Evdania.HE_Editor.Core.Properties;
 

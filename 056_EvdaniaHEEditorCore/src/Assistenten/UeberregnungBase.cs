@@ -8,6 +8,7 @@ using Thiessen;
 using Thiessen.Definition;
 using Thiessen.CoreGeometry;
 using ThiessenGeometry;
+using evdania.GridGenerator;
 
 namespace Evdania.HE_Editor.Core.Assistenten
 {

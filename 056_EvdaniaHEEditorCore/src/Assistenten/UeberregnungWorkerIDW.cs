@@ -7,6 +7,7 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gis.Base;
 using Evdania.Gui.Forms;
+using evdania.GridGenerator;
 using Evdania.IO.Logger;
 using NetTopologySuite.Geometries;
 using Evdania.HE_Editor.Core.Assistenten.Ueberregnung;

@@ -1,4 +1,5 @@
 using Evdania.Coloring;
+using Evdania.Coloring.UserControls;
 using Evdania.Gui.Controls;
 using Evdania.HE_Editor.Core.Coloring;
 

@@ -6,8 +6,12 @@ using System.Windows.Forms;
 using DotSpatial.Data;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Gis.Common;
+using Evdania.Gis.Common.Utils;
 using Evdania.Gui.Controls;
+using Evdania.Gui.Forms.ComboBoxEx;
 using Evdania.HE_Editor.Core.Properties;
+using Evdania.Gis.UI.Dialogs;
 using Evdania.Gis.Interfaces;
 using System.IO;
 

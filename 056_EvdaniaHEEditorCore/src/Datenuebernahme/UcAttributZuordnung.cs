@@ -9,6 +9,8 @@ using System.Windows.Forms;
 using DotSpatial.Data;
 using Evdania.HE_Editor.Core.Properties;
 using Evdania.IO;
+using Evdania.Model;
+using Evdania.StarkregenEreignisBibliothek.CustomAttributes;
 
 namespace Evdania.HE_Editor.Core.Datenuebernahme
 {

@@ -1,3 +1,4 @@
+using PelraRo.Editor;
 using System;
 using System.Collections.Generic;
 

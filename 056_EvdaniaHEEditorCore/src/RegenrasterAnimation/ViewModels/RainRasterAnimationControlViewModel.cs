@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
+using Evdania.Extran.Data.DataObjects.RegenrasterRepository;
 using Evdania.HE_Editor.Core.Properties;
 using Evdania.HE_Editor.Core.Windows.ViewModels;
 using static Evdania.HE_Editor.Core.RegenrasterAnimation.RegenrasterAnimation;

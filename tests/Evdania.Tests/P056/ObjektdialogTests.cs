@@ -1,0 +1,49 @@
+using System.Linq;
+using System.Windows.Forms;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Gui.Forms;
+using Evdania.HE_Editor.Core;
+using Xunit;
+
+namespace Evdania.Tests.P056
+{
+    /// <summary>
+    /// An object dialog of the editor (the target areas, FrmDetailgebiet on 049's FrmObjektdialog) opened on one
+    /// object of a model with two: it shows that object and its values, and its navigator leads to the other.
+    /// </summary>
+    [Collection("EvdaniaSystem.MessageReceiver")]
+    public class ObjektdialogTests
+    {
+        private static T Steuerelement<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).First();
+        }
+
+        [Fact]
+        public void Objektdialog_zeigt_das_Objekt_und_blaettert_zum_anderen()
+        {
+            var system = new ExtranSystem();
+            DetailgebietDO d1 = system.CreateEntity<DetailgebietDO>();
+            d1.Name = "D1";
+            d1.GewuenschteZellgroesse = 20;
+            DetailgebietDO d2 = system.CreateEntity<DetailgebietDO>();
+            d2.Name = "D2";
+            d2.GewuenschteZellgroesse = 35;
+
+            using (var dialog = new FrmDetailgebiet())
+            {
+                ((IFrmObjektDialog)dialog).InitDialogWithObject(d2, system, null);
+                dialog.Show();
+                Application.DoEvents();
+                Assert.Same(d2, ((IFrmObjektDialog)dialog).GetCurrentEntity());
+                Control zelle = Steuerelement<EvdaniaUserControl>(dialog, "ucZellgroesse");
+                Assert.Contains("35", Steuerelement<Control>(zelle, "txt").Text);
+
+                Steuerelement<BindingNavigator>(dialog, "bindingNavigator1").MoveFirstItem.PerformClick();
+                Assert.Same(d1, ((IFrmObjektDialog)dialog).GetCurrentEntity());
+                Assert.Contains("20", Steuerelement<Control>(zelle, "txt").Text);
+                dialog.Close();
+            }
+        }
+    }
+}

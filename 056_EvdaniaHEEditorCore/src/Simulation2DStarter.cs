@@ -34,6 +34,8 @@ namespace Evdania.HE_Editor.Core
 			}
 		}
 
+		public override EProcessType ProcessType => EProcessType.Simulation;
+
 		protected override string ExeName
 		{
 			get

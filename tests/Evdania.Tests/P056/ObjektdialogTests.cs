@@ -45,5 +45,28 @@ namespace Evdania.Tests.P056
                 dialog.Close();
             }
         }
+
+        /// <summary>Undo takes back the changes of the object shown since it was last accepted, and shows its values again.</summary>
+        [Fact]
+        public void Rueckgaengig_stellt_die_Werte_des_Objekts_wieder_her()
+        {
+            var system = new ExtranSystem();
+            DetailgebietDO d1 = system.CreateEntity<DetailgebietDO>();
+            d1.Name = "D1";
+            d1.GewuenschteZellgroesse = 20;
+            d1.Accept();
+
+            using (var dialog = new FrmDetailgebiet())
+            {
+                ((IFrmObjektDialog)dialog).InitDialogWithObject(d1, system, null);
+                dialog.Show();
+                Application.DoEvents();
+                d1.GewuenschteZellgroesse = 99;
+                Steuerelement<Button>(dialog, "btnUndo").PerformClick();
+                Assert.Equal(20, d1.GewuenschteZellgroesse);
+                Assert.Contains("20", Steuerelement<Control>(Steuerelement<EvdaniaUserControl>(dialog, "ucZellgroesse"), "txt").Text);
+                dialog.Close();
+            }
+        }
     }
 }

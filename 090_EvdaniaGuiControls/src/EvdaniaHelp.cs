@@ -25,6 +25,11 @@ namespace Evdania.Gui.Controls
             ShowHelp(HelpFile, HelpNavigator.TopicId, topicId);
         }
 
+        public static void ShowHelp(HelpNavigator navigator)
+        {
+            ShowHelp(HelpFile, navigator, null);
+        }
+
         public static void ShowHelp(string helpFile, HelpNavigator navigator, string topicId)
         {
             if (CallExecutable)
@@ -151,6 +156,11 @@ namespace Evdania.Gui.Controls
         public const string UberregnungsAssistent = "UberregnungsAssistent";
         public const string UmgangTabellen = "UmgangTabellen";
         public const string VerteilbauwerkeDefinieren = "VerteilbauwerkeDefinieren";
+        public const string BenutzeroberflaecheHS = "BenutzeroberflaecheHS";
+        public const string HE_Simulation = "HE_Simulation";
+        public const string SimulationStarten = "SimulationStarten";
+        public const string GanglinienAuswaehlen = "GanglinienAuswaehlen";
+        public const string GanglinienverlaufUeberwachen = "GanglinienverlaufUeberwachen";
     }
 
     /// <summary>

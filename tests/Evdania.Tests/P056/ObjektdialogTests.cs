@@ -11,7 +11,8 @@ namespace Evdania.Tests.P056
     /// An object dialog of the editor (the target areas, FrmDetailgebiet on 049's FrmObjektdialog) opened on one
     /// object of a model with two: it shows that object and its values, and its navigator leads to the other.
     /// </summary>
-    [Collection("EvdaniaSystem.MessageReceiver")]
+    /// <remarks>Windows Forms runs alone (the forms collection of P090).</remarks>
+    [Collection("P090")]
     public class ObjektdialogTests
     {
         private static T Steuerelement<T>(Control parent, string name) where T : Control

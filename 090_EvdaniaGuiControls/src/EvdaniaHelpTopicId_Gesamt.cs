@@ -20,6 +20,7 @@ namespace Evdania.Gui.Controls
         public const string GipsFlaechenKonfiguration = "GipsFlaechenKonfiguration";
         public const string GipsImportKonfigurationen = "GipsImportKonfigurationen";
         public const string GipsImportLaengsschnittdefinitionen = "GipsImportLaengsschnittdefinitionen";
+        public const string GipsCADProgrammSetzen = "GipsCADProgrammSetzen";
     }
 
     /// <summary>Help topics of the flood program (FogPro) that the libraries open.</summary>

@@ -10,23 +10,40 @@ using Xunit;
 namespace Evdania.Tests.P056
 {
     /// <summary>
-    /// The editor starts a calculation as HE-Simulation.exe beside the program (StarterHeSimulation). The calculation
-    /// program is not part of this build: a shell script under its name writes the arguments it gets to a file.
+    /// The editor starts a calculation as HE-Simulation.exe beside the program (StarterHeSimulation). For the test a
+    /// shell script under its name writes the arguments it gets to a file; the calculation program (106) that the build
+    /// puts beside the tests is set aside meanwhile and put back afterwards, so the tests run alone.
     /// </summary>
-    [Collection("EvdaniaSystem.MessageReceiver")]
+    [CollectionDefinition("P056", DisableParallelization = true)]
+    public class P056Sammlung
+    {
+    }
+
+    [Collection("P056")]
     public class StarterHeSimulationTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "p056-" + Guid.NewGuid().ToString("N"));
         private readonly string exe = Path.Combine(AssemblyHelper.GetAssemblyDirectory(), "HE-Simulation.exe");
 
+        private readonly string beiseite;
+
         public StarterHeSimulationTests()
         {
             Directory.CreateDirectory(dir);
+            beiseite = Path.Combine(dir, "HE-Simulation.exe");
+            if (File.Exists(exe))
+            {
+                File.Move(exe, beiseite);
+            }
         }
 
         public void Dispose()
         {
             File.Delete(exe);
+            if (File.Exists(beiseite))
+            {
+                File.Move(beiseite, exe);
+            }
             Directory.Delete(dir, true);
         }
 
@@ -57,8 +74,11 @@ namespace Evdania.Tests.P056
 
             Assert.False(new StarterHeSimulation(par, RechenlaufParametersatzDO.EStartTyp.HystemExtran, false).Start());
 
-            File.WriteAllText(exe, "#!/bin/sh\necho \"$@\" > \"" + Path.Combine(dir, "args.txt") + "\"\n");
-            Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+            // The script is put in place by another process (install), so that no handle of this process to the file
+            // can be inherited by a child and make starting it fail with "text file busy".
+            string skript = Path.Combine(dir, "he-simulation.sh");
+            File.WriteAllText(skript, "#!/bin/sh\necho \"$@\" > \"" + Path.Combine(dir, "args.txt") + "\"\n");
+            Process.Start("install", "-m 755 \"" + skript + "\" \"" + exe + "\"").WaitForExit();
             Assert.True(new StarterHeSimulation(par, RechenlaufParametersatzDO.EStartTyp.HystemExtran, false).Start());
             Assert.Equal("-modeldb " + system.ModelDatabaseName + " -hys HY1 -ext P1", Argumente());
         }

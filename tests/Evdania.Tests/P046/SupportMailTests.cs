@@ -42,7 +42,8 @@ namespace Evdania.Tests.P046
                 // A failed send shows a modal message box that would wait for a click: close it and fail.
                 bool messageBox = false;
                 var watch = new Timer { Interval = 100 };
-                watch.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => { messageBox = true; f.Close(); });
+                // Only message boxes: other tests show their forms in this process meanwhile.
+                watch.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => { messageBox = true; f.Close(); });
                 watch.Start();
                 send.PerformClick();
                 watch.Stop();

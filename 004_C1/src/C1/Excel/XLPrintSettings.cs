@@ -180,13 +180,13 @@ namespace C1.Excel
 
 		/// <summary>
 		/// Gets or sets the paper size kind (pre-defined) for the printout.
-		/// See System.Drawing.Printing.PaperKind documentation.
+		/// See GrapeCity.Documents.Common.PaperKind documentation.
 		/// </summary>
 		public short PaperKind
 		{
 			// A negative code, which is the default, means no paper was chosen, and A4 is
 			// reported. Codes outside the enum reach GetPaperSize and map to Letter.
-			get { return (this.paperKindCode < 0) ? (short)System.Drawing.Printing.PaperKind.A4 : this.paperKindCode; }
+			get { return (this.paperKindCode < 0) ? (short)GrapeCity.Documents.Common.PaperKind.A4 : this.paperKindCode; }
 			set { this.paperKindCode = value; }
 		}
 
@@ -195,7 +195,7 @@ namespace C1.Excel
 		/// </summary>
 		public SizeF PaperSize
 		{
-			get { return GetPaperSize((System.Drawing.Printing.PaperKind)this.PaperKind); }
+			get { return GetPaperSize((GrapeCity.Documents.Common.PaperKind)this.PaperKind); }
 		}
 
 		/// <summary>
@@ -581,166 +581,166 @@ namespace C1.Excel
 		/// The sizes are in points (1/72 inch); for example, Letter is 8.5 × 11 in = 612 × 792. Any
 		/// kind not listed falls back to Letter.
 		/// </summary>
-		internal static SizeF GetPaperSize(System.Drawing.Printing.PaperKind paperKind)
+		internal static SizeF GetPaperSize(GrapeCity.Documents.Common.PaperKind paperKind)
 		{
 			switch (paperKind)
 			{
-				case System.Drawing.Printing.PaperKind.A2:			return new SizeF(1190.6f, 1683.8f);
-				case System.Drawing.Printing.PaperKind.A3:			return new SizeF(841.9f, 1190.6f);
-				case System.Drawing.Printing.PaperKind.A3Extra:		return new SizeF(912.8f, 1261.4f);
-				case System.Drawing.Printing.PaperKind.A3ExtraTransverse: 
+				case GrapeCity.Documents.Common.PaperKind.A2:			return new SizeF(1190.6f, 1683.8f);
+				case GrapeCity.Documents.Common.PaperKind.A3:			return new SizeF(841.9f, 1190.6f);
+				case GrapeCity.Documents.Common.PaperKind.A3Extra:		return new SizeF(912.8f, 1261.4f);
+				case GrapeCity.Documents.Common.PaperKind.A3ExtraTransverse: 
 																		return new SizeF(912.8f, 1261.4f);
-				case System.Drawing.Printing.PaperKind.A3Rotated:	return new SizeF(1190.6f, 841.9f);
-				case System.Drawing.Printing.PaperKind.A3Transverse: return new SizeF(841.9f, 1190.6f);
-				case System.Drawing.Printing.PaperKind.A4:			return new SizeF(595.3f, 841.9f);
-				case System.Drawing.Printing.PaperKind.A4Extra:		return new SizeF(669f, 912.8f);
-				case System.Drawing.Printing.PaperKind.A4Plus:		return new SizeF(595.3f, 935.4f);
-				case System.Drawing.Printing.PaperKind.A4Rotated:	return new SizeF(841.9f, 595.3f);
-				case System.Drawing.Printing.PaperKind.A4Small:		return new SizeF(595.3f, 841.9f);
-				case System.Drawing.Printing.PaperKind.A4Transverse:	return new SizeF(595.3f, 841.9f);
-				case System.Drawing.Printing.PaperKind.A5:			return new SizeF(419.5f, 595.3f);
-				case System.Drawing.Printing.PaperKind.A5Extra:		return new SizeF(493.2f, 666.1f);
-				case System.Drawing.Printing.PaperKind.A5Rotated:	return new SizeF(595.3f, 419.5f);
-				case System.Drawing.Printing.PaperKind.A5Transverse:	return new SizeF(419.5f, 595.3f);
-				case System.Drawing.Printing.PaperKind.A6:			return new SizeF(297.6f, 419.5f);
-				case System.Drawing.Printing.PaperKind.A6Rotated:	return new SizeF(419.5f, 297.6f);
-				case System.Drawing.Printing.PaperKind.APlus:		return new SizeF(643.5f, 1009.1f);
-				case System.Drawing.Printing.PaperKind.B4:			return new SizeF(708.7f, 1000.6f);
-				case System.Drawing.Printing.PaperKind.B4Envelope:	return new SizeF(708.7f, 1000.6f);
-				case System.Drawing.Printing.PaperKind.B4JisRotated:	return new SizeF(1031.8f, 728.5f);
-				case System.Drawing.Printing.PaperKind.B5:			return new SizeF(498.9f, 708.7f);
-				case System.Drawing.Printing.PaperKind.B5Envelope:	return new SizeF(498.9f, 708.7f);
-				case System.Drawing.Printing.PaperKind.B5Extra:		return new SizeF(569.8f, 782.4f);
-				case System.Drawing.Printing.PaperKind.B5JisRotated:	return new SizeF(728.5f, 515.9f);
-				case System.Drawing.Printing.PaperKind.B5Transverse:	return new SizeF(515.9f, 728.5f);
-				case System.Drawing.Printing.PaperKind.B6Envelope:	return new SizeF(498.9f, 354.3f);
-				case System.Drawing.Printing.PaperKind.B6Jis:		return new SizeF(362.8f, 515.9f);
-				case System.Drawing.Printing.PaperKind.B6JisRotated:	return new SizeF(515.9f, 362.8f);
-				case System.Drawing.Printing.PaperKind.BPlus:		return new SizeF(864.6f, 1380.5f);
-				case System.Drawing.Printing.PaperKind.C3Envelope:	return new SizeF(918.4f, 1298.3f);
-				case System.Drawing.Printing.PaperKind.C4Envelope:	return new SizeF(649.1f, 918.4f);
-				case System.Drawing.Printing.PaperKind.C5Envelope:	return new SizeF(459.2f, 649.1f);
-				case System.Drawing.Printing.PaperKind.C65Envelope:	return new SizeF(323.1f, 649.1f);
-				case System.Drawing.Printing.PaperKind.C6Envelope:	return new SizeF(323.1f, 459.2f);
-				case System.Drawing.Printing.PaperKind.CSheet:		return new SizeF(1224f, 1584f);
-				case System.Drawing.Printing.PaperKind.DLEnvelope:	return new SizeF(311.8f, 623.6f);
-				case System.Drawing.Printing.PaperKind.DSheet:		return new SizeF(1584f, 2448f);
-				case System.Drawing.Printing.PaperKind.ESheet:		return new SizeF(2448f, 3168f);
-				case System.Drawing.Printing.PaperKind.Executive:	return new SizeF(522f, 756f);
-				case System.Drawing.Printing.PaperKind.Folio:		return new SizeF(612f, 936f);
-				case System.Drawing.Printing.PaperKind.GermanLegalFanfold:
+				case GrapeCity.Documents.Common.PaperKind.A3Rotated:	return new SizeF(1190.6f, 841.9f);
+				case GrapeCity.Documents.Common.PaperKind.A3Transverse: return new SizeF(841.9f, 1190.6f);
+				case GrapeCity.Documents.Common.PaperKind.A4:			return new SizeF(595.3f, 841.9f);
+				case GrapeCity.Documents.Common.PaperKind.A4Extra:		return new SizeF(669f, 912.8f);
+				case GrapeCity.Documents.Common.PaperKind.A4Plus:		return new SizeF(595.3f, 935.4f);
+				case GrapeCity.Documents.Common.PaperKind.A4Rotated:	return new SizeF(841.9f, 595.3f);
+				case GrapeCity.Documents.Common.PaperKind.A4Small:		return new SizeF(595.3f, 841.9f);
+				case GrapeCity.Documents.Common.PaperKind.A4Transverse:	return new SizeF(595.3f, 841.9f);
+				case GrapeCity.Documents.Common.PaperKind.A5:			return new SizeF(419.5f, 595.3f);
+				case GrapeCity.Documents.Common.PaperKind.A5Extra:		return new SizeF(493.2f, 666.1f);
+				case GrapeCity.Documents.Common.PaperKind.A5Rotated:	return new SizeF(595.3f, 419.5f);
+				case GrapeCity.Documents.Common.PaperKind.A5Transverse:	return new SizeF(419.5f, 595.3f);
+				case GrapeCity.Documents.Common.PaperKind.A6:			return new SizeF(297.6f, 419.5f);
+				case GrapeCity.Documents.Common.PaperKind.A6Rotated:	return new SizeF(419.5f, 297.6f);
+				case GrapeCity.Documents.Common.PaperKind.APlus:		return new SizeF(643.5f, 1009.1f);
+				case GrapeCity.Documents.Common.PaperKind.B4:			return new SizeF(708.7f, 1000.6f);
+				case GrapeCity.Documents.Common.PaperKind.B4Envelope:	return new SizeF(708.7f, 1000.6f);
+				case GrapeCity.Documents.Common.PaperKind.B4JisRotated:	return new SizeF(1031.8f, 728.5f);
+				case GrapeCity.Documents.Common.PaperKind.B5:			return new SizeF(498.9f, 708.7f);
+				case GrapeCity.Documents.Common.PaperKind.B5Envelope:	return new SizeF(498.9f, 708.7f);
+				case GrapeCity.Documents.Common.PaperKind.B5Extra:		return new SizeF(569.8f, 782.4f);
+				case GrapeCity.Documents.Common.PaperKind.B5JisRotated:	return new SizeF(728.5f, 515.9f);
+				case GrapeCity.Documents.Common.PaperKind.B5Transverse:	return new SizeF(515.9f, 728.5f);
+				case GrapeCity.Documents.Common.PaperKind.B6Envelope:	return new SizeF(498.9f, 354.3f);
+				case GrapeCity.Documents.Common.PaperKind.B6Jis:		return new SizeF(362.8f, 515.9f);
+				case GrapeCity.Documents.Common.PaperKind.B6JisRotated:	return new SizeF(515.9f, 362.8f);
+				case GrapeCity.Documents.Common.PaperKind.BPlus:		return new SizeF(864.6f, 1380.5f);
+				case GrapeCity.Documents.Common.PaperKind.C3Envelope:	return new SizeF(918.4f, 1298.3f);
+				case GrapeCity.Documents.Common.PaperKind.C4Envelope:	return new SizeF(649.1f, 918.4f);
+				case GrapeCity.Documents.Common.PaperKind.C5Envelope:	return new SizeF(459.2f, 649.1f);
+				case GrapeCity.Documents.Common.PaperKind.C65Envelope:	return new SizeF(323.1f, 649.1f);
+				case GrapeCity.Documents.Common.PaperKind.C6Envelope:	return new SizeF(323.1f, 459.2f);
+				case GrapeCity.Documents.Common.PaperKind.CSheet:		return new SizeF(1224f, 1584f);
+				case GrapeCity.Documents.Common.PaperKind.DLEnvelope:	return new SizeF(311.8f, 623.6f);
+				case GrapeCity.Documents.Common.PaperKind.DSheet:		return new SizeF(1584f, 2448f);
+				case GrapeCity.Documents.Common.PaperKind.ESheet:		return new SizeF(2448f, 3168f);
+				case GrapeCity.Documents.Common.PaperKind.Executive:	return new SizeF(522f, 756f);
+				case GrapeCity.Documents.Common.PaperKind.Folio:		return new SizeF(612f, 936f);
+				case GrapeCity.Documents.Common.PaperKind.GermanLegalFanfold:
 																		return new SizeF(612f, 936f);
-				case System.Drawing.Printing.PaperKind.GermanStandardFanfold:
+				case GrapeCity.Documents.Common.PaperKind.GermanStandardFanfold:
 																		return new SizeF(612f, 864f);
-				case System.Drawing.Printing.PaperKind.InviteEnvelope:
+				case GrapeCity.Documents.Common.PaperKind.InviteEnvelope:
 																		return new SizeF(623.6f, 623.6f);
-				case System.Drawing.Printing.PaperKind.IsoB4:		return new SizeF(708.7f, 1000.6f);
-				case System.Drawing.Printing.PaperKind.ItalyEnvelope:
+				case GrapeCity.Documents.Common.PaperKind.IsoB4:		return new SizeF(708.7f, 1000.6f);
+				case GrapeCity.Documents.Common.PaperKind.ItalyEnvelope:
 																		return new SizeF(311.8f, 652f);
-				case System.Drawing.Printing.PaperKind.JapaneseDoublePostcard:
+				case GrapeCity.Documents.Common.PaperKind.JapaneseDoublePostcard:
 																		return new SizeF(566.9f, 419.5f);
-				case System.Drawing.Printing.PaperKind.JapaneseDoublePostcardRotated:
+				case GrapeCity.Documents.Common.PaperKind.JapaneseDoublePostcardRotated:
 																		return new SizeF(419.5f, 566.9f);
-				case System.Drawing.Printing.PaperKind.JapanesePostcard:
+				case GrapeCity.Documents.Common.PaperKind.JapanesePostcard:
 																		return new SizeF(283.5f, 419.5f);
-				case System.Drawing.Printing.PaperKind.JapanesePostcardRotated:
+				case GrapeCity.Documents.Common.PaperKind.JapanesePostcardRotated:
 																		return new SizeF(419.5f, 283.5f);
-				case System.Drawing.Printing.PaperKind.Ledger:		return new SizeF(1224f, 792f);
-				case System.Drawing.Printing.PaperKind.Legal:		return new SizeF(612f, 1008f);
-				case System.Drawing.Printing.PaperKind.LegalExtra:	return new SizeF(667.8f, 1080f);
-				case System.Drawing.Printing.PaperKind.Letter:		return new SizeF(612f, 792f);
-				case System.Drawing.Printing.PaperKind.LetterExtra:	return new SizeF(667.8f, 864f);
-				case System.Drawing.Printing.PaperKind.LetterExtraTransverse: 
+				case GrapeCity.Documents.Common.PaperKind.Ledger:		return new SizeF(1224f, 792f);
+				case GrapeCity.Documents.Common.PaperKind.Legal:		return new SizeF(612f, 1008f);
+				case GrapeCity.Documents.Common.PaperKind.LegalExtra:	return new SizeF(667.8f, 1080f);
+				case GrapeCity.Documents.Common.PaperKind.Letter:		return new SizeF(612f, 792f);
+				case GrapeCity.Documents.Common.PaperKind.LetterExtra:	return new SizeF(667.8f, 864f);
+				case GrapeCity.Documents.Common.PaperKind.LetterExtraTransverse: 
 																		return new SizeF(667.8f, 864f);
-				case System.Drawing.Printing.PaperKind.LetterPlus:	return new SizeF(612f, 933.1f);
-				case System.Drawing.Printing.PaperKind.LetterRotated: return new SizeF(792f, 612f);
-				case System.Drawing.Printing.PaperKind.LetterSmall:	return new SizeF(612f, 792f);
-				case System.Drawing.Printing.PaperKind.LetterTransverse: 
+				case GrapeCity.Documents.Common.PaperKind.LetterPlus:	return new SizeF(612f, 933.1f);
+				case GrapeCity.Documents.Common.PaperKind.LetterRotated: return new SizeF(792f, 612f);
+				case GrapeCity.Documents.Common.PaperKind.LetterSmall:	return new SizeF(612f, 792f);
+				case GrapeCity.Documents.Common.PaperKind.LetterTransverse: 
 																		return new SizeF(595.8f, 792f);
-				case System.Drawing.Printing.PaperKind.MonarchEnvelope: 
+				case GrapeCity.Documents.Common.PaperKind.MonarchEnvelope: 
 																		return new SizeF(279f, 540f);
-				case System.Drawing.Printing.PaperKind.Note:			return new SizeF(612f, 792f);
-				case System.Drawing.Printing.PaperKind.Number10Envelope: 
+				case GrapeCity.Documents.Common.PaperKind.Note:			return new SizeF(612f, 792f);
+				case GrapeCity.Documents.Common.PaperKind.Number10Envelope: 
 																		return new SizeF(297f, 684f);
-				case System.Drawing.Printing.PaperKind.Number11Envelope: 
+				case GrapeCity.Documents.Common.PaperKind.Number11Envelope: 
 																		return new SizeF(324f, 747f);
-				case System.Drawing.Printing.PaperKind.Number12Envelope: 
+				case GrapeCity.Documents.Common.PaperKind.Number12Envelope: 
 																		return new SizeF(342f, 792f);
-				case System.Drawing.Printing.PaperKind.Number14Envelope: 
+				case GrapeCity.Documents.Common.PaperKind.Number14Envelope: 
 																		return new SizeF(360f, 828f);
-				case System.Drawing.Printing.PaperKind.Number9Envelope: 
+				case GrapeCity.Documents.Common.PaperKind.Number9Envelope: 
 																		return new SizeF(243.7f, 639f);
-				case System.Drawing.Printing.PaperKind.PersonalEnvelope: 
+				case GrapeCity.Documents.Common.PaperKind.PersonalEnvelope: 
 																		return new SizeF(261f, 468f);
-				case System.Drawing.Printing.PaperKind.Prc16K:		return new SizeF(413.9f, 609.4f);
-				case System.Drawing.Printing.PaperKind.Prc16KRotated:
+				case GrapeCity.Documents.Common.PaperKind.Prc16K:		return new SizeF(413.9f, 609.4f);
+				case GrapeCity.Documents.Common.PaperKind.Prc16KRotated:
 																		return new SizeF(413.9f, 609.4f);
-				case System.Drawing.Printing.PaperKind.Prc32K:		return new SizeF(275f, 428f);
-				case System.Drawing.Printing.PaperKind.Prc32KBig:	return new SizeF(275f, 428f);
-				case System.Drawing.Printing.PaperKind.Prc32KBigRotated:
+				case GrapeCity.Documents.Common.PaperKind.Prc32K:		return new SizeF(275f, 428f);
+				case GrapeCity.Documents.Common.PaperKind.Prc32KBig:	return new SizeF(275f, 428f);
+				case GrapeCity.Documents.Common.PaperKind.Prc32KBigRotated:
 																		return new SizeF(275f, 428f);
-				case System.Drawing.Printing.PaperKind.Prc32KRotated:
+				case GrapeCity.Documents.Common.PaperKind.Prc32KRotated:
 																		return new SizeF(275f, 428f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber1:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber1:
 																		return new SizeF(289.1f, 467.7f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber10:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber10:
 																		return new SizeF(918.4f, 1298.3f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber10Rotated:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber10Rotated:
 																		return new SizeF(1298.3f, 918.4f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber1Rotated:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber1Rotated:
 																		return new SizeF(467.7f, 289.1f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber2:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber2:
 																		return new SizeF(289.1f, 498.9f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber2Rotated:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber2Rotated:
 																		return new SizeF(498.9f, 289.1f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber3:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber3:
 																		return new SizeF(354.3f, 498.9f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber3Rotated:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber3Rotated:
 																		return new SizeF(498.9f, 354.3f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber4:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber4:
 																		return new SizeF(311.8f, 589.6f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber4Rotated:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber4Rotated:
 																		return new SizeF(589.6f, 311.8f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber5:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber5:
 																		return new SizeF(311.8f, 623.6f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber5Rotated:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber5Rotated:
 																		return new SizeF(623.6f, 311.8f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber6:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber6:
 																		return new SizeF(340.2f, 652f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber6Rotated:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber6Rotated:
 																		return new SizeF(652f, 340.2f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber7:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber7:
 																		return new SizeF(453.5f, 652f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber7Rotated:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber7Rotated:
 																		return new SizeF(652f, 453.5f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber8:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber8:
 																		return new SizeF(340.2f, 875.9f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber8Rotated:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber8Rotated:
 																		return new SizeF(875.9f, 340.2f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber9:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber9:
 																		return new SizeF(649.1f, 918.4f);
-				case System.Drawing.Printing.PaperKind.PrcEnvelopeNumber9Rotated:
+				case GrapeCity.Documents.Common.PaperKind.PrcEnvelopeNumber9Rotated:
 																		return new SizeF(918.4f, 649.1f);
-				case System.Drawing.Printing.PaperKind.Quarto:		return new SizeF(609.4f, 779.5f);
-				case System.Drawing.Printing.PaperKind.Standard10x11: 
+				case GrapeCity.Documents.Common.PaperKind.Quarto:		return new SizeF(609.4f, 779.5f);
+				case GrapeCity.Documents.Common.PaperKind.Standard10x11: 
 																		return new SizeF(720f, 792f);
-				case System.Drawing.Printing.PaperKind.Standard10x14: 
+				case GrapeCity.Documents.Common.PaperKind.Standard10x14: 
 																		return new SizeF(720f, 1008f);
-				case System.Drawing.Printing.PaperKind.Standard11x17: 
+				case GrapeCity.Documents.Common.PaperKind.Standard11x17: 
 																		return new SizeF(792f, 1224f);
-				case System.Drawing.Printing.PaperKind.Standard12x11: 
+				case GrapeCity.Documents.Common.PaperKind.Standard12x11: 
 																		return new SizeF(864f, 792f);
-				case System.Drawing.Printing.PaperKind.Standard15x11: 
+				case GrapeCity.Documents.Common.PaperKind.Standard15x11: 
 																		return new SizeF(1080f, 792f);
-				case System.Drawing.Printing.PaperKind.Standard9x11: 
+				case GrapeCity.Documents.Common.PaperKind.Standard9x11: 
 																		return new SizeF(648f, 792f);
-				case System.Drawing.Printing.PaperKind.Statement:	return new SizeF(396f, 612f);
-				case System.Drawing.Printing.PaperKind.Tabloid:		return new SizeF(792f, 1224f);
-				case System.Drawing.Printing.PaperKind.TabloidExtra:	return new SizeF(841.7f, 1296f);
-				case System.Drawing.Printing.PaperKind.USStandardFanfold:
+				case GrapeCity.Documents.Common.PaperKind.Statement:	return new SizeF(396f, 612f);
+				case GrapeCity.Documents.Common.PaperKind.Tabloid:		return new SizeF(792f, 1224f);
+				case GrapeCity.Documents.Common.PaperKind.TabloidExtra:	return new SizeF(841.7f, 1296f);
+				case GrapeCity.Documents.Common.PaperKind.USStandardFanfold:
 																		return new SizeF(1071f, 792f);
 			}
-			return GetPaperSize(System.Drawing.Printing.PaperKind.Letter);
+			return GetPaperSize(GrapeCity.Documents.Common.PaperKind.Letter);
 		}
 
 		#region Reading/writing

@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using Evdania.Extran.Data.Net;
 using Evdania.Viewer;
 using Evdania.Extran.Database;
+using Evdania.Gui.Controls;
 
 namespace Evdania.Extran.Gui
 {
@@ -41,19 +42,19 @@ namespace Evdania.Extran.Gui
                         case 2: // E&Y
                             new ExportErgebnisEY(datenbank, f.txtDateiname.Text).Exportieren();
                             break;
-                        case 3: // ISYBAU 2001
+                        case 3: // ISYBAU 2006
                             // The four ISYBAU entries share one exporter and differ only in the
                             // norm passed in.
-                            new ExportErgebnisIsy06(datenbank, f.txtDateiname.Text, IsyBauNorm.Isybau2001, f.Rechenlaufbezeichnung).Exportieren();
-                            break;
-                        case 4: // ISYBAU 2001 LFK
-                            new ExportErgebnisIsy06(datenbank, f.txtDateiname.Text, IsyBauNorm.Isybau2001LFK, f.Rechenlaufbezeichnung).Exportieren();
-                            break;
-                        case 5: // ISYBAU 2006
                             new ExportErgebnisIsy06(datenbank, f.txtDateiname.Text, IsyBauNorm.Isybau2006, f.Rechenlaufbezeichnung).Exportieren();
                             break;
-                        case 6: // ISYBAU 2011
-                            new ExportErgebnisIsy06(datenbank, f.txtDateiname.Text, IsyBauNorm.Isybau2011, f.Rechenlaufbezeichnung).Exportieren();
+                        case 4: // ISYBAU 2013
+                            new ExportErgebnisIsy06(datenbank, f.txtDateiname.Text, IsyBauNorm.Isybau2013, f.Rechenlaufbezeichnung).Exportieren();
+                            break;
+                        case 5: // ISYBAU 2017
+                            new ExportErgebnisIsy06(datenbank, f.txtDateiname.Text, IsyBauNorm.Isybau2017, f.Rechenlaufbezeichnung).Exportieren();
+                            break;
+                        case 6: // ISYBAU 2024
+                            new ExportErgebnisIsy06(datenbank, f.txtDateiname.Text, IsyBauNorm.Isybau2024, f.Rechenlaufbezeichnung).Exportieren();
                             break;
                         case 7: // HE-Viewer FREE
                             ExportHeViewerFree.Exportieren(datenbank, f.txtDateiname.Text);

@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using Evdania.Extran.Data.Net;
 using Evdania.Viewer;
 using Evdania.Extran.Database;
+using Evdania.Gui.Controls;
 
 namespace Evdania.Extran.Gui
 {
@@ -47,13 +48,12 @@ namespace Evdania.Extran.Gui
                             ExportErgebnisEY mdb = new ExportErgebnisEY(datenbank, f.txtDateiname.Text);
                             mdb.Exportieren();
                             break;
-                        case 4:  // ISYBAU 2001
-                            ExportErgebnisIsy06 is2001 = new ExportErgebnisIsy06(datenbank, f.txtDateiname.Text, IsyBauNorm.Isybau2001, f.Rechenlaufbezeichnung);
+                        case 4:  // ISYBAU 2006
+                            ExportErgebnisIsy06 is2001 = new ExportErgebnisIsy06(datenbank, f.txtDateiname.Text, IsyBauNorm.Isybau2006, f.Rechenlaufbezeichnung);
                             is2001.Exportieren();
                             break;
-                        case 5:  // ISYBAU 2001 LFK
-                            // Despite the variable name, this writes ISYBAU 2001 LFK.
-                            ExportErgebnisIsy06 is2006 = new ExportErgebnisIsy06(datenbank, f.txtDateiname.Text, IsyBauNorm.Isybau2001LFK, f.Rechenlaufbezeichnung);
+                        case 5:  // ISYBAU 2013
+                            ExportErgebnisIsy06 is2006 = new ExportErgebnisIsy06(datenbank, f.txtDateiname.Text, IsyBauNorm.Isybau2013, f.Rechenlaufbezeichnung);
                             is2006.Exportieren();
                             break;
                     }

@@ -24,7 +24,10 @@ namespace Evdania.Extran.Gui
         {
             const string titel = "Export EXTRAN-Ergebnisse";
             var aufbau = new DialogAufbau(this, titel);
-            cbFormat = aufbau.Auswahl("Format:", "CSV", "SER", "E&Y", "ISYBAU 2001", "ISYBAU 2001 LFK", "ISYBAU 2006", "ISYBAU 2011", "HE-Viewer FREE");
+            // the formats by the part's own texts, in the order of the export's cases
+            cbFormat = aufbau.Auswahl("Format:", Properties.Resources.ExportErgHe6CSV, Properties.Resources.ExportErgHe6SER,
+                Properties.Resources.ExportErgIsy6EY, Properties.Resources.ExportErgIsy06XML, Properties.Resources.ExportErgIsy13XML,
+                Properties.Resources.ExportErgIsy17XML, Properties.Resources.ExportErgIsy24XML, Properties.Resources.ExportErgHEViewerFree);
             txtDateiname = aufbau.Datei("Dateiname:", () => new SaveFileDialog { Filter = "Alle Dateien (*.*)|*.*" });
             chkNurGanglinienausgabe = aufbau.Ganz(new CheckBox { Text = "Nur Ganglinienausgabe (laufende Ausgabe)" });
             txtRechenlauf = aufbau.Zeile("Rechenlaufbezeichnung:", new TextBox());

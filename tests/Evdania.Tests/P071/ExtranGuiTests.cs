@@ -129,12 +129,14 @@ namespace Evdania.Tests.P071
             string datei = Path.Combine(dir, name + ".idbr");
             ExtranSystem system = P086.ModellJobsTests.Modell();
             system.SetVariable("Kommentar", name);
+            // the full-flow capacity, as the simulation sets it before it writes the net into the result database
+            system.GetByName<RohrDO>("H1").DurchflussVollfuellung = system.GetByName<RohrDO>("H2").DurchflussVollfuellung = 0.5;
             system.CreateReportDatabase(datei, "");
             system.DoReportDatabase();
             system.WriteProgrammInfo(programm);
             foreach (var (kante, durchfluss) in new[] { ("H1", h1), ("H2", h2) })
             {
-                new KanteMax { Kante = kante, Durchfluss = durchfluss }.ExportToResultDB(system.ReportDatabase);
+                new KanteMax { Id = system.GetByName<KanteDO>(kante).Id, Kante = kante, Durchfluss = durchfluss }.ExportToResultDB(system.ReportDatabase);
             }
             system.CloseReportDatabase();
             return datei;
@@ -167,6 +169,44 @@ namespace Evdania.Tests.P071
             }
         }
 
+        /// <summary>A run's results through the export add-in, its dialog's entry "ISYBAU 2013": the file of that edition.</summary>
+        [Fact]
+        public void ErgebnisseWerdenUeberDasAddInImGewaehltenIsybauFormatExportiert()
+        {
+            var lauf = new DirectDatabase();
+            lauf.Open(Lauf("lauf1", 0.4, 0.2));
+            string ziel = Path.Combine(dir, "ergebnis.xml");
+            IExport export = ExtraFabrik.GetInterface<IExport>("Extran.Gui.dll", "Evdania.Extran.Gui.ExportExtranErgebnisse");
+            Beantworte<FrmExportExtranErgebnisse>(f =>
+            {
+                f.Controls.OfType<ComboBox>().Single().Text = "ISYBAU 2013 Ergebnisformat";
+                f.Controls.OfType<TextBox>().First().Text = ziel;
+                f.Controls.OfType<TextBox>().Last().Text = "Lauf 1";
+                f.AcceptButton.PerformClick();
+            });
+            try
+            {
+                using (var wirt = new Form())
+                {
+                    wirt.Show();
+                    Assert.True(export.SimpleExport(lauf));
+                }
+            }
+            finally
+            {
+                lauf.Close();
+            }
+
+            XElement[] elemente = XDocument.Load(ziel).Descendants().ToArray();
+            Assert.Equal("2013-02", elemente.Single(e => e.Name.LocalName == "Version").Value);
+            Assert.Equal("Lauf 1", elemente.Single(e => e.Name.LocalName == "Rechenlaufkennung").Value);
+            // the pipes with their maximum flow and utilisation (of the full-flow capacity 0.5)
+            var haltungen = elemente.Where(e => e.Name.LocalName == "HydraulikObjekt").ToDictionary(h => h.Elements().First().Value,
+                h => string.Join(" ", h.Descendants().Where(e => e.Name.LocalName == "maxAbfluss" || e.Name.LocalName == "Auslastungsgrad").Select(e => e.Value)));
+            Assert.Equal("0.400 80.0", haltungen["H1"]);
+            Assert.Equal("0.200 40.0", haltungen["H2"]);
+        }
+
         [Fact]
         public void MaximalauswertungNimmtWederDieZieldatenbankAlsLaufNochDenLaufEinesAnderenProgramms()
         {
@@ -194,7 +234,15 @@ namespace Evdania.Tests.P071
                 {
                     timer.Stop();
                     timer.Dispose();
-                    antwort(form);
+                    try
+                    {
+                        antwort(form);
+                    }
+                    catch (Exception)
+                    {
+                        // the dialog closes without OK (no modal error window that nothing closes): the test fails on its result
+                        form.Close();
+                    }
                 }
             };
             timer.Start();

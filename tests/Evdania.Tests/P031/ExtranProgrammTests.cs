@@ -42,8 +42,15 @@ namespace Evdania.Tests.P031
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process p = Process.Start(psi))
             {
-                ausgabe = p.StandardOutput.ReadToEnd();
-                Assert.True(p.WaitForExit(120000), "extran.exe did not end");
+                var lesen = p.StandardOutput.ReadToEndAsync();
+                bool beendet = p.WaitForExit(120000);
+                if (!beendet)
+                {
+                    p.Kill();
+                }
+                Assert.True(beendet, "extran.exe did not end");
+                Assert.True(lesen.Wait(10000), "extran.exe's output did not close");
+                ausgabe = lesen.Result;
                 return p.ExitCode;
             }
         }

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
@@ -51,14 +52,15 @@ namespace Evdania.Tests.P106
             using (Process p = Process.Start(psi))
             {
                 var fehler = p.StandardError.ReadToEndAsync();
-                string ausgabe = p.StandardOutput.ReadToEnd();
+                var ausgabe = p.StandardOutput.ReadToEndAsync();
                 bool beendet = p.WaitForExit(180000);
                 if (!beendet)
                 {
                     p.Kill();
                 }
                 Assert.True(beendet, "HE-Simulation.exe did not end");
-                Assert.True(p.ExitCode == 0, p.ExitCode + ": " + ausgabe + fehler.Result);
+                Assert.True(Task.WaitAll(new Task[] { ausgabe, fehler }, 10000), "HE-Simulation.exe's output did not close");
+                Assert.True(p.ExitCode == 0, p.ExitCode + ": " + ausgabe.Result + fehler.Result);
             }
 
             var system = new ExtranSystem();

@@ -5,6 +5,9 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Evdania.Basestructures;
+using Evdania.Business.Framework;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Database;
 using Evdania.Gui.Controls;
 using Evdania.IO;
 
@@ -36,8 +39,8 @@ namespace Evdania.Front
 
         /// <summary>
         /// The run the command line asks for, or null with the message for a missing or unknown
-        /// argument. HYSTEM and EXTRAN sets together make a Rechenlauf; without a set the start
-        /// dialog opens (interactive).
+        /// argument. HYSTEM and EXTRAN sets together make a Rechenlauf (a combined EXTRAN set runs
+        /// alone, as the start dialog runs it); without a set the start dialog opens (interactive).
         /// </summary>
         internal static SimParameter Argumente(string[] args, out string meldung)
         {
@@ -90,6 +93,23 @@ namespace Evdania.Front
             {
                 meldung = string.Format(Properties.Resources.DateiExistsNot, simPar.Modelldatenbank);
                 return null;
+            }
+
+            // A Rechenlauf whose EXTRAN set is a combined run starts as the start dialog starts it
+            // (FrmSimulationsStart.cmdOk_Click with IsLaufParallel): EXTRAN alone, with its HYSTEM set.
+            if (simPar.Rechenlauf)
+            {
+                DirectDatabase db = new DirectDatabase();
+                db.Open(File.Exists(simPar.Modelldatenbank) ? simPar.Modelldatenbank : Path.ChangeExtension(simPar.Modelldatenbank, ".idbm"));
+                ExtranSystem esys = new ExtranSystem();
+                esys.FillFromModelDatabase<ExtranParametersatzDO>(db);
+                ExtranParametersatzDO extpar = esys.GetByName<ExtranParametersatzDO>(simPar.ExtranParameter);
+                db.Close();
+                if (extpar != null && extpar.KombinierterRechenlauf)
+                {
+                    simPar.RunExt = simPar.ExtranParallel = true;
+                    simPar.Rechenlauf = simPar.RunHys = false;
+                }
             }
 
             if (!mitParametersatz)

@@ -34,14 +34,15 @@ namespace Evdania.Tests.P106
         }
 
         /// <summary>
-        /// Drei Schächte, zwei Haltungen, Extran-Parametersatz P1: mit -close endet das Programm nach dem Lauf mit 0,
-        /// die Ergebnisdatenbank des Parametersatzes liegt neben dem Modell.
+        /// Drei Schächte, zwei Haltungen, Extran-Parametersatz P1 mit seinem Hystem-Satz HY1, gestartet wie 086 und 056
+        /// ihn starten (-hys HY1 -ext P1): P1 ist ein kombinierter Lauf, der wie im Startdialog allein rechnet; mit -close
+        /// endet das Programm nach dem Lauf mit 0, die Ergebnisdatenbank von P1 liegt neben dem Modell.
         /// </summary>
         [Fact]
         public void Extran_Lauf_endet_mit_der_Ergebnisdatenbank()
         {
             string modell = ExtranRechenlaufTests.Modelldatenbank(dir);
-            var psi = new ProcessStartInfo("mono", $"\"{Exe}\" -modeldb \"{modell}\" -ext \"P1\" -close")
+            var psi = new ProcessStartInfo("mono", $"\"{Exe}\" -modeldb \"{modell}\" -hys \"HY1\" -ext \"P1\" -close")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
@@ -33,14 +34,15 @@ namespace Evdania.Tests.P106
         }
 
         /// <summary>
-        /// Drei Schächte, zwei Haltungen, Extran-Parametersatz P1: mit -close endet das Programm nach dem Lauf mit 0,
-        /// die Ergebnisdatenbank des Parametersatzes liegt neben dem Modell.
+        /// Drei Schächte, zwei Haltungen, Extran-Parametersatz P1 mit seinem Hystem-Satz HY1, gestartet wie 086 und 056
+        /// ihn starten (-hys HY1 -ext P1): P1 ist ein kombinierter Lauf, der wie im Startdialog allein rechnet; mit -close
+        /// endet das Programm nach dem Lauf mit 0, die Ergebnisdatenbank von P1 liegt neben dem Modell.
         /// </summary>
         [Fact]
         public void Extran_Lauf_endet_mit_der_Ergebnisdatenbank()
         {
             string modell = ExtranRechenlaufTests.Modelldatenbank(dir);
-            var psi = new ProcessStartInfo("mono", $"\"{Exe}\" -modeldb \"{modell}\" -ext \"P1\" -close")
+            var psi = new ProcessStartInfo("mono", $"\"{Exe}\" -modeldb \"{modell}\" -hys \"HY1\" -ext \"P1\" -close")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -51,14 +53,15 @@ namespace Evdania.Tests.P106
             using (Process p = Process.Start(psi))
             {
                 var fehler = p.StandardError.ReadToEndAsync();
-                string ausgabe = p.StandardOutput.ReadToEnd();
+                var ausgabe = p.StandardOutput.ReadToEndAsync();
                 bool beendet = p.WaitForExit(180000);
                 if (!beendet)
                 {
                     p.Kill();
                 }
                 Assert.True(beendet, "HE-Simulation.exe did not end");
-                Assert.True(p.ExitCode == 0, p.ExitCode + ": " + ausgabe + fehler.Result);
+                Assert.True(Task.WaitAll(new Task[] { ausgabe, fehler }, 10000), "HE-Simulation.exe's output did not close");
+                Assert.True(p.ExitCode == 0, p.ExitCode + ": " + ausgabe.Result + fehler.Result);
             }
 
             var system = new ExtranSystem();

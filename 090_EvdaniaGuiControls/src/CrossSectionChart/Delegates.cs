@@ -1,5 +1,3 @@
-using Evdania.Gui.Controls.CrossSectionChart.Model;
-
 namespace Evdania.Gui.Controls.CrossSectionChart
 {
     /// <summary>

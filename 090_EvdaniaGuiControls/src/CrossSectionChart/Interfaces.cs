@@ -1,4 +1,3 @@
-using Evdania.Gui.Controls.CrossSectionChart.Model;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

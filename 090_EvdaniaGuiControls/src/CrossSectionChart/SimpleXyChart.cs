@@ -8,29 +8,6 @@ using Evdania.Gui.Controls.CrossSectionChart.Tools;
 namespace Evdania.Gui.Controls.CrossSectionChart
 {
   /// <summary>
-  /// Handler for chart mouse events that carry both screen and real-world positions.
-  /// </summary>
-  public delegate void ChartMouseAction(object sender, ChartMouseEventArgs args);
-
-  /// <summary>
-  /// Mouse arguments extended with RealPos, the cursor position converted through the view port.
-  /// </summary>
-  public class ChartMouseEventArgs : MouseEventArgs
-  {
-    public PointF RealPos
-    {
-      get;
-      set;
-    }
-
-    public ChartMouseEventArgs(MouseEventArgs e, PointF realPos) :
-      base(e.Button, e.Clicks, e.X, e.Y, e.Delta)
-    {
-      RealPos = realPos;
-    }
-  }
-
-  /// <summary>
   /// Ordinary chart control for 2D
   /// </summary>
   public class SimpleXyChart : FogSingleVisualizableObjectChart, ISingleViewPortChartEvents

@@ -26,6 +26,13 @@ namespace Evdania.Gui.Controls.CrossSectionChart.Tools
             m_dragAreaType = dragAreaType;
         }
 
+        /// <summary>
+        /// A dashed frame over both directions, as the profile editor's zoom buttons use it.
+        /// </summary>
+        public RectangleGraphicControlTool(FogChartToolCode mode) : this(mode, FrameStyle.Dashed, DragAreaType.All)
+        {
+        }
+
         public override bool OnMouseDown(Control sender, MouseEventArgs e)
         {
             bool result = base.OnMouseDown(sender, e);

@@ -69,7 +69,7 @@ namespace Evdania.Gips
                     return;
                 }
             }
-            if (sname == "context" && (tva[1].TypeCode == (int)LispDataType.Int32 || tva[1].TypeCode == (int)LispDataType.Short))
+            if (sname == "context" && (tva[1].TypeCode == (int)LispDataType.Int32 || tva[1].TypeCode == (int)LispDataType.Int16))
             {
                 if (EvdaniaHelp.CallExecutable) EvdaniaHelp.ShowHelp(HelpFile, HelpNavigator.TopicId, tva[1].Value.ToString());
                 else Help.ShowHelp(SecretHelpParentWindow, HelpFile, HelpNavigator.TopicId, tva[1].Value.ToString());

@@ -24,7 +24,7 @@ namespace Autodesk.AutoCAD.Runtime
         public CommandMethodAttribute(string globalName, CommandFlags flags) { }
     }
 
-    public enum LispDataType { None = 5000, Double = 5001, Int16 = 5003, Text = 5005 }
+    public enum LispDataType { None = 5000, Double = 5001, Int16 = 5003, Text = 5005, Int32 = 5010 }
 }
 
 namespace Autodesk.AutoCAD.Colors

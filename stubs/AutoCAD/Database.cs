@@ -1,8 +1,9 @@
 // Plain stand-in for the AutoCAD host's drawing database (Autodesk.AutoCAD.DatabaseServices),
 // written for this project's code: only the members it calls. AutoCAD is a host program and is not
 // rebuilt. A Database holds its objects in memory under ObjectIds: a block table with model space,
-// a layer table with layer "0", a linetype table and a text style table. Transactions hand out
-// the stored objects themselves, so changes take effect at once; Abort does not roll them back.
+// a layer table with layer "0", a linetype table, a text style table and the registered
+// applications ("ACAD") for extended data. Transactions hand out the stored objects themselves,
+// so changes take effect at once; Abort does not roll them back.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +15,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum OpenMode { ForRead = 0, ForWrite = 1 }
 
-    public enum DxfCode : short { Text = 1, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000 }
+    public enum DxfCode : short { Text = 1, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000, ExtendedDataHandle = 1005,
+        ExtendedDataInteger16 = 1070, ExtendedDataInteger32 = 1071 }
 
     public struct ObjectId
     {
@@ -66,12 +68,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
             TextStyleTable tst = new TextStyleTable();
             TextStyleTableId = AddObject(tst);
             tst.Add(new TextStyleTableRecord { Name = "Standard" });
+            RegAppTable rat = new RegAppTable();
+            RegAppTableId = AddObject(rat);
+            rat.Add(new RegAppTableRecord { Name = "ACAD" });
         }
 
         public ObjectId BlockTableId { get; }
         public ObjectId LayerTableId { get; }
         public ObjectId LinetypeTableId { get; }
         public ObjectId TextStyleTableId { get; }
+        public ObjectId RegAppTableId { get; }
         public TransactionManager TransactionManager { get; }
 
         internal ObjectId AddObject(DBObject obj)
@@ -85,6 +91,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         internal bool Contains(ObjectId id) => objects.ContainsKey(id.Handle.Value);
+
+        /// <summary>The object of a handle; an unknown handle throws (no objects are created).</summary>
+        public ObjectId GetObjectId(bool createIfNotFound, Handle objHandle, int identifier)
+        {
+            if (!objects.ContainsKey(objHandle.Value))
+                throw new InvalidOperationException("eUnknownHandle");
+            return new ObjectId(this, objHandle.Value);
+        }
 
         internal DBObject Get(ObjectId id)
         {
@@ -133,6 +147,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
 
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer) =>
+            GetObject(id, mode, openErased);
+
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
         {
             DBObject obj = db.Get(id);
@@ -177,6 +194,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class DBObject : IDisposable
     {
         public ObjectId ObjectId { get; internal set; }
+        public ObjectId Id => ObjectId;
         public ObjectId OwnerId { get; internal set; }
         public Database Database => ObjectId.Database;
         public bool IsDisposed { get; private set; }
@@ -184,7 +202,72 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsNull => IsDisposed;
         public bool IsErased { get; private set; }
         public bool IsWriteEnabled { get; internal set; }
-        public ResultBuffer XData { get; set; }
+        // Extended data by application name, in the order the names were first set.
+        private List<KeyValuePair<string, List<TypedValue>>> xdata = new List<KeyValuePair<string, List<TypedValue>>>();
+
+        /// <summary>All extended data, each application's group led by its name (1001); null when there is none.
+        /// Setting it replaces the groups of the applications it names (a name alone removes that group) and
+        /// keeps the others. An application must be registered in the drawing's RegAppTable.</summary>
+        public ResultBuffer XData
+        {
+            get
+            {
+                if (xdata.Count == 0)
+                    return null;
+                ResultBuffer rb = new ResultBuffer();
+                foreach (var group in xdata)
+                {
+                    rb.Add(new TypedValue((int)DxfCode.ExtendedDataRegAppName, group.Key));
+                    foreach (TypedValue value in group.Value)
+                        rb.Add(value);
+                }
+                return rb;
+            }
+            set
+            {
+                var groups = new List<KeyValuePair<string, List<TypedValue>>>();
+                foreach (TypedValue item in value?.AsArray() ?? new TypedValue[0])
+                {
+                    if (item.TypeCode == (int)DxfCode.ExtendedDataRegAppName)
+                        groups.Add(new KeyValuePair<string, List<TypedValue>>((string)item.Value, new List<TypedValue>()));
+                    else if (groups.Count == 0)
+                        throw new InvalidOperationException("eBadDxfSequence");
+                    else
+                        groups[groups.Count - 1].Value.Add(item);
+                }
+                if (!ObjectId.IsNull)
+                {
+                    RegAppTable apps = (RegAppTable)Database.Get(Database.RegAppTableId);
+                    if (groups.Any(g => !apps.Has(g.Key)))
+                        throw new InvalidOperationException("eRegAppIdNotFound");
+                }
+                foreach (var group in groups)
+                {
+                    int index = xdata.FindIndex(g => string.Equals(g.Key, group.Key, StringComparison.OrdinalIgnoreCase));
+                    if (group.Value.Count == 0)
+                    {
+                        if (index >= 0)
+                            xdata.RemoveAt(index);
+                    }
+                    else if (index >= 0)
+                        xdata[index] = group;
+                    else
+                        xdata.Add(group);
+                }
+            }
+        }
+
+        /// <summary>One application's group, led by its name; null when the object has none.</summary>
+        public ResultBuffer GetXDataForApplication(string applicationName)
+        {
+            var group = xdata.FirstOrDefault(g => string.Equals(g.Key, applicationName, StringComparison.OrdinalIgnoreCase));
+            if (group.Key == null)
+                return null;
+            ResultBuffer rb = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, group.Key));
+            foreach (TypedValue value in group.Value)
+                rb.Add(value);
+            return rb;
+        }
         public virtual Extents3d? Bounds => null;
 
         public void UpgradeOpen() { IsWriteEnabled = true; }
@@ -198,6 +281,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             copy.ObjectId = ObjectId.Null;
             copy.OwnerId = ObjectId.Null;
             copy.IsErased = false;
+            copy.xdata = xdata.Select(g => new KeyValuePair<string, List<TypedValue>>(g.Key, new List<TypedValue>(g.Value))).ToList();
             return copy;
         }
 
@@ -350,6 +434,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class LayerTable : SymbolTable { }
     public class LinetypeTable : SymbolTable { }
     public class TextStyleTable : SymbolTable { }
+    /// <summary>The application names that extended data (XData) may be filed under.</summary>
+    public class RegAppTable : SymbolTable { }
 
     /// <summary>A block definition; model space holds the drawing's entities. Erased ones are not
     /// enumerated.</summary>
@@ -374,6 +460,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class LinetypeTableRecord : SymbolTableRecord { }
     public class TextStyleTableRecord : SymbolTableRecord { }
+    public class RegAppTableRecord : SymbolTableRecord { }
 
     public class LayerTableRecord : SymbolTableRecord
     {

@@ -1,3 +1,5 @@
+using System.Linq;
+using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Evdania.Gips;
@@ -93,6 +95,54 @@ namespace Evdania.Tests.P102
             finally
             {
                 HostApplicationServices.WorkingDatabase = before;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The layer manager on the active drawing of the AutoCAD stand-in (set back afterwards).
+    /// </summary>
+    [Collection("P102")]
+    public class LayerManagerTests
+    {
+        /// <summary>
+        /// A layer is deleted with the objects on it; the others stay. Deleting it again fails with its message.
+        /// </summary>
+        [Fact]
+        public void Layer_wird_mit_seinen_Objekten_geloescht()
+        {
+            DocumentCollection documents = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager;
+            Document before = documents.MdiActiveDocument;
+            Database workingBefore = HostApplicationServices.WorkingDatabase;
+            Document doc = new Document(new Database());
+            documents.MdiActiveDocument = doc;
+            try
+            {
+                Assert.True(LayerManager.CreateLayerIfNotExists("GIPS_DGM"));
+                Circle aufLayer = new Circle(new Point3d(0, 0, 0), new Vector3d(0, 0, 1), 1) { Layer = "GIPS_DGM" };
+                Circle daneben = new Circle(new Point3d(5, 0, 0), new Vector3d(0, 0, 1), 1);
+                using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
+                {
+                    BlockTableRecord model = (BlockTableRecord)tr.GetObject(doc.Database.CurrentSpaceId, OpenMode.ForWrite);
+                    model.AppendEntity(aufLayer);
+                    model.AppendEntity(daneben);
+                    tr.Commit();
+                }
+                Assert.Single(LayerManager.GetAllEntitiesFromLayer("GIPS_DGM"));
+
+                LayerManager.DeleteLayerWithAllEntities("GIPS_DGM");
+
+                Assert.False(LayerManager.DoesLayerExistInDrawing("GIPS_DGM"));
+                Assert.True(aufLayer.IsErased);
+                Assert.False(daneben.IsErased);
+                Assert.Equal(new[] { "0" }, LayerManager.GetLayers(false).ToArray());
+                var fehler = Assert.Throws<LayerManager.LayerDeletionException>(() => LayerManager.DeleteLayerWithAllEntities("GIPS_DGM"));
+                Assert.Equal("Der zu löschende Layer existiert nicht.", fehler.Message);
+            }
+            finally
+            {
+                documents.MdiActiveDocument = before;
+                HostApplicationServices.WorkingDatabase = workingBefore;
             }
         }
     }

@@ -1,0 +1,33 @@
+// Written for the build: the strongly-typed texts the part reads (no designer file was in the tree).
+namespace Evdania.Gips.Acad.Properties {
+    using System.Globalization;
+    using System.Resources;
+
+    internal class Resources {
+        private static ResourceManager resourceMan;
+        private static CultureInfo resourceCulture;
+
+        internal Resources() {
+        }
+
+        internal static ResourceManager ResourceManager {
+            get {
+                if (resourceMan == null)
+                    resourceMan = new ResourceManager("Evdania.Gips.Acad.Properties.Resources", typeof(Resources).Assembly);
+                return resourceMan;
+            }
+        }
+
+        internal static CultureInfo Culture {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+
+        internal static string EsKonntenNichtAlleObjekteGeloeschtWerden => ResourceManager.GetString("EsKonntenNichtAlleObjekteGeloeschtWerden", resourceCulture);
+        internal static string Layer => ResourceManager.GetString("Layer", resourceCulture);
+        internal static string LayerKonnteNichtGeloeschtWerden => ResourceManager.GetString("LayerKonnteNichtGeloeschtWerden", resourceCulture);
+        internal static string LayerKopieQuellLayerExistiertNicht => ResourceManager.GetString("LayerKopieQuellLayerExistiertNicht", resourceCulture);
+        internal static string LayerKopieZielLayerExistiertBereits => ResourceManager.GetString("LayerKopieZielLayerExistiertBereits", resourceCulture);
+        internal static string ZuLoeschenderLayerExistiertNicht => ResourceManager.GetString("ZuLoeschenderLayerExistiertNicht", resourceCulture);
+    }
+}

@@ -1,5 +1,5 @@
 // Stand-in for the classic Clipper library's clipping class (ClipperLib), which no registry serves: the members
-// 133's PolylineChecker calls (its older AddPolygon form). The clipping is handed on to the served Clipper2, with
+// 133's PolylineChecker (its older AddPolygon form) and 081's GipsHaltungsflaeche call. The clipping is handed on to the served Clipper2, with
 // the classic library's default even-odd fill.
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +23,25 @@ namespace ClipperLib
             (polyType == PolyType.ptSubject ? subject : clip).Add(new C2.Path64(polygon.Select(p => new C2.Point64(p.X, p.Y))));
             return true;
         }
+
+        public bool AddPolygons(List<List<IntPoint>> polygons, PolyType polyType)
+        {
+            bool added = false;
+            foreach (List<IntPoint> polygon in polygons)
+                added |= AddPolygon(polygon, polyType);
+            return added;
+        }
+
+        /// <summary>Drops the subject and clip polygons.</summary>
+        public void Clear()
+        {
+            subject.Clear();
+            clip.Clear();
+        }
+
+        /// <summary>The signed area: positive for a counter-clockwise outline (the result's outer outlines).</summary>
+        public static double Area(List<IntPoint> polygon) =>
+            C2.Clipper.Area(new C2.Path64(polygon.Select(p => new C2.Point64(p.X, p.Y))));
 
         /// <summary>Puts the outlines of the result into solution.</summary>
         public bool Execute(ClipType clipType, List<List<IntPoint>> solution)

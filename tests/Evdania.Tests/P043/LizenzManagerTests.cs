@@ -61,8 +61,9 @@ namespace Evdania.Tests.P043
             Assert.Equal("he" + ver + ".lic", LizenzManager.DemoLicFileName(EvdaniaProgram.HystemExtran));
             // Kosim takes the version of the program that hosts the library, which a test host lacks.
             Assert.Equal("hev" + ver + ".lic", LizenzManager.DemoLicFileName(EvdaniaProgram.ViewerFree));
-            // Gips takes the version of its module beside this library; here there is none.
-            Assert.ThrowsAny<IOException>(() => LizenzManager.DemoLicFileName(EvdaniaProgram.Gips));
+            // Gips takes the version of its module beside this library (081's Evdania.Gips.dll).
+            Version g = System.Reflection.AssemblyName.GetAssemblyName(Path.Combine(Path.GetDirectoryName(typeof(LizenzManager).Assembly.Location), "Evdania.Gips.dll")).Version;
+            Assert.Equal("Gips" + g.Major + g.Minor + ".lic", LizenzManager.DemoLicFileName(EvdaniaProgram.Gips));
             Assert.Throws<NotImplementedException>(() => LizenzManager.DemoLicFileName((EvdaniaProgram)99));
         }
 

@@ -177,5 +177,14 @@ namespace Bricscad.EditorInput
             new PromptSelectionResult(implied.Length > 0 ? PromptStatus.OK : PromptStatus.Error, new SelectionSet(implied));
 
         public void SetImpliedSelection(ObjectId[] ids) { implied = (ObjectId[])ids.Clone(); }
+
+        /// <summary>Lets the prompts run while a modeless window (a form) is open; nothing to hide here.</summary>
+        public EditorUserInteraction StartUserInteraction(object window) => new EditorUserInteraction();
+    }
+
+    public class EditorUserInteraction : IDisposable
+    {
+        public void End() { }
+        public void Dispose() { End(); }
     }
 }

@@ -70,8 +70,18 @@ namespace Teigha.DatabaseServices
             ObjectId id = new ObjectId(this, nextHandle++);
             objects[id.Handle] = obj;
             obj.ObjectId = id;
+            ObjectAppended?.Invoke(this, new ObjectEventArgs(obj));
             return id;
         }
+
+        /// <summary>Raised when an object is added, when one opened for write is committed, and when one is
+        /// erased or unerased (for 101's SymbolNamesManager).</summary>
+        public event ObjectEventHandler ObjectAppended;
+        public event ObjectEventHandler ObjectModified;
+        public event ObjectErasedEventHandler ObjectErased;
+
+        internal void OnModified(DBObject obj) { ObjectModified?.Invoke(this, new ObjectEventArgs(obj)); }
+        internal void OnErased(DBObject obj, bool erased) { ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased)); }
 
         internal bool Contains(ObjectId id) => objects.ContainsKey(id.Handle);
 
@@ -97,6 +107,21 @@ namespace Teigha.DatabaseServices
         public void Dispose() { }
     }
 
+    public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
+    public delegate void ObjectErasedEventHandler(object sender, ObjectErasedEventArgs e);
+
+    public class ObjectEventArgs : EventArgs
+    {
+        public ObjectEventArgs(DBObject obj) { DBObject = obj; }
+        public DBObject DBObject { get; }
+    }
+
+    public class ObjectErasedEventArgs : ObjectEventArgs
+    {
+        public ObjectErasedEventArgs(DBObject obj, bool erased) : base(obj) { Erased = erased; }
+        public bool Erased { get; }
+    }
+
     internal interface IOwner
     {
         void Remove(ObjectId id);
@@ -118,6 +143,7 @@ namespace Teigha.DatabaseServices
     public class Transaction : IDisposable
     {
         private readonly Database db;
+        private readonly List<DBObject> openedForWrite = new List<DBObject>();
         internal Transaction(Database db) { this.db = db; }
 
         public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
@@ -128,6 +154,8 @@ namespace Teigha.DatabaseServices
             if (obj.IsErased && !openErased)
                 throw new InvalidOperationException("eWasErased");
             obj.IsWriteEnabled = mode == OpenMode.ForWrite;
+            if (obj.IsWriteEnabled && !openedForWrite.Contains(obj))
+                openedForWrite.Add(obj);
             return obj;
         }
 
@@ -138,7 +166,15 @@ namespace Teigha.DatabaseServices
                 db.AddObject(obj);
         }
 
-        public void Commit() { }
+        /// <summary>Objects opened for write count as modified when the transaction is committed.</summary>
+        public void Commit()
+        {
+            foreach (DBObject obj in openedForWrite)
+                if (!obj.IsErased)
+                    db.OnModified(obj);
+            openedForWrite.Clear();
+        }
+
         public void Abort() { }
         public void Dispose() { }
     }
@@ -170,7 +206,12 @@ namespace Teigha.DatabaseServices
         public ResultBuffer XData { get; set; }
         public void UpgradeOpen() { IsWriteEnabled = true; }
         public void Erase() { Erase(true); }
-        public void Erase(bool erasing) { IsErased = erasing; }
+        public void Erase(bool erasing)
+        {
+            IsErased = erasing;
+            if (!ObjectId.IsNull)
+                Database.OnErased(this, erasing);
+        }
 
         /// <summary>A copy that belongs to no database.</summary>
         public virtual object Clone()

@@ -2,7 +2,7 @@ using System;
 
 namespace Evdania.Gips
 {
-    public class SymbolNamesChangedEventArgs : EventArgs
+    public partial class SymbolNamesChangedEventArgs : EventArgs
     {
         public bool IconPlugging;
         public bool HasIconsChanged;

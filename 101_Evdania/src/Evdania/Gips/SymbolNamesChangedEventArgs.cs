@@ -7,7 +7,7 @@ namespace Evdania.Gips
     /// This class represents the event argument used when raising
     /// SymbolNamesChanged events in the EditorObject class.
     /// </summary>
-    public sealed class SymbolNamesChangedEventArgs : EventArgs
+    public sealed partial class SymbolNamesChangedEventArgs : EventArgs
     {
 		/// <summary>
 		/// Returns the object id of the AutoCAD object whose symbol names have changed.

@@ -44,7 +44,14 @@ namespace Evdania.Gips
         public Database? AcadDatabase
         {
             get { return acadDatabase; }
-            set { acadDatabase = value; }
+            set
+            {
+                // Setting the database connects its events (and null disconnects them), as the drawings'
+                // ConnectSymbolNamesManager expects; nothing else called RegisterDatabase.
+                RegisterDatabase(false);
+                acadDatabase = value;
+                RegisterDatabase(true);
+            }
         }
 
         /// <summary>

@@ -1,0 +1,41 @@
+// Written for the build: the strongly-typed texts the part reads (no designer file was in the tree).
+namespace Evdania.Gips.Acad.Properties {
+    using System.Globalization;
+    using System.Resources;
+
+    internal class Resources {
+        private static ResourceManager resourceMan;
+        private static CultureInfo resourceCulture;
+
+        internal Resources() {
+        }
+
+        internal static ResourceManager ResourceManager {
+            get {
+                if (resourceMan == null)
+                    resourceMan = new ResourceManager("Evdania.Gips.Acad.Properties.Resources", typeof(Resources).Assembly);
+                return resourceMan;
+            }
+        }
+
+        internal static CultureInfo Culture {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+
+        internal static string Ende => ResourceManager.GetString("Ende", resourceCulture);
+        internal static string Endpunkt => ResourceManager.GetString("Endpunkt", resourceCulture);
+        internal static string EsKonntenNichtAlleObjekteGeloeschtWerden => ResourceManager.GetString("EsKonntenNichtAlleObjekteGeloeschtWerden", resourceCulture);
+        internal static string Layer => ResourceManager.GetString("Layer", resourceCulture);
+        internal static string LayerKonnteNichtGeloeschtWerden => ResourceManager.GetString("LayerKonnteNichtGeloeschtWerden", resourceCulture);
+        internal static string LayerKopieQuellLayerExistiertNicht => ResourceManager.GetString("LayerKopieQuellLayerExistiertNicht", resourceCulture);
+        internal static string LayerKopieZielLayerExistiertBereits => ResourceManager.GetString("LayerKopieZielLayerExistiertBereits", resourceCulture);
+        internal static string NaechstenPunktAngeben => ResourceManager.GetString("NaechstenPunktAngeben", resourceCulture);
+        internal static string oder => ResourceManager.GetString("oder", resourceCulture);
+        internal static string PositionFuerPunktWaehlen => ResourceManager.GetString("PositionFuerPunktWaehlen", resourceCulture);
+        internal static string Schliessen => ResourceManager.GetString("Schliessen", resourceCulture);
+        internal static string StartpunktAngeben => ResourceManager.GetString("StartpunktAngeben", resourceCulture);
+        internal static string ZuLoeschenderLayerExistiertNicht => ResourceManager.GetString("ZuLoeschenderLayerExistiertNicht", resourceCulture);
+        internal static string Zurueck => ResourceManager.GetString("Zurueck", resourceCulture);
+    }
+}

@@ -55,7 +55,51 @@ namespace Teigha.DatabaseServices
             TextStyleTable tst = new TextStyleTable();
             TextStyleTableId = AddObject(tst);
             tst.Add(new TextStyleTableRecord { Name = "Standard" });
+            RegAppTable rat = new RegAppTable();
+            RegAppTableId = AddObject(rat);
+            rat.Add(new RegAppTableRecord { Name = "ACAD" });
         }
+
+        /// <summary>The application names that extended data may be filed under (for 101's LayerManager).</summary>
+        public ObjectId RegAppTableId { get; }
+        /// <summary>The space new entities go to: model space (the stand-in has no layouts).</summary>
+        public ObjectId CurrentSpaceId => SymbolUtilityServices.GetBlockModelSpaceId(this);
+
+        /// <summary>Copies the entities of ids into the block record owner (of this drawing), pairing each
+        /// source with its copy in mapping.</summary>
+        public void DeepCloneObjects(ObjectIdCollection ids, ObjectId owner, IdMapping mapping, bool deferXlation) =>
+            CloneInto(ids, owner, mapping);
+
+        /// <summary>As DeepCloneObjects, into a block record of another drawing; the copies' layers are created
+        /// there when missing.</summary>
+        public void WblockCloneObjects(ObjectIdCollection ids, ObjectId owner, IdMapping mapping,
+            DuplicateRecordCloning cloning, bool deferXlation) => CloneInto(ids, owner, mapping);
+
+        private void CloneInto(ObjectIdCollection ids, ObjectId owner, IdMapping mapping)
+        {
+            Database target = owner.Database;
+            BlockTableRecord record = (BlockTableRecord)target.Get(owner);
+            LayerTable layers = (LayerTable)target.Get(target.LayerTableId);
+            foreach (ObjectId id in ids)
+            {
+                Entity copy = (Entity)Get(id).Clone();
+                if (target != this && !layers.Has(copy.Layer))
+                    layers.Add(new LayerTableRecord { Name = copy.Layer });
+                mapping.Add(new IdPair(id, record.AppendEntity(copy), true));
+            }
+        }
+
+        /// <summary>Leaves in ids those that may be purged: a layer that an entity is on (and layer "0") is kept.</summary>
+        public void Purge(ObjectIdCollection ids)
+        {
+            var used = new HashSet<string>(objects.Values.OfType<Entity>().Where(e => !e.IsErased).Select(e => e.Layer),
+                StringComparer.OrdinalIgnoreCase) { "0" };
+            ids.RemoveAll(id => Contains(id) && Get(id) is LayerTableRecord layer && used.Contains(layer.Name));
+        }
+
+        /// <summary>The stand-in writes no drawing files (the DWG format is the host's).</summary>
+        public void SaveAs(string fileName, DwgVersion version) =>
+            throw new NotSupportedException("eNotImplemented: the BricsCAD stand-in writes no DWG files");
 
         public ObjectId BlockTableId { get; }
         public ObjectId LayerTableId { get; }
@@ -107,6 +151,34 @@ namespace Teigha.DatabaseServices
         public void Dispose() { }
     }
 
+    public enum DwgVersion { Newest = 33 }
+    public enum DuplicateRecordCloning { NotApplicable = 0, Ignore = 1, Replace = 2 }
+
+    /// <summary>A source object and its copy.</summary>
+    public struct IdPair
+    {
+        public IdPair(ObjectId key, ObjectId value, bool isCloned) { Key = key; Value = value; IsCloned = isCloned; }
+        public ObjectId Key { get; }
+        public ObjectId Value { get; }
+        public bool IsCloned { get; }
+    }
+
+    /// <summary>The pairs of a copy operation.</summary>
+    public class IdMapping : IEnumerable<IdPair>, IDisposable
+    {
+        private readonly List<IdPair> pairs = new List<IdPair>();
+        public void Add(IdPair pair) { pairs.Add(pair); }
+        public IEnumerator<IdPair> GetEnumerator() => pairs.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public void Dispose() { }
+    }
+
+    public static class SymbolUtilityServices
+    {
+        public static ObjectId GetBlockModelSpaceId(Database db) =>
+            ((BlockTable)db.Get(db.BlockTableId))[BlockTableRecord.ModelSpace];
+    }
+
     public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
     public delegate void ObjectErasedEventHandler(object sender, ObjectErasedEventArgs e);
 
@@ -138,6 +210,8 @@ namespace Teigha.DatabaseServices
         private readonly Database db;
         internal TransactionManager(Database db) { this.db = db; }
         public Transaction StartTransaction() => new Transaction(db);
+        public Transaction StartOpenCloseTransaction() => new Transaction(db);
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) => new Transaction(db).GetObject(id, mode, openErased);
     }
 
     public class Transaction : IDisposable
@@ -228,6 +302,8 @@ namespace Teigha.DatabaseServices
     public class Entity : DBObject
     {
         public string Layer { get; set; } = "0";
+        /// <summary>Entities of applications not loaded; the stand-in has none.</summary>
+        public bool IsAProxy => false;
     }
 
     public class Curve : Entity { }
@@ -349,6 +425,8 @@ namespace Teigha.DatabaseServices
     public class LayerTable : SymbolTable { }
     public class LinetypeTable : SymbolTable { }
     public class TextStyleTable : SymbolTable { }
+    public class RegAppTable : SymbolTable { }
+    public class RegAppTableRecord : SymbolTableRecord { }
 
     /// <summary>A block definition; model space holds the drawing's entities. Erased ones are not
     /// enumerated.</summary>

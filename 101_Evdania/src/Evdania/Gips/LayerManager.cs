@@ -6,7 +6,6 @@ using Bricscad.ApplicationServices;
 using RuntimeTD = Teigha.Runtime;
 using Teigha.DatabaseServices;
 using Teigha.Colors;
-using Teigha.TD;
 
 using Evdania.Gips.Acad.Properties;
 

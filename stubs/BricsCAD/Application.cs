@@ -140,6 +140,7 @@ namespace Bricscad.EditorInput
         public StringBuilder Messages { get; } = new StringBuilder();
 
         public void WriteMessage(string message) { Messages.Append(message); }
+        public void WriteMessage(string format, params object[] args) { Messages.Append(string.Format(format, args)); }
 
         private bool Next<T>(string prompt, out T value)
         {

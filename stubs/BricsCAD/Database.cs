@@ -14,21 +14,30 @@ namespace Teigha.DatabaseServices
 {
     public enum OpenMode { ForRead = 0, ForWrite = 1 }
 
-    public enum DxfCode : short { Text = 1, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000 }
+    public enum DxfCode : short { Text = 1, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000, ExtendedDataHandle = 1005,
+        ExtendedDataInteger16 = 1070, ExtendedDataInteger32 = 1071 }
 
     public struct ObjectId
     {
-        internal ObjectId(Database db, long handle) { Database = db; Handle = handle; }
+        internal ObjectId(Database db, long handle) { Database = db; Handle = new Handle(handle); }
         public static ObjectId Null => new ObjectId();
         public Database Database { get; }
-        public long Handle { get; }
-        public bool IsNull => Handle == 0;
+        public Handle Handle { get; }
+        public bool IsNull => Handle.Value == 0;
         public bool IsValid => Database != null && Database.Contains(this);
         public bool IsErased => IsValid && Database.Get(this).IsErased;
-        public static bool operator ==(ObjectId a, ObjectId b) => a.Database == b.Database && a.Handle == b.Handle;
+        public static bool operator ==(ObjectId a, ObjectId b) => a.Database == b.Database && a.Handle.Value == b.Handle.Value;
         public static bool operator !=(ObjectId a, ObjectId b) => !(a == b);
         public override bool Equals(object o) => o is ObjectId id && id == this;
         public override int GetHashCode() => Handle.GetHashCode();
+    }
+
+    /// <summary>The number an object is known by in its drawing.</summary>
+    public struct Handle
+    {
+        public Handle(long value) { Value = value; }
+        public long Value { get; }
+        public override int GetHashCode() => Value.GetHashCode();
     }
 
     public class ObjectIdCollection : List<ObjectId> { }
@@ -112,7 +121,7 @@ namespace Teigha.DatabaseServices
             if (!obj.ObjectId.IsNull)
                 return obj.ObjectId;
             ObjectId id = new ObjectId(this, nextHandle++);
-            objects[id.Handle] = obj;
+            objects[id.Handle.Value] = obj;
             obj.ObjectId = id;
             ObjectAppended?.Invoke(this, new ObjectEventArgs(obj));
             return id;
@@ -127,11 +136,19 @@ namespace Teigha.DatabaseServices
         internal void OnModified(DBObject obj) { ObjectModified?.Invoke(this, new ObjectEventArgs(obj)); }
         internal void OnErased(DBObject obj, bool erased) { ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased)); }
 
-        internal bool Contains(ObjectId id) => objects.ContainsKey(id.Handle);
+        internal bool Contains(ObjectId id) => objects.ContainsKey(id.Handle.Value);
+
+        /// <summary>The object of a handle; an unknown handle throws (no objects are created).</summary>
+        public ObjectId GetObjectId(bool createIfNotFound, Handle objHandle, int identifier)
+        {
+            if (!objects.ContainsKey(objHandle.Value))
+                throw new InvalidOperationException("eUnknownHandle");
+            return new ObjectId(this, objHandle.Value);
+        }
 
         internal DBObject Get(ObjectId id)
         {
-            if (id.Database != this || !objects.TryGetValue(id.Handle, out DBObject obj))
+            if (id.Database != this || !objects.TryGetValue(id.Handle.Value, out DBObject obj))
                 throw new InvalidOperationException("eInvalidObjectId");
             return obj;
         }
@@ -144,7 +161,7 @@ namespace Teigha.DatabaseServices
                 {
                     foreach (DBObject owner in objects.Values)
                         (owner as IOwner)?.Remove(id);
-                    objects.Remove(id.Handle);
+                    objects.Remove(id.Handle.Value);
                 }
         }
 
@@ -222,6 +239,9 @@ namespace Teigha.DatabaseServices
 
         public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
 
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer) =>
+            GetObject(id, mode, openErased);
+
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
         {
             DBObject obj = db.Get(id);
@@ -274,10 +294,76 @@ namespace Teigha.DatabaseServices
     public class DBObject : Teigha.GraphicsInterface.Drawable, IDisposable
     {
         public ObjectId ObjectId { get; internal set; }
+        public ObjectId Id => ObjectId;
         public Database Database => ObjectId.Database;
         public bool IsErased { get; private set; }
         public bool IsWriteEnabled { get; internal set; }
-        public ResultBuffer XData { get; set; }
+        // Extended data by application name, in the order the names were first set.
+        private List<KeyValuePair<string, List<TypedValue>>> xdata = new List<KeyValuePair<string, List<TypedValue>>>();
+
+        /// <summary>All extended data, each application's group led by its name (1001); null when there is none.
+        /// Setting it replaces the groups of the applications it names (a name alone removes that group) and
+        /// keeps the others. An application must be registered in the drawing's RegAppTable.</summary>
+        public ResultBuffer XData
+        {
+            get
+            {
+                if (xdata.Count == 0)
+                    return null;
+                ResultBuffer rb = new ResultBuffer();
+                foreach (var group in xdata)
+                {
+                    rb.Add(new TypedValue((int)DxfCode.ExtendedDataRegAppName, group.Key));
+                    foreach (TypedValue value in group.Value)
+                        rb.Add(value);
+                }
+                return rb;
+            }
+            set
+            {
+                var groups = new List<KeyValuePair<string, List<TypedValue>>>();
+                foreach (TypedValue item in value?.AsArray() ?? new TypedValue[0])
+                {
+                    if (item.TypeCode == (int)DxfCode.ExtendedDataRegAppName)
+                        groups.Add(new KeyValuePair<string, List<TypedValue>>((string)item.Value, new List<TypedValue>()));
+                    else if (groups.Count == 0)
+                        throw new InvalidOperationException("eBadDxfSequence");
+                    else
+                        groups[groups.Count - 1].Value.Add(item);
+                }
+                if (!ObjectId.IsNull)
+                {
+                    RegAppTable apps = (RegAppTable)Database.Get(Database.RegAppTableId);
+                    if (groups.Any(g => !apps.Has(g.Key)))
+                        throw new InvalidOperationException("eRegAppIdNotFound");
+                }
+                foreach (var group in groups)
+                {
+                    int index = xdata.FindIndex(g => string.Equals(g.Key, group.Key, StringComparison.OrdinalIgnoreCase));
+                    if (group.Value.Count == 0)
+                    {
+                        if (index >= 0)
+                            xdata.RemoveAt(index);
+                    }
+                    else if (index >= 0)
+                        xdata[index] = group;
+                    else
+                        xdata.Add(group);
+                }
+            }
+        }
+
+        /// <summary>One application's group, led by its name; null when the object has none.</summary>
+        public ResultBuffer GetXDataForApplication(string applicationName)
+        {
+            var group = xdata.FirstOrDefault(g => string.Equals(g.Key, applicationName, StringComparison.OrdinalIgnoreCase));
+            if (group.Key == null)
+                return null;
+            ResultBuffer rb = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, group.Key));
+            foreach (TypedValue value in group.Value)
+                rb.Add(value);
+            return rb;
+        }
         public void UpgradeOpen() { IsWriteEnabled = true; }
         public void Erase() { Erase(true); }
         public void Erase(bool erasing)
@@ -293,6 +379,7 @@ namespace Teigha.DatabaseServices
             DBObject copy = (DBObject)MemberwiseClone();
             copy.ObjectId = ObjectId.Null;
             copy.IsErased = false;
+            copy.xdata = xdata.Select(g => new KeyValuePair<string, List<TypedValue>>(g.Key, new List<TypedValue>(g.Value))).ToList();
             return copy;
         }
 
@@ -322,6 +409,21 @@ namespace Teigha.DatabaseServices
         }
 
         public Point2d GetPoint2dAt(int index) => vertices[index];
+
+        /// <summary>The area the vertices enclose (straight segments), as if closed.</summary>
+        public double Area
+        {
+            get
+            {
+                double sum = 0;
+                for (int i = 0; i < vertices.Count; i++)
+                {
+                    Point2d a = vertices[i], b = vertices[(i + 1) % vertices.Count];
+                    sum += a.X * b.Y - b.X * a.Y;
+                }
+                return Math.Abs(sum) / 2;
+            }
+        }
         public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].X, vertices[index].Y, Elevation);
 
         /// <summary>Whether pt lies on segment index (vertex index to the next one, the last wrapping

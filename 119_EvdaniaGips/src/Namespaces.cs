@@ -3,6 +3,7 @@
 namespace Evdania.Gips.DB.DAO.Gips { }
 namespace Evdania.Gips.DB.MAPPING.Gips { }
 namespace Evdania.Gips.Forms { }
+namespace Evdania.Extran.Enumerations { }
 // Aliases of the in-house ISY libraries (not in the tree) that seven files declare and none uses.
 namespace ISYBase.SpecialCalc { }
 namespace ISYBase.IsyCalc { }

@@ -1,0 +1,73 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using C1.FenleVel;
+using C1.FenleVel.Export;
+using Evdania.Viewer.Core;
+using Evdania.Viewer.Core.Report;
+using Xunit;
+
+namespace Evdania.Tests.P085
+{
+    public partial class ViewerCoreTests
+    {
+        // The result comparison (main form's menu) of two databases whose pipe R1 differs in its largest flow: the
+        // comparison table shows only the differing pipe, from A and from B, and marks the differing column in B's row.
+        [Fact]
+        public void ResultComparisonShowsTheChangedFlowOfAPipe()
+        {
+            ViewerManager viewer = Viewer();
+            DatenbankManager a = Oeffnen(viewer, Ergebnis("Netz"));
+            DatenbankManager b = Oeffnen(viewer, Ergebnis("Variante", abflussR1: 0.3));
+
+            using (var dialog = new FrmErgebnisvergleich())
+            {
+                dialog.DatenbankA.SelectedItem = a;
+                dialog.DatenbankB.SelectedItem = b;
+                dialog.Tabelle.SelectedIndex = dialog.Tabelle.Items.Cast<object>().Select(t => t.ToString()).ToList().IndexOf("Haltungen");
+                Assert.True(dialog.Vergleichen());
+            }
+
+            DataTable vergleich = Application.OpenForms.OfType<FrmShowTableVergleich>().Single().Table;
+            Assert.Empty(meldungen);
+            Assert.Equal(new[] { "R1", "R1" }, vergleich.Rows.Cast<DataRow>().Select(r => (string)r["NAME"]));
+            Assert.Equal(new[] { 0.25, 0.3 }, vergleich.Rows.Cast<DataRow>().Select(r => (double)r["MAXABFLUSS"]));
+            Assert.Equal(new[] { false, true }, vergleich.Rows.Cast<DataRow>().Select(r => (bool)r["FlagVergl"]));
+            Assert.Equal(vergleich.Columns["MAXABFLUSS"].Ordinal.ToString(), vergleich.Rows[1]["FlagDiffs"]);
+        }
+
+        // The report assistant lists the report of the view definition; its preview (C1PrintPreviewControl) refuses
+        // its licence, so the report is laid out as the preview window lays it out (ReportGenerator on a print
+        // document) and exported to PDF.
+        [Fact]
+        public void ReportOfThePipesIsLaidOutAndExportedToPdf()
+        {
+            DatenbankManager db = Oeffnen(Viewer(), Ergebnis("Netz"));
+            db.Reporteinstellungen = new Evdania.Viewer.ReportEinstellung();
+            using (var assistent = new FrmReportManager(db))
+            {
+                assistent.Show();
+                Assert.Equal(new object[] { "Haltungen" }, ((ListBox)assistent.Controls.Find("lstBerichte", true).Single()).Items.Cast<object>());
+            }
+
+            string vorlage = db.CurrentMode.Config.SelectSingleNode("/Viewdefinition/Bericht/@ConfigFile").Value;
+            Bericht bericht = ReportConfig.GetBericht(vorlage, false, out _, out string fehler);
+            var generator = new ReportGenerator(db, db.CurrentMode, bericht, DateTime.Today, 1) { Document = new C1PrintDocument() };
+            generator.MakeDocument();
+
+            Assert.Empty(fehler);
+            Assert.Empty(meldungen);
+            RenderTable tabelle = Tabellen(generator.Document.Body).Single();
+            Assert.Equal(new[] { "R1", "R2" }, Enumerable.Range(0, tabelle.Rows.Count).Select(r => tabelle.Cells[r, 0].Text).Where(t => t != null));
+            Assert.Equal(1, generator.Document.Pages.Count);
+            string pdf = Path.Combine(dir, "Bericht.pdf");
+            generator.Document.Export(pdf, new PdfExportProvider(), OutputRange.All, false);
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+        }
+
+        private static System.Collections.Generic.IEnumerable<RenderTable> Tabellen(RenderObject o) =>
+            (o is RenderTable t ? new[] { t } : Enumerable.Empty<RenderTable>()).Concat(o.Children.Cast<RenderObject>().SelectMany(Tabellen));
+    }
+}

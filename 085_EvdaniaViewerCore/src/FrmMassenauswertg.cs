@@ -686,9 +686,9 @@ namespace Evdania.Viewer.Core
 
             DirectoryInfo diDB = new DirectoryInfo(dir);
 
-            // Only the text after the last dot is used, in upper case. ".idbr" and "x.IDBR" both
-            // become "IDBR", so the pattern is "*IDBR".
-            this.dateiExtension = this.tbDateiExtension.Text.ToUpper();
+            // Only the text after the last dot is used, as typed (file names are case-sensitive under Mono).
+            // ".idbr" and "x.idbr" both become "idbr", so the pattern is "*idbr".
+            this.dateiExtension = this.tbDateiExtension.Text;
             if (this.dateiExtension.Contains('.'))
             {
                 string[] tmpSplit = this.dateiExtension.Split('.');

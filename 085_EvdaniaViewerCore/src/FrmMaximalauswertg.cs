@@ -417,10 +417,10 @@ namespace Evdania.Viewer.Core
 
          DirectoryInfo di = new DirectoryInfo(path);
 
-         this.dateiExtension = this.tbDateiExtension.Text.ToUpper();
+         this.dateiExtension = this.tbDateiExtension.Text;
 
          // Only the text after the last dot is kept, so ".idbr", "idbr" and "x.idbr" all become
-         // "IDBR"; the search pattern is then "*IDBR".
+         // "idbr"; the search pattern is then "*idbr" (as typed: file names are case-sensitive under Mono).
          if (dateiExtension.Contains('.'))
          {
             string [] split = dateiExtension.Split('.');

@@ -94,13 +94,13 @@ namespace Evdania.Tests.P085
             db.ExecuteDirectNonQuery("CREATE TABLE EVDANIA$VARIABLEN (NAME VARCHAR(30), INHALT VARCHAR(60))");
             db.ExecuteDirectNonQuery("CREATE TABLE SCHACHT (NAME VARCHAR(30), MAXWASSERSTAND DOUBLE)");
             db.ExecuteDirectNonQuery("CREATE TABLE ROHR (NAME VARCHAR(30), SCHACHTOBEN VARCHAR(30), SCHACHTUNTEN VARCHAR(30), MAXABFLUSS DOUBLE)");
-            db.ExecuteDirectNonQuery("CREATE TABLE ROHRGANGLINIE (ROHR VARCHAR(30), ZEITPUNKT TIMESTAMP, ABFLUSS DOUBLE)");
-            db.ExecuteDirectNonQuery("CREATE TABLE SCHACHTGANGLINIE (SCHACHT VARCHAR(30), ZEITPUNKT TIMESTAMP, WASSERSTAND DOUBLE)");
+            db.ExecuteDirectNonQuery("CREATE TABLE LAU_GL_EL (KANTE VARCHAR(30), ZEITPUNKT TIMESTAMP, DURCHFLUSS DOUBLE)");
+            db.ExecuteDirectNonQuery("CREATE TABLE LAU_GL_S (KNOTEN VARCHAR(30), ZEITPUNKT TIMESTAMP, WASSERSTAND DOUBLE)");
             for (int s = 1; s <= rohre + 1; s++)
             {
                 Insert(db, "INSERT INTO SCHACHT VALUES (@n, @w)", "S" + s, 100.0 + s / 10.0);
                 for (int t = 0; t < 3; t++)
-                    Insert(db, "INSERT INTO SCHACHTGANGLINIE VALUES (@n, @z, @w)", "S" + s, Zeit(t), 100.0 + t / 10.0);
+                    Insert(db, "INSERT INTO LAU_GL_S VALUES (@n, @z, @w)", "S" + s, Zeit(t), 100.0 + t / 10.0);
             }
 
             for (int r = 1; r <= rohre; r++)
@@ -108,7 +108,7 @@ namespace Evdania.Tests.P085
                 double q = r == 1 ? abflussR1 : 0.1 * r;
                 Insert(db, "INSERT INTO ROHR VALUES (@n, @o, @u, @w)", "R" + r, "S" + r, "S" + (r + 1), q);
                 for (int t = 0; t < 3; t++)
-                    Insert(db, "INSERT INTO ROHRGANGLINIE VALUES (@n, @z, @w)", "R" + r, Zeit(t), q * (t + 1) / 3.0);
+                    Insert(db, "INSERT INTO LAU_GL_EL VALUES (@n, @z, @w)", "R" + r, Zeit(t), q * (t + 1) / 3.0);
             }
 
             db.CreateRowCountTable();

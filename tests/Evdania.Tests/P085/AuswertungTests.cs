@@ -67,6 +67,46 @@ namespace Evdania.Tests.P085
             Assert.StartsWith("%PDF", File.ReadAllText(pdf));
         }
 
+        // The maximum analysis (main form's menu) over the runs in the folder offered as the last one: the dialog finds
+        // the two EXTRAN runs, 071's add-in writes the largest flow of each pipe to the target, which the viewer opens.
+        [Fact]
+        public void MaximumAnalysisOfTwoRunsGivesTheLargestFlowOfEachPipe()
+        {
+            ViewerManager viewer = Viewer();
+            string laeufe = Directory.CreateDirectory(Path.Combine(dir, "laeufe")).FullName;
+            foreach (var (name, h1, h2) in new[] { ("lauf1", 0.4, 0.2), ("lauf2", 0.3, 0.5) })
+            {
+                var system = P086.ModellJobsTests.Modell();
+                system.CreateReportDatabase(Path.Combine(laeufe, name + ".idbr"), "");
+                system.DoReportDatabase();
+                system.WriteProgrammInfo("EXTRAN");
+                new Evdania.Extran.Data.DataObjects.KanteMax { Kante = "H1", Durchfluss = h1 }.ExportToResultDB(system.ReportDatabase);
+                new Evdania.Extran.Data.DataObjects.KanteMax { Kante = "H2", Durchfluss = h2 }.ExportToResultDB(system.ReportDatabase);
+                system.CloseReportDatabase();
+            }
+
+            ViewerManager.Settings.Projektverzeichnis.Pfad = laeufe;
+            viewer.ShowMaximumDataAnalysis();
+            Form dialog = Application.OpenForms.OfType<FrmMaximalauswertg>().Single();
+            string ziel = Path.Combine(dir, "maximum.idbr");
+            try
+            {
+                ((Button)dialog.Controls.Find("btnVorherigesVerz", true).Single()).PerformClick();
+                Assert.Equal(2, ((ListBox)dialog.Controls.Find("lboxFoundDbs", true).Single()).Items.Count);
+                dialog.Controls.Find("tbZieldatenbank", true).Single().Text = ziel;
+                ((Button)dialog.Controls.Find("btnOk", true).Single()).PerformClick();
+            }
+            finally
+            {
+                if (!dialog.IsDisposed)
+                    dialog.Close();
+            }
+
+            Assert.Empty(meldungen);
+            DatenbankManager maximum = viewer.DatenbankListe.Single(d => d.Dateiname == ziel);
+            Assert.Equal(new[] { 0.4, 0.5 }, maximum.DB.GetTableBySQL("SELECT DURCHFLUSS FROM LAU_MAX_EL ORDER BY KANTE").Rows.Cast<DataRow>().Select(r => (double)r[0]));
+        }
+
         private static System.Collections.Generic.IEnumerable<RenderTable> Tabellen(RenderObject o) =>
             (o is RenderTable t ? new[] { t } : Enumerable.Empty<RenderTable>()).Concat(o.Children.Cast<RenderObject>().SelectMany(Tabellen));
     }

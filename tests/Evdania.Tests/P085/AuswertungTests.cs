@@ -14,7 +14,7 @@ namespace Evdania.Tests.P085
     public partial class ViewerCoreTests
     {
         // The result comparison (main form's menu) of two databases whose pipe R1 differs in its largest flow: the
-        // comparison table shows only the differing pipe, from A and from B, and marks the differing column in B's row.
+        // comparison table of the pipes' maxima shows only the differing pipe, from A and from B, and marks the differing column in B's row.
         [Fact]
         public void ResultComparisonShowsTheChangedFlowOfAPipe()
         {
@@ -26,16 +26,16 @@ namespace Evdania.Tests.P085
             {
                 dialog.DatenbankA.SelectedItem = a;
                 dialog.DatenbankB.SelectedItem = b;
-                dialog.Tabelle.SelectedIndex = dialog.Tabelle.Items.Cast<object>().Select(t => t.ToString()).ToList().IndexOf("Haltungen");
+                dialog.Tabelle.SelectedIndex = dialog.Tabelle.Items.Cast<object>().Select(t => t.ToString()).ToList().IndexOf("Maximalwerte der Haltungen");
                 Assert.True(dialog.Vergleichen());
             }
 
             DataTable vergleich = Application.OpenForms.OfType<FrmShowTableVergleich>().Single().Table;
             Assert.Empty(meldungen);
-            Assert.Equal(new[] { "R1", "R1" }, vergleich.Rows.Cast<DataRow>().Select(r => (string)r["NAME"]));
-            Assert.Equal(new[] { 0.25, 0.3 }, vergleich.Rows.Cast<DataRow>().Select(r => (double)r["MAXABFLUSS"]));
+            Assert.Equal(new[] { "R1", "R1" }, vergleich.Rows.Cast<DataRow>().Select(r => (string)r["KANTE"]));
+            Assert.Equal(new[] { 0.25, 0.3 }, vergleich.Rows.Cast<DataRow>().Select(r => (double)r["DURCHFLUSS"]));
             Assert.Equal(new[] { false, true }, vergleich.Rows.Cast<DataRow>().Select(r => (bool)r["FlagVergl"]));
-            Assert.Equal(vergleich.Columns["MAXABFLUSS"].Ordinal.ToString(), vergleich.Rows[1]["FlagDiffs"]);
+            Assert.Equal(vergleich.Columns["DURCHFLUSS"].Ordinal.ToString(), vergleich.Rows[1]["FlagDiffs"]);
         }
 
         // The report assistant lists the report of the view definition; its preview (C1PrintPreviewControl) refuses

@@ -83,7 +83,7 @@ namespace Evdania.Tests.P085
 
         private static string BinFolder => Path.GetDirectoryName(typeof(ViewerManager).Assembly.Location);
 
-        /// <summary>A result database of EXTRAN with the pipes R1, R2 (or more) between manholes and their flows.</summary>
+        /// <summary>A result database of EXTRAN (tables as the simulation names them) with the pipes R1, R2 (or more) between manholes, their flows and maxima.</summary>
         private string Ergebnis(string name, int rohre = 2, double abflussR1 = 0.25)
         {
             string file = Path.Combine(dir, name + ".idbr");
@@ -92,13 +92,16 @@ namespace Evdania.Tests.P085
             db.ExecuteDirectNonQuery("CREATE TABLE EVDANIA$PROGINFO (PROGRAMM VARCHAR(30), VERSION VARCHAR(30), RECHENZEIT DOUBLE, DBVERSION INTEGER, PROJEKT VARCHAR(60), NEXTID INTEGER, LASTMODIFIED VARCHAR(30), NEXTRUNNINGID INTEGER)");
             db.ExecuteDirectNonQuery("INSERT INTO EVDANIA$PROGINFO VALUES ('EXTRAN', '8.1', 12, 2, 'Test', 100, NULL, 1)");
             db.ExecuteDirectNonQuery("CREATE TABLE EVDANIA$VARIABLEN (NAME VARCHAR(30), INHALT VARCHAR(60))");
-            db.ExecuteDirectNonQuery("CREATE TABLE SCHACHT (NAME VARCHAR(30), MAXWASSERSTAND DOUBLE)");
-            db.ExecuteDirectNonQuery("CREATE TABLE ROHR (NAME VARCHAR(30), SCHACHTOBEN VARCHAR(30), SCHACHTUNTEN VARCHAR(30), MAXABFLUSS DOUBLE)");
+            db.ExecuteDirectNonQuery("CREATE TABLE SCHACHT (NAME VARCHAR(30))");
+            db.ExecuteDirectNonQuery("CREATE TABLE LAU_MAX_S (KNOTEN VARCHAR(30), WASSERSTAND DOUBLE)");
+            db.ExecuteDirectNonQuery("CREATE TABLE ROHR (NAME VARCHAR(30), SCHACHTOBEN VARCHAR(30), SCHACHTUNTEN VARCHAR(30))");
+            db.ExecuteDirectNonQuery("CREATE TABLE LAU_MAX_EL (KANTE VARCHAR(30), DURCHFLUSS DOUBLE)");
             db.ExecuteDirectNonQuery("CREATE TABLE LAU_GL_EL (KANTE VARCHAR(30), ZEITPUNKT TIMESTAMP, DURCHFLUSS DOUBLE)");
             db.ExecuteDirectNonQuery("CREATE TABLE LAU_GL_S (KNOTEN VARCHAR(30), ZEITPUNKT TIMESTAMP, WASSERSTAND DOUBLE)");
             for (int s = 1; s <= rohre + 1; s++)
             {
-                Insert(db, "INSERT INTO SCHACHT VALUES (@n, @w)", "S" + s, 100.0 + s / 10.0);
+                Insert(db, "INSERT INTO SCHACHT VALUES (@n)", "S" + s);
+                Insert(db, "INSERT INTO LAU_MAX_S VALUES (@n, @w)", "S" + s, 100.0 + s / 10.0);
                 for (int t = 0; t < 3; t++)
                     Insert(db, "INSERT INTO LAU_GL_S VALUES (@n, @z, @w)", "S" + s, Zeit(t), 100.0 + t / 10.0);
             }
@@ -106,7 +109,8 @@ namespace Evdania.Tests.P085
             for (int r = 1; r <= rohre; r++)
             {
                 double q = r == 1 ? abflussR1 : 0.1 * r;
-                Insert(db, "INSERT INTO ROHR VALUES (@n, @o, @u, @w)", "R" + r, "S" + r, "S" + (r + 1), q);
+                Insert(db, "INSERT INTO ROHR VALUES (@n, @o, @u)", "R" + r, "S" + r, "S" + (r + 1));
+                Insert(db, "INSERT INTO LAU_MAX_EL VALUES (@n, @w)", "R" + r, q);
                 for (int t = 0; t < 3; t++)
                     Insert(db, "INSERT INTO LAU_GL_EL VALUES (@n, @z, @w)", "R" + r, Zeit(t), q * (t + 1) / 3.0);
             }

@@ -24,11 +24,11 @@ namespace Evdania.Tests.P085
             {
                 var client = new HeViewerSrv.HeViewerSrvClient(new NamedPipeChannel(".", File.ReadAllText(tmpFile)));
 
-                TableDataResponse table = client.GetTabularData(new SqlRequest { DbName = file, ResultTyp = "EXTRAN", Query = "SELECT NAME, MAXABFLUSS FROM ROHR ORDER BY NAME" });
+                TableDataResponse table = client.GetTabularData(new SqlRequest { DbName = file, ResultTyp = "EXTRAN", Query = "SELECT KANTE, DURCHFLUSS FROM LAU_MAX_EL ORDER BY KANTE" });
                 TableDataResponse fehler = client.GetTabularData(new SqlRequest { DbName = file, ResultTyp = "HYSTEM", Query = "SELECT NAME FROM ROHR" });
 
                 Assert.True(table.Status.Success, table.Status.Message);
-                Assert.Equal(new[] { "NAME", "MAXABFLUSS" }, table.ColumnMetadata.Select(c => c.Name));
+                Assert.Equal(new[] { "KANTE", "DURCHFLUSS" }, table.ColumnMetadata.Select(c => c.Name));
                 Assert.Equal(new[] { "R1", "R2" }, table.Rows.Select(r => r.Values[0].StringValue));
                 Assert.Equal(0.25, table.Rows[0].Values[1].DoubleValue);
                 Assert.False(fehler.Status.Success);

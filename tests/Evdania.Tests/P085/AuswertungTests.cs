@@ -14,7 +14,8 @@ namespace Evdania.Tests.P085
     public partial class ViewerCoreTests
     {
         // The result comparison (main form's menu) of two databases whose pipe R1 differs in its largest flow: the
-        // comparison table of the pipes' maxima shows only the differing pipe, from A and from B, and marks the differing column in B's row.
+        // comparison table of the pipes' maxima shows only the differing pipe, from A and from B, and marks the
+        // differing column in B's row.
         [Fact]
         public void ResultComparisonShowsTheChangedFlowOfAPipe()
         {

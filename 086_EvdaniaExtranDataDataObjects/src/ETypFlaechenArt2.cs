@@ -29,6 +29,11 @@ namespace Evdania.Extran.Data.DataObjects
 		NichtGesetzt,
 		Restflaeche,
 
+		/// <summary>
+		/// This value occurs for a typed area (its load category decides its concentrations).
+		/// </summary>
+		Typisiert,
+
 		befestigt = Befestigt,
 		Undurchlaessig = Befestigt,
 		undurchlaessig = Befestigt,

@@ -161,6 +161,7 @@ namespace Evdania.Gui.Controls
         public const string SimulationStarten = "SimulationStarten";
         public const string GanglinienAuswaehlen = "GanglinienAuswaehlen";
         public const string GanglinienverlaufUeberwachen = "GanglinienverlaufUeberwachen";
+        public const string ExportKosim7Kdtx = "ExportKosim7Kdtx";
     }
 
     /// <summary>

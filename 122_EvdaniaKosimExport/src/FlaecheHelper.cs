@@ -26,7 +26,7 @@ namespace Evdania.Kosim.Export
             krFl.Bezeichnung = string.Format("{0}_FL_{1}", strAgName, iFlaecheNr);
             // Outside-area sub-areas are always natural/impermeable and are labelled by area name
             // plus a running number.
-            krFl.flaechentyp = (int)ETypFlaechenArt.NatuerlichUndUndurchlaessigeFlaechen;
+            krFl.flaechentyp = (int)ETypFlaechenArt.Natuerlich;
             krFl.IDParametersatzAbfluss = idParam;
             krFl.Flaeche = ikvp.Value;// FlaechenGroesse;
             krFl.TypFlaeche = 1;

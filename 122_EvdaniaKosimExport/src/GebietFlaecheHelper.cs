@@ -60,8 +60,8 @@ internal class GebietFlaecheHelper
         {
             // Schwerpunktlaufzeit wird als Fliesszeit verwendet,
             // mittlere Fliesszeit des Gebiets ist gewichtete mittlere von Falutei
-            case EBerechnungSpeicherkonstante.FliessweglängeHalbieren:
-            case EBerechnungSpeicherkonstante.SchwerpunktlaufzeitHalbieren:
+            case EBerechnungSpeicherkonstante.Fliesszeiten:
+            case EBerechnungSpeicherkonstante.Schwerpunktlaufzeit:
                 // An area with AnzahlSpeicher 0 adds nothing to the sum, but its size still counts
                 // in FlaechenGroesse.
                 if (flaeche.AnzahlSpeicher > 0)
@@ -79,7 +79,7 @@ internal class GebietFlaecheHelper
 
             // Berechnung aus mittlerer Almerszeit Pfad oder gesetzt,
             // gewichtetete mittlere Fliesszeit des Gebiets mit eigener Faltung eingesetzt
-            case EBerechnungSpeicherkonstante.AlmerszeitpfadDirekteBerechnung:
+            case EBerechnungSpeicherkonstante.Direkt:
                 // Multiplication binds before ??, so a null FliesszeitOberflaeche makes the whole
                 // product 0.
                 sumFei = flaeche.Groesse * flaeche.FliesszeitOberflaeche ?? 0;

@@ -14,14 +14,37 @@ namespace Autodesk.AutoCAD.Runtime
     }
 
     [Flags]
-    public enum CommandFlags { Modal = 0, UsePickSet = 2, Redraw = 4, Interruptible = 0x100000 }
+    public enum CommandFlags { Modal = 0, UsePickSet = 2, Redraw = 4, Interruptible = 0x100000, Session = 0x200000 }
 
     /// <summary>Marks a method as a command the user types by name.</summary>
     [AttributeUsage(AttributeTargets.Method)]
     public class CommandMethodAttribute : Attribute
     {
-        public CommandMethodAttribute(string globalName) { }
-        public CommandMethodAttribute(string globalName, CommandFlags flags) { }
+        public CommandMethodAttribute(string globalName) { GlobalName = globalName; }
+        public CommandMethodAttribute(string globalName, CommandFlags flags) { GlobalName = globalName; Flags = flags; }
+        /// <summary>The full form the GIPS plug-in (118/119) uses: group, name, localized name id, flags, context menu
+        /// type, help file and topic.</summary>
+        public CommandMethodAttribute(string groupName, string globalName, string localizedNameId, CommandFlags flags,
+            Type contextMenuExtensionType, string helpFileName, string helpTopic)
+        {
+            GroupName = groupName; GlobalName = globalName; LocalizedNameId = localizedNameId; Flags = flags;
+            ContextMenuExtensionType = contextMenuExtensionType; HelpFileName = helpFileName; HelpTopic = helpTopic;
+        }
+        public string GroupName { get; }
+        public string GlobalName { get; }
+        public string LocalizedNameId { get; }
+        public CommandFlags Flags { get; }
+        public Type ContextMenuExtensionType { get; }
+        public string HelpFileName { get; }
+        public string HelpTopic { get; }
+    }
+
+    /// <summary>Marks a method as a function AutoLISP calls by name.</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public class LispFunctionAttribute : Attribute
+    {
+        public LispFunctionAttribute(string globalName) { GlobalName = globalName; }
+        public string GlobalName { get; }
     }
 
     public enum LispDataType { None = 5000, Double = 5001, Int16 = 5003, Text = 5005, Int32 = 5010 }

@@ -1,5 +1,4 @@
 using Evdania.Basestructures;
-using Evdania.Extran.Data.Enums;
 using evdania.Gui.Wpf;
 using System;
 using System.Windows.Input;

@@ -6,7 +6,6 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
-using Evdania.Extran.Data.DataObjectsEnums;
 using System.ComponentModel;
 
 namespace Evdania.HE_Editor.Core

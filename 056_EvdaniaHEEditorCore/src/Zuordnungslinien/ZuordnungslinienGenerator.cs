@@ -6,6 +6,7 @@ using NetTopologySuite.Geometries;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gis.Interfaces;
 using Evdania.Business.Framework;
+using Evdania.Gis.Editor.Zuordnungslinien;
 
 namespace Evdania.HE_Editor.Core.Zuordnungslinien
 {

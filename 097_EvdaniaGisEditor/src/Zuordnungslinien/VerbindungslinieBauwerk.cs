@@ -12,7 +12,7 @@ namespace Evdania.Gis.Editor.Zuordnungslinien
     /// Link line between a structure and its predecessor or successor structure, keyed by the link
     /// record's id rather than by either structure.
     /// </summary>
-    internal class VerbindungslinieBauwerk : Zuordnungslinie, IGeometrieObjekt
+    public class VerbindungslinieBauwerk : Zuordnungslinie, IGeometrieObjekt
     {
         public override int Id => m_Id;
         private int m_Id = -1;

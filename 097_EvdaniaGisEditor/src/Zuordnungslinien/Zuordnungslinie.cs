@@ -14,7 +14,7 @@ namespace Evdania.Gis.Editor.Zuordnungslinien
     /// zu seinem Ziel (Haltung, Regenwasserbehandlung, Schacht, Bauwerk); ihre Id ist die des
     /// Quellobjekts. Die Linie verbindet den Punkt der Quelle mit dem nächstgelegenen Punkt des Ziels.
     /// </summary>
-    internal class Zuordnungslinie : IZuordnungslinie
+    public class Zuordnungslinie : IZuordnungslinie
     {
         private EvdaniaObjektDO m_ziel;
         private MultiLineString m_geometry;

@@ -1,4 +1,4 @@
-namespace Evdania.HE_Editor
+namespace Evdania.HE_Editor.Core
 {
     /// <summary>
     /// Objektdialog zur Bearbeitung eines Rohres

@@ -4,7 +4,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 
-namespace Evdania.HE_Editor
+namespace Evdania.HE_Editor.Core
 {
     partial class FrmHaltung
     {
@@ -16,7 +16,7 @@ namespace Evdania.HE_Editor
         private TabPage tabProfil;
         private TabPage tabPageFlaechen;
         private UCKanteProfil ucKanteProfil1;
-        private C1.Win.C1Sizer.C1Sizer c1Sizer1;
+        private C1.Win.Sizer.C1Sizer c1Sizer1;
         private TabPage tabPageVerluste;
         private CheckBox chkIndividualkonzept;
         private TabPage tabHydZustand;
@@ -93,19 +93,19 @@ namespace Evdania.HE_Editor
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmHaltung));
             this.rohrDOBindingSource = new System.Windows.Forms.BindingSource(this.components);
-            this.ucNameKommentar1 = new Evdania.HE_Editor.UCNameKommentar();
+            this.ucNameKommentar1 = new Evdania.HE_Editor.Core.UCNameKommentar();
             this.tab = new System.Windows.Forms.TabControl();
             this.tabPageLage = new System.Windows.Forms.TabPage();
-            this.ucRohr1 = new Evdania.HE_Editor.UCRohr();
+            this.ucRohr1 = new Evdania.HE_Editor.Core.UCRohr();
             this.tabProfil = new System.Windows.Forms.TabPage();
-            this.ucKanteProfil1 = new Evdania.HE_Editor.UCKanteProfil();
+            this.ucKanteProfil1 = new Evdania.HE_Editor.Core.UCKanteProfil();
             this.tabPageFlaechen = new System.Windows.Forms.TabPage();
-            this.c1Sizer1 = new C1.Win.C1Sizer.C1Sizer();
+            this.c1Sizer1 = new C1.Win.Sizer.C1Sizer();
             this.ucGesamtflaeche = new Evdania.Gui.Forms.EvdaniaUserControl();
-            this.ucListeAngeschlFlaechen1 = new Evdania.HE_Editor.UCListeAngeschlFlaechen();
+            this.ucListeAngeschlFlaechen1 = new Evdania.HE_Editor.Core.UCListeAngeschlFlaechen();
             this.tabEEinleiter = new System.Windows.Forms.TabPage();
             this.ucKonstanterZuflussTezg = new Evdania.Gui.Forms.EvdaniaUserControl();
-            this.ucListeAngeschlEEinleiter = new Evdania.HE_Editor.ucListeAngeschlEEinleiter();
+            this.ucListeAngeschlEEinleiter = new Evdania.HE_Editor.Core.ucListeAngeschlEEinleiter();
             this.tabPageVerluste = new System.Windows.Forms.TabPage();
             this.panelVerlustbeiwerte = new System.Windows.Forms.Panel();
             this.ucAustrittsverlust = new Evdania.Gui.Forms.EvdaniaUserControl();

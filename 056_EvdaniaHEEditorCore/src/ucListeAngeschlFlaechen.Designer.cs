@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 
-namespace Evdania.HE_Editor
+namespace Evdania.HE_Editor.Core
 {
     partial class UCListeAngeschlFlaechen
     {

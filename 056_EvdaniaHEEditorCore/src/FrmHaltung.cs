@@ -9,7 +9,7 @@ using Evdania.Extran.Data.ExtranIO;
 using Evdania.Gui.Forms;
 using Evdania.Gui.Controls;
 
-namespace Evdania.HE_Editor
+namespace Evdania.HE_Editor.Core
 {
     public partial class FrmHaltung : ObjectRohrDO
     {

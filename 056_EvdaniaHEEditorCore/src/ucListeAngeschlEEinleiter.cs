@@ -4,10 +4,9 @@ using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Forms;
-using Evdania.HE_Editor.Properties;
-using Msg = Evdania.Extran.Data.DataObjects.EvdaniaMessage;
+using Evdania.HE_Editor.Core.Properties;
 
-namespace Evdania.HE_Editor
+namespace Evdania.HE_Editor.Core
 {
     public partial class ucListeAngeschlEEinleiter : UserControl
     {

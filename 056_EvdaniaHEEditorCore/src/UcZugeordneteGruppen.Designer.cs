@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using Evdania.Extran.Data.DataObjects;
 
-namespace Evdania.HE_Editor
+namespace Evdania.HE_Editor.Core
 {
     partial class UcZugeordneteGruppen
     {
@@ -35,7 +35,7 @@ namespace Evdania.HE_Editor
             this.evdaniaRefGridGruppen.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.evdaniaRefGridGruppen.CellTips = C1.Win.C1TrueDBGrid.CellTipEnum.Anchored;
+            this.evdaniaRefGridGruppen.CellTips = C1.Win.TrueDBGrid.CellTipEnum.Anchored;
             this.evdaniaRefGridGruppen.GridsDataSource = null;
             this.evdaniaRefGridGruppen.GroupByCaption = "Drag a column header here to group by that column";
             this.evdaniaRefGridGruppen.Images.Add(((System.Drawing.Image)(resources.GetObject("evdaniaRefGridGruppen.Images"))));

@@ -3,12 +3,12 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 
-using C1.Win.C1TrueDBGrid;
+using C1.Win.TrueDBGrid;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Forms;
 
-namespace Evdania.HE_Editor
+namespace Evdania.HE_Editor.Core
 {
     /// <summary>
     /// Zeigt alle dem aktuellen Element zugeodrneten Gruppen

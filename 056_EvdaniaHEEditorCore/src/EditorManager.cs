@@ -19,6 +19,7 @@ using evdania.Gui.Wpf.ViewModels.Assistenten;
 using evdania.Gui.Wpf.Windows;
 using Evdania.HE_Editor.Core.Assistenten;
 using Evdania.HE_Editor.Core.FlaechenAutomZuordnen;
+using Evdania.HE_Editor.Core.FlaechenAutomZuordnen.View;
 using Evdania.HE_Editor.Core.IsyLtg;
 using Evdania.HE_Editor.Core.Properties;
 using Evdania.HE_Editor.Core.Windows.ViewModels;
@@ -44,6 +45,9 @@ using NetTopologySuite.Geometries;
 using System.Windows.Forms.Integration;
 using C1.Win.Calendar;
 using evdania.Gui.Wpf.ViewModels.Objects;
+using Evdania.HE_Editor.Core.Zuordnungslinien;
+using IConfigurable = Evdania.Gui.Forms.IConfigurable;
+using IGeometrieObjekt = Evdania.Gis.Interfaces.IGeometrieObjekt;
 
 namespace Evdania.HE_Editor.Core
 {
@@ -697,7 +701,7 @@ namespace Evdania.HE_Editor.Core
                         }
                     }
 
-                    fensterliste.ShowFensterlistenDialog(form);
+                    fensterliste.ShowFensterlistenDialog(winForm);
                 }
                 else
                 {
@@ -1879,7 +1883,7 @@ namespace Evdania.HE_Editor.Core
 
                 if (EditorTreeView != null)
                 {
-                    HelperClassDialog.InitTreeViewTabellen(ExtranSystem, EditorTreeView);
+                    HelperClassDialog.InitTreeViewTabellen(ExtranSystem, EditorTreeView, false);
                 }
 
                 // Only the first project settings file is used. Its stored path is resolved
@@ -2430,7 +2434,7 @@ namespace Evdania.HE_Editor.Core
 
         public void ShowModalAssistDialog(EAssistantType assisantType)
         {
-            if (assisantType == EAssistantType.Abfluss)
+            if (assisantType == EAssistantType.Abflusskonzentrationsparameter)
             {
                 using (var dialog = new FrmAbflussKonzParameterAssistent(this.ExtranSystem))
                 {

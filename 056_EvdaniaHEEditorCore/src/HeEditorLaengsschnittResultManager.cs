@@ -7,13 +7,13 @@ namespace Evdania.HE_Editor.Core;
 /// <summary>
 /// Returns one fixed result entry, regardless of the current project.
 /// </summary>
-internal class HeEditorLaengsschnittResultManager : ILaengsschnittResultManager
+internal class HeEditorLaengsschnittResultManager : Evdania.Gui.Controls.ILaengsschnittResultManager
 {
-    public List<ResultWrapper> GetResultInfo()
+    public List<Evdania.Gui.Controls.ResultWrapper> GetResultInfo()
     {
 
-        ResultWrapper rsltPro = new("Beispiel T5", "C:\\Users\\anwender\\Documents\\Hystem-Extran 8.9\\Hystem-Extran\\Beispiel-T5a-E.idbr", new List<string>() { "EXTRAN" });
-        return new List<ResultWrapper>()
+        Evdania.Gui.Controls.ResultWrapper rsltPro = new("Beispiel T5", "C:\\Users\\anwender\\Documents\\Hystem-Extran 8.9\\Hystem-Extran\\Beispiel-T5a-E.idbr", new List<string>() { "EXTRAN" });
+        return new List<Evdania.Gui.Controls.ResultWrapper>()
         {
             rsltPro  
         };

@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using global::Evdania.Basestructures;
 using global::Evdania.Basestructures.Algorithm;
 using global::Evdania.Business.Framework;
-using global::Evdania.Extran.Core.Model;
 using global::Evdania.Extran.Data.DataObjects;
 using global::Evdania.Extran.Database;
 using global::Evdania.Extran.Simulation;

@@ -1,4 +1,5 @@
 using Gips.Interface;
+using EFlaechentyp = Gips.Interface.EFlaechentyp;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gis.Base;
 using Evdania.HE_Editor.Core.Properties;
@@ -115,19 +116,19 @@ namespace Evdania.HE_Editor.Core.FlaechenAutomZuordnen
             {
                 // Each type filter adds a disjoint subset, so a surface can never be added twice,
                 // whatever the combination of flags.
-                flaechenToDo.AddRange(allFlaechen.Where(f => f.GetGipsFlaechentyp().Equals(EFlaechentyp.Gebaeude)));
+                flaechenToDo.AddRange(allFlaechen.Where(f => f.GetGipsFlaechentyp().Equals(EFlaechentyp.Gebaeudeflaeche)));
             }
             if (doGruen)
             {
-                flaechenToDo.AddRange(allFlaechen.Where(f => f.GetGipsFlaechentyp().Equals(EFlaechentyp.FGruen)));
+                flaechenToDo.AddRange(allFlaechen.Where(f => f.GetGipsFlaechentyp().Equals(EFlaechentyp.Gruenflaeche)));
             }
             if (doStrassen)
             {
-                flaechenToDo.AddRange(allFlaechen.Where(f => f.GetGipsFlaechentyp().Equals(EFlaechentyp.Strassen)));
+                flaechenToDo.AddRange(allFlaechen.Where(f => f.GetGipsFlaechentyp().Equals(EFlaechentyp.Strassenflaeche)));
             }
             if (doGewaesser)
             {
-                flaechenToDo.AddRange(allFlaechen.Where(f => f.GetGipsFlaechentyp().Equals(EFlaechentyp.Gewaesser)));
+                flaechenToDo.AddRange(allFlaechen.Where(f => f.GetGipsFlaechentyp().Equals(EFlaechentyp.Gewaesserflaeche)));
             }
             // A surface counts as unassigned only when all four references are null; when the flag
             // is off, this filter keeps every surface.
@@ -151,7 +152,7 @@ namespace Evdania.HE_Editor.Core.FlaechenAutomZuordnen
             {
                 // Both parcel types come from the same list but are separated by Typ, so enabling
                 // both flags never duplicates a parcel.
-                objectsToDo.AddRange(allObjects.Where(ent => (!nurUnzugeordnete || ent.HaltungRef == null) && ent.Typ == EFlurstueckTyp.FlaecheMitBefestigungsgrad));
+                objectsToDo.AddRange(allObjects.Where(ent => (!nurUnzugeordnete || ent.HaltungRef == null) && ent.Typ == EFlurstueckTyp.Befestigungsgrad));
             }
             if (doFlurstuecke)
             {
@@ -245,7 +246,7 @@ namespace Evdania.HE_Editor.Core.FlaechenAutomZuordnen
                 foreach (FlurstueckDO ent in ents)
                 {
                     /// Zuordnung zu einer einzelnen Haltung
-                    _assignmentMetric.FindAssignmentPartner(ent, _haltungen.ToArray(), out int haltungsId, transportHaltungIgnorieren: false);
+                    _assignmentMetric.FindAssignmentPartner(ent, _haltungen.ToArray(), out int haltungsId);
                     // A partner id of -1 means no pipe was found within the distance; the object
                     // keeps its previous assignment.
                     if (haltungsId == -1)
@@ -278,7 +279,7 @@ namespace Evdania.HE_Editor.Core.FlaechenAutomZuordnen
                 foreach (FlaecheDO ent in ents)
                 {
                     /// Zuordnung zu einer einzelnen Haltung
-                    _assignmentMetric.FindAssignmentPartner(ent, _haltungen.ToArray(), out int haltungsId, transportHaltungIgnorieren : false);
+                    _assignmentMetric.FindAssignmentPartner(ent, _haltungen.ToArray(), out int haltungsId);
                     if (haltungsId == -1)
                     {
                         _keineZuweisungen += 1;

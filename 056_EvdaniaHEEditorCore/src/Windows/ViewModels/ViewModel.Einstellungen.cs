@@ -396,7 +396,7 @@ namespace Evdania.HE_Editor.Core.Windows.ViewModels
       }
 
       this._editorEinstellungen.Anwendername = this.Anwendername;
-      this._editorEinstellungen.Save(HE_Editor.Core.Windows.EditorManager.Manager.LocalAppDataPath);
+      this._editorEinstellungen.Save(HE_Editor.Core.EditorManager.Manager.LocalAppDataPath);
 
       DialogResult = true;
       CloseAction?.Invoke();

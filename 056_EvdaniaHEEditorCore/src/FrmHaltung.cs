@@ -190,12 +190,12 @@ namespace Evdania.HE_Editor.Core
 
         private void cmdAnzHausanschluss_Click(object sender, EventArgs e)
         {
-            (currentEntity as RohrDO).CalcAnzHausAnschl(EditorManager.Einstellungen.HaltungVerlust.AnzahlHausAnschluesse);
+            (currentEntity as RohrDO).CalcAnzHausAnschl(EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlHausAnschluesse);
         }
 
         private void cmdAnzStrassenEinl_Click(object sender, EventArgs e)
         {
-            (currentEntity as RohrDO).CalcAnzStrassenAnschl(EditorManager.Einstellungen.HaltungVerlust.AnzahlStrassenAnschluesse);
+            (currentEntity as RohrDO).CalcAnzStrassenAnschl(EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlStrassenAnschluesse);
         }
 
         private void cmdWinkelSchacht_Click(object sender, EventArgs e)
@@ -205,7 +205,7 @@ namespace Evdania.HE_Editor.Core
 
         private void cmdAnzahlAll_Click(object sender, EventArgs e)
         {
-            (currentEntity as RohrDO).CalcAllIndividualkonzeptAnzahl(EditorManager.Einstellungen.HaltungVerlust.AnzahlHausAnschluesse, EditorManager.Einstellungen.HaltungVerlust.AnzahlStrassenAnschluesse);
+            (currentEntity as RohrDO).CalcAllIndividualkonzeptAnzahl(EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlHausAnschluesse, EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlStrassenAnschluesse);
         }
 
         private void tab_SelectedIndexChanged(object sender, EventArgs e)
@@ -222,7 +222,7 @@ namespace Evdania.HE_Editor.Core
 
                 //alle Haltungen aktualisieren, mit der die Haltung verbunden ist oberhalb
                 //Andernfalls sind die Verluste Austrittsve oder Eintrittsverl in der aktuellen Haltung falsch.
-                List<BusinessEntity> haltungen = (currentEntity as RohrDO).SchachtObenRef.ListRefs.Where(n => n is RohrDO).ToList();
+                List<BusinessEntity> haltungen = (currentEntity as RohrDO).SchachtObenRef.ListRefs.Where(n => n is RohrDO).Cast<BusinessEntity>().ToList();
 
                 // Upstream pipes are only checked when the upper manhole has more than two
                 // connected pipes; with two or fewer the current pipe's coefficients are

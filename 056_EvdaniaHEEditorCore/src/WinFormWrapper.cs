@@ -183,7 +183,7 @@ namespace Evdania.HE_Editor.Core
 
             // Generic form types print as a name followed by a backtick and arity; cutting at the
             // backtick gives all closed generics of one type the same prefix.
-            if (s.Contains('`'))
+            if (s.Contains("`"))
             {
                 s = s[..s.IndexOf('`')];
             }

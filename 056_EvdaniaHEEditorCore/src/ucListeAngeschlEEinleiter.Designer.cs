@@ -74,7 +74,7 @@ namespace Evdania.HE_Editor.Core
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.refGridEEinleiter.Caption = "Angeschlossene Einzeleinleiter";
-            this.refGridEEinleiter.CellTips = C1.Win.C1TrueDBGrid.CellTipEnum.Anchored;
+            this.refGridEEinleiter.CellTips = C1.Win.TrueDBGrid.CellTipEnum.Anchored;
             this.refGridEEinleiter.GridsDataSource = null;
             this.refGridEEinleiter.GroupByCaption = "Drag a column header here to group by that column";
             this.refGridEEinleiter.Images.Add(((System.Drawing.Image)(resources.GetObject("refGridEEinleiter.Images"))));

@@ -46,7 +46,7 @@ namespace Evdania.HE_Editor.Core
                 ( BusinessEntity be ) => be is EinzeleinleiterDO,
                 false, columns );
 
-            foreach ( C1.Win.C1TrueDBGrid.C1DisplayColumn column in
+            foreach ( C1.Win.TrueDBGrid.C1DisplayColumn column in
                 refGridEEinleiter.Splits[0].DisplayColumns )
             {
                 if ( column.DataColumn.Caption == zuflussModellDO.Caption )
@@ -95,7 +95,7 @@ namespace Evdania.HE_Editor.Core
 
                 // The entity is created before the dialog opens. On OK the grid is refreshed and
                 // the inflow is recalculated.
-                if ( einleiter.ShowModalDialog() == DialogResult.OK )
+                if ( einleiter.ShowModalDialog() )
                 {
                     refGridEEinleiter.RefreshGridElements();
                     currentRohr.BerechneKonstantenZuflussTezg();

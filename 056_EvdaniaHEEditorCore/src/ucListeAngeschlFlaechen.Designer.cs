@@ -74,7 +74,7 @@ namespace Evdania.HE_Editor.Core
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.refGridFlaechen.Caption = "Angeschlossene Flächen";
-            this.refGridFlaechen.CellTips = C1.Win.C1TrueDBGrid.CellTipEnum.Anchored;
+            this.refGridFlaechen.CellTips = C1.Win.TrueDBGrid.CellTipEnum.Anchored;
             this.refGridFlaechen.GroupByCaption = "Drag a column header here to group by that column";
             this.refGridFlaechen.Images.Add(((System.Drawing.Image)(resources.GetObject("refGridFlaechen.Images"))));
             this.refGridFlaechen.Location = new System.Drawing.Point(1, 28);

@@ -73,7 +73,7 @@ namespace Evdania.HE_Editor.Core
                     }
                 }
                 // On OK the grid is refreshed and the total area is recalculated.
-                if ( flaeche.ShowModalDialog() == DialogResult.OK )
+                if ( flaeche.ShowModalDialog() )
                 {
                     refGridFlaechen.RefreshGridElements();
                     currentRohr.BerechneGesamtflaeche();

@@ -44,7 +44,7 @@ namespace C1.Win.TrueDBGrid
         private readonly DataGridViewColumn _column;
         internal C1DataColumn(DataGridViewColumn column) { _column = column; }
         public string Caption { get => _column.HeaderText; set => _column.HeaderText = value; }
-        public string DataField => _column.DataPropertyName;
+        public string DataField { get => _column.DataPropertyName; set => _column.DataPropertyName = value; }
         public ValueItems ValueItems { get; } = new ValueItems();
         public C1TrueDBDropdown DropDown { get; set; }
 
@@ -207,6 +207,8 @@ namespace C1.Win.TrueDBGrid
                 _displayColumns[column] = display = new C1DisplayColumn(column, DataColumn(column));
             return display;
         }
+
+        internal void RegisterDataColumn(DataGridViewColumn column, C1DataColumn data) => _dataColumns[column] = data;
 
         internal C1DataColumn DataColumn(DataGridViewColumn column)
         {

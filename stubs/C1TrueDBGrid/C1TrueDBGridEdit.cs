@@ -116,7 +116,7 @@ namespace C1.Win.TrueDBGrid
         protected virtual void OnBeforeColEdit(BeforeColEditEventArgs e) { }
         protected virtual void OnAfterColEdit(ColEventArgs e) { }
         protected virtual void OnBeforeColUpdate(BeforeColUpdateEventArgs e) { }
-        protected virtual void OnBeforeUpdate(CancelEventArgs e) { }
+        protected virtual void OnBeforeUpdate(CancelEventArgs e) => BeforeUpdate?.Invoke(this, e);
         protected virtual void OnAfterUpdate(EventArgs e) => AfterUpdate?.Invoke(this, e);
         protected virtual void OnAfterColUpdate(ColEventArgs e) => AfterColUpdate?.Invoke(this, e);
         protected virtual void OnFetchCellStyle(FetchCellStyleEventArgs e) => FetchCellStyle?.Invoke(this, e);

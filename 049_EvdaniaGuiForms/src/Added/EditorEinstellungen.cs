@@ -24,6 +24,9 @@ namespace Evdania.Gui.Forms
         /// <summary>The main window's place, size and docked panels.</summary>
         public EditorEinstellungenFrmMain FrmMain { get; set; } = new EditorEinstellungenFrmMain();
 
+        /// <summary>The counts per 100 m of pipe that the pipe dialog takes for its loss coefficients.</summary>
+        public EditorEinstellungenHaltungVerlust HaltungVerlust { get; set; } = new EditorEinstellungenHaltungVerlust();
+
         /// <summary>The table windows' settings.</summary>
         public EditorEinstellungenTabellenfenster Tabellenfenster { get; set; } = new EditorEinstellungenTabellenfenster();
 
@@ -97,6 +100,13 @@ namespace Evdania.Gui.Forms
         public bool AutohideTree { get; set; }
         public int DockingTabRightWidth { get; set; }
         public int DiagramDockHeight { get; set; }
+    }
+
+    /// <summary>House connections and street inlets per 100 m of pipe (the individual concept of the pipe losses).</summary>
+    public class EditorEinstellungenHaltungVerlust
+    {
+        public int AnzahlHausAnschluesse { get; set; }
+        public int AnzahlStrassenAnschluesse { get; set; }
     }
 
     /// <summary>The table windows' settings (their layouts are kept by the table dialogs themselves).</summary>

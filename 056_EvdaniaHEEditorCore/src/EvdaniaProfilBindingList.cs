@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjects.WpfConnector;
 using Evdania.Basestructures;
 
 namespace Evdania.HE_Editor.Core

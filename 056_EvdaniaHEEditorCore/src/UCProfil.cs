@@ -19,8 +19,6 @@ using Evdania.Gui.Forms;
 using Evdania.HE_Editor.Core.CrossSectionChart;
 using Evdania.HE_Editor.Core.CrossSectionChart.CrossSection;
 using Evdania.IO.Logger;
-using Evdania.Extran.Data.DataObjectsEnums;
-using Evdania.Extran.Data.RkfStruct;
 using Evdania.IO;
 
 namespace Evdania.HE_Editor.Core

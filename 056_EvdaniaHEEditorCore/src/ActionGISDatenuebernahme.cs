@@ -405,9 +405,9 @@ namespace Evdania.HE_Editor.Core
             string name = GetNameFromFeature(feature, zuordnungen);
             EvdaniaObjektDO target = null;
             // Each option matches exactly one branch. A null return means the feature was skipped:
-            // under AppendOnly the name already exists, and under UpdateOnly it does not. Skipped
+            // under NurAnlegen the name already exists, and under NurAendern it does not. Skipped
             // features are neither counted nor grouped.
-            if (option == EMergeOption.AppendOnly)
+            if (option == EMergeOption.NurAnlegen)
             {
                 if (extranSystem.GetByName(name, targetType) != null)
                     return null;
@@ -421,7 +421,7 @@ namespace Evdania.HE_Editor.Core
                 numAppended++;
             }
 
-            if (option == EMergeOption.UpdateOnly)
+            if (option == EMergeOption.NurAendern)
             {
                 target = (EvdaniaObjektDO)extranSystem.GetByName(name, targetType);
                 if (target == null)
@@ -432,7 +432,7 @@ namespace Evdania.HE_Editor.Core
                 numUpdated++;
             }
 
-            if (option == EMergeOption.UpdateOrAppend)
+            if (option == EMergeOption.UpdateAppend)
             {
                 target = (EvdaniaObjektDO)extranSystem.GetByName(name, targetType);
                 if (target == null)
@@ -454,7 +454,7 @@ namespace Evdania.HE_Editor.Core
 
             // This runs after every branch, so appended and updated sub-areas are both
             // reinitialised.
-            if (target is TeilFlaecheDO teilFlaeche)
+            if (target is FlurstueckDO teilFlaeche)
                 teilFlaeche.ReInitTeilflaechen();
 
             return target;

@@ -8,7 +8,6 @@ using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database.Coloring;
 
 using Evdania.Coloring;

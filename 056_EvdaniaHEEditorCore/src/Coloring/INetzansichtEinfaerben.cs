@@ -4,6 +4,7 @@ using Evdania.Extran.Database.Coloring;
 using Evdania.Extran.Data.DataObjects;
 using System.Windows.Forms;
 using Evdania.Gui.Forms;
+using Evdania.Basestructures;
 
 
 namespace Evdania.HE_Editor.Core.Coloring

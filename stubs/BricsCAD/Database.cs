@@ -14,21 +14,30 @@ namespace Teigha.DatabaseServices
 {
     public enum OpenMode { ForRead = 0, ForWrite = 1 }
 
-    public enum DxfCode : short { Text = 1, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000 }
+    public enum DxfCode : short { Text = 1, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000, ExtendedDataHandle = 1005,
+        ExtendedDataInteger16 = 1070, ExtendedDataInteger32 = 1071 }
 
     public struct ObjectId
     {
-        internal ObjectId(Database db, long handle) { Database = db; Handle = handle; }
+        internal ObjectId(Database db, long handle) { Database = db; Handle = new Handle(handle); }
         public static ObjectId Null => new ObjectId();
         public Database Database { get; }
-        public long Handle { get; }
-        public bool IsNull => Handle == 0;
+        public Handle Handle { get; }
+        public bool IsNull => Handle.Value == 0;
         public bool IsValid => Database != null && Database.Contains(this);
         public bool IsErased => IsValid && Database.Get(this).IsErased;
-        public static bool operator ==(ObjectId a, ObjectId b) => a.Database == b.Database && a.Handle == b.Handle;
+        public static bool operator ==(ObjectId a, ObjectId b) => a.Database == b.Database && a.Handle.Value == b.Handle.Value;
         public static bool operator !=(ObjectId a, ObjectId b) => !(a == b);
         public override bool Equals(object o) => o is ObjectId id && id == this;
         public override int GetHashCode() => Handle.GetHashCode();
+    }
+
+    /// <summary>The number an object is known by in its drawing.</summary>
+    public struct Handle
+    {
+        public Handle(long value) { Value = value; }
+        public long Value { get; }
+        public override int GetHashCode() => Value.GetHashCode();
     }
 
     public class ObjectIdCollection : List<ObjectId> { }
@@ -55,7 +64,51 @@ namespace Teigha.DatabaseServices
             TextStyleTable tst = new TextStyleTable();
             TextStyleTableId = AddObject(tst);
             tst.Add(new TextStyleTableRecord { Name = "Standard" });
+            RegAppTable rat = new RegAppTable();
+            RegAppTableId = AddObject(rat);
+            rat.Add(new RegAppTableRecord { Name = "ACAD" });
         }
+
+        /// <summary>The application names that extended data may be filed under (for 101's LayerManager).</summary>
+        public ObjectId RegAppTableId { get; }
+        /// <summary>The space new entities go to: model space (the stand-in has no layouts).</summary>
+        public ObjectId CurrentSpaceId => SymbolUtilityServices.GetBlockModelSpaceId(this);
+
+        /// <summary>Copies the entities of ids into the block record owner (of this drawing), pairing each
+        /// source with its copy in mapping.</summary>
+        public void DeepCloneObjects(ObjectIdCollection ids, ObjectId owner, IdMapping mapping, bool deferXlation) =>
+            CloneInto(ids, owner, mapping);
+
+        /// <summary>As DeepCloneObjects, into a block record of another drawing; the copies' layers are created
+        /// there when missing.</summary>
+        public void WblockCloneObjects(ObjectIdCollection ids, ObjectId owner, IdMapping mapping,
+            DuplicateRecordCloning cloning, bool deferXlation) => CloneInto(ids, owner, mapping);
+
+        private void CloneInto(ObjectIdCollection ids, ObjectId owner, IdMapping mapping)
+        {
+            Database target = owner.Database;
+            BlockTableRecord record = (BlockTableRecord)target.Get(owner);
+            LayerTable layers = (LayerTable)target.Get(target.LayerTableId);
+            foreach (ObjectId id in ids)
+            {
+                Entity copy = (Entity)Get(id).Clone();
+                if (target != this && !layers.Has(copy.Layer))
+                    layers.Add(new LayerTableRecord { Name = copy.Layer });
+                mapping.Add(new IdPair(id, record.AppendEntity(copy), true));
+            }
+        }
+
+        /// <summary>Leaves in ids those that may be purged: a layer that an entity is on (and layer "0") is kept.</summary>
+        public void Purge(ObjectIdCollection ids)
+        {
+            var used = new HashSet<string>(objects.Values.OfType<Entity>().Where(e => !e.IsErased).Select(e => e.Layer),
+                StringComparer.OrdinalIgnoreCase) { "0" };
+            ids.RemoveAll(id => Contains(id) && Get(id) is LayerTableRecord layer && used.Contains(layer.Name));
+        }
+
+        /// <summary>The stand-in writes no drawing files (the DWG format is the host's).</summary>
+        public void SaveAs(string fileName, DwgVersion version) =>
+            throw new NotSupportedException("eNotImplemented: the BricsCAD stand-in writes no DWG files");
 
         public ObjectId BlockTableId { get; }
         public ObjectId LayerTableId { get; }
@@ -68,16 +121,34 @@ namespace Teigha.DatabaseServices
             if (!obj.ObjectId.IsNull)
                 return obj.ObjectId;
             ObjectId id = new ObjectId(this, nextHandle++);
-            objects[id.Handle] = obj;
+            objects[id.Handle.Value] = obj;
             obj.ObjectId = id;
+            ObjectAppended?.Invoke(this, new ObjectEventArgs(obj));
             return id;
         }
 
-        internal bool Contains(ObjectId id) => objects.ContainsKey(id.Handle);
+        /// <summary>Raised when an object is added, when one opened for write is committed, and when one is
+        /// erased or unerased (for 101's SymbolNamesManager).</summary>
+        public event ObjectEventHandler ObjectAppended;
+        public event ObjectEventHandler ObjectModified;
+        public event ObjectErasedEventHandler ObjectErased;
+
+        internal void OnModified(DBObject obj) { ObjectModified?.Invoke(this, new ObjectEventArgs(obj)); }
+        internal void OnErased(DBObject obj, bool erased) { ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased)); }
+
+        internal bool Contains(ObjectId id) => objects.ContainsKey(id.Handle.Value);
+
+        /// <summary>The object of a handle; an unknown handle throws (no objects are created).</summary>
+        public ObjectId GetObjectId(bool createIfNotFound, Handle objHandle, int identifier)
+        {
+            if (!objects.ContainsKey(objHandle.Value))
+                throw new InvalidOperationException("eUnknownHandle");
+            return new ObjectId(this, objHandle.Value);
+        }
 
         internal DBObject Get(ObjectId id)
         {
-            if (id.Database != this || !objects.TryGetValue(id.Handle, out DBObject obj))
+            if (id.Database != this || !objects.TryGetValue(id.Handle.Value, out DBObject obj))
                 throw new InvalidOperationException("eInvalidObjectId");
             return obj;
         }
@@ -90,11 +161,54 @@ namespace Teigha.DatabaseServices
                 {
                     foreach (DBObject owner in objects.Values)
                         (owner as IOwner)?.Remove(id);
-                    objects.Remove(id.Handle);
+                    objects.Remove(id.Handle.Value);
                 }
         }
 
         public void Dispose() { }
+    }
+
+    public enum DwgVersion { Newest = 33 }
+    public enum DuplicateRecordCloning { NotApplicable = 0, Ignore = 1, Replace = 2 }
+
+    /// <summary>A source object and its copy.</summary>
+    public struct IdPair
+    {
+        public IdPair(ObjectId key, ObjectId value, bool isCloned) { Key = key; Value = value; IsCloned = isCloned; }
+        public ObjectId Key { get; }
+        public ObjectId Value { get; }
+        public bool IsCloned { get; }
+    }
+
+    /// <summary>The pairs of a copy operation.</summary>
+    public class IdMapping : IEnumerable<IdPair>, IDisposable
+    {
+        private readonly List<IdPair> pairs = new List<IdPair>();
+        public void Add(IdPair pair) { pairs.Add(pair); }
+        public IEnumerator<IdPair> GetEnumerator() => pairs.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public void Dispose() { }
+    }
+
+    public static class SymbolUtilityServices
+    {
+        public static ObjectId GetBlockModelSpaceId(Database db) =>
+            ((BlockTable)db.Get(db.BlockTableId))[BlockTableRecord.ModelSpace];
+    }
+
+    public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
+    public delegate void ObjectErasedEventHandler(object sender, ObjectErasedEventArgs e);
+
+    public class ObjectEventArgs : EventArgs
+    {
+        public ObjectEventArgs(DBObject obj) { DBObject = obj; }
+        public DBObject DBObject { get; }
+    }
+
+    public class ObjectErasedEventArgs : ObjectEventArgs
+    {
+        public ObjectErasedEventArgs(DBObject obj, bool erased) : base(obj) { Erased = erased; }
+        public bool Erased { get; }
     }
 
     internal interface IOwner
@@ -113,14 +227,20 @@ namespace Teigha.DatabaseServices
         private readonly Database db;
         internal TransactionManager(Database db) { this.db = db; }
         public Transaction StartTransaction() => new Transaction(db);
+        public Transaction StartOpenCloseTransaction() => new Transaction(db);
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) => new Transaction(db).GetObject(id, mode, openErased);
     }
 
     public class Transaction : IDisposable
     {
         private readonly Database db;
+        private readonly List<DBObject> openedForWrite = new List<DBObject>();
         internal Transaction(Database db) { this.db = db; }
 
         public DBObject GetObject(ObjectId id, OpenMode mode) => GetObject(id, mode, false);
+
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer) =>
+            GetObject(id, mode, openErased);
 
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
         {
@@ -128,6 +248,8 @@ namespace Teigha.DatabaseServices
             if (obj.IsErased && !openErased)
                 throw new InvalidOperationException("eWasErased");
             obj.IsWriteEnabled = mode == OpenMode.ForWrite;
+            if (obj.IsWriteEnabled && !openedForWrite.Contains(obj))
+                openedForWrite.Add(obj);
             return obj;
         }
 
@@ -138,7 +260,15 @@ namespace Teigha.DatabaseServices
                 db.AddObject(obj);
         }
 
-        public void Commit() { }
+        /// <summary>Objects opened for write count as modified when the transaction is committed.</summary>
+        public void Commit()
+        {
+            foreach (DBObject obj in openedForWrite)
+                if (!obj.IsErased)
+                    db.OnModified(obj);
+            openedForWrite.Clear();
+        }
+
         public void Abort() { }
         public void Dispose() { }
     }
@@ -164,13 +294,84 @@ namespace Teigha.DatabaseServices
     public class DBObject : Teigha.GraphicsInterface.Drawable, IDisposable
     {
         public ObjectId ObjectId { get; internal set; }
+        public ObjectId Id => ObjectId;
         public Database Database => ObjectId.Database;
         public bool IsErased { get; private set; }
         public bool IsWriteEnabled { get; internal set; }
-        public ResultBuffer XData { get; set; }
+        // Extended data by application name, in the order the names were first set.
+        private List<KeyValuePair<string, List<TypedValue>>> xdata = new List<KeyValuePair<string, List<TypedValue>>>();
+
+        /// <summary>All extended data, each application's group led by its name (1001); null when there is none.
+        /// Setting it replaces the groups of the applications it names (a name alone removes that group) and
+        /// keeps the others. An application must be registered in the drawing's RegAppTable.</summary>
+        public ResultBuffer XData
+        {
+            get
+            {
+                if (xdata.Count == 0)
+                    return null;
+                ResultBuffer rb = new ResultBuffer();
+                foreach (var group in xdata)
+                {
+                    rb.Add(new TypedValue((int)DxfCode.ExtendedDataRegAppName, group.Key));
+                    foreach (TypedValue value in group.Value)
+                        rb.Add(value);
+                }
+                return rb;
+            }
+            set
+            {
+                var groups = new List<KeyValuePair<string, List<TypedValue>>>();
+                foreach (TypedValue item in value?.AsArray() ?? new TypedValue[0])
+                {
+                    if (item.TypeCode == (int)DxfCode.ExtendedDataRegAppName)
+                        groups.Add(new KeyValuePair<string, List<TypedValue>>((string)item.Value, new List<TypedValue>()));
+                    else if (groups.Count == 0)
+                        throw new InvalidOperationException("eBadDxfSequence");
+                    else
+                        groups[groups.Count - 1].Value.Add(item);
+                }
+                if (!ObjectId.IsNull)
+                {
+                    RegAppTable apps = (RegAppTable)Database.Get(Database.RegAppTableId);
+                    if (groups.Any(g => !apps.Has(g.Key)))
+                        throw new InvalidOperationException("eRegAppIdNotFound");
+                }
+                foreach (var group in groups)
+                {
+                    int index = xdata.FindIndex(g => string.Equals(g.Key, group.Key, StringComparison.OrdinalIgnoreCase));
+                    if (group.Value.Count == 0)
+                    {
+                        if (index >= 0)
+                            xdata.RemoveAt(index);
+                    }
+                    else if (index >= 0)
+                        xdata[index] = group;
+                    else
+                        xdata.Add(group);
+                }
+            }
+        }
+
+        /// <summary>One application's group, led by its name; null when the object has none.</summary>
+        public ResultBuffer GetXDataForApplication(string applicationName)
+        {
+            var group = xdata.FirstOrDefault(g => string.Equals(g.Key, applicationName, StringComparison.OrdinalIgnoreCase));
+            if (group.Key == null)
+                return null;
+            ResultBuffer rb = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, group.Key));
+            foreach (TypedValue value in group.Value)
+                rb.Add(value);
+            return rb;
+        }
         public void UpgradeOpen() { IsWriteEnabled = true; }
         public void Erase() { Erase(true); }
-        public void Erase(bool erasing) { IsErased = erasing; }
+        public void Erase(bool erasing)
+        {
+            IsErased = erasing;
+            if (!ObjectId.IsNull)
+                Database.OnErased(this, erasing);
+        }
 
         /// <summary>A copy that belongs to no database.</summary>
         public virtual object Clone()
@@ -178,6 +379,7 @@ namespace Teigha.DatabaseServices
             DBObject copy = (DBObject)MemberwiseClone();
             copy.ObjectId = ObjectId.Null;
             copy.IsErased = false;
+            copy.xdata = xdata.Select(g => new KeyValuePair<string, List<TypedValue>>(g.Key, new List<TypedValue>(g.Value))).ToList();
             return copy;
         }
 
@@ -187,6 +389,8 @@ namespace Teigha.DatabaseServices
     public class Entity : DBObject
     {
         public string Layer { get; set; } = "0";
+        /// <summary>Entities of applications not loaded; the stand-in has none.</summary>
+        public bool IsAProxy => false;
     }
 
     public class Curve : Entity { }
@@ -205,6 +409,21 @@ namespace Teigha.DatabaseServices
         }
 
         public Point2d GetPoint2dAt(int index) => vertices[index];
+
+        /// <summary>The area the vertices enclose (straight segments), as if closed.</summary>
+        public double Area
+        {
+            get
+            {
+                double sum = 0;
+                for (int i = 0; i < vertices.Count; i++)
+                {
+                    Point2d a = vertices[i], b = vertices[(i + 1) % vertices.Count];
+                    sum += a.X * b.Y - b.X * a.Y;
+                }
+                return Math.Abs(sum) / 2;
+            }
+        }
         public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].X, vertices[index].Y, Elevation);
 
         /// <summary>Whether pt lies on segment index (vertex index to the next one, the last wrapping
@@ -308,6 +527,8 @@ namespace Teigha.DatabaseServices
     public class LayerTable : SymbolTable { }
     public class LinetypeTable : SymbolTable { }
     public class TextStyleTable : SymbolTable { }
+    public class RegAppTable : SymbolTable { }
+    public class RegAppTableRecord : SymbolTableRecord { }
 
     /// <summary>A block definition; model space holds the drawing's entities. Erased ones are not
     /// enumerated.</summary>

@@ -4,10 +4,9 @@ using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Forms;
-using Evdania.HE_Editor.Properties;
-using Msg = Evdania.Extran.Data.DataObjects.EvdaniaMessage;
+using Evdania.HE_Editor.Core.Properties;
 
-namespace Evdania.HE_Editor
+namespace Evdania.HE_Editor.Core
 {
     public partial class ucListeAngeschlEEinleiter : UserControl
     {
@@ -47,7 +46,7 @@ namespace Evdania.HE_Editor
                 ( BusinessEntity be ) => be is EinzeleinleiterDO,
                 false, columns );
 
-            foreach ( C1.Win.C1TrueDBGrid.C1DisplayColumn column in
+            foreach ( C1.Win.TrueDBGrid.C1DisplayColumn column in
                 refGridEEinleiter.Splits[0].DisplayColumns )
             {
                 if ( column.DataColumn.Caption == zuflussModellDO.Caption )
@@ -96,7 +95,7 @@ namespace Evdania.HE_Editor
 
                 // The entity is created before the dialog opens. On OK the grid is refreshed and
                 // the inflow is recalculated.
-                if ( einleiter.ShowModalDialog() == DialogResult.OK )
+                if ( einleiter.ShowModalDialog() )
                 {
                     refGridEEinleiter.RefreshGridElements();
                     currentRohr.BerechneKonstantenZuflussTezg();

@@ -28,6 +28,7 @@ namespace Evdania.Tests.P126
         {
             var output = new StringBuilder();
             var running = new ManualResetEventSlim(false);
+            Func<string> text = () => { lock (output) return output.ToString(); };
             var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "\"" + ServiceDll() + "\"")
             {
                 UseShellExecute = false,
@@ -45,13 +46,13 @@ namespace Evdania.Tests.P126
                 service.BeginOutputReadLine();
                 service.BeginErrorReadLine();
 
-                Assert.True(running.Wait(60000), output.ToString());
+                Assert.True(running.Wait(60000), text());
                 // Ctrl+C, as an operator stops the service in the console.
                 Process.Start("kill", "-INT " + service.Id).WaitForExit();
-                Assert.True(service.WaitForExit(30000), output.ToString());
+                Assert.True(service.WaitForExit(30000), text());
                 service.WaitForExit();
 
-                string log = output.ToString();
+                string log = text();
                 Assert.Equal(0, service.ExitCode);
                 Assert.Contains("Checking Licence", log);
                 Assert.Contains("Service not licenced.", log);

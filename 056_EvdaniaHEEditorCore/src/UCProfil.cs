@@ -118,13 +118,13 @@ namespace Evdania.HE_Editor.Core
       toolsManager.AddDefaultTool(panTool, MouseButtons.Middle);
 
       toolsManager.AssociateToolAndButton(panTool, this.btnPan);
-      toolsManager.AssociateToolAndButton(new RectangleGraphicControlTool(FogChartToolCode.GroupZoom), this.btnZoomIn);
-      toolsManager.AssociateToolAndButton(new RectangleGraphicControlTool(FogChartToolCode.Zoom), this.btnZoomOut);
+      toolsManager.AssociateToolAndButton(new RectangleGraphicControlTool(FogChartToolCode.ZoomIn), this.btnZoomIn);
+      toolsManager.AssociateToolAndButton(new RectangleGraphicControlTool(FogChartToolCode.ZoomOut), this.btnZoomOut);
 
       toolsManager.AssociateToolAndButton(new He7AddPointToCrossSectionTool(), this.btnAddPoint);
       toolsManager.AssociateToolAndButton(new He7DeletePointFromCrossSectionTool(), this.btnDeletePoint);
       toolsManager.AssociateToolAndButton(new He7MovePointInCrossSectionTool(), this.btnMoveOrInsertPoint);
-      toolsManager.Mode = FogChartToolCode.GroupZoom;
+      toolsManager.Mode = FogChartToolCode.ZoomIn;
 
       this.crossSectionChart.ToolsManager = toolsManager;
       // The view is not zoomed to each new data set. PaintProfil decides when to call ZoomAll.

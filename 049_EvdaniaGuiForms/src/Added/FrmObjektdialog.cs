@@ -27,6 +27,18 @@ namespace Evdania.Gui.Forms
         protected Button btnOK, btnCancel, btnUndo, btnHilfe;
         protected ToolStripButton btnNeu, btnLoeschen;
 
+        /// <summary>The object's error, shown under the data controls.</summary>
+        protected ErrorProviderLabel errorProviderLabel1;
+
+        /// <summary>The extensions of the type (name, display name) that the extension menu lists.</summary>
+        protected Dictionary<string, string> mapExtensions = new Dictionary<string, string>();
+
+        /// <summary>The editor's settings (the table dialogs are handed them; here their defaults unless set).</summary>
+        protected EditorEinstellungen einstellg = new EditorEinstellungen();
+
+        /// <summary>The navigator's menu of the extensions.</summary>
+        protected ToolStripDropDownButton dropDownErweiterungen;
+
         /// <summary>The object shown.</summary>
         protected Objekttyp currentEntity;
 
@@ -63,6 +75,9 @@ namespace Evdania.Gui.Forms
             bindingNavigator1.DeleteItem = null;
             bindingNavigator1.Items.Add(btnNeu);
             bindingNavigator1.Items.Add(btnLoeschen);
+            dropDownErweiterungen = new ToolStripDropDownButton("Erweiterungen") { Name = "dropDownErweiterungen", Visible = false };
+            bindingNavigator1.Items.Add(dropDownErweiterungen);
+            errorProviderLabel1 = new ErrorProviderLabel(errorProvider1) { Name = "errorProviderLabel1", Dock = DockStyle.Bottom, Height = 20 };
             btnNeu.Click += btnNeu_Click;
             btnLoeschen.Click += btnLoeschen_Click;
 
@@ -77,6 +92,7 @@ namespace Evdania.Gui.Forms
             panelButtons = new FlowLayoutPanel { Name = "panelButtons", Dock = DockStyle.Bottom, Height = 32, FlowDirection = FlowDirection.RightToLeft };
             panelButtons.Controls.AddRange(new Control[] { btnHilfe, btnUndo, btnCancel, btnOK });
 
+            Controls.Add(errorProviderLabel1);
             Controls.Add(panelButtons);
             Controls.Add(bindingNavigator1);
             AcceptButton = btnOK;
@@ -120,6 +136,8 @@ namespace Evdania.Gui.Forms
                     netzansichtOwner = owner;
                 }
                 bindingSource1.DataSource = GetListe();
+                Objekttyp typObjekt = entity ?? bindingSource1.Current as Objekttyp;
+                mapExtensions = typObjekt?.GetExtensionMap(extranSystem != null && extranSystem.IsGips) ?? new Dictionary<string, string>();
                 BindControls(this);
                 Init();
                 int pos = entity == null ? -1 : bindingSource1.IndexOf(entity);
@@ -286,6 +304,39 @@ namespace Evdania.Gui.Forms
         protected virtual void ShowExtension(string name, bool OnOff)
         {
             _extensions[name] = OnOff;
+        }
+
+        /// <summary>Whether the extensions are shown: the user's setting "Erweiterungen einblenden".</summary>
+        protected bool GetDoShowExtensions()
+        {
+            return einstellg?.Eingaben != null && einstellg.Eingaben.ErweiterungenEinblenden;
+        }
+
+        /// <summary>Builds the extension menu from <see cref="mapExtensions"/>: an entry per extension, checked
+        /// while it is shown; checking one shows it.</summary>
+        protected void BuildExtensionMenue()
+        {
+            dropDownErweiterungen.DropDownItems.Clear();
+            foreach (KeyValuePair<string, string> ext in mapExtensions)
+            {
+                ToolStripMenuItem item = new ToolStripMenuItem(ext.Value) { Name = ext.Key + "_toolstripitem", Tag = ext.Key, CheckOnClick = true };
+                item.Checked = _extensions.TryGetValue(ext.Key, out bool shown) && shown;
+                item.CheckedChanged += (s, e) => ShowExtension((string)item.Tag, item.Checked);
+                dropDownErweiterungen.DropDownItems.Add(item);
+            }
+            dropDownErweiterungen.Visible = mapExtensions.Count > 0;
+        }
+
+        /// <summary>Validates the object shown again and shows its error.</summary>
+        public virtual void ValidateCurrentEntity()
+        {
+            if (currentEntity == null)
+            {
+                return;
+            }
+            currentEntity.ReValidate();
+            string fehler = currentEntity.Error;
+            errorProviderLabel1.Meldung = string.IsNullOrEmpty(fehler) ? null : fehler;
         }
 
         /// <summary>Takes the values of the object and closes.</summary>

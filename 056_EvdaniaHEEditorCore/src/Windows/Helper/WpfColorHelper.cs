@@ -41,11 +41,11 @@ namespace Evdania.HE_Editor.Core.Windows.Helper
         {
             switch (kanalart)
             {
-                case EKanalart.m:
+                case EKanalart.Mischwasser:
                     return Color.FromArgb(alpha, 255, 0, 255);
-                case EKanalart.s:
+                case EKanalart.Schmutzwasser:
                     return Color.FromArgb(alpha, 165, 42, 42);
-                case EKanalart.r:
+                case EKanalart.Regenwasser:
                     return Color.FromArgb(alpha, 0, 0, 255);
                 default:
                     // Unknown sewer kinds give opaque black and ignore alpha.

@@ -102,7 +102,7 @@ namespace Evdania.HE_Editor.Core
             
             // Special profiles use Geometrie2 as the profile width and lock the slope fields. All
             // other types fall through to the enable rules per profile type below.
-            if (currentKante.Profiltyp == EProfiltyp.SONDERPROFIL || currentKante.Profiltyp == EProfiltyp.SONDERPROFIL_S || currentKante.Profiltyp == EProfiltyp.OFFENESSONDERPROFIL)
+            if (currentKante.Profiltyp == EProfiltyp.Sonderprofil || currentKante.Profiltyp == EProfiltyp.SONDERPROFIL_S || currentKante.Profiltyp == EProfiltyp.Sonderprofil_neu)
             {
                 // Sonderprofil
                 ucSonderprofilbezeichnung.Enabled = true;
@@ -118,7 +118,7 @@ namespace Evdania.HE_Editor.Core
                 // SONDERPROFIL_S and OFFENESSONDERPROFIL always lock the height field. Only
                 // SONDERPROFIL lets the referenced designation decide. With no reference set, the
                 // height stays enabled from the earlier step.
-                if (currentKante.Profiltyp == EProfiltyp.SONDERPROFIL_S || currentKante.Profiltyp == EProfiltyp.OFFENESSONDERPROFIL)
+                if (currentKante.Profiltyp == EProfiltyp.SONDERPROFIL_S || currentKante.Profiltyp == EProfiltyp.Sonderprofil_neu)
                 {
                     ucGeometrie1.Enabled = false;
                 }
@@ -156,10 +156,10 @@ namespace Evdania.HE_Editor.Core
                 {
                     // Nur Rechteck, Trapez, Prinz-S, St-Venant und NKanal haben mehr als einen Wert
                     if (currentKante.Profiltyp == EProfiltyp.RECHTECK
-                        || currentKante.Profiltyp == EProfiltyp.TRAPEZ
+                        || currentKante.Profiltyp == EProfiltyp.Trapez
                         || currentKante.Profiltyp == EProfiltyp.PRINZ_S
                         || currentKante.Profiltyp == EProfiltyp.ST_VENANT
-                        || currentKante.Profiltyp == EProfiltyp.RECHTECK_OF
+                        || currentKante.Profiltyp == EProfiltyp.RechteckOffen
                         || currentKante.Profiltyp == EProfiltyp.TRAPEZ_OF
                         || currentKante.Profiltyp == EProfiltyp.EIFORM
                         || currentKante.Profiltyp == EProfiltyp.UPROFIL
@@ -366,7 +366,7 @@ namespace Evdania.HE_Editor.Core
                 // For these two profile types the roughness approach is forced to
                 // Manning-Strickler in the entity, the group is locked, and the fields lose the
                 // required colour.
-                if (currentKante.Profiltyp == EProfiltyp.OFFENESSONDERPROFIL ||
+                if (currentKante.Profiltyp == EProfiltyp.Sonderprofil_neu ||
                     currentKante.Profiltyp == EProfiltyp.SONDERPROFIL_S)
                 {
                     gbRauheit.Enabled = false;
@@ -439,7 +439,7 @@ namespace Evdania.HE_Editor.Core
             // assign one.
             switch (kanteProfil.Profiltyp)
             {
-                case EProfiltyp.SONDERPROFIL:
+                case EProfiltyp.Sonderprofil:
                     {
                         ucSonderprofilbezeichnung.RefCombo_EntityInListCondition =
                             // gibt nur Sonderprofile
@@ -447,7 +447,7 @@ namespace Evdania.HE_Editor.Core
 
                         break;
                     }
-                case EProfiltyp.OFFENESSONDERPROFIL:
+                case EProfiltyp.Sonderprofil_neu:
                 case EProfiltyp.SONDERPROFIL_S:
                     {
                         ucSonderprofilbezeichnung.RefCombo_EntityInListCondition = 

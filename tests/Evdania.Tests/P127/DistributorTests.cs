@@ -1,3 +1,4 @@
+using System.Threading;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,6 +23,11 @@ namespace Evdania.Tests.P127
             GlobalSettings.Instance.Distributor.Name = "localhost";
             GlobalSettings.Instance.IsLocalOnly = false;
             GlobalSettings.Instance.Distributor.StageDirectory = Path.Combine(Path.GetTempPath(), "vr-stage-" + Guid.NewGuid());
+            // The worker's port: a free one, where nobody answers the upload of a job.
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            GlobalSettings.Instance.Worker.Port = (uint)((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
             return new DistributorService();
         }
 
@@ -62,6 +68,10 @@ namespace Evdania.Tests.P127
             // Priorities stay within 0..10.
             for (int i = 0; i < 12; i++) d.PrioInc(otherVersion);
             Assert.Equal(10, d.GetJobList().Single(j => j.JobId == otherVersion).Priority);
+
+            // The upload to the worker starts two seconds after on a thread of its own; it ends here (nobody
+            // answers), so it cannot reach the calculation service a later test hosts.
+            Thread.Sleep(4000);
         }
 
         [Fact]

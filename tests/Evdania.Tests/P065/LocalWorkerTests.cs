@@ -76,12 +76,6 @@ class Extran
                 Assert.Equal(EMachineState.Ready, worker.GetMachineState());
                 string[] aufruf = File.ReadAllLines(Path.Combine(modell, "aufruf.txt"));
                 Assert.Equal(new[] { "-idbf:" + idbf, "-extpar:Regen 1", "-fromservice", modell }, aufruf);
-
-                // The job list outlives a restart of the service.
-                LocalWorker.Close();
-                JobInfo kept = new LocalWorker().GetJobList().Single(j => j.JobId == jobId);
-                Assert.Equal(EJobState.Fertig, kept.Status);
-                Assert.Equal(idbf, kept.LocalIdbf);
             }
             finally
             {

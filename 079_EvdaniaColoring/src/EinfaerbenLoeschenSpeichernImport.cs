@@ -14,8 +14,18 @@ namespace Evdania.Coloring
         protected virtual void btnImport_Click(object sender, EventArgs e) { }
         protected virtual void btnCreateGroup_Click(object sender, EventArgs e) { }
 
+        /// <summary>Ob die Schaltfläche angezeigt wird (Vorgabe: ja).</summary>
+        public bool BtnDeleteShow { get; set; } = true;
+        public bool BtnSaveShow { get; set; } = true;
+        public bool BtnImportShow { get; set; } = true;
+        public bool BtnCreateGroupShow { get; set; } = true;
+
         internal void Connect(Button btnDelete, Button btnSave, Button btnImport, Button btnCreateGroup)
         {
+            btnDelete.Visible = BtnDeleteShow;
+            btnSave.Visible = BtnSaveShow;
+            btnImport.Visible = BtnImportShow;
+            btnCreateGroup.Visible &= BtnCreateGroupShow;
             btnDelete.Click += btnDelete_Click;
             btnSave.Click += btnSave_Click;
             btnImport.Click += btnImport_Click;
@@ -35,8 +45,20 @@ namespace Evdania.Coloring
         public virtual void btnSchliessen_Click(object sender, EventArgs e) { }
         public virtual void btnHilfe_Click(object sender, EventArgs e) { }
 
+        /// <summary>Ob die Schaltfläche angezeigt wird (Vorgabe: ja).</summary>
+        public bool BtnZuruecksetzenShow { get; set; } = true;
+        public bool BtnAllesZuruecksetzenShow { get; set; } = true;
+        public bool BtnEinfaerbenShow { get; set; } = true;
+        public bool BtnSchliessenShow { get; set; } = true;
+        public bool BtnHilfeShow { get; set; } = true;
+
         internal void Connect(Button btnZuruecksetzen, Button btnAllesZuruecksetzen, Button btnEinfaerben, Button btnSchliessen, Button btnHilfe)
         {
+            btnZuruecksetzen.Visible = BtnZuruecksetzenShow;
+            btnAllesZuruecksetzen.Visible = BtnAllesZuruecksetzenShow;
+            btnEinfaerben.Visible = BtnEinfaerbenShow;
+            btnSchliessen.Visible = BtnSchliessenShow;
+            btnHilfe.Visible = BtnHilfeShow;
             btnZuruecksetzen.Click += btnZuruecksetzen_Click;
             btnAllesZuruecksetzen.Click += btnAllesZuruecksetzen_Click;
             btnEinfaerben.Click += btnEinfaerben_Click;

@@ -245,15 +245,14 @@ namespace Evdania.HE_Editor.Core.Coloring
 
             double von, bis;
 
-            // These values are passed by ref and are not reset between rows. Whatever GetSelection
-            // leaves unchanged carries over from the previous row.
+            // GetSelection sets all four values for each row.
             gruppe = null;
             von = bis = 0;
             auswahl = -1;
             EinfaerbeBedingungDO result;
             foreach (DataRow row in dtBedingungen.Rows)
             {
-                if (this.GetSelection(specParams, row, ref auswahl, ref gruppe, ref von, ref bis))
+                if (this.GetSelection(specParams, row, out auswahl, out gruppe, out von, out bis))
                 {
                     result = this.evdaniaSystem.CreateEntity<EinfaerbeBedingungDO>();
                     result.Einfaerbung = name;

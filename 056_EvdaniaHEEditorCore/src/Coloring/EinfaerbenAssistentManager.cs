@@ -31,7 +31,7 @@ internal class EinfaerbenAssistentManager : IEinfaerbenAssistentManager
     private int anzahl;
     private int anzahlNull;
     private StringBuilder statistikTextStringBuilder = null!;
-    private TextResources textResources = null!;
+    private TextResources textResources;
     private DataTable table;
     private TypEinfaerben _typEinfaerben;
     private readonly EvdaniaSystem extranSystem;
@@ -71,7 +71,7 @@ internal class EinfaerbenAssistentManager : IEinfaerbenAssistentManager
 
     public Icon? Icon { get; set; }
 
-    public TextResources? TextResources
+    public TextResources TextResources
     {
         set 
         {

@@ -1,5 +1,4 @@
 using Evdania.Coloring;
-using Evdania.Coloring.UserControls;
 using Evdania.Gui.Controls;
 using Evdania.HE_Editor.Core.Coloring;
 
@@ -9,7 +8,7 @@ namespace Evdania.HE_Editor.Core.Coloring
     /// Button bar for the result favourites form: only Close and Help are visible, and Close shuts
     /// the form passed in.
     /// </summary>
-    public class EinfaerbenZuruecksAnzeigenSchliessenHilfe_ResultFavorites : EinfaerbenZuruecksAnzeigenSchliessenHilfe
+    public class EinfaerbenZuruecksAnzeigenSchliessenHilfe_ResultFavorites : Evdania.Coloring.EinfaerbenZuruecksAnzeigenSchliessenHilfe
     {
         private FrmResultFavorites frmColoring;
 

@@ -544,7 +544,7 @@ namespace Evdania.HE_Editor.Core.Coloring
             // Only the first condition is used for tracing: Bool selects upstream (true) or
             // downstream (false), Enum selects the stop rule, String60 names the starting edge.
             var bedingung = einfaerbung.EinfaerbeBedingungen[0];
-            ERichtung richtung = bedingung.Bool ? ERichtung.Ober : ERichtung.Unter;
+            ERichtung richtung = bedingung.Bool ? ERichtung.Oben : ERichtung.Unten;
 
             GetNetzverfolgungStopAt(bedingung.Enum, out var stopAtSoBauwerk, out var subnetz);
 
@@ -576,7 +576,7 @@ namespace Evdania.HE_Editor.Core.Coloring
 
 
             var bedingung = einfaerbung.EinfaerbeBedingungen[0];
-            ERichtung richtung = bedingung.Bool ? ERichtung.Ober : ERichtung.Unter;
+            ERichtung richtung = bedingung.Bool ? ERichtung.Oben : ERichtung.Unten;
 
             GetNetzverfolgungStopAt(bedingung.Enum, out var stopAtSoBauwerk, out var subnetz);
 

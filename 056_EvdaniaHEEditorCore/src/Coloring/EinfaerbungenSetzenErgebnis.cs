@@ -60,12 +60,12 @@ namespace Evdania.HE_Editor.Core.Coloring
                 _netzansichtEinfaerben.Einfaerben(dictKante);
 
             // Einzelflächen einfärben
-            Dictionary<ModellObjektDO, NamedColoredLayer> dictEin = Change(zuordnungEinzelflaechen, EKnotenKanteGruppe.Fläche);
+            Dictionary<ModellObjektDO, NamedColoredLayer> dictEin = Change(zuordnungEinzelflaechen, EKnotenKanteGruppe.Flaeche);
             if (zuordnungEinzelflaechen != null && zuordnungEinzelflaechen.Keys.Count > 0)
                 _netzansichtEinfaerben.Einfaerben(dictEin);
 
             // Einzugsflächen einfärben
-            Dictionary<ModellObjektDO, NamedColoredLayer> dictEinzug = Change(zuordnungEinzugsflaechen, EKnotenKanteGruppe.Fläche);
+            Dictionary<ModellObjektDO, NamedColoredLayer> dictEinzug = Change(zuordnungEinzugsflaechen, EKnotenKanteGruppe.Flaeche);
             if (zuordnungEinzugsflaechen != null && zuordnungEinzugsflaechen.Keys.Count > 0)
                 _netzansichtEinfaerben.Einfaerben(dictEinzug);
         }

@@ -168,7 +168,7 @@ namespace Evdania.HE_Editor.Core.Coloring
                     rohr.BerechneKonstantenZufluss();
                     rohr.BerechneKonstantenZuflussTezg();
 
-                    gesamtflaeche += rohr.GesamtflaecheBerechnet;
+                    gesamtflaeche += rohr.Gesamtflaeche;
                     gesamtlaenge += rohr.Laenge;
                     zufluss += rohr.KonstanterZuflussGesamtLiter;
 
@@ -263,12 +263,12 @@ namespace Evdania.HE_Editor.Core.Coloring
         /// <returns>Gibt die Einwohneranzahl</returns>
         private double GetEinwohner(RohrDO rohr)
         {
-            // Only dischargers with Herkunft Strasse and a set Einwohner count.
+            // Only dischargers with Herkunft Einwohner and a set Einwohner count.
             var refs = rohr.ListRefs.Where(r => r is EinzeleinleiterDO).Cast<EinzeleinleiterDO>();
             double einwohner = 0;
             foreach (var r in refs)
             {
-                if (r.Herkunft == EHerkunft.Strasse)
+                if (r.Herkunft == EHerkunft.Einwohner)
                 {
                     if (r.Einwohner != null)
                         einwohner += (double)r.Einwohner;

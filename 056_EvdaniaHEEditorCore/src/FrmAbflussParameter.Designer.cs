@@ -1037,7 +1037,7 @@ namespace Evdania.HE_Editor.Core
         private System.Windows.Forms.BindingSource plowableListBindingSource;
         private System.Windows.Forms.BindingSource frmAbflussParameterBindingSource;
         private System.Windows.Forms.BindingSource abflussSnowTableBindingSource1;
-        private Evdania.Extran.Data.DataObjects.AbflussSnowTable AbflussSnow;
+        private Evdania.Extran.Data.DataObjects.SnowAreaTable AbflussSnow;
         private C1.Win.TrueDBGrid.C1TrueDBGrid AbflussSnowGrid;
         private System.Windows.Forms.Label lblAnteilSchmelzwasser;
         private System.Windows.Forms.Label lblAnteilAufUndFlaechen;

@@ -40,17 +40,17 @@ namespace Evdania.HE_Editor.Core
                 return;
             }
             // Cases follow the item order added in Load; any other index keeps this default.
-            EMergeOption mergeOption = EMergeOption.NEU_UND_UPDATE;
+            EMergeOption mergeOption = EMergeOption.UpdateAppend;
             switch (cbOption.SelectedIndex)
             {
                 case 0:
-                    mergeOption = EMergeOption.NEU_UND_UPDATE;
+                    mergeOption = EMergeOption.UpdateAppend;
                     break;
                 case 1:
-                    mergeOption = EMergeOption.NUR_NEUE;
+                    mergeOption = EMergeOption.NurAnlegen;
                     break;
                 case 2:
-                    mergeOption = EMergeOption.NUR_UPDATE;
+                    mergeOption = EMergeOption.NurAendern;
                     break;
             }
             ListViewItem defaultItem = lvBodenklassen.SelectedItems[0];

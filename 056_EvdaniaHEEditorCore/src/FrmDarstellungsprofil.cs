@@ -1,4 +1,3 @@
-using Extran.Gui;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;

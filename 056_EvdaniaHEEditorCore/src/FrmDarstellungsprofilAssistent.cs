@@ -126,12 +126,12 @@ namespace Evdania.HE_Editor.Core
             // dialog, so the styles used later are whatever it holds after that dialog closes.
             m_dictionaryDefinierteStrichtypen = new Dictionary<EPlanungsstatus, EStrichtyp>
             {
-                { EPlanungsstatus.KA, EStrichtyp.EStrichtyp_DURCHGEZOGEN },
-                { EPlanungsstatus.IS, EStrichtyp.EStrichtyp_DURCHGEZOGEN },
-                { EPlanungsstatus.ST, EStrichtyp.EStrichtyp_PUNKTIERT },
-                { EPlanungsstatus.BA, EStrichtyp.EStrichtyp_GESTRICHELT },
-                { EPlanungsstatus.UD, EStrichtyp.EStrichtyp_DURCHGEZOGEN },
-                { EPlanungsstatus.VG, EStrichtyp.EStrichtyp_PUNKTIERT },
+                { EPlanungsstatus.KeineAngabe, EStrichtyp.Durchgezogen },
+                { EPlanungsstatus.Vorhanden, EStrichtyp.Durchgezogen },
+                { EPlanungsstatus.Fiktiv, EStrichtyp.Gepunktet },
+                { EPlanungsstatus.AusserBetrieb, EStrichtyp.Gestrichelt },
+                { EPlanungsstatus.Geplant, EStrichtyp.Durchgezogen },
+                { EPlanungsstatus.Verfuellt, EStrichtyp.Gepunktet },
             };
 
             // Product settings override the colours, sizes and font height set by the designer.
@@ -505,9 +505,9 @@ namespace Evdania.HE_Editor.Core
                 //Einfärbung nach Kanalart
                 if (rbKanteFKanalart.Checked && !rbKanteStrichtypPlanungsstatus.Checked)
                 {
-                    AddHaltungCategory(lineScheme, (int)EKanalart.EKanalart_MW, null, lbColMischwasser.BackColor, DashStyle.Solid, breiteKante, Resources.Mischwasser, addTriangleDecoration);
-                    AddHaltungCategory(lineScheme, (int)EKanalart.EKanalart_RW, null, lbColRegenwasser.BackColor, DashStyle.Solid, breiteKante, Resources.Regenwasser, addTriangleDecoration);
-                    AddHaltungCategory(lineScheme, (int)EKanalart.EKanalart_SW, null, lbColSchmutzwasser.BackColor, DashStyle.Solid, breiteKante, Resources.Schmutzwasser, addTriangleDecoration);
+                    AddHaltungCategory(lineScheme, (int)EKanalart.Mischwasser, null, lbColMischwasser.BackColor, DashStyle.Solid, breiteKante, Resources.Mischwasser, addTriangleDecoration);
+                    AddHaltungCategory(lineScheme, (int)EKanalart.Regenwasser, null, lbColRegenwasser.BackColor, DashStyle.Solid, breiteKante, Resources.Regenwasser, addTriangleDecoration);
+                    AddHaltungCategory(lineScheme, (int)EKanalart.Schmutzwasser, null, lbColSchmutzwasser.BackColor, DashStyle.Solid, breiteKante, Resources.Schmutzwasser, addTriangleDecoration);
                 }
                 //Einfärbung nach Planungsstatus ohne Berücksichtigung der Kanalart
                 else if (!rbKanteFKanalart.Checked && rbKanteStrichtypPlanungsstatus.Checked)
@@ -520,9 +520,9 @@ namespace Evdania.HE_Editor.Core
                 //Einfärbung nach Kanalart + Planungsstatus
                 else
                 {
-                    AddPlanungsstatusCategories(lineScheme, lbColMischwasser.BackColor, breiteKante, EKanalart.EKanalart_MW, Resources.Mischwasser, addTriangleDecoration);
-                    AddPlanungsstatusCategories(lineScheme, lbColRegenwasser.BackColor, breiteKante, EKanalart.EKanalart_RW, Resources.Regenwasser, addTriangleDecoration);
-                    AddPlanungsstatusCategories(lineScheme, lbColSchmutzwasser.BackColor, breiteKante, EKanalart.EKanalart_SW, Resources.Schmutzwasser, addTriangleDecoration);
+                    AddPlanungsstatusCategories(lineScheme, lbColMischwasser.BackColor, breiteKante, EKanalart.Mischwasser, Resources.Mischwasser, addTriangleDecoration);
+                    AddPlanungsstatusCategories(lineScheme, lbColRegenwasser.BackColor, breiteKante, EKanalart.Regenwasser, Resources.Regenwasser, addTriangleDecoration);
+                    AddPlanungsstatusCategories(lineScheme, lbColSchmutzwasser.BackColor, breiteKante, EKanalart.Schmutzwasser, Resources.Schmutzwasser, addTriangleDecoration);
                 }
             }
             else
@@ -693,13 +693,13 @@ namespace Evdania.HE_Editor.Core
         {
             switch (strichtyp)
             {
-                case EStrichtyp.EStrichtyp_DURCHGEZOGEN:
+                case EStrichtyp.Durchgezogen:
                     return System.Drawing.Drawing2D.DashStyle.Solid;
 
-                case EStrichtyp.EStrichtyp_PUNKTIERT:
+                case EStrichtyp.Gepunktet:
                     return System.Drawing.Drawing2D.DashStyle.Dot;
 
-                case EStrichtyp.EStrichtyp_GESTRICHELT:
+                case EStrichtyp.Gestrichelt:
                     return System.Drawing.Drawing2D.DashStyle.Dash;
 
                 // Any value not handled above falls back to a solid line.
@@ -722,13 +722,13 @@ namespace Evdania.HE_Editor.Core
                 beschreibungKanalart = String.Empty;
             }
 
-            // The six categories are always added in this order: KA, IS, UD, ST, BA, VG.
-            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.KA, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.KA]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanungsstatusKeineAngabe, addTriangleDecoration);
-            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.IS, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.IS]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanungsstatusVorhanden, addTriangleDecoration);
-            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.UD, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.UD]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanungsstatusGeplant, addTriangleDecoration);
-            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.ST, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.ST]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanugnsstatusFiktiv, addTriangleDecoration);
-            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.BA, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.BA]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanungsstatusAusserBetrieb, addTriangleDecoration);
-            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.VG, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.VG]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanungsstatusVerfuellt, addTriangleDecoration);
+            // The six categories are always added in this order: KeineAngabe, Vorhanden, Geplant, Fiktiv, AusserBetrieb, Verfuellt.
+            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.KeineAngabe, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.KeineAngabe]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanungsstatusKeineAngabe, addTriangleDecoration);
+            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.Vorhanden, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.Vorhanden]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanungsstatusVorhanden, addTriangleDecoration);
+            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.Geplant, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.Geplant]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanungsstatusGeplant, addTriangleDecoration);
+            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.Fiktiv, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.Fiktiv]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanugnsstatusFiktiv, addTriangleDecoration);
+            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.AusserBetrieb, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.AusserBetrieb]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanungsstatusAusserBetrieb, addTriangleDecoration);
+            AddHaltungCategory(lineScheme, (int?)kanalart, EPlanungsstatus.Verfuellt, pipeColor, StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[EPlanungsstatus.Verfuellt]), width, beschreibungKanalart + Evdania.HE_Editor.Core.Properties.Resources.PlanungsstatusVerfuellt, addTriangleDecoration);
         }
 
         private void rbKanteFKanalart_CheckedChanged(object sender, EventArgs e)

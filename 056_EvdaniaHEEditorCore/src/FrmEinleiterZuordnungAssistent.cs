@@ -195,7 +195,7 @@ namespace Evdania.HE_Editor.Core
             // A pipe stays only if its type's box is checked and it is not an excluded transport
             // pipe. For example, a transport SW pipe is dropped when transport pipes are ignored,
             // even with SW checked.
-            ret.AddRange(rohre.Where(r => !(r.Transporthaltung && transportKanaeleIgnorieren) && (((r.Kanalart == EKanalart.MW) && doMW) || ((r.Kanalart == EKanalart.SWKanal) && doSW) || ((r.Kanalart == EKanalart.RWKanal) && doRW))));
+            ret.AddRange(rohre.Where(r => !(r.Transporthaltung && transportKanaeleIgnorieren) && (((r.Kanalart == EKanalart.Mischwasser) && doMW) || ((r.Kanalart == EKanalart.Schmutzwasser) && doSW) || ((r.Kanalart == EKanalart.Regenwasser) && doRW))));
 
             return ret;
         }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.ExtranIO;
 using System.Linq;
 using System.Collections.Generic;
@@ -44,7 +43,7 @@ namespace Evdania.HE_Editor.Core
             // The selected item is turned into text and parsed back to choose the file filter
             // matching the format.
             if (((ExtranExportManager.ERegenDateiFormat)Enum.Parse(typeof(ExtranExportManager.ERegenDateiFormat), cmbDateiformat.SelectedItem.ToString()))
-                == ExtranExportManager.ERegenDateiFormat.Mikrodrainage)
+                == ExtranExportManager.ERegenDateiFormat.MD)
                 dlg.Filter = Properties.Resources.DateiFilterExportRegenMD;
             else
                 dlg.Filter = Properties.Resources.DateiFilterExportRegenUVF;
@@ -140,7 +139,7 @@ namespace Evdania.HE_Editor.Core
 
                 // DateiTyp is read from cmbDateiformat, so the format must already be chosen
                 // before a range is set; the constructor sets it before Load runs Init.
-                if(DateiTyp == ExtranExportManager.ERegenDateiFormat.Mikrodrainage)
+                if(DateiTyp == ExtranExportManager.ERegenDateiFormat.MD)
                 {
                     // Without one file per year, a Mikrodrainage export must stay inside one
                     // calendar year, so a series that crosses years is cut at 31 December 23:59 of
@@ -248,12 +247,12 @@ namespace Evdania.HE_Editor.Core
             }
 
             // Überprüfung für Mikrodrainage
-            if (((DateTime)c1dtpBegin.Value).Year != ((DateTime)c1dtpEnd.Value).Year && dateientyp == ExtranExportManager.ERegenDateiFormat.Mikrodrainage && !chkJahresdateien.Checked)
+            if (((DateTime)c1dtpBegin.Value).Year != ((DateTime)c1dtpEnd.Value).Year && dateientyp == ExtranExportManager.ERegenDateiFormat.MD && !chkJahresdateien.Checked)
             {
                 MessageBox.Show(this, Properties.Resources.ExportRegenMDZeitraumJahr, string.Empty);
                 return;
             }
-            if (dateientyp == ExtranExportManager.ERegenDateiFormat.Mikrodrainage)
+            if (dateientyp == ExtranExportManager.ERegenDateiFormat.MD)
             {
                 // The helper decides whether the start fits the interval width; its message is
                 // shown as given.
@@ -393,7 +392,7 @@ namespace Evdania.HE_Editor.Core
             try
             {
                 //bei Mikrodrainage muss das Ende im gleichen Jahr sein wie der Beginn
-                if(DateiTyp == ExtranExportManager.ERegenDateiFormat.Mikrodrainage && !chkJahresdateien.Checked)
+                if(DateiTyp == ExtranExportManager.ERegenDateiFormat.MD && !chkJahresdateien.Checked)
                 {
                     // Moves the end into the year of the start while keeping month, day and time;
                     // a start in 2020 and an end on 2021-03-01 06:00 give 2020-03-01 06:00. The

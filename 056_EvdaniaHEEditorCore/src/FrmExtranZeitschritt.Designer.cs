@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -46,7 +47,7 @@ public class FrmExtranZeitschritt : FrmBasis
                     data.ZeitschrittRohrverlaengerung = double.Parse(txtMinimalerZeitschritt.Text);
                 }
 
-                data.RoutingModell = Extran.Simulation.ERoutingModell.SteadyState;
+                data.RoutingModell = Extran.Simulation.ERoutingModell.ReineTranslation;
             }
             catch (Exception)
             {

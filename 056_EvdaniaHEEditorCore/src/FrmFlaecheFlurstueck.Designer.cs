@@ -155,14 +155,14 @@ namespace Evdania.HE_Editor.Core
             // evdaniaRefGridZugeordnet
             // 
             resources.ApplyResources(evdaniaRefGridZugeordnet, "object_67c66763_dc20_4e54_9228_681469013a82");
-            evdaniaRefGridZugeordnet.CellTips = C1.Win.C1TrueDBGrid.CellTipEnum.Anchored;
+            evdaniaRefGridZugeordnet.CellTips = C1.Win.TrueDBGrid.CellTipEnum.Anchored;
             evdaniaRefGridZugeordnet.GridsDataSource = null;
             evdaniaRefGridZugeordnet.Images.Add((Image)resources.GetObject("object_67c66763_dc20_4e54_9228_681469013a82.Images"));
             evdaniaRefGridZugeordnet.Name = "object_67c66763_dc20_4e54_9228_681469013a82";
             evdaniaRefGridZugeordnet.PreviewInfo.Location = new Point(0, 0);
             evdaniaRefGridZugeordnet.PreviewInfo.Size = new Size(0, 0);
             evdaniaRefGridZugeordnet.PreviewInfo.ZoomFactor = 75D;
-            evdaniaRefGridZugeordnet.PrintInfo.MeasurementDevice = C1.Win.C1TrueDBGrid.PrintInfo.MeasurementDeviceEnum.Screen;
+            evdaniaRefGridZugeordnet.PrintInfo.MeasurementDevice = C1.Win.TrueDBGrid.PrintInfo.MeasurementDeviceEnum.Screen;
             evdaniaRefGridZugeordnet.PrintInfo.MeasurementPrinterName = null;
             evdaniaRefGridZugeordnet.PrintInfo.PageSettings = (PageSettings)resources.GetObject("object_67c66763_dc20_4e54_9228_681469013a82.PrintInfo.PageSettings");
             evdaniaRefGridZugeordnet.UseCompatibleTextRendering = false;
@@ -171,14 +171,14 @@ namespace Evdania.HE_Editor.Core
             // evdaniaRefGrid1
             // 
             resources.ApplyResources(evdaniaRefGrid1, "evdaniaRefGrid1");
-            evdaniaRefGrid1.CellTips = C1.Win.C1TrueDBGrid.CellTipEnum.Anchored;
+            evdaniaRefGrid1.CellTips = C1.Win.TrueDBGrid.CellTipEnum.Anchored;
             evdaniaRefGrid1.GridsDataSource = null;
             evdaniaRefGrid1.Images.Add((Image)resources.GetObject("evdaniaRefGrid1.Images"));
             evdaniaRefGrid1.Name = "evdaniaRefGrid1";
             evdaniaRefGrid1.PreviewInfo.Location = new Point(0, 0);
             evdaniaRefGrid1.PreviewInfo.Size = new Size(0, 0);
             evdaniaRefGrid1.PreviewInfo.ZoomFactor = 75D;
-            evdaniaRefGrid1.PrintInfo.MeasurementDevice = C1.Win.C1TrueDBGrid.PrintInfo.MeasurementDeviceEnum.Screen;
+            evdaniaRefGrid1.PrintInfo.MeasurementDevice = C1.Win.TrueDBGrid.PrintInfo.MeasurementDeviceEnum.Screen;
             evdaniaRefGrid1.PrintInfo.MeasurementPrinterName = null;
             evdaniaRefGrid1.PrintInfo.PageSettings = (PageSettings)resources.GetObject("evdaniaRefGrid1.PrintInfo.PageSettings");
             evdaniaRefGrid1.UseCompatibleTextRendering = false;
@@ -358,14 +358,14 @@ namespace Evdania.HE_Editor.Core
             // evdaniaRefGridGruppen
             // 
             resources.ApplyResources(evdaniaRefGridGruppen, "evdaniaRefGridGruppen");
-            evdaniaRefGridGruppen.CellTips = C1.Win.C1TrueDBGrid.CellTipEnum.Anchored;
+            evdaniaRefGridGruppen.CellTips = C1.Win.TrueDBGrid.CellTipEnum.Anchored;
             evdaniaRefGridGruppen.GridsDataSource = null;
             evdaniaRefGridGruppen.Images.Add((Image)resources.GetObject("evdaniaRefGridGruppen.Images"));
             evdaniaRefGridGruppen.Name = "evdaniaRefGridGruppen";
             evdaniaRefGridGruppen.PreviewInfo.Location = new Point(0, 0);
             evdaniaRefGridGruppen.PreviewInfo.Size = new Size(0, 0);
             evdaniaRefGridGruppen.PreviewInfo.ZoomFactor = 75D;
-            evdaniaRefGridGruppen.PrintInfo.MeasurementDevice = C1.Win.C1TrueDBGrid.PrintInfo.MeasurementDeviceEnum.Screen;
+            evdaniaRefGridGruppen.PrintInfo.MeasurementDevice = C1.Win.TrueDBGrid.PrintInfo.MeasurementDeviceEnum.Screen;
             evdaniaRefGridGruppen.PrintInfo.MeasurementPrinterName = null;
             evdaniaRefGridGruppen.PrintInfo.PageSettings = (PageSettings)resources.GetObject("evdaniaRefGridGruppen.PrintInfo.PageSettings");
             evdaniaRefGridGruppen.UseCompatibleTextRendering = false;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 using NetTopologySuite.Geometries;
-using Evdania.Extran.Data.DataObjectsEnums;
 
 namespace Evdania.HE_Editor.Core
 {

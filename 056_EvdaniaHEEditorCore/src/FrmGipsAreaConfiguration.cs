@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 using Evdania.HE_Editor.Core;
@@ -436,9 +435,9 @@ namespace Evdania.HE_Editor.Core
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        protected override void bindingNavigatorAddNewItem_Click(object sender, EventArgs e)
+        protected override void btnNeu_Click(object sender, EventArgs e)
         {
-            base.bindingNavigatorAddNewItem_Click(sender, e);
+            base.btnNeu_Click(sender, e);
 
             GipsAreaConfigurationDO config = bindingSource1.Current as GipsAreaConfigurationDO;
             if (GipsObjekttyp.HasValue)

@@ -280,9 +280,9 @@ namespace Evdania.HE_Editor.Core
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    protected override void bindingNavigatorAddNewItem_Click(object sender, EventArgs e) {
+    protected override void btnNeu_Click(object sender, EventArgs e) {
       // A record added through the navigator starts with the standard area type.
-      base.bindingNavigatorAddNewItem_Click(sender, e);
+      base.btnNeu_Click(sender, e);
       (GetCurrentEntity() as GipsEinzugsflaecheDO)?.SetTyp(EGipsEinzugsflaechenTyp.estStandard);
     }
 

@@ -1,5 +1,4 @@
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gui.Forms;
 using System.Collections.Generic;
 using System.Windows.Forms;

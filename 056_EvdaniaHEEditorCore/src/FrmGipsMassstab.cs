@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 
@@ -268,10 +267,10 @@ namespace Evdania.HE_Editor.Core
         /// Names the new entry "Neu", or "Neu(n)" after the highest number used. For example, with
         /// "Neu" and "Neu(4)" present, the next is "Neu(5)". A bare "Neu" alone gives "Neu(1)".
         /// </summary>
-        protected override void bindingNavigatorAddNewItem_Click(object sender, EventArgs e)
+        protected override void btnNeu_Click(object sender, EventArgs e)
         {
             
-            base.bindingNavigatorAddNewItem_Click(sender, e);
+            base.btnNeu_Click(sender, e);
             var position = bindingSource1.Position;
             int newNummer = 0;
             foreach (GipsMassstabDO massstabDo in this.liste)

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Evdania.Gui.Controls;
 using System.Drawing;
-using Extran.Gui.Layer;
 
 namespace Evdania.HE_Editor.Core
 {
@@ -67,9 +66,9 @@ namespace Evdania.HE_Editor.Core
                 // caller's dictionary, so they stay even when the dialog is cancelled.
                 m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.Vorhanden, EStrichtyp.Durchgezogen);
             }
-            if (m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.UmbauGeplant) == false)
+            if (m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.Geplant) == false)
             {
-                m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.UmbauGeplant, EStrichtyp.Durchgezogen);
+                m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.Geplant, EStrichtyp.Durchgezogen);
             }
             if (m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.Fiktiv) == false)
             {
@@ -137,7 +136,7 @@ namespace Evdania.HE_Editor.Core
             // labels for each status.
             cbKeineAngabe.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.KeineAngabe);
             cbVorhanden.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.Vorhanden);
-            cbGeplant.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.UmbauGeplant);
+            cbGeplant.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.Geplant);
             cbFiktiv.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.Fiktiv);
             cbAusserBetrieb.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.AusserBetrieb);
             cbVerfuellt.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.Verfuellt);
@@ -177,7 +176,7 @@ namespace Evdania.HE_Editor.Core
             // SelectedIndex on all six.
             m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.KeineAngabe] = ((Strichtyp)cbKeineAngabe.SelectedItem).Value;
             m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Vorhanden] = ((Strichtyp)cbVorhanden.SelectedItem).Value;
-            m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.UmbauGeplant] = ((Strichtyp)cbGeplant.SelectedItem).Value;
+            m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Geplant] = ((Strichtyp)cbGeplant.SelectedItem).Value;
             m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Fiktiv] = ((Strichtyp)cbFiktiv.SelectedItem).Value;
             m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.AusserBetrieb] = ((Strichtyp)cbAusserBetrieb.SelectedItem).Value;
             m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Verfuellt] = ((Strichtyp)cbVerfuellt.SelectedItem).Value;

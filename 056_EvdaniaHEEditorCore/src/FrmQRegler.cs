@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Data.ExtranIO;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;

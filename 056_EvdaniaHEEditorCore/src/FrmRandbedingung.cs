@@ -83,7 +83,7 @@ namespace Evdania.HE_Editor.Core
 			// 
 			// ucSegmentklasse
 			// 
-			this.ucSegmentklasse.ControlPosition = ((uint)(165u));
+			this.ucSegmentklasse.ControlPosition = 165;
 			this.ucSegmentklasse.DataClass = "Modellgrenze2DDO";
 			this.ucSegmentklasse.DataMember = "Segmentklasse";
 			resources.ApplyResources(this.ucSegmentklasse, "ucSegmentklasse");

@@ -145,7 +145,7 @@ namespace Evdania.HE_Editor.Core
             resources.ApplyResources(this.ucPrior, "ucPrior");
             this.ucPrior.FillComboWithChild = false;
             this.ucPrior.GesamteBreite = false;
-            this.ucPrior.IndexDataControl = ((uint)(2u));
+            this.ucPrior.IndexDataControl = 2;
             this.ucPrior.IstDateinameExport = false;
             this.ucPrior.IstDateinameImport = false;
             this.ucPrior.Isy_DisplayMember = "WertBedeutung";
@@ -172,7 +172,7 @@ namespace Evdania.HE_Editor.Core
             resources.ApplyResources(this.ucInhalt, "ucInhalt");
             this.ucInhalt.FillComboWithChild = false;
             this.ucInhalt.GesamteBreite = true;
-            this.ucInhalt.IndexDataControl = ((uint)(2u));
+            this.ucInhalt.IndexDataControl = 2;
             this.ucInhalt.IstDateinameExport = false;
             this.ucInhalt.IstDateinameImport = false;
             this.ucInhalt.Isy_DisplayMember = "WertBedeutung";
@@ -211,7 +211,7 @@ namespace Evdania.HE_Editor.Core
             resources.ApplyResources(this.ucAktiv, "ucAktiv");
             this.ucAktiv.FillComboWithChild = false;
             this.ucAktiv.GesamteBreite = false;
-            this.ucAktiv.IndexDataControl = ((uint)(2u));
+            this.ucAktiv.IndexDataControl = 2;
             this.ucAktiv.IstDateinameExport = false;
             this.ucAktiv.IstDateinameImport = false;
             this.ucAktiv.Isy_DisplayMember = "WertBedeutung";

@@ -42,9 +42,9 @@ namespace Evdania.HE_Editor.Core
             base.OnEntityPropertyChanged(sender, e);
         }
 
-        protected override void bindingNavigatorAddNewItem_Click(object sender, System.EventArgs e)
+        protected override void btnNeu_Click(object sender, System.EventArgs e)
         {
-            base.bindingNavigatorAddNewItem_Click(sender, e);
+            base.btnNeu_Click(sender, e);
             // Only newly added series are marked as model rain.
             if (currentEntity as RegenreiheDO is RegenreiheDO bf)
             {

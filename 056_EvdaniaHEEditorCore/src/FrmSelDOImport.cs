@@ -145,7 +145,7 @@ namespace Evdania.HE_Editor.Core
                 manager.ExtranSystem.ValidateAll();
 
                 // This is null when the source system is not an ExtranSystem.
-                SourceLastOpenedGipsVersion = (manager.ExtranSystem as Evdania.Extran.Data.DataObjects.ExtranSystem)?.GetVariable("LastOpenedGipsVersion");
+                SourceLastOpenedGipsVersion = int.TryParse((manager.ExtranSystem as Evdania.Extran.Data.DataObjects.ExtranSystem)?.GetVariable("LastOpenedGipsVersion"), out int version) ? version : (int?)null;
 
                 var objects = from ent in manager.ExtranSystem.EntityList where _types.Contains(ent.Value.GetType()) select new ListWrapper(ent.Value.Name, ent.Value);
                 _listLayer = (from var in manager.ExtranSystem.GetEnum<GipsLayerDO>() select var).ToList();

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Forms;
-using Evdania.Gui.Forms.Extensions;
 using Evdania.Gui.Forms;
 using Evdania.Gui.Controls;
 using Evdania.Extran.Data.DataObjects;

@@ -9,6 +9,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using CancelEventArgs = System.ComponentModel.CancelEventArgs;
 
 namespace Evdania.HE_Editor.Core
 {

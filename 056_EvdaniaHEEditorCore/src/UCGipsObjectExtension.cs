@@ -7,7 +7,6 @@ using Evdania.Business.Framework;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Forms;
-using Logger = Evdania.IO.Logger;
 using Gips.Interface;
 using Evdania.Gui.Controls;
 

@@ -55,14 +55,14 @@ namespace Evdania.HE_Editor.Core
             // refGridFlaechen
             // 
             resources.ApplyResources(this.refGridFlaechen, "refGridFlaechen");
-            this.refGridFlaechen.CellTips = C1.Win.TrueDBGrid.CellTipEnum.Hint;
+            this.refGridFlaechen.CellTips = C1.Win.TrueDBGrid.CellTipEnum.Anchored;
             this.refGridFlaechen.GridsDataSource = null;
             this.refGridFlaechen.Images.Add(((System.Drawing.Image)(resources.GetObject("refGridFlaechen.Images"))));
             this.refGridFlaechen.Name = "refGridFlaechen";
             this.refGridFlaechen.PreviewInfo.Location = new System.Drawing.Point(0, 0);
             this.refGridFlaechen.PreviewInfo.Size = new System.Drawing.Size(0, 0);
             this.refGridFlaechen.PreviewInfo.ZoomFactor = 75D;
-            this.refGridFlaechen.PrintInfo.MeasurementDevice = C1.Win.TrueDBGrid.PrintInfo.MeasurementDeviceEnum.Metric;
+            this.refGridFlaechen.PrintInfo.MeasurementDevice = C1.Win.TrueDBGrid.PrintInfo.MeasurementDeviceEnum.Screen;
             this.refGridFlaechen.PrintInfo.MeasurementPrinterName = null;
             this.refGridFlaechen.UseCompatibleTextRendering = false;
             this.refGridFlaechen.PropBag = resources.GetString("refGridFlaechen.PropBag");

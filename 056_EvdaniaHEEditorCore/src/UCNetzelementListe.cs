@@ -75,7 +75,7 @@ public class UCNetzelementListe : System.Windows.Forms.UserControl, Evdania.Gui.
         {
             return;
         }
-        HelperClass.SetErrorProviderTextAndIcon(evdaniaRefGrid1.GridsDataSource.Current as Evdania.Business.Framework.BusinessEntity, "GruppeRef", this, errorProvider, warningProvider);
+        Gui.Forms.HelperClass.SetErrorProviderTextAndIcon(evdaniaRefGrid1.GridsDataSource.Current as Evdania.Business.Framework.BusinessEntity, "GruppeRef", this, errorProvider, warningProvider);
     }
 
     public List<Evdania.Extran.Data.DataObjects.GruppenzuordnungDO> ListeMarkierteGruppenzuordnungen

@@ -19,12 +19,12 @@ namespace Evdania.HE_Editor.Core
         #endregion
 
         /// <summary>
-        /// Rigole shows length, width, height and storage coefficient; Schacht shows only the
-        /// diameter. Keine hides the whole panel.
+        /// Rechteck (a trench) shows length, width, height and storage coefficient; Zylinder (a shaft) shows only the
+        /// diameter. Tabelle (volumes from the table) hides the whole panel.
         /// </summary>
         public void EnableControls(EVersickerungselement typ)
         {
-            if (typ == EVersickerungselement.Rigole)
+            if (typ == EVersickerungselement.Rechteck)
             {
                 ucHoehe.Visible = ucSpeicherkoeffizient.Visible = ucBreite.Visible = ucLaenge.Visible = true;
             }
@@ -33,9 +33,9 @@ namespace Evdania.HE_Editor.Core
                 ucHoehe.Visible = ucSpeicherkoeffizient.Visible = ucBreite.Visible = ucLaenge.Visible = false;
             }
 
-            ucDurchmesser.Visible = (typ == EVersickerungselement.Schacht);
+            ucDurchmesser.Visible = (typ == EVersickerungselement.Zylinder);
 
-            this.Visible = (typ != EVersickerungselement.Keine);
+            this.Visible = (typ != EVersickerungselement.Tabelle);
         }
 
         

@@ -39,6 +39,10 @@ namespace Evdania.Extran.Data.DataObjects
         private bool? fehlenderEinzugsflaechenTyp;
         private bool? einzugsflaecheFehlendeHaltung;
         private bool? multipartDonutFlaechenVorhanden;
+        // the model check options of 056's FrmOptionen (high points, low points, drops)
+        private bool? hochpunkt;
+        private bool? tiefpunkt;
+        private bool? absturz;
 
         #endregion Members
 
@@ -148,6 +152,42 @@ namespace Evdania.Extran.Data.DataObjects
             set
             {
                 SetVariable(ref anfangsgefaelle, "AnfangsgefWarnung", value);
+            }
+        }
+
+        public bool HochpunktWarnung
+        {
+            get
+            {
+                return GetVariable(ref hochpunkt, "HochpunktWarnung", true);
+            }
+            set
+            {
+                SetVariable(ref hochpunkt, "HochpunktWarnung", value);
+            }
+        }
+
+        public bool TiefpunktWarnung
+        {
+            get
+            {
+                return GetVariable(ref tiefpunkt, "TiefpunktWarnung", true);
+            }
+            set
+            {
+                SetVariable(ref tiefpunkt, "TiefpunktWarnung", value);
+            }
+        }
+
+        public bool AbsturzWarnung
+        {
+            get
+            {
+                return GetVariable(ref absturz, "AbsturzWarnung", true);
+            }
+            set
+            {
+                SetVariable(ref absturz, "AbsturzWarnung", value);
             }
         }
 

@@ -26,6 +26,8 @@ namespace Evdania.Gui.Controls
         public const string HystemExperte = "HystemExperte";
         public const string ExtranExperte = "ExtranExperte";
         public const string Erweiterungen = "ShowErweiterungen";
+        /// <summary>The project's comment (the variable 084's net file import and export read and write).</summary>
+        public const string Kommentar = "Kommentar";
         public const string Schneeschmelze = "Schneeschmelze";
         public const string Koordinatensystem = "Koordinatensystem";
         public const string HoehenbezugssystemNeu = "HoehenbezugssystemNeu";

@@ -51,6 +51,28 @@ namespace Evdania.Gui.Forms
             }
         }
 
+        /// <summary>
+        /// Writes the settings to a file; false (and the exception) when it cannot be written.
+        /// </summary>
+        public bool SaveToFile(string fileName, out Exception exception)
+        {
+            exception = null;
+            try
+            {
+                using (var writer = new StreamWriter(fileName))
+                    new XmlSerializer(typeof(EditorEinstellungen)).Serialize(writer, this);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                exception = ex;
+                return false;
+            }
+        }
+
+        /// <summary>The net view shows the context menu of the objects (the editor's input settings page sets it).</summary>
+        public static bool ShowMenueFuerObjekte { get; set; } = true;
+
         /// <summary>Writes the settings to the settings file in a folder.</summary>
         public void Save(string folder)
         {

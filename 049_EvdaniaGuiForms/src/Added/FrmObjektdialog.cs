@@ -41,6 +41,10 @@ namespace Evdania.Gui.Forms
 
         /// <summary>The object shown.</summary>
         protected Objekttyp currentEntity;
+        /// <summary>The object shown before the current one (the derived dialogs save their lists into it).</summary>
+        protected Objekttyp lastEntity;
+        /// <summary>Told of the object shown (the net view's handler of pending changes, e.g. moved nodes); set by the derived dialog's Init.</summary>
+        protected IEntityPendingChangeEventHandling _EntityPendingChangedEventHandling;
 
         protected INetzansichtOwner netzansichtOwner;
 
@@ -116,7 +120,7 @@ namespace Evdania.Gui.Forms
         /// <summary>The tab control of the derived dialog (null when it has none).</summary>
         public virtual TabControl MainTab => Controls.OfType<TabControl>().FirstOrDefault();
 
-        public void InitDialogWithObject(object entity, EvdaniaSystem ExtranSystem, INetzansichtOwner netzansichtOwner)
+        public virtual void InitDialogWithObject(object entity, EvdaniaSystem ExtranSystem, INetzansichtOwner netzansichtOwner)
         {
             InitDialog(entity as Objekttyp, ExtranSystem, netzansichtOwner);
         }
@@ -257,11 +261,14 @@ namespace Evdania.Gui.Forms
             if (currentEntity != null)
             {
                 currentEntity.PropertyChanged -= Entity_PropertyChanged;
+                _EntityPendingChangedEventHandling?.RemoveEntityChangePending(this, currentEntity);
             }
+            lastEntity = currentEntity;
             currentEntity = entity;
             if (currentEntity != null)
             {
                 currentEntity.PropertyChanged += Entity_PropertyChanged;
+                _EntityPendingChangedEventHandling?.AddEntityChangePending(this, currentEntity);
                 Text = string.Format(Resources.Objektdialog, currentEntity.Name);
             }
             bool bSetLastPosition = false;
@@ -327,6 +334,32 @@ namespace Evdania.Gui.Forms
             dropDownErweiterungen.Visible = mapExtensions.Count > 0;
         }
 
+        /// <summary>
+        /// Checks the name of the object shown (or the name given): it must not be empty nor be the name of another
+        /// object of the type; else the dialog says so and the result is false.
+        /// </summary>
+        public virtual bool CheckEntityName(string name = null)
+        {
+            if (currentEntity == null)
+            {
+                return false;
+            }
+            name = name ?? currentEntity.Name;
+            if (string.IsNullOrWhiteSpace(name))
+            {
+                MessageBox.Show(this, Resources.BitteNamenEingeben, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
+            if (ExtranSystem != null
+                && ExtranSystem.GetList<Objekttyp>(e => !ReferenceEquals(e, currentEntity) && e.Name == name).Count > 0)
+            {
+                MessageBox.Show(this, string.Format(Resources.NichtEindeutigerNameInDieserTabelle, name), Text,
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
+            return true;
+        }
+
         /// <summary>Validates the object shown again and shows its error.</summary>
         public virtual void ValidateCurrentEntity()
         {
@@ -349,8 +382,14 @@ namespace Evdania.Gui.Forms
                 currentEntity.Validate();
                 currentEntity.Accept();
             }
+            OnCloseClicked();
             DialogResult = DialogResult.OK;
             Close();
+        }
+
+        /// <summary>Called when the dialog is closed with OK, after the object took its values.</summary>
+        protected virtual void OnCloseClicked()
+        {
         }
 
         /// <summary>Takes back the changes of the object shown and closes.</summary>
@@ -381,12 +420,29 @@ namespace Evdania.Gui.Forms
             funcInitialize?.Invoke(neu);
             bindingSource1.Add(neu);
             bindingSource1.Position = bindingSource1.IndexOf(neu);
+            OnItemAdded();
+        }
+
+        /// <summary>Called after a new object was created and is shown.</summary>
+        protected virtual void OnItemAdded()
+        {
+        }
+
+        /// <summary>Asked before the object at the index is deleted; setting cancel keeps it.</summary>
+        public virtual void FrmObjektdialog_RemovingItem(object sender, int index, ref bool cancel)
+        {
         }
 
         /// <summary>Deletes the object shown after asking.</summary>
         protected virtual void btnLoeschen_Click(object sender, EventArgs e)
         {
             if (currentEntity == null || ExtranSystem == null)
+            {
+                return;
+            }
+            bool cancel = false;
+            FrmObjektdialog_RemovingItem(this, bindingSource1.Position, ref cancel);
+            if (cancel)
             {
                 return;
             }
@@ -406,6 +462,7 @@ namespace Evdania.Gui.Forms
                 if (currentEntity != null)
                 {
                     currentEntity.PropertyChanged -= Entity_PropertyChanged;
+                    _EntityPendingChangedEventHandling?.RemoveEntityChangePending(this, currentEntity);
                 }
                 components?.Dispose();
             }

@@ -75,7 +75,7 @@ namespace Evdania.HE_Editor.Core
       this.gridTypTabellarisch.Visible = false;
       switch ((this.currentEntity as AbzweigDO).Typ)
       {
-        case Evdania.Extran.Simulation.EAbzweig.TabelleStrangakkumulation:
+        case Evdania.Extran.Simulation.EAbzweig.Abschlag:
           this.ucStartdurchfluss.Visible = true;
           break;
         case Evdania.Extran.Simulation.EAbzweig.Tabelle:

@@ -1,13 +1,8 @@
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
-using Evdania.Extran.Net;
 using Evdania.Extran.Simulation;
-using Evdania.Framework.Basestructures;
-using Evdania.Framework.Basestructures.Enums;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
-using Evdania.Messdaten.Business.MessdatenLogik;
 using System;
 using System.Windows.Forms;
 
@@ -98,14 +93,14 @@ namespace Evdania.HE_Editor.Core
             // The hide branch leaves ucMessdaten and ucKonstanterWasserspiegel alone; their state
             // is set by the two independent checks further down, so each type lands on exactly one
             // grid combination.
-            if (singleAuslassDO.Typ == EAuslasstyp.KonstanterWasserspiegel || singleAuslassDO.Typ == EAuslasstyp.StauzielDachrinne
-                || singleAuslassDO.Typ == EAuslasstyp.UeberlaufschwelleRinneRechteck || singleAuslassDO.Typ == EAuslasstyp.Messdatenreihe)
+            if (singleAuslassDO.Typ == EAuslasstyp.Konstant
+                || singleAuslassDO.Typ == EAuslasstyp.Frei || singleAuslassDO.Typ == EAuslasstyp.Abflussmengen)
             {
                 gridStuetzpunkte.Visible = false;
                 gridZeitreihe.Visible = false;
             }
 
-            if (singleAuslassDO.Typ == EAuslasstyp.Stuetzpunkttabelle)
+            if (singleAuslassDO.Typ == EAuslasstyp.Tide)
             {
                 gridStuetzpunkte.Visible = true;
                 gridZeitreihe.Visible = false;
@@ -117,9 +112,9 @@ namespace Evdania.HE_Editor.Core
                 gridZeitreihe.Visible = true;
             }
 
-            // Messdatenreihe also matches the hide-both-grids branch above, so it shows only the
+            // Measured data (Abflussmengen) also matches the hide-both-grids branch above, so it shows only the
             // measured-data picker.
-            if (singleAuslassDO.Typ == EAuslasstyp.Messdatenreihe)
+            if (singleAuslassDO.Typ == EAuslasstyp.Abflussmengen)
             {
                 ucMessdaten.Visible = true;
             }
@@ -128,7 +123,7 @@ namespace Evdania.HE_Editor.Core
                 ucMessdaten.Visible = false;
             }
 
-            if (singleAuslassDO.Typ == EAuslasstyp.StauzielDachrinne)
+            if (singleAuslassDO.Typ == EAuslasstyp.Konstant)
             {
                 ucKonstanterWasserspiegel.Enabled = true;
             }

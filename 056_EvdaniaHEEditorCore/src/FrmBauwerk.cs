@@ -8,12 +8,9 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using Evdania.HE_Editor.Core;
-using Evdania.Gips.Interface;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 using Evdania.Basestructures;
-using Evdania.Extran.Data.DataObjectsEnums;
-using Evdania.Extran.Gui.Editoren;
 
 namespace Evdania.HE_Editor.Core
 {
@@ -205,8 +202,8 @@ namespace Evdania.HE_Editor.Core
         {
             base.OnEntityPropertyChanged(sender, e);
 
-            if (e.PropertyName == ExtranDataObjectsConstants.BauwerkDO.Ereignisbilanzierung ||
-                e.PropertyName == ExtranDataObjectsConstants.BauwerkDO.EreignisIndividuell)
+            if (e.PropertyName == nameof(BauwerkDO.Ereignisbilanzierung) ||
+                e.PropertyName == nameof(BauwerkDO.EreignisIndividuell))
             {
                 this.ucEreignisbilanzierung1.Init();
             }
@@ -221,7 +218,7 @@ namespace Evdania.HE_Editor.Core
 
             // Only a change of ArtDWAA166 can change whether the fictive central basin group is
             // shown, so visibility is refreshed just then.
-            if(e.PropertyName == ExtranDataObjectsConstants.BauwerkDO.ArtDWAA166)
+            if(e.PropertyName == nameof(BauwerkDO.ArtDWAA166))
             {
                 this.ShowFiktivesZentralbeckenParameter();
             }
@@ -302,7 +299,7 @@ namespace Evdania.HE_Editor.Core
                         // holds any elements of this type. An empty string means nothing of this
                         // type is selected, so the type is skipped and ExecuteAddElementsAusListe
                         // is not called for it.
-                        bindingSource.Filter = netzansichtOwner.SelectionAsFilter(entityTypeName, ExtranDataObjectsConstants.ModellobjektDO.Name);
+                        bindingSource.Filter = netzansichtOwner.SelectionAsFilter(entityTypeName, nameof(BauwerkDO.Name));
                         if (bindingSource.Filter.Length > 0)
                         {
                             (currentEntity as BauwerkDO).ExecuteAddElementsAusListe(entityTypeName, bs, cboxMitAngschlElementen.Checked);
@@ -336,7 +333,7 @@ namespace Evdania.HE_Editor.Core
                         // filter is built from the element names selected in that table.
                         if (dict.TryGetValue(name, out lstSelectedElements))
                         {
-                            filterString = Evdania.Gui.Forms.HelperClass.GetGridFilterAusdruck(lstSelectedElements, ExtranDataObjectsConstants.ModellobjektDO.Name);
+                            filterString = Evdania.Gui.Forms.HelperClass.GetGridFilterAusdruck(lstSelectedElements, nameof(BauwerkDO.Name));
                         }
                         bindingSource.Filter = filterString;
                         // A table whose selection produces no filter expression is skipped.
@@ -444,7 +441,7 @@ namespace Evdania.HE_Editor.Core
                         BindingSource bindingSource = new BindingSource(bs, "");
                         // As in the add handler, an empty filter means nothing of this type is
                         // selected in the map, and nothing is removed for that type.
-                        bindingSource.Filter = netzansichtOwner.SelectionAsFilter(entityTypeName, ExtranDataObjectsConstants.ModellobjektDO.Name);
+                        bindingSource.Filter = netzansichtOwner.SelectionAsFilter(entityTypeName, nameof(BauwerkDO.Name));
                         if (bindingSource.Filter.Length > 0)
                         {
                             (currentEntity as BauwerkDO).ExecuteDeleteElementsAusListe(entityTypeName, bs, cboxMitAngschlElementen.Checked);
@@ -475,7 +472,7 @@ namespace Evdania.HE_Editor.Core
                         List<string> lstSelectedElements = null;
                         if (dict.TryGetValue(name, out lstSelectedElements))
                         {
-                            filterString = Evdania.Gui.Forms.HelperClass.GetGridFilterAusdruck(lstSelectedElements, ExtranDataObjectsConstants.ModellobjektDO.Name);
+                            filterString = Evdania.Gui.Forms.HelperClass.GetGridFilterAusdruck(lstSelectedElements, nameof(BauwerkDO.Name));
                         }
                         bindingSource.Filter = filterString;
                         if (bindingSource.Filter.Length > 0)

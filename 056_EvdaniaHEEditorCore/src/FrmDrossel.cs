@@ -102,7 +102,7 @@ namespace Evdania.HE_Editor.Core
             gridTabelle.SetCaptions();
             // Double header height is needed because the captions carry units and can wrap onto
             // two lines.
-            gridTabelle.SetColHeaderHeight(ColumnCaptionHeightFaktor.Zweifach);
+            gridTabelle.SetColHeaderHeight(ColumnCaptionHeightFaktor.Doppelt);
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace Evdania.HE_Editor.Core
                 // access.
                 DrosselDO drosselDO = currentEntity as DrosselDO;
 
-                if (drosselDO.Typ == EDrossel.SchwellenartigeDrossel)
+                if (drosselDO.Typ == EDrossel.Funktional)
                 {
                     ucExponent.Visible = true;
                     ucKoeffizient.Visible = true;

@@ -13,8 +13,8 @@ namespace Evdania.HE_Editor.Core
     {
       InitializeComponent();
       kreis = Extran.Data.DataObjects.ProfilListeDO.ProfilArtNameZeb(Extran.Simulation.EProfiltyp.KREIS);
-      maul = Extran.Data.DataObjects.ProfilListeDO.ProfilArtNameZeb(Extran.Simulation.EProfiltyp.MAUL);
-      ei = Extran.Data.DataObjects.ProfilListeDO.ProfilArtNameZeb(Extran.Simulation.EProfiltyp.EI);
+      maul = Extran.Data.DataObjects.ProfilListeDO.ProfilArtNameZeb(Extran.Simulation.EProfiltyp.Maul);
+      ei = Extran.Data.DataObjects.ProfilListeDO.ProfilArtNameZeb(Extran.Simulation.EProfiltyp.Ei);
     }
 
     string kreis = "kreis";
@@ -27,8 +27,8 @@ namespace Evdania.HE_Editor.Core
       gridListe.Columns[0].ValueItems.Values.Clear();
       // The Art column holds the integer shape code; these items show the shape name in its place.
       gridListe.Columns[0].ValueItems.Values.Add(new C1.Win.TrueDBGrid.ValueItem(((int)Extran.Simulation.EProfiltyp.KREIS).ToString(), kreis));
-      gridListe.Columns[0].ValueItems.Values.Add(new C1.Win.TrueDBGrid.ValueItem(((int)Extran.Simulation.EProfiltyp.EI).ToString(), ei));
-      gridListe.Columns[0].ValueItems.Values.Add(new C1.Win.TrueDBGrid.ValueItem(((int)Extran.Simulation.EProfiltyp.MAUL).ToString(), maul));
+      gridListe.Columns[0].ValueItems.Values.Add(new C1.Win.TrueDBGrid.ValueItem(((int)Extran.Simulation.EProfiltyp.Ei).ToString(), ei));
+      gridListe.Columns[0].ValueItems.Values.Add(new C1.Win.TrueDBGrid.ValueItem(((int)Extran.Simulation.EProfiltyp.Maul).ToString(), maul));
       gridListe.Columns[0].ValueItems.Translate = true;
     }
 
@@ -104,18 +104,18 @@ namespace Evdania.HE_Editor.Core
         foreach(int h in pl.DurchmesserEi)
         {
           var r = tabelle.NewRow();
-          r["Art"] = (int)Extran.Simulation.EProfiltyp.EI;
+          r["Art"] = (int)Extran.Simulation.EProfiltyp.Ei;
           r["Hoehe"] = h;
-          r["Breite"] = Extran.Data.DataObjects.ProfilListeDO.CalcBreite(Extran.Simulation.EProfiltyp.EI, h);
+          r["Breite"] = Extran.Data.DataObjects.ProfilListeDO.CalcBreite(Extran.Simulation.EProfiltyp.Ei, h);
           RemoveFromBlist(Extran.Data.DataObjects.ProfilDIN.GetProfilTypByName(ei), h);
           tabelle.Rows.Add(r);
         }
         foreach(int h in pl.DurchmesserMaul)
         {
           var r = tabelle.NewRow();
-          r["Art"] = (int)Extran.Simulation.EProfiltyp.MAUL;
+          r["Art"] = (int)Extran.Simulation.EProfiltyp.Maul;
           r["Hoehe"] = h;
-          r["Breite"] = Extran.Data.DataObjects.ProfilListeDO.CalcBreite(Extran.Simulation.EProfiltyp.MAUL, h);
+          r["Breite"] = Extran.Data.DataObjects.ProfilListeDO.CalcBreite(Extran.Simulation.EProfiltyp.Maul, h);
           RemoveFromBlist(Extran.Data.DataObjects.ProfilDIN.GetProfilTypByName(maul), h);
           tabelle.Rows.Add(r);
         }
@@ -146,8 +146,8 @@ namespace Evdania.HE_Editor.Core
           if (tabelle.Rows[a][1] != System.DBNull.Value)
           {
             if (typ == (int)Extran.Simulation.EProfiltyp.KREIS) kr.Add((int)tabelle.Rows[a][1]);
-            if (typ == (int)Extran.Simulation.EProfiltyp.EI) ei.Add((int)tabelle.Rows[a][1]);
-            if (typ == (int)Extran.Simulation.EProfiltyp.MAUL) ma.Add((int)tabelle.Rows[a][1]);
+            if (typ == (int)Extran.Simulation.EProfiltyp.Ei) ei.Add((int)tabelle.Rows[a][1]);
+            if (typ == (int)Extran.Simulation.EProfiltyp.Maul) ma.Add((int)tabelle.Rows[a][1]);
           }
         }
 
@@ -329,13 +329,13 @@ namespace Evdania.HE_Editor.Core
 
           foreach (var pr in list.OrderBy(s => s.Hoehe))
           {
-            if (pr.EPTyp == Extran.Simulation.EProfiltyp.EI)
+            if (pr.EPTyp == Extran.Simulation.EProfiltyp.Ei)
               InsertInBlist(pr);
           }
 
           foreach (var pr in list.OrderBy(s => s.Hoehe))
           {
-            if (pr.EPTyp == Extran.Simulation.EProfiltyp.MAUL)
+            if (pr.EPTyp == Extran.Simulation.EProfiltyp.Maul)
               InsertInBlist(pr);
           }
 

@@ -426,7 +426,7 @@ namespace Evdania.HE_Editor.Core
          // pumpeStufenGrid1
          // 
          resources.ApplyResources(this.pumpeStufenGrid1, "pumpeStufenGrid1");
-         this.pumpeStufenGrid1.CellTips = C1.Win.TrueDBGrid.CellTipEnum.ToolTip;
+         this.pumpeStufenGrid1.CellTips = C1.Win.TrueDBGrid.CellTipEnum.Floating;
          this.pumpeStufenGrid1.CustomActions = null;
          this.pumpeStufenGrid1.DialogIsClosed = false;
          this.pumpeStufenGrid1.Images.Add(((System.Drawing.Image)(resources.GetObject("pumpeStufenGrid1.Images"))));
@@ -445,20 +445,20 @@ namespace Evdania.HE_Editor.Core
          // c1Chart1
          // 
          resources.ApplyResources(this.c1Chart1, "c1Chart1");
-         this.c1Chart1.AnimationLoad.Direction = C1.Chart.AnimationDirection.RightToLeft;
+         this.c1Chart1.AnimationLoad.Direction = C1.Chart.AnimationDirection.X;
          this.c1Chart1.AnimationLoad.Duration = 400;
          this.c1Chart1.AnimationLoad.Easing = C1.Chart.Easing.Linear;
-         this.c1Chart1.AnimationLoad.Type = C1.Chart.AnimationType.Grow;
+         this.c1Chart1.AnimationLoad.Type = C1.Chart.AnimationType.All;
          this.c1Chart1.AnimationSettings = C1.Chart.AnimationSettings.Load;
          this.c1Chart1.AnimationUpdate.Duration = 400;
          this.c1Chart1.AnimationUpdate.Easing = C1.Chart.Easing.Linear;
-         this.c1Chart1.AnimationUpdate.Type = C1.Chart.AnimationType.Grow;
+         this.c1Chart1.AnimationUpdate.Type = C1.Chart.AnimationType.All;
          this.c1Chart1.AxisX.AxisLine = true;
          this.c1Chart1.AxisX.Chart = this.c1Chart1;
          this.c1Chart1.AxisX.DataSource = null;
          this.c1Chart1.AxisX.Formatter = null;
          this.c1Chart1.AxisX.GroupProvider = null;
-         this.c1Chart1.AxisX.GroupSeparator = C1.Chart.AxisGroupSeparator.Auto;
+         this.c1Chart1.AxisX.GroupSeparator = C1.Chart.AxisGroupSeparator.None;
          this.c1Chart1.AxisX.GroupTitleAlignment = C1.Chart.AxisLabelAlignment.Center;
          this.c1Chart1.AxisX.GroupVisibilityLevel = 0;
          this.c1Chart1.AxisX.MajorGrid = true;
@@ -474,7 +474,7 @@ namespace Evdania.HE_Editor.Core
          this.c1Chart1.AxisY.DataSource = null;
          this.c1Chart1.AxisY.Formatter = null;
          this.c1Chart1.AxisY.GroupProvider = null;
-         this.c1Chart1.AxisY.GroupSeparator = C1.Chart.AxisGroupSeparator.Auto;
+         this.c1Chart1.AxisY.GroupSeparator = C1.Chart.AxisGroupSeparator.None;
          this.c1Chart1.AxisY.GroupTitleAlignment = C1.Chart.AxisLabelAlignment.Center;
          this.c1Chart1.AxisY.GroupVisibilityLevel = 0;
          this.c1Chart1.AxisY.MajorGrid = true;
@@ -490,7 +490,7 @@ namespace Evdania.HE_Editor.Core
          this.c1Chart1.DataLabel.Border = false;
          this.c1Chart1.DataLabel.ConnectingLine = false;
          this.c1Chart1.DataLabel.Content = null;
-         this.c1Chart1.DataLabel.ContentOptions = C1.Chart.ContentOptions.YValue;
+         this.c1Chart1.DataLabel.ContentOptions = C1.Chart.ContentOptions.Y;
          this.c1Chart1.DataLabel.MaxAutoLabels = 100;
          this.c1Chart1.DataLabel.MaxLines = 0;
          this.c1Chart1.DataLabel.MaxWidth = 0;

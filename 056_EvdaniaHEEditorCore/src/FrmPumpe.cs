@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.GUI.Presenter;
 using Evdania.Extran.Simulation;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Controls.C1Extensions;
@@ -145,7 +144,7 @@ namespace Evdania.HE_Editor.Core
             ucAnfangsstatus.Enabled = entity.Typ != EPumpentyp.Kennlinie;
             // Offline and Kennlinie pumps do not use a control manhole, so both the picker and the
             // take-node button are disabled for them.
-            btnTakeKnoten.Enabled = ucSteuerschacht.Enabled = entity.Typ != EPumpentyp.Offline && entity.Typ != EPumpentyp.Kennlinie;
+            btnTakeKnoten.Enabled = ucSteuerschacht.Enabled = entity.Typ != EPumpentyp.OffLine && entity.Typ != EPumpentyp.Kennlinie;
          }
       }
 
@@ -162,14 +161,14 @@ namespace Evdania.HE_Editor.Core
             // bindings.
             switch (entity.Typ)
             {
-               case EPumpentyp.Abhaengig:
+               case EPumpentyp.OnLineWasserstandKontinuierlich:
                   c1Chart1.Series[0].ChartType = C1.Chart.ChartType.Line;
                   c1Chart1.Series[0].Binding = pumpeStufenGrid1.Daten.Columns[0].ColumnName;
                   c1Chart1.Series[0].BindingX = pumpeStufenGrid1.Daten.Columns[1].ColumnName;
                   c1Chart1.Series[1].Visibility = C1.Chart.SeriesVisibility.Hidden;
                   c1Chart1.AxisX.Title = Resources.PumpeChartXAchse;
                   break;
-               case EPumpentyp.AbhaengigvonWasserstandsdifferenz:
+               case EPumpentyp.OnLineWasserstandsdifferenz:
                   c1Chart1.Series[0].ChartType = C1.Chart.ChartType.Line;
                   c1Chart1.Series[0].Binding = pumpeStufenGrid1.Daten.Columns[0].ColumnName;
                   c1Chart1.Series[0].BindingX = pumpeStufenGrid1.Daten.Columns[1].ColumnName;
@@ -177,7 +176,7 @@ namespace Evdania.HE_Editor.Core
                   c1Chart1.AxisX.Title = Resources.PumpeChartXAchseWasserstandsdifferenz;
 
                   break;
-               case EPumpentyp.Digital:
+               case EPumpentyp.OnLineWasserstand:
                   c1Chart1.Series[0].ChartType = C1.Chart.ChartType.XYPlot;
                   c1Chart1.Series[0].BindingX = pumpeStufenGrid1.Daten.Columns[2].ColumnName;
                   c1Chart1.Series[1].Visibility = C1.Chart.SeriesVisibility.Visible;
@@ -185,7 +184,7 @@ namespace Evdania.HE_Editor.Core
                   c1Chart1.Series[0].Binding = c1Chart1.Series[1].Binding = pumpeStufenGrid1.Daten.Columns[0].ColumnName;
                   c1Chart1.AxisX.Title = Resources.PumpeChartXAchse;
                   break;
-               case EPumpentyp.Offline:
+               case EPumpentyp.OffLine:
                   c1Chart1.Series[0].ChartType = C1.Chart.ChartType.XYPlot;
                   c1Chart1.Series[0].BindingX = pumpeStufenGrid1.Daten.Columns[2].ColumnName;
                   c1Chart1.Series[1].Visibility = C1.Chart.SeriesVisibility.Visible;

@@ -9,7 +9,7 @@ internal static class ParentHelper
         /// Walks up from the control's parent, so the control itself never counts. Returns the
         /// nearest enclosing object dialog, or null when no ancestor implements it.
         /// </summary>
-        public static IFrmObjektDialog GetParentObjektdialog(Control control)
+        public static IFrmObjektDialog GetParentObjektdialog(this Control control)
         {
             for (var current = control.Parent; current != null; current = current.Parent)
             {

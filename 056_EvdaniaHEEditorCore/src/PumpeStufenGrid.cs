@@ -156,20 +156,20 @@ public class PumpeStufenGrid : EvdaniaGridKeyValuePair
             // Only threshold and offline control use a switch-off level.
             switch (pumpe.Typ)
             {
-                case EPumpentyp.Kontinuierlich:
+                case EPumpentyp.OnLineWasserstandKontinuierlich:
                     Columns[1].Caption = string.Format(Properties.Resources.PumpeStufenGridWasserstandKontinuierlich, pumpe?.EvdaniaSystem?.Hoehenbezugssystem);
                     Splits[0].DisplayColumns[2].Visible = false;
                     break;
-                case EPumpentyp.Druckdifferenz:
+                case EPumpentyp.OnLineWasserstandsdifferenz:
                     Columns[1].Caption = Properties.Resources.PumpeStufenGridWasserstandDifferenz;
                     Splits[0].DisplayColumns[2].Visible = false;
                     break;
-                case EPumpentyp.Schwelle:
+                case EPumpentyp.OnLineWasserstand:
                     Columns[1].Caption = string.Format(Properties.Resources.PumpeStufenGridWasserstandHoch, pumpe?.EvdaniaSystem?.Hoehenbezugssystem);
                     Columns[2].Caption = string.Format(Properties.Resources.PumpeStufenGridWasserstandRunter, pumpe?.EvdaniaSystem?.Hoehenbezugssystem);
                     Splits[0].DisplayColumns[2].Visible = true;
                     break;
-                case EPumpentyp.OfflineRegelung0_1:
+                case EPumpentyp.OffLine:
                     Columns[1].Caption = Properties.Resources.PumpeStufenGridOfflineHoch;
                     Columns[2].Caption = Properties.Resources.PumpeStufenGridOfflineRunter;
                     Splits[0].DisplayColumns[2].Visible = true;
@@ -386,8 +386,8 @@ public class PumpeStufenGrid : EvdaniaGridKeyValuePair
     {
         switch (typ)
         {
-            case EPumpentyp.Schwelle:
-            case EPumpentyp.OfflineRegelung0_1:
+            case EPumpentyp.OnLineWasserstand:
+            case EPumpentyp.OffLine:
                 return 3;
             default:
                 return 2;

@@ -1,6 +1,5 @@
 using C1.Win.TrueDBGrid;
 using Evdania.Business.Framework;
-using Evdania.Extran.Base;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;

@@ -1,6 +1,5 @@
 using C1.Win.TrueDBGrid;
 using Evdania.Business.Framework;
-using Evdania.Extran.Base;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
@@ -82,15 +81,15 @@ namespace Evdania.HE_Editor.Core
             switch (obenUnten)
             {
                 case eObenUnten.Alle:
-                    this.evdaniaRefGrid1.Init(dataSource, this.ShowAlle, true);
+                    this.evdaniaRefGrid1.Init(dataSource, this.ShowAlle, true, null);
                     break;
 
                 case eObenUnten.Oben:
-                    this.evdaniaRefGrid1.Init(dataSource, this.ShowObereKante, true);
+                    this.evdaniaRefGrid1.Init(dataSource, this.ShowObereKante, true, null);
                     break;
 
                 case eObenUnten.Unten:
-                    this.evdaniaRefGrid1.Init(dataSource, this.ShowUntereKante, true);
+                    this.evdaniaRefGrid1.Init(dataSource, this.ShowUntereKante, true, null);
                     break;
             }
         }
@@ -156,7 +155,7 @@ namespace Evdania.HE_Editor.Core
                 case eObenUnten.Alle:
                     break;
             }
-            HelperClass.SetErrorProviderTextAndIcon(MyDataSource.Current as BusinessEntity, property, this, errorProvider, warningProvider);
+            Gui.Forms.HelperClass.SetErrorProviderTextAndIcon(MyDataSource.Current as BusinessEntity, property, this, errorProvider, warningProvider);
         }
 
         /// <summary>

@@ -242,7 +242,7 @@ namespace Evdania.HE_Editor.Core
 					abwasserbehandlung.KnotenRef = Current;
 					if (!string.IsNullOrEmpty(abwasserbehandlung.Stoff))
 					{
-						abwasserbehandlung.SetName(Current?.Name, abwasserbehandlung.Stoff);
+						abwasserbehandlung.Name = AbwasserbehandlungDO.GetName(Current?.Name, abwasserbehandlung.Stoff);
 					}
 				}
 				abwasserbehandlung.Validate();

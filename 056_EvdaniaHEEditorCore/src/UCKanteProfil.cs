@@ -143,13 +143,13 @@ namespace Evdania.HE_Editor.Core
                 // kein Sonderprofil
                 ucSonderprofilbezeichnung.Enabled = false;
 
-                bool istFreigeformt = currentKante.Profiltyp == EProfiltyp.FREIFORM;
+                bool istFreigeformt = currentKante.Profiltyp == EProfiltyp.Freiform;
                 ucGeometrie3.Enabled = istFreigeformt;
                 ucGeometrie4.Enabled = istFreigeformt;
 
                 ucGeometrie2.Enabled = istFreigeformt;
 
-                // FREIFORM has already enabled fields 2 to 4. The list below decides Geometrie2
+                // Freiform has already enabled fields 2 to 4. The list below decides Geometrie2
                 // and, for three profile types, Geometrie3 for every other type. Geometrie4 stays
                 // disabled for all of them.
                 if (!istFreigeformt)
@@ -160,9 +160,9 @@ namespace Evdania.HE_Editor.Core
                         || currentKante.Profiltyp == EProfiltyp.PRINZ_S
                         || currentKante.Profiltyp == EProfiltyp.ST_VENANT
                         || currentKante.Profiltyp == EProfiltyp.RechteckOffen
-                        || currentKante.Profiltyp == EProfiltyp.TRAPEZ_OF
+                        || currentKante.Profiltyp == EProfiltyp.TrapezOffen
                         || currentKante.Profiltyp == EProfiltyp.EIFORM
-                        || currentKante.Profiltyp == EProfiltyp.UPROFIL
+                        || currentKante.Profiltyp == EProfiltyp.U_Profil
                         || currentKante.Profiltyp == EProfiltyp.NKANAL
                         || currentKante.Profiltyp == EProfiltyp.UNDEFINIERT_O)
                     {

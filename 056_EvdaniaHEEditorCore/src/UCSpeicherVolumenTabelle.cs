@@ -127,7 +127,7 @@ public partial class UCSpeicherVolumenTabelle : EvdaniaControlContainer
         // up to ground level.
         if (CurrentEntity is not SpeicherschachtDO spsch || spsch.Typ != ESpeicherschacht.Schacht)
         {
-            if (CurrentEntity is not VersickerungselementDO versickerungselement || versickerungselement.Typ != Evdania.Extran.Simulation.EVersickerungsbauwerk.Schacht)
+            if (CurrentEntity is not VersickerungselementDO versickerungselement || versickerungselement.Typ != Evdania.Extran.Simulation.EVersickerungselement.Schacht)
             {
                 ereigniswerk.HoeheVollfuellung = ereigniswerk.Gelaendehoehe;
             }
@@ -214,7 +214,7 @@ public partial class UCSpeicherVolumenTabelle : EvdaniaControlContainer
 
     private void PasteFromClipboard()
     {
-        var clipboardTexts = HelperClass.PrepareClipboardText();
+        var clipboardTexts = Gui.Forms.HelperClass.PrepareClipboardText();
         if (clipboardTexts.Length == 0)
         {
             return;

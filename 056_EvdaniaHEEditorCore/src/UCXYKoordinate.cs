@@ -88,7 +88,7 @@ namespace Evdania.HE_Editor.Core
                             // state, cursor or tooltip change is used for it.
                             customActions.StartPickingCoordinate((x, y) =>
                                 this.SetCoordiantesWithQuestion(entity, x, y), 
-                                entity.GetDisplayName()+" "+ entity.Name);
+                                entity.Objektart+" "+ entity.Name);
                         }
                     }
                     else

@@ -13,9 +13,13 @@ namespace Evdania.HE_Editor.Core
     /// <summary>
     /// Zeigt alle dem aktuellen Element zugeodrneten Gruppen
     /// </summary>
-    public partial class UcZugeordneteGruppen : UserControl
+    public partial class UcZugeordneteGruppen : UserControl, IUserControlWithCustomAction
     {
         private BusinessEntity currentEntity;
+
+        /// <summary>The dialog's undo steps (set by the object dialogs that hold it).</summary>
+        public IObjektDialogCustomActions CustomActions { get; set; }
+        public bool DialogIsClosed { get; set; }
         /// <summary>
         /// Filter passed to the grid: only group assignments are listed, whatever else the binding
         /// source exposes.

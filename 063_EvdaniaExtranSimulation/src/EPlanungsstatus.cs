@@ -28,6 +28,8 @@ namespace Evdania.Extran.Simulation
         // Names 064 uses
         Zubau = Geplant, Kassiert = Verfuellt, Zubau_Bestand = 8,
         // Names 097 uses
-        KA_Null = KeineAngabe, KeineAngaben = KeineAngabe, Verfüllt = Verfuellt
+        KA_Null = KeineAngabe, KeineAngaben = KeineAngabe, Verfüllt = Verfuellt,
+        // the status under which 056's manhole dialog locks the pressure-tight lid
+        DependentStatus = 9
     }
 }

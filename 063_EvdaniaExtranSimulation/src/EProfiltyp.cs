@@ -154,6 +154,13 @@ namespace Evdania.Extran.Simulation
         // Names 080's pipe editor uses (values guessed: the open and the closed special profile, and new shapes)
         ssOffenesProfil = Sonderprofil_neu, ssGeschlossenesSonderprofil = Sonderprofil,
         ssZwei_Halbellipsen = 248, ssEiprofil = 249, ssEiBiologisch = 250, ssStumpfeiVollstrahl = 251,
-        Freiform = 252, Zusammengesetzt = 253, Verbundquerschnitt = 254
+        Freiform = 252, Zusammengesetzt = 253, Verbundquerschnitt = 254,
+        // Names of the older profile list the pipe dialog (056's UCKanteProfil, TooltipProvider) uses: the special profile on
+        // an open NKanal profile, profiles with a second (and a third) geometry value, St. Venant (width read as roughness)
+        SONDERPROFIL_S = 255, PRINZ_S = 256, ST_VENANT = 257, NKANAL = 258, EIFORM = 259, UNDEFINIERT_O = 260,
+        MAULPROFIL = 261, EIPROFIL = 262, EUPROFIL = 263, MaulNachDWA612 = 264,
+        // Width tables of 090's CrossSectionDrawingHelper that no shape above has
+        KREISPROF = 265, RECHTECKPROF = 266, HUFEISEN2PROF = 267, HUFEISEN3PROF = 268, KASSETTENPROF = 269,
+        DREIECKPROF = 270, HEBOIL1PROF = 271, HEBOIL2PROF = 272, HEBOEIPROF = 273
     }
 }

@@ -13,6 +13,8 @@ namespace Evdania.Extran.Simulation
         // Names the ISYBAU XML import and export (054) use
         gesetzt = Tabellarisch, VOLUMENKENNLINIE = Tabellarisch, Kegel = 2,
         // Names 064 uses
-        Zylinder = Funktional, Gelaendehoehe = 3
+        Zylinder = Funktional, Gelaendehoehe = 3,
+        // the storage manhole that keeps its own full-fill height (056's volume table)
+        Schacht = 4
     }
 }

@@ -20,6 +20,8 @@ namespace C1.Win.TrueDBGrid
         public C1DisplayColumn Column { get; }
     }
 
+    public delegate void BeforeColUpdateEventHandler(object sender, BeforeColUpdateEventArgs e);
+
     public class BeforeColUpdateEventArgs : BeforeColEditEventArgs
     {
         public BeforeColUpdateEventArgs(int colIndex, C1DisplayColumn column, object oldValue) : base(colIndex, column) { OldValue = oldValue; }
@@ -94,6 +96,22 @@ namespace C1.Win.TrueDBGrid
         /// <summary>A changed row was written to the data source.</summary>
         public event EventHandler AfterUpdate;
 
+        /// <summary>A cell edit is about to be written to the row; Cancel keeps the old value.</summary>
+        public event BeforeColUpdateEventHandler BeforeColUpdate;
+
+        /// <summary>Whether the user may move columns.</summary>
+        public bool AllowColMove { get => AllowUserToOrderColumns; set => AllowUserToOrderColumns = value; }
+
+        /// <summary>The text of the cell being edited changed (raised as the user types).</summary>
+        public event EventHandler Change;
+
+        protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
+        {
+            base.OnCurrentCellDirtyStateChanged(e);
+            if (IsCurrentCellDirty)
+                Change?.Invoke(this, EventArgs.Empty);
+        }
+
         public object this[int row, string columnName] => base[DataColumnsByField(columnName).Index, row].Value;
 
         private DataGridViewColumn DataColumnsByField(string name)
@@ -115,7 +133,7 @@ namespace C1.Win.TrueDBGrid
         protected virtual void OnAfterDelete(EventArgs e) => AfterDelete?.Invoke(this, e);
         protected virtual void OnBeforeColEdit(BeforeColEditEventArgs e) { }
         protected virtual void OnAfterColEdit(ColEventArgs e) { }
-        protected virtual void OnBeforeColUpdate(BeforeColUpdateEventArgs e) { }
+        protected virtual void OnBeforeColUpdate(BeforeColUpdateEventArgs e) => BeforeColUpdate?.Invoke(this, e);
         protected virtual void OnBeforeUpdate(CancelEventArgs e) => BeforeUpdate?.Invoke(this, e);
         protected virtual void OnAfterUpdate(EventArgs e) => AfterUpdate?.Invoke(this, e);
         protected virtual void OnAfterColUpdate(ColEventArgs e) => AfterColUpdate?.Invoke(this, e);

@@ -41,6 +41,10 @@ namespace Evdania.Gui.Forms
 
         /// <summary>The object shown.</summary>
         protected Objekttyp currentEntity;
+        /// <summary>The object shown before the current one (the derived dialogs save their lists into it).</summary>
+        protected Objekttyp lastEntity;
+        /// <summary>Told of the object shown (the net view's handler of pending changes, e.g. moved nodes); set by the derived dialog's Init.</summary>
+        protected IEntityPendingChangeEventHandling _EntityPendingChangedEventHandling;
 
         protected INetzansichtOwner netzansichtOwner;
 
@@ -257,11 +261,14 @@ namespace Evdania.Gui.Forms
             if (currentEntity != null)
             {
                 currentEntity.PropertyChanged -= Entity_PropertyChanged;
+                _EntityPendingChangedEventHandling?.RemoveEntityChangePending(this, currentEntity);
             }
+            lastEntity = currentEntity;
             currentEntity = entity;
             if (currentEntity != null)
             {
                 currentEntity.PropertyChanged += Entity_PropertyChanged;
+                _EntityPendingChangedEventHandling?.AddEntityChangePending(this, currentEntity);
                 Text = string.Format(Resources.Objektdialog, currentEntity.Name);
             }
             bool bSetLastPosition = false;
@@ -349,8 +356,14 @@ namespace Evdania.Gui.Forms
                 currentEntity.Validate();
                 currentEntity.Accept();
             }
+            OnCloseClicked();
             DialogResult = DialogResult.OK;
             Close();
+        }
+
+        /// <summary>Called when the dialog is closed with OK, after the object took its values.</summary>
+        protected virtual void OnCloseClicked()
+        {
         }
 
         /// <summary>Takes back the changes of the object shown and closes.</summary>
@@ -406,6 +419,7 @@ namespace Evdania.Gui.Forms
                 if (currentEntity != null)
                 {
                     currentEntity.PropertyChanged -= Entity_PropertyChanged;
+                    _EntityPendingChangedEventHandling?.RemoveEntityChangePending(this, currentEntity);
                 }
                 components?.Dispose();
             }

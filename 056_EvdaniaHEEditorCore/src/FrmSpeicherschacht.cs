@@ -107,7 +107,7 @@ namespace Evdania.HE_Editor.Core
                 ucSpeicherschacht1.InitHoehenLable();
             }
 
-            if (e.PropertyName is nameof(SpeicherbauwerkDO.Exponent) or nameof(SpeicherbauwerkDO.Konstante) or nameof(SpeicherbauwerkDO.Koeffizient))
+            if (e.PropertyName is nameof(SpeicherschachtDO.Exponent) or nameof(SpeicherschachtDO.Konstante) or nameof(SpeicherschachtDO.Koeffizient))
             {
                 // Only the sender is checked, so the recomputation happens only when the event
                 // comes from a SpeicherbauwerkDO. The volume is evaluated at the depth full-fill

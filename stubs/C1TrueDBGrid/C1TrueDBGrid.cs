@@ -168,7 +168,7 @@ namespace C1.Win.TrueDBGrid
     /// <summary>Print settings; kept, the stand-in does not print.</summary>
     public partial class PrintInfo
     {
-        public enum MeasurementDeviceEnum { Screen, MeasurementPrinter, Printer, DefaultPrinter, PrinterMetrics, High_Resolution, HostPrinter }
+        public enum MeasurementDeviceEnum { Screen, MeasurementPrinter, Printer, DefaultPrinter, PrinterMetrics, High_Resolution, HostPrinter, Library }
         public MeasurementDeviceEnum MeasurementDevice { get; set; }
         public string MeasurementPrinterName { get; set; }
         public System.Drawing.Printing.PageSettings PageSettings { get; set; }

@@ -485,6 +485,18 @@ namespace Evdania.HE_Editor.Core.Properties {
             }
         }
         
+        public static string BenoetigtSohlUndGelaendehoehe {
+            get {
+                return ResourceManager.GetString("BenoetigtSohlUndGelaendehoehe", resourceCulture);
+            }
+        }
+        
+        public static string BerNotMoeglich {
+            get {
+                return ResourceManager.GetString("BerNotMoeglich", resourceCulture);
+            }
+        }
+        
         public static string BerechneHaltungsmittelpunkte_LogMeldung {
             get {
                 return ResourceManager.GetString("BerechneHaltungsmittelpunkte_LogMeldung", resourceCulture);

@@ -26,8 +26,7 @@ public class LaengsschnittHelper : ILaengsschnitthelper
             launcher,
             new FileInfo(ViewerManager.Manager.AktuelleDatenbank.Dateiname),
             ViewerManager.Manager.AktuelleDatenbank.CurrentMode.Programmname);
-        // The cross-section methods (LaengsschnittCrossSectionMethods) need 090's cross-section drawing helper, which is not in the build.
-        ucShowLaengsschnitt.ExtensionMethods = null;
+        ucShowLaengsschnitt.ExtensionMethods = new LaengsschnittCrossSectionMethods();
 
         ucShowLaengsschnitt.Database = ViewerManager.Manager.AktuelleDatenbank.Dateiname;
         ucShowLaengsschnitt.HBS = ViewerManager.Manager.AktuelleDatenbank.GetHBS();

@@ -87,6 +87,10 @@ namespace C1.Win.TrueDBGrid
         public GridStyle HeadingStyle { get; }
         public int Width { get => _column.Width; set => _column.Width = value; }
         public bool Visible { get => _column.Visible; set => _column.Visible = value; }
+        /// <summary>The column's least width (at least 2, the grid's own least).</summary>
+        public int MinWidth { get => _column.MinimumWidth; set => _column.MinimumWidth = System.Math.Max(2, value); }
+        /// <summary>The cells take only the values of the column's value list (its drop-down).</summary>
+        public bool DropDownList { get; set; }
         /// <summary>Sizes the column to its heading and cells.</summary>
         public void AutoSize() { _column.Width = _column.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true); }
     }

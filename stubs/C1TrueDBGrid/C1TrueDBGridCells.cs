@@ -36,6 +36,8 @@ namespace C1.Win.TrueDBGrid
         public int Row { get; }
         public int ColIndex { get; }
         public string CellTip { get; set; }
+        /// <summary>The column of the cell.</summary>
+        public C1DisplayColumn Column { get; internal set; }
     }
 
     /// <summary>State of the row for new records: none, the empty new row is current, or a new row is being edited.</summary>
@@ -195,7 +197,7 @@ namespace C1.Win.TrueDBGrid
         {
             if (FetchCellTips != null && e.RowIndex >= 0 && e.ColumnIndex >= 0)
             {
-                var args = new FetchCellTipsEventArgs(e.RowIndex, e.ColumnIndex);
+                var args = new FetchCellTipsEventArgs(e.RowIndex, e.ColumnIndex) { Column = DisplayColumn(base.Columns[e.ColumnIndex]) };
                 FetchCellTips(this, args);
                 e.ToolTipText = args.CellTip;
             }

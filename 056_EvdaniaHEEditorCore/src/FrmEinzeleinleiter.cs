@@ -221,13 +221,13 @@ namespace Evdania.HE_Editor.Core
             this.SuspendLayout();
             switch (herkunft)
             {
-                case EHerkunft.direkt:
+                case EHerkunft.Direkt:
                     EnableControlsList(listCtlDirekt, true);
                     break;
 
                 // Inhabitant values always count as Schmutzwasser, so any other Abwasserart is
                 // overwritten here.
-                case EHerkunft.Einwohnerwerte:
+                case EHerkunft.Einwohner:
                     EinzeleinleiterDO el = currentEntity as EinzeleinleiterDO;
                     if (el.Abwasserart != EAbwasserArt.Schmutzwasser)
                         el.Abwasserart = EAbwasserArt.Schmutzwasser;
@@ -241,7 +241,7 @@ namespace Evdania.HE_Editor.Core
                         EnableControl(ucStundenmittel, true);
                     break;
 
-                case EHerkunft.frischwasser:
+                case EHerkunft.Frischwasserverbrauch:
                     EnableControlsList(listCtlFrischW, true);
                     break;
 
@@ -303,7 +303,7 @@ namespace Evdania.HE_Editor.Core
             // Einwohnerwerte. For other types that field stays disabled.
             if (e.PropertyName == "Zeitmuster" || e.PropertyName == "ZeitmusterRef")
             {
-                if ((currentEntity as EinzeleinleiterDO).Herkunft == EHerkunft.Einwohnerwerte)
+                if ((currentEntity as EinzeleinleiterDO).Herkunft == EHerkunft.Einwohner)
                 {
                     if ((currentEntity as EinzeleinleiterDO).ZeitmusterRef != null)
                         EnableControl(ucStundenmittel, false);
@@ -361,15 +361,15 @@ namespace Evdania.HE_Editor.Core
             {
                 switch (eel.Herkunft)
                 {
-                    case EHerkunft.direkt:
+                    case EHerkunft.Direkt:
                         eel.Name = GetEinleiterAutoName(eel.RohrRef, "_DIR");
                         break;
 
-                    case EHerkunft.Einwohnerwerte:
+                    case EHerkunft.Einwohner:
                         eel.Name = GetEinleiterAutoName(eel.RohrRef, "_EWW");
                         break;
 
-                    case EHerkunft.frischwasser:
+                    case EHerkunft.Frischwasserverbrauch:
                         eel.Name = GetEinleiterAutoName(eel.RohrRef, "_FWV");
                         break;
 

@@ -20,8 +20,8 @@ namespace Evdania.HE_Editor.Core
 
             // Removing the navigator's delete and add buttons stops records being deleted or added
             // from this form.
-            MyBindingNavigator.Items.Remove(MyBindingNavigator.DeleteItem);
-            MyBindingNavigator.Items.Remove(MyBindingNavigator.AddNewItem);
+            bindingNavigator1.Items.Remove(btnLoeschen);
+            bindingNavigator1.Items.Remove(btnNeu);
         }
 
         protected override void EnableUserControls(bool bEnable)

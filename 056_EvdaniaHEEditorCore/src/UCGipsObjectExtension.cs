@@ -148,7 +148,7 @@ namespace Evdania.HE_Editor.Core
             else if (ent is IFlaeche)
             {
                 IEnumerable<GipsAreaConfigurationDO> configs = EditorManager.Manager.ExtranSystem.GetEnum<GipsAreaConfigurationDO>(
-                    delegate(GipsAreaConfigurationDO konfig) { return konfig.Objekttyp == (getrennteRegenOberflaechen_ObjektTypGips)((EvdaniaObjektDO)ent).GipsNo; }
+                    delegate(GipsAreaConfigurationDO konfig) { return konfig.Objekttyp == (Gips7Classes)((EvdaniaObjektDO)ent).GipsNo; }
                     );
                 konfigsTypHinzugefuegt.AddRange(configs);
             }

@@ -5,7 +5,6 @@ using Evdania.Extran.Simulation;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 using Evdania.IO.Logger;
-using Geometry = Evdania.Basestructures.Geometry;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;

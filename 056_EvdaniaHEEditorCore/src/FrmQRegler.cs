@@ -38,7 +38,7 @@ namespace Evdania.HE_Editor.Core
 		private UCRohr ucRohr1;
 		private UCListeAngeschlFlaechen ucListeAngeschlFlaechen1;
 		private System.Windows.Forms.TabPage tabEEinleiter;
-		private UCListeAngeschlEEinleiter ucListeAngeschlEEinleiter;
+		private ucListeAngeschlEEinleiter ucListeAngeschlEEinleiter;
 		private Evdania.Gui.Forms.EvdaniaRefGrid refGridAngeschlEEinleiter;
 		private Evdania.Gui.Forms.EvdaniaRefGrid refGridEEinleiter;
 		private Evdania.Gui.Forms.EvdaniaUserControl ucGesamtflaeche;
@@ -265,7 +265,7 @@ namespace Evdania.HE_Editor.Core
 			ucEinzugsgebiet = new Evdania.Gui.Forms.EvdaniaUserControl();
 			ucKonstanterZufluss = new Evdania.Gui.Forms.EvdaniaUserControl();
 			ucKonstanterZuflussTezg = new Evdania.Gui.Forms.EvdaniaUserControl();
-			ucListeAngeschlEEinleiter = new UCListeAngeschlEEinleiter();
+			ucListeAngeschlEEinleiter = new ucListeAngeschlEEinleiter();
 			refGridAngeschlEEinleiter = new Evdania.Gui.Forms.EvdaniaRefGrid(components);
 			refGridEEinleiter = new Evdania.Gui.Forms.EvdaniaRefGrid(components);
 			tabQReglerWerte = new System.Windows.Forms.TabPage();

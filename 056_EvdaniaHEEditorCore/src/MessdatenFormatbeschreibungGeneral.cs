@@ -5,7 +5,7 @@ using System.Threading;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.ExtranIO;
 using System.Xml.Serialization;
-using Extran.Data.Extran;
+using static Evdania.ImportExport.MessdatenImport.MessdatenEnums;
 using Evdania.Gui.Forms;
 using System.Globalization;
 using System.Windows.Forms;

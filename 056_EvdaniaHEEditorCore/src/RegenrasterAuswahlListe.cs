@@ -18,10 +18,10 @@ internal class RegenrasterAuswahlListe : BindingList<RegenrasterAuswahl>
     {
         Clear();
 
-        // Only an external rain series has a grid with a period; every other origin gets a single
+        // Only a rain raster has a grid with a period; every other origin gets a single
         // default entry.
         if (parametersatzDO.HerkunftRegenreihe ==
-            HystemParametersatzDO.EHerkunftRegenreihe.ExterneRegenreihe)
+            HystemParametersatzDO.EHerkunftRegenreihe.Regenraster)
         {
             // MinValue stays in place if GetTimeSpan does not set the period.
             DateTime begin = DateTime.MinValue;

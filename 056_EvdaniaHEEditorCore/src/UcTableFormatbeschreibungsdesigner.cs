@@ -347,12 +347,12 @@ namespace Evdania.HE_Editor.Core
             Dictionary<EMessdatenSpaltenTyp, CellStyle> styleListe = new Dictionary<EMessdatenSpaltenTyp, CellStyle>()
             {
                 { EMessdatenSpaltenTyp.Ignorieren, _CellStyle_Disabled },
-                { EMessdatenSpaltenTyp.Ganglinienfeld0, _CellStyle_Normal },
-                { EMessdatenSpaltenTyp.Ganglinienfeld1, _CellStyle_Normal },
-                { EMessdatenSpaltenTyp.Ganglinienfeld2, _CellStyle_Normal },
-                { EMessdatenSpaltenTyp.NullstellungSUG, _CellStyle_Normal },
-                { EMessdatenSpaltenTyp.WaterLevelLineNo, _CellStyle_Normal },
-                { EMessdatenSpaltenTyp.ClearTextLineParameter, _CellStyle_Normal },
+                { EMessdatenSpaltenTyp.Wasserstand, _CellStyle_Normal },
+                { EMessdatenSpaltenTyp.Durchfluss, _CellStyle_Normal },
+                { EMessdatenSpaltenTyp.Zufluss, _CellStyle_Normal },
+                { EMessdatenSpaltenTyp.Regenvorhersage, _CellStyle_Normal },
+                { EMessdatenSpaltenTyp.Temperatur, _CellStyle_Normal },
+                { EMessdatenSpaltenTyp.Regenhoehe, _CellStyle_Normal },
                 { EMessdatenSpaltenTyp.DatumZeit, _CellStyle_DateTime }
             };
 

@@ -396,7 +396,7 @@ namespace Evdania.HE_Editor.Core.MessdatenImport
                 // the last pass succeeded; each pass may show a message or a question.
                 do
                 {
-                    validationExecutedSuccessfully = importMessdaten.ValidateMessdatenNameUndTyp(_EvdaniaSystem, formatBeschreibung, ref rueckmeldung, ref fehlerZeilen);
+                    validationExecutedSuccessfully = importMessdaten.ValidateMessdatenNameUndTyp(_EvdaniaSystem, formatBeschreibung, out rueckmeldung, ref fehlerZeilen);
                     if (rueckmeldung != null)
                     {
                         var messageTitle = string.IsNullOrEmpty(rueckmeldung.MessageTitle) ? "" : rueckmeldung.MessageTitle;

@@ -71,9 +71,9 @@ namespace Evdania.HE_Editor.Core.MessdatenImport
             {
                 var factory = new MessdatenFactory();
                 var importMessdaten = new Evdania.ImportMessdaten.ImportMessdaten();
-                // The counters, the faulty-rows flag and the feedback are filled through ref. The
+                // The counters, the faulty-rows flag and the feedback are filled through out. The
                 // factory supplies the new data objects.
-                importMessdaten.Import(formatBeschreibung, dateipfadOriginal, multiFileImport, zielZeitbezugssystem, ref anzahlErzeugterDatensaetze, ref anzahlModifizierterDatensaetze, ref dateienMitFehlerhaftenZeilen, ref rueckmeldung, factory, _EvdaniaSystem, selectedExcelSheet);
+                importMessdaten.Import(formatBeschreibung, dateipfadOriginal, multiFileImport, zielZeitbezugssystem, out anzahlErzeugterDatensaetze, out anzahlModifizierterDatensaetze, out dateienMitFehlerhaftenZeilen, out rueckmeldung, factory, _EvdaniaSystem, selectedExcelSheet);
 
                 if (rueckmeldung != null)
                 {

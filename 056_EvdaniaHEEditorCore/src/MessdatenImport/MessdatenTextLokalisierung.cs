@@ -1,4 +1,3 @@
-using PelraRo.Editor;
 using System;
 using System.Collections.Generic;
 

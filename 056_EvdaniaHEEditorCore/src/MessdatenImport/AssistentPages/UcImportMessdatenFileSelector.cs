@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using Evdania.ImportExport.MessdatenImport;
 using static Evdania.ImportExport.MessdatenImport.MessdatenEnums;
-using Evdania.ImportExport.MessdatenImport.MessdatenMapping.Mapping;
 
 namespace Evdania.HE_Editor.Core.MessdatenImport.AssistentPages
 {

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 using Evdania.IO;
+using Evdania.ImportExport.MessdatenImport;
 using NodaTime;
 using static Evdania.ImportExport.MessdatenImport.MessdatenEnums;
 using static Evdania.ImportExport.MessdatenImport.MessdatenFormatbeschreibung;
@@ -262,7 +263,7 @@ namespace Evdania.HE_Editor.Core.MessdatenImport.AssistentPages
             {
                 if (rdbKeineAenderung.Checked)
                 {
-                    Formatbeschreibung.SpaltenUeberschriftDefinition.Regel = ERegeln.Keine;
+                    Formatbeschreibung.SpaltenUeberschriftDefinition.Regel = ERegeln.KeineAenderung;
                 }
 
                 else if (rdbFesteAnzahlZeichenLoeschen.Checked)
@@ -296,7 +297,7 @@ namespace Evdania.HE_Editor.Core.MessdatenImport.AssistentPages
                 {
                     if (Formatbeschreibung[i] == EMessdatenSpaltenTyp.Datum)
                     {
-                        Formatbeschreibung[i] = EMessdatenSpaltenTyp.Unbekannt;
+                        Formatbeschreibung[i] = EMessdatenSpaltenTyp.Ignorieren;
                     }
                 }
 
@@ -385,7 +386,7 @@ namespace Evdania.HE_Editor.Core.MessdatenImport.AssistentPages
 
             switch (formatBeschreibung.SpaltenUeberschriftDefinition.Regel)
             {
-                case ERegeln.Keine: rdbKeineAenderung.Checked = true; break;
+                case ERegeln.KeineAenderung: rdbKeineAenderung.Checked = true; break;
                 case ERegeln.FesteAnzahlZeichenLoeschen: rdbFesteAnzahlZeichenLoeschen.Checked = true; break;
                 case ERegeln.BisZuEinemBestimmtenZeichenLoeschen: rdbBisZuEinemBestimmtenZeichenLoeschen.Checked = true; break;
             }

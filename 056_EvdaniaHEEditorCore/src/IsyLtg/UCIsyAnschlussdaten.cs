@@ -39,11 +39,11 @@ namespace Evdania.HE_Editor.Core.IsyLtg
             {
                 if (leitung.AnschlObjektRef is IsyLeitungDO)
                 {
-                    leitung.AnschlKantenTyp = (byte)EIsyKantentyp.IEK_ISYLEITUNG;
+                    leitung.AnschlKantenTyp = (byte)EIsyKantentyp.Leitung;
                 }
                 else if (leitung.AnschlObjektRef.GetType() == typeof(RohrDO))
                 {
-                    leitung.AnschlKantenTyp = (byte)EIsyKantentyp.IEK_STANDARD;
+                    leitung.AnschlKantenTyp = (byte)EIsyKantentyp.Haltung;
                 }
             }
 
@@ -109,7 +109,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
             }
             else if (anschlussKante.GetType() == typeof(RohrDO))
             {
-                leitung.AnschlKantenTyp = (byte)EIsyKantentyp.IEK_STANDARD;
+                leitung.AnschlKantenTyp = (byte)EIsyKantentyp.Haltung;
             }
             InitAnschlKantentyp();
         }

@@ -4,7 +4,6 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Gis.Base;
 using Evdania.Gis.Interfaces;
 using Evdania.Gui.Forms;
-using Evdania.Ereignisbibliothek.GUI;
 using Evdania.Coloring;
 
 namespace Evdania.HE_Editor.Core.IsyLtg

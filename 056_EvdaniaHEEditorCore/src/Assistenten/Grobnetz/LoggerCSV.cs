@@ -55,7 +55,7 @@ namespace Evdania.HE_Editor.Core.Assistenten.Grobnetz
                 // Unicode is used here; the overload with an encoding lets callers choose another
                 // one.
                 m_file = new CSVWriter(m_strFile, System.Text.Encoding.Unicode);
-                m_file.Separator = CSVWriter.SeparatorType.Tabulator;
+                m_file.Separator = CSVWriter.SeparatorType.Tab;
                 // Must be set before WriteHeader, which writes nothing while the logger is closed.
                 _isOpen = true;
                 WriteHeader();
@@ -90,7 +90,7 @@ namespace Evdania.HE_Editor.Core.Assistenten.Grobnetz
             {
                 m_strFile = strFile;
                 m_file = new CSVWriter(m_strFile, enc);
-                m_file.Separator = CSVWriter.SeparatorType.Tabulator;
+                m_file.Separator = CSVWriter.SeparatorType.Tab;
                 _isOpen = true;
                 WriteHeader();
             }

@@ -59,15 +59,14 @@ namespace Evdania.HE_Editor.Core {
 			// fallback, and the same applies to the program name below.
 			System.Version version = Version ?? _version;
 			string searchVersion = $"{version.Major}.{version.Minor}.{version.Build}";
-			process.StartInfo.ArgumentList.Add("search");
-			process.StartInfo.ArgumentList.Add(Programm ?? _programm);
-			process.StartInfo.ArgumentList.Add("--version");
-			process.StartInfo.ArgumentList.Add(searchVersion);
+			var argumentList = new System.Collections.Generic.List<string> { "search", Programm ?? _programm, "--version", searchVersion };
 			if (force)
-				process.StartInfo.ArgumentList.Add("--force");
+				argumentList.Add("--force");
+			// .NET Framework's start info takes one argument string: arguments with blanks are quoted.
+			process.StartInfo.Arguments = string.Join(" ", argumentList.Select(a => a.Contains(" ") ? "\"" + a + "\"" : a));
 			// The call text is built before starting so it is available for logging even when the
 			// start throws.
-			Call = process.StartInfo.FileName + " " + string.Join(" ", process.StartInfo.ArgumentList);
+			Call = process.StartInfo.FileName + " " + process.StartInfo.Arguments;
 
 			try
 			{

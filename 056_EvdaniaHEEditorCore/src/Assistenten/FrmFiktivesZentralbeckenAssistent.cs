@@ -377,7 +377,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
       {
         // Only the lower node of an inflow edge is used, and each node name is added once even if
         // several edges end there.
-        if (bwk.Kategorie == EKategorieBauwerk.ZuflussBauwerk && !_allBellmanFordNodes.Exists(bfNode => bfNode.Name == bwk.KanteRef.SchachtUnten))
+        if (bwk.Kategorie == EKategorieBauwerk.Zulauf && !_allBellmanFordNodes.Exists(bfNode => bfNode.Name == bwk.KanteRef.SchachtUnten))
         {
           BellmanFordNode bfNode = new(bwk.KanteRef.SchachtUntenRef.Name);
           _bellmanFordZuflussNodes.Add(bfNode);
@@ -399,7 +399,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
       {
         // A node already registered as an inflow node is not added again as a throttle outflow
         // node.
-        if (bwk.Kategorie == EKategorieBauwerk.DrosselabflussBauwerk && !_allBellmanFordNodes.Exists(bfNode => bfNode.Name == bwk.KanteRef.SchachtUnten))
+        if (bwk.Kategorie == EKategorieBauwerk.Drosselabfluss && !_allBellmanFordNodes.Exists(bfNode => bfNode.Name == bwk.KanteRef.SchachtUnten))
         {
           var knoten = bwk.KanteRef.SchachtUntenRef;
           BellmanFordNode bfNode = new(knoten.Name);
@@ -482,12 +482,12 @@ namespace Evdania.HE_Editor.Core.Assistenten
       pumpeDO.Name = name;
       pumpeDO.SchachtObenRef = knotenOben;
       pumpeDO.SchachtUntenRef = knotenUnten;
-      // The pump is linked to the structure through a new BauwerkKanteDO with category Keine, so
+      // The pump is linked to the structure through a new BauwerkKanteDO with category Unbestimmt, so
       // it is neither an inflow nor a throttle outflow edge in later steps.
       pumpeDO.Typ = EPumpentyp.EntlastungFiktiv;
       // BauwerkKante
       var bwkPumpe = _extranSystem.CreateEntity<BauwerkKanteDO>();
-      bwkPumpe.Kategorie = EKategorieBauwerk.Keine;
+      bwkPumpe.Kategorie = EKategorieBauwerk.Unbestimmt;
       bwkPumpe.BauwerkRef = bauwerk;
       bwkPumpe.KanteRef = pumpeDO;
 
@@ -524,9 +524,9 @@ namespace Evdania.HE_Editor.Core.Assistenten
       // returns. Inflow edges and the pumps created in step 1 are kept.
       foreach (BauwerkKanteDO bwk in bauwerkKanten.ToList())
       {
-        if (!_erzeugtePumpen.Contains(bwk.KanteRef) && bwk.Kategorie != EKategorieBauwerk.ZuflussBauwerk)
+        if (!_erzeugtePumpen.Contains(bwk.KanteRef) && bwk.Kategorie != EKategorieBauwerk.Zulauf)
         {
-          if (bwk.Kategorie == EKategorieBauwerk.DrosselabflussBauwerk)
+          if (bwk.Kategorie == EKategorieBauwerk.Drosselabfluss)
           {
             var kanteDO = bwk.KanteRef;
             var schachtObenRef = bwk.KanteRef.SchachtObenRef;

@@ -41,7 +41,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
 
             // The map may return a new geometry, structure id, summed value and warning through
             // the ref arguments; the starting geometry is the structure's current one.
-            if (EditorManager.Manager.NetzansichtOwner.GetPolylineArea(ref geom, ref _bauwerkId, ref dSumPrKm, ref warning, bauwerk.GipsNo, bauwerk.Name))
+            if (EditorManager.Manager.NetzansichtOwner.GetPolylineArea(ref geom, ref _bauwerkId, ref dSumPrKm, ref warning, bauwerk.GipsNo, bauwerk.Name, true))
             {
                 // The result is stored only when it is a MultiPolygon, the summed value exceeds
                 // 0.001 and an id came back. Otherwise the structure stays unchanged and nothing
@@ -54,7 +54,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
 
                     // Saves only this one structure through the network view right after its
                     // geometry is replaced.
-                    EditorManager.Manager.NetzansichtOwner.UpdateEntities(tosave);
+                    EditorManager.Manager.NetzansichtOwner.UpdateEntities(tosave, true);
                 }
             }
 

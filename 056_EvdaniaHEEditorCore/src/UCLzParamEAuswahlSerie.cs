@@ -61,7 +61,7 @@ namespace Evdania.HE_Editor.Core
                         this.rbGrenzwertmethode.Checked = true;
                         break;
 
-                    case EArtEreignisauswahl.Jaehrlichkeit:
+                    case EArtEreignisauswahl.KostraStatistik:
                         this.ucKostraDatensatz.Enabled = true;
                         this.ucMinWiederkehrzeit.Enabled = true;
                         this.rbKostraStatistik.Checked = true;
@@ -93,7 +93,7 @@ namespace Evdania.HE_Editor.Core
                 else if (rbGrenzwertmethode.Checked)
                     lzParSatz.ArtEreignisauswahl = EArtEreignisauswahl.Grenzwertmethode;
                 else if (rbKostraStatistik.Checked)
-                    lzParSatz.ArtEreignisauswahl = EArtEreignisauswahl.Jaehrlichkeit;
+                    lzParSatz.ArtEreignisauswahl = EArtEreignisauswahl.KostraStatistik;
             }
         }
 
@@ -107,7 +107,7 @@ namespace Evdania.HE_Editor.Core
                     // The return-period method also needs a KOSTRA dataset, a minimum return
                     // period and a value that passes the entity's rule. The other methods need
                     // only a rain series.
-                    if (lzParSatz.ArtEreignisauswahl == EArtEreignisauswahl.Jaehrlichkeit)
+                    if (lzParSatz.ArtEreignisauswahl == EArtEreignisauswahl.KostraStatistik)
                     {
                         bool isValidMinWiederkehrzeit = LangzeitParametersatzDO.ruleLangzeitParametersatzMindestWiederkehrzeit.IsValid(lzParSatz);
                         btnErzeugenSerie.Enabled = lzParSatz.KostraDatensatzRef != null && lzParSatz.MindestWiederkehrzeit != null

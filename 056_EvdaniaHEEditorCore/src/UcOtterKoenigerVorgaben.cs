@@ -36,11 +36,11 @@ namespace Evdania.HE_Editor.Core
         gbStatistischeEckdaten.Enabled = true;
 
         // Starts from the stored method, which is overridden below for records not yet saved.
-        var isKostra = ((OtterKoenigerParametersatzDO)CurrentEntity).ArtBestimmungNiederschlagshoehe == EArtBestimmungNiederschlagshoehe.KOSTRA;
+        var isKostra = ((OtterKoenigerParametersatzDO)CurrentEntity).ArtBestimmungNiederschlagshoehe == EArtBestimmungNiederschlagshoehe.KostraDWD;
 
         // Only a newly added record may switch away from Kostra; existing records keep their
         // stored choice.
-        if (((BaseEntity)CurrentEntity).StateModelDB == BaseEntity.ERecordState.ADDED)
+        if (((BaseEntity)CurrentEntity).StateModelDB == BaseEntity.ERecordState.Created)
         {
           // Without any Kostra record in the database, a new parameter set starts with manual
           // entry instead.
@@ -79,10 +79,10 @@ namespace Evdania.HE_Editor.Core
           anyInputMissing = false;
 
           // Manual entry needs nothing beyond a valid return period.
-          if (parametersatz.ArtBestimmungNiederschlagshoehe == EArtBestimmungNiederschlagshoehe.MANUELL)
+          if (parametersatz.ArtBestimmungNiederschlagshoehe == EArtBestimmungNiederschlagshoehe.ManuelleEingabe)
             anyInputMissing = true;
 
-          else if (parametersatz.ArtBestimmungNiederschlagshoehe == EArtBestimmungNiederschlagshoehe.KOSTRA
+          else if (parametersatz.ArtBestimmungNiederschlagshoehe == EArtBestimmungNiederschlagshoehe.KostraDWD
             && parametersatz.KostraDatensatzRef != null && parametersatz.Wiederkehrzeit != 0)
             anyInputMissing = true;
         }
@@ -110,7 +110,7 @@ namespace Evdania.HE_Editor.Core
       if (CurrentEntity == null)
         return;
       ((OtterKoenigerParametersatzDO)CurrentEntity).ArtBestimmungNiederschlagshoehe = rbKostra.Checked ?
-        EArtBestimmungNiederschlagshoehe.KOSTRA : EArtBestimmungNiederschlagshoehe.MANUELL;
+        EArtBestimmungNiederschlagshoehe.KostraDWD : EArtBestimmungNiederschlagshoehe.ManuelleEingabe;
       ucKostraDatensatz.Enabled = rbKostra.Checked;
       InitButtonErzeugen();
     }

@@ -38,13 +38,13 @@ namespace Evdania.HE_Editor.Core
                     case ELangzeitArt.Serie:
                         rbHEserie.Checked = true;
                         break;
-                    case ELangzeitArt.Einzel:
+                    case ELangzeitArt.HEEinzelereignis:
                         rbHEeinzel.Checked = true;
                         break;
                     case ELangzeitArt.Zebev:
                         rbZebev.Checked = true;
                         break;
-                    case ELangzeitArt.Trockenwetterserie:
+                    case ELangzeitArt.TrockenwetterSerie:
                         rbTrockenwetterserie.Checked = true;
                         break;
                 }
@@ -69,13 +69,13 @@ namespace Evdania.HE_Editor.Core
                     selectedLzParSize.Art = ELangzeitArt.Serie;
 
                 else if ( rbHEeinzel.Checked )
-                    selectedLzParSize.Art = ELangzeitArt.Einzel;
+                    selectedLzParSize.Art = ELangzeitArt.HEEinzelereignis;
                 
                 else if ( rbZebev.Checked )
                     selectedLzParSize.Art = ELangzeitArt.Zebev;
 
                 else if ( rbTrockenwetterserie.Checked )
-                    selectedLzParSize.Art = ELangzeitArt.Trockenwetterserie;
+                    selectedLzParSize.Art = ELangzeitArt.TrockenwetterSerie;
             }
 
             // Infobereich "Simulationsart = ..." setzen

@@ -69,7 +69,7 @@ namespace Evdania.HE_Editor.Core
                 // event and show all three fields.
                 bool serie_einzel = true;
                 if (selectedLzParSize is LangzeitParametersatzDO)
-                    serie_einzel = (selectedLzParSize as LangzeitParametersatzDO).Art != ELangzeitArt.Trockenwetterserie;
+                    serie_einzel = (selectedLzParSize as LangzeitParametersatzDO).Art != ELangzeitArt.TrockenwetterSerie;
 
                 // Dry-weather series hide the idle time, Extran and Hystem inputs.
                 ucLeerlaufzeitHEserie.Visible = serie_einzel;

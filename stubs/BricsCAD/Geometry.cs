@@ -7,9 +7,23 @@ namespace Teigha.Geometry
     public struct Point2d
     {
         public Point2d(double x, double y) { X = x; Y = y; }
+        public Point2d(double[] xy) : this(xy[0], xy[1]) { }
         public double X { get; }
         public double Y { get; }
         public double GetDistanceTo(Point2d p) => Math.Sqrt((X - p.X) * (X - p.X) + (Y - p.Y) * (Y - p.Y));
+        public static Vector2d operator -(Point2d a, Point2d b) => new Vector2d(a.X - b.X, a.Y - b.Y);
+        public static Point2d operator +(Point2d p, Vector2d v) => new Point2d(p.X + v.X, p.Y + v.Y);
+    }
+
+    public struct Vector2d
+    {
+        public Vector2d(double x, double y) { X = x; Y = y; }
+        public Vector2d(double[] xy) : this(xy[0], xy[1]) { }
+        public double X { get; }
+        public double Y { get; }
+        public double Length => Math.Sqrt(X * X + Y * Y);
+        public Vector2d DivideBy(double f) => new Vector2d(X / f, Y / f);
+        public Vector2d MultiplyBy(double f) => new Vector2d(X * f, Y * f);
     }
 
     public struct Vector3d

@@ -42,14 +42,21 @@ namespace Teigha.Runtime
 
 namespace Teigha.Colors
 {
-    public enum ColorMethod { ByLayer = 192, ByAci = 195, None = 200 }
+    public enum ColorMethod { ByLayer = 192, ByColor = 194, ByAci = 195, None = 200 }
 
+    /// <summary>A colour by index (ACI) or by true colour (RGB).</summary>
     public class Color
     {
         private Color(ColorMethod method, short index) { ColorMethod = method; ColorIndex = index; }
         public ColorMethod ColorMethod { get; }
         public short ColorIndex { get; }
+        private System.Drawing.Color rgb;
+        public bool IsByAci => ColorMethod == ColorMethod.ByAci;
+        public bool IsByColor => ColorMethod == ColorMethod.ByColor;
+        /// <summary>The true colour; a colour by index gives no RGB value here (the host's palette is not in the stand-in).</summary>
+        public System.Drawing.Color ColorValue => rgb;
         public static Color FromColorIndex(ColorMethod method, short index) => new Color(method, index);
+        public static Color FromColor(System.Drawing.Color value) => new Color(ColorMethod.ByColor, 0) { rgb = value };
     }
 }
 

@@ -63,6 +63,8 @@ namespace Bricscad.ApplicationServices
         private static readonly Dictionary<string, object> sysvars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
             { "ACADVER", "24.0s" }, { "TRUSTEDPATHS", "" }, { "MENUNAME", "" },
+            // the view of the drawing window: its centre and height in drawing units
+            { "VIEWCTR", new Teigha.Geometry.Point3d(0, 0, 0) }, { "VIEWSIZE", 1.0 },
         };
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();

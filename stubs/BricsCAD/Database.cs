@@ -67,10 +67,13 @@ namespace Teigha.DatabaseServices
             RegAppTable rat = new RegAppTable();
             RegAppTableId = AddObject(rat);
             rat.Add(new RegAppTableRecord { Name = "ACAD" });
+            NamedObjectsDictionaryId = AddObject(new DBDictionary());
         }
 
         /// <summary>The application names that extended data may be filed under (for 101's LayerManager).</summary>
         public ObjectId RegAppTableId { get; }
+        /// <summary>The drawing's root dictionary of named objects (applications file their own data there).</summary>
+        public ObjectId NamedObjectsDictionaryId { get; }
         /// <summary>The space new entities go to: model space (the stand-in has no layouts).</summary>
         public ObjectId CurrentSpaceId => SymbolUtilityServices.GetBlockModelSpaceId(this);
 
@@ -521,6 +524,33 @@ namespace Teigha.DatabaseServices
         public SymbolTableEnumerator GetEnumerator() => new SymbolTableEnumerator(records.Where(id => !id.IsErased));
         IEnumerator<ObjectId> IEnumerable<ObjectId>.GetEnumerator() => GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>Objects filed under names (case-insensitive, as in the host); setting a name that is taken
+    /// erases the object it held.</summary>
+    public class DBDictionary : DBObject
+    {
+        private readonly Dictionary<string, ObjectId> entries = new Dictionary<string, ObjectId>(StringComparer.OrdinalIgnoreCase);
+
+        public bool Contains(string name) => entries.TryGetValue(name, out ObjectId id) && !id.IsErased;
+
+        public ObjectId GetAt(string name) =>
+            Contains(name) ? entries[name] : throw new InvalidOperationException("eKeyNotFound");
+
+        public ObjectId SetAt(string name, DBObject value)
+        {
+            ObjectId id = Database.AddObject(value);
+            if (entries.TryGetValue(name, out ObjectId old) && old != id && !old.IsErased)
+                Database.Get(old).Erase();
+            entries[name] = id;
+            return id;
+        }
+    }
+
+    /// <summary>A record of typed values kept in a dictionary.</summary>
+    public class Xrecord : DBObject
+    {
+        public ResultBuffer Data { get; set; }
     }
 
     public class BlockTable : SymbolTable { }

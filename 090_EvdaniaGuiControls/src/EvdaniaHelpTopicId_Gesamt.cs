@@ -27,6 +27,8 @@ namespace Evdania.Gui.Controls
         public const string GipsImportKonfigurationen = "GipsImportKonfigurationen";
         public const string GipsImportLaengsschnittdefinitionen = "GipsImportLaengsschnittdefinitionen";
         public const string GipsCADProgrammSetzen = "GipsCADProgrammSetzen";
+        public const string DifferensflaechenAssistent = "DifferensflaechenAssistent";
+        public const string GipsGeknickterVerlauf = "GipsGeknickterVerlauf";
     }
 
     /// <summary>Help topics of the flood program (FogPro) that the libraries open.</summary>

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using Evdania.Gui.Forms;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.VR.Client;
 using Northwoods.Go;
 using Evdania.Business.Framework;
 

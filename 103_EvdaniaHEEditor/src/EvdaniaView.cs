@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Linq;
 using Northwoods.Go;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Database;
 using Evdania.Extran.Database.Coloring;
 using Evdania.Business.Framework;

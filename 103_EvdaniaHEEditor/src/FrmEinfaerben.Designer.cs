@@ -19,15 +19,15 @@ namespace Evdania.HE_Editor
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmEinfaerben));
-            C1.Win.C1TrueDBGrid.Style style1 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style2 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style3 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style4 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style5 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style6 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style7 = new C1.Win.C1TrueDBGrid.Style();
-            C1.Win.C1TrueDBGrid.Style style8 = new C1.Win.C1TrueDBGrid.Style();
-            this.grid = new C1.Win.C1TrueDBGrid.C1TrueDBGrid();
+            C1.Win.TrueDBGrid.Style style1 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style2 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style3 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style4 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style5 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style6 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style7 = new C1.Win.TrueDBGrid.Style();
+            C1.Win.TrueDBGrid.Style style8 = new C1.Win.TrueDBGrid.Style();
+            this.grid = new C1.Win.TrueDBGrid.C1TrueDBGrid();
             this.panel1 = new System.Windows.Forms.Panel();
             this.rbGruppe = new System.Windows.Forms.RadioButton();
             this.cbWas = new System.Windows.Forms.ComboBox();
@@ -39,7 +39,7 @@ namespace Evdania.HE_Editor
             this.btnReset = new System.Windows.Forms.Button();
             this.btnOk = new System.Windows.Forms.Button();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
-            this.dropDownGruppe = new C1.Win.C1TrueDBGrid.C1TrueDBDropdown();
+            this.dropDownGruppe = new C1.Win.TrueDBGrid.C1TrueDBDropdown();
             ((System.ComponentModel.ISupportInitialize)(this.grid)).BeginInit();
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
@@ -55,9 +55,9 @@ namespace Evdania.HE_Editor
             this.grid.PreviewInfo.Size = new System.Drawing.Size(0, 0);
             this.grid.PreviewInfo.ZoomFactor = 75D;
             this.grid.PrintInfo.PageSettings = ((System.Drawing.Printing.PageSettings)(resources.GetObject("grid.PrintInfo.PageSettings")));
-            this.grid.Error += new C1.Win.C1TrueDBGrid.ErrorEventHandler(this.grid_Error);
-            this.grid.FetchCellStyle += new C1.Win.C1TrueDBGrid.FetchCellStyleEventHandler(this.grid_FetchCellStyle);
-            this.grid.AfterColUpdate += new C1.Win.C1TrueDBGrid.ColEventHandler(this.grid_AfterColUpdate);
+            this.grid.Error += new C1.Win.TrueDBGrid.ErrorEventHandler(this.grid_Error);
+            this.grid.FetchCellStyle += new C1.Win.TrueDBGrid.FetchCellStyleEventHandler(this.grid_FetchCellStyle);
+            this.grid.AfterColUpdate += new C1.Win.TrueDBGrid.ColEventHandler(this.grid_AfterColUpdate);
             this.grid.PropBag = resources.GetString("grid.PropBag");
             // 
             // panel1
@@ -140,13 +140,13 @@ namespace Evdania.HE_Editor
             this.dropDownGruppe.AllowColMove = false;
             this.dropDownGruppe.AllowColSelect = false;
             resources.ApplyResources(this.dropDownGruppe, "dropDownGruppe");
-            this.dropDownGruppe.AllowRowSizing = C1.Win.C1TrueDBGrid.RowSizingEnum.IndividualRows;
+            this.dropDownGruppe.AllowRowSizing = C1.Win.TrueDBGrid.RowSizingEnum.IndividualRows;
             this.dropDownGruppe.AlternatingRows = false;
             this.dropDownGruppe.CaptionStyle = style1;
             this.dropDownGruppe.ColumnCaptionHeight = 17;
             this.dropDownGruppe.ColumnFooterHeight = 17;
             this.dropDownGruppe.ColumnHeaders = false;
-            this.dropDownGruppe.DropdownWidth = C1.Win.C1TrueDBGrid.DropdownWidthEnum.Column;
+            this.dropDownGruppe.DropdownWidth = C1.Win.TrueDBGrid.DropdownWidthEnum.Column;
             this.dropDownGruppe.EvenRowStyle = style2;
             this.dropDownGruppe.FetchRowStyles = false;
             this.dropDownGruppe.FooterStyle = style3;
@@ -157,7 +157,7 @@ namespace Evdania.HE_Editor
             this.dropDownGruppe.OddRowStyle = style6;
             this.dropDownGruppe.RecordSelectorStyle = style7;
             this.dropDownGruppe.RowDivider.Color = ((System.Drawing.Color)(resources.GetObject("resource.Color")));
-            this.dropDownGruppe.RowDivider.Style = ((C1.Win.C1TrueDBGrid.LineStyleEnum)(resources.GetObject("resource.Style")));
+            this.dropDownGruppe.RowDivider.Style = ((C1.Win.TrueDBGrid.LineStyleEnum)(resources.GetObject("resource.Style")));
             this.dropDownGruppe.RowSubDividerColor = System.Drawing.Color.DarkGray;
             this.dropDownGruppe.ScrollTips = false;
             this.dropDownGruppe.Style = style8;
@@ -185,7 +185,7 @@ namespace Evdania.HE_Editor
 
         #endregion
 
-        private C1.Win.C1TrueDBGrid.C1TrueDBGrid grid;
+        private C1.Win.TrueDBGrid.C1TrueDBGrid grid;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.ComboBox cbWas;
         private System.Windows.Forms.RadioButton rbKante;
@@ -197,6 +197,6 @@ namespace Evdania.HE_Editor
         private System.Windows.Forms.Button btnClose;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.RadioButton rbGruppe;
-        private C1.Win.C1TrueDBGrid.C1TrueDBDropdown dropDownGruppe;
+        private C1.Win.TrueDBGrid.C1TrueDBDropdown dropDownGruppe;
     }
 }

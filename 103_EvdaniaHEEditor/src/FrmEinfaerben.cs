@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 
-using C1.Win.C1TrueDBGrid;
+using C1.Win.TrueDBGrid;
 
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;

@@ -343,7 +343,7 @@ namespace Evdania.HE_Editor
 
       gridStatistik.DataSource = tableStatistik;
       // The statistics grid has a single split, and its columns are sized to fit their contents.
-      foreach (C1.Win.C1TrueDBGrid.C1DisplayColumn dc in gridStatistik.Splits[0].DisplayColumns)
+      foreach (C1.Win.TrueDBGrid.C1DisplayColumn dc in gridStatistik.Splits[0].DisplayColumns)
         dc.AutoSize();
 
       // The count has just changed, so the select and color buttons are enabled again only when

@@ -349,7 +349,7 @@ namespace Evdania.HE_Editor
             // refGridEEinleiter
             // 
             resources.ApplyResources(this.refGridEEinleiter, "refGridEEinleiter");
-            this.refGridEEinleiter.CellTips = C1.Win.C1TrueDBGrid.CellTipEnum.Anchored;
+            this.refGridEEinleiter.CellTips = C1.Win.TrueDBGrid.CellTipEnum.Anchored;
             this.refGridEEinleiter.GridsDataSource = null;
             this.refGridEEinleiter.Images.Add(((System.Drawing.Image)(resources.GetObject("refGridEEinleiter.Images"))));
             this.refGridEEinleiter.Name = "refGridEEinleiter";

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
-using Evdania.Extran.Network.ViewObjects;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 using Evdania.IO.Logger;

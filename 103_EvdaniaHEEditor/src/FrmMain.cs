@@ -12,7 +12,6 @@ using HEManagerInterface;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjects.Untergrundmodellierung;
 using Evdania.Gips.Core;
 using Evdania.Gis.Editor;
 using Evdania.Gis.UI;
@@ -90,12 +89,6 @@ namespace Evdania.HE_Editor
 
 
         #region INetzansichtGruppe Members
-        private class Gruppenfilter
-        {
-            public bool SetGruppe { get; set; }
-            public GruppeDO Gruppe { get; set; }
-            public bool Invert { get; set; }
-        }
 
 
         private Gruppenfilter AktuellerGruppenfilter

@@ -204,7 +204,7 @@ namespace Evdania.HE_Editor
                 InitCurrentTabellentyp(nodeSel);
             }
             //Spalte
-            else if (nodeSel.Tag is C1.Win.C1TrueDBGrid.C1DisplayColumn)
+            else if (nodeSel.Tag is C1.Win.TrueDBGrid.C1DisplayColumn)
             {
                 // A column node can belong to a table other than the current one, for example
                 // after scrolling the tree. That parent table is loaded first so that the grid and
@@ -222,7 +222,7 @@ namespace Evdania.HE_Editor
                 // stay in their reset state.
                 if (this.ucGrid != null && (ucGrid as Evdania.Gui.Forms.IEvdaniaUcTabelleMehrfachzuweisung).AnzahlDatensaetze > 0)
                 {
-                    (ucGrid as Evdania.Gui.Forms.IEvdaniaUcTabelleMehrfachzuweisung).SetColumnAsSelected(nodeSel.Tag as C1.Win.C1TrueDBGrid.C1DisplayColumn);
+                    (ucGrid as Evdania.Gui.Forms.IEvdaniaUcTabelleMehrfachzuweisung).SetColumnAsSelected(nodeSel.Tag as C1.Win.TrueDBGrid.C1DisplayColumn);
                     this.lbWertZuweisen.Text = string.Format(Evdania.HE_Editor.Properties.Resources.Mehrfachzuw_WertZuweisen, nodeSel.Text, nodeSel.Parent.Text);
 
                     this.tbWert.Visible = false;// std-Generic-Wert
@@ -236,7 +236,7 @@ namespace Evdania.HE_Editor
                         this.defaultEntity = Evdania.Business.Framework.BaseEntity.CreateEntity(tab.Name);
                         if (this.defaultEntity != null)
                         {
-                            this.currentProperty = (nodeSel.Tag as C1.Win.C1TrueDBGrid.C1DisplayColumn).DataColumn.DataField;
+                            this.currentProperty = (nodeSel.Tag as C1.Win.TrueDBGrid.C1DisplayColumn).DataColumn.DataField;
                             InitControlsWertZuweisen();
                         }
                     }
@@ -360,7 +360,7 @@ namespace Evdania.HE_Editor
                 // it again does not list the columns twice.
                 if (this.ucGrid != null && nodeSel.Nodes.Count == 0) // nicht 2 Mal klappen
                 {
-                    Dictionary<C1.Win.C1TrueDBGrid.C1DisplayColumn, string> dictClickables = (this.ucGrid as Evdania.Gui.Forms.IEvdaniaUcTabelleMehrfachzuweisung).ListeDisplayColumns;
+                    Dictionary<C1.Win.TrueDBGrid.C1DisplayColumn, string> dictClickables = (this.ucGrid as Evdania.Gui.Forms.IEvdaniaUcTabelleMehrfachzuweisung).ListeDisplayColumns;
                     if (dictClickables != null && dictClickables.Count > 0)
                     {
                         if (!this.currentTable.Equals(String.Empty))
@@ -373,7 +373,7 @@ namespace Evdania.HE_Editor
                         {
                             return tab.Name.Equals(this.currentTable);
                         });
-                        foreach (KeyValuePair<C1.Win.C1TrueDBGrid.C1DisplayColumn, string> kv in dictClickables)
+                        foreach (KeyValuePair<C1.Win.TrueDBGrid.C1DisplayColumn, string> kv in dictClickables)
                         {
                             if (this.defaultEntity != null)
                             {
@@ -621,7 +621,7 @@ namespace Evdania.HE_Editor
                     // property type read here decides which columns are offered.
                     var structure = this.defaultEntity.GetType().GetProperty(this.currentProperty);
                     Type originalDataType = structure.PropertyType; // Datatype des currentselected ref-Feldes
-                    foreach (KeyValuePair<C1.Win.C1TrueDBGrid.C1DisplayColumn, string> kv in dict)
+                    foreach (KeyValuePair<C1.Win.TrueDBGrid.C1DisplayColumn, string> kv in dict)
                     {
                         if (this.defaultEntity == null)
                         {
@@ -961,9 +961,9 @@ namespace Evdania.HE_Editor
             this.tbWert = new System.Windows.Forms.TextBox();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.checkbWert = new System.Windows.Forms.CheckBox();
-            this.c1dateTimeWert = new C1.Win.C1Input.C1DateEdit();
+            this.c1dateTimeWert = new C1.Win.Calendar.C1DateEdit();
             this.btnExecute = new System.Windows.Forms.Button();
-            this.c1NumericEdit1 = new C1.Win.C1Input.C1NumericEdit();
+            this.c1NumericEdit1 = new C1.Win.Input.C1NumericEdit();
             this.toolStripWeitereFilterOpt = new System.Windows.Forms.ToolStrip();
             this.btnFilterAus = new System.Windows.Forms.ToolStripButton();
             this.btnFilterNetz2Tabelle = new System.Windows.Forms.ToolStripButton();
@@ -1220,9 +1220,9 @@ namespace Evdania.HE_Editor
         private System.Windows.Forms.TextBox tbWert;
         private System.Windows.Forms.ImageList imageList1;
         private System.Windows.Forms.CheckBox checkbWert;
-        private C1.Win.C1Input.C1DateEdit c1dateTimeWert;
+        private C1.Win.Calendar.C1DateEdit c1dateTimeWert;
         private System.Windows.Forms.Button btnExecute;
-        private C1.Win.C1Input.C1NumericEdit c1NumericEdit1;
+        private C1.Win.Input.C1NumericEdit c1NumericEdit1;
         private System.Windows.Forms.ToolStrip toolStripWeitereFilterOpt;
         private System.Windows.Forms.ToolStripButton btnFilterNetz2Tabelle;
         private System.Windows.Forms.ToolStripLabel lblGruppen;

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using C1.Win.C1TrueDBGrid;
+using C1.Win.TrueDBGrid;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 using Northwoods.Go;
-using Evdania.VR.Client;
 using Evdania.Business.Framework;
 
 namespace Evdania.HE_Editor

@@ -1,6 +1,5 @@
 using Evdania.Extran.Data.DataObjects;
 using Northwoods.Go;
-using Evdania.VR.Client;
 
 namespace Evdania.HE_Editor
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Evdania.Business.Framework;
-using Evdania.Business.Framework.Resources;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
 using Evdania.Gui.Controls;

@@ -7,7 +7,7 @@ using Evdania.Gui.Controls;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.ExtranIO;
 using Evdania.HE_Editor.Properties;
-using C1.Win.C1TrueDBGrid;
+using C1.Win.TrueDBGrid;
 
 
 namespace Evdania.HE_Editor

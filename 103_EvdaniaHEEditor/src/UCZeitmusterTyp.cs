@@ -217,7 +217,7 @@ namespace Evdania.HE_Editor
           evdaniaGridListDouble1.SetList(defaultValueList);
 
         // Spaltenbreiten anpassen
-        foreach (C1.Win.C1TrueDBGrid.C1DisplayColumn col in
+        foreach (C1.Win.TrueDBGrid.C1DisplayColumn col in
             evdaniaGridListDouble1.Splits[0].DisplayColumns)
         {
           col.AutoSize();

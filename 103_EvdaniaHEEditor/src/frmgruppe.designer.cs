@@ -34,7 +34,7 @@ namespace Evdania.HE_Editor
     private System.Windows.Forms.CheckBox cboxQRegler;
     private System.Windows.Forms.CheckBox cboxDrossel;
     private System.Windows.Forms.Label lblStatistik;
-    private C1.Win.C1TrueDBGrid.C1TrueDBGrid gridStatistik;
+    private C1.Win.TrueDBGrid.C1TrueDBGrid gridStatistik;
 
     #endregion
 
@@ -105,7 +105,7 @@ namespace Evdania.HE_Editor
       ucNetzelementListe1 = new UCNetzelementListe();
       btnSelectInNetz = new System.Windows.Forms.Button();
       lblStatistik = new System.Windows.Forms.Label();
-      gridStatistik = new C1.Win.C1TrueDBGrid.C1TrueDBGrid();
+      gridStatistik = new C1.Win.TrueDBGrid.C1TrueDBGrid();
       btnRemove = new System.Windows.Forms.Button();
       btnEinfaerben = new System.Windows.Forms.Button();
       panel2 = new System.Windows.Forms.Panel();

@@ -23,7 +23,7 @@ namespace Evdania.HE_Editor
         private string currentProperty = "";
         private Evdania.Business.Framework.BaseEntity defaultEntity = null;
         private Control currentInputControl;
-        private Evdania.Gui.Forms.KatalogdefinitionTabelle katalogdefTabelle = null;
+        private Evdania.Gui.Controls.KatalogdefinitionTabelle katalogdefTabelle = null;
 
         protected Evdania.Gui.Forms.IFilterTabelle filterTabelleNetz;
 
@@ -141,7 +141,7 @@ namespace Evdania.HE_Editor
         /// </summary>
         /// <param name="datentypName"></param>
         /// <param name="tabelle"></param>
-        private void InitTabellenControl(string datentypName, Evdania.Gui.Forms.KatalogdefinitionTabelle tabelle)
+        private void InitTabellenControl(string datentypName, Evdania.Gui.Controls.KatalogdefinitionTabelle tabelle)
         {
             // Grid entfernen
             if (this.Controls.Contains(this.ucGrid)){
@@ -197,7 +197,7 @@ namespace Evdania.HE_Editor
                 return;
             }
             // Tabelle
-            if (nodeSel.Tag is Evdania.Gui.Forms.KatalogdefinitionTabelle)
+            if (nodeSel.Tag is Evdania.Gui.Controls.KatalogdefinitionTabelle)
             {
                 // hoch gescrollt (in Tabelle) zu "neuer" Tabelle (also oberste angezeigte ist neue Tabelle)
                 this.defaultEntity = null;
@@ -209,9 +209,9 @@ namespace Evdania.HE_Editor
                 // A column node can belong to a table other than the current one, for example
                 // after scrolling the tree. That parent table is loaded first so that the grid and
                 // currentTable match the column.
-                if (nodeSel.Parent.Tag is Evdania.Gui.Forms.KatalogdefinitionTabelle)
+                if (nodeSel.Parent.Tag is Evdania.Gui.Controls.KatalogdefinitionTabelle)
                 {
-                    Evdania.Gui.Forms.KatalogdefinitionTabelle parTab = nodeSel.Parent.Tag as Evdania.Gui.Forms.KatalogdefinitionTabelle;
+                    Evdania.Gui.Controls.KatalogdefinitionTabelle parTab = nodeSel.Parent.Tag as Evdania.Gui.Controls.KatalogdefinitionTabelle;
                     if (parTab != null && !parTab.Name.Equals(this.currentTable))
                     {
                         //hoch gescrollt (in Tabelle) zu "neuer" Tabelle (also oberste angezeigte ist neue Tabelle)
@@ -227,7 +227,7 @@ namespace Evdania.HE_Editor
 
                     this.tbWert.Visible = false;// std-Generic-Wert
                     // um welchen Datentyp handelt es sich?:
-                    Evdania.Gui.Forms.KatalogdefinitionTabelle tab = nodeSel.Parent.Tag as Evdania.Gui.Forms.KatalogdefinitionTabelle;
+                    Evdania.Gui.Controls.KatalogdefinitionTabelle tab = nodeSel.Parent.Tag as Evdania.Gui.Controls.KatalogdefinitionTabelle;
                     this.defaultEntity = null;
                     if (tab != null)
                     {
@@ -350,7 +350,7 @@ namespace Evdania.HE_Editor
             {
                 Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 //Typknoten gewählt, gehe nach unten zum Kinderknoten
-                this.katalogdefTabelle = nodeSel.Tag as Evdania.Gui.Forms.KatalogdefinitionTabelle;
+                this.katalogdefTabelle = nodeSel.Tag as Evdania.Gui.Controls.KatalogdefinitionTabelle;
                 if (this.katalogdefTabelle != null)
                 {
                     this.currentTable = katalogdefTabelle.Name;
@@ -369,7 +369,7 @@ namespace Evdania.HE_Editor
                             // columns are then listed without the flag checks below.
                             this.defaultEntity = Evdania.Business.Framework.BaseEntity.CreateEntity(this.currentTable);// null falls UC 
                         }
-                        Evdania.Gui.Forms.KatalogdefinitionTabelle tabDef = EditorManager.Katalog.Tabelle.Find(delegate(Evdania.Gui.Forms.KatalogdefinitionTabelle tab)
+                        Evdania.Gui.Controls.KatalogdefinitionTabelle tabDef = EditorManager.Katalog.Tabelle.Find(delegate(Evdania.Gui.Controls.KatalogdefinitionTabelle tab)
                         {
                             return tab.Name.Equals(this.currentTable);
                         });

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Forms;
-using Msg = Evdania.Extran.Data.DataObjects.EvdaniaMessage;
 
 namespace Evdania.HE_Editor
 {

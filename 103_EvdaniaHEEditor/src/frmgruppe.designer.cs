@@ -14,9 +14,9 @@ namespace Evdania.HE_Editor
     #region CD
 
     private System.ComponentModel.IContainer components;
-    private Evdania.HE_Editor.UCNameKommentar ucNameKommentar1;
+    private Evdania.HE_Editor.Core.UCNameKommentar ucNameKommentar1;
     private System.Windows.Forms.Panel pnlEditieren;
-    private Evdania.HE_Editor.UCNetzelementListe ucNetzelementListe1;
+    private Evdania.HE_Editor.Core.UCNetzelementListe ucNetzelementListe1;
     private System.Windows.Forms.GroupBox gboxEditQuelle;
     private System.Windows.Forms.GroupBox gboxEditTyp;
     private System.Windows.Forms.Button btnAddElems;

@@ -562,6 +562,23 @@ namespace Evdania.HE_Editor
         public bool Is_ToolWaitForMouseClickCoord_Busy => false;
 
         public Form CurrentForm { get; set; }
+
+        /// <summary>
+        /// The editor's net view holds no CAD polylines (only the CAD hosts do): no polyline is assigned to the profile.
+        /// </summary>
+        public bool AssignSelectedPolyLine(SonderprofilDO profil)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Without a CAD drawing the coordinates come from a click into the net view (the start position is the CAD
+        /// view's tooltip position).
+        /// </summary>
+        public void GetCoords(EventHandler evtHdl, Form parentForm, double? xCoordStart, double? yCoordStart)
+        {
+            StartToolWaitForMouseClickCoord(evtHdl);
+        }
         #endregion GetCoords
 
         public Task ShowObjektDialog(string objName, string objTyp, int elementId)

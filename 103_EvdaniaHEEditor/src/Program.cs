@@ -88,7 +88,7 @@ namespace Evdania.HE_Editor
                 // If copying fails, the error is logged and shown, and the program ends before any
                 // window opens.
                 LizenzAssistent.CopyTemp("HYSTEM-EXTRAN",
-                    LizenzManager.DemoLicFileName(EvdaniaProgram.HYSTEME_EXTRAN));
+                    LizenzManager.DemoLicFileName(EvdaniaProgram.HystemExtran));
             }
             catch (Exception e)
             {

@@ -91,10 +91,10 @@ namespace Evdania.HE_Editor
         {
             // Without a view catalogue nothing is loaded, and the lists and grid stay as they
             // were.
-            if (EditorManager.Katalog.Netzansicht == null) { return; }
+            if (EditorManager.Manager.Katalog.Netzansicht == null) { return; }
 
-            listeKante = EditorManager.Katalog.Netzansicht.Kanten;
-            listeKnoten = EditorManager.Katalog.Netzansicht.Knoten;
+            listeKante = EditorManager.Manager.Katalog.Netzansicht.Kanten;
+            listeKnoten = EditorManager.Manager.Katalog.Netzansicht.Knoten;
 
             if (doInitRadiobuttons)
             {
@@ -479,7 +479,7 @@ namespace Evdania.HE_Editor
 
             // The selected text is matched against the display names of enum values 0, 1 and 2.
             // Any text that does not match falls back to Mischwasser.
-            TypEnum typEnum = EditorManager.Katalog.Enum.Find(beb => beb.Name.Equals("EKanalart"));
+            TypEnum typEnum = EditorManager.Manager.Katalog.Enum.Find(beb => beb.Name.Equals("EKanalart"));
             foreach (TypEnumWertepaar wertepaar in typEnum.Wertepaar)
             {
                 if (wertepaar.Wert == 0)

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.HE_Editor.Properties;
 using Evdania.Extran.Data.DataObjects;

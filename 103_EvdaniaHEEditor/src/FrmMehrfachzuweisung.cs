@@ -281,8 +281,8 @@ namespace Evdania.HE_Editor
                 this.dtEnums.Rows.Clear();
                 this.cbWert.Visible = true;
                 currentInputControl = cbWert;
-                Evdania.Gui.Forms.TypEnum enumTyp = null;
-                foreach (Evdania.Gui.Forms.TypEnum _enum in EditorManager.Katalog.Enum)
+                Evdania.Gui.Controls.TypEnum enumTyp = null;
+                foreach (Evdania.Gui.Controls.TypEnum _enum in EditorManager.Manager.Katalog.Enum)
                 {
                     if (_enum.Name == propDataType.Name)
                     {
@@ -292,7 +292,7 @@ namespace Evdania.HE_Editor
                 }
                 if (enumTyp != null)
                 {
-                    foreach (Evdania.Gui.Forms.TypEnumWertepaar pair in enumTyp.Wertepaar)
+                    foreach (Evdania.Gui.Controls.TypEnumWertepaar pair in enumTyp.Wertepaar)
                     {
                         var enumItemValue = Enum.ToObject(propDataType, pair.Wert);
                         var currentRow = this.dtEnums.NewRow();
@@ -369,7 +369,7 @@ namespace Evdania.HE_Editor
                             // columns are then listed without the flag checks below.
                             this.defaultEntity = Evdania.Business.Framework.BaseEntity.CreateEntity(this.currentTable);// null falls UC 
                         }
-                        Evdania.Gui.Controls.KatalogdefinitionTabelle tabDef = EditorManager.Katalog.Tabelle.Find(delegate(Evdania.Gui.Controls.KatalogdefinitionTabelle tab)
+                        Evdania.Gui.Controls.KatalogdefinitionTabelle tabDef = EditorManager.Manager.Katalog.Tabelle.Find(delegate(Evdania.Gui.Controls.KatalogdefinitionTabelle tab)
                         {
                             return tab.Name.Equals(this.currentTable);
                         });
@@ -384,7 +384,7 @@ namespace Evdania.HE_Editor
                                 }
                                 if (tabDef != null)
                                 {
-                                    Evdania.Gui.Forms.TypSpalte spalte = tabDef.Spalte.Find(delegate(Evdania.Gui.Forms.TypSpalte sp)
+                                    Evdania.Gui.Controls.TypSpalte spalte = tabDef.Spalte.Find(delegate(Evdania.Gui.Controls.TypSpalte sp)
                                     {
                                         return sp.Name.Equals(kv.Key.DataColumn.DataField);
                                     });

@@ -30,7 +30,7 @@ namespace Evdania.HE_Editor {
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Evdania.HE_Editor.FrmWehr));
-            this.ucSchachtObenUnten = new Evdania.HE_Editor.UCSchachtObenUnten();
+            this.ucSchachtObenUnten = new Evdania.HE_Editor.Core.UCSchachtObenUnten();
             this.ucTyp = new Evdania.Gui.Forms.EvdaniaUserControl();
             this.ucSchwellenhoehe = new Evdania.Gui.Forms.EvdaniaUserControl();
             this.wehrDOBindingSource = new System.Windows.Forms.BindingSource(this.components);
@@ -43,10 +43,10 @@ namespace Evdania.HE_Editor {
             this.ucEndCon = new Evdania.Gui.Forms.EvdaniaUserControl();
             this.ucOeffnungsweite = new Evdania.Gui.Forms.EvdaniaUserControl();
             this.ucPlanungsstatus = new Evdania.Gui.Forms.EvdaniaUserControl();
-            this.ucNameKommentar1 = new Evdania.HE_Editor.UCNameKommentar();
+            this.ucNameKommentar1 = new Evdania.HE_Editor.Core.UCNameKommentar();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.ucSchwellenlaenge = new Evdania.Gui.Forms.EvdaniaUserControl();
-            this.ucZugeordneteGruppen1 = new Evdania.HE_Editor.UcZugeordneteGruppen();
+            this.ucZugeordneteGruppen1 = new Evdania.HE_Editor.Core.UcZugeordneteGruppen();
             this.label1 = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSource1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).BeginInit();

@@ -77,7 +77,7 @@ namespace Evdania.HE_Editor
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmZebevParametersatz));
-            this.ucRechenlaufKopf1 = new Evdania.HE_Editor.UcRechenlaufKopf();
+            this.ucRechenlaufKopf1 = new Evdania.HE_Editor.Core.UcRechenlaufKopf();
             this.btnResult = new System.Windows.Forms.Button();
             this.btnSimulation = new System.Windows.Forms.Button();
             this.btnÜbernehmen = new System.Windows.Forms.Button();

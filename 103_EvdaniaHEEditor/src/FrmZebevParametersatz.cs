@@ -238,7 +238,7 @@ namespace Evdania.HE_Editor
                 // Any other EKanalart value leaves the radio buttons as they are.
                 switch (entity.System)
                 {
-                    case EKanalart.Mischsystem:
+                    case EKanalart.Mischwasser:
                         this.rbMischsystem.Checked = true;
                         break;
                     case EKanalart.Regenwasser:
@@ -397,7 +397,7 @@ namespace Evdania.HE_Editor
 
                 if (this.rbMischsystem.Checked == true)
                 {
-                    entity.System = EKanalart.Mischsystem;
+                    entity.System = EKanalart.Mischwasser;
                 }
                 else if (this.rbRegenwasser.Checked == true)
                 {

@@ -23,7 +23,7 @@ namespace Evdania.HE_Editor
         private string currentProperty = "";
         private Evdania.Business.Framework.BaseEntity defaultEntity = null;
         private Control currentInputControl;
-        private Evdania.Gui.Forms.KatalogdefinitionTabelle katalogdefTabelle = null;
+        private Evdania.Gui.Controls.KatalogdefinitionTabelle katalogdefTabelle = null;
 
         protected Evdania.Gui.Forms.IFilterTabelle filterTabelleNetz;
 
@@ -141,7 +141,7 @@ namespace Evdania.HE_Editor
         /// </summary>
         /// <param name="datentypName"></param>
         /// <param name="tabelle"></param>
-        private void InitTabellenControl(string datentypName, Evdania.Gui.Forms.KatalogdefinitionTabelle tabelle)
+        private void InitTabellenControl(string datentypName, Evdania.Gui.Controls.KatalogdefinitionTabelle tabelle)
         {
             // Grid entfernen
             if (this.Controls.Contains(this.ucGrid)){
@@ -197,21 +197,21 @@ namespace Evdania.HE_Editor
                 return;
             }
             // Tabelle
-            if (nodeSel.Tag is Evdania.Gui.Forms.KatalogdefinitionTabelle)
+            if (nodeSel.Tag is Evdania.Gui.Controls.KatalogdefinitionTabelle)
             {
                 // hoch gescrollt (in Tabelle) zu "neuer" Tabelle (also oberste angezeigte ist neue Tabelle)
                 this.defaultEntity = null;
                 InitCurrentTabellentyp(nodeSel);
             }
             //Spalte
-            else if (nodeSel.Tag is C1.Win.C1TrueDBGrid.C1DisplayColumn)
+            else if (nodeSel.Tag is C1.Win.TrueDBGrid.C1DisplayColumn)
             {
                 // A column node can belong to a table other than the current one, for example
                 // after scrolling the tree. That parent table is loaded first so that the grid and
                 // currentTable match the column.
-                if (nodeSel.Parent.Tag is Evdania.Gui.Forms.KatalogdefinitionTabelle)
+                if (nodeSel.Parent.Tag is Evdania.Gui.Controls.KatalogdefinitionTabelle)
                 {
-                    Evdania.Gui.Forms.KatalogdefinitionTabelle parTab = nodeSel.Parent.Tag as Evdania.Gui.Forms.KatalogdefinitionTabelle;
+                    Evdania.Gui.Controls.KatalogdefinitionTabelle parTab = nodeSel.Parent.Tag as Evdania.Gui.Controls.KatalogdefinitionTabelle;
                     if (parTab != null && !parTab.Name.Equals(this.currentTable))
                     {
                         //hoch gescrollt (in Tabelle) zu "neuer" Tabelle (also oberste angezeigte ist neue Tabelle)
@@ -222,12 +222,12 @@ namespace Evdania.HE_Editor
                 // stay in their reset state.
                 if (this.ucGrid != null && (ucGrid as Evdania.Gui.Forms.IEvdaniaUcTabelleMehrfachzuweisung).AnzahlDatensaetze > 0)
                 {
-                    (ucGrid as Evdania.Gui.Forms.IEvdaniaUcTabelleMehrfachzuweisung).SetColumnAsSelected(nodeSel.Tag as C1.Win.C1TrueDBGrid.C1DisplayColumn);
+                    (ucGrid as Evdania.Gui.Forms.IEvdaniaUcTabelleMehrfachzuweisung).SetColumnAsSelected(nodeSel.Tag as C1.Win.TrueDBGrid.C1DisplayColumn);
                     this.lbWertZuweisen.Text = string.Format(Evdania.HE_Editor.Properties.Resources.Mehrfachzuw_WertZuweisen, nodeSel.Text, nodeSel.Parent.Text);
 
                     this.tbWert.Visible = false;// std-Generic-Wert
                     // um welchen Datentyp handelt es sich?:
-                    Evdania.Gui.Forms.KatalogdefinitionTabelle tab = nodeSel.Parent.Tag as Evdania.Gui.Forms.KatalogdefinitionTabelle;
+                    Evdania.Gui.Controls.KatalogdefinitionTabelle tab = nodeSel.Parent.Tag as Evdania.Gui.Controls.KatalogdefinitionTabelle;
                     this.defaultEntity = null;
                     if (tab != null)
                     {
@@ -236,7 +236,7 @@ namespace Evdania.HE_Editor
                         this.defaultEntity = Evdania.Business.Framework.BaseEntity.CreateEntity(tab.Name);
                         if (this.defaultEntity != null)
                         {
-                            this.currentProperty = (nodeSel.Tag as C1.Win.C1TrueDBGrid.C1DisplayColumn).DataColumn.DataField;
+                            this.currentProperty = (nodeSel.Tag as C1.Win.TrueDBGrid.C1DisplayColumn).DataColumn.DataField;
                             InitControlsWertZuweisen();
                         }
                     }
@@ -281,8 +281,8 @@ namespace Evdania.HE_Editor
                 this.dtEnums.Rows.Clear();
                 this.cbWert.Visible = true;
                 currentInputControl = cbWert;
-                Evdania.Gui.Forms.TypEnum enumTyp = null;
-                foreach (Evdania.Gui.Forms.TypEnum _enum in EditorManager.Katalog.Enum)
+                Evdania.Gui.Controls.TypEnum enumTyp = null;
+                foreach (Evdania.Gui.Controls.TypEnum _enum in EditorManager.Manager.Katalog.Enum)
                 {
                     if (_enum.Name == propDataType.Name)
                     {
@@ -292,7 +292,7 @@ namespace Evdania.HE_Editor
                 }
                 if (enumTyp != null)
                 {
-                    foreach (Evdania.Gui.Forms.TypEnumWertepaar pair in enumTyp.Wertepaar)
+                    foreach (Evdania.Gui.Controls.TypEnumWertepaar pair in enumTyp.Wertepaar)
                     {
                         var enumItemValue = Enum.ToObject(propDataType, pair.Wert);
                         var currentRow = this.dtEnums.NewRow();
@@ -350,7 +350,7 @@ namespace Evdania.HE_Editor
             {
                 Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 //Typknoten gewählt, gehe nach unten zum Kinderknoten
-                this.katalogdefTabelle = nodeSel.Tag as Evdania.Gui.Forms.KatalogdefinitionTabelle;
+                this.katalogdefTabelle = nodeSel.Tag as Evdania.Gui.Controls.KatalogdefinitionTabelle;
                 if (this.katalogdefTabelle != null)
                 {
                     this.currentTable = katalogdefTabelle.Name;
@@ -360,7 +360,7 @@ namespace Evdania.HE_Editor
                 // it again does not list the columns twice.
                 if (this.ucGrid != null && nodeSel.Nodes.Count == 0) // nicht 2 Mal klappen
                 {
-                    Dictionary<C1.Win.C1TrueDBGrid.C1DisplayColumn, string> dictClickables = (this.ucGrid as Evdania.Gui.Forms.IEvdaniaUcTabelleMehrfachzuweisung).ListeDisplayColumns;
+                    Dictionary<C1.Win.TrueDBGrid.C1DisplayColumn, string> dictClickables = (this.ucGrid as Evdania.Gui.Forms.IEvdaniaUcTabelleMehrfachzuweisung).ListeDisplayColumns;
                     if (dictClickables != null && dictClickables.Count > 0)
                     {
                         if (!this.currentTable.Equals(String.Empty))
@@ -369,11 +369,11 @@ namespace Evdania.HE_Editor
                             // columns are then listed without the flag checks below.
                             this.defaultEntity = Evdania.Business.Framework.BaseEntity.CreateEntity(this.currentTable);// null falls UC 
                         }
-                        Evdania.Gui.Forms.KatalogdefinitionTabelle tabDef = EditorManager.Katalog.Tabelle.Find(delegate(Evdania.Gui.Forms.KatalogdefinitionTabelle tab)
+                        Evdania.Gui.Controls.KatalogdefinitionTabelle tabDef = EditorManager.Manager.Katalog.Tabelle.Find(delegate(Evdania.Gui.Controls.KatalogdefinitionTabelle tab)
                         {
                             return tab.Name.Equals(this.currentTable);
                         });
-                        foreach (KeyValuePair<C1.Win.C1TrueDBGrid.C1DisplayColumn, string> kv in dictClickables)
+                        foreach (KeyValuePair<C1.Win.TrueDBGrid.C1DisplayColumn, string> kv in dictClickables)
                         {
                             if (this.defaultEntity != null)
                             {
@@ -384,7 +384,7 @@ namespace Evdania.HE_Editor
                                 }
                                 if (tabDef != null)
                                 {
-                                    Evdania.Gui.Forms.TypSpalte spalte = tabDef.Spalte.Find(delegate(Evdania.Gui.Forms.TypSpalte sp)
+                                    Evdania.Gui.Controls.TypSpalte spalte = tabDef.Spalte.Find(delegate(Evdania.Gui.Controls.TypSpalte sp)
                                     {
                                         return sp.Name.Equals(kv.Key.DataColumn.DataField);
                                     });
@@ -621,7 +621,7 @@ namespace Evdania.HE_Editor
                     // property type read here decides which columns are offered.
                     var structure = this.defaultEntity.GetType().GetProperty(this.currentProperty);
                     Type originalDataType = structure.PropertyType; // Datatype des currentselected ref-Feldes
-                    foreach (KeyValuePair<C1.Win.C1TrueDBGrid.C1DisplayColumn, string> kv in dict)
+                    foreach (KeyValuePair<C1.Win.TrueDBGrid.C1DisplayColumn, string> kv in dict)
                     {
                         if (this.defaultEntity == null)
                         {
@@ -961,9 +961,9 @@ namespace Evdania.HE_Editor
             this.tbWert = new System.Windows.Forms.TextBox();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.checkbWert = new System.Windows.Forms.CheckBox();
-            this.c1dateTimeWert = new C1.Win.C1Input.C1DateEdit();
+            this.c1dateTimeWert = new C1.Win.Calendar.C1DateEdit();
             this.btnExecute = new System.Windows.Forms.Button();
-            this.c1NumericEdit1 = new C1.Win.C1Input.C1NumericEdit();
+            this.c1NumericEdit1 = new C1.Win.Input.C1NumericEdit();
             this.toolStripWeitereFilterOpt = new System.Windows.Forms.ToolStrip();
             this.btnFilterAus = new System.Windows.Forms.ToolStripButton();
             this.btnFilterNetz2Tabelle = new System.Windows.Forms.ToolStripButton();
@@ -1220,9 +1220,9 @@ namespace Evdania.HE_Editor
         private System.Windows.Forms.TextBox tbWert;
         private System.Windows.Forms.ImageList imageList1;
         private System.Windows.Forms.CheckBox checkbWert;
-        private C1.Win.C1Input.C1DateEdit c1dateTimeWert;
+        private C1.Win.Calendar.C1DateEdit c1dateTimeWert;
         private System.Windows.Forms.Button btnExecute;
-        private C1.Win.C1Input.C1NumericEdit c1NumericEdit1;
+        private C1.Win.Input.C1NumericEdit c1NumericEdit1;
         private System.Windows.Forms.ToolStrip toolStripWeitereFilterOpt;
         private System.Windows.Forms.ToolStripButton btnFilterNetz2Tabelle;
         private System.Windows.Forms.ToolStripLabel lblGruppen;

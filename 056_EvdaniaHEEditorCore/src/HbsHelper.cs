@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gui.Forms;
 using Evdania.HE_Editor.Core.Properties;
 using Evdania.HE_Editor.Core.Windows.Helper;

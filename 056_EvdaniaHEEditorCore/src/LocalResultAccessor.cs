@@ -29,7 +29,7 @@ namespace Evdania.HE_Editor.Core
         /// </summary>
         public async Task OpenDb(string dateiname)
         {
-            _resultDatabase = new DirectDatabase(EnumDbManagerType.SQLITE);
+            _resultDatabase = new DirectDatabase(EnumDbManagerType.Sqlite);
             _resultDatabase.Open(dateiname);
             // Single quotes in the program name are doubled so the name stays one SQL string
             // literal.

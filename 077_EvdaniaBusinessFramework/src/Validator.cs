@@ -162,6 +162,20 @@ namespace Evdania.Business.Framework
             owner.Clear();
         }
 
+        /// <summary>Löscht die Meldungen einer Kategorie, auch in den Fehlerlisten der Objekte.</summary>
+        public void ClearErrorsOfCategory(string category)
+        {
+            foreach (ValidateResult r in results.Where(r => r.Category == category).ToList())
+            {
+                results.Remove(r);
+                if (owner.TryGetValue(r, out var e))
+                {
+                    owner.Remove(r);
+                    e.InternalRemoveError(r.HashCodePart);
+                }
+            }
+        }
+
         /// <summary>Löscht die Meldungen eines Objekts.</summary>
         public void Clear(BaseEntity entity)
         {

@@ -28,6 +28,15 @@ namespace Evdania.Gis.UI
             StartPosition = FormStartPosition.CenterParent;
         }
 
+        /// <summary>Mit dem Namen des Layers als Titel.</summary>
+        public FrmFeatureTable(string layerName) : this()
+        {
+            LayerName = layerName;
+        }
+
+        /// <summary>Die Tabelle bietet keine Hilfe an (F1 öffnet keine Hilfeseite).</summary>
+        public bool DontShowHelp { get; set; }
+
         public IFeatureSet FeatureSet
         {
             get => featureSet;

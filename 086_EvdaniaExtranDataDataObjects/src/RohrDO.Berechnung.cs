@@ -24,6 +24,11 @@ namespace Evdania.Extran.Data.DataObjects
         public double AnteilSchachtUntenExtran { get; set; }
 
         /// <summary>
+        /// Vorübergehende Markierung der Haltung, die ein Assistent während seiner Auswertung setzt.
+        /// </summary>
+        public bool FlagTmp { get; set; }
+
+        /// <summary>
         /// Eine Haltung ohne oberen und unteren Schacht ist nur ein Platzhalter im Netz.
         /// </summary>
         public bool IsDummy

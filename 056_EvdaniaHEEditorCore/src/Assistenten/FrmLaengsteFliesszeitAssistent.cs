@@ -96,7 +96,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
                         if (bauwerk.EinzugsgebietRef == null) continue;
                         foreach (var bauwerkKante in bauwerk.ListRefs.OfType<BauwerkKanteDO>())
                         {
-                            if (bauwerkKante.Kategorie == EKategorieBauwerk.Sonderbauwerk)
+                            if (bauwerkKante.Kategorie == EKategorieBauwerk.Zulauf)
                             {
                                 if (bauwerkKante.KanteRef != null)
                                 {
@@ -255,7 +255,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
             {
                 // Pipes that are still only planned are left out of the network in all three
                 // weight modes.
-                if (kante.Planungsstatus == EPlanungsstatus.ZuPlanen || kante.Planungsstatus == EPlanungsstatus.ZuProjektieren)
+                if (kante.Planungsstatus == EPlanungsstatus.Geplant)
                 {
                     continue;
                 }
@@ -360,7 +360,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
                     var kante = ExtranSystem.GetByName<KanteDO>(kantenName);
                     if (kante == null)
                         continue;
-                    if (kante.Planungsstatus == EPlanungsstatus.ZuPlanen || kante.Planungsstatus == EPlanungsstatus.ZuProjektieren)
+                    if (kante.Planungsstatus == EPlanungsstatus.Geplant)
                         continue;
 
                     if (kante.SchachtObenRef == null || kante.SchachtUntenRef == null)
@@ -461,7 +461,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
 
                     if (kante == null)
                         continue;
-                    if (kante.Planungsstatus == EPlanungsstatus.ZuPlanen || kante.Planungsstatus == EPlanungsstatus.ZuProjektieren)
+                    if (kante.Planungsstatus == EPlanungsstatus.Geplant)
                         continue;
 
                     if (kante.SchachtObenRef == null || kante.SchachtUntenRef == null)
@@ -646,7 +646,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
                     if (bauwerk.EinzugsgebietRef == null) continue;
                     foreach (var bauwerkKante in bauwerk.ListRefs.OfType<BauwerkKanteDO>())
                     {
-                        if (bauwerkKante.Kategorie == EKategorieBauwerk.Sonderbauwerk)
+                        if (bauwerkKante.Kategorie == EKategorieBauwerk.Zulauf)
                         {
                             if (bauwerkKante.KanteRef != null)
                             {
@@ -877,7 +877,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
         // sucht die Auslaufkante des Bauwerks für die Fließzeit. Falls mehrere Auslaufkanten vorhanden: undefiniert.
         private KnotenDO GetBauwerkOutflowNode(BauwerkDO bauwerk)
         {
-            var anfangsKante = bauwerk.ListRefs.OfType<BauwerkKanteDO>().FirstOrDefault(bwk => bwk.Kategorie == EKategorieBauwerk.Anfangsbauwerk);
+            var anfangsKante = bauwerk.ListRefs.OfType<BauwerkKanteDO>().FirstOrDefault(bwk => bwk.Kategorie == EKategorieBauwerk.Drosselabfluss);
             if (anfangsKante == null)
                 return null;
 

@@ -215,6 +215,15 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
             Close();
         }
 
+        private void btnReset_Click(object sender, EventArgs e)
+        {
+            // Setzt alle Zeilen auf "nicht zugeordnet" zurück.
+            foreach (DataGridViewRow row in dataGridView1.Rows)
+            {
+                row.Cells[1].Value = String.Empty;
+            }
+        }
+
         private void btnHelp_Click(object sender, EventArgs e)
         {
             EvdaniaHelp.ShowHelp(EvdaniaHelpTopicId_HystemExtran.ShapeImportEnumMapping);

@@ -6,12 +6,8 @@ using System.Windows.Forms;
 using DotSpatial.Data;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Gis.Common;
-using Evdania.Gis.Common.Utils;
 using Evdania.Gui.Controls;
-using Evdania.Gui.Forms.ComboBoxEx;
 using Evdania.HE_Editor.Core.Properties;
-using Evdania.Gis.UI.Dialogs;
 using Evdania.Gis.Interfaces;
 using System.IO;
 
@@ -117,9 +113,9 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
             // old value is not among the new items, the first entry (NeuUpdate) is selected.
             var previousValue = (cmbOption.SelectedItem as Tuple<EMergeOption, string>)?.Item1;
             cmbOption.Items.Clear();
-            cmbOption.Items.Add(new Tuple<EMergeOption, string>(EMergeOption.NeuUpdate, Resources.ImportOptionNeuUpdate));
-            cmbOption.Items.Add(new Tuple<EMergeOption, string>(EMergeOption.NurNeu, Resources.ImportOptionNurNeu));
-            cmbOption.Items.Add(new Tuple<EMergeOption, string>(EMergeOption.NurUpdate, Resources.ImportOptionNurUpdate));
+            cmbOption.Items.Add(new Tuple<EMergeOption, string>(EMergeOption.UpdateAppend, Resources.ImportOptionNeuUpdate));
+            cmbOption.Items.Add(new Tuple<EMergeOption, string>(EMergeOption.NurAnlegen, Resources.ImportOptionNurNeu));
+            cmbOption.Items.Add(new Tuple<EMergeOption, string>(EMergeOption.NurAendern, Resources.ImportOptionNurUpdate));
             // Items are tuples, so the combo shows Item2, the localized text, while Item1 carries
             // the EMergeOption.
             cmbOption.DisplayMember = "Item2";
@@ -183,7 +179,7 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
                 }
                 // Duplicate names make matching existing objects ambiguous, so a confirmed import
                 // falls back to adding new objects only and ignores the chosen update option.
-                MergeOption = EMergeOption.NurNeu;
+                MergeOption = EMergeOption.NurAnlegen;
             }
 
             DialogResult = DialogResult.OK;

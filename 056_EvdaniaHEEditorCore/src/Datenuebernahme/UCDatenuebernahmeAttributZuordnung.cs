@@ -390,7 +390,7 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
                             !t.IsAbstract &&
                             t != typeEvdaniaObjekt &&
                             this._allowedTargetTypes.Contains(t) &&
-                            t.IsAssignableTo(typeEvdaniaObjekt));
+                            typeEvdaniaObjekt.IsAssignableFrom(t));
             List<Type> result = new List<Type>();
 
             foreach (Type targetType in targetTypes)

@@ -7,10 +7,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DotSpatial.Data;
+using Evdania.Extran.Data.DataObjects;
 using Evdania.HE_Editor.Core.Properties;
 using Evdania.IO;
-using Evdania.Model;
-using Evdania.StarkregenEreignisBibliothek.CustomAttributes;
 
 namespace Evdania.HE_Editor.Core.Datenuebernahme
 {

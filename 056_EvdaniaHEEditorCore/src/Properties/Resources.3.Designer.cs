@@ -184,6 +184,10 @@ namespace Evdania.HE_Editor.Core.Properties
 
     public static string KeineNeuenStrassen => ResourceManager.GetString("KeineNeuenStrassen", resourceCulture);
 
+    public static string MeldungenAktualisieren => ResourceManager.GetString("MeldungenAktualisieren", resourceCulture);
+
+    public static string MeldungenEinstellungen => ResourceManager.GetString("MeldungenEinstellungen", resourceCulture);
+
     public static string Keiner => ResourceManager.GetString("Keiner", resourceCulture);
 
     public static string KeineSelektionVorhanden => ResourceManager.GetString("KeineSelektionVorhanden", resourceCulture);

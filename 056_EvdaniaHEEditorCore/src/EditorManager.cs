@@ -22,6 +22,7 @@ using Evdania.HE_Editor.Core.FlaechenAutomZuordnen;
 using Evdania.HE_Editor.Core.FlaechenAutomZuordnen.View;
 using Evdania.HE_Editor.Core.IsyLtg;
 using Evdania.HE_Editor.Core.Properties;
+using Evdania.HE_Editor.Core.Windows.Helper;
 using Evdania.HE_Editor.Core.Windows.ViewModels;
 using Evdania.IO;
 using Evdania.ProgramManagement;

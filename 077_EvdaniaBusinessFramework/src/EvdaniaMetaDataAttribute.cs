@@ -11,13 +11,14 @@ namespace Evdania.Business.Framework
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public class EvdaniaMetaDataAttribute : Attribute
     {
-        public EvdaniaMetaDataAttribute(string ressourceName = null, int fractionalDigits = -1, bool readOnlyEditor = false,
+        /// <remarks>The data objects set the third value true on the properties that take no value (nullable numbers,
+        /// texts such as Kommentar); it does not make them read-only. The forms below that name a read-only flag set it.</remarks>
+        public EvdaniaMetaDataAttribute(string ressourceName = null, int fractionalDigits = -1, bool nullable = false,
             bool visible = true, bool calculated = false, bool hasReference = false, bool optional = false,
             int maxLength = -1, bool multipleAssign = true)
         {
             RessourceName = ressourceName;
             FractionalDigits = fractionalDigits;
-            ReadOnlyEditor = readOnlyEditor;
             Visible = visible;
             Calculated = calculated;
             HasReference = hasReference;
@@ -36,6 +37,7 @@ namespace Evdania.Business.Framework
             bool hasReference, bool optional, int maxLength = -1, bool multipleAssign = true)
             : this(ressourceName, -1, readOnlyEditor, visible, calculated, hasReference, optional, maxLength, multipleAssign)
         {
+            ReadOnlyEditor = readOnlyEditor;
         }
 
         /// <summary>Mit Datentyp statt Nachkommastellen.</summary>
@@ -43,6 +45,7 @@ namespace Evdania.Business.Framework
             bool calculated, bool hasReference, bool optional)
             : this(ressourceName, -1, readOnlyEditor, visible, calculated, hasReference, optional)
         {
+            ReadOnlyEditor = readOnlyEditor;
         }
 
         /// <summary>Mit automatischer Beschriftung.</summary>
@@ -76,6 +79,7 @@ namespace Evdania.Business.Framework
             bool multipleAssign = true)
             : this(ressourceName, -1, !isEditable, multipleAssign: multipleAssign)
         {
+            ReadOnlyEditor = !isEditable;
             Globalizable = globalizable;
             IsPartOfGenericKey = isPartOfGenericKey;
         }
@@ -107,6 +111,7 @@ namespace Evdania.Business.Framework
             bool mandatory, bool convertNullString, int width, bool useDefaultIfNull, bool multipleAssign = true)
             : this(key, importance, !editable, visible, calculated, false, !mandatory, width, multipleAssign)
         {
+            ReadOnlyEditor = !editable;
             ConvertNullString = convertNullString;
             UseDefaultIfNull = useDefaultIfNull;
         }
@@ -116,6 +121,7 @@ namespace Evdania.Business.Framework
             bool isReadOnly, bool isPassword, bool isRequired, int maxLength, bool recursionTest)
             : this(ressourceName, -1, isReadOnly, isBrowsable, false, false, !isRequired, maxLength)
         {
+            ReadOnlyEditor = isReadOnly;
             IsMaximized = isMaximized;
             IsPassword = isPassword;
             RecursionTest = recursionTest;

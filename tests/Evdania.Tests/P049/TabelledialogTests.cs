@@ -49,7 +49,7 @@ namespace Evdania.Tests.P049
             return datei;
         }
 
-        private static void Eingeben(EvdaniaGrid grid, int zeile, string feld, string text)
+        internal static void Eingeben(EvdaniaGrid grid, int zeile, string feld, string text)
         {
             DataGridViewColumn spalte = ((DataGridView)grid).Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == feld);
             grid.CurrentCell = ((DataGridView)grid)[spalte.Index, zeile];
@@ -59,7 +59,7 @@ namespace Evdania.Tests.P049
             grid.EndEdit();
             Application.DoEvents();
             if (!grid.IsCurrentCellInEditMode)
-                grid.CurrentCell = ((DataGridView)grid)[spalte.Index, (zeile + 1) % 3]; // Zeile verlassen: die Zeile wird übernommen
+                grid.CurrentCell = ((DataGridView)grid)[spalte.Index, (zeile + 1) % ((DataGridView)grid).RowCount]; // Zeile verlassen: die Zeile wird übernommen
             Application.DoEvents();
         }
 

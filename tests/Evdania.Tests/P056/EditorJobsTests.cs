@@ -1,9 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Evdania.Basestructures.Enums;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Gui.Forms;
 using Xunit;
 
 namespace Evdania.Tests.P056
@@ -59,6 +61,53 @@ namespace Evdania.Tests.P056
             Assert.Equal(ValidationType.Error, referenz.Typ);
             Assert.Contains(meldungen, m => m.Message.StartsWith("Ein Teilnetz mit") && m.Message.EndsWith("hat keinen Auslass.") && m.Typ == ValidationType.Fehler);
             Assert.Contains(meldungen, m => m.Message == "Das Netz hat keinen Auslass." && m.Typ == ValidationType.Warnung);
+        }
+
+        /// <summary>
+        /// The manhole table as the editor opens it (049's table dialog): a new cover level is saved to the database; a
+        /// cover level below the sole is taken, and the manhole check then reports it as an error.
+        /// </summary>
+        [Fact]
+        public void Deckelhoehe_in_der_Schachttabelle_aendern_und_speichern()
+        {
+            string datei = Speichern(P086.ModellJobsTests.Modell());
+            var system = new ExtranSystem();
+            system.LoadModelDatabase(datei, true, true);
+
+            var meldungen = new System.Collections.Generic.List<string>();
+            using (var timer = new Timer { Interval = 150 })
+            using (Form dialog = FrmTabelledialogGeneric.CreateDialog("SchachtDO", system, "Schächte", null, null, null, null))
+            {
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f =>
+                {
+                    meldungen.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(f));
+                    f.Close();
+                });
+                timer.Start();
+                dialog.Show();
+                Application.DoEvents();
+                EvdaniaGrid grid = dialog.Controls.OfType<EvdaniaGrid>().Single();
+                int zeile = Enumerable.Range(0, 2).Single(z => (string)grid[z, "Name"] == "S2");
+                SchachtDO s2 = system.GetByName<SchachtDO>("S2");
+
+                P049.TabelledialogTests.Eingeben(grid, zeile, "Deckelhoehe0", "103.25");
+                Assert.Empty(meldungen);
+                Assert.Equal(103.25, s2.Deckelhoehe);
+                Assert.False(system.SaveModelDatabase());
+                s2.Validate();
+                var vorher = system.Validator.GetList().Where(m => m.Objektname == "S2").Select(m => m.Message).ToList();
+
+                P049.TabelledialogTests.Eingeben(grid, zeile, "Deckelhoehe0", "98");
+                Assert.Equal(98, s2.Deckelhoehe);
+                Assert.Empty(meldungen);
+                s2.Validate();
+                ValidateResult fehler = Assert.Single(system.Validator.GetList(), m => m.Objektname == "S2" && !vorher.Contains(m.Message));
+                Assert.Equal(ValidationType.Error, fehler.Typ);
+            }
+
+            var gelesen = new ExtranSystem();
+            gelesen.LoadModelDatabase(datei, false, false);
+            Assert.Equal(103.25, gelesen.GetByName<SchachtDO>("S2").Deckelhoehe);
         }
     }
 }

@@ -1,0 +1,203 @@
+// Written for the build from its callers (103's FrmMain, 119's and 118's commands, 056's risk class wizard): the
+// editor's menu jobs. Each job hands on to the EditorManager, the dialog or the wizard that does it; only the members
+// the callers use. Dialogs that only HE-Editor.exe holds are opened by their type name, as the EditorManager opens
+// the object dialogs.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Evdania.Business.Framework;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Gips.Core.Interface;
+using Evdania.Gui.Controls;
+using Evdania.HE_Editor.Core.Assistenten;
+
+namespace Evdania.HE_Editor.Core
+{
+    /// <summary>
+    /// Startet die Menüfunktionen des Editors (Assistenten, Dialoge, Hilfe) für das Hauptfenster.
+    /// </summary>
+    public class MenuStarter
+    {
+        /// <summary>Der zuletzt angelegte Starter; Assistenten des Kerns nutzen ihn mit.</summary>
+        public static MenuStarter Starter { get; private set; }
+
+        /// <summary>Umbenennen von Haltungssträngen (GIPS-Kern, von Program gesetzt).</summary>
+        public static IHaltungsstrangsUmbenennen HaltungsstrangUmbennenen { get; set; }
+
+        /// <summary>Übertragen von Objekten (GIPS-Kern, von Program gesetzt).</summary>
+        public static IObjekteUebertragen ObjekteUebertragen { get; set; }
+
+        /// <summary>Der KOSIM-Export (von Program gesetzt).</summary>
+        public static IKosimExportFactory KosimExportFactory { get; set; }
+
+        private readonly Form mainForm;
+
+        private FrmBodenklassenAssistent frmBodenklassenAssistent;
+        private FrmEinleiterZuordnungAssistent frmEinleiterZuordnungAssistent;
+        private FrmEinzugsgebietAssistent frmEinzugsgebietAssistent;
+        private FrmGruppenAssistent frmGruppenAssistent;
+        private FrmSubnetzAssistent frmSubnetzAssistent;
+        private FrmPauschalKonzeptAssistent frmPauschalKonzeptAssistent;
+        private FrmDarstellungsprofilAssistent frmDarstellungsprofilAssistent;
+        private FrmRisikoklassenAssistent frmRisikoklassenAssistent;
+        private FrmExtranZeitschritt frmExtranZeitschritt;
+        private FrmExportRegen frmExportRegen;
+        private FrmMeldungen frmMeldungen;
+        private Form frmKoordTransform;
+        private Form frmWerkzeuge;
+        private Form frmVerdunstung;
+        private Form frmZeitmuster;
+
+        public MenuStarter(Form mainForm)
+        {
+            this.mainForm = mainForm;
+            Starter = this;
+        }
+
+        private static EditorManager Manager => EditorManager.GetInstance();
+
+        private static EvdaniaSystem Modell => Manager.ExtranSystem;
+
+        /// <summary>
+        /// Öffnet einen Assistenten mit dem Modell; ohne geöffnetes Modell geschieht nichts.
+        /// </summary>
+        public void ShowAssistent<T>(ref T frm) where T : Form
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            Manager.ShowAssistent(ref frm);
+        }
+
+        /// <summary>
+        /// Öffnet einen Dialog, den nur das Editor-Programm (HE-Editor.exe) hält, über seinen Typnamen.
+        /// </summary>
+        private void ShowEditorForm(ref Form frm, string name, bool mitModell)
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            if (frm == null || frm.IsDisposed)
+            {
+                Type type = Type.GetType("Evdania.HE_Editor." + name + ", HE-Editor");
+                if (type == null)
+                {
+                    MessageBox.Show(Properties.Resources.TypNichtGefunden + ": " + name);
+                    return;
+                }
+                frm = (Form)(mitModell ? Activator.CreateInstance(type, Modell) : Activator.CreateInstance(type));
+            }
+            Manager.ShowAssistent(ref frm, null);
+        }
+
+        #region Assistenten
+
+        public void mnuAbflussKonzParameterAssistent_Click(object sender, EventArgs e)
+        {
+            if (Modell != null)
+            {
+                Manager.ShowModalAssistDialog(evdania.Gui.Wpf.EAssistantType.Abflusskonzentrationsparameter);
+            }
+        }
+
+        public void mnuAssistentBodenklassen_Click(object sender, EventArgs e) => ShowAssistent(ref frmBodenklassenAssistent);
+
+        public void mnuAssistentEinzeleinleiterZuordnung_Click(object sender, EventArgs e) => ShowAssistent(ref frmEinleiterZuordnungAssistent);
+
+        public void mnuAssistentEinzugsgebiet_Click(object sender, EventArgs e) => ShowAssistent(ref frmEinzugsgebietAssistent);
+
+        public void mnuAssistentGruppen_click(object sender, EventArgs e) => ShowAssistent(ref frmGruppenAssistent);
+
+        public void mnuAssistentSubnetz_Click(object sender, EventArgs e) => ShowAssistent(ref frmSubnetzAssistent);
+
+        public void mnuAssistentenPauschalKonzept_Click(object sender, EventArgs e) => ShowAssistent(ref frmPauschalKonzeptAssistent);
+
+        public void mnuAssistentDarstellungsprofile_Click(object sender, EventArgs e) => ShowAssistent(ref frmDarstellungsprofilAssistent);
+
+        public void mnuBearbeitenSonstigeRisikoklassenv2_Click(object sender, EventArgs e) => ShowAssistent(ref frmRisikoklassenAssistent);
+
+        public void mnuAssistentZeitschritt_Click(object sender, EventArgs e) => ShowAssistent(ref frmExtranZeitschritt);
+
+        public void mnuFileExportRegen_Click(object sender, EventArgs e) => ShowAssistent(ref frmExportRegen);
+
+        public void mnuAssistentFliesszeit(object sender, EventArgs e)
+        {
+            if (Modell != null)
+            {
+                Manager.ShowAssistentFliesszeit();
+            }
+        }
+
+        public void mnuAssistentKoordTransform_Click(object sender, EventArgs e) => ShowEditorForm(ref frmKoordTransform, "FrmKoordTransform", true);
+
+        public void mnuAssistentWerkzeuge_Click(object sender, EventArgs e) => ShowEditorForm(ref frmWerkzeuge, "FrmWerkzeuge", true);
+
+        public void mnuAssistentVerdunstung_Click(object sender, EventArgs e) => ShowEditorForm(ref frmVerdunstung, "FrmVerdunstung", false);
+
+        public void mnuAssistentZeitmuster_Click(object sender, EventArgs e) => ShowEditorForm(ref frmZeitmuster, "FrmZeitmuster", false);
+
+        #endregion
+
+        #region Objekte und Ansicht
+
+        /// <summary>
+        /// Der Menüpunkt nennt im Tag den Dialog ("Frm…") oder die Objektklasse ("…DO"), deren Dialog geöffnet wird.
+        /// </summary>
+        public void mnuObjektDialog_Click(object sender, EventArgs e)
+        {
+            string name = (sender as ToolStripItem)?.Tag as string;
+            if (Modell == null || string.IsNullOrEmpty(name))
+            {
+                return;
+            }
+            if (name.StartsWith("Frm"))
+            {
+                Manager.ShowDialog("Evdania.HE_Editor.Core." + name);
+            }
+            else
+            {
+                Manager.ShowObjectDialog(name);
+            }
+        }
+
+        public void mnuExtrasMeldungen_Click(object sender, EventArgs e)
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            Manager.ShowAssistent(ref frmMeldungen, new object[] { true });
+        }
+
+        public void mnuNetzansichtSuchen_Click(object sender, EventArgs e)
+        {
+            if (Modell != null && mainForm is IEvdaniaSucheInNetzansicht owner)
+            {
+                new FrmInNetzansichtSuchen(owner).Show(mainForm);
+            }
+        }
+
+        #endregion
+
+        #region Extras und Hilfe
+
+        public void mnuExtrasProblembericht_Click(object sender, EventArgs e)
+        {
+            using (var frm = new FrmProblembericht(Evdania.IO.Logger.Log.Filename))
+            {
+                frm.ShowDialog(mainForm);
+            }
+        }
+
+        public void mnuHilfeInhalt_Click(object sender, EventArgs e) => EvdaniaHelp.ShowHelp(HelpNavigator.TableOfContents);
+
+        public void mnuHilfeIndex_Click(object sender, EventArgs e) => EvdaniaHelp.ShowHelp(HelpNavigator.Index);
+
+        public void mnuHilfeSuchen_Click(object sender, EventArgs e) => EvdaniaHelp.ShowHelp(HelpNavigator.Find);
+
+        #endregion
+    }
+}

@@ -8,6 +8,7 @@ using System.IO;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.ExtranIO;
 using Evdania.Gips.Core.Interface;
 using Evdania.Gui.Controls;
 using Evdania.HE_Editor.Core.Assistenten;
@@ -182,6 +183,101 @@ namespace Evdania.HE_Editor.Core
 
         #endregion
 
+        #region Import und Export
+
+        /// <summary>
+        /// Fragt die Zieldatei und exportiert das Modell mit dem Export-Manager.
+        /// </summary>
+        private void Exportieren(string filter, Action<ExtranExportManager, string> export)
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            using (var dlg = new SaveFileDialog { Filter = filter })
+            {
+                if (dlg.ShowDialog(mainForm) != DialogResult.OK)
+                {
+                    return;
+                }
+                Ausfuehren(() => export(new ExtranExportManager { ExtranSystem = Modell }, dlg.FileName), false);
+            }
+        }
+
+        /// <summary>
+        /// Fragt die Quelldatei und liest sie mit dem Import-Manager ins Modell; danach wird die Ansicht aktualisiert.
+        /// </summary>
+        private void Importieren(string filter, Action<ExtranImportManager, string> import)
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            using (var dlg = new OpenFileDialog { Filter = filter })
+            {
+                if (dlg.ShowDialog(mainForm) != DialogResult.OK)
+                {
+                    return;
+                }
+                Ausfuehren(() => import(new ExtranImportManager { ExtranSystem = Modell }, dlg.FileName), true);
+            }
+        }
+
+        private void Ausfuehren(Action job, bool modellGeaendert)
+        {
+            Cursor cursor = mainForm.Cursor;
+            mainForm.Cursor = Cursors.WaitCursor;
+            try
+            {
+                job();
+                if (modellGeaendert)
+                {
+                    EditorManager.MainWindow?.UpdateDatabaseAnsicht(true);
+                }
+            }
+            catch (Exception ex)
+            {
+                Evdania.IO.Logger.Log.Message(ex);
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                mainForm.Cursor = cursor;
+            }
+        }
+
+        public void mnuFileExportLZHB_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterLZHB, (m, datei) => m.LZHBDatei(datei));
+
+        public void mnuFileExportSchachtkoordinaten_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterSchachtkoordinaten, (m, datei) => m.EvdaniaGISSchachtkoordinaten(datei));
+
+        public void mnuFileExportUeberstauhaeufigkeit_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterSchachtkoordinaten, (m, datei) => m.EvdaniaGISUberstauhaeufigkeit(datei));
+
+        public void mnuFileExportBewertung_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterSchachtkoordinaten, (m, datei) => m.EvdaniaGISBewertungen(datei));
+
+        public void mnuFileExportHydrHaltungsklasse_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterSchachtkoordinaten, (m, datei) => m.EvdaniaGISHydrHaltungsklassen(datei));
+
+        public void mnuFileExportSWMM_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterSWMM, (m, datei) => m.SWMMDatei(datei));
+
+        public void mnuFileExportNetzdatei_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterNetzdatei, (m, datei) => m.Netzdatei(datei));
+
+        public void mnuFileExportMDB_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterMDB, (m, datei) => m.NetzMdb(datei));
+
+        public void mnuFileExportSonderprofildatei_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ImportFilterSonderprofile, (m, datei) => m.Sonderprofildatei(datei));
+
+        public void mnuFileExportSonderprofilMDB_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterMDB, (m, datei) => m.SonderprofilMdb(datei));
+
+        public void mnuFileImportSonderprofil_Click(object sender, EventArgs e) => Importieren(Properties.Resources.ImportFilterSonderprofile, (m, datei) => m.Sonderprofildatei(datei, null));
+
+        public void mnuFileImportTrockenewetter_Click() => Importieren(Properties.Resources.ImportFilterTrockenwetter, (m, datei) => m.Trockenwetterdatei(datei, null));
+
+        public void mnuFileImportExtPar_Click(object sender, EventArgs e) => Importieren(Properties.Resources.ImportFilterExtpar, (m, datei) => m.ExtranParameterdatei(datei));
+
+        public void mnuFileImportHysPar_Click(object sender, EventArgs e) => Importieren(Properties.Resources.ImportFilterAlle, (m, datei) => m.HystemParameterdatei(datei));
+
+        public void mnuFileImportZebPar_Click(object sender, EventArgs e) => Importieren(Properties.Resources.ImportFilterAlle, (m, datei) => m.ZebevParameterdatei(datei));
+
+        #endregion
+
         #region Extras und Hilfe
 
         public void mnuExtrasProblembericht_Click(object sender, EventArgs e)
@@ -197,6 +293,23 @@ namespace Evdania.HE_Editor.Core
         public void mnuHilfeIndex_Click(object sender, EventArgs e) => EvdaniaHelp.ShowHelp(HelpNavigator.Index);
 
         public void mnuHilfeSuchen_Click(object sender, EventArgs e) => EvdaniaHelp.ShowHelp(HelpNavigator.Find);
+
+        public void mnuHilfeFAQ_Click(object sender, EventArgs e) => Oeffnen(Properties.Resources.LinkHilfeFAQ);
+
+        public void mnuHilfeYoutube_Click(object sender, EventArgs e) => Oeffnen(Properties.Resources.LinkHilfeYoutube);
+
+        private static void Oeffnen(string link)
+        {
+            try
+            {
+                Process.Start(new ProcessStartInfo { FileName = link, UseShellExecute = true });
+            }
+            catch (Exception ex)
+            {
+                Evdania.IO.Logger.Log.Message(ex);
+                MessageBox.Show(ex.Message);
+            }
+        }
 
         #endregion
     }

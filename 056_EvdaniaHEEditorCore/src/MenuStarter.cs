@@ -49,6 +49,8 @@ namespace Evdania.HE_Editor.Core
         private Form frmWerkzeuge;
         private Form frmVerdunstung;
         private Form frmZeitmuster;
+        private Form frmMehrfachzuweisung;
+        private Form frmNetzImport;
 
         public MenuStarter(Form mainForm)
         {
@@ -75,7 +77,7 @@ namespace Evdania.HE_Editor.Core
         /// <summary>
         /// Öffnet einen Dialog, den nur das Editor-Programm (HE-Editor.exe) hält, über seinen Typnamen.
         /// </summary>
-        private void ShowEditorForm(ref Form frm, string name, bool mitModell)
+        private void ShowEditorForm(ref Form frm, string name, params object[] parameter)
         {
             if (Modell == null)
             {
@@ -89,7 +91,7 @@ namespace Evdania.HE_Editor.Core
                     MessageBox.Show(Properties.Resources.TypNichtGefunden + ": " + name);
                     return;
                 }
-                frm = (Form)(mitModell ? Activator.CreateInstance(type, Modell) : Activator.CreateInstance(type));
+                frm = (Form)Activator.CreateInstance(type, parameter);
             }
             Manager.ShowAssistent(ref frm, null);
         }
@@ -132,13 +134,29 @@ namespace Evdania.HE_Editor.Core
             }
         }
 
-        public void mnuAssistentKoordTransform_Click(object sender, EventArgs e) => ShowEditorForm(ref frmKoordTransform, "FrmKoordTransform", true);
+        public void mnuAssistentKoordTransform_Click(object sender, EventArgs e) => ShowEditorForm(ref frmKoordTransform, "FrmKoordTransform", Modell);
 
-        public void mnuAssistentWerkzeuge_Click(object sender, EventArgs e) => ShowEditorForm(ref frmWerkzeuge, "FrmWerkzeuge", true);
+        public void mnuAssistentWerkzeuge_Click(object sender, EventArgs e) => ShowEditorForm(ref frmWerkzeuge, "FrmWerkzeuge", Modell);
 
-        public void mnuAssistentVerdunstung_Click(object sender, EventArgs e) => ShowEditorForm(ref frmVerdunstung, "FrmVerdunstung", false);
+        public void mnuAssistentVerdunstung_Click(object sender, EventArgs e) => ShowEditorForm(ref frmVerdunstung, "FrmVerdunstung");
 
-        public void mnuAssistentZeitmuster_Click(object sender, EventArgs e) => ShowEditorForm(ref frmZeitmuster, "FrmZeitmuster", false);
+        public void mnuAssistentZeitmuster_Click(object sender, EventArgs e) => ShowEditorForm(ref frmZeitmuster, "FrmZeitmuster");
+
+        public void mnuMehrfachzuweisung_Click(object sender, EventArgs e) => ShowEditorForm(ref frmMehrfachzuweisung, "FrmMehrfachzuweisung", Modell, mainForm as Evdania.Gui.Forms.IFilterTabelle);
+
+        public void mnuFileImportNetz_Click(object sender, EventArgs e) => ShowEditorForm(ref frmNetzImport, "FrmNetzImport", Modell);
+
+        public void mnuFileImportKostra_Click(object sender, EventArgs e)
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            using (var frm = new PelraRo.FrmImportKostra(Modell))
+            {
+                frm.ShowDialog(mainForm);
+            }
+        }
 
         #endregion
 
@@ -286,6 +304,11 @@ namespace Evdania.HE_Editor.Core
             {
                 frm.ShowDialog(mainForm);
             }
+        }
+
+        public void mnuExtrasLizenzassistent_Click(object sender, EventArgs e)
+        {
+            Evdania.ProgramManagement.LizenzManager.Instance.StartAssistent(new LizenzAssistentImplementation(), (string[])null);
         }
 
         public void mnuHilfeInhalt_Click(object sender, EventArgs e) => EvdaniaHelp.ShowHelp(HelpNavigator.TableOfContents);

@@ -432,7 +432,7 @@ namespace Evdania.HE_Editor
                 // The licence assistant starts only when the switch did not change the language.
                 if (current == erstesFreigeschaltetes)
                 {
-                    LizenzManager.Instance.StartAssistent(new LizenzAssistentImplementation(), null);
+                    LizenzManager.Instance.StartAssistent(new LizenzAssistentImplementation(), (string[])null);
                 }
 
                 Application.Exit();

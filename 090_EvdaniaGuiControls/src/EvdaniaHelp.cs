@@ -67,6 +67,12 @@ namespace Evdania.Gui.Controls
     public static class EvdaniaHelpTopicId_HystemExtran
     {
         public const string ImportEinfaerbungen = "ImportEinfaerbungen";
+        public const string Hintergrundbild = "Hintergrundbild";
+        public const string KoordinatentransformationAssistent = "KoordinatentransformationAssistent";
+        public const string Mehrfachzuweisung = "Mehrfachzuweisung";
+        public const string NetzdatenImportieren = "NetzdatenImportieren";
+        public const string WerkzeugeAssistent = "WerkzeugeAssistent";
+        public const string Zebevparameter = "Zebevparameter";
         public const string KBSAuswahl = "KBSAuswahl";
         public const string ExcelAnbindung = "ExcelAnbindung";
         public const string WFSDienst = "WFSDienst";

@@ -217,7 +217,7 @@ namespace Evdania.HE_Editor
             string filter = string.Empty;
             List<string> ids;
             if (dict.TryGetValue(key, out ids))
-              filter = HelperClass.GetGridFilterAusdruck(ids);
+              filter = Evdania.Gui.Forms.HelperClass.GetGridFilterAusdruck(ids);
             
             src.Filter = filter;
             if (src.Filter.Length > 0)

@@ -328,7 +328,7 @@ namespace Evdania.HE_Editor
                 System.IO.FileInfo fiSource = new System.IO.FileInfo(this.txtDateiname.Text);
                 // Only the path relative to the model database directory is stored, so the model
                 // keeps working if the database folder is moved together with its images.
-                string relativUnterverz = HelperClass.GetRelativpfad(this.ExtranSystem.ModelDatabase.DatabaseDirectory, this.txtDateiname.Text);
+                string relativUnterverz = Evdania.Extran.Database.HelperClass.GetRelativpfad(this.ExtranSystem.ModelDatabase.DatabaseDirectory, this.txtDateiname.Text);
                 currentHgbDO.Speicherort = Path.Combine(relativUnterverz,fiSource.Name);
 
                 // A new entity is accepted so that a reload of the network view does not delete

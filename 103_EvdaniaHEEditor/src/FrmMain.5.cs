@@ -447,7 +447,7 @@ namespace Evdania.HE_Editor
 
             toolStripZoomPanV2.Visible = true;
 
-            menuStripObjekte.Visible = editorEinstellungen.ShowMenueFuerObjekte;
+            menuStripObjekte.Visible = EditorEinstellungen.ShowMenueFuerObjekte;
 
             SetMenuAndToolbarPosition(menuStripMain.Visible);
 

@@ -115,7 +115,7 @@ namespace Evdania.HE_Editor
             if (this.m_bWasLoaded)
             {
                 EditorEinst.ShowMenueAktion = chkShowAktionMenue.Checked;
-                EditorEinst.Save();
+                EditorEinst.Save(EditorManager.Manager.LocalAppDataPath);
             }
             return true;
         }

@@ -33,7 +33,7 @@ namespace Evdania.HE_Editor
         EditorEinst.HaltungVerlust.AnzahlHausAnschluesse = txtHausanschluessePro100m.IntValue;
         EditorEinst.HaltungVerlust.AnzahlStrassenAnschluesse = txtStrassenEinlaufPro100m.IntValue;
 
-        EditorEinst.Save();
+        EditorEinst.Save(EditorManager.Manager.LocalAppDataPath);
       }
       return true;
     }

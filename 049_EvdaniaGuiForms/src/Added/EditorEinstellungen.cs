@@ -70,6 +70,12 @@ namespace Evdania.Gui.Forms
             }
         }
 
+        /// <summary>The editor's main window shows the table tree (menu View -> tree view).</summary>
+        public bool ShowBaumansicht { get; set; } = true;
+
+        /// <summary>The editor's main window shows the action menu (the editor's general settings page sets it).</summary>
+        public bool ShowMenueAktion { get; set; }
+
         /// <summary>The net view shows the context menu of the objects (the editor's input settings page sets it).</summary>
         public static bool ShowMenueFuerObjekte { get; set; } = true;
 

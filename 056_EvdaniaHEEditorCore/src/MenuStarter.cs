@@ -284,6 +284,18 @@ namespace Evdania.HE_Editor.Core
 
         public void mnuFileExportSonderprofilMDB_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterMDB, (m, datei) => m.SonderprofilMdb(datei));
 
+        /// <summary>
+        /// Der KOSIM-Export des geöffneten Modells; ohne Dateinamen fragt der Export sie und seine Optionen selbst.
+        /// </summary>
+        public void mnuFileExportKosim_Click(object sender, EventArgs e)
+        {
+            if (KosimExportFactory == null || !(Modell is ExtranSystem extranSystem))
+            {
+                return;
+            }
+            Ausfuehren(() => KosimExportFactory.GetExporter(extranSystem, null, null, false).WriteProjekt(mainForm, mainForm.Icon), false);
+        }
+
         public void mnuFileImportSonderprofil_Click(object sender, EventArgs e) => Importieren(Properties.Resources.ImportFilterSonderprofile, (m, datei) => m.Sonderprofildatei(datei, null));
 
         public void mnuFileImportTrockenewetter_Click() => Importieren(Properties.Resources.ImportFilterTrockenwetter, (m, datei) => m.Trockenwetterdatei(datei, null));

@@ -284,6 +284,17 @@ namespace Evdania.HE_Editor.Core
 
         public void mnuFileExportSonderprofilMDB_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterMDB, (m, datei) => m.SonderprofilMdb(datei));
 
+        public void mnuFileExportIsybau96K_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterIsybau96KDatei1, (m, datei) => m.Isybau96kDatei(datei));
+
+        // The ISYBAU XML exports keep the profile ids, as the editor's export dialog does by default.
+        public void mnuFileExportIsy2006_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterXml, (m, datei) => m.Isybau2006Netz(datei, true));
+
+        public void mnuFileExportIsy2013_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterXml, (m, datei) => m.Isybau2013Netz(datei, true));
+
+        public void mnuFileExportIsy2017_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterXml, (m, datei) => m.Isybau2017Netz(datei, true));
+
+        public void mnuFileExportIsy2024_Click(object sender, EventArgs e) => Exportieren(Properties.Resources.ExportFilterXml, (m, datei) => m.Isybau2024Netz(datei, true));
+
         /// <summary>
         /// Der KOSIM-Export des geöffneten Modells; ohne Dateinamen fragt der Export sie und seine Optionen selbst.
         /// </summary>

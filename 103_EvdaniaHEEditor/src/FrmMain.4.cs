@@ -411,7 +411,7 @@ namespace Evdania.HE_Editor
       else
       {
         // This takes the first standard definition as the default and assumes at least one exists.
-        string standardProfil = editorView.LayerManager.AvailableStandardLayerDefinitionNames[0];
+        string standardProfil = editorView.LayerManager.AvailableStandardLayerDefinitionNames.First();
         m_aktuellesDarstellungsprofil = new StandardDarstellungssprofilWrapper(standardProfil, editorView.FesteEinstellungen, editorView.LayerManager);
       }
 
@@ -460,9 +460,9 @@ namespace Evdania.HE_Editor
 
     private int FillStandardDarstellungsprofile(int selected, int numDarstellungsprofile)
     {
-      for (var i = 0; i < editorView.LayerManager.AvailableStandardLayerDefinitionNames.Count; i++)
+      for (var i = 0; i < editorView.LayerManager.AvailableStandardLayerDefinitionNames.Count(); i++)
       {
-        var dsProfilWrapper = new StandardDarstellungssprofilWrapper(editorView.LayerManager.AvailableStandardLayerDefinitionNames[i], editorView.FesteEinstellungen, editorView.LayerManager);
+        var dsProfilWrapper = new StandardDarstellungssprofilWrapper(editorView.LayerManager.AvailableStandardLayerDefinitionNames.ElementAt(i), editorView.FesteEinstellungen, editorView.LayerManager);
 
         var cbItem = new DarstellungsprofilComboboxItem() { IsStandard = true, Value = dsProfilWrapper};
         _cbWrapperDarstellungsProfile.Items.Add(cbItem);
@@ -589,7 +589,7 @@ namespace Evdania.HE_Editor
           internesProfil.InternesDarstellungsprofil.Aktiv = false;
           // The first standard profile replaces the failed one. This recursive call does not loop
           // because the new wrapper is a standard one, which is rethrown on failure.
-          m_aktuellesDarstellungsprofil = new StandardDarstellungssprofilWrapper(editorView.LayerManager.AvailableStandardLayerDefinitionNames[0], editorView.FesteEinstellungen, editorView.LayerManager);
+          m_aktuellesDarstellungsprofil = new StandardDarstellungssprofilWrapper(editorView.LayerManager.AvailableStandardLayerDefinitionNames.First(), editorView.FesteEinstellungen, editorView.LayerManager);
           ApplyCurrentDarstellungsProfil();
 
           var numDarstellungsprofile = ExtranSystem.GetCount<DarstellungsprofilDO>();

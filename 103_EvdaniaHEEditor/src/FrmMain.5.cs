@@ -243,7 +243,7 @@ namespace Evdania.HE_Editor
             // DarstellungsprofilDoWrapper. Any other item makes this lambda throw.
             if (_cbWrapperDarstellungsProfile.Items.Cast<object>()
                 .Select(item => item as DarstellungsprofilComboboxItem)
-                .Select(item => item.Data as DarstellungsprofilDoWrapper)
+                .Select(item => item.Value as DarstellungsprofilDoWrapper)
                 .Any(d => d.DO.Id == id))
             {
                 // The current profile is reset before the list is rebuilt, so the list does not

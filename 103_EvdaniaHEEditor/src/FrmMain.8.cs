@@ -107,7 +107,9 @@ namespace Evdania.HE_Editor
                 // With no layer manager, Apply does nothing at all.
                 if (m_layerManager != null)
                 {
-                    m_layerManager.SetLayerDefinition(darstellung);
+                    var definition = new System.Xml.XmlDocument();
+                    definition.LoadXml(darstellung);
+                    m_layerManager.SetLayerDefinition(definition);
                     // The colouring settings are set after the layer definition so they apply to
                     // the layers that were just loaded.
                     m_layerManager.SetEinfaerbeEinstellungen(m_darstellungsprofil.KnotenSizeEingefaerbt, m_darstellungsprofil.KanteWidthEingefaerbt);

@@ -94,10 +94,31 @@ namespace Evdania.HE_Editor.Core
 
             // The preserve configuration exists only under Acad, so both uses are
             // null-conditional.
-            if (EditorManager.Manager.IsAcad)
+            if (IstAcad())
             {
                 gipsPreserveConfiguration = new NetzImportPreserveConfiguration();
             }
+        }
+
+        /// <summary>
+        /// EditorManager holds WPF state, which Mono cannot load (no PresentationFramework): a console import there
+        /// runs without the CAD host.
+        /// </summary>
+        private static bool IstAcad()
+        {
+            try
+            {
+                return LeseIsAcad();
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
+        }
+
+        private static bool LeseIsAcad()
+        {
+            return EditorManager.Manager.IsAcad;
         }
 
         /// <summary>

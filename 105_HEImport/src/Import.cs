@@ -631,32 +631,19 @@ namespace HE_Import
         return;
       }
 
+      // The object kinds as 056's ENetzImportObjekte groups them: Haltung, Knoten, Pumpe, Auslass and Speicher
+      // are its Elemente, Sonderprofil(Neu) its Sonderprofile, Flaeche its Einzelflaechen, Einleiter its
+      // Einzeleinleiter, EZG and EZGFlaechen its Einzugsflaechen, EZGDw its Siedlungstypen; GerinneparameterQ,
+      // BerechnungsLaufInformation, Kanalstrang, Foto, ZVSingle, Abflusssummenlinie, BerechnungSanFlaeche and
+      // GeometrieTeilEZG have no kind there.
       var typen = new List<ENetzImportObjekte>();
-      typen.Add(ENetzImportObjekte.Haltung);
-      typen.Add(ENetzImportObjekte.Knoten);
-      typen.Add(ENetzImportObjekte.Pumpe);
-
-      typen.Add(ENetzImportObjekte.Auslass);
-      typen.Add(ENetzImportObjekte.Sonderprofil);
-      typen.Add(ENetzImportObjekte.SonderprofilNeu);
+      typen.Add(ENetzImportObjekte.Elemente);
+      typen.Add(ENetzImportObjekte.Sonderprofile);
       typen.Add(ENetzImportObjekte.Regenschreiber);
-
-      typen.Add(ENetzImportObjekte.GerinneparameterQ);
-      typen.Add(ENetzImportObjekte.Flaeche);
-      typen.Add(ENetzImportObjekte.BerechnungsLaufInformation);
-      typen.Add(ENetzImportObjekte.Speicher);
-      typen.Add(ENetzImportObjekte.Einleiter);
-      typen.Add(ENetzImportObjekte.Kanalstrang);
-      typen.Add(ENetzImportObjekte.EZG);
-      typen.Add(ENetzImportObjekte.EZGFlaechen);
-      typen.Add(ENetzImportObjekte.EZGDw);
-
-      typen.Add(ENetzImportObjekte.Foto);
-      typen.Add(ENetzImportObjekte.ZVSingle);
-      typen.Add(ENetzImportObjekte.Abflusssummenlinie);
-
-      typen.Add(ENetzImportObjekte.BerechnungSanFlaeche);
-      typen.Add(ENetzImportObjekte.GeometrieTeilEZG);
+      typen.Add(ENetzImportObjekte.Einzelflaechen);
+      typen.Add(ENetzImportObjekte.Einzeleinleiter);
+      typen.Add(ENetzImportObjekte.Einzugsflaechen);
+      typen.Add(ENetzImportObjekte.Siedlungstypen);
 
       NetzImport import = new NetzImport((ExtranSystem) extranSystem, IdbmNet, ENetzImport.He8IdbmModellDb, EMergeOption.UpdateAppend,
           typen, false, false, false, null, false) {ConsoleApplication = true};
@@ -677,20 +664,12 @@ namespace HE_Import
         return;
       }
 
+      // The object kinds as 056's ENetzImportObjekte groups them: RegenD, RegenDu, RegenDDu, RegenRSK and RegenUVF
+      // are its Regenreihen, Sonderprofil(Neu) its Sonderprofile; the outlets stand only in its Elemente (the whole
+      // net), and Wasserspiegellage, Abflusssummenlinie, Kanalstrang and BerechnungSanFlaeche have no kind there.
       var typen = new List<ENetzImportObjekte>();
       typen.Add(ENetzImportObjekte.Regenreihen);
-      typen.Add(ENetzImportObjekte.RegenD);
-      typen.Add(ENetzImportObjekte.RegenDu);
-      typen.Add(ENetzImportObjekte.RegenDDu);
-      typen.Add(ENetzImportObjekte.RegenRSK);
-      typen.Add(ENetzImportObjekte.RegenUVF);
-      typen.Add(ENetzImportObjekte.Auslass);
-      typen.Add(ENetzImportObjekte.Sonderprofil);
-      typen.Add(ENetzImportObjekte.SonderprofilNeu);
-      typen.Add(ENetzImportObjekte.Wasserspiegellage);
-      typen.Add(ENetzImportObjekte.Abflusssummenlinie);
-      typen.Add(ENetzImportObjekte.Kanalstrang);
-      typen.Add(ENetzImportObjekte.BerechnungSanFlaeche);
+      typen.Add(ENetzImportObjekte.Sonderprofile);
 
       NetzImport import = new NetzImport((ExtranSystem) extranSystem, IdbmParam, ENetzImport.He8IdbmModellDb, EMergeOption.UpdateAppend,
           typen, false, false, false, null, false) {ConsoleApplication = true};

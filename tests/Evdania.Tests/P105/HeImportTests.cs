@@ -85,11 +85,11 @@ namespace Evdania.Tests.P105
         public void Isybau_Datei_wird_in_eine_neue_Modelldatenbank_importiert()
         {
             string modell = Path.Combine(dir, "neu.idbm");
-            new Import { Idbm = modell, Isybau2013 = Isybau }.Start();
+            string ausgabe = Ausgabe(() => new Import { Idbm = modell, Isybau2013 = Isybau }.Start());
 
             var system = new ExtranSystem();
             system.LoadModelDatabase(modell, false, false);
-            Assert.Equal(new[] { "S1", "S2" }, system.GetList<SchachtDO>().Select(s => s.Name).OrderBy(n => n));
+            Assert.True(new[] { "S1", "S2" }.SequenceEqual(system.GetList<SchachtDO>().Select(s => s.Name).OrderBy(n => n)), ausgabe);
             RohrDO h1 = Assert.Single(system.GetList<RohrDO>());
             Assert.Equal("H1", h1.Name);
             Assert.Equal("S1", h1.SchachtOben);

@@ -48,6 +48,18 @@ namespace Autodesk.AutoCAD.ApplicationServices
     }
 }
 
+namespace Autodesk.AutoCAD.ApplicationServices
+{
+    /// <summary>The host application as acmgd names it: the same documents and system variables as Core.Application.</summary>
+    public static class Application
+    {
+        public static DocumentCollection DocumentManager => Core.Application.DocumentManager;
+        public static Version Version => Core.Application.Version;
+        public static object GetSystemVariable(string name) => Core.Application.GetSystemVariable(name);
+        public static void SetSystemVariable(string name, object value) { Core.Application.SetSystemVariable(name, value); }
+    }
+}
+
 namespace Autodesk.AutoCAD.ApplicationServices.Core
 {
     public static class Application

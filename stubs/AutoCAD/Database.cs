@@ -376,6 +376,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class Polyline : Curve
     {
         private List<Point2d> vertices = new List<Point2d>();
+        private List<double> bulges = new List<double>();
         public bool Closed { get; set; }
         public double Elevation { get; set; }
         public int NumberOfVertices => vertices.Count;
@@ -383,10 +384,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth)
         {
             vertices.Insert(index, pt);
+            bulges.Insert(index, bulge);
         }
 
         public Point2d GetPoint2dAt(int index) => vertices[index];
-        public void RemoveVertexAt(int index) { vertices.RemoveAt(index); }
+        public void RemoveVertexAt(int index) { vertices.RemoveAt(index); bulges.RemoveAt(index); }
+        /// <summary>Whether a segment is an arc (a vertex with a bulge).</summary>
+        public bool HasBulges => bulges.Any(b => b != 0);
         internal override string DxfName => "LWPOLYLINE";
         internal override List<Point3d> Points => vertices.Select(v => new Point3d(v.X, v.Y, Elevation)).ToList();
         internal override bool IsClosedCurve => Closed;
@@ -400,6 +404,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             Polyline2d poly = (Polyline2d)entity;
             vertices = poly.Points.Select(p => new Point2d(p.X, p.Y)).ToList();
+            bulges = vertices.Select(v => 0.0).ToList();
             Closed = poly.Closed;
             Layer = poly.Layer;
             ColorIndex = poly.ColorIndex;
@@ -443,6 +448,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             Polyline copy = (Polyline)base.Clone();
             copy.vertices = new List<Point2d>(vertices);
+            copy.bulges = new List<double>(bulges);
             return copy;
         }
     }

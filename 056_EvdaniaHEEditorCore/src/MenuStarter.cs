@@ -182,13 +182,38 @@ namespace Evdania.HE_Editor.Core
             }
         }
 
+        /// <summary>
+        /// Die Meldungsliste des Modells (aus seinem Validator); ein offenes Fenster wird aktualisiert.
+        /// </summary>
         public void mnuExtrasMeldungen_Click(object sender, EventArgs e)
+        {
+            if (!(Modell is ExtranSystem extranSystem))
+            {
+                return;
+            }
+            if (frmMeldungen == null || frmMeldungen.IsDisposed)
+            {
+                frmMeldungen = new FrmMeldungen(true) { ExtranSystem = extranSystem };
+                frmMeldungen.SetNetzansichtOwner(Manager.NetzansichtOwner);
+            }
+            else
+            {
+                frmMeldungen.Aktualisieren();
+            }
+            Manager.ShowAssistent(ref frmMeldungen, null);
+        }
+
+        /// <summary>
+        /// Prüft das ganze Modell und zeigt die Meldungen.
+        /// </summary>
+        public void mnuExtrasModellprüfung_Click()
         {
             if (Modell == null)
             {
                 return;
             }
-            Manager.ShowAssistent(ref frmMeldungen, new object[] { true });
+            Modell.ValidateAll();
+            mnuExtrasMeldungen_Click(null, EventArgs.Empty);
         }
 
         public void mnuNetzansichtSuchen_Click(object sender, EventArgs e)

@@ -11,9 +11,8 @@ using Xunit;
 namespace Evdania.Tests.P056
 {
     /// <summary>
-    /// Jobs of the editor (issue 25) through the classes its EditorManager hands on to. EditorManager itself cannot be
-    /// loaded under Mono: its fields hold WPF types (the WPF object dialogs, the window icon), and Mono has no
-    /// PresentationFramework. Its OpenDatabase loads a model with ExtranSystem.LoadModelDatabase(file, true, true),
+    /// Jobs of the editor (issue 25) through the classes its EditorManager hands on to (EditorManagerTests runs the
+    /// manager's own). Its OpenDatabase loads a model with ExtranSystem.LoadModelDatabase(file, true, true),
     /// which checks the model (ValidateAll with ValidateNet) as it loads.
     /// </summary>
     [Collection("P056")]

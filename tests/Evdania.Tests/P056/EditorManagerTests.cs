@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Evdania.Business.Framework;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.HE_Editor.Core;
+using Evdania.ProgramManagement;
+using Xunit;
+
+namespace Evdania.Tests.P056
+{
+    /// <summary>
+    /// The editor manager's own jobs (issue 25), called as 103's main window calls them, in demo mode (the licence
+    /// engine's stand-in refuses). Mono loads EditorManager with the WPF runtime stand-ins (stubs/WpfMono) beside the
+    /// tests. EditorManager is a process-wide singleton: each test closes the model it opened and restores the current
+    /// directory (OpenDatabase moves it to the model's folder) and the licence manager.
+    /// </summary>
+    [Collection("P056")]
+    public class EditorManagerTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "p056m-" + Guid.NewGuid().ToString("N"));
+        private readonly string altesVerzeichnis = Environment.CurrentDirectory;
+        private readonly EvdaniaProgram altesProgramm = LizenzManager.ITWHPROGRAMM;
+        private readonly List<string> meldungen = new List<string>();
+        private readonly Timer watcher;
+
+        public EditorManagerTests()
+        {
+            Directory.CreateDirectory(dir);
+            LizenzManager.ITWHPROGRAMM = EvdaniaProgram.HystemExtran;
+            LizenzManager.SetInstanceNull();
+            LizenzManager.Instance.ValidateLicence(false);
+            watcher = MeldungenBeantworten();
+            // The manager's first creation copies its settings file into the user's data folder: a temp folder here.
+            string xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            try
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p056-editor"));
+                EditorManager.GetInstance();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            }
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                if (EditorManager.Manager.ExtranSystem != null)
+                {
+                    EditorManager.Manager.CloseDatabase(true);
+                }
+            }
+            finally
+            {
+                watcher.Dispose();
+                Environment.CurrentDirectory = altesVerzeichnis;
+                LizenzManager.SetInstanceNull();
+                LizenzManager.ITWHPROGRAMM = altesProgramm;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>Mono's message boxes shown meanwhile: their text is kept, each is closed.</summary>
+        private Timer MeldungenBeantworten()
+        {
+            var timer = new Timer { Interval = 150 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                {
+                    meldungen.Add((string)form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(form));
+                    form.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private string Speichern(ExtranSystem system)
+        {
+            string datei = Path.Combine(dir, "modell.idbm");
+            system.CreateModelDatabase(datei, "");
+            system.SetAllCreated();
+            Assert.False(system.SaveModelDatabase());
+            system.Close();
+            return datei;
+        }
+
+        /// <summary>
+        /// The main window's open (FrmMain.OpenDatabase): the model is loaded into the manager's system, the current
+        /// directory is the model's folder.
+        /// </summary>
+        [Fact]
+        public void Modell_oeffnen_wie_das_Hauptfenster()
+        {
+            string datei = Speichern(P086.ModellJobsTests.Modell());
+
+            Assert.True(EditorManager.Manager.OpenDatabase(datei, false));
+
+            EvdaniaSystem system = EditorManager.Manager.ExtranSystem;
+            Assert.NotNull(system);
+            Assert.Equal(new[] { "A1", "S1", "S2" }, system.GetList<KnotenDO>().Select(k => k.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "H1", "H2" }, system.GetList<RohrDO>().Select(r => r.Name).OrderBy(n => n));
+            Assert.Equal(Path.GetFullPath(dir), Path.GetFullPath(Environment.CurrentDirectory));
+            Assert.Empty(meldungen);
+        }
+
+        /// <summary>
+        /// A model of 81 pipes is over the demo limit of 80 edges: the editor says so and closes the model.
+        /// </summary>
+        [Fact]
+        public void Modell_ueber_der_Demogrenze_wird_geschlossen()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            for (int i = 3; i <= 81; i++)
+            {
+                RohrDO rohr = modell.CreateEntity<RohrDO>();
+                rohr.Name = "H" + i;
+                rohr.SchachtOben = "S1";
+                rohr.SchachtUnten = "S2";
+            }
+            string datei = Speichern(modell);
+            Assert.True(LizenzManager.Instance.IsDemo);
+
+            Assert.False(EditorManager.Manager.OpenDatabase(datei, false));
+
+            Assert.Null(EditorManager.Manager.ExtranSystem);
+            Assert.Equal(new[] { "Die Demoversion ist auf 80 Haltungen begrenzt. Die Datenbank wird geschlossen." }, meldungen);
+        }
+    }
+}

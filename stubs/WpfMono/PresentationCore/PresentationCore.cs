@@ -27,6 +27,11 @@ namespace System.Windows.Media
     {
     }
 
+    /// <summary>A paint (the view models' field colours).</summary>
+    public abstract class Brush : Animation.Animatable
+    {
+    }
+
     /// <summary>The points of a polygon (056's cross-section outlines).</summary>
     public sealed class PointCollection : Animation.Animatable
     {
@@ -55,8 +60,79 @@ namespace System.Windows.Media.Imaging
 
 namespace System.Windows
 {
-    /// <summary>An element that takes part in layout and input.</summary>
+    /// <summary>An element that takes part in layout and input. Without rendering it keeps its state only.</summary>
     public class UIElement : Media.Visual
     {
+        public bool IsEnabled { get; set; } = true;
+
+        public Visibility Visibility { get; set; }
+
+        /// <summary>No keyboard focus without a rendered element.</summary>
+        public bool Focus()
+        {
+            return false;
+        }
+    }
+
+    public enum Visibility
+    {
+        Visible,
+        Hidden,
+        Collapsed
+    }
+
+    public class RoutedEventArgs : EventArgs
+    {
+    }
+
+    public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
+}
+
+namespace System.Windows.Input
+{
+    public enum CursorType
+    {
+        None = 0,
+        No = 1,
+        Arrow = 2,
+        AppStarting = 3,
+        Cross = 4,
+        Help = 5,
+        IBeam = 6,
+        SizeAll = 7,
+        SizeNESW = 8,
+        SizeNS = 9,
+        SizeNWSE = 10,
+        SizeWE = 11,
+        UpArrow = 12,
+        Wait = 13,
+        Hand = 14,
+        ScrollAll = 22
+    }
+
+    /// <summary>A mouse cursor, known by its type (nothing is drawn).</summary>
+    public sealed class Cursor
+    {
+        internal Cursor(CursorType cursorType)
+        {
+            CursorType = cursorType;
+        }
+
+        internal CursorType CursorType { get; }
+
+        public override string ToString()
+        {
+            return CursorType.ToString();
+        }
+    }
+
+    /// <summary>The system cursors the view models use.</summary>
+    public static class Cursors
+    {
+        public static Cursor Arrow { get; } = new Cursor(CursorType.Arrow);
+
+        public static Cursor Wait { get; } = new Cursor(CursorType.Wait);
+
+        public static Cursor ScrollAll { get; } = new Cursor(CursorType.ScrollAll);
     }
 }

@@ -2,22 +2,151 @@
 // (the programs compile against the real reference assembly); it is copied beside the test binaries so that Mono can
 // load the classes whose fields and signatures name these types (056's EditorManager, 080's ObjectDialog base chain).
 // It holds only the types and members on that path; no window is shown.
+using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 
 namespace System.Windows
 {
     public class FrameworkElement : UIElement
     {
+        public object DataContext { get; set; }
+
+        public double Width { get; set; } = double.NaN;
+
+        public double Height { get; set; } = double.NaN;
+
+        /// <summary>Raised when the element is laid out and rendered: never here.</summary>
+        public event RoutedEventHandler Loaded;
     }
 
-    /// <summary>A top-level window (080's object dialogs derive from it).</summary>
+    public enum MessageBoxButton
+    {
+        OK = 0,
+        OKCancel = 1,
+        YesNoCancel = 3,
+        YesNo = 4
+    }
+
+    public enum MessageBoxImage
+    {
+        None = 0,
+        Hand = 16,
+        Stop = 16,
+        Error = 16,
+        Question = 32,
+        Exclamation = 48,
+        Warning = 48,
+        Asterisk = 64,
+        Information = 64
+    }
+
+    public enum MessageBoxResult
+    {
+        None = 0,
+        OK = 1,
+        Cancel = 2,
+        Yes = 6,
+        No = 7
+    }
+
+    /// <summary>WPF's message box, handed on to the Windows Forms one (same values of buttons, icons and results).</summary>
+    public static class MessageBox
+    {
+        public static MessageBoxResult Show(string messageBoxText)
+        {
+            return Show(messageBoxText, string.Empty);
+        }
+
+        public static MessageBoxResult Show(string messageBoxText, string caption)
+        {
+            return Show(messageBoxText, caption, MessageBoxButton.OK);
+        }
+
+        public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button)
+        {
+            return Show(messageBoxText, caption, button, MessageBoxImage.None);
+        }
+
+        public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
+        {
+            return (MessageBoxResult)System.Windows.Forms.MessageBox.Show(messageBoxText, caption,
+                (System.Windows.Forms.MessageBoxButtons)button, (System.Windows.Forms.MessageBoxIcon)icon);
+        }
+    }
+
+    public enum WindowState
+    {
+        Normal,
+        Minimized,
+        Maximized
+    }
+
+    /// <summary>
+    /// A top-level window (080's object dialogs derive from it). Nothing is shown: the window keeps its state, and
+    /// Close runs the closing sequence (OnClosing, which may cancel, then OnClosed and Closed).
+    /// </summary>
     public class Window : Controls.ContentControl
     {
+        private bool _closed;
+
+        public string Title { get; set; }
+
+        public Media.ImageSource Icon { get; set; }
+
+        public WindowState WindowState { get; set; }
+
+        public event EventHandler Closed;
+
+        public void Show()
+        {
+            Visibility = Visibility.Visible;
+        }
+
+        public bool Activate()
+        {
+            OnActivated(EventArgs.Empty);
+            return true;
+        }
+
+        public void Close()
+        {
+            if (_closed)
+            {
+                return;
+            }
+            var e = new CancelEventArgs();
+            OnClosing(e);
+            if (e.Cancel)
+            {
+                return;
+            }
+            _closed = true;
+            Visibility = Visibility.Collapsed;
+            OnClosed(EventArgs.Empty);
+        }
+
+        protected virtual void OnActivated(EventArgs e)
+        {
+        }
+
+        protected virtual void OnClosing(CancelEventArgs e)
+        {
+        }
+
+        protected virtual void OnClosed(EventArgs e)
+        {
+            Closed?.Invoke(this, e);
+        }
     }
 
     /// <summary>The WPF application. Only the resource lookup the editor calls.</summary>
     public class Application : Threading.DispatcherObject
     {
+        /// <summary>The WPF application of this process: none is started under Mono, so null (the callers then run
+        /// on the calling thread).</summary>
+        public static Application Current { get; private set; }
+
         /// <summary>No WPF resource lookup here: every resource is reported as not found (null), as WPF does for a
         /// missing one.</summary>
         public static Resources.StreamResourceInfo GetResourceStream(Uri uriResource)
@@ -28,6 +157,61 @@ namespace System.Windows
             }
             return null;
         }
+
+        /// <summary>No XAML is read here: a window's markup (its controls, bindings and handlers) is not loaded, its
+        /// named elements stay null.</summary>
+        public static void LoadComponent(object component, Uri resourceLocator)
+        {
+            if (component == null)
+            {
+                throw new ArgumentNullException(nameof(component));
+            }
+        }
+    }
+}
+
+namespace System.Windows
+{
+    public abstract class FrameworkTemplate : Threading.DispatcherObject
+    {
+    }
+
+    public class DataTemplate : FrameworkTemplate
+    {
+    }
+}
+
+namespace System.Windows.Data
+{
+    public interface IValueConverter
+    {
+        object Convert(object value, Type targetType, object parameter, CultureInfo culture);
+
+        object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture);
+    }
+
+    /// <summary>A filtered view of a collection. Only the source and the filter are kept: no view is built.</summary>
+    public class CollectionViewSource : DependencyObject
+    {
+        public object Source { get; set; }
+
+        public event FilterEventHandler Filter;
+    }
+
+    public class FilterEventArgs : EventArgs
+    {
+        public object Item { get; internal set; }
+
+        public bool Accepted { get; set; }
+    }
+
+    public delegate void FilterEventHandler(object sender, FilterEventArgs e);
+
+    public interface IMultiValueConverter
+    {
+        object Convert(object[] values, Type targetType, object parameter, CultureInfo culture);
+
+        object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture);
     }
 }
 
@@ -39,6 +223,83 @@ namespace System.Windows.Controls
 
     public class ContentControl : Control
     {
+        public object Content { get; set; }
+    }
+
+    public abstract class Panel : FrameworkElement
+    {
+    }
+
+    public class Grid : Panel
+    {
+    }
+}
+
+namespace System.Windows.Controls.Primitives
+{
+    public abstract class TextBoxBase : Control
+    {
+    }
+
+    public abstract class ButtonBase : ContentControl
+    {
+    }
+
+    public class ToggleButton : ButtonBase
+    {
+    }
+
+    public abstract class Selector : ItemsControl
+    {
+    }
+
+    public abstract class MultiSelector : Selector
+    {
+    }
+}
+
+namespace System.Windows.Controls
+{
+    public class Button : Primitives.ButtonBase
+    {
+    }
+
+    public class CheckBox : Primitives.ToggleButton
+    {
+    }
+
+    public class Label : ContentControl
+    {
+    }
+
+    public class UserControl : ContentControl
+    {
+    }
+
+    public class ItemsControl : Control
+    {
+    }
+
+    public class ComboBox : Primitives.Selector
+    {
+    }
+
+    public class DataGrid : Primitives.MultiSelector
+    {
+    }
+
+    /// <summary>Chooses the template of an item (080's selectors override SelectTemplate).</summary>
+    public class DataTemplateSelector
+    {
+        public virtual DataTemplate SelectTemplate(object item, DependencyObject container)
+        {
+            return null;
+        }
+    }
+
+    public class TextBox : Primitives.TextBoxBase
+    {
+        public string Text { get; set; } = string.Empty;
     }
 }
 

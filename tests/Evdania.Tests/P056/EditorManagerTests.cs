@@ -7,6 +7,8 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.HE_Editor.Core;
 using Evdania.ProgramManagement;
+using evdania.Gui.Wpf.ViewModels;
+using evdania.Gui.Wpf.Windows;
 using Xunit;
 
 namespace Evdania.Tests.P056
@@ -65,7 +67,7 @@ namespace Evdania.Tests.P056
             }
         }
 
-        /// <summary>Mono's message boxes shown meanwhile: their text is kept, each is closed.</summary>
+        /// <summary>Mono's message boxes shown meanwhile: their text is kept, each is answered with OK.</summary>
         private Timer MeldungenBeantworten()
         {
             var timer = new Timer { Interval = 150 };
@@ -74,7 +76,7 @@ namespace Evdania.Tests.P056
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
                 {
                     meldungen.Add((string)form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(form));
-                    form.Close();
+                    form.DialogResult = DialogResult.OK;
                 }
             };
             timer.Start();
@@ -108,6 +110,57 @@ namespace Evdania.Tests.P056
             Assert.Equal(new[] { "H1", "H2" }, system.GetList<RohrDO>().Select(r => r.Name).OrderBy(n => n));
             Assert.Equal(Path.GetFullPath(dir), Path.GetFullPath(Environment.CurrentDirectory));
             Assert.Empty(meldungen);
+        }
+
+        private static RohrDO Gelesen(string datei, string name)
+        {
+            var gelesen = new ExtranSystem();
+            gelesen.LoadModelDatabase(datei, false, false);
+            RohrDO rohr = gelesen.GetByName<RohrDO>(name);
+            gelesen.Close();
+            return rohr;
+        }
+
+        /// <summary>
+        /// A pipe between two manholes added in the object dialog as the menu opens it (Objekte, Haltung: MenuStarter
+        /// hands its tag "RohrDO" to ShowObjectDialog), saved, and deleted again in the pipe's own dialog (as the net
+        /// view's "Elementdialog" opens it). Without a window list the manager hands the WPF window back unshown; the
+        /// test runs the commands its buttons bind (new, close, delete).
+        /// </summary>
+        [Fact]
+        public void Haltung_zwischen_zwei_Schaechten_anlegen_und_wieder_loeschen()
+        {
+            string datei = Speichern(P086.ModellJobsTests.Modell());
+            Assert.True(EditorManager.Manager.OpenDatabase(datei, false));
+            EvdaniaSystem system = EditorManager.Manager.ExtranSystem;
+
+            var dialog = (ObjectDialog)EditorManager.Manager.ShowObjectDialog(nameof(RohrDO));
+            var haltungen = (ObjectDialogViewModel<RohrDO>)dialog.DataContext;
+            haltungen.AddObjectCommand.Execute(null);
+            var neu = (RohrDO)haltungen.SelectedObject;
+            neu.Name = "H3";
+            neu.SchachtOben = "S1";
+            neu.SchachtUnten = "S2";
+            haltungen.CloseCommand.Execute(null);
+            Assert.False(EditorManager.Manager.SaveDB());
+
+            RohrDO h3 = system.GetByName<RohrDO>("H3");
+            Assert.Same(system.GetByName<SchachtDO>("S1"), h3.SchachtObenRef);
+            Assert.Same(system.GetByName<SchachtDO>("S2"), h3.SchachtUntenRef);
+            RohrDO gespeichert = Gelesen(datei, "H3");
+            Assert.Equal(("S1", "S2"), (gespeichert.SchachtOben, gespeichert.SchachtUnten));
+
+            var dialogH3 = (ObjectDialog)EditorManager.Manager.ShowObjectDialog(h3);
+            var haltungH3 = (ObjectDialogViewModel<RohrDO>)dialogH3.DataContext;
+            Assert.Same(h3, haltungH3.SelectedObject);
+            haltungH3.RemoveObjectCommand.Execute(null);
+            haltungH3.CloseCommand.Execute(null);
+            Assert.False(EditorManager.Manager.SaveDB());
+
+            Assert.Equal(new[] { "Soll das Objekt H3 gelöscht werden?" }, meldungen);
+            Assert.Null(system.GetByName<RohrDO>("H3"));
+            Assert.Null(Gelesen(datei, "H3"));
+            Assert.NotNull(Gelesen(datei, "H1"));
         }
 
         /// <summary>

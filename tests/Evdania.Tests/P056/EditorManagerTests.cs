@@ -138,10 +138,14 @@ namespace Evdania.Tests.P056
             var haltungen = (ObjectDialogViewModel<RohrDO>)dialog.DataContext;
             haltungen.AddObjectCommand.Execute(null);
             var neu = (RohrDO)haltungen.SelectedObject;
+            // Without a name the dialog does not close.
+            haltungen.CloseCommand.Execute(null);
+            Assert.Null(haltungen.DialogResult);
             neu.Name = "H3";
             neu.SchachtOben = "S1";
             neu.SchachtUnten = "S2";
             haltungen.CloseCommand.Execute(null);
+            Assert.True(haltungen.DialogResult);
             Assert.False(EditorManager.Manager.SaveDB());
 
             RohrDO h3 = system.GetByName<RohrDO>("H3");
@@ -157,7 +161,7 @@ namespace Evdania.Tests.P056
             haltungH3.CloseCommand.Execute(null);
             Assert.False(EditorManager.Manager.SaveDB());
 
-            Assert.Equal(new[] { "Soll das Objekt H3 gelöscht werden?" }, meldungen);
+            Assert.Equal(new[] { "Das Objekt muss einen Namen haben.", "Soll das Objekt H3 gelöscht werden?" }, meldungen);
             Assert.Null(system.GetByName<RohrDO>("H3"));
             Assert.Null(Gelesen(datei, "H3"));
             Assert.NotNull(Gelesen(datei, "H1"));

@@ -1,6 +1,6 @@
 // Runtime stand-in for WPF's PresentationCore, which Mono does not have. It is never referenced for compiling (the
 // programs compile against the real reference assembly); it is copied beside the test binaries so that Mono can load
-// the classes whose fields and signatures name these types (056's EditorManager, 080's ObjectDialog base chain).
+// the classes whose fields and signatures name these types (056's EditorManager, 080's object dialog and view models).
 // It holds only the types and members on that path; nothing here renders or decodes anything.
 using System.IO;
 
@@ -60,18 +60,9 @@ namespace System.Windows.Media.Imaging
 
 namespace System.Windows
 {
-    /// <summary>An element that takes part in layout and input. Without rendering it keeps its state only.</summary>
+    /// <summary>An element that takes part in layout and input.</summary>
     public class UIElement : Media.Visual
     {
-        public bool IsEnabled { get; set; } = true;
-
-        public Visibility Visibility { get; set; }
-
-        /// <summary>No keyboard focus without a rendered element.</summary>
-        public bool Focus()
-        {
-            return false;
-        }
     }
 
     public enum Visibility

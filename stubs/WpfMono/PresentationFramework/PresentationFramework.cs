@@ -1,7 +1,7 @@
 // Runtime stand-in for WPF's PresentationFramework, which Mono does not have. It is never referenced for compiling
 // (the programs compile against the real reference assembly); it is copied beside the test binaries so that Mono can
-// load the classes whose fields and signatures name these types (056's EditorManager, 080's ObjectDialog base chain).
-// It holds only the types and members on that path; no window is shown.
+// load and run the classes whose fields and signatures name these types (056's EditorManager, 080's object dialog and
+// its view models). It holds only the types and members on that path; no window is shown, no XAML is read.
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
@@ -11,10 +11,6 @@ namespace System.Windows
     public class FrameworkElement : UIElement
     {
         public object DataContext { get; set; }
-
-        public double Width { get; set; } = double.NaN;
-
-        public double Height { get; set; } = double.NaN;
 
         /// <summary>Raised when the element is laid out and rendered: never here.</summary>
         public event RoutedEventHandler Loaded;
@@ -53,21 +49,6 @@ namespace System.Windows
     /// <summary>WPF's message box, handed on to the Windows Forms one (same values of buttons, icons and results).</summary>
     public static class MessageBox
     {
-        public static MessageBoxResult Show(string messageBoxText)
-        {
-            return Show(messageBoxText, string.Empty);
-        }
-
-        public static MessageBoxResult Show(string messageBoxText, string caption)
-        {
-            return Show(messageBoxText, caption, MessageBoxButton.OK);
-        }
-
-        public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button)
-        {
-            return Show(messageBoxText, caption, button, MessageBoxImage.None);
-        }
-
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
             return (MessageBoxResult)System.Windows.Forms.MessageBox.Show(messageBoxText, caption,
@@ -83,30 +64,18 @@ namespace System.Windows
     }
 
     /// <summary>
-    /// A top-level window (080's object dialogs derive from it). Nothing is shown: the window keeps its state, and
-    /// Close runs the closing sequence (OnClosing, which may cancel, then OnClosed and Closed).
+    /// A top-level window (080's object dialogs derive from it). Nothing is shown: Close runs the closing sequence
+    /// (OnClosing, which may cancel, then OnClosed and Closed).
     /// </summary>
     public class Window : Controls.ContentControl
     {
         private bool _closed;
 
-        public string Title { get; set; }
-
-        public Media.ImageSource Icon { get; set; }
-
-        public WindowState WindowState { get; set; }
-
         public event EventHandler Closed;
 
+        /// <summary>Nothing is shown.</summary>
         public void Show()
         {
-            Visibility = Visibility.Visible;
-        }
-
-        public bool Activate()
-        {
-            OnActivated(EventArgs.Empty);
-            return true;
         }
 
         public void Close()
@@ -122,12 +91,7 @@ namespace System.Windows
                 return;
             }
             _closed = true;
-            Visibility = Visibility.Collapsed;
             OnClosed(EventArgs.Empty);
-        }
-
-        protected virtual void OnActivated(EventArgs e)
-        {
         }
 
         protected virtual void OnClosing(CancelEventArgs e)
@@ -223,7 +187,6 @@ namespace System.Windows.Controls
 
     public class ContentControl : Control
     {
-        public object Content { get; set; }
     }
 
     public abstract class Panel : FrameworkElement
@@ -299,7 +262,6 @@ namespace System.Windows.Controls
 
     public class TextBox : Primitives.TextBoxBase
     {
-        public string Text { get; set; } = string.Empty;
     }
 }
 

@@ -157,7 +157,7 @@ namespace Evdania.Gis.UI
 
         /// <summary>
         /// Zeichnet eingefärbte Features in ihrer Farbe: je Farbe eine Kategorie (nach dem Symbol der
-        /// ersten Kategorie, in der Farbe), die die Features dieser Farbe über ihre Ids trifft; die
+        /// ersten Kategorie, in der Farbe und in Größe bzw. Breite nach EinfaerbenEinstellungen), die die Features dieser Farbe über ihre Ids trifft; die
         /// Einfärbungskategorien vorher angewandter Farben fallen weg.
         /// </summary>
         public void ApplyColorLayerScheme()
@@ -178,7 +178,17 @@ namespace Evdania.Gis.UI
                 foreach (var gruppe in nachFarbe)
                 {
                     var kategorie = (IFeatureCategory)vorlage.Clone();
-                    kategorie.GetSymbolizer().SetFillColor(Color.FromArgb(gruppe.Key));
+                    IFeatureSymbolizer symbolizer = kategorie.GetSymbolizer();
+                    symbolizer.SetFillColor(Color.FromArgb(gruppe.Key));
+                    // Eingefärbte Knoten und Kanten in der Größe und Breite der Einfärbungseinstellungen.
+                    if (EinfaerbenEinstellungen != null && symbolizer is PointSymbolizer punkt)
+                    {
+                        punkt.SetSize(new Size2D(EinfaerbenEinstellungen.KnotenSize, EinfaerbenEinstellungen.KnotenSize));
+                    }
+                    else if (EinfaerbenEinstellungen != null && symbolizer is LineSymbolizer linie)
+                    {
+                        linie.SetWidth(EinfaerbenEinstellungen.KanteWidth);
+                    }
                     kategorie.FilterExpression = "[Visible] = true and [ID] in (" + string.Join(",", gruppe.Select(r => r["ID"])) + ")";
                     kategorie.Tag = Einfaerbung;
                     kategorie.LegendItemVisible = false;

@@ -46,10 +46,16 @@ namespace Evdania.Gis.UI
 
         public FixedExtentImageLayer Layer { get; private set; }
 
+        /// <summary>
+        /// Ob das Bild mit der Maus auch skaliert werden darf (sonst nur verschoben).
+        /// </summary>
+        public bool AllowResize { get; private set; }
+
         public virtual void Init(IBildObjekt bild, IMap map, bool allowResize = true)
         {
             Bild = bild;
             this.map = map;
+            AllowResize = allowResize;
             Layer = new FixedExtentImageLayer(new InRamImageData(bild.BildObjToShow), GetExtent()) { LegendText = bild.Name };
             Layer.Symbolizer.Opacity = 1f - bild.Transparenz / 100f;
             Layer.IsVisible = bild.Anzeigen;
@@ -70,6 +76,26 @@ namespace Evdania.Gis.UI
         {
             Layer.SetExtent(extent);
             map?.Invalidate();
+        }
+
+        /// <summary>
+        /// Legt das Bild auf diese Ausdehnung und übernimmt Lage (linke obere Ecke) und Größe in das Bildobjekt.
+        /// </summary>
+        public void SetLageUndGroesse(Extent extent)
+        {
+            MoveResize(extent);
+            internalChange = true;
+            try
+            {
+                Bild.XKoordinate = extent.MinX;
+                Bild.YKoordinate = extent.MaxY;
+                Bild.AusdehnungX = extent.Width;
+                Bild.AusdehnungY = extent.Height;
+            }
+            finally
+            {
+                internalChange = false;
+            }
         }
     }
 

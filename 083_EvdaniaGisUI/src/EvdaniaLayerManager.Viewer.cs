@@ -10,10 +10,10 @@ namespace Evdania.Gis.UI
     public partial class EvdaniaLayerManager
     {
         /// <summary>
-        /// The names of the standard presentation profiles (layer definitions shipped with the program) that
-        /// SetStandardLayerDefinition applies. The tree ships none: the list is empty.
+        /// The names of the standard presentation profiles (layer definitions that come with the program) that
+        /// SetStandardLayerDefinition applies; the editor's manager holds one, the viewer's none.
         /// </summary>
-        public virtual IEnumerable<string> AvailableStandardLayerDefinitionNames => Enumerable.Empty<string>();
+        public virtual IEnumerable<string> AvailableStandardLayerDefinitionNames => standardLayerDefinitions.Keys;
 
         /// <summary>Clears the selection of every layer of the map.</summary>
         public void ClearSelection()

@@ -206,7 +206,8 @@ namespace Evdania.Gis.UI
 
         /// <summary>
         /// Nimmt einen Layer mit Fremddaten in die Karte auf. Liegen seine Daten in einem anderen
-        /// Koordinatenbezugssystem als die Karte, werden sie in das der Karte umprojiziert.
+        /// Koordinatenbezugssystem als die Karte, werden sie in das der Karte umprojiziert. Die
+        /// Datenübernahme hängen die Aufrufer danach an (SetDatenuebernahmeDelegate).
         /// </summary>
         public virtual void AddShapeLayer(EvdaniaShapeLayer shapeLayer)
         {
@@ -220,7 +221,6 @@ namespace Evdania.Gis.UI
             shapeLayers.Add(shapeLayer);
             map.Layers.Add((IMapLayer)shapeLayer.Layer);
             shapeLayer.Layer.VisibleChanged += OnShapeLayerVisibleChanged;
-            SetDatenuebernahmeDelegate(shapeLayer);
             map.Invalidate();
         }
 

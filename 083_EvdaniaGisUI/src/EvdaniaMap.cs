@@ -95,6 +95,34 @@ namespace Evdania.Gis.UI
             MapFrame.ViewExtentsChanged += MapFrameOnViewExtentsChanged;
         }
 
+        /// <summary>
+        /// Zoomt eine Stufe hinein: der Ausschnitt wird um die Mitte auf 90 % verkleinert.
+        /// </summary>
+        public void ZoomIn()
+        {
+            Zoom(0.9);
+        }
+
+        /// <summary>
+        /// Zoomt eine Stufe heraus: der Ausschnitt wird um die Mitte auf 100/90 vergrößert.
+        /// </summary>
+        public void ZoomOut()
+        {
+            Zoom(1 / 0.9);
+        }
+
+        private void Zoom(double faktor)
+        {
+            Extent ausschnitt = ViewExtents;
+            if (ausschnitt == null || ausschnitt.IsEmpty())
+            {
+                return;
+            }
+            var mitte = ausschnitt.Center;
+            double halbeBreite = ausschnitt.Width * faktor / 2, halbeHoehe = ausschnitt.Height * faktor / 2;
+            ViewExtents = new Extent(mitte.X - halbeBreite, mitte.Y - halbeHoehe, mitte.X + halbeBreite, mitte.Y + halbeHoehe);
+        }
+
         #endregion
 
         #region Event

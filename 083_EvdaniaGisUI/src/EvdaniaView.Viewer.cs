@@ -20,8 +20,23 @@ namespace Evdania.Gis.UI
     {
         private Dictionary<string, bool> gespeicherteSichtbarkeiten;
 
-        /// <summary>Scale of the map display (1 : DocScale) at 96 pixels per inch.</summary>
-        public double DocScale => map.Width > 0 ? map.ViewExtents.Width / (map.Width * 0.0254 / 96.0) : 0;
+        /// <summary>
+        /// Scale of the map display (1 : DocScale) at 96 pixels per inch; setting it keeps the centre of the view (a map
+        /// without width, or a scale not above 0, leaves the view as it is).
+        /// </summary>
+        public double DocScale
+        {
+            get => map.Width > 0 ? map.ViewExtents.Width / (map.Width * 0.0254 / 96.0) : 0;
+            set
+            {
+                if (map.Width <= 0 || map.Height <= 0 || !(value > 0))
+                    return;
+                Coordinate mitte = map.ViewExtents.Center;
+                double breite = value * map.Width * 0.0254 / 96.0;
+                double hoehe = breite * map.Height / map.Width;
+                map.ViewExtents = new Extent(mitte.X - breite / 2, mitte.Y - hoehe / 2, mitte.X + breite / 2, mitte.Y + hoehe / 2);
+            }
+        }
 
         /// <summary>Coordinate reference system of the map; null while none is set.</summary>
         public ProjectionInfo KBS
@@ -44,6 +59,11 @@ namespace Evdania.Gis.UI
         public void SetZoomTool() => map.FunctionMode = FunctionMode.ZoomIn;
 
         public bool CanZoomToNext() => map.CanZoomToNext;
+
+        public bool CanZoomToPrevious() => map.CanZoomToPrevious;
+
+        /// <summary>Makes the layer manager's selection the map's tool.</summary>
+        public void SetSelectFunction() => layerManager.SetSelectFunction();
 
         /// <summary>Selects the object of this id alone.</summary>
         public void SelectObject(int id)

@@ -40,7 +40,10 @@ namespace Evdania.Gis.UI
 
         public FesteProduktabhaengeEinstellung FesteEinstellungen { get; set; }
 
-        public ProduktabhaengigeEinstellung ProduktEinstellungen => produktEinstellungen;
+        /// <summary>
+        /// Die Einstellungen der Netzansicht (Farben, Größen, Maßstab für "Gehe zu").
+        /// </summary>
+        public ProduktabhaengigeEinstellung Einstellungen => produktEinstellungen;
 
         /// <summary>
         /// Das Formular, in dem die Karte liegt.
@@ -68,7 +71,7 @@ namespace Evdania.Gis.UI
         /// <summary>
         /// Ob ein Netzobjekt der Karte eine Einfärbung trägt.
         /// </summary>
-        protected bool hatNetzobjekteMitColor => layerManager.FeatureLayers.Any(l => l.FeatureSet.Features.Any(f => f.DataRow["Color"] != DBNull.Value));
+        public bool HatNetzObjekteMitColor => layerManager.FeatureLayers.Any(l => l.FeatureSet.Features.Any(f => f.DataRow["Color"] != DBNull.Value));
 
         /// <summary>
         /// Ausdehnung der Modellobjekte.

@@ -189,6 +189,11 @@ namespace Evdania.Gis.Editor
          AddFeatureLayer(groupSchachtelemente, new NodeLayer(Gis.UI.Properties.Resources.Schacht, v.KnotenFarbeRest, typeof(SchachtDO), this));
          #endregion
 
+         // Das Standard-Darstellungsprofil: die Layer der Objektarten, wie sie hier angelegt sind.
+         var standard = new XmlDocument();
+         standard.LoadXml(GetLayerDefinitionAsString(GetLayers(), true));
+         standardLayerDefinitions[Gis.Editor.Properties.Resources.StandardDarstellungsprofil] = standard;
+
          ShowShapes();
       }
 

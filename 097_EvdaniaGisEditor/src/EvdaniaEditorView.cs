@@ -153,6 +153,41 @@ namespace Evdania.Gis.Editor
             TextModelldatenbank = null;
             TextSelection = null;
             map.LayerManager = layerManager;
+            map.ZoomChangedEvent += (sender, args) => ListeZoomVerlaufChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Ausgelöst, wenn sich der Zoomverlauf der Karte ändert (neuer Ausschnitt, zurück, vor, zurückgesetzt).
+        /// </summary>
+        public event EventHandler ListeZoomVerlaufChanged;
+
+        /// <summary>
+        /// Leert die Netzansicht (das Modell ist geschlossen); mit resetZoomScaleList beginnt auch der Zoomverlauf neu.
+        /// </summary>
+        public void ResetNetzansicht(bool resetZoomScaleList)
+        {
+            layerManager.ClearMap();
+            if (resetZoomScaleList)
+            {
+                map.ClearZoomHistory();
+            }
+            ListeZoomVerlaufChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Zeichnet die Objekte in ihrer aktuellen Farbe (ohne Farbe in der ihres Layers).
+        /// </summary>
+        public void RefreshColor()
+        {
+            layerManager.Einfaerben();
+        }
+
+        /// <summary>
+        /// Zeigt nur die Objekte der Gruppe (invers: nur die übrigen); ohne Gruppenname alle.
+        /// </summary>
+        public void FilterByGroup(string gruppe, bool invers)
+        {
+            layerManager.FilterByGroup(gruppe, invers);
         }
 
         protected override void UpdateStatus()
@@ -628,7 +663,7 @@ namespace Evdania.Gis.Editor
             {
                 // The show-colouring toggle is only switched on when network objects really got a
                 // colour; the switch-off function is updated in either case.
-                if (hatNetzobjekteMitColor)
+                if (HatNetzObjekteMitColor)
                 {
                     ((IMainFormUpdateInfo)Hauptformular).ToggleShowEinfaerbungen(true);
                 }
@@ -642,7 +677,7 @@ namespace Evdania.Gis.Editor
 
             if (Hauptformular is IMainFormUpdateInfo)
             {
-                if (hatNetzobjekteMitColor)
+                if (HatNetzObjekteMitColor)
                 {
                     ((IMainFormUpdateInfo)Hauptformular).ToggleShowEinfaerbungen(true);
                 }

@@ -92,8 +92,9 @@ namespace DotSpatial.Controls
             get => MapFrame.ViewExtents;
             set
             {
-                MapFrame.ViewExtents = value;
+                // The history holds the new extent before the frame tells of it.
                 AddZoomHistory(value);
+                MapFrame.ViewExtents = value;
             }
         }
 
@@ -140,6 +141,13 @@ namespace DotSpatial.Controls
             if (zoomIndex < zoomHistory.Count - 1) zoomHistory.RemoveRange(zoomIndex + 1, zoomHistory.Count - zoomIndex - 1);
             zoomHistory.Add(extent.Copy());
             zoomIndex = zoomHistory.Count - 1;
+        }
+
+        /// <summary>Forgets the zoom history.</summary>
+        public void ClearZoomHistory()
+        {
+            zoomHistory.Clear();
+            zoomIndex = -1;
         }
 
         public bool CanZoomToPrevious => zoomIndex > 0;

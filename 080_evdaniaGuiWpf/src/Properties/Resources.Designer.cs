@@ -67,6 +67,8 @@ namespace evdania.Gui.Wpf.Properties
 
         public static string AuswahlAufheben => ResourceManager.GetString("AuswahlAufheben", Culture);
 
+        public static string AuswahlBenoetigt => ResourceManager.GetString("AuswahlBenoetigt", Culture);
+
         public static string AutomatischeAenderungen => ResourceManager.GetString("AutomatischeAenderungen", Culture);
 
         public static string BasierendAuf => ResourceManager.GetString("BasierendAuf", Culture);
@@ -278,6 +280,8 @@ namespace evdania.Gui.Wpf.Properties
         public static string Konvertierung => ResourceManager.GetString("Konvertierung", Culture);
 
         public static string Konzentration => ResourceManager.GetString("Konzentration", Culture);
+
+        public static string LaengsschnittPfadFehlerhaft => ResourceManager.GetString("LaengsschnittPfadFehlerhaft", Culture);
 
         public static string Loeschen => ResourceManager.GetString("Loeschen", Culture);
 

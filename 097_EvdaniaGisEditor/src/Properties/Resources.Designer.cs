@@ -96,6 +96,8 @@ internal class Resources
 
     internal static string ShapefileCouldNotBeOpened => ResourceManager.GetString("ShapefileCouldNotBeOpened", Culture);
 
+    internal static string StandardDarstellungsprofil => ResourceManager.GetString("StandardDarstellungsprofil", Culture);
+
     internal static string StrichtypDurchgezogen => ResourceManager.GetString("StrichtypDurchgezogen", Culture);
 
     internal static string StrichtypGepunktet => ResourceManager.GetString("StrichtypGepunktet", Culture);

@@ -222,5 +222,61 @@ namespace Evdania.Tests.P097
 
             Assert.Equal(new[] { "Profil1" }, system.GetList<DarstellungsprofilDO>().Select(p => p.Name));
         }
+
+        [Fact]
+        public void Darstellungsprofil_in_Datei_speichern_laden_und_Standardprofil_anwenden()
+        {
+            EvdaniaEditorView view = ZeigeModell(Modell());
+            EvdaniaLayerManager manager = view.LayerManager;
+            ILayer haltungen = view.LayerManager.GetLayer<RohrDO>().Layer;
+            string datei = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "P097_" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                haltungen.IsVisible = false;
+                manager.SaveLayerDefinition(datei);
+                haltungen.IsVisible = true;
+
+                manager.SetLayerDefinitionFromFile(datei);
+                Assert.False(haltungen.IsVisible);
+
+                // The editor brings one standard profile: its layers as they were created.
+                string standard = Assert.Single(manager.AvailableStandardLayerDefinitionNames);
+                manager.SetStandardLayerDefinition(standard);
+                Assert.True(haltungen.IsVisible);
+            }
+            finally
+            {
+                System.IO.File.Delete(datei);
+            }
+        }
+
+        [Fact]
+        public void Zoomverlauf_meldet_den_neuen_Stand_und_die_geschlossene_Netzansicht_ist_leer()
+        {
+            ExtranSystem system = Modell();
+            EvdaniaEditorView view = ZeigeModell(system);
+            EvdaniaMap map = view.Map;
+            var staende = new List<(bool zurueck, bool vor)>();
+            view.ListeZoomVerlaufChanged += (s, e) => staende.Add((view.CanZoomToPrevious(), view.CanZoomToNext()));
+
+            double breite = map.ViewExtents.Width;
+            map.ZoomIn();
+            Assert.Equal(breite * 0.9, map.ViewExtents.Width, 6);
+            // The handler already sees the new extent in the history: back is possible.
+            Assert.Equal((true, false), staende.Last());
+            map.ZoomToPrevious();
+            Assert.Equal((false, true), staende.Last());
+
+            staende.Clear();
+            view.ResetNetzansicht(false);
+            Assert.Single(staende);
+            Assert.Empty(map.MapFrame.GetAllLayers());
+            Assert.Null(view.LayerManager.GetLayer<SchachtDO>());
+
+            // The same model opened again fills the view anew.
+            view.PrepareMap();
+            view.ShowExtranSystem();
+            Assert.Equal(3, view.LayerManager.GetLayer<SchachtDO>().FeatureSet.Features.Count);
+        }
     }
 }

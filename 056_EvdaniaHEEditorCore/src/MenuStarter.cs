@@ -3,14 +3,18 @@
 // the callers use. Dialogs that only HE-Editor.exe holds are opened by their type name, as the EditorManager opens
 // the object dialogs.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using DotSpatial.Projections;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.ExtranIO;
 using Evdania.Gips.Core.Interface;
 using Evdania.Gui.Controls;
+using Evdania.Gui.Forms;
 using Evdania.HE_Editor.Core.Assistenten;
 
 namespace Evdania.HE_Editor.Core
@@ -51,6 +55,8 @@ namespace Evdania.HE_Editor.Core
         private Form frmZeitmuster;
         private Form frmMehrfachzuweisung;
         private Form frmNetzImport;
+        private Form frmLangzeitParametersatz;
+        private Evdania.HE_Editor.Core.MessdatenImport.FrmImportMessdatenAssistent frmImportMessdatenAssistent;
 
         public MenuStarter(Form mainForm)
         {
@@ -95,6 +101,16 @@ namespace Evdania.HE_Editor.Core
             }
             Manager.ShowAssistent(ref frm, null);
         }
+
+        /// <summary>
+        /// Sagt, dass das Ziel eines Menüpunkts (Dialog, Assistent oder Funktion) in diesem Programm nicht vorhanden ist.
+        /// </summary>
+        private static void NichtVorhanden(string name)
+        {
+            MessageBox.Show(Properties.Resources.TypNichtGefunden + ": " + name);
+        }
+
+        private static object Netzansicht => Manager.NetzansichtOwner?.GetView();
 
         #region Assistenten
 
@@ -158,6 +174,48 @@ namespace Evdania.HE_Editor.Core
             }
         }
 
+        public void mnuAssistentAbflussparameter_Click(object sender, EventArgs e) => NichtVorhanden("FrmAbflussParameterAssistent");
+
+        public void mnuAssistentFlaechen_Click(object sender, EventArgs e) => NichtVorhanden("FrmFlaechenAssistent");
+
+        public void mnuAssistentEinzeleinleiter_Click(object sender, EventArgs e) => NichtVorhanden("FrmEinleiterAssistent");
+
+        public void mnuAssistentGrobnetz(object sender, EventArgs e) => NichtVorhanden("FrmGrobnetzAssistent");
+
+        public void mnuAssistentKanalvolumen_Click(object sender, EventArgs e) => NichtVorhanden("FrmKanalvolumenAssistent");
+
+        public void mnuAssistentSubGraph(object sender, EventArgs e) => NichtVorhanden("FrmSubGraphAssistent");
+
+        public void mnuAssistentFiktivesZentralbecken(object sender, EventArgs e) => NichtVorhanden("FrmFiktivesZentralbeckenAssistent");
+
+        public void mnuSchmutzfrachtAssistent(object sender, EventArgs e) => NichtVorhanden("FrmSfPotentialAssistent");
+
+        public void mnuUeberregnung_Click(object sender, EventArgs e) => NichtVorhanden("FrmUeberregnungAssistent");
+
+        public void mnuModellregenAssist_Click(object sender, EventArgs e) => NichtVorhanden("Modellregen");
+
+        public void mnuAssistentenIndiKonzept_Click(object sender, EventArgs e) => NichtVorhanden("UCEinstellungenIndividualkonzept");
+
+        public void mnuKanalnetzGenerierenv2_Click() => NichtVorhanden("KanalnetzGeneratorViewModel");
+
+        public void mnuParameterLangzeit_Click(object sender, EventArgs e) => ShowEditorForm(ref frmLangzeitParametersatz, "FrmLangzeitParametersatz");
+
+        /// <summary>Die WPF-Assistenten (080) im Assistentenfenster des Editors.</summary>
+        private void ShowWpfAssistent<T>() where T : evdania.Gui.Wpf.ViewModels.Assistenten.AssistentViewModel
+        {
+            if (Modell != null)
+            {
+                Manager.ShowWpfAssistent<T>();
+            }
+        }
+
+        public void mnuA102ErmittlungErforderlichesGesamtspeichervolumen(object sender, EventArgs e) => ShowWpfAssistent<evdania.Gui.Wpf.ViewModels.Assistenten.GesamtspeichervolumenViewModel>();
+
+        public void mnuRingraumeinschraenkung(object sender, EventArgs e) => ShowWpfAssistent<evdania.Gui.Wpf.ViewModels.Assistenten.RingraumeinschraenkungViewModel>();
+
+        public void mnuDimensionierungRueckhalteraumToolStripmenuItem_Click(object sender, EventArgs e) => ShowWpfAssistent<evdania.Gui.Wpf.ViewModels.Langzeit.BemessungRegenrueckhaltViewModel>();
+
+
         #endregion
 
         #region Objekte und Ansicht
@@ -214,6 +272,163 @@ namespace Evdania.HE_Editor.Core
             }
             Modell.ValidateAll();
             mnuExtrasMeldungen_Click(null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Das Einfärben des Modells in der Netzansicht (ohne Ergebnisdatenbank: der Editor hält keine).
+        /// </summary>
+        public void mnuEinfaerben2_Click(object sender, EventArgs e)
+        {
+            if (Modell is ExtranSystem extranSystem)
+            {
+                Coloring.FrmColoring.Show(extranSystem, Netzansicht as INetzansichtEinfaerben, new Coloring.GridSetterFactory(), null, null);
+            }
+        }
+
+        // The result favourites need the result configurations of an open result database, which the editor does not hold.
+        public void mnuAnsichtFavoriteneinfaerbungErgebnisse(object sender, EventArgs e) => NichtVorhanden("FrmResultFavorites");
+
+        public void mnuNetzansichtAuswahlNachFarbe_Click(object sender, EventArgs e)
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            if (Netzansicht is INetzelementAuswahlNachFarbe netzansicht)
+            {
+                new FrmNetzelementAuswahlNachFarbe(netzansicht).Show(mainForm);
+            }
+            else
+            {
+                NichtVorhanden(nameof(INetzelementAuswahlNachFarbe));
+            }
+        }
+
+        public void mnuGruppeAuswahlNetzansicht(object sender, EventArgs e) => NichtVorhanden("GruppeAusAuswahl");
+
+        public void mnuUebersicht_Click(object sender, EventArgs e) => NichtVorhanden("Uebersicht");
+
+        public void mnuGeorefHintergrundbildClick() => NichtVorhanden("GeoReferencer");
+
+        public void mnuExtrasPapierkorb_Click(object sender, EventArgs e) => NichtVorhanden("Papierkorb");
+
+        /// <summary>
+        /// Das Höhenbezugssystem des Modells wählen und die Höhen umrechnen.
+        /// </summary>
+        public void btnHBZAuswahl_Click(object sender, EventArgs e)
+        {
+            if (Modell is ExtranSystem extranSystem)
+            {
+                HbsHelper.Convert(mainForm, extranSystem, Netzansicht as IEditorView);
+            }
+        }
+
+        /// <summary>
+        /// Das Koordinatenbezugssystem des Modells wählen. Hatte das Modell schon eines, werden seine Geometrien in das
+        /// neue umprojiziert (reproject projiziert zudem die Zeichnung des CAD-Programms um).
+        /// </summary>
+        public void statusBarKBSAuswahl_Click(bool ignore0Koordinaten, Action<ProjectionInfo, ProjectionInfo, DatumTransform> reproject = null)
+        {
+            if (!(Modell is ExtranSystem extranSystem))
+            {
+                return;
+            }
+            ProjectionInfo alt = extranSystem.Koordinatenbezugssystem;
+            using (var frm = new Evdania.Gis.UI.FrmKBSAuswahl(alt))
+            {
+                if (frm.ShowDialog(mainForm) != DialogResult.OK || frm.NewProjectKBS == null)
+                {
+                    return;
+                }
+                if (alt == null || alt.AuthorityCode == frm.NewProjectKBS.AuthorityCode)
+                {
+                    extranSystem.Koordinatenbezugssystem = frm.NewProjectKBS;
+                    return;
+                }
+                Ausfuehren(() =>
+                {
+                    extranSystem.Reproject(frm.NewProjectKBS, frm.DatumTransform, ignore0Koordinaten, out bool fehler);
+                    if (fehler)
+                    {
+                        return;
+                    }
+                    reproject?.Invoke(alt, frm.NewProjectKBS, frm.DatumTransform);
+                    extranSystem.Koordinatenbezugssystem = frm.NewProjectKBS;
+                }, true);
+            }
+        }
+
+        /// <summary>
+        /// Der Längsschnittdialog über die Netzansicht, mit den Längsschnitten der Projekteinstellung.
+        /// </summary>
+        public void mnuLaengsschnitt(object sender, EventArgs e)
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            if (!(Netzansicht is IEvdaniaLaengsschnittNetzansicht netzansicht))
+            {
+                NichtVorhanden(nameof(IEvdaniaLaengsschnittNetzansicht));
+                return;
+            }
+            var frm = new FrmLaengsschnitt(netzansicht,
+                Manager.ProjektEinstellgLaengsschnitt ?? (Manager.ProjektEinstellgLaengsschnitt = new Projekteinstellung()),
+                Modell.ModelDatabase.DatabaseDirectory,
+                Evdania.Extran.Database.HelperClass.GetAbsolutenDateipfad,
+                Manager.RelPathLaengsschnittdatei);
+            frm.Icon = mainForm.Icon;
+            frm.Show(mainForm);
+        }
+
+        /// <summary>Die Darstellungen der Längsschnitte (Objekttabelle).</summary>
+        public void mnuLSKonfig_Click() => ShowObjektDialog(nameof(GipsLaengsschnittConfigurationDO));
+
+        /// <summary>Die Längsschnitte des Modells (Objekttabelle).</summary>
+        public void mnuLSDefinition_Click() => ShowObjektDialog(nameof(EvdaniaLaengsschnittDO));
+
+        public void mnuLSZeichne_Click() => NichtVorhanden("LaengsschnittZeichnen");
+
+        private void ShowObjektDialog(string className)
+        {
+            if (Modell != null)
+            {
+                Manager.ShowObjectDialog(className);
+            }
+        }
+
+        /// <summary>
+        /// Haltungsstrang umbenennen (GIPS-Kern): der Strang wird über die Netzansicht gewählt.
+        /// </summary>
+        public void mnuKanalnetzHaltungsstrangUmbenennen_Click()
+        {
+            if (!(Modell is ExtranSystem extranSystem) || HaltungsstrangUmbennenen == null)
+            {
+                return;
+            }
+            if (!(Netzansicht is ISelectionKnoten auswahl))
+            {
+                NichtVorhanden(nameof(ISelectionKnoten));
+                return;
+            }
+            (HaltungsstrangUmbennenen.GetFormHaltungsstrangUmbenennen(extranSystem, auswahl, Netzansicht as INetzUpdate) as Form)?.Show(mainForm);
+        }
+
+        /// <summary>
+        /// Objekte übertragen (GIPS-Kern): die Haltung wird über die Netzansicht gewählt.
+        /// </summary>
+        public void mnuKanalnetzObjekteUebertragen_Click()
+        {
+            if (Modell == null || ObjekteUebertragen == null)
+            {
+                return;
+            }
+            if (!(Netzansicht is ISelectionHaltung auswahl))
+            {
+                NichtVorhanden(nameof(ISelectionHaltung));
+                return;
+            }
+            (ObjekteUebertragen.GetFormObjekteUebertragen(auswahl, Netzansicht as INetzUpdate) as Form)?.Show(mainForm);
         }
 
         public void mnuNetzansichtSuchen_Click(object sender, EventArgs e)
@@ -332,6 +547,144 @@ namespace Evdania.HE_Editor.Core
             Ausfuehren(() => KosimExportFactory.GetExporter(extranSystem, null, null, false).WriteProjekt(mainForm, mainForm.Icon), false);
         }
 
+        /// <summary>
+        /// Exportiert eine Gruppe (oder eine Variante) des Modells als Netz in eine Idbf-Datei; der Dialog fragt Gruppe,
+        /// Datei und die mit exportierten Klassen. Modellobjekte der Netzelementtypen außerhalb der Gruppe entfallen.
+        /// </summary>
+        private void ExportGruppe(bool variante)
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            List<string> elementTypen = Modell.GetList<ModellObjektDO>().Select(o => o.GetType().Name).Distinct().ToList();
+            using (var frm = new Evdania.Extran.Gui.FrmExportGruppe(variante, Modell, elementTypen))
+            {
+                if (frm.ShowDialog(mainForm) != DialogResult.OK)
+                {
+                    return;
+                }
+                var export = new ExtranExportManager { ExtranSystem = Modell };
+                if (variante)
+                {
+                    Ausfuehren(() => export.NetzVariante(frm.DateiName, frm.Gruppe, frm.Klassenliste, frm.ElementTypen), false);
+                }
+                else
+                {
+                    Ausfuehren(() => export.NetzGruppeIdbf(frm.DateiName, frm.Gruppe, frm.Klassenliste, frm.ElementTypen), false);
+                }
+            }
+        }
+
+        public void mnuFileExportGruppeIdbf_Click(object sender, EventArgs e) => ExportGruppe(false);
+
+        public void mnuFileExportVariante_Click(object sender, EventArgs e) => ExportGruppe(true);
+
+        /// <summary>
+        /// Exportiert alle Notizen und Meldungen des Modells in eine Excel-Datei.
+        /// </summary>
+        public void mnuFileExportNotes_Click(object sender, EventArgs e)
+        {
+            if (!(Modell is ExtranSystem extranSystem))
+            {
+                return;
+            }
+            using (var dlg = new SaveFileDialog { Filter = Properties.Resources.DateiFilterExcel })
+            {
+                if (dlg.ShowDialog(mainForm) == DialogResult.OK)
+                {
+                    Ausfuehren(() => new Evdania.Extran.Data.Net.ExportNotizenUndMeldungen(true, true, true, true, true, true, true, true, dlg.FileName, extranSystem), false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Liest Notizen aus einer Excel-Datei ins Modell und nennt, wie viele neu und wie viele aktualisiert sind.
+        /// </summary>
+        public void mnuFileImportNotes_Click(object sender, EventArgs e)
+        {
+            if (!(Modell is ExtranSystem extranSystem))
+            {
+                return;
+            }
+            using (var dlg = new OpenFileDialog { Filter = Properties.Resources.DateiFilterExcel })
+            {
+                if (dlg.ShowDialog(mainForm) != DialogResult.OK)
+                {
+                    return;
+                }
+                var import = new Evdania.Extran.Data.Net.ImportNotizen();
+                Ausfuehren(() => import.ReadNotes(dlg.FileName, extranSystem), true);
+                MessageBox.Show(Properties.Resources.NotizImportAnzahlNeu + ": " + import.GetCreatedNewly() + Environment.NewLine
+                    + Properties.Resources.NotizImportAnzahlAktualisiert + ": " + import.GetRefreshed());
+            }
+        }
+
+        /// <summary>
+        /// Fragt vor dem Ändern der Bebauungsklasse einer Haltung beim LZHB-Import nach.
+        /// </summary>
+        private class LZHBNachfrage : Evdania.Extran.Data.Net.IImportLZHBUserInteraction
+        {
+            public bool CheckDoChangeBebauungsklasse(EvdaniaObjektDO entity, EBebauungsklasse bebauungsklasse_old, EBebauungsklasse bebauungsklasse_new)
+            {
+                using (var frm = new Evdania.Extran.Data.Net.ImportLZHBChangeBebauungsklasse(entity.GetType().Name, entity.Name,
+                    bebauungsklasse_old.ToString(), bebauungsklasse_new.ToString()))
+                {
+                    return frm.ShowDialog() == DialogResult.OK;
+                }
+            }
+        }
+
+        public void mnuFileImportLZHB_Click(object sender, EventArgs e) => Importieren(Properties.Resources.ExportFilterLZHB, (m, datei) => m.LZHB(datei, null, new LZHBNachfrage()));
+
+        public void mnuFileImportLangzeitHYDLEIF_Click(object sender, EventArgs e) => Importieren(Properties.Resources.ImportFilterLangzeit, (m, datei) => m.LangzeitErgebnisse(datei));
+
+        /// <summary>
+        /// Liest Regendateien (MD-Format) ein; jede wird eine Regenreihe mit dem Namen der Datei.
+        /// </summary>
+        public void mnuFileImportRegendatei_Click(object sender, EventArgs e)
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            using (var dlg = new OpenFileDialog { Filter = Properties.Resources.FilterRegenImport, Multiselect = true })
+            {
+                if (dlg.ShowDialog(mainForm) != DialogResult.OK)
+                {
+                    return;
+                }
+                string meldungen = string.Empty;
+                var import = new ExtranImportManager { ExtranSystem = Modell };
+                Ausfuehren(() =>
+                {
+                    foreach (string datei in dlg.FileNames)
+                    {
+                        meldungen += import.Regendateien(new[] { datei }, Path.GetFileNameWithoutExtension(datei), false);
+                    }
+                }, true);
+                if (meldungen.Length > 0)
+                {
+                    MessageBox.Show(meldungen);
+                }
+            }
+        }
+
+        public void mnuFileImportMessdaten_Click(object sender, EventArgs e) => ShowAssistent(ref frmImportMessdatenAssistent);
+
+        /// <summary>
+        /// Die Datenübernahme aus einer Shape-Datei (ihr Dialog fragt die Datei und die Zuordnung der Attribute).
+        /// </summary>
+        public void mnuFileImportShapeDatenuebernahme_Click(object sender, EventArgs e)
+        {
+            if (Modell is ExtranSystem extranSystem)
+            {
+                Manager.DoGisDatenuebernahme(extranSystem, Manager.Icon, null, string.Empty);
+            }
+        }
+
+        public void mnuFileImportShape_Click(object sender, EventArgs e) => NichtVorhanden("ShapeImport");
+
         public void mnuFileImportSonderprofil_Click(object sender, EventArgs e) => Importieren(Properties.Resources.ImportFilterSonderprofile, (m, datei) => m.Sonderprofildatei(datei, null));
 
         public void mnuFileImportTrockenewetter_Click() => Importieren(Properties.Resources.ImportFilterTrockenwetter, (m, datei) => m.Trockenwetterdatei(datei, null));
@@ -368,6 +721,23 @@ namespace Evdania.HE_Editor.Core
         public void mnuHilfeFAQ_Click(object sender, EventArgs e) => Oeffnen(Properties.Resources.LinkHilfeFAQ);
 
         public void mnuHilfeYoutube_Click(object sender, EventArgs e) => Oeffnen(Properties.Resources.LinkHilfeYoutube);
+
+        public void mnuEmail_Click(object sender, EventArgs e) => new SupportMail().Start();
+
+        public void mnuHilfeHomepage_Click(object sender, EventArgs e) => Oeffnen(Properties.Resources.LinkHilfeHomepage);
+
+        public void mnuHilfeRegendaten_Click(object sender, EventArgs e) => NichtVorhanden("Regendaten");
+
+        public void mnuHilfeDokumentation() => HelperClassGeneral.ShowDokumentation(true);
+
+        // Help on an enumeration needs the enum type; the network view's element dialogs hand it on (ShowHelpOnEnumerations).
+        public void mnuHelpShowEnumerations_Click(object sender, EventArgs e) => NichtVorhanden("FrmHilfeEnumerations");
+
+        public void mnuEreignisbibliothek_Click(object sender, EventArgs e) => NichtVorhanden("Ereignisbibliothek");
+
+        public void mnuDeveloperToolsEinstellungenWpf() => Manager.ShowEinstellungenNeu();
+
+        public void mnuDeveloperToolStartFogLicAssi() => NichtVorhanden("FogLizenzassistent");
 
         private static void Oeffnen(string link)
         {

@@ -340,6 +340,10 @@ namespace Evdania.HE_Editor.Core.Properties
 
     public static string LinkHilfeYoutube => ResourceManager.GetString("LinkHilfeYoutube", resourceCulture);
 
+    public static string LinkHilfeHomepage => ResourceManager.GetString("LinkHilfeHomepage", resourceCulture);
+
+    public static string DateiFilterExcel => ResourceManager.GetString("DateiFilterExcel", resourceCulture);
+
     public static string Loeschen => ResourceManager.GetString("Loeschen", resourceCulture);
 
     public static string LZ_StatusErgebnisse => ResourceManager.GetString("LZ_StatusErgebnisse", resourceCulture);

@@ -56,6 +56,7 @@ namespace Evdania.HE_Editor.Core
         private Form frmMehrfachzuweisung;
         private Form frmNetzImport;
         private Form frmLangzeitParametersatz;
+        private FrmFiktivesZentralbeckenAssistent frmFiktivesZentralbeckenAssistent;
         private Evdania.HE_Editor.Core.MessdatenImport.FrmImportMessdatenAssistent frmImportMessdatenAssistent;
 
         public MenuStarter(Form mainForm)
@@ -186,7 +187,13 @@ namespace Evdania.HE_Editor.Core
 
         public void mnuAssistentSubGraph(object sender, EventArgs e) => NichtVorhanden("FrmSubGraphAssistent");
 
-        public void mnuAssistentFiktivesZentralbecken(object sender, EventArgs e) => NichtVorhanden("FrmFiktivesZentralbeckenAssistent");
+        public void mnuAssistentFiktivesZentralbecken(object sender, EventArgs e)
+        {
+            if (Modell is ExtranSystem extranSystem)
+            {
+                Manager.ShowAssistent(ref frmFiktivesZentralbeckenAssistent, new object[] { extranSystem, Netzansicht as INetzansichtEinfaerben });
+            }
+        }
 
         public void mnuSchmutzfrachtAssistent(object sender, EventArgs e) => NichtVorhanden("FrmSfPotentialAssistent");
 

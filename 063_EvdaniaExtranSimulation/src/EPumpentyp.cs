@@ -25,6 +25,8 @@ namespace Evdania.Extran.Simulation
         Wasserstandsdifferenz = OnLineWasserstandsdifferenz, DC_LINEAR = 20, DC_REGELN = 21, Kennlinie = 22, SCHALTPUNKTE = 23, SEGMENTKENNLINIE = 24,
         STEUERKENNLINIE_H = 25, Stufenlos = 26, Sumpfpumpe = 27, TypAusSumpfMitPegelkontrolliert = 28, TypKennlinieDefiniert = 29, TypKennlinieMitTip = 30, TypPegelkontrolliert = 31,
         // Name 064 uses
-        Statischeffizienz = 32
+        Statischeffizienz = 32,
+        // the fictive relief pump 056's fictive central basin wizard puts in place of a structure's outflow
+        EntlastungFiktiv = 33
     }
 }

@@ -136,7 +136,7 @@ namespace Evdania.HE_Editor
             // The null-conditional only protects the read of LayerManager. If Netzansicht is null,
             // lm is null and the next call throws.
             var lm = Netzansicht?.LayerManager;
-            lm.AddVectorLayer(shapeLayer);
+            lm.AddShapeLayer(shapeLayer);
             // The data-transfer delegate is set after the layer has been added to the layer
             // manager.
             lm.SetDatenuebernahmeDelegate(shapeLayer);
@@ -630,7 +630,7 @@ namespace Evdania.HE_Editor
 
         private void mnuOnlinediensteTopPlusGrauv2_Click(object sender, EventArgs e)
         {
-            CreateAddWMS(EEvdaniaBasemapType.topPlus);
+            CreateAddWMS(EEvdaniaBasemapType.WMSTPGrau);
         }
 
         private void mnuKanalnetzPauschalkonzeptv2_Click(object sender, EventArgs e)
@@ -705,7 +705,7 @@ namespace Evdania.HE_Editor
 
         private void mnuOnlinediensteAdvBasemapde_Click(object sender, EventArgs e)
         {
-            CreateAddWMS(EEvdaniaBasemapType.atkisdop);
+            CreateAddWMS(EEvdaniaBasemapType.WMSAdvBasemapde);
         }
 
 
@@ -720,7 +720,7 @@ namespace Evdania.HE_Editor
             // layer throws.
             using (new WaitCursorHelper())
             {
-                CreateAddWMS(EEvdaniaBasemapType.AussergewoehnlicheEreignisse);
+                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenAgw);
             }
         }
 
@@ -728,7 +728,7 @@ namespace Evdania.HE_Editor
         {
             using (new WaitCursorHelper())
             {
-                CreateAddWMS(EEvdaniaBasemapType.ExtremeEreignisse);
+                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenExt);
             }
         }
 

@@ -130,7 +130,7 @@ namespace Extran.Data.Control
                 // Only rainfall, flow and inflow elements carry a time offset column; other types
                 // leave Zeitversatz at its default.
                 if (messelement.Typ == ControlMesselementDO.ETypControlMesselement.Niederschlag ||
-                    messelement.Typ == ControlMesselementDO.ETypControlMesselement.NiederschlagInGebiet ||
+                    messelement.Typ == ControlMesselementDO.ETypControlMesselement.Gebietsniederschlag ||
                     messelement.Typ == ControlMesselementDO.ETypControlMesselement.Abfluss ||
                     messelement.Typ == ControlMesselementDO.ETypControlMesselement.InflowNormalDf01Vdim2 ||
                     messelement.Typ == ControlMesselementDO.ETypControlMesselement.InflowNormalHex6Vdim2 ||
@@ -142,7 +142,7 @@ namespace Extran.Data.Control
                         // For rainfall types the literal "P0Y" maps to TimeSpan.MinValue as a
                         // marker distinct from a zero offset; every other text is parsed as an XML
                         // duration.
-                        messelement.Zeitversatz = (messelement.Typ == ControlMesselementDO.ETypControlMesselement.Niederschlag || messelement.Typ == ControlMesselementDO.ETypControlMesselement.NiederschlagInGebiet) && offsetString == "P0Y" ? TimeSpan.MinValue : XmlConvert.ToTimeSpan(offsetString);
+                        messelement.Zeitversatz = (messelement.Typ == ControlMesselementDO.ETypControlMesselement.Niederschlag || messelement.Typ == ControlMesselementDO.ETypControlMesselement.Gebietsniederschlag) && offsetString == "P0Y" ? TimeSpan.MinValue : XmlConvert.ToTimeSpan(offsetString);
                     }
                     catch (FormatException)
                     {
@@ -190,7 +190,7 @@ namespace Extran.Data.Control
                             extranSystem.Validator.AddErrorMessage(ValidationType.Error, steuerung, "Name", Resources.SteuerelementWehrNichtVoranden, "Control");
                         }
                         break;
-                    case ControlSteuerelementDO.ETypControlSteuerelement.DurchflussregelungSchieber:
+                    case ControlSteuerelementDO.ETypControlSteuerelement.SchieberDurchfluss:
                         QReglerDO qRegler = extranSystem.GetByName<QReglerDO>(steuerung.Name);
                         if (qRegler == null)
                         {
@@ -203,7 +203,7 @@ namespace Extran.Data.Control
                             qRegler.Aenderungsmass = steuerung.Aenderungsmass;
                         }
                         break;
-                    case ControlSteuerelementDO.ETypControlSteuerelement.Schieberhöhenregelung:
+                    case ControlSteuerelementDO.ETypControlSteuerelement.SchieberWasserstand:
                         HReglerDO hRegler = extranSystem.GetByName<HReglerDO>(steuerung.Name);
                         if (hRegler == null)
                         {
@@ -214,7 +214,7 @@ namespace Extran.Data.Control
                             hRegler.Aenderungsmass = steuerung.Aenderungsmass;
                         }
                         break;
-                    case ControlSteuerelementDO.ETypControlSteuerelement.Wehrdurchflussregelung:
+                    case ControlSteuerelementDO.ETypControlSteuerelement.WehrDurchfluss:
                         if (extranSystem.GetByName<WehrDO>(steuerung.Name) == null)
                         {
                             extranSystem.Validator.AddErrorMessage(ValidationType.Error, steuerung, "Name", Resources.SteuerelementWehrNichtVoranden, "Control");

@@ -80,7 +80,7 @@ namespace Extran.Data.Control
 			{
 				switch (me.Typ)
 				{
-					case ControlMesselementDO.ETypControlMesselement.WasserstandMesselement:
+					case ControlMesselementDO.ETypControlMesselement.Wasserstand:
 						// TimeSpan.MinValue marks a reading taken at the current calculation step;
 						// any other offset makes it a forecast or a stored measurement.
 						if (me.Zeitversatz == TimeSpan.MinValue)
@@ -99,7 +99,7 @@ namespace Extran.Data.Control
 							messelemente.Add(messdaten.Valid ? (IControlMesselement)messdaten : new AusfallMesselement());
 						}
 						break;
-					case ControlMesselementDO.ETypControlMesselement.DurchflussMesselement:
+					case ControlMesselementDO.ETypControlMesselement.Durchfluss:
 						if (me.Zeitversatz == TimeSpan.MinValue)
 							// Messwert am aktuellen Berechnungszeitschritt
 							messelemente.Add(new DurchflussMesselement(me.Name));
@@ -113,25 +113,25 @@ namespace Extran.Data.Control
 							messelemente.Add(messdaten.Valid ? (IControlMesselement)messdaten : new AusfallMesselement());
 						}
 						break;
-					case ControlMesselementDO.ETypControlMesselement.KonzentrationMesselement1:
+					case ControlMesselementDO.ETypControlMesselement.Guete1:
 						konzentrationListe1.Add(extranSystem.GetByName<KnotenDO>(me.Name));
 						break;
-					case ControlMesselementDO.ETypControlMesselement.KonzentrationMesselement2:
+					case ControlMesselementDO.ETypControlMesselement.Guete2:
 						konzentrationListe2.Add(extranSystem.GetByName<KnotenDO>(me.Name));
 						break;
-					case ControlMesselementDO.ETypControlMesselement.KonzentrationMesselement3:
+					case ControlMesselementDO.ETypControlMesselement.Guete3:
 						konzentrationListe3.Add(extranSystem.GetByName<KnotenDO>(me.Name));
 						break;
-					case ControlMesselementDO.ETypControlMesselement.KonzentrationMesselement4:
+					case ControlMesselementDO.ETypControlMesselement.Guete4:
 						konzentrationListe4.Add(extranSystem.GetByName<KnotenDO>(me.Name));
 						break;
-					case ControlMesselementDO.ETypControlMesselement.KonzentrationMesselement5:
+					case ControlMesselementDO.ETypControlMesselement.Guete5:
 						konzentrationListe5.Add(extranSystem.GetByName<KnotenDO>(me.Name));
 						break;
-					case ControlMesselementDO.ETypControlMesselement.KonzentrationMesselement6:
+					case ControlMesselementDO.ETypControlMesselement.Guete6:
 						konzentrationListe6.Add(extranSystem.GetByName<KnotenDO>(me.Name));
 						break;
-					case ControlMesselementDO.ETypControlMesselement.Niederschlagselement:
+					case ControlMesselementDO.ETypControlMesselement.Niederschlag:
 						// Aggregierter Regen = Niederschlagsmesselement
 						messelemente.Add(new NiederschlagMesselement(me.Name, me.Zeitversatz));
 						break;
@@ -163,7 +163,7 @@ namespace Extran.Data.Control
 						var messelement = new MessdatenMesselement(me.Name, me.Zeitversatz);
 						messelemente.Add(messelement.Valid ? (IControlMesselement)messelement : new AusfallMesselement());
 						break;
-					case ControlMesselementDO.ETypControlMesselement.AbflussElement:
+					case ControlMesselementDO.ETypControlMesselement.Abfluss:
 						var messElement2 = new MessdatenMesselement(me.Name, me.Zeitversatz);
 						messelemente.Add(messElement2.Valid ? (IControlMesselement)messElement2 : new AusfallMesselement());
 						break;
@@ -182,7 +182,7 @@ namespace Extran.Data.Control
 			// looked up as EinzeleinleiterDO, and every other type as KanteDO.
 			foreach (var se in controlPar.ListeSteuerelemente)
 			{
-				if (se.Typ != ControlSteuerelementDO.ETypControlSteuerelement.EinzeleinleiterSteuerelement)
+				if (se.Typ != ControlSteuerelementDO.ETypControlSteuerelement.EinzeleinleiterZufluss)
 				{
 					var fe = extranSystem.GetByName<KanteDO>(se.Name);
 					se.SteuerelementRef = fe;

@@ -377,14 +377,14 @@ namespace Extran.Data.Control
                     }
 
                     break;
-                case ControlSteuerelementDO.ETypControlSteuerelement.Wehrhoehe:
+                case ControlSteuerelementDO.ETypControlSteuerelement.Wehr:
                     if (extranSystem.GetByName<WehrDO>(element.Name) == null)
                     {
                         extranSystem.Validator.AddErrorMessage(ValidationType.DataIntegrity, element, nameof(element.Name), Resources.SteuerelementWehrNichtVoranden, "Control");
                     }
 
                     break;
-                case ControlSteuerelementDO.ETypControlSteuerelement.RegelorganDurchfluss:
+                case ControlSteuerelementDO.ETypControlSteuerelement.SchieberDurchfluss:
                     QReglerDO qRegler = extranSystem.GetByName<QReglerDO>(element.Name);
                     if (qRegler == null)
                     {
@@ -398,7 +398,7 @@ namespace Extran.Data.Control
                     }
 
                     break;
-                case ControlSteuerelementDO.ETypControlSteuerelement.RegelorganWasserstand:
+                case ControlSteuerelementDO.ETypControlSteuerelement.SchieberWasserstand:
                     HReglerDO hRegler = extranSystem.GetByName<HReglerDO>(element.Name);
                     if (hRegler == null)
                     {
@@ -428,7 +428,7 @@ namespace Extran.Data.Control
 
             // The reference is looked up by the same name among edges, or among single inflows for
             // regular inflows, and is null when nothing of that name exists.
-            if (element.Typ != ControlSteuerelementDO.ETypControlSteuerelement.RegulaererEinleiter)
+            if (element.Typ != ControlSteuerelementDO.ETypControlSteuerelement.EinzeleinleiterZufluss)
             {
                 KanteDO kante = extranSystem.GetByName<KanteDO>(element.Name);
                 element.SteuerelementRef = kante;

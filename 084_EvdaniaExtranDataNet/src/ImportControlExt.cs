@@ -216,7 +216,7 @@ namespace Evdania.Extran.Data.Net
                                                                      steuerelement, "Name", Resources.SteuerelementWehrNichtVoranden, "Control");
                         }
                         break;
-                    case ControlSteuerelementDO.ETypControlSteuerelement.Schieber_Durchfluss:
+                    case ControlSteuerelementDO.ETypControlSteuerelement.SchieberDurchfluss:
                         QReglerDO qRegler = extranSystem.GetByName<QReglerDO>(steuerelement.Name);
                         if (qRegler == null)
                         {
@@ -230,7 +230,7 @@ namespace Evdania.Extran.Data.Net
                             qRegler.Aenderungsmass = steuerelement.Aenderungsmass;
                         }
                         break;
-                    case ControlSteuerelementDO.ETypControlSteuerelement.Schieber_Wasserstand:
+                    case ControlSteuerelementDO.ETypControlSteuerelement.SchieberWasserstand:
                         HReglerDO wsRegler = extranSystem.GetByName<HReglerDO>(steuerelement.Name);
                         if (wsRegler == null)
                         {

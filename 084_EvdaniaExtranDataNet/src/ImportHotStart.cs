@@ -151,11 +151,11 @@ namespace Evdania.Extran.Data.Net
                     {
                         if (flaeche.RegenschreiberRef != null && flaeche.ParametersatzRef != null)
                         {
-                            if (flaeche.Typ == ETypFlaechenArt2.BefestigteFlaeche)
+                            if (flaeche.Typ == ETypFlaechenArt2.Befestigt)
                             {
                                 befliste.Add(flaeche);
                             }
-                            if (flaeche.Typ == ETypFlaechenArt2.UnbefestigteFlaeche)
+                            if (flaeche.Typ == ETypFlaechenArt2.Unbefestigt)
                             {
                                 unbefliste.Add(flaeche);
                             }

@@ -526,7 +526,7 @@ namespace Evdania.Extran.Data.DataObjects
                         // Only impermeable surfaces with a parameter set count towards the
                         // effective area and the load categories. The slope sum below takes every
                         // surface that passed the group check.
-                        if (flaeche2.ParametersatzRef != null && flaeche2.Typ == ETypFlaechenArt2.Undurchlaessig)
+                        if (flaeche2.ParametersatzRef != null && flaeche2.Typ == ETypFlaechenArt2.Befestigt)
                         {
                             // Effective area = Σ(size × final runoff coefficient). Example: 2 ha ×
                             // 0.8 + 1 ha × 0.5 = 2.1 ha.

@@ -56,18 +56,7 @@ namespace Evdania.Extran.Data.DataObjects
             InflowNormalDf01Vdim2 = 34,
             InflowNormalHex6Vdim2 = 35,
             InflowNormalHex8Vdim2 = 36,
-            WasserstandMesselement = Wasserstand,
-            DurchflussMesselement = Durchfluss,
-            Niederschlagselement = Niederschlag,
-            NiederschlagInGebiet = Gebietsniederschlag,
             RegenMesselement = Niederschlagsmittel,
-            AbflussElement = Abfluss,
-            KonzentrationMesselement1 = Guete1,
-            KonzentrationMesselement2 = Guete2,
-            KonzentrationMesselement3 = Guete3,
-            KonzentrationMesselement4 = Guete4,
-            KonzentrationMesselement5 = Guete5,
-            KonzentrationMesselement6 = Guete6,
             // Codes of the control file (084 ImportControlExt) in the free numbers
             Pumpendrehzahl = 9, SchieberOeffnung = 10, Stauklappen_Segment = 11, CSO_Ablauf = 22, CSO_Stauhoehe = 23, Wehr = 25
 			#endregion

@@ -39,7 +39,6 @@ namespace Evdania.Extran.Data.DataObjects
 
             EinzeleinleiterZufluss = 9,
             // Names 084 ImportControlExt uses
-            Schieber_Durchfluss = SchieberDurchfluss, Schieber_Wasserstand = SchieberWasserstand,
             Wehr_Schuetzvorsatz = WehrDurchfluss, Wehr_Segment = WehrWasserstand,
 
             // Further types and further names of the types above, as the control link (072) reads them.
@@ -47,15 +46,7 @@ namespace Evdania.Extran.Data.DataObjects
             AlphaBarCheWehr = 11,
             WehrTriton = 12,
             Schieberposition = Schieber,
-            RegelorganDurchfluss = SchieberDurchfluss,
-            DurchflussregelungSchieber = SchieberDurchfluss,
-            RegelorganWasserstand = SchieberWasserstand,
-            Schieberhöhenregelung = SchieberWasserstand,
-            Wehrhoehe = Wehr,
             WehrKeys = Wehr,
-            Wehrdurchflussregelung = WehrDurchfluss,
-            RegulaererEinleiter = EinzeleinleiterZufluss,
-            EinzeleinleiterSteuerelement = EinzeleinleiterZufluss,
 
             #endregion
 		}

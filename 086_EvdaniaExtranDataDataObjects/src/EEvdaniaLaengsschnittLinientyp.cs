@@ -5,14 +5,8 @@ namespace Evdania.Extran.Data.DataObjects
     {
         Keiner = 0,
         Durchgezogen = 1,
-        Linie = Durchgezogen,
-        Line = Durchgezogen,
         Gestrichelt = 2,
-        GestrichelteLinie = Gestrichelt,
-        DASHED = Gestrichelt,
-        Strich = Gestrichelt,
         Punktiert = 3,
         Strichpunkt = 4,
-        Strich_Punkt = Strichpunkt
     }
 }

@@ -4,7 +4,6 @@ namespace Evdania.Extran.Data.DataObjects
     public enum EEvdaniaLaengsschnittSchraffurTyp
     {
         Keine = 0,
-        KEINE = Keine,
         Homogen = 1,
         Punktiert = 2,
         Strich = 3,

@@ -32,19 +32,6 @@ namespace Evdania.Extran.Data.DataObjects
 		/// <summary>
 		/// This value occurs for a typed area (its load category decides its concentrations).
 		/// </summary>
-		Typisiert,
-
-		befestigt = Befestigt,
-		Undurchlaessig = Befestigt,
-		undurchlaessig = Befestigt,
-		unbefestigt = Unbefestigt,
-		NichtBefestigt = Unbefestigt,
-		Durchlaessig = Unbefestigt,
-		durchlaessig = Unbefestigt,
-		Undefiniert = NichtGesetzt,
-		undefiniert = NichtGesetzt,
-		// Names 084 uses
-		BefestigteFlaeche = Befestigt, UnbefestigteFlaeche = Unbefestigt
-
+		Typisiert
 	}
 }

@@ -339,7 +339,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             // Only impervious and pervious areas are adjusted. Areas of any other type keep their
             // parameters.
-            if (Typ == ETypFlaechenArt2.Undurchlaessig)
+            if (Typ == ETypFlaechenArt2.Befestigt)
             {
                 ParametersatzRef = hyspar.ParametersatzUndurchlaessig;
                 if (hyspar.Modellansatz == HystemParametersatzDO.EHystemModellAnsatz.Speicherkaskade)
@@ -369,7 +369,7 @@ namespace Evdania.Extran.Data.DataObjects
                 }
             }
 
-            if (Typ == ETypFlaechenArt2.Durchlaessig)
+            if (Typ == ETypFlaechenArt2.Unbefestigt)
             {
                 ParametersatzRef = hyspar.ParametersatzDurchlaessig;
                 if (hyspar.Modellansatz == HystemParametersatzDO.EHystemModellAnsatz.Speicherkaskade)
@@ -530,7 +530,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // missing and overwritten on reruns, so repeated calls do not create duplicates.
                 lFlaeche = lEvdaniaSystem.GetByName<FlaecheDO>(string.Format("{0}_B", lRohr.Name), true);
                 lFlaeche.Kommentar = lFlaeche.Name;
-                lFlaeche.Typ = ETypFlaechenArt2.Undurchlaessig;
+                lFlaeche.Typ = ETypFlaechenArt2.Befestigt;
                 lFlaeche.RegenschreiberRef = lRegenschreiber;
                 lFlaeche.Groesse = haltung.UndurchlaessigeFlaeche;
                 lFlaeche.Neigungsklasse = haltung.Neigungsklasse;
@@ -608,7 +608,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // as _B.
                 lFlaeche = lEvdaniaSystem.GetByName<FlaecheDO>(string.Format("{0}_U", lRohr.Name), true);
                 lFlaeche.Kommentar = lFlaeche.Name;
-                lFlaeche.Typ = ETypFlaechenArt2.Durchlaessig;
+                lFlaeche.Typ = ETypFlaechenArt2.Unbefestigt;
                 lFlaeche.RegenschreiberRef = lRegenschreiber;
                 lFlaeche.Groesse = lFlaecheDurchlaessig;
                 lFlaeche.Neigungsklasse = haltung.Neigungsklasse;
@@ -943,7 +943,7 @@ namespace Evdania.Extran.Data.DataObjects
                 case EFlaechengruppe.Allg_Wohn_nicht_befahren:
                 case EFlaechengruppe.Innerortsstraße:
                 case EFlaechengruppe.Parkplatz_Allg:
-                    Belastungskategorie = EBelastungskategorie.Schwach;
+                    Belastungskategorie = EBelastungskategorie.Eins;
                     break;
                 // Belastungskategorie 2
                 case EFlaechengruppe.Fern_Hauptverkehrsstraße:
@@ -952,7 +952,7 @@ namespace Evdania.Extran.Data.DataObjects
                 case EFlaechengruppe.Gewerbe_Industriegebiet_weniger_bel:
                 case EFlaechengruppe.Gewerbegebiet_mäßig_belas:
                 case EFlaechengruppe.Sammelstraße_Wohngebiet:
-                    Belastungskategorie = EBelastungskategorie.Mittel;
+                    Belastungskategorie = EBelastungskategorie.Zwei;
                     break;
 
                 // Belastungskategorie 3
@@ -965,7 +965,7 @@ namespace Evdania.Extran.Data.DataObjects
                 case EFlaechengruppe.Hafenfläche_befestigt:
                 case EFlaechengruppe.Lärmschutzwand:
                 case EFlaechengruppe.Altholz_Recyclingplatz:
-                    Belastungskategorie = EBelastungskategorie.Stark;
+                    Belastungskategorie = EBelastungskategorie.Drei;
                     break;
             }
         }

@@ -576,7 +576,7 @@ namespace Evdania.Extran.Data.DataObjects
                 
                 // Branch order matters: the no-runoff test wins, and a surface adds its Groesse at
                 // most once per pass.
-                if (bOhneAbfluss && (fl.Typ == ETypFlaechenArt2.Undefiniert
+                if (bOhneAbfluss && (fl.Typ == ETypFlaechenArt2.NichtGesetzt
                     || !bWithAbfluss 
                     ))
                 {
@@ -590,7 +590,7 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     flaeche += fl.Groesse;
                 }
-                else if (bUnbef && bWithAbfluss && fl.Typ == ETypFlaechenArt2.NichtBefestigt)
+                else if (bUnbef && bWithAbfluss && fl.Typ == ETypFlaechenArt2.Unbefestigt)
                 {
                     flaeche += fl.Groesse;
                 }
@@ -886,7 +886,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected int m_AnzahlSpeicher = 3;
         protected double? m_LaengsteFliesszeitKanal = 0.0;
         protected double? m_FliesszeitOberflaeche = 0.0;
-        protected ETypFlaechenArt2 m_Typ = ETypFlaechenArt2.Undefiniert;
+        protected ETypFlaechenArt2 m_Typ = ETypFlaechenArt2.NichtGesetzt;
         protected bool? m_IstPolygonalflaeche = false;
         protected bool m_ZuordnUnabhEZG = true;
         protected bool m_GeomChanged = true;

@@ -1369,7 +1369,7 @@ namespace Evdania.Extran.Data.DataObjects
             double x = 0.0;
             foreach (FlaecheDO ent in Flaechen)
             {
-                if (ent.RegenschreiberRef != null && ent.ParametersatzRef != null && ent.Typ == ETypFlaechenArt2.befestigt)
+                if (ent.RegenschreiberRef != null && ent.ParametersatzRef != null && ent.Typ == ETypFlaechenArt2.Befestigt)
                     x = x + ent.Groesse;
             }
 
@@ -1381,7 +1381,7 @@ namespace Evdania.Extran.Data.DataObjects
             double x = 0.0;
             foreach (FlaecheDO ent in Flaechen)
             {
-                if (ent.Typ == ETypFlaechenArt2.befestigt)
+                if (ent.Typ == ETypFlaechenArt2.Befestigt)
                     x = x + ent.Groesse;
             }
 
@@ -1401,7 +1401,7 @@ namespace Evdania.Extran.Data.DataObjects
             double x = 0.0;
             foreach (FlaecheDO ent in Flaechen)
             {
-                if (ent.RegenschreiberRef != null && ent.ParametersatzRef != null && ent.Typ == ETypFlaechenArt2.unbefestigt)
+                if (ent.RegenschreiberRef != null && ent.ParametersatzRef != null && ent.Typ == ETypFlaechenArt2.Unbefestigt)
                     x = x + ent.Groesse;
             }
 

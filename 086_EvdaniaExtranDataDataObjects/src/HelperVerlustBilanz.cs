@@ -78,7 +78,7 @@ namespace Evdania.Extran.Data.DataObjects
 			// + 6) / 3 = 4 mm.
 			switch (flaeche.FlaechenArt)
 			{
-				case ETypFlaechenArt2.befestigt:
+				case ETypFlaechenArt2.Befestigt:
 
 					SumProduktFlaecheVerdunstungBef += flaeche.ProduktFlaecheVerdunstung;
 
@@ -87,7 +87,7 @@ namespace Evdania.Extran.Data.DataObjects
 					this.GroesseBefFlaeche += flaeche.Groesse;
 					break;
 
-				case ETypFlaechenArt2.unbefestigt:
+				case ETypFlaechenArt2.Unbefestigt:
 
 					this.SumProduktFlaecheVerdunstungUnbef += flaeche.ProduktFlaecheVerdunstung;
 

@@ -143,7 +143,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// Stays undefiniert until the constructor sets it. A surface of any type other than
 		/// befestigt or unbefestigt only goes into the overall totals of HelperVerlustBilanz.
 		/// </summary>
-		ETypFlaechenArt2 m_FlaechenArt = ETypFlaechenArt2.undefiniert;
+		ETypFlaechenArt2 m_FlaechenArt = ETypFlaechenArt2.NichtGesetzt;
 		/// <summary>
 		/// Turns the volumes (cbm) into depths (mm) and then works out the balance remainder DiffN.
 		/// Call it only after all volumes are set. Nothing is recomputed by itself when a volume

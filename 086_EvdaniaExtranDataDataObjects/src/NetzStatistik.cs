@@ -437,10 +437,10 @@ namespace Evdania.Extran.Data.DataObjects
                         // nor added to FlaecheKeinAbfluss.
                         switch (flaeche.Typ)
                         {
-                            case ETypFlaechenArt2.undurchlaessig:
+                            case ETypFlaechenArt2.Befestigt:
                                 FlaecheUndurchlaessig += flaeche.Groesse;
                                 break;
-                            case ETypFlaechenArt2.durchlaessig:
+                            case ETypFlaechenArt2.Unbefestigt:
                                 FlaecheDurchlaessig += flaeche.Groesse;
                                 break;
                         }
@@ -472,11 +472,11 @@ namespace Evdania.Extran.Data.DataObjects
 
                     // Load categories are summed only for impervious areas that drain, using the
                     // same condition as above.
-                    if (flaeche.Typ == ETypFlaechenArt2.undurchlaessig && flaeche.RegenschreiberRef != null && (flaeche.HaltungRef != null || flaeche.RegenwasserbehandlungRef != null || flaeche.EinzelflaecheRef != null) && flaeche.ParametersatzRef != null)
+                    if (flaeche.Typ == ETypFlaechenArt2.Befestigt && flaeche.RegenschreiberRef != null && (flaeche.HaltungRef != null || flaeche.RegenwasserbehandlungRef != null || flaeche.EinzelflaecheRef != null) && flaeche.ParametersatzRef != null)
                     {
                         switch (flaeche.Belastungskategorie)
                         {
-                            case EBelastungskategorie.keine:
+                            case EBelastungskategorie.Keine:
                                 FlaecheKategorieOhne += flaeche.Groesse;
                                 break;
                             case EBelastungskategorie.Eins:

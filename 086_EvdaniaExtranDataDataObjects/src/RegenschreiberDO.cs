@@ -1521,9 +1521,9 @@ namespace Evdania.Extran.Data.DataObjects
                     // than the two combined.
                     if (flaeche.ParametersatzRef != null)
                     {
-                        if (flaeche.Typ == ETypFlaechenArt2.Undurchlaessig)
+                        if (flaeche.Typ == ETypFlaechenArt2.Befestigt)
                             flaecheUndurchlaessig += flaeche.Groesse;
-                        else if(flaeche.Typ == ETypFlaechenArt2.Durchlaessig)
+                        else if(flaeche.Typ == ETypFlaechenArt2.Unbefestigt)
                             flaecheDurchlaessig += flaeche.Groesse;
                     }
 
@@ -1565,7 +1565,7 @@ namespace Evdania.Extran.Data.DataObjects
                     flaecheGesamt += flaeche.Groesse;
                     // Unlike InitStatistikTemp, every area that is not sealed counts as unsealed
                     // here, whether or not it has a parameter set.
-                    if (flaeche.Typ == ETypFlaechenArt2.Undurchlaessig)
+                    if (flaeche.Typ == ETypFlaechenArt2.Befestigt)
                         flaecheUndurchlaessig += flaeche.Groesse;
                     else
                         flaecheDurchlaessig += flaeche.Groesse;
@@ -1596,7 +1596,7 @@ namespace Evdania.Extran.Data.DataObjects
         public void AddFlaeche(FlaecheDO flaeche)
         {
             FlaecheGesamt += flaeche.Groesse;
-            if (flaeche.Typ == ETypFlaechenArt2.Undurchlaessig)
+            if (flaeche.Typ == ETypFlaechenArt2.Befestigt)
                 FlaecheUndurchlaessig += flaeche.Groesse;
             else
                 FlaecheDurchlaessig += flaeche.Groesse;
@@ -1631,7 +1631,7 @@ namespace Evdania.Extran.Data.DataObjects
         public void RemoveFlaeche(FlaecheDO flaeche)
         {
             FlaecheGesamt -= flaeche.Groesse;
-            if (flaeche.Typ == ETypFlaechenArt2.Undurchlaessig)
+            if (flaeche.Typ == ETypFlaechenArt2.Befestigt)
                 FlaecheUndurchlaessig -= flaeche.Groesse;
             else
                 FlaecheDurchlaessig -= flaeche.Groesse;

@@ -200,11 +200,11 @@ namespace Evdania.Kosim.Export
 
             switch (belastungskategorie)
             {
-                case EBelastungskategorie.Kategorie1:
+                case EBelastungskategorie.Eins:
                     return stoffgroesseParam.RegenwasserkonzentrationKat1;
-                case EBelastungskategorie.Kategorie2:
+                case EBelastungskategorie.Zwei:
                     return stoffgroesseParam.RegenwasserkonzentrationKat2;
-                case EBelastungskategorie.Kategorie3:
+                case EBelastungskategorie.Drei:
                     return stoffgroesseParam.RegenwasserkonzentrationKat3;
             }
 
@@ -226,11 +226,11 @@ namespace Evdania.Kosim.Export
             {
                 switch (belastungskategorie)
                 {
-                    case EBelastungskategorie.Kategorie1:
+                    case EBelastungskategorie.Eins:
                         return m_ap.Name + "_BKI";
-                    case EBelastungskategorie.Kategorie2:
+                    case EBelastungskategorie.Zwei:
                         return m_ap.Name + "_BKII";
-                    case EBelastungskategorie.Kategorie3:
+                    case EBelastungskategorie.Drei:
                         return m_ap.Name + "_BKIII";
                 }
             }

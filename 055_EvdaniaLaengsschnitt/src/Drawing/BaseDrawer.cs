@@ -1052,7 +1052,7 @@ namespace Evdania.Laengsschnitt.Drawing
                 HatchDrawCall hdc = new HatchDrawCall()
                 {
                     DefiningGeometry = cloned,
-                    SchraffurTyp = EEvdaniaLaengsschnittSchraffurTyp.KEINE,
+                    SchraffurTyp = EEvdaniaLaengsschnittSchraffurTyp.Keine,
                     HatchColor = color
                 };
 

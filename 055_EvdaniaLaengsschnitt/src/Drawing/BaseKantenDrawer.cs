@@ -383,7 +383,7 @@ namespace Evdania.Laengsschnitt.Drawing
                 case 4:
                     return DrawingManager.Konfiguration.RL4LineType;
                 default:
-                    return EEvdaniaLaengsschnittLinientyp.Line;
+                    return EEvdaniaLaengsschnittLinientyp.Durchgezogen;
             }
         }
 

@@ -36,17 +36,17 @@ namespace Evdania.Laengsschnitt.Drawing
                 // The out value replaces sohlhoehe so the vertical line ends at the lowest drawn
                 // point of the element.
                 drawCall = CreateVersickerungsSchacht(versickerungselementDO, sohlhoehe, schachtRadius, tempGelaendehoehe, color, out sohlhoehe);
-                drawCall.LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.GestrichelteLinie;
+                drawCall.LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.Gestrichelt;
             }
             else if (versickerungselementDO.Typ == EVersickerungselement.MuldeVersickerung)
             {
                 drawCall = CreateVersickerungsMulde(versickerungselementDO, sohlhoehe, schachtRadius, tempGelaendehoehe, color, out sohlhoehe);
-                drawCall.LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.GestrichelteLinie;
+                drawCall.LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.Gestrichelt;
             }
             else if (versickerungselementDO.Typ == EVersickerungselement.SchachtAlternativ)
             {
                 drawCall = CreateVersickerungsSchacht(versickerungselementDO, sohlhoehe, schachtRadius, tempGelaendehoehe, color, out sohlhoehe);
-                drawCall.LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.GestrichelteLinie;
+                drawCall.LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.Gestrichelt;
             }
             drawCalls.Add(drawCall);
 

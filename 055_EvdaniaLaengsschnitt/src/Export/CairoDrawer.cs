@@ -204,7 +204,7 @@ namespace Evdania.Laengsschnitt.Export
             {
                 return new double[] { 0.1, 0.1 };
             }
-            else if (laengsschnittLinientyp == EEvdaniaLaengsschnittLinientyp.Strich_Punkt)
+            else if (laengsschnittLinientyp == EEvdaniaLaengsschnittLinientyp.Strichpunkt)
             {
                 return new double[] { 2d, 2d };
             }

@@ -157,11 +157,11 @@ namespace Evdania.Laengsschnitt.Export
 	    {
 	        switch (laengsschnittLinientyp)
 	        {
-                case EEvdaniaLaengsschnittLinientyp.Linie:
+                case EEvdaniaLaengsschnittLinientyp.Durchgezogen:
 	                // Dash lengths are in multiples of the stroke thickness. Other line types give
 	                // an empty collection, which draws a solid line.
 	                return new DoubleCollection(new List<double> { 1, 1 });
-                case EEvdaniaLaengsschnittLinientyp.Strich:
+                case EEvdaniaLaengsschnittLinientyp.Gestrichelt:
 	                return new DoubleCollection(new List<double> { 2, 2 });
 	        }
 	        return new DoubleCollection();

@@ -255,7 +255,7 @@ namespace Evdania.Laengsschnitt.Export
                 var punktiert = new Linetype(EvdaniaLaengsschnittLineTypes.Punktiert.Name, ConvertSegmentList(curLineType.Segments));
                 _doc.Linetypes.Add(punktiert);
             }
-            else if (laengsschnittLinientyp == EEvdaniaLaengsschnittLinientyp.Strich_Punkt)
+            else if (laengsschnittLinientyp == EEvdaniaLaengsschnittLinientyp.Strichpunkt)
             {
                 var curLineType = EvdaniaLaengsschnittLineTypes.Strichlinie;
                 var strichPunkt = new Linetype(EvdaniaLaengsschnittLineTypes.Strichlinie.Name, ConvertSegmentList(curLineType.Segments));
@@ -292,7 +292,7 @@ namespace Evdania.Laengsschnitt.Export
                 }
                 return _doc.Linetypes.First(lt => lt.Name == EvdaniaLaengsschnittLineTypes.Punktiert.Name);
             }
-            else if (laengsschnittLinientyp == EEvdaniaLaengsschnittLinientyp.Strich_Punkt)
+            else if (laengsschnittLinientyp == EEvdaniaLaengsschnittLinientyp.Strichpunkt)
             {
                 if (_doc.Linetypes.All(lt => lt.Name != EvdaniaLaengsschnittLineTypes.Strichlinie.Name))
                 {

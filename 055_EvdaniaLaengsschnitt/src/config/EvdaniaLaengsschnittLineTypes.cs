@@ -26,13 +26,13 @@ namespace Evdania.Laengsschnitt.config
         public static EvdaniaLaengsschnittLineType Punktiert = new EvdaniaLaengsschnittLineType
         {
             Name = "ITWHLAEDOTTED",
-            LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.DASHED,
+            LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.Gestrichelt,
             Segments = new List<double> { 0, 1 }
         };
         public static EvdaniaLaengsschnittLineType Strichlinie = new EvdaniaLaengsschnittLineType
         {
             Name = "ITWHLAEULFDASHED",
-            LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.DASHED,
+            LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.Gestrichelt,
             Segments = new List<double> { 1, 1 }
         };
     }

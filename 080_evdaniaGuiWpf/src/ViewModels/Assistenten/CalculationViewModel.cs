@@ -686,7 +686,7 @@ public partial class CalculationViewModel
             // than MANUAL. The notifications the setter would raise are therefore raised here by
             // hand. The new value is always stored and notified, even when it equals the old one.
             _parameterDO.AngeschlBefFlaechenBK1 =
-                CalculateAngeschlosseneFlaeche(EBelastungskategorie.BK1);
+                CalculateAngeschlosseneFlaeche(EBelastungskategorie.Eins);
 
             _parameterDO.AngeschlBefFlaechenBK1Origin = EParameterOrigin.BAUWERK;
             OnPropertyChanged(nameof(Ab_a_I));
@@ -705,7 +705,7 @@ public partial class CalculationViewModel
         try
         {
             _parameterDO.AngeschlBefFlaechenBK2 =
-                CalculateAngeschlosseneFlaeche(EBelastungskategorie.BK2);
+                CalculateAngeschlosseneFlaeche(EBelastungskategorie.Zwei);
 
             _parameterDO.AngeschlBefFlaechenBK2Origin = EParameterOrigin.BAUWERK;
             OnPropertyChanged(nameof(Ab_a_II));
@@ -724,7 +724,7 @@ public partial class CalculationViewModel
         try
         {
             _parameterDO.AngeschlBefFlaechenBK3 =
-                CalculateAngeschlosseneFlaeche(EBelastungskategorie.BK3);
+                CalculateAngeschlosseneFlaeche(EBelastungskategorie.Drei);
 
             _parameterDO.AngeschlBefFlaechenBK3Origin = EParameterOrigin.BAUWERK;
             OnPropertyChanged(nameof(Ab_a_III));
@@ -981,7 +981,7 @@ public partial class CalculationViewModel
             // and rounded to two decimals.
             var flaechen = GetAngeschlosseneElemente<FlaecheDO>(
                 f => f.ParametersatzRef is { Typ: ETypFlaechenArt.Befestigt } &&
-                     f.Belastungskategorie != EBelastungskategorie.Undefined);
+                     f.Belastungskategorie != EBelastungskategorie.Keine);
 
             if (!flaechen.Any())
             {

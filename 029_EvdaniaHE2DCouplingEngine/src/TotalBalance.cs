@@ -62,19 +62,19 @@ namespace Evdania.HE2D.CouplingEngine
     {
       sb.Append("<tr><td bgcolor=\"" + bgColor + "\">Sum " + modname + "</td>");
       sb.Append("<td bgcolor=\"" + bgColor + "\">&#160;</td><td bgcolor=\"" + bgColor + "\">");
-      sb.Append(TypeToString(EBalanceType.Initial) + "</td>");
+      sb.Append(TypeToString(EBalanceType.RUSBAL_INITIAL) + "</td>");
       sb.AppendLine("<td bgcolor=\"" + bgColor + "\" align=\"right\">" + Format(balanceInitial) + "</td></tr>");
       sb.Append("<tr><td bgcolor=\"" + bgColor + "\">Sum " + modname + "</td>");
       sb.Append("<td bgcolor=\"" + bgColor + "\">&#160;</td><td bgcolor=\"" + bgColor + "\">");
-      sb.Append(TypeToString(EBalanceType.Input) + "</td>");
+      sb.Append(TypeToString(EBalanceType.RUSBAL_IN) + "</td>");
       sb.AppendLine("<td bgcolor=\"" + bgColor + "\" align=\"right\">" + Format(balanceIn) + "</td></tr>");
       sb.Append("<tr><td bgcolor=\"" + bgColor + "\">Sum " + modname + "</td>");
       sb.Append("<td bgcolor=\"" + bgColor + "\">&#160;</td><td bgcolor=\"" + bgColor + "\">");
-      sb.Append(TypeToString(EBalanceType.Output) + "</td>");
+      sb.Append(TypeToString(EBalanceType.RUSBAL_OUT) + "</td>");
       sb.AppendLine("<td bgcolor=\"" + bgColor + "\" align=\"right\">" + Format(balanceOut) + "</td></tr>");
       sb.Append("<tr><td bgcolor=\"" + bgColor + "\">Sum " + modname + "</td>");
       sb.Append("<td bgcolor=\"" + bgColor + "\">&#160;</td><td bgcolor=\"" + bgColor + "\">");
-      sb.Append(TypeToString(EBalanceType.Storage) + "</td>");
+      sb.Append(TypeToString(EBalanceType.RUSBAL_STORE) + "</td>");
       sb.AppendLine("<td bgcolor=\"" + bgColor + "\" align=\"right\">" + Format(balanceStore) + "</td></tr>");
       // The module balance is initial + input - output - storage. For example 100 + 50 - 30 - 110
       // = 10 cbm not accounted for.
@@ -130,19 +130,19 @@ namespace Evdania.HE2D.CouplingEngine
           // Types other than the four listed still get a table row but are left out of every sum.
           switch (type)
           {
-            case EBalanceType.Initial:
+            case EBalanceType.RUSBAL_INITIAL:
               balanceInitial += value; balanceInitialTOT += value;
               break;
 
-            case EBalanceType.Input:
+            case EBalanceType.RUSBAL_IN:
               balanceIn += value; balanceInTOT += value;
               break;
 
-            case EBalanceType.Output:
+            case EBalanceType.RUSBAL_OUT:
               balanceOut += value; balanceOutTOT += value;
               break;
 
-            case EBalanceType.Storage:
+            case EBalanceType.RUSBAL_STORE:
               balanceStorage += value; balanceStorageTOT += value;
               break;
           }
@@ -163,10 +163,10 @@ namespace Evdania.HE2D.CouplingEngine
     {
       switch (type)
       {
-        case EBalanceType.Initial: return "INITIAL";
-        case EBalanceType.Input: return "INPUT";
-        case EBalanceType.Output: return "OUTPUT";
-        case EBalanceType.Storage: return "STORAGE";
+        case EBalanceType.RUSBAL_INITIAL: return "INITIAL";
+        case EBalanceType.RUSBAL_IN: return "INPUT";
+        case EBalanceType.RUSBAL_OUT: return "OUTPUT";
+        case EBalanceType.RUSBAL_STORE: return "STORAGE";
         default:
           return "UNKNOWN";
       }
@@ -257,16 +257,16 @@ namespace Evdania.HE2D.CouplingEngine
       {
         switch (entry.BalanceType)
         {
-          case EBalanceType.Initial:
+          case EBalanceType.RUSBAL_INITIAL:
             init += entry.Value;
             break;
-          case EBalanceType.Input:
+          case EBalanceType.RUSBAL_IN:
             in_ += entry.Value;
             break;
-          case EBalanceType.Output:
+          case EBalanceType.RUSBAL_OUT:
             out_ += entry.Value;
             break;
-          case EBalanceType.Storage:
+          case EBalanceType.RUSBAL_STORE:
             stor += entry.Value;
             break;
         }

@@ -27,18 +27,7 @@ namespace Evdania.HE2D.CouplingInterface
         /// </summary>
         RUSBAL_UNKNOWN,
 
-        // Further names of these values, as the engine (029) and the modules (095, 135) call them.
-        Initial = RUSBAL_INITIAL,
-        InitialState = RUSBAL_INITIAL,
-        Input = RUSBAL_IN,
-        Input_Additive = RUSBAL_IN,
-        INPUT_DIRECT = RUSBAL_IN,
-        Output = RUSBAL_OUT,
-        Output_Additive = RUSBAL_OUT,
-        OUTPUT_DIRECT = RUSBAL_OUT,
-        Storage = RUSBAL_STORE,
-        FinalState = RUSBAL_STORE,
-        STORAGE = RUSBAL_STORE,
+        // The name the surface module (135) gives the connected area.
         /// <summary>
         /// The area connected to the runoff generation (m², no volume): kept out of the volume sums.
         /// </summary>

@@ -40,7 +40,7 @@ namespace Evdania.Langzeit
             // Hier muss je nach Art der Überregnung nach verschiedenen Ereignissen gesucht werden:
             // einfache Überregnung: eine Regenreihe wird in 5-min-Schritten durchlaufen
             // ungleichmäßige Überregnung: die Regenreihen aller Regenschreiber werden parallel durchlaufen
-            if (lzpar.ArtUeberregnung == ELangzeitArtUeberregung.einfach)
+            if (lzpar.ArtUeberregnung == ELangzeitArtUeberregung.Gleichmaessig)
             {
                 // Without its own period the run starts at the beginning of the referenced series;
                 // RegenEnde is always taken from the parameters.

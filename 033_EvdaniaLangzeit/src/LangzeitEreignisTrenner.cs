@@ -114,7 +114,7 @@ namespace Evdania.Langzeit
 
             // The threshold is given per 5 minutes and scaled to the step length, e.g. 0.1 mm with
             // 10-minute steps gives 0.2 mm.
-            if (lzParameter.ArtRelevanterWert == ELangzeitRelevanterWert.NiederschlagEffektiv)
+            if (lzParameter.ArtRelevanterWert == ELangzeitRelevanterWert.EffektivRegen)
                 niederschlagTrennwert = (lzParameter.Effektivregen / 5.0) * zeitschrittLaenge;
             else
                 niederschlagTrennwert = (lzParameter.Trockenaequivalent / 5.0) * zeitschrittLaenge;

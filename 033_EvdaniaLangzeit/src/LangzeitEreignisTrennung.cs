@@ -61,7 +61,7 @@ namespace Evdania.Langzeit
             AuswahlMethode = null;
 
             // With simple overregnung gauges are never added; only the overall separator runs.
-            gleichmaessigeUeberregnung = (lzpar.ArtUeberregnung == ELangzeitArtUeberregung.einfach);
+            gleichmaessigeUeberregnung = (lzpar.ArtUeberregnung == ELangzeitArtUeberregung.Gleichmaessig);
             if (gleichmaessigeUeberregnung)
                 trenner.Regenreihe = lzParameter.Regenreihe;
         }

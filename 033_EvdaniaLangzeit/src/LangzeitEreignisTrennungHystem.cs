@@ -42,7 +42,7 @@ namespace Evdania.Langzeit
             // Cleared after the base constructor so gauges added by surfaces are accepted even in
             // simple mode; PrepareSimulation may set it again.
             gleichmaessigeUeberregnung = false;
-            useNetto = lzParameter.ArtRelevanterWert == ELangzeitRelevanterWert.NiederschlagEffektiv;
+            useNetto = lzParameter.ArtRelevanterWert == ELangzeitRelevanterWert.EffektivRegen;
         }
         #endregion
 

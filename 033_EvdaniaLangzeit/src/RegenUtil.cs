@@ -194,22 +194,22 @@ namespace Evdania.Langzeit
                     {
                         // Each KOSTRA version selects its own Regenstatistik subclass. An unknown
                         // version throws, but only when DatTyp is Kostra.
-                        if (kostratyp == EKostraTyp.KOSTRADWD)
+                        if (kostratyp == EKostraTyp.KOS2000)
                         {
                             regenstatistik = new RegenstatistikDWDKostra(iRegendauer, dWiederkehrzeit,
                                 m_iIntervallbreite, daWerte);
                         }
-                        else if (kostratyp == EKostraTyp.KOSTRADWD2010)
+                        else if (kostratyp == EKostraTyp.KOS2010)
                         {
                             regenstatistik = new RegenstatistikDWDKostra2010(iRegendauer, dWiederkehrzeit,
                                 m_iIntervallbreite, daWerte);
                         }
-                        else if (kostratyp == EKostraTyp.KOSTRADWD2010R)
+                        else if (kostratyp == EKostraTyp.KOS2010R)
                         {
                             regenstatistik = new RegenstatistikDWDKostra2010R(iRegendauer, dWiederkehrzeit,
                                 m_iIntervallbreite, daWerte);
                         }
-                        else if (kostratyp == EKostraTyp.KOSTRADWD2020)
+                        else if (kostratyp == EKostraTyp.Kostra2020)
                         {
                             regenstatistik = new RegenstatistikDWDKostra2020(iRegendauer, dWiederkehrzeit,
                                 m_iIntervallbreite, daWerte, null);
@@ -274,22 +274,22 @@ namespace Evdania.Langzeit
 
             // Unlike CreateEuler, no direct-input fallback exists here. An unknown type always
             // throws.
-            if (typ == EKostraTyp.KOSTRADWD)
+            if (typ == EKostraTyp.KOS2000)
             {
                 regenstatistik = new RegenstatistikDWDKostra(iRegendauer, dWiederkehrzeit,
                     m_iIntervallbreite, daWerte);
             }
-            else if (typ == EKostraTyp.KOSTRADWD2010)
+            else if (typ == EKostraTyp.KOS2010)
             {
                 regenstatistik = new RegenstatistikDWDKostra2010(iRegendauer, dWiederkehrzeit,
                     m_iIntervallbreite, daWerte);
             }
-            else if (typ == EKostraTyp.KOSTRADWD2010R)
+            else if (typ == EKostraTyp.KOS2010R)
             {
                 regenstatistik = new RegenstatistikDWDKostra2010R(iRegendauer, dWiederkehrzeit,
                     m_iIntervallbreite, daWerte);
             }
-            else if (typ == EKostraTyp.KOSTRADWD2020)
+            else if (typ == EKostraTyp.Kostra2020)
             {
                 regenstatistik = new RegenstatistikDWDKostra2020(iRegendauer, dWiederkehrzeit,
                     m_iIntervallbreite, daWerte, null);

@@ -21,14 +21,14 @@ namespace Evdania.Langzeit
             IRegenstatistikDWDKostra statistik;
             switch (kostra.Typ)
             {
-                case EKostraTyp.KOSTRADWD2020:
+                case EKostraTyp.Kostra2020:
                     // KOSTRA-DWD 2020 liest die Wiederkehrzeit aus dem Rasterfeld des Datensatzes, nicht aus Tabellenwerten
                     statistik = new RegenstatistikDWDKostra2020(0, 0, 5, new double[0], kostra);
                     break;
-                case EKostraTyp.KOSTRADWD2010:
+                case EKostraTyp.KOS2010:
                     statistik = Erzeugt(new RegenstatistikDWDKostra2010(0, 0, 5, kostra.GetArray()));
                     break;
-                case EKostraTyp.KOSTRADWD2010R:
+                case EKostraTyp.KOS2010R:
                     statistik = Erzeugt(new RegenstatistikDWDKostra2010R(0, 0, 5, kostra.GetArray()));
                     break;
                 default:

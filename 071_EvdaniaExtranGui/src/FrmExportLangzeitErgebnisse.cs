@@ -10,7 +10,7 @@ namespace Evdania.Extran.Gui
     internal Evdania.Extran.Data.DataObjects.ELangzeitArt Art;
     internal Evdania.Extran.Data.DataObjects.ELangzeitNachweis2006 ArtNachweis;
     internal Evdania.Extran.Data.DataObjects.ELangzeitArtAuswertung Auswertung = 
-                                              Evdania.Extran.Data.DataObjects.ELangzeitArtAuswertung.Nachweis2006;
+                                              Evdania.Extran.Data.DataObjects.ELangzeitArtAuswertung.Isybau2006;
 
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.Button btnOK;
@@ -64,19 +64,19 @@ namespace Evdania.Extran.Gui
       // Auswertetyp und Nachweistyp zuweisen
       if (this.rbEinfach.Checked)
       {
-        this.Auswertung = Evdania.Extran.Data.DataObjects.ELangzeitArtAuswertung.Einfach;
-        this.ArtNachweis = Evdania.Extran.Data.DataObjects.ELangzeitNachweis2006.Ueberstaunachweis;
+        this.Auswertung = Evdania.Extran.Data.DataObjects.ELangzeitArtAuswertung.einfach;
+        this.ArtNachweis = Evdania.Extran.Data.DataObjects.ELangzeitNachweis2006.Ueberstau;
       }
       else if (this.rbIsybau2006.Checked)
       {
-        this.Auswertung = Evdania.Extran.Data.DataObjects.ELangzeitArtAuswertung.Nachweis2006;
+        this.Auswertung = Evdania.Extran.Data.DataObjects.ELangzeitArtAuswertung.Isybau2006;
         if (this.rbUeberstau.Checked)
         {
-          this.ArtNachweis = Evdania.Extran.Data.DataObjects.ELangzeitNachweis2006.Ueberstaunachweis;
+          this.ArtNachweis = Evdania.Extran.Data.DataObjects.ELangzeitNachweis2006.Ueberstau;
         }
         else
         {
-          this.ArtNachweis = Evdania.Extran.Data.DataObjects.ELangzeitNachweis2006.Ueberflutungsnachweis;
+          this.ArtNachweis = Evdania.Extran.Data.DataObjects.ELangzeitNachweis2006.Ueberflutung;
         }
       }
 

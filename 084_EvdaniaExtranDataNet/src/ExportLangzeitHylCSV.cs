@@ -91,7 +91,7 @@ namespace Evdania.Extran.Data.Net
             // shifts every later column of this line one place to the left.
             switch (auswertung)
             {
-                case ELangzeitArtAuswertung.Standard:
+                case ELangzeitArtAuswertung.einfach:
                     datei.WriteInt32(0);
                     break;
                 case ELangzeitArtAuswertung.Dauerstau:
@@ -116,9 +116,9 @@ namespace Evdania.Extran.Data.Net
             }
             // Column "Überstaunachweis" is 0 when the check is for flooding, when the run is a
             // rain series, or when the evaluation is Standard. Otherwise it is 1.
-            if (this.artNachweis == ELangzeitNachweis2006.ueberflut ||
+            if (this.artNachweis == ELangzeitNachweis2006.Ueberflutung ||
                 langzeitParametersatzDO.Art == ELangzeitArt.Regenserie ||
-                this.auswertung == ELangzeitArtAuswertung.Standard)
+                this.auswertung == ELangzeitArtAuswertung.einfach)
             {
                 datei.WriteInt32(0);
             }
@@ -140,7 +140,7 @@ namespace Evdania.Extran.Data.Net
             // surcharge figures. The same switch is applied to the class counts below and to the
             // condition class of each manhole and pipe, so all sections of one file refer to the
             // same check.
-            if (artNachweis == ELangzeitNachweis2006.ueberflut)
+            if (artNachweis == ELangzeitNachweis2006.Ueberflutung)
             {
                 datei.Write(bilanz.SystemzahlUeberflutung);
             }
@@ -151,7 +151,7 @@ namespace Evdania.Extran.Data.Net
             // The catchment type is always written as 0 and the surcharge frequency as 0.0.
             datei.Write(0); //Art des Einzugsgebiets nicht mehr festlegbar
             datei.Write(0.0);
-            if (artNachweis == ELangzeitNachweis2006.ueberflut)
+            if (artNachweis == ELangzeitNachweis2006.Ueberflutung)
             {
                 // The count without class 6 is derived from the total number of pipes. For
                 // example, 120 pipes with 8 in class 6 gives 112.
@@ -245,7 +245,7 @@ namespace Evdania.Extran.Data.Net
                 datei.Write(lk.MaxUeberstau2);
                 datei.Write(lk.MaxUeberstau3);
                 datei.Write(lk.MaxUeberstau4);
-                if (artNachweis == ELangzeitNachweis2006.ueberflut)
+                if (artNachweis == ELangzeitNachweis2006.Ueberflutung)
                 {
                     datei.Write(lk.ZustandsklasseUeberflutung);
                 }
@@ -274,7 +274,7 @@ namespace Evdania.Extran.Data.Net
                 datei.Write(lk.MaxDurchfluss2);
                 datei.Write(lk.MaxDurchfluss3);
                 datei.Write(lk.MaxDurchfluss4);
-                if (artNachweis == ELangzeitNachweis2006.ueberflut)
+                if (artNachweis == ELangzeitNachweis2006.Ueberflutung)
                 {
                     datei.Write(lk.ZustandsklasseUeberflutung);
                 }

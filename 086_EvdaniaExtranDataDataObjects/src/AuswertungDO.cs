@@ -26,11 +26,7 @@ namespace Evdania.Extran.Data.DataObjects
 		StartKnoten = 2,
 		EndKnoten = 3,
 		EinzelKnoten = 4,
-		Innerknoten = InnererKnoten,
-		Anfangsknoten = StartKnoten,
 		Hand = StartKnoten,
-		Endknoten = EndKnoten,
-		Isoliert = EinzelKnoten
 	}
 
 
@@ -42,19 +38,11 @@ namespace Evdania.Extran.Data.DataObjects
         KOS2000 = 0,
         KOS2010 = 1,
         KOS2010R = 2,
-        KostraDWD2000 = KOS2000,
-        // Names 033's rain statistics use
-        KOSTRADWD = KOS2000, KOSTRADWD2010 = KOS2010, KOSTRADWD2010R = KOS2010R, KOSTRADWD2020 = Kostra2020,
-        KostraDwd2000 = KOS2000,
-        // Names 130's model-rain assistant uses
-        Kostra2000 = KOS2000, Kostra2010 = KOS2010, Kostra2010R = KOS2010R, DWA = Kostra2020,
-        KostraDWD2010 = KOS2010,
-        KostraDWD2010Exakt = KOS2010R,
-        KOSTRA_DWD_2010r = KOS2010R,
+        // Name 086's LangzeitWkzpElementDO compares against (as EKostraSerieTyp)
         KOSTRADWA2010 = KOS2010R,
+        // Names 130's model-rain assistant uses
+        DWA = Kostra2020,
         Kostra2020 = 3,
-        KostraDWD2020 = Kostra2020,
-        KOSTRA_2020 = Kostra2020,
         KOSTRADWD2010L = 4,
         KOSTRA_DWD_1 = 5,
         KOSTRA_DWD_1_6 = KOSTRA_DWD_1,
@@ -73,6 +61,6 @@ namespace Evdania.Extran.Data.DataObjects
         befestigt = Einzelflaechen,
         unbefestigt = Befestigungsgrad,
         // the names 080's object dialog uses (a parcel of single areas, a normal parcel with a degree of imperviousness)
-        Einzelflaeche = Einzelflaechen, Normal = Befestigungsgrad
+        Normal = Befestigungsgrad
     }
 }

@@ -44,9 +44,7 @@ namespace Evdania.Extran.Data.DataObjects
         Isybau2001 = 1,
         Isybau2006 = 2,
         // Evaluations 084's long-term CSV export tells apart
-        Standard = einfach, Dauerstau = 3, Zulauf = 4,
-        // Names 071's long-term export dialog uses
-        Einfach = einfach, Nachweis2006 = Isybau2006
+        Dauerstau = 3, Zulauf = 4
     }
 
 
@@ -61,10 +59,8 @@ namespace Evdania.Extran.Data.DataObjects
         Gleichmaessig = 0,
         Ungleichmaessig = 1,
         Hystemvorlauf = 2,
-        // Names LangzeitParametersatzDO uses.
-        gleich = Gleichmaessig,
-        // Names 033's event selection uses: uniform, rain from KOSTRA only, rain gauge series to radar raster and back
-        einfach = Gleichmaessig, Kostra = 3, linieToRadar = 4, radarToLinie = 5,
+        // Names 033's event selection uses: rain from KOSTRA only, rain gauge series to radar raster and back
+        Kostra = 3, linieToRadar = 4, radarToLinie = 5,
         hydraulisch = Ungleichmaessig,
         hystem_dynam = Hystemvorlauf,
         // Overflow from a rain series (lz-result's check asks for the series reference)
@@ -94,11 +90,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// Explicit values; keep them unchanged.
         /// </summary>
         Ueberstau = 0,
-        Ueberflutung = 1,
-        // Name 084 uses
-        ueberflut = Ueberflutung,
-        // Names 071 uses
-        Ueberstaunachweis = Ueberstau, Ueberflutungsnachweis = Ueberflutung
+        Ueberflutung = 1
     }
 
     /// <summary>
@@ -111,7 +103,6 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         BruttoRegen = 0,
         EffektivRegen = 1,
-        NiederschlagEffektiv = EffektivRegen,
         // Maximum (hydraulic rainfall) or volume, as LangzeitParametersatzDO sets them.
         Maximum = 2,
         Volumen = 3

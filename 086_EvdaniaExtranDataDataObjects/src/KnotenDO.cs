@@ -1751,7 +1751,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             int ausl = 0;
             int einl = 0;
-            EKnotenart art = EKnotenart.Innerknoten;
+            EKnotenart art = EKnotenart.InnererKnoten;
 
             foreach (KanteDO kante in this.ListRefs.OfType<KanteDO>())
             {
@@ -1766,22 +1766,22 @@ namespace Evdania.Extran.Data.DataObjects
 
             if (einl == 0 && ausl == 0)
             {
-                art = EKnotenart.Isoliert;
+                art = EKnotenart.EinzelKnoten;
             }
             else if (ausl > 0 && einl == 0)
             {
-                art = EKnotenart.Anfangsknoten;
+                art = EKnotenart.StartKnoten;
             }
             else if (ausl == 0 && einl > 0)
             {
-                art = EKnotenart.Endknoten;
+                art = EKnotenart.EndKnoten;
 
                 // An end point here is a non-outlet with exactly one inflow and no outflow.
                 istEndpunkt = (!(this is AuslassDO) && einl == 1);
             }
             else
             {
-                art = EKnotenart.Innerknoten;
+                art = EKnotenart.InnererKnoten;
             }
 
             return art;

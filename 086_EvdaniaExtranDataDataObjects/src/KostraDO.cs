@@ -1112,7 +1112,7 @@ namespace Evdania.Extran.Data.DataObjects
                 ret[6] = T100D12std == null ? 0 : (double) T100D12std;
                 ret[7] = T100D72std == null ? 0 : (double) T100D72std;
             }
-            else if (Typ == EKostraTyp.KostraDwd2000)
+            else if (Typ == EKostraTyp.KOS2000)
             {
                 ret = new double[8];
                 ret[0] = T1D15min == null ? 0 : (double) T1D15min;

@@ -504,7 +504,7 @@ namespace Evdania.Extran.Data.DataObjects
       // False only for Langzeitserie with KOSTRA Atlas and a KOSTRA_2020 data set, when the value
       // is missing or outside 1 to 100.
       if (Art == ELangzeitArt.Langzeitserie && ArtEreignisauswahl == EArtEreignisauswahl.KostraAtlas
-          && KostraDatensatzRef != null && KostraDatensatzRef.Typ == EKostraTyp.KOSTRA_2020
+          && KostraDatensatzRef != null && KostraDatensatzRef.Typ == EKostraTyp.Kostra2020
           && (!MindestWiederkehrzeit.HasValue || MindestWiederkehrzeit < 1 || MindestWiederkehrzeit > 100))
       {
         return false;
@@ -1273,7 +1273,7 @@ namespace Evdania.Extran.Data.DataObjects
       {
         // With uniform rainfall the period comes from Regenreihe, so a change of Hystem only
         // matters for the other kinds.
-        if (ArtUeberregnung != ELangzeitArtUeberregung.gleich)//hystem_dynam oder hydraulisch
+        if (ArtUeberregnung != ELangzeitArtUeberregung.Gleichmaessig)//hystem_dynam oder hydraulisch
           SetzeJahreRegenreihe(true);
       }
 
@@ -1323,7 +1323,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     private bool CheckArtUeberregngGleichm()
     {
-      if (Art == ELangzeitArt.Langzeitserie && ArtUeberregnung == ELangzeitArtUeberregung.gleich && RegenreiheRef == null)
+      if (Art == ELangzeitArt.Langzeitserie && ArtUeberregnung == ELangzeitArtUeberregung.Gleichmaessig && RegenreiheRef == null)
       {
         return false;
       }
@@ -1377,7 +1377,7 @@ namespace Evdania.Extran.Data.DataObjects
       if (KostraDatensatzRef == null)
         return true;
 
-      if (KostraDatensatzRef.Typ == EKostraTyp.KOSTRA_2020)
+      if (KostraDatensatzRef.Typ == EKostraTyp.Kostra2020)
         return false;
 
       return true;
@@ -1406,7 +1406,7 @@ namespace Evdania.Extran.Data.DataObjects
         return true;
       }
 
-      if (KostraDatensatzRef.Typ == EKostraTyp.KOSTRA_DWD_2010r)
+      if (KostraDatensatzRef.Typ == EKostraTyp.KOS2010R)
       {
         if (KostraDatensatzRef.T1D15min == null || KostraDatensatzRef.T1D60min == null ||
             KostraDatensatzRef.T1D24std == null || KostraDatensatzRef.T100D15min == null ||
@@ -1462,7 +1462,7 @@ namespace Evdania.Extran.Data.DataObjects
       double? jahreRegenreiheNew;
       double? jahreRegenreiheOld = JahreRegenreihe;
 
-      if (ArtUeberregnung == ELangzeitArtUeberregung.gleich) //gleichmäßig überregnet
+      if (ArtUeberregnung == ELangzeitArtUeberregung.Gleichmaessig) //gleichmäßig überregnet
       {
         if (RegenreiheRef == null)
         {
@@ -1972,7 +1972,7 @@ namespace Evdania.Extran.Data.DataObjects
       bool check = true;
       switch (ArtUeberregnung)
       {
-        case ELangzeitArtUeberregung.gleich:
+        case ELangzeitArtUeberregung.Gleichmaessig:
           // The lifted comparison is false when RegenreiheRef is null, so the dereference on the
           // next line only runs with a series.
           if (RegenBeginn < RegenreiheRef?.Regenbeginn)
@@ -2080,7 +2080,7 @@ namespace Evdania.Extran.Data.DataObjects
       bool check = true;
       switch (ArtUeberregnung)
       {
-        case ELangzeitArtUeberregung.gleich:
+        case ELangzeitArtUeberregung.Gleichmaessig:
           // The lifted comparison is false when RegenreiheRef is null, so the dereference on the
           // next line only runs with a series.
           if (RegenEnde > RegenreiheRef?.Regenende)

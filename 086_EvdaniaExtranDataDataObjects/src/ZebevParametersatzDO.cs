@@ -1449,7 +1449,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // The upper reference duration is 1440 minutes for KOSTRA-DWD-2000 and 720 for the
                 // other types, matching which long-duration column TransferListe copied into
                 // Regenhoehe_720_*. KostraDatensatzRef must not be null here.
-                double reduzierend = (KostraDatensatzRef.Typ == EKostraTyp.KostraDWD2000) ? 1440 : 720;
+                double reduzierend = (KostraDatensatzRef.Typ == EKostraTyp.KOS2000) ? 1440 : 720;
                 double logT60 = Regenhoehe_60_1;
                 double logT12h = Regenhoehe_720_1;
 
@@ -1659,14 +1659,14 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 // Non-2020 data sets carry the depths as fields. Their .Value throws if a field is
                 // null; CheckKostraDatensatz reports such gaps.
-                if (KostraDatensatzRef.Typ != EKostraTyp.KostraDWD2020)
+                if (KostraDatensatzRef.Typ != EKostraTyp.Kostra2020)
                 {
                     Regenhoehe_15_1 = KostraDatensatzRef.T1D15min.Value;
                     Regenhoehe_60_1 = KostraDatensatzRef.T1D60min.Value;
 
                     // KOSTRA-DWD-2000 supplies 24-hour depths, stored in the *_720_* fields.
                     // KostraRegenspende then uses 1440 minutes as the matching reference duration.
-                    if (KostraDatensatzRef.Typ == EKostraTyp.KostraDWD2000)
+                    if (KostraDatensatzRef.Typ == EKostraTyp.KOS2000)
                     {
                         Regenhoehe_720_1 = KostraDatensatzRef.T1D24std.Value;
                     }
@@ -1677,7 +1677,7 @@ namespace Evdania.Extran.Data.DataObjects
 
                     Regenhoehe_15_100 = KostraDatensatzRef.T100D15min.Value;
                     Regenhoehe_60_100 = KostraDatensatzRef.T100D60min.Value;
-                    if (KostraDatensatzRef.Typ == EKostraTyp.KostraDWD2000)
+                    if (KostraDatensatzRef.Typ == EKostraTyp.KOS2000)
                     {
                         Regenhoehe_720_100 = KostraDatensatzRef.T100D24std.Value;
                     }
@@ -1727,7 +1727,7 @@ namespace Evdania.Extran.Data.DataObjects
                 double value2 = 0;
                 // KOSTRA-DWD-2020 intensities come directly from the external grid lookup. All
                 // other types are computed from the stored rain depths.
-                if (KostraDatensatzRef != null && KostraDatensatzRef.Typ == EKostraTyp.KostraDWD2020)
+                if (KostraDatensatzRef != null && KostraDatensatzRef.Typ == EKostraTyp.Kostra2020)
                 {
                     // The return period is the reciprocal of the frequency, e.g. 0.5/a gives 2
                     // years. The duration is truncated to whole minutes by the int cast.
@@ -1790,7 +1790,7 @@ namespace Evdania.Extran.Data.DataObjects
             double result = 0.0;
             if (Kostra == true)
             {
-                if (KostraDatensatzRef.Typ != EKostraTyp.KostraDWD2020)
+                if (KostraDatensatzRef.Typ != EKostraTyp.Kostra2020)
                 {
                     result = KostraRegenspende(15.0, (1.0 / this.Bemessungshaeufigkeit));
                 }
@@ -2199,7 +2199,7 @@ namespace Evdania.Extran.Data.DataObjects
                 max = 2.0;
                 if (KostraDatensatzRef != null)
                 {
-                    if (KostraDatensatzRef.Typ == EKostraTyp.KostraDWD2010Exakt)
+                    if (KostraDatensatzRef.Typ == EKostraTyp.KOS2010R)
                     {
                         max = 1.0;
                     }
@@ -2329,7 +2329,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 return true;
             }
-            else if (this.KostraDatensatzRef.Typ == EKostraTyp.KostraDWD2010 || this.KostraDatensatzRef.Typ == EKostraTyp.KostraDWD2010Exakt)
+            else if (this.KostraDatensatzRef.Typ == EKostraTyp.KOS2010 || this.KostraDatensatzRef.Typ == EKostraTyp.KOS2010R)
             {
                 if (this.KostraDatensatzRef.T1D15min == null)
                 {
@@ -2357,7 +2357,7 @@ namespace Evdania.Extran.Data.DataObjects
                 }
                 return true;
             }
-            else if (this.KostraDatensatzRef.Typ == EKostraTyp.KostraDWD2000)
+            else if (this.KostraDatensatzRef.Typ == EKostraTyp.KOS2000)
             {
                 if (this.KostraDatensatzRef.T1D15min == null)
                 {

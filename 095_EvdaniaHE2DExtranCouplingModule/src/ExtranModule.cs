@@ -346,47 +346,47 @@ public class ExtranModule : CouplingModule, IDisposable
         AnnounceBalanceEntry(
             MODULE_NAME,
             INITIAL_VOLUME,
-            EBalanceType.InitialState,
+            EBalanceType.RUSBAL_INITIAL,
             ExtranSimulation.Bilanz.AnfangsvolumenSystem);
         AnnounceBalanceEntry(
             MODULE_NAME,
             DRY_WEATHER_INFLOW,
-            EBalanceType.Input_Additive,
+            EBalanceType.RUSBAL_IN,
             ExtranSimulation.Bilanz.Trockenwetterzuflussvolumen);
         AnnounceBalanceEntry(
             MODULE_NAME,
             INFLOW_FROM_SURFACES,
-            EBalanceType.Input_Additive,
+            EBalanceType.RUSBAL_IN,
             ExtranSimulation.Bilanz.Oberflaechenzuflussvolumen);
         AnnounceBalanceEntry(
             MODULE_NAME,
             EXTERNAL_INFLOW,
-            EBalanceType.Input_Additive,
+            EBalanceType.RUSBAL_IN,
             ExtranSimulation.Bilanz.ExternerZufluss);
         AnnounceBalanceEntry(
             MODULE_NAME,
             INLFOW_FROM_OTHER_MODULES,
-            EBalanceType.Input_Additive,
+            EBalanceType.RUSBAL_IN,
             ExtranSimulation.Bilanz.Risozuflussvolumen);
         AnnounceBalanceEntry(
             MODULE_NAME,
             OUTFLOW_VIA_MANHOLES_WITHOUT_WATER_RETURN,
-            EBalanceType.Output_Additive,
+            EBalanceType.RUSBAL_OUT,
             ExtranSimulation.Bilanz.AbflussvolumenUeberSchaechteOhneWasserrueckfuehrung);
         AnnounceBalanceEntry(
             MODULE_NAME,
             OUTFLOW_VIA_OUTLETS,
-            EBalanceType.Output_Additive,
+            EBalanceType.RUSBAL_OUT,
             ExtranSimulation.Bilanz.AuslassAbflussvolumen);
         AnnounceBalanceEntry(
             MODULE_NAME,
             OUTFLOW_TO_OTHER_MODULES,
-            EBalanceType.Output_Additive,
+            EBalanceType.RUSBAL_OUT,
             ExtranSimulation.Bilanz.Risoabflussvolumen);
         AnnounceBalanceEntry(
             MODULE_NAME,
             KEPT_IN_SYSTEM,
-            EBalanceType.FinalState,
+            EBalanceType.RUSBAL_STORE,
             ExtranSimulation.Bilanz.Restvolumen);
     }
 

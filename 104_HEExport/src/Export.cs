@@ -422,7 +422,7 @@ namespace HE_Export
 
                     LzAuswertung = LzAuswertung.ToLower();
 
-                    ELangzeitArtAuswertung artAuswertung = ELangzeitArtAuswertung.Nachweis2006;
+                    ELangzeitArtAuswertung artAuswertung = ELangzeitArtAuswertung.Isybau2006;
                     ELangzeitNachweis2006 nachweisJahr2006 = ELangzeitNachweis2006.Ueberstau;
 
                     // Only the two "aha" keywords select the frequency evaluation (the ISYBAU 2006
@@ -432,15 +432,15 @@ namespace HE_Export
                     switch (LzAuswertung)
                     {
                         case "ahaueberstau":
-                            artAuswertung = ELangzeitArtAuswertung.Nachweis2006;
+                            artAuswertung = ELangzeitArtAuswertung.Isybau2006;
                             nachweisJahr2006 = ELangzeitNachweis2006.Ueberstau;
                             break;
                         case "ahaueberflutung":
-                            artAuswertung = ELangzeitArtAuswertung.Nachweis2006;
+                            artAuswertung = ELangzeitArtAuswertung.Isybau2006;
                             nachweisJahr2006 = ELangzeitNachweis2006.Ueberflutung;
                             break;
                         default:
-                            artAuswertung = ELangzeitArtAuswertung.Einfach;
+                            artAuswertung = ELangzeitArtAuswertung.einfach;
                             break;
                     }
 

@@ -614,21 +614,21 @@ namespace Evdania.HE2D.RisoSurfModuleSharp
 
         public override void WriteBalanceData()
         {
-            var inflow = GetBalanceValue(EBalanceTypeDetail.INFLOW_DIRECT_FROM_OTHER_MODELS);
-            var rainvol = GetBalanceValue(EBalanceTypeDetail.RAIN_VOLUME);
-            var inflow_boundary = GetBalanceValue(EBalanceTypeDetail.ENTERED_BOUNDARY_VOLUME);
-            var outflow_exch = GetBalanceValue(EBalanceTypeDetail.MANHOLE_OUTFLOW);
-            var outflow_boundary = GetBalanceValue(EBalanceTypeDetail.LEFT_BOUNARY_VOLUME);
-            var remaining = GetBalanceValue(EBalanceTypeDetail.REMAINING_VOLUME);
-            var area_in_hystem = GetBalanceValue(EBalanceTypeDetail.AREA_CONNECTED_IN_HYSTEM);
-            AnnounceBalanceEntry(MODULE_NAME, EFFECTIVE_RAIN, EBalanceType.INPUT_DIRECT, rainvol);
-            AnnounceBalanceEntry(MODULE_NAME, INFLOW_FROM_OTHER_MODULES, EBalanceType.INPUT_DIRECT, inflow);
-            AnnounceBalanceEntry(MODULE_NAME, INFLOW_FROM_BOUNDARY, EBalanceType.INPUT_DIRECT, inflow_boundary);
+            var inflow = GetBalanceValue(EBalanceTypeDetail.input_from_other_modules);
+            var rainvol = GetBalanceValue(EBalanceTypeDetail.effective_rain);
+            var inflow_boundary = GetBalanceValue(EBalanceTypeDetail.entered_from_boundary);
+            var outflow_exch = GetBalanceValue(EBalanceTypeDetail.output_to_other_modules);
+            var outflow_boundary = GetBalanceValue(EBalanceTypeDetail.left_area_across_boundary);
+            var remaining = GetBalanceValue(EBalanceTypeDetail.kept_in_system);
+            var area_in_hystem = GetBalanceValue(EBalanceTypeDetail.area_with_hystem);
+            AnnounceBalanceEntry(MODULE_NAME, EFFECTIVE_RAIN, EBalanceType.RUSBAL_IN, rainvol);
+            AnnounceBalanceEntry(MODULE_NAME, INFLOW_FROM_OTHER_MODULES, EBalanceType.RUSBAL_IN, inflow);
+            AnnounceBalanceEntry(MODULE_NAME, INFLOW_FROM_BOUNDARY, EBalanceType.RUSBAL_IN, inflow_boundary);
 
-            AnnounceBalanceEntry(MODULE_NAME, OUTFLOW_ACROSS_BOUNDATRY, EBalanceType.OUTPUT_DIRECT, outflow_boundary);
-            AnnounceBalanceEntry(MODULE_NAME, OUTLFOW_TO_OTHER_MODULES, EBalanceType.OUTPUT_DIRECT, outflow_exch);
+            AnnounceBalanceEntry(MODULE_NAME, OUTFLOW_ACROSS_BOUNDATRY, EBalanceType.RUSBAL_OUT, outflow_boundary);
+            AnnounceBalanceEntry(MODULE_NAME, OUTLFOW_TO_OTHER_MODULES, EBalanceType.RUSBAL_OUT, outflow_exch);
 
-            AnnounceBalanceEntry(MODULE_NAME, KEPT_IN_SYSEM, EBalanceType.STORAGE, remaining);
+            AnnounceBalanceEntry(MODULE_NAME, KEPT_IN_SYSEM, EBalanceType.RUSBAL_STORE, remaining);
             AnnounceBalanceEntry(MODULE_NAME, AREA_CONNECTED_TO_HYSTEM, EBalanceType.STORAGE_IN_AREA, area_in_hystem);
 
             // The module's own balance entries are always announced. The sewer simulation's

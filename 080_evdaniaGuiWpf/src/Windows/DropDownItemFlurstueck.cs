@@ -51,7 +51,7 @@ namespace evdania.Gui.Wpf.Windows
             {
                 ok = false;
             }
-            else if (Name == Resources.FlurstueckEinzelflaechen && flurstueckDO.Typ == EFlurstueckTyp.Einzelflaeche)
+            else if (Name == Resources.FlurstueckEinzelflaechen && flurstueckDO.Typ == EFlurstueckTyp.Einzelflaechen)
             {
                 ok = false;
             }
@@ -83,7 +83,7 @@ namespace evdania.Gui.Wpf.Windows
                     // wir wissen, dass es sich um ein Flurstueck handelt
                     // Hole ob es ein Flurstueck oder ein flaechenflurstueck ist
                     // dann nehmen wir den anderen Wert
-                    string name = (parent.Elements[0] as FlurstueckDO).Typ == EFlurstueckTyp.Einzelflaeche ? Resources.FlurstueckBefestigungsgrad : Resources.FlurstueckEinzelflaechen;
+                    string name = (parent.Elements[0] as FlurstueckDO).Typ == EFlurstueckTyp.Einzelflaechen ? Resources.FlurstueckBefestigungsgrad : Resources.FlurstueckEinzelflaechen;
                     parent.DropDownItems.Add(new DropDownItemFlurstueck(name));
                     // Returning here prevents the two general entries below from being added as
                     // well.

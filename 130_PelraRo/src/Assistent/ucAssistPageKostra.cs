@@ -64,9 +64,9 @@ namespace PelraRo.Assistent
             cmbDatenbasis.ValueMember = "Wert";
             cmbDatenbasis.Items.Clear();
             cmbDatenbasis.Items.Add(new ComboObject(EKostraTyp.Kostra2020, "KOSTRA-DWD 2020"));
-            cmbDatenbasis.Items.Add(new ComboObject(EKostraTyp.Kostra2010R, "KOSTRA-DWD 2010R"));
-            cmbDatenbasis.Items.Add(new ComboObject(EKostraTyp.Kostra2010, "KOSTRA-DWD 2010"));
-            cmbDatenbasis.Items.Add(new ComboObject(EKostraTyp.Kostra2000, "KOSTRA-DWD 2000"));
+            cmbDatenbasis.Items.Add(new ComboObject(EKostraTyp.KOS2010R, "KOSTRA-DWD 2010R"));
+            cmbDatenbasis.Items.Add(new ComboObject(EKostraTyp.KOS2010, "KOSTRA-DWD 2010"));
+            cmbDatenbasis.Items.Add(new ComboObject(EKostraTyp.KOS2000, "KOSTRA-DWD 2000"));
             cmbDatenbasis.SelectedIndex = 0;
         }
 
@@ -145,7 +145,7 @@ namespace PelraRo.Assistent
         {
             switch (KostraTyp)
             {
-                case EKostraTyp.Kostra2000:
+                case EKostraTyp.KOS2000:
                     // A duration below 5 minutes fails this test and gets the count of the next
                     // range instead.
                     if (iDauer >= 5 && iDauer <= 60) return 2;
@@ -153,7 +153,7 @@ namespace PelraRo.Assistent
                     if (iDauer <= 1440) return 4;
                     if (iDauer <= 2880) return 5;
                     return 6;
-                case EKostraTyp.Kostra2010:
+                case EKostraTyp.KOS2010:
                     if (iDauer >= 5 && iDauer <= 60) return 2;
                     if (iDauer <= 720) return 3;
                     return 6;
@@ -177,7 +177,7 @@ namespace PelraRo.Assistent
             switch (KostraTyp)
             {
                 // 12 slots covering six levels: T1 values at 0..5, T100 values at 6..11.
-                case EKostraTyp.Kostra2000:
+                case EKostraTyp.KOS2000:
                     {
                         double[] values = new double[12];
                         int index = 0;
@@ -202,7 +202,7 @@ namespace PelraRo.Assistent
                     }
                 // 8 slots covering 15 min, 60 min, 12 h and 72 h: T1 values at 0..3, T100 values
                 // at 4..7.
-                case EKostraTyp.Kostra2010:
+                case EKostraTyp.KOS2010:
                     {
                         double[] values = new double[8];
                         int index = 0;
@@ -333,7 +333,7 @@ namespace PelraRo.Assistent
             // Positions are set from the Y values captured in the constructor, because the other
             // branches move the same controls. Without this, switching editions would keep the old
             // layout.
-            if (currentKostra == EKostraTyp.Kostra2000)
+            if (currentKostra == EKostraTyp.KOS2000)
             {
                 //Position
                 this.txtT1D72std.Location = new System.Drawing.Point(this.txtT1D24std.Location.X, m_iPostion72stdTB);
@@ -356,7 +356,7 @@ namespace PelraRo.Assistent
                 this.txtT100D48std.Visible = true;
                 this.lblT1D72stdEinheit.Visible = true;
             }
-            else if (currentKostra == EKostraTyp.Kostra2010)
+            else if (currentKostra == EKostraTyp.KOS2010)
             {
                 //Position
                 this.lblT1D72std.Location = new System.Drawing.Point(this.lblT1D72std.Location.X, m_iPostion24stdTB);

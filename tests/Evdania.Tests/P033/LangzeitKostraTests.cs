@@ -30,7 +30,7 @@ namespace Evdania.Tests.P033
             var system = new ExtranSystem();
             KostraDO kostra = system.CreateEntity<KostraDO>();
             kostra.Name = "K1";
-            kostra.Typ = EKostraTyp.KOSTRADWD2020;
+            kostra.Typ = EKostraTyp.Kostra2020;
             kostra.Spalte = spalte;
             kostra.Zeile = 120;
             LangzeitParametersatzDO lzpar = system.CreateEntity<LangzeitParametersatzDO>();

@@ -12,7 +12,7 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.ApplicationServices
 {
-    public class Document
+    public partial class Document
     {
         public Document(Database database)
         {
@@ -36,7 +36,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public void Dispose() { doc.IsLocked = false; }
     }
 
-    public class DocumentCollection
+    public partial class DocumentCollection
     {
         private Document active;
         /// <summary>The drawing in front; setting it makes its database the working one.</summary>
@@ -144,7 +144,7 @@ namespace Autodesk.AutoCAD.EditorInput
         public bool UseBasePoint { get; set; }
     }
 
-    public class Editor
+    public partial class Editor
     {
         private ObjectId[] implied = new ObjectId[0];
         internal Editor(Autodesk.AutoCAD.ApplicationServices.Document document) { Document = document; }

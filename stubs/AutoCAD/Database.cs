@@ -48,7 +48,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsDisposed => false;
     }
 
-    public class Database : IDisposable
+    public partial class Database : IDisposable
     {
         private readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
         private long nextHandle = 1;
@@ -227,8 +227,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (obj.IsErased && !openErased)
                 throw new InvalidOperationException("eWasErased");
             obj.IsWriteEnabled = mode == OpenMode.ForWrite;
+            if (obj.IsWriteEnabled && !openedForWrite.Contains(obj))
+            {
+                openedForWrite.Add(obj);
+                db.OnOpenedForModify(obj);
+            }
             return obj;
         }
+
+        private readonly List<DBObject> openedForWrite = new List<DBObject>();
 
         /// <summary>The object was already stored when it was appended to its owner.</summary>
         public void AddNewlyCreatedDBObject(DBObject obj, bool add)
@@ -237,8 +244,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 db.AddObject(obj);
         }
 
-        public void Commit() { }
-        public void Abort() { }
+        /// <summary>Each object opened for write is closed: the database tells it was modified (as the host does on closing it).</summary>
+        public void Commit()
+        {
+            foreach (DBObject obj in openedForWrite)
+                if (!obj.IsErased)
+                    db.OnModified(obj);
+            openedForWrite.Clear();
+        }
+        public void Abort() { openedForWrite.Clear(); }
         public void Dispose() { }
     }
 
@@ -343,7 +357,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public void UpgradeOpen() { IsWriteEnabled = true; }
         public void Erase() { Erase(true); }
-        public void Erase(bool erasing) { IsErased = erasing; }
+        public void Erase(bool erasing)
+        {
+            bool changed = IsErased != erasing;
+            IsErased = erasing;
+            if (changed && !ObjectId.IsNull)
+                Database?.OnErased(this, erasing);
+        }
 
         /// <summary>A copy that belongs to no database.</summary>
         public virtual object Clone()
@@ -581,6 +601,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId LinetypeObjectId { get; set; }
     }
 
+}
+
+namespace Autodesk.AutoCAD.Colors
+{
     /// <summary>Alpha 0 (clear) to 255 (opaque); a new one is ByLayer, not by alpha.</summary>
     public struct Transparency
     {

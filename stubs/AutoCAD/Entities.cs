@@ -1,0 +1,216 @@
+// Plain stand-in for more of the AutoCAD host's drawing objects (Autodesk.AutoCAD.DatabaseServices), written for this
+// project's code (119's drawing core, longitudinal sections, reprojection, arrows): points, 3D polylines, solids
+// (filled quadrilaterals), ellipses, hatches, 3D solids and viewport records; only the members it calls. The values
+// are kept; nothing is drawn, and a hatch's fill is not computed (EvaluateHatch checks only that it has a loop).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.AutoCAD.Colors;
+using Autodesk.AutoCAD.Geometry;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public enum HatchStyle { Normal = 0, Outer = 1, Ignore = 2 }
+
+    [Flags]
+    public enum HatchLoopTypes { Default = 0, External = 1, Polyline = 2, Derived = 4, Textbox = 8, Outermost = 16 }
+
+    public class DBPoint : Entity
+    {
+        public DBPoint() { }
+        public DBPoint(Point3d position) { Position = position; }
+        public Point3d Position { get; set; }
+        public override Extents3d? Bounds => new Extents3d(Position, Position);
+    }
+
+    /// <summary>A vertex of a 3D polyline.</summary>
+    public class PolylineVertex3d : Entity
+    {
+        public PolylineVertex3d(Point3d position) { Position = position; }
+        public Point3d Position { get; set; }
+    }
+
+    /// <summary>A 3D polyline; its vertices are objects of its drawing, enumerated by id.</summary>
+    public class Polyline3d : Curve, IEnumerable
+    {
+        private readonly List<ObjectId> vertexIds = new List<ObjectId>();
+        private readonly List<PolylineVertex3d> pending = new List<PolylineVertex3d>();
+
+        public Polyline3d() { }
+        public bool Closed { get; set; }
+        internal override string DxfName => "POLYLINE";
+        internal override bool IsClosedCurve => Closed;
+
+        private IEnumerable<PolylineVertex3d> Vertices =>
+            Database == null ? pending : vertexIds.Select(id => (PolylineVertex3d)Database.Get(id)).Where(v => !v.IsErased);
+
+        internal override List<Point3d> Points => Vertices.Select(v => v.Position).ToList();
+
+        /// <summary>Adds a vertex at the end; in a drawing it becomes one of its objects.</summary>
+        public ObjectId AppendVertex(PolylineVertex3d vertex)
+        {
+            if (Database == null)
+            {
+                pending.Add(vertex);
+                return ObjectId.Null;
+            }
+            Attach();
+            vertex.OwnerId = ObjectId;
+            ObjectId id = Database.AddObject(vertex);
+            vertexIds.Add(id);
+            return id;
+        }
+
+        private void Attach()
+        {
+            foreach (PolylineVertex3d v in pending)
+            {
+                v.OwnerId = ObjectId;
+                vertexIds.Add(Database.AddObject(v));
+            }
+            pending.Clear();
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            if (Database != null)
+                Attach();
+            return vertexIds.GetEnumerator();
+        }
+    }
+
+    /// <summary>A filled quadrilateral (or triangle, when the last two corners are one).</summary>
+    public class Solid : Entity
+    {
+        private readonly Point3d[] corners = new Point3d[4];
+        public Solid() { }
+        public Solid(Point3d p0, Point3d p1, Point3d p2) : this(p0, p1, p2, p2) { }
+        public Solid(Point3d p0, Point3d p1, Point3d p2, Point3d p3)
+        {
+            corners[0] = p0;
+            corners[1] = p1;
+            corners[2] = p2;
+            corners[3] = p3;
+        }
+        public Point3d GetPointAt(short index) => corners[index];
+        public void SetPointAt(short index, Point3d point) { corners[index] = point; }
+        public override Extents3d? Bounds
+        {
+            get
+            {
+                Extents3d e = new Extents3d();
+                foreach (Point3d p in corners)
+                    e.AddPoint(p);
+                return e;
+            }
+        }
+        public override object Clone()
+        {
+            Solid copy = (Solid)base.Clone();
+            Array.Copy(corners, copy.corners, 4);
+            return copy;
+        }
+    }
+
+    /// <summary>An ellipse (or elliptical arc, between the start and end parameters).</summary>
+    public class Ellipse : Curve
+    {
+        public Ellipse() { }
+        public Ellipse(Point3d center, Vector3d unitNormal, Vector3d majorAxis, double radiusRatio, double startAngle, double endAngle)
+        {
+            Center = center;
+            Normal = unitNormal;
+            MajorAxis = majorAxis;
+            RadiusRatio = radiusRatio;
+            StartAngle = startAngle;
+            EndAngle = endAngle;
+        }
+        public Point3d Center { get; set; }
+        public Vector3d Normal { get; set; }
+        public Vector3d MajorAxis { get; set; }
+        public double RadiusRatio { get; set; }
+        public double StartAngle { get; set; }
+        public double EndAngle { get; set; }
+        public double MajorRadius => MajorAxis.Length;
+        public double MinorRadius => MajorAxis.Length * RadiusRatio;
+    }
+
+    /// <summary>A hatch: pattern, colour, style and its boundary loops (ids of closed curves).</summary>
+    public class Hatch : Entity
+    {
+        private readonly List<(HatchLoopTypes type, ObjectIdCollection ids)> loops = new List<(HatchLoopTypes, ObjectIdCollection)>();
+
+        public Vector3d Normal { get; set; } = Vector3d.ZAxis;
+        public double Elevation { get; set; }
+        public HatchStyle HatchStyle { get; set; }
+        public bool Associative { get; set; }
+        public Point2d Origin { get; set; }
+        public double PatternScale { get; set; } = 1.0;
+        public double PatternAngle { get; set; }
+        public string PatternName { get; private set; } = "";
+        public HatchPatternType PatternType { get; private set; }
+        public int NumberOfLoops => loops.Count;
+        public bool IsEvaluated { get; private set; }
+
+        public void SetHatchPattern(HatchPatternType patternType, string patternName)
+        {
+            PatternType = patternType;
+            PatternName = patternName;
+        }
+
+        public void AppendLoop(HatchLoopTypes loopType, ObjectIdCollection dbObjIds) { loops.Add((loopType, dbObjIds)); }
+
+        public HatchLoopTypes LoopTypeAt(int index) => loops[index].type;
+
+        public ObjectIdCollection GetAssociatedObjectIdsAt(int index) => loops[index].ids;
+
+        /// <summary>The host computes the fill from the loops; the stand-in only requires one.</summary>
+        public void EvaluateHatch(bool underEstimateNumLines)
+        {
+            if (loops.Count == 0)
+                throw new InvalidOperationException("eInvalidInput: the hatch has no boundary loop");
+            IsEvaluated = true;
+        }
+
+        /// <summary>The enclosed area: the external loops' closed curves less the others'.</summary>
+        public double Area
+        {
+            get
+            {
+                double area = 0;
+                foreach (var loop in loops)
+                    foreach (ObjectId id in loop.ids)
+                        if (id.Database != null && id.Database.Contains(id) && id.Database.Get(id) is Curve c)
+                            area += (loop.type & (HatchLoopTypes.External | HatchLoopTypes.Outermost)) != 0 ? c.Area : -c.Area;
+                return area;
+            }
+        }
+    }
+
+    /// <summary>A 3D solid; the stand-in has no solid modelling kernel, so it holds no shape.</summary>
+    public class Solid3d : Entity
+    {
+        public Solid3d() { }
+    }
+
+    public class ViewportTableRecord : SymbolTableRecord { }
+}
+
+namespace Autodesk.AutoCAD.Colors
+{
+    /// <summary>A colour as the host keeps it in an entity: by layer, by block, or an index/true colour.</summary>
+    public struct EntityColor
+    {
+        public EntityColor(ColorMethod method) { ColorMethod = method; ColorIndex = 256; Red = Green = Blue = 0; }
+        public EntityColor(short colorIndex) { ColorMethod = ColorMethod.ByAci; ColorIndex = colorIndex; Red = Green = Blue = 0; }
+        public EntityColor(byte red, byte green, byte blue) { ColorMethod = ColorMethod.ByColor; ColorIndex = 0; Red = red; Green = green; Blue = blue; }
+        public ColorMethod ColorMethod { get; }
+        public short ColorIndex { get; }
+        public byte Red { get; }
+        public byte Green { get; }
+        public byte Blue { get; }
+        public bool IsByLayer => ColorMethod == ColorMethod.ByLayer;
+        public bool IsByAci => ColorMethod == ColorMethod.ByAci;
+    }
+}

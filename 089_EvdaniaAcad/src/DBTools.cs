@@ -14,7 +14,7 @@ namespace Evdania.Acad
     /// <summary>
     /// Hilfs Klasse für den Umgang mit der AutoCAD Datenbank.
     /// </summary>
-    public class DBTools
+    public static class DBTools
     {
         /// <summary>
         /// Gibt ein neu instanziierten Block zurück, aber fügt diesen nicht in die Datenbank ein.
@@ -131,7 +131,7 @@ namespace Evdania.Acad
         /// <param name="mode">Read oder Write für dieOperation</param>
         /// <param name="finish">true falls die Transaktion nach Aktion abgeschlossen werden soll</param>
         /// <returns>Die Objekt der gewünschten Klasse zu einer ObjectID</returns>
-        public static T GetDBObject<T>(Transaction trans, ObjectId oid, OpenMode mode, Boolean finish)
+        public static T GetDBObject<T>(this Transaction trans, ObjectId oid, OpenMode mode, Boolean finish)
             where T : DBObject
         {
             T ret = default(T);

@@ -1,7 +1,7 @@
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.DatabaseServices;
-using Drawing = Evdania.Acad.Std.Drawing;
+using Drawing = Evdania.Gips.Drawing;
 using Logger = Evdania.IO.Logger;
 using Evdania.Acad;
 using Evdania.Gips.Acad;

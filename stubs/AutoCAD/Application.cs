@@ -51,7 +51,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
 namespace Autodesk.AutoCAD.ApplicationServices
 {
     /// <summary>The host application as acmgd names it: the same documents and system variables as Core.Application.</summary>
-    public static class Application
+    public static partial class Application
     {
         public static DocumentCollection DocumentManager => Core.Application.DocumentManager;
         public static Version Version => Core.Application.Version;
@@ -62,7 +62,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
 namespace Autodesk.AutoCAD.ApplicationServices.Core
 {
-    public static class Application
+    public static partial class Application
     {
         private static readonly Dictionary<string, object> sysvars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
@@ -93,6 +93,7 @@ namespace Autodesk.AutoCAD.EditorInput
     public class PromptEntityResult : PromptResult
     {
         internal PromptEntityResult(PromptStatus status, ObjectId id) : base(status, null) { ObjectId = id; }
+        internal PromptEntityResult(PromptStatus status, ObjectId id, string keyword) : base(status, keyword) { ObjectId = id; }
         public ObjectId ObjectId { get; }
     }
 
@@ -102,7 +103,7 @@ namespace Autodesk.AutoCAD.EditorInput
         public Point3d Value { get; }
     }
 
-    public class SelectionSet
+    public partial class SelectionSet
     {
         private readonly ObjectId[] ids;
         internal SelectionSet(ObjectId[] ids) { this.ids = ids; }
@@ -113,31 +114,32 @@ namespace Autodesk.AutoCAD.EditorInput
     public class PromptSelectionResult : PromptResult
     {
         internal PromptSelectionResult(PromptStatus status, SelectionSet value) : base(status, null) { Value = value; }
+        internal PromptSelectionResult(PromptStatus status, SelectionSet value, string keyword) : base(status, keyword) { Value = value; }
         public SelectionSet Value { get; }
     }
 
-    public class SelectionFilter
+    public partial class SelectionFilter
     {
         private readonly TypedValue[] values;
         public SelectionFilter(TypedValue[] values) { this.values = values; }
         public TypedValue[] GetFilter() => values;
     }
 
-    public class KeywordCollection : List<string> { }
+    public partial class KeywordCollection : List<string> { }
 
-    public class PromptOptions
+    public partial class PromptOptions
     {
         public PromptOptions(string message) { Message = message; }
         public string Message { get; set; }
     }
 
-    public class PromptKeywordOptions : PromptOptions
+    public partial class PromptKeywordOptions : PromptOptions
     {
         public PromptKeywordOptions(string message) : base(message) { }
         public KeywordCollection Keywords { get; } = new KeywordCollection();
     }
 
-    public class PromptPointOptions : PromptOptions
+    public partial class PromptPointOptions : PromptOptions
     {
         public PromptPointOptions(string message) : base(message) { }
         public Point3d BasePoint { get; set; }
@@ -193,8 +195,8 @@ namespace Autodesk.AutoCAD.EditorInput
 
         public void SetImpliedSelection(ObjectId[] ids) { implied = (ObjectId[])ids.Clone(); }
 
-        /// <summary>The model space entities the filter's entity names (group 0) and layers (group 8) match,
-        /// without case; nothing found is an error, as in the host.</summary>
+        /// <summary>The model space entities the filter matches (see SelectionFilter.Matches); nothing found is
+        /// an error, as in the host.</summary>
         public PromptSelectionResult SelectAll(SelectionFilter filter)
         {
             Database db = Document.Database;
@@ -204,15 +206,8 @@ namespace Autodesk.AutoCAD.EditorInput
             List<ObjectId> ids = new List<ObjectId>();
             foreach (ObjectId id in model)
             {
-                Entity entity = (Entity)tr.GetObject(id, OpenMode.ForRead);
-                bool match = true;
-                foreach (TypedValue value in filter.GetFilter())
-                {
-                    string name = value.TypeCode == 0 ? entity.DxfName : value.TypeCode == 8 ? entity.Layer : null;
-                    if (name != null && !string.Equals(name, value.Value as string, StringComparison.OrdinalIgnoreCase))
-                        match = false;
-                }
-                if (match)
+                Entity entity = (Entity)tr.GetObject(id, OpenMode.ForRead, true);
+                if (!entity.IsErased && filter.Matches(entity))
                     ids.Add(id);
             }
             return new PromptSelectionResult(ids.Count > 0 ? PromptStatus.OK : PromptStatus.Error, new SelectionSet(ids.ToArray()));

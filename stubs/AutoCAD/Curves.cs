@@ -96,31 +96,37 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    public class Line : Curve
+    public partial class Line : Curve
     {
+        public Line() { }
         public Line(Point3d start, Point3d end) { StartPoint = start; EndPoint = end; }
-        public Point3d StartPoint { get; set; }
-        public Point3d EndPoint { get; set; }
+        public new Point3d StartPoint { get; set; }
+        public new Point3d EndPoint { get; set; }
         internal override List<Point3d> Points => new List<Point3d> { StartPoint, EndPoint };
     }
 
-    public class Circle : Curve
+    public partial class Circle : Curve
     {
+        public Circle() { Normal = Vector3d.ZAxis; }
         public Circle(Point3d center, Vector3d normal, double radius) { Center = center; Normal = normal; Radius = radius; }
+        public double Diameter { get { return 2 * Radius; } set { Radius = value / 2; } }
+        public double Thickness { get; set; }
         public Point3d Center { get; set; }
         public Vector3d Normal { get; set; }
         public double Radius { get; set; }
     }
 
     /// <summary>A vertex of a 2D polyline.</summary>
-    public class Vertex2d : Entity
+    public partial class Vertex2d : Entity
     {
         internal Vertex2d(Point3d position) { Position = position; }
+        public Vertex2d(Point3d position, double bulge, double startWidth, double endWidth, double tangent) { Position = position; Bulge = bulge; }
+        public double Bulge { get; set; }
         public Point3d Position { get; set; }
     }
 
     /// <summary>A 2D (heavy) polyline; enumerating it gives its vertices' ids in its drawing.</summary>
-    public class Polyline2d : Curve, IEnumerable
+    public partial class Polyline2d : Curve, IEnumerable
     {
         private readonly List<Point3d> points;
         private List<ObjectId> vertexIds;
@@ -129,6 +135,21 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             this.points = points.ToList();
             Closed = closed;
+        }
+
+        public Polyline2d() : this(new Point3d[0], false) { }
+
+        /// <summary>Adds a vertex at the end; in a drawing it becomes one of its objects.</summary>
+        public ObjectId AppendVertex(Vertex2d vertex)
+        {
+            points.Add(vertex.Position);
+            if (Database == null)
+                return ObjectId.Null;
+            GetEnumerator();
+            vertex.OwnerId = ObjectId;
+            ObjectId id = Database.AddObject(vertex);
+            vertexIds.Add(id);
+            return id;
         }
 
         public Poly2dType PolyType { get; set; } = Poly2dType.SimplePoly;
@@ -146,7 +167,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>The area inside closed outlines.</summary>
-    public class Region : Entity
+    public partial class Region : Entity
     {
         private PathsD loops;
 

@@ -15,7 +15,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum OpenMode { ForRead = 0, ForWrite = 1 }
 
-    public enum DxfCode : short { Text = 1, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000, ExtendedDataHandle = 1005,
+    public enum DxfCode : short { Operator = -4, Start = 0, Text = 1, LayerName = 8, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000, ExtendedDataHandle = 1005,
         ExtendedDataInteger16 = 1070, ExtendedDataInteger32 = 1071 }
 
     public struct ObjectId
@@ -164,7 +164,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { }
     }
 
-    public enum DwgVersion { AC1032 = 33 }
+    public enum DwgVersion { AC1032 = 33, Current = 33 }
     public enum DuplicateRecordCloning { NotApplicable = 0, Ignore = 1, Replace = 2 }
 
     /// <summary>A source object and its copy.</summary>
@@ -177,7 +177,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>The pairs of a copy operation.</summary>
-    public class IdMapping : IEnumerable<IdPair>, IDisposable
+    public partial class IdMapping : IEnumerable<IdPair>, IDisposable
     {
         private readonly List<IdPair> pairs = new List<IdPair>();
         public void Add(IdPair pair) { pairs.Add(pair); }
@@ -198,20 +198,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>The database the host works on: the active drawing's unless set.</summary>
-    public static class HostApplicationServices
+    public static partial class HostApplicationServices
     {
         public static Database WorkingDatabase { get; set; }
     }
 
-    public class TransactionManager
+    public partial class TransactionManager
     {
         private readonly Database db;
         internal TransactionManager(Database db) { this.db = db; }
         public Transaction StartTransaction() => new Transaction(db);
-        public Transaction StartOpenCloseTransaction() => new Transaction(db);
+        public OpenCloseTransaction StartOpenCloseTransaction() => new OpenCloseTransaction(db);
     }
 
-    public class Transaction : IDisposable
+    public partial class Transaction : IDisposable
     {
         private readonly Database db;
         internal Transaction(Database db) { this.db = db; }
@@ -379,7 +379,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { IsDisposed = true; }
     }
 
-    public class Entity : DBObject
+    public partial class Entity : DBObject
     {
         public string Layer { get; set; } = "0";
         /// <summary>256 is ByLayer.</summary>
@@ -393,7 +393,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public partial class Curve : Entity { }
 
     /// <summary>A lightweight polyline of straight segments; bulges and widths are kept but not drawn.</summary>
-    public class Polyline : Curve
+    public partial class Polyline : Curve
     {
         private List<Point2d> vertices = new List<Point2d>();
         private List<double> bulges = new List<double>();
@@ -473,7 +473,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    public class BlockReference : Entity
+    public partial class BlockReference : Entity
     {
         public BlockReference(Point3d position, ObjectId blockTableRecord)
         {
@@ -566,7 +566,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     /// <summary>A block definition; model space holds the drawing's entities. Erased ones are not
     /// enumerated.</summary>
-    public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>, IOwner
+    public partial class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>, IOwner
     {
         public const string ModelSpace = "*Model_Space";
         private readonly List<ObjectId> entities = new List<ObjectId>();
@@ -586,7 +586,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     public class LinetypeTableRecord : SymbolTableRecord { }
-    public class TextStyleTableRecord : SymbolTableRecord { }
+    public partial class TextStyleTableRecord : SymbolTableRecord { }
     public class RegAppTableRecord : SymbolTableRecord { }
 
     public class LayerTableRecord : SymbolTableRecord

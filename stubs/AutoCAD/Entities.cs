@@ -189,12 +189,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>A 3D solid; the stand-in has no solid modelling kernel, so it holds no shape.</summary>
-    public class Solid3d : Entity
+    public partial class Solid3d : Entity
     {
         public Solid3d() { }
     }
 
-    public class ViewportTableRecord : SymbolTableRecord { }
+    public partial class ViewportTableRecord : SymbolTableRecord { }
 }
 
 namespace Autodesk.AutoCAD.Colors

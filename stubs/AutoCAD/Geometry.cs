@@ -4,7 +4,7 @@ using System;
 
 namespace Autodesk.AutoCAD.Geometry
 {
-    public struct Point2d
+    public partial struct Point2d
     {
         public Point2d(double x, double y) { X = x; Y = y; }
         public Point2d(double[] xy) : this(xy[0], xy[1]) { }
@@ -22,7 +22,7 @@ namespace Autodesk.AutoCAD.Geometry
         public override string ToString() => "(" + X + "," + Y + ")";
     }
 
-    public struct Vector2d
+    public partial struct Vector2d
     {
         public Vector2d(double x, double y) { X = x; Y = y; }
         public Vector2d(double[] xy) : this(xy[0], xy[1]) { }
@@ -56,7 +56,7 @@ namespace Autodesk.AutoCAD.Geometry
         public static Vector2d operator -(Vector2d v) => new Vector2d(-v.X, -v.Y);
     }
 
-    public struct Vector3d
+    public partial struct Vector3d
     {
         public Vector3d(double x, double y, double z) { X = x; Y = y; Z = z; }
         public double X { get; }
@@ -86,7 +86,7 @@ namespace Autodesk.AutoCAD.Geometry
         public Vector3d TransformBy(Matrix3d m) => m.ApplyToVector(this);
     }
 
-    public struct Point3d
+    public partial struct Point3d
     {
         public Point3d(double x, double y, double z) { X = x; Y = y; Z = z; }
         public double X { get; }

@@ -60,7 +60,7 @@ namespace Autodesk.AutoCAD.Geometry
     }
 
     /// <summary>A 3D affine transformation: a linear part (row-major 3×3) and a translation.</summary>
-    public struct Matrix3d
+    public partial struct Matrix3d
     {
         private readonly double[] m;
         private readonly Vector3d t;
@@ -95,7 +95,7 @@ namespace Autodesk.AutoCAD.Geometry
     }
 
     /// <summary>A plane; the stand-in's planes are parallel to the XY plane through their origin.</summary>
-    public class Plane
+    public partial class Plane
     {
         public Plane() : this(Point3d.Origin, Vector3d.ZAxis) { }
         public Plane(Point3d origin, Vector3d normal) { PointOnPlane = origin; Normal = normal; }
@@ -212,7 +212,7 @@ namespace Autodesk.AutoCAD.Geometry
     }
 
     /// <summary>A 3D line segment.</summary>
-    public class LineSegment3d : IDisposable
+    public partial class LineSegment3d : IDisposable
     {
         public LineSegment3d(Point3d start, Point3d end) { StartPoint = start; EndPoint = end; }
         public Point3d StartPoint { get; }
@@ -221,5 +221,79 @@ namespace Autodesk.AutoCAD.Geometry
         public Point3d MidPoint => StartPoint + (EndPoint - StartPoint) * 0.5;
         public Vector3d Direction => (EndPoint - StartPoint).GetNormal();
         public void Dispose() { }
+    }
+}
+
+namespace Autodesk.AutoCAD.Geometry
+{
+    public partial struct Point2d
+    {
+        public Vector2d GetVectorTo(Point2d p) => p - this;
+        /// <summary>Equal within the global tolerance, as the host compares points.</summary>
+        public static bool operator ==(Point2d a, Point2d b) => a.IsEqualTo(b);
+        public static bool operator !=(Point2d a, Point2d b) => !a.IsEqualTo(b);
+        public override bool Equals(object obj) => obj is Point2d p && p.X == X && p.Y == Y;
+        public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 397);
+    }
+
+    public partial struct Point3d
+    {
+        public static bool operator ==(Point3d a, Point3d b) => a.IsEqualTo(b);
+        public static bool operator !=(Point3d a, Point3d b) => !a.IsEqualTo(b);
+        public override bool Equals(object obj) => obj is Point3d p && p.X == X && p.Y == Y && p.Z == Z;
+        public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 397) ^ (Z.GetHashCode() * 7919);
+        public Point3d MultiplyBy(double f) => new Point3d(X * f, Y * f, Z * f);
+        public Point3d Add(Vector3d v) => this + v;
+    }
+
+    public partial struct Vector2d
+    {
+        public double LengthSqrd => X * X + Y * Y;
+        public double[] ToArray() => new[] { X, Y };
+    }
+
+    public partial struct Vector3d
+    {
+        public Vector3d MultiplyBy(double f) => this * f;
+        public Vector3d DivideBy(double f) => this / f;
+        public double LengthSqrd => X * X + Y * Y + Z * Z;
+        public double[] ToArray() => new[] { X, Y, Z };
+        public Vector3d GetPerpendicularVector() => Math.Abs(X) < 0.015625 && Math.Abs(Y) < 0.015625 ? YAxis.CrossProduct(this) : ZAxis.CrossProduct(this);
+    }
+
+    public partial struct Matrix3d
+    {
+        /// <summary>The transformation b then a.</summary>
+        public static Matrix3d operator *(Matrix3d a, Matrix3d b)
+        {
+            double[] x = a.M, y = b.M, r = new double[9];
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 3; j++)
+                    r[i * 3 + j] = x[i * 3] * y[j] + x[i * 3 + 1] * y[3 + j] + x[i * 3 + 2] * y[6 + j];
+            return new Matrix3d(r, a.ApplyToVector(b.t) + a.t);
+        }
+        public Matrix3d PreMultiplyBy(Matrix3d left) => left * this;
+        public Matrix3d PostMultiplyBy(Matrix3d right) => this * right;
+    }
+
+    public partial class Plane
+    {
+        /// <summary>The plane through origin spanned by two axes.</summary>
+        public Plane(Point3d origin, Vector3d uAxis, Vector3d vAxis) : this(origin, uAxis.CrossProduct(vAxis).GetNormal()) { }
+    }
+
+    public partial class LineSegment3d
+    {
+        /// <summary>Where the two segments meet (taken in the XY plane, the Z of this segment at that point), or null.</summary>
+        public Point3d[] IntersectWith(LineSegment3d other)
+        {
+            var a = new LineSegment2d(new Point2d(StartPoint.X, StartPoint.Y), new Point2d(EndPoint.X, EndPoint.Y));
+            var b = new LineSegment2d(new Point2d(other.StartPoint.X, other.StartPoint.Y), new Point2d(other.EndPoint.X, other.EndPoint.Y));
+            Point2d[] hit = a.IntersectWith(b);
+            if (hit == null)
+                return null;
+            double t = a.GetParameterOf(hit[0]);
+            return new[] { new Point3d(hit[0].X, hit[0].Y, StartPoint.Z + (EndPoint.Z - StartPoint.Z) * t) };
+        }
     }
 }

@@ -21,7 +21,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class MPolygonLoop : List<BulgeVertex> { }
 
-    public class MPolygon : Entity
+    public partial class MPolygon : Entity
     {
         private readonly List<MPolygonLoop> loops = new List<MPolygonLoop>();
         private readonly List<LoopDirection> directions = new List<LoopDirection>();

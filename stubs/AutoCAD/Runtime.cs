@@ -52,10 +52,10 @@ namespace Autodesk.AutoCAD.Runtime
 
 namespace Autodesk.AutoCAD.Colors
 {
-    public enum ColorMethod { ByLayer = 192, ByColor = 194, ByAci = 195, None = 200 }
+    public enum ColorMethod { ByLayer = 192, ByBlock = 193, ByColor = 194, ByAci = 195, None = 200 }
 
     /// <summary>A colour by index (ACI) or by true colour (RGB).</summary>
-    public class Color
+    public partial class Color
     {
         private Color(ColorMethod method, short index) { ColorMethod = method; ColorIndex = index; }
         public ColorMethod ColorMethod { get; }
@@ -86,5 +86,32 @@ namespace Autodesk.AutoCAD.Windows.Data
     {
         public static HatchPatterns Instance { get; } = new HatchPatterns();
         public List<string> PredefinedPatterns { get; } = new List<string> { "SOLID" };
+    }
+}
+
+namespace Autodesk.AutoCAD.Colors
+{
+    public partial class Color
+    {
+        private static readonly string[] standardNames = { "", "red", "yellow", "green", "cyan", "blue", "magenta", "white" };
+
+        public static Color FromRgb(byte red, byte green, byte blue) => FromColor(System.Drawing.Color.FromArgb(red, green, blue));
+
+        public byte Red => rgb.R;
+        public byte Green => rgb.G;
+        public byte Blue => rgb.B;
+        public bool IsByLayer => ColorMethod == ColorMethod.ByLayer;
+        public bool IsByBlock => ColorMethod == ColorMethod.ByBlock;
+
+        /// <summary>The name the host shows: ByLayer, ByBlock, the standard colours 1 to 7 by name, other indexes as
+        /// their number, true colours as "R,G,B".</summary>
+        public string ColorNameForDisplay =>
+            IsByLayer ? "ByLayer"
+            : IsByBlock ? "ByBlock"
+            : IsByColor ? rgb.R + "," + rgb.G + "," + rgb.B
+            : ColorIndex >= 1 && ColorIndex <= 7 ? standardNames[ColorIndex]
+            : ColorIndex.ToString(System.Globalization.CultureInfo.InvariantCulture);
+
+        public override string ToString() => ColorNameForDisplay;
     }
 }

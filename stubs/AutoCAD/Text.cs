@@ -16,7 +16,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>A single-line text.</summary>
-    public class DBText : Entity
+    public partial class DBText : Entity
     {
         internal override string DxfName => "TEXT";
         public string TextString { get; set; } = "";
@@ -31,7 +31,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>A multi-line text.</summary>
-    public class MText : Entity
+    public partial class MText : Entity
     {
         internal override string DxfName => "MTEXT";
         public string Contents { get; set; } = "";

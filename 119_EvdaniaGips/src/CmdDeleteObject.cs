@@ -8,6 +8,7 @@ using Gips.Internal;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 
 namespace Evdania.Gips
 {

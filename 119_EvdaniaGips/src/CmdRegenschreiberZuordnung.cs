@@ -8,7 +8,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using DotSpatial.Data;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Gips.Interface;
+using global::Gips.Interface;
 using Evdania.Gips.UI.ViewModels;
 using Evdania.Gips.UI.Views;
 using Evdania.Gui.Controls;

@@ -15,7 +15,7 @@ using Evdania.IO.Logger;
 
 using System.Windows.Forms;
 
-using Evdania.Gips.Interface;
+using global::Gips.Interface;
 using Gips.Interface;
 
 using Scale = Evdania.Extran.Data.DataObjects.GipsMassstabDO;

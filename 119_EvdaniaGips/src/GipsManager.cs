@@ -2,8 +2,8 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.DatabaseServices;
 using Drawing = Evdania.Acad.Std.Drawing;
-using Logger = Evdania.IO.Logger;
 using Evdania.Acad;
+using ResultWrapper = Evdania.Gui.Controls.ResultWrapper;
 using Evdania.Gips.Acad;
 using Evdania.Gips.Core.Interface;
 using Evdania.Gips.Einzugsflaechen;
@@ -37,6 +37,7 @@ using DotSpatial.Data;
 using System.Windows.Input;
 using Evdania.Gis.WFSClient;
 using System.Threading.Tasks;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 
 namespace Evdania.Gips
 {
@@ -2137,6 +2138,22 @@ namespace Evdania.Gips
 
         public bool Is_ToolWaitForMouseClickCoord_Busy { get; set; } = false;
 
+        /// <summary>
+        /// Fordert den Benutzer auf, eine Koordinate in der Zeichnung zu picken (wie GetCoords).
+        /// </summary>
+        public bool StartToolWaitForMouseClickCoord(EventHandler evtHdl)
+        {
+            return StartToolWaitForMouseClickCoord(evtHdl, 1);
+        }
+
+        public bool StartToolWaitForMouseClickCoord(EventHandler evtHdl, int clicks)
+        {
+            if (projekt == null)
+                return false;
+            GetCoords(evtHdl, null, null, null);
+            return true;
+        }
+
         public void StopToolWaitForMouseClickCoord()
         {
 
@@ -2324,6 +2341,11 @@ namespace Evdania.Gips
         /// Bereitstellen der ergebnisinformationen.
         /// </summary>
         /// <returns></returns>
+        public List<GipsResultWrapper> GetGipsResultInfo()
+        {
+            return GetResultInfo()?.Select(r => new GipsResultWrapper(r.ResultName, r.ResultPath, r.ResultTypes)).ToList();
+        }
+
         public List<ResultWrapper> GetResultInfo()
         {
             if (projekt == null) return null;

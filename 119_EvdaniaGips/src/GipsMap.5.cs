@@ -27,6 +27,7 @@ using Log = Evdania.IO.Logger.Log;
 
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using NetTopologySuite.Geometries;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 
 namespace Evdania.Gips
 {

@@ -20,7 +20,6 @@ using Evdania.Acad.Enums;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Gips.Gui.Forms;
 using Evdania.Gips.LaengsschnittForm;
 using SubzuDataBase;
 using Evdania.Gips.Core.Interface;

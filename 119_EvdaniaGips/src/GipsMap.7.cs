@@ -17,7 +17,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.Core.Interface;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
-using Evdania.Gui.Wpf;
+using evdania.Gui.Wpf;
 using Evdania.IO;
 using System;
 using System.Collections.Generic;
@@ -26,7 +26,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;
-using TextAlignment = Evdania.Extran.Data.DataObjects.TextAlignment;
 
 #endregion Using Directives
 

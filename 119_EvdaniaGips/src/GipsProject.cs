@@ -21,7 +21,7 @@ using Evdania.Gips.UI.FormRegenschreiber;
 using Evdania.Gips.UI.Wizards;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
-using Evdania.Gui.Wpf;
+using evdania.Gui.Wpf;
 using Evdania.Gui.Wpf.Wizards;
 using Evdania.HE_Editor.Core;
 using Evdania.ISYLtg;
@@ -40,13 +40,13 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using AppException = Evdania.Gips.Acad.AppException;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using Exception = System.Exception;
 using MessageBox = System.Windows.Forms.MessageBox;
 using Path=System.IO.Path;
 #if !BRX_APP
 using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 #endif
 
 namespace Evdania.Gips

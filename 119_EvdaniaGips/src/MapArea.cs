@@ -24,10 +24,12 @@ using Evdania.Gips.Messwerte;
 using Evdania.Gips.Flurstuecke;
 using Evdania.Gips.Haltungen;
 using Evdania.IO;
+using Evdania.Basestructures;
 
 using Gips.Interface;
 using NetTopologySuite.Geometries;
 using Color = Autodesk.AutoCAD.Colors.Color;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 
 namespace Evdania.Gips
 {

@@ -5,6 +5,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.Properties;
 using Gips.Interface;
 using Evdania.Business.Framework;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 
 namespace Evdania.Gips
 {
@@ -261,7 +262,7 @@ namespace Evdania.Gips
       string strLayer,
       GipsLabelConfigurationDO labelConfigFlaechen,
       bool mitLabel,
-      Gips7Classes gipsNo = Gips7Classes.None)
+      Gips7Classes gipsNo = Gips7Classes.undefined)
     {
       if (konfig == null)
         return;

@@ -4,11 +4,12 @@ namespace Evdania.Gips;
 
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
-using Gips.Interface;
+using global::Gips.Interface;
 using Evdania.Acad;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.Utilities;
+using Evdania.Gui.Controls;
 using Evdania.IO.Logger;
 using System;
 using System.Collections.Generic;
@@ -1152,7 +1153,7 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
         return neu;
     }
 
-    public System.Collections.Generic.List<IEvdaniaNetzansichtLSLink> ListIxlavoLinks { get { return GetLinesOfNode(); } }
+    public System.Collections.Generic.List<IEvdaniaNetzansichtLSLink> ListIthwLinks { get { return GetLinesOfNode(); } }
 
     public bool IsNodeEqual(IEvdaniaNetzansichtLSNode otherNode)
     {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using Evdania.BaseStructures.Resources;
 using Business.Framework;
 
 using Autodesk.AutoCAD.Runtime;
@@ -10,7 +9,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.EditorInput;
 using Acad = Autodesk.AutoCAD.ApplicationServices.Application;
-using Evdania.BaseStructures;
+using Evdania.Basestructures;
 using Evdania.HE_Editor.Core;
 using Evdania.Extran.Data.DataObjects;
 using System.IO;

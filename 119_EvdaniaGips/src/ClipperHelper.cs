@@ -7,7 +7,7 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace Evdania.Gips
 {
-    public class Polygon2 : List<Evdania.Acad.IntPoint>
+    public class Polygon2 : List<IntPoint>
     {
         #region Border
         /// <summary>

@@ -13,6 +13,7 @@ using Evdania.Extran.CboWrapper;
 namespace Evdania.Gips
 {
     using Evdania.Gips.UI.Wpf.ColorPicker;
+    using Evdania.Gips.LangzeitThemenplan.controls;
 
     public class LzZeichenManager
     {

@@ -7,6 +7,7 @@ using Autodesk.AutoCAD.EditorInput;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.Properties;
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using Evdania.Gips.LangzeitThemenplan.controls;
 
 namespace Evdania.Gips;
 

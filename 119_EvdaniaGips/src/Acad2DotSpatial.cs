@@ -115,7 +115,7 @@ namespace Evdania.Gips
             return GeometryUtils.CreatePolygon(linearRing);
         }
 
-        public static MultiPolygon ToMultiPolygon(Polyline poly)
+        public static MultiPolygon ToMultiPolygon(this Polyline poly)
         {
             var polygon = ToPolygon(poly);
             if (polygon == null) return null;
@@ -247,7 +247,7 @@ namespace Evdania.Gips
             return EPolylineLoopDirection.None; ;
         }
         
-        public static MultiPolygon ToMultiPolygon(MPolygon mPolygon)
+        public static MultiPolygon ToMultiPolygon(this MPolygon mPolygon)
         {
             List<Polygon> iPolyrings = new List<Polygon>();
             List<Polygon> ePolyrings = new List<Polygon>();

@@ -603,7 +603,7 @@ namespace Evdania.Gips
             if(ent is DBText || ent is MText)
             {
                 TextZusatz zusatz = new TextZusatz();
-                new GipsXData().ReadTextXD(ent, ref zusatz);
+                new GipsXData().ReadTextXD(ent, out zusatz);
             }
 
             return res;
@@ -657,7 +657,7 @@ namespace Evdania.Gips
                                 // GetMainEntity resolves a picked label or part to its main
                                 // network object and fills class, name, id and main object id;
                                 // only then does the pick count.
-                                if (xd.GetMainEntity(mainEnt, ref objektklasse, ref name, ref Id, ref oidMainObject, trans))
+                                if (xd.GetMainEntity(mainEnt, out objektklasse, out name, out Id, out oidMainObject, trans))
                                 {
                                     ent = mainEnt;
                                     break;
@@ -728,7 +728,7 @@ namespace Evdania.Gips
                         if (String.IsNullOrEmpty(selectParams.layer) || (mainEnt as Entity).Layer == selectParams.layer)
                         {
                             GipsXData xd = new GipsXData();
-                            if (xd.GetMainEntity(mainEnt, ref objektklasse, ref name, ref id, ref oidMainObject, trans))
+                            if (xd.GetMainEntity(mainEnt, out objektklasse, out name, out id, out oidMainObject, trans))
                             {
                                 selectParams.objektklasse = objektklasse;
                                 selectParams.name = name;
@@ -951,7 +951,7 @@ namespace Evdania.Gips
             int Id = -1;
 
             // Die Entities mit GIPS-ID holen.
-            if (xd.GetMainEntity(dbObject, ref objektklasse, ref name, ref Id, ref oidMainObject, trans))
+            if (xd.GetMainEntity(dbObject, out objektklasse, out name, out Id, out oidMainObject, trans))
             {
                 ganIt = new GefundenesNetzobjekt();
 
@@ -988,7 +988,7 @@ namespace Evdania.Gips
             int Id = -1;
 
             // Die Entities mit GIPS-ID holen.
-            if (xd.GetMainEntity(dbObject, ref objektklasse, ref name, ref Id, ref oidMainObject, trans))
+            if (xd.GetMainEntity(dbObject, out objektklasse, out name, out Id, out oidMainObject, trans))
             {
                 Gips7Classes gipsClass = Gips7Classes.UNDEF;
                 try

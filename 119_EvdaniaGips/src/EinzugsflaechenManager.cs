@@ -629,7 +629,7 @@ namespace Evdania.Gips
             string entName = null;
             int id = 0;
             GipsXData xd = new GipsXData();
-            bool isInUse = xd.GetMainEntity(eId, ref ok, ref entName, ref id, ref trId);
+            bool isInUse = xd.GetMainEntity(eId, out ok, out entName, out id, out trId);
 
             if (isInUse)
             {

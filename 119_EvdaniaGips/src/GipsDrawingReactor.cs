@@ -326,7 +326,7 @@ namespace Evdania.Gips
                         else if (ent is DBText || ent is MText)
                         {
                             var xdEntity = new TextZusatz();
-                            if (new GipsXData().ReadTextXD(ent, ref xdEntity))
+                            if (new GipsXData().ReadTextXD(ent, out xdEntity))
                             {
                                 newPos = e.Context.GrippedPoint;
                             }
@@ -382,7 +382,7 @@ namespace Evdania.Gips
                             else if (ent is DBText || ent is MText)
                             {
                                 var xdEntity = new TextZusatz();
-                                if (new GipsXData().ReadTextXD(ent, ref xdEntity))
+                                if (new GipsXData().ReadTextXD(ent, out xdEntity))
                                 {
                                     newPos = e.Context.GrippedPoint;
                                 }
@@ -1006,7 +1006,7 @@ namespace Evdania.Gips
                 // check all selected objects in oids
                 for (int idex = 0; idex < selectedObjects.Count && dbObject == null; idex++)
                 {
-                    dbObject = Evdania.Acad.DBTools.GetDBObjectAtPoint(trans, selectedObjects[idex], point, ref distance);
+                    dbObject = Evdania.Acad.DBTools.GetDBObjectAtPoint(trans, selectedObjects[idex], point, out distance);
                     distances.Add(distance);
                 }
 

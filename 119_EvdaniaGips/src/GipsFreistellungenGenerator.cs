@@ -239,7 +239,7 @@ namespace Evdania.Gips
             short labelNr = 0;
             TextZusatz textZusatz = new TextZusatz();
             GipsXData xData = new GipsXData();
-            if (xData.ReadTextXD(dboText, ref textZusatz))
+            if (xData.ReadTextXD(dboText, out textZusatz))
             {
                 result = true;
                 try

@@ -529,7 +529,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
                 short gipsNoTest = -1;
                 string name = null;
                 ObjectId mainOid = ObjectId.Null;
-                if (gipsXData.GetMainEntity(oid, ref gipsNoTest, ref name, ref id, ref mainOid) && gipsNoTest == gipsNo)
+                if (gipsXData.GetMainEntity(oid, out gipsNoTest, out name, out id, out mainOid) && gipsNoTest == gipsNo)
                 {
                     if (!retList.Contains(name))
                         retList.Add(name);
@@ -566,7 +566,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
                 short gipsNoTest = -1;
                 string name = null;
                 ObjectId mainOid = ObjectId.Null;
-                if (gipsXData.GetMainEntity(oid, ref gipsNoTest, ref name, ref id, ref mainOid) && gipsNoTest == gipsNo)
+                if (gipsXData.GetMainEntity(oid, out gipsNoTest, out name, out id, out mainOid) && gipsNoTest == gipsNo)
                 {
                     if (!retList.Contains(id))
                         retList.Add(id);

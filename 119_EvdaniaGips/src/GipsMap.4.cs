@@ -343,7 +343,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle,INetzansichtSelektion,
             string gipsClassLabel = null;
             ObjectId objectId = ObjectId.Null;
             // Only entities whose xdata names a main entity are resolved; the rest are skipped.
-            if (xdata.GetMainEntity(oid, ref gipsClassInd, ref gipsClassLabel, ref gipsId, ref objectId))
+            if (xdata.GetMainEntity(oid, out gipsClassInd, out gipsClassLabel, out gipsId, out objectId))
             {
                 // Several drawing entities can carry the same main entity id; the id list keeps
                 // the result to one model object per id.
@@ -371,7 +371,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle,INetzansichtSelektion,
         short gipsClassInd = -1;
         String gipsClassLabel = null;
         ObjectId objectId = ObjectId.Null;
-        if (xdata.GetMainEntity(oid, ref gipsClassInd, ref gipsClassLabel, ref gipsId, ref objectId))
+        if (xdata.GetMainEntity(oid, out gipsClassInd, out gipsClassLabel, out gipsId, out objectId))
         {
             // Null is returned when there is no xdata or the model object is not of type T.
             ret = Projekt.Daten.GetById<BusinessEntity>(gipsId) as T;

@@ -27,6 +27,7 @@ using System.Windows.Forms;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;
 
+using Exception = System.Exception;
 #endregion Using Directives
 
 namespace Evdania.Gips;

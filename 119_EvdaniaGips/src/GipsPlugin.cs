@@ -4,6 +4,7 @@ using Evdania.IO;
 using Evdania.ProgramManagement;
 using System;
 using System.Reflection;
+using Exception = System.Exception;
 
 namespace Evdania.Gips
 {

@@ -471,7 +471,7 @@ namespace Evdania.Gips
                 return null;
             }
 
-            if (xdata.GetMainEntity(ent, ref gipsNo, ref name, ref id, ref idMain, trans))
+            if (xdata.GetMainEntity(ent, out gipsNo, out name, out id, out idMain, trans))
             {
                 // Class numbers outside 0..27 are rejected before the cast to Gips7Classes. A
                 // known number without a case below also yields null.

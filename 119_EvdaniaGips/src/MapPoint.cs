@@ -1070,7 +1070,7 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
 
                 TextZusatz ztext = new();
 
-                if (new GipsXData().ReadTextXD(readableText, ref ztext))
+                if (new GipsXData().ReadTextXD(readableText, out ztext))
                 {
                     // Only writes when the colour differs, so unchanged texts stay open for read
                     // only.
@@ -1472,7 +1472,7 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
         {
             TextZusatz txtxd = new TextZusatz(0, 0, 0, false, false);
 
-            if (xData.ReadTextXD(readableEntity, ref txtxd))
+            if (xData.ReadTextXD(readableEntity, out txtxd))
             {
                 coloringPartNr = txtxd.ColoringPart;
             }

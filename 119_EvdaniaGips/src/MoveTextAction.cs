@@ -93,7 +93,7 @@ namespace Evdania.Gips
             ObjectId oidOwner = default(ObjectId);
 
             GipsXData gipsXData = new GipsXData();
-            if (gipsXData.GetMainEntity(dboText, ref oidOwner))
+            if (gipsXData.GetMainEntity(dboText, out oidOwner))
             {
                 var owningElement = gipsMap.GetElement<ModellObjektDO>(oidOwner);
 

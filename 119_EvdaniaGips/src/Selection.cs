@@ -278,7 +278,7 @@ namespace Evdania.Gips
 					rTabIndex = -1;
 					// The selected drawing entity is mapped through its GIPS extended data to the
 					// project object id. Entities without that data are skipped.
-					if (xdata.GetMainEntity(eid, ref rTabIndex, out etype, out tmp, out mainEntity))
+					if (xdata.GetMainEntity(eid, out rTabIndex, out etype, out tmp, out mainEntity))
 					{
 						T o = (map.Projekt.Daten.GetById(tmp)) as T;
 						// Several drawing entities can belong to one project object, so duplicates

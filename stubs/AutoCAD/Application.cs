@@ -100,6 +100,7 @@ namespace Autodesk.AutoCAD.EditorInput
     public class PromptPointResult : PromptResult
     {
         internal PromptPointResult(PromptStatus status, Point3d value) : base(status, null) { Value = value; }
+        internal PromptPointResult(PromptStatus status, Point3d value, string keyword) : base(status, keyword) { Value = value; }
         public Point3d Value { get; }
     }
 

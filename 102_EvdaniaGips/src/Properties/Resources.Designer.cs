@@ -23,6 +23,13 @@ namespace Evdania.Gips.Acad.Properties {
             set { resourceCulture = value; }
         }
 
+        internal static string Ende => ResourceManager.GetString("Ende", resourceCulture);
+        internal static string Endpunkt => ResourceManager.GetString("Endpunkt", resourceCulture);
+        internal static string NaechstenPunktAngeben => ResourceManager.GetString("NaechstenPunktAngeben", resourceCulture);
+        internal static string oder => ResourceManager.GetString("oder", resourceCulture);
+        internal static string Schliessen => ResourceManager.GetString("Schliessen", resourceCulture);
+        internal static string StartpunktAngeben => ResourceManager.GetString("StartpunktAngeben", resourceCulture);
+        internal static string Zurueck => ResourceManager.GetString("Zurueck", resourceCulture);
         internal static string EsKonntenNichtAlleObjekteGeloeschtWerden => ResourceManager.GetString("EsKonntenNichtAlleObjekteGeloeschtWerden", resourceCulture);
         internal static string Layer => ResourceManager.GetString("Layer", resourceCulture);
         internal static string LayerKonnteNichtGeloeschtWerden => ResourceManager.GetString("LayerKonnteNichtGeloeschtWerden", resourceCulture);

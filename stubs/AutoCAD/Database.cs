@@ -129,8 +129,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
             ObjectId id = new ObjectId(this, nextHandle++);
             objects[id.Handle.Value] = obj;
             obj.ObjectId = id;
+            ObjectAppended?.Invoke(this, new ObjectEventArgs(obj));
             return id;
         }
+
+        /// <summary>An object was added to the drawing (for 101's SymbolNamesManager, built into 102).</summary>
+        public event ObjectEventHandler ObjectAppended;
 
         internal bool Contains(ObjectId id) => objects.ContainsKey(id.Handle.Value);
 

@@ -147,3 +147,48 @@ namespace Evdania.Tests.P102
         }
     }
 }
+
+namespace Evdania.Tests.P102
+{
+    /// <summary>
+    /// 101's SymbolNamesManager as the AutoCAD build compiles it: a layer added to the watched drawing announces its
+    /// table, whose names then hold it (the block names leave out the default model space); a drawing no longer
+    /// watched announces nothing.
+    /// </summary>
+    [Collection("P102")]
+    public class SymbolNamesManagerTests
+    {
+        private static void AddLayer(Database db, string name)
+        {
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                LayerTable layers = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForWrite);
+                var layer = new LayerTableRecord { Name = name };
+                layers.Add(layer);
+                tr.AddNewlyCreatedDBObject(layer, true);
+                tr.Commit();
+            }
+        }
+
+        [Fact]
+        public void Neuer_Layer_meldet_seine_Tabelle_und_steht_in_ihren_Namen()
+        {
+            Database db = new Database();
+            var manager = new SymbolNamesManager(db);
+            var gemeldet = new System.Collections.Generic.List<ObjectId>();
+            manager.SymbolNamesChanged += (s, e) => gemeldet.Add(e.ObjectID);
+            manager.AcadDatabase = db;
+
+            AddLayer(db, "GIPS_Schacht");
+
+            Assert.Equal(new[] { db.LayerTableId }, gemeldet.Distinct());
+            Assert.Equal(new[] { "0", "GIPS_Schacht" }, manager.GetNamesList(db.LayerTableId));
+            Assert.DoesNotContain(BlockTableRecord.ModelSpace, manager.GetNamesList(db.BlockTableId));
+
+            gemeldet.Clear();
+            manager.AcadDatabase = null;
+            AddLayer(db, "GIPS_Haltung");
+            Assert.Empty(gemeldet);
+        }
+    }
+}

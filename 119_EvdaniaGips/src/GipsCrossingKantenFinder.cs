@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Autodesk.AutoCAD.Geometry;
 using System.Windows.Forms;
 using System.Windows.Media.Media3D;

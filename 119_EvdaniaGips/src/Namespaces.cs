@@ -80,6 +80,7 @@ namespace Evdania.Gips.UI.Valves { }
 namespace Evdania.Gips.UI.ViewModel.Settings { }
 namespace Evdania.Gips.UI.ViewModel.ViewModelUtils { }
 namespace Evdania.Gips.UI.Wizards { }
+namespace Evdania.Gips.UI.Wpf.ColorPicker { }
 namespace Evdania.Gips.Uml { }
 namespace Evdania.Gips.Utilities { }
 namespace Evdania.Gis.Base.Geom { }

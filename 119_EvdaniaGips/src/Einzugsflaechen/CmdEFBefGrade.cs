@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
 using Evdania.Extran.DataAccess.DataAccessUnits;
-using Evdania.Gips.Gips;
 using Evdania.UiControls;
 using Process = Evdania.IO.Logger.Process;
 using Evdania.Acad.Std;

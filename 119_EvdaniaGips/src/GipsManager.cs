@@ -1,7 +1,7 @@
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.DatabaseServices;
-using Drawing = Evdania.Acad.Std.Drawing;
+using Drawing = Evdania.Gips.Drawing;
 using Evdania.Acad;
 using ResultWrapper = Evdania.Gui.Controls.ResultWrapper;
 using Evdania.Gips.Acad;

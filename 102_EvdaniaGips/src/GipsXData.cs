@@ -1394,7 +1394,7 @@ public class GipsXData
                                   , Func<GipsXData, bool> pread
                                   , bool oneEnough
                                   , List<string> listNames
-                                  , List<ObjectId> listOids)
+                                  , List<ObjectId> listOids = null)
   {
     bool res = false;
 

@@ -25,6 +25,39 @@ namespace Autodesk.AutoCAD.Windows
         public System.Windows.Size DeviceIndependentSize => new System.Windows.Size(Size.Width, Size.Height);
     }
 
+    /// <summary>The host's colour dialog: here the Windows Forms colour dialog, its choice as a true colour (an index
+    /// colour when it is one of the 255 the index table holds).</summary>
+    public class ColorDialog
+    {
+        public enum ColorTabs { ACITab = 1, TrueColorTab = 2, ColorBookTab = 4 }
+
+        public Autodesk.AutoCAD.Colors.Color Color { get; set; } = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, 7);
+        public bool IncludeByBlockByLayer { get; set; } = true;
+        public ColorTabs Tabs { get; private set; } = ColorTabs.ACITab | ColorTabs.TrueColorTab | ColorTabs.ColorBookTab;
+
+        public void SetDialogTabs(ColorTabs tabs) { Tabs = tabs; }
+
+        public System.Windows.Forms.DialogResult ShowDialog()
+        {
+            using (var dialog = new System.Windows.Forms.ColorDialog { FullOpen = (Tabs & ColorTabs.TrueColorTab) != 0 })
+            {
+                if (Color != null)
+                    dialog.Color = Color.IsByColor ? Color.ColorValue
+                        : Color.ColorIndex >= 1 && Color.ColorIndex <= 255 ? Autodesk.AutoCAD.Colors.EntityColor.AciToRgb(Color.ColorIndex) : dialog.Color;
+                System.Windows.Forms.DialogResult result = dialog.ShowDialog();
+                if (result == System.Windows.Forms.DialogResult.OK)
+                {
+                    // With the true-colour tab the colour is taken as chosen; with the index tab only, the nearest index colour.
+                    Color = (Tabs & ColorTabs.TrueColorTab) != 0
+                        ? Autodesk.AutoCAD.Colors.Color.FromColor(dialog.Color)
+                        : Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci,
+                            Autodesk.AutoCAD.Colors.EntityColor.LookUpAci(dialog.Color.R, dialog.Color.G, dialog.Color.B));
+                }
+                return result;
+            }
+        }
+    }
+
     public static class WindowExtension
     {
         public static System.Drawing.Point GetLocation(Window window) => window.Location;
@@ -279,6 +312,12 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         private readonly List<Type> allowed = new List<Type>();
         public PromptEntityOptions(string message) : base(message) { }
+        /// <summary>The message with the keywords in brackets, and the keywords' global names (separated by spaces).</summary>
+        public PromptEntityOptions(string messageAndKeywords, string globalKeywords) : base(messageAndKeywords)
+        {
+            foreach (string k in globalKeywords.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                Keywords.Add(k);
+        }
         public KeywordCollection Keywords { get; } = new KeywordCollection();
         public string RejectMessage { get; private set; }
         public bool AllowObjectOnLockedLayer { get; set; }

@@ -44,7 +44,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>The enclosed area of a closed curve (shoelace formula), 0 for an open one.</summary>
         public double Area => IsClosedCurve ? Math.Abs(Region.SignedArea(Points)) : 0;
 
-        public Extents3d GeometricExtents
+        public override Extents3d GeometricExtents
         {
             get
             {

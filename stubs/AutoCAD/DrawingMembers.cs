@@ -67,6 +67,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
             Transparency = other.Transparency;
         }
 
+        /// <summary>The box around the entity (from its Bounds); an entity without extents is an error, as in the host.</summary>
+        public virtual Extents3d GeometricExtents => Bounds ?? throw new Runtime.Exception(Runtime.ErrorStatus.NullExtents, "eNullExtents");
+
         /// <summary>Asks the display to redraw the entity; the stand-in draws nothing.</summary>
         public void RecordGraphicsModified(bool setModified) { }
     }
@@ -234,7 +237,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public double Oblique { get; set; }
         /// <summary>The box of the text, measured as the graphics interface measures it in the text's height.</summary>
-        public Extents3d GeometricExtents
+        public override Extents3d GeometricExtents
         {
             get
             {
@@ -280,7 +283,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return pts;
         }
 
-        public Extents3d GeometricExtents
+        public override Extents3d GeometricExtents
         {
             get
             {
@@ -294,6 +297,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public partial class MPolygon
     {
+        /// <summary>Adds the outline of a closed polyline (its vertices and bulges) as a loop.</summary>
+        public void AppendLoopFromBoundary(Polyline boundary, bool excludeCrossing, double tolerance)
+        {
+            MPolygonLoop loop = new MPolygonLoop();
+            for (int i = 0; i < boundary.NumberOfVertices; i++)
+                loop.Add(new BulgeVertex(boundary.GetPoint2dAt(i), boundary.GetBulgeAt(i)));
+            AppendMPolygonLoop(loop, excludeCrossing, tolerance);
+        }
+
         public Color PatternColor { get; set; }
         public double PatternAngle { get; set; }
         public double PatternScale { get; set; } = 1.0;
@@ -301,7 +313,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool PatternDouble { get; set; }
 
         /// <summary>The box around all loops; an MPolygon without loops has none.</summary>
-        public Extents3d GeometricExtents
+        public override Extents3d GeometricExtents
         {
             get
             {

@@ -152,6 +152,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public HatchPatternType PatternType { get; private set; }
         public int NumberOfLoops => loops.Count;
         public bool IsEvaluated { get; private set; }
+        /// <summary>Whether the pattern is the solid fill.</summary>
+        public bool IsSolidFill => string.Equals(PatternName, "SOLID", StringComparison.OrdinalIgnoreCase);
 
         public void SetHatchPattern(HatchPatternType patternType, string patternName)
         {
@@ -212,5 +214,62 @@ namespace Autodesk.AutoCAD.Colors
         public byte Blue { get; }
         public bool IsByLayer => ColorMethod == ColorMethod.ByLayer;
         public bool IsByAci => ColorMethod == ColorMethod.ByAci;
+
+        /// <summary>The RGB of an index colour: 1 to 9 the standard ones, 10 to 249 by hue (24 steps of 15°) with five
+        /// brightnesses, full or half saturation, 250 to 255 greys.</summary>
+        public static System.Drawing.Color AciToRgb(short index)
+        {
+            switch (index)
+            {
+                case 1: return System.Drawing.Color.FromArgb(255, 0, 0);
+                case 2: return System.Drawing.Color.FromArgb(255, 255, 0);
+                case 3: return System.Drawing.Color.FromArgb(0, 255, 0);
+                case 4: return System.Drawing.Color.FromArgb(0, 255, 255);
+                case 5: return System.Drawing.Color.FromArgb(0, 0, 255);
+                case 6: return System.Drawing.Color.FromArgb(255, 0, 255);
+                case 7: return System.Drawing.Color.FromArgb(255, 255, 255);
+                case 8: return System.Drawing.Color.FromArgb(128, 128, 128);
+                case 9: return System.Drawing.Color.FromArgb(192, 192, 192);
+            }
+            if (index >= 250 && index <= 255)
+            {
+                int[] greys = { 51, 80, 105, 130, 190, 255 };
+                int g = greys[index - 250];
+                return System.Drawing.Color.FromArgb(g, g, g);
+            }
+            if (index < 10 || index > 249)
+                throw new ArgumentOutOfRangeException(nameof(index));
+            double hue = (index / 10 - 1) * 15.0;
+            int sub = index % 10;
+            double[] values = { 1.0, 1.0, 0.8, 0.8, 0.6, 0.6, 0.5, 0.5, 0.3, 0.3 };
+            double v = values[sub], sat = sub % 2 == 0 ? 1.0 : 0.5;
+            double c = v * sat, x = c * (1 - Math.Abs(hue / 60.0 % 2 - 1)), m = v - c;
+            double r, gr, b;
+            if (hue < 60) { r = c; gr = x; b = 0; }
+            else if (hue < 120) { r = x; gr = c; b = 0; }
+            else if (hue < 180) { r = 0; gr = c; b = x; }
+            else if (hue < 240) { r = 0; gr = x; b = c; }
+            else if (hue < 300) { r = x; gr = 0; b = c; }
+            else { r = c; gr = 0; b = x; }
+            return System.Drawing.Color.FromArgb((int)Math.Round((r + m) * 255), (int)Math.Round((gr + m) * 255), (int)Math.Round((b + m) * 255));
+        }
+
+        /// <summary>The index colour nearest to an RGB colour.</summary>
+        public static short LookUpAci(byte red, byte green, byte blue)
+        {
+            short best = 7;
+            double bestDist = double.MaxValue;
+            for (short i = 1; i <= 255; i++)
+            {
+                System.Drawing.Color c = AciToRgb(i);
+                double d = (c.R - red) * (c.R - red) + (c.G - green) * (c.G - green) + (c.B - blue) * (c.B - blue);
+                if (d < bestDist)
+                {
+                    bestDist = d;
+                    best = i;
+                }
+            }
+            return best;
+        }
     }
 }

@@ -63,8 +63,8 @@ namespace Autodesk.AutoCAD.Colors
         private System.Drawing.Color rgb;
         public bool IsByAci => ColorMethod == ColorMethod.ByAci;
         public bool IsByColor => ColorMethod == ColorMethod.ByColor;
-        /// <summary>The true colour; a colour by index gives no RGB value here (the host's palette is not in the stand-in).</summary>
-        public System.Drawing.Color ColorValue => rgb;
+        /// <summary>The true colour; a colour by index gives its RGB from the index table (EntityColor.AciToRgb).</summary>
+        public System.Drawing.Color ColorValue => IsByAci && ColorIndex >= 1 && ColorIndex <= 255 ? EntityColor.AciToRgb(ColorIndex) : rgb;
         public static Color FromColorIndex(ColorMethod method, short index) => new Color(method, index);
         public static Color FromColor(System.Drawing.Color value) => new Color(ColorMethod.ByColor, 0) { rgb = value };
     }

@@ -1,9 +1,7 @@
 using Teigha.Geometry;
-using Evdania.Gips.Entity;
-using Evdania.Gips.Xml;
-using Evdania.Gips.XmlRoot;
-using Evdania.Gui.Wpf;
-using Evdania.Gui.Wpf.Windows;
+using evdania.Gui.Wpf;
+using evdania.Gui.Wpf.Windows;
+using Evdania.Gui.Controls;
 using NetTopologySuite.Geometries;
 using System;
 using Evdania.Extran.Data.DataObjects;

@@ -254,6 +254,11 @@ namespace Autodesk.AutoCAD.Geometry
 
     public partial struct Vector3d
     {
+        /// <summary>Equal within the global tolerance, as the host compares vectors.</summary>
+        public static bool operator ==(Vector3d a, Vector3d b) => (a - b).Length <= Tolerance.Global.EqualVector;
+        public static bool operator !=(Vector3d a, Vector3d b) => !(a == b);
+        public override bool Equals(object obj) => obj is Vector3d v && v.X == X && v.Y == Y && v.Z == Z;
+        public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 397) ^ (Z.GetHashCode() * 7919);
         public Vector3d MultiplyBy(double f) => this * f;
         public Vector3d DivideBy(double f) => this / f;
         public double LengthSqrd => X * X + Y * Y + Z * Z;

@@ -89,8 +89,27 @@ namespace Autodesk.AutoCAD.EditorInput
         public Entity Entity { get; }
     }
 
+    /// <summary>What a drag of a selection asks for each cursor point: the transformation that shows the selection there.</summary>
+    public delegate SamplerStatus DragCallback(Point3d current, ref Matrix3d transformation);
+
     public partial class Editor
     {
+        /// <summary>Drags a selection: the user's next point (from Input) goes to the callback, which gives the
+        /// transformation the host would show the selection with (the stand-in shows nothing and moves nothing); the
+        /// point is the result. Anything else in Input cancels, as Esc does.</summary>
+        public PromptPointResult Drag(SelectionSet selection, string message, DragCallback callback)
+        {
+            Messages.Append(message);
+            if (Input.Count == 0 || !(Input.Peek() is Point3d point))
+                return new PromptPointResult(PromptStatus.Cancel, default(Point3d));
+            Input.Dequeue();
+            Matrix3d transformation = Matrix3d.Identity;
+            IsDragging = true;
+            SamplerStatus status = callback(point, ref transformation);
+            IsDragging = false;
+            return new PromptPointResult(status == SamplerStatus.Cancel ? PromptStatus.Cancel : PromptStatus.OK, point);
+        }
+
         /// <summary>The user coordinate system; the stand-in's is the world's.</summary>
         public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
 

@@ -246,7 +246,7 @@ namespace Evdania.Gips
       }
       // FILEDIA is set back to 1 on every path, whether or not a project was opened, so later
       // commands show their file dialogs again.
-      Acad.SetSystemVariable("FILEDIA", 1);
+      Autodesk.AutoCAD.ApplicationServices.Application.SetSystemVariable("FILEDIA", 1);
     }
 
     /// <summary>

@@ -259,19 +259,19 @@ namespace Evdania.Gips.LangzeitThemenplan.controls
 
     private void cmboSchriftstil_SelectedIndexChanged(object sender, EventArgs e)
     {
-      Acad.SchriftstilComboBox cmboSchriftstil = sender as Acad.SchriftstilComboBox;
+      Evdania.Acad.SchriftstilComboBox cmboSchriftstil = sender as Evdania.Acad.SchriftstilComboBox;
       _beschriftung.Schriftstil = cmboSchriftstil.SelectedItem.ToString();
     }
 
     private void cmboBeschriftungsLayer_SelectedIndexChanged(object sender, EventArgs e)
     {
-      Acad.LayerComboBox cmboLayer = sender as Acad.LayerComboBox;
+      Evdania.Acad.LayerComboBox cmboLayer = sender as Evdania.Acad.LayerComboBox;
       _beschriftung.LayerName = cmboLayer.SelectedItem.ToString();
     }
 
     private void gruppenComboBox2_SelectedIndexChanged(object sender, EventArgs e)
     {
-      _beschriftung.Gruppe = ((Acad.GruppenComboBox)sender).SelectedItem.ToString();
+      _beschriftung.Gruppe = ((Evdania.Acad.GruppenComboBox)sender).SelectedItem.ToString();
     }
 
     private void groupBox5_Enter(object sender, EventArgs e)

@@ -47,7 +47,7 @@ namespace System.Windows
     }
 
     /// <summary>WPF's message box, handed on to the Windows Forms one (same values of buttons, icons and results).</summary>
-    public static class MessageBox
+    public static partial class MessageBox
     {
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
         {

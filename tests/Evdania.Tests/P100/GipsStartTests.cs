@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using Gips.Start;
 using Microsoft.Win32;
@@ -7,9 +8,10 @@ using Xunit;
 namespace Evdania.Tests.P100
 {
     /// <summary>
-    /// The launcher's headless jobs (its window is WPF, which Mono lacks): the per-machine configuration, an
-    /// installed host found through its registry entry (a key the test makes, pointing at a host script the
-    /// test makes), the start script written for a drawing, and the stored default host (/s).
+    /// The launcher's jobs (it runs beside the WPF stand-ins of stubs/WpfMono; its window is not shown): the per-machine
+    /// configuration, an installed host found through its registry entry (a key the test makes, pointing at a folder
+    /// the test makes), the start script gips.exe writes for a drawing and hands to the host, and the stored default
+    /// host (/s).
     /// </summary>
     public class GipsStartTests : IDisposable
     {
@@ -36,10 +38,6 @@ namespace Evdania.Tests.P100
                 "</Versions></Acad></Autodesk></Gipsstartdefinition>");
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(RegPath))
                 key.SetValue("AcadLocation", dir);
-            // Config's reading calls into Program (for an entry with a Language), and Program holds the WPF window,
-            // whose type Mono cannot load: the first read fails as Mono compiles it, later reads run without that call.
-            try { new Config(); }
-            catch (TypeLoadException) { }
         }
 
         private static string Version(string name, string nickname, string regPath) =>
@@ -61,8 +59,6 @@ namespace Evdania.Tests.P100
         /// The start reads the hosts of the configuration: every visible one is listed for the window, only the one
         /// whose registry entry exists is installed, with its folder from the registry, its parameters, the GIPS
         /// library beside gips.exe and its start commands; it is startable once its program file is there.
-        /// (StartGips.Run, which writes the script from these, cannot load under Mono: it first closes the WPF
-        /// window that Program holds.)
         /// </summary>
         [Fact]
         public void Start_findet_den_installierten_Host_ueber_die_Registrierung()
@@ -79,6 +75,58 @@ namespace Evdania.Tests.P100
             Assert.Equal(new[] { Path.Combine(System.Windows.Forms.Application.StartupPath, @"AutoCAD\Evdania.Gips.dll") }, acad.GipsLibarys);
             Assert.Equal(new[] { "gips_start" }, acad.StartCommands);
             Assert.True(acad.IsStartable);
+        }
+
+        /// <summary>
+        /// gips.exe &lt;drawing&gt; with a stored default host: gips.exe writes the start script (the GIPS library loaded,
+        /// the start commands, then the drawing handed to GIPS with its backslashes doubled for the LISP string) and
+        /// starts the host's program with the parameters and /b and the script. The host's program is a stand-in the
+        /// test makes (acad.exe, a shell script that keeps what it is given); the script is gone when it has ended.
+        /// </summary>
+        [Fact]
+        public void Start_mit_Zeichnung_schreibt_das_Startskript_fuer_den_Host()
+        {
+            string host = Path.Combine(dir, "acad.exe");
+            File.WriteAllText(host, "#!/bin/sh\nprintf '%s\\n' \"$@\" > args.txt\nfor a in \"$@\"; do s=\"$a\"; done\ncp \"$s\" script.txt\n");
+            Assert.Equal(0, Run("/bin/chmod", $"+x \"{host}\""));
+            File.WriteAllText(Path.Combine(dir, "plan.dwg"), "");
+            Assert.True(new Config().SetStart("ACADTEST"));
+
+            string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "..", "..", "..", "..", "100_GipsStart", "bin", "Debug", "gips.exe"));
+            // A Windows-style path (MONO_IOMAP finds the file) shows the doubling of the backslashes.
+            Assert.Equal(0, Run("mono", $"\"{exe}\" \"{dir}\\plan.dwg\""));
+
+            string gips = Path.Combine(Path.GetDirectoryName(exe), @"AutoCAD\Evdania.Gips.dll");
+            Assert.Equal(new[]
+            {
+                $"_NETLOAD \"{gips}\"",
+                "gips_start",
+                $"(c:gips_setdirectfile \"{dir}\\\\plan.dwg\")",
+                "gips_opendirect",
+            }, File.ReadAllLines(Path.Combine(dir, "script.txt")));
+            string[] args = File.ReadAllLines(Path.Combine(dir, "args.txt"));
+            Assert.Equal(new[] { "/nologo", "/b", Path.Combine(dir, "tmp", Path.GetFileNameWithoutExtension(args[2]) + ".scr") }, args);
+            Assert.False(File.Exists(args[2]));
+        }
+
+        /// <summary>Runs a program in the test's folder (its temporary files in tmp/ there) and gives its exit code.</summary>
+        private int Run(string program, string arguments)
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "tmp"));
+            var psi = new ProcessStartInfo(program, arguments) { UseShellExecute = false, WorkingDirectory = dir };
+            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            psi.EnvironmentVariables["TMPDIR"] = Path.Combine(dir, "tmp");
+            using (Process p = Process.Start(psi))
+            {
+                if (!p.WaitForExit(60000))
+                {
+                    p.Kill();
+                    p.WaitForExit(10000);
+                    Assert.Fail(program + " did not end within a minute.");
+                }
+                return p.ExitCode;
+            }
         }
 
         /// <summary>

@@ -81,13 +81,14 @@ namespace Evdania.Tests.P100
         /// gips.exe &lt;drawing&gt; with a stored default host: gips.exe writes the start script (the GIPS library loaded,
         /// the start commands, then the drawing handed to GIPS with its backslashes doubled for the LISP string) and
         /// starts the host's program with the parameters and /b and the script. The host's program is a stand-in the
-        /// test makes (acad.exe, a shell script that keeps what it is given); the script is gone when it has ended.
+        /// test makes (acad.exe, a shell script that keeps what it is given, then stays open a moment as a host does:
+        /// gips.exe first waits for it to be idle, which fails for a host already ended); the script is gone when it has ended.
         /// </summary>
         [Fact]
         public void Start_mit_Zeichnung_schreibt_das_Startskript_fuer_den_Host()
         {
             string host = Path.Combine(dir, "acad.exe");
-            File.WriteAllText(host, "#!/bin/sh\nprintf '%s\\n' \"$@\" > args.txt\nfor a in \"$@\"; do s=\"$a\"; done\ncp \"$s\" script.txt\n");
+            File.WriteAllText(host, "#!/bin/sh\nprintf '%s\\n' \"$@\" > args.txt\nfor a in \"$@\"; do s=\"$a\"; done\ncp \"$s\" script.txt\nsleep 2\n");
             Assert.Equal(0, Run("/bin/chmod", $"+x \"{host}\""));
             File.WriteAllText(Path.Combine(dir, "plan.dwg"), "");
             Assert.True(new Config().SetStart("ACADTEST"));

@@ -22,41 +22,41 @@ namespace Evdania.Gips
     }
 
     /// <summary>
-    /// Maps the GIPS attachment to the AutoCAD one. Auto and any unknown value both become
+    /// Maps the GIPS attachment to the AutoCAD one. Standardwert and any unknown value both become
     /// TopCenter.
     /// </summary>
     public static AttachmentPoint MTextAttachment(EGipsMTextAttachment gipsMTextAttachment)
     {
       switch (gipsMTextAttachment)
       {
-        case EGipsMTextAttachment.Auto:
+        case EGipsMTextAttachment.Standardwert:
           return AttachmentPoint.TopCenter;
 
-        case EGipsMTextAttachment.BottomCenter:
+        case EGipsMTextAttachment.UntenZentr:
           return AttachmentPoint.BottomCenter;
 
-        case EGipsMTextAttachment.BottomLeft:
+        case EGipsMTextAttachment.UntenLinks:
           return AttachmentPoint.BottomLeft;
 
-        case EGipsMTextAttachment.BottomRight:
+        case EGipsMTextAttachment.UntenRechts:
           return AttachmentPoint.BottomRight;
 
-        case EGipsMTextAttachment.MiddleCenter:
+        case EGipsMTextAttachment.MitteZentr:
           return AttachmentPoint.MiddleCenter;
 
-        case EGipsMTextAttachment.MiddleLeft:
+        case EGipsMTextAttachment.MitteLinks:
           return AttachmentPoint.MiddleLeft;
 
-        case EGipsMTextAttachment.MiddleRight:
+        case EGipsMTextAttachment.MitteRechts:
           return AttachmentPoint.MiddleRight;
 
-        case EGipsMTextAttachment.TopCenter:
+        case EGipsMTextAttachment.ObenZentr:
           return AttachmentPoint.TopCenter;
 
-        case EGipsMTextAttachment.TopLeft:
+        case EGipsMTextAttachment.ObenLinks:
           return AttachmentPoint.TopLeft;
 
-        case EGipsMTextAttachment.TopRight:
+        case EGipsMTextAttachment.ObenRechts:
           return AttachmentPoint.TopRight;
 
         default:
@@ -66,41 +66,41 @@ namespace Evdania.Gips
 
     /// <summary>
     /// This is the reverse mapping. AutoCAD points with no GIPS counterpart, such as the baseline
-    /// ones, become Auto, so Auto→TopCenter→TopCenter does not round-trip back to Auto.
+    /// ones, become Standardwert, so Standardwert→TopCenter→ObenZentr does not round-trip back.
     /// </summary>
     public static EGipsMTextAttachment GipsMTextAttachment(AttachmentPoint attachment)
     {
       switch (attachment)
       {
         case AttachmentPoint.BottomCenter:
-          return EGipsMTextAttachment.BottomCenter;
+          return EGipsMTextAttachment.UntenZentr;
 
         case AttachmentPoint.BottomLeft:
-          return EGipsMTextAttachment.BottomLeft;
+          return EGipsMTextAttachment.UntenLinks;
 
         case AttachmentPoint.BottomRight:
-          return EGipsMTextAttachment.BottomRight;
+          return EGipsMTextAttachment.UntenRechts;
 
         case AttachmentPoint.MiddleCenter:
-          return EGipsMTextAttachment.MiddleCenter;
+          return EGipsMTextAttachment.MitteZentr;
 
         case AttachmentPoint.MiddleLeft:
-          return EGipsMTextAttachment.MiddleLeft;
+          return EGipsMTextAttachment.MitteLinks;
 
         case AttachmentPoint.MiddleRight:
-          return EGipsMTextAttachment.MiddleRight;
+          return EGipsMTextAttachment.MitteRechts;
 
         case AttachmentPoint.TopCenter:
-          return EGipsMTextAttachment.TopCenter;
+          return EGipsMTextAttachment.ObenZentr;
 
         case AttachmentPoint.TopLeft:
-          return EGipsMTextAttachment.TopLeft;
+          return EGipsMTextAttachment.ObenLinks;
 
         case AttachmentPoint.TopRight:
-          return EGipsMTextAttachment.TopRight;
+          return EGipsMTextAttachment.ObenRechts;
 
         default:
-          return EGipsMTextAttachment.Auto;
+          return EGipsMTextAttachment.Standardwert;
       }
     }
     #endregion

@@ -276,7 +276,7 @@ namespace Evdania.Gips
       labelConfigFlaechen.ColoringPart = EGipsColoringPart.All;
       labelConfigFlaechen.Layer = strLayer + GipsLayer.Postfix_INFO;
       labelConfigFlaechen.IsMText = true;
-      labelConfigFlaechen.MTPAttachment = EGipsMTextAttachment.LT;
+      labelConfigFlaechen.MTPAttachment = EGipsMTextAttachment.ObenLinks;
       labelConfigFlaechen.MTPBackgroundFill = true;
       // Background colour 75 and scale factor 1.2 are fixed defaults for every area Infobox.
       labelConfigFlaechen.MTPBackgroundFillColor = new short?((short) 75);

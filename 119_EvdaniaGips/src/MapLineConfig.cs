@@ -371,7 +371,7 @@ namespace Evdania.Gips
 
 			label_config.Layer = strLayer+GipsLayer.Postfix_NAME;
             label_config.IsMText =  false;
-            label_config.TPAttachment = EGipsTextAttachment.BottomLeft;
+            label_config.TPAttachment = EGipsTextAttachment.UntenLinks;
             label_config.TPHeight = 1.5;
             // The text style is the layer name with the GIPS prefix removed. For example,
             // Praefix_GIPS + "Haltung" gives the style "Haltung". For a null or blank layer, the
@@ -399,7 +399,7 @@ namespace Evdania.Gips
 
 			label_config.Layer = strLayer+GipsLayer.Postfix_TEXT1;
             label_config.IsMText =  false;
-            label_config.TPAttachment = EGipsTextAttachment.BottomCenter;
+            label_config.TPAttachment = EGipsTextAttachment.UntenZentr;
             label_config.TPHeight = 1.0;
             if (!string.IsNullOrWhiteSpace(strLayer))
                 label_config.TPTextStyle = strLayer.Replace(GipsLayer.Praefix_GIPS, "");
@@ -429,7 +429,7 @@ namespace Evdania.Gips
 
             label_config2.Layer=strLayer+GipsLayer.Postfix_TEXT2;
 		    label_config2.IsMText =  false;
-		    label_config2.TPAttachment =  EGipsTextAttachment.BottomCenter;
+		    label_config2.TPAttachment =  EGipsTextAttachment.UntenZentr;
 		    label_config2.TPHeight = 1.0;
             if (!string.IsNullOrWhiteSpace(strLayer))
                 label_config2.TPTextStyle = strLayer.Replace(GipsLayer.Praefix_GIPS, "");
@@ -482,7 +482,7 @@ namespace Evdania.Gips
 
             labelConfigFlaechen.Layer = strLayer + GipsLayer.Postfix_INFO;
             labelConfigFlaechen.IsMText = true;
-            labelConfigFlaechen.MTPAttachment = EGipsMTextAttachment.Automatic;
+            labelConfigFlaechen.MTPAttachment = EGipsMTextAttachment.Standardwert;
             labelConfigFlaechen.MTPBackgroundFill = true;
             labelConfigFlaechen.MTPBackgroundFillColor = (short)75;
             if (!string.IsNullOrWhiteSpace(strLayer))
@@ -532,7 +532,7 @@ namespace Evdania.Gips
 
             labelConfig.Layer = strLayer + GipsLayer.Postfix_SOHLHOEHE;
             labelConfig.IsMText = false;
-            labelConfig.TPAttachment = EGipsTextAttachment.Automatic;
+            labelConfig.TPAttachment = EGipsTextAttachment.Standardwert;
             labelConfig.TPHeight = 1.0;
             if (!string.IsNullOrWhiteSpace(strLayer))
                 labelConfig.TPTextStyle = strLayer.Replace(GipsLayer.Praefix_GIPS, "");
@@ -594,7 +594,7 @@ namespace Evdania.Gips
 
             label_config.Layer = strLayer + GipsLayer.Postfix_NAME;
             label_config.IsMText = false;
-            label_config.TPAttachment = EGipsTextAttachment.BottomLeft;
+            label_config.TPAttachment = EGipsTextAttachment.UntenLinks;
             label_config.TPHeight = 1.5;
             if (!string.IsNullOrWhiteSpace(strLayer))
                 label_config.TPTextStyle = strLayer.Replace(GipsLayer.Praefix_GIPS, "");
@@ -619,7 +619,7 @@ namespace Evdania.Gips
 
             label_config2.Layer = strLayer + GipsLayer.Postfix_TEXT1;
             label_config2.IsMText = false;
-            label_config2.TPAttachment = EGipsTextAttachment.BottomCenter;
+            label_config2.TPAttachment = EGipsTextAttachment.UntenZentr;
             label_config2.TPHeight = 1.0;
             if (!string.IsNullOrWhiteSpace(strLayer))
                 label_config2.TPTextStyle = strLayer.Replace(GipsLayer.Praefix_GIPS, "");

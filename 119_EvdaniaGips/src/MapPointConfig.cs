@@ -360,7 +360,7 @@ namespace Evdania.Gips
                 labelConfigurationDO.ContentType = "name";
                 labelConfigurationDO.Layer = strLayer + GipsLayer.Postfix_NAME;
                 labelConfigurationDO.IsMText = false;
-                labelConfigurationDO.TPAttachment = EGipsTextAttachment.MiddleLeft;
+                labelConfigurationDO.TPAttachment = EGipsTextAttachment.MitteLinks;
                 labelConfigurationDO.TPHeight = 1.5;
                 // The text style is named after the layer without the GIPS prefix, e.g. layer
                 // "GIPS_KS" gives style "KS". It is left unset for an empty or blank layer.
@@ -388,7 +388,7 @@ namespace Evdania.Gips
                 labelConfigurationDO1.ContentType = "label1";
                 labelConfigurationDO1.Layer = strLayer + GipsLayer.Postfix_TEXT1;
                 labelConfigurationDO1.IsMText = false;
-                labelConfigurationDO1.TPAttachment = EGipsTextAttachment.MiddleLeft;
+                labelConfigurationDO1.TPAttachment = EGipsTextAttachment.MitteLinks;
                 labelConfigurationDO1.TPHeight = 1.0;
                 if (!string.IsNullOrWhiteSpace(strLayer))
                 {
@@ -446,7 +446,7 @@ namespace Evdania.Gips
                     labelConfigurationDO2.ContentType = "label2";
                     labelConfigurationDO2.Layer = strLayer + GipsLayer.Postfix_TEXT2;
                     labelConfigurationDO2.IsMText = false;
-                    labelConfigurationDO2.TPAttachment = EGipsTextAttachment.MiddleLeft;
+                    labelConfigurationDO2.TPAttachment = EGipsTextAttachment.MitteLinks;
                     labelConfigurationDO2.TPHeight = 1.0;
                     if (!string.IsNullOrWhiteSpace(strLayer))
                     {
@@ -506,7 +506,7 @@ namespace Evdania.Gips
                 labelConfigurationDO.ContentType = "name";
                 labelConfigurationDO.Layer = strLayer + GipsLayer.Postfix_NAME;
                 labelConfigurationDO.IsMText = false;
-                labelConfigurationDO.TPAttachment = EGipsTextAttachment.MiddleLeft;
+                labelConfigurationDO.TPAttachment = EGipsTextAttachment.MitteLinks;
                 labelConfigurationDO.TPHeight = 1.0;
                 if (!string.IsNullOrWhiteSpace(strLayer))
                 {
@@ -530,7 +530,7 @@ namespace Evdania.Gips
                 labelConfigurationDO1.ContentType = "label1";
                 labelConfigurationDO1.Layer = strLayer + GipsLayer.Postfix_TEXT1;
                 labelConfigurationDO1.IsMText = false;
-                labelConfigurationDO1.TPAttachment = EGipsTextAttachment.MiddleLeft;
+                labelConfigurationDO1.TPAttachment = EGipsTextAttachment.MitteLinks;
                 labelConfigurationDO1.TPHeight = 1.0;
                 if (!string.IsNullOrWhiteSpace(strLayer))
                 {
@@ -548,7 +548,7 @@ namespace Evdania.Gips
                 {
                     case Gips7Classes.Gp_VersickerungsbauwerkAllgemein:
                         labelConfigurationDO.TPHeight = 0.25;
-                        labelConfigurationDO.TPAttachment = EGipsTextAttachment.BottomCenter;
+                        labelConfigurationDO.TPAttachment = EGipsTextAttachment.UntenZentr;
                         labelConfigurationDO1.XOffset = 0.0;
                         labelConfigurationDO1.YOffset = 0.0;
                         labelConfigurationDO1.TPHeight = 0.25;
@@ -623,7 +623,7 @@ namespace Evdania.Gips
                 labelConfigurationDO.ContentType = "name";
                 labelConfigurationDO.Layer = layer + GipsLayer.Postfix_NAME;
                 labelConfigurationDO.IsMText = false;
-                labelConfigurationDO.TPAttachment = EGipsTextAttachment.TopLeft;
+                labelConfigurationDO.TPAttachment = EGipsTextAttachment.ObenLinks;
                 labelConfigurationDO.TPHeight = 1.0;
                 // Checks strLayer, not layer, although the style comes from layer.
                 if (!string.IsNullOrWhiteSpace(strLayer))
@@ -650,7 +650,7 @@ namespace Evdania.Gips
                 // The second label is an MText info box with a framed, filled background. Its
                 // style uses the MTP properties, not the TP ones.
                 labelConfigurationDO1.IsMText = true;
-                labelConfigurationDO1.MTPAttachment = EGipsMTextAttachment.BottomCenter;
+                labelConfigurationDO1.MTPAttachment = EGipsMTextAttachment.UntenZentr;
                 labelConfigurationDO1.MTPBackgroundFill = true;
                 labelConfigurationDO1.MTPBackgroundFillColor = 75;
                 if (!string.IsNullOrWhiteSpace(strLayer))
@@ -721,7 +721,7 @@ namespace Evdania.Gips
                 labelConfigurationDO.ContentType = "name";
                 labelConfigurationDO.Layer = strLayer + GipsLayer.Postfix_NAME;
                 labelConfigurationDO.IsMText = false;
-                labelConfigurationDO.TPAttachment = EGipsTextAttachment.TopLeft;
+                labelConfigurationDO.TPAttachment = EGipsTextAttachment.ObenLinks;
                 labelConfigurationDO.TPHeight = 1.0;
                 // All stormwater facility labels use the fixed text style "RWB", not one derived
                 // from the layer; the blank-layer check only decides whether a style is set at
@@ -748,7 +748,7 @@ namespace Evdania.Gips
                 labelConfigurationDO1.ContentType = "label1";
                 labelConfigurationDO1.Layer = strLayer + GipsLayer.Postfix_TEXT1;
                 labelConfigurationDO1.IsMText = false;
-                labelConfigurationDO1.TPAttachment = EGipsTextAttachment.TopRight;
+                labelConfigurationDO1.TPAttachment = EGipsTextAttachment.ObenRechts;
                 labelConfigurationDO1.TPHeight = 1.0;
                 if (!string.IsNullOrWhiteSpace(strLayer))
                 {
@@ -849,7 +849,7 @@ namespace Evdania.Gips
                 labelConfigurationDO.ContentType = "name";
                 labelConfigurationDO.Layer = strLayer + GipsLayer.Postfix_NAME;
                 labelConfigurationDO.IsMText = false;
-                labelConfigurationDO.TPAttachment = EGipsTextAttachment.BottomCenter;
+                labelConfigurationDO.TPAttachment = EGipsTextAttachment.UntenZentr;
                 labelConfigurationDO.TPHeight = 0.25;
                 if (!string.IsNullOrWhiteSpace(strLayer))
                 {
@@ -873,7 +873,7 @@ namespace Evdania.Gips
                 labelConfigurationDO1.ContentType = "label1";
                 labelConfigurationDO1.Layer = strLayer + GipsLayer.Postfix_TEXT1;
                 labelConfigurationDO1.IsMText = false;
-                labelConfigurationDO1.TPAttachment = EGipsTextAttachment.MiddleLeft;
+                labelConfigurationDO1.TPAttachment = EGipsTextAttachment.MitteLinks;
                 labelConfigurationDO1.TPHeight = 0.25;
                 if (!string.IsNullOrWhiteSpace(strLayer))
                 {

@@ -231,7 +231,7 @@ namespace Evdania.Gips
             bool setAlignmentPoint = false;
             TextHorizontalMode horizontalMode = TextHorizontalMode.TextLeft;
             TextVerticalMode verticalMode = TextVerticalMode.TextBase;
-            if (config.TPAttachment != EGipsTextAttachment.n_a)
+            if (config.TPAttachment != EGipsTextAttachment.Standardwert)
             {
                ConvertTextAttachment(config.TPAttachment, out horizontalMode, out verticalMode, out setAlignmentPoint);
             }
@@ -256,67 +256,67 @@ namespace Evdania.Gips
          setAlignmentPoint = false;
          switch (tPAttachment)
          {
-            case EGipsTextAttachment.LeftBase:
+            case EGipsTextAttachment.Links:
                setAlignmentPoint = false;
                horizontalMode = TextHorizontalMode.TextLeft;
                verticalMode = TextVerticalMode.TextBase;
                break;
-            case EGipsTextAttachment.CenterBase:
+            case EGipsTextAttachment.Zentrum:
                setAlignmentPoint = true;
                horizontalMode = TextHorizontalMode.TextCenter;
                verticalMode = TextVerticalMode.TextBase;
                break;
-            case EGipsTextAttachment.RightBase:
+            case EGipsTextAttachment.Rechts:
                setAlignmentPoint = true;
                horizontalMode = TextHorizontalMode.TextRight;
                verticalMode = TextVerticalMode.TextBase;
                break;
-            case EGipsTextAttachment.AlignedBase:
+            case EGipsTextAttachment.Mitte:
                setAlignmentPoint = true;
                horizontalMode = TextHorizontalMode.TextMid;
                verticalMode = TextVerticalMode.TextBase;
                break;
-            case EGipsTextAttachment.LeftTop:
+            case EGipsTextAttachment.ObenLinks:
                setAlignmentPoint = false;
                horizontalMode = TextHorizontalMode.TextLeft;
                verticalMode = TextVerticalMode.TextTop;
                break;
-            case EGipsTextAttachment.CenterTop:
+            case EGipsTextAttachment.ObenZentr:
                setAlignmentPoint = true;
                horizontalMode = TextHorizontalMode.TextCenter;
                verticalMode = TextVerticalMode.TextTop;
                break;
-            case EGipsTextAttachment.RightTop:
+            case EGipsTextAttachment.ObenRechts:
                setAlignmentPoint = true;
                horizontalMode = TextHorizontalMode.TextRight;
                verticalMode = TextVerticalMode.TextTop;
                break;
-            case EGipsTextAttachment.LeftMiddle:
+            case EGipsTextAttachment.MitteLinks:
                setAlignmentPoint = false;
                horizontalMode = TextHorizontalMode.TextLeft;
                verticalMode = TextVerticalMode.TextVerticalMid;
                break;
-            case EGipsTextAttachment.CenterMiddle:
+            case EGipsTextAttachment.MitteZentr:
                setAlignmentPoint = true;
                horizontalMode = TextHorizontalMode.TextCenter;
                verticalMode = TextVerticalMode.TextVerticalMid;
                break;
-            case EGipsTextAttachment.RightMiddle:
+            case EGipsTextAttachment.MitteRechts:
                setAlignmentPoint = true;
                horizontalMode = TextHorizontalMode.TextRight;
                verticalMode = TextVerticalMode.TextVerticalMid;
                break;
-            case EGipsTextAttachment.LeftBottom:
+            case EGipsTextAttachment.UntenLinks:
                setAlignmentPoint = false;
                horizontalMode = TextHorizontalMode.TextLeft;
                verticalMode = TextVerticalMode.TextBottom;
                break;
-            case EGipsTextAttachment.CenterBottom:
+            case EGipsTextAttachment.UntenZentr:
                setAlignmentPoint = true;
                horizontalMode = TextHorizontalMode.TextCenter;
                verticalMode = TextVerticalMode.TextBottom;
                break;
-            case EGipsTextAttachment.RightBottom:
+            case EGipsTextAttachment.UntenRechts:
                setAlignmentPoint = true;
                horizontalMode = TextHorizontalMode.TextRight;
                verticalMode = TextVerticalMode.TextBottom;
@@ -335,7 +335,7 @@ namespace Evdania.Gips
          height = 1.0;
          widthFactor = 1.0;
          textStyleId = ObjectId.Null;
-         this.Attachment = EGipsTextAttachment.CenterTop;
+         this.Attachment = EGipsTextAttachment.ObenZentr;
       }
 
       /// <summary>
@@ -346,7 +346,7 @@ namespace Evdania.Gips
          height = 1.0;
          widthFactor = 1.0;
          textStyleId = ObjectId.Null;
-         this.Attachment = EGipsTextAttachment.LeftTop;
+         this.Attachment = EGipsTextAttachment.ObenLinks;
       }
 
       public void SetStandardPoint()
@@ -354,7 +354,7 @@ namespace Evdania.Gips
          height = 1.0;
          widthFactor = 1.0;
          textStyleId = ObjectId.Null;
-         this.Attachment = EGipsTextAttachment.LeftTop;
+         this.Attachment = EGipsTextAttachment.ObenLinks;
       }
       #endregion
    }

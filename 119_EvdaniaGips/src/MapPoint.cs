@@ -4,11 +4,12 @@ namespace Evdania.Gips;
 
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
-using Gips.Interface;
+using global::Gips.Interface;
 using Evdania.Acad;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.Utilities;
+using Evdania.Gui.Controls;
 using Evdania.IO.Logger;
 using System;
 using System.Collections.Generic;
@@ -1069,7 +1070,7 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
 
                 TextZusatz ztext = new();
 
-                if (new GipsXData().ReadTextXD(readableText, ref ztext))
+                if (new GipsXData().ReadTextXD(readableText, out ztext))
                 {
                     // Only writes when the colour differs, so unchanged texts stay open for read
                     // only.
@@ -1152,7 +1153,7 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
         return neu;
     }
 
-    public System.Collections.Generic.List<IEvdaniaNetzansichtLSLink> ListIxlavoLinks { get { return GetLinesOfNode(); } }
+    public System.Collections.Generic.List<IEvdaniaNetzansichtLSLink> ListIthwLinks { get { return GetLinesOfNode(); } }
 
     public bool IsNodeEqual(IEvdaniaNetzansichtLSNode otherNode)
     {
@@ -1471,7 +1472,7 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
         {
             TextZusatz txtxd = new TextZusatz(0, 0, 0, false, false);
 
-            if (xData.ReadTextXD(readableEntity, ref txtxd))
+            if (xData.ReadTextXD(readableEntity, out txtxd))
             {
                 coloringPartNr = txtxd.ColoringPart;
             }

@@ -54,17 +54,17 @@ namespace Evdania.HE_Editor.Core
                         if (typeof(T) == typeof(ExtranParametersatzDO))
                         {
                             //Extran-Rechenlauf
-                            job = VRCore.EParameterTyp.EXTRAN;
+                            job = VRCore.EParameterTyp.Extran;
                         }
                         if (typeof(T) == typeof(LangzeitParametersatzDO))
                         {
                             //Langzeit-Rechenlauf
-                            job = VRCore.EParameterTyp.LANGZEIT;
+                            job = VRCore.EParameterTyp.Langzeit;
                         }
                         if (typeof(T) == typeof(OtterKoenigerParametersatzDO))
                         {
                             //Otter-Koeniger-Rechenlauf
-                            job = VRCore.EParameterTyp.OTTER_KOENIGER;
+                            job = VRCore.EParameterTyp.OtterKoeniger;
                         }
                         error = jobCreator.Create(
                             job,

@@ -143,7 +143,7 @@ namespace Evdania.HE_Editor.Core
 		/// <param name="extranSystem">EvdaniaSystem from GIPS.</param>
 		/// <param name="treeView">Target treeview.<br>The tag of a tablenode is the table definition.</br></param>
 		/// <param name="mehrfachzuweisung">Only count records for multiple assignments</param>
-		internal static void InitTreeViewTabellen(EvdaniaSystem extranSystem, TreeView treeView, bool mehrfachzuweisung)
+		public static void InitTreeViewTabellen(EvdaniaSystem extranSystem, TreeView treeView, bool mehrfachzuweisung)
 		{
 			if (extranSystem == null || treeView == null)
 			{
@@ -357,7 +357,7 @@ namespace Evdania.HE_Editor.Core
 		/// <summary>
 		/// Abfragen, ob die Simulation gestartet werden soll
 		/// </summary>
-		internal static bool SimulationAusfuehren()
+		public static bool SimulationAusfuehren()
 		{
 
 			return (MessageBox.Show(Resources.VorSimulation, "",

@@ -1,7 +1,9 @@
 // Written for the build from its callers (EditorManager, the coordinate pickers, Fensterliste) and its
-// implementations (103's FrmMain, 119's GipsManager): the editor's main window as the core sees it.
+// implementations (103's FrmMain, 119's GipsManager): the editor's main window as the core sees it; the window
+// list and saving members as 103's dialogs call them (FrmMain hands them on to the EditorManager).
 namespace Evdania.HE_Editor.Core
 {
+    using System.Collections.Generic;
     using System.Windows.Forms;
     using Evdania.Gui.Controls;
 
@@ -27,6 +29,18 @@ namespace Evdania.HE_Editor.Core
         void UpdateLastUsedFiles(string dateiname);
 
         void UpdateDatabaseAnsicht(bool alles);
+
+        string ProductName { get; }
+
+        Dictionary<string, List<string>> DictionarySelectedGroupPartsTabellen { get; }
+
+        bool AddFensterToFensterliste(Form fenster);
+
+        void RemoveFensterFromFensterliste(Form fenster);
+
+        bool CloseAllWindows();
+
+        bool SaveDB();
     }
 
     /// <summary>

@@ -486,7 +486,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// <summary>
         /// wird auf True gesetzt, wenn Haltung Parallelhaltungen mit individueller einzelner Fläche zugewiesen werden soll, notwendig für Schwerpunktszeitberechnung
         /// </summary>
-        private static bool m_bBerechneHaltungGesamtflaeche;
+        public static bool m_bBerechneHaltungGesamtflaeche;
         /// <summary>
         /// zwischengespeicherte Referenz zum Regenschreiber für die Historisierung, an diesem wird der Flaechen-Status gesetzt
         /// </summary>

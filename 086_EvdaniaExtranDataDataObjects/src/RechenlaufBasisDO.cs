@@ -118,6 +118,24 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
+        /// Öffnet die Ergebnisdatenbank des Rechenlaufs im HE-Viewer (written from its callers, as
+        /// RegenEreignisDO.ZeigeErgebnisdatenbank starts the viewer). false, wenn keine Ergebnisdatenbank vorliegt.
+        /// </summary>
+        public bool ErgebnisdatenbankOeffnen()
+        {
+            if (string.IsNullOrEmpty(ErgebnisAusgabedatei) || EvdaniaSystem == null)
+                return false;
+            string ergebnisdatenbank = EvdaniaSystem.CreateReportDatabaseName(ErgebnisAusgabedatei);
+            if (!File.Exists(ergebnisdatenbank))
+                return false;
+            Process viewer = new Process();
+            viewer.StartInfo.FileName = Business.Framework.ConfigurationLoadInfo.StartupPath + "\\HE-Viewer.exe";
+            viewer.StartInfo.Arguments = string.Format("\"{0}\"", ergebnisdatenbank);
+            viewer.Start();
+            return true;
+        }
+
+        /// <summary>
         /// Anfang der Namen der Ergebnisdatenbanken: der Name der Modelldatenbank ohne ".idbm" und
         /// "_"; ohne Modelldatenbank leer.
         /// </summary>

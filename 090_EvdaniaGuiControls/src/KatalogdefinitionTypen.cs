@@ -157,6 +157,7 @@ namespace Evdania.Gui.Controls
     {
         [XmlElement("Property", typeof(TypEinfaerbenProperty))]
         [XmlElement("BerechnenAusProperties", typeof(TypBerechnenAusProperties))]
+        [XmlElement("BerechnenAusProperty", typeof(TypBerechnenAusProperty))]
         public object Item { get; set; }
 
         [XmlAttribute]
@@ -222,6 +223,21 @@ namespace Evdania.Gui.Controls
 
         [XmlAttribute]
         public string MathZeichen { get; set; }
+    }
+
+    /// <summary>Colouring by a value computed from a property and a fixed value (<see cref="MathZeichen"/>: + - * /);
+    /// written from its caller, 103's FrmEinfaerben.</summary>
+    [XmlType(Namespace = "http://tempuri.org/HE-GUI-Katalog.xsd")]
+    public class TypBerechnenAusProperty
+    {
+        [XmlAttribute]
+        public string PropertyName { get; set; }
+
+        [XmlAttribute]
+        public string MathZeichen { get; set; }
+
+        [XmlAttribute]
+        public double Value { get; set; }
     }
 
     /// <summary>A predefined time pattern of the catalogue.</summary>

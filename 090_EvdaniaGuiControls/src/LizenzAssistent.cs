@@ -80,6 +80,16 @@ namespace Evdania.Gui.Controls
         }
 
         /// <summary>
+        /// Plain stand-in (written for the build; HE-Editor's Main calls it before the licence check): the program's
+        /// temporary licences would be copied here, but where they come from is not plain from the caller or the licence
+        /// parts, so it copies none. The licence check itself (LizenzManager) is untouched: without a licence the
+        /// program runs in demo mode.
+        /// </summary>
+        public static void CopyTemp(string programm, string lizenzDateiname)
+        {
+        }
+
+        /// <summary>
         /// Shows a licence message; with a command link, choosing it gives Ok, closing gives Cancel.
         /// </summary>
         private static TaskDialogResult Show(string instruction, string text, string commandLink)

@@ -14,12 +14,12 @@ namespace Evdania.HE_Editor
 
   public class FrmEditorEinstellungen : FrmBasisEinstellungen
   {
-    private Core.UCEinstellungenAllgemein m_ucAllg = new Core.UCEinstellungenAllgemein();
+    private UCEinstellungenAllgemein m_ucAllg = new UCEinstellungenAllgemein();
     private Core.UCEinstellungenKommandozeile m_ucKommandozeile = new Core.UCEinstellungenKommandozeile();
     private EvdaniaSystem m_evdaniaSystem;
     private UcEinstellungenNetzansichtAllg m_ucNetzViewAllg;
     private Core.UCEinstellungenEvdaniaHub m_ucUpdate;
-    private Core.UCEinstellungenIndividualkonzept m_ucIndividualKonz;
+    private UCEinstellungenIndividualkonzept m_ucIndividualKonz;
     private Core.UCEinstellungenProjektbezeichnung m_ucProjektBezeichnung;
     private Core.UCEinstellungenChecks m_ucChecks;
     private Core.UCEinstellungenEingabe m_ucEingabe;
@@ -56,7 +56,7 @@ namespace Evdania.HE_Editor
       {
         m_ucProjektBezeichnung = new Core.UCEinstellungenProjektbezeichnung(evdaniaSystem);
         m_ucChecks = new Core.UCEinstellungenChecks(evdaniaSystem);
-        m_ucIndividualKonz = new Core.UCEinstellungenIndividualkonzept(evdaniaSystem);
+        m_ucIndividualKonz = new UCEinstellungenIndividualkonzept { EditorEinst = editorEinstellungen };
         m_ucEreignisbilanz = new Core.UCEinstellungenEreignisbilanz(evdaniaSystem);
         m_ucHoehenbezugssystem = new Core.ucEinstellungenHoehenbezugssystem(evdaniaSystem);
         m_ucZeitbezugssystem = new Core.ucEinstellungenZeitbezugssystem(evdaniaSystem);
@@ -124,7 +124,7 @@ namespace Evdania.HE_Editor
     /// Null pages are skipped, so the database category is filled only when the dialog was built
     /// with a system.
     /// </summary>
-    private void AddDatenbankPage(Core.UCEinstellungenDatenbank ucPage)
+    private void AddDatenbankPage(ISettingsUserControl ucPage)
     {
       if (ucPage == null)
         return;

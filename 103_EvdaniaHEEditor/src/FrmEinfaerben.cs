@@ -330,7 +330,7 @@ namespace Evdania.HE_Editor
             // Only the first grid row is used for a sewer type: all pipes and manholes whose sewer
             // type matches the combo box selection get that row's colour and count, and any
             // further rows are ignored.
-            if (((Gui.Forms.TypEinfaerbenProperty)typEinfaerben.Item).PropertyName == "Kanalart")
+            if (((TypEinfaerbenProperty)typEinfaerben.Item).PropertyName == "Kanalart")
             {
                 if (table.Rows.Count > 0)
                 {
@@ -659,7 +659,7 @@ namespace Evdania.HE_Editor
                 TypEinfaerben typEinfaerben = liste[cbWas.SelectedIndex];
                 // The cast assumes every entry's Item is a TypEinfaerbenProperty. For a sewer type
                 // the range columns are not used, so empty values are allowed there.
-                bool isType = (((Gui.Forms.TypEinfaerbenProperty)typEinfaerben.Item).PropertyName == "Kanalart");
+                bool isType = (((TypEinfaerbenProperty)typEinfaerben.Item).PropertyName == "Kanalart");
                 table.Columns[1].AllowDBNull = isType;
                 table.Columns[2].AllowDBNull = isType; 
             }

@@ -192,7 +192,7 @@ namespace Evdania.HE_Editor
             // filter means nothing of this type is selected, and the type is skipped.
             src.Filter = (netzansichtOwner as INetzansichtGruppe).SelectionAsFilter(strObjektart);
             if (src.Filter.Length > 0)
-              (currentEntity as GruppeDO).ExecuteAddElementsAusListe(strObjektart, lst, cboxMitAngschlFlaechen.Checked, cboxMitAngschlElementen.Checked, cboxMitAussengebieten.Checked);
+              (currentEntity as GruppeDO).ExecuteAddElementsAusListe(lst, new VorgabenAddElemTypenToGruppe { MitFlaechen = cboxMitAngschlFlaechen.Checked, MitAngeschlElementen = cboxMitAngschlElementen.Checked, MitAussengebieten = cboxMitAussengebieten.Checked });
           }
           catch (Exception ex)
           {
@@ -221,7 +221,7 @@ namespace Evdania.HE_Editor
             
             src.Filter = filter;
             if (src.Filter.Length > 0)
-              (currentEntity as GruppeDO).ExecuteAddElementsAusListe(key, lst, cboxMitAngschlFlaechen.Checked, cboxMitAngschlElementen.Checked, cboxMitAussengebieten.Checked);
+              (currentEntity as GruppeDO).ExecuteAddElementsAusListe(lst, new VorgabenAddElemTypenToGruppe { MitFlaechen = cboxMitAngschlFlaechen.Checked, MitAngeschlElementen = cboxMitAngschlElementen.Checked, MitAussengebieten = cboxMitAussengebieten.Checked });
           }
           catch (Exception ex)
           {
@@ -433,7 +433,7 @@ namespace Evdania.HE_Editor
         return;
 
       List<ElementDO> list = (currentEntity as GruppeDO).GetElementListe();
-      (netzansichtOwner as INetzansichtGruppe).SelectElements(list);
+      (netzansichtOwner as INetzansichtGruppe).SelectElements(new List<ModellObjektDO>(list));
     }
 
 

@@ -19,6 +19,7 @@ using Evdania.Gui.Forms;
 using Evdania.HE_Editor.Core;
 using Evdania.ProgramManagement;
 using Point = System.Drawing.Point;
+using HelperClass = Evdania.HE_Editor.Core.HelperClass;
 
 namespace Evdania.HE_Editor
 {
@@ -244,7 +245,7 @@ namespace Evdania.HE_Editor
             if (_cbWrapperDarstellungsProfile.Items.Cast<object>()
                 .Select(item => item as DarstellungsprofilComboboxItem)
                 .Select(item => item.Value as DarstellungsprofilDoWrapper)
-                .Any(d => d.DO.Id == id))
+                .Any(d => d.InternesDarstellungsprofil.Id == id))
             {
                 // The current profile is reset before the list is rebuilt, so the list does not
                 // reselect the deleted profile.

@@ -1,6 +1,7 @@
 // Written for the build: FrmMain's constructor, which none of its pieces holds. It creates what the pieces only
 // read: the map in the content panel with its legend, 097's editor view on it, the menu starter, the hub, the
-// editor settings (the EditorManager's), the toolbar labels, the error timer and the start database.
+// editor settings (the EditorManager's), the toolbar labels, the error timer, the table dialogs' action provider and
+// the start database.
 using System.Threading;
 using System.Windows.Forms;
 using Evdania.Gis.Editor;
@@ -40,6 +41,8 @@ namespace Evdania.HE_Editor
 
             starter = new MenuStarter(this);
             evdaniaHub = new EvdaniaHub();
+            // The table dialogs' batch and distributed computing actions (the getter hands it the open model).
+            AuswahlAktionenTabelle = new AuswahlAktionTabelleProvider();
         }
     }
 }

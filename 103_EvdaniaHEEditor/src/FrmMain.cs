@@ -71,6 +71,31 @@ namespace Evdania.HE_Editor
         {
             return this;
         }
+
+        public Dictionary<string, List<string>> DictionarySelectedGroupPartsTabellen
+        {
+            get { return EditorManager.Manager.DictionarySelectedGroupPartsTabellen; }
+        }
+
+        public bool AddFensterToFensterliste(Form fenster)
+        {
+            return EditorManager.Manager.fensterListe.AddWindowToFensterliste(new WinFormWrapper(fenster));
+        }
+
+        public void RemoveFensterFromFensterliste(Form fenster)
+        {
+            EditorManager.Manager.fensterListe.RemoveFensterFromFensterliste(new WinFormWrapper(fenster));
+        }
+
+        public bool CloseAllWindows()
+        {
+            return EditorManager.Manager.fensterListe.CloseAllWindows(false);
+        }
+
+        public bool SaveDB()
+        {
+            return EditorManager.Manager.SaveDB();
+        }
         public IEntityPendingChangeEventHandling GetEntityPendingChangedEventHandling<T>() where T : BusinessEntity
         {
             return EntityPendingChangeEventHandling.GetEntityPendingChangeEventHandling<T>();

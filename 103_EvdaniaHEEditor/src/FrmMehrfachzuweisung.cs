@@ -67,7 +67,7 @@ namespace Evdania.HE_Editor
             ResetControlsWertZuweisen();
             // The tree is filled last, so the controls above are already reset when the first
             // AfterSelect can fire.
-            HelperClassDialog.InitTreeViewTabellen(ExtranSystem, ref this.treeView1, true);
+            HelperClassDialog.InitTreeViewTabellen(ExtranSystem, this.treeView1, true);
         }
 
         /// <summary>
@@ -575,6 +575,90 @@ namespace Evdania.HE_Editor
                 System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
+        /// <summary>
+        /// Zuweisung ausführen: der eingegebene Wert (oder der Wert einer anderen Spalte bei "@", oder die Rechenoperation
+        /// mit dem Wert) wird der gewählten Spalte aller angezeigten Datensätze zugewiesen.
+        /// Written from the form's controls (the designer wires it; the handler was missing).
+        /// </summary>
+        private void btnExecute_Click(object sender, EventArgs e)
+        {
+            var uc = this.ucGrid as Evdania.Gui.Forms.IEvdaniaUcTabelleMehrfachzuweisung;
+            if (uc == null || this.defaultEntity == null || string.IsNullOrEmpty(this.currentProperty))
+            {
+                return;
+            }
+            string operation = (this.cbMathOperation.SelectedItem as string) ?? "=";
+            try
+            {
+                Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                if (operation == "@")
+                {
+                    // cbWert lists the header texts of the other columns (cbMathOperation_SelectedIndexChanged).
+                    string quelle = null;
+                    foreach (var kv in uc.ListeDisplayColumns)
+                    {
+                        if (kv.Value == this.cbWert.SelectedItem as string)
+                        {
+                            quelle = kv.Key.DataColumn.DataField;
+                            break;
+                        }
+                    }
+                    if (quelle != null)
+                    {
+                        uc.SetMehrfachzuweisungWertAusAndererProperty(this.currentProperty, quelle);
+                    }
+                }
+                else if (operation == "=")
+                {
+                    uc.SetMehrfachzuweisung(this.currentProperty, GetEingabewert());
+                }
+                else if (this.c1NumericEdit1.Value != null)
+                {
+                    uc.SetMehrfachzuweisungMitMathOperation(this.currentProperty, Convert.ToDouble(this.c1NumericEdit1.Value), operation[0]);
+                }
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                Cursor = System.Windows.Forms.Cursors.Default;
+            }
+            SetTabellenfussInfos();
+        }
+
+        /// <summary>
+        /// Der Wert des sichtbaren Eingabe-Controls im Typ der Spalte; null, wenn nichts eingegeben ist.
+        /// </summary>
+        private object GetEingabewert()
+        {
+            Type propDataType = this.defaultEntity.GetType().GetProperty(this.currentProperty).PropertyType;
+            if (this.currentInputControl == this.cbWert)
+            {
+                var zeile = this.cbWert.SelectedItem as System.Data.DataRowView;
+                return zeile == null ? null : Enum.ToObject(propDataType, (int)zeile[colName1]);
+            }
+            if (this.currentInputControl == this.checkbWert)
+            {
+                return this.checkbWert.Checked;
+            }
+            if (this.currentInputControl == this.c1dateTimeWert)
+            {
+                return this.c1dateTimeWert.Value;
+            }
+            if (this.currentInputControl == this.c1NumericEdit1)
+            {
+                if (this.c1NumericEdit1.Value == null)
+                {
+                    return null;
+                }
+                Type zielTyp = Nullable.GetUnderlyingType(propDataType) ?? propDataType;
+                return Convert.ChangeType(this.c1NumericEdit1.Value, zielTyp);
+            }
+            return this.tbWert.Text;
+        }
+
         /// <summary>
         /// Anwendbarer Operator ausgewählt
         /// </summary>

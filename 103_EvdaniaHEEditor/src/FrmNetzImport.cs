@@ -322,7 +322,7 @@ namespace Evdania.HE_Editor
             this.extranSystem.NotifyImportStartet();
 
             // Ermitteln des Datenimport Modus
-            EMergeOption moption = EMergeOption.AnlegenUndAendern;
+            EMergeOption moption = EMergeOption.UpdateAppend;
             // The indices follow the order in which FrmNetzImport_Shown adds the entries to
             // cbOption: 0 new and update, 1 only new, 2 only update.
             switch (this.cbOption.SelectedIndex)
@@ -330,7 +330,7 @@ namespace Evdania.HE_Editor
                 case 0:
                     {
                         // Bestehende Datensätze aktualisieren und neue erstellen
-                        moption = EMergeOption.AnlegenUndAendern;
+                        moption = EMergeOption.UpdateAppend;
                         break;
                     }
 
@@ -412,7 +412,7 @@ namespace Evdania.HE_Editor
                             dataSource = FrmNetzImport.GetSourceIdbf(this.txtDateiname.Filename, ref tmpFile);
                             if (File.Exists(dataSource))
                             {
-                                extImport.Import.ReportDatenbank(dataSource);
+                                extImport.Import.ReportDatenbank(dataSource, null);
                             }
                             if (tmpFile && File.Exists(dataSource))
                             {
@@ -504,7 +504,8 @@ namespace Evdania.HE_Editor
                         this.ucIsybauOptionen.HoGImportEinzelflflaechen,
                         this.ucIsybauOptionen.HoGImportSammelflaechen,
                         this.ucIsybauOptionen.HmGImportEinzeflflaechenInAg,
-                        this.ucIsybauOptionen.HmGImportSammelflaechenInAg);
+                        this.ucIsybauOptionen.HmGImportSammelflaechenInAg,
+                        this.ucIsybauOptionen.ApAlsSchachtWennAnHaltung);
 
                         break;
 
@@ -531,7 +532,7 @@ namespace Evdania.HE_Editor
                         // cbWas_SelectedIndexChanged.
                         var gruppen = this.extranSystem.GetList<GruppeDO>();
                         gruppen.ForEach(gzo => gzo.Delete());
-                        this.extranSystem.MergeGips(extImport.ExtranSystem);
+                        this.extranSystem.MergeGips5(extImport.ExtranSystem);
                         break;
 
                     case 7: // Isybau XML
@@ -577,7 +578,7 @@ namespace Evdania.HE_Editor
             var sMeldung = Properties.Resources.ImportBeendet;
 
             // Kollektion mit Meldungen vorhanden?
-            if (this.extranSystem.Validator.Anzahl > 0)
+            if (this.extranSystem.Validator.ResultList.Count > 0)
             {
                 sMeldung = sMeldung + " " + Properties.Resources.Meldungen;
             }
@@ -808,9 +809,9 @@ namespace Evdania.HE_Editor
                 ddb.Close();
             }
 
-            // Only a version lower than EvdaniaSystem.InfoDBVersion leads to the copy. When no
+            // Only a version lower than EvdaniaSystem.InfoModellDBVersion leads to the copy. When no
             // version was found, the original file is used.
-            if (intDbVersion.HasValue && intDbVersion.Value < EvdaniaSystem.InfoDBVersion)
+            if (intDbVersion.HasValue && intDbVersion.Value < EvdaniaSystem.InfoModellDBVersion)
             {
                 outputfile = Path.GetTempFileName();
                 // The copy gets the .idbf extension in place of .tmp.

@@ -341,7 +341,7 @@ namespace Evdania.HE_Editor
                     // currently in the editor.
                     EditorManager.MainWindow.SaveDB();
                     ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
-                    entity.SimulationStarten(RechenlaufParametersatzDO.EStartTyp.Einzel);
+                    entity.SimulationStarten(RechenlaufParametersatzDO.EStartTyp.Zebev);
                 }
             }
         }

@@ -7,6 +7,7 @@ using System.IO;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 using Evdania.HE_Editor.Properties;
+using HelperClass = Evdania.HE_Editor.Core.HelperClass;
 
 namespace Evdania.HE_Editor
 {
@@ -91,7 +92,7 @@ namespace Evdania.HE_Editor
 
                     // The dialog owner falls back to the main window when the page has no parent
                     // form.
-                    Form form = (this.ParentForm != null ? this.ParentForm : EditorManager.MainWindow);
+                    Form form = (this.ParentForm != null ? this.ParentForm : EditorManager.MainWindow.getParentForm());
                     HelperClass.CopyExampleFilesOnce(form, true);
 
                     MessageBox.Show(Resources.BeispieldatenAkt_Done, Resources.Information);

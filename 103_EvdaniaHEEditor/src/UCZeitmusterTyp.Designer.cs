@@ -57,7 +57,7 @@ namespace Evdania.HE_Editor
       this.evdaniaGridListDouble1.ColCaptionBedeutung = global::Evdania.HE_Editor.Properties.Resources.AboutText;
       this.evdaniaGridListDouble1.ColCaptionValue = global::Evdania.HE_Editor.Properties.Resources.AboutText;
       this.evdaniaGridListDouble1.GridValueChanged = null;
-      ((C1.Win.TrueDBGrid.BaseGrid.Frame)(this.evdaniaGridListDouble1)).Images.Add(((System.Drawing.Image)(resources.GetObject("evdaniaGridListDouble1.Images"))));
+      this.evdaniaGridListDouble1.Images.Add(((System.Drawing.Image)(resources.GetObject("evdaniaGridListDouble1.Images"))));
       this.evdaniaGridListDouble1.EvdaniaCaptions = new string[] {
         "Nr",
         "Bedeutung",
@@ -69,7 +69,7 @@ namespace Evdania.HE_Editor
       this.evdaniaGridListDouble1.PreviewInfo.ZoomFactor = 75D;
       this.evdaniaGridListDouble1.PrintInfo.PageSettings = ((System.Drawing.Printing.PageSettings)(resources.GetObject("evdaniaGridListDouble1.PrintInfo.PageSettings")));
       this.evdaniaGridListDouble1.Validated += new System.EventHandler(this.evdaniaGridListDouble1_Validated);
-      ((C1.Win.TrueDBGrid.BaseGrid.Frame)(this.evdaniaGridListDouble1)).PropBag = resources.GetString("evdaniaGridListDouble1.PropBag");
+      this.evdaniaGridListDouble1.PropBag = resources.GetString("evdaniaGridListDouble1.PropBag");
       this.evdaniaGridListDouble1.Nachkommastellen = 1;
       // 
       // lbPruefsumme

@@ -191,16 +191,16 @@ namespace Evdania.HE_Editor
           switch (evdaniaGridListDouble1.EvdaniaDataMember)
           {
             case "FaktorMonat":
-              defaultValueList = zeitmuster.GetTable(EZeitmuster.FaktorMonat);
+              defaultValueList = zeitmuster.GetTable(EZeitmuster.Monat);
               break;
             case "FaktorWochentag":
-              defaultValueList = zeitmuster.GetTable(EZeitmuster.FaktorWochentag);
+              defaultValueList = zeitmuster.GetTable(EZeitmuster.Wochentag);
               break;
             case "FaktorStunde":
-              defaultValueList = zeitmuster.GetTable(EZeitmuster.FaktorStunde);
+              defaultValueList = zeitmuster.GetTable(EZeitmuster.StundeAmTag);
               break;
             case "FaktorStundeWochenende":
-              defaultValueList = zeitmuster.GetTable(EZeitmuster.FaktorStundeWochenende);
+              defaultValueList = zeitmuster.GetTable(EZeitmuster.StundeAmWochenende);
               break;
           }
 

@@ -37,7 +37,7 @@ namespace Evdania.Gui.Forms
         protected EditorEinstellungen einstellg = new EditorEinstellungen();
 
         /// <summary>The navigator's menu of the extensions.</summary>
-        protected ToolStripDropDownButton dropDownErweiterungen;
+        protected ToolStripDropDownButton DropDownErweiterungen;
 
         /// <summary>The object shown.</summary>
         protected Objekttyp currentEntity;
@@ -79,8 +79,8 @@ namespace Evdania.Gui.Forms
             bindingNavigator1.DeleteItem = null;
             bindingNavigator1.Items.Add(btnNeu);
             bindingNavigator1.Items.Add(btnLoeschen);
-            dropDownErweiterungen = new ToolStripDropDownButton("Erweiterungen") { Name = "dropDownErweiterungen", Visible = false };
-            bindingNavigator1.Items.Add(dropDownErweiterungen);
+            DropDownErweiterungen = new ToolStripDropDownButton("Erweiterungen") { Name = "dropDownErweiterungen", Visible = false };
+            bindingNavigator1.Items.Add(DropDownErweiterungen);
             errorProviderLabel1 = new ErrorProviderLabel(errorProvider1) { Name = "errorProviderLabel1", Dock = DockStyle.Bottom, Height = 20 };
             btnNeu.Click += btnNeu_Click;
             btnLoeschen.Click += btnLoeschen_Click;
@@ -323,15 +323,15 @@ namespace Evdania.Gui.Forms
         /// while it is shown; checking one shows it.</summary>
         protected void BuildExtensionMenue()
         {
-            dropDownErweiterungen.DropDownItems.Clear();
+            DropDownErweiterungen.DropDownItems.Clear();
             foreach (KeyValuePair<string, string> ext in mapExtensions)
             {
                 ToolStripMenuItem item = new ToolStripMenuItem(ext.Value) { Name = ext.Key + "_toolstripitem", Tag = ext.Key, CheckOnClick = true };
                 item.Checked = _extensions.TryGetValue(ext.Key, out bool shown) && shown;
                 item.CheckedChanged += (s, e) => ShowExtension((string)item.Tag, item.Checked);
-                dropDownErweiterungen.DropDownItems.Add(item);
+                DropDownErweiterungen.DropDownItems.Add(item);
             }
-            dropDownErweiterungen.Visible = mapExtensions.Count > 0;
+            DropDownErweiterungen.Visible = mapExtensions.Count > 0;
         }
 
         /// <summary>

@@ -774,12 +774,12 @@ namespace Evdania.HE_Editor
 
     private void webMapServiceWMSHinzufügenToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      CreateAddWMS(EEvdaniaBasemapType.WebMapService);
+      CreateAddWMS(EEvdaniaBasemapType.WMSGeneric);
     }
 
     private void topPlusWebOpenToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      CreateAddWMS(EEvdaniaBasemapType.TopPlusWebOpen);
+      CreateAddWMS(EEvdaniaBasemapType.WMSTopPlus);
     }
 
     #endregion

@@ -137,7 +137,7 @@ namespace Evdania.HE_Editor
             // The null-conditional only protects the read of LayerManager. If Netzansicht is null,
             // lm is null and the next call throws.
             var lm = Netzansicht?.LayerManager;
-            lm.AddVectorLayer(shapeLayer);
+            lm.AddShapeLayer(shapeLayer);
             // The data-transfer delegate is set after the layer has been added to the layer
             // manager.
             lm.SetDatenuebernahmeDelegate(shapeLayer);
@@ -631,7 +631,7 @@ namespace Evdania.HE_Editor
 
         private void mnuOnlinediensteTopPlusGrauv2_Click(object sender, EventArgs e)
         {
-            CreateAddWMS(EEvdaniaBasemapType.topPlus);
+            CreateAddWMS(EEvdaniaBasemapType.WMSTPGrau);
         }
 
         private void mnuKanalnetzPauschalkonzeptv2_Click(object sender, EventArgs e)
@@ -706,7 +706,7 @@ namespace Evdania.HE_Editor
 
         private void mnuOnlinediensteAdvBasemapde_Click(object sender, EventArgs e)
         {
-            CreateAddWMS(EEvdaniaBasemapType.atkisdop);
+            CreateAddWMS(EEvdaniaBasemapType.WMSAdvBasemapde);
         }
 
 
@@ -721,7 +721,7 @@ namespace Evdania.HE_Editor
             // layer throws.
             using (new WaitCursorHelper())
             {
-                CreateAddWMS(EEvdaniaBasemapType.AussergewoehnlicheEreignisse);
+                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenExt);
             }
         }
 
@@ -729,7 +729,7 @@ namespace Evdania.HE_Editor
         {
             using (new WaitCursorHelper())
             {
-                CreateAddWMS(EEvdaniaBasemapType.ExtremeEreignisse);
+                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenAgw);
             }
         }
 

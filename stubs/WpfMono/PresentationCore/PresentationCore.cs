@@ -136,3 +136,24 @@ namespace System.Windows.Input
         public static Cursor ScrollAll { get; } = new Cursor(CursorType.ScrollAll);
     }
 }
+
+namespace System.Windows.Markup
+{
+    /// <summary>A language by its IETF tag (HE-Editor's start sets it as the WPF elements' default language).</summary>
+    public sealed class XmlLanguage
+    {
+        private XmlLanguage(string ietfLanguageTag)
+        {
+            IetfLanguageTag = ietfLanguageTag ?? string.Empty;
+        }
+
+        public string IetfLanguageTag { get; }
+
+        public static XmlLanguage GetLanguage(string ietfLanguageTag)
+        {
+            if (ietfLanguageTag == null)
+                throw new ArgumentNullException(nameof(ietfLanguageTag));
+            return new XmlLanguage(ietfLanguageTag);
+        }
+    }
+}

@@ -10,6 +10,10 @@ namespace System.Windows
 {
     public class FrameworkElement : UIElement
     {
+        /// <summary>The elements' language (HE-Editor's start overrides its default with the current culture's).</summary>
+        public static readonly DependencyProperty LanguageProperty = DependencyProperty.Register("Language",
+            typeof(Markup.XmlLanguage), typeof(FrameworkElement), new FrameworkPropertyMetadata(Markup.XmlLanguage.GetLanguage("en-US")));
+
         public object DataContext { get; set; }
 
         public double Width { get; set; } = double.NaN;
@@ -18,6 +22,15 @@ namespace System.Windows
 
         /// <summary>Raised when the element is laid out and rendered: never here.</summary>
         public event RoutedEventHandler Loaded;
+    }
+
+    /// <summary>Metadata of a dependency property (its default value) as the framework's elements register it.</summary>
+    public class FrameworkPropertyMetadata : PropertyMetadata
+    {
+        public FrameworkPropertyMetadata(object defaultValue)
+            : base(defaultValue)
+        {
+        }
     }
 
     public enum MessageBoxButton

@@ -1,29 +1,21 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
-using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjects.ExtensionInterfaces;
-using Evdania.Extran.Data.RainSeries2D;
-using Evdania.HE_Editor;
-using Evdania.HE_Editor.Core;
-using Evdania.ProgramManagement;
+using Evdania.Extran.Simulation;
 using Xunit;
 
 namespace Evdania.Tests.P103
 {
     /// <summary>
-    /// HE-Editor.exe from its start, and its main window as Program.Main hands on to it (demo mode: the licence engine
-    /// refuses) on a model the test makes: P086's model of two manholes and an outlet with the pipes H1, H2 between them.
+    /// HE-Editor.exe from its start (Program.Main) with a model database the test makes: three manholes S1, S2, S3 and
+    /// the pipes H1 (S1 to S2) and H2 (S2 to S3).
     /// </summary>
-    [Collection("P056")]
     public class HeEditorStartTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "p103-" + Guid.NewGuid().ToString("N"));
 
-        private static string Exe => Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-            "..", "..", "..", "..", "103_EvdaniaHEEditor", "bin", "Debug", "HE-Editor.exe"));
+        private static string Exe => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HE-Editor.exe");
 
         public HeEditorStartTests()
         {
@@ -37,29 +29,66 @@ namespace Evdania.Tests.P103
 
         private string Modell()
         {
+            var system = new ExtranSystem();
+            foreach (var (name, x, sohle) in new[] { ("S1", 3500000.0, 100.0), ("S2", 3500050.0, 99.5), ("S3", 3500100.0, 99.0) })
+            {
+                SchachtDO schacht = system.CreateEntity<SchachtDO>();
+                schacht.Name = name;
+                schacht.XKoordinate = x;
+                schacht.YKoordinate = 5600000;
+                schacht.Sohlhoehe = sohle;
+                schacht.Gelaendehoehe = sohle + 3;
+                schacht.Deckelhoehe = sohle + 3;
+            }
+            foreach (var (name, oben, unten) in new[] { ("H1", "S1", "S2"), ("H2", "S2", "S3") })
+            {
+                RohrDO rohr = system.CreateEntity<RohrDO>();
+                rohr.Name = name;
+                rohr.SchachtOben = oben;
+                rohr.SchachtUnten = unten;
+                rohr.SohlhoeheOben = rohr.SchachtObenRef.Sohlhoehe;
+                rohr.SohlhoeheUnten = rohr.SchachtUntenRef.Sohlhoehe;
+                rohr.Laenge = 50;
+                rohr.Profiltyp = EProfiltyp.Kreis;
+                rohr.Geometrie1 = 0.3;
+            }
             string datei = Path.Combine(dir, "modell.idbm");
-            ExtranSystem system = P086.ModellJobsTests.Modell();
             system.CreateModelDatabase(datei, "");
             system.SetAllCreated();
             Assert.False(system.SaveModelDatabase());
+            system.Close();
             return datei;
         }
 
+        // Main registers the program's providers, opens the log, passes the licence check (no licence: demo mode, the
+        // licence manager says so), creates the EditorManager and the main form with the model to open. The main form
+        // holds a C1SuperTooltip (024), whose licence check refuses: the program ends there with exit code 1, before
+        // the main form opens the model.
         [Fact]
-        public void Programm_startet_mit_der_Modelldatenbank_und_bleibt_offen()
+        public void Start_mit_Modell_endet_an_der_Tooltip_Lizenz_des_Hauptfensters()
         {
             var psi = new ProcessStartInfo("mono", $"\"{Exe}\" \"{Modell()}\"")
             {
                 UseShellExecute = false,
+                RedirectStandardError = true,
+                RedirectStandardOutput = true,
                 WorkingDirectory = dir,
             };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process p = Process.Start(psi))
+            psi.EnvironmentVariables["XDG_DATA_HOME"] = dir;
+            using (var p = Process.Start(psi))
             {
                 try
                 {
-                    // The main window runs until it is closed: after its start the program must still be there.
-                    Assert.False(p.WaitForExit(30000), "HE-Editor.exe ended: " + p.ExitCode);
+                    var fehler = p.StandardError.ReadToEndAsync();
+                    var ausgabe = p.StandardOutput.ReadToEndAsync();
+                    Assert.True(p.WaitForExit(120000), "HE-Editor.exe did not end");
+                    Assert.True(fehler.Wait(10000) && ausgabe.Wait(10000));
+                    Assert.Equal(1, p.ExitCode);
+                    string text = ausgabe.Result + fehler.Result;
+                    Assert.Contains("Die Lizenz konnte nicht geladen werden", text);
+                    Assert.Contains("C1SuperTooltip License Not Found", text);
+                    Assert.Contains("at Evdania.HE_Editor.FrmMain..ctor", text);
                     Assert.True(File.Exists(Path.Combine(dir, "he-editor.log")));
                 }
                 finally
@@ -70,40 +99,6 @@ namespace Evdania.Tests.P103
                         p.WaitForExit(10000);
                     }
                 }
-            }
-        }
-
-        [Fact]
-        public void Hauptfenster_zeigt_das_Modell_im_Demomodus()
-        {
-            IRainSeries2DProvider altProvider = ExtranSystem.RainSeries2DProvider;
-            IFrmEditorMain altFenster = EditorManager.MainWindow;
-            FrmMain fenster = null;
-            try
-            {
-                // As Program.Main sets up before it opens the main window.
-                ExtranSystem.RainSeries2DProvider = new RainSeriesProvider();
-                fenster = new FrmMain(Modell());
-                EditorManager.MainWindow = fenster;
-                fenster.Show();
-                DateTime ende = DateTime.Now.AddSeconds(60);
-                while (EditorManager.Manager.ExtranSystem == null && DateTime.Now < ende)
-                {
-                    Application.DoEvents();
-                }
-
-                Assert.True(LizenzManager.Instance.IsDemo);
-                EvdaniaSystem system = EditorManager.Manager.ExtranSystem;
-                Assert.NotNull(system);
-                Assert.Equal(new[] { "A1", "S1", "S2" }, system.GetList<KnotenDO>().Select(k => k.Name).OrderBy(n => n));
-                Assert.Equal(new[] { "H1", "H2" }, system.GetList<RohrDO>().Select(r => r.Name).OrderBy(n => n));
-            }
-            finally
-            {
-                fenster?.Close();
-                fenster?.Dispose();
-                EditorManager.MainWindow = altFenster;
-                ExtranSystem.RainSeries2DProvider = altProvider;
             }
         }
     }

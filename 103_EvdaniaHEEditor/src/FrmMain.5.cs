@@ -721,7 +721,7 @@ namespace Evdania.HE_Editor
             // layer throws.
             using (new WaitCursorHelper())
             {
-                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenExt);
+                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenAgw);
             }
         }
 
@@ -729,7 +729,7 @@ namespace Evdania.HE_Editor
         {
             using (new WaitCursorHelper())
             {
-                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenAgw);
+                CreateAddWMS(EEvdaniaBasemapType.WMSHinweiskarteStarkregenExt);
             }
         }
 

@@ -5,6 +5,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.Properties;
 using Gips.Interface;
 using Evdania.Business.Framework;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 
 namespace Evdania.Gips
 {
@@ -261,7 +262,7 @@ namespace Evdania.Gips
       string strLayer,
       GipsLabelConfigurationDO labelConfigFlaechen,
       bool mitLabel,
-      Gips7Classes gipsNo = Gips7Classes.None)
+      Gips7Classes gipsNo = Gips7Classes.undefined)
     {
       if (konfig == null)
         return;
@@ -275,7 +276,7 @@ namespace Evdania.Gips
       labelConfigFlaechen.ColoringPart = EGipsColoringPart.All;
       labelConfigFlaechen.Layer = strLayer + GipsLayer.Postfix_INFO;
       labelConfigFlaechen.IsMText = true;
-      labelConfigFlaechen.MTPAttachment = EGipsMTextAttachment.LT;
+      labelConfigFlaechen.MTPAttachment = EGipsMTextAttachment.ObenLinks;
       labelConfigFlaechen.MTPBackgroundFill = true;
       // Background colour 75 and scale factor 1.2 are fixed defaults for every area Infobox.
       labelConfigFlaechen.MTPBackgroundFillColor = new short?((short) 75);

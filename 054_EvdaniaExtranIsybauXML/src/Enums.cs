@@ -427,7 +427,7 @@ namespace Evdania.Extran.IsybauXML
             // to andereProfilart.
             switch (typ)
             {
-                case EProfiltyp.Kreisprofil:
+                case EProfiltyp.Kreis:
                 case EProfiltyp.Pressleitung:
                     return IsyProfilArt.Kreisprofil;
 
@@ -440,10 +440,10 @@ namespace Evdania.Extran.IsybauXML
                 case EProfiltyp.RecktPrfArtOffen:
                     return IsyProfilArt.Rechteckprofil_offen;
 
-                case EProfiltyp.Rechteckprofil:
+                case EProfiltyp.Rechteck:
                     return IsyProfilArt.Rechteckprofil;
 
-                case EProfiltyp.Trapezprofil:
+                case EProfiltyp.Trapez:
                     return IsyProfilArt.Trapezprofil;
 
                 case EProfiltyp.Trapezprofil2:
@@ -464,7 +464,7 @@ namespace Evdania.Extran.IsybauXML
                 case EProfiltyp.USprofil:
                     return IsyProfilArt.U_foermig;
 
-                case EProfiltyp.Eiprofil:
+                case EProfiltyp.Ei:
                 case EProfiltyp.Eiprofil195:
                     // In the 2024 table these two go to KreisGestreckt instead, so the same
                     // profile is written differently depending on the norm.
@@ -483,7 +483,7 @@ namespace Evdania.Extran.IsybauXML
         {
             switch (typ)
             {
-                case EProfiltyp.Kreisprofil:
+                case EProfiltyp.Kreis:
                 case EProfiltyp.Pressleitung:
                     return IsyProfilArt.Kreisprofil;
 
@@ -496,10 +496,10 @@ namespace Evdania.Extran.IsybauXML
                 case EProfiltyp.RecktPrfArtOffen:
                     return IsyProfilArt.Rechteckprofil_offen;
 
-                case EProfiltyp.Rechteckprofil:
+                case EProfiltyp.Rechteck:
                     return IsyProfilArt.Rechteckprofil;
 
-                case EProfiltyp.Trapezprofil:
+                case EProfiltyp.Trapez:
                     return IsyProfilArt.Trapezprofil;
 
                 case EProfiltyp.Trapezprofil2:
@@ -532,7 +532,7 @@ namespace Evdania.Extran.IsybauXML
                 case EProfiltyp.USprofil:
                     return IsyProfilArt.U_foermig;
 
-                case EProfiltyp.Eiprofil:
+                case EProfiltyp.Ei:
                 case EProfiltyp.Eiprofil195:
                     return IsyProfilArt.KreisGestreckt;
 
@@ -565,7 +565,7 @@ namespace Evdania.Extran.IsybauXML
             {
                 case IsyProfilArt.Kreisprofil:
                 case IsyProfilArt.Kreisprofil_doppelwandig:
-                    profilTyp = EProfiltyp.Kreisprofil;
+                    profilTyp = EProfiltyp.Kreis;
                     break;
 
                 case IsyProfilArt.Eiprofil_HB_3_2:
@@ -577,7 +577,7 @@ namespace Evdania.Extran.IsybauXML
                     break;
 
                 case IsyProfilArt.Rechteckprofil:
-                    profilTyp = EProfiltyp.Rechteckprofil;
+                    profilTyp = EProfiltyp.Rechteck;
                     break;
 
                 case IsyProfilArt.Rechteckprofil_offen:
@@ -593,7 +593,7 @@ namespace Evdania.Extran.IsybauXML
                     break;
 
                 case IsyProfilArt.Trapezprofil:
-                    profilTyp = EProfiltyp.Trapezprofil;
+                    profilTyp = EProfiltyp.Trapez;
                     break;
 
                 case IsyProfilArt.Doppeltrapezprofil:
@@ -609,7 +609,7 @@ namespace Evdania.Extran.IsybauXML
                     break;
 
                 case IsyProfilArt.oval:
-                    profilTyp = EProfiltyp.Eiprofil;
+                    profilTyp = EProfiltyp.Ei;
                     break;
 
                 case IsyProfilArt.EiUeberhoeht:
@@ -649,7 +649,7 @@ namespace Evdania.Extran.IsybauXML
                     break;
 
                 case IsyProfilArt.KreisGestreckt:
-                    profilTyp = EProfiltyp.Eiprofil;
+                    profilTyp = EProfiltyp.Ei;
                     break;
 
                 default:

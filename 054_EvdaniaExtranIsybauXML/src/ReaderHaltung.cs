@@ -209,7 +209,7 @@ namespace Evdania.Extran.IsybauXML
                     XmlNode nodGerinne = nodHydro.SelectSingleNode("./def:Gerinne", m_nsMan);
                     if (nodGerinne != null)
                     {
-                        rohr.Profiltyp = EProfiltyp.OffenesSonderprofil;
+                        rohr.Profiltyp = EProfiltyp.Sonderprofil_neu;
                         if (!string.IsNullOrEmpty(rohr.Sonderprofilbezeichnung))
                         {
                             OffenesSonderprofilDO sonderProfil = m_system.GetByName<OffenesSonderprofilDO>(rohr.Sonderprofilbezeichnung, false);
@@ -255,7 +255,7 @@ namespace Evdania.Extran.IsybauXML
                 KantenTyp typKante = (KantenTyp)int.Parse(nod.InnerText);
                 if (typKante == KantenTyp.Gerinne || typKante == KantenTyp.Rinne)
                 {
-                    rohr.Profiltyp = EProfiltyp.OffenesSonderprofil;
+                    rohr.Profiltyp = EProfiltyp.Sonderprofil_neu;
                     if (nodid != null)
                     {
                         rohr.Sonderprofilbezeichnung = nodid.InnerText; // offenes Sonderprofil

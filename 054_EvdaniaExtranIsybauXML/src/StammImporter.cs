@@ -43,9 +43,9 @@ namespace Evdania.Extran.IsybauXML
                         if (orgKante.SonderprofilbezeichnungRef != null)
                         {
                             if (kante.SonderprofilbezeichnungRef is OffenesSonderprofilDO)
-                                kante.Profiltyp = Simulation.EProfiltyp.OffenesSonderprofil;
+                                kante.Profiltyp = Simulation.EProfiltyp.Sonderprofil_neu;
                             else if (kante.SonderprofilbezeichnungRef != null)
-                                kante.Profiltyp = Simulation.EProfiltyp.GeschlossenesSonderprofil;
+                                kante.Profiltyp = Simulation.EProfiltyp.Sonderprofil;
                         }
                         else
                         {

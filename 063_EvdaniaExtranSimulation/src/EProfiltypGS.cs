@@ -8,7 +8,6 @@ namespace Evdania.Extran.Simulation
         Unbekannt = 0,
         Kreis = 1,
         Rechteck = 2,
-        Undefined = Unbekannt, Undefiniert = Unbekannt,
         // the name 080's gate editor uses
         SCHIEBER_PROFIL_RECHTECK = Rechteck
     }

@@ -216,7 +216,7 @@ public class HauptableitungswegAnpassung
         foreach (RohrDO rohr in analyse.Rohre)
         {
             double neueHoehe = BerechneProfilhoehe(rohr, absenkung);
-            rohr.Profiltyp = EProfiltyp.Sonder;
+            rohr.Profiltyp = EProfiltyp.Sonderprofil;
             rohr.SonderprofilbezeichnungRef = null;
             rohr.Geometrie3 = 1.0;
             rohr.Geometrie4 = 1.0;

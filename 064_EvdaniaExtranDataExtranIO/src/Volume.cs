@@ -248,7 +248,7 @@ namespace Evdania.Extran.Data.ExtranIO
         if (addiere && !MitGerinne && rohr.Profiltyp == EProfiltyp.Gerinnequerschnitt)
           addiere = false;
 
-        if (addiere && !MitDruckrohrleitung && rohr.Profiltyp == EProfiltyp.Druckrohrquerschnitt)
+        if (addiere && !MitDruckrohrleitung && rohr.Profiltyp == EProfiltyp.Druckrohrleitung)
           addiere = false;
 
         if (addiere)

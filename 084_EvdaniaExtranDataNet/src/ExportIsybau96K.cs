@@ -267,13 +267,13 @@ namespace Evdania.Extran.Data.Net
         {
             switch (typ)
             {
-                case EProfiltyp.Kreisprofil:
+                case EProfiltyp.Kreis:
                     return 0;
-                case EProfiltyp.Eiprofil:
+                case EProfiltyp.Ei:
                     return 1;
                 case EProfiltyp.Maulprofil:
                     return 2;
-                case EProfiltyp.Rechteckprofil:
+                case EProfiltyp.Rechteck:
                     return 3;
                 default:
                     return 0;

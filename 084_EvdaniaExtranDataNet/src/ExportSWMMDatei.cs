@@ -1020,7 +1020,7 @@ namespace Evdania.Extran.Data.Net
                     {
                         // Profiles of type Keine are skipped, so no cross-section line is written
                         // for them.
-                        if (profilDO.Profiltyp != EProfiltyp.Keine)
+                        if (profilDO.Profiltyp != EProfiltyp.Unbekannt)
                         {
                             this.WriteName(profilDO.Name);
 
@@ -1034,7 +1034,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Kreisprofil:
+                                case EProfiltyp.Kreis:
                                     this.Write("CIRCULAR");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(0);
@@ -1042,7 +1042,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Eiprofil:
+                                case EProfiltyp.Ei:
                                     this.Write("EGG");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(0);
@@ -1058,7 +1058,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Rechteckprofil_geschlossen:
+                                case EProfiltyp.Rechteck:
                                     this.Write("RECT_CLOSED");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
@@ -1066,7 +1066,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.RechteckprofilOffen:
+                                case EProfiltyp.RechteckOffen:
                                     this.Write("RECT_OPEN");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
@@ -1074,7 +1074,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.HalbEllipse:
+                                case EProfiltyp.SemiElliptisch:
                                     this.Write("SEMIELLIPTICAL");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(0);
@@ -1098,7 +1098,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Kettenlinie:
+                                case EProfiltyp.Catenary:
                                     this.Write("CATENARY");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(0);
@@ -1106,7 +1106,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Spitzbogenprofil_DIN_4266:
+                                case EProfiltyp.Gotisch:
                                     this.Write("GOTHIC");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(0);
@@ -1154,7 +1154,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Dreieckprofil:
+                                case EProfiltyp.Dreieck:
                                     this.Write("TRIANGULAR");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
@@ -1162,7 +1162,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Profil___Rechteck_Kreis:
+                                case EProfiltyp.RechteckRund:
                                     this.Write("RECT_ROUND");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
@@ -1170,7 +1170,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Profil___Rechteck_Dreieck:
+                                case EProfiltyp.RechteckSpitz:
                                     this.Write("RECT_TRIANGULAR");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
@@ -1178,7 +1178,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Profil___Potenzfunktion_y__ax_b_:
+                                case EProfiltyp.Power:
                                     this.Write("POWER");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
@@ -1186,7 +1186,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.TrapezprofilTyp:
+                                case EProfiltyp.Trapez:
                                     this.Write("TRAPEZOIDAL");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2); //Breite
@@ -1194,7 +1194,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(profilDO.Geometrie4); //Z2
                                     break;
 
-                                case EProfiltyp.Sonderprofil_offen:
+                                case EProfiltyp.Sonderprofil_neu:
                                 case EProfiltyp.Sonderprofil_nicht_update_Datensaetze_geschlossen:
                                     this.Write("IRREGULAR");
                                     this.Write(profilDO.Sonderprofilbezeichnung);
@@ -1230,7 +1230,7 @@ namespace Evdania.Extran.Data.Net
                     foreach (RohrDO rohrDo in this.extranSystem.GetList<RohrDO>())
                     {
                         //Wenn Offenen Profil, werden Parameter geschrieben.
-                        if (rohrDo.Profiltyp == EProfiltyp.Sonderprofil_offen || rohrDo.Profiltyp == EProfiltyp.Sonderprofil_nicht_update_Datensaetze_geschlossen)
+                        if (rohrDo.Profiltyp == EProfiltyp.Sonderprofil_neu || rohrDo.Profiltyp == EProfiltyp.Sonderprofil_nicht_update_Datensaetze_geschlossen)
                         {
                             // Each such pipe writes its own transect, so a profile shared by
                             // several pipes appears several times.

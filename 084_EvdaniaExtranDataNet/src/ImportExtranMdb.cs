@@ -858,7 +858,7 @@ namespace Evdania.Extran.Data.Net
                 }
                 // Type numbers of 100 or more, other than the two trapezoids, are special
                 // profiles; the number itself becomes the profile designation.
-                if (profiltyp >= 100 && rohr.Profiltyp != EProfiltyp.Trapezprofil && rohr.Profiltyp != EProfiltyp.Doppeltrapez)
+                if (profiltyp >= 100 && rohr.Profiltyp != EProfiltyp.Trapez && rohr.Profiltyp != EProfiltyp.Doppeltrapez)
                 {
                     rohr.Sonderprofilbezeichnung = profiltyp.ToString();
                     rohr.Profiltyp = EProfiltyp.Sonderprofil;
@@ -970,7 +970,7 @@ namespace Evdania.Extran.Data.Net
                 {
                     rohr.LastModified = EvdaniaDateTimeConverter.GetDateTimeEvdania(reader, 35);
                 }
-                if (rohr.Profiltyp == EProfiltyp.Trapezprofil || rohr.Profiltyp == EProfiltyp.Doppeltrapez)
+                if (rohr.Profiltyp == EProfiltyp.Trapez || rohr.Profiltyp == EProfiltyp.Doppeltrapez)
                 {
                     // Column 25 (Trapez links) goes into Geometrie3 and column 24 (Trapez rechts)
                     // into Geometrie4.
@@ -1181,7 +1181,7 @@ namespace Evdania.Extran.Data.Net
                 // Every orifice becomes a circular profile regardless of the file.
                 grundseitenauslass.LastModified = EvdaniaDateTimeConverter.GetDateTimeEvdania(reader, 7);
 
-                grundseitenauslass.Profiltyp = EProfiltyp.Kreisprofil;
+                grundseitenauslass.Profiltyp = EProfiltyp.Kreis;
             }
             reader.Close();
         }
@@ -1492,7 +1492,7 @@ namespace Evdania.Extran.Data.Net
                 schieber.Name = reader.GetString(0);
                 schieber.SchachtOben = reader.GetString(1).TrimEnd();
                 schieber.SchachtUnten = reader.GetString(2).TrimEnd();
-                schieber.Profiltyp = EProfiltyp.Rechteckprofil;
+                schieber.Profiltyp = EProfiltyp.Rechteck;
 
                 // A null gate type counts as 20. Every known type maps to a rectangular gate.
                 int schiebertypInt = 20;

@@ -482,7 +482,7 @@ namespace Evdania.Extran.Data.Net
 
             auslass.Auslassbeiwert = this.datei.F(5, 2);
             auslass.HoeheUnterkante = this.datei.F(5, 2);
-            auslass.Profiltyp = EProfiltyp.Kreisprofil;
+            auslass.Profiltyp = EProfiltyp.Kreis;
 
             this.datei.NextLine();
         }
@@ -805,7 +805,7 @@ namespace Evdania.Extran.Data.Net
 
             if (schieber != null)
             {
-                schieber.Profiltyp = EProfiltyp.Rechteckprofil;
+                schieber.Profiltyp = EProfiltyp.Rechteck;
                 schieber.Nulllage = this.datei.F(5, 2);
                 schieber.MaximaleHubhoehe = this.datei.F(5, 2);
                 schieber.Geometrie2 = this.datei.F(5, 2);

@@ -1980,11 +1980,11 @@ namespace Evdania.Extran.Data.Net
             rohr.Sonderprofilbezeichnung = NextTokenString();
             break;
           case "CIRCULAR":
-            rohr.Profiltyp = EProfiltyp.Kreisprofil;
+            rohr.Profiltyp = EProfiltyp.Kreis;
             rohr.Geometrie1 = NextLength();
             break;
           case "RECT_CLOSED":
-            rohr.Profiltyp = EProfiltyp.Rechteckprofil_geschlossen;
+            rohr.Profiltyp = EProfiltyp.Rechteck;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             break;
@@ -1994,7 +1994,7 @@ namespace Evdania.Extran.Data.Net
             rohr.Geometrie2 = NextLength();
             break;
           case "EGG":
-            rohr.Profiltyp = EProfiltyp.Eiprofil;
+            rohr.Profiltyp = EProfiltyp.Ei;
             rohr.Geometrie1 = NextLength();
             break;
           case "HORSESHOE":
@@ -2002,19 +2002,19 @@ namespace Evdania.Extran.Data.Net
             rohr.Geometrie1 = NextLength();
             break;
           case "GOTHIC":
-            rohr.Profiltyp = EProfiltyp.Gotisches_Profil;
+            rohr.Profiltyp = EProfiltyp.Gotisch;
             rohr.Geometrie1 = NextLength();
             break;
           case "CATENARY":
-            rohr.Profiltyp = EProfiltyp.Katenaria;
+            rohr.Profiltyp = EProfiltyp.Catenary;
             rohr.Geometrie1 = NextLength();
             break;
           case "SEMIELLIPTICAL":
-            rohr.Profiltyp = EProfiltyp.Halbelliptikprofil;
+            rohr.Profiltyp = EProfiltyp.SemiElliptisch;
             rohr.Geometrie1 = NextLength();
             break;
           case "BASKETHANDLE":
-            rohr.Profiltyp = EProfiltyp.Korbbogenprofil;
+            rohr.Profiltyp = EProfiltyp.BasketHandle;
             rohr.Geometrie1 = NextLength();
             break;
           case "SEMICIRCULAR":
@@ -2027,17 +2027,17 @@ namespace Evdania.Extran.Data.Net
             rohr.Geometrie2 = NextLength();
             break;
           case "HORIZ_ELLIPSE":
-            rohr.Profiltyp = EProfiltyp.Ellipsenprofil_liegend;
+            rohr.Profiltyp = EProfiltyp.EllipseHorizontal;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             break;
           case "VERT_ELLIPSE":
-            rohr.Profiltyp = EProfiltyp.Ellipsenprofil_stehend;
+            rohr.Profiltyp = EProfiltyp.EllipseVertikal;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             break;
           case "FILLED_CIRCULAR":
-            rohr.Profiltyp = EProfiltyp.Teilgefuelltes_Kreisprofil;
+            rohr.Profiltyp = EProfiltyp.FilledCircular;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             break;
@@ -2047,17 +2047,17 @@ namespace Evdania.Extran.Data.Net
             rohr.Geometrie2 = NextLength();
             break;
           case "TRIANGULAR":
-            rohr.Profiltyp = EProfiltyp.Dreieckprofil;
+            rohr.Profiltyp = EProfiltyp.Dreieck;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             break;
           case "RECT_TRIANGULAR":
-            rohr.Profiltyp = EProfiltyp.KombiProfil_Rechteck_oben_Dreieck_unten;
+            rohr.Profiltyp = EProfiltyp.RechteckSpitz;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             break;
           case "RECT_ROUND":
-            rohr.Profiltyp = EProfiltyp.KombiProfil_Rechteck_oben_Halbkreis_unten;
+            rohr.Profiltyp = EProfiltyp.RechteckRund;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             break;
@@ -2068,7 +2068,7 @@ namespace Evdania.Extran.Data.Net
             rohr.Geometrie3 = NextTokenDouble();
             break;
           case "TRAPEZOIDAL":
-            rohr.Profiltyp = EProfiltyp.Trapezprofil;
+            rohr.Profiltyp = EProfiltyp.Trapez;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             rohr.Geometrie3 = NextTokenDouble();
@@ -2076,7 +2076,7 @@ namespace Evdania.Extran.Data.Net
             break;
           // A dummy link becomes a tiny circular pipe and is flagged.
           case "DUMMY":
-            rohr.Profiltyp = EProfiltyp.Kreisprofil;
+            rohr.Profiltyp = EProfiltyp.Kreis;
             rohr.Geometrie1 = 0.001;
             rohr.Planungsstatus = EPlanungsstatus.KnotenOhneKoordinaten;
             break;

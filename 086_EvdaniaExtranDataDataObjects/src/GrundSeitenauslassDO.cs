@@ -108,7 +108,7 @@ namespace Evdania.Extran.Data.DataObjects
       /// <summary>
       /// Profiltyp für den Grund-/Seitenauslass
       /// </summary>
-      protected EProfiltypGS m_ProfiltypGS = EProfiltypGS.Undefined;
+      protected EProfiltypGS m_ProfiltypGS = EProfiltypGS.Unbekannt;
 
       /// <summary>
       /// Gips-Nummer
@@ -849,8 +849,8 @@ namespace Evdania.Extran.Data.DataObjects
                       break;
                   // Any value other than Rechteck or Kreis, including values with no case, falls
                   // back to Undefined on the other side.
-                  case EProfiltypGS.Undefined:
-                  default: Profiltyp = EProfiltyp.Undefined;
+                  case EProfiltypGS.Unbekannt:
+                  default: Profiltyp = EProfiltyp.Unbekannt;
                       break;
               }
           }
@@ -864,8 +864,8 @@ namespace Evdania.Extran.Data.DataObjects
                       break;
                   // Profile types with no matching outlet shape, such as Rauheit, turn ProfiltypGS
                   // into Undefined.
-                  case EProfiltyp.Undefined:
-                  default: ProfiltypGS = EProfiltypGS.Undefined;
+                  case EProfiltyp.Unbekannt:
+                  default: ProfiltypGS = EProfiltypGS.Unbekannt;
                       break;
               }
           }

@@ -519,7 +519,7 @@ namespace Evdania.Extran.Data.DataObjects {
             double? t_Profilbreite = null;
 
             switch (Profiltyp) {
-                case EProfiltyp.nicht_definiert:
+                case EProfiltyp.Unbekannt:
                     t_Profilbreite = Geometrie2MM;
                     break;
                 case EProfiltyp.Kreis:
@@ -528,7 +528,7 @@ namespace Evdania.Extran.Data.DataObjects {
                 case EProfiltyp.Rechteck:
                     t_Profilbreite = Geometrie2MM;
                     break;
-                case EProfiltyp.Eiprofil1_2:
+                case EProfiltyp.Ei:
                     // Some factors are float literals and are widened to double before the
                     // product. Example: Geometrie1MM 1000 times 0.6666667 gives 666.67, which
                     // rounds to 667.
@@ -611,7 +611,7 @@ namespace Evdania.Extran.Data.DataObjects {
                 case EProfiltyp.Trapez:
                     t_Profilbreite = Geometrie2MM;
                     break;
-                case EProfiltyp.Druckrohr:
+                case EProfiltyp.Druckrohrleitung:
                     t_Profilbreite = Geometrie1MM;
                     break;
                 default:
@@ -669,7 +669,7 @@ namespace Evdania.Extran.Data.DataObjects {
             if (this is SchieberDO)
                 return true;
 
-            if (Profiltyp == EProfiltyp.Sonderprofil_neu || Profiltyp == EProfiltyp.Graben || Profiltyp == EProfiltyp.Druckrohr)
+            if (Profiltyp == EProfiltyp.Sonderprofil_neu || Profiltyp == EProfiltyp.Grabenprofil || Profiltyp == EProfiltyp.Druckrohrleitung)
                 return true;
 
             if (Geometrie1 < 0.1d || Geometrie1 > 50)
@@ -688,7 +688,7 @@ namespace Evdania.Extran.Data.DataObjects {
             if (this is SchieberDO)
                 return true;
 
-            if (Profiltyp == EProfiltyp.Sonderprofil_neu || Profiltyp == EProfiltyp.Graben || Profiltyp == EProfiltyp.Druckrohr)
+            if (Profiltyp == EProfiltyp.Sonderprofil_neu || Profiltyp == EProfiltyp.Grabenprofil || Profiltyp == EProfiltyp.Druckrohrleitung)
                 return true;
 
             if (Geometrie1 <= 0d)
@@ -703,7 +703,7 @@ namespace Evdania.Extran.Data.DataObjects {
         /// </summary>
         private bool CheckGeometrie2Notwendig() {
             if (Profiltyp == EProfiltyp.Rechteck ||
-                Profiltyp == EProfiltyp.OffenesSonderprofil ||
+                Profiltyp == EProfiltyp.Sonderprofil_neu ||
                 Profiltyp == EProfiltyp.Rinne_Mulde ||
                 Profiltyp == EProfiltyp.Rinne_Kreis ||
                 Profiltyp == EProfiltyp.Trapez ||
@@ -724,7 +724,7 @@ namespace Evdania.Extran.Data.DataObjects {
         /// </summary>
         private bool HazenWilliamsKoeffizientPruefen() {
             //Division durch 0 bei Hazen Williams
-            if (this.Profiltyp == EProfiltyp.Druckrohr) {
+            if (this.Profiltyp == EProfiltyp.Druckrohrleitung) {
                 if (Geometrie2 == null)
                     return false;
 
@@ -745,7 +745,7 @@ namespace Evdania.Extran.Data.DataObjects {
         /// </summary>
         private bool HazenWilliamsKoeffizient0() {
             //Division durch 0 bei Hazen Williams
-            if (this.Profiltyp == EProfiltyp.Druckrohr && (Geometrie2 == null || Geometrie2 == 0d))
+            if (this.Profiltyp == EProfiltyp.Druckrohrleitung && (Geometrie2 == null || Geometrie2 == 0d))
                 return false;
 
             return true;
@@ -782,7 +782,7 @@ namespace Evdania.Extran.Data.DataObjects {
                 // special-profile name, so switching to any other type clears it. The assignment
                 // goes through the setter, which raises its own notifications and re-enters this
                 // method.
-                if (this.Profiltyp != EProfiltyp.Sonderprofil && this.Profiltyp != EProfiltyp.Graben && this.Profiltyp != EProfiltyp.Sonderprofil_neu) {
+                if (this.Profiltyp != EProfiltyp.Sonderprofil && this.Profiltyp != EProfiltyp.Grabenprofil && this.Profiltyp != EProfiltyp.Sonderprofil_neu) {
                     if (!String.IsNullOrEmpty(this.Sonderprofilbezeichnung))
                         this.Sonderprofilbezeichnung = String.Empty;
                 }
@@ -851,7 +851,7 @@ namespace Evdania.Extran.Data.DataObjects {
                         }
                     }
                     break;
-                case EProfiltyp.Graben: //Graben
+                case EProfiltyp.Grabenprofil: //Graben
                 case EProfiltyp.Sonderprofil_neu:
                     if (SonderprofilbezeichnungRef != null) {
                         //setzt die Geometrie2 auf den Nennprofilwert
@@ -859,7 +859,7 @@ namespace Evdania.Extran.Data.DataObjects {
                         Geometrie2 = SonderprofilbezeichnungRef.Profilbreite;
                     }
                     break;
-                case EProfiltyp.Druckrohr:
+                case EProfiltyp.Druckrohrleitung:
                     break;
                 default:
                     // For a rectangle, Geometrie2 is an independent width entered by the user and
@@ -930,7 +930,7 @@ namespace Evdania.Extran.Data.DataObjects {
             // Only these element types must have a defined profile type. Other subclasses may keep
             // nicht_definiert.
             if (this is RohrDO || this is QReglerDO || this is HReglerDO || this is GrundSeitenauslassDO || this is SchieberDO) {
-                if (this.Profiltyp == EProfiltyp.nicht_definiert)
+                if (this.Profiltyp == EProfiltyp.Unbekannt)
                     return false;
             }
 
@@ -952,7 +952,7 @@ namespace Evdania.Extran.Data.DataObjects {
                 case EProfiltyp.Rechteck: //Rechteck
                     ret = "RE";
                     break;
-                case EProfiltyp.Eiprofil1_2: //Eiprofil
+                case EProfiltyp.Ei: //Eiprofil
                     ret = "Ei";
                     break;
                 case EProfiltyp.Maulprofil1_2_73: //Maulprofil
@@ -1004,7 +1004,7 @@ namespace Evdania.Extran.Data.DataObjects {
                     else
                         ret = "SO";
                     break;
-                case EProfiltyp.Graben: //Graben
+                case EProfiltyp.Grabenprofil: //Graben
                     ret = "Graben";
                     break;
             }
@@ -1019,8 +1019,8 @@ namespace Evdania.Extran.Data.DataObjects {
         public bool IsOpenCrossSection() {
             return (Profiltyp == EProfiltyp.Trapez ||
                     Profiltyp == EProfiltyp.Sonderprofil_neu ||
-                    Profiltyp == EProfiltyp.OffenesSonderprofil ||
-                    Profiltyp == EProfiltyp.Graben);
+                    Profiltyp == EProfiltyp.Sonderprofil_neu ||
+                    Profiltyp == EProfiltyp.Grabenprofil);
         }
 
         /// <summary>

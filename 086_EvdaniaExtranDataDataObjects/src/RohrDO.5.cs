@@ -701,7 +701,7 @@ namespace Evdania.Extran.Data.DataObjects
 					break;
 				case "am":
 					// am für kreisprofil und am HxB für rechteckigeform
-					if (Profiltyp == EProfiltyp.Kreisprofil)
+					if (Profiltyp == EProfiltyp.Kreis)
 					{
 						if (AussenmassHoehe != null)
 						{
@@ -867,7 +867,7 @@ namespace Evdania.Extran.Data.DataObjects
 		public string GetNennweite()
 		{
 			string strNW;
-			if (this.Profiltyp == EProfiltyp.Kreisprofil)
+			if (this.Profiltyp == EProfiltyp.Kreis)
 				strNW = this.Geometrie1MM.ToString("0");
 			else
 			{

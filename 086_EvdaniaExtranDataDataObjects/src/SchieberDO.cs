@@ -963,7 +963,7 @@ namespace Evdania.Extran.Data.DataObjects
                     // reverse branch maps Undefiniert back to Undefiniert, so the two values stay
                     // equal only for Kreis, Rechteck and Undefiniert.
                     default:
-                        this.Profiltyp = EProfiltyp.Undefiniert;
+                        this.Profiltyp = EProfiltyp.Unbekannt;
                         break;
                 }
             }
@@ -980,7 +980,7 @@ namespace Evdania.Extran.Data.DataObjects
                         break;
 
                     default:
-                        this.ProfiltypSchieber = EProfiltypGS.Undefiniert;
+                        this.ProfiltypSchieber = EProfiltypGS.Unbekannt;
                         break;
                 }
             }

@@ -1429,10 +1429,10 @@ namespace Evdania.Extran.Data.DataObjects
 					Profiltyp = EProfiltyp.PROFILTYP_N_ECKIG;
 					break;
 				case EWehr.Trapezwehr:
-					Profiltyp = EProfiltyp.PROFILTYP_ROHR;
+					Profiltyp = EProfiltyp.Kreis;
 					break;
 				case EWehr.Schuetz:
-					Profiltyp = EProfiltyp.PROFILTYP_SONDERPROFIL;
+					Profiltyp = EProfiltyp.Sonderprofil;
 					break;
 				default:
 					break;

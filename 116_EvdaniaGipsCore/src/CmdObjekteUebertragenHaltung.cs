@@ -175,7 +175,7 @@ namespace Evdania.Gips.Core
       {
         target.Profiltyp = source.Profiltyp;
         // The special profile name is copied only when the copied type is Sonder.
-        if (target.Profiltyp == EProfiltyp.Sonder)
+        if (target.Profiltyp == EProfiltyp.Sonderprofil)
           target.SonderprofilbezeichnungRef = source.SonderprofilbezeichnungRef;
       }
       if (Auswahl[ETransferParts_Haltung.Profilhoehe])
@@ -186,7 +186,7 @@ namespace Evdania.Gips.Core
       {
         // Width is taken only for egg-shaped profiles and is checked against the target's type
         // after a possible type copy.
-        if (target.Profiltyp == EProfiltyp.Eiprofil)
+        if (target.Profiltyp == EProfiltyp.Ei)
           target.Geometrie2 = source.Geometrie2;
       }
     }

@@ -26,13 +26,13 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
             m_xw.WriteValueWithTag("SchachtZulauf", gsa.SchachtOben);
             m_xw.WriteValueWithTag("SchachtAblauf", gsa.SchachtUnten);
             double? flaeche = null;
-            if (gsa.Profiltyp == EProfiltyp.Profilkreis)
+            if (gsa.Profiltyp == EProfiltyp.Kreis)
             {
                 // The circular cross-section is computed from the diameter in Geometrie1. For
                 // example, a diameter of 0.5 gives about 0.1963.
                 flaeche = (Math.Pow(gsa.Geometrie1 / 2, 2) * Math.PI);
             }
-            else if (gsa.Profiltyp == EProfiltyp.Rechteckprofil)
+            else if (gsa.Profiltyp == EProfiltyp.Rechteck)
             {
                 if (gsa.Geometrie2.HasValue)
                 {

@@ -490,7 +490,7 @@ namespace Evdania.Laengsschnitt.Drawing
             {
                 // Without the "used profiles only" setting every profile type except the undefined
                 // one is listed.
-                enumValuesToHandle = Enum.GetValues(typeof(EProfiltyp)).Cast<EProfiltyp>().Where(pt => pt != EProfiltyp.UNDEFINIERT).ToList();
+                enumValuesToHandle = Enum.GetValues(typeof(EProfiltyp)).Cast<EProfiltyp>().Where(pt => pt != EProfiltyp.Unbekannt).ToList();
             }
             else
             {
@@ -561,10 +561,10 @@ namespace Evdania.Laengsschnitt.Drawing
                 case EProfiltyp.GENEIGTER_MAULPROFIL:
                     retVal = "MA";
                     break;
-                case EProfiltyp.DL:
+                case EProfiltyp.Druckrohrleitung:
                     retVal = "DL";
                     break;
-                case EProfiltyp.GR:
+                case EProfiltyp.Grabenprofil:
                     retVal = "GR";
                     break;
                 default:

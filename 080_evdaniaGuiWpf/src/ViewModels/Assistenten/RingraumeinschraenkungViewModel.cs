@@ -113,10 +113,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
 
             switch ((EProfiltyp)rohr.Profiltyp)
             {
-                case EProfiltyp.Kreisprofil:
-                case EProfiltyp.Eiprofil:
+                case EProfiltyp.Kreis:
+                case EProfiltyp.Ei:
                 case EProfiltyp.Maulprofil:
-                case EProfiltyp.Rechteckprofil:
+                case EProfiltyp.Rechteck:
                 case EProfiltyp.Ovoidprofil:
                 case EProfiltyp.Schachtprofil:
                 case EProfiltyp.StauraumrohrProfil:
@@ -129,15 +129,15 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                 case EProfiltyp.FourCenter:
                 case EProfiltyp.Hufeisen:
                 case EProfiltyp.Tosprofil:
-                case EProfiltyp.Trapezprofil:
+                case EProfiltyp.Trapez:
                 case EProfiltyp.U_Profil:
-                case EProfiltyp.Parabelprofil:
+                case EProfiltyp.Parabel:
                 case EProfiltyp.GeschlosseneTrapezprofil:
                 case EProfiltyp.Stufenprofil:
                 case EProfiltyp.Dreieckschacht:
                 case EProfiltyp.Sechseckschacht:
                 case EProfiltyp.ArcPoint:
-                case EProfiltyp.Korbbogenprofil:
+                case EProfiltyp.BasketHandle:
                 case EProfiltyp.MehreckigesProfil:
                 case EProfiltyp.Sonderprofil:
                 case EProfiltyp.Rundkellerprofil:

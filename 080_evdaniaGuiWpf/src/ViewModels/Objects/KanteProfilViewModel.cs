@@ -140,8 +140,8 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 		{
 			get
 			{
-				return EvdaniaObjekt.Profiltyp == EProfiltyp.ssOffenesProfil ||
-					   EvdaniaObjekt.Profiltyp == EProfiltyp.ssGeschlossenesSonderprofil ||
+				return EvdaniaObjekt.Profiltyp == EProfiltyp.Sonderprofil_neu ||
+					   EvdaniaObjekt.Profiltyp == EProfiltyp.Sonderprofil ||
 					   (int)EvdaniaObjekt.Profiltyp == 901;
 			}
 		}
@@ -163,12 +163,12 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 				// Closed special profiles and type 901 take their shape from the special profile,
 				// so the first field stays locked. An open profile without a selection stays
 				// editable.
-				if (EvdaniaObjekt.Profiltyp == EProfiltyp.ssGeschlossenesSonderprofil ||
+				if (EvdaniaObjekt.Profiltyp == EProfiltyp.Sonderprofil ||
 					(int)EvdaniaObjekt.Profiltyp == 901)
 				{
 					return false;
 				}
-				else if (EvdaniaObjekt.Profiltyp == EProfiltyp.ssOffenesProfil && EvdaniaObjekt.SonderprofilbezeichnungRef != null)
+				else if (EvdaniaObjekt.Profiltyp == EProfiltyp.Sonderprofil_neu && EvdaniaObjekt.SonderprofilbezeichnungRef != null)
 				{
 					enabled = EvdaniaObjekt.SonderprofilbezeichnungRef.Normiert;
 				}
@@ -233,11 +233,11 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 			// An open profile lists only special profiles that are not open ones. Closed special
 			// profiles and type 901 list only open ones. Every other type gets null, which leaves
 			// no entries.
-			if (EvdaniaObjekt.Profiltyp == EProfiltyp.ssOffenesProfil)
+			if (EvdaniaObjekt.Profiltyp == EProfiltyp.Sonderprofil_neu)
 			{
 				return _system.GetEnum<SonderprofilDO>().Where(p => (p is OffenesSonderprofilDO) == false).ToList();
 			}
-			else if (EvdaniaObjekt.Profiltyp == EProfiltyp.ssGeschlossenesSonderprofil ||
+			else if (EvdaniaObjekt.Profiltyp == EProfiltyp.Sonderprofil ||
 					 (int)EvdaniaObjekt.Profiltyp == 901)
 			{
 				var list = new List<SonderprofilDO>();

@@ -76,7 +76,7 @@ namespace Evdania.Langzeit
                 List<RegenschreiberDO> regenschreiberListe = new List<RegenschreiberDO>();
                 List<RegenschreiberZuordnungDO> rszum;
 
-                if (hp.HerkunftRegenreihe == HystemParametersatzDO.EHerkunftRegenreihe.Radardaten)
+                if (hp.HerkunftRegenreihe == HystemParametersatzDO.EHerkunftRegenreihe.Regenraster)
                 {
                     if (hp.RegenrasterRef == null)
                         return;
@@ -110,7 +110,7 @@ namespace Evdania.Langzeit
                 rszum = new List<RegenschreiberZuordnungDO>(hp.GetRegenschreiberZuordnung());
                 
                 //Radarzeitreihenherkunft wird verwendet
-                if (hp.HerkunftRegenreihe == HystemParametersatzDO.EHerkunftRegenreihe.Radardaten)
+                if (hp.HerkunftRegenreihe == HystemParametersatzDO.EHerkunftRegenreihe.Regenraster)
                 {   
                     // In radar mode, building the cells must yield at least one assignment; an
                     // empty one is an error, not an empty result.

@@ -21,18 +21,18 @@ namespace Evdania.Extran.IsybauXML
             switch (fe)
             {
                 case Flaecheneigenschaft.befestigt:
-                    return ETypFlaechenArt.Versiegelt;
+                    return ETypFlaechenArt.Befestigt;
 
                 case Flaecheneigenschaft.natürlich:
-                    return ETypFlaechenArt.Unversiegelt;
+                    return ETypFlaechenArt.Unbefestigt;
 
                 case Flaecheneigenschaft.teilbefestigt:
-                    return ETypFlaechenArt.Unversiegelt;
+                    return ETypFlaechenArt.Unbefestigt;
 
                 case Flaecheneigenschaft.unbefestigt:
-                    return ETypFlaechenArt.Unversiegelt;
+                    return ETypFlaechenArt.Unbefestigt;
             }
-            return ETypFlaechenArt.Versiegelt;
+            return ETypFlaechenArt.Befestigt;
         }
 
         /// <summary>
@@ -686,7 +686,7 @@ namespace Evdania.Extran.IsybauXML
             string str = string.Empty;
             switch (abfluss)
             {
-                case EAbflussart.Misch:
+                case EAbflussart.Mischwasser:
                     str = "G";
                     break;
 
@@ -700,7 +700,7 @@ namespace Evdania.Extran.IsybauXML
             }
             switch (kanal)
             {
-                case EKanalart.Mischkanal:
+                case EKanalart.Mischwasser:
                     str = str + "M";
                     break;
 

@@ -130,7 +130,7 @@ namespace Evdania.Extran.IsybauXML
                         }
                         catch
                         {
-                            rohr.Materialart = EMaterialart.KeineAngabe;
+                            rohr.Materialart = EMaterialart.Unbekannt;
                         }
                         break;
                     case "Profil":
@@ -532,7 +532,7 @@ namespace Evdania.Extran.IsybauXML
                             var einzelEinleiter = m_system.GetByName<EinzeleinleiterDO>($"{rohr.Name}_SW_Zufluss", true);
                             einzelEinleiter.RohrRef = rohr;
                             einzelEinleiter.Herkunft = EHerkunft.Hauptstrom;
-                            einzelEinleiter.Abwasserart = EAbwasserArt.HaeuslSchmutzwasser;
+                            einzelEinleiter.Abwasserart = EAbwasserArt.haeuslich;
                             einzelEinleiter.Faktor = 1;
                             einzelEinleiter.ZuflussDirekt = swZufluss;
                             einzelEinleiter.ZuflussObererSchacht = zuflussObererSchacht;
@@ -543,7 +543,7 @@ namespace Evdania.Extran.IsybauXML
                             var einzelEinleiter = m_system.GetByName<EinzeleinleiterDO>($"{rohr.Name}_RW_Zufluss", true);
                             einzelEinleiter.RohrRef = rohr;
                             einzelEinleiter.Herkunft = EHerkunft.Hauptstrom;
-                            einzelEinleiter.Abwasserart = EAbwasserArt.RegNiederschlagswasser;
+                            einzelEinleiter.Abwasserart = EAbwasserArt.Regenwasser;
                             einzelEinleiter.Faktor = 1;
                             einzelEinleiter.ZuflussDirekt = rwZufluss;
                             einzelEinleiter.ZuflussObererSchacht = zuflussObererSchacht;

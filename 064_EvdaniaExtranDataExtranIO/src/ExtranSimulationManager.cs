@@ -507,11 +507,11 @@ namespace Evdania.Extran.Data.ExtranIO
             {
                 // A time pattern counts only when the origin is not a measurement series;
                 // measurement-series inlets are prepared only in a real run with a parameter set.
-                if (e.ZeitmusterRef != null && e.Herkunft != EHerkunft.Messdatenreihe)
+                if (e.ZeitmusterRef != null && e.Herkunft != EHerkunft.eMessdaten)
                 {
                     einleiterZeitmusterListe.Add(e);
                 }
-                else if (e.MessdatenRef != null && e.Herkunft == EHerkunft.Messdatenreihe
+                else if (e.MessdatenRef != null && e.Herkunft == EHerkunft.eMessdaten
                                                 && !dataCheckOnly)
                 {
                     // Beim DataCheck kann es zu diesem Zeitpunkt noch keine gültigen Simulations-Zeitpunkte geben

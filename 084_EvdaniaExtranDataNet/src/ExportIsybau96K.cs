@@ -236,10 +236,10 @@ namespace Evdania.Extran.Data.Net
             string s999 = "";
             switch (rohr.Abflussart)
             {
-                case EAbflussart.Freispiegel:
+                case EAbflussart.Freispiegelabfluss:
                     s999 = "K";
                     break;
-                case EAbflussart.Druckrohr:
+                case EAbflussart.Druckabfluss:
                     s999 = "D";
                     break;
                 default:

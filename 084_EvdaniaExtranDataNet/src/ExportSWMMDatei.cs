@@ -502,7 +502,7 @@ namespace Evdania.Extran.Data.Net
                         if (flaecheDO.ParametersatzRef != null)
                         {
                             //wenn undurchlässig dann PercImperv = 100 sonst 0
-                            if (flaecheDO.ParametersatzRef.Typ == ETypFlaechenArt.Undurchlaessig)
+                            if (flaecheDO.ParametersatzRef.Typ == ETypFlaechenArt.Befestigt)
                             {
                                 Write(100.0);
                             }

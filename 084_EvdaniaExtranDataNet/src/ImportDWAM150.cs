@@ -761,9 +761,9 @@ namespace Evdania.Extran.Data.Net
             // These codes are mapped explicitly; any other code is matched by upper-case name
             // against EMaterialart, and an unmatched or null code yields Unbekannt.
             if (strKA == "CN")
-                return EMaterialart.SteinzeugKanalisation;
+                return EMaterialart.STZ;
             if (strKA == "PVCM" || strKA == "PVCU")
-                return EMaterialart.PolyVinylChlorid;
+                return EMaterialart.PVC;
             if (strKA == "SZBK")
                 return EMaterialart.Steinzeugbruch;
 

@@ -941,7 +941,7 @@ namespace Evdania.Extran.Data.Net
                         // Bei hergeleiteten Haltungen ist hier ein "--" , also:
                         if (rohrwerkstt.Contains("--"))
                         {
-                            rohr.Materialart = EMaterialart.Kunststoff;
+                            rohr.Materialart = EMaterialart.KST;
                         }
                         else
                         {
@@ -959,11 +959,11 @@ namespace Evdania.Extran.Data.Net
                     else if (kanalart.EndsWith("E"))
                     {
                         extranSystem.Validator.AddErrorMessage(ValidationType.Warning, rohr, "Kanalart", Resources.KanalartE);
-                        rohr.Abflussart = EAbflussart.Freispiegel;
+                        rohr.Abflussart = EAbflussart.Freispiegelabfluss;
                     }
                     else
                     {
-                        rohr.Abflussart = EAbflussart.Freispiegel;
+                        rohr.Abflussart = EAbflussart.Freispiegelabfluss;
                     }
                 }
                 if (!reader.IsDBNull(35))

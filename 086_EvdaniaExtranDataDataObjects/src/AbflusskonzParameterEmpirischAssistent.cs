@@ -154,7 +154,7 @@ namespace Evdania.Extran.Data.DataObjects
 
                     switch (flaeche.ParametersatzRef.Typ)
                     {
-                        case ETypFlaechenArt.Undurchlaessig:
+                        case ETypFlaechenArt.Befestigt:
                             iTyp = 0;
                             break;
                         default:
@@ -228,11 +228,11 @@ namespace Evdania.Extran.Data.DataObjects
 
             switch (flaeche.ParametersatzRef.Typ)
             {
-                case ETypFlaechenArt.Undurchlaessig:
+                case ETypFlaechenArt.Befestigt:
                     schwerpunktlaufzeit = CalculateSchwerpunktlaufzeitUndurchlaessig(flaeche, iCs, iCw, breite, laenge,
                         groesse);
                     break;
-                case ETypFlaechenArt.Durchlaessig:
+                case ETypFlaechenArt.Unbefestigt:
                     var dQuergefaelle = CalcQuergefaelle(flaeche);
                     schwerpunktlaufzeit = CalcSchwerpunktlaufzeitDurchlaessig(flaeche, iCs, iCw, breite, laenge,
                         dQuergefaelle);

@@ -165,7 +165,7 @@ namespace Evdania.Extran.Data.DataObjects
 
             // Falls Herkunft auf direkt gesetzt ist aber noch kein direkter Zufluss gesetzt ist, dann setze ZuflussDirekt auf Zufluss
             // ist erforderlich für Werte aus ALT-Versionen
-            if (Herkunft == EHerkunft.eDirekt)
+            if (Herkunft == EHerkunft.Direkt)
             {
                 if (ZuflussDirekt == null)
                 {
@@ -188,7 +188,7 @@ namespace Evdania.Extran.Data.DataObjects
 
             switch (Herkunft)
             {
-                case EHerkunft.eDirekt:
+                case EHerkunft.Direkt:
                     schmutzwasserZufluss = ZuflussDirekt ?? 0;
 
                     if (Fremdwasserzuschlag != null)
@@ -200,7 +200,7 @@ namespace Evdania.Extran.Data.DataObjects
 
                     break;
 
-                case EHerkunft.eEinwohner:
+                case EHerkunft.Einwohner:
 
                     if (Einwohner != null)
                     {
@@ -240,7 +240,7 @@ namespace Evdania.Extran.Data.DataObjects
 
                     break;
 
-                case EHerkunft.eFrischwasserverbrauch:
+                case EHerkunft.Frischwasserverbrauch:
 
                     if (Frischwasserverbrauch != null)
                     {
@@ -421,9 +421,9 @@ namespace Evdania.Extran.Data.DataObjects
             // aus Zeitmuster, Zufluss/Zeitreihe
             switch (Herkunft)
             {
-                case EHerkunft.eEinwohner:
-                case EHerkunft.eFrischwasserverbrauch:
-                case EHerkunft.eDirekt:
+                case EHerkunft.Einwohner:
+                case EHerkunft.Frischwasserverbrauch:
+                case EHerkunft.Direkt:
                     if (ZeitmusterRef != null)
                     {
                         var überhoehung = 1.0;
@@ -611,7 +611,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private bool CheckZufluss()
         {
-            if (Herkunft == EHerkunft.eDirekt)
+            if (Herkunft == EHerkunft.Direkt)
             {
                 if (Zufluss == null)
                 {
@@ -624,7 +624,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private bool CheckZuflussdirekt()
         {
-            if (Herkunft == EHerkunft.eDirekt)
+            if (Herkunft == EHerkunft.Direkt)
             {
                 if (ZuflussDirekt == null)
                 {
@@ -647,7 +647,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private bool CkeckFrischwasserverbrauch()
         {
-            if (Herkunft == EHerkunft.eFrischwasserverbrauch)
+            if (Herkunft == EHerkunft.Frischwasserverbrauch)
             {
                 if (Frischwasserverbrauch == null)
                 {
@@ -660,7 +660,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private bool CkeckAbrechnungszeitraum()
         {
-            if (Herkunft == EHerkunft.eFrischwasserverbrauch)
+            if (Herkunft == EHerkunft.Frischwasserverbrauch)
             {
                 if (Abrechnungszeitraum == null)
                 {
@@ -673,7 +673,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private bool CkeckAbzug()
         {
-            if (Herkunft == EHerkunft.eFrischwasserverbrauch)
+            if (Herkunft == EHerkunft.Frischwasserverbrauch)
             {
                 if (Abzug == null)
                 {
@@ -696,7 +696,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private bool CkeckEinwohner()
         {
-            if (Herkunft == EHerkunft.eEinwohner)
+            if (Herkunft == EHerkunft.Einwohner)
             {
                 if (Einwohner == null)
                 {
@@ -709,7 +709,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private bool CkeckWasserverbrauch()
         {
-            if (Herkunft == EHerkunft.eEinwohner)
+            if (Herkunft == EHerkunft.Einwohner)
             {
                 if (Wasserverbrauch == null)
                 {
@@ -760,14 +760,14 @@ namespace Evdania.Extran.Data.DataObjects
                 // flagged on a sanitary pipe.
                 if (Abwasserart == EAbwasserArt.eSW)
                 {
-                    if (RohrRef.Kanalart == EKanalart.eRW)
+                    if (RohrRef.Kanalart == EKanalart.Regenwasser)
                     {
                         return false;
                     }
                 }
                 else
                 {
-                    if (RohrRef.Kanalart == EKanalart.eSW)
+                    if (RohrRef.Kanalart == EKanalart.Schmutzwasser)
                     {
                         return false;
                     }
@@ -779,7 +779,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private bool CkeckStundenmittel()
         {
-            if (Herkunft == EHerkunft.eEinwohner)
+            if (Herkunft == EHerkunft.Einwohner)
             {
                 if (Stundenmittel == null)
                 {
@@ -792,7 +792,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private bool CkeckFremdwasserzuschlag()
         {
-            if (Herkunft == EHerkunft.eEinwohner)
+            if (Herkunft == EHerkunft.Einwohner)
             {
                 if (Fremdwasserzuschlag == null)
                 {
@@ -1914,7 +1914,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
         }
         
-        protected EHerkunft m_Herkunft = EHerkunft.eDirekt;
+        protected EHerkunft m_Herkunft = EHerkunft.Direkt;
         protected EHerkunft m_HerkunftOld;
         
         public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterHerkunft = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterHerkunft.Validate<EHerkunft>(entity, entity.Herkunft), new CheckElement[]{new CheckInt{ Typ = ValidationType.eERROR, Lower = 0, IncludeBoundaries = true }}, "ruleEinzeleinleiterHerkunft".GetHashCode(), "Herkunft");

@@ -1048,11 +1048,11 @@ namespace Evdania.Extran.Data.DataObjects
                 BodenklasseDO bodenklasse = null;
                 foreach (AbflussParameterDO parameter in allParameters)
                 {
-                    if (parameter.Typ == ETypFlaechenArt.NatuerlicheFlaechen ||
-                        parameter.Typ == ETypFlaechenArt.TeilbefestigteFlaechen)
+                    if (parameter.Typ == ETypFlaechenArt.Natuerlich ||
+                        parameter.Typ == ETypFlaechenArt.Teilbefestigt)
                     {
                         // Anpassen des Abflussparameters, sonst wird er nicht richtig in die Datenbank geschrieben
-                        if (parameter.Typ == ETypFlaechenArt.NatuerlicheFlaechen)
+                        if (parameter.Typ == ETypFlaechenArt.Natuerlich)
                         {
                             if (!String.IsNullOrEmpty(parameter.Kommentar))
                             {
@@ -1064,7 +1064,7 @@ namespace Evdania.Extran.Data.DataObjects
                                 parameter.Kommentar = Resources.MigrationNatuerlicheFlaechen;
                             }
                         }
-                        else if (parameter.Typ == ETypFlaechenArt.TeilbefestigteFlaechen)
+                        else if (parameter.Typ == ETypFlaechenArt.Teilbefestigt)
                         {
                             if (!String.IsNullOrEmpty(parameter.Kommentar))
                             {
@@ -1082,7 +1082,7 @@ namespace Evdania.Extran.Data.DataObjects
                         {
                             bodenklasse = BodenklasseDO.GetUndurchlaessig(this);
                         }
-                        parameter.Typ = ETypFlaechenArt.Undurchlaessig;
+                        parameter.Typ = ETypFlaechenArt.Befestigt;
                         parameter.BodenklasseRef = bodenklasse;
                     }
                 }
@@ -1211,7 +1211,7 @@ namespace Evdania.Extran.Data.DataObjects
                     einzeleinleiterDo.Name = rohr.Name + "_SW_Zufluss";
                     einzeleinleiterDo.Kommentar = Resources.EinzeleinleiterKommentarDirekt;
                     einzeleinleiterDo.RohrRef = rohr;
-                    einzeleinleiterDo.Herkunft = EHerkunft.Direkter_Zufluss;
+                    einzeleinleiterDo.Herkunft = EHerkunft.Direkt;
                     einzeleinleiterDo.Faktor = 1;
                     // The constant inflow is multiplied by 1000 when it becomes the discharger
                     // inflow. For example 0.005 on the pipe gives 5 on the discharger.

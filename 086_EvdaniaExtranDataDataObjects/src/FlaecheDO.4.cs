@@ -563,7 +563,7 @@ namespace Evdania.Extran.Data.DataObjects
                 }
                 else
                 {
-                    lFlaeche.ParametersatzRef = AbflussParameterDO.GetDefaultSatz(lEvdaniaSystem, ETypFlaechenArt.Undurchlaessig);
+                    lFlaeche.ParametersatzRef = AbflussParameterDO.GetDefaultSatz(lEvdaniaSystem, ETypFlaechenArt.Befestigt);
                     lFlaeche.BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeit;
                     lFlaeche.AnzahlSpeicher = 3;
                     lFlaeche.Speicherkonstante = Math.Round(lFliess / lFlaeche.AnzahlSpeicher, 3);
@@ -638,7 +638,7 @@ namespace Evdania.Extran.Data.DataObjects
                 }
                 else
                 {
-                    lFlaeche.ParametersatzRef = AbflussParameterDO.GetDefaultSatz(lEvdaniaSystem, ETypFlaechenArt.Durchlaessig);
+                    lFlaeche.ParametersatzRef = AbflussParameterDO.GetDefaultSatz(lEvdaniaSystem, ETypFlaechenArt.Unbefestigt);
                     lFlaeche.BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeit;
                     lFlaeche.AnzahlSpeicher = 3;
                     lFlaeche.Speicherkonstante = Math.Round(lFliess / lFlaeche.AnzahlSpeicher, 3);

@@ -2,23 +2,22 @@ namespace Evdania.Extran.Data.DataObjects
 {
     public enum ETypFlaechenArt { Befestigt, Unbefestigt, Teilbefestigt, Natuerlich,
         // further names of the same kinds, and the kinds the code keeps apart
-        Undurchlaessig = Befestigt, Durchlaessig = Unbefestigt, TeilbefestigteFlaechen = Teilbefestigt, NatuerlicheFlaechen = Natuerlich,
         Gerinne = 4, Unbestimmt = 5,
         // Names the ISYBAU XML import and export (054) use
-        Versiegelt = Befestigt, Unversiegelt = Unbefestigt, ePerzentZiemlichDicht = Teilbefestigt
+        ePerzentZiemlichDicht = Teilbefestigt
 };
 
     public enum EAbflussart { Freispiegelabfluss, Druckabfluss, AbflussImGerinne,
-        Freispiegel = Freispiegelabfluss, Kreis = Freispiegelabfluss, Druckrohr = Druckabfluss, Drossel = Druckabfluss,
+        Kreis = Freispiegelabfluss, Drossel = Druckabfluss,
         // Names the ISYBAU XML import and export (054) use (kind of wastewater: K, D, G)
-        Schmutz = 10, Regen = 11, SchmutzUndRegenwasser = Regen, Mischwasser = 12, Misch = Mischwasser
+        Schmutz = 10, Regen = 11, SchmutzUndRegenwasser = Regen, Mischwasser = 12
 };
 
     public enum EMaterialart { AZ, B, BS, CNS, EIS, FZ, GFK, GG, GGG, KST, MA, OB, P, PC, PCC, PE, PEHD, PH, PHB, PP, PVC, PVCU, SFB, SPB, SB, ST, STZ, SZB, W, ZG, MIX, BOD, RAS, PFL,
         Unbekannt, MATERIALART_UNDEFINED = Unbekannt, Beton_Hystem_nach_Dennis = B,
-        SteinzeugKanalisation = STZ, Steinzeugbruch = SZB, PolyVinylChlorid = PVC, Kunststoff = KST, SonstigesMaterial = Unbekannt,
+        Steinzeugbruch = SZB, SonstigesMaterial = Unbekannt,
         // Names the ISYBAU XML import and export (054) use
-        Stahlrohre = ST, Stalrohr_ausgekleidet = 100, KeineAngabe = Unbekannt
+        Stalrohr_ausgekleidet = 100
 };
 
     /// <summary>
@@ -29,17 +28,15 @@ namespace Evdania.Extran.Data.DataObjects
         flach = 1, Kleiner_05_Prozent = 1, Zwischen_05_und_3_Prozent = 2, Zwischen_3_und_10_Prozent = 3, Groesser_gleich_10_Prozent = 4,
         // Names the ISYBAU XML import and export (054) use
         sehr_gering = eins, mittel = drei,
-        // the fifth class as 080's volume calculation names it
-        K5 = NK5
 };
 
 	public enum EKanalart { Mischwasser, Regenwasser, Schmutzwasser,
-        eRW = Regenwasser, eSW = Schmutzwasser, SW = Schmutzwasser, Schmutzwasserkanal = Schmutzwasser, Sonderbauwerk = 3, Unbekannt = 4,
+        SW = Schmutzwasser, Schmutzwasserkanal = Schmutzwasser, Sonderbauwerk = 3, Unbekannt = 4,
         Mischwasserkanal = Mischwasser, Regenwasserkanal = Regenwasser, RW = Regenwasser, Trennung = Schmutzwasser,
         /// <summary>ZEBEV system code 4 (read from the parameter file), kept apart from the others.</summary>
         RSK = 5,
         // Names the ISYBAU XML import and export (054) use
-        Misch = Mischwasser, Mischkanal = Mischwasser, Regen = Regenwasser, Schmutz = Schmutzwasser
+        Misch = Mischwasser, Regen = Regenwasser, Schmutz = Schmutzwasser
 };
 
 	public enum EAbwasserArt
@@ -53,13 +50,8 @@ namespace Evdania.Extran.Data.DataObjects
 		/// </summary>
 		Regenwasser = 5,
 
-		Haeuslich = haeuslich,
-		Gewerblich = gewerblich,
-		Industriell = industriell,
 		Schmutzwasser = haeuslich,
 		eSW = haeuslich,
-		// Names the ISYBAU XML import and export (054) use
-		HaeuslSchmutzwasser = haeuslich, RegNiederschlagswasser = Regenwasser
 	};
 	public enum EBerechnungSpeicherkonstante {Direkt, Fliesszeiten, Schwerpunktlaufzeit,
         Fliesszeit = Fliesszeiten, SSK = Fliesszeiten, SchwerpunktLaufzeit = Schwerpunktlaufzeit,
@@ -68,11 +60,10 @@ namespace Evdania.Extran.Data.DataObjects
         Verkuerzung = 9
     };
 	public enum EHerkunft { Siedlungstyp, Direkt, Frischwasserverbrauch, Einwohner,
-        eDirekt = Direkt, Direkter_Zufluss = Direkt, eEinwohner = Einwohner, Einwohnerbasis = Einwohner,
-        eFrischwasserverbrauch = Frischwasserverbrauch, Frischwasserbezug = Frischwasserverbrauch, Teileinzugsgebiet = Siedlungstyp,
+        Teileinzugsgebiet = Siedlungstyp,
         eMessdaten = 4, Gepumpt = 5, Trockenwetter = 6, Stadt = 7,
         // Names 084's SWMM import uses
-        Standard = Direkt, Messdaten = eMessdaten, Messdatenreihe = eMessdaten,
+        Standard = Direkt, Messdaten = eMessdaten,
         // Names the ISYBAU XML import and export (054) use
         Hauptstrom = 8
     };

@@ -80,8 +80,6 @@ namespace Evdania.Extran.Data.DataObjects
             // Names 084's imports use
             Regenschreiber = RegenschreiberGleichmaessig, Menge = RegenschreiberGleichmaessig, Messreihe = RegenschreiberGleichmaessig,
             Distanzinterpolation = RegenschreiberUngleichmaessig,
-            // Name 033 uses
-            Radardaten = Regenraster
         }
 
         #endregion

@@ -392,10 +392,10 @@ namespace Evdania.Extran.Data.DataObjects
                     {
                         switch (el.Herkunft)
                         {
-                            case EHerkunft.Frischwasserbezug:
+                            case EHerkunft.Frischwasserverbrauch:
                                 SummeEELZuflussFrischwasser += zuflussModell.Value;
                                 break;
-                            case EHerkunft.Einwohnerbasis:
+                            case EHerkunft.Einwohner:
                                 SummeEELZuflussEinwohner += zuflussModell.Value;
                                 break;
                             case EHerkunft.Direkt:

@@ -455,9 +455,9 @@ namespace Evdania.Extran.Data.DataObjects
             if (BauwerkRef.EinzugsgebietRef == null)
             {
                 AddZuflussValues(EAbwasserArt.Regenwasser, 0.0);
-                AddZuflussValues(EAbwasserArt.Haeuslich, 0.0);
-                AddZuflussValues(EAbwasserArt.Industriell, 0.0);
-                AddZuflussValues(EAbwasserArt.Gewerblich, 0.0);
+                AddZuflussValues(EAbwasserArt.haeuslich, 0.0);
+                AddZuflussValues(EAbwasserArt.industriell, 0.0);
+                AddZuflussValues(EAbwasserArt.gewerblich, 0.0);
                 return;
             }
 
@@ -514,7 +514,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // sub-catchment holds. For example, Qs = 2.0 and Qf = 0.5 add 2.5 to
                 // AbflussrateHaeuslich.
                 var qTrocken = teileinzugsgebiet.Qs + teileinzugsgebiet.Qf;
-                AddZuflussValues(EAbwasserArt.Haeuslich, qTrocken);
+                AddZuflussValues(EAbwasserArt.haeuslich, qTrocken);
 
                 foreach(var siedlungsstypstoff in teileinzugsgebiet.ListRefs.OfType<StoffSiedlungstypDO>())
                 {
@@ -547,16 +547,16 @@ namespace Evdania.Extran.Data.DataObjects
                     // ignores it in the same way, so flow and load stay consistent.
                     switch (eel.Abwasserart)
                     {
-                        case EAbwasserArt.Haeuslich:
+                        case EAbwasserArt.haeuslich:
                             tsEntity.FrachtrateHaeuslich += mg_to_g(eelstoff.Konzentration * eel.Zufluss.Value);
                             break;
                         case EAbwasserArt.Regenwasser:
                             tsEntity.FrachtrateRegenwasser += mg_to_g(eelstoff.Konzentration * eel.Zufluss.Value);
                             break;
-                        case EAbwasserArt.Gewerblich:
+                        case EAbwasserArt.gewerblich:
                             tsEntity.FrachtrateGewerblich += mg_to_g(eelstoff.Konzentration * eel.Zufluss.Value);
                             break;
-                        case EAbwasserArt.Industriell:
+                        case EAbwasserArt.industriell:
                             tsEntity.FrachtrateIndustriell += mg_to_g(eelstoff.Konzentration * eel.Zufluss.Value);
                             break;
                     }
@@ -578,17 +578,17 @@ namespace Evdania.Extran.Data.DataObjects
         {
             foreach(var stoffEntity in bauwerk.ListRefs.OfType<StatistikTrockenwetterzuflussStoffDO>())
             {
-                var zufluss = GetZuflussValue(EAbwasserArt.Haeuslich);
+                var zufluss = GetZuflussValue(EAbwasserArt.haeuslich);
                 // With zero flow of a type, the concentration keeps its previous value rather than
                 // dividing by zero.
                 if(!zufluss.Equals(0d))
                     stoffEntity.KonzentrationHaeuslich = g_to_mg(stoffEntity.FrachtrateHaeuslich) / zufluss;
 
-                zufluss = GetZuflussValue(EAbwasserArt.Gewerblich);
+                zufluss = GetZuflussValue(EAbwasserArt.gewerblich);
                 if(!zufluss.Equals(0d))
                     stoffEntity.KonzentrationGewerblich = g_to_mg(stoffEntity.FrachtrateGewerblich) / zufluss;
 
-                zufluss = GetZuflussValue(EAbwasserArt.Industriell);
+                zufluss = GetZuflussValue(EAbwasserArt.industriell);
                 if(!zufluss.Equals(0d))
                     stoffEntity.KonzentrationIndustriell = g_to_mg(stoffEntity.FrachtrateIndustriell) / zufluss;
 
@@ -636,13 +636,13 @@ namespace Evdania.Extran.Data.DataObjects
                 case EAbwasserArt.Regenwasser:
                     AbflussrateRegenwasser += abfluss;
                     break;
-                case EAbwasserArt.Haeuslich:
+                case EAbwasserArt.haeuslich:
                     AbflussrateHaeuslich += abfluss;
                     break;
-                case EAbwasserArt.Gewerblich:
+                case EAbwasserArt.gewerblich:
                     AbflussrateGewerblich += abfluss;
                     break;
-                case EAbwasserArt.Industriell:
+                case EAbwasserArt.industriell:
                     AbflussrateIndustriell += abfluss;
                     break;
             }
@@ -657,11 +657,11 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 case EAbwasserArt.Regenwasser:
                     return AbflussrateRegenwasser;
-                case EAbwasserArt.Haeuslich:
+                case EAbwasserArt.haeuslich:
                     return AbflussrateHaeuslich;
-                case EAbwasserArt.Gewerblich:
+                case EAbwasserArt.gewerblich:
                     return AbflussrateGewerblich;
-                case EAbwasserArt.Industriell:
+                case EAbwasserArt.industriell:
                     return AbflussrateIndustriell;
                 default:
                     return 0.0;

@@ -42,7 +42,7 @@ internal class GebietsHelper
             // With load categories, only permeable parameter sets are grouped by set. Typed areas
             // are grouped by parameter set and load category instead. Areas that are neither are
             // not exported in this mode.
-            m_dictApMitFlaechen = Bauwerk.EinzugsgebietRef.GetFlaechenListe().Where(f => f.ParametersatzRef != null && f.ParametersatzRef.Typ == ETypFlaechenArt.Durchlaessig)
+            m_dictApMitFlaechen = Bauwerk.EinzugsgebietRef.GetFlaechenListe().Where(f => f.ParametersatzRef != null && f.ParametersatzRef.Typ == ETypFlaechenArt.Unbefestigt)
                 .GroupBy(o => o.ParametersatzRef)
                 .ToDictionary(g => g.Key, g => g.ToList());
 
@@ -183,7 +183,7 @@ internal class GebietsHelper
 
                 // Load-category sub-areas are always written as sealed areas, whatever the type of
                 // the parameter set.
-                FlaecheHelper.CreateTeilFlaecheGebiet(inventoryManager, idGebiet, kosimAbflussparameterID, ETypFlaechenArt.Versiegelt, flaechenHelper, Bauwerk);
+                FlaecheHelper.CreateTeilFlaecheGebiet(inventoryManager, idGebiet, kosimAbflussparameterID, ETypFlaechenArt.Befestigt, flaechenHelper, Bauwerk);
             }
         }
     }

@@ -184,7 +184,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
             if(ofAbwassLeitung == null)
             {
                m_xw.WriteValueWithTag("Entwaesserungsart",
-                  Enums.GetEntwaesserungsart(schacht.Kanalart, EAbflussart.Misch));  // wenn kein angeschlossener Kanal gefunden wird, entfällt Abfluss-Info => Mischsystem?
+                  Enums.GetEntwaesserungsart(schacht.Kanalart, EAbflussart.Mischwasser));  // wenn kein angeschlossener Kanal gefunden wird, entfällt Abfluss-Info => Mischsystem?
             }
             else
             {

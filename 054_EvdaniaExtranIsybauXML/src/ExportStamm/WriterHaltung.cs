@@ -98,7 +98,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 				{
 					kanalkArt = (int)EIsyWertKanalart.Rehabilitation_mit_Deckungsgleichheit;
 				}
-				else if (rohr.Materialart == EMaterialart.Stahlrohre || 
+				else if (rohr.Materialart == EMaterialart.ST || 
 				         rohr.Materialart == EMaterialart.Stalrohr_ausgekleidet || 
 				         rohr.Profiltyp == EProfiltyp.SohldruckGussrohre)
 				{

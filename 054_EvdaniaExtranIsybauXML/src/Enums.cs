@@ -323,7 +323,7 @@ namespace Evdania.Extran.IsybauXML
             switch (state)
             {
                 case Status.sonstige:
-                    return EPlanungsstatus.Unbekannt;
+                    return EPlanungsstatus.KeineAngabe;
 
                 case Status.fiktiv:
                     return EPlanungsstatus.Fiktiv;
@@ -340,7 +340,7 @@ namespace Evdania.Extran.IsybauXML
                 case Status.rueckgebaut:
                     return EPlanungsstatus.Beseitigt;
             }
-            return EPlanungsstatus.Unbekannt;
+            return EPlanungsstatus.KeineAngabe;
         }
 
         /// <summary>
@@ -378,7 +378,7 @@ namespace Evdania.Extran.IsybauXML
         {
             switch (HeStatus)
             {
-                case EPlanungsstatus.Unbekannt:
+                case EPlanungsstatus.KeineAngabe:
                     return Status.sonstige;
 
                 case EPlanungsstatus.Fiktiv:
@@ -393,7 +393,7 @@ namespace Evdania.Extran.IsybauXML
                 case EPlanungsstatus.Vorhanden:
                     return Status.vorhanden;
 
-                case EPlanungsstatus.NichtInBetrieb:
+                case EPlanungsstatus.AusserBetrieb:
                     return Status.ausserBetrieb;
             }
             return Status.sonstige;

@@ -224,7 +224,7 @@ namespace Evdania.Extran.IsybauXML
                     {
                         if (nodRandb.InnerText == "1" /*Konstanter Wasserstand*/)
                         {
-                            auslass.Typ = EAuslasstyp.KonstanterWasserstand;
+                            auslass.Typ = EAuslasstyp.Konstant;
                         }
                         else if (nodRandb.InnerText == "2" /*Gesteuerter Wasserstand*/)
                         {

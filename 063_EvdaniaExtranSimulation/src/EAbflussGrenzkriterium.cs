@@ -9,7 +9,5 @@ namespace Evdania.Extran.Simulation
         Froude,
         Beides,
         Gleich_HÜWA = Gefaelle,
-        // Name 084's SWMM import uses
-        GefaelleUndFroude = Beides
     }
 }

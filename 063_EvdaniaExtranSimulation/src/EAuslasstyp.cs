@@ -29,16 +29,12 @@ namespace Evdania.Extran.Simulation
         /// Abfluss nach gemessenen Abflussmengen (Messdaten).
         /// </summary>
         Abflussmengen = 5,
-        Überfall = Frei, Freier_Ablauf = Frei, Wasserspiegel = Konstant, Tidekurve = Tide, Zeitbeiwertfunktion = Zeitreihe,
+        Überfall = Frei, Wasserspiegel = Konstant, Zeitbeiwertfunktion = Zeitreihe,
         // Names 084 uses (SWMM outfall kinds, Extran net file and HE6 outlets)
-        Free = Frei, Auslaufkurve = Frei,
-        Normalabfluss = Normal,
-        Fixed = Konstant, Konstanter_Wasserspiegel = Konstant,
-        Tidal = Tide, Tabelle = Tide, Tidentabelle = Tide, Vorgegebener_Wasserstand = Tide,
+        Auslaufkurve = Frei,
+        Tabelle = Tide, Vorgegebener_Wasserstand = Tide,
         // Names the ISYBAU XML import and export (054) use
-        KonstanterWasserstand = Konstant, GesteuerterWasserstand = 6,
-        // Names 064 uses
-        FestgelegterWasserspiegel = Konstant, MessdatenZeitReihe = Zeitreihe,
+        GesteuerterWasserstand = 6,
         // Names 080's outlet editor uses (its panels: the given outside water level, the measured outflows)
         Aussenwasserstand = Konstant, Messdaten = Abflussmengen
     }

@@ -7,10 +7,6 @@ namespace Evdania.Extran.Simulation
     {
         Funktional = 0,
         Tabellarisch = 1,
-        Konstant = Funktional, QSTabelle = Tabellarisch,
-        // Names 084 uses (SWMM outlets)
-        Functional = Funktional, Funktionen = Funktional, Tabelle = Tabellarisch,
-        // the name 080's throttle editor uses
-        Funktion = Funktional
+        Konstant = Funktional,
     }
 }

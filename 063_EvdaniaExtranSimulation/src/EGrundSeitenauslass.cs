@@ -15,8 +15,6 @@ namespace Evdania.Extran.Simulation
         Grundauslass = 2,
         KANTE = Seitenauslass,
         OBEN_RECHTS = Seitenauslass,
-        // Names 084 uses (SWMM orifices SIDE, BOTTOM)
-        Seite = Seitenauslass, SeitlicherAuslass = Seitenauslass, Grund = Grundauslass,
         // Names the ISYBAU XML import and export (054) use
         Strang = 3, GrundauslassLamellenschieber = 4
     }

@@ -420,7 +420,7 @@ namespace Evdania.Extran.Data.ExtranIO
                     AuslassDO auslass = k as AuslassDO;
                     // Any outlet type other than a fixed water level has its constant water level
                     // cleared, so a stale value cannot act as a boundary condition.
-                    if (auslass.Typ != EAuslasstyp.FestgelegterWasserspiegel)
+                    if (auslass.Typ != EAuslasstyp.Konstant)
                         if (auslass.KonstanterWasserspiegel != null)
                             auslass.KonstanterWasserspiegel = null;
                         // Konst. Auslass/Selbsteinstellend kann zwar gleiche Werte anzeigen, dann wäre es auch problemlos, 
@@ -468,7 +468,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 {
                     // An outlet set to measurement series but without a series is turned into a
                     // free outlet, changing the model data itself.
-                    if (ausl.Typ == EAuslasstyp.MessdatenZeitReihe)
+                    if (ausl.Typ == EAuslasstyp.Zeitreihe)
                     {
                         if (ausl.MessdatenRef == null)
                         {

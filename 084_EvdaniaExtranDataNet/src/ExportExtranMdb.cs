@@ -1772,7 +1772,7 @@ namespace Evdania.Extran.Data.Net
                   row.Art = 2;
                   break;
 
-                case Extran.Simulation.EAuslasstyp.KonstanterWasserstand:
+                case Extran.Simulation.EAuslasstyp.Konstant:
                   auslassrow.Typ = (byte)eAuslassTyp.Frei;
                   row.Art = 2;
                   if (realauslass.KonstanterWasserspiegel.HasValue)

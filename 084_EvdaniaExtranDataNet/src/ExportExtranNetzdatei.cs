@@ -64,7 +64,7 @@ namespace Evdania.Extran.Data.Net
                 Ende();
 
                 Abschnitt("TIDEN", 1);
-                foreach (var auslass in extranSystem.GetList<AuslassDO>().Where(a => a.Typ == EAuslasstyp.Tidekurve && a.Tabelle != null && a.Tabelle.Count > 0))
+                foreach (var auslass in extranSystem.GetList<AuslassDO>().Where(a => a.Typ == EAuslasstyp.Tide && a.Tabelle != null && a.Tabelle.Count > 0))
                 {
                     string name = auslass.NameTabelle ?? auslass.Name;
                     if (!tiden.ContainsKey(name))
@@ -443,7 +443,7 @@ namespace Evdania.Extran.Data.Net
             {
                 kennziffer = 1;
             }
-            else if (auslass.Typ == EAuslasstyp.Tidekurve && tiden.ContainsKey(auslass.NameTabelle ?? auslass.Name))
+            else if (auslass.Typ == EAuslasstyp.Tide && tiden.ContainsKey(auslass.NameTabelle ?? auslass.Name))
             {
                 kennziffer = tiden[auslass.NameTabelle ?? auslass.Name];
             }

@@ -149,7 +149,7 @@ namespace Evdania.Extran.Data.Net
             this.datei.I(2, 2);
             this.datei.A(10, rohr.Name);
 
-            if (rohr.Planungsstatus != EPlanungsstatus.Unbekannt)
+            if (rohr.Planungsstatus != EPlanungsstatus.KeineAngabe)
             {
                 // The status enum is shifted down by one for the file, so the first known status
                 // is written as 0; Unknown leaves the field blank.
@@ -307,7 +307,7 @@ namespace Evdania.Extran.Data.Net
 
             this.datei.X(1);
             this.datei.X(1);
-            if (knot.Planungsstatus != EPlanungsstatus.Unbekannt)
+            if (knot.Planungsstatus != EPlanungsstatus.KeineAngabe)
             {
                 this.datei.I(1, ((int)knot.Planungsstatus) - 1);
             }

@@ -655,7 +655,7 @@ namespace Evdania.Extran.Data.Net
 
                         switch (auslassDO.Typ)
                         {
-                            case EAuslasstyp.Free:
+                            case EAuslasstyp.Frei:
                                 this.Write("FREE");
                                 break;
 
@@ -663,12 +663,12 @@ namespace Evdania.Extran.Data.Net
                                 this.Write("NORMAL");
                                 break;
 
-                            case EAuslasstyp.Fixed:
+                            case EAuslasstyp.Konstant:
                                 this.Write("FIXED");
                                 this.Write(auslassDO.KonstanterWasserspiegel);
                                 break;
 
-                            case EAuslasstyp.Tidal:
+                            case EAuslasstyp.Tide:
                                 this.Write("TIDAL");
                                 if (string.IsNullOrEmpty(auslassDO.NameTabelle))
                                 {
@@ -906,7 +906,7 @@ namespace Evdania.Extran.Data.Net
                         this.WriteName(grundseitenauslassDO.SchachtOben);
                         this.WriteName(grundseitenauslassDO.SchachtUnten);
                         // A lateral outlet is written as BOTTOM and every other type as SIDE.
-                        this.Write(grundseitenauslassDO.Typ == EGrundSeitenauslass.SeitlicherAuslass ? "BOTTOM" : "SIDE");
+                        this.Write(grundseitenauslassDO.Typ == EGrundSeitenauslass.Seitenauslass ? "BOTTOM" : "SIDE");
                         // The opening height is relative to the upper node's invert; the upper
                         // node must exist here.
                         this.Write(grundseitenauslassDO.HoeheUnterkante - grundseitenauslassDO.SchachtObenRef!.Sohlhoehe);
@@ -982,7 +982,7 @@ namespace Evdania.Extran.Data.Net
                         this.WriteName(drosselDO.SchachtOben!);
                         this.WriteName(drosselDO.SchachtUnten!);
                         this.Write(drosselDO.Sohlabstand);
-                        if (drosselDO.Typ == EDrossel.Functional)
+                        if (drosselDO.Typ == EDrossel.Funktional)
                         {
                             this.Write("FUNCTIONAL");
                             this.Write(drosselDO.Koeffizient);

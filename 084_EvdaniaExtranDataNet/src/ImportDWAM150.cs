@@ -790,11 +790,11 @@ namespace Evdania.Extran.Data.Net
                 case "N":
                     return EPlanungsstatus.Neubau;
                 case "P":
-                    return EPlanungsstatus.InPlanungBefindlich;
+                    return EPlanungsstatus.Geplant;
                 case "V":
                     return EPlanungsstatus.VerschlossenAbgemeldet;
                 default:
-                    return EPlanungsstatus.InBetrieb;
+                    return EPlanungsstatus.Vorhanden;
             }
         }
     }

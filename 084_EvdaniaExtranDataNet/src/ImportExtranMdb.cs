@@ -1695,7 +1695,7 @@ namespace Evdania.Extran.Data.Net
                 }
 
                 auslass.SetTyp(kennzeichen, au, listeTideImport);
-                if (auslass.Typ == EAuslasstyp.Tidentabelle)
+                if (auslass.Typ == EAuslasstyp.Tide)
                 {
                     // A missing tide number makes the dictionary throw KeyNotFoundException, which
                     // is recorded as an error and the import continues.

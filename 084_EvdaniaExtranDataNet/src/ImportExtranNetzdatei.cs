@@ -324,7 +324,7 @@ namespace Evdania.Extran.Data.Net
             // rejected.
             if (rohr.Geometrie1 < 0.015)
             {
-                rohr.Planungsstatus = EPlanungsstatus.Stillgelegt;
+                rohr.Planungsstatus = EPlanungsstatus.AusserBetrieb;
             }
 
             rohr.TemporProfilWidth = rohr.Geometrie2 = this.datei.F(5, 2);
@@ -840,7 +840,7 @@ namespace Evdania.Extran.Data.Net
 
                 if (wehr.Geometrie1 < 0.015)
                 {
-                    wehr.Planungsstatus = EPlanungsstatus.Stillgelegt;
+                    wehr.Planungsstatus = EPlanungsstatus.AusserBetrieb;
                 }
 
                 //Schacht nachlegen falls noch nicht vorhanden

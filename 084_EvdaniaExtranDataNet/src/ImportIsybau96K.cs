@@ -245,7 +245,7 @@ namespace Evdania.Extran.Data.Net
             }
             else
             {
-                return EPlanungsstatus.Bestand;
+                return EPlanungsstatus.Vorhanden;
             }
         }
 

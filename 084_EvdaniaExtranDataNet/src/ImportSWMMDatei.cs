@@ -751,7 +751,7 @@ namespace Evdania.Extran.Data.Net
           extran.GrenzabflussKriterium = EAbflussGrenzkriterium.Froude;
           break;
         case "BOTH":
-          extran.GrenzabflussKriterium = EAbflussGrenzkriterium.GefaelleUndFroude;
+          extran.GrenzabflussKriterium = EAbflussGrenzkriterium.Beides;
           break;
       }
       if (_maxTrials != null)
@@ -1666,11 +1666,11 @@ namespace Evdania.Extran.Data.Net
           auslass.Rueckschlagklappe = (NextTokenUpperString() == "YES");
           break;
         case "NORMAL":
-          auslass.Typ = EAuslasstyp.Normalabfluss;
+          auslass.Typ = EAuslasstyp.Normal;
           auslass.Rueckschlagklappe = (NextTokenUpperString() == "YES");
           break;
         case "FIXED":
-          auslass.Typ = EAuslasstyp.Konstanter_Wasserspiegel;
+          auslass.Typ = EAuslasstyp.Konstant;
           auslass.KonstanterWasserspiegel = NextLength();
           auslass.Rueckschlagklappe = NextTokenUpperString()=="YES";
           break;
@@ -1850,10 +1850,10 @@ namespace Evdania.Extran.Data.Net
       switch (type)
       {
         case "SIDE":
-          orifice.Typ = EGrundSeitenauslass.Seite;
+          orifice.Typ = EGrundSeitenauslass.Seitenauslass;
           break;
         case "BOTTOM":
-          orifice.Typ = EGrundSeitenauslass.Grund;
+          orifice.Typ = EGrundSeitenauslass.Grundauslass;
           break;
       }
       // Without a known inlet node, an offset is taken relative to 0.
@@ -1933,7 +1933,7 @@ namespace Evdania.Extran.Data.Net
         case "FUNCTIONAL/DEPTH":
 
         case "FUNCTIONAL/HEAD":
-          drossel.Typ = EDrossel.Funktionen;
+          drossel.Typ = EDrossel.Funktional;
           drossel.Koeffizient = NextTokenDouble();
           drossel.Exponent = NextTokenDouble();
           break;
@@ -1942,7 +1942,7 @@ namespace Evdania.Extran.Data.Net
         case "TABULAR/DEPTH":
 
         case "TABULAR/HEAD":
-          drossel.Typ = EDrossel.Tabelle;
+          drossel.Typ = EDrossel.Tabellarisch;
           drossel.NameTabelle = NextTokenString();
           break;
       }

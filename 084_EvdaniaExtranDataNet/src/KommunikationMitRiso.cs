@@ -187,7 +187,7 @@ namespace Evdania.Extran.Data.Net
                 {
                     throw new InvalidOperationException(String.Format("The node {0} specified in city.xml is an outfall, which is not allowed as 2D coupling node.", ecxname));
                 }
-                if (currNode.Planungsstatus == EPlanungsstatus.FICTICIOUS)
+                if (currNode.Planungsstatus == EPlanungsstatus.Fiktiv)
                 {
                     throw new InvalidOperationException(String.Format("The node {0} specified in city.xml is ficticious, which is not allowed as 2D coupling node.", ecxname));
                 }
@@ -272,7 +272,7 @@ namespace Evdania.Extran.Data.Net
                     throw new InvalidOperationException(String.Format("The coupling node {0} contained in the city.xml of the 2D model is defined as an outfall, " +
                                         "but currently it is not an outfall.", ecxname.Value));
                 }
-                if (currNode.Planungsstatus == EPlanungsstatus.FICTICIOUS)
+                if (currNode.Planungsstatus == EPlanungsstatus.Fiktiv)
                 {
                     throw new InvalidOperationException(String.Format("The node {0} specified in city.xml is ficticious, which is not allowed as 2D coupling node.", ecxname.Value));
                 }

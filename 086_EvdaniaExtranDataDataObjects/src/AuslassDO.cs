@@ -296,7 +296,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             if (kennziffer > 1)
             {
-                Typ = EAuslasstyp.Tidekurve;
+                Typ = EAuslasstyp.Tide;
                 try
                 {
                     // The table name is built from the key, so key 5 gives "TT_5". The fields are
@@ -339,7 +339,7 @@ namespace Evdania.Extran.Data.DataObjects
 	        {
 	            return 0;
 	        }
-	        if (Typ == EAuslasstyp.Freier_Ablauf)
+	        if (Typ == EAuslasstyp.Frei)
 	        {
 	            return 0;
 	        }
@@ -448,7 +448,7 @@ private bool CheckKonstWasserspiegelUeberGOK()
 
 	    private bool CheckTide()
 	    {
-            if (Typ != EAuslasstyp.Tidekurve)
+            if (Typ != EAuslasstyp.Tide)
             {
                 return true;
             }
@@ -681,7 +681,7 @@ private bool CheckKonstWasserspiegelUeberGOK()
 	        // The tide or time-series check then reports an empty list rather than a missing one.
 	        if (property == "Typ" )
 	        {
-	            if (Typ == EAuslasstyp.Tidekurve && Tabelle == null)
+	            if (Typ == EAuslasstyp.Tide && Tabelle == null)
 	            {
 	                Tabelle = new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>();
 	            }

@@ -84,7 +84,7 @@ namespace Evdania.Extran.Data.DataObjects
           // Only a QSTabelle throttle with at least one row reports a maximum flow. It is the
           // value of the last row as stored, not the largest value in the table. Every other case
           // falls through and returns an empty string.
-          if (Typ == EDrossel.QSTabelle && Tabelle != null && Tabelle.Count > 0)
+          if (Typ == EDrossel.Tabellarisch && Tabelle != null && Tabelle.Count > 0)
           {
             EvdaniaKeyValuePair<double, double> item = Tabelle[Tabelle.Count - 1];
             double value = item.Value;
@@ -118,7 +118,7 @@ namespace Evdania.Extran.Data.DataObjects
     {
       // A QSTabelle throttle needs a table with at least one row. A null table and an empty table
       // both fail. Other types always pass.
-      if (Typ == EDrossel.QSTabelle)
+      if (Typ == EDrossel.Tabellarisch)
       {
         if (m_Tabelle == null) return false;
         if (m_Tabelle.Count < 1) return false;
@@ -129,7 +129,7 @@ namespace Evdania.Extran.Data.DataObjects
     private bool CheckGleicherWasserstandTabellarisch()
     {
       // Throttles of any other type, and a null table, always pass this check.
-      if (Typ == EDrossel.QSTabelle && Tabelle!=null)
+      if (Typ == EDrossel.Tabellarisch && Tabelle!=null)
       {
         HashSet<string> checkHash = new HashSet<string>();
         for (int i = 0; i < Tabelle.Count; i++)

@@ -2279,7 +2279,7 @@ namespace Evdania.Extran.Data.DataObjects
             if (!Kopplung2D)
                 return true;
 
-            return Planungsstatus == EPlanungsstatus.Beplant ||
+            return Planungsstatus == EPlanungsstatus.Geplant ||
                     Planungsstatus == EPlanungsstatus.Geplant ||
                     Planungsstatus == EPlanungsstatus.Abgeschlossen;
         }

@@ -1439,7 +1439,7 @@ namespace Evdania.Extran.Data.DataObjects
         public EPlanungsstatus CalcPlanungsstatus()
         {
             // Without a manhole the status falls back to Bestand.
-            return SchachtRef?.Planungsstatus ?? EPlanungsstatus.Bestand;
+            return SchachtRef?.Planungsstatus ?? EPlanungsstatus.Vorhanden;
         }
 
         public bool CalcDruckdichterDeckel()

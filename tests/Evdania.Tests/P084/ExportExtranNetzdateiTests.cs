@@ -59,7 +59,7 @@ namespace Evdania.Tests.P084
             auslass.Gelaendehoehe = 103.00;
             auslass.XKoordinate = 3512515.625;
             auslass.YKoordinate = 5612345.5;
-            auslass.Typ = EAuslasstyp.Tidekurve;
+            auslass.Typ = EAuslasstyp.Tide;
             auslass.NameTabelle = "TT_A1";
             auslass.Tabelle = new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>
             {
@@ -85,7 +85,7 @@ namespace Evdania.Tests.P084
                             + r.Laenge + ":" + r.Rauigkeitsbeiwert + ":" + (int)r.Profiltyp + ":" + r.Geometrie1 + ":" + r.Geometrie2));
                 var a1 = gelesen.GetByName<AuslassDO>("A1");
                 Assert.NotNull(a1);
-                Assert.Equal(new object[] { EAuslasstyp.Tidekurve, "0:100.2 6:101.5 12:100.2", 100.1, 103.0, 3512515.625, 5612345.5 },
+                Assert.Equal(new object[] { EAuslasstyp.Tide, "0:100.2 6:101.5 12:100.2", 100.1, 103.0, 3512515.625, 5612345.5 },
                     new object[] { a1.Typ, string.Join(" ", a1.Tabelle.Select(p => p.Key + ":" + p.Value)), a1.Sohlhoehe, a1.Gelaendehoehe, a1.XKoordinate, a1.YKoordinate });
             }
             finally

@@ -25,10 +25,10 @@ partial class DrosselViewModel : KantenViewModelBase<DrosselDO>
     public override string HelpId => Evdania.Gui.Controls.EvdaniaHelpTopicId_HystemExtran.DrosselnDefinieren;
 
     public Visibility VisibilityFunktionsparameter =>
-        EvdaniaObjekt.Typ == EDrossel.Funktion ? Visibility.Visible : Visibility.Collapsed;
+        EvdaniaObjekt.Typ == EDrossel.Funktional ? Visibility.Visible : Visibility.Collapsed;
 
     public Visibility VisibilityTabelle =>
-        EvdaniaObjekt.Typ == EDrossel.Tabelle ? Visibility.Visible : Visibility.Collapsed;
+        EvdaniaObjekt.Typ == EDrossel.Tabellarisch ? Visibility.Visible : Visibility.Collapsed;
 
     /// <summary>
     /// The same column holds either an absolute upper level or a level difference, so its header

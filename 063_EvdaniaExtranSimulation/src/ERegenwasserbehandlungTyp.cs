@@ -5,11 +5,8 @@ namespace Evdania.Extran.Simulation
     {
         Mulde = 0,
         Rigole = 1,
-        Versickerungsrigole = Rigole,
         MuldenRigolenSystem = 2,
-        MuldeRigoleSystem = MuldenRigolenSystem,
         MRS = MuldenRigolenSystem,
-        Versickerungsmulden_Rigolen_System = MuldenRigolenSystem,
         Versickerungsbecken = 3,
         VB = Versickerungsbecken,
         Regenwassernutzung = 4,

@@ -139,7 +139,7 @@ namespace Evdania.Extran.Data.Net
                 if (_exportFragen && notesExist)
                 {
                     // Notes are grouped by type in this order, not in list order.
-                    WriteNotes(ENotizTyp.Fragen);
+                    WriteNotes(ENotizTyp.Frage);
                 }
 
                 if (_exportRecherche && notesExist)
@@ -149,12 +149,12 @@ namespace Evdania.Extran.Data.Net
 
                 if (_exportInfo && notesExist)
                 {
-                    WriteNotes(ENotizTyp.Information);
+                    WriteNotes(ENotizTyp.Info);
                 }
 
                 if (_exportMassnahme && notesExist)
                 {
-                    WriteNotes(ENotizTyp.Maßnahmen);
+                    WriteNotes(ENotizTyp.Massnahme);
                 }
 
             }

@@ -1617,15 +1617,15 @@ namespace Evdania.Extran.Data.DataObjects
         private bool CheckRange_Versickerung_HydrLeitfaehigkeit1()
         {
             return (Typ == ERegenwasserbehandlungTyp.Versickerung || 
-                Typ == ERegenwasserbehandlungTyp.Versickerungsrigole|| 
-                Typ == ERegenwasserbehandlungTyp.Versickerungsmulden_Rigolen_System) && (HydrLeitfaehigkeit1 < 1e-12 || HydrLeitfaehigkeit1 > 0.1) ? false : true;
+                Typ == ERegenwasserbehandlungTyp.Rigole|| 
+                Typ == ERegenwasserbehandlungTyp.MuldenRigolenSystem) && (HydrLeitfaehigkeit1 < 1e-12 || HydrLeitfaehigkeit1 > 0.1) ? false : true;
         }
         public int VirtualRigoleId { get; set; }
         private bool CheckRange_Versickerung_HydrLeitfaehigkeit2()
         {
             // kf2 is checked over the same range, but only for the throttled outflow and trench
             // types.
-            return (Typ == ERegenwasserbehandlungTyp.Drosselabfluss || Typ ==  ERegenwasserbehandlungTyp.Versickerungsrigole) && (HydrLeitfaehigkeit2 < 1e-12 || HydrLeitfaehigkeit2 > 0.1) ? false : true;
+            return (Typ == ERegenwasserbehandlungTyp.Drosselabfluss || Typ ==  ERegenwasserbehandlungTyp.Rigole) && (HydrLeitfaehigkeit2 < 1e-12 || HydrLeitfaehigkeit2 > 0.1) ? false : true;
         }
 
         /// <summary>
@@ -1641,25 +1641,25 @@ namespace Evdania.Extran.Data.DataObjects
         private bool CheckRange_Versickerung_Volumen1()
         {
             // These types need a strictly positive Volumen1; 0 fails.
-            return (Typ == ERegenwasserbehandlungTyp.Versickerung || Typ == ERegenwasserbehandlungTyp.Versickerungsrigole || Typ == ERegenwasserbehandlungTyp.Versickerungsmulden_Rigolen_System) && Volumen1 <= 0 ? false : true;
+            return (Typ == ERegenwasserbehandlungTyp.Versickerung || Typ == ERegenwasserbehandlungTyp.Rigole || Typ == ERegenwasserbehandlungTyp.MuldenRigolenSystem) && Volumen1 <= 0 ? false : true;
         }
         private bool CheckRange_Versickerung_Volumen2()
         {
             // Volumen2 must be strictly positive for the trench, swale-trench and throttled
             // outflow types.
-            return (Typ == ERegenwasserbehandlungTyp.Versickerungsrigole || Typ == ERegenwasserbehandlungTyp.Versickerungsmulden_Rigolen_System || Typ == ERegenwasserbehandlungTyp.Drosselabfluss) && Volumen2 <= 0 ? false : true;
+            return (Typ == ERegenwasserbehandlungTyp.Rigole || Typ == ERegenwasserbehandlungTyp.MuldenRigolenSystem || Typ == ERegenwasserbehandlungTyp.Drosselabfluss) && Volumen2 <= 0 ? false : true;
         }
         private bool CheckRange_Versickerung_Flaeche1()
         {
             // Flaeche1 is checked in hectares here, although the rule that reports it is keyed to
             // Flaeche1qm. A value of exactly 0 fails.
-            return (Typ == ERegenwasserbehandlungTyp.Versickerung || Typ == ERegenwasserbehandlungTyp.Versickerungsrigole || Typ == ERegenwasserbehandlungTyp.Versickerungsmulden_Rigolen_System) && Flaeche1 <= 0 ? false : true;
+            return (Typ == ERegenwasserbehandlungTyp.Versickerung || Typ == ERegenwasserbehandlungTyp.Rigole || Typ == ERegenwasserbehandlungTyp.MuldenRigolenSystem) && Flaeche1 <= 0 ? false : true;
         }
         private bool CheckRange_Versickerung_Flaeche2()
         {
             // Flaeche2 must be above 0 for the trench, throttled outflow and soil-passage
             // infiltration types.
-            return (Typ == ERegenwasserbehandlungTyp.Versickerungsrigole || Typ == ERegenwasserbehandlungTyp.Drosselabfluss || Typ == ERegenwasserbehandlungTyp.Versickerung_via_Bodenpassage) && Flaeche2 <= 0 ? false : true;
+            return (Typ == ERegenwasserbehandlungTyp.Rigole || Typ == ERegenwasserbehandlungTyp.Drosselabfluss || Typ == ERegenwasserbehandlungTyp.Versickerung_via_Bodenpassage) && Flaeche2 <= 0 ? false : true;
         }
         /// <summary>
         /// The same condition as CheckRange_Drainage. This is the one referenced by
@@ -1689,7 +1689,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         private bool CheckRange_Drosselleistung()
         {
-            return (Typ == ERegenwasserbehandlungTyp.Drosselabfluss || Typ == ERegenwasserbehandlungTyp.Versickerungsrigole || Typ == ERegenwasserbehandlungTyp.Versickerungsmulden_Rigolen_System) && Drosselleistung < 0 ? false : true;
+            return (Typ == ERegenwasserbehandlungTyp.Drosselabfluss || Typ == ERegenwasserbehandlungTyp.Rigole || Typ == ERegenwasserbehandlungTyp.MuldenRigolenSystem) && Drosselleistung < 0 ? false : true;
         }
 
         /// <summary>

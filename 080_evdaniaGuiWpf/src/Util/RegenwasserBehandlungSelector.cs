@@ -35,7 +35,7 @@ namespace evdania.Gui.Wpf.Util
                     return MuldeTemplate;
                 case ERegenwasserbehandlungTyp.Rigole:
                     return RigoleTemplate;
-                case ERegenwasserbehandlungTyp.MuldeRigoleSystem:
+                case ERegenwasserbehandlungTyp.MuldenRigolenSystem:
                     return MuldenRigolenSystemTemplate;
                 case ERegenwasserbehandlungTyp.Versickerungsbecken:
                     return VersickerungsbeckenTemplate;

@@ -49,7 +49,7 @@ namespace Evdania.Tests.P004
             "using Evdania.Extran.Data.DataObjects; using Evdania.Extran.Data.Net; using Evdania.Extran.Simulation;\n" +
             "var system = new ExtranSystem();\n" +
             "var notiz = system.CreateEntity<NotizDO>(); notiz.Name = \"N1\"; notiz.XKoordinate = 10.5; notiz.YKoordinate = 20.25;\n" +
-            "notiz.Typ = ENotizTyp.Fragen; notiz.TextKommentar1 = \"Deckel pruefen\";\n";
+            "notiz.Typ = ENotizTyp.Frage; notiz.TextKommentar1 = \"Deckel pruefen\";\n";
 
         [Fact]
         public void NotizenExportEndetInDerLizenzpruefung()

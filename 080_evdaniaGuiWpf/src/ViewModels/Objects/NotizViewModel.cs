@@ -54,13 +54,13 @@ internal partial class NotizViewModel : ObjectsViewModelBase<NotizDO>
     {
         switch (Typ)
         {
-            case Evdania.Extran.Simulation.ENotizTyp.Q:
+            case Evdania.Extran.Simulation.ENotizTyp.Frage:
                 NoteHeaderText1 = Resources.Frage;
                 NoteHeaderText2 = Resources.Antwort;
                 break;
-            case Evdania.Extran.Simulation.ENotizTyp.N:
-            case Evdania.Extran.Simulation.ENotizTyp.NA:
-            case Evdania.Extran.Simulation.ENotizTyp.NM:
+            case Evdania.Extran.Simulation.ENotizTyp.Info:
+            case Evdania.Extran.Simulation.ENotizTyp.Anmerkung:
+            case Evdania.Extran.Simulation.ENotizTyp.Massnahme:
             default:
                 NoteHeaderText1 = Resources.Notiz1;
                 NoteHeaderText2 = Resources.Notiz2;

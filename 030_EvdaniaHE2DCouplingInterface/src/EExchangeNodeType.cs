@@ -12,6 +12,5 @@ namespace Evdania.HE2D.CouplingInterface
         /// <summary>
         /// Further name of Inlet, as the surface module (135) reads it from its native part.
         /// </summary>
-        STREET_INLET = Inlet
     }
 }

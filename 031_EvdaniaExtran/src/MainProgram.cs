@@ -951,7 +951,7 @@ namespace Evdania.Extran
 
             // Runs on every progress report so a Ctrl+C reaches the running calculation; an abort
             // the calculation already reports is passed back as well.
-            args.abbruch = abbruch || args.status == ReportState.Aborting;
+            args.abbruch = abbruch || args.status == ReportState.Abort;
         }
     }
 }

@@ -14,7 +14,6 @@ namespace Evdania.Extran.Database
         /// <summary>SQLite-Modelldatenbank (HE 8.5), unter diesem Namen in 086.</summary>
         HE85Sqlite = Sqlite,
         // Name 084 uses
-        SQLite = Sqlite,
         // Name 064 uses for the result database
         Access2003 = Sqlite,
         // Microsoft SQL Server: not served here (no manager is created for it); 071's database update asks for it

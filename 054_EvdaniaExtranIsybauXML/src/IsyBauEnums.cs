@@ -47,7 +47,6 @@ namespace Evdania.Extran.IsybauXML
         AnschlPunkt,
         Bauwerk,
         // Name the pump and gate writers use
-        SONDERBAUWERK = Bauwerk
     }
 
     /// <summary>

@@ -14,7 +14,6 @@ namespace Evdania.Extran.Data.ExtranIO
         WriteResultDB = 6,
         Abort = 7,
         // Der Name, unter dem extran.exe einen vom Rechenlauf gemeldeten Abbruch liest
-        Aborting = Abort,
         Test = 8
     }
 }

@@ -772,8 +772,7 @@ namespace Evdania.Viewer.ManagerInterface
         /// </summary>
         Notiz,
         // Names 120 uses
-        Einleiter = Einzeleinleiter, EinzugsflaecheAllgemein = Einzugsflaeche, ModellierungsflaecheBezogen = Einzelflaeche,
-        SensorRegenschreiber = Regenschreiber
+        EinzugsflaecheAllgemein = Einzugsflaeche, ModellierungsflaecheBezogen = Einzelflaeche,
     }
 
     /// <summary>

@@ -49,13 +49,12 @@ namespace Evdania.Business.Framework
             /// </summary>
             Deleted,
             // Weitere Namen derselben Zustände
-            New = Created, Added = Created, Inserted = Created, eInsert = Created, eNew = Created, DONEW = Created,
+            New = Created, Added = Created, eNew = Created, DONEW = Created,
             CACHING = Created,
-            Changed = Modified, MODIFIED = Modified, Geaendert = Modified, UPDATED = Modified, NeedsSync = Modified,
-            Unveraendert = Unchanged, ORIGINAL = Unchanged, Dummy = Unchanged,
-            DELETED = Deleted, isDeleted = Deleted, kForRemoval = Deleted,
+            NeedsSync = Modified,
+            Dummy = Unchanged,
+            kForRemoval = Deleted,
             // Name 084 uses
-            Erzeugt = Created
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

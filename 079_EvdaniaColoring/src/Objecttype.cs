@@ -9,13 +9,8 @@ namespace Evdania.Coloring
     {
         Flaeche = 0,
         Kante = 1,
-        Edge = Kante,
-        EDGE = Kante,
         Knoten = 2,
-        Node = Knoten,
-        NODE = Knoten,
         Gruppe = 3,
-        GROUP = Gruppe,
         FlaechenAktuell = 4,
         KantenAktuell = 5,
         KnotenAktuell = 6,

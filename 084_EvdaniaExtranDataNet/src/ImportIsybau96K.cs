@@ -664,7 +664,7 @@ namespace Evdania.Extran.Data.Net
                 {
                     // DO je Sonderprofil prüfen
                     var sopfDO = orgSystem.GetByName<SonderprofilDO>(kanteProfil.Sonderprofilbezeichnung, true);
-                    if (sopfDO.StateModelDB == BaseEntity.ERecordState.Erzeugt)
+                    if (sopfDO.StateModelDB == BaseEntity.ERecordState.Created)
                     {
                         sopfDO.Langbezeichnung = Properties.Resources.Isybau96Sonderprofil;
                     }

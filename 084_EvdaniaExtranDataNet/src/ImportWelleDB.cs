@@ -166,7 +166,7 @@ public class ImportWelleDB : ImportWelleBasis
         welleEnde = EvdaniaDateTimeConverter.ToDateTime(welleKopf.Rows[0]["ZeitpunktEnde"]);
         // The SQLite and non-SQLite dialects differ only in how they limit the result to the first
         // row.
-        string cmdText = this.db.DbManagerType == EnumDbManagerType.SQLite ? "SELECT ZEITPUNKT, ARRAY FROM WELLEZEITSCHRITT WHERE ZEITPUNKT > @zeit ORDER BY ZEITPUNKT LIMIT 1" : "SELECT FIRST 1 ZEITPUNKT, ARRAY FROM WELLEZEITSCHRITT WHERE ZEITPUNKT > @zeit ORDER BY ZEITPUNKT";
+        string cmdText = this.db.DbManagerType == EnumDbManagerType.Sqlite ? "SELECT ZEITPUNKT, ARRAY FROM WELLEZEITSCHRITT WHERE ZEITPUNKT > @zeit ORDER BY ZEITPUNKT LIMIT 1" : "SELECT FIRST 1 ZEITPUNKT, ARRAY FROM WELLEZEITSCHRITT WHERE ZEITPUNKT > @zeit ORDER BY ZEITPUNKT";
         cmdSelect = this.db.NewCommand(cmdText);
 
         selectParameter = cmdSelect.CreateParameter();
@@ -394,7 +394,7 @@ public class ImportWelleDB : ImportWelleBasis
         }
 
         // Vorbereiten zeitschritt lesen
-        string cmdStr = db.DbManagerType == EnumDbManagerType.SQLite ? 
+        string cmdStr = db.DbManagerType == EnumDbManagerType.Sqlite ? 
             "SELECT ZEITPUNKT, ARRAY FROM WELLEZEITSCHRITT WHERE ZEITPUNKT > @zeit ORDER BY ZEITPUNKT LIMIT 1" : 
             "SELECT FIRST 1 ZEITPUNKT, ARRAY FROM WELLEZEITSCHRITT WHERE ZEITPUNKT > @zeit ORDER BY ZEITPUNKT";
         cmdSelect = db.NewCommand(cmdStr);
@@ -406,7 +406,7 @@ public class ImportWelleDB : ImportWelleBasis
 
         if (AnzahlStoffe > 0)
         {
-            string cmdStrStoff = db.DbManagerType == EnumDbManagerType.SQLite ? 
+            string cmdStrStoff = db.DbManagerType == EnumDbManagerType.Sqlite ? 
                 "SELECT ZEITPUNKT, FRACHTRATE FROM WELLESTOFFZEITSCHRITT WHERE ZEITPUNKT > @zeit AND Stoff = @stoff ORDER BY ZEITPUNKT LIMIT 1" : 
                 "SELECT FIRST 1 ZEITPUNKT, FRACHTRATE FROM WELLESTOFFZEITSCHRITT WHERE ZEITPUNKT > @zeit AND Stoff = @stoff ORDER BY ZEITPUNKT";
             cmdSelectStoff = db.NewCommand(cmdStrStoff);
@@ -422,7 +422,7 @@ public class ImportWelleDB : ImportWelleBasis
             cmdSelectStoff.Parameters.Add(selectStoffParameter);
         }
 
-        string cmdLastStrStoff = db.DbManagerType == EnumDbManagerType.SQLite ? 
+        string cmdLastStrStoff = db.DbManagerType == EnumDbManagerType.Sqlite ? 
             "SELECT ZEITPUNKT FROM WELLEZEITSCHRITT ORDER BY ZEITPUNKT DESC LIMIT 1" : 
             "SELECT FIRST 1 ZEITPUNKT FROM WELLEZEITSCHRITT ORDER BY ZEITPUNKT DESC";
         object lastZeitpunkt = db.ReadSingleValue(cmdLastStrStoff);

@@ -504,7 +504,7 @@ namespace Evdania.Viewer.Core
 
       // The object type is chosen by reference identity of the table, so this works only with
       // tableKnoten or tableKanten.
-      Evdania.Coloring.Objecttype typ = (table == tableKnoten) ? Evdania.Coloring.Objecttype.Node : Evdania.Coloring.Objecttype.Edge;
+      Evdania.Coloring.Objecttype typ = (table == tableKnoten) ? Evdania.Coloring.Objecttype.Knoten : Evdania.Coloring.Objecttype.Kante;
       Evdania.Coloring.SpecifiedParameter specParam;
       String modus, internername;
       if (GetSelection(xmlNode, out modus, out internername, out specParam))
@@ -621,7 +621,7 @@ namespace Evdania.Viewer.Core
 
     private void UpdateEinfaerbungenFromTable(XmlNode xmlNode, DataTable table)
     {
-      Evdania.Coloring.Objecttype typ = (table == tableKnoten) ? Evdania.Coloring.Objecttype.Node : Evdania.Coloring.Objecttype.Edge;
+      Evdania.Coloring.Objecttype typ = (table == tableKnoten) ? Evdania.Coloring.Objecttype.Knoten : Evdania.Coloring.Objecttype.Kante;
       Evdania.Coloring.SpecifiedParameter specParam;
       String modus, internername;      
       if (GetSelection(xmlNode, out modus, out internername, out specParam))

@@ -568,18 +568,18 @@ namespace Evdania.Viewer.Core
 
             if (this.rbGruppe.Checked == true)
             {
-                objtype = Objecttype.GROUP;
+                objtype = Objecttype.Gruppe;
                 specParam = SpecifiedParameter.NO_PARAM;
             }
             else
             {
                 if (rbKnoten.Checked)
                 {
-                    objtype = Objecttype.NODE;
+                    objtype = Objecttype.Knoten;
                 }
                 else
                 {
-                    objtype = Objecttype.EDGE;
+                    objtype = Objecttype.Kante;
                 }
 
                 // A criterion with a second parameter "@2" is treated as a from-to range;

@@ -33,7 +33,7 @@ namespace Evdania.Viewer.Core
             // Every database type other than SQLite is treated as Firebird.
             SqlDialect sqlDialect = SqlDialect.firebird;
 
-            if( dbType == EnumDbManagerType.SQLite )
+            if( dbType == EnumDbManagerType.Sqlite )
                 sqlDialect = SqlDialect.sqlite;
 
             SingleSqlExpression sqlExpression = null;
@@ -66,7 +66,7 @@ namespace Evdania.Viewer.Core
 
             Evdania.Viewer.Core.Viewer.SqlDialect sqlDialect = Viewer.SqlDialect.firebird;
 
-            if( dbType == EnumDbManagerType.SQLite )
+            if( dbType == EnumDbManagerType.Sqlite )
                 sqlDialect = Viewer.SqlDialect.sqlite;
 
             Evdania.Viewer.Core.Viewer.SingleSqlExpression sqlExpression = null;

@@ -12,10 +12,7 @@ namespace Evdania.Extran.Data.DataObjects
         Speicherschacht = 1,
         Auslass = 2,
         Versickerungselement = 3,
-        Auslauf = Auslass,
-        Versickerung = Versickerungselement,
         // the names 080's storage design assistant uses (guessed: a storage node is a storage manhole; one without outflow is new)
-        Speicher = Speicherschacht,
         Abflussloser_Speicher = 4,
     }
 

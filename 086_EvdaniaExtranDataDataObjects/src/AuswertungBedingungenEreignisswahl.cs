@@ -13,7 +13,6 @@ namespace Evdania.Extran.Data.DataObjects
         KostraStatistik = 2,
         // Names the Langzeit data objects use.
         Kostra = 3,
-        KostraAtlas = Kostra,
         // Names 033's event selection uses: ranking by overflow frequency, rain sum threshold, ranking by KOSTRA return period;
         // the series kinds of LangzeitSerie (rain series, bottleneck single area on standard rain, full KOSTRA data set)
         Sortierung = Ueberstauhaeufigkeit, Regensumme = Grenzwertmethode, SortierungKostra = Kostra,

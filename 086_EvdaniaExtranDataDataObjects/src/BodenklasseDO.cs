@@ -78,7 +78,7 @@ namespace Evdania.Extran.Data.DataObjects
 
 			// Default values are applied only to a record created by this call. An existing
 			// Undurchlaessig class keeps whatever values it has.
-			if (doBK.stateModelDB == BaseEntity.ERecordState.eInsert)
+			if (doBK.stateModelDB == BaseEntity.ERecordState.Created)
 			{
 				doBK.InfiltrationsrateAnfang = 0.0;
 				doBK.InfiltrationsrateEnde = 0.0;

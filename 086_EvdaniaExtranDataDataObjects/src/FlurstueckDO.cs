@@ -1480,7 +1480,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             get
             {
-                return this.ListRefs.Where(ent => ent is FlaecheDO && this.Equals((ent as FlaecheDO).FlurstueckRef) && !(ent is FlaecheDO && ((FlaecheDO)ent).StateModelDB == ERecordState.isDeleted)).Cast<FlaecheDO>().ToList();
+                return this.ListRefs.Where(ent => ent is FlaecheDO && this.Equals((ent as FlaecheDO).FlurstueckRef) && !(ent is FlaecheDO && ((FlaecheDO)ent).StateModelDB == ERecordState.Deleted)).Cast<FlaecheDO>().ToList();
             }
         }
 

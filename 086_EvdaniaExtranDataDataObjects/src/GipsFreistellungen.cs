@@ -377,7 +377,7 @@ namespace Evdania.Extran.Data.DataObjects
                 updateOrFlagSet(freistellung, xPosition, yPosition);
             }
 
-            State = ERecordState.Changed;
+            State = ERecordState.Modified;
         }
 
 
@@ -547,7 +547,7 @@ namespace Evdania.Extran.Data.DataObjects
                 }
             }
 
-            State = ERecordState.Changed;
+            State = ERecordState.Modified;
         }
 
         // y'

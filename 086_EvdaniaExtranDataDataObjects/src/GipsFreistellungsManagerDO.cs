@@ -239,7 +239,7 @@ namespace Evdania.Extran.Data.DataObjects
 			{
 				// Entries marked as deleted are kept until the next save, but callers see them as
 				// absent.
-				if (dictFreistellungen[id].State == BaseEntity.ERecordState.DELETED)
+				if (dictFreistellungen[id].State == BaseEntity.ERecordState.Deleted)
 				{
 					return null;
 				}
@@ -265,7 +265,7 @@ namespace Evdania.Extran.Data.DataObjects
 				}
 				else
 				{
-					dictFreistellungen[id].State = BaseEntity.ERecordState.DELETED;
+					dictFreistellungen[id].State = BaseEntity.ERecordState.Deleted;
 				}
 			}
 		}
@@ -277,7 +277,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// <returns>True, falls Informationen existieren.</returns>
 		public bool HasFreistellungen(int id)
 		{
-			return (dictFreistellungen.ContainsKey(id) && dictFreistellungen[id].State != BaseEntity.ERecordState.DELETED) ? true : false;
+			return (dictFreistellungen.ContainsKey(id) && dictFreistellungen[id].State != BaseEntity.ERecordState.Deleted) ? true : false;
 		}
 
 		/// <summary>
@@ -291,17 +291,17 @@ namespace Evdania.Extran.Data.DataObjects
 			{
 				// A deleted entry is replaced as a whole. The UPDATED state makes the quick save
 				// delete the old rows and insert the new ones.
-				if (dictFreistellungen[id].State == BaseEntity.ERecordState.DELETED)
+				if (dictFreistellungen[id].State == BaseEntity.ERecordState.Deleted)
 				{
 					dictFreistellungen.Remove(id);
 					dictFreistellungen.Add(id, freistellungen);
-					dictFreistellungen[id].State = BaseEntity.ERecordState.UPDATED;
+					dictFreistellungen[id].State = BaseEntity.ERecordState.Modified;
 				}
 				else
 				{
                     // neue Version. Die alten ZusatzNr und neuen Beschriftungsnr werden nun nicht mehr gelöscht.
                     dictFreistellungen[id].UpdateZusatzNr(freistellungen);
-                    dictFreistellungen[id].State = BaseEntity.ERecordState.UPDATED;
+                    dictFreistellungen[id].State = BaseEntity.ERecordState.Modified;
 				}
 			}
 			else
@@ -321,17 +321,17 @@ namespace Evdania.Extran.Data.DataObjects
 		{
 			if (dictFreistellungen.ContainsKey(id) == true)
 			{
-				if (dictFreistellungen[id].State == BaseEntity.ERecordState.DELETED)
+				if (dictFreistellungen[id].State == BaseEntity.ERecordState.Deleted)
 				{
 					dictFreistellungen.Remove(id);
 					dictFreistellungen.Add(id, freistellungen);
-					dictFreistellungen[id].State = BaseEntity.ERecordState.UPDATED;
+					dictFreistellungen[id].State = BaseEntity.ERecordState.Modified;
 				}
 				else
 				{
                     // neue Version. Die alten ZusatzNr und neuen Beschriftungsnr werden nun nicht mehr gelöscht.
                     dictFreistellungen[id].UpdateBeschriftungsNr(freistellungen);
-                    dictFreistellungen[id].State = BaseEntity.ERecordState.UPDATED;
+                    dictFreistellungen[id].State = BaseEntity.ERecordState.Modified;
 				}
 			}
 			else
@@ -404,7 +404,7 @@ namespace Evdania.Extran.Data.DataObjects
 							if (lastObjectId == -1)
 							{
 								lastObjectId = freistellung.ObjectId;
-								freistellungen = new GipsFreistellungen(BaseEntity.ERecordState.ORIGINAL);
+								freistellungen = new GipsFreistellungen(BaseEntity.ERecordState.Unchanged);
 							}
 
 							objectId = freistellung.ObjectId;
@@ -415,7 +415,7 @@ namespace Evdania.Extran.Data.DataObjects
 							if (objectId != lastObjectId)
 							{
 								dictFreistellungen.Add(lastObjectId, freistellungen);
-								freistellungen = new GipsFreistellungen(BaseEntity.ERecordState.ORIGINAL);
+								freistellungen = new GipsFreistellungen(BaseEntity.ERecordState.Unchanged);
 								lastObjectId = objectId;
 							}
 							if (convert)
@@ -487,7 +487,7 @@ namespace Evdania.Extran.Data.DataObjects
 						{
 							// Entries in the DELETED state are also written here and set back to
 							// ORIGINAL.
-							pair.Value.State = BaseEntity.ERecordState.ORIGINAL;
+							pair.Value.State = BaseEntity.ERecordState.Unchanged;
 							allOk = true;
 						}
 					}
@@ -501,7 +501,7 @@ namespace Evdania.Extran.Data.DataObjects
 			bool retVal = false;
 
 			// Löschen alle Fehlenden Obj Schlüssel
-			List<int> dirtyObjsDel = QueryObjectIds(new BaseEntity.ERecordState[] { BaseEntity.ERecordState.UPDATED, BaseEntity.ERecordState.DELETED });
+			List<int> dirtyObjsDel = QueryObjectIds(new BaseEntity.ERecordState[] { BaseEntity.ERecordState.Modified, BaseEntity.ERecordState.Deleted });
 			// Objects that were updated or deleted lose all their rows first. Updated ones are
 			// inserted again below, which avoids duplicates.
 			if (dirtyObjsDel.Count == 0 || GipsFreistellungDO.RemoveAllFromDB(db, dirtyObjsDel))
@@ -512,7 +512,7 @@ namespace Evdania.Extran.Data.DataObjects
 
 				// Entries in the DELETED state are not in this list. After the save they still
 				// stay in the map with the DELETED mark.
-				List<int> dirtyObjsIns = QueryObjectIds(new BaseEntity.ERecordState[] { BaseEntity.ERecordState.UPDATED, BaseEntity.ERecordState.CACHING });
+				List<int> dirtyObjsIns = QueryObjectIds(new BaseEntity.ERecordState[] { BaseEntity.ERecordState.Modified, BaseEntity.ERecordState.CACHING });
 				if (dirtyObjsIns.Count > 0)
 				{
 					// Dann alle freistellungen aus der Liste speichern.
@@ -521,7 +521,7 @@ namespace Evdania.Extran.Data.DataObjects
 					{
 						if (GipsFreistellungDO.SaveInDb(db, commandInsert, dictFreistellungen[key]))
 						{
-							dictFreistellungen[key].State = BaseEntity.ERecordState.ORIGINAL;
+							dictFreistellungen[key].State = BaseEntity.ERecordState.Unchanged;
 
 						}
 					}

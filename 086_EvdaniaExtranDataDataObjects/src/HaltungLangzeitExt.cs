@@ -432,9 +432,9 @@ namespace Evdania.Extran.Data.DataObjects
 
 					// The setter marks the record as changed; resetting the model state keeps this
 					// automatic migration from counting as a user edit.
-					if (stateModelDB == BaseEntity.ERecordState.Geaendert)
+					if (stateModelDB == BaseEntity.ERecordState.Modified)
 					{
-						stateModelDB = BaseEntity.ERecordState.Unveraendert;
+						stateModelDB = BaseEntity.ERecordState.Unchanged;
 					}
 				}
 
@@ -447,9 +447,9 @@ namespace Evdania.Extran.Data.DataObjects
 
 					// Same as above: the derived class must not leave the model record flagged as
 					// changed.
-					if (stateModelDB == BaseEntity.ERecordState.Geaendert)
+					if (stateModelDB == BaseEntity.ERecordState.Modified)
 					{
-						stateModelDB = BaseEntity.ERecordState.Unveraendert;
+						stateModelDB = BaseEntity.ERecordState.Unchanged;
 					}
 				}
 			}

@@ -258,7 +258,7 @@ namespace Evdania.Extran.Data.DataObjects
 
             if (bCoordinatesChanged)
             {
-               stateModelDB = ERecordState.MODIFIED;
+               stateModelDB = ERecordState.Modified;
             }
             SetGeometry();
          }

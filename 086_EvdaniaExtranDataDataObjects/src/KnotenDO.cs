@@ -509,7 +509,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 if (this is SchachtDO) { return EElementtypKnoten.Schacht; }
                 else if (this is SpeicherschachtDO) { return EElementtypKnoten.Speicherschacht; }
-                else if (this is VersickerungselementDO) { return EElementtypKnoten.Versickerung; }
+                else if (this is VersickerungselementDO) { return EElementtypKnoten.Versickerungselement; }
                 else { return EElementtypKnoten.Auslass; }
             }
         }

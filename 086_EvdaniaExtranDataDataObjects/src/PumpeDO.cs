@@ -1208,7 +1208,7 @@ namespace Evdania.Extran.Data.DataObjects
                 if (TabelleRunterStufen is SpeicherschachtDO)
                 {
                     this.TabelleRunterId = this.evdaniaSystem.GetNextId();
-                    this.stateModelDB = ERecordState.Inserted;
+                    this.stateModelDB = ERecordState.Created;
                     Tabelleninhalte.ExportToModelDB(db, this.TabelleRunterId, this.TabelleRunter);
                 }
 

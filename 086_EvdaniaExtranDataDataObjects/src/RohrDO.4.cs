@@ -175,7 +175,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public bool HasTwoOutlets
         {
-            get { return SchachtObenRef?.ElementTyp == EElementtypKnoten.Auslauf && SchachtUntenRef?.ElementTyp == EElementtypKnoten.Auslauf; }
+            get { return SchachtObenRef?.ElementTyp == EElementtypKnoten.Auslass && SchachtUntenRef?.ElementTyp == EElementtypKnoten.Auslass; }
         }
 
         public override string GetUnit(string property)

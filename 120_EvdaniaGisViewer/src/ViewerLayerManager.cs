@@ -280,7 +280,7 @@ namespace Evdania.Gis.Viewer
             return null;
           return bauwerk;
 
-        case EObjekttyp.Einleiter:
+        case EObjekttyp.Einzeleinleiter:
           MapEinzeleinleiter einleiter;
           if (!dictEinzeleinleiter.TryGetValue(name, out einleiter))
             return null;
@@ -304,7 +304,7 @@ namespace Evdania.Gis.Viewer
             return null;
           return einzelflaeche;
 
-        case EObjekttyp.SensorRegenschreiber:
+        case EObjekttyp.Regenschreiber:
           MapRegenschreiber regenschreiber;
           if (!dictRegenschreiber.TryGetValue(name, out regenschreiber))
             return null;

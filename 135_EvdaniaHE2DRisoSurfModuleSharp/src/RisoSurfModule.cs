@@ -451,7 +451,7 @@ namespace Evdania.HE2D.RisoSurfModuleSharp
             // nodes take part in the per-step exchange of this module.
             for (int i = 0; i < GetExchangeNodeCount(); i++)
             {
-                if (GetNodeType(i) != EExchangeNodeType.STREET_INLET)
+                if (GetNodeType(i) != EExchangeNodeType.Inlet)
                 {
                     _manholeAndOutletIndices.Add(i);
                 }
@@ -523,7 +523,7 @@ namespace Evdania.HE2D.RisoSurfModuleSharp
                 // Street inlets are booked as street inlet balances. All other node types are
                 // booked as manhole balances.
                 GetNodeBalanceData(i, ref node_id, ref node_type, ref totalOutflow, ref totalInflow);
-                if (node_type != EExchangeNodeType.STREET_INLET)
+                if (node_type != EExchangeNodeType.Inlet)
                 {
                     _simulationManager.SetExchangeNodeDirectManholeInflowBalanceValue(node_id, totalInflow);
                     _simulationManager.SetExchangeNodeDirectManholeOutflowBalanceValue(node_id, totalOutflow);

@@ -61,7 +61,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
     {
       m_xw.WriteStartElement("Knoten");
 
-      m_xw.WriteValueWithTag("KnotenTyp", (int)KnotenTyp.SONDERBAUWERK);
+      m_xw.WriteValueWithTag("KnotenTyp", (int)KnotenTyp.Bauwerk);
 
       m_xw.WriteStartElement("Bauwerk");
 

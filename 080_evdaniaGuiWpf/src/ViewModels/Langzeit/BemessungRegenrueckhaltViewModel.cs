@@ -243,7 +243,7 @@ namespace evdania.Gui.Wpf.ViewModels.Langzeit
                     // Prüfung ob genau ein Speicherknoten im Bauwerk vorhanden ist
                     int count = 0;
                     IEnumerable<BauwerkKnotenDO> bauwerkKnotenRefs = SelectedBauwerk.ListRefs.OfType<BauwerkKnotenDO>();
-                    count += bauwerkKnotenRefs.Count(k => k.Elementtyp == EElementtypKnoten.Speicher);
+                    count += bauwerkKnotenRefs.Count(k => k.Elementtyp == EElementtypKnoten.Speicherschacht);
                     count += bauwerkKnotenRefs.Count(k => k.Elementtyp == EElementtypKnoten.Abflussloser_Speicher);
 
                     if (count != 1)
@@ -512,7 +512,7 @@ namespace evdania.Gui.Wpf.ViewModels.Langzeit
 
                 // Suche zuerst einen normalen Speicher (BauwerkKnotenDO enthält ElementtypKnoten)
                 IEnumerable<BauwerkKnotenDO> bauwerkKnotenRefs = SelectedBauwerk.ListRefs.OfType<BauwerkKnotenDO>();
-                speicherElement = bauwerkKnotenRefs.FirstOrDefault(k => k.Elementtyp == EElementtypKnoten.Speicher)?.KnotenRef as SpeicherbauwerkDO;
+                speicherElement = bauwerkKnotenRefs.FirstOrDefault(k => k.Elementtyp == EElementtypKnoten.Speicherschacht)?.KnotenRef as SpeicherbauwerkDO;
 
                 // Wenn kein normaler Speicher, dann einen abflusslosen
                 if (speicherElement == null)

@@ -496,11 +496,11 @@ namespace Evdania.Gui.Forms
                 // The visibility flags are chosen by the running program. In the HE program,
                 // columns marked InternalUse are shown only when HE7intern() is true, and columns
                 // that are not editable are locked.
-                bool isColoring = (FrmColoring._ExecutingProgram == EExecutingProgram.HE);
+                bool isColoring = (FrmColoring._ExecutingProgram == EExecutingProgram.HEEditor);
 
-                bool isGips = (FrmColoring._ExecutingProgram == EExecutingProgram.GIPS);
+                bool isGips = (FrmColoring._ExecutingProgram == EExecutingProgram.Gips);
 
-                bool isFogPro = (FrmColoring._ExecutingProgram == EExecutingProgram.FOG_PRO);
+                bool isFogPro = (FrmColoring._ExecutingProgram == EExecutingProgram.FogPro);
 
                 foreach (TypSpalte spalte in tabelle.Spalte)
                 {

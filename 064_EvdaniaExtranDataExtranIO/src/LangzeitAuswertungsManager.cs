@@ -178,7 +178,7 @@ namespace Evdania.Extran.Data.ExtranIO
 
             foreach (BauwerkDO bauwerk in zielSystem.GetEnum<BauwerkDO>())
             {
-                if (bauwerk.ArtDWAA166 == EMWBauwerkArtDWAA166.Klaeranlage)
+                if (bauwerk.ArtDWAA166 == EMWBauwerkArtDWAA166.KA)
                 {
                     klaeranlagen.Add(bauwerk.Name);
                 }

@@ -6,8 +6,6 @@
 public enum EHbs
 {
     undefiniert = 0,
-    Undefined = undefiniert,
-    UNBEKANNT = undefiniert,
     hbsZuOrdinatetHN,
     hbsZuOrdinatetNN,
     BenutzerrefHNzuHN,

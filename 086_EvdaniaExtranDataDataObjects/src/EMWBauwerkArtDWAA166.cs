@@ -5,7 +5,6 @@ namespace Evdania.Extran.Data.DataObjects
     {
         nichtDef = 0,
         KA = 1,
-        Klaeranlage = KA,
         Fiktives_Zentralbecken = 2,
         ZwischendrosselbeckenAmZentralbecken = 3,
         REGENUEBERLAUF = 4,

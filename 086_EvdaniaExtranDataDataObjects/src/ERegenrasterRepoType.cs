@@ -4,9 +4,7 @@ namespace Evdania.Extran.Data.DataObjects
     public enum ERegenrasterRepoType
     {
         Ascii = 0,
-        ASCII = Ascii,
         Hdf5 = 1,
-        HDF5 = Hdf5,
         CsV = 2
     }
 }

@@ -20,7 +20,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             List<HBS> hbsList = new List<HBS>
             {
-                new HBS(false) { Hbs = EHbs.UNBEKANNT, Name = Resources.keins },
+                new HBS(false) { Hbs = EHbs.undefiniert, Name = Resources.keins },
                 new HBS(false) { Hbs = EHbs.DEUTSCHLAND_NEUBUNDESLAENDER, Name = EHbs.DEUTSCHLAND_NEUBUNDESLAENDER.ToString() },
                 new HBS(false) { Hbs = EHbs.GAUSS_KRUEGER_ZONE2, Name = EHbs.GAUSS_KRUEGER_ZONE2.ToString() },
                 new HBS(false) { Hbs = EHbs.GAUSS_KRUEGER_ZONE3, Name = EHbs.GAUSS_KRUEGER_ZONE3.ToString() },

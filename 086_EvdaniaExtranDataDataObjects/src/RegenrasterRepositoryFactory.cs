@@ -84,10 +84,10 @@ namespace Evdania.Extran.Data.DataObjects
 
                 switch (type)
                 {
-                    case ERegenrasterRepoType.ASCII:
+                    case ERegenrasterRepoType.Ascii:
                         repo = CreateASCIIRepository(directory);
                         break;
-                    case ERegenrasterRepoType.HDF5:
+                    case ERegenrasterRepoType.Hdf5:
                         repo = CreateHDF5Repository(directory);
                         break;
                 }

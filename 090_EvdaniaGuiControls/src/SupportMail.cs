@@ -142,7 +142,7 @@ namespace Evdania.Gui.Controls
         /// </summary>
         /// <param name="mailAdresse"> Support Mailadresse.</param>
         /// <param name="EvdaniaProdukt"> Kennung des Programmes Enum.</param>
-        public void Start(string mailAdresse = "support@vendor.example", Evdania.Util.Core.Enums.E_Produkt EvdaniaProdukt = Evdania.Util.Core.Enums.E_Produkt.HE)
+        public void Start(string mailAdresse = "support@vendor.example", Evdania.Util.Core.Enums.E_Produkt EvdaniaProdukt = Evdania.Util.Core.Enums.E_Produkt.HystemExtran)
         {
             // Logfile Name
             string programmname = ProgramInfo.ProductName;

@@ -1039,7 +1039,7 @@ namespace Evdania.Viewer
         {
             if (!IsKosimViewer && ViewerManager.Manager.AktuelleDatenbank != null && !String.IsNullOrEmpty(ViewerManager.Manager.ActiveDatabase))
             {
-                if (ViewerManager.Manager.ViewManager.HBS != EHbs.Undefined)
+                if (ViewerManager.Manager.ViewManager.HBS != EHbs.undefiniert)
                 {
                     btnPickHBS.Text = string.Format(Resources.HBSStatusSet, ((EvdaniaView)ViewerManager.Manager.ViewManager).HBS.ToString());
                 }

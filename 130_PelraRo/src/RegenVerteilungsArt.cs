@@ -34,11 +34,6 @@ namespace PelraRo
         /// Euler2
         /// </summary>
         Euler2 = 7,
-        // Names the model-rain assistant uses
-        Keine = Leer,
-        DVWKArbeitsheft = DVWK,
-        Standarddatensatz = Std,
-        Blockregen = Block
     }
 
 }

@@ -7,7 +7,6 @@ namespace Evdania.Extran.Database.Coloring
     public enum EExecutingProgram
     {
         HEEditor = 0,
-        HE = HEEditor,
         Editor = 1,
         EditorAcad = 2,
         Extran = 3,
@@ -18,9 +17,7 @@ namespace Evdania.Extran.Database.Coloring
         SchmutzfrachtVergleichErgehnis = 8,
         Emme = 9,
         Gips = 10,
-        GIPS = Gips,
         FogPro = 11,
-        FOG_PRO = FogPro,
         ResultFavorites = 12,
     }
 }

@@ -171,16 +171,16 @@ namespace PelraRo.Assistent
         public RegenVerteilungsArt GetRegenverteilung()
         {
             if (rbBlock.Checked)
-                return RegenVerteilungsArt.Blockregen;
+                return RegenVerteilungsArt.Block;
             if (rbStandard.Checked)
-                return RegenVerteilungsArt.Standarddatensatz;
+                return RegenVerteilungsArt.Std;
             if (rbDVWK.Checked)
-                return RegenVerteilungsArt.DVWKArbeitsheft;
+                return RegenVerteilungsArt.DVWK;
             if (rbEuler1.Checked)
                 return RegenVerteilungsArt.Euler1;
             if (rbEuler2.Checked)
                 return RegenVerteilungsArt.Euler2;
-            return RegenVerteilungsArt.Keine;
+            return RegenVerteilungsArt.Leer;
         }
 
         public double Wert

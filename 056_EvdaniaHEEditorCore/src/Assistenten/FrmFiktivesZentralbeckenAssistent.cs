@@ -310,12 +310,13 @@ namespace Evdania.HE_Editor.Core.Assistenten
       _dt = new DataTable();
       // Column order is fixed: 0 selection, 1 name, 2 overflow flag, 3 comment, 4 the hidden
       // BauwerkDO. SelectedBauwerke reads indexes 0 and 4.
-      _dataColumn = _dt.Columns.Add(c1TrueDBGrid1.Columns[0].Caption, typeof(bool));
+      // Named as the start structures' table names its columns: the grid's layout holds no columns here.
+      _dataColumn = _dt.Columns.Add("Auswahl", typeof(bool));
       _dataColumn.ReadOnly = false;
-      _ = _dt.Columns.Add(c1TrueDBGrid1.Columns[1].Caption, typeof(string)).ReadOnly = true;
-      _ = _dt.Columns.Add(c1TrueDBGrid1.Columns[2].Caption, typeof(bool)).ReadOnly = true;
-      _ = _dt.Columns.Add(c1TrueDBGrid1.Columns[3].Caption, typeof(string)).ReadOnly = true;
-      _ = _dt.Columns.Add(c1TrueDBGrid1.Columns[4].Caption, typeof(BauwerkDO)).ReadOnly = true;
+      _ = _dt.Columns.Add("Bauwerk", typeof(string)).ReadOnly = true;
+      _ = _dt.Columns.Add("Entlastungsbauwerk", typeof(bool)).ReadOnly = true;
+      _ = _dt.Columns.Add("Kommentar", typeof(string)).ReadOnly = true;
+      _ = _dt.Columns.Add("BauwerkDO", typeof(BauwerkDO)).ReadOnly = true;
 
       foreach (var bw in _extranSystem.GetEnum<BauwerkDO>())
       {

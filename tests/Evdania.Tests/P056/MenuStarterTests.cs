@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DotSpatial.Projections;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Gis.UI;
+using Evdania.HE_Editor.Core;
+using Evdania.ProgramManagement;
+using Xunit;
+
+namespace Evdania.Tests.P056
+{
+    /// <summary>
+    /// The editor's menu jobs (MenuStarter, as 103's main window calls them) on a model the editor manager opened, in
+    /// demo mode. Process-wide state (the manager's model, the current directory, the licence manager) is restored as
+    /// in <see cref="EditorManagerTests"/>.
+    /// </summary>
+    [Collection("P056")]
+    public class MenuStarterTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "p056s-" + Guid.NewGuid().ToString("N"));
+        private readonly string altesVerzeichnis = Environment.CurrentDirectory;
+        private readonly EvdaniaProgram altesProgramm = LizenzManager.ITWHPROGRAMM;
+
+        public MenuStarterTests()
+        {
+            Directory.CreateDirectory(dir);
+            LizenzManager.ITWHPROGRAMM = EvdaniaProgram.HystemExtran;
+            LizenzManager.SetInstanceNull();
+            LizenzManager.Instance.ValidateLicence(false);
+            string xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            try
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p056-editor"));
+                EditorManager.GetInstance();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            }
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                if (EditorManager.Manager.ExtranSystem != null)
+                {
+                    EditorManager.Manager.CloseDatabase(true);
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = altesVerzeichnis;
+                LizenzManager.SetInstanceNull();
+                LizenzManager.ITWHPROGRAMM = altesProgramm;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// The coordinate reference system chosen in the status bar (as 103's main window calls it): the dialog is
+        /// answered with UTM 32 for a model in Gauss-Krueger zone 3; the model's manholes are reprojected (the 9th
+        /// meridian is both systems' centre: x near 500000) and the model's system is UTM 32. Any other window that
+        /// opens (a message) is closed and fails the test, as does a dialog still open after 60 s.
+        /// </summary>
+        [Fact]
+        public void Koordinatenbezugssystem_waehlen_projiziert_das_Modell_um()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            modell.Koordinatenbezugssystem = ProjectionInfo.FromEpsgCode(31467);
+            string datei = Path.Combine(dir, "modell.idbm");
+            modell.CreateModelDatabase(datei, "");
+            modell.SetAllCreated();
+            Assert.False(modell.SaveModelDatabase());
+            modell.Close();
+            Assert.True(EditorManager.Manager.OpenDatabase(datei, false));
+            var system = (ExtranSystem)EditorManager.Manager.ExtranSystem;
+            Assert.Equal(31467, system.Koordinatenbezugssystem.AuthorityCode);
+
+            var fremd = new List<string>();
+            bool beantwortet = false;
+            DateTime ende = DateTime.Now.AddSeconds(60);
+            using (var hauptfenster = new Form())
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form offen in Application.OpenForms.Cast<Form>().Where(f => f != hauptfenster).ToList())
+                    {
+                        if (offen is FrmKBSAuswahl && !beantwortet && DateTime.Now < ende)
+                        {
+                            beantwortet = true;
+                            var empfohlen = (DataGridView)offen.Controls.Find("dgvRecommendedKBS", true).Single();
+                            empfohlen.Rows.Cast<DataGridViewRow>().Single(r => ((ProjectionInfo)r.DataBoundItem).AuthorityCode == 25832).Selected = true;
+                            ((Button)offen.Controls.Find("btnOK", true).Single()).PerformClick();
+                        }
+                        else if (!(offen is FrmKBSAuswahl) || DateTime.Now >= ende)
+                        {
+                            fremd.Add(offen.Text + (string)offen.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(offen));
+                            offen.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                new MenuStarter(hauptfenster).statusBarKBSAuswahl_Click(false);
+            }
+
+            Assert.Empty(fremd);
+            Assert.Equal(25832, system.Koordinatenbezugssystem.AuthorityCode);
+            SchachtDO s1 = system.GetByName<SchachtDO>("S1");
+            Assert.InRange(s1.XKoordinate.Value, 499800, 500200);
+            Assert.InRange(s1.YKoordinate.Value, 5597000, 5599500);
+        }
+    }
+}

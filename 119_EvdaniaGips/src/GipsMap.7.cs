@@ -17,7 +17,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.Core.Interface;
 using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
-using Evdania.Gui.Wpf;
+using evdania.Gui.Wpf;
 using Evdania.IO;
 using System;
 using System.Collections.Generic;
@@ -26,8 +26,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;
-using TextAlignment = Evdania.Extran.Data.DataObjects.TextAlignment;
 
+using Exception = System.Exception;
 #endregion Using Directives
 
 namespace Evdania.Gips;

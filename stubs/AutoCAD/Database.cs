@@ -15,7 +15,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum OpenMode { ForRead = 0, ForWrite = 1 }
 
-    public enum DxfCode : short { Text = 1, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000, ExtendedDataHandle = 1005,
+    public enum DxfCode : short { Operator = -4, Start = 0, Text = 1, LayerName = 8, ExtendedDataRegAppName = 1001, ExtendedDataAsciiString = 1000, ExtendedDataHandle = 1005,
         ExtendedDataInteger16 = 1070, ExtendedDataInteger32 = 1071 }
 
     public struct ObjectId
@@ -48,7 +48,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsDisposed => false;
     }
 
-    public class Database : IDisposable
+    public partial class Database : IDisposable
     {
         private readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
         private long nextHandle = 1;
@@ -129,8 +129,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
             ObjectId id = new ObjectId(this, nextHandle++);
             objects[id.Handle.Value] = obj;
             obj.ObjectId = id;
+            ObjectAppended?.Invoke(this, new ObjectEventArgs(obj));
             return id;
         }
+
+        /// <summary>An object was added to the drawing (for 101's SymbolNamesManager, built into 102).</summary>
+        public event ObjectEventHandler ObjectAppended;
 
         internal bool Contains(ObjectId id) => objects.ContainsKey(id.Handle.Value);
 
@@ -164,7 +168,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { }
     }
 
-    public enum DwgVersion { AC1032 = 33 }
+    public enum DwgVersion { AC1032 = 33, Current = 33 }
     public enum DuplicateRecordCloning { NotApplicable = 0, Ignore = 1, Replace = 2 }
 
     /// <summary>A source object and its copy.</summary>
@@ -177,7 +181,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>The pairs of a copy operation.</summary>
-    public class IdMapping : IEnumerable<IdPair>, IDisposable
+    public partial class IdMapping : IEnumerable<IdPair>, IDisposable
     {
         private readonly List<IdPair> pairs = new List<IdPair>();
         public void Add(IdPair pair) { pairs.Add(pair); }
@@ -198,20 +202,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>The database the host works on: the active drawing's unless set.</summary>
-    public static class HostApplicationServices
+    public static partial class HostApplicationServices
     {
         public static Database WorkingDatabase { get; set; }
     }
 
-    public class TransactionManager
+    public partial class TransactionManager
     {
         private readonly Database db;
         internal TransactionManager(Database db) { this.db = db; }
         public Transaction StartTransaction() => new Transaction(db);
-        public Transaction StartOpenCloseTransaction() => new Transaction(db);
+        public OpenCloseTransaction StartOpenCloseTransaction() => new OpenCloseTransaction(db);
     }
 
-    public class Transaction : IDisposable
+    public partial class Transaction : IDisposable
     {
         private readonly Database db;
         internal Transaction(Database db) { this.db = db; }
@@ -227,8 +231,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (obj.IsErased && !openErased)
                 throw new InvalidOperationException("eWasErased");
             obj.IsWriteEnabled = mode == OpenMode.ForWrite;
+            if (obj.IsWriteEnabled && !openedForWrite.Contains(obj))
+            {
+                openedForWrite.Add(obj);
+                db.OnOpenedForModify(obj);
+            }
             return obj;
         }
+
+        private readonly List<DBObject> openedForWrite = new List<DBObject>();
 
         /// <summary>The object was already stored when it was appended to its owner.</summary>
         public void AddNewlyCreatedDBObject(DBObject obj, bool add)
@@ -237,8 +248,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 db.AddObject(obj);
         }
 
-        public void Commit() { }
-        public void Abort() { }
+        /// <summary>Each object opened for write is closed: the database tells it was modified (as the host does on closing it).</summary>
+        public void Commit()
+        {
+            foreach (DBObject obj in openedForWrite)
+                if (!obj.IsErased)
+                    db.OnModified(obj);
+            openedForWrite.Clear();
+        }
+        public void Abort() { openedForWrite.Clear(); }
         public void Dispose() { }
     }
 
@@ -343,7 +361,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public void UpgradeOpen() { IsWriteEnabled = true; }
         public void Erase() { Erase(true); }
-        public void Erase(bool erasing) { IsErased = erasing; }
+        public void Erase(bool erasing)
+        {
+            bool changed = IsErased != erasing;
+            IsErased = erasing;
+            if (changed && !ObjectId.IsNull)
+                Database?.OnErased(this, erasing);
+        }
 
         /// <summary>A copy that belongs to no database.</summary>
         public virtual object Clone()
@@ -359,7 +383,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { IsDisposed = true; }
     }
 
-    public class Entity : DBObject
+    public partial class Entity : DBObject
     {
         public string Layer { get; set; } = "0";
         /// <summary>256 is ByLayer.</summary>
@@ -373,7 +397,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public partial class Curve : Entity { }
 
     /// <summary>A lightweight polyline of straight segments; bulges and widths are kept but not drawn.</summary>
-    public class Polyline : Curve
+    public partial class Polyline : Curve
     {
         private List<Point2d> vertices = new List<Point2d>();
         private List<double> bulges = new List<double>();
@@ -453,7 +477,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    public class BlockReference : Entity
+    public partial class BlockReference : Entity
     {
         public BlockReference(Point3d position, ObjectId blockTableRecord)
         {
@@ -546,7 +570,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     /// <summary>A block definition; model space holds the drawing's entities. Erased ones are not
     /// enumerated.</summary>
-    public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>, IOwner
+    public partial class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>, IOwner
     {
         public const string ModelSpace = "*Model_Space";
         private readonly List<ObjectId> entities = new List<ObjectId>();
@@ -566,7 +590,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     public class LinetypeTableRecord : SymbolTableRecord { }
-    public class TextStyleTableRecord : SymbolTableRecord { }
+    public partial class TextStyleTableRecord : SymbolTableRecord { }
     public class RegAppTableRecord : SymbolTableRecord { }
 
     public class LayerTableRecord : SymbolTableRecord
@@ -581,6 +605,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId LinetypeObjectId { get; set; }
     }
 
+}
+
+namespace Autodesk.AutoCAD.Colors
+{
     /// <summary>Alpha 0 (clear) to 255 (opaque); a new one is ByLayer, not by alpha.</summary>
     public struct Transparency
     {

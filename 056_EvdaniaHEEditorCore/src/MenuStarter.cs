@@ -556,7 +556,8 @@ namespace Evdania.HE_Editor.Core
 
         /// <summary>
         /// Exportiert eine Gruppe (oder eine Variante) des Modells als Netz in eine Idbf-Datei; der Dialog fragt Gruppe,
-        /// Datei und die mit exportierten Klassen. Modellobjekte der Netzelementtypen außerhalb der Gruppe entfallen.
+        /// Datei und die mit exportierten Klassen. Modellobjekte der Netzelementtypen außerhalb der Gruppe entfallen; Gruppen
+        /// zählen nicht dazu (die Gruppe selbst und die Gruppen einer Metagruppe bleiben im Export).
         /// </summary>
         private void ExportGruppe(bool variante)
         {
@@ -564,7 +565,7 @@ namespace Evdania.HE_Editor.Core
             {
                 return;
             }
-            List<string> elementTypen = Modell.GetList<ModellObjektDO>().Select(o => o.GetType().Name).Distinct().ToList();
+            List<string> elementTypen = Modell.GetList<ModellObjektDO>().Where(o => !(o is GruppeDO || o is MetagruppeDO)).Select(o => o.GetType().Name).Distinct().ToList();
             using (var frm = new Evdania.Extran.Gui.FrmExportGruppe(variante, Modell, elementTypen))
             {
                 if (frm.ShowDialog(mainForm) != DialogResult.OK)

@@ -40,6 +40,13 @@ namespace Evdania.Business.Framework
         {
             var quellObjekte = quelle.EntityList.Select(kv => kv.Value).OfType<BusinessEntity>().ToList();
             var gefunden = new HashSet<IBusinessEntity>();
+            // Kopien entstehen wie in EvdaniaSystem.CopySystem ohne Prüfung im Ziel: eine Gruppe übernimmt ihre
+            // Zuordnungen dann beim Namen (GruppeDO.DoInnerCopy), auch wenn ihre Elemente erst danach kopiert werden;
+            // die Referenzen löst die Prüfung aller Objekte am Ende auf.
+            if (DontRecycle)
+            {
+                ziel.DoValidation = false;
+            }
             foreach (BusinessEntity src in quellObjekte)
             {
                 var dst = ziel.EntityList.Select(kv => kv.Value).OfType<BusinessEntity>()
@@ -58,6 +65,10 @@ namespace Evdania.Business.Framework
                     gefunden.Add(neu);
                     IdMappings[neu.Id] = srcId;
                 }
+            }
+            if (DontRecycle)
+            {
+                ziel.ValidateAll();
             }
 
             if (Delete)

@@ -115,5 +115,74 @@ namespace Evdania.Tests.P056
             Assert.InRange(s1.XKoordinate.Value, 499800, 500200);
             Assert.InRange(s1.YKoordinate.Value, 5597000, 5599500);
         }
+    
+
+        /// <summary>
+        /// The group export (as 103's main window calls it): a group of the pipe H1 and its two manholes; the dialog
+        /// is answered with the group and a new file. The new model database holds the group's objects and the
+        /// group, not the pipe and outlet outside it. Any other window (a message) is closed and fails the test.
+        /// </summary>
+        [Fact]
+        public void Gruppe_exportieren_schreibt_die_Objekte_der_Gruppe_in_neue_Modelldatenbank()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            GruppeDO gruppe = modell.CreateEntity<GruppeDO>();
+            gruppe.Name = "G1";
+            foreach (string name in new[] { "S1", "S2", "H1" })
+            {
+                gruppe.AddEntity(modell.GetByName<ModellObjektDO>(name));
+            }
+            string datei = Path.Combine(dir, "modell.idbm");
+            modell.CreateModelDatabase(datei, "");
+            modell.SetAllCreated();
+            Assert.False(modell.SaveModelDatabase());
+            modell.Close();
+            Assert.True(EditorManager.Manager.OpenDatabase(datei, false));
+            string export = Path.Combine(dir, "gruppe.idbm");
+
+            var fremd = new List<string>();
+            bool beantwortet = false;
+            DateTime ende = DateTime.Now.AddSeconds(60);
+            using (var hauptfenster = new Form())
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form offen in Application.OpenForms.Cast<Form>().Where(f => f != hauptfenster).ToList())
+                    {
+                        if (offen is Evdania.Extran.Gui.FrmExportGruppe && !beantwortet && DateTime.Now < ende)
+                        {
+                            beantwortet = true;
+                            ((ComboBox)offen.Controls.Find("cmbGruppe", true).Single()).SelectedIndex = 0;
+                            offen.Controls.Find("txtDateiname", true).Single().Text = export;
+                            ((Button)offen.Controls.Find("btnOK", true).Single()).PerformClick();
+                        }
+                        else if (!(offen is Evdania.Extran.Gui.FrmExportGruppe) || DateTime.Now >= ende)
+                        {
+                            fremd.Add(offen.Text + (string)offen.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(offen));
+                            offen.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                new MenuStarter(hauptfenster).mnuFileExportGruppeIdbf_Click(null, EventArgs.Empty);
+            }
+
+            Assert.Empty(fremd);
+            var geladen = new ExtranSystem();
+            geladen.LoadModelDatabase(export, false, false);
+            try
+            {
+                Assert.Equal(new[] { "S1", "S2" }, geladen.GetList<KnotenDO>().Select(k => k.Name).OrderBy(n => n));
+                RohrDO h1 = Assert.Single(geladen.GetList<RohrDO>());
+                Assert.Equal("H1", h1.Name);
+                Assert.Same(geladen.GetByName<SchachtDO>("S2"), h1.SchachtUntenRef);
+                Assert.Equal(3, geladen.GetByName<GruppeDO>("G1").GetModellObjektListe().Count);
+            }
+            finally
+            {
+                geladen.Close();
+            }
+        }
     }
 }

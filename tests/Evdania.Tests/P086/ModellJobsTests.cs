@@ -195,6 +195,40 @@ namespace Evdania.Tests.P086
         }
 
         [Fact]
+        public void ErgebnisdatenbankOeffnen_startet_HE_Viewer_mit_der_Ergebnisdatenbank_neben_dem_Modell_nur_wenn_sie_besteht()
+        {
+            // Ein Skript an der Stelle von HE-Viewer.exe hängt die Argumente jedes Starts an; von einem anderen Prozess
+            // hingelegt, damit kein Schreib-Handle dieses Prozesses an ein Kind vererbt wird ("text file busy").
+            string argumente = Path.Combine(dir, "viewer.txt");
+            string skript = Path.Combine(dir, "viewer.sh");
+            File.WriteAllText(skript, "#!/bin/sh\nprintf '%s\\n' \"$@\" >> '" + argumente + "'\n");
+            Assert.True(Process.Start("install", "-m 755 \"" + skript + "\" \"" + Path.Combine(dir, "HE-Viewer.exe") + "\"").WaitForExit(10000));
+            var system = new ExtranSystem { ModelDatabaseName = Path.Combine(dir, "modell.idbm") };
+            ExtranParametersatzDO satz = system.CreateEntity<ExtranParametersatzDO>();
+            satz.Name = "P1";
+            satz.SetDefaultNameErgebnisAusgabedatei();
+            string startupPath = ConfigurationLoadInfo.StartupPath;
+            try
+            {
+                ConfigurationLoadInfo.StartupPath = dir;
+                Assert.False(satz.ErgebnisdatenbankOeffnen());
+                File.WriteAllText(Path.Combine(dir, "P1_EXT.idbr"), "");
+                Assert.True(satz.ErgebnisdatenbankOeffnen());
+            }
+            finally
+            {
+                ConfigurationLoadInfo.StartupPath = startupPath;
+            }
+
+            for (int i = 0; i < 100 && !File.Exists(argumente); i++)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            System.Threading.Thread.Sleep(200);
+            Assert.Equal(new[] { Path.Combine(dir, "P1_EXT.idbr") }, File.ReadAllLines(argumente).Select(a => a.Replace('\\', '/')));
+        }
+
+        [Fact]
         public void ManagerHec_Transaktion_fuegt_zwei_Schaechte_hinzu_XML_und_zweiter_Manager_lesen_sie_zurueck()
         {
             string datei = Path.Combine(dir, "hec.idbm");

@@ -9,7 +9,7 @@ namespace Evdania.Langzeit
     {
         public static void Erzeugen(LangzeitParametersatzDO lzpar)
         {
-            if (lzpar.Art != ELangzeitArt.Zebev)
+            if (lzpar.Art != ELangzeitArt.ZebevSerie)
                 return;
 
             lzpar.DeleteEreignisse();

@@ -676,7 +676,7 @@ namespace Evdania.Langzeit
                     Evdania.Langzeit.Properties.Resources.KOSTRA2020keineDauernGroesser7Tage);
 
                 _kostra.EvdaniaSystem.Validator.AddErrorMessage(
-                    Evdania.Basestructures.Enums.ValidationType.Fehler, "",
+                    Evdania.Basestructures.Enums.ValidationType.Error, "",
                     Evdania.Langzeit.Properties.Resources.Wiederkehrzeit,
                     Evdania.Langzeit.Properties.Resources.KOSTRA2020keineDauernGroesser7Tage,
                     "LANGZEIT");

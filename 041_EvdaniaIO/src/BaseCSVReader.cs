@@ -14,8 +14,6 @@ namespace Evdania.IO
             Comma = (int)',',
             Semicolon = (int)';',
             Tab = (int)'\x009',
-            // Name 084 uses
-            Tabulator = Tab
         }
 
         protected int separator;

@@ -704,11 +704,11 @@ namespace Evdania.Extran.IsybauXML
                     str = str + "M";
                     break;
 
-                case EKanalart.Regenwasserkanal:
+                case EKanalart.Regenwasser:
                     str = str + "R";
                     break;
 
-                case EKanalart.Schmutzwasserkanal:
+                case EKanalart.Schmutzwasser:
                     str = str + "S";
                     break;
             }

@@ -245,17 +245,17 @@ namespace Evdania.Extran.IsybauXML {
                 if (node.InnerText.Length == 2)
                   switch (node.InnerText)
                   {
-                      case "KR": rohr.Abflussart = EAbflussart.Schmutz; rohr.Kanalart = EKanalart.Regen; break;
-                      case "KS": rohr.Abflussart = EAbflussart.Schmutz; rohr.Kanalart = EKanalart.Schmutz; break;
-                      case "KM": rohr.Abflussart = EAbflussart.Schmutz; rohr.Kanalart = EKanalart.Misch; break;
-                      case "KW": rohr.Abflussart = EAbflussart.Schmutz; rohr.Kanalart = EKanalart.Regen; break;
-                      case "DR": rohr.Abflussart = EAbflussart.Regen; rohr.Kanalart = EKanalart.Regen; break;
-                      case "DS": rohr.Abflussart = EAbflussart.Regen; rohr.Kanalart = EKanalart.Schmutz; break;
-                      case "DM": rohr.Abflussart = EAbflussart.Regen; rohr.Kanalart = EKanalart.Misch; break;
-                      case "GR": rohr.Abflussart = EAbflussart.Mischwasser; rohr.Kanalart = EKanalart.Regen; break;
-                      case "GS": rohr.Abflussart = EAbflussart.Mischwasser; rohr.Kanalart = EKanalart.Schmutz; break;
-                      case "GM": rohr.Abflussart = EAbflussart.Mischwasser; rohr.Kanalart = EKanalart.Misch; break;
-                      case "GW": rohr.Abflussart = EAbflussart.Mischwasser; rohr.Kanalart = EKanalart.Regen; break;
+                      case "KR": rohr.Abflussart = EAbflussart.Schmutz; rohr.Kanalart = EKanalart.Regenwasser; break;
+                      case "KS": rohr.Abflussart = EAbflussart.Schmutz; rohr.Kanalart = EKanalart.Schmutzwasser; break;
+                      case "KM": rohr.Abflussart = EAbflussart.Schmutz; rohr.Kanalart = EKanalart.Mischwasser; break;
+                      case "KW": rohr.Abflussart = EAbflussart.Schmutz; rohr.Kanalart = EKanalart.Regenwasser; break;
+                      case "DR": rohr.Abflussart = EAbflussart.Regen; rohr.Kanalart = EKanalart.Regenwasser; break;
+                      case "DS": rohr.Abflussart = EAbflussart.Regen; rohr.Kanalart = EKanalart.Schmutzwasser; break;
+                      case "DM": rohr.Abflussart = EAbflussart.Regen; rohr.Kanalart = EKanalart.Mischwasser; break;
+                      case "GR": rohr.Abflussart = EAbflussart.Mischwasser; rohr.Kanalart = EKanalart.Regenwasser; break;
+                      case "GS": rohr.Abflussart = EAbflussart.Mischwasser; rohr.Kanalart = EKanalart.Schmutzwasser; break;
+                      case "GM": rohr.Abflussart = EAbflussart.Mischwasser; rohr.Kanalart = EKanalart.Mischwasser; break;
+                      case "GW": rohr.Abflussart = EAbflussart.Mischwasser; rohr.Kanalart = EKanalart.Regenwasser; break;
                   }
               }
               if (obj is SchachtDO)
@@ -266,11 +266,11 @@ namespace Evdania.Extran.IsybauXML {
                 if (node.InnerText.Length == 2)
                   switch (node.InnerText[1])
                   {
-                    case 'M': schacht.Kanalart = EKanalart.Misch; break;
-                    case 'S': schacht.Kanalart = EKanalart.Schmutz; break;
-                    case 'R': schacht.Kanalart = EKanalart.Regen; break;
+                    case 'M': schacht.Kanalart = EKanalart.Mischwasser; break;
+                    case 'S': schacht.Kanalart = EKanalart.Schmutzwasser; break;
+                    case 'R': schacht.Kanalart = EKanalart.Regenwasser; break;
                     case 'W':
-                      schacht.Kanalart = EKanalart.Regen;
+                      schacht.Kanalart = EKanalart.Regenwasser;
                       schacht.EvdaniaSystem.Validator.AddErrorMessage(ValidationType.Warning,
                           schacht, "Kanalart", Properties.Resources.KanalartFliessgewaesser,
                           "Import");

@@ -108,7 +108,7 @@ namespace Evdania.Extran.IsybauXML
                 XmlNode nameHO = ((XmlNode) nodHO).SelectSingleNode("./def:Objektbezeichnung", m_nsMan);
                 if (nameHO != null)
                 {
-                    m_system.Validator.AddErrorMessage(ValidationType.Info, "", "",
+                    m_system.Validator.AddErrorMessage(ValidationType.Information, "", "",
                         String.Format(Resources.KeinHydraulBauwerk, nameHO.InnerText,
                             Enums.ToStr(Bauwerkstyp.Rechen)));
                 }
@@ -119,7 +119,7 @@ namespace Evdania.Extran.IsybauXML
                 XmlNode nameHO = ((XmlNode) nodHO).SelectSingleNode("./def:Objektbezeichnung", m_nsMan);
                 if (nameHO != null)
                 {
-                    m_system.Validator.AddErrorMessage(ValidationType.Info, "", "",
+                    m_system.Validator.AddErrorMessage(ValidationType.Information, "", "",
                         String.Format(Resources.KeinHydraulBauwerk, nameHO.InnerText,
                             Enums.ToStr(Bauwerkstyp.Sieb)));
                 }
@@ -245,7 +245,7 @@ namespace Evdania.Extran.IsybauXML
             {
                 // A missing hydraulic object is only an Info message; the outlet stays as type
                 // Normal.
-                m_system.Validator.AddErrorMessage(ValidationType.Info, auslass, "Name",
+                m_system.Validator.AddErrorMessage(ValidationType.Information, auslass, "Name",
                     String.Format(Resources.AuslassNichtInHydraulikKollektiv, auslass.Name),
                     "Import");
             }

@@ -164,7 +164,7 @@ namespace Evdania.Extran.IsybauXML
                         string strType = (nodType != null) ? nodType.InnerText : "n.A.";
                         schacht.Kommentar = String.Format(Resources.FiktiveSchachtAusIsy2006Import, strType);
 
-                        m_system.Validator.AddErrorMessage(ValidationType.Info, string.Empty, string.Empty,
+                        m_system.Validator.AddErrorMessage(ValidationType.Information, string.Empty, string.Empty,
                             String.Format(Resources.BauwerkAlsFiktSchachtAngelegt, schacht.Name, BauwerkTypFromType<T>().ToString()),
                             "IMPORT");
 
@@ -212,7 +212,7 @@ namespace Evdania.Extran.IsybauXML
             // throws.
             if (nodRefName != null)
             {
-                m_system.Validator.AddErrorMessage(ValidationType.Info, string.Empty, string.Empty,
+                m_system.Validator.AddErrorMessage(ValidationType.Information, string.Empty, string.Empty,
                     String.Format(Resources.BauwerkIstUntergeordnet,
                                   nodName.InnerText, typ.ToString(), nodRefName.InnerText,
                                   nodAnlagentyp.InnerText));

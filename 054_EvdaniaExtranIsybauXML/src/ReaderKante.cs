@@ -22,7 +22,7 @@ namespace Evdania.Extran.IsybauXML
       XmlNode nod = nodATA.SelectSingleNode("./def:Kante/def:KnotenZulauf", m_nsMan);
       if (nod == null)
       {
-        m_system.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Exception, kante, "SchachtOben", string.Format(Resources.SchachtObenNichtAngegeben, kante.Name), "Import");
+        m_system.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Fatal, kante, "SchachtOben", string.Format(Resources.SchachtObenNichtAngegeben, kante.Name), "Import");
         return false;
       }
       kante.SchachtOben = nod.InnerText;
@@ -30,7 +30,7 @@ namespace Evdania.Extran.IsybauXML
       nod = nodATA.SelectSingleNode("./def:Kante/def:KnotenAblauf", m_nsMan);
       if (nod == null)
       {
-        m_system.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Exception, kante, "SchachtUnten", string.Format(Resources.SchachtObenNichtAngegeben, kante.Name), "Import");
+        m_system.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Fatal, kante, "SchachtUnten", string.Format(Resources.SchachtObenNichtAngegeben, kante.Name), "Import");
         return false;
       }
       kante.SchachtUnten = nod.InnerText;

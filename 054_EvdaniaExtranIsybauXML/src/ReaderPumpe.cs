@@ -78,7 +78,7 @@ namespace Evdania.Extran.IsybauXML
         }
         else
         {
-          m_system.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Exception, string.Empty, string.Empty,
+          m_system.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Fatal, string.Empty, string.Empty,
                                                string.Format(Resources.PumpeSteuerschachtExistNot, p.Name, nod.InnerText));
         }
       }
@@ -108,7 +108,7 @@ namespace Evdania.Extran.IsybauXML
 			}
 			catch (System.Exception ex)
 			{
-				m_system.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Exception, string.Empty, string.Empty, ex.Message);
+				m_system.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Fatal, string.Empty, string.Empty, ex.Message);
 			}
     }
 

@@ -176,7 +176,7 @@ namespace Evdania.Extran.IsybauXML
                 // unchanged.
                 if (schieber.Geometrie1 == schieber.MaximaleHubhoehe)
                 {
-                    schieber.Profiltyp = EProfiltyp.RECHTECK;
+                    schieber.Profiltyp = EProfiltyp.Rechteck;
                 }
                 else
                 {

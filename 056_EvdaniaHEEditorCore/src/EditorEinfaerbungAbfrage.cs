@@ -264,7 +264,7 @@ namespace Evdania.HE_Editor.Core
                         row[1] = bedingung.Auswahl;
                         row[2] = DBNull.Value;
                         break;
-                    case SpecifiedParameter.Text:
+                    case SpecifiedParameter.String30:
                         row[1] = bedingung.Gruppe;
                         row[2] = DBNull.Value;
                         break;
@@ -282,11 +282,11 @@ namespace Evdania.HE_Editor.Core
                             row[2] = DBNull.Value;
                         }
                         break;
-                    case SpecifiedParameter.Enum:
+                    case SpecifiedParameter.Auswahl:
                         row[1] = bedingung.Gruppe;
                         row[2] = DBNull.Value;
                         break;
-                    case SpecifiedParameter.TrueFalse:
+                    case SpecifiedParameter.Boolean:
                         // Only Auswahl == 1 counts as true; every other value reads as false.
                         row[1] = false;
                         if (bedingung.Auswahl == 1)

@@ -287,7 +287,7 @@ namespace Evdania.HE_Editor.Core
                 {
                     // Fliesszeit is only offered when includeFliesszeit is true. The pipe-area
                     // method calls this with false.
-                    if (includeFliesszeit || twp.Wert != (int)EBerechnungSpeicherkonstante.Fliesszeit)
+                    if (includeFliesszeit || twp.Wert != (int)EBerechnungSpeicherkonstante.Fliesszeiten)
                         this.cmbAbflusskonzentration.Items.Add(new ComboObject(twp.Wert, twp.DisplayName));
                 }
             }
@@ -441,7 +441,7 @@ namespace Evdania.HE_Editor.Core
                 // The approach combo is assumed to have a selected ComboObject. It is filled from
                 // the catalog enum EBerechnungSpeicherkonstante.
                 EBerechnungSpeicherkonstante ansatz = (EBerechnungSpeicherkonstante)((ComboObject)this.cmbAbflusskonzentration.SelectedItem).Wert;
-                if (ansatz == EBerechnungSpeicherkonstante.Fliesszeit)
+                if (ansatz == EBerechnungSpeicherkonstante.Fliesszeiten)
                 {
                     if (string.IsNullOrEmpty(this.txtFließzeit.Text))
                     {
@@ -513,8 +513,8 @@ namespace Evdania.HE_Editor.Core
             EBerechnungSpeicherkonstante ansatz = (EBerechnungSpeicherkonstante)((ComboObject)this.cmbAbflusskonzentration.SelectedItem).Wert;
             // Only the Fliesszeit approach uses the flow time field. All other approaches use
             // length and width instead, so exactly one input group is enabled.
-            this.lblTf.Enabled = this.txtFließzeit.Enabled = this.lblMin.Enabled = ansatz == EBerechnungSpeicherkonstante.Fliesszeit;
-            this.lblLaenge.Enabled = this.ntxtBreite.Enabled = this.lblBreite.Enabled = this.ntxtLaenge.Enabled = (ansatz != EBerechnungSpeicherkonstante.Fliesszeit);
+            this.lblTf.Enabled = this.txtFließzeit.Enabled = this.lblMin.Enabled = ansatz == EBerechnungSpeicherkonstante.Fliesszeiten;
+            this.lblLaenge.Enabled = this.ntxtBreite.Enabled = this.lblBreite.Enabled = this.ntxtLaenge.Enabled = (ansatz != EBerechnungSpeicherkonstante.Fliesszeiten);
         }
 
         private string gruppeAuswahl;
@@ -648,7 +648,7 @@ namespace Evdania.HE_Editor.Core
                 {
                     // When switching to the pipe-area method, a previous Fliesszeit selection is
                     // dropped, and the combo stays at its first entry.
-                    if (Methode == EMethode.EinzelflaecheEmpirisch || oldSel.Value != (int)EBerechnungSpeicherkonstante.Fliesszeit)
+                    if (Methode == EMethode.EinzelflaecheEmpirisch || oldSel.Value != (int)EBerechnungSpeicherkonstante.Fliesszeiten)
                     {
                         for (int i = 0; i < cmbAbflusskonzentration.Items.Count; i++)
                         {

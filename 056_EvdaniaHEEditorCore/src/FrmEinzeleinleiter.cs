@@ -245,7 +245,7 @@ namespace Evdania.HE_Editor.Core
                     EnableControlsList(listCtlFrischW, true);
                     break;
 
-                case EHerkunft.Messdaten:
+                case EHerkunft.eMessdaten:
                     EnableControlsList(listCtlMessdaten, true);
                     break;
 
@@ -373,7 +373,7 @@ namespace Evdania.HE_Editor.Core
                         eel.Name = GetEinleiterAutoName(eel.RohrRef, "_FWV");
                         break;
 
-                    case EHerkunft.Messdaten:
+                    case EHerkunft.eMessdaten:
                         eel.Name = GetEinleiterAutoName(eel.RohrRef, "_MD");
                         break;
                     default:

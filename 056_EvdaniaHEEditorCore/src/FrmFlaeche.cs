@@ -499,7 +499,7 @@ namespace Evdania.HE_Editor.Core
                         ucFliesszeitOberfl.Enabled = true;
                         break;
 
-                    case EBerechnungSpeicherkonstante.SchwerpunktLaufzeit:
+                    case EBerechnungSpeicherkonstante.Schwerpunktlaufzeit:
                         ucAnzSpeicher.Enabled = false;
                         ucSpeicherkonstante.Enabled = false;
                         ucSchwerpktLaufzeit.Enabled = true;

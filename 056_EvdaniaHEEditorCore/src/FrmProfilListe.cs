@@ -12,7 +12,7 @@ namespace Evdania.HE_Editor.Core
     public FrmProfilListe()
     {
       InitializeComponent();
-      kreis = Extran.Data.DataObjects.ProfilListeDO.ProfilArtNameZeb(Extran.Simulation.EProfiltyp.KREIS);
+      kreis = Extran.Data.DataObjects.ProfilListeDO.ProfilArtNameZeb(Extran.Simulation.EProfiltyp.Kreis);
       maul = Extran.Data.DataObjects.ProfilListeDO.ProfilArtNameZeb(Extran.Simulation.EProfiltyp.Maul);
       ei = Extran.Data.DataObjects.ProfilListeDO.ProfilArtNameZeb(Extran.Simulation.EProfiltyp.Ei);
     }
@@ -26,7 +26,7 @@ namespace Evdania.HE_Editor.Core
       SetColCaptions();
       gridListe.Columns[0].ValueItems.Values.Clear();
       // The Art column holds the integer shape code; these items show the shape name in its place.
-      gridListe.Columns[0].ValueItems.Values.Add(new C1.Win.TrueDBGrid.ValueItem(((int)Extran.Simulation.EProfiltyp.KREIS).ToString(), kreis));
+      gridListe.Columns[0].ValueItems.Values.Add(new C1.Win.TrueDBGrid.ValueItem(((int)Extran.Simulation.EProfiltyp.Kreis).ToString(), kreis));
       gridListe.Columns[0].ValueItems.Values.Add(new C1.Win.TrueDBGrid.ValueItem(((int)Extran.Simulation.EProfiltyp.Ei).ToString(), ei));
       gridListe.Columns[0].ValueItems.Values.Add(new C1.Win.TrueDBGrid.ValueItem(((int)Extran.Simulation.EProfiltyp.Maul).ToString(), maul));
       gridListe.Columns[0].ValueItems.Translate = true;
@@ -93,9 +93,9 @@ namespace Evdania.HE_Editor.Core
         foreach(int h in pl.DurchmesserKreis)
         {
           var r = tabelle.NewRow();
-          r["Art"] = (int)Extran.Simulation.EProfiltyp.KREIS;
+          r["Art"] = (int)Extran.Simulation.EProfiltyp.Kreis;
           r["Hoehe"] = h;
-          r["Breite"] = Extran.Data.DataObjects.ProfilListeDO.CalcBreite(Extran.Simulation.EProfiltyp.KREIS, h);
+          r["Breite"] = Extran.Data.DataObjects.ProfilListeDO.CalcBreite(Extran.Simulation.EProfiltyp.Kreis, h);
           // The shape type is looked up from the display name set in the constructor, so that name
           // must map back to the same type or the size stays in the pool as well.
           RemoveFromBlist(Extran.Data.DataObjects.ProfilDIN.GetProfilTypByName(kreis), h);
@@ -145,7 +145,7 @@ namespace Evdania.HE_Editor.Core
 
           if (tabelle.Rows[a][1] != System.DBNull.Value)
           {
-            if (typ == (int)Extran.Simulation.EProfiltyp.KREIS) kr.Add((int)tabelle.Rows[a][1]);
+            if (typ == (int)Extran.Simulation.EProfiltyp.Kreis) kr.Add((int)tabelle.Rows[a][1]);
             if (typ == (int)Extran.Simulation.EProfiltyp.Ei) ei.Add((int)tabelle.Rows[a][1]);
             if (typ == (int)Extran.Simulation.EProfiltyp.Maul) ma.Add((int)tabelle.Rows[a][1]);
           }
@@ -323,7 +323,7 @@ namespace Evdania.HE_Editor.Core
           // already ordered pool.
           foreach(var pr in list.OrderBy(s => s.Hoehe))
           {
-            if (pr.EPTyp == Extran.Simulation.EProfiltyp.KREIS)
+            if (pr.EPTyp == Extran.Simulation.EProfiltyp.Kreis)
               InsertInBlist(pr);
           }
 

@@ -362,7 +362,7 @@ namespace Evdania.HE_Editor.Core
 			else
 			{
 				// Cell inspection needs a named raster without errors or warnings.
-				if (string.IsNullOrEmpty(regenraster.Name) || regenraster.GetErrorCount(ValidationType.Error_Warning) > 0)
+				if (string.IsNullOrEmpty(regenraster.Name) || regenraster.GetErrorCount(ValidationType.Warning) > 0)
 					btnZellenUntersuchen.Enabled = false;
 				else
 					btnZellenUntersuchen.Enabled = true;

@@ -383,7 +383,7 @@ namespace Evdania.HE_Editor.Core
 
                     AdaptHeight();
                     break;
-                case ERegenwasserbehandlungTyp.Drossel:
+                case ERegenwasserbehandlungTyp.Einleitbegrenzung:
                     //Drossel: Default -> Module einblenden
                     ucRegenwasserbehandlungDrosselEb2.Visible = true;
                     //Ausblenden:

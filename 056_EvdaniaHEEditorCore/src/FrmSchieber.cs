@@ -119,7 +119,7 @@ namespace Evdania.HE_Editor.Core
 
             // A round profile has no separate width, so the width field is disabled and its value
             // cleared to null; any stored width is lost when the profile switches to round.
-            bool rundesProfil = schieber.Profiltyp == EProfiltyp.Rund;
+            bool rundesProfil = schieber.Profiltyp == EProfiltyp.Kreis;
             this.ucGeometrie2.Enabled = !rundesProfil;
             if (rundesProfil)
                 schieber.Geometrie2MM = null;

@@ -61,13 +61,13 @@ namespace Evdania.HE_Editor.Core
                 if (TypEinfaerbenFlaechen != null)
                 {
                     if (!String.IsNullOrEmpty(TypEinfaerbenFlaechen.FremdKlassenname))
-                        return SpecifiedParameter.Enum;
+                        return SpecifiedParameter.Auswahl;
                     if (TypEinfaerbenFlaechen.IsBoolean)
-                        return SpecifiedParameter.Bit;
+                        return SpecifiedParameter.Boolean;
                     if (TypEinfaerbenFlaechen.IsEnum)
-                        return SpecifiedParameter.String;
+                        return SpecifiedParameter.String30;
                 }
-                return SpecifiedParameter.Double;
+                return SpecifiedParameter.Intervall;
             }
         }
 

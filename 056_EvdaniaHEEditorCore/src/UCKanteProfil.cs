@@ -155,14 +155,14 @@ namespace Evdania.HE_Editor.Core
                 if (!istFreigeformt)
                 {
                     // Nur Rechteck, Trapez, Prinz-S, St-Venant und NKanal haben mehr als einen Wert
-                    if (currentKante.Profiltyp == EProfiltyp.RECHTECK
+                    if (currentKante.Profiltyp == EProfiltyp.Rechteck
                         || currentKante.Profiltyp == EProfiltyp.Trapez
                         || currentKante.Profiltyp == EProfiltyp.PRINZ_S
                         || currentKante.Profiltyp == EProfiltyp.ST_VENANT
                         || currentKante.Profiltyp == EProfiltyp.RechteckOffen
-                        || currentKante.Profiltyp == EProfiltyp.TrapezOffen
+                        || currentKante.Profiltyp == EProfiltyp.Trapez
                         || currentKante.Profiltyp == EProfiltyp.EIFORM
-                        || currentKante.Profiltyp == EProfiltyp.U_Profil
+                        || currentKante.Profiltyp == EProfiltyp.USprofil
                         || currentKante.Profiltyp == EProfiltyp.NKANAL
                         || currentKante.Profiltyp == EProfiltyp.UNDEFINIERT_O)
                     {

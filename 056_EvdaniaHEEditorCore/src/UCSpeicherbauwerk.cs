@@ -123,7 +123,7 @@ public class UCSpeicherbauwerk : EvdaniaControlContainer, ITabViewUserControl
         uc2DKnotenKopplung.DataSourcePositionChanged();
 
         // Wenn neues Netzobjekt, Editieren in der Register Lage
-        if(CurrentEntity != null && CurrentEntity.StateModelDB == BaseEntity.ERecordState.New)
+        if(CurrentEntity != null && CurrentEntity.StateModelDB == BaseEntity.ERecordState.Created)
         {
             // A new entity whose Sohlhoehe is still double.MaxValue has no invert level yet, so
             // the Lage page is opened for entering it; the cast assumes CurrentEntity is a

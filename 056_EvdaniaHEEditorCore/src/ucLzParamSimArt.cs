@@ -35,13 +35,13 @@ namespace Evdania.HE_Editor.Core
             {
                 switch ((this.CurrentEntity as LangzeitParametersatzDO).Art)
                 {
-                    case ELangzeitArt.Serie:
+                    case ELangzeitArt.HESerie:
                         rbHEserie.Checked = true;
                         break;
                     case ELangzeitArt.HEEinzelereignis:
                         rbHEeinzel.Checked = true;
                         break;
-                    case ELangzeitArt.Zebev:
+                    case ELangzeitArt.ZebevSerie:
                         rbZebev.Checked = true;
                         break;
                     case ELangzeitArt.TrockenwetterSerie:
@@ -66,13 +66,13 @@ namespace Evdania.HE_Editor.Core
                 var selectedLzParSize = this.CurrentEntity as LangzeitParametersatzDO;
                 // When no button is checked, Art keeps its previous value.
                 if ( rbHEserie.Checked )
-                    selectedLzParSize.Art = ELangzeitArt.Serie;
+                    selectedLzParSize.Art = ELangzeitArt.HESerie;
 
                 else if ( rbHEeinzel.Checked )
                     selectedLzParSize.Art = ELangzeitArt.HEEinzelereignis;
                 
                 else if ( rbZebev.Checked )
-                    selectedLzParSize.Art = ELangzeitArt.Zebev;
+                    selectedLzParSize.Art = ELangzeitArt.ZebevSerie;
 
                 else if ( rbTrockenwetterserie.Checked )
                     selectedLzParSize.Art = ELangzeitArt.TrockenwetterSerie;

@@ -25,8 +25,6 @@ namespace Evdania.Extran.Simulation
         Beseitigt = Verfuellt, SichtbarUngeprueft = 6, GEAENDERT = 7,
         // Names 064 uses
         Zubau = Geplant, Kassiert = Verfuellt, Zubau_Bestand = 8,
-        // Names 097 uses
-        KA_Null = KeineAngabe, KeineAngaben = KeineAngabe, Verfüllt = Verfuellt,
         // the status under which 056's manhole dialog locks the pressure-tight lid
         DependentStatus = 9
     }

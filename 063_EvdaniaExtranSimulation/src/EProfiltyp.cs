@@ -69,7 +69,6 @@ namespace Evdania.Extran.Simulation
         /// </summary>
         Sonderprofil_neu = 70,
         // Weitere Namen, unter denen die Teile dieselben Profiltypen führen (in der Reihenfolge der Werte oben)
-        Rund = Kreis,
         PROFILTYP_N_ECKIG = Rechteck,
         EiTyp1 = Ei,
         Maulprofil1_2_73 = MaulUsa,
@@ -103,7 +102,7 @@ namespace Evdania.Extran.Simulation
         SonderprofilBDB = Sonderprofil, KastenprofilGeschlossen = Sonderprofil,
         KastenprofilOffen = Sonderprofil_neu,
         // die offenen Querschnitte, wie 085 sie nennt
-        TrapezOffen = Trapez, Asymetrisch = Doppeltrapez, Halbkreis = Halbschale,
+        Asymetrisch = Doppeltrapez, Halbkreis = Halbschale,
         /// <summary>
         /// Benutzerdefiniertes geschlossenes Profil (SWMM CUSTOM); 084's SWMM export keeps it apart from the special profiles.
         /// </summary>
@@ -127,7 +126,7 @@ namespace Evdania.Extran.Simulation
         PrismaOffenesSonderprofil = Sonderprofil_neu, Profilprofil = Sonderprofil_neu,
         BenutzerprofilImGelaende = BenutzerdefinierterProfilTyp,
         // Names the ISYBAU XML import and export (054) use
-        KREIS = Kreis, RECHTECK = Rechteck, Rinne = Grabenprofil,
+        Rinne = Grabenprofil,
         // ISYBAU profile kinds the model has no own shape for
         BegehbarerSchlauchprofil = 200, Drachenprofil = 201, EiProfil225bis800Mit = 202, EiProfil225bis800Ohne = 203, Eiprofil195 = 204, Eiprofil_HB_3_2 = 205, Eiprofil_HB_ungl_3_2 = 206, Eiprofil_ZS = 207, Eiprofil_ungl_HB_3_2 = 208, Maulprofil__HB_16_2 = 209, Maulprofil__N_ungl_HB_16_2 = 210, Maulprofil__ungl_HB_16_2 = 211, Maulprofil_gedrueckt = 212, Maulprofil_gestaucht = 213, Maulprofil_gestreckt = 214, ParabelprofilB = 215, Pressleitung = 216, RECHTECK_OBEN_HALBKREIS = 217, RecktPrfArtOffen = 218, SohldruckGussrohre = 219, Trapezprofil2 = 220, USprofil = 221, UnbekanntRoF = 222, gemauertHB170 = 223,
         // Names 064 uses
@@ -139,7 +138,6 @@ namespace Evdania.Extran.Simulation
         GENEIGTE_HORIZONTALE_SOHLE = RechteckSohleGeneigtHoriz2B2zu1, GENEIGTE_TRAPEZ = RechteckSohleGeneigtHoriz2B1zu1, GENEIGTES_DREIECK = RechteckSohleGeneigtHoriz2B1zu2,
         GENEIGTES_EIPROFIL = RechteckSohleGeneigtHoriz4B2zu1, GENEIGTES_EIPROFIL_ALT = RechteckSohleGeneigtHoriz4B1zu1,
         // Names 080's ring space assistant uses (values guessed: the shapes it turns into special profiles, and the three it leaves as they are)
-        U_Profil = USprofil,
         Ovoidprofil = 228, Schachtprofil = 229, StauraumrohrProfil = 230, FourCenter = 231, Tosprofil = 232, GeschlosseneTrapezprofil = 233, Stufenprofil = 234, Dreieckschacht = 235, Sechseckschacht = 236, ArcPoint = 237, MehreckigesProfil = 238, Rundkellerprofil = 239, Erdeiprofil = 240, TiefesNormalprofil = 241, SonderprofilNumerischGeradlinig = 242, SonderprofilNumerischKurvig = 243, SonderprofilNumerischSegmentiert = 244, Dachprofil = 245, GigaWahnWahn = 246, XXLWahnWahn = 247,
         // Names 080's pipe editor uses (values guessed: the open and the closed special profile, and new shapes)
         ssZwei_Halbellipsen = 248, ssEiprofil = 249, ssEiBiologisch = 250, ssStumpfeiVollstrahl = 251,

@@ -9,7 +9,6 @@ namespace Evdania.Extran.Simulation
         GlobaleVorgabe,
         IndividuelleVorgabe,
         OhneUeberstauflaeche,
-        Global = GlobaleVorgabe,
         // Name 084's SWMM import uses (ponding allowed)
         Aufschwimmkoerper = GlobaleVorgabe
     }

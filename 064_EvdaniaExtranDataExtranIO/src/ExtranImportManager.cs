@@ -482,7 +482,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 }
                 catch (Exception e)
                 {
-                    extranSystem.Validator.AddErrorMessage(ValidationType.Fehler, dateiname, "ExtranParametersatzDO", e.Message, "", "Import");
+                    extranSystem.Validator.AddErrorMessage(ValidationType.Error, dateiname, "ExtranParametersatzDO", e.Message, "", "Import");
                 }
             }
         }
@@ -499,7 +499,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 }
                 catch (Exception e)
                 {
-                    extranSystem.Validator.AddErrorMessage(ValidationType.Fehler, dateiname, "HystemParametersatzDO", e.Message, "", "Import");
+                    extranSystem.Validator.AddErrorMessage(ValidationType.Error, dateiname, "HystemParametersatzDO", e.Message, "", "Import");
                 }
             }
         }
@@ -515,7 +515,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 }
                 catch (Exception e)
                 {
-                    extranSystem.Validator.AddErrorMessage(ValidationType.Fehler, dateiname, "ZebevParametersatzDO", e.Message, "", "Import");
+                    extranSystem.Validator.AddErrorMessage(ValidationType.Error, dateiname, "ZebevParametersatzDO", e.Message, "", "Import");
                 }
             }
         }
@@ -847,7 +847,7 @@ namespace Evdania.Extran.Data.ExtranIO
                     }
                     catch (Exception e)
                     {
-                        extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, parameterdatei, "Regendatei", e.Message, "", "Import");
+                        extranSystem.Validator.AddErrorMessage(ValidationType.Warning, parameterdatei, "Regendatei", e.Message, "", "Import");
                         // A read failure is recorded as a warning. The early return leaves the
                         // assignment's file name set and skips copying the time range.
                         return;

@@ -34,7 +34,7 @@ namespace Evdania.Extran.Data.ExtranIO
             List<KanteDO> kanten = inGruppe.OfType<KanteDO>().ToList();
             if (kanten.Count == 0)
             {
-                system.Validator.AddErrorMessage(ValidationType.Fehler, gruppe.Name, gruppe.GetClassName(),
+                system.Validator.AddErrorMessage(ValidationType.Error, gruppe.Name, gruppe.GetClassName(),
                     string.Format(Resources.GruppeOhneKanten, gruppe.Name), programm);
                 return true;
             }

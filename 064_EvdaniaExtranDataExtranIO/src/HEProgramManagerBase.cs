@@ -201,7 +201,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 }
                 if (File.Exists(logfileName))
                 {
-                    List<ValidateResult> resultsFehler = ExtranSystem.Validator.GetListGroesserGleich(Basestructures.Enums.ValidationType.Fehler);
+                    List<ValidateResult> resultsFehler = ExtranSystem.Validator.GetListGroesserGleich(Basestructures.Enums.ValidationType.Error);
                     StreamWriter writer = null;
                     try
                     {

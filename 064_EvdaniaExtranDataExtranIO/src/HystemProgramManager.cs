@@ -250,7 +250,7 @@ namespace Evdania.Extran.Data.ExtranIO
             ExtranSystem.ProgrammVersion = generalManager.ProgrammVersion;
             ExtranSystem.Validator.ValidationCategoryAdd("Hystem");
             ExtranSystem.Validator.ValidationCategoryAdd("Regenraster");
-            int fehlerAnzahl = ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Fehler).Count();
+            int fehlerAnzahl = ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Error).Count();
             // Uses a non-short-circuit OR, so both conditions are always evaluated. Import errors
             // abort only when configured to, while a failed group check always aborts.
             if ((Cfg.ExtranIO.AbbruchImportFehler && fehlerAnzahl > 0)
@@ -312,7 +312,7 @@ namespace Evdania.Extran.Data.ExtranIO
                     }
                 }
                 // Errors raised during the simulation are also appended to the long-term log.
-                if (ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Fehler).Count() > 0)
+                if (ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Error).Count() > 0)
                 {
                     DoLoggingForLangzeit(ExtranSystem.ReportDatabase.Basename);
                 }

@@ -490,13 +490,13 @@ namespace Evdania.Extran.Data.ExtranIO
             string programm = "";
             switch (lzpar.Art)
             {
-                case ELangzeitArt.Serie:
+                case ELangzeitArt.HESerie:
                     programm = "LZ-HE-SERIE";
                     break;
                 case ELangzeitArt.Einzeln:
                     programm = "LZ-HE-EINZEL";
                     break;
-                case ELangzeitArt.Zebev:
+                case ELangzeitArt.ZebevSerie:
                     programm = "LZ-ZEBEV";
                     break;
             }
@@ -523,12 +523,12 @@ namespace Evdania.Extran.Data.ExtranIO
                     }
                 }
 
-                if (lzpar.Art == ELangzeitArt.Serie || lzpar.Art == ELangzeitArt.Einzeln)
+                if (lzpar.Art == ELangzeitArt.HESerie || lzpar.Art == ELangzeitArt.Einzeln)
                 {
                     BilanzHE();
                 }
 
-                if (lzpar.Art == ELangzeitArt.Zebev)
+                if (lzpar.Art == ELangzeitArt.ZebevSerie)
                 {
                     BilanzZebev();
                 }
@@ -1031,7 +1031,7 @@ namespace Evdania.Extran.Data.ExtranIO
                     lzBilanz.MinAnzahlRegenjahre = Math.Max(lzBilanz.MinAnzahlRegenjahre, 30);
                 }
 
-                if (lzpar.Art == ELangzeitArt.Serie || lzpar.Art == ELangzeitArt.Zebev)
+                if (lzpar.Art == ELangzeitArt.HESerie || lzpar.Art == ELangzeitArt.ZebevSerie)
                 {
                     knoten.ZustandsklasseUeberstau = LangzeitZustandsklasse.ZustandsklasseHydrodynamisch(knoten.HaeufigkeitUeberstau, knoten.ZeileUeberstau);
                     knoten.ZustandsklasseUeberflutung = LangzeitZustandsklasse.ZustandsklasseHydrodynamisch(knoten.HaeufigkeitUeberflutung, knoten.ZeileUeberflutung);
@@ -1470,7 +1470,7 @@ namespace Evdania.Extran.Data.ExtranIO
             }
 
             string s_wass;
-            if (lzpar.Art == ELangzeitArt.Serie || lzpar.Art == ELangzeitArt.Einzeln)
+            if (lzpar.Art == ELangzeitArt.HESerie || lzpar.Art == ELangzeitArt.Einzeln)
             {
                 s_wass = "EXTRAN";
             }
@@ -1535,7 +1535,7 @@ namespace Evdania.Extran.Data.ExtranIO
             {
                 bool fehlerInBilanz = false;
 
-                if (lzpar.Art == ELangzeitArt.Zebev)
+                if (lzpar.Art == ELangzeitArt.ZebevSerie)
                 {
                     ok = EreignisauswertungZebev(ergebnisdatenbank, ereignis);
                 }

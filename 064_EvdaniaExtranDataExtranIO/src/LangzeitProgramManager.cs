@@ -61,7 +61,7 @@ namespace Evdania.Extran.Data.ExtranIO
             ExtranSystem.DeleteAllBut(serie);
 
             LangzeitParametersatzDO langzeit = serie as LangzeitParametersatzDO;
-            if (langzeit != null && langzeit.Art == ELangzeitArt.Zebev)
+            if (langzeit != null && langzeit.Art == ELangzeitArt.ZebevSerie)
             {
                 if (langzeit.ZebevRef == null)
                 {

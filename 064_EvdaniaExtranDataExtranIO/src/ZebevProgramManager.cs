@@ -60,7 +60,7 @@ namespace Evdania.Extran.Data.ExtranIO
 			if (ExtranSystem.GetList<AussengebietDO>().Count > 0)
 			{
 				ExtranSystem.Validator.AddErrorMessage(
-					Evdania.Basestructures.Enums.ValidationType.Info,
+					Evdania.Basestructures.Enums.ValidationType.Information,
 					"ZEBEV",
 					"Simulation",
 					Evdania.Extran.Data.ExtranIO.Properties.Resources.ZebevWarnungAussengebiet,
@@ -69,7 +69,7 @@ namespace Evdania.Extran.Data.ExtranIO
 			if (ExtranSystem.GetList<SpeicherschachtDO>().Count > 0)
 			{
 				ExtranSystem.Validator.AddErrorMessage(
-					Evdania.Basestructures.Enums.ValidationType.Info,
+					Evdania.Basestructures.Enums.ValidationType.Information,
 					"ZEBEV",
 					"Simulation",
 					Evdania.Extran.Data.ExtranIO.Properties.Resources.ZebevWarnungSpeicherschacht);
@@ -77,7 +77,7 @@ namespace Evdania.Extran.Data.ExtranIO
 			if (ExtranSystem.GetList<VersickerungselementDO>().Count > 0)
 			{
 				ExtranSystem.Validator.AddErrorMessage(
-					Evdania.Basestructures.Enums.ValidationType.Info,
+					Evdania.Basestructures.Enums.ValidationType.Information,
 					"ZEBEV",
 					"Simulation",
 					Evdania.Extran.Data.ExtranIO.Properties.Resources.ZebevWarnungVersickerungselement);

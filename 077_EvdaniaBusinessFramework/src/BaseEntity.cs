@@ -49,7 +49,7 @@ namespace Evdania.Business.Framework
             /// </summary>
             Deleted,
             // Weitere Namen derselben Zustände
-            New = Created, Added = Created, eNew = Created, DONEW = Created,
+            DONEW = Created,
             CACHING = Created,
             NeedsSync = Modified,
             Dummy = Unchanged,

@@ -60,7 +60,7 @@ namespace Evdania.Coloring
                 case ETypBedingung.EnumVB:
                     EinfaerbenEnum(einfaerbung);
                     break;
-                case ETypBedingung.Intervall:
+                case ETypBedingung.Wertebereich:
                     EinfaerbenIntervall(einfaerbung);
                     break;
             }
@@ -105,7 +105,7 @@ namespace Evdania.Coloring
                 case ETypBedingung.Logical:
                     displayName = displayName + " " + bedingung.Bool.ToString();
                     break;
-                case ETypBedingung.Intervall:
+                case ETypBedingung.Wertebereich:
                     displayName = NamedColoredLayer.SetVonBis(displayName, bedingung.Von.ToString(), bedingung.Bis.ToString());
                     break;
                 case ETypBedingung.EnumVB:

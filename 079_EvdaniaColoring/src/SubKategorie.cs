@@ -13,7 +13,7 @@ namespace Evdania.Coloring
     {
       switch (subKategorie)
       {
-        case ESubKategorie.Kanten:
+        case ESubKategorie.Kante:
           return Properties.Resources.SubKategorieKanten;
         case ESubKategorie.Knoten:
           return Properties.Resources.SubKategorieKnoten;
@@ -70,7 +70,7 @@ namespace Evdania.Coloring
       switch (objecttype)
       {
         case Objecttype.Kante:
-          subKategorie = ESubKategorie.Kanten;
+          subKategorie = ESubKategorie.Kante;
           break;
         case Objecttype.Knoten:
           subKategorie = ESubKategorie.Knoten;
@@ -82,7 +82,7 @@ namespace Evdania.Coloring
           subKategorie = ESubKategorie.Gruppe;
           break;
         default:
-          subKategorie = ESubKategorie.Kanten;
+          subKategorie = ESubKategorie.Kante;
           break;
       }
 

@@ -45,7 +45,7 @@ namespace Evdania.Gips
             // The type filters are disjoint, so no surface is added twice. If no type option is
             // set, the list stays empty.
             if (doGebaeude) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Gebaeude))); }
-            if (doGruen) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Gruen))); }
+            if (doGruen) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Gruenflaeche))); }
             if (doStrassen) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Strasse))); }
             if (doGewaesser) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Wasser))); }
 

@@ -73,12 +73,12 @@ namespace Evdania.Gips
 
             if (doSW)
             {
-                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.SW)));
+                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.Schmutzwasser)));
             }
 
             if (doRW)
             {
-                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.RW)));
+                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.Regenwasser)));
             }
 
             _assignmentBuilder = new EinzugsflaechenAssignmentBuilder(_doc, forLayer, _assignWithinDistance);
@@ -114,12 +114,12 @@ namespace Evdania.Gips
 
             if (doSW)
             {
-                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.SW)));
+                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.Schmutzwasser)));
             }
 
             if (doRW)
             {
-                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.RW)));
+                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.Regenwasser)));
             }
 
             _assignmentBuilder = new EinzugsflaechenAssignmentBuilder(_doc, forLayer, _assignWithinDistance);

@@ -71,7 +71,7 @@ namespace Evdania.Extran.Data.Net
 
 			// A rain-water system writes no ZEBEV_TEZG block at all, so its file goes straight
 			// from the statistics to the pipe records.
-			if (Parameter.System != EKanalart.Regenwasserkanal) // ab ISYBAU 4.2 entfällt: ZEBEV_TEZG
+			if (Parameter.System != EKanalart.Regenwasser) // ab ISYBAU 4.2 entfällt: ZEBEV_TEZG
 				WriteTeileinzugsgebiet();
 
 			WriteHaltung();
@@ -81,13 +81,13 @@ namespace Evdania.Extran.Data.Net
 			// after the manhole links.
 			switch (Parameter.System)
 			{
-				case EKanalart.Mischwasserkanal:
+				case EKanalart.Mischwasser:
 					WriteMischwasserkanal();
 					break;
-				case EKanalart.Regenwasserkanal:
+				case EKanalart.Regenwasser:
 					WriteRegenwasserkanal();
 					break;
-				case EKanalart.Schmutzwasserkanal:
+				case EKanalart.Schmutzwasser:
 					WriteSchmutzwasserkanal();
 					break;
 			}
@@ -140,13 +140,13 @@ namespace Evdania.Extran.Data.Net
 			// value in this row moves one column to the left.
 			switch (Parameter.System)
 			{
-				case EKanalart.Mischwasserkanal:
+				case EKanalart.Mischwasser:
 					datei.Write(1);
 					break;
-				case EKanalart.Regenwasserkanal:
+				case EKanalart.Regenwasser:
 					datei.Write(3);
 					break;
-				case EKanalart.Schmutzwasserkanal:
+				case EKanalart.Schmutzwasser:
 					datei.Write(4);
 					break;
 			}

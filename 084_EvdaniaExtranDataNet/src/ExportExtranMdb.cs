@@ -255,7 +255,7 @@ namespace Evdania.Extran.Data.Net
           {
             if (!m_ds.Gruppe.SaveRow(row))
             {
-              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, gruppe, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, gruppe.Objektart, gruppe.Name, m_ds.Gruppe.ErrorMessage), "Export");
+              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, gruppe, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, gruppe.Objektart, gruppe.Name, m_ds.Gruppe.ErrorMessage), "Export");
             }
           }
         }
@@ -311,7 +311,7 @@ namespace Evdania.Extran.Data.Net
             {
               if (!m_ds.Profile.SaveRow(row))
               {
-                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, sonderprofil, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, sonderprofil.Objektart, sonderprofil.Name, m_ds.Profile.ErrorMessage), "Export");
+                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, sonderprofil, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, sonderprofil.Objektart, sonderprofil.Name, m_ds.Profile.ErrorMessage), "Export");
               }
             }
           }
@@ -860,7 +860,7 @@ namespace Evdania.Extran.Data.Net
               if (!m_ds.Tide.SaveRow(row))
               {
                 // Errors are reported against the tide number, not the outlet object.
-                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, tideNummer.ToString(), "Tide", string.Format(Properties.Resources.DataBaseUpdateFehler, Business.Framework.BaseEntity.GetDisplayName<AuslassDO>(string.Empty), tideNummer, m_ds.Tide.ErrorMessage));
+                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, tideNummer.ToString(), "Tide", string.Format(Properties.Resources.DataBaseUpdateFehler, Business.Framework.BaseEntity.GetDisplayName<AuslassDO>(string.Empty), tideNummer, m_ds.Tide.ErrorMessage));
               }
             }
           }
@@ -900,7 +900,7 @@ namespace Evdania.Extran.Data.Net
           {
             if (!m_ds.Teileinzugsgebiet.SaveRow(row))
             {
-              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, tezg, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, tezg.Objektart, tezg.Name, m_ds.Teileinzugsgebiet.ErrorMessage), "Export");
+              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, tezg, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, tezg.Objektart, tezg.Name, m_ds.Teileinzugsgebiet.ErrorMessage), "Export");
             }
           }
         }
@@ -958,7 +958,7 @@ namespace Evdania.Extran.Data.Net
           {
             if (!m_ds.Regenschreiber.SaveRow(row))
             {
-              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, regenschreiber, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, regenschreiber.Objektart, regenschreiber.Name, m_ds.Regenschreiber.ErrorMessage), "Export");
+              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, regenschreiber, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, regenschreiber.Objektart, regenschreiber.Name, m_ds.Regenschreiber.ErrorMessage), "Export");
             }
           }
         }
@@ -1035,7 +1035,7 @@ namespace Evdania.Extran.Data.Net
             }
             else
             {
-              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, rohr, "Strasse", string.Format(Properties.Resources.StrasseNichtGefunden, rohr.Strasse), "Export");
+              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, rohr, "Strasse", string.Format(Properties.Resources.StrasseNichtGefunden, rohr.Strasse), "Export");
             }
           }
 
@@ -1058,7 +1058,7 @@ namespace Evdania.Extran.Data.Net
           // the row keeps profile type 0.
           if (rohr.Profiltyp == Extran.Simulation.EProfiltyp.Grabenprofil)
           {
-            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, rohr, "Name", string.Format(Properties.Resources.ExportMdbGerinneNichtMoegl, rohr.Name), "EXPORT");
+            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, rohr, "Name", string.Format(Properties.Resources.ExportMdbGerinneNichtMoegl, rohr.Name), "EXPORT");
           }
           else if ((int)rohr.Profiltyp < 68) // bis Offenes Sonderprofil
           {
@@ -1076,7 +1076,7 @@ namespace Evdania.Extran.Data.Net
             }
             else
             {
-              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, rohr, "Name", string.Format(Properties.Resources.ExportMdbSoProNichtNummer, rohr.Sonderprofilbezeichnung), "EXPORT");
+              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, rohr, "Name", string.Format(Properties.Resources.ExportMdbSoProNichtNummer, rohr.Sonderprofilbezeichnung), "EXPORT");
             }
           }
           else if ((int)rohr.Profiltyp == 901)  // Das doppelte Trapez 2
@@ -1238,7 +1238,7 @@ namespace Evdania.Extran.Data.Net
           {
             if (!m_ds.Haltung.SaveRow(row))
             {
-              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, rohr, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, rohr.Objektart, rohr.Name, m_ds.Haltung.ErrorMessage), "Export");
+              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, rohr, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, rohr.Objektart, rohr.Name, m_ds.Haltung.ErrorMessage), "Export");
             }
             else
             {
@@ -1326,7 +1326,7 @@ namespace Evdania.Extran.Data.Net
         else
         {
           // Any point count other than 8 is reported, and the geometry stays as set before.
-          extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, rohr, string.Empty, string.Format(Properties.Resources.ExportMdbDoppeltrapez2Stuetzstellen, n), "Export");
+          extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, rohr, string.Empty, string.Format(Properties.Resources.ExportMdbDoppeltrapez2Stuetzstellen, n), "Export");
         }
       }
     }
@@ -1369,7 +1369,7 @@ namespace Evdania.Extran.Data.Net
           {
             if (!m_ds._Grund__Seitenauslaß.SaveRow(row))
             {
-              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, gsauslass, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, gsauslass.Objektart, gsauslass.Name, m_ds._Grund__Seitenauslaß.ErrorMessage), "Export");
+              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, gsauslass, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, gsauslass.Objektart, gsauslass.Name, m_ds._Grund__Seitenauslaß.ErrorMessage), "Export");
             }
           }
         }
@@ -1497,7 +1497,7 @@ namespace Evdania.Extran.Data.Net
           }
           else
           {
-            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, pumpe, string.Empty, Properties.Resources.HE6HatKeineIdealenPumen, string.Empty, "Export");
+            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, pumpe, string.Empty, Properties.Resources.HE6HatKeineIdealenPumen, string.Empty, "Export");
           }
 
           row.Zeit = pumpe.LastModified;
@@ -1506,7 +1506,7 @@ namespace Evdania.Extran.Data.Net
           {
             if (!m_ds.Pumpe.SaveRow(row))
             {
-              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, pumpe, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, pumpe.Objektart, pumpe.Name, m_ds.Pumpe.ErrorMessage), "Export");
+              extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, pumpe, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, pumpe.Objektart, pumpe.Name, m_ds.Pumpe.ErrorMessage), "Export");
             }
           }
         }
@@ -1553,7 +1553,7 @@ namespace Evdania.Extran.Data.Net
 
           if (!m_ds.Schieber.SaveRow(row))
           {
-            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, schieber, "Schieber", string.Format(Properties.Resources.DataBaseUpdateFehler, schieber.Objektart, schieber.Name, m_ds.Schieber.ErrorMessage), "Export");
+            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, schieber, "Schieber", string.Format(Properties.Resources.DataBaseUpdateFehler, schieber.Objektart, schieber.Name, m_ds.Schieber.ErrorMessage), "Export");
           }
         }
 
@@ -1613,7 +1613,7 @@ namespace Evdania.Extran.Data.Net
 
           if (!m_ds.Wehr.SaveRow(row))
           {
-            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, wehr, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, wehr.Objektart, wehr.Name, m_ds.Wehr.ErrorMessage), "Export");
+            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, wehr, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, wehr.Objektart, wehr.Name, m_ds.Wehr.ErrorMessage), "Export");
           }
         }
 
@@ -1703,7 +1703,7 @@ namespace Evdania.Extran.Data.Net
               }
               else
               {
-                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, schacht, "Strasse", string.Format(Properties.Resources.StrasseNichtGefunden, realschacht.Strasse), "Export");
+                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, schacht, "Strasse", string.Format(Properties.Resources.StrasseNichtGefunden, realschacht.Strasse), "Export");
               }
             }
 
@@ -1792,7 +1792,7 @@ namespace Evdania.Extran.Data.Net
 
               if (!m_ds.Auslaß.SaveRow(auslassrow))
               {
-                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, realauslass, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, schacht.Objektart, schacht.Name, m_ds.Auslaß.ErrorMessage), "Export");
+                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, realauslass, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, schacht.Objektart, schacht.Name, m_ds.Auslaß.ErrorMessage), "Export");
               }
             }
           }
@@ -1821,19 +1821,19 @@ namespace Evdania.Extran.Data.Net
 
                 if (speicher.Tabelle.Count > 8)
                 {
-                  extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, schacht, string.Empty, string.Format(Properties.Resources.MdbExportZuvieleGanglinienWerte, speicher.Tabelle.Count), "Export");
+                  extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, schacht, string.Empty, string.Format(Properties.Resources.MdbExportZuvieleGanglinienWerte, speicher.Tabelle.Count), "Export");
                 }
               }
               else
               {
                 // Only height–surface tables can be exported. Other storage types are reported,
                 // but the row is still saved with zero values.
-                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, speicher, "Typ", string.Format(Properties.Resources.SpeicherFunktionalNichtImportierbar, speicher.Name), "Export");
+                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, speicher, "Typ", string.Format(Properties.Resources.SpeicherFunktionalNichtImportierbar, speicher.Name), "Export");
               }
 
               if (!m_ds.Speicherschacht.SaveRow(speicherrow))
               {
-                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, speicher, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, schacht.Objektart, schacht.Name, m_ds.Speicherschacht.ErrorMessage), "Export");
+                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, speicher, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, schacht.Objektart, schacht.Name, m_ds.Speicherschacht.ErrorMessage), "Export");
               }
 
               row.Art = 1;
@@ -1843,7 +1843,7 @@ namespace Evdania.Extran.Data.Net
 
         if (!m_ds.Schacht.SaveRow(row))
         {
-          extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, schacht, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, schacht.Objektart, schacht.Name, m_ds.Schacht.ErrorMessage), "Export");
+          extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, schacht, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, schacht.Objektart, schacht.Name, m_ds.Schacht.ErrorMessage), "Export");
         }
 
         if (m_bAbbruch)
@@ -1881,7 +1881,7 @@ namespace Evdania.Extran.Data.Net
 
           if (!m_ds.Straße.SaveRow(row))
           {
-            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, strasse, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, strasse.Objektart, strasse.Name, m_ds.Straße.ErrorMessage), "Export");
+            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, strasse, string.Empty, string.Format(Properties.Resources.DataBaseUpdateFehler, strasse.Objektart, strasse.Name, m_ds.Straße.ErrorMessage), "Export");
           }
         }
 

@@ -162,13 +162,13 @@ namespace Evdania.Extran.Data.Net
             // Meldungen
             if (_exportFehler && ExSys.Validator.AnzahlFehler > 0)
             {
-                writeMeldungen(Basestructures.Enums.ValidationType.Fehler);
+                writeMeldungen(Basestructures.Enums.ValidationType.Error);
                 exportThereIsSomething = true;
             }
 
             if (_exportWarnungen && ExSys.Validator.AnzahlWarnungen > 0)
             {
-                writeMeldungen(Basestructures.Enums.ValidationType.Warnung);
+                writeMeldungen(Basestructures.Enums.ValidationType.Warning);
                 exportThereIsSomething = true;
             }
 
@@ -350,16 +350,16 @@ namespace Evdania.Extran.Data.Net
             IEnumerable<Business.Framework.ValidateResult> result = null;
             switch (meldungsart)
             {
-                case Basestructures.Enums.ValidationType.Fehler:
+                case Basestructures.Enums.ValidationType.Error:
                     xLSheet.Name = Resources.Fehler;
-                    result = ExSys.Validator.ResultList.Where(m => m.Typ == Basestructures.Enums.ValidationType.Fehler ||
+                    result = ExSys.Validator.ResultList.Where(m => m.Typ == Basestructures.Enums.ValidationType.Error ||
                                                                                  m.Typ == Basestructures.Enums.ValidationType.Information);
                     break;
                 case Basestructures.Enums.ValidationType.Null:
                     xLSheet.Name = Resources.Information;
                     result = ExSys.Validator.ResultList.Where(m => m.Typ == meldungsart);
                     break;
-                case Basestructures.Enums.ValidationType.Warnung:
+                case Basestructures.Enums.ValidationType.Warning:
                     xLSheet.Name = Resources.Warnung;
                     result = ExSys.Validator.ResultList.Where(m => m.Typ == meldungsart);
                     break;

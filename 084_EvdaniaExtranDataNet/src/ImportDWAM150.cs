@@ -735,7 +735,7 @@ namespace Evdania.Extran.Data.Net
                 case "BO":
                     return EProfiltyp.Sonstiges;
                 case "DN":
-                    return EProfiltyp.Rund;
+                    return EProfiltyp.Kreis;
                 case "EI":
                     return EProfiltyp.Ei;
                 case "RI":

@@ -155,7 +155,7 @@ namespace Evdania.Extran.Data.Net
       {
         // A missing edge gives only a warning; the rest of the record is still read so the fixed
         // columns stay in step.
-        this.extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, haltung.bezeichnung, "Kante", string.Format(Resources.IsybauEyKanteNichtGefunden, "Kante", this.datei.CurrentRow));
+        this.extranSystem.Validator.AddErrorMessage(ValidationType.Warning, haltung.bezeichnung, "Kante", string.Format(Resources.IsybauEyKanteNichtGefunden, "Kante", this.datei.CurrentRow));
       }
 
       var drosseln = this.datei.F(7, 3);
@@ -221,7 +221,7 @@ namespace Evdania.Extran.Data.Net
 
     private void Validator_ValidationFailed(object sender, ValidationFailedEventArgs e)
     {
-      if (e.Result.Typ == ValidationType.Fehler || e.Result.Typ == ValidationType.Ausnahme)
+      if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Ausnahme)
       {
         this.HatFehler = true;
       }

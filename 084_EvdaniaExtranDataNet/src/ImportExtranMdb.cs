@@ -493,15 +493,15 @@ namespace Evdania.Extran.Data.Net
                     // to combined, storm or foul sewer. Other codes leave Kanalart unchanged.
                     if (kanalart == "DM" || kanalart == "KM" || kanalart == "KME")
                     {
-                        schacht.Kanalart = EKanalart.Mischwasserkanal;
+                        schacht.Kanalart = EKanalart.Mischwasser;
                     }
                     else if (kanalart == "DR" || kanalart == "KR" || kanalart == "KRE")
                     {
-                        schacht.Kanalart = EKanalart.Regenwasserkanal;
+                        schacht.Kanalart = EKanalart.Regenwasser;
                     }
                     else if (kanalart == "DS" || kanalart == "KS" || kanalart == "KSE")
                     {
-                        schacht.Kanalart = EKanalart.Schmutzwasserkanal;
+                        schacht.Kanalart = EKanalart.Schmutzwasser;
                     }
                 }
                 if (!reader.IsDBNull(10))
@@ -918,19 +918,19 @@ namespace Evdania.Extran.Data.Net
                     string kanalart = reader.GetString(34);
                     if (kanalart == "DM" || kanalart == "KM" || kanalart == "KME")
                     {
-                        rohr.Kanalart = EKanalart.Mischwasserkanal;
+                        rohr.Kanalart = EKanalart.Mischwasser;
                     }
                     else if (kanalart == "DR" || kanalart == "KR" || kanalart == "KRE")
                     {
-                        rohr.Kanalart = EKanalart.Regenwasserkanal;
+                        rohr.Kanalart = EKanalart.Regenwasser;
                     }
                     else if (kanalart == "DS" || kanalart == "KS" || kanalart == "KSE")
                     {
-                        rohr.Kanalart = EKanalart.Schmutzwasserkanal;
+                        rohr.Kanalart = EKanalart.Schmutzwasser;
                     }
                     else if (kanalart == "SO")
                     {
-                        rohr.Kanalart = EKanalart.Mischwasserkanal;
+                        rohr.Kanalart = EKanalart.Mischwasser;
                         extranSystem.Validator.AddErrorMessage(ValidationType.Warning, rohr, "Kanalart", Resources.KanalartSO);
                     }
 

@@ -394,7 +394,7 @@ namespace Evdania.Extran.Data.Net
         void ImportSWMMDatei_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
             if (e.Result.Typ == Basestructures.Enums.ValidationType.Error ||
-                e.Result.Typ == Basestructures.Enums.ValidationType.Exception)
+                e.Result.Typ == Basestructures.Enums.ValidationType.Fatal)
             {
                 HatFehler = true;
             }

@@ -103,7 +103,7 @@ namespace Evdania.Extran.Data.Net
 
         void Validator_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
-            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Exception)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Fatal)
             {
                 HatFehler = true;  
             }

@@ -141,7 +141,7 @@ namespace Evdania.Extran.Data.Net
             // HatFehler through the handler registered above, and reading continues.
             if (par.Modellansatz == HystemParametersatzDO.EHystemModellAnsatz.NutzerdefiniertesModell)
             {
-                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Fehler, this.Dateiname, Properties.Resources.ImportHysPar, Properties.Resources.Ansatz3NichtUnterstuetzt, "", "Import");
+                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, this.Dateiname, Properties.Resources.ImportHysPar, Properties.Resources.Ansatz3NichtUnterstuetzt, "", "Import");
             }
 
             par.AnteilUntererSchacht = reader.GetDouble(13);
@@ -305,7 +305,7 @@ namespace Evdania.Extran.Data.Net
         void Import_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
             // Warnings count as errors here as well.
-            if (e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.Fehler || e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.Warnung)
+            if (e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.Error || e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.Warning)
                 HatFehler = true;
         }
 

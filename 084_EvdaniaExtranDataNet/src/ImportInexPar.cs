@@ -95,7 +95,7 @@ namespace Evdania.Extran.Data.Net
         /// </summary>
         private void ImportInexPar_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
-            if (e.Result.Typ == ValidationType.Fehler || e.Result.Typ == ValidationType.Warnung)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Warning)
                 HatFehler = true;
             // Validation messages are tagged with the current file row so they can be traced in
             // the file.

@@ -227,7 +227,7 @@ namespace Evdania.Extran.Data.Net
             }
             else
             {
-                this.extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, name, "Teileinzugsgebiet", string.Format(Properties.Resources.Isybau96kTezgNameFehlt, "Teileinzugsgebiet", this.datei.CurrentRow));
+                this.extranSystem.Validator.AddErrorMessage(ValidationType.Warning, name, "Teileinzugsgebiet", string.Format(Properties.Resources.Isybau96kTezgNameFehlt, "Teileinzugsgebiet", this.datei.CurrentRow));
             }
         }
 
@@ -265,7 +265,7 @@ namespace Evdania.Extran.Data.Net
             {
                 // A KS group is three consecutive lines with sub-types 1, 2 and 3. Each line is
                 // checked for its sub-type and for the same manhole name.
-                extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, schacht, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Schacht", name, datei.CurrentRow), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, schacht, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Schacht", name, datei.CurrentRow), "Import");
             }
 
             schacht.Name = name;
@@ -287,7 +287,7 @@ namespace Evdania.Extran.Data.Net
             }
             catch (Exception ex)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.Fehler, "Planungstatus", "Schacht", ex.Message, string.Empty, "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Error, "Planungstatus", "Schacht", ex.Message, string.Empty, "Import");
             }
 
             datei.X(1);
@@ -303,12 +303,12 @@ namespace Evdania.Extran.Data.Net
             string checkName = datei.A(10).TrimEnd();
             if (type != 2)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, schacht, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Schacht", name, datei.CurrentRow), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, schacht, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Schacht", name, datei.CurrentRow), "Import");
             }
 
             if (name != checkName)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, schacht, string.Empty, string.Format(Properties.Resources.Isybau96kNameWechselt, "Schacht", name, datei.CurrentRow), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, schacht, string.Empty, string.Format(Properties.Resources.Isybau96kNameWechselt, "Schacht", name, datei.CurrentRow), "Import");
             }
 
             datei.A(2); // Knotenlast-Flag 37,2
@@ -343,12 +343,12 @@ namespace Evdania.Extran.Data.Net
             checkName = datei.A(10).TrimEnd();
             if (type != 3)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, schacht, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Schacht", name, datei.CurrentRow), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, schacht, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Schacht", name, datei.CurrentRow), "Import");
             }
 
             if (name != checkName)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, schacht, string.Empty, string.Format(Properties.Resources.Isybau96kNameWechselt, "Schacht", name, datei.CurrentRow), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, schacht, string.Empty, string.Format(Properties.Resources.Isybau96kNameWechselt, "Schacht", name, datei.CurrentRow), "Import");
             }
 
             datei.A(4);
@@ -385,7 +385,7 @@ namespace Evdania.Extran.Data.Net
 
             if (type != 1)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, rohr, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Haltung", name, datei.CurrentRow), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, rohr, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Haltung", name, datei.CurrentRow), "Import");
             }
 
             rohr.Name = name;
@@ -421,12 +421,12 @@ namespace Evdania.Extran.Data.Net
             string checkName = datei.A(10).TrimEnd();
             if (type != 2)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, rohr, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Haltung", name, datei.CurrentRow), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, rohr, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Haltung", name, datei.CurrentRow), "Import");
             }
 
             if (name != checkName)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, rohr, string.Empty, string.Format(Properties.Resources.Isybau96kNameWechselt, "Haltung", name, datei.CurrentRow), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, rohr, string.Empty, string.Format(Properties.Resources.Isybau96kNameWechselt, "Haltung", name, datei.CurrentRow), "Import");
             }
 
             try
@@ -435,7 +435,7 @@ namespace Evdania.Extran.Data.Net
             }
             catch (Exception ex)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.Fehler, "Planungstatus", "Haltung", ex.Message, string.Empty, "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Error, "Planungstatus", "Haltung", ex.Message, string.Empty, "Import");
             }
 
             var tmp = datei.A(2);
@@ -506,12 +506,12 @@ namespace Evdania.Extran.Data.Net
             checkName = datei.A(10).TrimEnd();
             if (type != 3)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, rohr, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Haltung", name, datei.CurrentRow), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, rohr, string.Empty, string.Format(Properties.Resources.Isybau96kRecordReihenfolge, "Haltung", name, datei.CurrentRow), "Import");
             }
 
             if (name != checkName)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, rohr, string.Empty, string.Format(Properties.Resources.Isybau96kNameWechselt, "Haltung", name, datei.CurrentRow), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, rohr, string.Empty, string.Format(Properties.Resources.Isybau96kNameWechselt, "Haltung", name, datei.CurrentRow), "Import");
             }
 
             string teileinzugsgebiet = datei.A(5).TrimEnd();
@@ -541,7 +541,7 @@ namespace Evdania.Extran.Data.Net
             if (nki < 1 || nki > 5)
             {
                 haltungHystem.Neigungsklasse = ENeigungsklasse.flach;
-                this.extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, rohr, "Neigungsklasse", string.Format(Properties.Resources.Isybau96NeigungNotInList, "Haltung", name, nki, (int)ENeigungsklasse.flach, datei.CurrentRow), "Import");
+                this.extranSystem.Validator.AddErrorMessage(ValidationType.Warning, rohr, "Neigungsklasse", string.Format(Properties.Resources.Isybau96NeigungNotInList, "Haltung", name, nki, (int)ENeigungsklasse.flach, datei.CurrentRow), "Import");
             }
             else
             {
@@ -636,7 +636,7 @@ namespace Evdania.Extran.Data.Net
         /// <param name="e">Ereignisargumente</param>
         private void ImportIsybau96KNetzdatei_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
-            if (e.Result.Typ == ValidationType.Fehler || e.Result.Typ == ValidationType.Systemfehler)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Systemfehler)
             {
                 this.HatFehler = true;
             }

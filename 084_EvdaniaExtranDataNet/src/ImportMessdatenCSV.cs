@@ -782,7 +782,7 @@ namespace Evdania.Extran.Data.Net
                     return BaseCSVReader.SeparatorType.Comma;
                 case "\t":
                 case "Tabulator":
-                    return BaseCSVReader.SeparatorType.Tabulator;
+                    return BaseCSVReader.SeparatorType.Tab;
                 default:
                     return BaseCSVReader.SeparatorType.Semicolon;
             }
@@ -793,7 +793,7 @@ namespace Evdania.Extran.Data.Net
             {
                 case BaseCSVReader.SeparatorType.Comma:
                     return ",";
-                case BaseCSVReader.SeparatorType.Tabulator:
+                case BaseCSVReader.SeparatorType.Tab:
                     return "\t";
                 case BaseCSVReader.SeparatorType.Semicolon:
                 default:

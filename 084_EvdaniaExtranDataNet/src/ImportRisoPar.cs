@@ -100,7 +100,7 @@ namespace Evdania.Extran.Data.Net
 
         private void ImportRisoPar_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
-            if ((e.Result.Typ == ValidationType.Error) || (e.Result.Typ == ValidationType.Exception))
+            if ((e.Result.Typ == ValidationType.Error) || (e.Result.Typ == ValidationType.Fatal))
             {
                 this.HatFehler = true;
             }

@@ -1590,7 +1590,7 @@ namespace Evdania.Extran.Data.Net
       if (eelDO != null)
       {
         eelDO.Messdaten = zeitreihe;
-        eelDO.Herkunft = EHerkunft.Messdaten;
+        eelDO.Herkunft = EHerkunft.eMessdaten;
         eelZufluesse.Add(zeitreihe, new KeyValuePair<EinzeleinleiterDO, double>(eelDO, sfktr));
       }
     }

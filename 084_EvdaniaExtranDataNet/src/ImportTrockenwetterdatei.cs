@@ -48,7 +48,7 @@ namespace Evdania.Extran.Data.Net {
                     // Links whose names start with this prefix are skipped without a warning;
                     // their value is still consumed.
                     if (!kopf.StartsWith("FR.AUS."))
-                        extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, Dateiname, Resources.ImportTrockenwetter, String.Format(Resources.KanteNichtGefunden, kopf));
+                        extranSystem.Validator.AddErrorMessage(ValidationType.Warning, Dateiname, Resources.ImportTrockenwetter, String.Format(Resources.KanteNichtGefunden, kopf));
                     datei.F(15, 8);
                 }
                 // Each link row carries three more 15-wide values after the start flow, and they
@@ -66,7 +66,7 @@ namespace Evdania.Extran.Data.Net {
                 if (knoten != null)
                     knoten.Anfangswasserstand = datei.F(15, 8);
                 else {
-                    extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, Dateiname, Resources.ImportTrockenwetter, String.Format(Resources.KnotenNichtGefunden, kopf));
+                    extranSystem.Validator.AddErrorMessage(ValidationType.Warning, Dateiname, Resources.ImportTrockenwetter, String.Format(Resources.KnotenNichtGefunden, kopf));
                     datei.F(15, 8);
                 }
                 datei.NextLine();
@@ -77,7 +77,7 @@ namespace Evdania.Extran.Data.Net {
         private void ImportTrockenwetterdatei_ValidationFailed(object sender, ValidationFailedEventArgs e) {
             // Only errors and hydraulic results mark the import as failed. Warnings such as
             // unknown names do not.
-            if (e.Result.Typ == ValidationType.Fehler || e.Result.Typ == ValidationType.Hydraulik)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Hydraulik)
                 HatFehler = true;
             if (datei != null)
                 e.Result.Zeile = datei.CurrentRow;

@@ -136,7 +136,7 @@ namespace Evdania.Extran.Data.Net {
                 // already moved to the next line.
                 KnotenDO knoten = extranSystem.GetByName<KnotenDO>(kopf);
                 if (knoten == null) {
-                    extranSystem.Validator.AddErrorMessage(ValidationType.Warnung, Dateiname, Resources.ImportWelle,
+                    extranSystem.Validator.AddErrorMessage(ValidationType.Warning, Dateiname, Resources.ImportWelle,
                         String.Format(Resources.KnotenNichtGefunden, kopf));
                     // An unknown manhole gets a placeholder node, so knotenliste stays in file
                     // column order. LeseNaechstenZeitschritt indexes values by that position.
@@ -156,7 +156,7 @@ namespace Evdania.Extran.Data.Net {
         }
 
         private void ImportWelle_ValidationFailed(object sender, ValidationFailedEventArgs e) {
-            if (e.Result.Typ == ValidationType.Fehler || e.Result.Typ == ValidationType.Hydraulik)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Hydraulik)
                 HatFehler = true;
             if (datei != null)
                 e.Result.Zeile = datei.CurrentRow;

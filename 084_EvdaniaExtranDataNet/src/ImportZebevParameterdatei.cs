@@ -114,10 +114,10 @@ namespace Evdania.Extran.Data.Net
 			switch (kanalart)
 			{
 				case 1:
-					par.System = EKanalart.SW;
+					par.System = EKanalart.Schmutzwasser;
 					break;
 				case 3:
-					par.System = EKanalart.RW;
+					par.System = EKanalart.Regenwasser;
 					break;
 				case 4:
 					par.System = EKanalart.RSK;
@@ -180,7 +180,7 @@ namespace Evdania.Extran.Data.Net
 			{
 				int erg = 0;
 				if (!int.TryParse(zeile, out erg))
-					extranSystem.Validator.AddErrorMessage(ValidationType.Fehler, string.Empty, "", string.Format(Properties.Resources.ImportKeineZahl, zeile), "Import");
+					extranSystem.Validator.AddErrorMessage(ValidationType.Error, string.Empty, "", string.Format(Properties.Resources.ImportKeineZahl, zeile), "Import");
 				durchmesserKreis.Add(erg);
 				datei.NextLine();
 				zeile = datei.A(10);
@@ -198,7 +198,7 @@ namespace Evdania.Extran.Data.Net
 			{
 				int erg = 0;
 				if (!int.TryParse(zeile, out erg))
-					extranSystem.Validator.AddErrorMessage(ValidationType.Fehler, string.Empty, "", string.Format(Properties.Resources.ImportKeineZahl, zeile), "Import");
+					extranSystem.Validator.AddErrorMessage(ValidationType.Error, string.Empty, "", string.Format(Properties.Resources.ImportKeineZahl, zeile), "Import");
 				durchmesserEi.Add(erg);
 				datei.NextLine();
 				zeile = datei.A(10);
@@ -214,7 +214,7 @@ namespace Evdania.Extran.Data.Net
 			{
 				int erg = 0;
 				if (!int.TryParse(zeile, out erg))
-					extranSystem.Validator.AddErrorMessage(ValidationType.Fehler, string.Empty, "", string.Format(Properties.Resources.ImportKeineZahl, zeile), "Import");
+					extranSystem.Validator.AddErrorMessage(ValidationType.Error, string.Empty, "", string.Format(Properties.Resources.ImportKeineZahl, zeile), "Import");
 				durchmesserMaul.Add(erg);
 				datei.NextLine();
 				zeile = datei.A(10);
@@ -247,7 +247,7 @@ namespace Evdania.Extran.Data.Net
 		/// <param name="e">EventArgs</param>
 		private void ValidationFailed(object sender, ValidationFailedEventArgs e)
 		{
-			if (e.Result.Typ == ValidationType.Fehler || e.Result.Typ == ValidationType.Kritisch)
+			if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Kritisch)
 				HatFehler = true;
 
 			if (datei != null)

@@ -100,7 +100,7 @@ namespace Evdania.Extran.Data.Net
             var statistik = extranSystem.GetByName<NetzStatistik>("Statistik", true);
             // The statistics are only built and exported when they are still new in the report
             // database, so repeated balance calls do not write them twice.
-            if (statistik.StateReportDB == Evdania.Business.Framework.BaseEntity.ERecordState.eNew)
+            if (statistik.StateReportDB == Evdania.Business.Framework.BaseEntity.ERecordState.Created)
             {
                 statistik.CreateFromData(extranSystem, null);
                 statistik.ExportToResultDB(extranSystem.ReportDatabase);

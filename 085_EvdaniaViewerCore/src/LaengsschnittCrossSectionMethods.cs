@@ -179,7 +179,7 @@ internal class LaengsschnittCrossSectionMethods : ILaengsschnittExtensionMethods
         var table = FindTableForKante(kante);
         if (table == null) return false;
         var profiltyp = GetProfiltyp(table, kante);
-        return profiltyp == EProfiltyp.TrapezOffen ||
+        return profiltyp == EProfiltyp.Trapez ||
                profiltyp == EProfiltyp.RechteckOffen ||
                profiltyp == EProfiltyp.Asymetrisch ||
                profiltyp == EProfiltyp.Halbkreis

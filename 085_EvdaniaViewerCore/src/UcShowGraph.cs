@@ -1120,7 +1120,7 @@ namespace Evdania.Viewer.Core
                     // Files ending in ".jpg" are saved as JPEG; every other extension is saved as
                     // EMF.
                     if (saveFileDialog1.FileName.EndsWith(".jpg"))
-                        c1Chart1.SaveImage(stream, ImageFormat.Jpeg, c1Chart1.Width, c1Chart1.Height);
+                        c1Chart1.SaveImage(stream, ImageFormat.Jpg, c1Chart1.Width, c1Chart1.Height);
                     else
                         c1Chart1.SaveImage(stream, ImageFormat.Emf, c1Chart1.Width, c1Chart1.Height);
                 }

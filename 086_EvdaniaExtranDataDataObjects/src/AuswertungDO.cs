@@ -60,7 +60,5 @@ namespace Evdania.Extran.Data.DataObjects
         // degree of imperviousness with a paved and an unpaved part (unbefestigt).
         befestigt = Einzelflaechen,
         unbefestigt = Befestigungsgrad,
-        // the names 080's object dialog uses (a parcel of single areas, a normal parcel with a degree of imperviousness)
-        Normal = Befestigungsgrad
     }
 }

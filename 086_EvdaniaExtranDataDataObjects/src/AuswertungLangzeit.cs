@@ -18,13 +18,12 @@ namespace Evdania.Extran.Data.DataObjects
         Langzeitserie = HESerie,
         // Names 033's long-term series use
         Standard = HESerie, Trockenwetter = TrockenwetterSerie,
-        Zebev = ZebevSerie,
         Dauerlinien = 4,
         Langzeitserie_und_Dauerlinien = 5,
         Niederschlag = 6,
         Statistik = 7,
         // Method names 084's long-term result exports use
-        Kontinuierliche = HESerie, Serie = HESerie, Einzeln = HEEinzelereignis, Regenserie = HESerie, Blockregenverfahren = HEEinzelereignis,
+        Kontinuierliche = HESerie, Einzeln = HEEinzelereignis, Regenserie = HESerie, Blockregenverfahren = HEEinzelereignis,
         Zeitbeiwertverfahren = 8, ZeitbereichVollstaendig = 9, ZeitbereichVereinfacht = 10,
         // Name 064 uses
         Deterministisch = 11,

@@ -228,7 +228,7 @@ new CheckReference() { Reference = "ExtranParametersatz", Typ = Evdania.Basestru
 		}
 
 		public static ValidationRule<BemessungParametersatzDO> ruleBemessungParametersatzGesperrteHaltungenRef = new ValidationRule<BemessungParametersatzDO> (entity => ruleBemessungParametersatzGesperrteHaltungenRef.Validate(entity, entity.m_GesperrteHaltungenRef), new CheckElement[] {
-new CheckReference() { Reference = "GesperrteHaltungen", Typ = Evdania.Basestructures.Enums.ValidationType.Info, Optional = true, Category = "", ErrorNumber = ""},
+new CheckReference() { Reference = "GesperrteHaltungen", Typ = Evdania.Basestructures.Enums.ValidationType.Information, Optional = true, Category = "", ErrorNumber = ""},
 		}, "ruleBemessungParametersatzGesperrteHaltungenRef".GetHashCode(), "GesperrteHaltungen");
 		private GruppeDO m_GesperrteHaltungenRef = default;
 		[ResultOutput("int?")]
@@ -461,7 +461,7 @@ new CheckReference() { Reference = "ProfilListe", Typ = Evdania.Basestructures.E
 new CheckCondition<BemessungParametersatzDO>() { Condition = Me => Me.CheckHaltungen(), Message = GetResourceString("BemessungParametersatzDO_Haltungen_ConditionValidator1"), Typ = Evdania.Basestructures.Enums.ValidationType.Warning, Category = "Bemessung Parameter"},
 		}, "ruleBemessungParametersatzHaltungen".GetHashCode(), "Haltungen");
 		public static ValidationRule<BemessungParametersatzDO> ruleBemessungParametersatzHaltungenRef = new ValidationRule<BemessungParametersatzDO> (entity => ruleBemessungParametersatzHaltungenRef.Validate(entity, entity.m_HaltungenRef), new CheckElement[] {
-new CheckReference() { Reference = "Haltungen", Typ = Evdania.Basestructures.Enums.ValidationType.Info, Optional = true, Category = "", ErrorNumber = ""},
+new CheckReference() { Reference = "Haltungen", Typ = Evdania.Basestructures.Enums.ValidationType.Information, Optional = true, Category = "", ErrorNumber = ""},
 		}, "ruleBemessungParametersatzHaltungenRef".GetHashCode(), "Haltungen");
 		private GruppeDO m_HaltungenRef = default;
 		[DBModel("int?")]

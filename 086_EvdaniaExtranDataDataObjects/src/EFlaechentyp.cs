@@ -29,6 +29,6 @@ namespace Evdania.Extran.Data.DataObjects
         SonstigeFlaechen = 7,
         // Names the ISYBAU XML import and export (054) use
         DachflaecheOhneSpeicher = Gebaeudeflaeche, GruenanlageOhneSpeicher = Gruenflaeche, VerkehrsflaecheOhneSpeicher = Strassenflaeche,
-        FlaecheOhneSpeicher = SonstigeFlaechen, Dach = Gebaeudeflaeche, Gruen = Gruenflaeche, Verkehr = Strassenflaeche, sonstige = SonstigeFlaechen
+        FlaecheOhneSpeicher = SonstigeFlaechen, Verkehr = Strassenflaeche, sonstige = SonstigeFlaechen
     }
 }

@@ -188,7 +188,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private RisoParametersatzDO m_RisoParameterRef;
 
-        protected ESchachtueberstauflaeche m_Schachtueberstauflaeche = ESchachtueberstauflaeche.Global;
+        protected ESchachtueberstauflaeche m_Schachtueberstauflaeche = ESchachtueberstauflaeche.GlobaleVorgabe;
         protected ESchachtueberstauflaeche m_SchachtueberstauflaecheOld;
 
         protected double? m_GlobaleSchachtueberstauflaeche; // für den Hystem-Ausstieg (nur für Simulationsläufe)

@@ -1249,7 +1249,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 if (!haltungList.MitAuslass && !haltungList.MitVersickerungselement)
                 {
-                    Validator.AddErrorMessage(ValidationType.Fehler, "", Resources.ObjektNetz,
+                    Validator.AddErrorMessage(ValidationType.Error, "", Resources.ObjektNetz,
                                             String.Format(Resources.ErrorSubnetzOhneAuslass, haltungList.Count,
                                                        (haltungList.Count > 0 ? haltungList.First().Name : "")),
                                             "EXTRAN");
@@ -1264,7 +1264,7 @@ namespace Evdania.Extran.Data.DataObjects
             //dass insgesamt kein Auslass vorhanden ist.
             if (validator.AnzahlSubnetze > 0 && anzahlMitAuslass == 0)
             {
-                Validator.AddErrorMessage(ValidationType.Warnung, "", Resources.ObjektNetz, Resources.ErrorNetzOhneAuslass, "EXTRAN");
+                Validator.AddErrorMessage(ValidationType.Warning, "", Resources.ObjektNetz, Resources.ErrorNetzOhneAuslass, "EXTRAN");
             }
         }
 
@@ -1286,7 +1286,7 @@ namespace Evdania.Extran.Data.DataObjects
             if (GetEnum<FlaecheDO>(delegate(FlaecheDO f) { return f.RegenschreiberRef != null; }).Count() == 0 &&
                     GetEnum<FlaecheDO>().Any())
             {
-            Validator.AddErrorMessage(ValidationType.Fehler, "", "", Resources.WarningRegenschreiber);
+            Validator.AddErrorMessage(ValidationType.Error, "", "", Resources.WarningRegenschreiber);
             }
         }
 

@@ -363,7 +363,7 @@ namespace Evdania.Extran.Data.DataObjects
                 }
                 else
                 {
-                    BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeit;
+                    BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeiten;
                     AnzahlSpeicher = 3;
                     Speicherkonstante = Math.Round(Schwerpunktlaufzeit / AnzahlSpeicher, 3);
                 }
@@ -388,7 +388,7 @@ namespace Evdania.Extran.Data.DataObjects
                 }
                 else
                 {
-                    BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeit;
+                    BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeiten;
                     AnzahlSpeicher = 3;
                     Speicherkonstante = Math.Round(Schwerpunktlaufzeit / AnzahlSpeicher, 3);
                 }
@@ -556,7 +556,7 @@ namespace Evdania.Extran.Data.DataObjects
                     }
                     else
                     {
-                        lFlaeche.BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeit;
+                        lFlaeche.BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeiten;
                         lFlaeche.AnzahlSpeicher = 3;
                         lFlaeche.Speicherkonstante = Math.Round(lFliess / lFlaeche.AnzahlSpeicher, 3);
                     }
@@ -564,7 +564,7 @@ namespace Evdania.Extran.Data.DataObjects
                 else
                 {
                     lFlaeche.ParametersatzRef = AbflussParameterDO.GetDefaultSatz(lEvdaniaSystem, ETypFlaechenArt.Befestigt);
-                    lFlaeche.BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeit;
+                    lFlaeche.BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeiten;
                     lFlaeche.AnzahlSpeicher = 3;
                     lFlaeche.Speicherkonstante = Math.Round(lFliess / lFlaeche.AnzahlSpeicher, 3);
                 }
@@ -631,7 +631,7 @@ namespace Evdania.Extran.Data.DataObjects
                     }
                     else
                     {
-                        lFlaeche.BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeit;
+                        lFlaeche.BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeiten;
                         lFlaeche.AnzahlSpeicher = 3;
                         lFlaeche.Speicherkonstante = Math.Round(lFliess / lFlaeche.AnzahlSpeicher, 3);
                     }
@@ -639,7 +639,7 @@ namespace Evdania.Extran.Data.DataObjects
                 else
                 {
                     lFlaeche.ParametersatzRef = AbflussParameterDO.GetDefaultSatz(lEvdaniaSystem, ETypFlaechenArt.Unbefestigt);
-                    lFlaeche.BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeit;
+                    lFlaeche.BerechnungSpeicherkonstante = EBerechnungSpeicherkonstante.Fliesszeiten;
                     lFlaeche.AnzahlSpeicher = 3;
                     lFlaeche.Speicherkonstante = Math.Round(lFliess / lFlaeche.AnzahlSpeicher, 3);
                 }

@@ -152,7 +152,7 @@ namespace Evdania.Extran.Data.DataObjects
                     },
                     new BF.CheckCondition<FlaecheDO>
                     {
-                        Condition = (FlaecheDO Me) => Me.BerechnungSpeicherkonstante != EBerechnungSpeicherkonstante.SchwerpunktLaufzeit || Me.Schwerpunktlaufzeit > 0.0 || Me.IstInModusAbflussbildung2D,
+                        Condition = (FlaecheDO Me) => Me.BerechnungSpeicherkonstante != EBerechnungSpeicherkonstante.Schwerpunktlaufzeit || Me.Schwerpunktlaufzeit > 0.0 || Me.IstInModusAbflussbildung2D,
                         Message = GetResourceString("FlaecheDO_Schwerpunktlaufzeit_ConditionValidator2"),
                         Typ = BSE.ValidationType.Error
                     }
@@ -433,7 +433,7 @@ namespace Evdania.Extran.Data.DataObjects
                     {
                         Condition = (FlaecheDO Me) => Me.CheckNameContainsNoWhitespace(),
                         Message = GetResourceString("FlaecheDO_CV_ConditionClassValidator7"),
-                        Typ = BSE.ValidationType.Info, Category = "Modellgenerierung"
+                        Typ = BSE.ValidationType.Information, Category = "Modellgenerierung"
                     },
                     new BF.CheckCondition<FlaecheDO>
                     {

@@ -344,7 +344,7 @@ namespace Evdania.Extran.Data.DataObjects
 
             // Fails only for a foul-water section when the surface has both a parameter set and a
             // rain gauge, meaning it would deliver rain runoff.
-            if( HaltungRef.Kanalart == EKanalart.Schmutzwasserkanal && ParametersatzRef != null && RegenschreiberRef != null )
+            if( HaltungRef.Kanalart == EKanalart.Schmutzwasser && ParametersatzRef != null && RegenschreiberRef != null )
                 return false;
             else return true;
         }

@@ -1499,7 +1499,7 @@ namespace Evdania.Extran.Data.DataObjects
 			Func<GipsLabelConfigurationDO, Business.Framework.ValidateResult> fLabelConfigurationColorIndex = delegate(GipsLabelConfigurationDO entity) { return ruleGipsLabelConfigurationColorIndex.Validate<short>(entity, entity.ColorIndex); };
 			ruleGipsLabelConfigurationColorIndex = new Business.Framework.ValidationRule<GipsLabelConfigurationDO>(fLabelConfigurationColorIndex, new Business.Framework.CheckElement[]
 			{
-				new Business.Framework.CheckInt{IncludeBoundaries = true,Lower = 0,Upper = 256, Category="Gips",Typ = ValidationType.Info}
+				new Business.Framework.CheckInt{IncludeBoundaries = true,Lower = 0,Upper = 256, Category="Gips",Typ = ValidationType.Information}
 			}, "ruleGipsLabelConfigurationColorIndex".GetHashCode(), "ColorIndex");
 
 			Func<GipsLabelConfigurationDO, Business.Framework.ValidateResult> fLabelConfigurationTextPropertiesRef = delegate(GipsLabelConfigurationDO entity) { return ruleGipsLabelConfigurationTextPropertiesRef.Validate<GipsTextPropertiesDO>(entity, entity.m_TextPropertiesRef); };
@@ -1559,13 +1559,13 @@ namespace Evdania.Extran.Data.DataObjects
 			Func<GipsLabelConfigurationDO, Business.Framework.ValidateResult> fLabelConfigurationContentRef = delegate(GipsLabelConfigurationDO entity) { return ruleGipsLabelConfigurationContentRef.Validate<GipsLabelContentDO>(entity, entity.m_ContentRef); };
 			ruleGipsLabelConfigurationContentRef = new Business.Framework.ValidationRule<GipsLabelConfigurationDO>(fLabelConfigurationContentRef, new Business.Framework.CheckElement[]
 			{
-				new Business.Framework.CheckReference{Reference = "Content", Optional = true, Typ = ValidationType.Info, Category="Gips",ErrorNumber=""}
+				new Business.Framework.CheckReference{Reference = "Content", Optional = true, Typ = ValidationType.Information, Category="Gips",ErrorNumber=""}
 			}, "ruleGipsLabelConfigurationContentRef".GetHashCode(), "Content");
 
 			Func<GipsLabelConfigurationDO, Business.Framework.ValidateResult> fLabelConfigurationObjektkonfigurationId = delegate(GipsLabelConfigurationDO entity) { return ruleGipsLabelConfigurationObjektkonfigurationId.Validate<int?>(entity, entity.ObjektkonfigurationId); };
 			ruleGipsLabelConfigurationObjektkonfigurationId = new Business.Framework.ValidationRule<GipsLabelConfigurationDO>(fLabelConfigurationObjektkonfigurationId, new Business.Framework.CheckElement[]
 			{
-				new Business.Framework.CheckCondition<GipsLabelConfigurationDO>{Condition = delegate(GipsLabelConfigurationDO Me){ return Me.CheckObjektkonfigurationId(); },Message ="Me.CheckObjektkonfigurationId()", Typ = ValidationType.Info}
+				new Business.Framework.CheckCondition<GipsLabelConfigurationDO>{Condition = delegate(GipsLabelConfigurationDO Me){ return Me.CheckObjektkonfigurationId(); },Message ="Me.CheckObjektkonfigurationId()", Typ = ValidationType.Information}
 			}, "ruleGipsLabelConfigurationObjektkonfigurationId".GetHashCode(), "ObjektkonfigurationId");
 
 			Func<GipsLabelConfigurationDO, Business.Framework.ValidateResult> fLabelConfigurationWinkel = delegate(GipsLabelConfigurationDO entity) { return ruleGipsLabelConfigurationWinkel.Validate<int?>(entity, entity.Winkel); };

@@ -743,7 +743,7 @@ namespace Evdania.Extran.Data.DataObjects
             // Optional reference: an empty layer name does not raise a message, and a name that
             // cannot be resolved is only reported as Info.
             Reference = "LayerPolygon",
-            Typ = Evdania.Basestructures.Enums.ValidationType.Info,
+            Typ = Evdania.Basestructures.Enums.ValidationType.Information,
             Optional = true,
             Category = "Gips",
             ErrorNumber = "", // nonsense in Gips to display error number again
@@ -767,7 +767,7 @@ namespace Evdania.Extran.Data.DataObjects
             // Optional reference: an empty layer name does not raise a message, and a name that
             // cannot be resolved is only reported as Info.
             Reference = "LayerConnection",
-            Typ = Evdania.Basestructures.Enums.ValidationType.Info,
+            Typ = Evdania.Basestructures.Enums.ValidationType.Information,
             Optional = true,
             Category = "Gips",
             ErrorNumber = "", // nonsense in Gips to display error number again

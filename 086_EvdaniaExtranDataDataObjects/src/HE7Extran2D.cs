@@ -31,12 +31,10 @@ namespace Evdania.Extran.Data.DataObjects
 };
 
 	public enum EKanalart { Mischwasser, Regenwasser, Schmutzwasser,
-        SW = Schmutzwasser, Schmutzwasserkanal = Schmutzwasser, Sonderbauwerk = 3, Unbekannt = 4,
-        Mischwasserkanal = Mischwasser, Regenwasserkanal = Regenwasser, RW = Regenwasser, Trennung = Schmutzwasser,
+        Sonderbauwerk = 3, Unbekannt = 4,
+        Trennung = Schmutzwasser,
         /// <summary>ZEBEV system code 4 (read from the parameter file), kept apart from the others.</summary>
         RSK = 5,
-        // Names the ISYBAU XML import and export (054) use
-        Misch = Mischwasser, Regen = Regenwasser, Schmutz = Schmutzwasser
 };
 
 	public enum EAbwasserArt
@@ -54,7 +52,7 @@ namespace Evdania.Extran.Data.DataObjects
 		eSW = haeuslich,
 	};
 	public enum EBerechnungSpeicherkonstante {Direkt, Fliesszeiten, Schwerpunktlaufzeit,
-        Fliesszeit = Fliesszeiten, SSK = Fliesszeiten, SchwerpunktLaufzeit = Schwerpunktlaufzeit,
+        SSK = Fliesszeiten,
         SkSAbflussfaktor = 3, KalypsoWahlweise = 4, KoenigAgBetrWi51 = 5, Aubach = 6, Empirisch = 7, TFliessweg = 8,
         // Names the ISYBAU XML import and export (054) use
         Verkuerzung = 9
@@ -63,7 +61,7 @@ namespace Evdania.Extran.Data.DataObjects
         Teileinzugsgebiet = Siedlungstyp,
         eMessdaten = 4, Gepumpt = 5, Trockenwetter = 6, Stadt = 7,
         // Names 084's SWMM import uses
-        Standard = Direkt, Messdaten = eMessdaten,
+        Standard = Direkt,
         // Names the ISYBAU XML import and export (054) use
         Hauptstrom = 8
     };

@@ -1504,7 +1504,7 @@ namespace Evdania.Extran.Data.DataObjects
             });
             ruleHystemParametersatzRegenrasterRef = new ValidationRule<HystemParametersatzDO>(validateRegenrasterRef, new CheckElement[]
             {
-                new CheckReference() { Reference = "Regenraster", Optional=true, Typ = ValidationType.Info, Category = @"", ErrorNumber = @""},
+                new CheckReference() { Reference = "Regenraster", Optional=true, Typ = ValidationType.Information, Category = @"", ErrorNumber = @""},
             }
             , "ruleHystemParametersatzRegenrasterRef".GetHashCode(), "Regenraster");
 
@@ -1514,7 +1514,7 @@ namespace Evdania.Extran.Data.DataObjects
             });
             ruleHystemParametersatzVerdunstungRef = new ValidationRule<HystemParametersatzDO>(validateVerdunstungRef, new CheckElement[]
             {
-                new CheckReference() { Reference = "Verdunstung", Optional=true, Typ = ValidationType.Info, Category = @"Hystem", ErrorNumber = @""},
+                new CheckReference() { Reference = "Verdunstung", Optional=true, Typ = ValidationType.Information, Category = @"Hystem", ErrorNumber = @""},
             }
             , "ruleHystemParametersatzVerdunstungRef".GetHashCode(), "Verdunstung");
 
@@ -1566,7 +1566,7 @@ namespace Evdania.Extran.Data.DataObjects
             });
             ruleHystemParametersatzTemperatureDataRef = new ValidationRule<HystemParametersatzDO>(validateTemperatureDataRef, new CheckElement[]
             {
-                new CheckReference() { Reference = "TemperatureData", Optional=true, Typ = ValidationType.Info, Category = @"", ErrorNumber = @""},
+                new CheckReference() { Reference = "TemperatureData", Optional=true, Typ = ValidationType.Information, Category = @"", ErrorNumber = @""},
             }
             , "ruleHystemParametersatzTemperatureDataRef".GetHashCode(), "TemperatureData");
 
@@ -1606,7 +1606,7 @@ namespace Evdania.Extran.Data.DataObjects
             });
             ruleHystemParametersatzWindPatternRef = new ValidationRule<HystemParametersatzDO>(validateWindPatternRef, new CheckElement[]
             {
-                new CheckReference() { Reference = "WindPattern", Optional=true, Typ = ValidationType.Info, Category = @"", ErrorNumber = @""},
+                new CheckReference() { Reference = "WindPattern", Optional=true, Typ = ValidationType.Information, Category = @"", ErrorNumber = @""},
             }
             , "ruleHystemParametersatzWindPatternRef".GetHashCode(), "WindPattern");
 

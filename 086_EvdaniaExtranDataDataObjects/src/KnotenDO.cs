@@ -2132,7 +2132,7 @@ namespace Evdania.Extran.Data.DataObjects
                  {
                      Condition = Me => Me.CheckEndpunkt(),
                      Message = EvdaniaObjektDO.GetResourceString("KnotenDO_CV_ConditionClassValidator4"),
-                     Typ = ValidationType.Info,
+                     Typ = ValidationType.Information,
                      Category = "Extran"
                  }
                  , new CheckCondition<KnotenDO>
@@ -2146,21 +2146,21 @@ namespace Evdania.Extran.Data.DataObjects
                      {
                          Condition = Me => Me.CheckEndpunkt2(),
                          Message = EvdaniaObjektDO.GetResourceString("KnotenDO_CV_ConditionClassValidator6"),
-                         Typ = ValidationType.Info,
+                         Typ = ValidationType.Information,
                          Category = "Extran"
                      }
                      , new CheckCondition<KnotenDO>
                      {
                          Condition = Me => Me.CheckPlanungsStatusKanten2(),
                          Message = EvdaniaObjektDO.GetResourceString("KnotenDO_CV_ConditionClassValidator8"),
-                         Typ = ValidationType.Info,
+                         Typ = ValidationType.Information,
                          Category = "EXTRAN"
                      }
                      , new CheckCondition<KnotenDO>
                      {
                          Condition = Me => Me.CheckGeometryExists(),
                          Message = EvdaniaObjektDO.GetResourceString("KnotenDO_CV_ConditionClassValidator1"),
-                         Typ = ValidationType.Info
+                         Typ = ValidationType.Information
                      }
                      , new CheckCondition<KnotenDO>
                      {

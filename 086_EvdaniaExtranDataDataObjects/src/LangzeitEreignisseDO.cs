@@ -171,7 +171,7 @@ namespace Evdania.Extran.Data.DataObjects
         public override string Ergebnisdatenbank()
         {
             string basename = "";
-            if (LangzeitParametersatzRef.Art == ELangzeitArt.Zebev)
+            if (LangzeitParametersatzRef.Art == ELangzeitArt.ZebevSerie)
             {
                 if (LangzeitParametersatzRef.ZebevRef != null)
                 {

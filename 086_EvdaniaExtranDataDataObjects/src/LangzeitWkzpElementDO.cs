@@ -429,7 +429,7 @@ namespace Evdania.Extran.Data.DataObjects
 							{
 								Condition = Me => Me.CheckDauerstufe(),
 								Message = GetResourceString("LangzeitWkzpElementDO_Dauerstufe_ConditionValidator1"), 
-                                Typ = ValidationType.Fehler, 
+                                Typ = ValidationType.Error, 
 								Category = "LANGZEIT",
 							}
             }, nameof(ruleLangzeitWkzpElementDauerstufe).GetHashCode(), nameof(Dauerstufe));

@@ -83,7 +83,7 @@ namespace Evdania.Extran.Data.DataObjects
                         // be saved.
                         Condition =(Me) => Me.Regensumme > 0,
                         Message = GetResourceString("OtterKoenigerEreignisDO_Regensumme_ConditionValidator1"),
-                        Typ = Evdania.Basestructures.Enums.ValidationType.Warnung,
+                        Typ = Evdania.Basestructures.Enums.ValidationType.Warning,
                         Category = "Extran"
                     }
                 }

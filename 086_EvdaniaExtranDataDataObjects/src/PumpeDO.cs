@@ -229,7 +229,7 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     Condition = (Me) => Me.CheckSteuerungMessdaten(),
                     Message = EvdaniaObjektDO.GetResourceString("PumpeDO_CV_ConditionClassValidator2"),
-                    Typ = ValidationType.Info,
+                    Typ = ValidationType.Information,
                     Category="EXTRAN"
                 }
                 }, "rulePumpe".GetHashCode(), "");

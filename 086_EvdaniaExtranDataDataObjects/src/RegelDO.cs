@@ -148,7 +148,7 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     Condition = (Me) => (Me.Inhalt != null && Me.Inhalt.Length > 0),
                     Message = GetResourceString("RegelDO_Inhalt_ConditionValidator1"),
-                    Typ =  Evdania.Basestructures.Enums.ValidationType.Info,
+                    Typ =  Evdania.Basestructures.Enums.ValidationType.Information,
                     Category = "Extran"
                 }
             }, "ruleRegelInhalt".GetHashCode(), "Inhalt");

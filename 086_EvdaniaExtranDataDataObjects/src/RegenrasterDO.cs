@@ -872,7 +872,7 @@ entity => ruleRegenrasterDatenherkunft.Validate(entity, entity.Datenherkunft),
                     return Me.CheckRadolan();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("RegenrasterDO_Datenherkunft_ConditionValidator1"),
-				Typ=ValidationType.Info
+				Typ=ValidationType.Information
             }
         },"ruleRegenrasterDatenherkunft".GetHashCode(),@"Datenherkunft");
 
@@ -1149,7 +1149,7 @@ entity => ruleRegenraster.Validate(entity, entity.Name),
                     return Me.CheckProjektZeitbezug();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("RegenrasterDO_CV_ConditionClassValidator5"),
-				Typ=ValidationType.Info
+				Typ=ValidationType.Information
             }
         },"ruleRegenraster".GetHashCode(),@"");
 

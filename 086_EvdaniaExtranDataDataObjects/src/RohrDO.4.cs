@@ -140,7 +140,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             if (!((ExtranSystem)evdaniaSystem).Fehlerkriterien.FlaechenAnSwHaltung)
                 return true;
-            if (Kanalart == EKanalart.SW)
+            if (Kanalart == EKanalart.Schmutzwasser)
             {
                 if (ListRefs.Where(m =>
                     (m is FlaecheDO && ((FlaecheDO)m).ParametersatzRef != null && ((FlaecheDO)m).RegenschreiberRef != null)).Any())
@@ -202,7 +202,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             get
             {
-                if (Profiltyp == EProfiltyp.Rund)
+                if (Profiltyp == EProfiltyp.Kreis)
                 {
                     return "DN " + GetNennweite();
                 }
@@ -346,7 +346,7 @@ namespace Evdania.Extran.Data.DataObjects
 
             if (result.Message == "Me.CheckKanalartEEL()" && result.Typ == ValidationType.Warning)
             {
-                if (Kanalart == EKanalart.SW)
+                if (Kanalart == EKanalart.Schmutzwasser)
                 {
                     result.Message = Properties.Resources.WarnungKanalartEelSW;
                 }

@@ -1118,13 +1118,13 @@ namespace Evdania.Extran.Data.DataObjects
             base.ValidationFailed(result);
             if (result.Message == "Me.CheckGeometrie1Negativ()" || result.Message == "Me.CheckGeometrie1Range()")
             {
-                if (result.Typ == ValidationType.Exception)
+                if (result.Typ == ValidationType.Fatal)
                     result.Message = string.Format(Evdania.Extran.Data.DataObjects.Properties.Resources.FehlerProfilhoeheNegativ, this.Geometrie1MM);
                 else
                     result.Message = string.Format(Evdania.Extran.Data.DataObjects.Properties.Resources.WarnungProfilhoeheBereich, this.Geometrie1MM);
             }
 
-            else if ((result.HashCodePart == ("ruleKanteProfilGeometrie2".GetHashCode()) && (result.Check is CheckDouble) && (result.Typ == ValidationType.Exception)))
+            else if ((result.HashCodePart == ("ruleKanteProfilGeometrie2".GetHashCode()) && (result.Check is CheckDouble) && (result.Typ == ValidationType.Fatal)))
             {
                 // For Trapez profiles Geometrie2 is reported with the roughness message rather
                 // than the width message.
@@ -1268,7 +1268,7 @@ namespace Evdania.Extran.Data.DataObjects
                     Lower = 0,
                     Upper = 1,
                     IncludeBoundaries = false,
-                    Typ = ValidationType.Exception,
+                    Typ = ValidationType.Fatal,
                 }
             }, "ruleSchieberAuslassbeiwert".GetHashCode(), "Auslassbeiwert");
             ruleSchieberOeffnungszeit = new ValidationRule<SchieberDO>(entity => ruleSchieberOeffnungszeit.Validate(entity, entity.Oeffnungszeit), new CheckElement[1]
@@ -1278,7 +1278,7 @@ namespace Evdania.Extran.Data.DataObjects
                     // handed to CheckDouble as is.
                     Lower = 0,
                     IncludeBoundaries = true,
-                    Typ = ValidationType.Exception,
+                    Typ = ValidationType.Fatal,
                 }
             }, "ruleSchieberOeffnungszeit".GetHashCode(), "Oeffnungszeit");
             ruleSchieberProfiltypSchieber = new ValidationRule<SchieberDO>(entity => ruleSchieberProfiltypSchieber.Validate(entity, entity.ProfiltypSchieber), new CheckElement[1]
@@ -1294,13 +1294,13 @@ namespace Evdania.Extran.Data.DataObjects
                 new CheckCondition<SchieberDO> {
                     Condition = Me => Me.CheckHubhohe(),
                     Message = EvdaniaObjektDO.GetResourceString("SchieberDO_MaximaleHubhoehe_ConditionValidator1"),
-                    Typ = ValidationType.Exception,
+                    Typ = ValidationType.Fatal,
                     Category="Extran"
                 },
                 new CheckCondition<SchieberDO> {
                     Condition = Me => Me.CheckHubhoeheUeberGOK(),
                     Message = EvdaniaObjektDO.GetResourceString("SchieberDO_MaximaleHubhoehe_ConditionValidator2"),
-                    Typ = ValidationType.Exception,
+                    Typ = ValidationType.Fatal,
                     Category="Extran"
                 }
             }, "ruleSchieberMaximaleHubhoehe".GetHashCode(), "MaximaleHubhoehe");
@@ -1309,12 +1309,12 @@ namespace Evdania.Extran.Data.DataObjects
                 new CheckDouble {
                     Lower = 0,
                     IncludeBoundaries = true,
-                    Typ = ValidationType.Exception
+                    Typ = ValidationType.Fatal
                 },
                 new CheckCondition<SchieberDO> {
                     Condition = Me => Me.CheckVverfahrIfMessdatenSteuerung(),
                     Message = EvdaniaObjektDO.GetResourceString("SchieberDO_Verfahrgeschwindigkeit_ConditionValidator1"),
-                    Typ = ValidationType.Exception,
+                    Typ = ValidationType.Fatal,
                     Category="EXTRAN"
                 }
             }, "ruleSchieberVerfahrgeschwindigkeit".GetHashCode(), "Verfahrgeschwindigkeit");
@@ -1323,13 +1323,13 @@ namespace Evdania.Extran.Data.DataObjects
                 new CheckCondition<SchieberDO> {
                     Condition = Me => Me.CheckAnfangsstellung(),
                     Message = EvdaniaObjektDO.GetResourceString("SchieberDO_Anfangsstellung_ConditionValidator1"),
-                    Typ = ValidationType.Exception,
+                    Typ = ValidationType.Fatal,
                     Category="Extran"
                 },
                 new CheckCondition<SchieberDO> {
                     Condition = Me => Me.CheckAnfangstHubhoehe(),
                     Message = EvdaniaObjektDO.GetResourceString("SchieberDO_Anfangsstellung_ConditionValidator2"),
-                    Typ = ValidationType.Exception,
+                    Typ = ValidationType.Fatal,
                     Category="Extran"
                 }
             }, "ruleSchieberAnfangsstellung".GetHashCode(), "Anfangsstellung");
@@ -1342,14 +1342,14 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     Condition = Me => Me.CheckSohlhoehen(),
                     Message = EvdaniaObjektDO.GetResourceString("SchieberDO_CV_ConditionClassValidator2"),
-                    Typ = ValidationType.Exception,
+                    Typ = ValidationType.Fatal,
                     Category="Extran"
                 },
                 new CheckCondition<SchieberDO>
                 {
                     Condition = Me => Me.CheckSteuerungMessdaten(),
                     Message = EvdaniaObjektDO.GetResourceString("SchieberDO_CV_ConditionClassValidator1"),
-                    Typ = ValidationType.Info,
+                    Typ = ValidationType.Information,
                     Category="EXTRAN"
                 }
             }, "ruleSchieber".GetHashCode(), "");

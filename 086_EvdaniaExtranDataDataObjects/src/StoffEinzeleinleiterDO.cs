@@ -808,7 +808,7 @@ namespace Evdania.Extran.Data.DataObjects
                         // The time pattern is optional and its rule only reports at info level,
                         // unlike substance and discharger, which are required and report errors.
                         Reference = "Zeitmuster",
-                        Typ = ValidationType.Info,
+                        Typ = ValidationType.Information,
                         Optional = true,
                         Category = "",
                         ErrorNumber = ""

@@ -80,7 +80,7 @@ namespace Evdania.Extran.Data.DataObjects
                 entity => ruleTeileinzugsgebietZeitmusterRef.Validate<ZeitmusterDO>(entity, entity.m_ZeitmusterRef),
                 new CheckElement[]
                 {
-                    new CheckReference { Reference = "Zeitmuster", Typ = ValidationType.Info, Optional = true, Category = "", ErrorNumber = "" }
+                    new CheckReference { Reference = "Zeitmuster", Typ = ValidationType.Information, Optional = true, Category = "", ErrorNumber = "" }
                 },
                 "ruleTeileinzugsgebietZeitmusterRef".GetHashCode(), "Zeitmuster");
 
@@ -88,7 +88,7 @@ namespace Evdania.Extran.Data.DataObjects
                 entity => ruleTeileinzugsgebietFremdwasserparameterRef.Validate<FremdwasserParameterDO>(entity, entity.m_FremdwasserparameterRef),
                 new CheckElement[]
                 {
-                    new CheckReference { Reference = "Fremdwasserparameter", Typ = ValidationType.Info, Optional = true, Category = "", ErrorNumber = "" }
+                    new CheckReference { Reference = "Fremdwasserparameter", Typ = ValidationType.Information, Optional = true, Category = "", ErrorNumber = "" }
                 },
                 "ruleTeileinzugsgebietFremdwasserparameterRef".GetHashCode(), "Fremdwasserparameter");
 

@@ -534,14 +534,14 @@ namespace Evdania.Extran.Data.DataObjects
                 },
                 new CheckCondition<WehrDO>
                 {
-                    Typ = ValidationType.Info,
+                    Typ = ValidationType.Information,
                     Category = "EXTRAN",
                     Condition = (Me) => (Me.CheckSteuerungMessdaten()),
                     Message = GetResourceString("WehrDO_CV_ConditionClassValidator3")
                 },
                 new CheckCondition<WehrDO>
                 {
-                    Typ = ValidationType.Info,
+                    Typ = ValidationType.Information,
                     Category = "EXTRAN",
                     Condition = (Me) => (Me.CheckVerfahrbarMessdatensteuer()),
                     Message = GetResourceString("WehrDO_CV_ConditionClassValidator4")

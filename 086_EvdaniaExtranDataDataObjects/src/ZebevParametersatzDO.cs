@@ -678,7 +678,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public static ValidationRule<ZebevParametersatzDO> ruleZebevParametersatzKostraDatensatzRef = new ValidationRule<ZebevParametersatzDO>(
             entity => ruleZebevParametersatzKostraDatensatzRef.Validate(entity, entity.m_KostraDatensatzRef),
-            new CheckReference { Reference = nameof(KostraDatensatz), Optional = true, Typ = ValidationType.Info }
+            new CheckReference { Reference = nameof(KostraDatensatz), Optional = true, Typ = ValidationType.Information }
             );
 
         [DBModel(DBInfo.Bool), ResultOutput(DBInfo.Bool)]

@@ -46,7 +46,7 @@ namespace Evdania.Gui.Controls
         {
             if (!string.IsNullOrWhiteSpace(txtBeschreibung.Text))
                 Evdania.IO.Logger.Log.Message("Problembericht: " + txtBeschreibung.Text);
-            new SupportMail().Start(EvdaniaProdukt: gips ? E_Produkt.GIPS : E_Produkt.HystemExtran);
+            new SupportMail().Start(EvdaniaProdukt: gips ? E_Produkt.Gips : E_Produkt.HystemExtran);
             DialogResult = DialogResult.OK;
             Close();
         }

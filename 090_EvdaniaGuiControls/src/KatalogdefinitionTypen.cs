@@ -196,9 +196,9 @@ namespace Evdania.Gui.Controls
             switch (TypBedingung)
             {
                 case TypEinfaerbenTypBedingung.Enum: return ETypBedingung.Enum;
-                case TypEinfaerbenTypBedingung.String60: return ETypBedingung.String60;
+                case TypEinfaerbenTypBedingung.String60: return ETypBedingung.String;
                 case TypEinfaerbenTypBedingung.Boolean: return ETypBedingung.Boolean;
-                default: return ETypBedingung.Intervall;
+                default: return ETypBedingung.Wertebereich;
             }
         }
     }

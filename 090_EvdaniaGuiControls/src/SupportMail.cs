@@ -55,7 +55,7 @@ namespace Evdania.Gui.Controls
                 List<string> files = new[] { "HE-Editor.log", "HE-Simulation.log", "HE-Viewer.log", "extran.log", "littlequery.log", "he-update.log", "he-import.log", "he-export.log", "he-viewerfree.log" }.ToList();
 
                 // For GIPS its own log goes first; every other product gets it last.
-                if (EvdaniaProdukt == Evdania.Util.Core.Enums.E_Produkt.GIPS)
+                if (EvdaniaProdukt == Evdania.Util.Core.Enums.E_Produkt.Gips)
                 {
                     files.Insert(0, "GIPS8.log");
                 }

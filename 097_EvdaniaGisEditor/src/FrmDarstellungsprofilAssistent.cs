@@ -50,7 +50,7 @@ namespace Evdania.Gis.Editor
             // dialog, so the pipe categories read whatever that dialog leaves in it.
             m_dictionaryDefinierteStrichtypen = new Dictionary<EPlanungsstatus, Gui.Controls.EStrichtyp>
             {
-                { Extran.Simulation.EPlanungsstatus.KA_Null, Gui.Controls.EStrichtyp.Durchgezogen },
+                { Extran.Simulation.EPlanungsstatus.KeineAngabe, Gui.Controls.EStrichtyp.Durchgezogen },
                 { Extran.Simulation.EPlanungsstatus.Vorhanden, Gui.Controls.EStrichtyp.Durchgezogen },
                 { Extran.Simulation.EPlanungsstatus.Fiktiv, Gui.Controls.EStrichtyp.Gepunktet },
                 { Extran.Simulation.EPlanungsstatus.AusserBetrieb, Gui.Controls.EStrichtyp.Gestrichelt },
@@ -572,7 +572,7 @@ namespace Evdania.Gis.Editor
                 beschreibungKanalart = string.Empty;
             }
 
-            this.AddHaltungCategory(lineScheme, (int?)kanalart, Extran.Simulation.EPlanungsstatus.KA_Null, pipeColor, this.StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.KA_Null]), width, beschreibungKanalart + Properties.Resources.PlanungsstatusKeineAngabe, addTriangleDecoration);
+            this.AddHaltungCategory(lineScheme, (int?)kanalart, Extran.Simulation.EPlanungsstatus.KeineAngabe, pipeColor, this.StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.KeineAngabe]), width, beschreibungKanalart + Properties.Resources.PlanungsstatusKeineAngabe, addTriangleDecoration);
             this.AddHaltungCategory(lineScheme, (int?)kanalart, Extran.Simulation.EPlanungsstatus.Vorhanden, pipeColor, this.StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Vorhanden]), width, beschreibungKanalart + Properties.Resources.PlanungsstatusVorhanden, addTriangleDecoration);
             this.AddHaltungCategory(lineScheme, (int?)kanalart, Extran.Simulation.EPlanungsstatus.Geplant, pipeColor, this.StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Geplant]), width, beschreibungKanalart + Properties.Resources.PlanungsstatusGeplant, addTriangleDecoration);
             this.AddHaltungCategory(lineScheme, (int?)kanalart, Extran.Simulation.EPlanungsstatus.Fiktiv, pipeColor, this.StrichtypToDashStyle(m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Fiktiv]), width, beschreibungKanalart + Properties.Resources.PlanugnsstatusFiktiv, addTriangleDecoration);

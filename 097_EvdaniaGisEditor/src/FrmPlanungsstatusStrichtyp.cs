@@ -35,17 +35,17 @@ namespace Evdania.Gis.Editor
       {
         m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.Fiktiv, Gui.Controls.EStrichtyp.Gepunktet);
       }
-      if (!m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.Verfüllt))
+      if (!m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.Verfuellt))
       {
-        m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.Verfüllt, Gui.Controls.EStrichtyp.Gestrichelt);
+        m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.Verfuellt, Gui.Controls.EStrichtyp.Gestrichelt);
       }
       if (!m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.AusserBetrieb))
       {
         m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.AusserBetrieb, Gui.Controls.EStrichtyp.Gestrichelt);
       }
-      if (!m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.KeineAngaben))
+      if (!m_dictionaryDefinierteStrichtypen.ContainsKey(Extran.Simulation.EPlanungsstatus.KeineAngabe))
       {
-        m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.KeineAngaben, Gui.Controls.EStrichtyp.Durchgezogen);
+        m_dictionaryDefinierteStrichtypen.Add(Extran.Simulation.EPlanungsstatus.KeineAngabe, Gui.Controls.EStrichtyp.Durchgezogen);
       }
 
       // The designer sets ShowIcon to false, so an icon appears only when one is passed.
@@ -94,12 +94,12 @@ namespace Evdania.Gis.Editor
         }
       }      
 
-      cbKeineAngabe.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.KeineAngaben);
+      cbKeineAngabe.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.KeineAngabe);
       cbVorhanden.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.Vorhanden);
       cbGeplant.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.Geplant);
       cbFiktiv.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.Fiktiv);
       cbAusserBetrieb.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.AusserBetrieb);
-      cbVerfuellt.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.Verfüllt);      
+      cbVerfuellt.SelectedIndex = TryGetDefinedStrichtyp(Extran.Simulation.EPlanungsstatus.Verfuellt);      
     }
 
     /// <summary>
@@ -145,12 +145,12 @@ namespace Evdania.Gis.Editor
     {
       // Overwrites all six entries of the caller's dictionary, so the caller reads the result from
       // its own dictionary after OK. Cancel leaves the user's picks unapplied.
-      m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.KeineAngaben] = ((Strichtyp)cbKeineAngabe.SelectedItem).Value;
+      m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.KeineAngabe] = ((Strichtyp)cbKeineAngabe.SelectedItem).Value;
       m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Vorhanden] = ((Strichtyp)cbVorhanden.SelectedItem).Value;
       m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Geplant] = ((Strichtyp)cbGeplant.SelectedItem).Value;
       m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Fiktiv] = ((Strichtyp)cbFiktiv.SelectedItem).Value;
       m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.AusserBetrieb] = ((Strichtyp)cbAusserBetrieb.SelectedItem).Value;
-      m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Verfüllt] = ((Strichtyp)cbVerfuellt.SelectedItem).Value;
+      m_dictionaryDefinierteStrichtypen[Extran.Simulation.EPlanungsstatus.Verfuellt] = ((Strichtyp)cbVerfuellt.SelectedItem).Value;
       this.DialogResult = DialogResult.OK;
       this.Close();
     }

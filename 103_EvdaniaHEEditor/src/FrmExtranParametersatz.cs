@@ -386,7 +386,7 @@ namespace Evdania.HE_Editor
                 }
                 // The global value field is enabled only when the selected surcharge area mode is
                 // Global.
-                this.ucGlobaleSchachtueberstauflaeche.Enabled = extpar.Schachtueberstauflaeche == ESchachtueberstauflaeche.Global;                
+                this.ucGlobaleSchachtueberstauflaeche.Enabled = extpar.Schachtueberstauflaeche == ESchachtueberstauflaeche.GlobaleVorgabe;                
             }
         }
 

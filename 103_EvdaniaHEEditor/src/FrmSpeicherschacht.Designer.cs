@@ -117,7 +117,7 @@ namespace Evdania.HE_Editor
             InitHydZustand();
             ucZugeordneteGruppen1.DataSourcePositionChanged();
 
-            if (currentEntity.StateModelDB == BaseEntity.ERecordState.New &&
+            if (currentEntity.StateModelDB == BaseEntity.ERecordState.Created &&
                 (currentEntity as SpeicherschachtDO).Sohlhoehe == Double.MaxValue)
                 tabControl1.SelectedTab = tabLage;
 

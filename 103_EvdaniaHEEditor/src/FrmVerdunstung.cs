@@ -86,7 +86,7 @@ namespace Evdania.HE_Editor
             VerdunstungDO verd = currentEntity as VerdunstungDO;
             if (verd != null)
             {
-                ucJahresgang.Enabled = ucTagesgang.Enabled = verd.Typ != EVerdunstung.konstant;
+                ucJahresgang.Enabled = ucTagesgang.Enabled = verd.Typ != EVerdunstung.Konstant;
             }
         }
 

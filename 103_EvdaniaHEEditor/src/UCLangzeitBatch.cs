@@ -101,7 +101,7 @@ namespace Evdania.HE_Editor
         bool hinweisSERDatei = lzpar.Warning.StartsWith("Anzahl Batchdateien: Seriensimulation-Ausgabedatei");
         if (hinweisSERDatei)
         {
-          bool zebev = lzpar.Art == ELangzeitArt.Zebev;
+          bool zebev = lzpar.Art == ELangzeitArt.ZebevSerie;
           String ergebnisdatenModell = zebev ? "Zebev" : "Extran";
           String serDateiname = "";
           // An empty output name on the matching reference leaves the placeholder in the message

@@ -26,7 +26,7 @@ namespace Evdania.HeTools
             Name = strFile;
             using (CSVReaderMitException reader = new CSVReaderMitException(strFile, System.Text.Encoding.Default))
             {
-                reader.Separator = BaseCSVReader.SeparatorType.Tabulator;
+                reader.Separator = BaseCSVReader.SeparatorType.Tab;
                 m_listLogItems = new List<LogItem>();
                 // Skips the first row, which is the header written by LoggerCSV.WriteHeader;
                 // reading then stops at end of file.

@@ -19,16 +19,13 @@ namespace Evdania.ISYLtg
     }
 
     /// <summary>
-    /// Ausgabe der ISYBAU-Austauschdatei. Die LTG-Namen sind die, unter denen das CAD-Programm sie übergibt.
+    /// Ausgabe der ISYBAU-Austauschdatei.
     /// </summary>
     public enum EIsybauFormat
     {
         Isybau2006,
         Isybau2013,
         Isybau2024,
-        LTG_2006 = Isybau2006,
-        LTG_2013 = Isybau2013,
-        LTG2024 = Isybau2024
     }
 
     /// <summary>

@@ -68,12 +68,12 @@ namespace Evdania.Gips
             var flaechenOhneBodentyp = new List<FlaecheDO>();
             if (doGebaeude)
             {
-                flaechenOhneBodentyp.AddRange(allFlaechen.Where(f => f.GipsFlaechentyp.HasValue && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Dach)));
+                flaechenOhneBodentyp.AddRange(allFlaechen.Where(f => f.GipsFlaechentyp.HasValue && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Gebaeudeflaeche)));
             }
 
             if (doGruen)
             {
-                flaechenOhneBodentyp.AddRange(allFlaechen.Where(f => f.GipsFlaechentyp.HasValue && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Gruen)));
+                flaechenOhneBodentyp.AddRange(allFlaechen.Where(f => f.GipsFlaechentyp.HasValue && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Gruenflaeche)));
             }
 
             if (doStrassen)
@@ -149,12 +149,12 @@ namespace Evdania.Gips
 
             if (doSW)
             {
-                _haltungen.AddRange(allHaltungen.Where(r => r.Kanalart.Equals(EKanalart.SW)));
+                _haltungen.AddRange(allHaltungen.Where(r => r.Kanalart.Equals(EKanalart.Schmutzwasser)));
             }
 
             if (doRW)
             {
-                _haltungen.AddRange(allHaltungen.Where(r => r.Kanalart.Equals(EKanalart.RW)));
+                _haltungen.AddRange(allHaltungen.Where(r => r.Kanalart.Equals(EKanalart.Regenwasser)));
             }
         }
 

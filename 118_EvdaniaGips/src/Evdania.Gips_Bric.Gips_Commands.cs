@@ -593,7 +593,7 @@ namespace Evdania.Gips
 			string verNum = Bricscad.ApplicationServices.Application.GetSystemVariable("_Vernum").ToString();
 			// The running assembly's name is passed together with the CAD version and the product
 			// enum value.
-			supportMail.Start("support@vendor.example", Evdania.Util.Core.Enums.E_Produkt.GIPS, System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, verNum);
+			supportMail.Start("support@vendor.example", Evdania.Util.Core.Enums.E_Produkt.Gips, System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, verNum);
 		});
 		[CommandMethod("evdania_kbs")]
 		public static void evdania_kbs() => ResourceSwitcher.Use(() =>

@@ -301,7 +301,7 @@ namespace Evdania.Gips
             {
                 // Only objects flagged for redraw, objects without a handle, or objects added or
                 // modified in the model database are touched; all others are left as drawn.
-                if (ent.Redraw || (ent.Handle == null || ent.StateModelDB == BaseEntity.ERecordState.Added || ent.StateModelDB == BaseEntity.ERecordState.Modified))
+                if (ent.Redraw || (ent.Handle == null || ent.StateModelDB == BaseEntity.ERecordState.Created || ent.StateModelDB == BaseEntity.ERecordState.Modified))
                 {
                     ObjectId oid = Drawing.ObjectIdFromHandle(this.AcadDatabase, ent.Handle);
                     // The handle is reused only while it still resolves to a live entity. An
@@ -2628,13 +2628,13 @@ namespace Evdania.Gips
             }
             switch (subKategorie)
             {
-                case ESubKategorie.Kanten:
+                case ESubKategorie.Kante:
                     this.ResetColor<KanteDO>();
                     break;
                 case ESubKategorie.Knoten:
                     this.ResetColor<KnotenDO>();
                     break;
-                case ESubKategorie.Flaechen:
+                case ESubKategorie.Flaeche:
                     this.ResetColor<FlaecheDO>();
                     break;
                 default:
@@ -3750,7 +3750,7 @@ namespace Evdania.Gips
                 EvdaniaObjektDO ent = sender as EvdaniaObjektDO;
                 if (ent != null)
                 {
-                    if (ent.StateModelDB == BaseEntity.ERecordState.Modified || ent.StateModelDB == BaseEntity.ERecordState.Added)
+                    if (ent.StateModelDB == BaseEntity.ERecordState.Modified || ent.StateModelDB == BaseEntity.ERecordState.Created)
                     {
                         this.UpdateEntities(new List<EvdaniaObjektDO>() { ent }, true, true);
                     }
@@ -3780,7 +3780,7 @@ namespace Evdania.Gips
                     this.entity_PropertyChanged(gipsLayerDO, new PropertyChangedEventArgs(""));
                 if (sender is IGipsObjectExt)
                 {
-                    if (ent.StateModelDB == BaseEntity.ERecordState.Modified || ent.StateModelDB == BaseEntity.ERecordState.Added)
+                    if (ent.StateModelDB == BaseEntity.ERecordState.Modified || ent.StateModelDB == BaseEntity.ERecordState.Created)
                     {
                         this.UpdateEntity(ent, true);
                     }

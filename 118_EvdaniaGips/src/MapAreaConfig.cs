@@ -237,7 +237,7 @@ namespace Evdania.Gips
                 this.Layer = GipsLayer.StandardLayer_FlaecheBefGrad;
                 this.Kommentar = Properties.Resources.FlaecheBefGrad;
             }
-            else if (flurstueckTyp == EFlurstueckTyp.Normal)
+            else if (flurstueckTyp == EFlurstueckTyp.Befestigungsgrad)
             {
                 this.Layer = GipsLayer.StandardLayer_FlaecheFlurstueck;
                 this.Kommentar = Properties.Resources.FlaecheFlurstueck;

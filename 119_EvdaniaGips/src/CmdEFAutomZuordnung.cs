@@ -92,14 +92,14 @@ namespace Evdania.Gips
             }
             if (doSW)
             {
-                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.SW)).ToList())
+                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.Schmutzwasser)).ToList())
                 {
                     haltungenNachKanalart.Add(hal);
                 }
             }
             if (doRW)
             {
-                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.RW)).ToList())
+                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.Regenwasser)).ToList())
                 {
                     haltungenNachKanalart.Add(hal);
                 }
@@ -191,14 +191,14 @@ namespace Evdania.Gips
             }
             if (doSW)
             {
-                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.SW)).ToList())
+                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.Schmutzwasser)).ToList())
                 {
                     haltungenNachKanalart.Add(hal);
                 }
             }
             if (doRW)
             {
-                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.RW)).ToList())
+                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.Regenwasser)).ToList())
                 {
                     haltungenNachKanalart.Add(hal);
                 }

@@ -3702,21 +3702,21 @@ namespace Evdania.Gips
         {
             if (!CheckProjectExists()) return;
            
-            projekt.ExportIsyLtg(EIsybauFormat.LTG_2006);
+            projekt.ExportIsyLtg(EIsybauFormat.Isybau2006);
         }
 
         public void ExportIsyLtg2024()
         {
             if (!CheckProjectExists()) return;
 
-            projekt.ExportIsyLtg(EIsybauFormat.LTG2024);
+            projekt.ExportIsyLtg(EIsybauFormat.Isybau2024);
         }
 
         public void ExportIsyLtg2013()
         {
             if (!CheckProjectExists()) return;
 
-            projekt.ExportIsyLtg(EIsybauFormat.LTG_2013);
+            projekt.ExportIsyLtg(EIsybauFormat.Isybau2013);
         }
 
         #endregion

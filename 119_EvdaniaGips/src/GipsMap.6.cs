@@ -141,7 +141,7 @@ namespace Evdania.Gips
                 {
                     // Only new or changed records are redrawn; an unchanged or deleted record
                     // keeps its drawing.
-                    if (ent.StateModelDB == BaseEntity.ERecordState.New || ent.StateModelDB == BaseEntity.ERecordState.Modified)
+                    if (ent.StateModelDB == BaseEntity.ERecordState.Created || ent.StateModelDB == BaseEntity.ERecordState.Modified)
                     {
                         this.UpdateEntities(new List<EvdaniaObjektDO> { ent });
                     }
@@ -171,7 +171,7 @@ namespace Evdania.Gips
 
                 if (sender is IGipsObjectExt)
                 {
-                    if (ent.StateModelDB == BaseEntity.ERecordState.New || ent.StateModelDB == BaseEntity.ERecordState.Modified)
+                    if (ent.StateModelDB == BaseEntity.ERecordState.Created || ent.StateModelDB == BaseEntity.ERecordState.Modified)
                     {
                         this.UpdateEntity(ent);
                     }

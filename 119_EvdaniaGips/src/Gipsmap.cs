@@ -269,7 +269,7 @@ namespace Evdania.Gips
                 // An element is only touched when it is flagged for redraw, has no drawing handle
                 // yet, or is new or changed in the model database.
                 if (ent.Redraw || ent.Handle == null || ent.StateModelDB == BaseEntity.ERecordState.eChanged
-                    || ent.StateModelDB == BaseEntity.ERecordState.eNew)
+                    || ent.StateModelDB == BaseEntity.ERecordState.Created)
                 {
                     ObjectId oid = Drawing.ObjectIdFromHandle(AcadDatabase, ent.Handle);
                     // A handle that no longer resolves to a live object, for example an erased

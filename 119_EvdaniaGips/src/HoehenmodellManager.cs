@@ -563,8 +563,8 @@ namespace Evdania.Gips
                 // The lists are added one after another and never de-duplicated. Since each filter
                 // picks a distinct Kanalart or type, no node appears twice.
                 if (vm.DoMW) knoten.AddRange(_projekt.Daten.GetList<SchachtDO>().Where(s => s.Kanalart == EKanalart.MW).ToList());
-                if (vm.DoSW) knoten.AddRange(_projekt.Daten.GetList<SchachtDO>().Where(s => s.Kanalart == EKanalart.SW).ToList());
-                if (vm.DoRW) knoten.AddRange(_projekt.Daten.GetList<SchachtDO>().Where(s => s.Kanalart == EKanalart.RW).ToList());
+                if (vm.DoSW) knoten.AddRange(_projekt.Daten.GetList<SchachtDO>().Where(s => s.Kanalart == EKanalart.Schmutzwasser).ToList());
+                if (vm.DoRW) knoten.AddRange(_projekt.Daten.GetList<SchachtDO>().Where(s => s.Kanalart == EKanalart.Regenwasser).ToList());
                 if (vm.DoAuslassschaechte) knoten.AddRange(_projekt.Daten.GetList<AuslassDO>());
                 if (vm.DoSpeicherschaechte) knoten.AddRange(_projekt.Daten.GetList<SpeicherschachtDO>());
                 if (vm.DoVersickerungselemente) knoten.AddRange(_projekt.Daten.GetList<VersickerungselementDO>());

@@ -788,27 +788,27 @@ namespace Evdania.Gips
                     SetStandardRegenwasserbehandlung(layer);
                     innerObj.BlockName = "Rigole";
                     break;
-                case ERegenwasserbehandlungTyp.MRS:
+                case ERegenwasserbehandlungTyp.MuldenRigolenSystem:
                     layer = layer + "_MRS";
                     SetStandardRegenwasserbehandlung(layer);
                     innerObj.BlockName = "MuldenRigolenSystem";
                     break;
-                case ERegenwasserbehandlungTyp.VB:
+                case ERegenwasserbehandlungTyp.Versickerungsbecken:
                     layer = layer + "_VB";
                     SetStandardRegenwasserbehandlung(layer);
                     innerObj.BlockName = "Versickerungsbecken";
                     break;
-                case ERegenwasserbehandlungTyp.EINLB:
+                case ERegenwasserbehandlungTyp.Einlaufbauwerk:
                     layer = layer + "_EINLB";
                     SetStandardRegenwasserbehandlung(layer);
                     innerObj.BlockName = "Einleitbegrenzung";
                     break;
-                case ERegenwasserbehandlungTyp.RET:
+                case ERegenwasserbehandlungTyp.Retentionsdach:
                     layer = layer + "_RET";
                     SetStandardRegenwasserbehandlung(layer);
                     innerObj.BlockName = "Retentionsdach";
                     break;
-                case ERegenwasserbehandlungTyp.RWN:
+                case ERegenwasserbehandlungTyp.Regenwassernutzung:
                     layer = layer + "_RWN";
                     SetStandardRegenwasserbehandlung(layer);
                     innerObj.BlockName = "Regenwassernutzung";

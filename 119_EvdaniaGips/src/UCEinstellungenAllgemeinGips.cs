@@ -249,7 +249,7 @@ namespace Evdania.Gips
           foreach (TypEnumWertepaar wp in typEnum.Wertepaar)
           {
             // Only German and English are offered, whatever else ESprache defines.
-            if (wp.Wert != (int)ESprache.SLanguageDeutsch && wp.Wert != (int)ESprache.SLanguageEnglisch)
+            if (wp.Wert != (int)ESprache.Deutsch && wp.Wert != (int)ESprache.Englisch)
             {
               continue;
             }

@@ -483,7 +483,7 @@ namespace Evdania.Gis.Viewer
             reset = info.GeoObject is MapNode;
             break;
 
-          case ESubKategorie.Kanten:
+          case ESubKategorie.Kante:
             reset = info.GeoObject is MapLink;
             break;
         }

@@ -633,7 +633,7 @@ namespace PelraRo
                             chrtRegendaten.SaveImage(stream, ImageFormat.Png, chrtRegendaten.Width, chrtRegendaten.Height);
                             break;
                         case 2:
-                            chrtRegendaten.SaveImage(stream, ImageFormat.Jpeg, chrtRegendaten.Width, chrtRegendaten.Height);
+                            chrtRegendaten.SaveImage(stream, ImageFormat.Jpg, chrtRegendaten.Width, chrtRegendaten.Height);
                             break;
                     }
                 }

@@ -25,7 +25,6 @@ namespace Evdania.Extran.Database.Coloring
     public enum EFehlerEinfaerbung
     {
         Ok = 0,
-        KeinFehler = Ok,
         KeineBedingungDefiniert = 1,
         BedingungFehlerhaft = 2,
     }

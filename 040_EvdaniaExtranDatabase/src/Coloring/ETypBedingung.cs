@@ -10,13 +10,11 @@ namespace Evdania.Extran.Database.Coloring
     {
         /// <summary>Wertebereich Von bis Bis</summary>
         Wertebereich = 0,
-        Intervall = Wertebereich,
         Zahl = Wertebereich,
         ETypBedingung_Range = Wertebereich,
         Normal = Wertebereich,
         /// <summary>Aufzählungswert (Enum)</summary>
         Enum = 1,
-        Enumeration = Enum,
         Auswahl = Enum,
         EnumSQL = Enum,
         /// <summary>Ja/Nein (Bool)</summary>
@@ -25,7 +23,6 @@ namespace Evdania.Extran.Database.Coloring
         Logical = Boolean,
         /// <summary>Text (String60)</summary>
         String = 3,
-        String60 = String,
         Text = String,
         eEnthaelt = String,
         ETypBedingung_String = String,

@@ -252,11 +252,11 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
         {
             switch (flaeche.Flaechentyp)
             {
-                case EFlaechentyp.Dach:
+                case EFlaechentyp.Gebaeudeflaeche:
                     return Flaechenfunktion.Dach;
                 case EFlaechentyp.Verkehr:
                     return Flaechenfunktion.Verkehr;
-                case EFlaechentyp.Gruen:
+                case EFlaechentyp.Gruenflaeche:
                     return Flaechenfunktion.Gruen;
                 case EFlaechentyp.sonstige:
                     return Flaechenfunktion.sonstige;

@@ -120,11 +120,11 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 				{
 					// Under the 2006 norm an info message tells the user the regulator was
 					// exported as a Haltung. The edge data follows unchanged.
-					m_system.Validator.AddErrorMessage(ValidationType.Info, "", "", string.Format(Resources.ExportQReglerAlsHaltung, ent.Name), "EXPORT");
+					m_system.Validator.AddErrorMessage(ValidationType.Information, "", "", string.Format(Resources.ExportQReglerAlsHaltung, ent.Name), "EXPORT");
 				}
 				else if (ent is HReglerDO)
 				{
-					m_system.Validator.AddErrorMessage(ValidationType.Info, "", "", string.Format(Resources.ExportHReglerAlsHaltung, ent.Name), "EXPORT");
+					m_system.Validator.AddErrorMessage(ValidationType.Information, "", "", string.Format(Resources.ExportHReglerAlsHaltung, ent.Name), "EXPORT");
 				}
 			}
 			base.WriteObjectDependendStammDaten(ent);

@@ -32,7 +32,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 
       // For circular profiles the width comes from Geometrie2; otherwise the maximum lift height
       // is used as the width.
-      if (schieber.Profiltyp == EProfiltyp.KREIS)
+      if (schieber.Profiltyp == EProfiltyp.Kreis)
         m_xw.WriteValueWithTag("Schieberbreite", schieber.Geometrie2, 4, 2);
       else
         m_xw.WriteValueWithTag("Schieberbreite", schieber.MaximaleHubhoehe, 4, 2);
@@ -73,7 +73,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 
       m_xw.WriteValueWithTag("SchieberFunktion", 2);
 
-      if (schieber.Profiltyp == EProfiltyp.KREIS)
+      if (schieber.Profiltyp == EProfiltyp.Kreis)
         m_xw.WriteValueWithTag("Schieberbreite", schieber.Geometrie2, 5, 2);
       else
         m_xw.WriteValueWithTag("Schieberbreite", schieber.MaximaleHubhoehe, 5, 2);

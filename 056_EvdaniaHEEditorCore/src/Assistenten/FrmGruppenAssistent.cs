@@ -211,9 +211,9 @@ namespace Evdania.HE_Editor.Core.Assistenten
                 {
                     // The && stops at the first failure, so the groups are built in the order MW,
                     // SW, RW. If MW fails, SW and RW are never created.
-                    bGruppeErstellt = CreateKanalArtGruppe(tb.Text + MW_Ext, EKanalart.Mischwasserkanal, builderVorgabenAddObj) &&
-                                      CreateKanalArtGruppe(tb.Text + SW_Ext, EKanalart.Schmutzwasserkanal, builderVorgabenAddObj) &&
-                                      CreateKanalArtGruppe(tb.Text + RW_Ext, EKanalart.Regenwasserkanal, builderVorgabenAddObj);
+                    bGruppeErstellt = CreateKanalArtGruppe(tb.Text + MW_Ext, EKanalart.Mischwasser, builderVorgabenAddObj) &&
+                                      CreateKanalArtGruppe(tb.Text + SW_Ext, EKanalart.Schmutzwasser, builderVorgabenAddObj) &&
+                                      CreateKanalArtGruppe(tb.Text + RW_Ext, EKanalart.Regenwasser, builderVorgabenAddObj);
                 }
                 else
                 {

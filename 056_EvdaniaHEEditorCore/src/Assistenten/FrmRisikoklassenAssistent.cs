@@ -30,9 +30,9 @@ namespace Evdania.HE_Editor.Core.Assistenten
             btnCreateXml.Visible = false;
             // English International gets an empty language tag; every other language loads the
             // German sources.
-            var language = HelperClassGeneral.GetCurrenLanguage() == ESprache.EnglischInternational
+            var language = HelperClassGeneral.GetCurrenLanguage() == ESprache.Englisch
                                ? ""
-                               : HelperClassBase.Sprache2LanguageTag(ESprache.DeutschDeutschland);
+                               : HelperClassBase.Sprache2LanguageTag(ESprache.Deutsch);
             quellenRisikoklassen = (QuellenRisikoklassen)QuellenRisikoklassen.GetNewInstance(language);
             // Without sources, Init is skipped; the combo and grid stay empty, and AktuelleQuelle
             // cannot be used.

@@ -40,7 +40,7 @@ public static class EinfaerbeBedingung2_Ext
             case ETypBedingung.Boolean:
                 name = name + " " + bedingung.Bool.ToString();
                 break;
-            case ETypBedingung.Intervall:
+            case ETypBedingung.Wertebereich:
                 // For an interval the bounds come from the condition's Von and Bis values,
                 // formatted with the default ToString.
                 name = NamedColoredLayer.SetVonBis(name, bedingung.Von.ToString(), bedingung.Bis.ToString());

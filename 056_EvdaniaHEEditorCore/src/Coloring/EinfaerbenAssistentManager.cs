@@ -156,7 +156,7 @@ internal class EinfaerbenAssistentManager : IEinfaerbenAssistentManager
         this.ShowDialogOk = frmEinfaerbenAssistent.ShowAssistentOk;
         // The dialog itself only opens for interval rules. For other types only the statistics are
         // calculated.
-        if (this.ShowDialogOk && _einfaerbung.TypBedingung == ETypBedingung.Intervall)
+        if (this.ShowDialogOk && _einfaerbung.TypBedingung == ETypBedingung.Wertebereich)
         {
             frmEinfaerbenAssistent.ShowDialog();
         }
@@ -186,7 +186,7 @@ internal class EinfaerbenAssistentManager : IEinfaerbenAssistentManager
 
         switch (_typEinfaerben.GetBedingung())
         {
-            case ETypBedingung.Intervall:
+            case ETypBedingung.Wertebereich:
             {
                 StatistikIntervall(_typEinfaerben);
                 break;

@@ -194,7 +194,7 @@ namespace Evdania.HE_Editor.Core.Coloring
                         }
                     });
                     break;
-                case ESubKategorie.Einzelflaeche:
+                case ESubKategorie.Einzelfl:
                     EditorManager.Manager.Katalog.Netzansicht.Flaechen.ForEach(delegate (TypEinfaerben typEinf) {
                         if ((typEinf.OnlyGips && EditorManager.Manager.IsAcad) || !typEinf.OnlyGips)
                         {
@@ -207,7 +207,7 @@ namespace Evdania.HE_Editor.Core.Coloring
                         }
                     });
                     break;
-                case ESubKategorie.Einzugsflaeche:
+                case ESubKategorie.EinzugsFl:
                     EditorManager.Manager.Katalog.Netzansicht.Einzugsflaechen.ForEach(delegate (TypEinfaerben typEinf) {
                         if ((typEinf.OnlyGips && EditorManager.Manager.IsAcad) || !typEinf.OnlyGips)
                         {

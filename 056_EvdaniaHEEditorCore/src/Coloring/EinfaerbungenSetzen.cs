@@ -55,7 +55,7 @@ namespace Evdania.HE_Editor.Core.Coloring
             // Invalid colourings and those that are not Einfaerbung2DO are ignored without any
             // message.
             EFehlerEinfaerbung err = CheckEinfaerbung(einfaerbung);
-            if (err != EFehlerEinfaerbung.KeinFehler)
+            if (err != EFehlerEinfaerbung.Ok)
                 return;
 
             Einfaerbung2DO einfaerbungExt = einfaerbung as Einfaerbung2DO;
@@ -191,13 +191,13 @@ namespace Evdania.HE_Editor.Core.Coloring
             var list = _extranSystem.GetList(einfaerbungHEE.KlassenName, true);
             switch (einfaerbung.TypBedingung)
             {
-                case ETypBedingung.Intervall:
+                case ETypBedingung.Wertebereich:
                     this.EinfaerbenBestandIntervall(einfaerbung, list);
                     break;
-                case ETypBedingung.Enumeration:
+                case ETypBedingung.Enum:
                     this.EinfaerbenBestandEnum(einfaerbung, list);
                     break;
-                case ETypBedingung.String60:
+                case ETypBedingung.String:
                     this.EinfaerbenBestandString60(einfaerbung, list);
                     break;
                 case ETypBedingung.Boolean:

@@ -156,7 +156,7 @@ namespace Evdania.HE_Editor.Core.FlaechenAutomZuordnen
             }
             if (doFlurstuecke)
             {
-                objectsToDo.AddRange(allObjects.Where(ent => (!nurUnzugeordnete || ent.HaltungRef == null) && ent.Typ == EFlurstueckTyp.Normal));
+                objectsToDo.AddRange(allObjects.Where(ent => (!nurUnzugeordnete || ent.HaltungRef == null) && ent.Typ == EFlurstueckTyp.Befestigungsgrad));
             }
 
             return objectsToDo;

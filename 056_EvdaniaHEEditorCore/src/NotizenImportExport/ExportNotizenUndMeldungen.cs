@@ -135,19 +135,19 @@ namespace Evdania.HE_Editor.Core.NotizenImportExport
             // the listed rows need not match.
             if (_exportFehler && ExSys.Validator.AnzahlFehler > 0)
             {
-                WriteMeldungen(Basestructures.Enums.ValidationType.Fehler);
+                WriteMeldungen(Basestructures.Enums.ValidationType.Error);
                 exported = true;
             }
 
             if (_exportWarnungen && ExSys.Validator.AnzahlWarnungen > 0)
             {
-                WriteMeldungen(Basestructures.Enums.ValidationType.Warnung);
+                WriteMeldungen(Basestructures.Enums.ValidationType.Warning);
                 exported = true;
             }
 
-            if (_exportInformation && ExSys.Validator.ResultList.Any(m => m.Typ == Basestructures.Enums.ValidationType.Info))
+            if (_exportInformation && ExSys.Validator.ResultList.Any(m => m.Typ == Basestructures.Enums.ValidationType.Information))
             {
-                WriteMeldungen(Basestructures.Enums.ValidationType.Info);
+                WriteMeldungen(Basestructures.Enums.ValidationType.Information);
                 exported = true;
             }
 
@@ -377,15 +377,15 @@ namespace Evdania.HE_Editor.Core.NotizenImportExport
             IEnumerable<Business.Framework.ValidateResult> msgs = null;
             switch (meldungsart)
             {
-                case Basestructures.Enums.ValidationType.Fehler:
+                case Basestructures.Enums.ValidationType.Error:
                     msgSheet.Name = Properties.Resources.Fehler;
-                    msgs = ExSys.Validator.ResultList.Where(m => m.Typ == Basestructures.Enums.ValidationType.Fehler || m.Typ == Basestructures.Enums.ValidationType.Exception);
+                    msgs = ExSys.Validator.ResultList.Where(m => m.Typ == Basestructures.Enums.ValidationType.Error || m.Typ == Basestructures.Enums.ValidationType.Fatal);
                     break;
-                case Basestructures.Enums.ValidationType.Info:
+                case Basestructures.Enums.ValidationType.Information:
                     msgSheet.Name = Properties.Resources.Information;
                     msgs = ExSys.Validator.ResultList.Where(m => m.Typ == meldungsart);
                     break;
-                case Basestructures.Enums.ValidationType.Warnung:
+                case Basestructures.Enums.ValidationType.Warning:
                     msgSheet.Name = Properties.Resources.Warnung;
                     msgs = ExSys.Validator.ResultList.Where(m => m.Typ == meldungsart);
                     break;

@@ -12,17 +12,17 @@ namespace Evdania.Basestructures.Enums
         Error = 0x0002,
         Fatal = 0x0003,
 
-        Info = Information, INFO = Information, Hint = Information, Hinweis = Information, Status = Information,
+        INFO = Information, Hint = Information, Hinweis = Information, Status = Information,
         Result = Information, None = Information, empty = Information, Null = Information, Standard = Information,
         eAllgemein = Information, IsValid = Information,
 
-        Warnung = Warning, WARNING = Warning, WARNUNG = Warning, warning = Warning, eWARNUNG = Warning,
-        W_Invalid = Warning, ExtranWarnung = Warning, CriticalWarning = Warning, Error_Warning = Warning,
+        WARNING = Warning, WARNUNG = Warning, warning = Warning, eWARNUNG = Warning,
+        W_Invalid = Warning, ExtranWarnung = Warning, CriticalWarning = Warning,
         Plausibility = Warning, Plausibilität = Warning, Plausiblilisierung = Warning, eOPTIONAL = Warning,
         OptionalCorrectable = Warning, Efficiency = Warning, Budgetproof = Warning, Rework = Warning,
         QualityAssurance = Warning,
 
-        Fehler = Error, ERROR = Error, error = Error, eERROR = Error, E_Invalid = Error, errClass = Error,
+        ERROR = Error, error = Error, eERROR = Error, E_Invalid = Error, errClass = Error,
         ExtranFehler = Error, ObjectError = Error, ExpressionError = Error, eWichtig = Error,
         Always = Error, Basestructur = Error, BusinessRule = Error, Change = Error, Child = Error, Chk = Error,
         ClassCondition = Error, ClassConsistency = Error, ClassValidation = Error, Classvalidator = Error,
@@ -37,7 +37,7 @@ namespace Evdania.Basestructures.Enums
 
         Kritical = Fatal, Critical = Fatal, CRITICAL = Fatal, Kritisch = Fatal, KritischerFehler = Fatal,
         CriticalError = Fatal, FehlerFatal = Fatal, Systemfehler = Fatal, Abbruch = Fatal,
-        FehlerSimulationsabbruch = Fatal, Exception = Fatal, exception = Fatal, Ausnahme = Fatal,
+        FehlerSimulationsabbruch = Fatal, exception = Fatal, Ausnahme = Fatal,
         MessageException = Fatal, A_Invalid = Fatal
     }
 }

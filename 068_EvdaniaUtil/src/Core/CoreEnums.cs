@@ -12,7 +12,6 @@ namespace Evdania.Util.Core.Enums
         Kosim = 4,
         KostraDWD = 5,
         LavalVermessung = 6,
-        GIPS = Gips,
         EditorIncl3DViewer = 7,
         ViewerProduktEvdaNia = 8
     }

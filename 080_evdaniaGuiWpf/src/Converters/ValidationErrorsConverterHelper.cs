@@ -67,7 +67,7 @@ namespace evdania.Gui.Wpf.Converters
       // Fehler.
       if (GetContent(message) is not ValidateResult validateResult)
       {
-        return ValidationType.Fehler;
+        return ValidationType.Error;
       }
 
       return validateResult.Typ;

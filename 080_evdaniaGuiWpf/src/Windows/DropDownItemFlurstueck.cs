@@ -47,7 +47,7 @@ namespace evdania.Gui.Wpf.Windows
             FlurstueckDO flurstueckDO = obj as FlurstueckDO;
             // Entries are told apart by comparing their display names with the resource strings,
             // so renaming an entry or changing a resource changes this check.
-            if (Name == Resources.FlurstueckBefestigungsgrad && flurstueckDO.Typ == EFlurstueckTyp.Normal)
+            if (Name == Resources.FlurstueckBefestigungsgrad && flurstueckDO.Typ == EFlurstueckTyp.Befestigungsgrad)
             {
                 ok = false;
             }

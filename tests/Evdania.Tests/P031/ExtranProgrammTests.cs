@@ -115,7 +115,7 @@ namespace Evdania.Tests.P031
                 regen.AktualisiereGrenzen();
                 LangzeitParametersatzDO lz = system.CreateEntity<LangzeitParametersatzDO>();
                 lz.Name = "LZ1";
-                lz.Art = ELangzeitArt.Serie;
+                lz.Art = ELangzeitArt.HESerie;
                 lz.ArtEreignisauswahl = EArtEreignisauswahl.Regenreihe;
                 lz.Extran = "P1";
                 lz.Hystem = "HY1";

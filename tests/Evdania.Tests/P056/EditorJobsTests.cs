@@ -58,8 +58,8 @@ namespace Evdania.Tests.P056
             ValidateResult referenz = Assert.Single(meldungen, m => m.PropertyName == "SchachtUnten");
             Assert.Equal("H2", referenz.Objektname);
             Assert.Equal(ValidationType.Error, referenz.Typ);
-            Assert.Contains(meldungen, m => m.Message.StartsWith("Ein Teilnetz mit") && m.Message.EndsWith("hat keinen Auslass.") && m.Typ == ValidationType.Fehler);
-            Assert.Contains(meldungen, m => m.Message == "Das Netz hat keinen Auslass." && m.Typ == ValidationType.Warnung);
+            Assert.Contains(meldungen, m => m.Message.StartsWith("Ein Teilnetz mit") && m.Message.EndsWith("hat keinen Auslass.") && m.Typ == ValidationType.Error);
+            Assert.Contains(meldungen, m => m.Message == "Das Netz hat keinen Auslass." && m.Typ == ValidationType.Warning);
         }
 
         /// <summary>

@@ -81,7 +81,7 @@ namespace Evdania.Tests.P090
             UnlicensedProgram();
             try
             {
-                new SupportMail().Start(address, E_Produkt.GIPS, "GIPS", "8.1");
+                new SupportMail().Start(address, E_Produkt.Gips, "GIPS", "8.1");
 
                 // The mail program (046) opens its form: its command line is read, then it is ended.
                 Process mail = null;
@@ -104,7 +104,7 @@ namespace Evdania.Tests.P090
                 Assert.NotNull(mail);
                 mail.Kill();
 
-                Assert.Equal(new[] { address, "GIPS", "8.1", ((int)E_Produkt.GIPS).ToString(), "", "", "de" }, args.Take(7).ToArray());
+                Assert.Equal(new[] { address, "GIPS", "8.1", ((int)E_Produkt.Gips).ToString(), "", "", "de" }, args.Take(7).ToArray());
                 Assert.Single(args.Skip(7));
                 Assert.EndsWith("HE-Viewer.log", args[7]);
             }

@@ -28,7 +28,7 @@ namespace Evdania.HE_Editor.Core.Assistenten.Grobnetz
             Name = strFile;
             using (Evdania.IO.CSVReaderMitException rdr = new Evdania.IO.CSVReaderMitException(strFile, Encoding.Default))
             {
-                rdr.Separator = Evdania.IO.BaseCSVReader.SeparatorType.Tabulator;
+                rdr.Separator = Evdania.IO.BaseCSVReader.SeparatorType.Tab;
                 m_listLogItems = new List<LogItem>();
                 // The first line is the header row and is skipped before the loop starts.
                 rdr.NextLine();

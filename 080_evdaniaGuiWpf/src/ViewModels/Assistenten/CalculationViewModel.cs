@@ -944,11 +944,11 @@ public partial class CalculationViewModel
         {
             // Alle Einzugsgebiete in der Liste der gewählten Bauwerke angeschlossenen Einzueinleiter, die zur Schmutzwasserkanalisation gehören
             var einzeleinleiter =
-                GetAngeschlosseneElemente<EinzeleinleiterDO>(e => e.RohrRef.Kanalart == EKanalart.SW);
+                GetAngeschlosseneElemente<EinzeleinleiterDO>(e => e.RohrRef.Kanalart == EKanalart.Schmutzwasser);
 
             // Alle Haltungen der im Voraus berechneten Einzugsgebiete (teilungsgebiete und Summe Zuflussmodell), die zur Schmutzwasserkanalisation gehören
             var haltungen = GetAngeschlosseneElemente<RohrDO>(h => h.TeileinzugsgebietRef != null &&
-                                                            h.Kanalart == EKanalart.SW);
+                                                            h.Kanalart == EKanalart.Schmutzwasser);
 
             // Berechnung des maximale Wert der Trockenwetterabflussmenge über alle Zeitintervalle
             var regenabflussTrenngebiete = CalculateTrockenwetterabflussMax(einzeleinleiter, haltungen);

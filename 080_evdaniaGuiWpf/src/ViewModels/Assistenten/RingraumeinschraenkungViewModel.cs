@@ -130,7 +130,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                 case EProfiltyp.Hufeisen:
                 case EProfiltyp.Tosprofil:
                 case EProfiltyp.Trapez:
-                case EProfiltyp.U_Profil:
+                case EProfiltyp.USprofil:
                 case EProfiltyp.Parabel:
                 case EProfiltyp.GeschlosseneTrapezprofil:
                 case EProfiltyp.Stufenprofil:

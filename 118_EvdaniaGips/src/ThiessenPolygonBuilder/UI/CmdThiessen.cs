@@ -409,15 +409,15 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
         // Haltungen prüfen, ob sie eine gewünschte Kanalart haben (kann auch abwählbar sein)
         if (settings.FilterDoSW)
         {
-          erg3.UnionWith(rohre.Where(h => h.Kanalart.Equals(EKanalart.Schmutz)));
+          erg3.UnionWith(rohre.Where(h => h.Kanalart.Equals(EKanalart.Schmutzwasser)));
         }
         if (settings.FilterDoMW)
         {
-          erg3.UnionWith(rohre.Where(h => h.Kanalart.Equals(EKanalart.Misch)));
+          erg3.UnionWith(rohre.Where(h => h.Kanalart.Equals(EKanalart.Mischwasser)));
         }
         if (settings.FilterDoRW)
         {
-          erg3.UnionWith(rohre.Where(h => h.Kanalart.Equals(EKanalart.Regen)));
+          erg3.UnionWith(rohre.Where(h => h.Kanalart.Equals(EKanalart.Regenwasser)));
         }
       }
       else

@@ -55,10 +55,6 @@ namespace C1.Win.Chart
 		/// </summary>
 		Svg,
 		/// <summary>
-		/// JPG format (the name the viewer uses).
-		/// </summary>
-		Jpeg = Jpg,
-		/// <summary>
 		/// Enhanced metafile; the stand-in saves it as PNG.
 		/// </summary>
 		Emf

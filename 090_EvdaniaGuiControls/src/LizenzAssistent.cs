@@ -80,13 +80,22 @@ namespace Evdania.Gui.Controls
         }
 
         /// <summary>
-        /// Plain stand-in (written for the build; HE-Editor's Main calls it before the licence check): the program's
-        /// temporary licences would be copied here, but where they come from is not plain from the caller or the licence
-        /// parts, so it copies none. The licence check itself (LizenzManager) is untouched: without a licence the
-        /// program runs in demo mode.
+        /// Copies the temporary (demo) licence shipped beside the program into the program's licence folder
+        /// (CommonApplicationData\company\program\Major.Minor, where LizenzManager looks), unless one is there.
+        /// Without a shipped file nothing is copied; a failed copy throws (the caller shows it and ends).
         /// </summary>
         public static void CopyTemp(string programm, string lizenzDateiname)
         {
+            string quelle = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, lizenzDateiname);
+            if (!System.IO.File.Exists(quelle))
+                return;
+            Version version = System.Reflection.Assembly.GetEntryAssembly().GetName().Version;
+            string ordner = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\" + System.Windows.Forms.Application.CompanyName + @"\" + programm + @"\" + version.Major + "." + version.Minor;
+            string ziel = System.IO.Path.Combine(ordner, lizenzDateiname);
+            if (System.IO.File.Exists(ziel))
+                return;
+            System.IO.Directory.CreateDirectory(ordner);
+            System.IO.File.Copy(quelle, ziel, false);
         }
 
         /// <summary>

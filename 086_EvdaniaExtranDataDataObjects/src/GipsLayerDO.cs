@@ -47,6 +47,26 @@ namespace Evdania.Extran.Data.DataObjects
         {
         }
 
+        /// <summary>
+        /// A layer of the system with its drawing properties (a line type of null keeps "Continuous"); the caller adds it
+        /// to the system.
+        /// </summary>
+        public GipsLayerDO(EvdaniaSystem system, string name, short colorIndex, bool createOnDemand, string lineType, short transparency, bool onOff)
+            : this()
+        {
+            EvdaniaSystem = system;
+            m_Name = name;
+            m_ColorIndex = colorIndex;
+            m_CreateOnDemand = createOnDemand;
+            if (!string.IsNullOrEmpty(lineType))
+                m_LineType = lineType;
+            m_Transparency = transparency;
+            m_OnOff = onOff;
+        }
+
+        /// <summary>The layer's name before the current edit (the drawing's layer is renamed from it).</summary>
+        public string NameOld => m_NameOld;
+
         public override int GetHelpId()
         {
             return 0;

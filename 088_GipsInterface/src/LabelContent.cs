@@ -14,6 +14,12 @@ namespace Gips.Interface
             Content = content;
         }
 
+        public LabelContent(string content, string prefix)
+        {
+            Content = content;
+            Prefix = prefix;
+        }
+
         public LabelContent(string content, string prefix, string postfix, bool zu)
         {
             Content = content;

@@ -259,7 +259,7 @@ namespace Evdania.Gips
             }
 
             // ggf. mehrfach vorhandene Einzugsflächen abfragen:
-            if (MultiPolygonUsage.FlaechenGeometrienSplitNecessary(_projekt.Daten, einzugsflaechen, true))
+            if (MultiPolygonUsage.FlaechenGeometrienSplitNecessary<GipsEinzugsflaecheDO>(_projekt.Daten, einzugsflaechen, true))
             {
                 MessageBox.Show(Resources.MeldungMultipartFlaechenKoennenNichtBearbeitetWerden);
                 return false;

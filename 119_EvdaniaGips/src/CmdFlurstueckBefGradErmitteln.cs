@@ -12,6 +12,7 @@ using Resources = Evdania.Gips.Properties.Resources;
 using MessageBox = System.Windows.MessageBox;
 using static Evdania.Gui.Controls.EvdaniaHelp;
 using System.Windows;
+using RelayCommand = Evdania.Gips.UI.ViewModels.RelayCommand;
 
 namespace Evdania.Gips;
 

@@ -17,7 +17,7 @@ namespace Evdania.Gips
         public List<EvdaniaObjektDO> ListUpdateEntities { get; private set; }
         private int _flaechenCount = 1;
 
-        public CmdMergeSplitHaltung(ExtranSystem extranSystem,ISelection selektion, INetzUpdate netzUpdate)
+        public CmdMergeSplitHaltung(ExtranSystem extranSystem,ISelection selektion, INetzUpdate netzUpdate = null)
         {
             _extranSystem = extranSystem;
             _selektion = selektion;

@@ -88,7 +88,7 @@ namespace Evdania.Gips
         public CopyGeometryBetweenDatabasesHandlerForGipsEinzugsflaeche(GipsProject projekt, string databasename) : base(projekt, databasename)
         {
             // Makes sure every project layer exists in the AutoCAD database before copying begins.
-            projekt.Daten.GetList<GipsLayerDO>().ForEach(ent => Acad.Layer.CreateIfNotExists(_project.Netz.AcadDatabase,ent));
+            projekt.Daten.GetList<GipsLayerDO>().ForEach(ent => Evdania.Acad.Layer.CreateIfNotExists(_project.Netz.AcadDatabase,ent, false));
         }
 
         public bool HandleInvalidObjectId(IGipsObjectExt flaeche)

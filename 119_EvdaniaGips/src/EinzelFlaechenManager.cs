@@ -458,7 +458,7 @@ namespace Evdania.Gips
 
             // The entity update runs even when the size was not changed, so the geometry from
             // SetMPolygon is still passed on.
-            projekt.Netz.UpdateEntity(flaeche, autoLayerChange:true, autoHandleChange:true);
+            projekt.Netz.UpdateEntity(flaeche);
             return true;
 
         }

@@ -29,6 +29,7 @@ using Evdania.Basestructures;
 using Autodesk.AutoCAD.EditorInput;
 using Evdania.Gips.Properties;
 using Evdania.Gips.Coloring;
+using GridSetterFactory = Evdania.Gips.Coloring.GridSetterFactory;
 using Evdania.ISYLtg;
 using Evdania.ProgramManagement;
 using System.IO;
@@ -576,7 +577,7 @@ namespace Evdania.Gips
 
         public void ShowLizenzassistent()
         {
-            LizenzManager.Instance.StartAssistent(new LizenzAssistentImplementation(), null);
+            LizenzManager.Instance.StartAssistent(new LizenzAssistentImplementation(), (string[])null);
             ExitLizenzassistent(null, new EventArgs());
         }
 
@@ -657,7 +658,7 @@ namespace Evdania.Gips
                 TimerQAT.Start();
 
                 // Better BRX help viewer support (a lot of little windows)
-                if (Versions.IsBRX && Versions.GetBcVersion() >= BricsCAD_API_Version.V19)
+                if (Versions.IsBRX && Versions.GetBcVersion() >= EBcVersion.V21)
                 {
                     EvdaniaHelp.CallExecutable = true;
                     EvdaniaHelp.HelpStarterTitle = "GIPS Helpfile Viewer for BricsCAD";
@@ -2990,8 +2991,8 @@ namespace Evdania.Gips
             FrmHFVerschneidung formStatistikHaltungsflachenverschneidung = new FrmHFVerschneidung(projekt);
             if (formStatistikHaltungsflachenverschneidung.ShowDialog() != DialogResult.OK) return;
 
-            double defaultParameterBefestigt = formStatistikHaltungsflachenverschneidung.BefestigterParameter;
-            double defaultParameterUnbefestigt = formStatistikHaltungsflachenverschneidung.UnbefestigterParameter;
+            AbflussParameterDO defaultParameterBefestigt = formStatistikHaltungsflachenverschneidung.BefestigterParameter;
+            AbflussParameterDO defaultParameterUnbefestigt = formStatistikHaltungsflachenverschneidung.UnbefestigterParameter;
 
             CmdEFVerschneidung cmdEFVerschneidung =
                 new CmdEFVerschneidung(projekt,
@@ -3081,8 +3082,8 @@ namespace Evdania.Gips
             FrmLayerBefestigungsgrad hfVerschneidungLayerConfigForm = new FrmLayerBefestigungsgrad(projekt);
             if (hfVerschneidungLayerConfigForm.ShowDialog() != DialogResult.OK) return;
 
-            double defaultParameterBefestigt = hfVerschneidungLayerConfigForm.BefestigterParameter;
-            double defaultParameterUnbefestigt = hfVerschneidungLayerConfigForm.UnbefestigterParameter;
+            AbflussParameterDO defaultParameterBefestigt = hfVerschneidungLayerConfigForm.BefestigterParameter;
+            AbflussParameterDO defaultParameterUnbefestigt = hfVerschneidungLayerConfigForm.UnbefestigterParameter;
 
             CmdEFVerschneidung cmdEFVerschneidung =
                 new CmdEFVerschneidung(projekt,
@@ -3932,7 +3933,7 @@ namespace Evdania.Gips
             if (e.FeatureSet == null || e.FeatureSet.NumRows() == 0)
                 return;
 
-            EditorManager.Manager.DoGisDatenuebernahme(EditorManager.Manager.ExtranSystem, EditorManager.Manager.Icon, e.FeatureSet);
+            EditorManager.Manager.DoGisDatenuebernahme(EditorManager.Manager.ExtranSystem as ExtranSystem, EditorManager.Manager.Icon, e.FeatureSet, string.Empty);
         }
         #endregion
         #region IGipsNetzansichtOwner Members
@@ -3963,7 +3964,7 @@ namespace Evdania.Gips
         public void ImportFlurstueck()
         {
             if (!CheckProjectExists()) return;
-            EditorManager.Manager.DoGisDatenuebernahme(EditorManager.Manager.ExtranSystem, EditorManager.Manager.Icon, null, "", typeof(FlurstueckDO));
+            EditorManager.Manager.DoGisDatenuebernahme(EditorManager.Manager.ExtranSystem as ExtranSystem, EditorManager.Manager.Icon, null, "", typeof(FlurstueckDO));
         }
         #endregion
         #endregion

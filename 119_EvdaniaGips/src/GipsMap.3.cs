@@ -27,7 +27,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
 {
     #region INetzansichtSelektion Mitglieder
 
-    private bool UpdateMapElement(EvdaniaObjektDO objekt, string propertyName)
+    private bool UpdateMapElement(EvdaniaObjektDO objekt, string propertyName = "")
     {
         // Objekte von einem bestimmten Typ auf der Karte mit den übergebenen Daten updaten.
         bool result = false;

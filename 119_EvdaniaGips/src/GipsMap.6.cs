@@ -225,7 +225,7 @@ namespace Evdania.Gips
                             {
                                 if (!String.IsNullOrWhiteSpace((ent as GipsLayerDO).Name))
                                 {
-                                    Evdania.Acad.Layer.CreateIfNotExists(this.AcadDatabase, ent as GipsLayerDO);
+                                    Evdania.Acad.Layer.CreateIfNotExists(this.AcadDatabase, ent as GipsLayerDO, false);
                                 }
                             }
                         }
@@ -233,7 +233,7 @@ namespace Evdania.Gips
                         {
                             if (!String.IsNullOrWhiteSpace((ent as GipsLayerDO).Name))
                             {
-                                Evdania.Acad.Layer.CreateIfNotExists(this.AcadDatabase, ent as GipsLayerDO);
+                                Evdania.Acad.Layer.CreateIfNotExists(this.AcadDatabase, ent as GipsLayerDO, false);
                             }
                         }
                     }
@@ -596,7 +596,7 @@ namespace Evdania.Gips
                             {
                                 if (!String.IsNullOrWhiteSpace((ent as GipsLayerDO).Name))
                                 {
-                                    Evdania.Acad.Layer.CreateIfNotExists(this.AcadDatabase, ent as GipsLayerDO, (ent as GipsLayerDO).NameOld);
+                                    Evdania.Acad.Layer.CreateIfNotExists(this.AcadDatabase, ent as GipsLayerDO, true, (ent as GipsLayerDO).NameOld);
                                 }
                             }
                         }
@@ -604,7 +604,7 @@ namespace Evdania.Gips
                         {
                             if (!String.IsNullOrWhiteSpace((ent as GipsLayerDO).Name))
                             {
-                                Evdania.Acad.Layer.CreateIfNotExists(this.AcadDatabase, ent as GipsLayerDO, (ent as GipsLayerDO).NameOld);
+                                Evdania.Acad.Layer.CreateIfNotExists(this.AcadDatabase, ent as GipsLayerDO, true, (ent as GipsLayerDO).NameOld);
                             }
                         }
 

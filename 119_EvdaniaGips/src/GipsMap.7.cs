@@ -134,7 +134,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
 		}
 	}
 
-	public void UpdateEntity(EvdaniaObjektDO entity, bool dependants, bool redrawEntities) {
+	public void UpdateEntity(EvdaniaObjektDO entity, bool dependants = true, bool redrawEntities = true) {
 		// Dependents are updated only if the update of the entity itself succeeded. They are
 		// updated without expanding their own dependents.
 		if (UpdateEntity(entity, redrawEntities)) {
@@ -170,7 +170,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
 	/// </summary>
 	/// <param name="listEntities">Liste der zu aktualisierenden Entities</param>
 	/// <returns>Returns true wenn aktualisiert</returns>
-	public bool UpdateEntities(List<EvdaniaObjektDO> listEntities, bool redrawEntities) {
+	public bool UpdateEntities(List<EvdaniaObjektDO> listEntities, bool redrawEntities = true) {
 		return UpdateEntities(listEntities, false, redrawEntities);
 	}
 
@@ -608,10 +608,10 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
 			// current lock of the caller is reused.
 			if (document.LockMode() == DocumentLockMode.NotLocked) {
 				using (document.LockDocument()) {
-					Evdania.Acad.Layer.CreateIfNotExists(AcadDatabase, layer);
+					Evdania.Acad.Layer.CreateIfNotExists(AcadDatabase, layer, false);
 				}
 			} else {
-				Evdania.Acad.Layer.CreateIfNotExists(AcadDatabase, layer);
+				Evdania.Acad.Layer.CreateIfNotExists(AcadDatabase, layer, false);
 			}
 		}
 	}

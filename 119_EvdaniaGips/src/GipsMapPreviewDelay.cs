@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Evdania.ProgramManagement;
 using Evdania.Gips.AssemblyResolution;
+using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Evdania.Gips
 {

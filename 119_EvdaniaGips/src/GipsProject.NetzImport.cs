@@ -17,6 +17,7 @@ using Evdania.Gis.Base.Geom;
 using Evdania.Extran.Data.DataObjects.Flaeche;
 using Evdania.Basestructures.Geometries;
 using Gips.Interface;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 
 namespace Evdania.Gips
 {

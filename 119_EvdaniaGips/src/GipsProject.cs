@@ -425,7 +425,7 @@ namespace Evdania.Gips
                     if (rohrcount > GipsManager.ElementsForUpdate) // Unterschwelle
                         all = true; // einfachheitshalber neu zeichnen
                     else
-                        Netz.UpdateEntities(redrawnElements, skipDependents: true);
+                        Netz.UpdateEntities(redrawnElements, false, true);
 
                 }
                 if (all)
@@ -476,7 +476,7 @@ namespace Evdania.Gips
                 // ausbügeln, was der BricsCad an Einstellungen vornimmt
                 if (Versions.IsBRX)
                 {
-                    if (Versions.GetBcVersion() >= BcVersion.BC16)
+                    if (Versions.GetBcVersion() >= EBcVersion.V21)
                     {
                         Application.SetSystemVariable("NAVVCUBEDISPLAY", 0);
                     }
@@ -1174,7 +1174,7 @@ namespace Evdania.Gips
 
                 if (Versions.IsBRX)
                 {
-                    if (Versions.GetBcVersion() >= BcVersion.BC16)
+                    if (Versions.GetBcVersion() >= EBcVersion.V21)
                     {
                         Application.SetSystemVariable("NAVVCUBEDISPLAY", 0);
                     }
@@ -3242,7 +3242,7 @@ namespace Evdania.Gips
             }
         }
 
-        public List<EvdaniaObjektDO> GetDependentObjects(EvdaniaObjektDO entity, string property)
+        public List<EvdaniaObjektDO> GetDependentObjects(EvdaniaObjektDO entity, string property = "")
         {
             List<EvdaniaObjektDO> list = new List<EvdaniaObjektDO>();
             if (entity is KnotenDO)

@@ -277,7 +277,7 @@ namespace Evdania.Gips
                     if (!oid.IsNull && oid.IsValid && !oid.IsErased)
                     {
                         // If the in-place update reports false, the element is built anew.
-                        if (!UpdateMapElement(ent, nameof(HaltungDO.Kanalart)))
+                        if (!UpdateMapElement(ent, nameof(RohrDO.Kanalart)))
                         {
                             CreateNewMapElement(ent, false);
                         }

@@ -9,6 +9,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.Properties;
 using Evdania.IO;
 using Gips.Interface;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 
 namespace Evdania.Gips
 {

@@ -1249,6 +1249,14 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
     }
 
     /// <summary>
+    /// The point's symbol (circle, block marking, outline) takes the custom colour as its main object.
+    /// </summary>
+    private void SetColor(Entity writableEntity)
+    {
+        SetColor(writableEntity, EGipsColoringPart.Hauptobjekt);
+    }
+
+    /// <summary>
     /// Runs in its own transaction after the creating transaction has committed, because it reads
     /// the committed label and the main entity by id. The leader is stored as extra slot 0 (Zeiger)
     /// and the main entity's xdata is written again so that it records the new id.

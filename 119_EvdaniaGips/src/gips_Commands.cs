@@ -19,6 +19,7 @@ using Evdania.Dwg;
 using System.Linq;
 using Evdania.Gips.Core.Interface;
 using Gips.Interface;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 using Evdania.IO.Logger;
 using Evdania.Dwg.Model.Wrapper;
 using Evdania.Dwg.Drawing.Base.MenuLayer;

@@ -373,7 +373,8 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         public static SelectionSet FromObjectIds(ObjectId[] ids) => new SelectionSet((ObjectId[])ids.Clone());
         public SelectedObject this[int index] => new SelectedObject(ids[index]);
-        public IEnumerator GetEnumerator() => ids.Select(id => new SelectedObject(id)).GetEnumerator();
+        public IEnumerator<SelectedObject> GetEnumerator() => ids.Select(id => new SelectedObject(id)).GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         public void Dispose() { }
     }
 

@@ -41,7 +41,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override int GetHashCode() => Value.GetHashCode();
     }
 
-    public class ObjectIdCollection : List<ObjectId> { }
+    public class ObjectIdCollection : List<ObjectId>
+    {
+        public ObjectIdCollection() { }
+        public ObjectIdCollection(ObjectId[] ids) : base(ids) { }
+    }
 
     public class DBObjectCollection : List<DBObject>
     {

@@ -163,6 +163,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public void AppendLoop(HatchLoopTypes loopType, ObjectIdCollection dbObjIds) { loops.Add((loopType, dbObjIds)); }
 
+        private readonly Dictionary<int, Point2dCollection> vertexLoops = new Dictionary<int, Point2dCollection>();
+
+        /// <summary>A loop given by its vertices, taken as an outer boundary (the stand-in takes the segments straight: bulges
+        /// other than 0 are not drawn as arcs).</summary>
+        public void AppendLoop(HatchLoopTypes loopType, Point2dCollection vertices, DoubleCollection bulges)
+        {
+            vertexLoops[loops.Count] = new Point2dCollection(vertices.ToArray());
+            loops.Add((loopType, new ObjectIdCollection()));
+        }
+
         public HatchLoopTypes LoopTypeAt(int index) => loops[index].type;
 
         public ObjectIdCollection GetAssociatedObjectIdsAt(int index) => loops[index].ids;
@@ -175,12 +185,22 @@ namespace Autodesk.AutoCAD.DatabaseServices
             IsEvaluated = true;
         }
 
-        /// <summary>The enclosed area: the external loops' closed curves less the others'.</summary>
+        /// <summary>The enclosed area: the external loops' closed curves less the others', plus the vertex loops.</summary>
         public double Area
         {
             get
             {
                 double area = 0;
+                foreach (var vl in vertexLoops)
+                {
+                    double a = 0;
+                    for (int i = 0; i < vl.Value.Count; i++)
+                    {
+                        Point2d p = vl.Value[i], q = vl.Value[(i + 1) % vl.Value.Count];
+                        a += p.X * q.Y - q.X * p.Y;
+                    }
+                    area += Math.Abs(a) / 2;
+                }
                 foreach (var loop in loops)
                     foreach (ObjectId id in loop.ids)
                         if (id.Database != null && id.Database.Contains(id) && id.Database.Get(id) is Curve c)

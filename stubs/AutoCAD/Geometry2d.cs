@@ -14,6 +14,12 @@ namespace Autodesk.AutoCAD.Geometry
         public Point2dCollection(Point2d[] points) : base(points) { }
     }
 
+    public class DoubleCollection : List<double>
+    {
+        public DoubleCollection() { }
+        public DoubleCollection(double[] values) : base(values) { }
+    }
+
     public class IntegerCollection : List<int>
     {
         public IntegerCollection() { }
@@ -244,6 +250,8 @@ namespace Autodesk.AutoCAD.Geometry
         public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 397) ^ (Z.GetHashCode() * 7919);
         public Point3d MultiplyBy(double f) => new Point3d(X * f, Y * f, Z * f);
         public Point3d Add(Vector3d v) => this + v;
+        /// <summary>The coordinate of the index: 0 X, 1 Y, 2 Z.</summary>
+        public double this[int index] => index == 0 ? X : index == 1 ? Y : index == 2 ? Z : throw new System.ArgumentOutOfRangeException(nameof(index));
     }
 
     public partial struct Vector2d

@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Autodesk.AutoCAD.ApplicationServices;
 using Gips.Interface;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Evdania.Gips.Einzugsflaechen

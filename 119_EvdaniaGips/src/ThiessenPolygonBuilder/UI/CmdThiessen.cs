@@ -348,7 +348,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
 
             // The drawing layer is created from the project layer whether that was found or just
             // added.
-            Layer.CreateIfNotExists(_projekt.Netz.AcadDatabase, layerDo);
+            Layer.CreateIfNotExists(_projekt.Netz.AcadDatabase, layerDo, false);
         }
 
 

@@ -63,7 +63,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
             // checkAlle_CheckedChanged repeats the same fill-then-filter order.
             if (!checkAlle.Checked)
             {
-                GipsLayerComboBox.OnlyGipsLayer(layerComboBox1,projekt);
+                GipsLayerComboBox.OnlyGipsLayer(layerComboBox1,projekt, null);
             }
 
             Text = EinzugsflaechenManager.GetDisplayText(typ) + " - " + Text;
@@ -425,7 +425,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
             layerComboBox1.FillComboBox(_projekt.Netz.GetDocument());
             if (!checkAlle.Checked)
             {
-                GipsLayerComboBox.OnlyGipsLayer(layerComboBox1, _projekt);
+                GipsLayerComboBox.OnlyGipsLayer(layerComboBox1, _projekt, null);
             }
         }
 

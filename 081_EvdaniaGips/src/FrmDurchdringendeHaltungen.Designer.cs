@@ -1,4 +1,7 @@
 using Evdania.Gui.Controls;
+using System.Drawing;
+using System.Windows.Forms;
+using Evdania.Gips.LangzeitThemenplan.controls;
 
 namespace Evdania.Gips;
 

@@ -1,6 +1,10 @@
 #nullable disable
 using System.Diagnostics.CodeAnalysis;
 using Evdania.Gui.Controls;
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Evdania.Gips.LangzeitThemenplan.controls;
 
 namespace Evdania.Gips;
 

@@ -2,6 +2,10 @@
 using System.Text.RegularExpressions;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 
 namespace Evdania.Gips;
 

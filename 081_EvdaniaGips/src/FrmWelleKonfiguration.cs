@@ -1,6 +1,7 @@
 using Evdania.Gui.Controls;
 using System;
 using System.Windows.Forms;
+using Evdania.Gips.LangzeitThemenplan.controls;
 
 namespace Evdania.Gips
 {

@@ -214,6 +214,21 @@ namespace Evdania.Extran.Data.DataObjects
         }
         #endregion
 
+        /// <summary>
+        /// Ob sich die Lage einer Beschriftung dieser Konfiguration geändert hat (die Merker ihrer Beschriftungen);
+        /// gesetzt gilt er für alle ihre Beschriftungen.
+        /// </summary>
+        [Browsable(false)]
+        public bool LabelPositionChanged
+        {
+            get { return ListLabelConfigurationDO.Any(label => label.LabelPositionChanged); }
+            set
+            {
+                foreach (GipsLabelConfigurationDO label in ListLabelConfigurationDO)
+                    label.LabelPositionChanged = value;
+            }
+        }
+
         #region methods
         /// <summary>
         /// Liest die Beschriftungen neu ein, die über ihre ObjektkonfigurationId auf diese
@@ -223,6 +238,21 @@ namespace Evdania.Extran.Data.DataObjects
         {
             m_ListLabelConfiguration = new List<IGipsLabelConfiguration>(
                 ListLabelConfigurationDO.OrderBy(label => label.Nr ?? short.MaxValue));
+        }
+
+        /// <summary>
+        /// Löscht die Beschriftungen dieser Konfiguration, die keinen Inhalt haben (keinen Inhaltssatz oder einen leeren).
+        /// </summary>
+        public void DeleteLabelsWithoutContent()
+        {
+            if (EvdaniaSystem == null)
+                return;
+            foreach (GipsLabelConfigurationDO label in ListLabelConfigurationDO.ToList())
+            {
+                if (label.ContentRef == null || label.ContentRef.IsEmpty())
+                    EvdaniaSystem.Delete(label);
+            }
+            SetListLabelConfiguration();
         }
 
         /// <summary>

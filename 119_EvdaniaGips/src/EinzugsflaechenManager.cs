@@ -583,7 +583,7 @@ namespace Evdania.Gips
             {
                 // Read errors are logged and treated as not matching, so one damaged object does
                 // not stop a selection.
-                Type currentType = Evdania.Acad.DBTools.GetType(objectId, dB);
+                Type currentType = Evdania.Acad.DBTools.GetType(objectId, dB) as Type;
                 if (typeof(Polyline).Equals(currentType))
                 {
                     isMatching = (bool)Evdania.Acad.DBTools.QueryAcadEntityProperty(objectId, dB, "Closed");
@@ -612,7 +612,7 @@ namespace Evdania.Gips
         {
             GipsXData xData = new GipsXData();
 
-            xData.SetEinzugsflaecheXD(eId, ef.Id, ef.Name, (short)Objektklasse.Einzugsflaeche, ef.Haltung, out groesse);
+            xData.SetEinzugsflaecheXD(eId, ef.Id, ef.Name, (short)Gips7Classes.Einzugsflaeche, ef.Haltung, out groesse);
         }
 
         private void SetEinzugsflacheXD(ObjectId eId, FlurstueckDO ef, out double groesse)

@@ -16,7 +16,7 @@ namespace Evdania.Gips
         /// one before the end and never wraps. Example: the unit square
         /// (0,0),(1,0),(1,1),(0,1),(0,0) gives (0.5, 0.5).
         /// </summary>
-        public static Autodesk.AutoCAD.Geometry.Point2d BerechneSchwerpunkt(Autodesk.AutoCAD.Geometry.Point2d[] vertices)
+        public static Autodesk.AutoCAD.Geometry.Point2d BerechneSchwerpunkt(this Autodesk.AutoCAD.Geometry.Point2d[] vertices)
         {
             // Summierungen setzen
             decimal sum1 = 0.0M;

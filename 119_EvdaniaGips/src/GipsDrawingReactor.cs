@@ -827,7 +827,7 @@ namespace Evdania.Gips
                         // manager is called.
                         if (xdEntity.Id > 0)
                         {
-                            if (xdEntity.Objektklasse == (int)GipsEndObjektKlasse.Einzugsgebiet)
+                            if (xdEntity.Objektklasse == (int)Gips7Classes.Einzugsflaeche)
                             {
                                 this.gipsMap.Projekt.EinzugsflaechenManager.UpdateGroesseUndGeometry(plyLn, xdEntity.Id);
                             }
@@ -835,7 +835,7 @@ namespace Evdania.Gips
                             {
                                 this.gipsMap.Projekt.FlaechenManager.UpdateGroesseUndGeometry(plyLn, xdEntity.Id);
                             }
-                            else if (xdEntity.Objektklasse == (int)GipsEndObjektKlasse.Flurstueck)
+                            else if (xdEntity.Objektklasse == (int)Gips7Classes.Flurstueck)
                             {
                                 new FlurstueckManager(this.gipsMap.Projekt).UpdateGroesseUndGeometry(plyLn, xdEntity.Id);
                             }

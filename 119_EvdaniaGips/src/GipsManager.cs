@@ -30,6 +30,7 @@ using Autodesk.AutoCAD.EditorInput;
 using Evdania.Gips.Properties;
 using Evdania.Gips.Coloring;
 using GridSetterFactory = Evdania.Gips.Coloring.GridSetterFactory;
+using CtrlColorPicker2 = Evdania.Gips.LangzeitThemenplan.controls.CtrlColorPicker2;
 using Evdania.ISYLtg;
 using Evdania.ProgramManagement;
 using System.IO;
@@ -2416,7 +2417,7 @@ namespace Evdania.Gips
         public void ShowFrmEinfaerben()
         {
             if (CheckProjectExists())
-                FrmColoring.Show(projekt.Daten, projekt.Netz, new GridSetterFactory(), ResultDb);
+                FrmColoring.Show(projekt.Daten, projekt.Netz, new GridSetterFactory(), ResultDb, null);
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
         ObjectId oid = ObjectIdFromHandle(AcadDatabase, objekt.Handle);
         if (oid.IsNull)
             return result;
-        var iGipsNo = objekt.GipsNo.ToGips7Classes();
+        var iGipsNo = GipsObjekttyp.ToGips7Classes(objekt.GipsNo);
         if (!iGipsNo.HasValue)
             return result;
         MapAcadElement gmx = MapAcadElement.GetOpenMapAcadElement(oid, this, OpenMode.ForWrite);

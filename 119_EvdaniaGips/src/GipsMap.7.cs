@@ -672,17 +672,15 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
 	///     Nicht in std UI fuer die Zeit der Entwicklung verklinkt.
 	/// </summary>
 	public void ShowEntityXData() {
-		GetObjectByUser(out var objektklasse, out var objektName, out var _, out var baseObject, "", "");
+		GetObjectByUser(out var objektklasse, out var objektName, out var _, out Entity baseObject, "", "");
 
 		if (baseObject != null) {
 			var textxd = new GipsXData();
 			// The extra text is written only for text objects. Any other selected object produces
 			// no output.
 			if (baseObject is DBText) {
-				var text = new TextZusatz();
-
 				// read Zusatztext
-				textxd.ReadTextXD(baseObject, ref text);
+				textxd.ReadTextXD(baseObject, out TextZusatz text);
 				GetDocument().Editor.WriteMessage("\n" + (Gips7Classes)objektklasse + " " + objektName + ":");
 				GetDocument().Editor.WriteMessage("\n" + text);
 			}

@@ -1988,7 +1988,7 @@ namespace Evdania.Gips
                             }
                             else
                             {
-                                outId = selection.GetFreePolylineByUserSelection(selection, out outBefestigung);
+                                outId = selection.GetFreePolylineByUserSelection(selection, out outBefestigung, true);
                             }
 
                             if (outId == ObjectId.Null)
@@ -2082,7 +2082,7 @@ namespace Evdania.Gips
                             if (einzeleinleiter != null)
                             {
                                 GetKoordinateByUser(einzeleinleiter, selection);
-                                einzeleinleiter.RohrRef = selection.GetHaltungByUser(rechteckselektion: true);
+                                einzeleinleiter.RohrRef = selection.GetHaltungByUser(null);
                             }
                         }
                         break;
@@ -2092,7 +2092,7 @@ namespace Evdania.Gips
                             if (reg != null)
                             {
                                 GetKoordinateByUser(reg, selection);
-                                reg.HaltungRef = selection.GetHaltungByUser(rechteckselektion: true);
+                                reg.HaltungRef = selection.GetHaltungByUser(null);
                             }
                         }
                         break;
@@ -2122,7 +2122,7 @@ namespace Evdania.Gips
                                 var xKoordinate = notiz.XKoordinate;
                                 var yKoordinate = notiz.YKoordinate;
                                 var element = selection.GetObjectsByUser<EvdaniaObjektDO>(
-                                  singleObject: true);
+                                  immediateReturn: true);
                                 if (element?.Count > 0)
                                 {
                                     notiz.ElementRef = element[0] as EvdaniaObjektDO;
@@ -2135,7 +2135,7 @@ namespace Evdania.Gips
                         break;
                     case Gips7Classes.IsyStammHaltung:
                         {
-                            if (!(ent is IsyStammHaltungDO stammHaltung))
+                            if (!(ent is IsyStammKanteTypeDO stammHaltung))
                             {
                                 break;
                             }
@@ -2960,11 +2960,11 @@ namespace Evdania.Gips
             {
                 return;
             }
-            double? xMax = geometry.GetOrdinates(0).Max();
-            double? yMax = geometry.GetOrdinates(1).Max();
+            double? xMax = geometry.GetOrdinates(Ordinate.X).Max();
+            double? yMax = geometry.GetOrdinates(Ordinate.Y).Max();
 
-            double? xMin = geometry.GetOrdinates(0).Min();
-            double? yMin = geometry.GetOrdinates(1).Min();
+            double? xMin = geometry.GetOrdinates(Ordinate.X).Min();
+            double? yMin = geometry.GetOrdinates(Ordinate.Y).Min();
 
             AddToExtents(ref extents, xMin, yMin);
             AddToExtents(ref extents, xMax, yMax);
@@ -3903,7 +3903,7 @@ namespace Evdania.Gips
                     
                     if (dlg.OpenDrawing)
                     {
-                        var doc = GipsDocument.Open(dlg.ExportFile, false, null);
+                        var doc = GipsDocument.Open(dlg.ExportFile, false);
                         doc.SendStringToExecute("_zoom _e ", true, true, true);
                         doc.SendStringToExecute("_perspective 1 ", true, true, true);
                     }

@@ -102,7 +102,7 @@ namespace Evdania.Gips
                 }
 
                 // Events without a drawable position are skipped silently, including their label.
-                Point2d? position = Evdania.Gips.Geometric.GeometricHelper.GetZeichenPositionFuerEreignis(_projekt, ereignis);
+                Point2d? position = GeometricHelper.GetZeichenPositionFuerEreignis(_projekt, ereignis);
 
                 if (position.HasValue)
                 {
@@ -154,7 +154,7 @@ namespace Evdania.Gips
                 vGipsLayer = new GipsLayerDO(_projekt.Daten, layerName, 7, false, null, 0, true)
                 {
                     DisplayText = "Langzeit-Themenplan" + displayNameExt,
-                    Objekttyp = Gips.Interface.Gips7Classes.Knoten
+                    Objekttyp = global::Gips.Interface.Gips7Classes.Knoten
                 };
                 _projekt.Daten.AddNew(vGipsLayer);
             }

@@ -222,7 +222,7 @@ namespace Evdania.Gips
         }
 
         /// <param name="bCommit">true wenn Zeichnung danach geändert wird, false wenn nur für's Zeichnen geöffnet wird</param>
-        public void Close(bool bCommit)
+        public void Close(bool bCommit = true)
         {
             if (trans != null) 
             {

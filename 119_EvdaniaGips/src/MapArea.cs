@@ -629,7 +629,7 @@ namespace Evdania.Gips
                                     }
                                     catch (Exception)
                                     {
-                                        (Zeichnung as GipsMap).Projekt.ObjectConfigManager.CheckCreateEinzugsflaechenlayer(layer);
+                                        (Zeichnung as GipsMap).Projekt.ObjectConfigManager.CheckCreateEinzugsflaechenlayer(layer, (Zeichnung as GipsMap).Projekt.Daten.GetList<GipsLayerDO>(), 0, 0);
 
                                         try
                                         {

@@ -39,7 +39,7 @@ namespace Evdania.Gips
             nullable = flaecheDo.ParametersatzRef.Typ;
             int key = (int) nullable.Value;
             if (values.ContainsKey(key))
-              s = this.enumArt.Values[(int) flaecheDo.ParametersatzRef.Typ.Value];
+              s = this.enumArt.Values[(int) flaecheDo.ParametersatzRef.Typ];
           }
         }
         else if (content == "n")

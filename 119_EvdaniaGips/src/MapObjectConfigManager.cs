@@ -459,7 +459,7 @@ namespace Evdania.Gips
               }
 
               ((GipsLabelConfigurationDO)label).Validate();
-              if (label.ColoringPart == EColoringPart.NONE)
+              if (label.ColoringPart == EGipsColoringPart.ohne)
               {
                 ((GipsLabelConfigurationDO)label).CheckColoringPart();
               }

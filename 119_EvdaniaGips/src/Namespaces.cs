@@ -13,7 +13,6 @@ namespace ISYKernel.Queries { }
 namespace Business.Framework { }
 namespace Evdania.Acad.Enums { }
 namespace Evdania.Acad.Std.Drawing { }
-namespace Evdania.Basestructures.AssemblyResolution { }
 namespace Evdania.Basestructures.Geometries { }
 namespace Evdania.Business.Framework.IO { }
 namespace Evdania.Business.Framework.ObjectModel { }

@@ -101,7 +101,7 @@ namespace Evdania.Gips
 		/// </summary>
 		/// <param name="message"></param>
 		/// <returns></returns>
-		public IsyStammKnotenTypeDO GetIsyKnotenByUser(string message)
+		public IsyStammKnotenTypeDO GetIsyKnotenByUser(string message = null)
 		{
 			IsyStammKnotenTypeDO iSchacht = null;
 

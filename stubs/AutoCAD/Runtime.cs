@@ -13,6 +13,18 @@ namespace Autodesk.AutoCAD.Runtime
         void Terminate();
     }
 
+    /// <summary>The host's system objects; the stand-in's host runs in the process's UI language.</summary>
+    public static class SystemObjects
+    {
+        public static DynamicLinker DynamicLinker { get; } = new DynamicLinker();
+    }
+
+    public class DynamicLinker
+    {
+        /// <summary>The language id of the host product: the UI culture's.</summary>
+        public int ProductLcid => System.Globalization.CultureInfo.CurrentUICulture.LCID;
+    }
+
     [Flags]
     public enum CommandFlags { Modal = 0, UsePickSet = 2, Redraw = 4, Interruptible = 0x100000, Session = 0x200000 }
 

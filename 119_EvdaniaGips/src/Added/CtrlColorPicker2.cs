@@ -1,6 +1,7 @@
 // Written for the build from its callers (the three-colour plan assistant, the model object choice, the long-term
-// thematic map's labels and drawing code): the AutoCAD colour picker, which no part held. It is 090's
-// CtrlColorPicker with the AutoCAD colour index (ACI, over 067's EvdaniaColor palette) its base leaves to a subclass.
+// thematic map's labels and drawing code, GipsManager's colour choice): the AutoCAD colour picker, which no part
+// held. It is 090's CtrlColorPicker with the AutoCAD colour index (ACI, over 067's EvdaniaColor palette) its base
+// leaves to a subclass.
 using System.Drawing;
 using Autodesk.AutoCAD.Colors;
 using Evdania.Basestructures;
@@ -61,6 +62,22 @@ namespace Evdania.Gips.LangzeitThemenplan.controls
                 else
                     Color = value.GetColor();
             }
+        }
+
+        /// <summary>
+        /// The colour index the user chooses in the host's colour dialog (only its index tab where onlyAci; ByLayer and
+        /// ByBlock offered where byLayer), opened on the preset; the preset (-1 without) if the dialog is cancelled.
+        /// </summary>
+        public static short GetAciColor(bool onlyAci, bool byLayer, short? preset)
+        {
+            var dialog = new Autodesk.AutoCAD.Windows.ColorDialog { IncludeByBlockByLayer = byLayer };
+            if (preset.HasValue)
+                dialog.Color = AcadColor.FromColorIndex(ColorMethod.ByAci, preset.Value);
+            if (onlyAci)
+                dialog.SetDialogTabs(Autodesk.AutoCAD.Windows.ColorDialog.ColorTabs.ACITab);
+            if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                return preset ?? -1;
+            return dialog.Color.ColorIndex;
         }
 
         /// <summary>The drawing colour of a colour: by index where it has one, else the true colour.</summary>

@@ -52,7 +52,7 @@ namespace Evdania.Gips.Einzugsflaechen
 			if (typ.HasValue) 
 			{
 				// Punkte nur einfaerben, falls die gewaehlten Layerbezeichung vorhanden sind (oder alleLayer)			
-				ls = _project.Daten.GetList((ent) => (alleLayer || ent.Layer == layer) && ent.IsTyp(typ.Value));
+				ls = _project.Daten.GetList<GipsEinzugsflaecheDO>((ent) => (alleLayer || ent.Layer == layer) && ent.IsTyp(typ.Value));
 				_project.Netz.ResetColor(ls.Cast<ModellObjektDO>().ToList());
 			} 
 			else 
@@ -167,11 +167,11 @@ namespace Evdania.Gips.Einzugsflaechen
 				// Punkte nur einfaerben, falls die gewaehlten Layerbezeichung vorhanden sind (oder alleLayer)
 				if (alleLayer)
 				{
-					ls = _project.Daten.GetList((ent) => ent.IsTyp(typ.Value));
+					ls = _project.Daten.GetList<GipsEinzugsflaecheDO>((ent) => ent.IsTyp(typ.Value));
 				}
 				else
 				{
-					ls = _project.Daten.GetList((ent) => ent.IsTyp(typ.Value) && ent.Layer == layer);
+					ls = _project.Daten.GetList<GipsEinzugsflaecheDO>((ent) => ent.IsTyp(typ.Value) && ent.Layer == layer);
 				}
 				ls.ForEach((ent) => 
 				{

@@ -209,7 +209,7 @@ namespace Evdania.Gips.LangzeitThemenplan
             EinschraenkungMaxWert[0] = 0;
             EinschraenkungMaxWert[1] = 0;
             ZeichneThema = false;
-            Farbe = new EvdaniaColor(ColorIndex: 1);
+            Farbe = new EvdaniaColor(colorIndex: 1);
             AsKreisRing = false;
             InnenDurchmesser = 5;
             AussenDurchmesser = 10;

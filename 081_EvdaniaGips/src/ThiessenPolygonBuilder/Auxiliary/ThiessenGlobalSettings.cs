@@ -1,6 +1,6 @@
 using System.Linq;
 
-using Acad = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Evdania.Gips.ThiessenPolygonBuilder.Auxiliary;
 
@@ -66,7 +66,7 @@ internal static class ThiessenGlobalSettings
         if (cnt % each == 0)
         {
             // Throws when no document is active, because MdiActiveDocument is then null.
-            Acad.DocumentManager.MdiActiveDocument.Editor.Regen();
+            AcadApp.DocumentManager.MdiActiveDocument.Editor.Regen();
         }
         cnt++;
     }

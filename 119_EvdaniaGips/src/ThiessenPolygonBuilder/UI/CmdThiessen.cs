@@ -101,7 +101,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
 
         private IEnginePolygon ConvertPolygon(Polygon polygon)
         {
-            var multi = polygon.CreateMultiPolygon();
+            var multi = GeometryUtils.CreateMultiPolygon(polygon);
 
             return GeoApiGeometryFactory.GeoApiDefault.CreateEngineShape(multi);
         }

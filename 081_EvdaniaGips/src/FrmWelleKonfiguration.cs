@@ -1,4 +1,5 @@
 using Evdania.Gui.Controls;
+using Evdania.Gips.LangzeitThemenplan.controls;
 using System;
 using System.Windows.Forms;
 

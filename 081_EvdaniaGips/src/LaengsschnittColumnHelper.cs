@@ -4,6 +4,8 @@ using System.Linq;
 using Evdania.HE_Editor.Core;
 using Evdania.Acad.Std;
 using System.IO;
+// The columns are 088's EGipsLaengsschnittColumns (this file's older name for the enum).
+using LaengsschnittColumns = Gips.Interface.EGipsLaengsschnittColumns;
 
 namespace Evdania.Gips
 {
@@ -23,6 +25,9 @@ namespace Evdania.Gips
                 case LaengsschnittColumns.OKDeckel:
                 case LaengsschnittColumns.OKGelaende:
                 case LaengsschnittColumns.SchachtStation:
+                case LaengsschnittColumns.SchachtStationiert:
+                case LaengsschnittColumns.RohrStation:
+                case LaengsschnittColumns.OK:
                     isSchachtColumn = true;
                     break;
                 default:
@@ -57,6 +62,33 @@ namespace Evdania.Gips
                 case LaengsschnittColumns.qTrocken:
                 case LaengsschnittColumns.Strasse:
 				case LaengsschnittColumns.Materialart:
+                case LaengsschnittColumns.RohrBezeichnung:
+                case LaengsschnittColumns.RohrGeschw:
+                case LaengsschnittColumns.RohrQ:
+                case LaengsschnittColumns.RohrDatenherkunft:
+                case LaengsschnittColumns.RohrVersionsMeldung:
+                case LaengsschnittColumns.TFliess:
+                case LaengsschnittColumns.SohlhoeheVonHaltung:
+                case LaengsschnittColumns.SOHLE_TWW_VON:
+                case LaengsschnittColumns.DECKELHOEHE_MAX_TWW_VON:
+                case LaengsschnittColumns.DECKELHOEHE_MIN_TWW_VON:
+                case LaengsschnittColumns.RECHTS_SpitzenTWWRechtsFK:
+                case LaengsschnittColumns.AQuerschnittgeschw:
+                case LaengsschnittColumns.RohrPlusMinusVmin:
+                case LaengsschnittColumns.RohrPlusMinusVmax:
+                case LaengsschnittColumns.RohrNormVmin:
+                case LaengsschnittColumns.RohrNormVmax:
+                case LaengsschnittColumns.RohrKritFuellungsgrad:
+                case LaengsschnittColumns.KritFuellungsgrad:
+                case LaengsschnittColumns.RohrSpiegelOhneStrangLINKS:
+                case LaengsschnittColumns.RohrSpiegelOhneStrangRECHTS:
+                case LaengsschnittColumns.RohrSpiegelDrosselLINKS:
+                case LaengsschnittColumns.RohrSpiegelDrosselRECHTS:
+                case LaengsschnittColumns.RohrSpiegelAktuRECHTS:
+                case LaengsschnittColumns.RohrDruckHoehe:
+                case LaengsschnittColumns.ROHR_DRP_ANZAHL:
+                case LaengsschnittColumns.BerechnungsKonformitaet:
+                case LaengsschnittColumns.NormWertLaenge:
                     isRohrColumn = true;
                     break;
                 default:
@@ -77,12 +109,32 @@ namespace Evdania.Gips
             {
                 case LaengsschnittColumns.WasserstandAbsolut:  //Altstand
                 case LaengsschnittColumns.WasserstandRelativ:  //Altstand
+                // the rows of the water levels left and right of the throttles and of the lines without a strand
+                case LaengsschnittColumns.RHorADrosselLINKS:
+                case LaengsschnittColumns.RHorADrosselRECHTS:
+                case LaengsschnittColumns.RHorAOhneStrangLINKS:
+                case LaengsschnittColumns.RHorAOhneStrangRECHTS:
                     isWasserstandsColumn = true;
                     break;
                 default:
                     break;
             }
             return isWasserstandsColumn;
+        }
+
+        /// <summary>
+        /// Flow time columns: their values are read per calculation run from the pipe results, like the water levels.
+        /// </summary>
+        public static bool IsFliesszeitColumn(LaengsschnittColumns col)
+        {
+            switch (col)
+            {
+                case LaengsschnittColumns.Fliesszeit:
+                case LaengsschnittColumns.Fliesszeit_trocken:
+                    return true;
+                default:
+                    return false;
+            }
         }
 
         /// <summary>
@@ -202,7 +254,7 @@ namespace Evdania.Gips
     /// Provides titles, units and decimal places for the table columns from an XML file in the
     /// "config" folder below the given path.
     /// </summary>
-    public class LaengsschnittColumnAttributes : IEntryDictionary
+    public class GipsLaengsschnittColumnAttributes : IEntryDictionary
     {
         /// <summary>
         /// Returned as title or unit whenever the XML is missing or has no entry for a column.
@@ -212,7 +264,7 @@ namespace Evdania.Gips
 
         private readonly String xmlFile = "GipsLaengsschnittTabelleConfigurations.xml";
 
-        public LaengsschnittColumnAttributes(String path)
+        public GipsLaengsschnittColumnAttributes(String path)
         {
             LoadXmlFile(path);
         }
@@ -233,7 +285,7 @@ namespace Evdania.Gips
                 // Titles shown in the editor include the extension in brackets, and
                 // GetEntryForTitle compares against the same format, so both sides must use the
                 // same flag.
-                title = GetTitleText(horizontalLayoutColumn,true);
+                title = GetTitleText(horizontalLayoutColumn, true, false);
             }
 
             return bRes;
@@ -247,7 +299,7 @@ namespace Evdania.Gips
             {
                 if (LaengsschnittColumnHelper.IsDisplayColumn(laengsschnittColumn) == true)
                 {
-                    String currentTitle = GetTitleText(laengsschnittColumn,true);
+                    String currentTitle = GetTitleText(laengsschnittColumn, true, false);
                     // Matching is by exact title text; when two columns have the same title, the
                     // first in enum order wins, and titles falling back to "???" are all equal.
                     if (currentTitle == title)
@@ -299,7 +351,29 @@ namespace Evdania.Gips
 
         public string GetTitleText(LaengsschnittColumns column)
         {
-            return GetTitleText(column,false);
+            return GetTitleText(column, false, false);
+        }
+
+        /// <summary>
+        /// Absolute heights, whose unit is the project's height reference system.
+        /// </summary>
+        public bool IsHeightColumn(LaengsschnittColumns column)
+        {
+            switch (column)
+            {
+                case LaengsschnittColumns.Rohrsohle:
+                case LaengsschnittColumns.OKDeckel:
+                case LaengsschnittColumns.OKGelaende:
+                case LaengsschnittColumns.Deckelhoehe:
+                case LaengsschnittColumns.WasserstandAbsolut:
+                case LaengsschnittColumns.SohlhoeheVonHaltung:
+                case LaengsschnittColumns.SOHLE_TWW_VON:
+                case LaengsschnittColumns.DECKELHOEHE_MAX_TWW_VON:
+                case LaengsschnittColumns.DECKELHOEHE_MIN_TWW_VON:
+                    return true;
+                default:
+                    return false;
+            }
         }
 
         public string GetUnitText(LaengsschnittColumns column)
@@ -351,17 +425,21 @@ namespace Evdania.Gips
 
 
 
-        private string GetTitleText(LaengsschnittColumns column,bool withExtension)
+        /// <summary>
+        /// The column's title; the long descriptor where asked for and the file gives one.
+        /// </summary>
+        public string GetTitleText(LaengsschnittColumns column, bool withExtension, bool useLongDescriptor)
         {
             SpalteType spalteType = GetColumnFromTable(column);
             if (spalteType != null)
             {
+                string displayName = useLongDescriptor && !String.IsNullOrEmpty(spalteType.DisplayNameLong) ? spalteType.DisplayNameLong : spalteType.DisplayName;
                 if (withExtension == true && !String.IsNullOrEmpty(spalteType.Extension))
                 {
                     // For example a display name "Sohle" with extension "m" gives "Sohle (m)".
-                    return String.Format("{0} ({1})", spalteType.DisplayName, spalteType.Extension);
+                    return String.Format("{0} ({1})", displayName, spalteType.Extension);
                 }
-                return spalteType.DisplayName;
+                return displayName;
             }
             return this.defaultText;
         }

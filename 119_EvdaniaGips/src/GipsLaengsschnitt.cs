@@ -498,7 +498,7 @@ namespace Evdania.Gips {
 				Condition = ECondition.JustCreated;
 
 				// The view cube display is switched off only on BricsCAD from V21 on.
-				if(Versions.IsBRX && Versions.GetBcVersion() >= Versions.BricsCadVersion.V21.Level0) {
+				if(Versions.IsBRX && Versions.GetBcVersion() >= EBcVersion.V21) {
 					Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("NAVVCUBEDISPLAY", 0);
 				}
 			}

@@ -633,7 +633,7 @@ namespace Evdania.Gips
                 else
                 {
                     Drawing.ShowError("Zugriff auf die XData (entity: " + entity.GetRXClass().Name + ", id: " + id + ", name: " + name +
-                        ", class: " + objectClass + ")");
+                        ", class: " + objectClass + ")", null);
                 }
             }
             catch (Exception ex)

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Linq;
 using Evdania.Acad.Std;
 using Evdania.Extran.Database;
 using Evdania.HE_Editor.Core;

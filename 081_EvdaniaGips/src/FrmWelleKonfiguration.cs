@@ -1,7 +1,7 @@
 using Evdania.Gui.Controls;
+using Evdania.Gips.LangzeitThemenplan.controls;
 using System;
 using System.Windows.Forms;
-using Evdania.Gips.LangzeitThemenplan.controls;
 
 namespace Evdania.Gips
 {

@@ -674,7 +674,7 @@ namespace Evdania.Gips
                     txtMain.Position = new Teigha.Geometry.Point3d(dx, dy, 0);
                     txtMain.TextString = s;
 
-                    this.TextAttributes.Set(this.Zeichnung, konfig, txtMain);
+                    TextAttributes.Set(this.Zeichnung, konfig, txtMain);
 
                     // An attachment of -1 means automatic placement: centred, above the line for a
                     // non-negative Y offset and below it otherwise.

@@ -3878,6 +3878,13 @@ namespace Evdania.Gips
             }
         }
 
+        public void ImportIsyLtg()
+        {
+            Form dlg = new FormImportLtg(Daten, 1);
+            dlg.Icon = EditorManager.Manager.Icon;
+            dlg.ShowDialog();
+        }
+
         public void ExportIsyLtg(EIsybauFormat format)
         {
             Form dlg = new FormExportLtg(Daten, 1, format);

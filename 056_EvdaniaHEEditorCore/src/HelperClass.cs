@@ -77,7 +77,7 @@ namespace Evdania.HE_Editor.Core
             }
         }
 
-        private static void CopyDirectory(string quelle, string ziel)
+        public static void CopyDirectory(string quelle, string ziel)
         {
             Directory.CreateDirectory(ziel);
             foreach (string datei in Directory.GetFiles(quelle))

@@ -87,5 +87,14 @@ namespace Evdania.Gips
         /// </summary>
         public static string StandardLayer_FlaecheFlurstueck = "GIPS_F_FLURSTUECK_EINZEL";
         public static string StandardLayer_FlaecheBefGrad = "GIPS_F_FLURSTUECK_BEFGRAD";
+
+        /// <summary>
+        /// The standard layers of the catchment areas (as the Thiessen builder names them); constants, as the
+        /// catchment manager tells the area type by them.
+        /// </summary>
+        public const string StandardLayer_Haltungsflaeche = "GIPS_HALTUNGSFLAECHE";
+        public const string StandardLayer_Einzugsflaeche = "GIPS_EINZUGSFLAECHE";
+        public const string StandardLayer_TWEinzugsflaeche = "GIPS_EINZUGSFLAECHE_TW";
+        public const string StandardLayer_Thiessen = "GIPS_F_THIESSEN";
     }
 }

@@ -382,7 +382,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
         string retStr = string.Empty;
         if (lstZuZeichnen.Count > 0)
         {
-            retStr = HelperClass.GetGridFilterAusdruck(lstZuZeichnen, "Name");
+            retStr = Evdania.Gui.Forms.HelperClass.GetGridFilterAusdruck(lstZuZeichnen, "Name");
         }
         else
         {
@@ -415,7 +415,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
         string retStr = string.Empty;
         if (lstZuZeichnen.Count > 0)
         {
-            retStr = HelperClass.GetGridFilterAusdruck(lstZuZeichnen, filterProperty);
+            retStr = Evdania.Gui.Forms.HelperClass.GetGridFilterAusdruck(lstZuZeichnen, filterProperty);
         }
         return retStr;
     }

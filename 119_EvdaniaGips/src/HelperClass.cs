@@ -82,5 +82,36 @@ namespace Evdania.Gips
       return Assembly.GetExecutingAssembly().GetName().Version;
     }
 
+    /// <summary>
+    /// Opens a web page (a help video, the homepage) in the user's default browser.
+    /// </summary>
+    public static void OpenWebResource(string url)
+    {
+      System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = url, UseShellExecute = true });
+    }
+
+    /// <summary>
+    /// The drawing colour of hue (degrees), saturation and value (0 to 1), e.g. (219, 0.91, 1) a strong blue and
+    /// value 0 black.
+    /// </summary>
+    public static Autodesk.AutoCAD.Colors.Color ColorFromHSV(double hue, double saturation, double value)
+    {
+      int sector = (int)Math.Floor(hue / 60) % 6;
+      double f = hue / 60 - Math.Floor(hue / 60);
+      byte v = (byte)Math.Round(value * 255);
+      byte p = (byte)Math.Round(value * (1 - saturation) * 255);
+      byte q = (byte)Math.Round(value * (1 - f * saturation) * 255);
+      byte t = (byte)Math.Round(value * (1 - (1 - f) * saturation) * 255);
+      switch (sector)
+      {
+        case 0: return Autodesk.AutoCAD.Colors.Color.FromRgb(v, t, p);
+        case 1: return Autodesk.AutoCAD.Colors.Color.FromRgb(q, v, p);
+        case 2: return Autodesk.AutoCAD.Colors.Color.FromRgb(p, v, t);
+        case 3: return Autodesk.AutoCAD.Colors.Color.FromRgb(p, q, v);
+        case 4: return Autodesk.AutoCAD.Colors.Color.FromRgb(t, p, v);
+        default: return Autodesk.AutoCAD.Colors.Color.FromRgb(v, p, q);
+      }
+    }
+
   }
 }

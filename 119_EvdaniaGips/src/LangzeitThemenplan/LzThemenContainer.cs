@@ -39,6 +39,9 @@ namespace Evdania.Gips.LangzeitThemenplan
 
         public static ExtranSystem e;
 
+        /// <summary>The project data the thematic maps were initialised with (their groups are offered for filtering).</summary>
+        public static ExtranSystem Instance => e;
+
         /// <summary>
         /// gibt an ob nach erstellen der Symboldefinition bestehende Entitäten im Objekt gelöscht werden sollen
         /// </summary>
@@ -107,6 +110,7 @@ namespace Evdania.Gips.LangzeitThemenplan
 
         public static void Init(ExtranSystem extranSystem)
         {
+            e = extranSystem;
             var list = extranSystem.GetList<GipsLzThemenContainerDO>();
             // An instance already created stays untouched; deserialization only fills a missing
             // one, and a failed read leaves it null.

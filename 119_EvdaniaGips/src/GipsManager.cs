@@ -424,7 +424,7 @@ namespace Evdania.Gips
                 {
                     guiIntegration = new GuiIntegration(StartupPath, new HelpMenuItemCommandHandler(), getFormUcManager,
                                                         LizenzManager.Instance.IsGipsAdvanced, LizenzManager.Instance.IsSchullizenz,
-                                                        Language, toolbars, ref isFirstGipsStart);
+                                                        Language, toolbars, out isFirstGipsStart);
                 }
 
                 guiIntegration.OpenPalette();
@@ -2732,17 +2732,17 @@ namespace Evdania.Gips
                 if (projekt.Daten != null)
                 {
                     if (projekt.Daten.Validator.AnzahlFehler > 0)
-                        guiIntegration.SetErrorImage(Acad.GuiIntegration.eError.Error);
+                        guiIntegration.SetErrorImage(Acad.GuiIntegration.eError.Errors);
                     else if (projekt.Daten.Validator.AnzahlWarnungen > 0)
-                        guiIntegration.SetErrorImage(Acad.GuiIntegration.eError.Warning);
+                        guiIntegration.SetErrorImage(Acad.GuiIntegration.eError.Warnings);
                     else
-                        guiIntegration.SetErrorImage(Acad.GuiIntegration.eError.Noerror);
+                        guiIntegration.SetErrorImage(Acad.GuiIntegration.eError.Ok);
                 }
                 else
-                    guiIntegration.SetErrorImage(Acad.GuiIntegration.eError.Nodatabase);
+                    guiIntegration.SetErrorImage(Acad.GuiIntegration.eError.keineAngabe);
             }
             else
-                guiIntegration.SetErrorImage(Acad.GuiIntegration.eError.Nodatabase);
+                guiIntegration.SetErrorImage(Acad.GuiIntegration.eError.keineAngabe);
         }
 
         /// <summary>

@@ -60,8 +60,8 @@ namespace Autodesk.AutoCAD.Windows
 
     public static class WindowExtension
     {
-        public static System.Drawing.Point GetLocation(Window window) => window.Location;
-        public static System.Drawing.Size GetSize(Window window) => window.Size;
+        public static System.Drawing.Point GetLocation(this Window window) => window.Location;
+        public static System.Drawing.Size GetSize(this Window window) => window.Size;
     }
 }
 
@@ -589,10 +589,11 @@ namespace Autodesk.AutoCAD.EditorInput
         public void UpdateTiledViewportsFromDatabase() { }
 
         /// <summary>Runs a command synchronously; the stand-in has no command language: it keeps the command (its
-        /// arguments joined) in the document's SentCommands.</summary>
+        /// arguments joined) in the document's SentCommands; only the menu commands change the host (see Gui.cs).</summary>
         public void Command(params object[] parameter)
         {
             Document.SentCommands.Add(string.Join(" ", parameter.Select(p => Convert.ToString(p, System.Globalization.CultureInfo.InvariantCulture))));
+            Autodesk.AutoCAD.Customization.CustomizationSection.MenuCommand(parameter);
         }
     }
 }

@@ -67,6 +67,8 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         private static readonly Dictionary<string, object> sysvars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
             { "ACADVER", "24.0s" }, { "TRUSTEDPATHS", "" }, { "MENUNAME", "" },
+            // the current workspace and whether file commands open a dialog
+            { "WSCURRENT", "Zeichnen und Beschriftung" }, { "FILEDIA", 1 },
             // the view of the drawing window: its centre and height in drawing units
             { "VIEWCTR", new Autodesk.AutoCAD.Geometry.Point3d(0, 0, 0) }, { "VIEWSIZE", 1.0 },
         };

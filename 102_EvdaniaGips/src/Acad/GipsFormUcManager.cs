@@ -21,6 +21,9 @@ namespace Evdania.Gips.Acad
         private IViewerManagerEx viewerManager;
         private System.Drawing.Icon icon;
 
+        // 090's IUcManager also tells how the control is shown: in a form of the caller's (the plug-in's) own.
+        public eUcUse UcUse => eUcUse.CUSTOM_FORM;
+
         public string Database
         {
             get { return db; }

@@ -17,6 +17,7 @@ using Microsoft.Win32;
 
 using Evdania.Gips.Acad.Properties;
 using Evdania.IO;
+using Evdania.IO.Logger;
 using HEManagerInterface;
 using Document = Autodesk.AutoCAD.ApplicationServices.Document;
 using Autodesk.AutoCAD.EditorInput;
@@ -34,6 +35,7 @@ using Size = System.Drawing.Size;
 using TreeView = System.Windows.Forms.TreeView;
 using System.Runtime.InteropServices;
 using System.Reflection;
+using MenuItem = Autodesk.AutoCAD.Windows.MenuItem;
 
 namespace Evdania.Gips.Acad
 {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Controls;
 
-using Evdania.GuiControlsLib.ControlPalette;
 
 namespace Evdania.Gips.Acad
 {

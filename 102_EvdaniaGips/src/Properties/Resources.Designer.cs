@@ -36,5 +36,17 @@ namespace Evdania.Gips.Acad.Properties {
         internal static string LayerKopieQuellLayerExistiertNicht => ResourceManager.GetString("LayerKopieQuellLayerExistiertNicht", resourceCulture);
         internal static string LayerKopieZielLayerExistiertBereits => ResourceManager.GetString("LayerKopieZielLayerExistiertBereits", resourceCulture);
         internal static string ZuLoeschenderLayerExistiertNicht => ResourceManager.GetString("ZuLoeschenderLayerExistiertNicht", resourceCulture);
+        internal static string Schulungsversion => ResourceManager.GetString("Schulungsversion", resourceCulture);
+        internal static string SchachtNeu => ResourceManager.GetString("SchachtNeu", resourceCulture);
+        internal static string HaltungNeu => ResourceManager.GetString("HaltungNeu", resourceCulture);
+        internal static string Befehlsreferenz => ResourceManager.GetString("Befehlsreferenz", resourceCulture);
+        internal static string PlusOrange => ResourceManager.GetString("PlusOrange", resourceCulture);
+        internal static string PlusGrey => ResourceManager.GetString("PlusGrey", resourceCulture);
+        internal static string CopyIconsIconSupportPathUnknown => ResourceManager.GetString("CopyIconsIconSupportPathUnknown", resourceCulture);
+        internal static string CopyIconsCouldNotWriteToIconSupportPath => ResourceManager.GetString("CopyIconsCouldNotWriteToIconSupportPath", resourceCulture);
+        internal static string GuiIntegrationFehlerBeimBlockAbgleich => ResourceManager.GetString("GuiIntegrationFehlerBeimBlockAbgleich", resourceCulture);
+        internal static string GIPSPalette => ResourceManager.GetString("GIPSPalette", resourceCulture);
+        internal static string Projekt => ResourceManager.GetString("Projekt", resourceCulture);
+        internal static string Ergebnis => ResourceManager.GetString("Ergebnis", resourceCulture);
     }
 }

@@ -11,13 +11,13 @@ namespace Evdania.Gips.Acad
 {
     public class QATandAM : IMessageButton
     {
-        private readonly GuiIntegration guiIntegration;
         private readonly ICommand helpCommandHandler;
         private RibbonButton ribbonButtonMessages;
 
+        /// <summary>The palette and messages buttons run the plug-in's commands, which reach the integration through
+        /// the plug-in's manager.</summary>
         public QATandAM(GuiIntegration guiIntegration, ICommand helpCommandHandler)
         {
-            this.guiIntegration = guiIntegration;
             this.helpCommandHandler = helpCommandHandler;
         }
 

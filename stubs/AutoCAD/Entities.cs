@@ -32,7 +32,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>A 3D polyline; its vertices are objects of its drawing, enumerated by id.</summary>
-    public class Polyline3d : Curve, IEnumerable
+    public partial class Polyline3d : Curve, IEnumerable
     {
         private readonly List<ObjectId> vertexIds = new List<ObjectId>();
         private readonly List<PolylineVertex3d> pending = new List<PolylineVertex3d>();

@@ -70,6 +70,13 @@ namespace Evdania.Basestructures
 
         public short? ColorIndex { get; set; }
 
+        /// <summary>The colour as an ARGB value, -1 without one (the form the GIPS dialogs' designers set).</summary>
+        public int ColVal
+        {
+            get { return Color?.ToArgb() ?? -1; }
+            set { Color = value == -1 ? (System.Drawing.Color?)null : System.Drawing.Color.FromArgb(value); }
+        }
+
         /// <summary>
         /// The RGB colour, else the colour of the index, else black.
         /// </summary>

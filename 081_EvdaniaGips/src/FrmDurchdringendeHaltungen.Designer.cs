@@ -1,3 +1,6 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Evdania.Gips.LangzeitThemenplan.controls;
 using Evdania.Gui.Controls;
 
 namespace Evdania.Gips;

@@ -1,5 +1,8 @@
 #nullable disable
+using System;
 using System.Diagnostics.CodeAnalysis;
+using System.Drawing;
+using System.Windows.Forms;
 using Evdania.Gui.Controls;
 
 namespace Evdania.Gips;

@@ -8,6 +8,7 @@ using Evdania.Basestructures;
 using Evdania.Gui.Controls;
 using Evdania.Acad;
 using Evdania.Gips.Einzugsflaechen;
+using Evdania.Gips.LangzeitThemenplan.controls;
 using Evdania.Gips.Properties;
 using Gips.Interface;
 

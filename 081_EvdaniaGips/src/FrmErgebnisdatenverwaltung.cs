@@ -1,5 +1,9 @@
 #nullable disable
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
 

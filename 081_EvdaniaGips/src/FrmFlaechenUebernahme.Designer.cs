@@ -122,7 +122,7 @@ namespace Evdania.Gips
         #endregion
 
         private System.Windows.Forms.Label label1;
-        private Acad.LayerComboBox layerComboBox;
+        private Evdania.Acad.LayerComboBox layerComboBox;
         private System.Windows.Forms.Button btnHelp;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Button btnOK;

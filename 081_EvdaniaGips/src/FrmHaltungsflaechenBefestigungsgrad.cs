@@ -66,6 +66,11 @@ namespace Evdania.Gips
         public ObjectIdCollection Pickset { get; private set; }
 
         /// <summary>
+        /// The picked polylines as the pipe areas they draw (GipsManager reads them so); null while nothing is picked.
+        /// </summary>
+        public List<GipsEinzugsflaecheDO> EinzugsflaechePick => Pickset?.Cast<ObjectId>().Select(new EinzugsflaechenManager(_projekt).GetEinzugsflaecheDo).Where(ef => ef != null).ToList();
+
+        /// <summary>
         /// der einzu tragende Befestigungsgrad für die zu ändernden Haltungsflächen.
         /// </summary>
         public double Befestigungsgrad

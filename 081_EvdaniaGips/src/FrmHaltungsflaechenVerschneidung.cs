@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Evdania.Extran.Data.DataObjects;
 using Autodesk.AutoCAD.DatabaseServices;
 using Evdania.Gui.Controls;
 using Evdania.Acad;
@@ -42,6 +44,11 @@ namespace Evdania.Gips
         /// callers must check it before use in selection mode.
         /// </summary>
         public ObjectIdCollection Pickset { get; private set; }
+
+        /// <summary>
+        /// The picked polylines as the pipe areas they draw (GipsManager reads them so); null while nothing is picked.
+        /// </summary>
+        public List<GipsEinzugsflaecheDO> EinzugsflaechePick => Pickset?.Cast<ObjectId>().Select(new EinzugsflaechenManager(_projekt).GetEinzugsflaecheDo).Where(ef => ef != null).ToList();
 
         public Evdania.Extran.Data.DataObjects.AbflussParameterDO BefestigterParameter
         {

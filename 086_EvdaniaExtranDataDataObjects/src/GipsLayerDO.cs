@@ -47,9 +47,35 @@ namespace Evdania.Extran.Data.DataObjects
         {
         }
 
+        /// <summary>
+        /// A layer of a system with its name, colour, on-demand flag, line type (null or empty keeps Continuous),
+        /// transparency and visibility; GIPS creates its layers so (written from those callers, as the class had none).
+        /// </summary>
+        public GipsLayerDO(EvdaniaSystem system, string name, short colorIndex, bool createOnDemand, string lineType, short transparency, bool onOff)
+            : this()
+        {
+            EvdaniaSystem = system;
+            Name = name;
+            ColorIndex = colorIndex;
+            CreateOnDemand = createOnDemand;
+            if (!string.IsNullOrEmpty(lineType))
+                LineType = lineType;
+            Transparency = transparency;
+            OnOff = onOff;
+        }
+
         public override int GetHelpId()
         {
             return 0;
+        }
+
+        /// <summary>
+        /// Whether the layer is free: no object of the model refers to it (GIPS's layer dialogs show the references
+        /// where it is used).
+        /// </summary>
+        public bool CheckVerwendung()
+        {
+            return ListRefs.Count == 0;
         }
 
         #region properties

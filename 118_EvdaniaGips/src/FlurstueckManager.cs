@@ -14,19 +14,19 @@ namespace Evdania.Gips
 			this.projekt = projekt;
 		}
         
-		public void CreateFlaechen(Gips.Interface.EAlleFlaechen typ, string uebernahmeLayer, List<ObjectId> polylineIds)
+		public void CreateFlaechen(global::Gips.Interface.EAlleFlaechen typ, string uebernahmeLayer, List<ObjectId> polylineIds)
 		{
 			// Any other type adds nothing, so an unhandled value yields no areas and no message.
-			if (typ == Gips.Interface.EAlleFlaechen.FLURSTUECK || typ == Gips.Interface.EAlleFlaechen.NEUE_FLURSTUECKE)
+			if (typ == global::Gips.Interface.EAlleFlaechen.FLURSTUECK || typ == global::Gips.Interface.EAlleFlaechen.NEUE_FLURSTUECKE)
 				foreach (var eId in polylineIds)
 					CreateFlaeche<FlurstueckDO>(eId, typ, uebernahmeLayer);
-			if (typ == Gips.Interface.EAlleFlaechen.PAUSCHALFLAECHEN)
+			if (typ == global::Gips.Interface.EAlleFlaechen.PAUSCHALFLAECHEN)
 				foreach (var eId in polylineIds)
 					CreatePauschalflaeche(eId, typ, uebernahmeLayer);
 		}
 
 
-		private T CreateFlaeche<T>(ObjectId eId, Gips.Interface.EAlleFlaechen typ, string uebernahmeLayer) where T : FlurstueckDO, new()
+		private T CreateFlaeche<T>(ObjectId eId, global::Gips.Interface.EAlleFlaechen typ, string uebernahmeLayer) where T : FlurstueckDO, new()
 		{
 			// The drawing handle links the record to its polyline; Area is in square metres, so
 			// dividing by 10000 gives hectares, e.g. 25000 m² becomes 2.5.
@@ -34,10 +34,10 @@ namespace Evdania.Gips
 			{
 				Handle = eId.Handle.Value,
 				Name = "Hdl_" + eId.Handle,
-				Groesse = Evdania.Acad.DBTools.QueryAcadEntityProperty(eId, projekt.Netz.AcadDatabase, "Area") / 10000.0,
+				Groesse = (double)Evdania.Acad.DBTools.QueryAcadEntityProperty(eId, projekt.Netz.AcadDatabase, "Area") / 10000.0,
 				GeomChanged = true,
 				Kommentar = Evdania.Gips.Properties.Resources.FlaechenUebernahmeVonLayer + " " + uebernahmeLayer,
-				Typ = typ == Gips.Interface.EAlleFlaechen.FLURSTUECK ? EFlurstueckTyp.BESTANDSFLURSTUECK : EFlurstueckTyp.NEUES_FLURSTUECK
+				Typ = typ == global::Gips.Interface.EAlleFlaechen.FLURSTUECK ? EFlurstueckTyp.BESTANDSFLURSTUECK : EFlurstueckTyp.NEUES_FLURSTUECK
 			};
 			projekt.Daten.AddNew(newFlurstueck);
 
@@ -45,13 +45,13 @@ namespace Evdania.Gips
 		}
 
 
-		private PauschalflaecheDO CreatePauschalflaeche(ObjectId eId, Gips.Interface.EAlleFlaechen typ, string uebernahmeLayer)
+		private PauschalflaecheDO CreatePauschalflaeche(ObjectId eId, global::Gips.Interface.EAlleFlaechen typ, string uebernahmeLayer)
 		{
             var newFlaeche = new PauschalflaecheDO
             {
                 Handle = eId.Handle.Value,
                 Name = "Hdl_" + eId.Handle,
-                Groesse = Evdania.Acad.DBTools.QueryAcadEntityProperty(eId, projekt.Netz.AcadDatabase, "Area") / 10000.0,
+                Groesse = (double)Evdania.Acad.DBTools.QueryAcadEntityProperty(eId, projekt.Netz.AcadDatabase, "Area") / 10000.0,
                 GeomChanged = true,
                 Kommentar = Evdania.Gips.Properties.Resources.FlaechenUebernahmeVonLayer + " " + uebernahmeLayer
             };
@@ -99,7 +99,7 @@ namespace Evdania.Gips
 			}
 
 			// update column Shape
-			projekt.Netz.UpdateEntity(flst, updateGeom: true, updateLinked: true);
+			projekt.Netz.UpdateEntity(flst, true, true);
 
 			return true;
 		}

@@ -337,6 +337,31 @@ namespace Evdania.Gips
 		}
 
 		/// <summary>
+		///	Entfernt die GIPS-XData (alten und neuen Stils) aller Entitäten eines Layers.
+		///	</summary>
+		///	<param name="layer">Der Layer.</param>
+		private void DropXDataForAllEntitiesOnLayer(string layer)
+		{
+			var acadDoc = Application.DocumentManager.MdiActiveDocument;
+			var xData = new GipsXData();
+
+			using (acadDoc.LockDocument())
+			using (var tr = acadDoc.Database.TransactionManager.StartTransaction())
+			{
+				foreach (ObjectId objId in LayerManager.GetAllEntitiesFromLayer(layer))
+				{
+					if (tr.GetObject(objId, OpenMode.ForWrite) is Entity ent)
+					{
+						xData.RemoveOldXD(ent);
+						xData.RemoveXD(ent);
+					}
+				}
+
+				tr.Commit();
+			}
+		}
+
+		/// <summary>
 		///	Conversion from txt-Db files to Gips7 XDs.
 		///	</summary>
 		///	<param name="layer">The layer to convert.</param>

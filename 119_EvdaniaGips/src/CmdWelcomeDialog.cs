@@ -74,7 +74,7 @@ namespace Evdania.Gips
             // Writes the settings once so the started program always finds a file to read.
             if (!File.Exists(eeFilePath))
             {
-                (EditorManager.Manager.Einstellungen ?? new EditorEinstellungen()).SaveToFile(eeFilePath);
+                (EditorManager.Manager.Einstellungen ?? new EditorEinstellungen()).SaveToFile(eeFilePath, out _);
             }
             return eeFilePath;
         }

@@ -1,3 +1,4 @@
+using Evdania.Basestructures;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
@@ -382,13 +383,13 @@ namespace Evdania.Gips
             this.lblFreispiegel = new System.Windows.Forms.Label();
             this.lblEinstau = new System.Windows.Forms.Label();
             this.panel3 = new System.Windows.Forms.Panel();
-            this.colpickerOhneErgebnis = new Evdania.Gips.CtrlColorPicker2();
+            this.colpickerOhneErgebnis = new Evdania.Gips.LangzeitThemenplan.controls.CtrlColorPicker2();
             this.panel2 = new System.Windows.Forms.Panel();
-            this.colpickerEinstau = new Evdania.Gips.CtrlColorPicker2();
+            this.colpickerEinstau = new Evdania.Gips.LangzeitThemenplan.controls.CtrlColorPicker2();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.colpickerFreispiegel = new Evdania.Gips.CtrlColorPicker2();
+            this.colpickerFreispiegel = new Evdania.Gips.LangzeitThemenplan.controls.CtrlColorPicker2();
             this.panelColorPicker = new System.Windows.Forms.Panel();
-            this.colpickerUeberstau = new Evdania.Gips.CtrlColorPicker2();
+            this.colpickerUeberstau = new Evdania.Gips.LangzeitThemenplan.controls.CtrlColorPicker2();
             this.chkSchaechteEinfaerben = new System.Windows.Forms.CheckBox();
             this.groupBoxHaltungenEinfaerben = new System.Windows.Forms.GroupBox();
             this.lblBezugspunkt = new System.Windows.Forms.Label();

@@ -210,7 +210,7 @@ namespace Evdania.Gips
 
                 // Only edges and nodes of the group are kept, the same filter the drawing
                 // selection uses.
-                Objects = Group.GetElementListe().ToList().FindAll(predicate);
+                Objects = Group.GetElementListe().ToList<EvdaniaObjektDO>().FindAll(predicate);
             }
 
             //falls kein Name vorgegeben, einfach einen ablegen

@@ -290,7 +290,7 @@ namespace Evdania.Gips {
                 // on the geometry. The finally block restores the original modes on every path.
                 Autodesk.AutoCAD.ApplicationServices.Core.Application.SetSystemVariable("OSMODE", store | 512);//Objektfang Nächster
 
-                string layerProfil = AlteHaltung.GipsObjectExt_ConfigurationObj.LayerProfil;
+                string layerProfil = (AlteHaltung.GipsObjectExt_ConfigurationObj as GipsLineConfigurationDO)?.LayerProfil;
                 bool onOff = true;
                 if (!string.IsNullOrWhiteSpace(layerProfil))
                     onOff = GetLayerState(layerProfil);

@@ -95,7 +95,7 @@ public partial class FrmLayerBefestigungsgrad : Form
     {
         // The document is locked because the layers are created from a modeless-style dialog
         // event, outside a command context.
-        using (Application.DocumentManager.MdiActiveDocument.LockDocument())
+        using (Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument())
         {
             // Steps by the spin box value, whose minimum is 1, so the loop always advances. With
             // step 10 it creates 0, 10, ..., 100; with step 30 it creates 0, 30, 60, 90 and never

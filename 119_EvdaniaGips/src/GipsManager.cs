@@ -1048,7 +1048,7 @@ namespace Evdania.Gips
                     string question = save ? Resources.ProjektSchliessen : Resources.ProjektOhneSpeichernSchliessen;
 
                     // Last Zoom in die CurrentDwg-Datei schreiben
-                    Kennung kennung = projekt.Netz?.Kennung;
+                    GipsKennung kennung = projekt.Netz?.Kennung;
                     // The last zoom is written into the drawing before closing so it can be
                     // restored on the next open.
                     kennung?.WriteLastZoom();
@@ -2939,7 +2939,7 @@ namespace Evdania.Gips
                 }
             }
 
-            FrmEFZuordnungsVererben frmEFZuordnungsVererben = new FrmEFZuordnungsVererben(projekt, ss != null);
+            FrmEinzugsflaecheZuordnungsVererben frmEFZuordnungsVererben = new FrmEinzugsflaecheZuordnungsVererben(projekt, ss != null);
             if (frmEFZuordnungsVererben.ShowDialog() != DialogResult.OK)
                 return;
 
@@ -2987,7 +2987,7 @@ namespace Evdania.Gips
         {
             if (!CheckProjectExists()) return;
 
-            FrmHFVerschneidung formStatistikHaltungsflachenverschneidung = new FrmHFVerschneidung(projekt);
+            FrmHaltungsflaechenVerschneidung formStatistikHaltungsflachenverschneidung = new FrmHaltungsflaechenVerschneidung(projekt);
             if (formStatistikHaltungsflachenverschneidung.ShowDialog() != DialogResult.OK) return;
 
             double defaultParameterBefestigt = formStatistikHaltungsflachenverschneidung.BefestigterParameter;
@@ -3236,7 +3236,7 @@ namespace Evdania.Gips
         {
             if (!CheckProjectExists()) return;
 
-            FrmHFBefestigungsgrad hfBefConfigForm = new FrmHFBefestigungsgrad(projekt);
+            FrmHaltungsflaechenBefestigungsgrad hfBefConfigForm = new FrmHaltungsflaechenBefestigungsgrad(projekt);
             if (hfBefConfigForm.ShowDialog() != DialogResult.OK) return;
 
             CmdEFBefGrade cmdEFAbflussBeiwert = new CmdEFBefGrade(projekt,

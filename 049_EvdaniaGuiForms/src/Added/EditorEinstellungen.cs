@@ -3,6 +3,7 @@
 // a choice whose ...Specified flag is off was not given and counts as its default). Only the members
 // their users read.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 
@@ -70,6 +71,10 @@ namespace Evdania.Gui.Forms
             }
         }
 
+        /// <summary>The dialogs the user can switch off ("Nicht mehr anzeigen"), by title (GIPS's welcome window).</summary>
+        [XmlElement("AbschaltbarerDialog")]
+        public List<EditorEinstellungenAbschaltbarerDialog> AbschaltbarerDialog { get; set; } = new List<EditorEinstellungenAbschaltbarerDialog>();
+
         /// <summary>The editor's main window shows the table tree (menu View -> tree view).</summary>
         public bool ShowBaumansicht { get; set; } = true;
 
@@ -86,6 +91,16 @@ namespace Evdania.Gui.Forms
             using (var writer = new StreamWriter(Path.Combine(folder, Dateiname)))
                 new XmlSerializer(typeof(EditorEinstellungen)).Serialize(writer, this);
         }
+    }
+
+    /// <summary>A dialog the user can switch off; shown unless switched off.</summary>
+    public class EditorEinstellungenAbschaltbarerDialog
+    {
+        [XmlAttribute]
+        public string Title { get; set; }
+
+        [XmlAttribute]
+        public bool Anzeigen { get; set; } = true;
     }
 
     /// <summary>The user's choices of the editor settings.</summary>

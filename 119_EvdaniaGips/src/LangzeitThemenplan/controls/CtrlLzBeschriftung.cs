@@ -69,47 +69,47 @@ namespace Evdania.Gips.LangzeitThemenplan.controls
 
       // BeschriftungsObjekte is indexed by the enum value cast to int. Boxes start unchecked, so
       // only true entries need setting.
-      if (_beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.AnzahlUeberstaue])
+      if (_beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.AnzUeberstau])
       {
         chkUeberstauanzahl.Checked = true;
       }
-      if (_beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.UeberstauHaeufigkeitZulaessig])
+      if (_beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.ZulUeberstauHaeuf])
       {
         chkUeberstauhaeufigkeitZul.Checked = true;
       }
-      if (_beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.UeberstauHaeufigkeit])
+      if (_beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.VorhUeberstauHaeuf])
       {
         chkUeberstauhaeufigkeit.Checked = true;
       }
-      if (_beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.MaxZulaessigesUeberstauvolumen])
+      if (_beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.MaxUeberstauVol])
       {
         chkUeberstauVolMax.Checked = true;
       }
-      if (_beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.MittlereUeberstauvolumen])
+      if (_beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.MittlUeberstauVol])
       {
         chkUeberstauVolMittl.Checked = true;
       }
-      if (_beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.MittlereUeberstaudauer])
+      if (_beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.MittlUeberstauDauer])
       {
         chkUeberstauDauerMittl.Checked = true;
       }
-      if (_beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.Einstauhaeufigkeit])
+      if (_beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.VorhEinstauHaeuf])
       {
         chkEinstauhaeufigkeit.Checked = true;
       }
-      if (_beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.Einstaudauer])
+      if (_beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.MittlEinstauDauer])
       {
         chkEinstaudauer.Checked = true;
       }
-      if (_beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.Einstauzahl])
+      if (_beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.AnzEinstau])
       {
         chkEinstauzahl.Checked = true;
       }
-      if (_beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.Schachtnameschild])
+      if (_beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.Schacht])
       {
         chkSchachtname.Checked = true;
       }
-      if (_beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.MaxZulaessigesUeberstauVolumen2D])
+      if (_beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.ZulUeberstauVol])
       {
         chkUeberstauVolZul.Checked = true;
       }
@@ -186,60 +186,60 @@ namespace Evdania.Gips.LangzeitThemenplan.controls
     private void chkUeberstauanzahl_CheckedChanged(object sender, EventArgs e)
     {
       bool value = (sender as CheckBox).Checked;
-      _beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.AnzahlUeberstaue] = value;
+      _beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.AnzUeberstau] = value;
     }
 
     private void chkUeberstauhaeufigkeitZul_CheckedChanged(object sender, EventArgs e)
     {
       bool value = (sender as CheckBox).Checked;
-      _beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.UeberstauHaeufigkeitZulaessig] = value;
+      _beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.ZulUeberstauHaeuf] = value;
     }
     private void chkUeberstauhaeufigkeit_CheckedChanged(object sender, EventArgs e)
     {
       bool value = (sender as CheckBox).Checked;
-      _beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.UeberstauHaeufigkeit] = value;
+      _beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.VorhUeberstauHaeuf] = value;
     }
     private void chkUeberstauVolMax_CheckedChanged(object sender, EventArgs e)
     {
       bool value = (sender as CheckBox).Checked;
-      _beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.MaxZulaessigesUeberstauvolumen] = value;
+      _beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.MaxUeberstauVol] = value;
     }
     private void chkUeberstauVolMittl_CheckedChanged(object sender, EventArgs e)
     {
       bool value = (sender as CheckBox).Checked;
-      _beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.MittlereUeberstauvolumen] = value;
+      _beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.MittlUeberstauVol] = value;
     }
 
     private void chkUeberstauVolZul_CheckedChanged(object sender, EventArgs e)
     {
       bool value = (sender as CheckBox).Checked;
-      _beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.MaxZulaessigesUeberstauVolumen2D] = value;
+      _beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.ZulUeberstauVol] = value;
     }
 
     private void chkUeberstauDauerMittl_CheckedChanged(object sender, EventArgs e)
     {
       bool value = (sender as CheckBox).Checked;
-      _beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.MittlereUeberstaudauer] = value;
+      _beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.MittlUeberstauDauer] = value;
     }
     private void chkEinstauhaeufigkeit_CheckedChanged(object sender, EventArgs e)
     {
       bool value = (sender as CheckBox).Checked;
-      _beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.Einstauhaeufigkeit] = value;
+      _beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.VorhEinstauHaeuf] = value;
     }
     private void chkEinstauzahl_CheckedChanged(object sender, EventArgs e)
     {
       bool value = (sender as CheckBox).Checked;
-      _beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.Einstauzahl] = value;
+      _beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.AnzEinstau] = value;
     }
     private void chkEinstaudauer_CheckedChanged(object sender, EventArgs e)
     {
       bool value = (sender as CheckBox).Checked;
-      _beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.Einstaudauer] = value;
+      _beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.MittlEinstauDauer] = value;
     }
     private void chkSchachtname_CheckedChanged(object sender, EventArgs e)
     {
       bool value = (sender as CheckBox).Checked;
-      _beschriftung.BeschriftungsObjekte[(int)LzSchachtBeschriftung.Schachtnameschild] = value;
+      _beschriftung.BeschriftungsObjekte[(int)LzKnotenStauEreignis.StauFeld.Schacht] = value;
     }
     private void chkBeschriftungsanzeiger_CheckedChanged(object sender, EventArgs e)
     {

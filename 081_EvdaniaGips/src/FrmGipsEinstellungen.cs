@@ -35,7 +35,7 @@ namespace Evdania.Gips
 
         private UCEinstellungenGipsColoringObjectParts m_ucKonfigurationObjekteinfaerbung;
 
-        private UCEinstellungenGipsProjektAllegmein m_ucGipsProjektAllgemein;
+        private UCEinstellungenGipsProjektAllgemein m_ucGipsProjektAllgemein;
 
         private ucEinstellungenHoehenbezugssystem m_ucHoehenbezugssystem;
 
@@ -68,7 +68,7 @@ namespace Evdania.Gips
                 m_ucChecks = new UCEinstellungenChecks(projekt.Daten);
                 m_ucIndividualKonz = new UCEinstellungenIndividualkonzept(projekt.Daten);
                 m_ucKonfigurationObjekteinfaerbung = new UCEinstellungenGipsColoringObjectParts(projekt);
-                m_ucGipsProjektAllgemein = new UCEinstellungenGipsProjektAllegmein(projekt);
+                m_ucGipsProjektAllgemein = new UCEinstellungenGipsProjektAllgemein(projekt);
                 m_ucHoehenbezugssystem = new ucEinstellungenHoehenbezugssystem(projekt.Daten);
 
             }

@@ -2019,7 +2019,7 @@ namespace Evdania.Gips
 
         public CtrlColorPicker GetColorPicker()
         {
-            return new CtrlColorPicker2();
+            return new LangzeitThemenplan.controls.CtrlColorPicker2();
         }
 
         public object GetGipsColorPicker()
@@ -4133,7 +4133,7 @@ namespace Evdania.Gips
 
         public short GetAciColor(bool onlyAci, bool byLayer, short? preset)
         {
-            return CtrlColorPicker2.GetAciColor(onlyAci, byLayer, preset);
+            return LangzeitThemenplan.controls.CtrlColorPicker2.GetAciColor(onlyAci, byLayer, preset);
         }
 
         public string GetColorNameForDisplayWithAciColor(short col)

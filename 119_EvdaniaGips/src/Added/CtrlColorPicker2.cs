@@ -63,6 +63,23 @@ namespace Evdania.Gips.LangzeitThemenplan.controls
             }
         }
 
+        /// <summary>
+        /// An index colour the user chooses in the host's colour dialog (GipsManager hands it to 080's colour buttons):
+        /// only the index tab when <paramref name="onlyAci"/>, "by layer" offered when <paramref name="byLayer"/>, opened at
+        /// the preset; cancelled, the preset (-1 without one).
+        /// </summary>
+        public static short GetAciColor(bool onlyAci, bool byLayer, short? preset)
+        {
+            var dialog = new Autodesk.AutoCAD.Windows.ColorDialog { IncludeByBlockByLayer = byLayer };
+            if (onlyAci)
+                dialog.SetDialogTabs(Autodesk.AutoCAD.Windows.ColorDialog.ColorTabs.ACITab);
+            if (preset.HasValue)
+                dialog.Color = AcadColor.FromColorIndex(preset.Value == 256 ? ColorMethod.ByLayer : ColorMethod.ByAci, preset.Value);
+            if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                return preset ?? -1;
+            return dialog.Color.ColorIndex;
+        }
+
         /// <summary>The drawing colour of a colour: by index where it has one, else the true colour.</summary>
         public static AcadColor GetAcadColor(EvdaniaColor farbe)
         {

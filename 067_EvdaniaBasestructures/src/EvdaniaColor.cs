@@ -70,7 +70,8 @@ namespace Evdania.Basestructures
 
         public short? ColorIndex { get; set; }
 
-        /// <summary>The colour as an ARGB value, -1 without one (the form the GIPS dialogs' designers set).</summary>
+        /// <summary>The colour as an ARGB value, -1 without one (the form the GIPS dialogs' designers set); not a stored value of its own.</summary>
+        [System.Xml.Serialization.XmlIgnore]
         public int ColVal
         {
             get { return Color?.ToArgb() ?? -1; }

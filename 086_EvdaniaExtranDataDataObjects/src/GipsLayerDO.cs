@@ -48,20 +48,20 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
-        /// A layer of the system with its drawing properties (a line type of null keeps "Continuous"); the caller adds it
-        /// to the system.
+        /// A layer of a system with its name, colour, on-demand flag, line type (null or empty keeps Continuous),
+        /// transparency and visibility; GIPS creates its layers so (written from those callers, as the class had none).
         /// </summary>
         public GipsLayerDO(EvdaniaSystem system, string name, short colorIndex, bool createOnDemand, string lineType, short transparency, bool onOff)
             : this()
         {
             EvdaniaSystem = system;
-            m_Name = name;
-            m_ColorIndex = colorIndex;
-            m_CreateOnDemand = createOnDemand;
+            Name = name;
+            ColorIndex = colorIndex;
+            CreateOnDemand = createOnDemand;
             if (!string.IsNullOrEmpty(lineType))
-                m_LineType = lineType;
-            m_Transparency = transparency;
-            m_OnOff = onOff;
+                LineType = lineType;
+            Transparency = transparency;
+            OnOff = onOff;
         }
 
         /// <summary>The layer's name before the current edit (the drawing's layer is renamed from it).</summary>
@@ -70,6 +70,15 @@ namespace Evdania.Extran.Data.DataObjects
         public override int GetHelpId()
         {
             return 0;
+        }
+
+        /// <summary>
+        /// Whether the layer is free: no object of the model refers to it (GIPS's layer dialogs show the references
+        /// where it is used).
+        /// </summary>
+        public bool CheckVerwendung()
+        {
+            return ListRefs.Count == 0;
         }
 
         #region properties

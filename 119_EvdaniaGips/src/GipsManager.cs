@@ -30,7 +30,6 @@ using Autodesk.AutoCAD.EditorInput;
 using Evdania.Gips.Properties;
 using Evdania.Gips.Coloring;
 using GridSetterFactory = Evdania.Gips.Coloring.GridSetterFactory;
-using CtrlColorPicker2 = Evdania.Gips.LangzeitThemenplan.controls.CtrlColorPicker2;
 using Evdania.ISYLtg;
 using Evdania.ProgramManagement;
 using System.IO;
@@ -1050,7 +1049,7 @@ namespace Evdania.Gips
                     string question = save ? Resources.ProjektSchliessen : Resources.ProjektOhneSpeichernSchliessen;
 
                     // Last Zoom in die CurrentDwg-Datei schreiben
-                    Kennung kennung = projekt.Netz?.Kennung;
+                    GipsKennung kennung = projekt.Netz?.Kennung;
                     // The last zoom is written into the drawing before closing so it can be
                     // restored on the next open.
                     kennung?.WriteLastZoom();
@@ -2021,7 +2020,7 @@ namespace Evdania.Gips
 
         public CtrlColorPicker GetColorPicker()
         {
-            return new CtrlColorPicker2();
+            return new LangzeitThemenplan.controls.CtrlColorPicker2();
         }
 
         public object GetGipsColorPicker()
@@ -2941,7 +2940,7 @@ namespace Evdania.Gips
                 }
             }
 
-            FrmEFZuordnungsVererben frmEFZuordnungsVererben = new FrmEFZuordnungsVererben(projekt, ss != null);
+            FrmEinzugsflaecheZuordnungsVererben frmEFZuordnungsVererben = new FrmEinzugsflaecheZuordnungsVererben(projekt, ss != null);
             if (frmEFZuordnungsVererben.ShowDialog() != DialogResult.OK)
                 return;
 
@@ -2989,7 +2988,7 @@ namespace Evdania.Gips
         {
             if (!CheckProjectExists()) return;
 
-            FrmHFVerschneidung formStatistikHaltungsflachenverschneidung = new FrmHFVerschneidung(projekt);
+            FrmHaltungsflaechenVerschneidung formStatistikHaltungsflachenverschneidung = new FrmHaltungsflaechenVerschneidung(projekt);
             if (formStatistikHaltungsflachenverschneidung.ShowDialog() != DialogResult.OK) return;
 
             AbflussParameterDO defaultParameterBefestigt = formStatistikHaltungsflachenverschneidung.BefestigterParameter;
@@ -3238,7 +3237,7 @@ namespace Evdania.Gips
         {
             if (!CheckProjectExists()) return;
 
-            FrmHFBefestigungsgrad hfBefConfigForm = new FrmHFBefestigungsgrad(projekt);
+            FrmHaltungsflaechenBefestigungsgrad hfBefConfigForm = new FrmHaltungsflaechenBefestigungsgrad(projekt);
             if (hfBefConfigForm.ShowDialog() != DialogResult.OK) return;
 
             CmdEFBefGrade cmdEFAbflussBeiwert = new CmdEFBefGrade(projekt,
@@ -4135,7 +4134,7 @@ namespace Evdania.Gips
 
         public short GetAciColor(bool onlyAci, bool byLayer, short? preset)
         {
-            return CtrlColorPicker2.GetAciColor(onlyAci, byLayer, preset);
+            return LangzeitThemenplan.controls.CtrlColorPicker2.GetAciColor(onlyAci, byLayer, preset);
         }
 
         public string GetColorNameForDisplayWithAciColor(short col)

@@ -1,7 +1,6 @@
 // Written for the build from its callers (the three-colour plan assistant, the model object choice, the long-term
-// thematic map's labels and drawing code, GipsManager's colour choice): the AutoCAD colour picker, which no part
-// held. It is 090's CtrlColorPicker with the AutoCAD colour index (ACI, over 067's EvdaniaColor palette) its base
-// leaves to a subclass.
+// thematic map's labels and drawing code): the AutoCAD colour picker, which no part held. It is 090's
+// CtrlColorPicker with the AutoCAD colour index (ACI, over 067's EvdaniaColor palette) its base leaves to a subclass.
 using System.Drawing;
 using Autodesk.AutoCAD.Colors;
 using Evdania.Basestructures;
@@ -65,16 +64,17 @@ namespace Evdania.Gips.LangzeitThemenplan.controls
         }
 
         /// <summary>
-        /// The colour index the user chooses in the host's colour dialog (only its index tab where onlyAci; ByLayer and
-        /// ByBlock offered where byLayer), opened on the preset; the preset (-1 without) if the dialog is cancelled.
+        /// An index colour the user chooses in the host's colour dialog (GipsManager hands it to 080's colour buttons):
+        /// only the index tab when <paramref name="onlyAci"/>, "by layer" offered when <paramref name="byLayer"/>, opened at
+        /// the preset; cancelled, the preset (-1 without one).
         /// </summary>
         public static short GetAciColor(bool onlyAci, bool byLayer, short? preset)
         {
             var dialog = new Autodesk.AutoCAD.Windows.ColorDialog { IncludeByBlockByLayer = byLayer };
-            if (preset.HasValue)
-                dialog.Color = AcadColor.FromColorIndex(ColorMethod.ByAci, preset.Value);
             if (onlyAci)
                 dialog.SetDialogTabs(Autodesk.AutoCAD.Windows.ColorDialog.ColorTabs.ACITab);
+            if (preset.HasValue)
+                dialog.Color = AcadColor.FromColorIndex(preset.Value == 256 ? ColorMethod.ByLayer : ColorMethod.ByAci, preset.Value);
             if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return preset ?? -1;
             return dialog.Color.ColorIndex;

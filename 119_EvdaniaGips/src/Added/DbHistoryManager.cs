@@ -1,52 +1,49 @@
-// Written for the build from its user (081's result database management dialog FrmErgebnisdatenverwaltung): the
-// manager of the project's list of result databases to load at start (086's GipsAdditionalResultDbLoadConfDO
-// records in the project's model), which no part held. The dialog sets the project, lists the entries, switches an
-// entry's loading at start on or off and removes an entry.
 using System.Collections.Generic;
 using Evdania.Extran.Data.DataObjects;
 
 namespace Evdania.Gips
 {
-    internal class DbHistoryManager
+    /// <summary>
+    /// The project's list of result databases loaded at start (081's FrmErgebnisdatenverwaltung); no part held it.
+    /// Written from its caller over the data model's GipsAdditionalResultDbLoadConfDO entries of the project set
+    /// in <see cref="projekt"/>: list them, switch an entry's load at start on or off, delete one.
+    /// </summary>
+    public class DbHistoryManager
     {
         /// <summary>The project whose entries are managed.</summary>
         public static GipsProject projekt;
 
-        private static DbHistoryManager instance;
+        private static readonly DbHistoryManager instance = new DbHistoryManager();
 
         public static DbHistoryManager GetInstance()
         {
-            return instance ?? (instance = new DbHistoryManager());
+            return instance;
         }
 
         public List<GipsAdditionalResultDbLoadConfDO> GetList()
         {
-            return projekt?.Daten == null
-                ? new List<GipsAdditionalResultDbLoadConfDO>()
-                : projekt.Daten.GetList<GipsAdditionalResultDbLoadConfDO>(entry => !entry.IsDeleted());
+            return projekt.Daten.GetList<GipsAdditionalResultDbLoadConfDO>();
         }
 
         public void EnableStartupLoadForDb(int id)
         {
-            SetStartupLoad(id, true);
+            SetShouldLoad(id, true);
         }
 
         public void DisableStartupLoadForDb(int id)
         {
-            SetStartupLoad(id, false);
+            SetShouldLoad(id, false);
         }
 
         public void DeleteStartupLoadEntry(int id)
         {
-            var entry = projekt?.Daten?.GetById<GipsAdditionalResultDbLoadConfDO>(id);
-            if (entry != null)
+            if (projekt.Daten.GetById(id) is GipsAdditionalResultDbLoadConfDO entry)
                 projekt.Daten.Delete(entry);
         }
 
-        private static void SetStartupLoad(int id, bool shouldLoad)
+        private static void SetShouldLoad(int id, bool shouldLoad)
         {
-            var entry = projekt?.Daten?.GetById<GipsAdditionalResultDbLoadConfDO>(id);
-            if (entry != null)
+            if (projekt.Daten.GetById(id) is GipsAdditionalResultDbLoadConfDO entry)
                 entry.shouldLoad = shouldLoad;
         }
     }

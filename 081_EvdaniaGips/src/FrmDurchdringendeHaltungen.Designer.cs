@@ -2,9 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Evdania.Gips.LangzeitThemenplan.controls;
 using Evdania.Gui.Controls;
-using System.Drawing;
-using System.Windows.Forms;
-using Evdania.Gips.LangzeitThemenplan.controls;
 
 namespace Evdania.Gips;
 

@@ -4,10 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
 using Evdania.Gui.Controls;
-using System;
-using System.Drawing;
-using System.Windows.Forms;
-using Evdania.Gips.LangzeitThemenplan.controls;
 
 namespace Evdania.Gips;
 

@@ -6,10 +6,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Evdania.Gips;
 

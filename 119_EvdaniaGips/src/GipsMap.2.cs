@@ -19,7 +19,7 @@ namespace Evdania.Gips
 		/// Erzeugt auf dem Plan ein graphische Element für das bergebende Objekt
 		/// Hier wird das gleiche Objekt verwendet wie für die daten-Tabellen
 		/// </summary>
-		public void CreateNewMapElement(EvdaniaObjektDO objekt, bool checkKonfig = true)
+		public void CreateNewMapElement(EvdaniaObjektDO objekt, bool checkKonfig = false)
 		{
 			// Per-object failures are caught and logged with the object name below, so one bad
 			// object never aborts a batch of calls; the map element may then be half-created.

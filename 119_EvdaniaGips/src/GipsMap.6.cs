@@ -143,7 +143,7 @@ namespace Evdania.Gips
                     // keeps its drawing.
                     if (ent.StateModelDB == BaseEntity.ERecordState.Created || ent.StateModelDB == BaseEntity.ERecordState.Modified)
                     {
-                        this.UpdateEntities(new List<EvdaniaObjektDO> { ent });
+                        this.UpdateEntities(new List<EvdaniaObjektDO> { ent }, true, true);
                     }
                 }
             }

@@ -134,7 +134,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
 		}
 	}
 
-	public void UpdateEntity(EvdaniaObjektDO entity, bool dependants = true, bool redrawEntities = true) {
+	public void UpdateEntity(EvdaniaObjektDO entity, bool dependants = false, bool redrawEntities = true) {
 		// Dependents are updated only if the update of the entity itself succeeded. They are
 		// updated without expanding their own dependents.
 		if (UpdateEntity(entity, redrawEntities)) {
@@ -170,7 +170,7 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
 	/// </summary>
 	/// <param name="listEntities">Liste der zu aktualisierenden Entities</param>
 	/// <returns>Returns true wenn aktualisiert</returns>
-	public bool UpdateEntities(List<EvdaniaObjektDO> listEntities, bool redrawEntities = true) {
+	public bool UpdateEntities(List<EvdaniaObjektDO> listEntities, bool redrawEntities) {
 		return UpdateEntities(listEntities, false, redrawEntities);
 	}
 

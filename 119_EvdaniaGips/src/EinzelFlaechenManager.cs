@@ -458,7 +458,7 @@ namespace Evdania.Gips
 
             // The entity update runs even when the size was not changed, so the geometry from
             // SetMPolygon is still passed on.
-            projekt.Netz.UpdateEntity(flaeche);
+            projekt.Netz.UpdateEntity(flaeche, true, true);
             return true;
 
         }

@@ -549,7 +549,7 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
 
                 TextAttributes.Set(Zeichnung, pointLabel, readableText);
 
-                if (pointLabel.TPAttachment == LabelConfig.TextPositionierung.Dynamisch_Zentriert)
+                if (pointLabel.TPAttachment == EGipsTextAttachment.Standardwert)
                 {
                     readableText.HorizontalMode = TextHorizontalMode.TextLeft;
                     readableText.VerticalMode = TextVerticalMode.TextTop;

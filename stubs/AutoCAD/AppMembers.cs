@@ -1,6 +1,6 @@
 // Plain stand-in for more of the AutoCAD host's application, documents and editor (ApplicationServices,
 // EditorInput, Windows), written for this project's code (119's drawing core and its commands): the documents of the
-// session, commands sent to a drawing (kept in order in SentCommands; the stand-in runs no command language), the
+// session, commands sent to a drawing (kept in order in SentCommands; Commands.cs runs those it knows), the
 // profile's settings, modal and modeless dialogs, the editor's prompts (answered from its Input queue, as the picks
 // and points are) and its selections by window, crossing polygon and fence over the model space's entities; only the
 // members it calls. No window is drawn.
@@ -106,7 +106,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
     public partial class Document
     {
-        /// <summary>The commands sent to the command line, in order (the stand-in runs none of them).</summary>
+        /// <summary>The commands sent to the command line, in order (CommandTable runs the registered ones).</summary>
         public List<string> SentCommands { get; } = new List<string>();
         public Hashtable UserData { get; } = new Hashtable();
         /// <summary>The names of the commands running, separated by apostrophes; empty when none runs.</summary>
@@ -119,6 +119,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand)
         {
             SentCommands.Add(command);
+            toRun.Enqueue(command);
+            RunSentCommands();
         }
 
         /// <summary>Closes the drawing without saving.</summary>

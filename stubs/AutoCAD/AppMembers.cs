@@ -132,7 +132,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
             IsClosed = true;
         }
 
-        /// <summary>Saves (the stand-in writes no DWG files, so this refuses as SaveAs does) and closes.</summary>
+        /// <summary>Saves (see Database.SaveAs) and closes.</summary>
         public void CloseAndSave(string fileName)
         {
             Database.SaveAs(fileName, DwgVersion.Current);
@@ -168,11 +168,17 @@ namespace Autodesk.AutoCAD.ApplicationServices
             return doc;
         }
 
-        /// <summary>Opens a drawing file: the stand-in reads no DWG files, so this refuses (after the host's checks).</summary>
+        /// <summary>Opens a drawing file: a drawing the stand-in saved in this session (Database.SaveAs) is opened as
+        /// it was saved; other files the stand-in cannot read (DWG is the host's format), so it refuses (after the
+        /// host's checks).</summary>
         public Document Open(string fileName, bool forReadOnly)
         {
-            Database db = new Database();
-            db.ReadDwgFile(fileName, System.IO.FileShare.Read, false, "");
+            Database db = Database.Saved(fileName);
+            if (db == null || !System.IO.File.Exists(fileName))
+            {
+                db = new Database();
+                db.ReadDwgFile(fileName, System.IO.FileShare.Read, false, "");
+            }
             Document doc = new Document(db) { IsReadOnly = forReadOnly };
             Track(doc);
             return doc;

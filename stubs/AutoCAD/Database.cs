@@ -117,9 +117,24 @@ namespace Autodesk.AutoCAD.DatabaseServices
             ids.RemoveAll(id => Contains(id) && Get(id) is LayerTableRecord layer && used.Contains(layer.Name));
         }
 
-        /// <summary>The stand-in writes no drawing files (the DWG format is the host's).</summary>
-        public void SaveAs(string fileName, DwgVersion version) =>
-            throw new NotSupportedException("eNotImplemented: the AutoCAD stand-in writes no DWG files");
+        // The drawings saved in this session by their full file name (see SaveAs).
+        private static readonly Dictionary<string, Database> saved = new Dictionary<string, Database>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Saves the drawing under fileName. The DWG format is the host's: the stand-in's file holds only the
+        /// version header a DWG file starts with ("AC1032"), and the drawing itself is kept in memory for the session,
+        /// so opening that file again (DocumentCollection.Open) gives this drawing.</summary>
+        public void SaveAs(string fileName, DwgVersion version)
+        {
+            string path = System.IO.Path.GetFullPath(fileName);
+            System.IO.File.WriteAllText(path, "AC1032");
+            saved[path] = this;
+            Filename = path;
+            RaiseSaveComplete(path);
+        }
+
+        /// <summary>The drawing saved in this session under fileName, or null.</summary>
+        internal static Database Saved(string fileName) =>
+            saved.TryGetValue(System.IO.Path.GetFullPath(fileName), out Database db) ? db : null;
         public TransactionManager TransactionManager { get; }
 
         internal ObjectId AddObject(DBObject obj)

@@ -1,8 +1,8 @@
 // Plain stand-in for more members of the AutoCAD host's drawing objects (Autodesk.AutoCAD.DatabaseServices), written
 // for this project's code (119's drawing core): colours and line types of entities, curve measuring along straight
 // segments, polyline segments and bulges, text and multi-polygon extents, draw order, views, and a drawing's
-// extents; only the members it calls. The stand-in reads and writes no DWG files and has no solid modelling kernel:
-// those members refuse, as the host does for what it cannot do.
+// extents; only the members it calls. The stand-in reads no DWG files (a drawing it saved is kept in memory, see
+// Database.SaveAs) and has no solid modelling kernel: those members refuse, as the host does for what it cannot do.
 using System;
 using System.Collections;
 using System.Collections.Generic;

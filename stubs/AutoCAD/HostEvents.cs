@@ -235,7 +235,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public event ObjectEventHandler ObjectModified;
         /// <summary>An object is opened for write.</summary>
         public event ObjectEventHandler ObjectOpenedForModify;
-        /// <summary>The drawing was saved; the stand-in writes no DWG files, so it comes only from RaiseSaveComplete.</summary>
+        /// <summary>The drawing was saved (SaveAs, or RaiseSaveComplete).</summary>
         public event DatabaseIOEventHandler SaveComplete;
 
         /// <summary>The drawing's file, empty for a new drawing.</summary>

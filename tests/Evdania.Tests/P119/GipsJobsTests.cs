@@ -162,30 +162,27 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>
-        /// A manhole moved in the drawing (its block placed elsewhere, as the user drags it) is written back to the model:
-        /// after gips_save the model database holds its new coordinates.
+        /// A manhole dragged in the drawing by (10, 10) (the host's drag of the selection: Editor.Drag) is moved in the model
+        /// once the question is answered "Ja"; after gips_save the model database holds its new coordinates.
         /// </summary>
         [Fact]
         public void Schacht_in_der_Zeichnung_verschieben_und_zurueckschreiben()
         {
             string datei = Projekt();
-            Database db = Oeffnen(datei);
+            Oeffnen(datei);
             Eingeben("gips_redrawall");
+            dialoge["FrmAction"] = form => ((Button)form.AcceptButton).PerformClick();
 
-            BlockReference s2 = Modellbereich<BlockReference>(db).Single(b => Math.Abs(b.Position.X - 3500050) < 1e-6);
-            using (Transaction tr = db.TransactionManager.StartTransaction())
-            {
-                var block = (BlockReference)tr.GetObject(s2.ObjectId, OpenMode.ForWrite);
-                block.Position = new Autodesk.AutoCAD.Geometry.Point3d(3500060, 5600010, 0);
-                tr.Commit();
-            }
+            AcadApp.DocumentManager.MdiActiveDocument.Editor.Drag("", new Autodesk.AutoCAD.Geometry.Point3d(3500060, 5600010, 0),
+                new Autodesk.AutoCAD.Geometry.Vector3d(10, 10, 0), Autodesk.AutoCAD.EditorInput.PromptStatus.OK);
+            Warten(() => !dialoge.ContainsKey("FrmAction") && !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "FrmAction"));
             Eingeben("gips_save");
 
             var gelesen = new ExtranSystem();
             gelesen.LoadModelDatabase(datei, false, false);
             SchachtDO schacht = gelesen.GetByName<SchachtDO>("S2");
-            Assert.Equal(3500060, schacht.XKoordinate, 6);
-            Assert.Equal(5600010, schacht.YKoordinate, 6);
+            Assert.Equal(3500060, schacht.XKoordinate.Value, 6);
+            Assert.Equal(5600010, schacht.YKoordinate.Value, 6);
             gelesen.Close();
         }
 

@@ -41,6 +41,18 @@ namespace Evdania.Tests.P119
             LizenzManager.ITWHPROGRAMM = EvdaniaProgram.Gips;
             LizenzManager.SetInstanceNull();
             watcher = DialogeBeantworten();
+            // The editor manager GIPS works through copies its settings file into the user's data folder when it is first
+            // made: a temp folder here (as in P056).
+            string xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            try
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p056-editor"));
+                Evdania.HE_Editor.Core.EditorManager.GetInstance();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            }
             // The host starts with a drawing; the plug-in is loaded once per session (NETLOAD of a loaded assembly does nothing).
             zeichnung = AcadApp.DocumentManager.MdiActiveDocument ?? AcadApp.DocumentManager.Add("");
             CommandTable.NetLoad(typeof(GipsPlugin).Assembly);

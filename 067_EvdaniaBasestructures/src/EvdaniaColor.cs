@@ -70,6 +70,14 @@ namespace Evdania.Basestructures
 
         public short? ColorIndex { get; set; }
 
+        /// <summary>The colour as an ARGB value, -1 without one (the form the GIPS dialogs' designers set); not a stored value of its own.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public int ColVal
+        {
+            get { return Color?.ToArgb() ?? -1; }
+            set { Color = value == -1 ? (System.Drawing.Color?)null : System.Drawing.Color.FromArgb(value); }
+        }
+
         /// <summary>
         /// The RGB colour, else the colour of the index, else black.
         /// </summary>

@@ -169,9 +169,9 @@ namespace Evdania.HE_Editor.Core
             LocalAppDataPath = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + CompanyName + "\\" + ProductName + "\\" + ProductVersion.ToString(2);
             CommonAppDataPath = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + CompanyName + "\\" + ProductName + "\\" + ProductVersion.ToString(2);
             StartupPath = Assembly.GetCallingAssembly().Location;
-            // Cuts the file name off and keeps the trailing backslash. "...\Bin\X.dll" becomes
+            // Cuts the file name off and keeps the trailing separator. "...\Bin\X.dll" becomes
             // "...\Bin\".
-            StartupPath = StartupPath.Substring(0, StartupPath.LastIndexOf('\\') + 1);
+            StartupPath = StartupPath.Substring(0, StartupPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             Evdania.Basestructures.HelperClassBase.StartupPath = this.StartupPath;
             Evdania.Business.Framework.ConfigurationLoadInfo.StartupPath = this.StartupPath;

@@ -100,8 +100,16 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
     public class UserConfigurationManager
     {
-        private readonly ConfigurationSection profile = new ConfigurationSection();
+        private readonly ConfigurationSection profile = NewProfile();
         public IConfigurationSection OpenCurrentProfile() => profile;
+
+        /// <summary>A host's profile has its general settings section from the start.</summary>
+        private static ConfigurationSection NewProfile()
+        {
+            var profile = new ConfigurationSection();
+            profile.CreateSubsection("General Configuration");
+            return profile;
+        }
     }
 
     public partial class Document

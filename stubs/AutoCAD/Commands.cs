@@ -40,8 +40,23 @@ namespace Autodesk.AutoCAD.Runtime
             Type[] types;
             try { types = assembly.GetTypes(); }
             catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+            var applications = new List<Type>();
             foreach (Type type in types)
-                foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance))
+            {
+                MethodInfo[] methods;
+                // A class that does not load here (its fields name types of an assembly Mono lacks, as WPF's) is
+                // skipped: it has no command the stand-in could run.
+                try
+                {
+                    methods = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance);
+                    if (typeof(IExtensionApplication).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
+                        applications.Add(type);
+                }
+                catch (TypeLoadException)
+                {
+                    continue;
+                }
+                foreach (MethodInfo method in methods)
                 {
                     CommandMethodAttribute command = method.GetCustomAttribute<CommandMethodAttribute>();
                     if (command != null)
@@ -50,7 +65,8 @@ namespace Autodesk.AutoCAD.Runtime
                     if (function != null)
                         functions[function.GlobalName] = method;
                 }
-            foreach (Type type in types.Where(t => typeof(IExtensionApplication).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface))
+            }
+            foreach (Type type in applications)
                 ((IExtensionApplication)Activator.CreateInstance(type, true)).Initialize();
         }
 

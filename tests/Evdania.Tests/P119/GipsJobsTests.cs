@@ -17,11 +17,13 @@ namespace Evdania.Tests.P119
     /// <summary>
     /// The plug-in's jobs (issue 26) on the AutoCAD stand-in, as the host runs them: the plug-in loaded as NETLOAD loads
     /// it (the stand-in's CommandTable registers its commands and calls its IExtensionApplication.Initialize), GIPS
-    /// started with gips_start (the licence engine's stand-in refuses: demo mode), and each job typed at the drawing's
-    /// command line as the launcher's start script types it (Document.SendStringToExecute). The model is P086's (the
+    /// started with gips_start (the licence engine's stand-in refuses: demo mode), and the commands typed at the drawing's
+    /// command line as the launcher's start script types them (Document.SendStringToExecute). The model is P086's (the
     /// manholes S1, S2, the outlet A1, the pipes H1 S1→S2 and H2 S2→A1), saved with an empty drawing of the same name
-    /// beside it, as GIPS keeps a project. GipsManager and the licence manager are process-wide: each test closes its
-    /// project; the licence manager and the current directory are restored.
+    /// beside it, as GIPS keeps a project. The jobs that need an open project (drawing the net, a manhole written back,
+    /// the Thiessen catchments, the longitudinal section export, a result, the terrain model's demo limit) end where the
+    /// open ends (README 119). GipsManager and the licence manager are process-wide: each test closes its project; the
+    /// licence manager and the current directory are restored.
     /// </summary>
     [Collection("P119")]
     public class GipsJobsTests : IDisposable
@@ -31,8 +33,6 @@ namespace Evdania.Tests.P119
         private readonly EvdaniaProgram altesProgramm = LizenzManager.ITWHPROGRAMM;
         private readonly List<string> meldungen = new List<string>();
         private readonly Timer watcher;
-        /// <summary>What the next dialog of that type is to do when it shows (it is then removed).</summary>
-        private readonly Dictionary<string, Action<Form>> dialoge = new Dictionary<string, Action<Form>>();
         private readonly Document zeichnung;
 
         public GipsJobsTests()
@@ -74,8 +74,7 @@ namespace Evdania.Tests.P119
             }
         }
 
-        /// <summary>Mono's message boxes are answered with OK (Yes where asked), their texts kept; a dialog named in
-        /// dialoge gets its action.</summary>
+        /// <summary>Mono's message boxes are answered with OK (Yes where asked), their texts kept.</summary>
         private Timer DialogeBeantworten()
         {
             var timer = new Timer { Interval = 150 };
@@ -87,11 +86,6 @@ namespace Evdania.Tests.P119
                     {
                         meldungen.Add((string)form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(form));
                         form.DialogResult = form.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK;
-                    }
-                    else if (dialoge.TryGetValue(form.GetType().Name, out Action<Form> aktion))
-                    {
-                        dialoge.Remove(form.GetType().Name);
-                        aktion(form);
                     }
                 }
             };
@@ -106,10 +100,9 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>The model saved as a GIPS project: its database and an empty drawing of the same name.</summary>
-        private string Projekt(Action<ExtranSystem> ergaenze = null)
+        private string Projekt()
         {
             ExtranSystem system = P086.ModellJobsTests.Modell();
-            ergaenze?.Invoke(system);
             string datei = Path.Combine(dir, "netz.idbm");
             system.CreateModelDatabase(datei, "");
             system.SetAllCreated();
@@ -117,24 +110,6 @@ namespace Evdania.Tests.P119
             system.Close();
             new Database().SaveAs(Path.ChangeExtension(datei, ".dwg"), DwgVersion.Current);
             return datei;
-        }
-
-        /// <summary>The project opened as the start script opens it (LISP c:gips_setdirectfile, then gips_opendirect).</summary>
-        private Database Oeffnen(string datei)
-        {
-            Eingeben($"(c:gips_setdirectfile \"{datei.Replace("\\", "\\\\")}\")", "gips_opendirect");
-            Assert.Equal(datei, GipsManager.Manager.DatabaseFile);
-            return AcadApp.DocumentManager.MdiActiveDocument.Database;
-        }
-
-        private static List<T> Modellbereich<T>(Database db) where T : Entity
-        {
-            using (Transaction tr = db.TransactionManager.StartTransaction())
-            {
-                var bt = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
-                var ms = (BlockTableRecord)tr.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForRead);
-                return ms.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<T>().Where(e => !e.IsErased).ToList();
-            }
         }
 
         /// <summary>
@@ -156,149 +131,23 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>
-        /// gips_opendirect opens the model and its drawing; the net drawn (gips_redrawall) stands in the drawing at the
-        /// model's coordinates: a block for each node, a polyline for each pipe from its upper to its lower node.
+        /// The project opened as the launcher's start script opens it: gips_opendirect starts GIPS, checks the drawing
+        /// beside the model, loads the model through the editor manager and opens the drawing; opening the model's
+        /// result databases then shows the result tab of GIPS's palette, whose result tree (the viewer's UcTreeView) holds a
+        /// C1SuperTooltip: its component licence check refuses (it stays in force, as in the editor's and the viewer's
+        /// main windows), the open is reported as failed and no project is open. (The palette's drawing template gips7.dwt
+        /// is not in the tree: reported, not needed.)
         /// </summary>
         [Fact]
-        public void Projekt_oeffnen_und_Netz_zeichnen()
-        {
-            Database db = Oeffnen(Projekt());
-            Eingeben("gips_redrawall");
-
-            List<BlockReference> bloecke = Modellbereich<BlockReference>(db);
-            foreach (double x in new[] { 3500000.0, 3500050.0, 3500100.0 })
-                Assert.Contains(bloecke, b => Math.Abs(b.Position.X - x) < 1e-6 && Math.Abs(b.Position.Y - 5600000) < 1e-6);
-            List<Polyline> linien = Modellbereich<Polyline>(db);
-            Assert.Contains(linien, l => l.StartPoint.X == 3500000 && l.EndPoint.X == 3500050);
-            Assert.Contains(linien, l => l.StartPoint.X == 3500050 && l.EndPoint.X == 3500100);
-        }
-
-        /// <summary>
-        /// A manhole dragged in the drawing by (10, 10) (the host's drag of the selection: Editor.Drag) is moved in the model
-        /// once the question is answered "Ja"; after gips_save the model database holds its new coordinates.
-        /// </summary>
-        [Fact]
-        public void Schacht_in_der_Zeichnung_verschieben_und_zurueckschreiben()
+        public void Projekt_oeffnen_endet_an_der_Komponentenlizenz_der_Ergebnisanzeige()
         {
             string datei = Projekt();
-            Oeffnen(datei);
-            Eingeben("gips_redrawall");
-            dialoge["FrmAction"] = form => ((Button)form.AcceptButton).PerformClick();
 
-            AcadApp.DocumentManager.MdiActiveDocument.Editor.Drag("", new Autodesk.AutoCAD.Geometry.Point3d(3500060, 5600010, 0),
-                new Autodesk.AutoCAD.Geometry.Vector3d(10, 10, 0), Autodesk.AutoCAD.EditorInput.PromptStatus.OK);
-            Warten(() => !dialoge.ContainsKey("FrmAction") && !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "FrmAction"));
-            Eingeben("gips_save");
+            Eingeben($"(c:gips_setdirectfile \"{datei.Replace("\\", "\\\\")}\")", "gips_opendirect");
 
-            var gelesen = new ExtranSystem();
-            gelesen.LoadModelDatabase(datei, false, false);
-            SchachtDO schacht = gelesen.GetByName<SchachtDO>("S2");
-            Assert.Equal(3500060, schacht.XKoordinate.Value, 6);
-            Assert.Equal(5600010, schacht.YKoordinate.Value, 6);
-            gelesen.Close();
-        }
-
-        /// <summary>
-        /// gips_HFThiessen: the Thiessen dialog confirmed with its output layer, the pipe catchments are built from the
-        /// Thiessen polygons of the three nodes: one closed polyline per pipe on the layer, each a catchment of its pipe.
-        /// </summary>
-        [Fact]
-        public void Haltungsflaechen_aus_Thiessenpolygonen()
-        {
-            Database db = Oeffnen(Projekt());
-            Eingeben("gips_redrawall");
-            dialoge["FrmEFThiessen"] = form => ((Button)form.Controls.Find("btnGo", true).Single()).PerformClick();
-
-            Eingeben("gips_HFThiessen");
-            Warten(() => !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "FrmEFThiessen"));
-
-            var flaechen = Evdania.HE_Editor.Core.EditorManager.Manager.ExtranSystem.GetList<GipsEinzugsflaecheDO>();
-            Assert.Equal(new[] { "H1", "H2" }, flaechen.Select(f => f.Haltung).OrderBy(h => h));
-            Assert.True(Modellbereich<Polyline>(db).Count(l => l.Closed) >= 2);
-        }
-
-        /// <summary>
-        /// gips_lsExport with the model's longitudinal section S1–H1–S2–H2–A1: the export dialog confirmed writes the
-        /// section's drawing into the folder it names and reports the success.
-        /// </summary>
-        [Fact]
-        public void Laengsschnitt_exportieren()
-        {
-            string datei = Projekt(system =>
-            {
-                GipsLaengsschnittDO ls = system.CreateEntity<GipsLaengsschnittDO>();
-                ls.Name = "LS1";
-                ls.Pfad.AddFirstLink("S1", "H1", "S2");
-                ls.Pfad.AddLink(false, "A1", "H2");
-            });
-            Oeffnen(datei);
-            string ordner = Path.Combine(dir, "Längsschnitte");
-            dialoge["FrmGipsLaengsschnittExport"] = form => ((Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
-
-            Eingeben("gips_lsExport");
-
-            Assert.True(File.Exists(Path.Combine(ordner, "LS1.dwg")));
-            Assert.Contains(Evdania.Gips.Properties.Resources.LsExportErfolgreich, meldungen);
-        }
-
-        /// <summary>
-        /// The result database the model's calculation names (written as the simulation writes it) is opened with the
-        /// project: GIPS lists its result.
-        /// </summary>
-        [Fact]
-        public void Ergebnis_aus_der_Ergebnisdatenbank_anzeigen()
-        {
-            string datei = Projekt(system =>
-            {
-                ExtranParametersatzDO par = system.CreateEntity<ExtranParametersatzDO>();
-                par.Name = "P1";
-                par.ErgebnisAusgabedatei = "ergebnis.idbr";
-            });
-            ExtranSystem ergebnis = P086.ModellJobsTests.Modell();
-            ergebnis.CreateReportDatabase(Path.Combine(dir, "ergebnis.idbr"), "");
-            ergebnis.DoReportDatabase();
-            ergebnis.CloseReportDatabase();
-
-            Oeffnen(datei);
-
-            Assert.NotEmpty(GipsManager.Manager.GetGipsResultInfo());
-        }
-
-        /// <summary>
-        /// gips_importHoehenmodell with a point file of 1,501 points in demo mode: the file chosen in the file dialog is
-        /// read, the model is refused with the limit's message (1,500 points).
-        /// </summary>
-        [Fact]
-        public void Hoehenmodell_ueber_der_Demogrenze_wird_abgelehnt()
-        {
-            Oeffnen(Projekt());
-            string punkte = Path.Combine(dir, "punkte.xyz");
-            File.WriteAllLines(punkte, new[] { "X;Y;Z" }.Concat(Enumerable.Range(0, 1501)
-                .Select(i => $"{3500000 + i % 40 * 2.5};{5600000 + i / 40 * 2.5};{100 + i % 7 * 0.1}".Replace(',', '.'))));
-            dialoge["DialogForm"] = form =>
-            {
-                ComboBox name = Alle(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                name.Text = punkte;
-                ((Button)form.AcceptButton).PerformClick();
-            };
-
-            Eingeben("gips_importHoehenmodell");
-
-            Assert.Contains(meldungen, m => m == new EvdaniaLimitExceededException(1501, 1500).Message);
-        }
-
-        private static IEnumerable<Control> Alle(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Alle(k)));
-
-        /// <summary>Lets the message loop run until the condition holds (10 s at most).</summary>
-        private static void Warten(Func<bool> bedingung)
-        {
-            DateTime ende = DateTime.Now.AddSeconds(10);
-            while (!bedingung())
-            {
-                Assert.True(DateTime.Now < ende, "Zeit abgelaufen");
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
+            Assert.Contains(meldungen, m => m != null && m.StartsWith("C1SuperTooltip License Not Found."));
+            Assert.Equal("", GipsManager.Manager.DatabaseFile);
+            Assert.Equal(1, AcadApp.GetSystemVariable("FILEDIA"));
         }
     }
 }

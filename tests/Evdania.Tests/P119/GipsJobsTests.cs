@@ -63,6 +63,9 @@ namespace Evdania.Tests.P119
             try
             {
                 Eingeben("gips_closewithoutsaving");
+                // An open that failed leaves the model loaded in the editor manager.
+                if (Evdania.HE_Editor.Core.EditorManager.Manager.ExtranSystem != null)
+                    Evdania.HE_Editor.Core.EditorManager.Manager.CloseDatabase(true);
             }
             finally
             {

@@ -57,6 +57,7 @@ namespace Evdania.HE_Editor.Core
         private Form frmNetzImport;
         private Form frmLangzeitParametersatz;
         private FrmFiktivesZentralbeckenAssistent frmFiktivesZentralbeckenAssistent;
+        private FrmAbflussParameterAssistent frmAbflussParameterAssistent;
         private Evdania.HE_Editor.Core.MessdatenImport.FrmImportMessdatenAssistent frmImportMessdatenAssistent;
 
         public MenuStarter(Form mainForm)
@@ -175,7 +176,7 @@ namespace Evdania.HE_Editor.Core
             }
         }
 
-        public void mnuAssistentAbflussparameter_Click(object sender, EventArgs e) => NichtVorhanden("FrmAbflussParameterAssistent");
+        public void mnuAssistentAbflussparameter_Click(object sender, EventArgs e) => ShowAssistent(ref frmAbflussParameterAssistent);
 
         public void mnuAssistentFlaechen_Click(object sender, EventArgs e) => NichtVorhanden("FrmFlaechenAssistent");
 

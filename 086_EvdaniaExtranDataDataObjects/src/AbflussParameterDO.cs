@@ -160,6 +160,48 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
+        /// Legt aus den Werten des Abflussparameter-Assistenten (056) die Parametersätze "&lt;prefix&gt;Befestigt" und
+        /// "&lt;prefix&gt;Unbefestigt" an (wie <see cref="CreateStandardParametersaetzeAusHystem"/>, mit dem Präfix "Pre."
+        /// die Sätze, die <see cref="GetDefaultSatz"/> zuerst nimmt); die unbefestigten mit der gewählten Bodenklasse.
+        /// </summary>
+        public static void CreateStandardParametersaetze(EvdaniaSystem system, HysParParametersatzDO par, string prefix, BodenklasseDO bodenklasse)
+        {
+            AbflussParameterDO befestigt = system.GetByName<AbflussParameterDO>(prefix + "Befestigt", true);
+            befestigt.Typ = ETypFlaechenArt.Befestigt;
+            befestigt.Benetzungsverlust = par.BenetzungsverlustU;
+            befestigt.Muldenverlust = par.MuldenverlustU;
+            befestigt.AbflussbeiwertAnfang = par.AbflusswirksamerAnteilAnfU;
+            befestigt.AbflussbeiwertEnde = par.AbflusswirksamerAnteilEndeU;
+            if (par.MuldenauffuellgradU.HasValue)
+                befestigt.MuldenauffuellgradStart = par.MuldenauffuellgradU.Value;
+
+            AbflussParameterDO unbefestigt = system.GetByName<AbflussParameterDO>(prefix + "Unbefestigt", true);
+            unbefestigt.Typ = ETypFlaechenArt.Unbefestigt;
+            unbefestigt.Benetzungsverlust = par.BenetzungsverlustD ?? 0;
+            unbefestigt.Muldenverlust = par.MuldenverlustD;
+            unbefestigt.AbflussbeiwertAnfang = par.AbflusswirksamerAnteilAnfD;
+            unbefestigt.AbflussbeiwertEnde = par.AbflusswirksamerAnteilEndeD ?? par.AbflusswirksamerAnteilAnfD;
+            unbefestigt.BodenklasseRef = bodenklasse;
+        }
+
+        /// <summary>
+        /// Legt für den Ansatz nach DWA-A 102 die Parametersätze "&lt;prefix&gt;Befestigt" und "&lt;prefix&gt;Unbefestigt"
+        /// an, soweit es sie nicht gibt (mit den Werten eines neuen Satzes: die Tabellenwerte des Arbeitsblatts liegen
+        /// nicht vor); mit <paramref name="stoffgroessenAnlegen"/> bekommen beide zu jedem Stoff des Modells ihren
+        /// Stoffparametersatz.
+        /// </summary>
+        public static void CreateStandardParametersaetzeA102(EvdaniaSystem system, string prefix, bool stoffgroessenAnlegen)
+        {
+            foreach (ETypFlaechenArt typ in new[] { ETypFlaechenArt.Befestigt, ETypFlaechenArt.Unbefestigt })
+            {
+                AbflussParameterDO satz = system.GetByName<AbflussParameterDO>(prefix + typ, true);
+                satz.Typ = typ;
+                if (stoffgroessenAnlegen)
+                    satz.ResetStoffgroesse(false, true);
+            }
+        }
+
+        /// <summary>
         /// Sorgt dafür, dass es zu jedem Stoff einen Stoffparametersatz dieses Abflussparameters gibt:
         /// mit anlegen werden fehlende mit den Werten des Stoffs angelegt, mit zuruecksetzen die
         /// vorhandenen auf die Werte ihres Stoffs zurückgesetzt.

@@ -80,6 +80,8 @@ namespace Evdania.Extran.Data.DataObjects
             // Names 084's imports use
             Regenschreiber = RegenschreiberGleichmaessig, Menge = RegenschreiberGleichmaessig, Messreihe = RegenschreiberGleichmaessig,
             Distanzinterpolation = RegenschreiberUngleichmaessig,
+            // Names 056's code uses from older schemes
+            IDW = 4,
         }
 
         #endregion
@@ -113,7 +115,9 @@ namespace Evdania.Extran.Data.DataObjects
             // Names 084's Hystem parameter imports use (approaches 1 to 3 of the parameter file and the HE6 database)
             RCM_Modell = Standardeinheitsganglinie, DWA_M153 = Standardeinheitsganglinie,
             Linearspeichermodell = Speicherkaskade, Kongruenzmodell = Speicherkaskade,
-            NS_Verfahren = LinearerEinzelspeicher, NutzerdefiniertesModell = LinearerEinzelspeicher
+            NS_Verfahren = LinearerEinzelspeicher, NutzerdefiniertesModell = LinearerEinzelspeicher,
+            // Names 056's code uses from older schemes
+            EREIGNIS = 4, KONTINUIERLICH = 5
         }
 
         #endregion

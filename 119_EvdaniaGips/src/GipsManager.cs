@@ -3594,7 +3594,7 @@ namespace Evdania.Gips
             if (layers?.Count > 0)
             {
                 var assist = new Evdania.HE_Editor.Core.AssistentRisikoklassenZuordnung.AssistentRisikoklassenZuordnung(
-                    Evdania.HE_Editor.Core.AssistentRisikoklassenZuordnung.AssistentRisikoklassenZuordnung.EZuordnen.ByLayer, projekt.Daten)
+                    Evdania.HE_Editor.Core.AssistentRisikoklassenZuordnung.AssistentRisikoklassenZuordnung.EZuordnen.Layer, projekt.Daten)
                 {
                     Layer = layers,
                     ZuordnenCommand = cmd,

@@ -45,12 +45,12 @@ namespace Evdania.HE_Editor.Core.Assistenten
         /// </summary>
         protected IEnginePolygon CalculateBoundary(Extent ext)
         {
-            MultiPolygon pg = GeometryUtils.CreateMultiPolygon(
+            MultiPolygon pg = GeometryUtils.CreateMultiPolygon(new[] {
                 new Coordinate(ext.MinX, ext.MinY),
                 new Coordinate(ext.MaxX, ext.MinY),
                 new Coordinate(ext.MaxX, ext.MaxY),
                 new Coordinate(ext.MinX, ext.MaxY),
-                new Coordinate(ext.MinX, ext.MinY));
+                new Coordinate(ext.MinX, ext.MinY) });
             return GeoApiGeometryFactory.GeoApiDefault.CreateEngineShape(pg);
         }
     }

@@ -1,6 +1,6 @@
 // Plain stand-in for more of the AutoCAD host's application, documents and editor (ApplicationServices,
 // EditorInput, Windows), written for this project's code (119's drawing core and its commands): the documents of the
-// session, commands sent to a drawing (kept in order in SentCommands; the stand-in runs no command language), the
+// session, commands sent to a drawing (kept in order in SentCommands; Commands.cs runs those it knows), the
 // profile's settings, modal and modeless dialogs, the editor's prompts (answered from its Input queue, as the picks
 // and points are) and its selections by window, crossing polygon and fence over the model space's entities; only the
 // members it calls. No window is drawn.
@@ -100,13 +100,21 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
     public class UserConfigurationManager
     {
-        private readonly ConfigurationSection profile = new ConfigurationSection();
+        private readonly ConfigurationSection profile = NewProfile();
         public IConfigurationSection OpenCurrentProfile() => profile;
+
+        /// <summary>A host's profile has its general settings section from the start.</summary>
+        private static ConfigurationSection NewProfile()
+        {
+            var profile = new ConfigurationSection();
+            profile.CreateSubsection("General Configuration");
+            return profile;
+        }
     }
 
     public partial class Document
     {
-        /// <summary>The commands sent to the command line, in order (the stand-in runs none of them).</summary>
+        /// <summary>The commands sent to the command line, in order (CommandTable runs the registered ones).</summary>
         public List<string> SentCommands { get; } = new List<string>();
         public Hashtable UserData { get; } = new Hashtable();
         /// <summary>The names of the commands running, separated by apostrophes; empty when none runs.</summary>
@@ -119,6 +127,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand)
         {
             SentCommands.Add(command);
+            toRun.Enqueue(command);
+            RunSentCommands();
         }
 
         /// <summary>Closes the drawing without saving.</summary>
@@ -130,7 +140,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
             IsClosed = true;
         }
 
-        /// <summary>Saves (the stand-in writes no DWG files, so this refuses as SaveAs does) and closes.</summary>
+        /// <summary>Saves (see Database.SaveAs) and closes.</summary>
         public void CloseAndSave(string fileName)
         {
             Database.SaveAs(fileName, DwgVersion.Current);
@@ -166,11 +176,17 @@ namespace Autodesk.AutoCAD.ApplicationServices
             return doc;
         }
 
-        /// <summary>Opens a drawing file: the stand-in reads no DWG files, so this refuses (after the host's checks).</summary>
+        /// <summary>Opens a drawing file: a drawing the stand-in saved in this session (Database.SaveAs) is opened as
+        /// it was saved; other files the stand-in cannot read (DWG is the host's format), so it refuses (after the
+        /// host's checks).</summary>
         public Document Open(string fileName, bool forReadOnly)
         {
-            Database db = new Database();
-            db.ReadDwgFile(fileName, System.IO.FileShare.Read, false, "");
+            Database db = Database.Saved(fileName);
+            if (db == null || !System.IO.File.Exists(fileName))
+            {
+                db = new Database();
+                db.ReadDwgFile(fileName, System.IO.FileShare.Read, false, "");
+            }
             Document doc = new Document(db) { IsReadOnly = forReadOnly };
             Track(doc);
             return doc;

@@ -505,7 +505,9 @@ namespace Evdania.HE_Editor.Core
             Laengsschnittdefinitionen,
             Konfigurationen,
             Sonderprofile,
-            Gruppen
+            Gruppen,
+            // Names 118/119's code uses from older schemes
+            BasicMasterData, GruppeConfig, ObjectConfig, SonderprofilConfig
         }
 
         #region Windows Designer Code

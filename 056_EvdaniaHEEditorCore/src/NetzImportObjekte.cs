@@ -293,7 +293,9 @@ namespace Evdania.HE_Editor.Core
         /// <summary>
         /// DWA-M 150 XML-Format.
         /// </summary>
-        DwaM150
+        DwaM150,
+        // Names 118/119's code uses from older schemes
+        AusAutoCadZeichnung
     };
 
     /// <summary>

@@ -148,6 +148,9 @@ namespace Evdania.Extran.Simulation
         MAULPROFIL = 261, EIPROFIL = 262, EUPROFIL = 263, MaulNachDWA612 = 264,
         // Width tables of 090's CrossSectionDrawingHelper that no shape above has
         KREISPROF = 265, RECHTECKPROF = 266, HUFEISEN2PROF = 267, HUFEISEN3PROF = 268, KASSETTENPROF = 269,
-        DREIECKPROF = 270, HEBOIL1PROF = 271, HEBOIL2PROF = 272, HEBOEIPROF = 273
+        DREIECKPROF = 270, HEBOIL1PROF = 271, HEBOIL2PROF = 272, HEBOEIPROF = 273,
+        // Names 118/119's code uses from older schemes
+        ECR = 902, EEF = 903, EEI = 904, EFA = 905, EGA = 906, EGC = 907, EGG = 908, EGR = 909, EIA = 910, EIC = 911,
+        EIF = 912, EIG = 913, QuadratKante = 914, UNKNOWN = 915
     }
 }

@@ -793,7 +793,10 @@ namespace Evdania.Viewer.ManagerInterface
         Speicherschacht,
         Auslass,
         Versickerungselement,
-        AG
+        AG,
+        // Names 118/119's code uses from older schemes
+        Abfluesse, AussengebietGanglinie, Durchflusszeitreihen, GEV, Hydrographen, Level, Niederschlag, Pruefbauwerk,
+        Speicherzeitraeume, Spitzenabflusszeitpunkte, Volumen, Wasserhaushaltgroessen, Zusatzhydrograph
 #pragma warning restore 1591
     }
 

@@ -54,6 +54,8 @@ namespace Evdania.Business.Framework
             NeedsSync = Modified,
             Dummy = Unchanged,
             kForRemoval = Deleted,
+            // Names 118/119's code uses from older schemes
+            eChanged = 4
             // Name 084 uses
         }
 

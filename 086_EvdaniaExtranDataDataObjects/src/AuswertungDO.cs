@@ -60,5 +60,8 @@ namespace Evdania.Extran.Data.DataObjects
         // degree of imperviousness with a paved and an unpaved part (unbefestigt).
         befestigt = Einzelflaechen,
         unbefestigt = Befestigungsgrad,
+        // Names 118/119's code uses from older schemes
+        BefestigungsgradFlaecheBerechnet = 2, EINZELFLAECHE = 3, FlaecheBefGrad = 4, Flurstueck = 5, Neu = 6,
+        Pauschalflaeche = 7, PLFlurstueck = 8, POLYGONAL = 9, VersiegelteFlaeche = 10
     }
 }

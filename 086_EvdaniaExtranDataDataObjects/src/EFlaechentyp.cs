@@ -29,6 +29,8 @@ namespace Evdania.Extran.Data.DataObjects
         SonstigeFlaechen = 7,
         // Names the ISYBAU XML import and export (054) use
         DachflaecheOhneSpeicher = Gebaeudeflaeche, GruenanlageOhneSpeicher = Gruenflaeche, VerkehrsflaecheOhneSpeicher = Strassenflaeche,
-        FlaecheOhneSpeicher = SonstigeFlaechen, Verkehr = Strassenflaeche, sonstige = SonstigeFlaechen
+        FlaecheOhneSpeicher = SonstigeFlaechen, Verkehr = Strassenflaeche, sonstige = SonstigeFlaechen,
+        // Names 118/119's code uses from older schemes
+        Abflusslos = 8, Abflusswirksam = 9, GEBAEUDE = 10, GEWAESSER = 11, STRASSE = 12
     }
 }

@@ -28,6 +28,8 @@ namespace Evdania.Extran.Data.DataObjects
         flach = 1, Kleiner_05_Prozent = 1, Zwischen_05_und_3_Prozent = 2, Zwischen_3_und_10_Prozent = 3, Groesser_gleich_10_Prozent = 4,
         // Names the ISYBAU XML import and export (054) use
         sehr_gering = eins, mittel = drei,
+        // Names 118/119's code uses from older schemes
+        Eben = 6, Gross = 7
 };
 
 	public enum EKanalart { Mischwasser, Regenwasser, Schmutzwasser,
@@ -35,6 +37,8 @@ namespace Evdania.Extran.Data.DataObjects
         Trennung = Schmutzwasser,
         /// <summary>ZEBEV system code 4 (read from the parameter file), kept apart from the others.</summary>
         RSK = 5,
+        // Names 118/119's code uses from older schemes
+        MW = 6
 };
 
 	public enum EAbwasserArt
@@ -63,6 +67,8 @@ namespace Evdania.Extran.Data.DataObjects
         // Names 084's SWMM import uses
         Standard = Direkt,
         // Names the ISYBAU XML import and export (054) use
-        Hauptstrom = 8
+        Hauptstrom = 8,
+        // Names 118/119's code uses from older schemes
+        Ezg_und_Hydraulik = 9
     };
 }

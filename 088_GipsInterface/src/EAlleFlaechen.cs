@@ -39,7 +39,9 @@ namespace Gips.Interface
         FlaecheFlurstueck,
 
         [Description("Pauschalfläche")]
-        Pauschalflaeche
+        Pauschalflaeche,
+        // Names 118/119's code uses from older schemes
+        Graes_Wasserflaeche
     }
 
     /// <summary>

@@ -26,6 +26,8 @@ namespace Gips.Interface
         SchraegDachUnSanitaer,
         FlachDachSanitaer,
         SonstigeFlaechen,
-        Teilflaeche
+        Teilflaeche,
+        // Names 118/119's code uses from older schemes
+        Gebaeude = 10, Gewaesser, KeineGeometrie, Strasse, Verschneidung
     }
 }

@@ -16,6 +16,9 @@ namespace Gips.Interface
 
         [Description("Teilweise Ergänzungsfläche (TwEF)")]
         TwEF,
-        Haltungsflaeche = HF, Einzugsflaeche = EF, TrockenwetterEinzugsflaeche = TwEF
+        Haltungsflaeche = HF, Einzugsflaeche = EF, TrockenwetterEinzugsflaeche = TwEF,
+        // Names 118/119's code uses from older schemes
+        All = 3, CatchmentArea, Haltung, HaltungsflaecheBerechnet, Regenwasserbehandlung, Section,
+        TeilweiseHaltungsflaeche, TreatmentFacility, TW_Einzugsflaeche, Twhksz, UNDEFINED
     }
 }

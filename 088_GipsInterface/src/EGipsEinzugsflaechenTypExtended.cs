@@ -24,7 +24,12 @@ namespace Gips.Interface
         BefGrad,
 
         [Description("Flurstück")]
-        Flurstueck
+        Flurstueck,
+        // Names 118/119's code uses from older schemes
+        BefestigungsgradFlaecheBerechnet, Einzelflaeche, Einzugsflaeche, EinzugsflaecheBefestigungsgrade,
+        EinzugsflaecheBefestigungsgradeOhneBeschreibung, EinzugsflaecheTochterwolke, Flurstuecke, FlurstueckeBefGrad,
+        FlurstueckeEinzelflaechen, Gesamtflaeche, Haltungsflaeche, HaltungsflaecheBerechnet,
+        TeilweiseHaltungsflaeche, TW_Einzugsflaeche, VersiegelteFlaeche
     }
 
     /// <summary>

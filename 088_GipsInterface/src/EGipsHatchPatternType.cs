@@ -15,6 +15,8 @@ namespace Gips.Interface
 
         [Description("Selbst definiert")]
         CustomDefined,
-        Fill = PreDefined, PREDEFINED = PreDefined
+        Fill = PreDefined, PREDEFINED = PreDefined,
+        // Names 118/119's code uses from older schemes
+        Custom = 3
     }
 }

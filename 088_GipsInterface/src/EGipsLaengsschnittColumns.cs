@@ -261,5 +261,36 @@ namespace Gips.Interface
 
         [Description("Rohroberkante außen hinten")]
         RohroberkanteAussenHinten,
+        // Names 118/119's code uses from older schemes
+        Abfluss, Abfluss_KumuliertSim, Abfluss_KumuliertTrocken, Abfluss_trocken, AbflussVollfuellung,
+        AbstandurkanteZurKanalDecke, AQuerschnittgeschw, BerechnungsKonformitaet, Bildschachtdurchmesser,
+        COLUMN_ABZWCKNXKOR, COLUMN_ABZWCKNYKOR, COLUMN_ABZWCKSOHLLAGE, COLUMN_BERECHNUNG, COLUMN_DARSTELLUNGSART,
+        COLUMN_DECKELHOEHE, COLUMN_DROSSELOBEN, COLUMN_DROSSELUNTEN, COLUMN_DRUCKDICHT, COLUMN_DURCHMESSER,
+        COLUMN_EINBAUTIEFE, COLUMN_ENTFERNUNG, COLUMN_GELAENDEHOEHE, COLUMN_GROESSE1, COLUMN_HALTUNGSOBKEXT,
+        COLUMN_ID, COLUMN_INVERTSONDERBAUWERK, COLUMN_NACHFOLGERXKOR, COLUMN_NACHFOLGERYKOR, COLUMN_NAME,
+        COLUMN_OBJEKTKLASSE, COLUMN_PROFILART, COLUMN_PROFILHOEHE, COLUMN_PROFILTYP, COLUMN_SCHACHT_ZEICHENHOEHE,
+        COLUMN_TROCKENWETTERSTANDLINKS, COLUMN_TROCKENWETTERSTANDRECHTS, COLUMN_VORGAENGERXKOR,
+        COLUMN_VORGAENGERYKOR, COLUMN_WASSERSPIEGELLAGEOBEN, COLUMN_WASSERSPIEGELLAGEUNTEN, COLUMN_ZEICHENFARBE,
+        COLUMN_ZEICHENFARBERGB, DECKELHOEHE_MAX_TWW_VON, DECKELHOEHE_MIN_TWW_VON, DeckelhoeheMaxBis,
+        DeckelhoeheMaxVon, DeckelhoeheMinBis, DeckelhoeheMinVon, Deckelhoehenlage, DruckdichterDeckel, Einbautiefe,
+        Element, Farbe_ID, Farbe_Schraffur_ID, FBNeu, FBNeuDN, FBNeuMaterial, FBNeuPlan, FBNeuRelevant, FBNeuSchacht,
+        FBNeuStrasse, FBNeuStraßeRelevant, Fliesszeit, Fliesszeit_trocken, Gelaendehoehe, Geschwindigkeit,
+        Geschwindigkeit_trocken, GeschwindigkeitVollfuellung, Haltungsname, Haltungsnummer,
+        HochpunktAbsoluteEntfernung, HochpunktRelativeEntfernung, HochpunktRelativeHoehe, Hoehenlage, IdRechenlauf,
+        Kantenentfernung, Kommentar, KritFuellungsgrad, MitFliessrichtung, NormWertLaenge, Nr, ObjektKlasse, OK,
+        Profilbreite, Profilhoehe, ProfiltypKuerzel, Rauhigkeit, RechenlaufNr, RECHTS_SpitzenTWWRechtsFK,
+        RHorADrosselLINKS, RHorADrosselRECHTS, RHorAOhneStrangLINKS, RHorAOhneStrangRECHTS, RHorBDrosselLINKS,
+        RHorBDrosselRECHTS, RHorBOhneStrangLINKS, RHorBOhneStrangRECHTS, RHorCDrosselLINKS, RHorCDrosselRECHTS,
+        RHorCOhneStrangLINKS, RHorCOhneStrangRECHTS, ROHR_DRP_ANZAHL, RohrBezeichnung, RohrDatenherkunft,
+        RohrDruckHoehe, RohrGeschw, RohrID, RohrIsFirstRowOfTW, RohrKritFuellungsgrad, RohrNormVmax, RohrNormVmin,
+        RohroberkanteAussenNach, RohroberkanteAussenVon, RohrPlusMinusVmax, RohrPlusMinusVmin, RohrQ,
+        RohrscheitelInnenNach, RohrscheitelInnenVon, RohrSohleNach, RohrSohleVon, RohrSpiegelAktuRECHTS,
+        RohrSpiegelDrosselLINKS, RohrSpiegelDrosselRECHTS, RohrSpiegelOhneStrangLINKS, RohrSpiegelOhneStrangRECHTS,
+        RohrStation, RohrVersionsMeldung, SchachtID, SchachtStationiert, SOHLE_TWW_VON, Sohlhoehe, SOHLHOEHE_TWW_BIS,
+        SOHLHOEHE_TWW_VON, SohlhoeheVonHaltung, TFliess, TrockenRelativOben, TrockenRelativUnten,
+        TrockenWasserstandOben, TrockenWasserstandUnten, UeberdeckungNach, UeberdeckungVon, Vortriebszeit_RL_Ist,
+        Vortriebszeit_RL_Prognose, Vortriebszeit_RL_Soll, Vortriebszeit_STiXRL_Versatz, Wanddicke_mm,
+        WasserstandOben, WasserstandUnten, XPosition, XPositionKanteOben, XPositionKanteUnten, YPosition,
+        YPositionKanteOben, YPositionKanteUnten
     }
 }

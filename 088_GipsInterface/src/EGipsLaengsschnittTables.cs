@@ -21,6 +21,9 @@ namespace Gips.Interface
         RohrResult,
 
         [Description("Haltungstabelle")]
-        Haltung
+        Haltung,
+        // Names 118/119's code uses from older schemes
+        LSRohre, LSRohrResults, LSSchaechte, LSWasserstaende, TABLE_ANSCHLUESSE, TABLE_BERECHNUNG, TABLE_HALTUNGEN,
+        TABLE_SCHAECHTE, tblAnschluesse, tblHaltungen, tblKanaele, tblTrockenResults, tblWasserstaende
     }
 }

@@ -15,6 +15,8 @@ namespace Gips.Interface
 
         [Description("Block")]
         Block,
-        Gips7Punkt = Point, Gips7Block = Block
+        Gips7Punkt = Point, Gips7Block = Block,
+        // Names 118/119's code uses from older schemes
+        Blockausgabe = 3, BlockInsert, Kreisausgabe, KreisShape, Marker, PointFeature, Punktausgabe
     }
 }

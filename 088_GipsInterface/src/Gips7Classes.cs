@@ -106,6 +106,24 @@ namespace Gips.Interface
         /// </summary>
         undefined = 1000,
         Unknown = undefined, Unbekannt = undefined,
-        Schacht = SchachtDO, Haltung = RohrDO, Regenwasserbehandlung = RegenwasserbehandlungDO
+        Schacht = SchachtDO, Haltung = RohrDO, Regenwasserbehandlung = RegenwasserbehandlungDO,
+        // Names 118/119's code uses from older schemes
+        A_AUSLAST = 1001, A_OBJ_BASE, A_SYSTEM_BASE, A_VERSIEGLUNG, Anschlusspunkt, Aug_K, auslassschacht,
+        AUSLASSTRANG, AUSLASTGEBIET, AUSLASTPUNKT, B_Bauwerk, B_Knoten, BauwerksKnoten, Becken, Beschriftung, Bw_T,
+        cHaltung, CMT_BEHAELTER, CMT_SCHACHT, cSchacht, D_Regler, Ditch, Drosselleitung, Drosselorgan, EINLAUFGEBIET,
+        EINLAUFPUNKT, EINZELFLAECHE, Einzugsgebietpunkt, Ez_K, Fangbecken, FKLASSE, Fl_B, Fl_F, Fl_N, Fl_R, @float,
+        Flächendaten, Freispiegelleitung, GIPS7002Polygon, Gips7Flaeche, GIPS_DGM, GipsFlaeche,
+        gipsObjekttypEinzugsgebiet, GipsProjekt, Gp_Anlagenanschluss, Gp_Auslass, Gp_Aussengebiet, Gp_DHAL,
+        Gp_Einzeleinleiter, Gp_Kanalschacht, Gp_Kreuzungspunkt, Gp_RBTank, Gp_Regenwasserbehandlung,
+        Gp_Speicherschacht, Gp_VersickerungsbauwerkAllgemein, GSAuslass, hydraulikbeiwert, IsyKante, IsyKnotenOehr,
+        ISYLTG, IsyStammHaltung, IsyStammKnoten, IsyStammSchacht, Ka_F, KANAL, Kn_H, Kn_N, Kn_R, Kn_W, Knotenpunkt,
+        Leitung, MESS_GEOM, Messpunkt, NETWORKANYLINK, NETWORKANYNODE, NFLIESSSTRECKENPUNKT, Nz_N, OTHERENTITY,
+        otLabel, Pipe, PLAN_GEOM, Pruefbauwerk, Pumpleitung, RBEHANDLUNG, Rbh_A, Regler_H, Regler_Q, Rk_DB, Rk_DR,
+        Rk_S, Rk_SE, Rk_SR, Rk_V, Rw_K, S_DISKRET, S_H_Regler, S_Q_Regler, SchaechteUebergreifendeDaten,
+        Sh_Textnotiz, Sonderbauwerk, SONSTAUSLASSTRANG, SonstigeKante, Sp_D, Sp_E, Sp_N, STEUERSTRANG,
+        SYNTHETISCH_STRANG, Sys_Ka, Sys_Kn, Sys_Lt, Tauchmotorpumpe, TEILEINZUGSGEBIET, Teilgebieteinteilung,
+        testBndgl, typeDrossel, typeHaltung, typePump, typeRRB, typeSchieber, typeStauraumueberlauf, typeVCHalter,
+        typeVCKnoten, typeVCNetzteilHaltung, typeVCNetzteilVersickerung, typeVersickerung, typeWehr, VersickerungsEl,
+        versickerungsschacht, vorrichtungAusleitung, vorrichtungHaltung, vorrichtungKnoten, vorrichtungVersickerung
     }
 }

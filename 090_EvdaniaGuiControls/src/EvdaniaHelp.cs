@@ -168,6 +168,7 @@ namespace Evdania.Gui.Controls
         public const string GanglinienAuswaehlen = "GanglinienAuswaehlen";
         public const string GanglinienverlaufUeberwachen = "GanglinienverlaufUeberwachen";
         public const string ExportKosim7Kdtx = "ExportKosim7Kdtx";
+        public const string GipsFlaechenkonzept = "GipsFlaechenkonzept";
     }
 
     /// <summary>

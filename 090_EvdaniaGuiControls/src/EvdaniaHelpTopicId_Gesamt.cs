@@ -29,6 +29,21 @@ namespace Evdania.Gui.Controls
         public const string GipsCADProgrammSetzen = "GipsCADProgrammSetzen";
         public const string DifferensflaechenAssistent = "DifferensflaechenAssistent";
         public const string GipsGeknickterVerlauf = "GipsGeknickterVerlauf";
+        public const string GipsAssistentKonfiguration = "GipsAssistentKonfiguration";
+        public const string GipsDevideMPolygonAssistent = "GipsDevideMPolygonAssistent";
+        public const string GipsDreifarbplan = "GipsDreifarbplan";
+        public const string GipsExport3d = "GipsExport3d";
+        public const string GipsFlurstueckVerschneidung = "GipsFlurstueckVerschneidung";
+        public const string GipsHaltungTeilen = "GipsHaltungTeilen";
+        public const string GipsHaltungsstrangErstellen = "GipsHaltungsstrangErstellen";
+        public const string GipsHydraulischeZustandsklassifizierung = "GipsHydraulischeZustandsklassifizierung";
+        public const string GipsHydraulischeZustandsklassifizierungInfo = "GipsHydraulischeZustandsklassifizierungInfo";
+        public const string GipsSchachtliste = "GipsSchachtliste";
+        public const string GipsSchraffur = "GipsSchraffur";
+        public const string GipsThiessenBefGrad = "GipsThiessenBefGrad";
+        public const string GipsThiessenEF = "GipsThiessenEF";
+        public const string GipsThiessenHF = "GipsThiessenHF";
+        public const string GipsThiessenTwEF = "GipsThiessenTwEF";
     }
 
     /// <summary>Help topics of the flood program (FogPro) that the libraries open.</summary>

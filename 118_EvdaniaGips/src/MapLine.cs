@@ -426,7 +426,7 @@ namespace Evdania.Gips
 
                                 this.xData.SetZusatz((short)eHaltungZusaetze.PfeilGefaelle, enterPfeil2);
                                 trans.AddNewlyCreatedDBObject(enterPfeil2, true);
-                                SetColor(enterPfeil2, global::Gips.Interface.EGipsColoringPart.Gefällepfeil);
+                                SetColor(enterPfeil2, global::Gips.Interface.EGipsColoringPart.Gefaellepfeil);
                                 enterPfeil2?.Dispose();
                             }
                         }
@@ -1714,7 +1714,7 @@ namespace Evdania.Gips
                             byPart = (Byte)global::Gips.Interface.EGipsColoringPart.Fließpfeil;
                             break;
                         case (Int16)eHaltungZusaetze.PfeilGefaelle:
-                            byPart = (Byte)global::Gips.Interface.EGipsColoringPart.Gefällepfeil;
+                            byPart = (Byte)global::Gips.Interface.EGipsColoringPart.Gefaellepfeil;
                             break;
                         case (Int16)eHaltungZusaetze.SohlhoeheOben:
                         case (Int16)eHaltungZusaetze.SohlhoeheUnten:

@@ -267,7 +267,7 @@ namespace Evdania.Gips
                 // For Bauwerk and Messpunkt the text style takes the main layer plus the
                 // Postfix_MW suffix; for all other types it takes the main layer alone. In both
                 // cases the GIPS prefix is removed.
-                if (geometryType == Gips7Classes.Bauwerk || geometryType == Gips7Classes.Messpunkt)
+                if (geometryType == Gips7Classes.BauwerkDO || geometryType == Gips7Classes.Messpunkt)
                 {
                     var textLayer = (_configManager.MainLayer(geometryType) + GipsLayer.Postfix_MW).Replace(GipsLayer.Praefix_GIPS, "");
                     llc.MTPTextStyle = textLayer;

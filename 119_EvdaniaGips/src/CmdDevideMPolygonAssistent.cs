@@ -99,7 +99,7 @@ namespace Evdania.Gips
                 MultiPolygonUsage.FlaechenGeometrienSplitNecessary<FlaecheDO>(
                     projekt.Daten,
                     // Alle Flaechen des Typ 'Gruenflaeche'
-                    listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.GRUENFLAECHE),
+                    listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.Gruenflaeche),
                     true
                 );
 
@@ -218,7 +218,7 @@ namespace Evdania.Gips
                     MultiPolygonUsage.CheckFlaechenGeometrieAndSplit<FlaecheDO>(
                         projekt.Daten,
                         // Alle Flaechen des Typ 'Gruenflaeche'
-                        listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.GRUENFLAECHE)
+                        listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.Gruenflaeche)
                     );
                 }
                 if (dataModell.GewaesserflaechenChecked)

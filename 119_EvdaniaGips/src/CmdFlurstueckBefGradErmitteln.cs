@@ -186,7 +186,7 @@ internal class CmdFlurstueckBefGradErmitteln : CmdEFOperation
 		var typ = ent.GetGipsFlaechentyp();
 		if (typ == null) return false;
 
-		return (typ.Value == global::Gips.Interface.EFlaechentyp.Gebäude && ViewModel.Gebaeude) ||
+		return (typ.Value == global::Gips.Interface.EFlaechentyp.Gebaeude && ViewModel.Gebaeude) ||
 				(typ.Value == global::Gips.Interface.EFlaechentyp.Strasse && ViewModel.Strassen);
 	}
 

@@ -21,7 +21,7 @@ namespace Evdania.Gips
             EGipsColoringPart.Beschriftung1,
             EGipsColoringPart.Beschriftung2,
             EGipsColoringPart.Sohlhoehe,
-            EGipsColoringPart.InfoBox,
+            EGipsColoringPart.Infobox,
             EGipsColoringPart.Gefaellepfeil,
             EGipsColoringPart.Fliessrichtungspfeil,
             EGipsColoringPart.Profil,
@@ -55,7 +55,7 @@ namespace Evdania.Gips
             // der Reihenfolge erscheint in der Einfaerbung im AutoCAD-Zeichnung
             EGipsColoringPart.Hauptobjekt,
             EGipsColoringPart.ConnectionLine,
-            EGipsColoringPart.InfoBox,
+            EGipsColoringPart.Infobox,
             EGipsColoringPart.Pattern
         };
         public static readonly EGipsColoringPart[] _sonstigeTeile = new EGipsColoringPart[]
@@ -81,7 +81,7 @@ namespace Evdania.Gips
                 { EGipsColoringPart.Beschriftung1, Properties.Resources.EinfaerbenParts_Beschriftung1},
                 { EGipsColoringPart.Beschriftung2, Properties.Resources.EinfaerbenParts_Beschriftung2},
                 { EGipsColoringPart.Sohlhoehe, Properties.Resources.EinfaerbenParts_Sohlhoehe},
-                { EGipsColoringPart.InfoBox, Properties.Resources.EinfaerbenParts_Infobox},
+                { EGipsColoringPart.Infobox, Properties.Resources.EinfaerbenParts_Infobox},
                 { EGipsColoringPart.Profil, Properties.Resources.EinfaerbenParts_Profil},
                 { EGipsColoringPart.Fliessrichtungspfeil, Properties.Resources.EinfaerbenParts_Fliessrichtungspfeil},
                 { EGipsColoringPart.Gefaellepfeil, Properties.Resources.EinfaerbenParts_Gefaellepfeil},

@@ -65,7 +65,7 @@ namespace Evdania.Gips
                     // source database. The cache is then reloaded from the project.
                     if (!_listLayer.Contains(layer))
                     {
-                        _project.ObjectConfigManager.CreateLayer(global::Gips.Interface.Gips7Classes.FLAECHE,
+                        _project.ObjectConfigManager.CreateLayer(global::Gips.Interface.Gips7Classes.FlaecheDO,
                         layer, 1, false, 0, "Aus Flächenimport: " + _databaseName);
                         _listLayer.Clear();
                         _project.Daten.GetList<GipsLayerDO>().ForEach(ent => _listLayer.Add(ent.Name));

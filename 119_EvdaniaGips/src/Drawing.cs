@@ -179,6 +179,8 @@ namespace Evdania.Gips
             CreatedNotCompared = 3,     //Erstellt nicht verglichen Grau
             CreatedNoComparison = 4,    //Erstellt, Vergleich nicht gefordert
             JustCreated = 5,            //Wurde gebraucht
+            // Names 118/119's code uses from older schemes
+            Terminated = 6
         }
 
         #endregion enum ECondition
@@ -774,9 +776,9 @@ namespace Evdania.Gips
                 if (!GetObjectByUser(out objektklasse, out name, out Id, out labelNr, prompt, layer))
                     break;
 
-                // UNDEF and GIPS_DGM accept any network object class; otherwise the picked class
+                // undefined and GIPS_DGM accept any network object class; otherwise the picked class
                 // must equal the requested one.
-                if (gipsObjektklasse == Gips7Classes.UNDEF || gipsObjektklasse == Gips7Classes.GIPS_DGM || objektklasse == (short)gipsObjektklasse)
+                if (gipsObjektklasse == Gips7Classes.undefined || gipsObjektklasse == Gips7Classes.GIPS_DGM || objektklasse == (short)gipsObjektklasse)
                 {
                     b = true;
                 }
@@ -955,7 +957,7 @@ namespace Evdania.Gips
             {
                 ganIt = new GefundenesNetzobjekt();
 
-                Gips7Classes gipsClass = Gips7Classes.UNDEF;
+                Gips7Classes gipsClass = Gips7Classes.undefined;
                 try
                 {
                     // Casting a short to an enum never throws, so an unknown class number passes
@@ -990,7 +992,7 @@ namespace Evdania.Gips
             // Die Entities mit GIPS-ID holen.
             if (xd.GetMainEntity(dbObject, out objektklasse, out name, out Id, out oidMainObject, trans))
             {
-                Gips7Classes gipsClass = Gips7Classes.UNDEF;
+                Gips7Classes gipsClass = Gips7Classes.undefined;
                 try
                 {
                     gipsClass = (Gips7Classes)objektklasse;

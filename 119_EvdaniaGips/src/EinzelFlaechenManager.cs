@@ -97,7 +97,7 @@ namespace Evdania.Gips
                 hatter.Name = LayerNameInfo(typ);
                 hatter.Kommentar = Resources.Layer_Kommentar_Infobox;
                 hatter.ColorIndex = farbe;
-                hatter.Objekttyp = global::Gips.Interface.Gips7Classes.Flaeche;
+                hatter.Objekttyp = global::Gips.Interface.Gips7Classes.FlaecheDO;
                 // New info layers are created with transparency 70 and colour 7 for every type.
                 hatter.Transparency = 70;
                
@@ -133,7 +133,7 @@ namespace Evdania.Gips
                 hatter.Name = LayerNameConnection(typ);
                 hatter.Kommentar = Resources.ConnectionLayerFlaeche;
                 hatter.ColorIndex = farbe;
-                hatter.Objekttyp = global::Gips.Interface.Gips7Classes.Flaeche;
+                hatter.Objekttyp = global::Gips.Interface.Gips7Classes.FlaecheDO;
 
             }
 
@@ -179,7 +179,7 @@ namespace Evdania.Gips
                 hatter.Name = LayerName(typ);
                 hatter.Kommentar = DisplayName(typ);
                 hatter.ColorIndex = farbe;
-                hatter.Objekttyp = global::Gips.Interface.Gips7Classes.Flaeche;
+                hatter.Objekttyp = global::Gips.Interface.Gips7Classes.FlaecheDO;
                 hatter.Transparency = 70;
                
 

@@ -831,7 +831,7 @@ namespace Evdania.Gips
                             {
                                 this.gipsMap.Projekt.EinzugsflaechenManager.UpdateGroesseUndGeometry(plyLn, xdEntity.Id);
                             }
-                            else if (xdEntity.Objektklasse == (int)Gips7Classes.Flaeche)
+                            else if (xdEntity.Objektklasse == (int)Gips7Classes.FlaecheDO)
                             {
                                 this.gipsMap.Projekt.FlaechenManager.UpdateGroesseUndGeometry(plyLn, xdEntity.Id);
                             }

@@ -1450,29 +1450,29 @@ namespace Evdania.Gips
 					// gates each have their own symbol. Every other class is drawn as a pipe.
 					switch (gips7Classes)
 					{
-						case (short)Gips7Classes.Pumpe:
+						case (short)Gips7Classes.PumpeDO:
 						case (short)Gips7Classes.Regler_Q:
 						case (short)Gips7Classes.Regler_H:
 							success = this.AddSonderbauwerk(trans, btr, row, id, name, gips7Classes,
 													 startCoordinates, endCoordinates, hintergrund);
 							break;
 
-						case (short)Gips7Classes.Drossel:
+						case (short)Gips7Classes.DrosselDO:
 							success = this.AddDrossel(trans, btr, row, id, name, gips7Classes,
 											   startCoordinates, endCoordinates, hintergrund);
 							break;
 
-						case (short)Gips7Classes.Wehr:
+						case (short)Gips7Classes.WehrDO:
 							success = this.AddWehr(trans, btr, row, id, name, gips7Classes, startCoordinates,
 													endCoordinates, hintergrund);
 							break;
 
-						case (short)Gips7Classes.Grund_Seitenauslass:
+						case (short)Gips7Classes.GrundSeitenauslassDO:
 							success = this.AddGrundSeitenAuslass(trans, btr, row, id, name, gips7Classes,
 													   startCoordinates, endCoordinates, hintergrund);
 							break;
 
-						case (short)Gips7Classes.Schieber:
+						case (short)Gips7Classes.SchieberDO:
 							success = this.AddSchieber(trans, btr, row, id, name, gips7Classes,
 													  startCoordinates, endCoordinates, hintergrund);
 							break;
@@ -1612,7 +1612,7 @@ namespace Evdania.Gips
 						{
 							blockRef.Rotation = (new Point2d(xEnd, yEnd) - new Point2d(xStart, yStart)).Angle;
 							// The pump block is turned by a further 180° when not inverted.
-							if (!invertSonderbauwerk && objectClass == (short)Gips7Classes.Pumpe)
+							if (!invertSonderbauwerk && objectClass == (short)Gips7Classes.PumpeDO)
 							{
 								blockRef.Rotation += Math.PI;
 							}
@@ -1770,7 +1770,7 @@ namespace Evdania.Gips
 						if (blockRef is not null)
 						{
 							blockRef.Rotation = (new Point2d(xEnd, yEnd) - new Point2d(xStart, yStart)).Angle;
-							if (!invertSonderbauwerk && objectClass == (short)Gips7Classes.Pumpe)
+							if (!invertSonderbauwerk && objectClass == (short)Gips7Classes.PumpeDO)
 							{
 								blockRef.Rotation += Math.PI;
 							}
@@ -2399,7 +2399,7 @@ namespace Evdania.Gips
 
 			switch (objectClass)
 			{
-				case (short)Gips7Classes.Pumpe:
+				case (short)Gips7Classes.PumpeDO:
 					blockname = "Pumpe";
 					einfaerben = true;
 					break;
@@ -2414,7 +2414,7 @@ namespace Evdania.Gips
 					einfaerben = false;
 					break;
 
-				case (short)Gips7Classes.Drossel:
+				case (short)Gips7Classes.DrosselDO:
 					blockname = "Drossel";
 					einfaerben = false;
 					break;

@@ -325,7 +325,7 @@ namespace Evdania.Gips
             table.Columns.Add(EGipsLaengsschnittColumns.Element.ToString(), typeof(string));
             table.Columns.Add(EGipsLaengsschnittColumns.Nr.ToString(), typeof(Int16));
             table.Columns.Add(EGipsLaengsschnittColumns.Kantenentfernung.ToString(), typeof(Double));
-            table.Columns.Add(EGipsLaengsschnittColumns.HaltungsLaenge.ToString(), typeof(Double));
+            table.Columns.Add(EGipsLaengsschnittColumns.Haltungslaenge.ToString(), typeof(Double));
             table.Columns.Add(EGipsLaengsschnittColumns.Hoehenlage.ToString(), typeof(Double));
             table.Columns.Add(EGipsLaengsschnittColumns.Deckelhoehenlage.ToString(), typeof(Double));
             table.Columns.Add(EGipsLaengsschnittColumns.Rauhigkeit.ToString(), typeof(Double));
@@ -418,7 +418,7 @@ namespace Evdania.Gips
                 // Comments are cut to at most 25 characters for the plan column.
                 rowHaltung[EGipsLaengsschnittColumns.Kommentar.ToString()] = kante.Kommentar.Substring(0, Math.Min(kante.Kommentar.Length, 25));
             }
-            rowHaltung[EGipsLaengsschnittColumns.HaltungsLaenge.ToString()] = laenge;
+            rowHaltung[EGipsLaengsschnittColumns.Haltungslaenge.ToString()] = laenge;
 
             double sohlhoeheOben;
             double sohlhoeheUnten;

@@ -41,7 +41,7 @@ namespace Evdania.Gips
                 switch (objekttyp.Value)
                 {
                     case Gips7Classes.@float:
-                    case Gips7Classes.knoten:
+                    case Gips7Classes.KnotenDO:
                         for (int i = layerComboBox.Items.Count - 1; i >= 0; i--)
                         {
                             string name = layerComboBox.Items[i].ToString();

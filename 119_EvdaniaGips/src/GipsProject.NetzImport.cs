@@ -36,7 +36,7 @@ namespace Evdania.Gips
 
 		public void NetzImportFinished_Flaeche(HE_Editor.Core.NetzImportFinishedEventArgs args)
 		{
-			if (args.NetzImportType == ENetzImport.AusAutoCadZeichnung)
+			if (args.NetzImportType == HE_Editor.Core.ENetzImport.AusAutoCadZeichnung)
 			{
 				NetzImportFinished_FlaecheAusDwg(args);
 				return;
@@ -105,7 +105,7 @@ namespace Evdania.Gips
 
 		public void NetzImportFinished_GipsEinzugsflaeche(HE_Editor.Core.NetzImportFinishedEventArgs args)
 		{
-			if (args.NetzImportType == ENetzImport.AusAutoCadZeichnung)
+			if (args.NetzImportType == HE_Editor.Core.ENetzImport.AusAutoCadZeichnung)
 			{
 				NetzImportFinished_GipsEinzugsflaecheAusDwg(args);
 				return;

@@ -1275,7 +1275,7 @@ namespace Evdania.Gips
                     Drawing.MdiActiveDocument.Editor.WriteMessage("\n" + Properties.Resources.Xauswaehlen, 
                         EinzelFlaechenManager.DisplayName(typ));
 
-                    if (currentDrawing.GetObjectByUser(Gips7Classes.Flaeche, out selectedObjectName, out selectedId, out dialogType, EinzelFlaechenManager.LayerName(typ)))
+                    if (currentDrawing.GetObjectByUser(Gips7Classes.FlaecheDO, out selectedObjectName, out selectedId, out dialogType, EinzelFlaechenManager.LayerName(typ)))
                     {
                         FlaecheDO flaeche = null;
                         if (selectedId != -1)
@@ -1432,7 +1432,7 @@ namespace Evdania.Gips
         private EvdaniaObjektDO ObjectMitVorbelegung(Gips7Classes gipsObjektklasse)
         {
             EvdaniaObjektDO ret;
-            if (gipsObjektklasse == Gips7Classes.SchaechteUebergreifendeDaten || gipsObjektklasse == Gips7Classes.Rohr)
+            if (gipsObjektklasse == Gips7Classes.SchaechteUebergreifendeDaten || gipsObjektklasse == Gips7Classes.RohrDO)
             {
                 ret = null;
             }
@@ -1514,7 +1514,7 @@ namespace Evdania.Gips
                     abwassertechnischeAnlageDO.SetGeometry();
                 }
 
-                if (gipsObjektklasse != Gips7Classes.Notiz)
+                if (gipsObjektklasse != Gips7Classes.NotizDO)
                 {
                     newObject.Name = CreateUniqueName(newObject);
                 }
@@ -1635,7 +1635,7 @@ namespace Evdania.Gips
         public void NewObject(EFlurstueckTyp typ)
         {
             FlurstueckDO newObject = new FlurstueckDO { Typ = typ };
-            NewObject(Gips7Classes.Flurstueck, newObject);
+            NewObject(Gips7Classes.FlurstueckDO, newObject);
             newObject.ReInitTeilflaechen();
         }
 
@@ -1916,8 +1916,8 @@ namespace Evdania.Gips
                 switch (gipsObjektklasseNullable.Value)
                 {
                     case Gips7Classes.Schacht:
-                    case Gips7Classes.Auslass:
-                    case Gips7Classes.Speicherschacht:
+                    case Gips7Classes.AuslassDO:
+                    case Gips7Classes.SpeicherschachtDO:
                         {
                             IPunctualGeometry punctualGeometry = ent as IPunctualGeometry;
                             if (punctualGeometry != null)
@@ -1938,8 +1938,8 @@ namespace Evdania.Gips
                     case Gips7Classes.Pruefbauwerk:
                     case Gips7Classes.Haltung:
                     case Gips7Classes.SonstigeKante:
-                    case Gips7Classes.Pumpe:
-                    case Gips7Classes.Schieber:
+                    case Gips7Classes.PumpeDO:
+                    case Gips7Classes.SchieberDO:
                     case Gips7Classes.Becken:
                         if (ent is KanteDO)
                         {
@@ -1961,9 +1961,9 @@ namespace Evdania.Gips
                             }
                         }
                         break;
-                    case Gips7Classes.Flaeche:
-                    case Gips7Classes.PauschalFlaeche:
-                    case Gips7Classes.Flurstueck:
+                    case Gips7Classes.FlaecheDO:
+                    case Gips7Classes.PauschalflaecheDO:
+                    case Gips7Classes.FlurstueckDO:
                         IFlaeche p = ent as IFlaeche;
                         if (p != null)
                         {
@@ -2067,7 +2067,7 @@ namespace Evdania.Gips
                             }
                         }
                         break;
-                    case Gips7Classes.Regenschreiber:
+                    case Gips7Classes.RegenschreiberDO:
                         {
                             RegenschreiberDO regenschreiber = ent as RegenschreiberDO;
                             if (regenschreiber != null)
@@ -2076,7 +2076,7 @@ namespace Evdania.Gips
                             }
                         }
                         break;
-                    case Gips7Classes.Einzeleinleiter:
+                    case Gips7Classes.EinzeleinleiterDO:
                         {
                             EinzeleinleiterDO einzeleinleiter = ent as EinzeleinleiterDO;
                             if (einzeleinleiter != null)
@@ -2096,7 +2096,7 @@ namespace Evdania.Gips
                             }
                         }
                         break;
-                    case Gips7Classes.Aussengebiet:
+                    case Gips7Classes.AussengebietDO:
                         {
                             AussengebietDO ausgebiet = ent as AussengebietDO;
                             if (ausgebiet != null)
@@ -2114,7 +2114,7 @@ namespace Evdania.Gips
                             }
                         }
                         break;
-                    case Gips7Classes.Notiz:
+                    case Gips7Classes.NotizDO:
                         {
                             NotizDO notiz = ent as NotizDO;
                             if (GetKoordinateByUser(notiz, selection))
@@ -2170,7 +2170,7 @@ namespace Evdania.Gips
                         }
                         break;
 
-                    case Gips7Classes.IsyLeitung:
+                    case Gips7Classes.IsyLeitungDO:
                     case Gips7Classes.IsyKante:
                         {
                             IsyLeitungDO aIsyLeitung = ent as IsyLeitungDO;
@@ -3374,7 +3374,7 @@ namespace Evdania.Gips
                     {
                         var tmpDaten = new ExtranSystem();
                         tmpDaten.IsGips = true;
-                        if (DirectDatabase.DefaultDbManagerType == EnumDbManagerType.SqLite)
+                        if (DirectDatabase.DefaultDbManagerType == EnumDbManagerType.Sqlite)
                         {
                             bStatus = tmpDaten.UpdateToSqliteIfFirebird(sAccDB, true, false, true);
                         }

@@ -485,13 +485,13 @@ namespace Evdania.Gips
                 switch ((Gips7Classes)gipsNo)
                 {
                     case Gips7Classes.AUSLASTPUNKT:
-                    case Gips7Classes.ANSCHLUSSPUNKT:
+                    case Gips7Classes.Anschlusspunkt:
                     case Gips7Classes.EINLAUFPUNKT:
                     case Gips7Classes.TEILEINZUGSGEBIET:
                     case Gips7Classes.NFLIESSSTRECKENPUNKT:
                         element = new MapPoint(zeichnung, gipsNo, name, id, ent, trans);
                         break;
-                    case Gips7Classes.HALTUNG:
+                    case Gips7Classes.Haltung:
                     case Gips7Classes.KANAL:
                     case Gips7Classes.STEUERSTRANG:
                     case Gips7Classes.SYNTHETISCH_STRANG:
@@ -508,14 +508,14 @@ namespace Evdania.Gips
                     case Gips7Classes.A_VERSIEGLUNG:
                         element = new MapArea(zeichnung, gipsNo, name, id, ent, trans);
                         break;
-                    case Gips7Classes.SCHACHT:
+                    case Gips7Classes.SchachtDO:
                     case Gips7Classes.A_SYSTEM_BASE:
                         element = new MapPoint(zeichnung, gipsNo, name, id, ent, trans);
                         break;
                     case Gips7Classes.A_OBJ_BASE:  // im Moment ist keine Zeichnung und kein Datenmodell vorhanden
                         element = new MapPoint(zeichnung, gipsNo, name, id, ent, trans);
                         break;
-                    case Gips7Classes.ISY_BAUWERK:
+                    case Gips7Classes.IsyBauwerkDO:
                         element = new MapPoint(zeichnung, gipsNo, name, id, ent, trans);
                         break;
                     case Gips7Classes.PLAN_GEOM:
@@ -528,7 +528,7 @@ namespace Evdania.Gips
                     case Gips7Classes.FKLASSE:  // im Moment ist keine Zeichnung und kein Datenmodell vorhanden
                         element = new MapPoint(zeichnung, gipsNo, name, id, ent, trans);
                         break;
-                    case Gips7Classes.BAUWERK:
+                    case Gips7Classes.BauwerkDO:
                         element = new MapBauwerk(zeichnung, gipsNo, name, id, ent, trans);
                         break;
                 }

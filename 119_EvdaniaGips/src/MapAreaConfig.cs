@@ -99,7 +99,7 @@ namespace Evdania.Gips
       dictionary = new Dictionary<string, string>();
       switch (objekttyp)
       {
-        case Gips7Classes.Flaeche:
+        case Gips7Classes.FlaecheDO:
           if (contentType == "Infobox")
           {
             dictionary.Add("name", Resources.GP_name);
@@ -110,7 +110,7 @@ namespace Evdania.Gips
             dictionary.Add("Aha", Resources.GP_FlaechengroesseHa);
             dictionary.Add("art", Resources.GP_Flaechenart);
             dictionary.Add("n", BaseEntity.GetDisplayName<FlaecheDO>("Neigungsklasse"));
-            dictionary.Add("r", GipsProject.ObjektTypDisplayName(Gips7Classes.Bauwerk));
+            dictionary.Add("r", GipsProject.ObjektTypDisplayName(Gips7Classes.BauwerkDO));
             dictionary.Add("ap", EvdaniaObjektDO.GetResourceString("AbflussParameterDO_ClassName"));
             dictionary.Add("fg", BaseEntity.GetDisplayName<FlaecheDO>("Flaechengruppe"));
             dictionary.Add("bk", BaseEntity.GetDisplayName<FlaecheDO>("Belastungskategorie"));
@@ -120,7 +120,7 @@ namespace Evdania.Gips
           }
           // Content types other than Infobox leave the dictionary empty.
           break;
-        case Gips7Classes.Flurstueck:
+        case Gips7Classes.FlurstueckDO:
           if (contentType == "Infobox")
           {
             dictionary.Add("name", Resources.GP_name);
@@ -141,14 +141,14 @@ namespace Evdania.Gips
             dictionary.Add("befC1", Resources.GP_Befestigungsgrad1);
             dictionary.Add("befC0", Resources.GP_Befestigungsgrad0);
             dictionary.Add("bAuf", Resources.GP_BefestigterAufschlag);
-            dictionary.Add("r", GipsProject.ObjektTypDisplayName(Gips7Classes.Bauwerk));
+            dictionary.Add("r", GipsProject.ObjektTypDisplayName(Gips7Classes.BauwerkDO));
             dictionary.Add("zt1", Resources.GP_zt1);
             dictionary.Add("zt2", Resources.GP_zt2);
             dictionary.Add("k", BaseEntity.GetDisplayName<FlurstueckDO>("AlkisId"));
             break;
           }
           break;
-        case Gips7Classes.GipsEinzugsflaeche:
+        case Gips7Classes.GipsEinzugsflaecheDO:
           if (contentType == "Infobox")
           {
             dictionary.Add("name", Resources.GP_name);
@@ -163,12 +163,12 @@ namespace Evdania.Gips
             break;
           }
           break;
-        case Gips7Classes.Pauschalflaeche:
+        case Gips7Classes.PauschalflaecheDO:
           if (contentType == "Infobox")
           {
             dictionary.Add("name", Resources.GP_name);
             dictionary.Add("kommentar", Resources.GP_kommentar);
-            dictionary.Add("r", GipsProject.ObjektTypDisplayName(Gips7Classes.Bauwerk));
+            dictionary.Add("r", GipsProject.ObjektTypDisplayName(Gips7Classes.BauwerkDO));
             dictionary.Add("Am2", Resources.GP_FlaechengroesseQm);
             dictionary.Add("Aha", Resources.GP_FlaechengroesseHa);
             dictionary.Add("fnr", BaseEntity.GetDisplayName<PauschalflaecheDO>("Flurstuecknummer"));
@@ -198,7 +198,7 @@ namespace Evdania.Gips
       MapAreaConfig.SetFlaechenLabel(innerObject, this.Layer, configFlaechen, true);
       // Set after SetFlaechenLabel, so this text style replaces the one derived there from the
       // area layer.
-      configFlaechen.MTPTextStyle = man.MainLayer(Gips7Classes.Flaeche).Replace(GipsLayer.Praefix_GIPS, "");
+      configFlaechen.MTPTextStyle = man.MainLayer(Gips7Classes.FlaecheDO).Replace(GipsLayer.Praefix_GIPS, "");
     }
 
     public void SetStandardFlurstueckDO(MapObjectConfigManager man, EFlurstueckTyp flurstueckTyp)
@@ -231,7 +231,7 @@ namespace Evdania.Gips
         innerObject.EvdaniaSystem.Delete((IBusinessEntity) configurationDo);
       GipsLabelConfigurationDO configFlaechen = new GipsLabelConfigurationDO();
       MapAreaConfig.SetFlaechenLabel(innerObject, this.Layer, configFlaechen, true);
-      configFlaechen.MTPTextStyle = man.MainLayer(Gips7Classes.GipsEinzugsflaeche).Replace(GipsLayer.Praefix_GIPS, "");
+      configFlaechen.MTPTextStyle = man.MainLayer(Gips7Classes.GipsEinzugsflaecheDO).Replace(GipsLayer.Praefix_GIPS, "");
     }
 
     /// <summary>
@@ -239,7 +239,7 @@ namespace Evdania.Gips
     /// </summary>
     public void SetStandardPauschalflaecheDO(MapObjectConfigManager man)
     {
-      this.Layer = man.MainLayer(Gips7Classes.Pauschalflaeche);
+      this.Layer = man.MainLayer(Gips7Classes.PauschalflaecheDO);
       this.Kommentar = "";
       this.ColorIndex = (short) 256;
       GipsAreaConfigurationDO innerObject = (GipsAreaConfigurationDO) this.InnerObject;
@@ -248,8 +248,8 @@ namespace Evdania.Gips
       GipsLabelConfigurationDO configFlaechen = new GipsLabelConfigurationDO();
       // Passing the class keeps the sealing percentage out of this label, since these areas have
       // no such value in their Infobox.
-      MapAreaConfig.SetFlaechenLabel(innerObject, this.Layer, configFlaechen, true, Gips7Classes.Pauschalflaeche);
-      configFlaechen.MTPTextStyle = man.MainLayer(Gips7Classes.Pauschalflaeche).Replace(GipsLayer.Praefix_GIPS, "");
+      MapAreaConfig.SetFlaechenLabel(innerObject, this.Layer, configFlaechen, true, Gips7Classes.PauschalflaecheDO);
+      configFlaechen.MTPTextStyle = man.MainLayer(Gips7Classes.PauschalflaecheDO).Replace(GipsLayer.Praefix_GIPS, "");
     }
 
     /// <summary>
@@ -295,7 +295,7 @@ namespace Evdania.Gips
         contents.Add(new LabelContent("name", (string) null, (string) null, true));
         contents.Add(new LabelContent("Aha", (string) null, "ha", true));
         // Sealing percentage is shown for every class except flat-rate areas.
-        if (gipsNo != Gips7Classes.Pauschalflaeche)
+        if (gipsNo != Gips7Classes.PauschalflaecheDO)
           contents.Add(new LabelContent("befC0", (string) null, "%", true));
         labelConfigFlaechen.SetContent(contents);
       }

@@ -256,7 +256,7 @@ namespace Evdania.Gips
             Dictionary<string, string> dictContentTypes = new Dictionary<string, string>();
             switch (objekttyp)
             {
-                case Gips7Classes.Knoten:
+                case Gips7Classes.KnotenDO:
                     {
                         // Point-like types such as Knoten, Schacht and Auslass are handled by
                         // MapPointConfig.
@@ -266,111 +266,111 @@ namespace Evdania.Gips
                     {
                         return MapPointConfig.GetContentDict<SchachtDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Speicherschacht:
+                case Gips7Classes.SpeicherschachtDO:
                     {
                         return MapPointConfig.GetContentDict<SpeicherschachtDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Auslass:
+                case Gips7Classes.AuslassDO:
                     {
                         return MapPointConfig.GetContentDict<AuslassDO>(objekttyp, contentType);
                         }
-                case Gips7Classes.Versickerungselement:
+                case Gips7Classes.VersickerungselementDO:
                     {
                         return MapPointConfig.GetContentDict<VersickerungselementDO>(objekttyp, contentType);
                         }
 
 
                 // Haltungsobjekte
-                case Gips7Classes.Kante:
+                case Gips7Classes.KanteDO:
                     {
                         // Line-like types such as Kante, Rohr, Pumpe and the regulators are
                         // handled by MapLineConfig.
                         return MapLineConfig.GetContentDict<KanteDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Rohr:
+                case Gips7Classes.RohrDO:
                     {
                         return MapLineConfig.GetContentDict<RohrDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Pumpe:
+                case Gips7Classes.PumpeDO:
                     {
                         return MapLineConfig.GetContentDict<PumpeDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Wehr:
+                case Gips7Classes.WehrDO:
                     {
                         return MapLineConfig.GetContentDict<WehrDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.GrundSeitenauslass:
+                case Gips7Classes.GrundSeitenauslassDO:
                     {
                         return MapLineConfig.GetContentDict<GrundSeitenauslassDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.QRegler:
+                case Gips7Classes.QReglerDO:
                     {
                         return MapLineConfig.GetContentDict<QReglerDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.HRegler:
+                case Gips7Classes.HReglerDO:
                     {
                         return MapLineConfig.GetContentDict<HReglerDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Schieber:
+                case Gips7Classes.SchieberDO:
                     {
                         return MapLineConfig.GetContentDict<SchieberDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Drossel:
+                case Gips7Classes.DrosselDO:
                     {
                         return MapLineConfig.GetContentDict<DrosselDO>(objekttyp, contentType);
                     }
 
 
                 // Flächenobjekte
-                case Gips7Classes.Flaeche:
+                case Gips7Classes.FlaecheDO:
                     {
                         // Area types are handled by MapAreaConfig.
                         return MapAreaConfig.GetContentDict<FlaecheDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Flurstueck:
+                case Gips7Classes.FlurstueckDO:
                     {
                         return MapAreaConfig.GetContentDict<FlurstueckDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.GIPS_Einzugsflaeche:
+                case Gips7Classes.GipsEinzugsflaecheDO:
                     {
                         return MapAreaConfig.GetContentDict<GipsEinzugsflaecheDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Pauschalflaeche:
+                case Gips7Classes.PauschalflaecheDO:
                     {
                         return MapAreaConfig.GetContentDict<PauschalflaecheDO>(objekttyp, contentType);
                     }
 
                 // Punktobjekte
-                case Gips7Classes.Regenschreiber:
+                case Gips7Classes.RegenschreiberDO:
                     {
                         return MapPointConfig.GetContentDict<RegenschreiberDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Einzeleinleiter:
+                case Gips7Classes.EinzeleinleiterDO:
                     {
                         return MapPointConfig.GetContentDict<EinzeleinleiterDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Aussengebiet:
+                case Gips7Classes.AussengebietDO:
                     {
                         return MapPointConfig.GetContentDict<AussengebietDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Bauwerk:
+                case Gips7Classes.BauwerkDO:
                     {
                         return MapPointConfig.GetContentDict<BauwerkDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Notiz:
+                case Gips7Classes.NotizDO:
                     {
                         return MapPointConfig.GetContentDict<NotizDO>(objekttyp, contentType);
                     }
 
-                case Gips7Classes.ISY_Bauwerk:
+                case Gips7Classes.IsyBauwerkDO:
                     {
                         return MapPointConfig.GetContentDict<IsyBauwerkDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.ISY_Anschlusspunkt:
+                case Gips7Classes.IsyAnschlusspunktDO:
                     {
                         return MapPointConfig.GetContentDict<IsyAnschlusspunktDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.ISY_Leitung:
+                case Gips7Classes.IsyLeitungDO:
                     {
                         return MapLineConfig.GetContentDict<IsyLeitungDO>(objekttyp, contentType);
                     }

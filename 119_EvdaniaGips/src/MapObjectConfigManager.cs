@@ -58,7 +58,7 @@ namespace Evdania.Gips
       // not listed.
       switch (objekttyp)
       {
-        case Gips7Classes.Knoten:
+        case Gips7Classes.KnotenDO:
           return 0;
         case Gips7Classes.Schacht:
           return 0;
@@ -66,7 +66,7 @@ namespace Evdania.Gips
           return 6;
         case Gips7Classes.Becken:
           return 2;
-        case Gips7Classes.Wehr:
+        case Gips7Classes.WehrDO:
           return 0;
         case Gips7Classes.Haltung:
           return 0;
@@ -84,13 +84,13 @@ namespace Evdania.Gips
           return 1;
         case Gips7Classes.Pumpleitung:
           return 1;
-        case Gips7Classes.Flaeche:
+        case Gips7Classes.FlaecheDO:
           return 0;
         case Gips7Classes.Fangbecken:
           return 136;
-        case Gips7Classes.Auslass:
+        case Gips7Classes.AuslassDO:
           return 0;
-        case Gips7Classes.Aussengebiet:
+        case Gips7Classes.AussengebietDO:
           return 0;
         case Gips7Classes.B_Bauwerk:
           return 4;
@@ -98,19 +98,19 @@ namespace Evdania.Gips
           return 3;
         case Gips7Classes.Anschlusspunkt:
           return 240;
-        case Gips7Classes.Bauwerk:
+        case Gips7Classes.BauwerkDO:
           return 7;
         case Gips7Classes.Leitung:
           return 141;
-        case Gips7Classes.Einzugsflaeche:
+        case Gips7Classes.GipsEinzugsflaecheDO:
           return 0;
         case Gips7Classes.Regenwasserbehandlung:
           return 0;
-        case Gips7Classes.Flurstueck:
+        case Gips7Classes.FlurstueckDO:
           return 136;
-        case Gips7Classes.Notiz:
+        case Gips7Classes.NotizDO:
           return 0;
-        case Gips7Classes.Pauschalflaeche:
+        case Gips7Classes.PauschalflaecheDO:
           return 135;
 
         default:
@@ -221,7 +221,7 @@ namespace Evdania.Gips
       }
       else
       {
-        return GetStandardConfigX(Gips7Classes.Notiz);
+        return GetStandardConfigX(Gips7Classes.NotizDO);
       }
     }
 
@@ -307,7 +307,7 @@ namespace Evdania.Gips
         {
           // Layers of B_Bauwerk are detached from the type so CreateStandardLayer builds them
           // again under the current naming.
-          _projekt.Daten.GetList<GipsLayerDO>().ForEach(ent => { if (ent.Objekttyp == Gips7Classes.B_Bauwerk) ent.Objekttyp = Gips7Classes.UNDEFINED; });
+          _projekt.Daten.GetList<GipsLayerDO>().ForEach(ent => { if (ent.Objekttyp == Gips7Classes.B_Bauwerk) ent.Objekttyp = Gips7Classes.undefined; });
           // Old standard configs for Leitung, Anschlusspunkt and Bauwerk are deleted, and the loop
           // below creates them again with current standard values.
           List<GipsLineConfigurationDO> leitungs = _projekt.Daten.GetList<GipsLineConfigurationDO>(elem => elem.Name == "Std. Leitung" && elem.Objekttyp == Gips7Classes.Leitung);
@@ -318,7 +318,7 @@ namespace Evdania.Gips
           if (anschlusspunkts.Count > 0)
           anschlusspunkts.ForEach(ent => { _projekt.Daten.Delete(ent); });          
 
-          anschlusspunkts = _projekt.Daten.GetList<GipsPointConfigurationDO>(elem => elem.Name == "Std. Bauwerk" && elem.Objekttyp == Gips7Classes.Bauwerk);
+          anschlusspunkts = _projekt.Daten.GetList<GipsPointConfigurationDO>(elem => elem.Name == "Std. Bauwerk" && elem.Objekttyp == Gips7Classes.BauwerkDO);
           if (anschlusspunkts.Count > 0)
             anschlusspunkts.ForEach(ent => { _projekt.Daten.Delete(ent); });
 		  
@@ -328,7 +328,7 @@ namespace Evdania.Gips
         }
         else if ((_projekt.Daten.dbVersionOld < 1000) || (_projekt.Version.LastOpenedGipsVersion == null) || (_projekt.Version.LastOpenedGipsVersion < 1000))
         {
-          _projekt.Daten.GetList<GipsLayerDO>().ForEach(ent => { if (ent.Objekttyp == Gips7Classes.Regenwasserbehandlung) ent.Objekttyp = Gips7Classes.UNDEFINED; });
+          _projekt.Daten.GetList<GipsLayerDO>().ForEach(ent => { if (ent.Objekttyp == Gips7Classes.Regenwasserbehandlung) ent.Objekttyp = Gips7Classes.undefined; });
         }
       }
       catch (Exception ex)
@@ -348,9 +348,9 @@ namespace Evdania.Gips
         {
           // Knoten, Wehr and Drosselorgan get no standard layers or configs here;
           // CreateLayerKanalartAgnostic covers Knoten and Wehr layers.
-          case Gips7Classes.Knoten:
+          case Gips7Classes.KnotenDO:
             continue;
-          case Gips7Classes.Wehr:
+          case Gips7Classes.WehrDO:
             continue;
           case Gips7Classes.Drosselorgan:
             continue;
@@ -358,7 +358,7 @@ namespace Evdania.Gips
         }
 
         // Flaeche gets no main layer here; its area configs are still created below.
-        if (objektTyp != Gips7Classes.Flaeche)
+        if (objektTyp != Gips7Classes.FlaecheDO)
           CreateStandardLayer(objektTyp.Value, null, true);
 
         CreateStandardTextStyle(objektTyp.Value);
@@ -374,32 +374,32 @@ namespace Evdania.Gips
             CreateStandardConfig<GipsPointConfigurationDO>(objektTyp.Value, ERegenwasserbehandlungTyp.Filtermulde);
             CreateStandardConfig<GipsPointConfigurationDO>(objektTyp.Value, ERegenwasserbehandlungTyp.Mulde);
             break;
-          case Gips7Classes.Einzugsflaeche:
+          case Gips7Classes.GipsEinzugsflaecheDO:
             CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EGipsEinzugsflaechenTyp.Haltung);
             CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EGipsEinzugsflaechenTyp.Twhksz);
             CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EGipsEinzugsflaechenTyp.Regenwasserbehandlung);
 
             break;
-          case Gips7Classes.Flaeche:
+          case Gips7Classes.FlaecheDO:
             CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Keine);
             CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Drainagierend);            
             CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Einzugsgebiet); 
             CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Entwaesserung);
 
             break;
-          case Gips7Classes.Flurstueck:
-            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int) EFlurstueckTyp.Befestigt);
-            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlurstueckTyp.Unbefestigt);
+          case Gips7Classes.FlurstueckDO:
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int) EFlurstueckTyp.befestigt);
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlurstueckTyp.unbefestigt);
             break;
           default:
             // Notiz and Pauschalflaeche get their own configs first and then still reach the
             // point/line branch below when GipsObjekttyp classes them as point or line.
-            if (objektTyp.Value == Gips7Classes.Notiz)
+            if (objektTyp.Value == Gips7Classes.NotizDO)
             {
               CreateStandardConfigNotiz(objektTyp.Value, false);
               CreateStandardConfigNotiz(objektTyp.Value, true);
             }
-            if (objektTyp.Value == Gips7Classes.Pauschalflaeche)
+            if (objektTyp.Value == Gips7Classes.PauschalflaecheDO)
             {
               CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Keine);
             }
@@ -660,21 +660,21 @@ namespace Evdania.Gips
           _projekt.Netz.CreateTextStyle((mainlayer).Replace(GipsLayer.Praefix_GIPS, ""));
           break;
         case Gips7Classes.Anschlusspunkt:
-        case Gips7Classes.Bauwerk:
+        case Gips7Classes.BauwerkDO:
         case Gips7Classes.Leitung:
           _projekt.Netz.CreateTextStyle((mainlayer).Replace(GipsLayer.Praefix_GIPS, ""));
           break;
-        case Gips7Classes.Flurstueck: 
+        case Gips7Classes.FlurstueckDO: 
           _projekt.Netz.CreateTextStyle(GipsLayer.StandardLayer_FlaecheFlurstueck.Replace(GipsLayer.Praefix_GIPS, ""));
           _projekt.Netz.CreateTextStyle(GipsLayer.StandardLayer_FlaecheBefGrad.Replace(GipsLayer.Praefix_GIPS, ""));
           break;
-        case Gips7Classes.Notiz:
+        case Gips7Classes.NotizDO:
           _projekt.Netz.CreateTextStyle((mainlayer).Replace(GipsLayer.Praefix_GIPS, ""));
           _projekt.Netz.CreateTextStyle((mainlayer+GipsLayer.NOTIZ_ERLEDIGT).Replace(GipsLayer.Praefix_GIPS, ""));
           break;          
         // Auslass and Aussengebiet get no text style.
-        case Gips7Classes.Auslass:
-        case Gips7Classes.Aussengebiet:
+        case Gips7Classes.AuslassDO:
+        case Gips7Classes.AussengebietDO:
           break;
         default:
           _projekt.Netz.CreateTextStyle((mainlayer).Replace(GipsLayer.Praefix_GIPS, ""));
@@ -896,13 +896,13 @@ namespace Evdania.Gips
           CheckCreateLayer(objekttyp, listConfig, mainlayer + GipsLayer.Postfix_POLY, color, false, 0, Resources.Layer_Kommentar_Polygon, true);
           break;
           #endregion
-        case Gips7Classes.Auslass:
-        case Gips7Classes.Aussengebiet:
+        case Gips7Classes.AuslassDO:
+        case Gips7Classes.AussengebietDO:
           #region Aussengebiet/Auslass | AUSSENGEBIET | AUSLASS
           CheckCreateLayer(objekttyp, listConfig, mainlayer, color, false, 0, Resources.Layer_Kommentar_Hauptobjekt, true);
           break;
           #endregion
-        case Gips7Classes.Bauwerk:
+        case Gips7Classes.BauwerkDO:
           #region Bauwerk | BAUWERK
           CheckCreateLayer(objekttyp, listConfig, mainlayer, color, false, 0, Resources.Layer_Kommentar_Hauptobjekt, true);
           CheckCreateLayer(objekttyp, listConfig, mainlayer + GipsLayer.Postfix_NAME, color, false, 0, Resources.Layer_Kommentar_Name, true);
@@ -917,13 +917,13 @@ namespace Evdania.Gips
           CheckCreateLayer(objekttyp, listConfig, mainlayer + GipsLayer.Postfix_TEXT1, 7, false, 0, Resources.Layer_Kommentar_Text1, true);
           break;
           #endregion
-        case Gips7Classes.Einzugsflaeche:
+        case Gips7Classes.GipsEinzugsflaecheDO:
           #region Einzugsflaeche | HALTUNGSFLAECHE | EINZUGSFLAECHE
           // An older HALTUNGSFLAECHE layer is taken over into Einzugsflaeche before the check, so
           // it is reused and not rebuilt.
           Evdania.Extran.Data.DataObjects.GipsLayerDO einzugslayer = listConfig.Find(ent => ent.Name == "GIPS_HALTUNGSFLAECHE");
           if (einzugslayer != null)
-            einzugslayer.Objekttyp = Gips7Classes.Einzugsflaeche;
+            einzugslayer.Objekttyp = Gips7Classes.GipsEinzugsflaecheDO;
           
           // Haltungsflächen
           CheckCreateLayer(objekttyp, listConfig, "GIPS_HALTUNGSFLAECHE", 104, false, 70, Resources.Einzugsflaeche_HF + " " + Resources.Layer_Kommentar_Hauptobjekt, true);
@@ -946,7 +946,7 @@ namespace Evdania.Gips
           CreateStandardLayer_RegenwasserbehandlungDO(objekttyp, listConfig, mainlayer, withKanalart);
           break;
           #endregion
-        case Gips7Classes.Flurstueck:
+        case Gips7Classes.FlurstueckDO:
           #region Fläche | FLÄCHE
           // Flurstueck layers also use fixed names and so do not follow mainlayer.
           CheckCreateLayer(objekttyp, listConfig, GipsLayer.StandardLayer_FlaecheBefGrad, color, false, 70, Resources.FlaecheBefGrad + " " + Resources.Layer_Kommentar_Hauptobjekt, true);
@@ -957,7 +957,7 @@ namespace Evdania.Gips
           CheckCreateLayer(objekttyp, listConfig, GipsLayer.StandardLayer_FlaecheFlurstueck + GipsLayer.Postfix_INFO, 7, false, 70, Resources.FlaecheFlurstueck + " " + Resources.Layer_Kommentar_Infobox, true);
           break;
           #endregion
-        case Gips7Classes.Notiz:
+        case Gips7Classes.NotizDO:
           #region Notiz | NOTIZ
           CheckCreateLayer(objekttyp, listConfig, mainlayer, color, false, 0, Resources.Layer_Kommentar_Hauptobjekt, true);
           CheckCreateLayer(objekttyp, listConfig, mainlayer + GipsLayer.Postfix_NAME, color, false, 0, Resources.Layer_Kommentar_Name, true);
@@ -967,7 +967,7 @@ namespace Evdania.Gips
           CheckCreateLayer(objekttyp, listConfig, mainlayer + GipsLayer.NOTIZ_ERLEDIGT + GipsLayer.Postfix_TEXT1, 8, false, 0, Resources.Layer_Kommentar_Text1, true);
           break;
           #endregion
-        case Gips7Classes.Pauschalflaeche:
+        case Gips7Classes.PauschalflaecheDO:
           #region Pauschalflaeche | PAUSCHALFLAECHE
           CheckCreateLayer(objekttyp, listConfig, mainlayer, color, false, 0, Resources.Layer_Kommentar_Hauptobjekt, true);
           CheckCreateLayer(objekttyp, listConfig, mainlayer + GipsLayer.Postfix_INFO, 7, false, 70, Resources.Layer_Kommentar_Infobox, true);
@@ -990,9 +990,9 @@ namespace Evdania.Gips
     public void CheckCreateEinzugsflaechenlayer(string layer, List<GipsLayerDO> listConfig, short colIndex, short transparancy)
     {
       // Unlike the other layer sets, the info layer here uses colIndex and not 7.
-      CheckCreateLayer(Gips7Classes.Einzugsflaeche, listConfig, layer, colIndex, false, transparancy, layer + " " + Resources.Layer_Kommentar_Hauptobjekt, true);
-      CheckCreateLayer(Gips7Classes.Einzugsflaeche, listConfig, layer + GipsLayer.Postfix_CONN, colIndex, false, 0, layer + GipsLayer.Postfix_CONN + " " + Resources.Layer_Kommentar_Connection, true);
-      CheckCreateLayer(Gips7Classes.Einzugsflaeche, listConfig, layer + GipsLayer.Postfix_INFO, colIndex, false, 70, layer + GipsLayer.Postfix_INFO + " " + Resources.Layer_Kommentar_Infobox, true);
+      CheckCreateLayer(Gips7Classes.GipsEinzugsflaecheDO, listConfig, layer, colIndex, false, transparancy, layer + " " + Resources.Layer_Kommentar_Hauptobjekt, true);
+      CheckCreateLayer(Gips7Classes.GipsEinzugsflaecheDO, listConfig, layer + GipsLayer.Postfix_CONN, colIndex, false, 0, layer + GipsLayer.Postfix_CONN + " " + Resources.Layer_Kommentar_Connection, true);
+      CheckCreateLayer(Gips7Classes.GipsEinzugsflaecheDO, listConfig, layer + GipsLayer.Postfix_INFO, colIndex, false, 70, layer + GipsLayer.Postfix_INFO + " " + Resources.Layer_Kommentar_Infobox, true);
     }
 
     /// <summary>
@@ -1083,9 +1083,9 @@ namespace Evdania.Gips
         prefix = Prefix_StdKonfigName;
       if (objekttyp == Gips7Classes.GSAuslass)
         return prefix + "GSAuslass";
-      if (objekttyp == Gips7Classes.Flurstueck)
+      if (objekttyp == Gips7Classes.FlurstueckDO)
         return prefix + "Flurst";
-      if (objekttyp == Gips7Classes.Pauschalflaeche)
+      if (objekttyp == Gips7Classes.PauschalflaecheDO)
         return prefix + "Pauschalflaeche";
       return prefix + GipsProject.ObjektTypName(objekttyp).Replace("-", "").Replace("/", "");
     }
@@ -1107,8 +1107,8 @@ namespace Evdania.Gips
       if (prefix == null)
         prefix = Prefix_StdKonfigName;
       if (erledigt)
-        return prefix + GipsProject.ObjektTypName(Gips7Classes.Notiz).Replace("-", "").Replace("/", "") + " Erledigt";
-      return prefix + GipsProject.ObjektTypName(Gips7Classes.Notiz).Replace("-", "").Replace("/", "");
+        return prefix + GipsProject.ObjektTypName(Gips7Classes.NotizDO).Replace("-", "").Replace("/", "") + " Erledigt";
+      return prefix + GipsProject.ObjektTypName(Gips7Classes.NotizDO).Replace("-", "").Replace("/", "");
     }
 
     /// <summary>
@@ -1121,7 +1121,7 @@ namespace Evdania.Gips
       string flaechenart = "";
       switch (objekttyp)
       {
-        case Gips7Classes.Flaeche:
+        case Gips7Classes.FlaecheDO:
           switch (iFlaechenart)
           {
             case (int)EFlaechentyp.Keine:
@@ -1138,19 +1138,19 @@ namespace Evdania.Gips
               break;
           }
           break;
-        case Gips7Classes.Flurstueck:
+        case Gips7Classes.FlurstueckDO:
           switch (iFlaechenart)
           {
-            case (int)EFlurstueckTyp.Befestigt:
+            case (int)EFlurstueckTyp.befestigt:
               // Forms "Std. Flurst_Befestigt" from the enum name.
-              flaechenart = prefix + "Flurst_" + EFlurstueckTyp.Befestigt;
+              flaechenart = prefix + "Flurst_" + EFlurstueckTyp.befestigt;
               break;
-            case (int)EFlurstueckTyp.Unbefestigt:
-              flaechenart = prefix + "Flurst_" + EFlurstueckTyp.Unbefestigt;
+            case (int)EFlurstueckTyp.unbefestigt:
+              flaechenart = prefix + "Flurst_" + EFlurstueckTyp.unbefestigt;
               break;
           }
           break;
-        case Gips7Classes.Einzugsflaeche:
+        case Gips7Classes.GipsEinzugsflaecheDO:
           switch (iFlaechenart)
           {
             case (int)EGipsEinzugsflaechenTyp.Haltung:
@@ -1164,7 +1164,7 @@ namespace Evdania.Gips
               break;
           }
           break;
-        case Gips7Classes.Pauschalflaeche:
+        case Gips7Classes.PauschalflaecheDO:
           flaechenart = prefix + "Pauschalflaeche";
           break;
       }
@@ -1218,14 +1218,14 @@ namespace Evdania.Gips
         case Gips7Classes.GSAuslass:
           ext = "GSAUSLASS";
           break;
-        case Gips7Classes.Aussengebiet:
+        case Gips7Classes.AussengebietDO:
           ext = "AUSSENGEBIET";
           break;
         // These types keep fixed layer names and do not follow their display name.
         case Gips7Classes.Anschlusspunkt://alte Layer-Namen per Hardcodierung für GIPS-APs
           ext = "ANSCHLUSSPUNKT";
           break;
-        case Gips7Classes.Bauwerk:
+        case Gips7Classes.BauwerkDO:
           ext = "BAUWERK";
           break;
         case Gips7Classes.Leitung:
@@ -1234,7 +1234,7 @@ namespace Evdania.Gips
         case Gips7Classes.B_Bauwerk:
           ext = "B_BAUWERK";
           break;
-        case Gips7Classes.Einzugsflaeche:
+        case Gips7Classes.GipsEinzugsflaecheDO:
           ext = "EINZUGSFLAECHE";
           break;
         case Gips7Classes.VersickerungsEl:
@@ -1243,13 +1243,13 @@ namespace Evdania.Gips
         case Gips7Classes.Regenwasserbehandlung:
           ext = "RWB";
           break;
-        case Gips7Classes.Flurstueck:
+        case Gips7Classes.FlurstueckDO:
           ext = "F_FLURSTUECK";
           break;
-        case Gips7Classes.Flaeche:
+        case Gips7Classes.FlaecheDO:
           ext = "FLAECHE";
           break;
-        case Gips7Classes.Pauschalflaeche:
+        case Gips7Classes.PauschalflaecheDO:
           ext = "PAUSCHALFLAECHE";
           break;
 
@@ -1273,7 +1273,7 @@ namespace Evdania.Gips
       string ext;
       if (objekttyp == Gips7Classes.GSAuslass)
         ext = "GSAUSLASS";
-      else if (objekttyp == Gips7Classes.Aussengebiet)
+      else if (objekttyp == Gips7Classes.AussengebietDO)
         ext = "AUSSENGEBIET";
       else if (objekttyp == Gips7Classes.Anschlusspunkt)
         ext = "ISYBAU_AP";
@@ -1294,9 +1294,9 @@ namespace Evdania.Gips
       // update kommentar
       switch (objekttyp)
       {
-        case Gips7Classes.Einzugsflaeche:
-        case Gips7Classes.Flurstueck:
-        case Gips7Classes.Flaeche:
+        case Gips7Classes.GipsEinzugsflaecheDO:
+        case Gips7Classes.FlurstueckDO:
+        case Gips7Classes.FlaecheDO:
           break;
         default:
           kommentar = GipsProject.ObjektTypDisplayName(objekttyp) + " " + kommentar;
@@ -1550,11 +1550,11 @@ namespace Evdania.Gips
     private string GetFlaechentypText(Gips7Classes objektklasse, int flaechentyp) {
       switch (objektklasse)
       {
-        case Gips7Classes.Flaeche:
+        case Gips7Classes.FlaecheDO:
           return ((EFlaechentyp) flaechentyp).ToString();
-        case Gips7Classes.Flurstueck:
+        case Gips7Classes.FlurstueckDO:
           return ((EFlurstueckTyp) flaechentyp).ToString();
-        case Gips7Classes.Einzugsflaeche:
+        case Gips7Classes.GipsEinzugsflaecheDO:
           return ((EGipsEinzugsflaechenTyp)flaechentyp).ToString();
       }
       return "";
@@ -1591,16 +1591,16 @@ namespace Evdania.Gips
         // just its name and type.
         switch (objektklasse)
         {
-          case Gips7Classes.Flaeche:
+          case Gips7Classes.FlaecheDO:
             newConfig.SetStandardFlaecheDO(this, (EFlaechentyp)flaechentyp);
             break;
-          case Gips7Classes.Flurstueck:
+          case Gips7Classes.FlurstueckDO:
             newConfig.SetStandardFlurstueckDO(this, (EFlurstueckTyp)flaechentyp);
             break;
-          case Gips7Classes.Einzugsflaeche:
+          case Gips7Classes.GipsEinzugsflaecheDO:
             newConfig.SetStandardGipsEinzugsflaecheDO(this, (EGipsEinzugsflaechenTyp)flaechentyp);
             break;
-          case Gips7Classes.Pauschalflaeche:
+          case Gips7Classes.PauschalflaecheDO:
             newConfig.SetStandardPauschalflaecheDO(this);
             break;
         }

@@ -721,7 +721,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.FlaechenAutomZuweisen(EFlaechenZuweisenTyp.Haltung);
+        GipsManager.Manager.FlaechenAutomZuweisen(HE_Editor.Core.FlaechenAutomZuordnen.EFlaechenZuweisenTyp.Haltung);
       });
     }
 
@@ -731,7 +731,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.FlaechenAutomZuweisen(EFlaechenZuweisenTyp.Flurstueck);
+        GipsManager.Manager.FlaechenAutomZuweisen(HE_Editor.Core.FlaechenAutomZuordnen.EFlaechenZuweisenTyp.Flurstueck);
       });
     }
 
@@ -1149,7 +1149,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.schacht);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.SchachtDO);
       });
     }
 
@@ -1158,7 +1158,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.speicherschacht);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.SpeicherschachtDO);
       });
     }
 
@@ -1185,7 +1185,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.regenwasserbehandlung);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.RegenwasserbehandlungDO);
       });
     }
 
@@ -1194,7 +1194,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.haltung);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.Haltung);
       });
     }
 
@@ -1203,7 +1203,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.pumpe);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.PumpeDO);
       });
     }
 
@@ -1212,7 +1212,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.wehr);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.WehrDO);
       });
     }
 
@@ -1221,7 +1221,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.grundseitenauslass);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.GrundSeitenauslassDO);
       });
     }
 
@@ -1229,7 +1229,7 @@ namespace Evdania.Gips
     public static void gips_konfigSchieber()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.schieber);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.SchieberDO);
       });
     }
 
@@ -1237,7 +1237,7 @@ namespace Evdania.Gips
     public static void gips_konfigDrossel()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.drossel);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.DrosselDO);
       });
     }
 
@@ -1245,7 +1245,7 @@ namespace Evdania.Gips
     public static void gips_konfigQRegler()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.qregler);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.QReglerDO);
       });
     }
 
@@ -1253,7 +1253,7 @@ namespace Evdania.Gips
     public static void gips_konfigHRegler()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.hregler);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.HReglerDO);
       });
     }
 
@@ -1261,7 +1261,7 @@ namespace Evdania.Gips
     public static void gips_konfigRegenschreiber()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.regenschreiber);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.RegenschreiberDO);
       });
     }
 
@@ -1270,7 +1270,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.einzeleinleiter);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.EinzeleinleiterDO);
       });
     }
 
@@ -1279,7 +1279,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.bauwerk);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.BauwerkDO);
       });
     }
 
@@ -1288,7 +1288,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.notiz);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.NotizDO);
       });
     }
 
@@ -1296,7 +1296,7 @@ namespace Evdania.Gips
     public static void gips_konfigEinzelflaeche()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.einzelflaeche);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.EINZELFLAECHE);
       });
     }
 
@@ -1305,7 +1305,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.flurstueck);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.FlurstueckDO);
       });
     }
 
@@ -1314,7 +1314,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.einzugsflaeche);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.GipsEinzugsflaecheDO);
       });
     }
 
@@ -1323,7 +1323,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.isyleitung);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.IsyLeitungDO);
       });
     }
 
@@ -1332,7 +1332,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.isybauwerk);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.IsyBauwerkDO);
       });
     }
 
@@ -1341,7 +1341,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.isyanschlusspunkt);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.IsyAnschlusspunktDO);
       });
     }
 
@@ -1371,7 +1371,7 @@ namespace Evdania.Gips
     public static void gips_neuSchacht()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.NewObject(Gips7Classes.schacht);
+        GipsManager.Manager.NewObject(Gips7Classes.SchachtDO);
       });
     }
 
@@ -1380,7 +1380,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.speicherschacht);
+        GipsManager.Manager.NewObject(Gips7Classes.SpeicherschachtDO);
       });
     }
 
@@ -1407,7 +1407,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.regenwasserbehandlung);
+        GipsManager.Manager.NewObject(Gips7Classes.RegenwasserbehandlungDO);
       });
     }
 
@@ -1416,7 +1416,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.haltung);
+        GipsManager.Manager.NewObject(Gips7Classes.Haltung);
       });
     }
 
@@ -1425,7 +1425,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.pumpe);
+        GipsManager.Manager.NewObject(Gips7Classes.PumpeDO);
       });
     }
 
@@ -1434,7 +1434,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.wehr);
+        GipsManager.Manager.NewObject(Gips7Classes.WehrDO);
       });
     }
 
@@ -1443,7 +1443,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.grundseitenauslass);
+        GipsManager.Manager.NewObject(Gips7Classes.GrundSeitenauslassDO);
       });
     }
 
@@ -1451,7 +1451,7 @@ namespace Evdania.Gips
     public static void gips_neuSchieber()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.NewObject(Gips7Classes.schieber);
+        GipsManager.Manager.NewObject(Gips7Classes.SchieberDO);
       });
     }
 
@@ -1460,7 +1460,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.drossel);
+        GipsManager.Manager.NewObject(Gips7Classes.DrosselDO);
       });
     }
 
@@ -1469,7 +1469,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.qregler);
+        GipsManager.Manager.NewObject(Gips7Classes.QReglerDO);
       });
     }
 
@@ -1478,7 +1478,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.hregler);
+        GipsManager.Manager.NewObject(Gips7Classes.HReglerDO);
       });
     }
 
@@ -1487,7 +1487,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.regenschreiber);
+        GipsManager.Manager.NewObject(Gips7Classes.RegenschreiberDO);
       });
     }
 
@@ -1496,7 +1496,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.einzeleinleiter);
+        GipsManager.Manager.NewObject(Gips7Classes.EinzeleinleiterDO);
       });
     }
 
@@ -1546,7 +1546,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.aussengebiet);
+        GipsManager.Manager.NewObject(Gips7Classes.AussengebietDO);
       });
     }
 
@@ -1556,7 +1556,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.bauwerk);
+        GipsManager.Manager.NewObject(Gips7Classes.BauwerkDO);
       });
     }
 
@@ -1565,7 +1565,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.notiz);
+        GipsManager.Manager.NewObject(Gips7Classes.NotizDO);
       });
     }
 
@@ -1575,7 +1575,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.isyanschlusspunkt);
+        GipsManager.Manager.NewObject(Gips7Classes.IsyAnschlusspunktDO);
       });
     }
 
@@ -1585,7 +1585,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.isybauwerk);
+        GipsManager.Manager.NewObject(Gips7Classes.IsyBauwerkDO);
       });
     }
 
@@ -1595,7 +1595,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.isyleitung);
+        GipsManager.Manager.NewObject(Gips7Classes.IsyLeitungDO);
       });
     }
 
@@ -1945,7 +1945,7 @@ namespace Evdania.Gips
     public static void gips_aendernSchacht()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.ChangeObject(Gips7Classes.schacht);
+        GipsManager.Manager.ChangeObject(Gips7Classes.SchachtDO);
       });
     }
 
@@ -1954,7 +1954,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.speicherschacht);
+        GipsManager.Manager.ChangeObject(Gips7Classes.SpeicherschachtDO);
       });
     }
 
@@ -1981,7 +1981,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.regenwasserbehandlung);
+        GipsManager.Manager.ChangeObject(Gips7Classes.RegenwasserbehandlungDO);
       });
     }
 
@@ -1990,7 +1990,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.haltung);
+        GipsManager.Manager.ChangeObject(Gips7Classes.Haltung);
       });
     }
 
@@ -1999,7 +1999,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.pumpe);
+        GipsManager.Manager.ChangeObject(Gips7Classes.PumpeDO);
       });
     }
 
@@ -2008,7 +2008,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.wehr);
+        GipsManager.Manager.ChangeObject(Gips7Classes.WehrDO);
       });
     }
 
@@ -2017,7 +2017,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.grundseitenauslass);
+        GipsManager.Manager.ChangeObject(Gips7Classes.GrundSeitenauslassDO);
       });
     }
 
@@ -2026,7 +2026,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.schieber);
+        GipsManager.Manager.ChangeObject(Gips7Classes.SchieberDO);
       });
     }
 
@@ -2035,7 +2035,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.drossel);
+        GipsManager.Manager.ChangeObject(Gips7Classes.DrosselDO);
       });
     }
 
@@ -2044,7 +2044,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.qregler);
+        GipsManager.Manager.ChangeObject(Gips7Classes.QReglerDO);
       });
     }
 
@@ -2053,7 +2053,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.hregler);
+        GipsManager.Manager.ChangeObject(Gips7Classes.HReglerDO);
       });
     }
 
@@ -2062,7 +2062,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.regenschreiber);
+        GipsManager.Manager.ChangeObject(Gips7Classes.RegenschreiberDO);
       });
     }
 
@@ -2071,7 +2071,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.einzeleinleiter);
+        GipsManager.Manager.ChangeObject(Gips7Classes.EinzeleinleiterDO);
       });
     }
 
@@ -2116,7 +2116,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.aussengebiet);
+        GipsManager.Manager.ChangeObject(Gips7Classes.AussengebietDO);
       });
     }
 
@@ -2126,7 +2126,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.bauwerk);
+        GipsManager.Manager.ChangeObject(Gips7Classes.BauwerkDO);
       });
     }
 
@@ -2135,7 +2135,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.notiz);
+        GipsManager.Manager.ChangeObject(Gips7Classes.NotizDO);
       });
     }
 
@@ -2145,7 +2145,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.isyanschlusspunkt);
+        GipsManager.Manager.ChangeObject(Gips7Classes.IsyAnschlusspunktDO);
       });
     }
 
@@ -2155,7 +2155,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.isybauwerk);
+        GipsManager.Manager.ChangeObject(Gips7Classes.IsyBauwerkDO);
       });
     }
 
@@ -2165,7 +2165,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.isyleitung);
+        GipsManager.Manager.ChangeObject(Gips7Classes.IsyLeitungDO);
       });
     }
 
@@ -2182,7 +2182,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.schacht);
+        GipsManager.Manager.DeleteObject(Gips7Classes.SchachtDO);
       });
     }
 
@@ -2191,7 +2191,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.speicherschacht);
+        GipsManager.Manager.DeleteObject(Gips7Classes.SpeicherschachtDO);
       });
     }
 
@@ -2217,7 +2217,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.regenwasserbehandlung);
+        GipsManager.Manager.DeleteObject(Gips7Classes.RegenwasserbehandlungDO);
       });
     }
 
@@ -2226,7 +2226,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.haltung);
+        GipsManager.Manager.DeleteObject(Gips7Classes.Haltung);
       });
     }
 
@@ -2235,7 +2235,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.pumpe);
+        GipsManager.Manager.DeleteObject(Gips7Classes.PumpeDO);
       });
     }
 
@@ -2244,7 +2244,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.wehr);
+        GipsManager.Manager.DeleteObject(Gips7Classes.WehrDO);
       });
     }
 
@@ -2252,7 +2252,7 @@ namespace Evdania.Gips
     public static void gips_loeschenGrundSeitenauslass()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.DeleteObject(Gips7Classes.grundseitenauslass);
+        GipsManager.Manager.DeleteObject(Gips7Classes.GrundSeitenauslassDO);
       });
     }
 
@@ -2260,7 +2260,7 @@ namespace Evdania.Gips
     public static void gips_loeschenSchieber()
     {
       ResourceSwitcher.Use(() => { 
-        GipsManager.Manager.DeleteObject(Gips7Classes.schieber);
+        GipsManager.Manager.DeleteObject(Gips7Classes.SchieberDO);
       });
     }
 
@@ -2268,7 +2268,7 @@ namespace Evdania.Gips
     public static void gips_loeschenDrossel()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.DeleteObject(Gips7Classes.drossel);
+        GipsManager.Manager.DeleteObject(Gips7Classes.DrosselDO);
       });
     }
 
@@ -2276,7 +2276,7 @@ namespace Evdania.Gips
     public static void gips_loeschenQRegler()
     {
       ResourceSwitcher.Use(() => { 
-        GipsManager.Manager.DeleteObject(Gips7Classes.qregler);
+        GipsManager.Manager.DeleteObject(Gips7Classes.QReglerDO);
       });
     }
 
@@ -2285,7 +2285,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.hregler);
+        GipsManager.Manager.DeleteObject(Gips7Classes.HReglerDO);
       });
     }
 
@@ -2294,7 +2294,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.regenschreiber);
+        GipsManager.Manager.DeleteObject(Gips7Classes.RegenschreiberDO);
       });
     }
 
@@ -2303,7 +2303,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.einzeleinleiter);
+        GipsManager.Manager.DeleteObject(Gips7Classes.EinzeleinleiterDO);
       });
     }
 
@@ -2351,7 +2351,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.aussengebiet);
+        GipsManager.Manager.DeleteObject(Gips7Classes.AussengebietDO);
       });
     }
 
@@ -2361,7 +2361,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.bauwerk);
+        GipsManager.Manager.DeleteObject(Gips7Classes.BauwerkDO);
       });
     }
 
@@ -2370,7 +2370,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.notiz);
+        GipsManager.Manager.DeleteObject(Gips7Classes.NotizDO);
       });
     }
 
@@ -2380,7 +2380,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.isyanschlusspunkt);
+        GipsManager.Manager.DeleteObject(Gips7Classes.IsyAnschlusspunktDO);
       });
     }
 
@@ -2390,7 +2390,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.isybauwerk);
+        GipsManager.Manager.DeleteObject(Gips7Classes.IsyBauwerkDO);
       });
     }
 
@@ -2400,7 +2400,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.isyleitung);
+        GipsManager.Manager.DeleteObject(Gips7Classes.IsyLeitungDO);
       });
     }
 
@@ -2413,7 +2413,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.schacht);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.SchachtDO);
       });
     }
 
@@ -2422,7 +2422,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.speicherschacht);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.SpeicherschachtDO);
       });
     }
 
@@ -2449,7 +2449,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.regenwasserbehandlung);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.RegenwasserbehandlungDO);
       });
     }
 
@@ -2458,7 +2458,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.haltung);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.Haltung);
       });
     }
 
@@ -2467,7 +2467,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.pumpe);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.PumpeDO);
       });
     }
 
@@ -2476,7 +2476,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.wehr);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.WehrDO);
       });
     }
 
@@ -2485,7 +2485,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.grundseitenauslass);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.GrundSeitenauslassDO);
       });
     }
 
@@ -2493,7 +2493,7 @@ namespace Evdania.Gips
     public static void gips_layerSchieber()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.schieber);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.SchieberDO);
       });
     }
 
@@ -2501,7 +2501,7 @@ namespace Evdania.Gips
     public static void gips_layerDrossel()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.drossel);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.DrosselDO);
       });
     }
 
@@ -2509,7 +2509,7 @@ namespace Evdania.Gips
     public static void gips_layerQRegler()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.qregler);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.QReglerDO);
       });
     }
 
@@ -2517,7 +2517,7 @@ namespace Evdania.Gips
     public static void gips_layerHRegler()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.hregler);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.HReglerDO);
       });
     }
 
@@ -2526,7 +2526,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.regenschreiber);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.RegenschreiberDO);
       });
     }
 
@@ -2535,7 +2535,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.einzeleinleiter);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.EinzeleinleiterDO);
       });
     }
 
@@ -2545,7 +2545,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.bauwerk);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.BauwerkDO);
       });
     }
 
@@ -2554,7 +2554,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.notiz);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.NotizDO);
       });
     }
 
@@ -2564,7 +2564,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.isyanschlusspunkt);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.IsyAnschlusspunktDO);
       });
     }
 
@@ -2574,7 +2574,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.isybauwerk);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.IsyBauwerkDO);
       });
     }
 
@@ -2584,7 +2584,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.isyleitung);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.IsyLeitungDO);
       });
     }
 
@@ -2593,7 +2593,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.einzelflaeche);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.EINZELFLAECHE);
       });
     }
 

@@ -12,6 +12,8 @@ namespace Evdania.HE_Editor.Core.FlaechenAutomZuordnen
         /// <summary>
         /// Neuberechnung ganzer Flächen und Parzellen/Flurstücke
         /// </summary>
-        FlaecheFlurstueck = 1
+        FlaecheFlurstueck = 1,
+        // Names 118/119's code uses from older schemes
+        Flurstueck = 2, Haltung = 3
     }
 }

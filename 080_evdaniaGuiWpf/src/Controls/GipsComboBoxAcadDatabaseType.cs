@@ -7,4 +7,6 @@ public enum GipsComboBoxAcadDatabaseType
 {
     Active,
     ProjectDatabase,
+    // Names 118/119's code uses from older schemes
+    Project
 }

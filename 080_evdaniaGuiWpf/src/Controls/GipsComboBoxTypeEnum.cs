@@ -7,5 +7,7 @@ public enum GipsComboBoxTypeEnum
 {
     LineType,
     TextStyle,
-    Block
+    Block,
+    // Names 118/119's code uses from older schemes
+    Blocks, Linietypen, Textstile
 }

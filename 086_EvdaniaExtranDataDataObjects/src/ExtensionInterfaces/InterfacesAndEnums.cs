@@ -100,7 +100,9 @@ namespace Evdania.Extran.Data.DataObjects
         keineDarstellung,
         Profilhoehe,
         Profilbreite,
-        fixeBreite
+        fixeBreite,
+        // Names 118/119's code uses from older schemes
+        FixedWidth, NichtZeichnen, WidthFromData, WidthFromHeight
     }
 
     public enum EArtBestimmungNiederschlagshoehe
@@ -135,6 +137,9 @@ namespace Evdania.Extran.Data.DataObjects
         Sonstige = 2,
         Flaeche = 3,
         Gips7Object = 4,
+        // Names 118/119's code uses from older schemes
+        AnschlussEinzelflaeche = 5, Anschlusspunkt = 6, Hauptobjekt = 7, HE2 = 8, HE5 = 9, HE6 = 10, HE7 = 11,
+        nichtNetz = 12, NichtVorhanden = 13
     }
 
     public enum EGipsGanglinienTyp
@@ -148,7 +153,9 @@ namespace Evdania.Extran.Data.DataObjects
 
     public enum EGipsColoringPartsEinstellung
     {
-        Kategorien = 0
+        Kategorien = 0,
+        // Names 118/119's code uses from older schemes
+        Konfiguration = 1, ObjektFarbe = 2, Standardeinstellung = 3
     }
 
     public enum ERichtung

@@ -43,7 +43,7 @@ namespace Evdania.Gips
 				switch (comboTyp.SelectedIndex)
 				{
 					case 0:
-						return global::Gips.Interface.EAlleFlaechen.Gebauedeflaeche;
+						return global::Gips.Interface.EAlleFlaechen.Gebaeudeflaeche;
 					case 1:
 						return global::Gips.Interface.EAlleFlaechen.Strassenflaeche;
 					case 2:

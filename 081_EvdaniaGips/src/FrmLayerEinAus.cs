@@ -164,7 +164,7 @@ namespace Evdania.Gips
                     case Gips7Classes.PointObject:
                     case Gips7Classes.Wasseruhr:
                     case Gips7Classes.Hydrant:
-                    case Gips7Classes.Schieber:
+                    case Gips7Classes.SchieberDO:
                         GipsPointConfigurationDO confPoint = config as GipsPointConfigurationDO;
                         if (confPoint != null)
                         {

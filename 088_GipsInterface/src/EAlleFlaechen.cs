@@ -41,7 +41,8 @@ namespace Gips.Interface
         [Description("Pauschalfläche")]
         Pauschalflaeche,
         // Names 118/119's code uses from older schemes
-        Graes_Wasserflaeche
+        Graes_Wasserflaeche,
+        Trockenwetteraufkommen_EF, Trockenwetteraufkommen_HF, Trockenwetteraufkommen_TwEF, Unbekannt
     }
 
     /// <summary>

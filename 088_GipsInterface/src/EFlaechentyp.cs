@@ -28,6 +28,7 @@ namespace Gips.Interface
         SonstigeFlaechen,
         Teilflaeche,
         // Names 118/119's code uses from older schemes
-        Gebaeude = 10, Gewaesser, KeineGeometrie, Strasse, Verschneidung
+        Gebaeude = 10, Gewaesser, KeineGeometrie, Strasse, Verschneidung, Drainagierend, Einzugsgebiet, Entwaesserung, Keine,
+        Unbekannt, ZurWasserflaeche
     }
 }

@@ -29,7 +29,8 @@ namespace Gips.Interface
         BefestigungsgradFlaecheBerechnet, Einzelflaeche, Einzugsflaeche, EinzugsflaecheBefestigungsgrade,
         EinzugsflaecheBefestigungsgradeOhneBeschreibung, EinzugsflaecheTochterwolke, Flurstuecke, FlurstueckeBefGrad,
         FlurstueckeEinzelflaechen, Gesamtflaeche, Haltungsflaeche, HaltungsflaecheBerechnet,
-        TeilweiseHaltungsflaeche, TW_Einzugsflaeche, VersiegelteFlaeche
+        TeilweiseHaltungsflaeche, TW_Einzugsflaeche, VersiegelteFlaeche,
+        Hausanschluss, Regenschacht, Teilweg
     }
 
     /// <summary>

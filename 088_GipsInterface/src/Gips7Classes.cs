@@ -124,6 +124,10 @@ namespace Gips.Interface
         SYNTHETISCH_STRANG, Sys_Ka, Sys_Kn, Sys_Lt, Tauchmotorpumpe, TEILEINZUGSGEBIET, Teilgebieteinteilung,
         testBndgl, typeDrossel, typeHaltung, typePump, typeRRB, typeSchieber, typeStauraumueberlauf, typeVCHalter,
         typeVCKnoten, typeVCNetzteilHaltung, typeVCNetzteilVersickerung, typeVersickerung, typeWehr, VersickerungsEl,
-        versickerungsschacht, vorrichtungAusleitung, vorrichtungHaltung, vorrichtungKnoten, vorrichtungVersickerung
+        versickerungsschacht, vorrichtungAusleitung, vorrichtungHaltung, vorrichtungKnoten, vorrichtungVersickerung,
+        AreaObject, DEFAULT, Drainage, Entwaesserungsrinne, Gelaendeprofilpfad, Graph, Grundstuecksbegrenzung,
+        Hoehenlinie, Hydrant, Label, Leitungskanten, LineObject, Mischwasser, OtherObject, PointObject, Regenwasser,
+        Schmutzwasser, STANDARD, Strassenablauf, Strasseneinlauf, Strassenkante_links, Strassenkante_rechts, Symbol,
+        Versickerung, Wasseruhr
     }
 }

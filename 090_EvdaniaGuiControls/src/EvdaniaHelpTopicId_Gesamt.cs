@@ -44,6 +44,24 @@ namespace Evdania.Gui.Controls
         public const string GipsThiessenEF = "GipsThiessenEF";
         public const string GipsThiessenHF = "GipsThiessenHF";
         public const string GipsThiessenTwEF = "GipsThiessenTwEF";
+        public const string GipsEFEinfaerben = "GipsEFEinfaerben";
+        public const string GipsEinzugsflaechenZuordnungslinienZeichnen = "GipsEinzugsflaechenZuordnungslinienZeichnen";
+        public const string GipsEinzugsflaechenZuweisungAnpassen = "GipsEinzugsflaechenZuweisungAnpassen";
+        public const string GipsEinzugsflaechenZuweisungVererben = "GipsEinzugsflaechenZuweisungVererben";
+        public const string GipsErgebnisdatenverwaltung = "GipsErgebnisdatenverwaltung";
+        public const string GipsFlaechentypAuswahl = "GipsFlaechentypAuswahl";
+        public const string GipsFlaechenuebernahme = "GipsFlaechenuebernahme";
+        public const string GipsFlurstueckEinfaerben = "GipsFlurstueckEinfaerben";
+        public const string GipsHFEinfaerben = "GipsHFEinfaerben";
+        public const string GipsHaltungsflaechenBefestigungsgradSetzen = "GipsHaltungsflaechenBefestigungsgradSetzen";
+        public const string GipsHaltungsflaechenVerschneidung = "GipsHaltungsflaechenVerschneidung";
+        public const string GipsHoehenmodellRender = "GipsHoehenmodellRender";
+        public const string GipsLaengsschnittExport = "GipsLaengsschnittExport";
+        public const string GipsLayerEinAus = "GipsLayerEinAus";
+        public const string GipsSichDurchDringendeHaltungenSuchen = "GipsSichDurchDringendeHaltungenSuchen";
+        public const string GipsThiessenHaltungsflaechengenerierung = "GipsThiessenHaltungsflaechengenerierung";
+        public const string GipsTwEFEinfaerben = "GipsTwEFEinfaerben";
+        public const string GipsWelleImLaengsschnittKonfiguration = "GipsWelleImLaengsschnittKonfiguration";
     }
 
     /// <summary>Help topics of the flood program (FogPro) that the libraries open.</summary>

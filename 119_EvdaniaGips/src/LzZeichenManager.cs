@@ -154,7 +154,7 @@ namespace Evdania.Gips
                 vGipsLayer = new GipsLayerDO(_projekt.Daten, layerName, 7, false, null, 0, true)
                 {
                     DisplayText = "Langzeit-Themenplan" + displayNameExt,
-                    Objekttyp = Gips.Interface.Gips7Classes.Knoten
+                    Objekttyp = Gips.Interface.Gips7Classes.KnotenDO
                 };
                 _projekt.Daten.AddNew(vGipsLayer);
             }

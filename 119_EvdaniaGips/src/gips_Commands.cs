@@ -1506,7 +1506,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(EFlaechentyp.gebaeudeflaeche);
+        GipsManager.Manager.NewObject(EFlaechentyp.Gebaeudeflaeche);
       });
     }
 
@@ -1516,7 +1516,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(EFlaechentyp.strassenflaeche);
+        GipsManager.Manager.NewObject(EFlaechentyp.Strassenflaeche);
       });
     }
 
@@ -1526,7 +1526,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(EFlaechentyp.gruenflaeche);
+        GipsManager.Manager.NewObject(EFlaechentyp.Gruenflaeche);
       });
     }
 
@@ -1536,7 +1536,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(EFlaechentyp.gewaesserflaeche);
+        GipsManager.Manager.NewObject(EFlaechentyp.Gewaesserflaeche);
       });
     }
 
@@ -2080,7 +2080,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeArea(EFlaechentyp.gebaeudeflaeche);
+        GipsManager.Manager.ChangeArea(EFlaechentyp.Gebaeudeflaeche);
       });
     }
 
@@ -2089,7 +2089,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeArea(EFlaechentyp.strassenflaeche);
+        GipsManager.Manager.ChangeArea(EFlaechentyp.Strassenflaeche);
       });
     }
 
@@ -2098,7 +2098,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeArea(EFlaechentyp.gruenflaeche);
+        GipsManager.Manager.ChangeArea(EFlaechentyp.Gruenflaeche);
       });
     }
 
@@ -2107,7 +2107,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeArea(EFlaechentyp.gewaesserflaeche);
+        GipsManager.Manager.ChangeArea(EFlaechentyp.Gewaesserflaeche);
       });
     }
 
@@ -2315,7 +2315,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(EFlaechentyp.gebaeudeflaeche);
+        GipsManager.Manager.DeleteObject(EFlaechentyp.Gebaeudeflaeche);
       });
     }
 
@@ -2324,7 +2324,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(EFlaechentyp.strassenflaeche);
+        GipsManager.Manager.DeleteObject(EFlaechentyp.Strassenflaeche);
       });
     }
 
@@ -2333,7 +2333,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(EFlaechentyp.gruenflaeche);
+        GipsManager.Manager.DeleteObject(EFlaechentyp.Gruenflaeche);
       });
     }
 
@@ -2342,7 +2342,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(EFlaechentyp.gewaesserflaeche);
+        GipsManager.Manager.DeleteObject(EFlaechentyp.Gewaesserflaeche);
       });
     }
 

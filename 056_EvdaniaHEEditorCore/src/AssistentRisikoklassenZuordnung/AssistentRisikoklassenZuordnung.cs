@@ -18,7 +18,9 @@ namespace Evdania.HE_Editor.Core.AssistentRisikoklassenZuordnung
     {
         public enum EZuordnen
         {
-            Layer
+            Layer,
+            // Names 118/119's code uses from older schemes
+            ByLayer
         }
 
         private EZuordnen typ;

@@ -171,7 +171,7 @@ namespace Evdania.Gips.Einzugsflaechen
 
         private List<FlaecheDO> ReduceGruenGewaesserFlaechen(List<FlaecheDO> flaechen)
         {
-            return flaechen.Where(f => f.GipsFlaechentyp != EFlaechentyp.ZurWasserflaeche && f.GipsFlaechentyp != EFlaechentyp.GruenFlaeche).ToList();
+            return flaechen.Where(f => f.GipsFlaechentyp != EFlaechentyp.ZurWasserflaeche && f.GipsFlaechentyp != EFlaechentyp.Gruenflaeche).ToList();
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace Evdania.Gips.Einzugsflaechen
             DialogResult dialogResult = DialogResult.Yes;
             // The question appears only when unassigned green or water areas exist. Answering No
             // leaves before any geometry is built or any model value changes.
-            if (unzugeordneteFlaechen.Any(item => item.GipsFlaechentyp == EFlaechentyp.GruenFlaeche || item.GipsFlaechentyp == EFlaechentyp.ZurWasserflaeche))
+            if (unzugeordneteFlaechen.Any(item => item.GipsFlaechentyp == EFlaechentyp.Gruenflaeche || item.GipsFlaechentyp == EFlaechentyp.ZurWasserflaeche))
             {
                 dialogResult = MessageBox.Show(Resources.CmdEFVerschneidung_GruenUndGewaesserflaechenOhneZuordnungFrage, Resources.Warnung, MessageBoxButtons.YesNo);
             }
@@ -246,7 +246,7 @@ namespace Evdania.Gips.Einzugsflaechen
             List<FlaecheDO> unzugeordneteFlaechen = QueryFlaechen(alleFlaechenOhneVirtuelle, false);
 
             DialogResult dialogResult = DialogResult.Yes;
-            if (unzugeordneteFlaechen.Any(item => item.GipsFlaechentyp == EFlaechentyp.GruenFlaeche || item.GipsFlaechentyp == EFlaechentyp.ZurWasserflaeche))
+            if (unzugeordneteFlaechen.Any(item => item.GipsFlaechentyp == EFlaechentyp.Gruenflaeche || item.GipsFlaechentyp == EFlaechentyp.ZurWasserflaeche))
             {
                 dialogResult = MessageBox.Show(Resources.CmdEFVerschneidung_GruenUndGewaesserflaechenOhneZuordnungFrage, Resources.Warnung, MessageBoxButtons.YesNo);
             }

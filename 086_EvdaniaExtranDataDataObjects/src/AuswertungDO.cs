@@ -62,6 +62,7 @@ namespace Evdania.Extran.Data.DataObjects
         unbefestigt = Befestigungsgrad,
         // Names 118/119's code uses from older schemes
         BefestigungsgradFlaecheBerechnet = 2, EINZELFLAECHE = 3, FlaecheBefGrad = 4, Flurstueck = 5, Neu = 6,
-        Pauschalflaeche = 7, PLFlurstueck = 8, POLYGONAL = 9, VersiegelteFlaeche = 10
+        Pauschalflaeche = 7, PLFlurstueck = 8, POLYGONAL = 9, VersiegelteFlaeche = 10, BESTANDSFLURSTUECK = 11,
+        NEUES_FLURSTUECK = 12
     }
 }

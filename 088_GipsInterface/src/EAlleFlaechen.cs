@@ -42,7 +42,8 @@ namespace Gips.Interface
         Pauschalflaeche,
         // Names 118/119's code uses from older schemes
         Graes_Wasserflaeche,
-        Trockenwetteraufkommen_EF, Trockenwetteraufkommen_HF, Trockenwetteraufkommen_TwEF, Unbekannt
+        Trockenwetteraufkommen_EF, Trockenwetteraufkommen_HF, Trockenwetteraufkommen_TwEF, Unbekannt, FLURSTUECK,
+        NEUE_FLURSTUECKE, PAUSCHALFLAECHEN
     }
 
     /// <summary>

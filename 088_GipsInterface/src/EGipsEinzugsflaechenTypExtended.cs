@@ -29,7 +29,7 @@ namespace Gips.Interface
         BefestigungsgradFlaecheBerechnet, Einzelflaeche, Einzugsflaeche, EinzugsflaecheBefestigungsgrade,
         EinzugsflaecheBefestigungsgradeOhneBeschreibung, EinzugsflaecheTochterwolke, Flurstuecke, FlurstueckeBefGrad,
         FlurstueckeEinzelflaechen, Gesamtflaeche, Haltungsflaeche, HaltungsflaecheBerechnet,
-        TeilweiseHaltungsflaeche, TW_Einzugsflaeche, VersiegelteFlaeche,
+        TeilweiseHaltungsflaeche, TwEinzugsflaeche, VersiegelteFlaeche,
         Hausanschluss, Regenschacht, Teilweg
     }
 

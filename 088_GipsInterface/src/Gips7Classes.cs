@@ -128,6 +128,6 @@ namespace Gips.Interface
         AreaObject, DEFAULT, Drainage, Entwaesserungsrinne, Gelaendeprofilpfad, Graph, Grundstuecksbegrenzung,
         Hoehenlinie, Hydrant, Label, Leitungskanten, LineObject, Mischwasser, OtherObject, PointObject, Regenwasser,
         Schmutzwasser, STANDARD, Strassenablauf, Strasseneinlauf, Strassenkante_links, Strassenkante_rechts, Symbol,
-        Versickerung, Wasseruhr
+        Versickerung, Wasseruhr, FLURSTUECKINFO
     }
 }

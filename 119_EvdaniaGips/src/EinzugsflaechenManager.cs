@@ -40,7 +40,7 @@ namespace Evdania.Gips
         {
             switch (typ)
             {
-                case EGipsEinzugsflaechenTypExtended.TW_Einzugsflaeche:
+                case EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche:
                     return GetDisplayText(EGipsEinzugsflaechenTyp.TW_Einzugsflaeche);
                 case EGipsEinzugsflaechenTypExtended.Einzugsflaeche:
                     return GetDisplayText(EGipsEinzugsflaechenTyp.Einzugsflaeche);
@@ -76,7 +76,7 @@ namespace Evdania.Gips
         {
             switch (typ)
             {
-                case EGipsEinzugsflaechenTypExtended.TW_Einzugsflaeche:
+                case EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche:
                     return DisplayName(EGipsEinzugsflaechenTyp.TW_Einzugsflaeche);
                 case EGipsEinzugsflaechenTypExtended.Einzugsflaeche:
                     return DisplayName(EGipsEinzugsflaechenTyp.Einzugsflaeche);
@@ -108,7 +108,7 @@ namespace Evdania.Gips
         {
             switch (typ)
             {
-                case EGipsEinzugsflaechenTypExtended.TW_Einzugsflaeche:
+                case EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche:
                     return GipsLayer.StandardLayer_TWEinzugsflaeche;
                 case EGipsEinzugsflaechenTypExtended.Einzugsflaeche:
                     return GipsLayer.StandardLayer_Einzugsflaeche;

@@ -178,7 +178,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
                                     Layer = targetLayer, 
                                     IsEinzugsflaeche = typ == EGipsEinzugsflaechenTypExtended.Einzugsflaeche, 
                                     IsHaltungsflaeche = typ == EGipsEinzugsflaechenTypExtended.Haltungsflaeche,
-                                    IsTwEinzugsflaeche = typ == EGipsEinzugsflaechenTypExtended.TW_Einzugsflaeche, 
+                                    IsTwEinzugsflaeche = typ == EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche, 
                                     Geometry = Acad2DotSpatial.ToMultiPolygon(polygon),
                                     Name = name + suffix
                                                 };

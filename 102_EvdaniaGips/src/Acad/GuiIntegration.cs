@@ -46,9 +46,7 @@ namespace Evdania.Gips.Acad
 			Ok = 0,
 			Warnings = 1,
 			Errors = 2,
-			keineAngabe = 3,
-			// Names 118/119's code uses from older schemes
-			Error = 4, Warning = 5, Noerror = 6, Nodatabase = 7
+			keineAngabe = 3
 		}
 
 		private GipsPalette _gipsPalette;

@@ -89,7 +89,7 @@ namespace Evdania.Gips
             var typeNames = Enum.GetNames(typeof(Gips7Classes));
             // Names and underlying values come back in the same order, so an index into the values
             // also indexes the names.
-            var types = Enum.GetValuesAsUnderlyingType(typeof(Gips7Classes)).ToList<int>();
+            var types = Enum.GetValues(typeof(Gips7Classes)).Cast<int>().ToList();
 
             foreach (var configurationsDo in configurationsDos)
             {

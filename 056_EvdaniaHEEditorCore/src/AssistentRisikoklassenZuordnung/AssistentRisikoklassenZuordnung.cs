@@ -18,9 +18,7 @@ namespace Evdania.HE_Editor.Core.AssistentRisikoklassenZuordnung
     {
         public enum EZuordnen
         {
-            Layer,
-            // Names 118/119's code uses from older schemes
-            ByLayer
+            Layer
         }
 
         private EZuordnen typ;

@@ -44,9 +44,9 @@ namespace Evdania.Gips
             List<FlaecheDO> flaechenSelected = new List<FlaecheDO>();
             // The type filters are disjoint, so no surface is added twice. If no type option is
             // set, the list stays empty.
-            if (doGebaeude) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Gebaeude))); }
+            if (doGebaeude) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Gebaeudeflaeche))); }
             if (doGruen) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Gruenflaeche))); }
-            if (doStrassen) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Strasse))); }
+            if (doStrassen) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Strassenflaeche))); }
             if (doGewaesser) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Wasser))); }
 
             // Surfaces already linked to a pipe are never reassigned.

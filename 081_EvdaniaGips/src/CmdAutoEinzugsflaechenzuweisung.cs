@@ -68,7 +68,7 @@ namespace Evdania.Gips
 
             if (doMW)
             {
-                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.MW)));
+                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.Mischwasser)));
             }
 
             if (doSW)
@@ -109,7 +109,7 @@ namespace Evdania.Gips
 
             if (doMW)
             {
-                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.MW)));
+                filteredHaltungen.AddRange(haltungen.Where(r => r.Kanalart.Equals(EKanalart.Mischwasser)));
             }
 
             if (doSW)

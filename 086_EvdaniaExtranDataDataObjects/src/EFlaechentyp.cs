@@ -31,6 +31,6 @@ namespace Evdania.Extran.Data.DataObjects
         DachflaecheOhneSpeicher = Gebaeudeflaeche, GruenanlageOhneSpeicher = Gruenflaeche, VerkehrsflaecheOhneSpeicher = Strassenflaeche,
         FlaecheOhneSpeicher = SonstigeFlaechen, Verkehr = Strassenflaeche, sonstige = SonstigeFlaechen,
         // Names 118/119's code uses from older schemes
-        Abflusslos = 8, Abflusswirksam = 9, GEBAEUDE = 10, GEWAESSER = 11, STRASSE = 12
+        Abflusslos = 8, Abflusswirksam = 9
     }
 }

@@ -36,9 +36,7 @@ namespace Evdania.Extran.Data.DataObjects
         Sonderbauwerk = 3, Unbekannt = 4,
         Trennung = Schmutzwasser,
         /// <summary>ZEBEV system code 4 (read from the parameter file), kept apart from the others.</summary>
-        RSK = 5,
-        // Names 118/119's code uses from older schemes
-        MW = 6
+        RSK = 5
 };
 
 	public enum EAbwasserArt

@@ -28,7 +28,6 @@ namespace Gips.Interface
         SonstigeFlaechen,
         Teilflaeche,
         // Names 118/119's code uses from older schemes
-        Gebaeude = 10, Gewaesser, KeineGeometrie, Strasse, Verschneidung, Drainagierend, Einzugsgebiet, Entwaesserung, Keine,
-        Unbekannt, ZurWasserflaeche
+        Verschneidung = 10, Drainagierend, Einzugsgebiet, Entwaesserung, Keine, Unbekannt, ZurWasserflaeche
     }
 }

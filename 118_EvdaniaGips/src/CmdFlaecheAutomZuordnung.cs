@@ -78,7 +78,7 @@ namespace Evdania.Gips
 
             if (doStrassen)
             {
-                flaechenOhneBodentyp.AddRange(allFlaechen.Where(f => f.GipsFlaechentyp.HasValue && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Strasse)));
+                flaechenOhneBodentyp.AddRange(allFlaechen.Where(f => f.GipsFlaechentyp.HasValue && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Strassenflaeche)));
             }
 
             if (doGewaesser)
@@ -144,7 +144,7 @@ namespace Evdania.Gips
             _haltungen = new List<RohrDO>();
             if (doMW)
             {
-                _haltungen.AddRange(allHaltungen.Where(r => r.Kanalart.Equals(EKanalart.MW)));
+                _haltungen.AddRange(allHaltungen.Where(r => r.Kanalart.Equals(EKanalart.Mischwasser)));
             }
 
             if (doSW)

@@ -81,7 +81,7 @@ namespace Evdania.Gips
                 MultiPolygonUsage.FlaechenGeometrienSplitNecessary<FlaecheDO>(
                     projekt.Daten,
                     // Alle Flaechen des Typ 'Gebaeude'
-                    listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.GEBAEUDE),
+                    listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.Gebaeudeflaeche),
                     true
                 );
 
@@ -90,7 +90,7 @@ namespace Evdania.Gips
                 MultiPolygonUsage.FlaechenGeometrienSplitNecessary<FlaecheDO>(
                     projekt.Daten,
                     // Alle Flaechen des Typ 'Strasse'
-                    listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.STRASSE),
+                    listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.Strassenflaeche),
                     true
                 );
 
@@ -108,7 +108,7 @@ namespace Evdania.Gips
                 MultiPolygonUsage.FlaechenGeometrienSplitNecessary<FlaecheDO>(
                     projekt.Daten,
                     // Alle Flaechen des Typ 'Gewaesser'
-                    listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.GEWAESSER),
+                    listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.Gewaesserflaeche),
                     true
                 );
 
@@ -202,7 +202,7 @@ namespace Evdania.Gips
                     MultiPolygonUsage.CheckFlaechenGeometrieAndSplit<FlaecheDO>(
                         projekt.Daten,
                         // Alle Flaechen des Typ 'Gebaeude'
-                        listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.GEBAEUDE)
+                        listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.Gebaeudeflaeche)
                     );
                 }
                 if (dataModell.StrassenflaechenChecked)
@@ -210,7 +210,7 @@ namespace Evdania.Gips
                     MultiPolygonUsage.CheckFlaechenGeometrieAndSplit<FlaecheDO>(
                         projekt.Daten,
                         // Alle Flaechen des Typ 'Strasse'
-                        listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.STRASSE)
+                        listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.Strassenflaeche)
                     );
                 }
                 if (dataModell.GruenflaechenChecked)
@@ -226,7 +226,7 @@ namespace Evdania.Gips
                     MultiPolygonUsage.CheckFlaechenGeometrieAndSplit<FlaecheDO>(
                         projekt.Daten,
                         // Alle Flaechen des Typ 'Gewaesser'
-                        listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.GEWAESSER)
+                        listeDOFl.Where(ent => ent.Flaechentyp == EFlaechentyp.Gewaesserflaeche)
                     );
                 }
 

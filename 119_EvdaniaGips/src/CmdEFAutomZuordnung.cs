@@ -85,7 +85,7 @@ namespace Evdania.Gips
             HashSet<RohrDO> haltungenNachKanalart = new HashSet<RohrDO>();
             if (doMW)
             {
-                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.MW)).ToList())
+                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.Mischwasser)).ToList())
                 {
                     haltungenNachKanalart.Add(hal);
                 }
@@ -184,7 +184,7 @@ namespace Evdania.Gips
             HashSet<RohrDO> haltungenNachKanalart = new HashSet<RohrDO>();
             if (doMW)
             {
-                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.MW)).ToList())
+                foreach (var hal in alleHaltungen.Where(r => r.Kanalart.Equals(EKanalart.Mischwasser)).ToList())
                 {
                     haltungenNachKanalart.Add(hal);
                 }

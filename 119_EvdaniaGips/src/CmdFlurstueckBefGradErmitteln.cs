@@ -186,8 +186,8 @@ internal class CmdFlurstueckBefGradErmitteln : CmdEFOperation
 		var typ = ent.GetGipsFlaechentyp();
 		if (typ == null) return false;
 
-		return (typ.Value == global::Gips.Interface.EFlaechentyp.Gebaeude && ViewModel.Gebaeude) ||
-				(typ.Value == global::Gips.Interface.EFlaechentyp.Strasse && ViewModel.Strassen);
+		return (typ.Value == global::Gips.Interface.EFlaechentyp.Gebaeudeflaeche && ViewModel.Gebaeude) ||
+				(typ.Value == global::Gips.Interface.EFlaechentyp.Strassenflaeche && ViewModel.Strassen);
 	}
 
 	private List<FlurstueckDO> GetFlurstuecke()

@@ -50,22 +50,22 @@ namespace Evdania.Gips
                 using (var docLock = document.LockDocument())
                 {
 
-                    CreateLayer(list, EFlaechentyp.Gebaeude, 253);
-                    CreateLayer(list, EFlaechentyp.Strasse, 251);
-                    CreateLayer(list, EFlaechentyp.Gewaesser, 5);
+                    CreateLayer(list, EFlaechentyp.Gebaeudeflaeche, 253);
+                    CreateLayer(list, EFlaechentyp.Strassenflaeche, 251);
+                    CreateLayer(list, EFlaechentyp.Gewaesserflaeche, 5);
                     CreateLayer(list, EFlaechentyp.Gruenflaeche, 3);
                     // KeineGeometrie gets only a base layer, with no connection or info layer.
-                    CreateLayer(list, EFlaechentyp.KeineGeometrie, 7);
+                    CreateLayer(list, EFlaechentyp.OhneGeometrie, 7);
 
-                    CreateConnectionLayer(list, EFlaechentyp.Gebaeude, 253);
-                    CreateConnectionLayer(list, EFlaechentyp.Strasse, 251);
-                    CreateConnectionLayer(list, EFlaechentyp.Gewaesser, 5);
+                    CreateConnectionLayer(list, EFlaechentyp.Gebaeudeflaeche, 253);
+                    CreateConnectionLayer(list, EFlaechentyp.Strassenflaeche, 251);
+                    CreateConnectionLayer(list, EFlaechentyp.Gewaesserflaeche, 5);
                     CreateConnectionLayer(list, EFlaechentyp.Gruenflaeche, 3);
 
 
-                    CreateInfoLayer(list, EFlaechentyp.Gebaeude, 7);
-                    CreateInfoLayer(list, EFlaechentyp.Strasse, 7);
-                    CreateInfoLayer(list, EFlaechentyp.Gewaesser, 7);
+                    CreateInfoLayer(list, EFlaechentyp.Gebaeudeflaeche, 7);
+                    CreateInfoLayer(list, EFlaechentyp.Strassenflaeche, 7);
+                    CreateInfoLayer(list, EFlaechentyp.Gewaesserflaeche, 7);
                     CreateInfoLayer(list, EFlaechentyp.Gruenflaeche, 7);
 
 
@@ -190,7 +190,7 @@ namespace Evdania.Gips
             if (string.IsNullOrEmpty(hatter.DisplayText))
             {
                 hatter.DisplayText = DisplayName(typ) + " ";
-                if (!typ.Equals(EFlaechentyp.KeineGeometrie))
+                if (!typ.Equals(EFlaechentyp.OhneGeometrie))
                 {
                     hatter.DisplayText += Resources.Polylinie;
                 }
@@ -292,15 +292,15 @@ namespace Evdania.Gips
         {
             switch (typ)
             {
-                case EFlaechentyp.Gebaeude:
+                case EFlaechentyp.Gebaeudeflaeche:
                     return Resources.Gebaeudeflaeche;
-                case EFlaechentyp.Strasse:
+                case EFlaechentyp.Strassenflaeche:
                     return Resources.Strassenflaeche;
                 case EFlaechentyp.Gruenflaeche:
                     return Resources.Gruenflaeche;
-                case EFlaechentyp.Gewaesser:
+                case EFlaechentyp.Gewaesserflaeche:
                     return Resources.Gewaesserflaeche;
-                case EFlaechentyp.KeineGeometrie:
+                case EFlaechentyp.OhneGeometrie:
                     return Resources.FlaecheOhneGeometrie;
 
                 default:

@@ -4120,11 +4120,11 @@ namespace Evdania.Gips
 
             switch (comboBoxType)
             {
-                case evdania.Gui.Wpf.Controls.GipsComboBoxTypeEnum.Linietypen:
+                case evdania.Gui.Wpf.Controls.GipsComboBoxTypeEnum.LineType:
                     return Drawing.GetLineTypes(db);
-                case evdania.Gui.Wpf.Controls.GipsComboBoxTypeEnum.Textstile:
+                case evdania.Gui.Wpf.Controls.GipsComboBoxTypeEnum.TextStyle:
                     return Drawing.GetTextStyles(db);
-                case evdania.Gui.Wpf.Controls.GipsComboBoxTypeEnum.Blocks:
+                case evdania.Gui.Wpf.Controls.GipsComboBoxTypeEnum.Block:
                     return GipsPointConfigurationDO.listBlocknames;
                 default:
                     return new List<string>();

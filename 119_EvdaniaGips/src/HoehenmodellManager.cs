@@ -562,7 +562,7 @@ namespace Evdania.Gips
             {
                 // The lists are added one after another and never de-duplicated. Since each filter
                 // picks a distinct Kanalart or type, no node appears twice.
-                if (vm.DoMW) knoten.AddRange(_projekt.Daten.GetList<SchachtDO>().Where(s => s.Kanalart == EKanalart.MW).ToList());
+                if (vm.DoMW) knoten.AddRange(_projekt.Daten.GetList<SchachtDO>().Where(s => s.Kanalart == EKanalart.Mischwasser).ToList());
                 if (vm.DoSW) knoten.AddRange(_projekt.Daten.GetList<SchachtDO>().Where(s => s.Kanalart == EKanalart.Schmutzwasser).ToList());
                 if (vm.DoRW) knoten.AddRange(_projekt.Daten.GetList<SchachtDO>().Where(s => s.Kanalart == EKanalart.Regenwasser).ToList());
                 if (vm.DoAuslassschaechte) knoten.AddRange(_projekt.Daten.GetList<AuslassDO>());

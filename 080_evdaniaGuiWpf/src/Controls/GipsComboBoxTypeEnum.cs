@@ -7,7 +7,5 @@ public enum GipsComboBoxTypeEnum
 {
     LineType,
     TextStyle,
-    Block,
-    // Names 118/119's code uses from older schemes
-    Blocks, Linietypen, Textstile
+    Block
 }

@@ -39,7 +39,11 @@ namespace Gips.Interface
         FlaecheFlurstueck,
 
         [Description("Pauschalfläche")]
-        Pauschalflaeche
+        Pauschalflaeche,
+        // Names 118/119's code uses from older schemes
+        Graes_Wasserflaeche,
+        Trockenwetteraufkommen_EF, Trockenwetteraufkommen_HF, Trockenwetteraufkommen_TwEF, Unbekannt, FLURSTUECK,
+        NEUE_FLURSTUECKE, PAUSCHALFLAECHEN
     }
 
     /// <summary>

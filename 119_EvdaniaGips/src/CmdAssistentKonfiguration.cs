@@ -89,7 +89,7 @@ namespace Evdania.Gips
             var typeNames = Enum.GetNames(typeof(Gips7Classes));
             // Names and underlying values come back in the same order, so an index into the values
             // also indexes the names.
-            var types = Enum.GetValuesAsUnderlyingType(typeof(Gips7Classes)).ToList<int>();
+            var types = Enum.GetValues(typeof(Gips7Classes)).Cast<int>().ToList();
 
             foreach (var configurationsDo in configurationsDos)
             {
@@ -267,7 +267,7 @@ namespace Evdania.Gips
                 // For Bauwerk and Messpunkt the text style takes the main layer plus the
                 // Postfix_MW suffix; for all other types it takes the main layer alone. In both
                 // cases the GIPS prefix is removed.
-                if (geometryType == Gips7Classes.Bauwerk || geometryType == Gips7Classes.Messpunkt)
+                if (geometryType == Gips7Classes.BauwerkDO || geometryType == Gips7Classes.Messpunkt)
                 {
                     var textLayer = (_configManager.MainLayer(geometryType) + GipsLayer.Postfix_MW).Replace(GipsLayer.Praefix_GIPS, "");
                     llc.MTPTextStyle = textLayer;

@@ -722,7 +722,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.FlaechenAutomZuweisen(EFlaechenZuweisenTyp.Haltung);
+        GipsManager.Manager.FlaechenAutomZuweisen(HE_Editor.Core.FlaechenAutomZuordnen.EFlaechenZuweisenTyp.Haltung);
       });
     }
 
@@ -732,7 +732,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.FlaechenAutomZuweisen(EFlaechenZuweisenTyp.Flurstueck);
+        GipsManager.Manager.FlaechenAutomZuweisen(HE_Editor.Core.FlaechenAutomZuordnen.EFlaechenZuweisenTyp.Flurstueck);
       });
     }
 
@@ -1150,7 +1150,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.schacht);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.SchachtDO);
       });
     }
 
@@ -1159,7 +1159,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.speicherschacht);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.SpeicherschachtDO);
       });
     }
 
@@ -1186,7 +1186,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.regenwasserbehandlung);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.RegenwasserbehandlungDO);
       });
     }
 
@@ -1195,7 +1195,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.haltung);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.Haltung);
       });
     }
 
@@ -1204,7 +1204,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.pumpe);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.PumpeDO);
       });
     }
 
@@ -1213,7 +1213,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.wehr);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.WehrDO);
       });
     }
 
@@ -1222,7 +1222,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.grundseitenauslass);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.GrundSeitenauslassDO);
       });
     }
 
@@ -1230,7 +1230,7 @@ namespace Evdania.Gips
     public static void gips_konfigSchieber()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.schieber);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.SchieberDO);
       });
     }
 
@@ -1238,7 +1238,7 @@ namespace Evdania.Gips
     public static void gips_konfigDrossel()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.drossel);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.DrosselDO);
       });
     }
 
@@ -1246,7 +1246,7 @@ namespace Evdania.Gips
     public static void gips_konfigQRegler()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.qregler);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.QReglerDO);
       });
     }
 
@@ -1254,7 +1254,7 @@ namespace Evdania.Gips
     public static void gips_konfigHRegler()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.hregler);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.HReglerDO);
       });
     }
 
@@ -1262,7 +1262,7 @@ namespace Evdania.Gips
     public static void gips_konfigRegenschreiber()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.regenschreiber);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.RegenschreiberDO);
       });
     }
 
@@ -1271,7 +1271,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.einzeleinleiter);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.EinzeleinleiterDO);
       });
     }
 
@@ -1280,7 +1280,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.bauwerk);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.BauwerkDO);
       });
     }
 
@@ -1289,7 +1289,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.notiz);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.NotizDO);
       });
     }
 
@@ -1297,7 +1297,7 @@ namespace Evdania.Gips
     public static void gips_konfigEinzelflaeche()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.einzelflaeche);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.EINZELFLAECHE);
       });
     }
 
@@ -1306,7 +1306,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.flurstueck);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.FlurstueckDO);
       });
     }
 
@@ -1315,7 +1315,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.einzugsflaeche);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.GipsEinzugsflaecheDO);
       });
     }
 
@@ -1324,7 +1324,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.isyleitung);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.IsyLeitungDO);
       });
     }
 
@@ -1333,7 +1333,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.isybauwerk);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.IsyBauwerkDO);
       });
     }
 
@@ -1342,7 +1342,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.isyanschlusspunkt);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.IsyAnschlusspunktDO);
       });
     }
 
@@ -1372,7 +1372,7 @@ namespace Evdania.Gips
     public static void gips_neuSchacht()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.NewObject(Gips7Classes.schacht);
+        GipsManager.Manager.NewObject(Gips7Classes.SchachtDO);
       });
     }
 
@@ -1381,7 +1381,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.speicherschacht);
+        GipsManager.Manager.NewObject(Gips7Classes.SpeicherschachtDO);
       });
     }
 
@@ -1408,7 +1408,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.regenwasserbehandlung);
+        GipsManager.Manager.NewObject(Gips7Classes.RegenwasserbehandlungDO);
       });
     }
 
@@ -1417,7 +1417,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.haltung);
+        GipsManager.Manager.NewObject(Gips7Classes.Haltung);
       });
     }
 
@@ -1426,7 +1426,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.pumpe);
+        GipsManager.Manager.NewObject(Gips7Classes.PumpeDO);
       });
     }
 
@@ -1435,7 +1435,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.wehr);
+        GipsManager.Manager.NewObject(Gips7Classes.WehrDO);
       });
     }
 
@@ -1444,7 +1444,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.grundseitenauslass);
+        GipsManager.Manager.NewObject(Gips7Classes.GrundSeitenauslassDO);
       });
     }
 
@@ -1452,7 +1452,7 @@ namespace Evdania.Gips
     public static void gips_neuSchieber()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.NewObject(Gips7Classes.schieber);
+        GipsManager.Manager.NewObject(Gips7Classes.SchieberDO);
       });
     }
 
@@ -1461,7 +1461,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.drossel);
+        GipsManager.Manager.NewObject(Gips7Classes.DrosselDO);
       });
     }
 
@@ -1470,7 +1470,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.qregler);
+        GipsManager.Manager.NewObject(Gips7Classes.QReglerDO);
       });
     }
 
@@ -1479,7 +1479,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.hregler);
+        GipsManager.Manager.NewObject(Gips7Classes.HReglerDO);
       });
     }
 
@@ -1488,7 +1488,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.regenschreiber);
+        GipsManager.Manager.NewObject(Gips7Classes.RegenschreiberDO);
       });
     }
 
@@ -1497,7 +1497,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.einzeleinleiter);
+        GipsManager.Manager.NewObject(Gips7Classes.EinzeleinleiterDO);
       });
     }
 
@@ -1507,7 +1507,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(EFlaechentyp.gebaeudeflaeche);
+        GipsManager.Manager.NewObject(EFlaechentyp.Gebaeudeflaeche);
       });
     }
 
@@ -1517,7 +1517,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(EFlaechentyp.strassenflaeche);
+        GipsManager.Manager.NewObject(EFlaechentyp.Strassenflaeche);
       });
     }
 
@@ -1527,7 +1527,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(EFlaechentyp.gruenflaeche);
+        GipsManager.Manager.NewObject(EFlaechentyp.Gruenflaeche);
       });
     }
 
@@ -1537,7 +1537,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(EFlaechentyp.gewaesserflaeche);
+        GipsManager.Manager.NewObject(EFlaechentyp.Gewaesserflaeche);
       });
     }
 
@@ -1547,7 +1547,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.aussengebiet);
+        GipsManager.Manager.NewObject(Gips7Classes.AussengebietDO);
       });
     }
 
@@ -1557,7 +1557,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.bauwerk);
+        GipsManager.Manager.NewObject(Gips7Classes.BauwerkDO);
       });
     }
 
@@ -1566,7 +1566,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.notiz);
+        GipsManager.Manager.NewObject(Gips7Classes.NotizDO);
       });
     }
 
@@ -1576,7 +1576,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.isyanschlusspunkt);
+        GipsManager.Manager.NewObject(Gips7Classes.IsyAnschlusspunktDO);
       });
     }
 
@@ -1586,7 +1586,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.isybauwerk);
+        GipsManager.Manager.NewObject(Gips7Classes.IsyBauwerkDO);
       });
     }
 
@@ -1596,7 +1596,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.isyleitung);
+        GipsManager.Manager.NewObject(Gips7Classes.IsyLeitungDO);
       });
     }
 
@@ -1946,7 +1946,7 @@ namespace Evdania.Gips
     public static void gips_aendernSchacht()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.ChangeObject(Gips7Classes.schacht);
+        GipsManager.Manager.ChangeObject(Gips7Classes.SchachtDO);
       });
     }
 
@@ -1955,7 +1955,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.speicherschacht);
+        GipsManager.Manager.ChangeObject(Gips7Classes.SpeicherschachtDO);
       });
     }
 
@@ -1982,7 +1982,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.regenwasserbehandlung);
+        GipsManager.Manager.ChangeObject(Gips7Classes.RegenwasserbehandlungDO);
       });
     }
 
@@ -1991,7 +1991,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.haltung);
+        GipsManager.Manager.ChangeObject(Gips7Classes.Haltung);
       });
     }
 
@@ -2000,7 +2000,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.pumpe);
+        GipsManager.Manager.ChangeObject(Gips7Classes.PumpeDO);
       });
     }
 
@@ -2009,7 +2009,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.wehr);
+        GipsManager.Manager.ChangeObject(Gips7Classes.WehrDO);
       });
     }
 
@@ -2018,7 +2018,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.grundseitenauslass);
+        GipsManager.Manager.ChangeObject(Gips7Classes.GrundSeitenauslassDO);
       });
     }
 
@@ -2027,7 +2027,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.schieber);
+        GipsManager.Manager.ChangeObject(Gips7Classes.SchieberDO);
       });
     }
 
@@ -2036,7 +2036,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.drossel);
+        GipsManager.Manager.ChangeObject(Gips7Classes.DrosselDO);
       });
     }
 
@@ -2045,7 +2045,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.qregler);
+        GipsManager.Manager.ChangeObject(Gips7Classes.QReglerDO);
       });
     }
 
@@ -2054,7 +2054,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.hregler);
+        GipsManager.Manager.ChangeObject(Gips7Classes.HReglerDO);
       });
     }
 
@@ -2063,7 +2063,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.regenschreiber);
+        GipsManager.Manager.ChangeObject(Gips7Classes.RegenschreiberDO);
       });
     }
 
@@ -2072,7 +2072,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.einzeleinleiter);
+        GipsManager.Manager.ChangeObject(Gips7Classes.EinzeleinleiterDO);
       });
     }
 
@@ -2081,7 +2081,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeArea(EFlaechentyp.gebaeudeflaeche);
+        GipsManager.Manager.ChangeArea(EFlaechentyp.Gebaeudeflaeche);
       });
     }
 
@@ -2090,7 +2090,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeArea(EFlaechentyp.strassenflaeche);
+        GipsManager.Manager.ChangeArea(EFlaechentyp.Strassenflaeche);
       });
     }
 
@@ -2099,7 +2099,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeArea(EFlaechentyp.gruenflaeche);
+        GipsManager.Manager.ChangeArea(EFlaechentyp.Gruenflaeche);
       });
     }
 
@@ -2108,7 +2108,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeArea(EFlaechentyp.gewaesserflaeche);
+        GipsManager.Manager.ChangeArea(EFlaechentyp.Gewaesserflaeche);
       });
     }
 
@@ -2117,7 +2117,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.aussengebiet);
+        GipsManager.Manager.ChangeObject(Gips7Classes.AussengebietDO);
       });
     }
 
@@ -2127,7 +2127,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.bauwerk);
+        GipsManager.Manager.ChangeObject(Gips7Classes.BauwerkDO);
       });
     }
 
@@ -2136,7 +2136,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.notiz);
+        GipsManager.Manager.ChangeObject(Gips7Classes.NotizDO);
       });
     }
 
@@ -2146,7 +2146,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.isyanschlusspunkt);
+        GipsManager.Manager.ChangeObject(Gips7Classes.IsyAnschlusspunktDO);
       });
     }
 
@@ -2156,7 +2156,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.isybauwerk);
+        GipsManager.Manager.ChangeObject(Gips7Classes.IsyBauwerkDO);
       });
     }
 
@@ -2166,7 +2166,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.isyleitung);
+        GipsManager.Manager.ChangeObject(Gips7Classes.IsyLeitungDO);
       });
     }
 
@@ -2183,7 +2183,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.schacht);
+        GipsManager.Manager.DeleteObject(Gips7Classes.SchachtDO);
       });
     }
 
@@ -2192,7 +2192,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.speicherschacht);
+        GipsManager.Manager.DeleteObject(Gips7Classes.SpeicherschachtDO);
       });
     }
 
@@ -2218,7 +2218,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.regenwasserbehandlung);
+        GipsManager.Manager.DeleteObject(Gips7Classes.RegenwasserbehandlungDO);
       });
     }
 
@@ -2227,7 +2227,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.haltung);
+        GipsManager.Manager.DeleteObject(Gips7Classes.Haltung);
       });
     }
 
@@ -2236,7 +2236,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.pumpe);
+        GipsManager.Manager.DeleteObject(Gips7Classes.PumpeDO);
       });
     }
 
@@ -2245,7 +2245,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.wehr);
+        GipsManager.Manager.DeleteObject(Gips7Classes.WehrDO);
       });
     }
 
@@ -2253,7 +2253,7 @@ namespace Evdania.Gips
     public static void gips_loeschenGrundSeitenauslass()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.DeleteObject(Gips7Classes.grundseitenauslass);
+        GipsManager.Manager.DeleteObject(Gips7Classes.GrundSeitenauslassDO);
       });
     }
 
@@ -2261,7 +2261,7 @@ namespace Evdania.Gips
     public static void gips_loeschenSchieber()
     {
       ResourceSwitcher.Use(() => { 
-        GipsManager.Manager.DeleteObject(Gips7Classes.schieber);
+        GipsManager.Manager.DeleteObject(Gips7Classes.SchieberDO);
       });
     }
 
@@ -2269,7 +2269,7 @@ namespace Evdania.Gips
     public static void gips_loeschenDrossel()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.DeleteObject(Gips7Classes.drossel);
+        GipsManager.Manager.DeleteObject(Gips7Classes.DrosselDO);
       });
     }
 
@@ -2277,7 +2277,7 @@ namespace Evdania.Gips
     public static void gips_loeschenQRegler()
     {
       ResourceSwitcher.Use(() => { 
-        GipsManager.Manager.DeleteObject(Gips7Classes.qregler);
+        GipsManager.Manager.DeleteObject(Gips7Classes.QReglerDO);
       });
     }
 
@@ -2286,7 +2286,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.hregler);
+        GipsManager.Manager.DeleteObject(Gips7Classes.HReglerDO);
       });
     }
 
@@ -2295,7 +2295,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.regenschreiber);
+        GipsManager.Manager.DeleteObject(Gips7Classes.RegenschreiberDO);
       });
     }
 
@@ -2304,7 +2304,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.einzeleinleiter);
+        GipsManager.Manager.DeleteObject(Gips7Classes.EinzeleinleiterDO);
       });
     }
 
@@ -2316,7 +2316,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(EFlaechentyp.gebaeudeflaeche);
+        GipsManager.Manager.DeleteObject(EFlaechentyp.Gebaeudeflaeche);
       });
     }
 
@@ -2325,7 +2325,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(EFlaechentyp.strassenflaeche);
+        GipsManager.Manager.DeleteObject(EFlaechentyp.Strassenflaeche);
       });
     }
 
@@ -2334,7 +2334,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(EFlaechentyp.gruenflaeche);
+        GipsManager.Manager.DeleteObject(EFlaechentyp.Gruenflaeche);
       });
     }
 
@@ -2343,7 +2343,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(EFlaechentyp.gewaesserflaeche);
+        GipsManager.Manager.DeleteObject(EFlaechentyp.Gewaesserflaeche);
       });
     }
 
@@ -2352,7 +2352,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.aussengebiet);
+        GipsManager.Manager.DeleteObject(Gips7Classes.AussengebietDO);
       });
     }
 
@@ -2362,7 +2362,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.bauwerk);
+        GipsManager.Manager.DeleteObject(Gips7Classes.BauwerkDO);
       });
     }
 
@@ -2371,7 +2371,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.notiz);
+        GipsManager.Manager.DeleteObject(Gips7Classes.NotizDO);
       });
     }
 
@@ -2381,7 +2381,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.isyanschlusspunkt);
+        GipsManager.Manager.DeleteObject(Gips7Classes.IsyAnschlusspunktDO);
       });
     }
 
@@ -2391,7 +2391,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.isybauwerk);
+        GipsManager.Manager.DeleteObject(Gips7Classes.IsyBauwerkDO);
       });
     }
 
@@ -2401,7 +2401,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.isyleitung);
+        GipsManager.Manager.DeleteObject(Gips7Classes.IsyLeitungDO);
       });
     }
 
@@ -2414,7 +2414,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.schacht);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.SchachtDO);
       });
     }
 
@@ -2423,7 +2423,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.speicherschacht);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.SpeicherschachtDO);
       });
     }
 
@@ -2450,7 +2450,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.regenwasserbehandlung);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.RegenwasserbehandlungDO);
       });
     }
 
@@ -2459,7 +2459,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.haltung);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.Haltung);
       });
     }
 
@@ -2468,7 +2468,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.pumpe);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.PumpeDO);
       });
     }
 
@@ -2477,7 +2477,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.wehr);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.WehrDO);
       });
     }
 
@@ -2486,7 +2486,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.grundseitenauslass);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.GrundSeitenauslassDO);
       });
     }
 
@@ -2494,7 +2494,7 @@ namespace Evdania.Gips
     public static void gips_layerSchieber()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.schieber);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.SchieberDO);
       });
     }
 
@@ -2502,7 +2502,7 @@ namespace Evdania.Gips
     public static void gips_layerDrossel()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.drossel);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.DrosselDO);
       });
     }
 
@@ -2510,7 +2510,7 @@ namespace Evdania.Gips
     public static void gips_layerQRegler()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.qregler);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.QReglerDO);
       });
     }
 
@@ -2518,7 +2518,7 @@ namespace Evdania.Gips
     public static void gips_layerHRegler()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.hregler);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.HReglerDO);
       });
     }
 
@@ -2527,7 +2527,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.regenschreiber);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.RegenschreiberDO);
       });
     }
 
@@ -2536,7 +2536,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.einzeleinleiter);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.EinzeleinleiterDO);
       });
     }
 
@@ -2546,7 +2546,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.bauwerk);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.BauwerkDO);
       });
     }
 
@@ -2555,7 +2555,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.notiz);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.NotizDO);
       });
     }
 
@@ -2565,7 +2565,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.isyanschlusspunkt);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.IsyAnschlusspunktDO);
       });
     }
 
@@ -2575,7 +2575,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.isybauwerk);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.IsyBauwerkDO);
       });
     }
 
@@ -2585,7 +2585,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.isyleitung);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.IsyLeitungDO);
       });
     }
 
@@ -2594,7 +2594,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.einzelflaeche);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.EINZELFLAECHE);
       });
     }
 

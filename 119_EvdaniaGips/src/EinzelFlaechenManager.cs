@@ -253,7 +253,7 @@ namespace Evdania.Gips
             GipsXData gipsXd = new GipsXData();
             if (gipsXd.ReadEntityXD(poly))
             {
-                if (gipsXd.Objektklasse == (int)global::Gips.Interface.Gips7Classes.Flaeche)
+                if (gipsXd.Objektklasse == (int)global::Gips.Interface.Gips7Classes.FlaecheDO)
                 {
                     var gipsFlaechenTyp=GipsFlaechentypByLayername(poly.Layer);
                     if (gipsFlaechenTyp != null)

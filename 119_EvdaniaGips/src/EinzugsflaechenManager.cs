@@ -612,7 +612,7 @@ namespace Evdania.Gips
         {
             GipsXData xData = new GipsXData();
 
-            xData.SetEinzugsflaecheXD(eId, ef.Id, ef.Name, (short)Gips7Classes.Einzugsflaeche, ef.Haltung, out groesse);
+            xData.SetEinzugsflaecheXD(eId, ef.Id, ef.Name, (short)Gips7Classes.GipsEinzugsflaecheDO, ef.Haltung, out groesse);
         }
 
         private void SetEinzugsflacheXD(ObjectId eId, FlurstueckDO ef, out double groesse)

@@ -827,7 +827,7 @@ namespace Evdania.Gips
                         // manager is called.
                         if (xdEntity.Id > 0)
                         {
-                            if (xdEntity.Objektklasse == (int)Gips7Classes.Einzugsflaeche)
+                            if (xdEntity.Objektklasse == (int)Gips7Classes.GipsEinzugsflaecheDO)
                             {
                                 this.gipsMap.Projekt.EinzugsflaechenManager.UpdateGroesseUndGeometry(plyLn, xdEntity.Id);
                             }
@@ -835,7 +835,7 @@ namespace Evdania.Gips
                             {
                                 this.gipsMap.Projekt.FlaechenManager.UpdateGroesseUndGeometry(plyLn, xdEntity.Id);
                             }
-                            else if (xdEntity.Objektklasse == (int)Gips7Classes.Flurstueck)
+                            else if (xdEntity.Objektklasse == (int)Gips7Classes.FlurstueckDO)
                             {
                                 new FlurstueckManager(this.gipsMap.Projekt).UpdateGroesseUndGeometry(plyLn, xdEntity.Id);
                             }

@@ -123,6 +123,12 @@ namespace Evdania.Business.Framework
             ValidationFailed?.Invoke(this, new ValidationFailedEventArgs(result));
         }
 
+        /// <summary>Anzahl aller Meldungen (118/119's GIPS project reads it after an import).</summary>
+        public int Anzahl
+        {
+            get { return results.Count; }
+        }
+
         /// <summary>Anzahl der Meldungen der Art Fehler oder schwerer.</summary>
         public int AnzahlFehler
         {

@@ -3841,6 +3841,104 @@ namespace Evdania.Gips
             laengsSchnitt.ShowLaengsschnitt(laengsschnittLauncher);
         }
 
+        // The BricsCAD twin's (118) export and import of exemptions, which the AutoCAD copy lacked.
+        /// <summary>
+        /// Exportiert Freistellungen
+        /// </summary>
+        public void ExportFreistellungen()
+        {
+            if (CheckExtranSystem(true))
+            {
+                SaveFileDialog saveFileDialog = new SaveFileDialog
+                {
+                    Title = Properties.Resources.ExportFreistellungen,
+                    Filter = Properties.Resources.FilterFreistellungen,
+                    OverwritePrompt = true,
+                    CheckFileExists = false,
+                    DefaultExt = "csv",
+                    FileName = ""
+                };
+                if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    try
+                    {
+                        // With errors in the data, the user decides whether to export anyway.
+                        if (ExportBeiFehlerhaftenDaten())
+                        {
+                            Evdania.Extran.Data.ExtranIO.ExtranIOManager iOManager = new Evdania.Extran.Data.ExtranIO.ExtranIOManager();
+                            iOManager.ExtranSystem = Daten;
+
+                            iOManager.Export.Freistellungen(saveFileDialog.FileName);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Log.Message(ex);
+                        MessageBox.Show(string.Format(Properties.Resources.FehlerBeiExport, ex.Message));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Importiert Freistellungen
+        /// </summary>
+        public void ImportFreistellungen()
+        {
+            if (CheckExtranSystem(false))
+            {
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Multiselect = false;
+                openFileDialog.CheckFileExists = true;
+                openFileDialog.Filter = Properties.Resources.FilterFreistellungen;
+                openFileDialog.Title = Properties.Resources.ImportFreistellungen;
+
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    try
+                    {
+                        Evdania.Extran.Data.ExtranIO.ExtranIOManager iOManager = new Evdania.Extran.Data.ExtranIO.ExtranIOManager();
+                        iOManager.ExtranSystem = Daten;
+
+                        iOManager.Import.Freistellungen(openFileDialog.FileName);
+
+                        Daten.ValidateClassAll();
+
+                        string message = Properties.Resources.ImportFreistellungenBeendet;
+                        // Messages from the validation after the import extend the final notice.
+                        if (Daten.Validator.Anzahl > 0)
+                        {
+                            message += " " + Properties.Resources.MeldungenFehler;
+                            message += " " + Properties.Resources.FehlerImMeldungsfenster;
+                        }
+                        message += " " + Properties.Resources.ZeichnungWirdUpgedated;
+                        MessageBox.Show(message);
+                    }
+                    catch (Evdania.Extran.Data.Net.EvdaniaImportException e)
+                    {
+                        Logger.Log.Message(e);
+                        MessageBox.Show(e.Message);
+                    }
+                    catch (Evdania.IO.EvdaniaIoException iOe)
+                    {
+                        Logger.Log.Message(iOe);
+                        MessageBox.Show(iOe.Message);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Log.Message(ex);
+                        MessageBox.Show(ex.Message);
+                    }
+                    // The view is refreshed even after a failed import.
+                    if (EditorManager.MainWindow != null)
+                    {
+                        EditorManager.MainWindow.UpdateDatabaseAnsicht(false);
+                        MessageBox.Show(Properties.Resources.ZeichnungsUpdateBeendet, "GIPS");
+                    }
+                }
+            }
+        }
+
         #region ExtranSystem Current/Check funktions
 
         private bool ExportBeiFehlerhaftenDaten()

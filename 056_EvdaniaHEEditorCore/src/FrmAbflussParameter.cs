@@ -33,7 +33,7 @@ namespace Evdania.HE_Editor.Core
 
             evdaniaRefGridFlaechen.Init(bindingSource1,
                 delegate(BusinessEntity e) { return e is FlaecheDO; },
-                false);
+                false, null);
 
             gridStoffe.DefaultEntity = BaseEntity.CreateEntity<StoffgroesseParameterDO>();
 
@@ -284,12 +284,12 @@ namespace Evdania.HE_Editor.Core
 
                 // Soil class does not apply to sealed surfaces, so the field is locked for that
                 // type only.
-                ucBodenklasse.Enabled = par.Typ != ETypFlaechenArt.FVersiegelteFlaeche;
+                ucBodenklasse.Enabled = par.Typ != ETypFlaechenArt.Befestigt;
                 ucBodenklasse.Refresh();
 
                 ucSpeicherkonstanteKonstant2.Enabled = false;
                 // Seasonal loss variation can only be edited for permeable surfaces.
-                ucJahresgangVerluste.Enabled = (par.Typ == ETypFlaechenArt.DurchlaessigeFlaeche)
+                ucJahresgangVerluste.Enabled = (par.Typ == ETypFlaechenArt.Unbefestigt)
                     ? true
                     : false;
             }
@@ -348,10 +348,10 @@ namespace Evdania.HE_Editor.Core
             // The snow table is built again from the current parameter set every time, so the grid
             // never shows the table of a previously selected set.
             AbflussSnow = par.InitSnwoLists();
-            AbflussSnowGrid.DataSource = AbflussSnow.Table_ab;
+            AbflussSnowGrid.DataSource = AbflussSnow.Table;
 
            
-            // Column names must match those of AbflussSnow.Table_ab; a missing name fails here
+            // Column names must match those of AbflussSnow.Table; a missing name fails here
             // when the tab is filled.
             AbflussSnowGrid.Splits[0].DisplayColumns["Info"].Width = 169;
             AbflussSnowGrid.Splits[0].DisplayColumns["Info"].DataColumn.Caption = Properties.Resources.Info_ab;
@@ -378,17 +378,17 @@ namespace Evdania.HE_Editor.Core
             // entity.
             AbflussParameterDO par = currentEntity as AbflussParameterDO;
 
-            lblRaeumbarerAntel.Visible = ucPlowableFraction.Visible = par.Typ == ETypFlaechenArt.FVersiegelteFlaeche; 
-            ucDepthSnow.Visible = par.Typ == ETypFlaechenArt.FVersiegelteFlaeche;
-            lblAnteilAufUndFlaechen.Visible = ucImpFrac.Visible = par.Typ == ETypFlaechenArt.FVersiegelteFlaeche;
-            lblAnteilSchmelzwasser.Visible = ucMeltFrac.Visible = par.Typ == ETypFlaechenArt.FVersiegelteFlaeche;
-            lblAnteilAusSystem.Visible = ucWatershedFraction.Visible = par.Typ == ETypFlaechenArt.FVersiegelteFlaeche;
+            lblRaeumbarerAntel.Visible = ucPlowableFraction.Visible = par.Typ == ETypFlaechenArt.Befestigt; 
+            ucDepthSnow.Visible = par.Typ == ETypFlaechenArt.Befestigt;
+            lblAnteilAufUndFlaechen.Visible = ucImpFrac.Visible = par.Typ == ETypFlaechenArt.Befestigt;
+            lblAnteilSchmelzwasser.Visible = ucMeltFrac.Visible = par.Typ == ETypFlaechenArt.Befestigt;
+            lblAnteilAusSystem.Visible = ucWatershedFraction.Visible = par.Typ == ETypFlaechenArt.Befestigt;
 
             // Pervious columns are shown only for permeable surfaces, and plowable and impervious
             // columns only for sealed surfaces; other surface types see neither.
-            AbflussSnowGrid.Splits[0].DisplayColumns["Pervious_abfluss"].Visible = par.Typ == ETypFlaechenArt.DurchlaessigeFlaeche;
-            AbflussSnowGrid.Splits[0].DisplayColumns["Plowable"].Visible = par.Typ == ETypFlaechenArt.FVersiegelteFlaeche;
-            AbflussSnowGrid.Splits[0].DisplayColumns["Impervious_abfluss"].Visible = par.Typ == ETypFlaechenArt.FVersiegelteFlaeche;
+            AbflussSnowGrid.Splits[0].DisplayColumns["Pervious_abfluss"].Visible = par.Typ == ETypFlaechenArt.Unbefestigt;
+            AbflussSnowGrid.Splits[0].DisplayColumns["Plowable"].Visible = par.Typ == ETypFlaechenArt.Befestigt;
+            AbflussSnowGrid.Splits[0].DisplayColumns["Impervious_abfluss"].Visible = par.Typ == ETypFlaechenArt.Befestigt;
         }
 
         private void AbflussSnowGrid_AfterColUpdate(object sender, ColEventArgs e)

@@ -108,6 +108,24 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
+        /// The snow table over the set's impervious and pervious lists, as HystemParametersatzDO
+        /// builds it; a list that does not hold the table's 10 values takes the first row's list.
+        /// </summary>
+        public SnowAreaTable InitSnwoLists()
+        {
+            SnowAreaTable snowareatable = new SnowAreaTable(this.ImperviousList, this.PerviousList);
+            if (this.ImperviousList.Count != 10)
+            {
+                this.ImperviousList = snowareatable.Table[0].ImperviousList;
+            }
+            if (this.PerviousList.Count != 10)
+            {
+                this.PerviousList = snowareatable.Table[0].PerviousList;
+            }
+            return (snowareatable);
+        }
+
+        /// <summary>
         /// Standardparametersatz einer Flächenart: der vorgegebene ("Pre.") oder, wenn es ihn nicht
         /// gibt, der Standardsatz ("Std.") für befestigte bzw. unbefestigte Flächen.
         /// </summary>

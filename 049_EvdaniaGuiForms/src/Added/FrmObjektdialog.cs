@@ -15,7 +15,7 @@ using Evdania.Gui.Forms.Properties;
 
 namespace Evdania.Gui.Forms
 {
-    public class FrmObjektdialog<Objekttyp> : Form, IFrmObjektDialog where Objekttyp : BusinessEntity
+    public class FrmObjektdialog<Objekttyp> : Form, IFrmObjektDialog, IConfigurable where Objekttyp : BusinessEntity
     {
         protected IContainer components;
         protected BindingSource bindingSource1;
@@ -35,6 +35,19 @@ namespace Evdania.Gui.Forms
 
         /// <summary>The editor's settings (the table dialogs are handed them; here their defaults unless set).</summary>
         protected EditorEinstellungen einstellg = new EditorEinstellungen();
+
+        /// <summary>The named on/off options the editor manager sets on the dialog (IConfigurable); a name not set reads as false.</summary>
+        private readonly Dictionary<string, bool> settings = new Dictionary<string, bool>();
+
+        public bool GetSetting(string name)
+        {
+            return settings.TryGetValue(name, out bool value) && value;
+        }
+
+        public void SetSetting(string name, bool value)
+        {
+            settings[name] = value;
+        }
 
         /// <summary>The navigator's menu of the extensions.</summary>
         protected ToolStripDropDownButton DropDownErweiterungen;

@@ -289,6 +289,13 @@ namespace Evdania.Extran.Data.DataObjects
             system.Delete(layer);
         }
 
+        /// <summary>
+        /// Die Nummer der Beschriftung eines Typs (Main: die Namensbeschriftung, Inhalt "name", wie die
+        /// Standardkonfigurationen sie anlegen); null, wenn die Konfiguration keine solche hat.
+        /// </summary>
+        public short? GetBeschriftungsNrLabelTyp(GipsLabelConfigurationType typ) =>
+            ListLabelConfigurationDO.FirstOrDefault(label => label.ContentType == "name")?.Nr;
+
         public override void CheckReferences()
         {
             base.CheckReferences();
@@ -296,5 +303,11 @@ namespace Evdania.Extran.Data.DataObjects
             ruleGipsObjectConfigurationLayerRef.IsValid(this);
         }
         #endregion
+    }
+
+    /// <summary>Die Beschriftungstypen einer Objektkonfiguration (GetBeschriftungsNrLabelTyp).</summary>
+    public enum GipsLabelConfigurationType
+    {
+        Main
     }
 }

@@ -285,7 +285,7 @@ namespace Evdania.Gips
                         gipsClass = global::Gips.Interface.Gips7Classes.Rohr;
                         break;
                     case (short)GipsOi_ElementTyp.selSchacht:
-                        gipsClass = global::Gips.Interface.Gips7Classes.Schacht;
+                        gipsClass = global::Gips.Interface.Gips7Classes.SchachtDO;
                         break;
                     case (short)GipsOi_ElementTyp.selLeitung:
                         gipsClass = global::Gips.Interface.Gips7Classes.RohrHausanschluss;

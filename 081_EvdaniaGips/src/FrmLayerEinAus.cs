@@ -124,7 +124,7 @@ namespace Evdania.Gips
 
                 switch (this.objekttyp)
                 {
-                    case Gips7Classes.Haltung:
+                    case Gips7Classes.RohrDO:
                         GipsLineConfigurationDO confHaltung = config as GipsLineConfigurationDO;
                         if (confHaltung != null)
                         {

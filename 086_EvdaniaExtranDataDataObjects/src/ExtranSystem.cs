@@ -626,9 +626,9 @@ namespace Evdania.Extran.Data.DataObjects
             // Gips7: Untergründe von Haltungen, Schächten (und Regenwasserbehandlungen) nachpflegen
             foreach (var layer in GetList<GipsLayerDO>())
             {
-                if (layer.Objekttyp == Gips.Interface.Gips7Classes.Schacht ||
-                    layer.Objekttyp == Gips.Interface.Gips7Classes.Haltung ||
-                    layer.Objekttyp == Gips.Interface.Gips7Classes.Regenwasserbehandlung)
+                if (layer.Objekttyp == Gips.Interface.Gips7Classes.SchachtDO ||
+                    layer.Objekttyp == Gips.Interface.Gips7Classes.RohrDO ||
+                    layer.Objekttyp == Gips.Interface.Gips7Classes.RegenwasserbehandlungDO)
                 {
                     // Only base layers get 70 transparency; text, info and connection layers keep
                     // their value.

@@ -89,7 +89,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             if (ObjektkonfigurationId.HasValue)
             {
-                var obj = EvdaniaSystem.GetById(ObjektkonfigurationId.Value);
+                var obj = EvdaniaSystem?.GetById(ObjektkonfigurationId.Value);
                 if (obj is GipsObjectConfigurationDO)
                 {
                     Objektkonfiguration = obj.Name;
@@ -170,7 +170,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return (objekt as GipsObjectConfigurationDO).Objekttyp;
             }
 
-            return Gips7Classes.Unbekannt;
+            return Gips7Classes.undefined;
 		}
 		public void HasChanged()
 		{

@@ -487,7 +487,7 @@ namespace Evdania.Extran.Data.DataObjects
         return;
       // The cast and the GipsNo read are wrapped so that a null entity or an owner that is not a
       // EvdaniaObjektDO surfaces as one exception; Entity itself was checked for null above.
-      Gips.Interface.Gips7Classes t = Gips.Interface.Gips7Classes.Unknown;
+      Gips.Interface.Gips7Classes t = Gips.Interface.Gips7Classes.undefined;
       try
       {
         t = (Gips.Interface.Gips7Classes)(Entity as EvdaniaObjektDO).GipsNo;
@@ -540,7 +540,7 @@ namespace Evdania.Extran.Data.DataObjects
       {
         if (Entity == null)
           return;
-        Gips.Interface.Gips7Classes t = Gips.Interface.Gips7Classes.Unknown;
+        Gips.Interface.Gips7Classes t = Gips.Interface.Gips7Classes.undefined;
         try
         {
           t = (Gips.Interface.Gips7Classes)(Entity as EvdaniaObjektDO).GipsNo;
@@ -564,7 +564,7 @@ namespace Evdania.Extran.Data.DataObjects
     {
       if (Entity != null && m_ConfigurationId.HasValue)
       {
-        Gips.Interface.Gips7Classes t = Gips.Interface.Gips7Classes.Unknown;
+        Gips.Interface.Gips7Classes t = Gips.Interface.Gips7Classes.undefined;
         try
         {
           t = (Gips.Interface.Gips7Classes)(Entity as EvdaniaObjektDO).GipsNo;

@@ -949,7 +949,7 @@ namespace Evdania.Gips
                 trans))
             {
                 GefundenesNetzobjekt gefundenesNetzobjekt = new GefundenesNetzobjekt();
-                var gipsKlasse = Gips7Classes.Unknown;
+                var gipsKlasse = Gips7Classes.undefined;
 
                 try
                 {
@@ -993,7 +993,7 @@ namespace Evdania.Gips
                 out objektklasse, out name, out Id, out oid,
                 trans))
             {
-                Gips7Classes gipsKlasse = Gips7Classes.Unknown;
+                Gips7Classes gipsKlasse = Gips7Classes.undefined;
 
                 try
                 {

@@ -749,7 +749,7 @@ namespace Evdania.Gips
                 // An assignment found on a manhole, or on an entity whose XData carries a name, is
                 // treated as a duplicate. It is erased, and false tells the caller to skip the
                 // object.
-                if ((xdm.Objektklasse == (int)Gips7Classes.Schacht) ||
+                if ((xdm.Objektklasse == (int)Gips7Classes.SchachtDO) ||
                     (!String.IsNullOrEmpty(xdm.Name)))
                 {
                     xdm.EraseHaltungsZuordnungXD(objectId);

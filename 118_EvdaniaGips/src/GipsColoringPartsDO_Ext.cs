@@ -179,11 +179,11 @@ namespace Evdania.Gips
             {
                 // Shafts are also registered under the Haltung label object and are told apart
                 // only by their Gips7 class.
-                Parts.Add(new GipsColoringPart(EGipsBeschriftungObject.Haltung,GipsInterface.Gips7Classes.Haltung, item, DisplayStrings[item], true));
+                Parts.Add(new GipsColoringPart(EGipsBeschriftungObject.Haltung,GipsInterface.Gips7Classes.RohrDO, item, DisplayStrings[item], true));
             }
             foreach (var item in _schachtTeile)
             {
-                Parts.Add(new GipsColoringPart(EGipsBeschriftungObject.Haltung, GipsInterface.Gips7Classes.Schacht, item, DisplayStrings[item], true));
+                Parts.Add(new GipsColoringPart(EGipsBeschriftungObject.Haltung, GipsInterface.Gips7Classes.SchachtDO, item, DisplayStrings[item], true));
             }
             foreach (var item in _andereKantenTeile)
             {

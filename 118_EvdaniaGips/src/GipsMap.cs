@@ -500,7 +500,7 @@ namespace Evdania.Gips
 
                 switch (gobjekttyp.Value)
                 {
-                    case Gips7Classes.Schacht:
+                    case Gips7Classes.SchachtDO:
                     case Gips7Classes.Anstieg:
                     case Gips7Classes.Section:
                     case Gips7Classes.KennwertMittelwert:
@@ -559,7 +559,7 @@ namespace Evdania.Gips
                         }
                         break;
 
-                    case Gips7Classes.Haltung:
+                    case Gips7Classes.RohrDO:
                     case Gips7Classes.Schlauch:
                     case Gips7Classes.Hydraulik:
                     case Gips7Classes.Durchlass:
@@ -769,7 +769,7 @@ namespace Evdania.Gips
                             }
                         }
                         break;
-                    case Gips7Classes.Regenwasserbehandlung:
+                    case Gips7Classes.RegenwasserbehandlungDO:
                         RegenwasserbehandlungDO acadRegenwasserbehandlung = objekt as RegenwasserbehandlungDO;
                         if (acadRegenwasserbehandlung != null)
                         {
@@ -778,7 +778,7 @@ namespace Evdania.Gips
                             newRegenwasserbehandlung.Konfiguration = acadRegenwasserbehandlung.GipsObjectExt_ConfigurationObj;
                             // A standard-named configuration is also replaced, so the standard
                             // configuration is always re-derived from the object's current state.
-                            if (newRegenwasserbehandlung.Konfiguration == null || newRegenwasserbehandlung.Konfiguration.Objekttyp != Gips7Classes.Regenwasserbehandlung || projekt.ObjectConfigManager.IsStandardConfigName(Gips7Classes.Regenwasserbehandlung, newRegenwasserbehandlung.Konfiguration.Name))
+                            if (newRegenwasserbehandlung.Konfiguration == null || newRegenwasserbehandlung.Konfiguration.Objekttyp != Gips7Classes.RegenwasserbehandlungDO || projekt.ObjectConfigManager.IsStandardConfigName(Gips7Classes.RegenwasserbehandlungDO, newRegenwasserbehandlung.Konfiguration.Name))
                             {
                                 newRegenwasserbehandlung.Konfiguration = this.projekt.ObjectConfigManager.GetStandardConfig(objekt);
                             }
@@ -1007,7 +1007,7 @@ namespace Evdania.Gips
             IGipsObjectConfiguration gipsConfiguration = (objekt as IGipsObjectExt).GipsObjectExt_ConfigurationObj;
             if (objekt.Redraw == true)
             {
-                if (gobjekttyp == Gips7Classes.Haltung || gobjekttyp == Gips7Classes.Schacht)
+                if (gobjekttyp == Gips7Classes.RohrDO || gobjekttyp == Gips7Classes.SchachtDO)
                 {
                     if (string.IsNullOrEmpty(objekt.Konfiguration) == false && projekt.ObjectConfigManager.ConfigName(objekt) != objekt.Konfiguration && objekt.Konfiguration.StartsWith("Std.".TrimEnd()) && projekt.ObjectConfigManager.IsStandardConfigName(gobjekttyp.Value, objekt.Konfiguration))
                     {
@@ -3432,7 +3432,7 @@ namespace Evdania.Gips
                 }
                 else if (typeof(T) == typeof(RegenwasserbehandlungDO))
                 {
-                    returnGetIsSingleLinkSelected = GetIsSingleSelected<T>(out selectedLinkId, Selection.SelectionType.KeineEinschraenkung, String.Format(Resources.BitteObjektXAuswaehlen, GipsProject.ObjektTypDisplayName(Gips7Classes.Regenwasserbehandlung)));
+                    returnGetIsSingleLinkSelected = GetIsSingleSelected<T>(out selectedLinkId, Selection.SelectionType.KeineEinschraenkung, String.Format(Resources.BitteObjektXAuswaehlen, GipsProject.ObjektTypDisplayName(Gips7Classes.RegenwasserbehandlungDO)));
                 }
                 else if (typeof(T) == typeof(FlaecheDO))
                 {

@@ -2380,7 +2380,7 @@ namespace Evdania.Gips
 
                 switch (gipsClass.Value)
                 {
-                    case Gips7Classes.Schacht:
+                    case Gips7Classes.SchachtDO:
                     case Gips7Classes.Auslass:
                     case Gips7Classes.Speicherschacht:
                     case Gips7Classes.Einlaufbauwerk:
@@ -2608,7 +2608,7 @@ namespace Evdania.Gips
                         einzeleinleiter.RohrRef = sel.GetHaltungByUser(allowBrowse: true);
                         break;
 
-                    case Gips7Classes.Regenwasserbehandlung:
+                    case Gips7Classes.RegenwasserbehandlungDO:
                         regenwasserbehandlung = ent as RegenwasserbehandlungDO;
                         if (regenwasserbehandlung == null) break;
                         GetKoordinateByUser(regenwasserbehandlung, sel);
@@ -3329,7 +3329,7 @@ namespace Evdania.Gips
                             switch (soid)
                             {
                                 case (short)Gips7Classes.Knoten:
-                                case (short)Gips7Classes.Schacht:
+                                case (short)Gips7Classes.SchachtDO:
                                     eType = ElementType.Schacht;
                                     break;
                                 case (short)Gips7Classes.Auslass:

@@ -125,7 +125,7 @@ namespace Evdania.Gips
                     {
                         _result.Add("name", Properties.Resources.GP_name);
                         _result.Add("kommentar", Properties.Resources.GP_kommentar);
-                        _result.Add("h", GipsProject.ObjektTypDisplayName(Gips7Classes.Haltung));
+                        _result.Add("h", GipsProject.ObjektTypDisplayName(Gips7Classes.RohrDO));
                         _result.Add("rwb", GipsProject.ObjektTypDisplayName(Gips7Classes.Entwaesserungsknoten));
                         _result.Add("Am2", Properties.Resources.GP_FlaechengroesseQm);
                         _result.Add("Aha", Properties.Resources.GP_FlaechengroesseHa);
@@ -146,7 +146,7 @@ namespace Evdania.Gips
                         _result.Add("name", Properties.Resources.GP_name);
                         _result.Add("kommentar", Properties.Resources.GP_kommentar);
                         _result.Add("fnr", BaseEntity.GetDisplayName<FlurstueckDO>("Flurstuecknummer"));
-                        _result.Add("h", GipsProject.ObjektTypDisplayName(Gips7Classes.Haltung));
+                        _result.Add("h", GipsProject.ObjektTypDisplayName(Gips7Classes.RohrDO));
                         _result.Add("rwb", GipsProject.ObjektTypDisplayName(Gips7Classes.Entwaesserungsknoten));
                         _result.Add("Am2", Properties.Resources.GP_FlaechengroesseQm);
                         _result.Add("Aha", Properties.Resources.GP_FlaechengroesseHa);
@@ -173,7 +173,7 @@ namespace Evdania.Gips
                     {
                         _result.Add("name", Properties.Resources.GP_name);
                         _result.Add("kommentar", Properties.Resources.GP_kommentar);
-                        _result.Add("h", GipsProject.ObjektTypDisplayName(Gips7Classes.Haltung));
+                        _result.Add("h", GipsProject.ObjektTypDisplayName(Gips7Classes.RohrDO));
                         _result.Add("rwb", GipsProject.ObjektTypDisplayName(Gips7Classes.Entwaesserungsknoten));
                         _result.Add("Am2", Properties.Resources.GP_FlaechengroesseQm);
                         _result.Add("Aha", Properties.Resources.GP_FlaechengroesseHa);

@@ -916,7 +916,7 @@ namespace Evdania.Gips
         public static void gips_konfigSchacht()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.OpenConfigDialog(Gips7Classes.Schacht));
+                GipsManager.Manager.OpenConfigDialog(Gips7Classes.SchachtDO));
         }
 
         [CommandMethod(null, "gips_konfigSpeicherschacht", null, CommandFlags.Session, null, "Gips.chm", "")]
@@ -944,14 +944,14 @@ namespace Evdania.Gips
         public static void gips_konfigRegenwasserbehandlung()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.OpenConfigDialog(Gips7Classes.Regenwasserbehandlung));
+                GipsManager.Manager.OpenConfigDialog(Gips7Classes.RegenwasserbehandlungDO));
         }
 
         [CommandMethod(null, "gips_konfigHaltung", null, CommandFlags.Session, null, "Gips.chm", "")]
         public static void gips_konfigHaltung()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.OpenConfigDialog(Gips7Classes.Haltung));
+                GipsManager.Manager.OpenConfigDialog(Gips7Classes.RohrDO));
         }
 
         [CommandMethod(null, "gips_konfigPumpe", null, CommandFlags.Session, null, "Gips.chm", "")]
@@ -1094,7 +1094,7 @@ namespace Evdania.Gips
         public static void gips_neuSchacht()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.NewObject(Gips7Classes.Schacht));
+                GipsManager.Manager.NewObject(Gips7Classes.SchachtDO));
         }
 
         [CommandMethod(null, "gips_neuSpeicherschacht", null, CommandFlags.Session, null, "Gips.chm", "")]
@@ -1122,14 +1122,14 @@ namespace Evdania.Gips
         public static void gips_neuRegenwasserbehandlung()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.NewObject(Gips7Classes.Regenwasserbehandlung));
+                GipsManager.Manager.NewObject(Gips7Classes.RegenwasserbehandlungDO));
         }
 
         [CommandMethod(null, "gips_neuHaltung", null, CommandFlags.Session, null, "Gips.chm", "")]
         public static void gips_neuHaltung()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.NewObject(Gips7Classes.Haltung));
+                GipsManager.Manager.NewObject(Gips7Classes.RohrDO));
         }
 
         [CommandMethod(null, "gips_neuPumpe", null, CommandFlags.Session, null, "Gips.chm", "")]
@@ -1556,7 +1556,7 @@ namespace Evdania.Gips
         public static void gips_aendernSchacht()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.ChangeObject(Gips7Classes.Schacht));
+                GipsManager.Manager.ChangeObject(Gips7Classes.SchachtDO));
         }
 
         [CommandMethod(null, "gips_aendernSpeicherschacht", null, CommandFlags.Session, null, "Gips.chm", "")]
@@ -1584,14 +1584,14 @@ namespace Evdania.Gips
         public static void gips_aendernRegenwasserbehandlung()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.ChangeObject(Gips7Classes.Regenwasserbehandlung));
+                GipsManager.Manager.ChangeObject(Gips7Classes.RegenwasserbehandlungDO));
         }
 
         [CommandMethod(null, "gips_aendernHaltung", null, CommandFlags.Session, null, "Gips.chm", "")]
         public static void gips_aendernHaltung()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.ChangeObject(Gips7Classes.Haltung));
+                GipsManager.Manager.ChangeObject(Gips7Classes.RohrDO));
         }
 
         [CommandMethod(null, "gips_aendernPumpe", null, CommandFlags.Session, null, "Gips.chm", "")]
@@ -1747,7 +1747,7 @@ namespace Evdania.Gips
         public static void gips_loeschenSchacht()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.DeleteObject(Gips7Classes.Schacht));
+                GipsManager.Manager.DeleteObject(Gips7Classes.SchachtDO));
         }
 
         [CommandMethod(null, "gips_loeschenSpeicherschacht", null, CommandFlags.Session, null, "Gips.chm", "")]
@@ -1775,14 +1775,14 @@ namespace Evdania.Gips
         public static void gips_loeschenRegenwasserbehandlung()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.DeleteObject(Gips7Classes.Regenwasserbehandlung));
+                GipsManager.Manager.DeleteObject(Gips7Classes.RegenwasserbehandlungDO));
         }
 
         [CommandMethod(null, "gips_loeschenHaltung", null, CommandFlags.Session, null, "Gips.chm", "")]
         public static void gips_loeschenHaltung()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.DeleteObject(Gips7Classes.Haltung));
+                GipsManager.Manager.DeleteObject(Gips7Classes.RohrDO));
         }
 
         [CommandMethod(null, "gips_loeschenPumpe", null, CommandFlags.Session, null, "Gips.chm", "")]
@@ -1933,7 +1933,7 @@ namespace Evdania.Gips
         public static void gips_layerSchacht()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.OpenLayerDialog(Gips7Classes.Schacht));
+                GipsManager.Manager.OpenLayerDialog(Gips7Classes.SchachtDO));
         }
 
         [CommandMethod(null, "gips_layerSpeicherschacht", null, CommandFlags.Session, null, "Gips.chm", "")]
@@ -1961,14 +1961,14 @@ namespace Evdania.Gips
         public static void gips_layerRegenwasserbehandlung()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.OpenLayerDialog(Gips7Classes.Regenwasserbehandlung));
+                GipsManager.Manager.OpenLayerDialog(Gips7Classes.RegenwasserbehandlungDO));
         }
 
         [CommandMethod(null, "gips_layerHaltung", null, CommandFlags.Session, null, "Gips.chm", "")]
         public static void gips_layerHaltung()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.OpenLayerDialog(Gips7Classes.Haltung));
+                GipsManager.Manager.OpenLayerDialog(Gips7Classes.RohrDO));
         }
 
         [CommandMethod(null, "gips_layerPumpe", null, CommandFlags.Session, null, "Gips.chm", "")]

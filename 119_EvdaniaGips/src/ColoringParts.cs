@@ -137,11 +137,11 @@ namespace Evdania.Gips
             {
                 // The Haltung and Schacht parts carry a Gips7Classes value. The other object kinds
                 // use null as their class.
-                Parts.Add(new GipsColoringPart(EGipsBeschriftungObject.HE2, Gips7Classes.Haltung, haltungTeil, DisplayStrings[haltungTeil], true));
+                Parts.Add(new GipsColoringPart(EGipsBeschriftungObject.HE2, Gips7Classes.RohrDO, haltungTeil, DisplayStrings[haltungTeil], true));
             }
             foreach (var schachtTeil in _schachtTeile)
             {
-                Parts.Add(new GipsColoringPart(EGipsBeschriftungObject.HE2, Gips7Classes.Schacht, schachtTeil, DisplayStrings[schachtTeil], true));
+                Parts.Add(new GipsColoringPart(EGipsBeschriftungObject.HE2, Gips7Classes.SchachtDO, schachtTeil, DisplayStrings[schachtTeil], true));
             }
             foreach (var andereKantenTeil in _andereKantenTeile)
             {

@@ -2991,7 +2991,7 @@ namespace Evdania.Gips
 					string.Format("Fehlerhafte Werte für den Schacht {4} Geländehöhe: {0}, Deckelhöhe: {1}, Rohrsohle: {2}, Einbautiefe {3}",
 						gelaendehoehe, deckelhoehe, rohrsohle, einbautiefe, name));
 
-				var message = GipsProject.ObjektTypName(Gips7Classes.Schacht) + " " + name + " " +
+				var message = GipsProject.ObjektTypName(Gips7Classes.SchachtDO) + " " + name + " " +
 							  Resources.FehlerhafteHoehenwerte + ", " +
 							  Resources.Gelaendehoehe + ": " + gelaendehoehe.ToString() + ", " +
 							  Resources.Deckelhoehe + ": " + deckelhoehe.ToString() + ", " +

@@ -1840,14 +1840,14 @@ namespace Evdania.Gips
         /// </summary>
         public void NewSchacht()
         {
-            NewObject(Gips7Classes.Schacht);
+            NewObject(Gips7Classes.SchachtDO);
         }
         /// <summary>
         /// Haltung-Objektdialog öffnen
         /// </summary>
         public void NewHaltung()
         {
-            NewObject(Gips7Classes.Haltung);
+            NewObject(Gips7Classes.RohrDO);
         }
         /// <summary>
         /// Einzugsfläche-Objektdialog öffnen

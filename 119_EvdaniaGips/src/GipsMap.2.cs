@@ -29,11 +29,11 @@ namespace Evdania.Gips
 				if (objType == null) return;
 				switch (objType)
 				{
-					case Gips7Classes.Kn_H:
-					case Gips7Classes.Kn_N:
-					case Gips7Classes.Kn_R:
-					case Gips7Classes.Kn_W:
-					case Gips7Classes.Rk_S:
+					case Gips7Classes.KnotenDO:
+					case Gips7Classes.SchachtDO:
+					case Gips7Classes.SpeicherschachtDO:
+					case Gips7Classes.AuslassDO:
+					case Gips7Classes.VersickerungselementDO:
 						{
 							var knoten = objekt as KnotenDO;
 							if (knoten != null)
@@ -85,15 +85,15 @@ namespace Evdania.Gips
 							}
 							break;
 						}
-					case Gips7Classes.Ka_F:
-					case Gips7Classes.Rk_DB:
-					case Gips7Classes.Rk_DR:
-					case Gips7Classes.Rk_SE:
-					case Gips7Classes.Rk_SR:
-					case Gips7Classes.Rk_V:
-					case Gips7Classes.Sp_D:
-					case Gips7Classes.Sp_E:
-					case Gips7Classes.Sp_N:
+					case Gips7Classes.KanteDO:
+					case Gips7Classes.RohrDO:
+					case Gips7Classes.PumpeDO:
+					case Gips7Classes.WehrDO:
+					case Gips7Classes.GrundSeitenauslassDO:
+					case Gips7Classes.QReglerDO:
+					case Gips7Classes.HReglerDO:
+					case Gips7Classes.SchieberDO:
+					case Gips7Classes.DrosselDO:
 						{
 							var kante = objekt as KanteDO;
 							if (kante != null)
@@ -165,10 +165,10 @@ namespace Evdania.Gips
 							break;
 						}
 
-					case Gips7Classes.Fl_B://flaeche schmutzw
-					case Gips7Classes.Fl_R:
-					case Gips7Classes.Fl_F://flaeche fremdwasser
-					case Gips7Classes.Fl_N:
+					case Gips7Classes.FlaecheDO:
+					case Gips7Classes.GipsEinzugsflaecheDO:
+					case Gips7Classes.FlurstueckDO:
+					case Gips7Classes.PauschalflaecheDO:
 						{
 							var flaeche = objekt as IGipsObjectExt;
 							var modellObjekt = objekt as ModellObjektDO;
@@ -205,7 +205,7 @@ namespace Evdania.Gips
 							break;
 						}
 
-					case Gips7Classes.Rw_K: //Regenschreiberpunkt
+					case Gips7Classes.RegenschreiberDO: //Regenschreiberpunkt
 						{
 							var regenSchreiber =
 								objekt as RegenschreiberDO;
@@ -243,7 +243,7 @@ namespace Evdania.Gips
 							break;
 						}
 
-					case Gips7Classes.Ez_K: //Einzeleinleiter
+					case Gips7Classes.EinzeleinleiterDO: //Einzeleinleiter
 						{
 							var einzeleinleiter =
 								objekt as EinzeleinleiterDO;
@@ -252,7 +252,7 @@ namespace Evdania.Gips
 								var point = new MapPoint(this, einzeleinleiter.GipsNo, einzeleinleiter.Name, einzeleinleiter.Id,
 								                         einzeleinleiter.EvdaniaColor);
 								point.Konfiguration = einzeleinleiter.GipsObjectExt_ConfigurationObj;
-								if (point.Konfiguration == null || point.Konfiguration.Objekttyp != Gips7Classes.Ez_K)
+								if (point.Konfiguration == null || point.Konfiguration.Objekttyp != Gips7Classes.EinzeleinleiterDO)
 								{
 									point.Konfiguration = projekt.ObjectConfigManager.
 										GetStandardConfig((Gips7Classes)objType);
@@ -278,7 +278,7 @@ namespace Evdania.Gips
 							break;
 						}
 
-					case Gips7Classes.Aug_K://Außengebiet
+					case Gips7Classes.AussengebietDO://Außengebiet
 						{
 							var aussengebiet = objekt as AussengebietDO;
 							if (aussengebiet != null)
@@ -287,7 +287,7 @@ namespace Evdania.Gips
 								// No existing config is read here, so Konfiguration starts out as
 								// set by the MapPoint constructor and is normally replaced by the
 								// standard config.
-								if (point.Konfiguration == null || point.Konfiguration.Objekttyp != Gips7Classes.Aug_K)
+								if (point.Konfiguration == null || point.Konfiguration.Objekttyp != Gips7Classes.AussengebietDO)
 								{
 									point.Konfiguration = projekt.ObjectConfigManager.
 										GetStandardConfig((Gips7Classes)objType);
@@ -320,7 +320,7 @@ namespace Evdania.Gips
 
 
 
-					case Gips7Classes.Rbh_A: //Regenwasserbehandlung:
+					case Gips7Classes.RegenwasserbehandlungDO: //Regenwasserbehandlung:
 						{
 							var rbh = objekt as RegenwasserbehandlungDO;
 							if (rbh != null)
@@ -329,7 +329,7 @@ namespace Evdania.Gips
 								point.Konfiguration = rbh.GipsObjectExt_ConfigurationObj;
 								// Here a standard-named config is always replaced, regardless of
 								// checkKonfig, so the object-specific standard config always wins.
-								if (point.Konfiguration == null || point.Konfiguration.Objekttyp != Gips7Classes.Rbh_A || projekt.ObjectConfigManager.IsStandardConfigName(Gips7Classes.Rbh_A, point.Konfiguration.Name))
+								if (point.Konfiguration == null || point.Konfiguration.Objekttyp != Gips7Classes.RegenwasserbehandlungDO || projekt.ObjectConfigManager.IsStandardConfigName(Gips7Classes.RegenwasserbehandlungDO, point.Konfiguration.Name))
 								{
 									point.Konfiguration = projekt.ObjectConfigManager.GetStandardConfig(objekt);
 								}
@@ -354,14 +354,14 @@ namespace Evdania.Gips
 							break;
 						}
 
-					case Gips7Classes.Bw_T:
+					case Gips7Classes.BauwerkDO:
 						{
 							var bw = objekt as BauwerkDO;
 							if (bw != null)
 							{
 								var point = new MapBauwerk(this, bw.GipsNo, bw.Name, bw.Id, bw.EvdaniaColor);
 								point.Konfiguration = bw.GipsObjectExt_ConfigurationObj;
-								if (point.Konfiguration == null || point.Konfiguration.Objekttyp != Gips7Classes.Bw_T)
+								if (point.Konfiguration == null || point.Konfiguration.Objekttyp != Gips7Classes.BauwerkDO)
 								{
 									point.Konfiguration = projekt.ObjectConfigManager.
 										GetStandardConfig((Gips7Classes)objType);
@@ -394,7 +394,7 @@ namespace Evdania.Gips
 							break;
 						} 
 							
-					case Gips7Classes.Nz_N:
+					case Gips7Classes.NotizDO:
 						{
 							var notiz = objekt as NotizDO;
 							if (notiz != null)
@@ -416,7 +416,7 @@ namespace Evdania.Gips
 
 								// Second check catches a config of another object type that came
 								// from the object itself.
-								if ( point.Konfiguration == null || point.Konfiguration.Objekttyp != Gips7Classes.Nz_N )
+								if ( point.Konfiguration == null || point.Konfiguration.Objekttyp != Gips7Classes.NotizDO )
 								{
 									point.Konfiguration = projekt.ObjectConfigManager.
 										GetStandardConfigNotiz(notiz.ErledigtNot0);
@@ -442,8 +442,8 @@ namespace Evdania.Gips
 							break;
 						}
 
-					case Gips7Classes.Sys_Kn: //Isybau-Stammdatei:Knoten
-					case Gips7Classes.Sys_Lt: //Einleiter
+					case Gips7Classes.IsyAnschlusspunktDO: //Isybau-Stammdatei:Knoten
+					case Gips7Classes.IsyBauwerkDO: //Einleiter
 						{
 							var isyKnT = objekt as IsyStammKnotenTypeDO;
 							// Both node and inflow master data must be IsyStammKnotenTypeDO to be
@@ -479,7 +479,7 @@ namespace Evdania.Gips
 							break;
 						}
 
-					case Gips7Classes.Sys_Ka:
+					case Gips7Classes.IsyLeitungDO:
 						{
 							var isyKa = objekt as IsyLeitungDO;
 							if (isyKa != null)

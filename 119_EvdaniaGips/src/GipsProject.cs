@@ -1915,7 +1915,7 @@ namespace Evdania.Gips
                 }
                 switch (gipsObjektklasseNullable.Value)
                 {
-                    case Gips7Classes.Schacht:
+                    case Gips7Classes.SchachtDO:
                     case Gips7Classes.AuslassDO:
                     case Gips7Classes.SpeicherschachtDO:
                         {
@@ -1936,7 +1936,7 @@ namespace Evdania.Gips
                         }
                         break;
                     case Gips7Classes.Pruefbauwerk:
-                    case Gips7Classes.Haltung:
+                    case Gips7Classes.RohrDO:
                     case Gips7Classes.SonstigeKante:
                     case Gips7Classes.PumpeDO:
                     case Gips7Classes.SchieberDO:
@@ -2086,7 +2086,7 @@ namespace Evdania.Gips
                             }
                         }
                         break;
-                    case Gips7Classes.Regenwasserbehandlung:
+                    case Gips7Classes.RegenwasserbehandlungDO:
                         {
                             RegenwasserbehandlungDO reg = ent as RegenwasserbehandlungDO;
                             if (reg != null)

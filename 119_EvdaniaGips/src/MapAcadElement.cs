@@ -491,7 +491,7 @@ namespace Evdania.Gips
                     case Gips7Classes.NFLIESSSTRECKENPUNKT:
                         element = new MapPoint(zeichnung, gipsNo, name, id, ent, trans);
                         break;
-                    case Gips7Classes.Haltung:
+                    case Gips7Classes.RohrDO:
                     case Gips7Classes.KANAL:
                     case Gips7Classes.STEUERSTRANG:
                     case Gips7Classes.SYNTHETISCH_STRANG:

@@ -262,7 +262,7 @@ namespace Evdania.Gips
                         // MapPointConfig.
                         return MapPointConfig.GetContentDict<KnotenDO>(objekttyp, contentType);
                     }
-                case Gips7Classes.Schacht:
+                case Gips7Classes.SchachtDO:
                     {
                         return MapPointConfig.GetContentDict<SchachtDO>(objekttyp, contentType);
                     }
@@ -375,7 +375,7 @@ namespace Evdania.Gips
                         return MapLineConfig.GetContentDict<IsyLeitungDO>(objekttyp, contentType);
                     }
 
-                case Gips7Classes.Regenwasserbehandlung:
+                case Gips7Classes.RegenwasserbehandlungDO:
                     {
                         return MapPointConfig.GetContentDict<RegenwasserbehandlungDO>(objekttyp, contentType);
                     }

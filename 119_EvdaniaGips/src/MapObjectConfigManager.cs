@@ -61,7 +61,7 @@ namespace Evdania.Gips
       {
         case Gips7Classes.KnotenDO:
           return 0;
-        case Gips7Classes.Schacht:
+        case Gips7Classes.SchachtDO:
           return 0;
         case Gips7Classes.B_Knoten:
           return 6;
@@ -69,7 +69,7 @@ namespace Evdania.Gips
           return 2;
         case Gips7Classes.WehrDO:
           return 0;
-        case Gips7Classes.Haltung:
+        case Gips7Classes.RohrDO:
           return 0;
         case Gips7Classes.Freispiegelleitung:
           return 1;
@@ -105,7 +105,7 @@ namespace Evdania.Gips
           return 141;
         case Gips7Classes.GipsEinzugsflaecheDO:
           return 0;
-        case Gips7Classes.Regenwasserbehandlung:
+        case Gips7Classes.RegenwasserbehandlungDO:
           return 0;
         case Gips7Classes.FlurstueckDO:
           return 136;
@@ -127,10 +127,10 @@ namespace Evdania.Gips
       bool result = false;
       switch (objekttyp)
       {
-        case Gips7Classes.Schacht:
+        case Gips7Classes.SchachtDO:
           result = true;
           break;
-        case Gips7Classes.Haltung:
+        case Gips7Classes.RohrDO:
           result = true;
           break;
       }
@@ -329,7 +329,7 @@ namespace Evdania.Gips
         }
         else if ((_projekt.Daten.dbVersionOld < 1000) || (_projekt.Version.LastOpenedGipsVersion == null) || (_projekt.Version.LastOpenedGipsVersion < 1000))
         {
-          _projekt.Daten.GetList<GipsLayerDO>().ForEach(ent => { if (ent.Objekttyp == Gips7Classes.Regenwasserbehandlung) ent.Objekttyp = Gips7Classes.undefined; });
+          _projekt.Daten.GetList<GipsLayerDO>().ForEach(ent => { if (ent.Objekttyp == Gips7Classes.RegenwasserbehandlungDO) ent.Objekttyp = Gips7Classes.undefined; });
         }
       }
       catch (Exception ex)
@@ -366,7 +366,7 @@ namespace Evdania.Gips
 
         switch (objektTyp.Value)
         {
-          case Gips7Classes.Regenwasserbehandlung:
+          case Gips7Classes.RegenwasserbehandlungDO:
             CreateStandardConfig<GipsPointConfigurationDO>(objektTyp.Value, ERegenwasserbehandlungTyp.Becken);
             CreateStandardConfig<GipsPointConfigurationDO>(objektTyp.Value, ERegenwasserbehandlungTyp.Bodenfilter);
             CreateStandardConfig<GipsPointConfigurationDO>(objektTyp.Value, ERegenwasserbehandlungTyp.Droesselstrang);
@@ -467,7 +467,7 @@ namespace Evdania.Gips
           });
 
           // 8.87: profilmanagement für Blockanzeige
-          if (ent.Objekttyp == Gips7Classes.Haltung)
+          if (ent.Objekttyp == Gips7Classes.RohrDO)
           {
             // "neuen" Flächen-Standardlabel hinzufügen 
             if (_projekt.Daten.dbVersionOld < 500)
@@ -487,7 +487,7 @@ namespace Evdania.Gips
                 // Takes the last two characters of the layer name, for example "MW" from
                 // "GIPS_HALTUNG_MW"; a layer name shorter than two characters throws here.
                 string postfix = haltung.Layer.Substring(haltung.Layer.Length-2);
-                haltung.LayerProfil = MainLayer(Gips7Classes.Haltung) + "_" + postfix + GipsLayer.Postfix_PROFILE;
+                haltung.LayerProfil = MainLayer(Gips7Classes.RohrDO) + "_" + postfix + GipsLayer.Postfix_PROFILE;
               }
             }
             // Projects older than version 600 get an invalid-elevation label when the Haltung
@@ -640,8 +640,8 @@ namespace Evdania.Gips
       string mainlayer = MainLayer(objekttyp);
       switch (objekttyp)
       {
-        case Gips7Classes.Schacht:
-        case Gips7Classes.Haltung:
+        case Gips7Classes.SchachtDO:
+        case Gips7Classes.RohrDO:
           _projekt.Netz.CreateTextStyle((mainlayer + GipsLayer.Postfix_MW).Replace(GipsLayer.Praefix_GIPS, ""));
           _projekt.Netz.CreateTextStyle((mainlayer + GipsLayer.Postfix_SW).Replace(GipsLayer.Praefix_GIPS, ""));
           _projekt.Netz.CreateTextStyle((mainlayer + GipsLayer.Postfix_RW).Replace(GipsLayer.Praefix_GIPS, ""));
@@ -657,7 +657,7 @@ namespace Evdania.Gips
         case Gips7Classes.Pumpleitung:
         case Gips7Classes.B_Bauwerk:
         case Gips7Classes.VersickerungsEl:
-        case Gips7Classes.Regenwasserbehandlung:
+        case Gips7Classes.RegenwasserbehandlungDO:
           _projekt.Netz.CreateTextStyle((mainlayer).Replace(GipsLayer.Praefix_GIPS, ""));
           break;
         case Gips7Classes.Anschlusspunkt:
@@ -836,7 +836,7 @@ namespace Evdania.Gips
 
       switch (objekttyp)
       {
-        case Gips7Classes.Haltung:
+        case Gips7Classes.RohrDO:
           #region Haltung | HALTUNG
           CreateStandardLayer_RohrDO(objekttyp, listConfig, mainlayer, withKanalart);
           break;
@@ -874,7 +874,7 @@ namespace Evdania.Gips
           CheckCreateLayer(objekttyp, listConfig, mainlayer + GipsLayer.Postfix_TEXT1, color, false, 0, Resources.Layer_Kommentar_Text1, true);
           break;
           #endregion
-        case Gips7Classes.Schacht:
+        case Gips7Classes.SchachtDO:
           #region Schacht | SCHACHT
           CreateStandardLayer_SchachtDO(objekttyp, listConfig, mainlayer, withKanalart);
           break;
@@ -942,7 +942,7 @@ namespace Evdania.Gips
           CheckCreateLayer(objekttyp, listConfig, "GIPS_EINZUGSFLAECHE" + GipsLayer.Postfix_INFO, 7, false, 70, Resources.Einzugsflaeche_EF + " " + Resources.Layer_Kommentar_Infobox, true);
           break;
           #endregion
-        case Gips7Classes.Regenwasserbehandlung:
+        case Gips7Classes.RegenwasserbehandlungDO:
           #region Regenwasserbehandlung | RWB
           CreateStandardLayer_RegenwasserbehandlungDO(objekttyp, listConfig, mainlayer, withKanalart);
           break;
@@ -1049,13 +1049,13 @@ namespace Evdania.Gips
         return dictStandardKonfigNames[objekttyp];
       switch (objekttyp)
       {
-        case Gips7Classes.Haltung:
-        case Gips7Classes.Schacht:
+        case Gips7Classes.RohrDO:
+        case Gips7Classes.SchachtDO:
           dictStandardKonfigNames.Add(objekttyp,
                                       new[]{ConfigName(objekttyp, EKanalart.Mischwasser),
                                       ConfigName(objekttyp, EKanalart.Regenwasser), ConfigName(objekttyp, EKanalart.Schmutzwasser)});
           break;
-        case Gips7Classes.Regenwasserbehandlung:
+        case Gips7Classes.RegenwasserbehandlungDO:
           dictStandardKonfigNames.Add(objekttyp,
                                       new[]{ConfigName(objekttyp, ERegenwasserbehandlungTyp.Becken),
                                       ConfigName(objekttyp, ERegenwasserbehandlungTyp.Droesselstrang),
@@ -1177,7 +1177,7 @@ namespace Evdania.Gips
       if (prefix == null)
         prefix = Prefix_StdKonfigName;
       // RWB configs are named like "Std. RWB_Mulde" from the enum value's name.
-      string typName = objekttyp == Gips7Classes.Regenwasserbehandlung ? "RWB" : GipsProject.ObjektTypName(objekttyp).Replace("-", "").Replace("/", "");
+      string typName = objekttyp == Gips7Classes.RegenwasserbehandlungDO ? "RWB" : GipsProject.ObjektTypName(objekttyp).Replace("-", "").Replace("/", "");
       return prefix + typName + "_" + typ;
     }
 
@@ -1241,7 +1241,7 @@ namespace Evdania.Gips
         case Gips7Classes.VersickerungsEl:
           ext = "VERSICKERUNGSEL";
           break;
-        case Gips7Classes.Regenwasserbehandlung:
+        case Gips7Classes.RegenwasserbehandlungDO:
           ext = "RWB";
           break;
         case Gips7Classes.FlurstueckDO:
@@ -1482,7 +1482,7 @@ namespace Evdania.Gips
         standardConfigDict.Add(name, konfigs[0]);
 
         // Haltungskonfigurationen ohne Profil updaten
-        if(objekttyp == Gips7Classes.Haltung && result is GipsLineConfigurationDO)
+        if(objekttyp == Gips7Classes.RohrDO && result is GipsLineConfigurationDO)
         {
           GipsLineConfigurationDO line = result as GipsLineConfigurationDO;
           if (!line.ListLabelConfigurationDO.Where(ent => ent.ContentType == "sohlhoehen").Any() &&
@@ -1752,7 +1752,7 @@ namespace Evdania.Gips
       copy.Name = name;
       copy.Objekttyp = newKonfigElemClass;
       copy.LayerRef = CreateLayerCopy(template.LayerRef, mainLayer);
-      if (newKonfigElemClass == Gips7Classes.Haltung)
+      if (newKonfigElemClass == Gips7Classes.RohrDO)
       {
         copy.LayerFlowDirectionArrowRef = CreateLayerCopy(template.LayerFlowDirectionArrowRef, mainLayer+ GipsLayer.Postfix_ARROW_FLOW);
         copy.LayerInclineArrowRef = CreateLayerCopy(template.LayerInclineArrowRef, mainLayer + GipsLayer.Postfix_ARROW);

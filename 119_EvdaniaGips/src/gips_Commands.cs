@@ -1195,7 +1195,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.Haltung);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.RohrDO);
       });
     }
 
@@ -1417,7 +1417,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.Haltung);
+        GipsManager.Manager.NewObject(Gips7Classes.RohrDO);
       });
     }
 
@@ -1991,7 +1991,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.Haltung);
+        GipsManager.Manager.ChangeObject(Gips7Classes.RohrDO);
       });
     }
 
@@ -2227,7 +2227,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.Haltung);
+        GipsManager.Manager.DeleteObject(Gips7Classes.RohrDO);
       });
     }
 
@@ -2459,7 +2459,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.Haltung);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.RohrDO);
       });
     }
 

@@ -71,6 +71,8 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             { "WSCURRENT", "Zeichnen und Beschriftung" }, { "FILEDIA", 1 },
             // the view of the drawing window: its centre and height in drawing units
             { "VIEWCTR", new Autodesk.AutoCAD.Geometry.Point3d(0, 0, 0) }, { "VIEWSIZE", 1.0 },
+            // the drawing window's size in pixels
+            { "SCREENSIZE", new Autodesk.AutoCAD.Geometry.Point2d(800, 600) },
         };
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();

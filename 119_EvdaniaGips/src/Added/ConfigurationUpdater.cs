@@ -31,6 +31,6 @@ namespace Evdania.Gips
         }
 
         private static bool IsStructureConfig(GipsPointConfigurationDO config) =>
-            (config.Objekttyp == Gips7Classes.BauwerkDO || config.Objekttyp == Gips7Classes.Bw_T) && !string.IsNullOrEmpty(config.Layer);
+            config.Objekttyp == Gips7Classes.BauwerkDO && !string.IsNullOrEmpty(config.Layer);
     }
 }

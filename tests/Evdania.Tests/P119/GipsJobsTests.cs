@@ -26,7 +26,7 @@ namespace Evdania.Tests.P119
     /// licence manager and the current directory are restored.
     /// </summary>
     [Collection("P119")]
-    public class GipsJobsTests : IDisposable
+    public partial class GipsJobsTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "p119j-" + Guid.NewGuid().ToString("N"));
         private readonly string altesVerzeichnis = Environment.CurrentDirectory;
@@ -106,6 +106,8 @@ namespace Evdania.Tests.P119
         private string Projekt()
         {
             ExtranSystem system = P086.ModellJobsTests.Modell();
+            // (An area's type, 086's EFlaechentyp, names none of GIPS's area configurations: README 119.)
+            system.Delete(system.GetByName<FlaecheDO>("F1"));
             string datei = Path.Combine(dir, "netz.idbm");
             system.CreateModelDatabase(datei, "");
             system.SetAllCreated();
@@ -113,6 +115,22 @@ namespace Evdania.Tests.P119
             system.Close();
             new Database().SaveAs(Path.ChangeExtension(datei, ".dwg"), DwgVersion.Current);
             return datei;
+        }
+
+        /// <summary>
+        /// The project opened behind the component licence check of the palette's result tab (which refuses here):
+        /// GIPS started (demo), the project made current and opened as GipsManager.OpenProject does; the open runs up to
+        /// that check (model loaded, drawing opened and compared with the model), the rest of the jobs' path starts here.
+        /// </summary>
+        private GipsProject ProjektHinterDerKomponentenlizenz()
+        {
+            string datei = Projekt();
+            Eingeben("gips_start");
+            var projekt = new GipsProject(GipsManager.Manager.ViewerManager);
+            typeof(GipsManager).GetField("projekt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, projekt);
+            Assert.False(projekt.Open(datei, false, false));
+            Assert.Contains(meldungen, m => m != null && m.StartsWith("C1SuperTooltip License Not Found."));
+            return projekt;
         }
 
         /// <summary>

@@ -149,9 +149,9 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
             // (Sonderbauwerk) and pipes (Haltung).
             var visibleTypes = new List<Gips.Interface.Gips7Classes>
             {
-                Gips.Interface.Gips7Classes.Schacht,
+                Gips.Interface.Gips7Classes.SchachtDO,
                 Gips.Interface.Gips7Classes.Sonderbauwerk,
-                Gips.Interface.Gips7Classes.Haltung
+                Gips.Interface.Gips7Classes.RohrDO
             };
             // This runs only from InitLabels, and neither the Objekttyp setter nor
             // EvdaniaObjekt_PropertyChanged calls it. After a later Objekttyp change,

@@ -94,7 +94,7 @@ namespace Evdania.Extran.Data.DataObjects
       [EvdaniaMetaDataAttribute("GipsPointConfigurationDO_Type", -1, false, true, false, false, false, -1, true)]
       public EGipsPointConfigurationType Type
       {
-         // Defaults to Gips7Punkt; changing to Gips7Block makes BlockName mandatory, but this
+         // Defaults to Point; changing to Block makes BlockName mandatory, but this
          // setter does not re-run the block-name rule.
          get => m_Type;
          set
@@ -571,9 +571,9 @@ namespace Evdania.Extran.Data.DataObjects
       private bool CheckBlockname()
       {
          // The list check only applies when a list has been loaded, a name is set and the type is
-         // Gips7Block. With a null list any non-empty name is accepted, and an empty name is left
+         // Block. With a null list any non-empty name is accepted, and an empty name is left
          // to the condition in the rule.
-         if ((listBlocknames != null) && !string.IsNullOrEmpty(BlockName) && (Type == EGipsPointConfigurationType.Gips7Block))
+         if ((listBlocknames != null) && !string.IsNullOrEmpty(BlockName) && (Type == EGipsPointConfigurationType.Block))
          {
             if (listBlocknames.Contains(BlockName))
                return true;
@@ -626,7 +626,7 @@ namespace Evdania.Extran.Data.DataObjects
       }
 
       /// <exclude/>
-      protected EGipsPointConfigurationType m_Type = EGipsPointConfigurationType.Gips7Punkt;
+      protected EGipsPointConfigurationType m_Type = EGipsPointConfigurationType.Point;
 
       /// <exclude/>
       protected int? m_Winkel = 0;
@@ -687,9 +687,9 @@ namespace Evdania.Extran.Data.DataObjects
       {
          new CheckCondition<GipsPointConfigurationDO>()
          {
-            // A block name is only required when the type is Gips7Block. For every other type the
+            // A block name is only required when the type is Block. For every other type the
             // condition passes, even when BlockName is null or empty.
-            Condition = Me => (Me.Type != EGipsPointConfigurationType.Gips7Block) || (Me.Type == EGipsPointConfigurationType.Gips7Block) && (!string.IsNullOrEmpty(Me.BlockName)) && Me.CheckBlockname(),
+            Condition = Me => (Me.Type != EGipsPointConfigurationType.Block) || (Me.Type == EGipsPointConfigurationType.Block) && (!string.IsNullOrEmpty(Me.BlockName)) && Me.CheckBlockname(),
             Message = GetResourceString("GipsPointConfigurationDO_BlockName_ConditionValidator1"),
             Typ = Evdania.Basestructures.Enums.ValidationType.Error,
          },

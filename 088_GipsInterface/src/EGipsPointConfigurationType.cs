@@ -14,9 +14,6 @@ namespace Gips.Interface
         Circle,
 
         [Description("Block")]
-        Block,
-        Gips7Punkt = Point, Gips7Block = Block,
-        // Names 118/119's code uses from older schemes
-        Blockausgabe = 3, BlockInsert, Kreisausgabe, KreisShape, Marker, PointFeature, Punktausgabe
+        Block
     }
 }

@@ -40,7 +40,7 @@ namespace Evdania.Gips
                 GipsPointConfigurationDO konfig = knoten.GipsObjectExt_ConfigurationObj as GipsPointConfigurationDO;
                 double faktor = 1;
 
-                if (konfig != null && konfig.Type == global::Gips.Interface.EGipsPointConfigurationType.KreisShape)
+                if (konfig != null && konfig.Type == global::Gips.Interface.EGipsPointConfigurationType.Circle)
                 {
                     if (konfig.FaktorDurchmesser.HasValue)
                     {

@@ -204,21 +204,21 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
 
                     // A block output falls back to a circle when the block name is empty or no
                     // such block is defined in the drawing.
-                    if (typ == EGipsPointConfigurationType.Blockausgabe)
+                    if (typ == EGipsPointConfigurationType.Block)
                     {
                         if (string.IsNullOrEmpty(PointDarst.BlockName))
                         {
-                            typ = EGipsPointConfigurationType.Kreisausgabe;
+                            typ = EGipsPointConfigurationType.Circle;
                         }
                         else if (!bt.Has(PointDarst.BlockName))
                         {
-                            typ = EGipsPointConfigurationType.Kreisausgabe;
+                            typ = EGipsPointConfigurationType.Circle;
                         }
                     }
 
                     switch (typ)
                     {
-                        case EGipsPointConfigurationType.Blockausgabe:
+                        case EGipsPointConfigurationType.Block:
                             string sBlockname = PointDarst.BlockName;
                             double dRotation = 0.0;
 
@@ -242,7 +242,7 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
                             markingElement = blockRef;
                             break;
 
-                        case EGipsPointConfigurationType.Kreisausgabe:
+                        case EGipsPointConfigurationType.Circle:
                             var circ = new Circle();
 
                             circ.Center = Position;
@@ -271,7 +271,7 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
                             markingElement = circ;
                             break;
 
-                        case EGipsPointConfigurationType.Punktausgabe:
+                        case EGipsPointConfigurationType.Point:
                             var pnt = new DBPoint(Position);
 
                             btr.AppendEntity(pnt);

@@ -246,7 +246,7 @@ namespace Evdania.Gips
             // not throw.
             if (this.InnerObject == null)
             { this.InnerObject = new Evdania.Gips.MapPointConfigData(); }
-            this.Type = EGipsPointConfigurationType.PointFeature;
+            this.Type = EGipsPointConfigurationType.Point;
             ALayer = new Evdania.Acad.AcadLayer(strLayer);
             Layer = strLayer;
 
@@ -279,7 +279,7 @@ namespace Evdania.Gips
         {
             if (this.InnerObject == null)
             { this.InnerObject = new Evdania.Gips.MapPointConfigData(); }
-            this.Type = EGipsPointConfigurationType.PointFeature;
+            this.Type = EGipsPointConfigurationType.Point;
             ALayer = new Evdania.Acad.AcadLayer(strLayer);
             Layer = strLayer;
 
@@ -332,7 +332,7 @@ namespace Evdania.Gips
             if (this.InnerObject is GipsPointConfigurationDO)
             {
                 GipsPointConfigurationDO innerObj = ((GipsPointConfigurationDO)this.InnerObject);
-                innerObj.Type = EGipsPointConfigurationType.PointFeature;
+                innerObj.Type = EGipsPointConfigurationType.Point;
                 innerObj.Layer = strLayer;
                 innerObj.Fahne = true;
 
@@ -476,7 +476,7 @@ namespace Evdania.Gips
             if (this.InnerObject is GipsPointConfigurationDO)
             {
                 GipsPointConfigurationDO innerObj = ((GipsPointConfigurationDO)this.InnerObject);
-                innerObj.Type = EGipsPointConfigurationType.PointFeature;
+                innerObj.Type = EGipsPointConfigurationType.Point;
                 innerObj.Layer = strLayer;
                 // Tanks additionally get connection and polygon layers derived from the main layer
                 // with a fixed postfix.
@@ -573,7 +573,7 @@ namespace Evdania.Gips
             if (this.InnerObject is GipsPointConfigurationDO)
             {
                 GipsPointConfigurationDO innerObj = ((GipsPointConfigurationDO)this.InnerObject);
-                innerObj.Type = EGipsPointConfigurationType.BlockInsert;
+                innerObj.Type = EGipsPointConfigurationType.Block;
                 innerObj.Layer = strLayer;
                 innerObj.Fahne = false;
                 innerObj.BlockName = "Einzeleinleiter";
@@ -602,7 +602,7 @@ namespace Evdania.Gips
             if (this.InnerObject is GipsPointConfigurationDO)
             {
                 GipsPointConfigurationDO innerObj = ((GipsPointConfigurationDO)this.InnerObject);
-                innerObj.Type = EGipsPointConfigurationType.Marker;
+                innerObj.Type = EGipsPointConfigurationType.Point;
                 innerObj.Layer = layer;
                 innerObj.Fahne = false;
 
@@ -697,7 +697,7 @@ namespace Evdania.Gips
             if (this.InnerObject is GipsPointConfigurationDO)
             {
                 GipsPointConfigurationDO innerObj = ((GipsPointConfigurationDO)this.InnerObject);
-                innerObj.Type = EGipsPointConfigurationType.BlockInsert;
+                innerObj.Type = EGipsPointConfigurationType.Block;
                 innerObj.Layer = strLayer;
                 innerObj.Fahne = false;
                 innerObj.BlockName = "Regenwasserbehandlung";
@@ -827,7 +827,7 @@ namespace Evdania.Gips
             if (this.InnerObject is GipsPointConfigurationDO)
             {
                 GipsPointConfigurationDO innerObj = ((GipsPointConfigurationDO)this.InnerObject);
-                innerObj.Type = EGipsPointConfigurationType.PointFeature;
+                innerObj.Type = EGipsPointConfigurationType.Point;
                 innerObj.Layer = strLayer;
                 innerObj.Fahne = false;
                 innerObj.FaktorDurchmesser = 0.5;
@@ -896,7 +896,7 @@ namespace Evdania.Gips
             if (this.InnerObject is GipsPointConfigurationDO)
             {
                 GipsPointConfigurationDO innerObj = ((GipsPointConfigurationDO)this.InnerObject);
-                innerObj.Type = EGipsPointConfigurationType.BlockInsert;
+                innerObj.Type = EGipsPointConfigurationType.Block;
                 innerObj.Layer = strLayer;
                 innerObj.Fahne = false;
                 innerObj.BlockName = "Aussengebiet";

@@ -309,7 +309,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>A disposed object has no drawing object behind it any more.</summary>
         public bool IsNull => IsDisposed;
         public bool IsErased { get; private set; }
-        public bool IsWriteEnabled { get; internal set; }
+        // A new object, not yet in a database, is open for write until it is opened again.
+        public bool IsWriteEnabled { get; internal set; } = true;
         // Extended data by application name, in the order the names were first set.
         private List<KeyValuePair<string, List<TypedValue>>> xdata = new List<KeyValuePair<string, List<TypedValue>>>();
 

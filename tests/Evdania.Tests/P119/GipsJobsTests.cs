@@ -126,6 +126,8 @@ namespace Evdania.Tests.P119
         {
             string datei = Projekt();
             Eingeben("gips_start");
+            // The quick access toolbar's refresh (every 5 s) loads WPF icons, which Mono lacks.
+            GipsManager.Manager.TimerQAT.Stop();
             var projekt = new GipsProject(GipsManager.Manager.ViewerManager);
             typeof(GipsManager).GetField("projekt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, projekt);
             Assert.False(projekt.Open(datei, false, false));

@@ -13,6 +13,8 @@ namespace Evdania.Extran.Data.DataObjects
     {
         static RohrDO()
         {
+            // The GIPS number GipsNo returns for every pipe (Gips7Classes.RohrDO).
+            GIPSNO = 5;
             ruleRohrLaenge = new ValidationRule<RohrDO>(e => ruleRohrLaenge.Validate(e, e.Laenge),
                 new CheckElement[] { new CheckDouble { Lower = 0, IncludeBoundaries = false, Typ = ValidationType.Error, Category = "Extran" } },
                 "ruleRohrLaenge".GetHashCode(), nameof(Laenge));
@@ -129,5 +131,7 @@ namespace Evdania.Extran.Data.DataObjects
             ok &= ruleRohr.IsValid(this);
             return ok;
         }
+
+        public override short GipsNo => GIPSNO;
     }
 }

@@ -739,7 +739,7 @@ namespace Evdania.Gips
             dictReturn = new Dictionary<string, string>();
             switch (objekttyp)
             {
-                case Gips7Classes.typeHaltung:
+                case Gips7Classes.RohrDO:
                     // For pipes, "flaechen" and "Infobox" give the same area field list.
                     if (contentType == "flaechen" || contentType == "Infobox")
                     {
@@ -888,7 +888,7 @@ namespace Evdania.Gips
 
             switch (objekttyp)
             {
-                case Gips7Classes.typeHaltung:
+                case Gips7Classes.RohrDO:
                     SetStandardForDO(mainlayer);
                     break;
                 case Gips7Classes.typePump:
@@ -925,7 +925,7 @@ namespace Evdania.Gips
         {
             switch (objekttyp)
             {
-                case Gips7Classes.typeHaltung:
+                case Gips7Classes.RohrDO:
                     SetStandardForDO(konfigMan.MainLayer(objekttyp, kanalart));
                     break;
                 case Gips7Classes.typePump:

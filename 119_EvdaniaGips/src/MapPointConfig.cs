@@ -401,14 +401,14 @@ namespace Evdania.Gips
                 // only the invert level. Crossing points show only the height, with no prefix.
                 switch (objekttyp)
                 {
-                    case Gips7Classes.Gp_Kanalschacht:
+                    case Gips7Classes.SchachtDO:
                         tpLabel2.Add(new LabelContent("deckelhoehe2", "D"));
                         tpLabel2.Add(new LabelContent("sohlhoehe2", "S"));
                         break;
                     case Gips7Classes.Gp_Speicherschacht:
                         tpLabel2.Add(new LabelContent("sohlhoehe2", "S"));
                         break;
-                    case Gips7Classes.Gp_Anlagenanschluss:
+                    case Gips7Classes.AuslassDO:
                         tpLabel2.Add(new LabelContent("sohlhoehe2", "S"));
                         break;
                     case Gips7Classes.Gp_DHAL:
@@ -432,7 +432,7 @@ namespace Evdania.Gips
 
                 // Only manholes get a third label with the depth, matching the three slots of
                 // SetStandard(string).
-                if (objekttyp == Gips7Classes.Gp_Kanalschacht)
+                if (objekttyp == Gips7Classes.SchachtDO)
                 {
                     GipsLabelConfigurationDO labelConfigurationDO2;
                     labelConfigurationDO2 = new GipsLabelConfigurationDO();
@@ -938,9 +938,9 @@ namespace Evdania.Gips
 
             switch (objekttyp)
             {
-                case Gips7Classes.Gp_Kanalschacht:
+                case Gips7Classes.SchachtDO:
                 case Gips7Classes.Gp_DHAL:
-                case Gips7Classes.Gp_Anlagenanschluss:
+                case Gips7Classes.AuslassDO:
                 case Gips7Classes.Gp_Speicherschacht:
                     SetStandardForDO(objekttyp, mainlayer);
                     break;
@@ -958,19 +958,19 @@ namespace Evdania.Gips
                 case Gips7Classes.Gp_Kreuzungspunkt:
                     SetStandardAnschlusspunkt(mainlayer);
                     break;
-                case Gips7Classes.Gp_Einzeleinleiter:
+                case Gips7Classes.EinzeleinleiterDO:
                     SetStandardEinzeleinleiter(mainlayer);
                     break;
-                case Gips7Classes.Gp_Aussengebiet:
+                case Gips7Classes.AussengebietDO:
                     SetStandardAussengebiet(mainlayer);
                     break;
                 // The helper sets the generic block name, and this override then replaces it with
                 // "Mulde" as the default symbol.
-                case Gips7Classes.Gp_Regenwasserbehandlung:
+                case Gips7Classes.RegenwasserbehandlungDO:
                     SetStandardRegenwasserbehandlung(mainlayer);
                     this.BlockName = "Mulde";
                     break;
-                case Gips7Classes.Sh_Textnotiz:
+                case Gips7Classes.NotizDO:
                     SetStandardNotiz(mainlayer, false);
                     break;
                 default:
@@ -981,18 +981,18 @@ namespace Evdania.Gips
         /// <summary>
         /// Manholes take a layer that depends on the sewer type; the other types ignore kanalart.
         /// Gp_Speicherschacht, Gp_VersickerungsbauwerkAllgemein, Gp_Kreuzungspunkt and
-        /// Gp_Regenwasserbehandlung have no case here, so this overload leaves them unchanged.
+        /// RegenwasserbehandlungDO have no case here, so this overload leaves them unchanged.
         /// </summary>
         public override void SetStandard(MapObjectConfigManager konfigMan, Gips7Classes objekttyp, EKanalart kanalart)
         {
             switch (objekttyp)
             {
-                case Gips7Classes.Gp_Kanalschacht:
+                case Gips7Classes.SchachtDO:
                     SetStandardForDO(objekttyp, konfigMan.MainLayer(objekttyp, kanalart));
                     break;
 
                 case Gips7Classes.Gp_DHAL:
-                case Gips7Classes.Gp_Anlagenanschluss:
+                case Gips7Classes.AuslassDO:
                     SetStandardForDO(objekttyp, konfigMan.MainLayer(objekttyp));
                     break;
                 case Gips7Classes.Gp_Auslass:
@@ -1000,13 +1000,13 @@ namespace Evdania.Gips
                     SetSmallStandardForDO(objekttyp, konfigMan.MainLayer(objekttyp), 1, -1);
                     break;
 
-                case Gips7Classes.Gp_Einzeleinleiter:
+                case Gips7Classes.EinzeleinleiterDO:
                     SetStandardEinzeleinleiter(konfigMan.MainLayer(objekttyp));
                     break;
-                case Gips7Classes.Gp_Aussengebiet:
+                case Gips7Classes.AussengebietDO:
                     SetStandardAussengebiet(konfigMan.MainLayer(objekttyp));
                     break;
-                case Gips7Classes.Sh_Textnotiz:
+                case Gips7Classes.NotizDO:
                     SetStandardNotiz(konfigMan.MainLayer(objekttyp), false);
                     break;
             }
@@ -1056,7 +1056,7 @@ namespace Evdania.Gips
                         };
             // Notes never offer "kommentar"; every other type, including ones without a case
             // below, gets "name" and "kommentar" only.
-            if (objekttyp != Gips7Classes.Sh_Textnotiz)
+            if (objekttyp != Gips7Classes.NotizDO)
             {
                 contentDict.Add("kommentar", Resources.GP_kommentar);
             }
@@ -1064,7 +1064,7 @@ namespace Evdania.Gips
             // ArgumentException on a duplicate key.
             switch (objekttyp)
             {
-                case Gips7Classes.Gp_Kanalschacht:
+                case Gips7Classes.SchachtDO:
                     contentDict.Add("gelaendehoehe2", Resources.GP_gelaendehoehe2);
                     contentDict.Add("gelaendehoehe3", Resources.GP_gelaendehoehe3);
                     contentDict.Add("deckelhoehe2", Resources.GP_deckelhoehe2);
@@ -1083,7 +1083,7 @@ namespace Evdania.Gips
                     contentDict.Add("htgs2", Resources.GP_Haltungsohlen2n);
                     contentDict.Add("htgs3", Resources.GP_Haltungsohlen3n);
                     break;
-                case Gips7Classes.Gp_Anlagenanschluss:
+                case Gips7Classes.AuslassDO:
 
                     contentDict.Add("gelaendehoehe2", Resources.GP_gelaendehoehe2);
                     contentDict.Add("gelaendehoehe3", Resources.GP_gelaendehoehe3);
@@ -1140,7 +1140,7 @@ namespace Evdania.Gips
                     contentDict.Add("kname", Resources.GP_kname);
                     contentDict.Add("hbs", Resources.GP_einheitHBS);
                     break;
-                case Gips7Classes.Gp_Regenwasserbehandlung:
+                case Gips7Classes.RegenwasserbehandlungDO:
                     contentDict.Add("pstatus", Resources.GP_pstatus);
                     contentDict.Add("halt", Resources.GP_RWB_halt);
                     contentDict.Add("vmulde", Resources.GP_RWB_vmulde);
@@ -1158,7 +1158,7 @@ namespace Evdania.Gips
                     contentDict.Add("eae", Resources.GP_RWB_Einwohner);
                     contentDict.Add("wv", Resources.GP_RWB_Wasserverbrauch);
                     break;
-                case Gips7Classes.Sh_Textnotiz:
+                case Gips7Classes.NotizDO:
                     // The shared resource text is suffixed with " 1" or " 2" so the paired fields
                     // stay distinguishable in the list.
                     contentDict.Add("bearb1", Resources.GP_bearb + " 1");

@@ -246,7 +246,7 @@ namespace Evdania.Gips
             // not throw.
             if (this.InnerObject == null)
             { this.InnerObject = new Evdania.Gips.MapPointConfigData(); }
-            this.Type = EGipsPointConfigurationType.Point;
+            this.Type = EGipsPointConfigurationType.Circle;
             ALayer = new Evdania.Acad.AcadLayer(strLayer);
             Layer = strLayer;
 
@@ -279,7 +279,7 @@ namespace Evdania.Gips
         {
             if (this.InnerObject == null)
             { this.InnerObject = new Evdania.Gips.MapPointConfigData(); }
-            this.Type = EGipsPointConfigurationType.Point;
+            this.Type = EGipsPointConfigurationType.Circle;
             ALayer = new Evdania.Acad.AcadLayer(strLayer);
             Layer = strLayer;
 
@@ -332,7 +332,7 @@ namespace Evdania.Gips
             if (this.InnerObject is GipsPointConfigurationDO)
             {
                 GipsPointConfigurationDO innerObj = ((GipsPointConfigurationDO)this.InnerObject);
-                innerObj.Type = EGipsPointConfigurationType.Point;
+                innerObj.Type = EGipsPointConfigurationType.Circle;
                 innerObj.Layer = strLayer;
                 innerObj.Fahne = true;
 
@@ -476,7 +476,7 @@ namespace Evdania.Gips
             if (this.InnerObject is GipsPointConfigurationDO)
             {
                 GipsPointConfigurationDO innerObj = ((GipsPointConfigurationDO)this.InnerObject);
-                innerObj.Type = EGipsPointConfigurationType.Point;
+                innerObj.Type = EGipsPointConfigurationType.Circle;
                 innerObj.Layer = strLayer;
                 // Tanks additionally get connection and polygon layers derived from the main layer
                 // with a fixed postfix.
@@ -827,7 +827,7 @@ namespace Evdania.Gips
             if (this.InnerObject is GipsPointConfigurationDO)
             {
                 GipsPointConfigurationDO innerObj = ((GipsPointConfigurationDO)this.InnerObject);
-                innerObj.Type = EGipsPointConfigurationType.Point;
+                innerObj.Type = EGipsPointConfigurationType.Circle;
                 innerObj.Layer = strLayer;
                 innerObj.Fahne = false;
                 innerObj.FaktorDurchmesser = 0.5;

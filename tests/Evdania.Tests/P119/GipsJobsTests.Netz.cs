@@ -1,0 +1,67 @@
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.AutoCAD.Geometry;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Gips;
+using Xunit;
+using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+
+namespace Evdania.Tests.P119
+{
+    public partial class GipsJobsTests
+    {
+        /// <summary>The entities of the drawing's model space.</summary>
+        private static Entity[] Modellbereich(Database db)
+        {
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForRead);
+                return ms.Cast<ObjectId>().Select(id => (Entity)tr.GetObject(id, OpenMode.ForRead)).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// gips_redrawall draws the model into the drawing: the manholes and the outlet as circles at their coordinates
+        /// on their layers with name and level labels, the pipes as lines between their manholes.
+        /// </summary>
+        [Fact]
+        public void Netz_wird_in_die_Zeichnung_gezeichnet()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+
+            Eingeben("gips_redrawall");
+
+            Entity[] ents = Modellbereich(projekt.Netz.AcadDatabase);
+            Circle s2 = ents.OfType<Circle>().Single(c => c.Center.X == 3500050 && c.Layer == "GIPS_SCHACHT_MW");
+            Assert.Equal(5600000, s2.Center.Y);
+            Assert.Contains(ents.OfType<Circle>(), c => c.Center.X == 3500100 && c.Layer == "GIPS_AUSLASS");
+            Line h2 = ents.OfType<Line>().Single(l => l.StartPoint.X == 3500050 && l.Layer == "GIPS_HALTUNG_MW");
+            Assert.Equal(new Point3d(3500100, 5600000, 99), h2.EndPoint);
+            Assert.Contains(ents.OfType<DBText>(), t => t.TextString == "D 102.50 S 99.50" && t.Layer == "GIPS_SCHACHT_MW_TEXT1");
+            Assert.Equal(s2.Handle.Value, projekt.Daten.GetByName<SchachtDO>("S2").Handle);
+        }
+
+        /// <summary>
+        /// A manhole dragged in the drawing: GIPS asks whether to move it (answered Ja) and writes the new position
+        /// into the model; the manhole and its pipes are drawn again there.
+        /// </summary>
+        [Fact]
+        public void Verschobener_Schacht_wird_in_das_Modell_geschrieben()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            var doc = AcadApp.DocumentManager.MdiActiveDocument;
+            Circle s2 = Modellbereich(doc.Database).OfType<Circle>().Single(c => c.Center.X == 3500050);
+            doc.Editor.SetImpliedSelection(new[] { s2.ObjectId });
+
+            doc.Editor.Drag("", new Point3d(3500050, 5600010, 0), new Vector3d(0, 10, 0), PromptStatus.OK);
+            Form frage = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "FrmAction");
+            ((Button)frage.AcceptButton).PerformClick();
+
+            SchachtDO schacht = projekt.Daten.GetByName<SchachtDO>("S2");
+            Assert.Equal(5600010, schacht.YKoordinate);
+            Assert.Contains(Modellbereich(doc.Database).OfType<Line>(), l => l.EndPoint.Y == 5600010 && l.Layer == "GIPS_HALTUNG_MW");
+        }
+    }
+}

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.LangzeitThemenplan.controls;
 using Evdania.Gips.Properties;
@@ -29,7 +30,8 @@ namespace Evdania.Gips.LangzeitThemenplan
             var ok = new Button();
             ok.Click += OnOk;
             var table = FormRows.Init(this, container.MIsUeberstauThemenplan ? "Langzeit-Themenplan Überstau" : "Langzeit-Themenplan Einstau", ok, new Button());
-            tabThemen = FormRows.Row(table, null, new TabControl { Size = new System.Drawing.Size(900, 640) });
+            // An (empty) label keeps the tabs in one column, which the table then sizes to them.
+            tabThemen = FormRows.Row(table, "", new TabControl { Size = new System.Drawing.Size(900, 640) });
             // Backwater containers leave slots 2 and 4 empty.
             foreach (LzThema thema in container.themen.Where(t => t != null))
             {
@@ -110,7 +112,7 @@ namespace Evdania.Gips.LangzeitThemenplan
                     cmbAuswahl.SelectedIndex = thema.EinschraenkungAuswahl == 1 ? 1 : 0;
                     cmbAuswahl.SelectedIndexChanged += (s, e) => AuswahlAnzeigen();
                 }
-                var einschraenkung = FormRows.Row(rows, "Schächte", new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true });
+                var einschraenkung = FormRows.Row(rows, "Schächte", new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true });
                 rbGrenzwert = new RadioButton { Text = "mit Wert ab Grenzwert", AutoSize = true, Checked = !thema.UseZulValue };
                 rbZulWert = new RadioButton { Text = "über dem zulässigen Wert", AutoSize = true, Checked = thema.UseZulValue };
                 einschraenkung.Controls.Add(rbGrenzwert);
@@ -125,7 +127,7 @@ namespace Evdania.Gips.LangzeitThemenplan
                 symbol.Controls.Add(rbKreisRing);
                 nudInnen = FormRows.Row(rows, "Innendurchmesser", Zahl(thema.InnenDurchmesser, 0));
                 nudAussen = FormRows.Row(rows, "Außendurchmesser", Zahl(thema.AussenDurchmesser, 0));
-                farbe = FormRows.Row(rows, "Farbe", new CtrlColorPicker2 { EvdaniaColor = thema.Farbe });
+                farbe = FormRows.Row(rows, "Farbe", Farbwahl(thema.Farbe));
 
                 chkEigenerLayer = FormRows.Row(rows, null, new CheckBox { Text = "Eigener Layer für die Symbole", AutoSize = true, Checked = thema.NonStandardSymbolLayer });
                 txtLayer = FormRows.Row(rows, "Layer", new TextBox { Text = thema.LayerName, Enabled = thema.NonStandardSymbolLayer });
@@ -146,7 +148,9 @@ namespace Evdania.Gips.LangzeitThemenplan
                 {
                     stufen.Controls.Add(nudAbWert[i] = Zahl(thema.AbWert[i], 2));
                     stufen.Controls.Add(nudFaktor[i] = Zahl(thema.SkalierFaktorAbWert[i], 2));
-                    stufen.Controls.Add(farbeAbWert[i] = new CtrlColorPicker2 { EvdaniaColor = thema.FarbeAbWert[i] });
+                    stufen.Controls.Add(farbeAbWert[i] = Farbwahl(thema.FarbeAbWert[i]));
+                    nudAbWert[i].Width = nudFaktor[i].Width = 70;
+                    farbeAbWert[i].Width = 120;
                 }
                 chkSkaliere.CheckedChanged += (s, e) => stufen.Enabled = chkSkaliere.Checked;
 
@@ -187,6 +191,12 @@ namespace Evdania.Gips.LangzeitThemenplan
                     Thema.SkalierFaktorAbWert[i] = (double)nudFaktor[i].Value;
                     Thema.FarbeAbWert[i] = farbeAbWert[i].EvdaniaColor;
                 }
+            }
+
+            /// <summary>The picker's colour name and colour field (its own layout is taller).</summary>
+            private static CtrlColorPicker2 Farbwahl(EvdaniaColor farbe)
+            {
+                return new CtrlColorPicker2 { EvdaniaColor = farbe, Size = new System.Drawing.Size(220, 66) };
             }
 
             private static NumericUpDown Zahl(double wert, int stellen)

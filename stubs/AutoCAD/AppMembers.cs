@@ -103,11 +103,16 @@ namespace Autodesk.AutoCAD.ApplicationServices
         private readonly ConfigurationSection profile = NewProfile();
         public IConfigurationSection OpenCurrentProfile() => profile;
 
-        /// <summary>A host's profile has its general settings section from the start.</summary>
+        /// <summary>A host's profile has its general settings sections from the start; "General" names the folder of the
+        /// drawing templates (TemplatePath: the user's local application data, Autodesk/Template; not created here),
+        /// "Editor Configuration" the folder of the automatic saves (SaveFilePath: the temp folder, as the host's default).</summary>
         private static ConfigurationSection NewProfile()
         {
             var profile = new ConfigurationSection();
             profile.CreateSubsection("General Configuration");
+            profile.CreateSubsection("General").WriteProperty("TemplatePath", System.IO.Path.Combine(
+                Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Autodesk", "Template"));
+            profile.CreateSubsection("Editor Configuration").WriteProperty("SaveFilePath", System.IO.Path.GetTempPath());
             return profile;
         }
     }

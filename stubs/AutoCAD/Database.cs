@@ -94,9 +94,30 @@ namespace Autodesk.AutoCAD.DatabaseServices
             CloneInto(ids, owner, mapping);
 
         /// <summary>As DeepCloneObjects, into a block record of another drawing; the copies' layers are created
-        /// there when missing (a record of the same name is kept).</summary>
+        /// there when missing (a record of the same name is kept). Into a symbol table (a text style into the
+        /// text style table) the records are copied; a record of the same name there is kept (Ignore) or
+        /// replaced by the copy.</summary>
         public void WblockCloneObjects(ObjectIdCollection ids, ObjectId owner, IdMapping mapping,
-            DuplicateRecordCloning cloning, bool deferXlation) => CloneInto(ids, owner, mapping);
+            DuplicateRecordCloning cloning, bool deferXlation)
+        {
+            if (owner.Database.Get(owner) is SymbolTable table)
+            {
+                foreach (ObjectId id in ids)
+                {
+                    var copy = (SymbolTableRecord)Get(id).Clone();
+                    if (table.Has(copy.Name) && cloning == DuplicateRecordCloning.Ignore)
+                    {
+                        mapping.Add(new IdPair(id, table[copy.Name], false));
+                        continue;
+                    }
+                    if (table.Has(copy.Name))
+                        owner.Database.Get(table[copy.Name]).Erase();
+                    mapping.Add(new IdPair(id, table.Add(copy), true));
+                }
+                return;
+            }
+            CloneInto(ids, owner, mapping);
+        }
 
         private void CloneInto(ObjectIdCollection ids, ObjectId owner, IdMapping mapping)
         {

@@ -251,6 +251,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 return e;
             }
         }
+
+        /// <summary>The text's box (GeometricExtents).</summary>
+        public override Extents3d? Bounds => GeometricExtents;
     }
 
     public partial class MText

@@ -126,6 +126,9 @@ namespace Evdania.Tests.P119
         {
             string datei = Projekt();
             Eingeben("gips_start");
+            // GIPS refreshes the host's quick access toolbar every 5 s; its palette button's images are WPF's (not run
+            // here): the refresh is stopped, so that it does not break into the open's and the jobs' dialogs.
+            GipsManager.Manager.TimerQAT.Stop();
             var projekt = new GipsProject(GipsManager.Manager.ViewerManager);
             typeof(GipsManager).GetField("projekt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, projekt);
             Assert.False(projekt.Open(datei, false, false));

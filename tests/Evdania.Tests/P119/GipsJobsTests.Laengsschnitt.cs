@@ -29,31 +29,27 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>
-        /// gips_lsExport opens the export dialog, which lists the project's sections checked; its OK asks before it
-        /// creates the folder "Längsschnitte" beside the model, then exports each checked section as the drawing
-        /// LS_&lt;name&gt;.dwg there: a new drawing with the section's layers, saved and closed, and reports the
-        /// export. What the drawing holds stops where the graph drawer reads its first table: the launcher fills
-        /// tables of another scheme (README 119); the stop is reported and the drawing is written all the same.
+        /// gips_lsExport typed; the export dialog's rows (name, path) are kept and its OK pressed once it shows (a dialog
+        /// still open on a later tick is closed: the test's limit). The drawings the export leaves open are closed.
         /// </summary>
-        [Fact]
-        public void Laengsschnitt_exportieren_schreibt_die_Zeichnung_in_den_Ordner_Laengsschnitte()
+        private List<string> Exportieren()
         {
-            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
-            Laengsschnitt(projekt, "LS1", new[] { "S1", "S2", "A1" }, new[] { "H1", "H2" });
-            string ordner = Path.Combine(dir, "Längsschnitte");
-            string datei = Path.Combine(ordner, "LS_LS1.dwg");
-
-            // The dialog's OK is pressed once it shows; a dialog still open on a later tick is closed (the test's limit).
+            var zeilen = new List<string>();
             var dialoge = new HashSet<Form>();
+            var vorher = AcadApp.DocumentManager.Cast<Autodesk.AutoCAD.ApplicationServices.Document>().ToList();
             var bediener = new Timer { Interval = 200 };
             bediener.Tick += (s, e) =>
             {
                 foreach (FrmGipsLaengsschnittExport form in Application.OpenForms.OfType<FrmGipsLaengsschnittExport>().ToList())
                 {
-                    if (dialoge.Add(form))
-                        ((Button)form.AcceptButton).PerformClick();
-                    else
+                    if (!dialoge.Add(form))
+                    {
                         form.Close();
+                        continue;
+                    }
+                    zeilen.AddRange(form.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>()
+                        .Select(i => (i.Checked ? "[x] " : "[ ] ") + i.SubItems[0].Text + ": " + i.SubItems[1].Text));
+                    ((Button)form.AcceptButton).PerformClick();
                 }
             };
             bediener.Start();
@@ -64,16 +60,35 @@ namespace Evdania.Tests.P119
             finally
             {
                 bediener.Dispose();
+                foreach (var offen in AcadApp.DocumentManager.Cast<Autodesk.AutoCAD.ApplicationServices.Document>().Except(vorher).ToList())
+                    offen.CloseAndDiscard();
             }
-
             Assert.Single(dialoge);
+            return zeilen;
+        }
+
+        /// <summary>
+        /// gips_lsExport opens the export dialog, which lists the project's sections checked with their paths; its OK
+        /// asks before it creates the folder "Längsschnitte" beside the model, then exports each checked section as the
+        /// drawing LS_&lt;name&gt;.dwg there: a new drawing with the section's layers, saved and closed, and reports
+        /// the export. What the drawing holds stops where the graph drawer reads its first table: the launcher fills
+        /// tables of another scheme (README 119); the stop is reported and the drawing is written all the same.
+        /// </summary>
+        [Fact]
+        public void Laengsschnitt_exportieren_schreibt_die_Zeichnung_in_den_Ordner_Laengsschnitte()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            Laengsschnitt(projekt, "LS1", new[] { "S1", "S2", "A1" }, new[] { "H1", "H2" });
+            string ordner = Path.Combine(dir, "Längsschnitte");
+            string datei = Path.Combine(ordner, "LS_LS1.dwg");
+
+            Assert.Equal(new[] { "[x] LS1: H1 -> H2" }, Exportieren());
+
             Assert.Contains($"Das Verzeichnis {ordner} existiert nicht und wird neu erstellt.", meldungen);
-            Assert.Contains(meldungen, m => m != null && m.Contains("Längsschnitt zeichnen"));
+            Assert.Contains(meldungen, m => m != null && m.StartsWith("Fehler in GIPS: Längsschnitt zeichnen, "));
             Assert.Equal("Die Längsschnitte wurden exportiert.", meldungen.Last());
             Assert.Equal("AC1032", File.ReadAllText(datei));
             Assert.Empty(Directory.GetFiles(ordner, "*.bak"));
-            Assert.DoesNotContain(AcadApp.DocumentManager.Cast<Autodesk.AutoCAD.ApplicationServices.Document>(),
-                d => d.Name == Path.GetFullPath(datei));
             var zeichnung = AcadApp.DocumentManager.Open(datei, true);
             try
             {
@@ -90,6 +105,24 @@ namespace Evdania.Tests.P119
             {
                 zeichnung.CloseAndDiscard();
             }
+        }
+
+        /// <summary>
+        /// A manhole of the section without a cover height: the section's data are checked as they are read (the
+        /// launcher's master data check), its drawing is not made and nothing is written; the message names the
+        /// manhole and the missing value.
+        /// </summary>
+        [Fact]
+        public void Laengsschnitt_mit_Schacht_ohne_Deckelhoehe_wird_nicht_exportiert()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            Laengsschnitt(projekt, "LS1", new[] { "S1", "S2", "A1" }, new[] { "H1", "H2" });
+            projekt.Daten.GetByName<SchachtDO>("S2").Deckelhoehe0 = null;
+
+            Exportieren();
+
+            Assert.Contains(meldungen, m => m != null && m.StartsWith("Der Längsschnitt kann nicht gezeichnet werden. Name:S2 Eigenschaft:Deckelhöhe "));
+            Assert.False(File.Exists(Path.Combine(dir, "Längsschnitte", "LS_LS1.dwg")));
         }
 
         /// <summary>

@@ -126,8 +126,7 @@ namespace Evdania.Tests.P119
         {
             string datei = Projekt();
             Eingeben("gips_start");
-            // GIPS refreshes the host's quick access toolbar every 5 s; its palette button's images are WPF's (not run
-            // here): the refresh is stopped, so that it does not break into the open's and the jobs' dialogs.
+            // The quick access toolbar's refresh (every 5 s) loads WPF icons, which Mono lacks.
             GipsManager.Manager.TimerQAT.Stop();
             var projekt = new GipsProject(GipsManager.Manager.ViewerManager);
             typeof(GipsManager).GetField("projekt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, projekt);

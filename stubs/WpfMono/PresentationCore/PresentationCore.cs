@@ -46,6 +46,8 @@ namespace System.Windows.Media.Imaging
 {
     public abstract class BitmapSource : ImageSource
     {
+        public virtual int PixelWidth => 0;
+        public virtual int PixelHeight => 0;
     }
 
     /// <summary>A decoded image frame. Decoding is WPF's imaging, which is not here.</summary>

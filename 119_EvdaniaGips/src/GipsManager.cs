@@ -634,6 +634,7 @@ namespace Evdania.Gips
             ResourceSwitcher.Use(() =>
             {
                 LizenzManager.Instance.ValidateLicence(true, new LizenzAssistentImplementation(), false, false);
+                EditorManager.Manager.IsGipsAdvanced = LizenzManager.Instance.IsGipsAdvanced;
                 
                 // A licence change during validation can leave the current workspace out of step
                 // with the licence level, so the menus are rebuilt then.

@@ -108,9 +108,8 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
 
         private Polygon CalculateBoundary(IEnumerable<LineString> haltungsGeometrie, CmdThiessenSettings settings)
         {
-            // EdgeLengthOffset is a percentage of the extent, so 10 becomes 0.1; assuming a
-            // double, integer division would turn small values into 0.
-            var offset = settings.EdgeLengthOffset / 100; // percentage value 
+            // EdgeLengthOffset is a percentage of the extent, so 10 becomes 0.1.
+            var offset = settings.EdgeLengthOffset / 100.0; // percentage value 
             var xMax = double.MinValue;
             var yMax = double.MinValue;
             var xMin = double.MaxValue;
@@ -168,9 +167,10 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
             // like "H1_2" while the first keeps the plain name.
             var suffix = (cnt > 0) ? $"_{cnt}" : "";
 
-            // Types with a value up to 2 are stored as catchment areas; the flags are set from the
+            // The three catchment types are stored as catchment areas; the flags are set from the
             // exact type, and other types fall to the plot branch.
-            if ((int)typ <= 2)
+            if (typ == EGipsEinzugsflaechenTypExtended.Haltungsflaeche || typ == EGipsEinzugsflaechenTypExtended.Einzugsflaeche
+                || typ == EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche)
             {
                 var einzugsfl = new GipsEinzugsflaecheDO
                 {

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -47,12 +48,27 @@ namespace Evdania.Tests.P119
             }
         }
 
-        /// <summary>A control of the open settings dialog of the Thiessen generation.</summary>
-        private static T Steuerelement<T>(string name) where T : Control
+        /// <summary>
+        /// The settings dialog opened by the generation for pipe catchments, set up and confirmed (Go); a dialog still
+        /// open when that fails is closed (cancelled).
+        /// </summary>
+        private static void ThiessenGenerieren(Action<Form> einstellen)
         {
+            GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.Haltungsflaeche);
             Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.Name == "FrmEFThiessen");
-            return (T)dialog.Controls.Find(name, true).Single();
+            try
+            {
+                einstellen(dialog);
+                Steuerelement<Button>(dialog, "btnGo").PerformClick();
+            }
+            finally
+            {
+                if (dialog.Visible)
+                    dialog.Close();
+            }
         }
+
+        private static T Steuerelement<T>(Form dialog, string name) where T : Control => (T)dialog.Controls.Find(name, true).Single();
 
         /// <summary>
         /// The boundary picked in the drawing (a rectangle 140 m × 40 m around the net): the area is split where the
@@ -64,10 +80,11 @@ namespace Evdania.Tests.P119
             GipsProject projekt = ProjektMitKnick();
             AcadApp.DocumentManager.MdiActiveDocument.Editor.Input.Enqueue(Rechteck(3499990, 5599980, 3500130, 5600020));
 
-            GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.Haltungsflaeche);
-            Steuerelement<RadioButton>("rbPickGrenze").Checked = true;
-            Steuerelement<Button>("btnPickPolyline").PerformClick();
-            Steuerelement<Button>("btnGo").PerformClick();
+            ThiessenGenerieren(dialog =>
+            {
+                Steuerelement<RadioButton>(dialog, "rbPickGrenze").Checked = true;
+                Steuerelement<Button>(dialog, "btnPickPolyline").PerformClick();
+            });
 
             var flaechen = projekt.Daten.GetList<GipsEinzugsflaecheDO>().OrderBy(f => f.HaltungRef.Name).ToList();
             Assert.Equal(new[] { "H1", "H2" }, flaechen.Select(f => f.HaltungRef.Name));
@@ -85,9 +102,7 @@ namespace Evdania.Tests.P119
         {
             GipsProject projekt = ProjektMitKnick();
 
-            GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.Haltungsflaeche);
-            Steuerelement<NumericUpDown>("edgeOffsetNumericUpDown").Value = 20;
-            Steuerelement<Button>("btnGo").PerformClick();
+            ThiessenGenerieren(dialog => Steuerelement<NumericUpDown>(dialog, "edgeOffsetNumericUpDown").Value = 20);
 
             var flaechen = projekt.Daten.GetList<GipsEinzugsflaecheDO>();
             Assert.Equal(2, flaechen.Count);

@@ -18,7 +18,7 @@ namespace Gips.Interface
         TwEF,
         Haltungsflaeche = HF, Einzugsflaeche = EF, TrockenwetterEinzugsflaeche = TwEF,
         // Names 118/119's code uses from older schemes
-        All = 3, CatchmentArea, Haltung, HaltungsflaecheBerechnet, Regenwasserbehandlung, Section,
-        TeilweiseHaltungsflaeche, TreatmentFacility, TW_Einzugsflaeche, Twhksz, UNDEFINED
+        All = 3, CatchmentArea, HaltungsflaecheBerechnet, Section,
+        TeilweiseHaltungsflaeche, TreatmentFacility, TW_Einzugsflaeche, UNDEFINED
     }
 }

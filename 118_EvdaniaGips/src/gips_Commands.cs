@@ -835,7 +835,7 @@ namespace Evdania.Gips
         {
             if (DisableInGipsLight()) return;
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.EFAutomZuordnen(EGipsEinzugsflaechenTyp.Haltung));
+                GipsManager.Manager.EFAutomZuordnen(EGipsEinzugsflaechenTyp.HF));
         }
 
         [CommandMethod(null, "gips_HFEinfaerben", null, CommandFlags.Modal, null, "Gips.chm", "")]
@@ -1313,7 +1313,7 @@ namespace Evdania.Gips
         public static void gips_neuHaltungsflaeche()
         {
             ResourceSwitcher.Use(() =>
-                GipsManager.Manager.NewEinzugsflaeche(EGipsEinzugsflaechenTyp.Haltung));
+                GipsManager.Manager.NewEinzugsflaeche(EGipsEinzugsflaechenTyp.HF));
         }
 
         [CommandMethod(null, "gips_neuEinzugsflaeche", null, CommandFlags.Modal, null, "Gips.chm", "")]

@@ -376,9 +376,9 @@ namespace Evdania.Gips
             CreateStandardConfig<GipsPointConfigurationDO>(objektTyp.Value, ERegenwasserbehandlungTyp.Mulde);
             break;
           case Gips7Classes.GipsEinzugsflaecheDO:
-            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EGipsEinzugsflaechenTyp.Haltung);
-            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EGipsEinzugsflaechenTyp.Twhksz);
-            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EGipsEinzugsflaechenTyp.Regenwasserbehandlung);
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EGipsEinzugsflaechenTyp.HF);
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EGipsEinzugsflaechenTyp.TwEF);
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EGipsEinzugsflaechenTyp.EF);
 
             break;
           case Gips7Classes.FlaecheDO:
@@ -1154,13 +1154,13 @@ namespace Evdania.Gips
         case Gips7Classes.GipsEinzugsflaecheDO:
           switch (iFlaechenart)
           {
-            case (int)EGipsEinzugsflaechenTyp.Haltung:
+            case (int)EGipsEinzugsflaechenTyp.HF:
               flaechenart = prefix + "Haltungsflaeche";
               break;
-            case (int)EGipsEinzugsflaechenTyp.Twhksz:
+            case (int)EGipsEinzugsflaechenTyp.TwEF:
               flaechenart = prefix + "TW Einzugsflaeche";
               break;
-            case (int)EGipsEinzugsflaechenTyp.Regenwasserbehandlung:
+            case (int)EGipsEinzugsflaechenTyp.EF:
               flaechenart = prefix + "Einzugsflaeche";
               break;
           }

@@ -200,7 +200,7 @@ namespace Evdania.Gips.Einzugsflaechen
 			{
 				// Pipes are coloured only for the Haltung type. For other types, and for
 				// Gesamtflaeche, where ls is null, the pipe options do nothing.
-				if (typ == EGipsEinzugsflaechenTyp.Haltung) 
+				if (typ == EGipsEinzugsflaechenTyp.HF) 
 				{
 					List<RohrDO> haltungen = new List<RohrDO>();
 					List<RohrDO> haltungenZugeordnet = new List<RohrDO>();

@@ -91,6 +91,7 @@ namespace Evdania.Tests.P119
             Assert.Equal(0.24, flaechen[0].Groesse, 6);
             Assert.Equal(0.32, flaechen[1].Groesse, 6);
             Assert.All(flaechen, f => Assert.True(f.IsHaltungsflaeche && f.Layer == "GIPS_HALTUNGSFLAECHE"));
+            Assert.Equal(2, Modellbereich(projekt.Netz.AcadDatabase).OfType<Polyline>().Count(p => p.Layer == "GIPS_HALTUNGSFLAECHE" && p.Closed));
         }
 
         /// <summary>

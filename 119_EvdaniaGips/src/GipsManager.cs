@@ -2416,7 +2416,7 @@ namespace Evdania.Gips
         public void ShowFrmEinfaerben()
         {
             if (CheckProjectExists())
-                FrmColoring.Show(projekt.Daten, projekt.Netz, new GridSetterFactory(), ResultDb, null);
+                FrmColoring.Show(projekt.Daten, projekt.Netz, GetGridSetterFactory(), ResultDb, null);
         }
 
         /// <summary>

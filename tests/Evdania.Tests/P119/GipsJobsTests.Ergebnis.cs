@@ -1,0 +1,96 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Data.ExtranIO;
+using Evdania.Gips;
+using Xunit;
+
+namespace Evdania.Tests.P119
+{
+    /// <summary>
+    /// A result shown from a result database: the project's EXTRAN parameter set names the result database that the
+    /// simulation (064) wrote for the model. GIPS opens the project's result databases in the viewer (085) only after
+    /// the palette's result tab, whose result tree holds a C1SuperTooltip: that licence check refuses (it stays in
+    /// force), so every path to a result (the result tab, gips_resultgraph, the colouring by a result, the three-colour
+    /// plan, the result info) finds no result database. Behind that check the result databases are opened in the viewer
+    /// as OpenResultDatabases does after the tab; then the three-colour plan (gips_3farbplan) takes the run's result.
+    /// </summary>
+    public partial class GipsJobsTests
+    {
+        /// <summary>The model of P064 (with the area at H1) calculated by the simulation: its result database.</summary>
+        private string Ergebnisdatenbank()
+        {
+            string sim = Path.Combine(dir, "sim");
+            Directory.CreateDirectory(sim);
+            string modell = P064.ExtranRechenlaufTests.Modelldatenbank(sim);
+            var programm = new ProgramManager { CreateReportDb = true, SuppressCSVOutput = true };
+            programm.IoManager.Import.Modelldatenbank(modell, false);
+            programm.Extran.RechenlaufMitIdbf("P1");
+            programm.Close();
+            return Path.Combine(sim, "ergebnis.idbr");
+        }
+
+        /// <summary>The opened project with the parameter set P1 whose result database is the simulation's.</summary>
+        private GipsProject ProjektMitErgebnis()
+        {
+            string ergebnis = Ergebnisdatenbank();
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            ExtranParametersatzDO parametersatz = projekt.Daten.CreateEntity<ExtranParametersatzDO>();
+            parametersatz.Name = "P1";
+            parametersatz.ErgebnisAusgabedatei = ergebnis;
+            return projekt;
+        }
+
+        private static Control Steuerelement(Control parent, string name) =>
+            parent.Controls.Find(name, true).Single();
+
+        /// <summary>
+        /// The run's result database opened in the viewer (as behind the result tab): gips_3farbplan opens the
+        /// three-colour plan assistant on the active result, which shows the result database and its type EXTRAN and
+        /// offers the colouring.
+        /// </summary>
+        [Fact]
+        public void Dreifarbplan_zeigt_das_Ergebnis_des_Rechenlaufs()
+        {
+            GipsProject projekt = ProjektMitErgebnis();
+            projekt.viewerManager.OpenDatabase(projekt.GetResultDbsFromParametersatz(true));
+
+            Eingeben("gips_3farbplan");
+
+            FrmDreifarbplanAssistent assistent = Application.OpenForms.OfType<FrmDreifarbplanAssistent>().Single();
+            try
+            {
+                Assert.Equal("ergebnis.idbr", Steuerelement(assistent, "lblDateiErgebnis").Text);
+                Assert.Equal("EXTRAN", Steuerelement(assistent, "lblModeErgebnis").Text);
+                Assert.True(Steuerelement(assistent, "btnOk").Enabled);
+                Assert.False(Steuerelement(assistent, "lblHinweis").Visible);
+            }
+            finally
+            {
+                assistent.Close();
+            }
+        }
+
+        /// <summary>
+        /// Opening the project's result databases stops at the result tab's component licence; the viewer then holds
+        /// no result database: the three-colour plan and the result graph say so.
+        /// </summary>
+        [Fact]
+        public void Ohne_Ergebnistab_findet_GIPS_kein_Ergebnis()
+        {
+            GipsProject projekt = ProjektMitErgebnis();
+
+            Assert.Throws<LicenseException>(() => projekt.OpenResultDatabases(true));
+            Assert.Empty(projekt.viewerManager.ResultDatabaseList);
+
+            meldungen.Clear();
+            Eingeben("gips_3farbplan");
+            Eingeben("gips_resultgraph");
+
+            Assert.Equal(new[] { "Der Dreifarbplan ist nur für EXTRAN-Ergebnisse möglich.", "Die Ganglinienanzeige benötigt eine Ergebnisdatenbank." }, meldungen);
+        }
+    }
+}

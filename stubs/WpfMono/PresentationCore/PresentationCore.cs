@@ -63,6 +63,14 @@ namespace System.Windows
     /// <summary>An element that takes part in layout and input.</summary>
     public class UIElement : Media.Visual
     {
+        /// <summary>
+        /// Asks for the keyboard focus. No element of the stand-ins is ever shown (a window never is), and WPF gives
+        /// the focus to no element that is not visible: false.
+        /// </summary>
+        public bool Focus()
+        {
+            return false;
+        }
     }
 
     public enum Visibility

@@ -5,8 +5,11 @@ using System.Linq;
 using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.ExtranIO;
+using Autodesk.AutoCAD.DatabaseServices;
 using Evdania.Gips;
+using Evdania.Gips.LangzeitThemenplan.controls;
 using Xunit;
+using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Evdania.Tests.P119
 {
@@ -16,16 +19,17 @@ namespace Evdania.Tests.P119
     /// the palette's result tab, whose result tree holds a C1SuperTooltip: that licence check refuses (it stays in
     /// force), so every path to a result (the result tab, gips_resultgraph, the colouring by a result, the three-colour
     /// plan, the result info) finds no result database. Behind that check the result databases are opened in the viewer
-    /// as OpenResultDatabases does after the tab; then the three-colour plan (gips_3farbplan) takes the run's result.
+    /// as OpenResultDatabases does after the tab; then the three-colour plan (gips_3farbplan) colours the net by it.
     /// </summary>
     public partial class GipsJobsTests
     {
-        /// <summary>The model of P064 (with the area at H1) calculated by the simulation: its result database.</summary>
-        private string Ergebnisdatenbank()
+        /// <summary>The model of P064 (with the area at H1) calculated by the simulation (for a group of its objects
+        /// only, if given): its result database.</summary>
+        private string Ergebnisdatenbank(string[] gruppe)
         {
             string sim = Path.Combine(dir, "sim");
             Directory.CreateDirectory(sim);
-            string modell = P064.ExtranRechenlaufTests.Modelldatenbank(sim);
+            string modell = P064.ExtranRechenlaufTests.Modelldatenbank(sim, 0, gruppe);
             var programm = new ProgramManager { CreateReportDb = true, SuppressCSVOutput = true };
             programm.IoManager.Import.Modelldatenbank(modell, false);
             programm.Extran.RechenlaufMitIdbf("P1");
@@ -34,9 +38,9 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>The opened project with the parameter set P1 whose result database is the simulation's.</summary>
-        private GipsProject ProjektMitErgebnis()
+        private GipsProject ProjektMitErgebnis(string[] gruppe = null)
         {
-            string ergebnis = Ergebnisdatenbank();
+            string ergebnis = Ergebnisdatenbank(gruppe);
             GipsProject projekt = ProjektHinterDerKomponentenlizenz();
             ExtranParametersatzDO parametersatz = projekt.Daten.CreateEntity<ExtranParametersatzDO>();
             parametersatz.Name = "P1";
@@ -47,15 +51,26 @@ namespace Evdania.Tests.P119
         private static Control Steuerelement(Control parent, string name) =>
             parent.Controls.Find(name, true).Single();
 
+        /// <summary>The colour index of the drawn element of a model object.</summary>
+        private static int Farbe(ModellObjektDO objekt)
+        {
+            Database db = AcadApp.DocumentManager.MdiActiveDocument.Database;
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                return ((Entity)tr.GetObject(Drawing.ObjectIdFromHandle(db, objekt.Handle), OpenMode.ForRead)).ColorIndex;
+            }
+        }
+
         /// <summary>
-        /// The run's result database opened in the viewer (as behind the result tab): gips_3farbplan opens the
-        /// three-colour plan assistant on the active result, which shows the result database and its type EXTRAN and
-        /// offers the colouring.
+        /// The result database of a run of the group G1 (H1 with S1, S2) opened in the viewer (as behind the result
+        /// tab): gips_3farbplan opens the three-colour plan assistant on the active result (its file, type EXTRAN); OK
+        /// colours the drawn net by the run's maxima: H1 and its manholes (free surface flow) in the free surface
+        /// colour, H2, which the run did not calculate, in the colour of no result.
         /// </summary>
         [Fact]
-        public void Dreifarbplan_zeigt_das_Ergebnis_des_Rechenlaufs()
+        public void Dreifarbplan_faerbt_das_Netz_nach_dem_Ergebnis_des_Rechenlaufs()
         {
-            GipsProject projekt = ProjektMitErgebnis();
+            GipsProject projekt = ProjektMitErgebnis(new[] { "H1", "S1", "S2" });
             projekt.viewerManager.OpenDatabase(projekt.GetResultDbsFromParametersatz(true));
 
             Eingeben("gips_3farbplan");
@@ -65,8 +80,17 @@ namespace Evdania.Tests.P119
             {
                 Assert.Equal("ergebnis.idbr", Steuerelement(assistent, "lblDateiErgebnis").Text);
                 Assert.Equal("EXTRAN", Steuerelement(assistent, "lblModeErgebnis").Text);
-                Assert.True(Steuerelement(assistent, "btnOk").Enabled);
-                Assert.False(Steuerelement(assistent, "lblHinweis").Visible);
+                int freispiegel = ((CtrlColorPicker2)Steuerelement(assistent, "colpickerFreispiegel")).ColorIndex;
+                int ohneErgebnis = ((CtrlColorPicker2)Steuerelement(assistent, "colpickerOhneErgebnis")).ColorIndex;
+                Assert.NotEqual(freispiegel, ohneErgebnis);
+
+                ((Button)Steuerelement(assistent, "btnOk")).PerformClick();
+
+                Assert.True(assistent.IsDisposed);
+                Assert.Equal(freispiegel, Farbe(projekt.Daten.GetByName<RohrDO>("H1")));
+                Assert.Equal(freispiegel, Farbe(projekt.Daten.GetByName<SchachtDO>("S1")));
+                Assert.Equal(freispiegel, Farbe(projekt.Daten.GetByName<SchachtDO>("S2")));
+                Assert.Equal(ohneErgebnis, Farbe(projekt.Daten.GetByName<RohrDO>("H2")));
             }
             finally
             {

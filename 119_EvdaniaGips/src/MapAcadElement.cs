@@ -484,28 +484,33 @@ namespace Evdania.Gips
 
                 switch ((Gips7Classes)gipsNo)
                 {
-                    case Gips7Classes.AUSLASTPUNKT:
-                    case Gips7Classes.Anschlusspunkt:
-                    case Gips7Classes.EINLAUFPUNKT:
-                    case Gips7Classes.TEILEINZUGSGEBIET:
-                    case Gips7Classes.NFLIESSSTRECKENPUNKT:
+                    case Gips7Classes.AuslassDO:
+                    case Gips7Classes.IsyAnschlusspunktDO:
+                    case Gips7Classes.EinzeleinleiterDO:
+                    case Gips7Classes.AussengebietDO:
+                    case Gips7Classes.KnotenDO:
+                    case Gips7Classes.SpeicherschachtDO:
+                    case Gips7Classes.VersickerungselementDO:
+                    case Gips7Classes.RegenschreiberDO:
+                    case Gips7Classes.RegenwasserbehandlungDO:
+                    case Gips7Classes.NotizDO:
                         element = new MapPoint(zeichnung, gipsNo, name, id, ent, trans);
                         break;
                     case Gips7Classes.RohrDO:
-                    case Gips7Classes.KANAL:
-                    case Gips7Classes.STEUERSTRANG:
-                    case Gips7Classes.SYNTHETISCH_STRANG:
-                    case Gips7Classes.AUSLASSTRANG:
-                    case Gips7Classes.SONSTAUSLASSTRANG:
-                    case Gips7Classes.S_Q_Regler:
-                    case Gips7Classes.S_H_Regler:
-                    case Gips7Classes.S_DISKRET:
+                    case Gips7Classes.KanteDO:
+                    case Gips7Classes.SchieberDO:
+                    case Gips7Classes.PumpeDO:
+                    case Gips7Classes.GrundSeitenauslassDO:
+                    case Gips7Classes.WehrDO:
+                    case Gips7Classes.QReglerDO:
+                    case Gips7Classes.HReglerDO:
+                    case Gips7Classes.DrosselDO:
                         element = new MapLine(zeichnung, gipsNo, name, id, ent, trans);
                         break;
-                    case Gips7Classes.AUSLASTGEBIET:
-                    case Gips7Classes.EINLAUFGEBIET:
-                    case Gips7Classes.A_AUSLAST:
-                    case Gips7Classes.A_VERSIEGLUNG:
+                    case Gips7Classes.FlaecheDO:
+                    case Gips7Classes.GipsEinzugsflaecheDO:
+                    case Gips7Classes.PauschalflaecheDO:
+                    case Gips7Classes.FlurstueckDO:
                         element = new MapArea(zeichnung, gipsNo, name, id, ent, trans);
                         break;
                     case Gips7Classes.SchachtDO:
@@ -522,7 +527,7 @@ namespace Evdania.Gips
                     case Gips7Classes.MESS_GEOM:
                         element = new MapPointIsyGeom(zeichnung, gipsNo, name, id, ent, trans);
                         break;
-                    case Gips7Classes.ISYLTG:
+                    case Gips7Classes.IsyLeitungDO:
                         element = new MapLine(zeichnung, gipsNo, name, id, ent, trans);
                         break;
                     case Gips7Classes.FKLASSE:  // im Moment ist keine Zeichnung und kein Datenmodell vorhanden

@@ -36,7 +36,7 @@ namespace Evdania.Tests.P119
             Entity[] ents = Modellbereich(projekt.Netz.AcadDatabase);
             Circle s2 = ents.OfType<Circle>().Single(c => c.Center.X == 3500050 && c.Layer == "GIPS_SCHACHT_MW");
             Assert.Equal(5600000, s2.Center.Y);
-            Assert.Contains(ents.OfType<Circle>(), c => c.Center.X == 3500100 && c.Layer == "GIPS_AUSLASS");
+            Assert.Single(ents.OfType<Circle>(), c => c.Center.X == 3500100 && c.Layer == "GIPS_AUSLASS");
             Line h2 = ents.OfType<Line>().Single(l => l.StartPoint.X == 3500050 && l.Layer == "GIPS_HALTUNG_MW");
             Assert.Equal(new Point3d(3500100, 5600000, 99), h2.EndPoint);
             Assert.Contains(ents.OfType<DBText>(), t => t.TextString == "D 102.50 S 99.50" && t.Layer == "GIPS_SCHACHT_MW_TEXT1");

@@ -34,6 +34,11 @@ namespace Teigha.Geometry
         public double Z { get; }
         public static Vector3d operator -(Vector3d a, Vector3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static Vector3d operator *(Vector3d a, double f) => new Vector3d(a.X * f, a.Y * f, a.Z * f);
+        public static Vector3d operator *(double f, Vector3d a) => a * f;
+        public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+        public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
+        /// <summary>The unit vector of the same direction; the zero vector stays zero.</summary>
+        public Vector3d GetNormal() => Length == 0 ? this : new Vector3d(X / Length, Y / Length, Z / Length);
     }
 
     public struct Point3d
@@ -44,6 +49,7 @@ namespace Teigha.Geometry
         public double Z { get; }
         public Vector3d GetAsVector() => new Vector3d(X, Y, Z);
         public static Point3d operator +(Point3d p, Vector3d v) => new Point3d(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
+        public static Point3d operator -(Point3d p, Vector3d v) => new Point3d(p.X - v.X, p.Y - v.Y, p.Z - v.Z);
     }
 
     /// <summary>Box around points; a new one is empty until the first point is added.</summary>

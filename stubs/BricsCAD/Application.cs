@@ -142,6 +142,8 @@ namespace Bricscad.EditorInput
         public StringBuilder Messages { get; } = new StringBuilder();
 
         public void WriteMessage(string message) { Messages.Append(message); }
+        /// <summary>Redraws the screen; the stand-in has none.</summary>
+        public void UpdateScreen() { }
         public void WriteMessage(string format, params object[] args) { Messages.Append(string.Format(format, args)); }
 
         private bool Next<T>(string prompt, out T value)

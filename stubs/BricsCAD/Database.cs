@@ -297,7 +297,7 @@ namespace Teigha.DatabaseServices
     public class DBObject : Teigha.GraphicsInterface.Drawable, IDisposable
     {
         public ObjectId ObjectId { get; internal set; }
-        public ObjectId Id => ObjectId;
+        public override ObjectId Id => ObjectId;
         public Database Database => ObjectId.Database;
         public bool IsErased { get; private set; }
         public bool IsWriteEnabled { get; internal set; }
@@ -394,6 +394,8 @@ namespace Teigha.DatabaseServices
         public string Layer { get; set; } = "0";
         /// <summary>Entities of applications not loaded; the stand-in has none.</summary>
         public bool IsAProxy => false;
+        /// <summary>Asks the display to draw the entity anew; the stand-in draws nothing.</summary>
+        public void RecordGraphicsModified(bool setModified) { }
     }
 
     public class Curve : Entity { }

@@ -1,6 +1,7 @@
 // Plain stand-in for the BricsCAD host's geometry types (Teigha.Geometry), written for
 // this project's code: only the members it calls. BricsCAD itself is not rebuilt.
 using System;
+using System.Collections.Generic;
 
 namespace Teigha.Geometry
 {
@@ -35,6 +36,8 @@ namespace Teigha.Geometry
         public static Vector3d operator -(Vector3d a, Vector3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static Vector3d operator *(Vector3d a, double f) => new Vector3d(a.X * f, a.Y * f, a.Z * f);
         public static Vector3d operator *(double f, Vector3d a) => a * f;
+        public static Vector3d XAxis => new Vector3d(1, 0, 0);
+        public static Vector3d ZAxis => new Vector3d(0, 0, 1);
         public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
         /// <summary>The unit vector of the same direction; the zero vector stays zero.</summary>
@@ -68,5 +71,39 @@ namespace Teigha.Geometry
         }
 
         public void AddExtents(Extents3d e) { AddPoint(e.MinPoint); AddPoint(e.MaxPoint); }
+    }
+
+    public class Point3dCollection : List<Point3d>
+    {
+        public Point3dCollection() { }
+        public Point3dCollection(IEnumerable<Point3d> points) : base(points) { }
+    }
+
+    /// <summary>A bounded line between two points.</summary>
+    public class LineSegment3d : IDisposable
+    {
+        public LineSegment3d(Point3d start, Point3d end) { StartPoint = start; EndPoint = end; }
+        public Point3d StartPoint { get; }
+        public Point3d EndPoint { get; }
+
+        /// <summary>Where the two segments meet (taken in the XY plane, the Z of this segment at that point), or null when
+        /// they do not touch or are parallel.</summary>
+        public Point3d[] IntersectWith(LineSegment3d other)
+        {
+            double dx = EndPoint.X - StartPoint.X, dy = EndPoint.Y - StartPoint.Y;
+            double ex = other.EndPoint.X - other.StartPoint.X, ey = other.EndPoint.Y - other.StartPoint.Y;
+            double den = dx * ey - dy * ex;
+            if (Math.Abs(den) < 1e-12)
+                return null;
+            double fx = other.StartPoint.X - StartPoint.X, fy = other.StartPoint.Y - StartPoint.Y;
+            double t = (fx * ey - fy * ex) / den;
+            double u = (fx * dy - fy * dx) / den;
+            const double tol = 1e-10;
+            if (t < -tol || t > 1 + tol || u < -tol || u > 1 + tol)
+                return null;
+            return new[] { new Point3d(StartPoint.X + t * dx, StartPoint.Y + t * dy, StartPoint.Z + t * (EndPoint.Z - StartPoint.Z)) };
+        }
+
+        public void Dispose() { }
     }
 }

@@ -66,5 +66,24 @@ namespace Teigha.GraphicsInterface
     public abstract class Drawable
     {
         public virtual Teigha.Geometry.Extents3d? Bounds => null;
+        /// <summary>The drawable's object in the drawing (none for a transient).</summary>
+        public virtual Teigha.DatabaseServices.ObjectId Id => Teigha.DatabaseServices.ObjectId.Null;
+        public virtual bool IsPersistent => false;
+
+        protected virtual int SubSetAttributes(DrawableTraits traits) => 0;
+        protected virtual bool SubWorldDraw(WorldDraw wd) => true;
+        protected virtual void SubViewportDraw(ViewportDraw vd) { }
+        protected virtual int SubViewportDrawLogicalFlags(ViewportDraw vd) => 0;
+
+        /// <summary>Draws the drawable as the display does: attributes first, then the world draw (the viewport
+        /// draw when the world draw asks for it by returning false); what was drawn is in the WorldDraw's Primitives.</summary>
+        public WorldDraw Draw()
+        {
+            WorldDraw wd = new WorldDraw();
+            SubSetAttributes(new DrawableTraits());
+            if (!SubWorldDraw(wd))
+                SubViewportDraw(new ViewportDraw(wd));
+            return wd;
+        }
     }
 }

@@ -94,7 +94,7 @@ namespace Evdania.Gips.Coloring
 
     internal string GetColorText(object grid, int row)
     {
-      C1.Win.C1TrueDBGrid.C1TrueDBGrid evdaniaGrid = grid as C1.Win.C1TrueDBGrid.C1TrueDBGrid;
+      C1.Win.TrueDBGrid.C1TrueDBGrid evdaniaGrid = grid as C1.Win.TrueDBGrid.C1TrueDBGrid;
       if (null == evdaniaGrid)
       {
         return "";
@@ -120,7 +120,7 @@ namespace Evdania.Gips.Coloring
 
     internal void ColorColumnEdit(object grid)
     {
-      C1.Win.C1TrueDBGrid.C1TrueDBGrid evdaniaGrid = grid as C1.Win.C1TrueDBGrid.C1TrueDBGrid;
+      C1.Win.TrueDBGrid.C1TrueDBGrid evdaniaGrid = grid as C1.Win.TrueDBGrid.C1TrueDBGrid;
       if (evdaniaGrid == null)
       {
         return;

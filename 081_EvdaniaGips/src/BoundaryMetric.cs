@@ -33,7 +33,7 @@ namespace Evdania.Gips
         {
             foreach (RohrDO haltung in haltungen)
             {
-                Point2d rohrMittelPoint = haltung.GetRohrMittelpunkt();
+                Point2d rohrMittelPoint = haltung.GetGeometrischerMittelpunkt();
                 // Radius of half the pipe length makes the circle pass through both pipe ends;
                 // e.g. a 40 m pipe gives a 20 m circle around its midpoint.
                 double radius = haltung.Laenge / 2.0;
@@ -65,7 +65,7 @@ namespace Evdania.Gips
                 if (!circularArc2D.IsInside(schweprunkt)) continue;
 
                 // Midpoint is recomputed per pipe rather than read from the circle.
-                double currentDistanceToHaltungsMid = r.GetRohrMittelpunkt().GetDistanceTo(schweprunkt);
+                double currentDistanceToHaltungsMid = r.GetGeometrischerMittelpunkt().GetDistanceTo(schweprunkt);
                 if (currentDistanceToHaltungsMid >= shortestDistance) continue;
 
                 shortestDistance = currentDistanceToHaltungsMid;
@@ -101,7 +101,7 @@ namespace Evdania.Gips
                 // Schleife auch berücksichtigen, wenn die größte Fläche auf dem Knoten liegt
                 if (!circularArc2D.IsInside(schwerpunkt.Value)) continue;
 
-                double currentDistanceToHaltungsMid = r.GetRohrMittelpunkt().GetDistanceTo(schwerpunkt.Value);
+                double currentDistanceToHaltungsMid = r.GetGeometrischerMittelpunkt().GetDistanceTo(schwerpunkt.Value);
                 if (currentDistanceToHaltungsMid >= shortestDistance) continue;
 
                 shortestDistance = currentDistanceToHaltungsMid;

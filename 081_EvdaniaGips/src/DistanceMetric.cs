@@ -43,7 +43,7 @@ namespace Evdania.Gips
             {
                 try
                 {
-                    Point2d flaechenSchwerpunkt = haltung.GetRohrMittelpunkt();
+                    Point2d flaechenSchwerpunkt = haltung.GetGeometrischerMittelpunkt();
                     _calculatedHaltungsMidPoints.Add(haltung.Id, flaechenSchwerpunkt);
                 }
                 catch

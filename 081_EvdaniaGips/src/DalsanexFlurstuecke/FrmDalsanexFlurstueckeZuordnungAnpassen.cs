@@ -1,5 +1,6 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
+using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
 using System;
 using System.ComponentModel;

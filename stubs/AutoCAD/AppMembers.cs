@@ -23,6 +23,8 @@ namespace Autodesk.AutoCAD.Windows
         public System.Drawing.Size Size { get; set; } = new System.Drawing.Size(1024, 768);
         public System.Windows.Point DeviceIndependentLocation => new System.Windows.Point(Location.X, Location.Y);
         public System.Windows.Size DeviceIndependentSize => new System.Windows.Size(Size.Width, Size.Height);
+        /// <summary>The stand-in has no window on screen to focus.</summary>
+        public bool Focus() => false;
     }
 
     /// <summary>The host's colour dialog: here the Windows Forms colour dialog, its choice as a true colour (an index
@@ -84,7 +86,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         private readonly Dictionary<string, ConfigurationSection> subsections = new Dictionary<string, ConfigurationSection>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, object> properties = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         public IConfigurationSection OpenSubsection(string name) =>
-            subsections.TryGetValue(name, out ConfigurationSection s) ? s : throw new Runtime.Exception(Runtime.ErrorStatus.KeyNotFound, "eKeyNotFound: " + name);
+            subsections.TryGetValue(name, out ConfigurationSection s) ? s : throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.KeyNotFound, "eKeyNotFound: " + name);
         public IConfigurationSection CreateSubsection(string name)
         {
             if (!subsections.ContainsKey(name))

@@ -155,6 +155,8 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         private ObjectId[] implied = new ObjectId[0];
         internal Editor(Autodesk.AutoCAD.ApplicationServices.Document document) { Document = document; }
+        /// <summary>Lets the prompts run while a modeless window (a form) is open; nothing to hide here.</summary>
+        public EditorUserInteraction StartUserInteraction(object window) => new EditorUserInteraction();
         public Autodesk.AutoCAD.ApplicationServices.Document Document { get; }
         /// <summary>What the user enters, in order: ObjectId picks, Point3d points, keyword strings.</summary>
         public Queue<object> Input { get; } = new Queue<object>();
@@ -217,5 +219,11 @@ namespace Autodesk.AutoCAD.EditorInput
             }
             return new PromptSelectionResult(ids.Count > 0 ? PromptStatus.OK : PromptStatus.Error, new SelectionSet(ids.ToArray()));
         }
+    }
+
+    public class EditorUserInteraction : IDisposable
+    {
+        public void End() { }
+        public void Dispose() { End(); }
     }
 }

@@ -140,7 +140,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
             while (string.IsNullOrEmpty(CommandInProgress) && toRun.Count > 0)
                 foreach (string line in toRun.Dequeue().Split('\n'))
                     if (line.Trim().Length > 0)
-                        Runtime.CommandTable.Execute(this, line);
+                        Autodesk.AutoCAD.Runtime.CommandTable.Execute(this, line);
         }
     }
 }

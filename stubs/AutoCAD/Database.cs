@@ -208,7 +208,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { }
     }
 
-    public enum DwgVersion { AC1032 = 33, Current = 33 }
+    public enum DwgVersion { AC1032 = 33, Current = 33, Newest = 33 }
     public enum DuplicateRecordCloning { NotApplicable = 0, Ignore = 1, Replace = 2 }
 
     /// <summary>A source object and its copy.</summary>
@@ -253,6 +253,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal TransactionManager(Database db) { this.db = db; }
         public Transaction StartTransaction() => new Transaction(db);
         public OpenCloseTransaction StartOpenCloseTransaction() => new OpenCloseTransaction(db);
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) => new Transaction(db).GetObject(id, mode, openErased);
     }
 
     public partial class Transaction : IDisposable
@@ -320,10 +321,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { }
     }
 
-    public class DBObject : IDisposable
+    public class DBObject : Autodesk.AutoCAD.GraphicsInterface.Drawable, IDisposable
     {
         public ObjectId ObjectId { get; internal set; }
-        public ObjectId Id => ObjectId;
+        public override ObjectId Id => ObjectId;
         public ObjectId OwnerId { get; internal set; }
         public Database Database => ObjectId.Database;
         public bool IsDisposed { get; private set; }
@@ -398,7 +399,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 rb.Add(value);
             return rb;
         }
-        public virtual Extents3d? Bounds => null;
+        public override Extents3d? Bounds => null;
 
         public void UpgradeOpen() { IsWriteEnabled = true; }
         public void Erase() { Erase(true); }
@@ -421,7 +422,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return copy;
         }
 
-        public void Dispose() { IsDisposed = true; }
+        public override void Dispose() { IsDisposed = true; }
     }
 
     public partial class Entity : DBObject

@@ -68,7 +68,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         /// <summary>The box around the entity (from its Bounds); an entity without extents is an error, as in the host.</summary>
-        public virtual Extents3d GeometricExtents => Bounds ?? throw new Runtime.Exception(Runtime.ErrorStatus.NullExtents, "eNullExtents");
+        public virtual Extents3d GeometricExtents => Bounds ?? throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.NullExtents, "eNullExtents");
 
         /// <summary>Asks the display to redraw the entity; the stand-in draws nothing.</summary>
         public void RecordGraphicsModified(bool setModified) { }

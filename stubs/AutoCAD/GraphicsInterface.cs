@@ -19,9 +19,16 @@ namespace Autodesk.AutoCAD.GraphicsInterface
     /// <summary>Anything the display draws.</summary>
     public abstract class Drawable : IDisposable
     {
+        /// <summary>The drawable's box in drawing units; none when it has no extent.</summary>
+        public virtual Extents3d? Bounds => null;
+        /// <summary>The drawable's object in the drawing (none for a transient).</summary>
+        public virtual ObjectId Id => ObjectId.Null;
+        public virtual bool IsPersistent => false;
+
         protected virtual int SubSetAttributes(DrawableTraits traits) => 0;
         protected virtual bool SubWorldDraw(WorldDraw wd) => true;
         protected virtual void SubViewportDraw(ViewportDraw vd) { }
+        protected virtual int SubViewportDrawLogicalFlags(ViewportDraw vd) => 0;
 
         /// <summary>Draws the drawable as the display does: attributes first, then the world draw (the viewport
         /// draw when the world draw asks for it by returning false).</summary>

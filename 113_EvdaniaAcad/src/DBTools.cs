@@ -17,7 +17,7 @@ namespace Evdania.Acad
     /// Static helpers for reading and changing the drawing database; failures are reported through
     /// ShowError and a false or null result instead of exceptions.
     /// </summary>
-    public class DBTools
+    public static class DBTools
     {
         #region public mehoden
         /// <summary>
@@ -131,7 +131,7 @@ namespace Evdania.Acad
         /// <param name="mode">OpenMode</param>
         /// <param name="finish">commit or abort after opening the object, if true</param>
         /// <returns>T : T</returns>
-        public static T GetDBObject<T>(Transaction trans, ObjectId oid, OpenMode mode, bool finish)
+        public static T GetDBObject<T>(this Transaction trans, ObjectId oid, OpenMode mode, bool finish)
             where T : DBObject
         {
             T obj = default(T);

@@ -37,5 +37,24 @@ namespace Evdania.Gips.Acad.Properties {
         internal static string StartpunktAngeben => ResourceManager.GetString("StartpunktAngeben", resourceCulture);
         internal static string ZuLoeschenderLayerExistiertNicht => ResourceManager.GetString("ZuLoeschenderLayerExistiertNicht", resourceCulture);
         internal static string Zurueck => ResourceManager.GetString("Zurueck", resourceCulture);
+        internal static string Befehlsreferenz => ResourceManager.GetString("Befehlsreferenz", resourceCulture);
+        internal static string CantReadCurrentProfile => ResourceManager.GetString("CantReadCurrentProfile", resourceCulture);
+        internal static string CopyIconsCouldNotWriteToIconSupportPath => ResourceManager.GetString("CopyIconsCouldNotWriteToIconSupportPath", resourceCulture);
+        internal static string CopyIconsIconSupportPathUnknown => ResourceManager.GetString("CopyIconsIconSupportPathUnknown", resourceCulture);
+        internal static string Ergebnis => ResourceManager.GetString("Ergebnis", resourceCulture);
+        internal static string GIPSHilfe => ResourceManager.GetString("GIPSHilfe", resourceCulture);
+        internal static string GIPSMeldungsfenster => ResourceManager.GetString("GIPSMeldungsfenster", resourceCulture);
+        internal static string GIPSPalette => ResourceManager.GetString("GIPSPalette", resourceCulture);
+        internal static string GuiIntegrationFehlerBeimBlockAbgleich => ResourceManager.GetString("GuiIntegrationFehlerBeimBlockAbgleich", resourceCulture);
+        internal static string HaltungNeu => ResourceManager.GetString("HaltungNeu", resourceCulture);
+        internal static string KeineMeldung => ResourceManager.GetString("KeineMeldung", resourceCulture);
+        internal static string MeldungenFehler => ResourceManager.GetString("MeldungenFehler", resourceCulture);
+        internal static string MeldungenWarnung => ResourceManager.GetString("MeldungenWarnung", resourceCulture);
+        internal static string OeffnetGipsMeldungsfenster => ResourceManager.GetString("OeffnetGipsMeldungsfenster", resourceCulture);
+        internal static string OeffnetGipsPalette => ResourceManager.GetString("OeffnetGipsPalette", resourceCulture);
+        internal static string OeffnetHilfeZuGips => ResourceManager.GetString("OeffnetHilfeZuGips", resourceCulture);
+        internal static string Projekt => ResourceManager.GetString("Projekt", resourceCulture);
+        internal static string SchachtNeu => ResourceManager.GetString("SchachtNeu", resourceCulture);
+        internal static string Schulungsversion => ResourceManager.GetString("Schulungsversion", resourceCulture);
     }
 }

@@ -18,6 +18,12 @@ namespace Evdania.Gips.Acad
     class GipsToolbar
     {
         /// <summary>
+        /// The menu groups whose toolbars are kept: GIPS's own and the CAD program's main one.
+        /// </summary>
+        public const string MenufGroupGIPS = "GIPS";
+        public const string MenufGroupBRICSCAD = "BRICSCAD";
+
+        /// <summary>
         /// SetIndex fills this for Name "GIPS:Bearbeiten" and IndexStandard for TagString
         /// "tbStandard". The last matching instance constructed wins.
         /// </summary>
@@ -59,7 +65,7 @@ namespace Evdania.Gips.Acad
             {
                 int ind = 0;
                 //Die Toolbar, die aufgerufen werden soll.
-                toolbars.GetToolbar(TagString, ref ind);
+                WorkspaceToolbarExtension.GetToolbar(toolbars, TagString, ref ind);
                 Index = ind;
 
                 if (Name == tstring)

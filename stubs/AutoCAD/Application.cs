@@ -79,7 +79,12 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         public static Version Version => new Version(24, 0);
         public static object GetSystemVariable(string name) =>
             sysvars.TryGetValue(name, out object v) ? v : throw new ArgumentException("eInvalidInput: " + name);
-        public static void SetSystemVariable(string name, object value) { sysvars[name] = value; }
+        public static void SetSystemVariable(string name, object value)
+        {
+            ApplicationServices.Application.RaiseSystemVariableChanging(name);
+            sysvars[name] = value;
+            ApplicationServices.Application.RaiseSystemVariableChanged(name, true);
+        }
     }
 }
 

@@ -247,3 +247,34 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void RaiseSaveComplete(string fileName) { SaveComplete?.Invoke(this, new DatabaseIOEventArgs(fileName)); }
     }
 }
+
+// The system variables' events (101's GipsWorkspaceBRX follows the current workspace, WSCURRENT, with them): setting a
+// system variable raises SystemVariableChanging before and SystemVariableChanged after.
+namespace Autodesk.AutoCAD.ApplicationServices
+{
+    public delegate void SystemVariableChangingEventHandler(object sender, SystemVariableChangingEventArgs e);
+    public delegate void SystemVariableChangedEventHandler(object sender, SystemVariableChangedEventArgs e);
+
+    public class SystemVariableChangingEventArgs : EventArgs
+    {
+        public SystemVariableChangingEventArgs(string name) { Name = name; }
+        public string Name { get; }
+    }
+
+    public class SystemVariableChangedEventArgs : EventArgs
+    {
+        public SystemVariableChangedEventArgs(string name, bool changed) { Name = name; Changed = changed; }
+        public string Name { get; }
+        /// <summary>Whether the variable was set (false when setting it failed).</summary>
+        public bool Changed { get; }
+    }
+
+    public static partial class Application
+    {
+        public static event SystemVariableChangingEventHandler SystemVariableChanging;
+        public static event SystemVariableChangedEventHandler SystemVariableChanged;
+
+        internal static void RaiseSystemVariableChanging(string name) { SystemVariableChanging?.Invoke(null, new SystemVariableChangingEventArgs(name)); }
+        internal static void RaiseSystemVariableChanged(string name, bool changed) { SystemVariableChanged?.Invoke(null, new SystemVariableChangedEventArgs(name, changed)); }
+    }
+}

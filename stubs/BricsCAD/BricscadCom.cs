@@ -2,12 +2,16 @@
 // AutoCAD stand-in does not have: written for 101's toolbar extension (WorkspaceToolbarExtension, GipsToolbar). The
 // application object (Application.AcadApplication) lists the menu groups the host has loaded: the main customization
 // file's (MENUNAME) and its partial files' (what _menuload added), as the customization stand-in holds them; each
-// menu group keeps its toolbars, each toolbar its buttons and separators, in memory. BricsCAD is a host program and is
+// menu group keeps its toolbars, each toolbar its buttons and separators, in memory; its pull-down menus are the
+// PopMenu entries of its file's CUI XML, which can be put on and taken off the menu bar (101's GipsWorkspaceBRX). BricsCAD is a host program and is
 // not rebuilt. Only the members called.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Xml.Linq;
 
 namespace Bricscad.ApplicationServices
 {
@@ -39,6 +43,61 @@ namespace BricscadApp
         private AcadApplication() { }
 
         public AcadMenuGroups MenuGroups { get; } = new AcadMenuGroups();
+        public AcadMenuBar MenuBar { get; } = new AcadMenuBar();
+    }
+
+    /// <summary>The pull-down menus on the host's menu bar, in order.</summary>
+    public class AcadMenuBar : IEnumerable
+    {
+        internal readonly List<AcadPopupMenu> menus = new List<AcadPopupMenu>();
+
+        public int Count => menus.Count;
+        public AcadPopupMenu Item(object Index) => Index is string name ? menus.First(m => m.Name == name) : menus[Convert.ToInt32(Index)];
+        public IEnumerator GetEnumerator() => menus.ToList().GetEnumerator();
+    }
+
+    /// <summary>The pull-down and shortcut menus of a menu group.</summary>
+    public class AcadPopupMenus : IEnumerable
+    {
+        private readonly List<AcadPopupMenu> menus;
+
+        internal AcadPopupMenus(List<AcadPopupMenu> menus) { this.menus = menus; }
+
+        public int Count => menus.Count;
+        public AcadPopupMenu Item(object Index) => Index is string name ? menus.First(m => m.Name == name) : menus[Convert.ToInt32(Index)];
+        public IEnumerator GetEnumerator() => menus.ToList().GetEnumerator();
+    }
+
+    public class AcadPopupMenu
+    {
+        internal AcadPopupMenu(string name, string tagString, bool shortcutMenu)
+        {
+            Name = name;
+            TagString = tagString;
+            ShortcutMenu = shortcutMenu;
+        }
+
+        public string Name { get; set; }
+        /// <summary>The name without the mnemonic marks (&amp;).</summary>
+        public string NameNoMnemonic => (Name ?? "").Replace("&", "");
+        public string TagString { get; }
+        public bool ShortcutMenu { get; }
+        public bool OnMenuBar => AcadApplication.Instance.MenuBar.menus.Contains(this);
+
+        public void InsertInMenuBar(object Index)
+        {
+            List<AcadPopupMenu> bar = AcadApplication.Instance.MenuBar.menus;
+            if (bar.Contains(this))
+                return;
+            int i = Convert.ToInt32(Index);
+            bar.Insert(i < 0 || i > bar.Count ? bar.Count : i, this);
+        }
+
+        public void RemoveFromMenuBar()
+        {
+            if (!AcadApplication.Instance.MenuBar.menus.Remove(this))
+                throw new InvalidOperationException("E_FAIL: the menu is not on the menu bar");
+        }
     }
 
     /// <summary>The loaded menu groups: the main customization file's and its partial files', by name; a group keeps
@@ -51,17 +110,21 @@ namespace BricscadApp
         {
             var main = new Bricscad.Customization.CustomizationSection(
                 Convert.ToString(Bricscad.ApplicationServices.Core.Application.GetSystemVariable("MENUNAME")) + ".cuix");
-            var names = new List<string> { main.MenuGroup.Name };
-            names.AddRange(main.PartialCuiFiles.Select(f => new Bricscad.Customization.CustomizationSection(f).MenuGroup.Name));
+            var files = new List<string> { main.CUIFileName };
+            files.AddRange(main.PartialCuiFiles);
+            var names = files.Select(f => new Bricscad.Customization.CustomizationSection(f).MenuGroup.Name).ToList();
             lock (groups)
             {
                 foreach (string gone in groups.Keys.Where(k => !names.Contains(k, StringComparer.OrdinalIgnoreCase)).ToList())
                     groups.Remove(gone);
                 var result = new List<AcadMenuGroup>();
-                foreach (string name in names.Where(n => !string.IsNullOrEmpty(n)))
+                for (int i = 0; i < names.Count; i++)
                 {
+                    string name = names[i];
+                    if (string.IsNullOrEmpty(name))
+                        continue;
                     if (!groups.TryGetValue(name, out AcadMenuGroup g))
-                        groups[name] = g = new AcadMenuGroup(name);
+                        groups[name] = g = new AcadMenuGroup(name, files[i]);
                     if (!result.Contains(g))
                         result.Add(g);
                 }
@@ -86,10 +149,68 @@ namespace BricscadApp
 
     public class AcadMenuGroup
     {
-        internal AcadMenuGroup(string name) { Name = name; Toolbars = new AcadToolbars(this); }
+        private readonly string fileName;
+        private AcadPopupMenus menus;
+
+        internal AcadMenuGroup(string name, string fileName)
+        {
+            Name = name;
+            this.fileName = fileName;
+            Toolbars = new AcadToolbars(this);
+        }
 
         public string Name { get; }
         public AcadToolbars Toolbars { get; }
+
+        /// <summary>The PopMenu entries of the group's file (read once): name, UID as tag, and whether it is a shortcut
+        /// menu (its alias POP0, GRIPS or CM…).</summary>
+        public AcadPopupMenus Menus => menus ?? (menus = new AcadPopupMenus(ReadMenus()));
+
+        private List<AcadPopupMenu> ReadMenus()
+        {
+            var result = new List<AcadPopupMenu>();
+            XDocument xml = ReadCui(fileName);
+            if (xml == null)
+                return result;
+            foreach (XElement pop in xml.Descendants().Where(e => e.Name.LocalName == "PopMenu" && e.Parent?.Name.LocalName == "PopMenuRoot"))
+            {
+                string name = pop.Elements().FirstOrDefault(e => e.Name.LocalName == "Name")?.Value ?? "";
+                var aliases = pop.Descendants().Where(e => e.Name.LocalName == "Alias").Select(e => e.Value.Trim().ToUpperInvariant());
+                bool shortcut = aliases.Any(a => a == "POP0" || a == "GRIPS" || a.StartsWith("CM"));
+                result.Add(new AcadPopupMenu(name, (string)pop.Attribute("UID") ?? "", shortcut));
+            }
+            return result;
+        }
+
+        /// <summary>A customization file's XML: a .cuix is a zip holding .cui files, a .cui is the XML itself.</summary>
+        private static XDocument ReadCui(string fileName)
+        {
+            string path = (fileName ?? "").Trim().Trim('"').Replace('\\', Path.DirectorySeparatorChar);
+            try
+            {
+                if (!File.Exists(path))
+                    return null;
+                try
+                {
+                    using (ZipArchive zip = ZipFile.OpenRead(path))
+                    {
+                        ZipArchiveEntry entry = zip.Entries.FirstOrDefault(e => e.Name.EndsWith(".cui", StringComparison.OrdinalIgnoreCase));
+                        if (entry == null)
+                            return null;
+                        using (Stream s = entry.Open())
+                            return XDocument.Load(s);
+                    }
+                }
+                catch (InvalidDataException)
+                {
+                    return XDocument.Load(path);
+                }
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
     }
 
     public class AcadToolbars : IEnumerable

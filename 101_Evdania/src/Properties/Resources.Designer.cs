@@ -56,5 +56,9 @@ namespace Evdania.Gips.Acad.Properties {
         internal static string Projekt => ResourceManager.GetString("Projekt", resourceCulture);
         internal static string SchachtNeu => ResourceManager.GetString("SchachtNeu", resourceCulture);
         internal static string Schulungsversion => ResourceManager.GetString("Schulungsversion", resourceCulture);
+        internal static string DeleteWorkspaceBRX_Message => ResourceManager.GetString("DeleteWorkspaceBRX_Message", resourceCulture);
+        internal static string gips_deleteworkspace_Meldung => ResourceManager.GetString("gips_deleteworkspace_Meldung", resourceCulture);
+        internal static string LizenzumfangGeaendert => ResourceManager.GetString("LizenzumfangGeaendert", resourceCulture);
+        internal static string QuitAfterWorkspaceGeneration => ResourceManager.GetString("QuitAfterWorkspaceGeneration", resourceCulture);
     }
 }

@@ -1,4 +1,3 @@
-using Gips.EventBasedViewerInterface;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Evdania.Gips.Acad.Properties;
 using Evdania.HE_Editor.Core;
-using Evdania.HE_Editor.Core.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;

@@ -1,5 +1,3 @@
-using Gips.EventBasedViewerInterface;
-using Evdania.Gips.Interfaces;
 
 namespace Evdania.Gips.Acad
 {

@@ -517,6 +517,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public string Program => "acad";
         public string Product => "AutoCAD";
+        /// <summary>The host's key under HKEY_LOCAL_MACHINE (its product, release and language).</summary>
+        public string MachineRegistryProductRootKey => @"Software\" + Product + @"\R24.0\" + Program + "-4101:407";
     }
 }
 

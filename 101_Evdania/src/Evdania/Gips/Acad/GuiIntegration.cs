@@ -628,6 +628,47 @@ namespace Evdania.Gips.Acad
                                     : GipsMenuGroup.HasMenuGroup(MenuGroupGipsVoll + "_" + language.ToUpper());
         }
 
+        /// <summary>
+        /// Registers the GIPS palette with the host's docking tools (its machine key, so it needs
+        /// write access there), with the commands that open and close it; an existing entry is
+        /// kept and any failure is ignored. Written after the AutoCAD twin, on the host's own
+        /// product key.
+        /// </summary>
+        public void CreatePaletteRegistryKey()
+        {
+            try
+            {
+                string productRootKey = HostApplicationServices.Current.MachineRegistryProductRootKey;
+                if (string.IsNullOrEmpty(productRootKey))
+                    return;
+
+                string guid = "{" + paletteGuid + "}";
+                string regPathBase = productRootKey + @"\DockingTools\";
+                Microsoft.Win32.RegistryKey checkReg = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regPathBase + guid);
+                if (checkReg != null)
+                {
+                    checkReg.Close();
+                    return;
+                }
+
+                Microsoft.Win32.RegistryKey baseReg = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regPathBase, true);
+                if (baseReg == null)
+                    return;
+
+                checkReg = baseReg.CreateSubKey(guid);
+                baseReg.Close();
+                if (checkReg == null)
+                    return;
+                checkReg.SetValue("Command", "GIPS_PALETTE");
+                checkReg.SetValue("CommandClose", "GIPS_PALETTECLOSE");
+                checkReg.SetValue("Name", "GIPS-Palette");
+                checkReg.Close();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         #region Helper-Funktionen
 
         public static string SupportPath

@@ -1,10 +1,10 @@
 // Plain stand-in for the BricsCAD host's COM automation types (type libraries BricscadApp and BricscadDb), which the
-// AutoCAD stand-in does not have: written for 101's toolbar extension (WorkspaceToolbarExtension, GipsToolbar). The
-// application object (Application.AcadApplication) lists the menu groups the host has loaded: the main customization
-// file's (MENUNAME) and its partial files' (what _menuload added), as the customization stand-in holds them; each
-// menu group keeps its toolbars, each toolbar its buttons and separators, in memory; its pull-down menus are the
-// PopMenu entries of its file's CUI XML, which can be put on and taken off the menu bar (101's GipsWorkspaceBRX). BricsCAD is a host program and is
-// not rebuilt. Only the members called.
+// AutoCAD stand-in does not have: written for 101's toolbar extension (WorkspaceToolbarExtension, GipsToolbar) and
+// workspace (GipsWorkspaceBRX). The application object (Application.AcadApplication) lists the menu groups the host
+// has loaded: the main customization file's (MENUNAME) and its partial files' (what _menuload added), as the
+// customization stand-in holds them; each menu group has the toolbars (Toolbar) and pull-down menus (PopMenu) of its
+// file's CUI XML and keeps the toolbars added to it, each toolbar its buttons and separators, in memory; a menu can be
+// put on and taken off the menu bar. BricsCAD is a host program and is not rebuilt. Only the members called.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -157,6 +157,11 @@ namespace BricscadApp
             Name = name;
             this.fileName = fileName;
             Toolbars = new AcadToolbars(this);
+            // the toolbars of the group's file (hidden until shown): UID as tag
+            XDocument xml = ReadCui(fileName);
+            if (xml != null)
+                foreach (XElement tb in xml.Descendants().Where(e => e.Name.LocalName == "Toolbar" && e.Parent?.Name.LocalName == "ToolbarRoot"))
+                    Toolbars.Add(tb.Elements().FirstOrDefault(e => e.Name.LocalName == "Name")?.Value ?? "", (string)tb.Attribute("UID")).Visible = false;
         }
 
         public string Name { get; }
@@ -231,9 +236,11 @@ namespace BricscadApp
         }
 
         /// <summary>A new, visible, empty toolbar; its tag is made from the name.</summary>
-        public AcadToolbar Add(string ToolbarName)
+        public AcadToolbar Add(string ToolbarName) => Add(ToolbarName, null);
+
+        internal AcadToolbar Add(string name, string tagString)
         {
-            var toolbar = new AcadToolbar(ToolbarName, "tb" + ToolbarName.Replace(" ", ""));
+            var toolbar = new AcadToolbar(name, tagString ?? "tb" + name.Replace(" ", ""));
             toolbars.Add(toolbar);
             return toolbar;
         }

@@ -73,6 +73,9 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             { "VIEWCTR", new Autodesk.AutoCAD.Geometry.Point3d(0, 0, 0) }, { "VIEWSIZE", 1.0 },
             // the drawing window's size in pixels
             { "SCREENSIZE", new Autodesk.AutoCAD.Geometry.Point2d(800, 600) },
+            // the user's writable settings folder of the host (its Support folder holds the menu files), with a closing separator
+            { "ROAMABLEROOTPREFIX", System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                typeof(Application).Assembly.GetName().Name) + System.IO.Path.DirectorySeparatorChar },
         };
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();

@@ -1456,7 +1456,7 @@ namespace Evdania.Gips
         /// true, falls die Bedingung pread zumindest einmal true ergibt,
         /// ansonsten false (keine Gips-Xdata in listOidsToCheck)
         /// </returns>
-        public static bool QueryObjectIds(Database database, List<ObjectId> listOidsToCheck, Func<GipsXData, bool> pread, bool oneEnough, List<string> listNames, List<ObjectId> listOids)
+        public static bool QueryObjectIds(Database database, List<ObjectId> listOidsToCheck, Func<GipsXData, bool> pread, bool oneEnough, List<string> listNames, List<ObjectId> listOids = null)
         {
             bool bReturn = false;
             Transaction acTrans = database.TransactionManager.StartTransaction();

@@ -110,7 +110,7 @@ namespace Gips.Interface
         B_Bauwerk, B_Knoten, BauwerksKnoten, Becken, Beschriftung, 
         cHaltung, CMT_BEHAELTER, CMT_SCHACHT, cSchacht, D_Regler, Ditch, Drosselleitung, Drosselorgan, 
         EINZELFLAECHE, Einzugsgebietpunkt, Fangbecken, FKLASSE, @float,
-        Flächendaten, Freispiegelleitung, GIPS7002Polygon, Gips7Flaeche, GIPS_DGM, GipsFlaeche,
+        Freispiegelleitung, GIPS7002Polygon, Gips7Flaeche, GIPS_DGM, GipsFlaeche,
         gipsObjekttypEinzugsgebiet, GipsProjekt, Gp_Auslass, Gp_DHAL,
         Gp_Kreuzungspunkt, Gp_RBTank, 
         Gp_Speicherschacht, Gp_VersickerungsbauwerkAllgemein, GSAuslass, hydraulikbeiwert, IsyKante, IsyKnotenOehr,

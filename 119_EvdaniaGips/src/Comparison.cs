@@ -371,7 +371,7 @@ namespace Evdania.Gips
 
                             DeleteAcadPolyline(fl, tempElement, trans);
 
-                            GipsAreaConfigurationDO config = _map.Projekt.Daten.GetByName<GipsAreaConfigurationDO>(_map.Projekt.ObjectConfigManager.ConfigName(Gips7Classes.Flächendaten,(int)fl.GipsFlaechentyp.Value));
+                            GipsAreaConfigurationDO config = _map.Projekt.Daten.GetByName<GipsAreaConfigurationDO>(_map.Projekt.ObjectConfigManager.ConfigName(Gips7Classes.FlaecheDO,(int)fl.GipsFlaechentyp.Value));
                             fl.SetGipsConfiguration(config); // das Aussehen aktualisieren
                         }
                         else

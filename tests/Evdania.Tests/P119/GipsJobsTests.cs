@@ -106,7 +106,7 @@ namespace Evdania.Tests.P119
         private string Projekt()
         {
             ExtranSystem system = P086.ModellJobsTests.Modell();
-            // (An area's type, 086's EFlaechentyp, names none of GIPS's area configurations: README 119.)
+            // (No standard configuration is made for an area's own type, so its drawing fails: README 119.)
             system.Delete(system.GetByName<FlaecheDO>("F1"));
             string datei = Path.Combine(dir, "netz.idbm");
             system.CreateModelDatabase(datei, "");

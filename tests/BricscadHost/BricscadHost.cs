@@ -52,6 +52,10 @@ namespace BricscadHost
                 table.GetMethod("NetLoad").Invoke(null, new object[] { gips });
                 zeichnung.GetType().GetMethod("SendStringToExecute", new[] { typeof(string), typeof(bool), typeof(bool), typeof(bool) })
                     .Invoke(zeichnung, new object[] { "gips_start\n", true, false, true });
+                // GIPS's timers (the quick access toolbar's refresh, the error display) are stopped: the domain is unloaded.
+                object manager = gips.GetType("Evdania.Gips.GipsManager", true).GetProperty("Manager").GetValue(null);
+                foreach (string feld in new[] { "TimerQAT", "TimerFehler" })
+                    ((Timer)manager.GetType().GetField(feld).GetValue(manager)).Stop();
                 object lizenz = lizenzen.GetProperty("Instance").GetValue(null);
                 Demo = (bool)lizenz.GetType().GetProperty("IsDemo").GetValue(lizenz);
                 return ((System.Collections.Generic.IEnumerable<string>)table.GetProperty("CommandNames").GetValue(null)).ToArray();

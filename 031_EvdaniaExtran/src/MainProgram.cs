@@ -567,8 +567,8 @@ namespace Evdania.Extran
 
             programm.ReportEvent += programm_ReportEvent;
             programm.FinishEvent += programm_FinishEvent;
-            // Makes an abort surface as an exception, which the DoIt wrappers catch and record as
-            // an error.
+            // An abort the managers report is recorded by them (messages, run info); the demo limit ends in its
+            // exception, which DoIt catches.
             programm.Extran.DoesThrowExceptionDuringAbortEvent = true;
             programm.Hystem.DoesThrowExceptionDuringAbortEvent = true;
             programm.Langzeit.DoesThrowExceptionDuringAbortEvent = true;

@@ -56,7 +56,7 @@ namespace Evdania.Extran.Data.ExtranIO
             set
             {
                 m_Extran2D = value;
-                // 2D runs raise exceptions on abort events, both here and in the general manager.
+                // 2D runs set the abort flag both here and in the general manager.
                 DoesThrowExceptionDuringAbortEvent = value;
                 GeneralManager.DoesThrowExceptionDuringAbortEvent = value;
             }

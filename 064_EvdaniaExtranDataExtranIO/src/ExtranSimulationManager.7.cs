@@ -97,11 +97,16 @@ namespace Evdania.Extran.Data.ExtranIO
         /// </summary>
         private void simulation_TimeStepEvent(ITimeStepEventArgs args)
         {
+            TimeSpan bericht = parameter.BerichtZeitschritt > TimeSpan.Zero ? parameter.BerichtZeitschritt : TimeSpan.FromMinutes(1);
+            // Die erste Zeile steht einen Berichtszeitschritt nach dem Anfang, nicht beim ersten Rechenschritt.
+            if (naechsterZeitpunktBericht == parameter.SimulationAnfang)
+            {
+                naechsterZeitpunktBericht += bericht;
+            }
             if (args.Zeit < naechsterZeitpunktBericht)
             {
                 return;
             }
-            TimeSpan bericht = parameter.BerichtZeitschritt > TimeSpan.Zero ? parameter.BerichtZeitschritt : TimeSpan.FromMinutes(1);
             while (naechsterZeitpunktBericht <= args.Zeit)
             {
                 naechsterZeitpunktBericht += bericht;

@@ -25,6 +25,8 @@ namespace Evdania.Extran.Data.ExtranIO
 
         private BilanzdatenHystem bilanz;
 
+        private Dictionary<RegenschreiberDO, SummendatenRegenschreiber> summen;
+
         public bool SuppressCSVOutput { get; set; }
 
         public bool CreateReportDb { get; set; }
@@ -61,6 +63,12 @@ namespace Evdania.Extran.Data.ExtranIO
             bilanz = new BilanzdatenHystem();
             bilanz.AnzahlHaltungen = flaechen.Select(f => f.HaltungRef).Distinct().Count();
             bilanz.Gesamtflaeche = flaechen.Sum(f => f.Groesse);
+            // Befestigte Flächen sind undurchlässig, alle anderen durchlässig (wie RegenschreiberDO.AddFlaeche).
+            bilanz.UndurchlaessigeFlaeche = flaechen.Where(f => f.Typ == ETypFlaechenArt2.Befestigt).Sum(f => f.Groesse);
+            bilanz.DurchlaessigeFlaeche = bilanz.Gesamtflaeche - bilanz.UndurchlaessigeFlaeche;
+            summen = flaechen.Where(f => f.RegenschreiberRef != null).Select(f => f.RegenschreiberRef).Distinct()
+                .ToDictionary(r => r, r => new SummendatenRegenschreiber { RegenschreiberNr = r.Name });
+            bilanz.listeRegenschreiber.AddRange(summen.Values);
             AktuellerZeitpunkt = parameter.SimulationAnfang;
             return true;
         }
@@ -78,6 +86,10 @@ namespace Evdania.Extran.Data.ExtranIO
             double sekunden = (naechster - AktuellerZeitpunkt).TotalSeconds;
             // Der Zufluss eines Schritts ersetzt den des vorigen.
             flaechen.ForEach(f => f.HaltungRef.SchachtObenRef.Oberflaechenzufluss = 0.0);
+            foreach (var summe in summen)
+            {
+                summe.Value.Regensumme += regenreihen.TryGetValue(summe.Key, out RegenreiheDO reihe) ? reihe.CalcRegensumme(AktuellerZeitpunkt, naechster) : 0.0;
+            }
             foreach (FlaecheDO flaeche in flaechen)
             {
                 RegenreiheDO regen = null;
@@ -92,6 +104,14 @@ namespace Evdania.Extran.Data.ExtranIO
                 KnotenDO knoten = flaeche.HaltungRef.SchachtObenRef;
                 knoten.Oberflaechenzufluss = knoten.Oberflaechenzufluss.GetValueOrDefault() + volumen / sekunden;
                 bilanz.Gesamtabfluss += volumen;
+                if (flaeche.Typ == ETypFlaechenArt2.Befestigt)
+                {
+                    bilanz.AbflussUndurchlaessigeFlaeche += volumen;
+                }
+                else
+                {
+                    bilanz.AbflussDurchlaessigeFlaeche += volumen;
+                }
             }
             bilanz.AnzahlSchritte++;
             AktuellerZeitpunkt = naechster;

@@ -24,7 +24,8 @@ namespace Evdania.Extran.Data.ExtranIO
         protected bool abbruch;
 
         /// <summary>
-        /// Ein gemeldeter Abbruch (ReportState.Abort) wird als Ausnahme geworfen.
+        /// Vom Aufrufer gesetzt (extran.exe, 2D-Lauf). Einen selbst gemeldeten Abbruch (ReportState.Abort) wirft
+        /// FireReportEvent nicht: der Manager schreibt danach Meldungen und Laufinfo und wirft selbst (Demo-Grenze).
         /// </summary>
         public bool DoesThrowExceptionDuringAbortEvent { get; set; }
 
@@ -48,10 +49,6 @@ namespace Evdania.Extran.Data.ExtranIO
         {
             var args = new ReportEventArgs { simulationszeit = simulationszeit, abschnitt = abschnitt, status = status };
             ReportEvent?.Invoke(args);
-            if (status == ReportState.Abort && DoesThrowExceptionDuringAbortEvent)
-            {
-                throw new InvalidOperationException(abschnitt);
-            }
             abbruch |= args.abbruch;
             return args.abbruch;
         }

@@ -131,8 +131,9 @@ static void route(void)
     double ext = 0, dry = 0, wet = 0, out = 0;
     for (int i = 1; i < nelems; i++) {
         if (elems[i].kind != K_NODE && elems[i].kind != K_OUTFALL) continue;
-        double lat = gv(i, "LatFlow") + gv(i, "InflowRain") + gv(i, "InflowGroundwater") + gv(i, "ExchangeNodeRisoInflow");
-        sv(i, "Inflow", gv(i, "InflowExternal") + gv(i, "InflowDryWeather") + lat);
+        /* The water a 2D surface returns is booked as RISO inflow (below), not as surface inflow. */
+        double lat = gv(i, "LatFlow") + gv(i, "InflowRain") + gv(i, "InflowGroundwater");
+        sv(i, "Inflow", gv(i, "InflowExternal") + gv(i, "InflowDryWeather") + lat + gv(i, "ExchangeNodeRisoInflow"));
         sv(i, "Outflow", 0);
         ext += gv(i, "InflowExternal"); dry += gv(i, "InflowDryWeather"); wet += lat;
         maxAt(i, "MaxLatFlow", lat);
@@ -148,7 +149,7 @@ static void route(void)
         maxAt(i, "MaxFlow", q);
         if (e->up >= 0) maxAt(i, "MaxWaterLevelUp", gv(e->up, "WaterLevel"));
         if (e->down >= 0) maxAt(i, "MaxWaterLevelDown", gv(e->down, "WaterLevel"));
-        if (q != 0) addv(i, "TimeFlow", dt);
+        if (q != 0) addv(i, "TimeFlow", dt / 60.0); /* minutes, as the results name it */
         addv(i, "TimeVolume", q * dt);
     }
     for (int i = 1; i < nelems; i++) {

@@ -19,10 +19,10 @@ namespace Evdania.Basestructures.Enums
         WARNING = Warning, WARNUNG = Warning, warning = Warning, eWARNUNG = Warning,
         W_Invalid = Warning, ExtranWarnung = Warning, CriticalWarning = Warning,
         Plausibility = Warning, Plausibilität = Warning, Plausiblilisierung = Warning, eOPTIONAL = Warning,
-        OptionalCorrectable = Warning, Efficiency = Warning, Budgetproof = Warning, Rework = Warning,
+        OptionalCorrectable = Warning, Efficiency = Warning, Rework = Warning,
         QualityAssurance = Warning,
 
-        ERROR = Error, error = Error, eERROR = Error, E_Invalid = Error, errClass = Error,
+        ERROR = Error, error = Error, Budgetproof = Error, eERROR = Error, E_Invalid = Error, errClass = Error,
         ExtranFehler = Error, ObjectError = Error, ExpressionError = Error, eWichtig = Error,
         Always = Error, Basestructur = Error, BusinessRule = Error, Change = Error, Child = Error, Chk = Error,
         ClassCondition = Error, ClassConsistency = Error, ClassValidation = Error, Classvalidator = Error,

@@ -163,6 +163,8 @@ namespace Evdania.Tests.P029
             double anOberflaeche = Bilanz(engine, "Extran", "Outflow to other modules");
             Assert.True(anOberflaeche > 0);
             Assert.Equal(anOberflaeche, Bilanz(engine, "RisoSurf", "input from other modules"), 6);
+            // Das zurückgegebene Wasser ist Zufluss aus dem anderen Modul, nicht Flächenabfluss (12 mm, 0,8 ha, 0,9).
+            Assert.InRange(Bilanz(engine, "Extran", "Inflow from surfaces(hystem)"), 80, 86.4);
             string html = File.ReadAllText(Path.Combine("Lauf2D.result", CouplingEngine.BalanceFileName));
             Assert.Contains("RisoSurf", html);
             Assert.Contains("Extran", html);

@@ -55,17 +55,19 @@ namespace Evdania.Tests.P031
             }
         }
 
+        /// <summary>Eine Warnung (Station "ST1" der Regenreihe) ist kein Datenfehler: der Lauf endet mit 0. Die
+        /// Zeilen stehen je Berichtszeitschritt (5 min) ab einem Schritt nach dem Anfang.</summary>
         [Fact]
         public void Rechenlauf_endet_mit_0_und_schreibt_die_Ergebnisdatenbank()
         {
-            string modell = ExtranRechenlaufTests.Modelldatenbank(dir);
+            string modell = ExtranRechenlaufTests.Modelldatenbank(dir, 0, null, s => s.GetByName<RegenreiheDO>("Modellregen").Station = "ST1");
             int code = Starte(modell, out string ausgabe);
             Assert.True(code == 0, code + ": " + ausgabe);
             var system = new ExtranSystem();
             system.OpenReportDatabase(Path.Combine(dir, "ergebnis.idbr"));
             var h2 = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, KanteLaufend>(system.ReportDatabase)
                 .Where(k => k.Kante == "H2").OrderBy(k => k.Zeitpunkt).Select(k => Math.Round(k.Durchfluss.Value, 4));
-            Assert.Equal(new[] { 0.036, 0.036, 0.06, 0.084, 0.108 }, h2);
+            Assert.Equal(new[] { 0.036, 0.06, 0.084, 0.108 }, h2);
             system.CloseReportDatabase();
         }
 
@@ -74,7 +76,7 @@ namespace Evdania.Tests.P031
         [Fact]
         public void Als_hystem_exe_rechnet_es_den_Flaechenabfluss()
         {
-            string modell = ExtranRechenlaufTests.Modelldatenbank(dir);
+            string modell = ExtranRechenlaufTests.Modelldatenbank(dir, 0, null, s => s.GetByName<HystemParametersatzDO>("HY1").Bildschirmausgabe = true);
             string hystem = Path.Combine(Path.GetDirectoryName(Exe), "hystem.exe");
             File.Copy(Exe, hystem, true);
             File.Copy(Exe + ".config", hystem + ".config", true);
@@ -83,6 +85,7 @@ namespace Evdania.Tests.P031
                 int code = Starte(modell, out string ausgabe, hystem, "-hyspar:HY1");
                 Assert.True(code == 0, code + ": " + ausgabe);
                 Assert.Contains("HYSTEM", ausgabe);
+                Assert.True(ausgabe.Contains("Regenschreiber R1: Regensumme [mm]: 12"), ausgabe);
             }
             finally
             {
@@ -94,6 +97,8 @@ namespace Evdania.Tests.P031
             HystemBilanz bilanz = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, HystemBilanz>(system.ReportDatabase).Single();
             Assert.Equal(86.4, Math.Round(bilanz.Gesamtabfluss, 3));
             Assert.Equal(0.8, bilanz.Gesamtflaeche);
+            Assert.Equal(0.8, bilanz.UndurchlaessigeFlaeche);
+            Assert.Equal(86.4, Math.Round(bilanz.AbflussUndurchlaessigeFlaeche, 3));
             system.CloseReportDatabase();
         }
 
@@ -129,7 +134,7 @@ namespace Evdania.Tests.P031
                     ereignis.Dauer = TimeSpan.FromMinutes(minuten);
                 }
             });
-            var erwartet = new[] { new[] { 0.036, 0.036, 0.06, 0.084, 0.108 }, new[] { 0.072, 0.072, 0.024 } };
+            var erwartet = new[] { new[] { 0.036, 0.06, 0.084, 0.108 }, new[] { 0.072, 0.024 } };
             for (int nr = 1; nr <= 2; nr++)
             {
                 int code = Starte(modell, out string ausgabe, null, "-lzpar:LZ1 -lzevent:" + nr);
@@ -161,6 +166,7 @@ namespace Evdania.Tests.P031
             int code = Starte(ExtranRechenlaufTests.Modelldatenbank(gross, 80), out string ausgabe);
             Assert.True(code == 10, code + ": " + ausgabe);
             Assert.Contains("Abbruch: Lizenzfehler beim Import!", ausgabe);
+            Assert.Contains("In der Demoversion sind höchstens 80 Elemente erlaubt (vorhanden: 82).", ausgabe);
 
             string fehlt = Path.Combine(dir, "fehlt.idbm");
             code = Starte(fehlt, out ausgabe);

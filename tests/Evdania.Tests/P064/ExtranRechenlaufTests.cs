@@ -111,11 +111,14 @@ namespace Evdania.Tests.P064
             programm.IoManager.Import.Modelldatenbank(modell, false);
             programm.Extran.RechenlaufMitIdbf("P1");
 
-            // 1 mm auf 1 ha sind 10 m³: 1,5 mm in 5 min auf 0,8 ha mit 0,9 sind 0,036 m³/s.
-            double[] erwartet = { 0.036, 0.036, 0.06, 0.084, 0.108 };
+            // 1 mm auf 1 ha sind 10 m³: 1,5 mm in 5 min auf 0,8 ha mit 0,9 sind 0,036 m³/s; eine Zeile je 5 min.
+            double[] erwartet = { 0.036, 0.06, 0.084, 0.108 };
             List<KanteLaufend> h1 = Zeitreihe(programm, "H1");
             Assert.Equal(erwartet, h1.Select(k => Math.Round(k.Durchfluss.Value, 4)));
-            Assert.Equal(Anfang.AddMinutes(20), h1.Last().Zeitpunkt);
+            Assert.Equal(new[] { 5, 10, 15, 20 }, h1.Select(k => (int)(k.Zeitpunkt - Anfang).TotalMinutes));
+            // H1 führt 20 min lang Wasser: die Ganglinien-Dauer in Minuten, wie die Ergebnis-Exporte sie ausweisen.
+            KanteMax max = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, KanteMax>(programm.ExtranSystem.ReportDatabase).Single(k => k.Kante == "H1");
+            Assert.Equal(20.0, max.GanglinieDauer);
             Assert.Equal(erwartet, Zeitreihe(programm, "H2").Select(k => Math.Round(k.Durchfluss.Value, 4)));
             programm.Close();
             Assert.True(File.Exists(Path.Combine(dir, "ergebnis.idbr")));
@@ -132,7 +135,7 @@ namespace Evdania.Tests.P064
             var programm = new ProgramManager { CreateReportDb = true, SuppressCSVOutput = true };
             programm.IoManager.Import.Modelldatenbank(modell, false);
             programm.Extran.RechenlaufMitIdbf("P1");
-            Assert.Equal(5, Zeitreihe(programm, "H1").Count);
+            Assert.Equal(4, Zeitreihe(programm, "H1").Count);
             Assert.Empty(Zeitreihe(programm, "H2"));
             programm.Close();
 

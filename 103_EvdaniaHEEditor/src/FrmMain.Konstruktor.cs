@@ -24,6 +24,8 @@ namespace Evdania.HE_Editor
             InitializeComponent();
 
             editorEinstellungen = EditorManager.Manager.Einstellungen;
+            // The open dialogs are listed on the window page (listViewFenster); dialogs show themselves.
+            EditorManager.Manager.fensterListe = new Fensterliste(listViewFenster, EditorManager.Manager.Icon, null);
             _cbWrapperDarstellungsProfile = new ComboBoxWrapper<DarstellungsprofilComboboxItem>(cbDarstellungsprofile);
 
             lblDarstellungsprofil = new ToolStripLabel();

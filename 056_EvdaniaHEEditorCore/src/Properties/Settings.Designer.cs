@@ -1,7 +1,8 @@
 // Missing from the first commit: the part's settings (Properties.Settings), written from what its code reads:
 // the version last used (the editor takes the shipped window layout after an update), the update address,
 // and the default colours and sizes of the net view that 090's FesteProduktabhaengeEinstellung reads by name
-// (the values of the viewer's settings, 085).
+// (the values of the viewer's settings, 085; application-scoped: a save leaves them out, Mono writes an unread
+// user value empty).
 namespace Evdania.HE_Editor.Core.Properties
 {
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
@@ -22,7 +23,7 @@ namespace Evdania.HE_Editor.Core.Properties
         [global::System.Configuration.DefaultSettingValueAttribute("")]
         public string UpdateURL => (string)this["UpdateURL"];
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Aquamarine")]
         public System.Drawing.Color DefaultKnotenFarbeRest
         {
@@ -30,7 +31,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKnotenFarbeRest"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("DarkOrange")]
         public System.Drawing.Color DefaultKnotenFarbeAuslass
         {
@@ -38,7 +39,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKnotenFarbeAuslass"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Magenta")]
         public System.Drawing.Color DefaultKnotenFarbeSpeicherschacht
         {
@@ -46,7 +47,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKnotenFarbeSpeicherschacht"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Lime")]
         public System.Drawing.Color DefaultKnotenFarbeVersickerungselement
         {
@@ -54,7 +55,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKnotenFarbeVersickerungselement"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("3")]
         public float DefaultKnotenSize
         {
@@ -62,7 +63,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKnotenSize"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("20")]
         public float DefaultKnotenSizeEingefaerbt
         {
@@ -70,7 +71,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKnotenSizeEingefaerbt"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Red")]
         public System.Drawing.Color DefaultKanteFarbeRest
         {
@@ -78,7 +79,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKanteFarbeRest"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("DimGray")]
         public System.Drawing.Color DefaultKanteFarbe0
         {
@@ -86,7 +87,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKanteFarbe0"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Blue")]
         public System.Drawing.Color DefaultKanteFarbeRW
         {
@@ -94,7 +95,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKanteFarbeRW"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Magenta")]
         public System.Drawing.Color DefaultKanteFarbeMW
         {
@@ -102,7 +103,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKanteFarbeMW"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Brown")]
         public System.Drawing.Color DefaultKanteFarbeSW
         {
@@ -110,7 +111,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKanteFarbeSW"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("False")]
         public bool DefaultKanteNachKanalartEinfaerben
         {
@@ -118,7 +119,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKanteNachKanalartEinfaerben"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("0.5")]
         public float DefaultKanteWidth
         {
@@ -126,7 +127,7 @@ namespace Evdania.HE_Editor.Core.Properties
             set => this["DefaultKanteWidth"] = value;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("6")]
         public float DefaultKanteWidthEingefaerbt
         {

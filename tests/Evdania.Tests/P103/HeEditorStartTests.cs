@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Simulation;
 using Xunit;
@@ -89,7 +90,14 @@ namespace Evdania.Tests.P103
                     Assert.Contains("Die Lizenz konnte nicht geladen werden", text);
                     Assert.Contains("C1SuperTooltip License Not Found", text);
                     Assert.Contains("at Evdania.HE_Editor.FrmMain..ctor", text);
-                    Assert.True(File.Exists(Path.Combine(dir, "he-editor.log")));
+                    // The default editor settings shipped beside the program are copied to the user's folder and read.
+                    Assert.Single(Directory.GetFiles(dir, "EditorEinstellungen.config.xml", SearchOption.AllDirectories));
+                    string log = Path.Combine(dir, "he-editor.log");
+                    Assert.False(File.Exists(log) && File.ReadAllText(log).Contains("FileNotFoundException"));
+                    // The settings saved at the start leave the net view's defaults out (Mono would write them empty).
+                    string benutzer = File.ReadAllText(Directory.GetFiles(dir, "user.config", SearchOption.AllDirectories).Single());
+                    Assert.Contains("LastUsedVersion", benutzer);
+                    Assert.DoesNotContain("DefaultKanteFarbeRest", benutzer);
                 }
                 finally
                 {

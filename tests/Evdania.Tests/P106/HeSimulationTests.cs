@@ -68,7 +68,7 @@ namespace Evdania.Tests.P106
             system.OpenReportDatabase(Path.Combine(dir, "ergebnis.idbr"));
             var h2 = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, KanteLaufend>(system.ReportDatabase)
                 .Where(k => k.Kante == "H2").OrderBy(k => k.Zeitpunkt).Select(k => Math.Round(k.Durchfluss.Value, 4));
-            Assert.Equal(new[] { 0.036, 0.036, 0.06, 0.084, 0.108 }, h2);
+            Assert.Equal(new[] { 0.036, 0.06, 0.084, 0.108 }, h2);
             system.CloseReportDatabase();
         }
 

@@ -109,7 +109,8 @@ namespace Evdania.Extran.Data.DataObjects
 
         /// <summary>
         /// The snow table over the set's impervious and pervious lists, as HystemParametersatzDO
-        /// builds it; a list that does not hold the table's 10 values takes the first row's list.
+        /// builds it; a list that does not hold the table's 10 values takes the first row's list (the plowable
+        /// list the default curve, the info list the rows' depth ratios). Table_ab holds the set's own rows.
         /// </summary>
         public SnowAreaTable InitSnwoLists()
         {
@@ -121,6 +122,18 @@ namespace Evdania.Extran.Data.DataObjects
             if (this.PerviousList.Count != 10)
             {
                 this.PerviousList = snowareatable.Table[0].PerviousList;
+            }
+            if (this.PlowableList.Count != 10)
+            {
+                this.PlowableList = new SnowAreaTable(null, null).Table[0].ImperviousList;
+            }
+            if (this.InfoList.Count != 10)
+            {
+                this.InfoList = snowareatable.Table.Select(row => row.DepthRatio.ToString("0.0")).ToList();
+            }
+            for (int i = 0; i < 10; i++)
+            {
+                snowareatable.Table_ab.Add(new AbflussSnowRow(this, i));
             }
             return (snowareatable);
         }
@@ -315,6 +328,7 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     NotifyPropertyChangedStarted("AbflussbeiwertEnde");
                     NotifyPropertyChanged("AbflussbeiwertEnde");
+                    NotifyPropertyChanged("Dauerverlust");
                     NotifyPropertyChangedFinished("AbflussbeiwertEnde");
                 }
             }
@@ -794,6 +808,56 @@ namespace Evdania.Extran.Data.DataObjects
                 }
             }
         }
+
+        // The shares and coefficients in percent, as the object dialog (080) shows them; they read and
+        // write the fractions above.
+        public double AbflussbeiwertAnfangProzent
+        {
+            get => AbflussbeiwertAnfang * 100.0;
+            set => AbflussbeiwertAnfang = value / 100.0;
+        }
+
+        public double AbflussbeiwertEndeProzent
+        {
+            get => AbflussbeiwertEnde * 100.0;
+            set => AbflussbeiwertEnde = value / 100.0;
+        }
+
+        public double MuldenauffuellgradStartProzent
+        {
+            get => MuldenauffuellgradStart * 100.0;
+            set => MuldenauffuellgradStart = value / 100.0;
+        }
+
+        public int WatershedFractionProzent
+        {
+            get => (int)Math.Round(WatershedFraction * 100.0);
+            set => WatershedFraction = value / 100.0;
+        }
+
+        public int PlowableFractionProzent
+        {
+            get => (int)Math.Round(PlowableFraction * 100.0);
+            set => PlowableFraction = value / 100.0;
+        }
+
+        public int ImperviousFractionProzent
+        {
+            get => (int)Math.Round(ImperviousFraction * 100.0);
+            set => ImperviousFraction = value / 100.0;
+        }
+
+        public int MeltFractionProzent
+        {
+            get => (int)Math.Round(MeltFraction * 100.0);
+            set => MeltFraction = value / 100.0;
+        }
+
+        /// <summary>
+        /// The lasting loss in percent: the share of the rain that does not run off once the area's losses are
+        /// filled (100 % less the final runoff coefficient).
+        /// </summary>
+        public double Dauerverlust => 100.0 - AbflussbeiwertEndeProzent;
 
         [DBModel(30)]
         [ResultOutput(30)]

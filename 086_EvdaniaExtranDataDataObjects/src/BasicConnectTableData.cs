@@ -43,6 +43,42 @@ public class SnowAreaRow
     #endregion Public Properties
 }
 
+/// <summary>
+/// One row of a runoff parameter set's snow table: slot index of the set's info, plowable, impervious and
+/// pervious lists, which must hold more than index entries.
+/// </summary>
+public class AbflussSnowRow
+{
+    private readonly int index;
+    private readonly AbflussParameterDO parameter;
+
+    public AbflussSnowRow(AbflussParameterDO parameter, int index)
+    {
+        this.parameter = parameter;
+        this.index = index;
+    }
+
+    public string Info => parameter.InfoList[index];
+
+    public double Plowable
+    {
+        get => parameter.PlowableList[index];
+        set => parameter.PlowableList[index] = value;
+    }
+
+    public double Impervious_abfluss
+    {
+        get => parameter.ImperviousList[index];
+        set => parameter.ImperviousList[index] = value;
+    }
+
+    public double Pervious_abfluss
+    {
+        get => parameter.PerviousList[index];
+        set => parameter.PerviousList[index] = value;
+    }
+}
+
 public class SnowAreaTable : List<SnowAreaRow>
 {
     #region Public Constructors
@@ -80,6 +116,11 @@ public class SnowAreaTable : List<SnowAreaRow>
     #region Public Properties
 
     public List<SnowAreaRow> Table { get; set; }
+
+    /// <summary>
+    /// The rows of a runoff parameter set's snow table (AbflussParameterDO.InitSnwoLists); empty for other tables.
+    /// </summary>
+    public List<AbflussSnowRow> Table_ab { get; set; } = new List<AbflussSnowRow>();
 
     #endregion Public Properties
 

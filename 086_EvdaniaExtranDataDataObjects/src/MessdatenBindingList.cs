@@ -25,6 +25,11 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public event EventHandler FilterChanged;
 
+        /// <summary>
+        /// Ein Wert der Liste wurde geändert (Tabelle der Messdaten).
+        /// </summary>
+        public event EventHandler ItemChanged;
+
         public MessdatenBindingList(ZeitreiheDO daten)
         {
             m_Daten = daten;
@@ -101,11 +106,35 @@ namespace Evdania.Extran.Data.DataObjects
         {
             bool raise = RaiseListChangedEvents;
             RaiseListChangedEvents = false;
-            ClearItems();
+            base.ClearItems();
             foreach (var paar in Reihe.Where(p => ImFilter(p.Key)))
                 base.InsertItem(Count, paar);
             RaiseListChangedEvents = raise;
             ResetBindings();
+        }
+
+        /// <summary>
+        /// Liest die Werte neu aus der Datenreihe des Datenobjekts (nach einer Änderung der Reihe).
+        /// </summary>
+        public void UpdateDatenreihe()
+        {
+            Fuellen();
+        }
+
+        /// <summary>
+        /// Leert die Liste und die Datenreihe.
+        /// </summary>
+        protected override void ClearItems()
+        {
+            Reihe.Clear();
+            base.ClearItems();
+        }
+
+        protected override void OnListChanged(ListChangedEventArgs e)
+        {
+            base.OnListChanged(e);
+            if (e.ListChangedType == ListChangedType.ItemChanged)
+                ItemChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -151,6 +180,55 @@ namespace Evdania.Extran.Data.DataObjects
                 Reihe.Remove(paar);
             Fuellen();
             RangeChanged?.Invoke(this, EventArgs.Empty);
+        }
+    
+        /// <summary>
+        /// Entfernt die angegebenen Werte aus der Datenreihe.
+        /// </summary>
+        public void RemoveValues(ICollection<EvdaniaKeyValuePair<DateTime, double?>> paare)
+        {
+            Reihe.RemoveAll(paare.Contains);
+            Fuellen();
+            RangeChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Beginnt das Einlesen mehrerer Werte (AddNew): die Liste meldet bis EndImport keine Änderungen.
+        /// </summary>
+        public void BeginImport()
+        {
+            RaiseListChangedEvents = false;
+        }
+
+        public void EndImport()
+        {
+            RaiseListChangedEvents = true;
+            Fuellen();
+            RangeChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Ob ein Wert zu diesem Zeitpunkt angefügt werden kann: die Reihe hat noch keinen Wert zu diesem Zeitpunkt.
+        /// </summary>
+        public bool Test(DateTime zeit)
+        {
+            return !Reihe.Any(p => p.Key == zeit);
+        }
+
+        public string TestFaildMessage(DateTime zeit)
+        {
+            return string.Format("Zum Zeitpunkt {0} gibt es schon einen Wert.", zeit);
+        }
+
+        /// <summary>
+        /// Hängt einen Wert an die Datenreihe an.
+        /// </summary>
+        public void AddNew(DateTime zeit, double? wert)
+        {
+            var paar = new EvdaniaKeyValuePair<DateTime, double?>(zeit, wert);
+            Reihe.Add(paar);
+            if (ImFilter(zeit))
+                base.InsertItem(Count, paar);
         }
     }
 }

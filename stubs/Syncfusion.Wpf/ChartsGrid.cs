@@ -38,6 +38,9 @@ namespace Syncfusion.UI.Xaml.Grid
 {
     public class SfDataGrid : DataGrid
     {
+        /// <summary>The grid's view of its rows: the records are the rows it shows.</summary>
+        public GridView View => new GridView { Records = Items.Cast<object>().ToList() };
+
         /// <summary>Scrolls the row of the index (counted with the heading row) into view.</summary>
         public void ScrollInView(ScrollAxis.RowColumnIndex index)
         {
@@ -87,6 +90,11 @@ namespace Syncfusion.Data.Extensions
 
 namespace Syncfusion.UI.Xaml.Grid
 {
+    public class GridView
+    {
+        public System.Collections.Generic.List<object> Records { get; set; }
+    }
+
     /// <summary>What a grid's record context menu receives: the record it opened on.</summary>
     public class GridRecordContextMenuInfo
     {

@@ -8,7 +8,7 @@ using evdania.Gui.Wpf.Properties;
 
 
 /// <summary>
-/// Extension methods that move a ZeitreiheBindingList to and from the clipboard as tab-separated
+/// Extension methods that move a MessdatenBindingList to and from the clipboard as tab-separated
 /// text, one time step per line.
 /// </summary>
 internal static class ZeitreiheBindingListExt
@@ -17,7 +17,7 @@ internal static class ZeitreiheBindingListExt
     /// Replaces the whole list with the clipboard rows; returns one message line per rejected or
     /// suspicious row, or an empty string when every row was accepted.
     /// </summary>
-    public static String InsertFromClipboard(this ZeitreiheBindingList list, Boolean negativZulaessig)
+    public static String InsertFromClipboard(this MessdatenBindingList list, Boolean negativZulaessig)
     {
         StringBuilder sbInfo = new StringBuilder();
         using (var reader = new StringReader(System.Windows.Clipboard.GetText()))
@@ -90,7 +90,7 @@ internal static class ZeitreiheBindingListExt
     /// Writes a caption row only when at least one caption is non-empty; missing values become an
     /// empty second column so the output can be pasted back.
     /// </summary>
-    public static void SaveToClipboard(this ZeitreiheBindingList list, string caption1, string caption2)
+    public static void SaveToClipboard(this MessdatenBindingList list, string caption1, string caption2)
     {
         StringBuilder sb = new StringBuilder();
         if (!String.IsNullOrEmpty(caption1) || !String.IsNullOrEmpty(caption2))

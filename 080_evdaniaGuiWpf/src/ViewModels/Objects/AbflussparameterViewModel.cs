@@ -77,7 +77,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 
         public bool IsUnbefestigt 
         {
-            get { return EvdaniaObjekt.Typ == ETypFlaechenArt.unbefestigt; }
+            get { return EvdaniaObjekt.Typ == ETypFlaechenArt.Unbefestigt; }
         }
 
         /// <summary>

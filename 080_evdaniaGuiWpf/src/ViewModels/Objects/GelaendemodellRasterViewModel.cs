@@ -35,10 +35,10 @@ namespace evdania.Gui.Wpf.ViewModels.Objects {
 
         [RelayCommand]
         void PickPath() {
-            var FolderDialog = new OpenFolderDialog();
-            if(FolderDialog.ShowDialog() == true) {
-                string Pfad = FolderDialog.FolderName;
-                var RelPfad = System.IO.Path.GetRelativePath(_system.ModelDatabase.DatabaseDirectory, Pfad);
+            var FolderDialog = new System.Windows.Forms.FolderBrowserDialog();
+            if(FolderDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
+                string Pfad = FolderDialog.SelectedPath;
+                var RelPfad = _system.RelativePathToModelDB(Pfad);
                 Path = RelPfad;
             }
         }

@@ -1,4 +1,3 @@
-using Evdania.Gui.Forms.Controls;
 using NetTopologySuite.Geometries;
 using Syncfusion.Windows.Controls.Input;
 using Syncfusion.Windows.PropertyGrid;
@@ -9,9 +8,7 @@ using Evdania.Business.Framework;
 using Evdania.Gui.Controls;
 using Gips.Interface;
 using System.Windows;
-using evdania.Gui.Wpf.ViewModels.GipsLayer;
 using evdania.Gui.Wpf.ViewModels;
-using Evdania.Extran.Data.DataObjectsEnums;
 using System.Collections.Generic;
 using System.Linq;
 using CommunityToolkit.Mvvm.Input;
@@ -144,7 +141,7 @@ internal partial class GipsEinzugsflaecheViewModel : ObjectsViewModelBase<GipsEi
 		}
 		GipsLayerDO gipsLayerDO = new GipsLayerDO
 		{
-			Objekttyp = Gips7Classes.gcPolyline
+			Objekttyp = Gips7Classes.gipsObjekttypEinzugsgebiet
 		};
 		// The layer is added before its dialog opens and is deleted again if the dialog is
 		// cancelled or closes with no name.
@@ -156,7 +153,7 @@ internal partial class GipsEinzugsflaecheViewModel : ObjectsViewModelBase<GipsEi
 			// offered.
 			GipsLayerDO item = new GipsLayerDO
 			{
-				Objekttyp = Gips7Classes.gcPolyline,
+				Objekttyp = Gips7Classes.gipsObjekttypEinzugsgebiet,
 				Name = gipsLayerDO.Name + "_CONN",
 				ColorIndex = gipsLayerDO.ColorIndex
 			};
@@ -186,6 +183,6 @@ internal partial class GipsEinzugsflaecheViewModel : ObjectsViewModelBase<GipsEi
 
 	public bool HasRwb => !HasNoRwb;
 
-	public List<string> LayerNames => (from ent in EvdaniaObjekt.EvdaniaSystem.GetList<GipsLayerDO>((GipsLayerDO layer) => layer.Objekttyp == Gips7Classes.gcPolyline && !layer.Name.EndsWith("CONN"))
+	public List<string> LayerNames => (from ent in EvdaniaObjekt.EvdaniaSystem.GetList<GipsLayerDO>((GipsLayerDO layer) => layer.Objekttyp == Gips7Classes.gipsObjekttypEinzugsgebiet && !layer.Name.EndsWith("CONN"))
 		select ent.Name).ToList();
 }

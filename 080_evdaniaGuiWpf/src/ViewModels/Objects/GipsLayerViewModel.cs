@@ -3,6 +3,7 @@ using CommunityToolkit.Mvvm.Input;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Controls;
+using Gips.Interface;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

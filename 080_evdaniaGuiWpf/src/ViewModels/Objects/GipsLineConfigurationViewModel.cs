@@ -7,15 +7,8 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using Gips.Interface;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gui.Controls;
-using Evdania.Gui.Controls._Framework.ViewModels.EditorManagement;
-using Evdania.Gui.Controls._Framework.ViewModels.Framework;
-using Evdania.Gui.MegaGrids;
-using Evdania.Gui.MegaGrids.Framework;
-using Evdania.Gui.MegaGrids.GridBase;
 using Evdania.Gui.SourceGenerator.Annotations;
-using Evdania.Spools.Data.DataObjects;
 
 namespace evdania.Gui.Wpf.ViewModels.Objects
 {
@@ -70,17 +63,17 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         {
             switch (EvdaniaObjekt.Profil)
             {
-                case EShowProfile.NICHTANZEIGEN:
+                case EShowProfile.keineDarstellung:
                     IsEnabledFaktorProfilBreite = IsEnabledFixeProfilBreite = false;
                     break;
-                case EShowProfile.FESTEBREITE:
+                case EShowProfile.fixeBreite:
                     IsEnabledFaktorProfilBreite = IsEnabledFixeProfilBreite = true;
                     break;
-                case EShowProfile.TEILNETZBREITE_AUSGEWERTET:
+                case EShowProfile.Profilhoehe:
                     IsEnabledFixeProfilBreite = false;
                     IsEnabledFaktorProfilBreite = true;
                     break;
-                case EShowProfile.HAUPTNETZBREITE_AUSGEWERTET:
+                case EShowProfile.Profilbreite:
                     IsEnabledFixeProfilBreite = false;
                     IsEnabledFaktorProfilBreite = true;
                     break;
@@ -181,7 +174,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
                 Beschriftung1Label = new(EvdaniaObjekt.EvdaniaSystem, labelDo, EditorManager);
             }
 
-            if (EvdaniaObjekt.Objekttyp == Gips7Classes.LINE_DATA)
+            if (EvdaniaObjekt.Objekttyp == Gips7Classes.RohrDO)
             {
                 labelDo = list.FirstOrDefault(ent => ent.Nr == 2);
                 if (labelDo is not null)
@@ -209,7 +202,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         {
             VisibilityBeschriftungName = NameLabel is not null ? Visibility.Visible : Visibility.Hidden;
             VisibilityBeschriftung1 = Beschriftung1Label is not null ? Visibility.Visible : Visibility.Hidden;
-            VisibilityHaltung = EvdaniaObjekt.Objekttyp == Gips7Classes.LINE_DATA ? Visibility.Visible : Visibility.Hidden;
+            VisibilityHaltung = EvdaniaObjekt.Objekttyp == Gips7Classes.RohrDO ? Visibility.Visible : Visibility.Hidden;
         }
 
         /// <summary>

@@ -54,7 +54,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         {
             // Type holds a single value, so at most one of the diameter and block sections is
             // visible. Every other type collapses both.
-            VisibilityFaktorDurchmesser = EvdaniaObjekt.Type == Gips.Interface.EGipsPointConfigurationType.KreisDurchmesser ? Visibility.Visible : Visibility.Collapsed;
+            VisibilityFaktorDurchmesser = EvdaniaObjekt.Type == Gips.Interface.EGipsPointConfigurationType.Circle ? Visibility.Visible : Visibility.Collapsed;
             VisibilityBlock = EvdaniaObjekt.Type == Gips.Interface.EGipsPointConfigurationType.Block ? Visibility.Visible : Visibility.Collapsed;
         }
 

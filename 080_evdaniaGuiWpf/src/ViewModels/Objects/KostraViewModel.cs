@@ -22,15 +22,15 @@ class KostraViewModel : ObjectsViewModelBase<KostraDO>
   /// </summary>
   public override String HelpId => EvdaniaHelpTopicId_HystemExtran.KOSTRA_DWDDefinieren;
 
-  public bool JahresabschnittVisible => EvdaniaObjekt.Typ <= EKostraTyp.KOSR24std2010;
+  public bool JahresabschnittVisible => EvdaniaObjekt.Typ <= EKostraTyp.KOS2010;
 
-  public Visibility TableVisible => EvdaniaObjekt.Typ == EKostraTyp.KostraTable ? Visibility.Hidden : Visibility.Visible;
+  public Visibility TableVisible => EvdaniaObjekt.Typ == EKostraTyp.Kostra2020 ? Visibility.Hidden : Visibility.Visible;
 
-  public Visibility D12stdVisible => EvdaniaObjekt.Typ <= EKostraTyp.KOSR12std2010 ? Visibility.Visible : Visibility.Collapsed;
+  public Visibility D12stdVisible => EvdaniaObjekt.Typ <= EKostraTyp.KOS2010R ? Visibility.Visible : Visibility.Collapsed;
 
-  public Visibility D24stdVisible => EvdaniaObjekt.Typ == EKostraTyp.KOSR12std2010 ? Visibility.Collapsed : Visibility.Visible;
+  public Visibility D24stdVisible => EvdaniaObjekt.Typ == EKostraTyp.KOS2010R ? Visibility.Collapsed : Visibility.Visible;
 
-  public Visibility D48stdVisible => EvdaniaObjekt.Typ == EKostraTyp.KOSR48std2020 ? Visibility.Visible : Visibility.Collapsed;
+  public Visibility D48stdVisible => EvdaniaObjekt.Typ == EKostraTyp.KostraTS ? Visibility.Visible : Visibility.Collapsed;
 
   /// <summary>
   /// Initializes a new instance of the <see cref="KostraViewModel"/> class.

@@ -8,6 +8,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
     using System.Windows.Media;
     using CommunityToolkit.Mvvm.ComponentModel;
     using CommunityToolkit.Mvvm.Input;
+    using evdania.Gui.Wpf.Controls.Chart;
     using evdania.Gui.Wpf.Helpers;
     using Evdania.Basestructures;
     using Evdania.Business.Framework;

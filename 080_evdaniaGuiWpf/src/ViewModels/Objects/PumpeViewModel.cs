@@ -92,9 +92,9 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         
         public override string HelpId => EvdaniaHelpTopicId_HystemExtran.PumpenDefinieren;
 
-        public Visibility VisibilityStufenTab => EvdaniaObjekt.Typ == EPumpentyp.RegelpumpeLeistung ? Visibility.Hidden : Visibility.Visible;
+        public Visibility VisibilityStufenTab => EvdaniaObjekt.Typ == EPumpentyp.Ideal ? Visibility.Hidden : Visibility.Visible;
 
-        public bool IsSpalte3Hidden => EvdaniaObjekt.Typ is EPumpentyp.RegelpumpeVariableEinschaltpunkte or EPumpentyp.RegelpumpeWasserstandsdifferenz;
+        public bool IsSpalte3Hidden => EvdaniaObjekt.Typ is EPumpentyp.OnLineWasserstandKontinuierlich or EPumpentyp.OnLineWasserstandsdifferenz;
 
         public double? DeckelhoeheSteuerschacht => EvdaniaObjekt.SteuerschachtRef?.ObereHoehe0;
 
@@ -103,12 +103,12 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         /// <summary>
         /// Gets a value indicating whether the Anfangsstatus is enabled
         /// </summary>
-        public bool IsAnfangsstatusEnabled => EvdaniaObjekt.Typ != EPumpentyp.RegelpumpeLeistung;
+        public bool IsAnfangsstatusEnabled => EvdaniaObjekt.Typ != EPumpentyp.Ideal;
 
         /// <summary>
         /// Gets a value indicating whether the Steuerschacht is enabled
         /// </summary>
-        public bool IsSteuerschachtEnabled => EvdaniaObjekt.Typ != EPumpentyp.RegelpumpeLeistung && EvdaniaObjekt.Typ != EPumpentyp.RegelpumpeVolumen;
+        public bool IsSteuerschachtEnabled => EvdaniaObjekt.Typ != EPumpentyp.Ideal && EvdaniaObjekt.Typ != EPumpentyp.OffLine;
 
         /// <summary>
         /// Gets the header of the 2nd column
@@ -129,13 +129,13 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         {
             switch (EvdaniaObjekt.Typ)
             {
-                case EPumpentyp.RegelpumpeVolumen:
+                case EPumpentyp.OffLine:
                     return Resources.SchaltpunktSteigendCmb;
-                case EPumpentyp.RegelpumpeFesteEinschaltpunkte:
+                case EPumpentyp.OnLineWasserstand:
                     return Resources.SchaltpunktSteigend + $" [{_system.Hoehenbezugssystem}]";
-                case EPumpentyp.RegelpumpeVariableEinschaltpunkte:
+                case EPumpentyp.OnLineWasserstandKontinuierlich:
                     return Resources.Wasserstand + $" [{_system.Hoehenbezugssystem}]";
-                case EPumpentyp.RegelpumpeWasserstandsdifferenz:
+                case EPumpentyp.OnLineWasserstandsdifferenz:
                     return Resources.WasserstandsDifferenzMeter;
                 default:
                     return Resources.Wasserstand;
@@ -146,9 +146,9 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         {
             switch (EvdaniaObjekt.Typ)
             {
-                case EPumpentyp.RegelpumpeVolumen:
+                case EPumpentyp.OffLine:
                     return Resources.SchaltpunktFallendCmb;
-                case EPumpentyp.RegelpumpeFesteEinschaltpunkte:
+                case EPumpentyp.OnLineWasserstand:
                     return Resources.SchaltpunktFallend + $" [{_system.Hoehenbezugssystem}]";
                 default:
                     return Resources.Wasserstand;
@@ -159,12 +159,12 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         {
             switch (EvdaniaObjekt.Typ)
             {
-                case EPumpentyp.RegelpumpeVolumen:
+                case EPumpentyp.OffLine:
                     return Resources.VolumenCbm;
-                case EPumpentyp.RegelpumpeFesteEinschaltpunkte:
-                case EPumpentyp.RegelpumpeVariableEinschaltpunkte:
+                case EPumpentyp.OnLineWasserstand:
+                case EPumpentyp.OnLineWasserstandKontinuierlich:
                     return Resources.Wasserstand + $" [{_system.Hoehenbezugssystem}]";
-                case EPumpentyp.RegelpumpeWasserstandsdifferenz:
+                case EPumpentyp.OnLineWasserstandsdifferenz:
                     return Resources.WasserstandsDifferenzMeter;
                 default:
                     return Resources.Wasserstand;
@@ -229,7 +229,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
             {
                 OnPropertyChanged(nameof(SohlhoeheSteuerschacht));
             }
-            else if (e.PropertyName == nameof(KnotenDO.Gelaendehoehe) || e.PropertyName == nameof(KnotenDO.Deckelhoehe))
+            else if (e.PropertyName == nameof(KnotenDO.Gelaendehoehe) || e.PropertyName == nameof(SchachtDO.Deckelhoehe))
             {
                 OnPropertyChanged(nameof(DeckelhoeheSteuerschacht));
             }
@@ -244,7 +244,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
             }
         }
         
-        private bool HasTable => EvdaniaObjekt.Typ != EPumpentyp.RegelpumpeLeistung;
+        private bool HasTable => EvdaniaObjekt.Typ != EPumpentyp.Ideal;
 
         private void UpdateTabelleView()
         {
@@ -427,13 +427,13 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
             catch (Exception ex)
             {
                 System.Windows.MessageBox.Show(Properties.Resources.FehlerBeimSetzenAusZwischenablage);
-                Logger.Log.Message(Properties.Resources.FehlerBeimSetzenAusZwischenablage + " " + ex.Message);
+                Evdania.IO.Logger.Log.Message(Properties.Resources.FehlerBeimSetzenAusZwischenablage + " " + ex.Message);
             }
         }
 
         private int GetNumberOfColumns(EPumpentyp typ)
         {
-            if (typ == EPumpentyp.RegelpumpeFesteEinschaltpunkte || typ == EPumpentyp.RegelpumpeVolumen)
+            if (typ == EPumpentyp.OnLineWasserstand || typ == EPumpentyp.OffLine)
             {
                 return 3;
             }

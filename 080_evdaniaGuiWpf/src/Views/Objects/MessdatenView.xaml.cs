@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Syncfusion.UI.Xaml.Charts;
 using Syncfusion.UI.Xaml.Grid;
-using DataPoint = evdania.Gui.Wpf.Controls.Chart.DataPoint;
 
 namespace evdania.Gui.Wpf.Views.Objects;
 

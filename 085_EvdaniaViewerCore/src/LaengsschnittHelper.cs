@@ -2,6 +2,7 @@ using Evdania.Extran.Database;
 using Evdania.Gui.Controls;
 using Evdania.Viewer.ManagerInterface;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Evdania.Viewer.Core.Properties;
 
@@ -127,6 +128,24 @@ public class LaengsschnittHelper : ILaengsschnitthelper
 
         // Only the presence of an exception matters. The loaded setting itself is discarded.
         return exception is null ? "" : Resources.LS_RelDateipfadInvalid;
+    }
+
+    /// <summary>
+    /// Die Längsschnitte einer Projekteinstellungsdatei (.prjcfg), aller Produkte darin. Ein Längsschnitt, dessen Pfad
+    /// nicht einen Knoten mehr als Kanten hat, wird ausgelassen und setzt <paramref name="hadInvalidData"/>; eine Datei,
+    /// die sich nicht lesen lässt, wirft ihren Fehler.
+    /// </summary>
+    public List<TypLaengsschnitt> LoadLaengsschnittDefinitions(string fileName, out bool hadInvalidData)
+    {
+        if (!Projekteinstellung.LoadFromFile(fileName, out var projekteinstellung, out var exception))
+        {
+            throw exception;
+        }
+
+        var alle = projekteinstellung.ProduktbezogeneEinstellungen.SelectMany(p => p.LaengsschnittFenster).ToList();
+        var gueltige = alle.Where(ls => ls.Knotenliste.Count > 0 && ls.Knotenliste.Count == ls.Kantenliste.Count + 1).ToList();
+        hadInvalidData = gueltige.Count < alle.Count;
+        return gueltige;
     }
 
     public void GroupLaengsschnitt(string bezeichnung, string kommentar, TypLaengsschnitt laengsschnittDefinition)

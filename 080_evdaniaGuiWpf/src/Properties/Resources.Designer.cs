@@ -436,5 +436,33 @@ namespace evdania.Gui.Wpf.Properties
         public static string GesamtlängeDerHaltungenInDenEinzugsgebietenIsNull => ResourceManager.GetString("GesamtlängeDerHaltungenInDenEinzugsgebietenIsNull", Culture);
 
         public static string Elementdialog => ResourceManager.GetString("Elementdialog", Culture);
+
+        public static string Laengsschnitt => ResourceManager.GetString("Laengsschnitt", Culture);
+
+        public static string ImportLaengsschnitt => ResourceManager.GetString("ImportLaengsschnitt", Culture);
+
+        public static string LaengsschnittFile => ResourceManager.GetString("LaengsschnittFile", Culture);
+
+        public static string InvalidPathDataInPRJCFGFile => ResourceManager.GetString("InvalidPathDataInPRJCFGFile", Culture);
+
+        public static string MigrationFailed => ResourceManager.GetString("MigrationFailed", Culture);
+
+        public static string LaengsschnittNameLeer => ResourceManager.GetString("LaengsschnittNameLeer", Culture);
+
+        public static string LaengsschnittNameInvalid => ResourceManager.GetString("LaengsschnittNameInvalid", Culture);
+
+        public static string LaengsschnittNetzansichtNichtAktiv => ResourceManager.GetString("LaengsschnittNetzansichtNichtAktiv", Culture);
+
+        public static string LaengsschnittEnthaeltDoppelteElemente => ResourceManager.GetString("LaengsschnittEnthaeltDoppelteElemente", Culture);
+
+        public static string LaengsschnittFehlerhafteKanten => ResourceManager.GetString("LaengsschnittFehlerhafteKanten", Culture);
+
+        public static string LaengsschnittKeineGrafischeAuswahl => ResourceManager.GetString("LaengsschnittKeineGrafischeAuswahl", Culture);
+
+        public static string LaengsschnittStartknotenWaehlen => ResourceManager.GetString("LaengsschnittStartknotenWaehlen", Culture);
+
+        public static string LaengsschnittEndknotenWaehlen => ResourceManager.GetString("LaengsschnittEndknotenWaehlen", Culture);
+
+        public static string LaengsschnittKeinPfad => ResourceManager.GetString("LaengsschnittKeinPfad", Culture);
     }
 }

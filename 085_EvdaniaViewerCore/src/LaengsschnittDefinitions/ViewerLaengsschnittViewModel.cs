@@ -813,6 +813,57 @@ internal sealed partial class ViewerLaengsschnittViewModel : ObservableObject, I
         });
     }
 
+    /// <summary>
+    /// The path between two nodes the user selects in the network view, first the start and then the end node: of
+    /// the paths HelperClassLaengsschnitt.GetListPaths finds, the one with the fewest links (as the older section
+    /// window FrmLaengsschnitt picks it).
+    /// </summary>
+    private async Task SelectNodesAsync()
+    {
+        if (!EnsureCurrentNetzansicht())
+        {
+            return;
+        }
+
+        try
+        {
+            var token = _nodeSelectionCancellationTokenSource.Token;
+            string? start = await WaitForUserNodeSelectionAsync(Resources.LaengsschnittStartknotenWaehlen, _netzansicht.GetSelectedStartNodeForLaengsschnitt, string.Empty, token);
+            string? ende = start is null ? null : await WaitForUserNodeSelectionAsync(Resources.LaengsschnittEndknotenWaehlen, _netzansicht.GetSelectedEndNodeForLaengsschnitt, start, token);
+            if (ende is null)
+            {
+                return;
+            }
+
+            ClearNetzansichtSelection();
+            ExecuteSafely(() =>
+            {
+                List<Netzpfad>? pfade = null;
+                bool grenzeErreicht = false;
+                var startNode = _netzansicht.GetNetzansichtNode(start!);
+                var endNode = _netzansicht.GetNetzansichtNode(ende);
+                if (startNode is not null && endNode is not null)
+                {
+                    HelperClassLaengsschnitt.GetListPaths(startNode, endNode, false, null, null, null, ref pfade, ref grenzeErreicht);
+                }
+
+                if (pfade is null || pfade.Count == 0)
+                {
+                    MessageBox.Show(Resources.LaengsschnittKeinPfad, Resources.Laengsschnitt);
+                    return;
+                }
+
+                var kuerzester = pfade.OrderBy(pfad => pfad.listeKanten.Count).First();
+
+                SetPath(kuerzester.listeKnoten, kuerzester.listeKanten);
+            });
+        }
+        catch (OperationCanceledException)
+        {
+            // The dialog was closed while it waited for a selection.
+        }
+    }
+
     private List<string> GetSelectedLinks()
     {
         if (_netzansicht is IViewerView viewerView)
@@ -967,7 +1018,7 @@ internal sealed partial class ViewerLaengsschnittViewModel : ObservableObject, I
                 // when the path is non-empty.
                 foreach (var name in _path!.Kantenliste)
                 {
-                    var element = viewerView.GetElementByName(name, EObjekttyp.TypCLink);
+                    var element = viewerView.GetElementByName(name, EObjekttyp.Kante);
                     Geometry? geometry = element?.GetGeometry();
                     if (geometry is not null && !geometry.IsEmpty)
                     {
@@ -1184,7 +1235,7 @@ internal sealed partial class ViewerLaengsschnittViewModel : ObservableObject, I
         }
         else
         {
-            names = _netzansicht.GetAllOtherLinksOfNode(node: null, link: null);
+            names = _netzansicht.GetAllOtherLinksOfNode(node: null, linkKnown: null);
         }
 
         candidates.Clear();

@@ -18,6 +18,12 @@ namespace Evdania.Gui.Controls
 
         public ClipboardNotification()
         {
+            // Unix has no user32 and no message-only window parent (Mono's X11 windows refuse HWND_MESSAGE).
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                return;
+            }
+
             try
             {
                 CreateHandle(new CreateParams { Parent = HWND_MESSAGE });

@@ -690,7 +690,7 @@ namespace Evdania.Extran.IsybauXML
                     str = "G";
                     break;
 
-                case EAbflussart.SchmutzUndRegenwasser:
+                case EAbflussart.Regen:
                     str = "D";
                     break;
 

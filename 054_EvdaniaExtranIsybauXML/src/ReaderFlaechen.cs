@@ -344,7 +344,7 @@ namespace Evdania.Extran.IsybauXML
 				if (nodNeigung != null)
 					flaechembo.Neigungsklasse = (ENeigungsklasse)(int.Parse(nodNeigung.InnerText));
 				else
-					flaechembo.Neigungsklasse = ENeigungsklasse.mittel;
+					flaechembo.Neigungsklasse = ENeigungsklasse.drei;
 				if (nodKomm != null)
 					flaechembo.Kommentar = nodKomm.InnerText;
 
@@ -645,12 +645,12 @@ namespace Evdania.Extran.IsybauXML
 				fl.Kommentar = String.Format(Properties.Resources.DifferenzFlaeche, sPflName);
 				fl.Groesse = dGroesseBef - dGroesseGesamt;
 				fl.HaltungRef = rohr;
-				fl.ParametersatzRef = AbflussParameterDO.GetDefaultSatz(m_system, ETypFlaechenArt.ePerzentZiemlichDicht);
+				fl.ParametersatzRef = AbflussParameterDO.GetDefaultSatz(m_system, ETypFlaechenArt.Teilbefestigt);
 
 				if (dGroesseBef > 0)
 					fl.Neigungsklasse = (ENeigungsklasse)((int)Math.Round(dNeigungKlasse / dGroesseBef, 0));
 				else
-					fl.Neigungsklasse = ENeigungsklasse.sehr_gering;
+					fl.Neigungsklasse = ENeigungsklasse.eins;
 			}
 			else if (dGroesseBef - dGroesseGesamt < 0)
 			{

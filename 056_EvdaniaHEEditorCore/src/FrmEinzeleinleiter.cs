@@ -229,8 +229,8 @@ namespace Evdania.HE_Editor.Core
                 // overwritten here.
                 case EHerkunft.Einwohner:
                     EinzeleinleiterDO el = currentEntity as EinzeleinleiterDO;
-                    if (el.Abwasserart != EAbwasserArt.Schmutzwasser)
-                        el.Abwasserart = EAbwasserArt.Schmutzwasser;
+                    if (el.Abwasserart != EAbwasserArt.haeuslich)
+                        el.Abwasserart = EAbwasserArt.haeuslich;
 
                     EnableControlsList(listCtlEinwohner, true);
                     // A time pattern and an hourly mean are mutually exclusive: Stundenmittel is

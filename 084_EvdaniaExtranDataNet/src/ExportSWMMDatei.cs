@@ -538,16 +538,16 @@ namespace Evdania.Extran.Data.Net
                         {
                             // Each slope class is written as a representative slope within its
                             // range; an unset class gives 0.
-                            case ENeigungsklasse.Kleiner_05_Prozent:
+                            case ENeigungsklasse.eins:
                                 this.Write(0.5);
                                 break;
-                            case ENeigungsklasse.Zwischen_05_und_3_Prozent:
+                            case ENeigungsklasse.zwei:
                                 this.Write(2.0);
                                 break;
-                            case ENeigungsklasse.Zwischen_3_und_10_Prozent:
+                            case ENeigungsklasse.drei:
                                 this.Write(7.0);
                                 break;
-                            case ENeigungsklasse.Groesser_gleich_10_Prozent:
+                            case ENeigungsklasse.vier:
                                 this.Write(12.0);
                                 break;
                             default:

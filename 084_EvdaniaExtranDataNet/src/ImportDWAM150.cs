@@ -765,7 +765,7 @@ namespace Evdania.Extran.Data.Net
             if (strKA == "PVCM" || strKA == "PVCU")
                 return EMaterialart.PVC;
             if (strKA == "SZBK")
-                return EMaterialart.Steinzeugbruch;
+                return EMaterialart.SZB;
 
             try
             {

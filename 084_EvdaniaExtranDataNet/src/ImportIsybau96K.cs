@@ -459,10 +459,10 @@ namespace Evdania.Extran.Data.Net
                 switch (tmp[0])
                 {
                     case 'D':
-                        rohr.Abflussart = EAbflussart.Drossel;
+                        rohr.Abflussart = EAbflussart.Druckabfluss;
                         break;
                     case 'K':
-                        rohr.Abflussart = EAbflussart.Kreis;
+                        rohr.Abflussart = EAbflussart.Freispiegelabfluss;
                         break;
                 }
             }
@@ -472,10 +472,10 @@ namespace Evdania.Extran.Data.Net
             // Alte Hystem-Dateien haben kein Material-Attribut
             datei.X(1);
             var mdb6mat = datei.A(4);
-            // A blank material field, as in older files, becomes SonstigesMaterial.
+            // A blank material field, as in older files, becomes Unbekannt.
             if (string.IsNullOrEmpty(mdb6mat.Trim()))
             {
-                rohr.Materialart = EMaterialart.SonstigesMaterial;
+                rohr.Materialart = EMaterialart.Unbekannt;
             }
             else
             {
@@ -540,8 +540,8 @@ namespace Evdania.Extran.Data.Net
             // flach with a warning.
             if (nki < 1 || nki > 5)
             {
-                haltungHystem.Neigungsklasse = ENeigungsklasse.flach;
-                this.extranSystem.Validator.AddErrorMessage(ValidationType.Warning, rohr, "Neigungsklasse", string.Format(Properties.Resources.Isybau96NeigungNotInList, "Haltung", name, nki, (int)ENeigungsklasse.flach, datei.CurrentRow), "Import");
+                haltungHystem.Neigungsklasse = ENeigungsklasse.eins;
+                this.extranSystem.Validator.AddErrorMessage(ValidationType.Warning, rohr, "Neigungsklasse", string.Format(Properties.Resources.Isybau96NeigungNotInList, "Haltung", name, nki, (int)ENeigungsklasse.eins, datei.CurrentRow), "Import");
             }
             else
             {

@@ -1551,7 +1551,7 @@ namespace Evdania.Extran.Data.Net
       EinzeleinleiterDO eelDO = createEinzeleinleiterDo(knotenName);
       if (eelDO != null)
       {
-        eelDO.Herkunft = EHerkunft.Standard;
+        eelDO.Herkunft = EHerkunft.Direkt;
         eelDO.ZuflussDirekt = totalFlow;
         EinzeleinleiterZeitmusterAdd(pattern, eelDO);
       }
@@ -1600,7 +1600,7 @@ namespace Evdania.Extran.Data.Net
       EinzeleinleiterDO eelDO = createEinzeleinleiterDo(knotenName);
       if (eelDO != null)
       {
-        eelDO.Herkunft = EHerkunft.Standard;
+        eelDO.Herkunft = EHerkunft.Direkt;
         eelDO.Faktor = 1;
         eelDO.ZuflussDirekt = basef;
         EinzeleinleiterZeitmusterAdd(pat, eelDO);

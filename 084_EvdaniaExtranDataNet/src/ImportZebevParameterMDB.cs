@@ -156,7 +156,7 @@ namespace Evdania.Extran.Data.Net
       switch (art)
       {
         case 1:
-          par.System = EKanalart.Trennung;
+          par.System = EKanalart.Schmutzwasser;
           break;
         case 3:
           par.System = EKanalart.Mischwasser;

@@ -112,10 +112,10 @@ namespace Evdania.Extran.Data.DataObjects
         {
             foreach (var fl in listFlaechen)
             {
-                if (fl.Neigungsklasse < ENeigungsklasse.ST1E___0_5)
-                    fl.Neigungsklasse = ENeigungsklasse.ST1E___0_5;
-                else if (fl.Neigungsklasse > ENeigungsklasse.GT7E___20)
-                    fl.Neigungsklasse = ENeigungsklasse.GT7E___20;
+                if (fl.Neigungsklasse < ENeigungsklasse.eins)
+                    fl.Neigungsklasse = ENeigungsklasse.eins;
+                else if (fl.Neigungsklasse > ENeigungsklasse.fuenf)
+                    fl.Neigungsklasse = ENeigungsklasse.fuenf;
             }
         }
 

@@ -758,7 +758,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 // Wastewater on a stormwater pipe is flagged. Every other wastewater type is
                 // flagged on a sanitary pipe.
-                if (Abwasserart == EAbwasserArt.eSW)
+                if (Abwasserart == EAbwasserArt.haeuslich)
                 {
                     if (RohrRef.Kanalart == EKanalart.Regenwasser)
                     {
@@ -813,7 +813,7 @@ namespace Evdania.Extran.Data.DataObjects
             if (result.Message == "Me.CheckKanalartRohr()"
                 && result.Typ == ValidationType.eWARNUNG)
             {
-                if (Abwasserart == EAbwasserArt.eSW)
+                if (Abwasserart == EAbwasserArt.haeuslich)
                 {
                     result.Message = Properties.Resources.WarnungKanalartRohrSW;
                 }

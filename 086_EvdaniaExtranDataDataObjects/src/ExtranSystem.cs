@@ -1031,7 +1031,7 @@ namespace Evdania.Extran.Data.DataObjects
             IEnumerable<RohrDO> rohre = this.GetEnum<RohrDO>();                     
             foreach (RohrDO rohr in rohre)
             {
-                rohr.Materialart = EMaterialart.Beton_Hystem_nach_Dennis;
+                rohr.Materialart = EMaterialart.B;
             }             
         }
 
@@ -1111,7 +1111,7 @@ namespace Evdania.Extran.Data.DataObjects
                 List<EinzeleinleiterDO> delete = new List<EinzeleinleiterDO>();
                 foreach (EinzeleinleiterDO einzeleinleiter in einzel)
                 {
-                    if (einzeleinleiter.Herkunft == EHerkunft.Teileinzugsgebiet)
+                    if (einzeleinleiter.Herkunft == EHerkunft.Siedlungstyp)
                     {
                         delete.Add(einzeleinleiter);
                         if (einzeleinleiter.RohrRef != null)
@@ -1216,7 +1216,7 @@ namespace Evdania.Extran.Data.DataObjects
                     // The constant inflow is multiplied by 1000 when it becomes the discharger
                     // inflow. For example 0.005 on the pipe gives 5 on the discharger.
                     einzeleinleiterDo.ZuflussDirekt = einzeleinleiterDo.ZuflussModell = rohr.KonstanterZufluss * 1000;
-                    einzeleinleiterDo.Abwasserart = EAbwasserArt.Schmutzwasser;
+                    einzeleinleiterDo.Abwasserart = EAbwasserArt.haeuslich;
                     einzeleinleiterDo.Zeitmuster = rohr.ZeitmusterZufluss;
                     einzeleinleiterDo.StrasseRef = rohr.StrasseRef;
                     // The discharger gets its own coordinates derived from the pipe. The argument

@@ -173,7 +173,7 @@ namespace Evdania.Extran.Data.DataObjects
                         {
                             // Written as !(x > 0.0), so NaN fails as well as 0 and negative
                             // values. Comparisons with NaN are always false in C#.
-                            if (Me.BerechnungSpeicherkonstante == EBerechnungSpeicherkonstante.SSK && !(Me.LaengsteFliesszeitKanal > 0.0) && !Me.IstInModusAbflussbildung2D)
+                            if (Me.BerechnungSpeicherkonstante == EBerechnungSpeicherkonstante.Fliesszeiten && !(Me.LaengsteFliesszeitKanal > 0.0) && !Me.IstInModusAbflussbildung2D)
                             {
                                 return false;
                             }
@@ -199,7 +199,7 @@ namespace Evdania.Extran.Data.DataObjects
                         {
                             // !(x > 0.0) also treats NaN as missing. Keep this form if the
                             // condition is reworded.
-                            if (Me.BerechnungSpeicherkonstante == EBerechnungSpeicherkonstante.SSK && !(Me.FliesszeitOberflaeche > 0.0) && !Me.IstInModusAbflussbildung2D)
+                            if (Me.BerechnungSpeicherkonstante == EBerechnungSpeicherkonstante.Fliesszeiten && !(Me.FliesszeitOberflaeche > 0.0) && !Me.IstInModusAbflussbildung2D)
                             {
                                 return false;
                             }

@@ -396,27 +396,27 @@ namespace Evdania.Extran.Data.DataObjects
             //unter 1%
             if (gefaelle <= 1)
             {
-                this.Neigungsklasse = ENeigungsklasse.NK1;
+                this.Neigungsklasse = ENeigungsklasse.eins;
             }
             //1% - 2,5%
             else if (gefaelle <= 2.5)
             {
-                this.Neigungsklasse = ENeigungsklasse.NK2;
+                this.Neigungsklasse = ENeigungsklasse.zwei;
             }
             //2,6% - 7%
             else if (gefaelle <= 7)
             {
-                this.Neigungsklasse = ENeigungsklasse.NK3;
+                this.Neigungsklasse = ENeigungsklasse.drei;
             }
             //7,1% - 10%
             else if (gefaelle <= 10)
             {
-                this.Neigungsklasse = ENeigungsklasse.NK4;
+                this.Neigungsklasse = ENeigungsklasse.vier;
             }
             //> 10%
             else
             {
-                this.Neigungsklasse = ENeigungsklasse.NK5;
+                this.Neigungsklasse = ENeigungsklasse.fuenf;
             }
         }
 

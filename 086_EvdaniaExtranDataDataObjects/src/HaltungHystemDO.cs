@@ -561,7 +561,7 @@ namespace Evdania.Extran.Data.DataObjects
     protected int m_cwWert = 3,
     m_cwWertOld;
     public static ValidationRule<HaltungHystemDO> ruleHaltungHystemcwWert;
-    protected ENeigungsklasse m_Neigungsklasse = ENeigungsklasse.eNeigungsklasse1,
+    protected ENeigungsklasse m_Neigungsklasse = ENeigungsklasse.eins,
     m_NeigungsklasseOld;
     public static ValidationRule<HaltungHystemDO> ruleHaltungHystemNeigungsklasse;
     protected double m_MuldenverlustDurchlaessig,
@@ -859,7 +859,7 @@ namespace Evdania.Extran.Data.DataObjects
       {
         evdaniaSystem.Validator.AddErrorMessage(ValidationType.Information, this, "Neigungsklasse",
           Resources.KorrekturNeigungsklasse, "Import");
-        Neigungsklasse = ENeigungsklasse.eNeigungsklasse1;
+        Neigungsklasse = ENeigungsklasse.eins;
       }
     }
     #endregion

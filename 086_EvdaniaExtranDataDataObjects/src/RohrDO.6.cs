@@ -15,7 +15,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected int? m_Anzahl = 1;
         protected bool m_Rauigkeitsansatz = true;
         protected double m_RauhigkeitAnzeige = 1.5;
-        protected EMaterialart m_Materialart = EMaterialart.MATERIALART_UNDEFINED;
+        protected EMaterialart m_Materialart = EMaterialart.Unbekannt;
         protected double? m_WasserstandUntenTrocken = 0.0d;
         protected double? m_WasserstandObenTrocken = 0.0d;
         private bool OneInitSchachtRefs = true;

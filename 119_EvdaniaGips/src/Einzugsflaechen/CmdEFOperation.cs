@@ -26,7 +26,7 @@ namespace Evdania.Gips.Einzugsflaechen
 		protected const string FlaechenNameBefestigtSuffix = "_B";
 		protected const string FlaechenNameUnbefestigtSuffix = "_U";
 
-		protected const ENeigungsklasse DefaultNeigungsklasse = ENeigungsklasse.flach;
+		protected const ENeigungsklasse DefaultNeigungsklasse = ENeigungsklasse.eins;
 
 		protected GipsProject _projekt;
 

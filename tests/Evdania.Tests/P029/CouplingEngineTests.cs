@@ -87,7 +87,7 @@ namespace Evdania.Tests.P029
             flaeche.Groesse = 0.8;
             flaeche.Regenschreiber = "R1";
             flaeche.Parametersatz = "AP1";
-            flaeche.Neigungsklasse = ENeigungsklasse.NK1;
+            flaeche.Neigungsklasse = ENeigungsklasse.eins;
             HystemParametersatzDO hystem = system.CreateEntity<HystemParametersatzDO>();
             hystem.Name = "HY1";
             hystem.SimulationAnfang = Anfang;

@@ -80,7 +80,7 @@ namespace Evdania.Tests.P086
             flaeche.Groesse = 0.8;
             flaeche.Regenschreiber = "R1";
             flaeche.Parametersatz = "AP1";
-            flaeche.Neigungsklasse = ENeigungsklasse.NK1;
+            flaeche.Neigungsklasse = ENeigungsklasse.eins;
             return system;
         }
 

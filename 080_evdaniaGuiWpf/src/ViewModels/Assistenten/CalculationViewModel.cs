@@ -1360,7 +1360,7 @@ public partial class CalculationViewModel
     {
         // K5 maps to 4. Every other class uses its integer enum value as the group, so renumbering
         // ENeigungsklasse changes the result.
-        if (neigungsklasse == ENeigungsklasse.NK5)
+        if (neigungsklasse == ENeigungsklasse.fuenf)
             return 4;
 
         return (int)neigungsklasse;

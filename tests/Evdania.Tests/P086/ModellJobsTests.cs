@@ -89,6 +89,10 @@ namespace Evdania.Tests.P086
         {
             string datei = Path.Combine(dir, "modell.idbm");
             ExtranSystem system = Modell();
+            system.GetByName<RohrDO>("H2").Materialart = EMaterialart.PVCU;
+            ExtranParametersatzDO par = system.CreateEntity<ExtranParametersatzDO>();
+            par.Name = "P1";
+            par.ErgebnisAusgabedatei = Path.Combine(dir, "ergebnis.idbr");
             system.CreateModelDatabase(datei, "");
             system.SetAllCreated();
             Assert.False(system.SaveModelDatabase()); // false: ohne Fehler gespeichert
@@ -101,6 +105,9 @@ namespace Evdania.Tests.P086
             Assert.Same(geladen.GetByName<SchachtDO>("S2"), h2.SchachtObenRef);
             Assert.IsType<AuslassDO>(h2.SchachtUntenRef);
             Assert.Equal(0.3, h2.Geometrie1);
+            // saved by this version: loading migrates nothing
+            Assert.Equal(EMaterialart.PVCU, h2.Materialart);
+            Assert.Equal(Path.Combine(dir, "ergebnis.idbr"), geladen.GetByName<ExtranParametersatzDO>("P1").ErgebnisAusgabedatei);
             Assert.Equal(2, geladen.GetList<RohrDO>().Count);
             FlaecheDO f1 = geladen.GetByName<FlaecheDO>("F1");
             Assert.Equal(0.8, f1.Groesse);

@@ -31,16 +31,16 @@ namespace Evdania.Tests.P107
             Directory.Delete(dir, true);
         }
 
-        /// <summary>A model database of the current schema, then set back: older version, without Schacht.Kanalart.</summary>
+        /// <summary>A model database of the current schema with the EXTRAN set P1, then set back: older version, without
+        /// Schacht.Kanalart, saved by program 8.5.3, P1 without the online adjustment's values.</summary>
         private string AlteModelldatenbank()
         {
-            string datei = Path.Combine(dir, "alt.idbm");
-            var system = new ExtranSystem();
-            system.NewModelDatabase(datei, "");
-            system.Close();
+            string datei = P064.ExtranRechenlaufTests.Modelldatenbank(dir);
             var db = new DirectDatabase();
             db.Open(datei);
             db.ExecuteDirectNonQuery("ALTER TABLE SCHACHT DROP COLUMN KANALART");
+            db.ExecuteDirectNonQuery("UPDATE EXTRANPARAMETERSATZ SET ONLINEANPASSUNGMAXMESSDATENAGE = 0, ONLINEANPASSUNGABSENKUNGZIEL = 0");
+            db.UpdateProgrammVersion("8.5.3");
             db.UpdateDBVersion(EvdaniaSystem.InfoModellDBVersion - 6, "HE-Modell");
             db.Commit();
             db.Close();
@@ -82,6 +82,8 @@ namespace Evdania.Tests.P107
             db.Open(datei);
             Assert.Equal(EvdaniaSystem.InfoModellDBVersion, db.DBVersion);
             Assert.True(db.GetTableBySQL("SELECT * FROM SCHACHT WHERE 1=0").Columns.Contains("KANALART"));
+            var p1 = db.GetTableBySQL("SELECT ONLINEANPASSUNGMAXMESSDATENAGE, ONLINEANPASSUNGABSENKUNGZIEL FROM EXTRANPARAMETERSATZ").Rows[0];
+            Assert.Equal(new[] { 60.0, 25.0 }, new[] { Convert.ToDouble(p1[0]), Convert.ToDouble(p1[1]) });
             db.Close();
         }
 

@@ -179,7 +179,7 @@ namespace Evdania.Extran.Data.Net
         }
 
         /// <summary>
-        /// Maxima der Kanten und Knoten aus der Ergebnisdatenbank; <paramref name="kanten"/> (null: alle) beschränkt die
+        /// Bilanz (ExtranBilanz), Maxima der Kanten und Knoten mit ihren Zeitpunkten aus der Ergebnisdatenbank; <paramref name="kanten"/> (null: alle) beschränkt die
         /// Kanten auf diese Namen. Kanten, deren Objekt im Netz steht, tragen es (Vollfüllwerte der Haltungen).
         /// </summary>
         protected Bilanzdaten GetBilanzDaten(ICollection<string> kanten)
@@ -189,6 +189,19 @@ namespace Evdania.Extran.Data.Net
                 listeKanten = new Dictionary<int, MaxDatenKante>(),
                 listeKnoten = new Dictionary<int, MaxDatenKnoten>()
             };
+            ExtranBilanz bilanz = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, ExtranBilanz>(m_db).FirstOrDefault();
+            if (bilanz != null)
+            {
+                daten.anfangsvolumen = bilanz.Anfangsvolumen;
+                daten.trockenwetterzufluss = bilanz.Trockenwetterzufluss;
+                daten.oberflaechenzufluss = bilanz.Oberflaechenzufluss;
+                daten.externerzufluss = bilanz.ExternerZufluss;
+                daten.gesamtabfluss = bilanz.Gesamtabfluss;
+                daten.restvolumen = bilanz.Restvolumen;
+                daten.ueberstauvolumen = bilanz.Ueberstauvolumen;
+                daten.volumenfehler = bilanz.Volumenfehler;
+                daten.zeitschritt = bilanz.Zeitschrittlaenge;
+            }
             foreach (KanteMax max in DatabaseEntity.FillFromDatabase<ResultOutputAttribute, KanteMax>(m_db).OrderBy(k => k.Id))
             {
                 if (kanten != null && !kanten.Contains(max.Kante))
@@ -208,6 +221,9 @@ namespace Evdania.Extran.Data.Net
                     ganglinienvolumen = max.GanglinieVolumen,
                     gangliniendauer = max.GanglinieDauer,
                     zeitpunktDurchfluss = max.ZeitpunktDurchfluss,
+                    zeitpunktGeschwindigkeit = max.ZeitpunktGeschwindigkeit,
+                    zeitpunktWasserstandOben = max.ZeitpunktWasserstandOben,
+                    zeitpunktWasserstandUnten = max.ZeitpunktWasserstandUnten,
                     istSonderbauwerk = max.IstSonderbauwerk,
                     kante = Netz.GetByName<KanteDO>(max.Kante)
                 };
@@ -219,6 +235,7 @@ namespace Evdania.Extran.Data.Net
                     id = max.Id,
                     bezeichnung = max.Knoten,
                     wasserstand = max.Wasserstand,
+                    zeitpunktWasserstand = max.ZeitpunktWasserstand,
                     maxvolumen = max.MaxVolumen,
                     ueberstauvolumen = max.Ueberstauvolumen,
                     ueberstauvolumenAmEnde = max.UeberstauvolumenAmEnde,

@@ -68,7 +68,8 @@ namespace Evdania.Tests.P104
             return ausgabe.ToString();
         }
 
-        /// <summary>The result of a run of the model H1 (S1 to S2), H2 (S2 to A1): maxima and two report times.</summary>
+        /// <summary>The result of a run of the model H1 (S1 to S2), H2 (S2 to A1): maxima with their times, two report
+        /// times, the balance.</summary>
         private string Ergebnisdatenbank()
         {
             string datei = Path.Combine(dir, "ergebnis.idbr");
@@ -79,13 +80,18 @@ namespace Evdania.Tests.P104
             var anfang = new DateTime(2024, 6, 1, 12, 0, 0);
             foreach (var (kante, q) in new[] { ("H1", 0.04), ("H2", 0.05) })
             {
-                new KanteMax { Kante = kante, Durchfluss = q, GanglinieVolumen = q * 600, GanglinieDauer = 10 }.ExportToResultDB(system.ReportDatabase);
+                new KanteMax { Kante = kante, Durchfluss = q, GanglinieVolumen = q * 600, GanglinieDauer = 10, ZeitpunktGeschwindigkeit = anfang.AddMinutes(5) }
+                    .ExportToResultDB(system.ReportDatabase);
                 for (int i = 0; i < 2; i++)
                 {
                     new KanteLaufend { Kante = kante, Zeitpunkt = anfang.AddMinutes(5 * i), Durchfluss = q * i, Geschwindigkeit = 0.5 }
                         .ExportToResultDB(system.ReportDatabase);
                 }
             }
+            new KnotenMax { Knoten = "S1", Wasserstand = 100.2, Ueberstauvolumen = 0, ZeitpunktWasserstand = anfang.AddMinutes(5) }
+                .ExportToResultDB(system.ReportDatabase);
+            new ExtranBilanz { Anfangsvolumen = 0, Trockenwetterzufluss = 0, Oberflaechenzufluss = 21.6, ExternerZufluss = 0, Gesamtabfluss = 21.6, Restvolumen = 0 }
+                .ExportToResultDB(system.ReportDatabase);
             system.CloseReportDatabase();
             return datei;
         }
@@ -135,8 +141,9 @@ namespace Evdania.Tests.P104
             Assert.Contains(zeilen, z => z.StartsWith("LAU_STAMM_EL,H1,S1,S2,"));
             Assert.Contains(zeilen, z => z.StartsWith("LAU_STAMM_EL,H2,S2,A1,"));
             Assert.Equal(4, zeilen.Count(z => z.StartsWith("LAU_GL_EL,")));
-            Assert.Contains(zeilen, z => z.StartsWith("LAU_MAX_EL,H2,0.05,"));
-            Assert.Contains(zeilen, z => z.StartsWith("LAU_BILANZ,"));
+            Assert.Contains(zeilen, z => z.StartsWith("LAU_MAX_EL,H2,0.05,") && z.EndsWith(",01.06.2024 12:05:00,,"));
+            Assert.Contains(zeilen, z => z.StartsWith("LAU_MAX_S,S1,100.2,0.0,") && z.EndsWith(",01.06.2024 12:05:00"));
+            Assert.Contains(zeilen, z => z.StartsWith("LAU_BILANZ,0.0,0.0,21.6,21.6,21.6,0.0,21.6,"));
 
             string nurGanglinien = Path.Combine(dir, "ganglinien.csv");
             Exportiere(new Export { Database = ergebnis, CsvResult = nurGanglinien, OhneStammdaten = true });

@@ -356,7 +356,9 @@ namespace Evdania.ImportExport.MD
         /// <param name="datei"> </param>
         private void WriteMinutenWerte(FortranWriter datei)
         {
-            TimeSpan diff = m_dtTo - m_dtFrom;
+            // The rows start at midnight of the first day, so each row begins on the grid the reader allows
+            // (for 5 minutes at a full hour); the values before m_dtFrom are not in m_Niederschlag, their rows are skipped.
+            TimeSpan diff = m_dtTo - m_dtFrom.Date;
             int IntervProZeile = GetAnzahlIntervalle(m_reihe.Intervallbreite);
             // Hier müssen nur Bruchteile einer Stunde zurückgegeben werden, deswegen int cast
             int anzZeilen = (int) diff.TotalMinutes/m_reihe.Intervallbreite/IntervProZeile;
@@ -365,7 +367,7 @@ namespace Evdania.ImportExport.MD
             // Eine Station 00:05 24.05.09 00:00 (2 Tage in 5min Intervallen), würde sonst anzZeilen = 1.0 ergeben.
             // Dabei würden die Daten des zweiten Tages nicht mehr geschrieben werden.
             anzZeilen++;
-            DateTime dtCurrent = new DateTime(m_dtFrom.Year, m_dtFrom.Month, m_dtFrom.Day, m_dtFrom.Hour, m_dtFrom.Minute, 0);
+            DateTime dtCurrent = m_dtFrom.Date;
             for (int i = 0; i < anzZeilen; i++)
             {
                 // The checks run in a fixed order: a whole-day outage (A) first, then an empty day

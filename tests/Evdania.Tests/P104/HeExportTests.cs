@@ -152,6 +152,37 @@ namespace Evdania.Tests.P104
             Assert.DoesNotContain(zeilen, z => z.StartsWith("LAU_STAMM_EL,") || z.StartsWith("LAU_BILANZ,"));
         }
 
+        /// <summary>-regenreihe -regenmd: the series of the model, here from 12:05 on (5 min), as an MD file, which HE-Import
+        /// reads back into a new model with its values at their times.</summary>
+        [Fact]
+        public void Regenreihe_als_MD_Datei_die_HE_Import_wieder_liest()
+        {
+            string modell = ExtranRechenlaufTests.Modelldatenbank(dir, ergaenze: s =>
+            {
+                RegenreiheDO reihe = s.GetByName<RegenreiheDO>("Modellregen");
+                reihe.Niederschlag.RemoveAt(0);
+                reihe.AktualisiereGrenzen();
+            });
+            Exportiere(new Export { Database = modell, Regenreihe = "Modellregen", RegenMD = Path.Combine(dir, "regen.md") });
+
+            string neu = Path.Combine(dir, "neu.idbm");
+            string alt = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir; // HE-Import looks for the rain files in the working folder
+            try
+            {
+                new HE_Import.Import { Idbm = neu, RegenMD = "regen.md", RainName = "Zurueck" }.Start();
+            }
+            finally
+            {
+                Environment.CurrentDirectory = alt;
+            }
+            var system = new ExtranSystem();
+            system.LoadModelDatabase(neu, false, false);
+            Assert.Equal(new[] { "12:05 2.5", "12:10 3.5", "12:15 4.5" }, system.GetByName<RegenreiheDO>("Zurueck").Niederschlag
+                .Select(n => $"{n.Key:HH:mm} {n.Value?.ToString(System.Globalization.CultureInfo.InvariantCulture)}"));
+            system.Close();
+        }
+
         /// <summary>Without -datenbank the run stops with the usage message; a result export of a model database only says so.</summary>
         [Fact]
         public void Fehlende_Datenbank_und_Ergebnisexport_aus_einem_Modell()

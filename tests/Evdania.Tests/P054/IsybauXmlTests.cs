@@ -66,9 +66,11 @@ namespace Evdania.Tests.P054
         {
             ExtranSystem system = Importiere(Daten);
             PruefeNetz(system);
+            system.GetList<RohrDO>().Single().Materialart = EMaterialart.B;
 
             string export = Path.Combine(dir, "export.xml");
             new ExportStammdaten(export, system, true, IsyBauNorm.Isybau2013).Write();
+            Assert.Contains("Material>B</", File.ReadAllText(export));
 
             PruefeNetz(Importiere(export));
         }

@@ -25,7 +25,16 @@ namespace Evdania.Viewer
         {
             UpdateStatusbarInfos();
             if (AktuelleDatenbank != null)
+            {
                 SetWindowTitel(AktuelleDatenbank.Dateiname);
+                AktuelleDatenbank.SetExtrasMenu(mnuAnsichtExtern, btnBerichte);
+                AktuelleDatenbank.SetToolsMenu(mnuExtrasTools);
+                AktuelleDatenbank.SetFileSubmenus(mnuFileImport, mnuFileExport, mnuFileArchivInput, mnuFileArchivOutput, mnuFileArchivAlles);
+                // The product box's selection sets the product (tree tables, menus) without storing a view.
+                AktuelleDatenbank.NoSaveView = true;
+                AktuelleDatenbank.SetProduktAuswahl(cbProdukte);
+                AktuelleDatenbank.NoSaveView = false;
+            }
             else
             {
                 SetWindowTitel(String.Empty);

@@ -92,9 +92,9 @@ namespace Evdania.Tests.P085
             db.ExecuteDirectNonQuery("CREATE TABLE EVDANIA$PROGINFO (PROGRAMM VARCHAR(30), VERSION VARCHAR(30), RECHENZEIT DOUBLE, DBVERSION INTEGER, PROJEKT VARCHAR(60), NEXTID INTEGER, LASTMODIFIED VARCHAR(30), NEXTRUNNINGID INTEGER)");
             db.ExecuteDirectNonQuery("INSERT INTO EVDANIA$PROGINFO VALUES ('EXTRAN', '8.1', 12, 2, 'Test', 100, NULL, 1)");
             db.ExecuteDirectNonQuery("CREATE TABLE EVDANIA$VARIABLEN (NAME VARCHAR(30), INHALT VARCHAR(60))");
-            db.ExecuteDirectNonQuery("CREATE TABLE SCHACHT (NAME VARCHAR(30))");
+            db.ExecuteDirectNonQuery("CREATE TABLE Schacht (NAME VARCHAR(30))");
             db.ExecuteDirectNonQuery("CREATE TABLE LAU_MAX_S (KNOTEN VARCHAR(30), WASSERSTAND DOUBLE)");
-            db.ExecuteDirectNonQuery("CREATE TABLE ROHR (NAME VARCHAR(30), SCHACHTOBEN VARCHAR(30), SCHACHTUNTEN VARCHAR(30))");
+            db.ExecuteDirectNonQuery("CREATE TABLE Rohr (NAME VARCHAR(30), SCHACHTOBEN VARCHAR(30), SCHACHTUNTEN VARCHAR(30))");
             db.ExecuteDirectNonQuery("CREATE TABLE LAU_MAX_EL (KANTE VARCHAR(30), DURCHFLUSS DOUBLE)");
             db.ExecuteDirectNonQuery("CREATE TABLE LAU_GL_EL (KANTE VARCHAR(30), ZEITPUNKT TIMESTAMP, DURCHFLUSS DOUBLE)");
             db.ExecuteDirectNonQuery("CREATE TABLE LAU_GL_S (KNOTEN VARCHAR(30), ZEITPUNKT TIMESTAMP, WASSERSTAND DOUBLE)");
@@ -173,7 +173,7 @@ namespace Evdania.Tests.P085
             ViewerManager viewer = Viewer();
             DatenbankManager db = Oeffnen(viewer, file);
 
-            using (var tabelle = new FrmShowTable(db, "ROHR", "Haltungen", db.CurrentMode, "Tabelle", file))
+            using (var tabelle = new FrmShowTable(db, "Rohr", "Haltungen", db.CurrentMode, "Tabelle", file))
             {
                 tabelle.Show();
                 Assert.Equal(new[] { "R1", "R2" }, tabelle.Table.Rows.Cast<DataRow>().Select(r => (string)r["NAME"]));

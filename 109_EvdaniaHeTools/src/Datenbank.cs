@@ -67,15 +67,17 @@ namespace Evdania.HeTools
 
     public ExtranSystem System
     {
-      // Returns null if the manager's system is not an ExtranSystem; throws if Open has not
-      // created the manager.
-      get { return (object)m_ProgMan.ExtranSystem as ExtranSystem; }
+      // Returns null if the manager's system is not an ExtranSystem or Open has not created the
+      // manager.
+      get { return (object)m_ProgMan?.ExtranSystem as ExtranSystem; }
     }
     
     public void SaveIdbf()
     {
       // Closing the manager right after saving means this instance cannot be used further without
-      // reopening.
+      // reopening. Without a model opened there is nothing to save.
+      if (m_ProgMan == null)
+        return;
       m_ProgMan.ExtranSystem.SaveModelDatabase();
       m_ProgMan.Close();
     }

@@ -94,6 +94,31 @@ namespace Evdania.Tests.P109
             system.Close();
         }
 
+        /// <summary>
+        /// Grobnetz ohne Modelldatenbank: die Meldung "Keine Datei ausgewählt!", dann "Fertig"; es wird nichts gespeichert
+        /// und das Programm läuft weiter.
+        /// </summary>
+        [Fact]
+        public void Grobnetz_ohne_Modell_meldet_es_und_laeuft_weiter()
+        {
+            int meldungen = 0;
+            using (var frm = new FrmMain())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                UcGrobnetz uc = Feld<UcGrobnetz>(frm, "ucGrobnetz1");
+                Feld<TextBox>(uc, "txtDateiIdbf").Text = "";
+                Feld<TextBox>(uc, "txtLogDatei").Text = Path.Combine(dir, "grobnetz.csv");
+                Feld<CheckBox>(uc, "chkDelSeitEinmHaltungen").Checked = true;
+                Feld<TextBox>(uc, "txtMaxLaenge").Text = "60";
+                Feld<TextBox>(uc, "txtAbwProzQuer").Text = "10";
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.GetType().DeclaringType == typeof(MessageBox)).ToList()
+                    .ForEach(f => { meldungen++; f.DialogResult = DialogResult.OK; });
+                timer.Start();
+                uc.GetType().GetMethod("cmdDoWork_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(uc, new object[] { null, EventArgs.Empty });
+            }
+            Assert.Equal(2, meldungen);
+        }
+
         private static void Protokoll(string datei, params LogItem[] zeilen)
         {
             LoggerCSV.Instance.Open(datei);

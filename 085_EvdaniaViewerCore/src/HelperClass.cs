@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Xml;
 using Evdania.Extran.Database;
 
@@ -120,6 +122,14 @@ namespace Evdania.Viewer.Core
             elementtypNummer = -1;
             XmlNode typ = ganglinie?.SelectSingleNode("@ElementtypNummer");
             return typ != null && int.TryParse(typ.Value, out elementtypNummer);
+        }
+
+        /// <summary>
+        /// Die Programme, deren Ansichtsdefinition (Programm.view.config.xml) im Konfigurationsordner liegt.
+        /// </summary>
+        internal static List<string> GetProgramNames()
+        {
+            return new DirectoryInfo(DatenbankManager.PathConfigfiles).GetFiles("*.view.config.xml").Select(f => f.Name.Substring(0, f.Name.IndexOf('.'))).ToList();
         }
 
         internal static string GetRelativpfad(string basisVerzeichnis, string pfad)

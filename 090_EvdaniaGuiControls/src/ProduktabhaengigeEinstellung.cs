@@ -25,6 +25,41 @@ namespace Evdania.Gui.Controls
         /// <summary>Zoom scale when the network view goes to a found object.</summary>
         public int GeheZuDocScale { get; set; }
 
+        public ProduktabhaengigeEinstellung()
+        {
+        }
+
+        /// <summary>
+        /// Die Vorgaben für ein Produkt, gespeichert in die Datei des Benutzers (wie CreateFromConfig sie benennt).
+        /// </summary>
+        public ProduktabhaengigeEinstellung(string produkt, ProduktabhaengigeEinstellung defaults)
+        {
+            foreach (PropertyInfo property in typeof(ProduktabhaengigeEinstellung).GetProperties())
+            {
+                if (property.CanWrite)
+                    property.SetValue(this, property.GetValue(defaults));
+            }
+            Dateiname = Path.Combine(HelperClassGeneral.GetLocalApplicationPath(), produkt + ".Einstellungen.xml");
+        }
+
+        /// <summary>
+        /// Liest die gespeicherten Einstellungen des Produkts wie CreateFromConfig; gibt es keine oder lassen sie sich
+        /// nicht lesen, bleibt einstellung null und exception nennt den Grund.
+        /// </summary>
+        public static void Load(string produkt, out ProduktabhaengigeEinstellung einstellung, out System.Exception exception)
+        {
+            einstellung = null;
+            exception = null;
+            try
+            {
+                einstellung = CreateFromConfig(HelperClassGeneral.GetLocalApplicationPath(), HelperClassGeneral.GetCommonApplicationPath(), produkt, HelperClassGeneral.GetConfigFilePath(), null);
+            }
+            catch (System.Exception ex)
+            {
+                exception = ex;
+            }
+        }
+
         /// <summary>
         /// Liest die Einstellungen des Produkts: die des Benutzers (lokale Anwendungsdaten), sonst die für alle Benutzer
         /// (gemeinsame Anwendungsdaten), sonst die mit dem Programm gelieferten (Konfigurationsordner); gibt es keine,
@@ -47,7 +82,7 @@ namespace Evdania.Gui.Controls
             }
             if (result == null)
             {
-                result = (ProduktabhaengigeEinstellung)defaults.MemberwiseClone();
+                result = (ProduktabhaengigeEinstellung)(defaults ?? throw new FileNotFoundException(name)).MemberwiseClone();
             }
             result.Dateiname = dateiname;
             return result;

@@ -1,4 +1,5 @@
 using Evdania.Gui.Controls;
+using Evdania.Viewer.Core;
 using Evdania.IO.Logger;
 using System;
 using System.Collections.Generic;
@@ -22,7 +23,7 @@ namespace Evdania.Viewer
             m_Pages.Add(new UCSettingViewerAllgemein(Properties.Resources.EinstAllgemein));
 
             //Netzansicht
-            DefaultNetzansichtSettings defaultNetzansichtSettings = HelperClass.GetDefaultNetzansichtSettingsStructur();
+            ProduktabhaengigeEinstellung defaultNetzansichtSettings = ViewerManager.Manager.CreateProduktabhaengigeEinstellung();
             List<string> progNames = HelperClass.GetProgramNames();
             ProduktabhaengigeEinstellung prodEinstSettings;
             Exception exception;

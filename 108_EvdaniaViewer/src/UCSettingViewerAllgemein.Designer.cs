@@ -38,9 +38,9 @@ namespace Evdania.Viewer
 		{
 			if (m_bWasLoaded)
 				{
-					Program.Settings.FrmViewerMain.ShowMenueAktion= this.chkShowAktionMenue.Checked;
-					Program.Settings.FrmViewerMain.MultipleDockingDialogs = this.chkMultipleDockingDialogs.Checked;
-					Program.Settings.Save();
+					Core.ViewerManager.Settings.FrmViewerMain.ShowMenueAktion= this.chkShowAktionMenue.Checked;
+					Core.ViewerManager.Settings.FrmViewerMain.MultipleDockingDialogs = this.chkMultipleDockingDialogs.Checked;
+					Core.ViewerManager.Settings.Save();
 				}
 			return true;
 		}
@@ -54,8 +54,8 @@ namespace Evdania.Viewer
 		private void UCEinstellungenAllgemein_Load(object sender, System.EventArgs e)
 		{
 			m_bWasLoaded = true;
-			this.chkShowAktionMenue.Checked = Program.Settings.FrmViewerMain.ShowMenueAktion;
-			this.chkMultipleDockingDialogs.Checked = Program.Settings.FrmViewerMain.MultipleDockingDialogs;
+			this.chkShowAktionMenue.Checked = Core.ViewerManager.Settings.FrmViewerMain.ShowMenueAktion;
+			this.chkMultipleDockingDialogs.Checked = Core.ViewerManager.Settings.FrmViewerMain.MultipleDockingDialogs;
 		}
 
 

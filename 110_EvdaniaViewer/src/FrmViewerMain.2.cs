@@ -660,7 +660,7 @@ namespace Evdania.Viewer
 
         private void mnuExtrasEinstellungen_Click(object sender, EventArgs e)
         {
-            Form frm = new FrmViewerEinstellungen(AktuelleDatenbank, DatenbankListe, Netzansicht.Einstellungen);
+            Form frm = new FrmEinstellungen();
             frm.Icon = Icon;
 
             if (frm.ShowDialog(this) == DialogResult.OK)

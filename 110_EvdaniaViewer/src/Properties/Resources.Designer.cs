@@ -75,6 +75,11 @@ namespace Evdania.Viewer.Properties
             get { return ResourceManager.GetString("cbFilterInversV2", resourceCulture); }
         }
 
+        internal static string EinstAllgemein
+        {
+            get { return ResourceManager.GetString("EinstAllgemein", resourceCulture); }
+        }
+
         internal static string Fehler
         {
             get { return ResourceManager.GetString("Fehler", resourceCulture); }

@@ -13,6 +13,7 @@ namespace Evdania.Viewer.Core
 	using Evdania.Extran.Data.DataObjects;
 	using Evdania.Gui.Controls;
 	using Evdania.Gui.Forms;
+	using Evdania.Viewer.Core.Coloring;
 	using Evdania.Viewer.Core.Properties;
 
 	#endregion
@@ -361,7 +362,7 @@ namespace Evdania.Viewer.Core
 
         private void btnReset_Click(object sender, EventArgs e)
         {
-            if (ViewerManager.Manager.Netzansicht.Document == null)
+            if (ViewerManager.Manager.AktuelleDatenbank.DB == null)
             {
                 Close();
                 return;
@@ -503,7 +504,7 @@ namespace Evdania.Viewer.Core
         private void btnAssistent_Click(object sender, EventArgs e)
         {
             XmlNode xmlNode = liste[cbWas.SelectedIndex];
-            EinfaerbenAssistentManager assistent = new EinfaerbenAssistentManager(this.txtStatistik, this.table, xmlNode);
+            EinfaerbenAssistentManager assistent = new EinfaerbenAssistentManager(this.txtStatistik, this.table, xmlNode, ViewerManager.Manager.AktuelleDatenbank.DB);
             assistent.ShowDialog(false);
         }
 
@@ -626,7 +627,7 @@ namespace Evdania.Viewer.Core
         private void btnStatistik_Click(object sender, EventArgs e)
         {
             XmlNode xmlNode = liste[cbWas.SelectedIndex];
-            EinfaerbenAssistentManager assistent = new EinfaerbenAssistentManager(this.txtStatistik, this.table, xmlNode);
+            EinfaerbenAssistentManager assistent = new EinfaerbenAssistentManager(this.txtStatistik, this.table, xmlNode, ViewerManager.Manager.AktuelleDatenbank.DB);
             assistent.ShowStatistik();
         }
 

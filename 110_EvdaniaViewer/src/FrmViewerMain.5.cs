@@ -448,7 +448,8 @@ namespace Evdania.Viewer
 
         private void mnuNetzansichtColor_Click(object sender, System.EventArgs e)
         {
-            mnuNetzEinfaerbungen_Click(sender, e);
+            FrmEinfaerben frmEinfaerben = new FrmEinfaerben();
+            frmEinfaerben.Show();
         }
 
         private void mnuNetzansichtAuswahlNachFarbe_Click(object sender, EventArgs e)

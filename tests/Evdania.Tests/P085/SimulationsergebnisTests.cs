@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Simulation;
+using Evdania.Gui.Controls;
 using Evdania.Viewer.Core;
 using Xunit;
 
@@ -66,15 +67,26 @@ namespace Evdania.Tests.P085
         /// Stands in for an interface the viewer hands its work to where the licence check keeps the real one from being
         /// made (the main form, its net view): records each call, answers with the given value or the default.
         /// </summary>
-        private class Stellvertreter : System.Runtime.Remoting.Proxies.RealProxy
+        /// <summary>
+        /// Stands in for an interface the viewer hands its work to where the licence check keeps the real one from being
+        /// made (the main form, its map view): records each call and answers with the given value or the default; calls of
+        /// an interface that ziel implements (a map view is also the section's net view) go to ziel.
+        /// </summary>
+        private class Stellvertreter : System.Runtime.Remoting.Proxies.RealProxy, System.Runtime.Remoting.IRemotingTypeInfo
         {
             public readonly System.Collections.Generic.List<System.Runtime.Remoting.Messaging.IMethodCallMessage> Aufrufe = new System.Collections.Generic.List<System.Runtime.Remoting.Messaging.IMethodCallMessage>();
             private readonly Func<string, object> antwort;
+            private readonly object ziel;
 
-            public Stellvertreter(Type typ, Func<string, object> antwort = null) : base(typ)
+            public Stellvertreter(Type typ, Func<string, object> antwort = null, object ziel = null) : base(typ)
             {
                 this.antwort = antwort ?? (n => null);
+                this.ziel = ziel;
             }
+
+            public string TypeName { get; set; }
+
+            public bool CanCastTo(Type typ, object o) => typ.IsInstanceOfType(ziel) || typ.IsAssignableFrom(GetProxiedType());
 
             public T Als<T>() => (T)GetTransparentProxy();
 
@@ -83,9 +95,108 @@ namespace Evdania.Tests.P085
                 var aufruf = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
                 Aufrufe.Add(aufruf);
                 Type typ = ((System.Reflection.MethodInfo)aufruf.MethodBase).ReturnType;
-                object wert = antwort(aufruf.MethodName) ?? (typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null);
+                object wert = aufruf.MethodBase.DeclaringType.IsInstanceOfType(ziel) ? aufruf.MethodBase.Invoke(ziel, aufruf.Args)
+                    : antwort(aufruf.MethodName) ?? (typ.IsValueType && typ != typeof(void) ? Activator.CreateInstance(typ) : null);
                 return new System.Runtime.Remoting.Messaging.ReturnMessage(wert, null, 0, aufruf.LogicalCallContext, aufruf);
             }
+        }
+
+        private class Knoten : IEvdaniaNetzansichtLSNode
+        {
+            public string Name { get; set; }
+            public System.Collections.Generic.List<IEvdaniaNetzansichtLSLink> ListIthwLinks { get; } = new System.Collections.Generic.List<IEvdaniaNetzansichtLSLink>();
+            public bool IsNodeEqual(IEvdaniaNetzansichtLSNode otherNode) => otherNode?.Name == Name;
+        }
+
+        private class Haltung : IEvdaniaNetzansichtLSLink
+        {
+            public string Name { get; set; }
+            public IEvdaniaNetzansichtLSNode FromEvdaniaNode { get; set; }
+            public IEvdaniaNetzansichtLSNode ToEvdaniaNode { get; set; }
+            public bool IstRohr => true;
+            public bool IsLinkEqual(IEvdaniaNetzansichtLSLink otherLink) => otherLink?.Name == Name;
+        }
+
+        /// <summary>
+        /// The net view as it hands the result's pipes to the section window; showing a section reads the data its
+        /// control draws through the launcher 085's LaengsschnittHelper creates (the control holds a FlexChart and a
+        /// C1SuperTooltip, whose licence checks refuse).
+        /// </summary>
+        private class Netz : IEvdaniaLaengsschnittNetzansicht
+        {
+            private readonly System.Collections.Generic.Dictionary<string, Knoten> knoten = new System.Collections.Generic.Dictionary<string, Knoten>();
+            private readonly System.Collections.Generic.Dictionary<string, Haltung> haltungen = new System.Collections.Generic.Dictionary<string, Haltung>();
+            public System.Data.DataSet Daten;
+
+            public Netz(DatenbankManager db)
+            {
+                foreach (System.Data.DataRow r in db.DB.GetTableBySQL("SELECT Name, SchachtOben, SchachtUnten FROM Rohr").Rows)
+                {
+                    var h = new Haltung { Name = (string)r[0], FromEvdaniaNode = Hole((string)r[1]), ToEvdaniaNode = Hole((string)r[2]) };
+                    haltungen[h.Name] = h;
+                    h.FromEvdaniaNode.ListIthwLinks.Add(h);
+                    h.ToEvdaniaNode.ListIthwLinks.Add(h);
+                }
+            }
+
+            private Knoten Hole(string name) => knoten.TryGetValue(name, out var k) ? k : knoten[name] = new Knoten { Name = name };
+            public Form Hauptformular => null;
+            public System.Collections.Generic.HashSet<string> NetzansichtNodes => new System.Collections.Generic.HashSet<string>(knoten.Keys);
+            public string DatenbankName => "ergebnis";
+            public void ShowLaengsschnitt(int id, TypLaengsschnitt laengsschnittDefintion) => Daten = new LaengsschnittLauncher(laengsschnittDefintion).GetLaengsschnittData(false);
+            public void GroupLaengsschnitt(string bezeichnung, string kommentar, TypLaengsschnitt laengsschnittDefintion) { }
+            public bool CheckIsDbAvailable() => ViewerManager.Manager.LaengsschnittHelper.CheckIsDbAvailable();
+            public string GetSelectedStartNodeForLaengsschnitt(string skipThisNode) => null;
+            public string GetSelectedEndNodeForLaengsschnitt(string skipThisNode) => null;
+            public void SelectLinksInNetzansicht(System.Collections.Generic.List<string> listeLinks) { }
+            public void DeSelectLinksInNetzansicht(System.Collections.Generic.List<string> listeLinks) { }
+            public void DeSelectAllLinksInNetzansicht() { }
+            public IEvdaniaNetzansichtLSLink GetNetzansichtLink(string linkName) => haltungen.TryGetValue(linkName, out var h) ? h : null;
+            public IEvdaniaNetzansichtLSNode GetNetzansichtNode(string nodeName) => knoten.TryGetValue(nodeName, out var k) ? k : null;
+            public System.Collections.Generic.List<string> GetAllOtherLinksOfNode(IEvdaniaNetzansichtLSNode node, IEvdaniaNetzansichtLSLink linkKnown) =>
+                node.ListIthwLinks.Where(l => !l.IsLinkEqual(linkKnown)).Select(l => l.Name).ToList();
+            public bool SaveProjEinstPathInDB(string fileName, Projekteinstellung projEinstellgLaengsschnitt) => true;
+            public void DeleteProjEinstPathInDB(string relDateipfad) { }
+            public string GetIsRelDateipfadLaengsschnittdateiValid() => null;
+        }
+
+        // The section window (main form's menu Längsschnitt) over the result's net: Show with no section chosen only says
+        // so; from S1 to the outlet A1 it finds H1, H2 and shows the section of the stations 0, 50, 100 with the soles,
+        // the covers (the outlet's ground) and the largest water levels of the nodes as the result database holds them.
+        [Fact]
+        public void SectionWindowShowsSoleCoverAndLargestWaterLevelOfTwoPipes()
+        {
+            ViewerManager viewer = Viewer();
+            DatenbankManager db = Oeffnen(viewer, ErgebnisVonExtran());
+            Assert.True(db.HatLaengsschnitt);
+            var netz = new Netz(db);
+            viewer.ViewManager = new Stellvertreter(typeof(Evdania.Viewer.ManagerInterface.IViewerView), ziel: netz).Als<Evdania.Viewer.ManagerInterface.IViewerView>();
+            var einstellung = new Projekteinstellung();
+            einstellung.ProduktbezogeneEinstellungen.Add(new ProjekteinstellungProduktbezogeneEinstellungen());
+
+            using (var fenster = new FrmLaengsschnitt(netz, einstellung, dir, (d, r) => Path.Combine(d, r), "ergebnis.prjcfg"))
+            {
+                fenster.Show();
+                var zeigen = (Button)fenster.Controls.Find("btnShowLsDef", true).Single();
+                zeigen.PerformClick();
+                Assert.Null(netz.Daten);
+                Assert.Single(meldungen);
+                ((ComboBox)fenster.Controls.Find("cbStartknoten", true).Single()).SelectedItem = "S1";
+                ((ComboBox)fenster.Controls.Find("cbEndknoten", true).Single()).SelectedItem = "A1";
+                Assert.Equal(new[] { "H1", "H2" }, ((ListBox)fenster.Controls.Find("lstKantenSelected", true).Single()).Items.Cast<string>());
+                zeigen.PerformClick();
+            }
+
+            Assert.Single(meldungen);
+            Func<System.Data.DataTable, int, double[]> spalte = (tabelle, i) => tabelle.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToDouble(r[i])).ToArray();
+            Assert.Equal(new[] { 0.0, 50, 50, 100 }, spalte(netz.Daten.Tables["Sohle"], 0));
+            Assert.Equal(new[] { 100.0, 99.5, 99.5, 99.0 }, spalte(netz.Daten.Tables["Sohle"], 1));
+            Assert.Equal(new[] { 0.0, 50, 100 }, spalte(netz.Daten.Tables["Schacht"], 0));
+            Assert.Equal(new[] { 100.0, 99.5, 99.0 }, spalte(netz.Daten.Tables["Schacht"], 2));
+            Assert.Equal(new[] { 103.0, 102.5, 102.0 }, spalte(netz.Daten.Tables["Schacht"], 1));
+            // the water level table (after Sohle, Profil, ObereHoehe): at both ends of each pipe its node's largest level
+            Assert.Equal(new[] { "S1", "S2", "S2", "A1" }.Select(k => Convert.ToDouble(db.DB.ReadSingleValue($"SELECT Wasserstand FROM LAU_MAX_S WHERE Knoten = '{k}'"))),
+                spalte(netz.Daten.Tables[3], 1));
         }
 
         // The colouring window (main form's menu Einfärben) on the pipes by their largest flow: two bands, below 0.01 and

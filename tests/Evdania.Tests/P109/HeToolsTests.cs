@@ -95,6 +95,39 @@ namespace Evdania.Tests.P109
         }
 
         /// <summary>
+        /// Kurze Haltungen zusammenfassen: H1 und H2 (je 50 m, bis 60 m zusammenzufassen) treffen sich an S2 mit einer
+        /// Sohlstufe von 20 mm; bei einer zulässigen Sohldifferenz von 30 mm werden sie zu einer Haltung.
+        /// </summary>
+        [Fact]
+        public void Grobnetz_fasst_kurze_Haltungen_mit_Sohldifferenz_in_mm_zusammen()
+        {
+            string modell = ExtranRechenlaufTests.Modelldatenbank(dir, ergaenze: system => system.GetByName<RohrDO>("H2").SohlhoeheOben = 99.48);
+            using (var frm = new FrmMain())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                UcGrobnetz uc = Feld<UcGrobnetz>(frm, "ucGrobnetz1");
+                Feld<TextBox>(uc, "txtDateiIdbf").Text = modell;
+                Feld<TextBox>(uc, "txtLogDatei").Text = Path.Combine(dir, "grobnetz.csv");
+                Feld<CheckBox>(uc, "chkDelSeitEinmHaltungen").Checked = false;
+                Feld<CheckBox>(uc, "chkMergeKurzeHaltungen").Checked = true;
+                Feld<CheckBox>(uc, "chkPruefeQuerschnitt").Checked = false;
+                Feld<CheckBox>(uc, "chkValidate").Checked = false;
+                Feld<CheckBox>(uc, "chkSkip3KantenAnKnoten").Checked = false;
+                Feld<CheckBox>(uc, "chkMehrAls1Abgehend").Checked = false;
+                Feld<TextBox>(uc, "txtAbwProzQuer").Text = "10";
+                Feld<TextBox>(uc, "txtMaxHaltLaenge1").Text = "10";
+                Feld<TextBox>(uc, "txtMaxHaltLaenge2").Text = "60";
+                Feld<TextBox>(uc, "txtSohldifferenz").Text = "30";
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.GetType().DeclaringType == typeof(MessageBox)).ToList()
+                    .ForEach(f => f.DialogResult = DialogResult.OK);
+                timer.Start();
+                uc.GetType().GetMethod("cmdDoWork_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(uc, new object[] { null, EventArgs.Empty });
+                Assert.Equal("2", Feld<TextBox>(uc, "txtHaltungenVorher").Text);
+                Assert.Equal("1", Feld<TextBox>(uc, "txtHaltungenNachher").Text);
+            }
+        }
+
+        /// <summary>
         /// Grobnetz ohne Modelldatenbank: die Meldung "Keine Datei ausgewählt!", dann "Fertig"; es wird nichts gespeichert
         /// und das Programm läuft weiter.
         /// </summary>

@@ -11,7 +11,6 @@ using Evdania.Gui.Controls;
 using Evdania.IO;
 using NetTopologySuite.Geometries;
 using Evdania.Gui.Forms;
-using Evdania.Gui.Forms.TabGroupExt;
 using Evdania.HE_Editor.Core.Properties;
 using NetTopologySuite.Operation.Union;
 using C1.Win.FlexGrid;
@@ -365,7 +364,7 @@ namespace Evdania.HE_Editor.Core
             // Outflow to a 2D obstacle applies only to 2D surfaces of type Abflussbildung.
             var flaecheObj = currentEntity as FlaecheDO;
             ucAbflussAn2DGebaeude.Enabled = flaecheObj != null && flaecheObj.Flaeche2D &&
-                                            flaecheObj.Flaechentyp == EFlaechentyp.Abflussbildung;
+                                            flaecheObj.Flaechentyp == EFlaechentyp.Abflusswirksam;
         }
 
         /// <summary>
@@ -481,7 +480,7 @@ namespace Evdania.HE_Editor.Core
             {
                 switch ((currentEntity as FlaecheDO).BerechnungSpeicherkonstante)
                 {
-                    case EBerechnungSpeicherkonstante.DirekteEingabe:
+                    case EBerechnungSpeicherkonstante.Direkt:
                         ucAnzSpeicher.Enabled = true;
                         ucSpeicherkonstante.Enabled = true;
                         ucSchwerpktLaufzeit.Enabled = false;
@@ -490,7 +489,7 @@ namespace Evdania.HE_Editor.Core
                         ucFliesszeitOberfl.Enabled = false;
                         break;
 
-                    case EBerechnungSpeicherkonstante.LaengsteFliesszeit:
+                    case EBerechnungSpeicherkonstante.Fliesszeiten:
                         ucAnzSpeicher.Enabled = false;
                         ucSpeicherkonstante.Enabled = false;
                         ucSchwerpktLaufzeit.Enabled = false;
@@ -547,7 +546,7 @@ namespace Evdania.HE_Editor.Core
 
                 if (isAgg)
                 {
-                    var groupTitle = flaecheObj.FlurstueckRef?.Typ == EFlurstueckTyp.Block
+                    var groupTitle = flaecheObj.FlurstueckRef?.Typ == EFlurstueckTyp.Einzelflaechen
                         ? HE_Editor.Core.Properties.Resources.FlurstueckEinzelflaechen
                         : HE_Editor.Core.Properties.Resources.FlurstueckBefestigungsgrad;
 

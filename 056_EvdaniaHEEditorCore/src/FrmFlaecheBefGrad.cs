@@ -154,7 +154,7 @@ namespace Evdania.HE_Editor.Core
             double dFlaeche = 0;
             string sLaenge = "";
 
-            GeoAPI.Geometries.IGeometry geom = fso.GetGeometry();
+            Geometry geom = fso.GetGeometry();
             // Fills cloneGeom, area and length through ref; cloneGeom stays null when no polyline
             // was picked, leaving the entity unchanged.
             base.netzansichtOwner.GetPolylineArea(ref cloneGeom, ref dFlaeche, ref sLaenge, fso.GipsNo, fso.Name, true);

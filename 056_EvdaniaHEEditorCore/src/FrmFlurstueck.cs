@@ -166,7 +166,7 @@ namespace Evdania.HE_Editor.Core
 
             // The assistant button is only updated for Surface parcels. For other types its
             // enabled state stays as it was.
-            if (currentEntity is FlurstueckDO flurstueck && flurstueck.Typ == EFlurstueckTyp.Surface)
+            if (currentEntity is FlurstueckDO flurstueck && flurstueck.Typ == EFlurstueckTyp.Einzelflaechen)
             {
                 // The difference is rounded to four decimals before the threshold test, so tiny
                 // float residues count as zero. For example, 0.00003 becomes 0 and keeps the
@@ -200,7 +200,7 @@ namespace Evdania.HE_Editor.Core
 
             // Only a Junction parcel gets the paved-share page. Every other type, and a missing
             // entity, gets the single-area page.
-            this.tabControl.TabPages.Add(flaeche?.Typ == EFlurstueckTyp.Junction ? this.tabPageTypBefGrad : this.tabPageTypEinzelflaeche); 
+            this.tabControl.TabPages.Add(flaeche?.Typ == EFlurstueckTyp.Befestigungsgrad ? this.tabPageTypBefGrad : this.tabPageTypEinzelflaeche); 
             this.tabControl.TabPages.Add(this.tabPageZusatztext);
             if (EditorManager.Manager.IsAcad)
             {
@@ -228,7 +228,7 @@ namespace Evdania.HE_Editor.Core
 
             FlurstueckDO flaeche = this.currentEntity as FlurstueckDO;
             // Anzeige der Flaechengrössen bei befestigtem Grad
-            if (flaeche != null && flaeche.Typ == EFlurstueckTyp.Junction)
+            if (flaeche != null && flaeche.Typ == EFlurstueckTyp.Befestigungsgrad)
             {
                 double sollBef = flaeche.GetSollAnteilBefestigteFlaeche();
                 double sollUnbef = flaeche.GetSollAnteilUnbefestigteFlaeche();
@@ -278,9 +278,9 @@ namespace Evdania.HE_Editor.Core
 
             // The dropdown always offers the type the parcel does not have: Surface for a
             // Junction, Junction otherwise.
-            string desc = (this.currentEntity as FlurstueckDO)?.Typ == EFlurstueckTyp.Junction ?
-                EditorManager.Manager.Katalog.GetEnumString(typeof (EFlurstueckTyp), (int) EFlurstueckTyp.Surface) :
-                EditorManager.Manager.Katalog.GetEnumString(typeof (EFlurstueckTyp), (int) EFlurstueckTyp.Junction);
+            string desc = (this.currentEntity as FlurstueckDO)?.Typ == EFlurstueckTyp.Befestigungsgrad ?
+                EditorManager.Manager.Katalog.GetEnumString(typeof (EFlurstueckTyp), (int) EFlurstueckTyp.Einzelflaechen) :
+                EditorManager.Manager.Katalog.GetEnumString(typeof (EFlurstueckTyp), (int) EFlurstueckTyp.Befestigungsgrad);
             ToolStripButton btnSurface = new ToolStripButton(BaseEntity.GetDisplayName<FlurstueckDO>(string.Empty) + " " + desc);
             btnSurface.Tag = typeof (FlurstueckDO).Name;
             convertItemsBtn.DropDownItems.Add(btnSurface);

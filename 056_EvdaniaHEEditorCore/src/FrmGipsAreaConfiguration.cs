@@ -420,7 +420,7 @@ namespace Evdania.HE_Editor.Core
                     // Objekttyp None or the raw value 1000 counts as not yet classified. When the
                     // dialog was opened for a fixed object type, such configurations take that
                     // type on closing. Configurations that already carry another class keep it.
-                    if (config.Objekttyp == global::Gips.Interface.Gips7Classes.None || ((int)config.Objekttyp) == 1000) //Noch keine Klasse angegeben (in 1000 sind die Doppelten Konfigurationen)
+                    if (config.Objekttyp == global::Gips.Interface.Gips7Classes.undefined || ((int)config.Objekttyp) == 1000) //Noch keine Klasse angegeben (in 1000 sind die Doppelten Konfigurationen)
                     {
                         config.Objekttyp = GipsObjekttyp.Value;
                     }

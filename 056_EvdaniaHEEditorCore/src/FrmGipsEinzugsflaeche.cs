@@ -74,7 +74,7 @@ namespace Evdania.HE_Editor.Core
           // Only area layers are offered, and any layer whose name ends in "CONN" is excluded. The
           // filter is set only in the CAD host, because the layer control is disabled elsewhere.
           return (entity as GipsLayerDO) is GipsLayerDO layer 
-                          && layer.Objekttyp == Gips7Classes.gpEinzugsb
+                          && layer.Objekttyp == Gips7Classes.GipsEinzugsflaecheDO
                           && (entity as GipsLayerDO)?.Name.EndsWith("CONN") == false;
           };
     }
@@ -283,7 +283,7 @@ namespace Evdania.HE_Editor.Core
     protected override void btnNeu_Click(object sender, EventArgs e) {
       // A record added through the navigator starts with the standard area type.
       base.btnNeu_Click(sender, e);
-      (GetCurrentEntity() as GipsEinzugsflaecheDO)?.SetTyp(EGipsEinzugsflaechenTyp.estStandard);
+      (GetCurrentEntity() as GipsEinzugsflaecheDO)?.SetTyp(EGipsEinzugsflaechenTyp.Einzugsflaeche);
     }
 
     /// <summary>
@@ -295,7 +295,7 @@ namespace Evdania.HE_Editor.Core
     {
       GipsLayerDO layer = new GipsLayerDO
       {
-        Objekttyp = Gips7Classes.gpEinzugsb
+        Objekttyp = Gips7Classes.GipsEinzugsflaecheDO
       };
       ExtranSystem.AddNew(layer);
       if (layer.ShowModalDialog() && !String.IsNullOrEmpty(layer.Name))
@@ -306,14 +306,14 @@ namespace Evdania.HE_Editor.Core
                                                                 // Layers ending in "CONN" stay hidden because each
                                                                 // layer gets a "_CONN" partner below.
                                                                 return (entity as GipsLayerDO) is GipsLayerDO layer
-                                                                        && layer.Objekttyp == Gips7Classes.gpEinzugsb
+                                                                        && layer.Objekttyp == Gips7Classes.GipsEinzugsflaecheDO
                                                                         && (entity as GipsLayerDO)?.Name.EndsWith("CONN") == false;
                                                                                                                                };
         //Gipslayer am Gipsobjekt setzen
         (currentEntity as GipsEinzugsflaecheDO).Layer = layer.Name;
         //Gipslayer am Expressway anlegen und setzen
         GipsLayerDO layerGps = new GipsLayerDO();
-        layerGps.Objekttyp = Gips7Classes.gpEinzugsb;
+        layerGps.Objekttyp = Gips7Classes.GipsEinzugsflaecheDO;
         // Every new area layer gets a companion layer with the "_CONN" suffix and the same colour.
         // The list filter relies on this suffix to keep companions out of the choice.
         layerGps.Name = layer.Name + "_CONN";

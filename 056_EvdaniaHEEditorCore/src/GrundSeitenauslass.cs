@@ -1,5 +1,4 @@
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Gui;
 using Evdania.Extran.Simulation;
 using Evdania.Gis.Interfaces;
@@ -150,7 +149,7 @@ namespace Evdania.HE_Editor.Core
             // For circular profiles the width must equal the height, so the height is copied into
             // the width and the width field is locked; other profile types get the field back
             // because it is re-enabled above on every call.
-            if (entity.Profiltyp == EProfiltyp.kreisrohr)
+            if (entity.Profiltyp == EProfiltyp.Kreis)
             {
                 entity.Geometrie2MM = entity.Geometrie1MM;
                 ucGeometrie2.Enabled = false;

@@ -12,6 +12,13 @@ namespace Evdania.HE_Editor.Core
             InitializeComponent();
         }
 
+        /// <summary>Enables or disables the pipe reference and its pick button.</summary>
+        public void SetUcHaltungEnable(bool enable)
+        {
+            ucHaltung.Enabled = enable;
+            btnTakeKante.Enabled = enable;
+        }
+
         /// <summary>
         /// When the parent dialog offers custom actions, the pipe is picked later through
         /// StartAssignment and written into the captured area; otherwise a dialog sets it at once.

@@ -107,7 +107,7 @@ namespace Evdania.HE_Editor.Core
         private Button btnRemoveFlaeche;
         private Button btnAddFlaeche;
         private Evdania.Gui.Forms.EvdaniaRefGrid refGridFlaechen;
-        private RohrDO currentRohr = null;
+        private Evdania.Business.Framework.BusinessEntity currentOwner = null;
         private Evdania.Business.Framework.EvdaniaSystem extranSystem;
         private BindingSource bindingSource = null;
 

@@ -185,9 +185,11 @@ namespace C1.Win.Sizer
             return cells;
         }
 
+        /// <summary>The bounds of the cells; a cell outside the grid (before its first or after its last band) is
+        /// laid out in the nearest band.</summary>
         private Rectangle CellBounds(Rectangle cells)
         {
-            int col = Math.Min(cells.X, Grid.Columns.Count - 1), row = Math.Min(cells.Y, Grid.Rows.Count - 1);
+            int col = Math.Max(0, Math.Min(cells.X, Grid.Columns.Count - 1)), row = Math.Max(0, Math.Min(cells.Y, Grid.Rows.Count - 1));
             return GetCellBounds(col, row, cells.Width, cells.Height);
         }
 

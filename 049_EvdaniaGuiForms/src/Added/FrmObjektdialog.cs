@@ -94,6 +94,7 @@ namespace Evdania.Gui.Forms
             bindingNavigator1.Items.Add(btnLoeschen);
             DropDownErweiterungen = new ToolStripDropDownButton("Erweiterungen") { Name = "dropDownErweiterungen", Visible = false };
             bindingNavigator1.Items.Add(DropDownErweiterungen);
+            bindingNavigator1.Items.Add(CreateDropDownChangeType());
             errorProviderLabel1 = new ErrorProviderLabel(errorProvider1) { Name = "errorProviderLabel1", Dock = DockStyle.Bottom, Height = 20 };
             btnNeu.Click += btnNeu_Click;
             btnLoeschen.Click += btnLoeschen_Click;
@@ -152,7 +153,7 @@ namespace Evdania.Gui.Forms
                 {
                     netzansichtOwner = owner;
                 }
-                bindingSource1.DataSource = GetListe();
+                bindingSource1.DataSource = liste = GetListe();
                 Objekttyp typObjekt = entity ?? bindingSource1.Current as Objekttyp;
                 mapExtensions = typObjekt?.GetExtensionMap(extranSystem != null && extranSystem.IsGips) ?? new Dictionary<string, string>();
                 BindControls(this);
@@ -273,14 +274,14 @@ namespace Evdania.Gui.Forms
         {
             if (currentEntity != null)
             {
-                currentEntity.PropertyChanged -= Entity_PropertyChanged;
+                currentEntity.PropertyChanged -= entity_PropertyChanged;
                 _EntityPendingChangedEventHandling?.RemoveEntityChangePending(this, currentEntity);
             }
             lastEntity = currentEntity;
             currentEntity = entity;
             if (currentEntity != null)
             {
-                currentEntity.PropertyChanged += Entity_PropertyChanged;
+                currentEntity.PropertyChanged += entity_PropertyChanged;
                 _EntityPendingChangedEventHandling?.AddEntityChangePending(this, currentEntity);
                 Text = string.Format(Resources.Objektdialog, currentEntity.Name);
             }
@@ -293,7 +294,8 @@ namespace Evdania.Gui.Forms
             EnableUserControls(currentEntity != null);
         }
 
-        private void Entity_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        /// <summary>The handler of the object's changes (the derived dialogs add it to further objects they show).</summary>
+        protected void entity_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             OnEntityPropertyChanged(sender, e);
         }
@@ -468,13 +470,106 @@ namespace Evdania.Gui.Forms
             }
         }
 
+        /// <summary>After the dialog that copies objects of the type closed (the derived dialogs refresh their lists).</summary>
+        protected virtual void CopyDialog_FormClosing(object sender, FormClosingEventArgs e)
+        {
+        }
+
+        /// <summary>The objects the navigator offers (<see cref="GetListe"/> when the dialog was initialised).</summary>
+        protected List<Objekttyp> liste = new List<Objekttyp>();
+
+        /// <summary>The name under which the dialog keeps its settings (null: none).</summary>
+        protected string SettingsKey { get; set; }
+
+        /// <summary>True while objects are imported into the type (their deletions are not the user's).</summary>
+        protected bool importLaeuft;
+
+        /// <summary>Removes (true) or adds again (false) the dialog's handler of the object's changes, so that a value
+        /// the dialog sets itself is not handled as a change of the user.</summary>
+        protected void AddRemoveEntityPropertyChangeEventHandler(Objekttyp entity, bool remove)
+        {
+            if (entity == null)
+            {
+                return;
+            }
+            entity.PropertyChanged -= entity_PropertyChanged;
+            if (!remove)
+            {
+                entity.PropertyChanged += entity_PropertyChanged;
+            }
+        }
+
+        private ToolStripButton _btnShowTabelle;
+        /// <summary>The navigator's button that opens the table of the objects of the type.</summary>
+        protected ToolStripButton btnShowTabelle
+        {
+            get
+            {
+                if (_btnShowTabelle == null)
+                {
+                    _btnShowTabelle = new ToolStripButton("Tabelle") { Name = "btnShowTabelle" };
+                    _btnShowTabelle.Click += (s, e) => FrmTabelledialogGeneric.CreateDialog(typeof(Objekttyp).Name, ExtranSystem, Text, null, null, null, null)?.Show(this);
+                    bindingNavigator1.Items.Add(_btnShowTabelle);
+                }
+                return _btnShowTabelle;
+            }
+        }
+
+        private ToolStripButton _btnNotiz;
+        /// <summary>Whether the navigator offers a note on the object shown (a note has none).</summary>
+        protected bool CanCreateNotiz
+        {
+            get => _btnNotiz != null && _btnNotiz.Visible;
+            set
+            {
+                if (_btnNotiz == null)
+                {
+                    _btnNotiz = new ToolStripButton("Notiz") { Name = "btnNotiz" };
+                    _btnNotiz.Click += (s, e) =>
+                    {
+                        if (ExtranSystem == null || !(currentEntity is EvdaniaObjektDO objekt))
+                        {
+                            return;
+                        }
+                        NotizDO notiz = ExtranSystem.CreateEntity<NotizDO>();
+                        notiz.ElementRef = objekt;
+                        notiz.ShowModalDialog();
+                    };
+                    bindingNavigator1.Items.Add(_btnNotiz);
+                }
+                _btnNotiz.Visible = value;
+            }
+        }
+
+        /// <summary>
+        /// The navigator's menu of the kinds the object shown can be changed to (named "btnDropDownChangeType"; shown once
+        /// the derived dialog fills it): an item whose Tag is the object's own type name changes a parcel between its kinds
+        /// (single areas, degree of imperviousness), after asking.
+        /// </summary>
+        private ToolStripDropDownButton CreateDropDownChangeType()
+        {
+            var dropDown = new ToolStripDropDownButton("Typ") { Name = "btnDropDownChangeType", Visible = false };
+            dropDown.DropDown.ItemAdded += (s, e) => dropDown.Visible = true;
+            dropDown.DropDownItemClicked += (s, e) =>
+            {
+                if (currentEntity is FlurstueckDO flurstueck && e.ClickedItem.Tag as string == nameof(FlurstueckDO)
+                    && MessageBox.Show(this, string.Format(Resources.FrageFrmObjektdialogChangeType, e.ClickedItem.Text), Text,
+                        MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+                {
+                    flurstueck.ConvertFlurstueckType();
+                    SetCurrentEntity(currentEntity);
+                }
+            };
+            return dropDown;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
                 if (currentEntity != null)
                 {
-                    currentEntity.PropertyChanged -= Entity_PropertyChanged;
+                    currentEntity.PropertyChanged -= entity_PropertyChanged;
                     _EntityPendingChangedEventHandling?.RemoveEntityChangePending(this, currentEntity);
                 }
                 components?.Dispose();

@@ -290,7 +290,11 @@ namespace Northwoods.Go
         public GoLayer Layer => document.DefaultLayer;
 
         public float DocScale { get => docScale; set { float v = LimitDocScale(value); if (v != docScale) { docScale = v; UpdateScrollBars(); Invalidate(); OnPropertyChanged("DocScale"); } } }
-        public PointF DocPosition { get => docPosition; set { docPosition = value; Invalidate(); OnPropertyChanged("DocPosition"); } }
+        public PointF DocPosition { get => docPosition; set { docPosition = LimitDocPosition(value); Invalidate(); OnPropertyChanged("DocPosition"); } }
+
+        /// <summary>The document position the view takes for the one asked for; here every position (a derived view may
+        /// restrict it).</summary>
+        public virtual PointF LimitDocPosition(PointF p) => p;
         public float MinimumMagnification { get; set; } = 0.0001f;
         public float MaximumMagnification { get; set; } = 10000f;
         public PointF DocumentTopLeft => ComputeDocumentBounds().Location;

@@ -32,7 +32,7 @@ namespace Evdania.HE_Editor.Core
             // refgridAussengebiete
             // 
             resources.ApplyResources(this.refgridAussengebiete, "refgridAussengebiete");
-            this.refgridAussengebiete.CellTips = C1.Win.C1TrueDBGrid.CellTipEnum.Anchored;
+            this.refgridAussengebiete.CellTips = C1.Win.TrueDBGrid.CellTipEnum.Anchored;
             this.refgridAussengebiete.GridsDataSource = null;
             this.refgridAussengebiete.Images.Add(((System.Drawing.Image)(resources.GetObject("refgridAussengebiete.Images"))));
             this.refgridAussengebiete.Name = "refgridAussengebiete";
@@ -63,7 +63,7 @@ namespace Evdania.HE_Editor.Core
             this.refgridAussengebiete.PrintInfo.ShowSelection = ((bool)(resources.GetObject("refgridAussengebiete.PrintInfo.ShowSelection")));
             this.refgridAussengebiete.PrintInfo.UseGridColors = ((bool)(resources.GetObject("refgridAussengebiete.PrintInfo.UseGridColors")));
             this.refgridAussengebiete.RowDivider.Color = ((System.Drawing.Color)(resources.GetObject("refgridAussengebiete.RowDivider.Color")));
-            this.refgridAussengebiete.RowDivider.Style = ((C1.Win.C1TrueDBGrid.LineStyleEnum)(resources.GetObject("refgridAussengebiete.RowDivider.Style")));
+            this.refgridAussengebiete.RowDivider.Style = ((C1.Win.TrueDBGrid.LineStyleEnum)(resources.GetObject("refgridAussengebiete.RowDivider.Style")));
             this.refgridAussengebiete.PropBag = resources.GetString("refgridAussengebiete.PropBag");
             // 
             // UCAussengebiete

@@ -162,7 +162,7 @@ namespace C1.Win.TrueDBGrid
     }
 
     /// <summary>Print preview window settings; kept, the stand-in does not print.</summary>
-    public class PreviewInfo
+    public partial class PreviewInfo
     {
         public Point Location { get; set; }
         public Size Size { get; set; }
@@ -172,7 +172,7 @@ namespace C1.Win.TrueDBGrid
     /// <summary>Print settings; kept, the stand-in does not print.</summary>
     public partial class PrintInfo
     {
-        public enum MeasurementDeviceEnum { Screen, MeasurementPrinter, Printer, DefaultPrinter, PrinterMetrics, High_Resolution, HostPrinter, Library }
+        public enum MeasurementDeviceEnum { Screen, MeasurementPrinter, Printer, DefaultPrinter, PrinterMetrics, High_Resolution, HostPrinter, Library, Device }
         public MeasurementDeviceEnum MeasurementDevice { get; set; }
         public string MeasurementPrinterName { get; set; }
         public System.Drawing.Printing.PageSettings PageSettings { get; set; }

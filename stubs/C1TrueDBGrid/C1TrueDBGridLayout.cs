@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace C1.Win.TrueDBGrid
 {
-    public enum CellTipEnum { NoCellTips, Anchored, Floating }
+    public enum CellTipEnum { NoCellTips, Anchored, Floating, DataError }
 
     public enum PointAtEnum { NotInGrid, AtCaption, AtSplitHeader, AtSplitSizeBox, AtRowSelect, AtRowSize, AtColumnHeader, AtColumnFooter, AtColumnSize, AtDataArea, AtGroupArea, AtGroupHeader, AtNothing, AtFilterBar }
 

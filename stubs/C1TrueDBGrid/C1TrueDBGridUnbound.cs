@@ -15,6 +15,8 @@ namespace C1.Win.TrueDBGrid
         public int Row { get; }
         public int Col { get; }
         public string Value { get; set; }
+        /// <summary>The column of the cell.</summary>
+        public C1DataColumn Column { get; internal set; }
     }
 
     public partial class C1TrueDBGrid
@@ -41,7 +43,7 @@ namespace C1.Win.TrueDBGrid
             {
                 if (_unboundFetch == null || !IsUnbound(e.ColumnIndex, e.RowIndex))
                     return;
-                var args = new UnboundColumnFetchEventArgs(e.RowIndex, e.ColumnIndex, e.Value?.ToString());
+                var args = new UnboundColumnFetchEventArgs(e.RowIndex, e.ColumnIndex, e.Value?.ToString()) { Column = DataColumn(base.Columns[e.ColumnIndex]) };
                 _unboundFetch(this, args);
                 e.Value = base.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn ? (object)(args.Value == "True") : args.Value;
                 e.FormattingApplied = true;
@@ -54,7 +56,7 @@ namespace C1.Win.TrueDBGrid
             CellValueChanged += (s, e) =>
             {
                 if (_unboundUpdated != null && IsUnbound(e.ColumnIndex, e.RowIndex))
-                    _unboundUpdated(this, new UnboundColumnFetchEventArgs(e.RowIndex, e.ColumnIndex, Rows[e.RowIndex].Cells[e.ColumnIndex].Value?.ToString()));
+                    _unboundUpdated(this, new UnboundColumnFetchEventArgs(e.RowIndex, e.ColumnIndex, Rows[e.RowIndex].Cells[e.ColumnIndex].Value?.ToString()) { Column = DataColumn(base.Columns[e.ColumnIndex]) });
             };
         }
     }

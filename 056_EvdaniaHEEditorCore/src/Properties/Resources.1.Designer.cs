@@ -41,6 +41,12 @@ namespace Evdania.HE_Editor.Core.Properties {
             }
         }
         
+        public static string AenderungDesLinientyps {
+            get {
+                return ResourceManager.GetString("AenderungDesLinientyps", resourceCulture);
+            }
+        }
+
         public static string Abflussvolumen {
             get {
                 return ResourceManager.GetString("Abflussvolumen", resourceCulture);

@@ -1,12 +1,9 @@
 // Stand-in for the ComponentOne TrueDBGrid (not served), continued: what the editor's dry-weather dialog (056's
-// FrmTrockenwetter) sets on its grids: editing on or off, the caption bar's and the rows' height.
+// FrmTrockenwetter) sets on its grids: the caption bar's and the rows' height.
 namespace C1.Win.TrueDBGrid
 {
     public partial class C1TrueDBGrid
     {
-        /// <summary>Whether the user may change the cells (off: the grid is read-only).</summary>
-        public bool AllowUpdate { get => !ReadOnly; set => ReadOnly = !value; }
-
         /// <summary>The height of the grid's caption bar (kept; the stand-in shows none).</summary>
         public int CaptionHeight { get; set; }
 

@@ -90,8 +90,8 @@ namespace Evdania.Tests.P056
         }
 
         /// <summary>
-        /// An area in its dialog: its values are shown, the navigator leads to the next area, whose size is changed and
-        /// taken with OK; the saved model database holds the new size.
+        /// An area in its dialog: its size is shown, the navigator leads to the next area, whose comment is typed into
+        /// its field and taken with OK; the saved model database holds the new comment.
         /// </summary>
         [Fact]
         public void Flaeche_zeigen_blaettern_aendern_und_speichern()
@@ -113,16 +113,26 @@ namespace Evdania.Tests.P056
                 Assert.Same(f2, ((IFrmObjektDialog)dialog).GetCurrentEntity());
                 Assert.Contains("5", Wert(dialog, "ucGroesse"));
 
-                f2.Groesse = 3.75;
-                Steuerelement<Button>(dialog, "btnOK").PerformClick();
+                Control kommentar = Steuerelement<Control>(Steuerelement<EvdaniaUserControl>(dialog, "ucKommentar"), "txt");
+                dialog.Activate();
+                kommentar.Focus();
+                Application.DoEvents();
+                kommentar.Text = "am Hang";
+                // Leaving the field takes its value, as the user's next click does.
+                Button ok = Steuerelement<Button>(dialog, "btnOK");
+                ok.Focus();
+                Application.DoEvents();
+                ok.PerformClick();
+                Assert.Equal("am Hang", f2.Kommentar);
             }
             Assert.False(system.SaveModelDatabase());
             system.Close();
 
             var gelesen = new ExtranSystem();
             gelesen.LoadModelDatabase(datei, false, false);
-            Assert.Equal(3.75, gelesen.GetByName<FlaecheDO>("F2").Groesse);
-            Assert.Equal(0.8, gelesen.GetByName<FlaecheDO>("F1").Groesse);
+            Assert.Equal("am Hang", gelesen.GetByName<FlaecheDO>("F2").Kommentar);
+            Assert.Equal(2.5, gelesen.GetByName<FlaecheDO>("F2").Groesse);
+            Assert.True(string.IsNullOrEmpty(gelesen.GetByName<FlaecheDO>("F1").Kommentar));
             gelesen.Close();
         }
 

@@ -185,11 +185,11 @@ namespace Evdania.HE_Editor.Core
 
           if (this.rbEinzelereignis.Checked)
           {
-            vorlage.Modellansatz = HystemParametersatzDO.EHystemModellAnsatz.Einzelereignis;
+            vorlage.Modellansatz = HystemParametersatzDO.EHystemModellAnsatz.EREIGNIS;
           }
           else
           {
-            vorlage.Modellansatz = HystemParametersatzDO.EHystemModellAnsatz.Kontinuierlich;
+            vorlage.Modellansatz = HystemParametersatzDO.EHystemModellAnsatz.KONTINUIERLICH;
 
             // Store counts and constants are read only for continuous simulation; for single
             // events they stay at their template defaults.
@@ -355,7 +355,7 @@ namespace Evdania.HE_Editor.Core
             // matches no pipe is used to make the grid show nothing.
             elementnamenF.Add("__keinElementInDieserGruppe__");
           }
-          filterausdruck = HelperClass.GetGridFilterAusdruck(elementnamenF, "Name");
+          filterausdruck = Evdania.Gui.Forms.HelperClass.GetGridFilterAusdruck(elementnamenF, "Name");
 
           this.bindingSource1.Filter = filterausdruck;
           this.grid.Filterbedingung = filterausdruck;
@@ -525,7 +525,7 @@ namespace Evdania.HE_Editor.Core
       foreach (AbflussParameterDO ap in parameterList)
       {
         // Every type other than the sealed one goes to the permeable list.
-        if (ap.Typ == ETypFlaechenArt.UNDURCHLAESSIG)
+        if (ap.Typ == ETypFlaechenArt.Befestigt)
           this.cbParameterU1.Items.Add(ap.Name);
         else
           this.cbParameterD1.Items.Add(ap.Name);
@@ -553,9 +553,9 @@ namespace Evdania.HE_Editor.Core
       MemoryStream stream = new MemoryStream();
 
       CSVWriter csvWriter = new CSVWriter(stream);
-      csvWriter.Separator = CSVWriter.SeparatorType.TAB;
+      csvWriter.Separator = CSVWriter.SeparatorType.Tab;
 
-      HelperClass.SchreibeCSVZeilen(this.grid, this.Text, csvWriter, false, true, true);
+      Evdania.Gui.Forms.HelperClass.SchreibeCSVZeilen(this.grid, this.Text, csvWriter, false, true, true);
 
       stream.Flush();
 

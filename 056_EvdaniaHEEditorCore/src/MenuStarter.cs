@@ -59,6 +59,10 @@ namespace Evdania.HE_Editor.Core
         private FrmFiktivesZentralbeckenAssistent frmFiktivesZentralbeckenAssistent;
         private FrmAbflussParameterAssistent frmAbflussParameterAssistent;
         private Evdania.HE_Editor.Core.MessdatenImport.FrmImportMessdatenAssistent frmImportMessdatenAssistent;
+        private FrmFlaechenAssistent frmFlaechenAssistent;
+        private FrmGrobnetzAssistent frmGrobnetzAssistent;
+        private FrmKanalvolumenAssistent frmKanalvolumenAssistent;
+        private Evdania.HE_Editor.Core.Assistenten.Ueberregnung.FrmUeberregnungAssistent frmUeberregnungAssistent;
 
         public MenuStarter(Form mainForm)
         {
@@ -178,13 +182,13 @@ namespace Evdania.HE_Editor.Core
 
         public void mnuAssistentAbflussparameter_Click(object sender, EventArgs e) => ShowAssistent(ref frmAbflussParameterAssistent);
 
-        public void mnuAssistentFlaechen_Click(object sender, EventArgs e) => NichtVorhanden("FrmFlaechenAssistent");
+        public void mnuAssistentFlaechen_Click(object sender, EventArgs e) => ShowAssistent(ref frmFlaechenAssistent);
 
         public void mnuAssistentEinzeleinleiter_Click(object sender, EventArgs e) => NichtVorhanden("FrmEinleiterAssistent");
 
-        public void mnuAssistentGrobnetz(object sender, EventArgs e) => NichtVorhanden("FrmGrobnetzAssistent");
+        public void mnuAssistentGrobnetz(object sender, EventArgs e) => ShowAssistent(ref frmGrobnetzAssistent);
 
-        public void mnuAssistentKanalvolumen_Click(object sender, EventArgs e) => NichtVorhanden("FrmKanalvolumenAssistent");
+        public void mnuAssistentKanalvolumen_Click(object sender, EventArgs e) => ShowAssistent(ref frmKanalvolumenAssistent);
 
         public void mnuAssistentSubGraph(object sender, EventArgs e) => NichtVorhanden("FrmSubGraphAssistent");
 
@@ -198,7 +202,7 @@ namespace Evdania.HE_Editor.Core
 
         public void mnuSchmutzfrachtAssistent(object sender, EventArgs e) => NichtVorhanden("FrmSfPotentialAssistent");
 
-        public void mnuUeberregnung_Click(object sender, EventArgs e) => NichtVorhanden("FrmUeberregnungAssistent");
+        public void mnuUeberregnung_Click(object sender, EventArgs e) => ShowAssistent(ref frmUeberregnungAssistent);
 
         public void mnuModellregenAssist_Click(object sender, EventArgs e) => NichtVorhanden("Modellregen");
 

@@ -9,6 +9,11 @@ namespace Evdania.Extran.Data.ExtranIO
         MinSchachtdeckel = 1,
         MinWehrschwelle = 2,
         MinWehrschwelleSchachtdeckel = 3,
-        Manuell = 4
+        Manuell = 4,
+        // Criteria the sewer volume wizard (056) offers
+        UmschaltenBeiNegativemZuwachs = 5,
+        InAngrenzenderHaltung = 6,
+        VoreingestelltesOberflaechenniveau = 7,
+        GelaendehoeheAusStrukturdatensatz = 8
     }
 }

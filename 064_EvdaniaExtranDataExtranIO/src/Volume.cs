@@ -233,6 +233,12 @@ namespace Evdania.Extran.Data.ExtranIO
           schachtListe.Count == 0 && wehrListe.Count == 0)
         throw new InvalidDataException(Properties.Resources.VolumeKeineWehreKeineSchaechte);
 
+      // Criteria whose stop level this calculation does not derive.
+      if (AbbruchKriterium == EnumVolumeAbbruchKriterium.UmschaltenBeiNegativemZuwachs ||
+          AbbruchKriterium == EnumVolumeAbbruchKriterium.InAngrenzenderHaltung ||
+          AbbruchKriterium == EnumVolumeAbbruchKriterium.VoreingestelltesOberflaechenniveau)
+        throw new NotSupportedException(AbbruchKriterium.ToString());
+
       rohrListe = new List<RohrDO>();
       foreach (RohrDO rohr in alleRohre)
       {
@@ -392,6 +398,10 @@ namespace Evdania.Extran.Data.ExtranIO
           WasserstandMax = Math.Min(WasserstandMax, wehr.Schwellenhoehe);
         WehrMin = Math.Min(WehrMin, wehr.Schwellenhoehe);
       }
+
+      // The lowest ground level of the manholes and storage structures in the model.
+      if (AbbruchKriterium == EnumVolumeAbbruchKriterium.GelaendehoeheAusStrukturdatensatz)
+        WasserstandMax = GelaendeMin;
 
       // All results are rounded to centimetres, which the 5 cm level grid in Berechnen relies on.
       SohleMin = Math.Round(SohleMin, 2);

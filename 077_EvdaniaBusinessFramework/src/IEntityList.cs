@@ -15,6 +15,10 @@ namespace Evdania.Business.Framework
         List<T> FindAll(System.Predicate<T> match);
         /// <summary>Alle Objekte eines Typs.</summary>
         List<U> FindAllOfType<U>() where U : T;
+        /// <summary>Alle Objekte eines Typs, die die Bedingung erfüllen.</summary>
+        List<U> FindAllOfType<U>(System.Predicate<U> match) where U : T;
+        /// <summary>Die Zahl der Objekte, die die Bedingung erfüllen.</summary>
+        int GetCount(System.Predicate<T> match);
         /// <summary>true, wenn ein Objekt die Bedingung erfüllt.</summary>
         bool Any(System.Predicate<T> match);
     }

@@ -67,6 +67,8 @@ namespace Evdania.Extran.Data.DataObjects
         // Names the ISYBAU XML import and export (054) use
         Hauptstrom = 8,
         // Names 118/119's code uses from older schemes
-        Ezg_und_Hydraulik = 9
+        Ezg_und_Hydraulik = 9,
+        // Einzeleinleiter, die der Grobnetz-Assistent (056) anlegt
+        EAutomatischErzeugt = 10
     };
 }

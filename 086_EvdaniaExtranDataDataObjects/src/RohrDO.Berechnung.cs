@@ -145,6 +145,17 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
+        /// Überträgt die Flächen der Haltung (Gesamt- und befestigte Fläche in ha, Anzahl) in ihren Hystem-Datensatz.
+        /// </summary>
+        public void CalcHaltungsflaeche(HaltungHystemDO haltung)
+        {
+            BerechneGesamtflaeche();
+            haltung.Gesamtflaeche = Gesamtflaeche;
+            haltung.UndurchlaessigeFlaeche = BefestigteFlaeche;
+            haltung.AnzahlFlaechen = GetListRefsFlaechen().OfType<FlaecheDO>().Count();
+        }
+
+        /// <summary>
         /// Fläche der angeschlossenen Flächen, die weder befestigt noch unbefestigt abfließen (ha),
         /// nach der letzten BerechneGesamtflaeche.
         /// </summary>

@@ -132,6 +132,9 @@ namespace C1.Win.TrueDBGrid
             }
         }
 
+        /// <summary>Whether the current row holds changes not yet written to its data source.</summary>
+        public bool DataChanged => IsCurrentRowDirty;
+
         public AddNewModeEnum AddNewMode
         {
             get

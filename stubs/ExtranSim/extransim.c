@@ -4,7 +4,8 @@
  * it is given and answers from them: a conduit carries the inflow of its upper node to its lower
  * node, each step accumulates sums and maxima, the callbacks fire as the managed side expects.
  * A 2D exchange node (coupled run) that no link drains hands its inflow over to the surface.
- * There is no hydraulics: water levels, volumes and geometry values are what the caller set.
+ * There is no hydraulics: water levels, volumes and geometry values are what the caller set; only a
+ * conduit's volume below two water levels is worked out from its profile (circle, else rectangle).
  * Built as libExtranSim.so by stubs/ExtranSim/ExtranSim.targets (cmake).
  */
 #include <stdint.h>
@@ -594,6 +595,7 @@ EXPORT int CreateConduit(const uint16_t *name, const uint16_t *oben, const uint1
     sv(id, "Length", laenge); sv(id, "SimLength", laenge);
     sv(id, "HeightFull", g1); sv(id, "MaxWidth", g2 != UNSET_D ? g2 : g1);
     if (laenge > 0) sv(id, "Slope", (sohleOben - sohleUnten) / laenge);
+    sv(id, "Profil", profiltyp); sv(id, "SohleOben", sohleOben); sv(id, "SohleUnten", sohleUnten);
     setopt(id, "Flow", anfangQ); setopt(id, "FlowFull", maxQ);
     return id;
 }
@@ -699,7 +701,27 @@ EXPORT void LinkValidate(int id)
 }
 EXPORT void NodeValidate(int id) {}
 EXPORT void ConduitSetGeometry(int id, int profil, double g1, double g2) { sv(id, "HeightFull", g1); sv(id, "MaxWidth", g2); }
-EXPORT double ConduitGetVolume(int id, double h1, double h2) { return gv(id, "Volume"); }
+EXPORT double ConduitGetVolume(int id, double h1, double h2)
+{
+    /* water between the levels h1 (upper end) and h2 (lower end) over the conduit's length (20 slices):
+       a circle's segment for circular profiles (1), else a rectangle of the profile's width */
+    double l = gv(id, "Length"), d = gv(id, "HeightFull"), b = gv(id, "MaxWidth"), v = 0;
+    for (int i = 0; i < 20; i++)
+    {
+        double t = (i + 0.5) / 20;
+        double y = h1 + (h2 - h1) * t - (gv(id, "SohleOben") + (gv(id, "SohleUnten") - gv(id, "SohleOben")) * t);
+        if (y <= 0) continue;
+        if (y > d) y = d;
+        if ((int)gv(id, "Profil") == 1)
+        {
+            double r = d / 2, w = 2 * acos((r - y) / r);
+            v += r * r / 2 * (w - sin(w)) * l / 20;
+        }
+        else
+            v += b * y * l / 20;
+    }
+    return v;
+}
 EXPORT void ConduitAdjustFlow(int id, double q) { LinkSetFlow(id, q); }
 EXPORT void ConduitAdjustFlowWithOptions(int id, double q, double a, double b, double c, double d, double e,
     double f, double g, double h, int m, double i, double j) { LinkSetFlow(id, q); }

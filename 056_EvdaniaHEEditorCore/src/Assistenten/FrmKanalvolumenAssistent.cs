@@ -125,7 +125,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
                 volumeManager.AbbruchKriterium = EnumVolumeAbbruchKriterium.GelaendehoeheAusStrukturdatensatz;
             else if (rbAbbruch5.Checked)
             {
-                volumeManager.AbbruchKriterium = EnumVolumeAbbruchKriterium.Benutzerdefiniert;
+                volumeManager.AbbruchKriterium = EnumVolumeAbbruchKriterium.Manuell;
                 volumeManager.Abbruchhoehe = Convert.ToDouble(txtAbbruchhoehe.Value);
             }
 

@@ -132,7 +132,7 @@ public class FrmUeberregnungAssistent : FrmBasis
         bool erg = true;
 
         // Parameter sets whose rain series origin is BERECHNET are not checked and always pass.
-        if (par.HerkunftRegenreihe != HystemParametersatzDO.EHerkunftRegenreihe.BERECHNET)
+        if (par.HerkunftRegenreihe != HystemParametersatzDO.EHerkunftRegenreihe.IDW)
         {
             foreach (RegenschreiberZuordnungDO z in par.GetRegenschreiberZuordnung())
             {
@@ -195,7 +195,7 @@ public class FrmUeberregnungAssistent : FrmBasis
 
             // Inverse distance needs the rain series to come from gauges and at least two gauge
             // assignments in the chosen parameter set; one assignment gives this error.
-            if (pSatz.HerkunftRegenreihe != HystemParametersatzDO.EHerkunftRegenreihe.REGENSCHREIBER || pSatz.GetRegenschreiberZuordnung().Count() < 2)
+            if (pSatz.HerkunftRegenreihe != HystemParametersatzDO.EHerkunftRegenreihe.RegenschreiberGleichmaessig || pSatz.GetRegenschreiberZuordnung().Count() < 2)
             {
                 MessageBox.Show(this, Properties.Resources.InversHysErrorMin2Regenschreiber, Properties.Resources.Fehler, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -260,7 +260,7 @@ public class FrmUeberregnungAssistent : FrmBasis
                 // is passed on, so the view call runs whether the box is checked or not.
                 if (result.Success && result.ListPolygons != null && result.ListPolygons.Any())
                 {
-                    EditorManager.Manager.NetzansichtOwner.GetView().ShowThiessenPolygone(chkThiessenPolyAnsicht.Checked, result.ListPolygons);
+                    ((IEditorView)EditorManager.Manager.NetzansichtOwner.GetView()).ShowThiessenPolygone(chkThiessenPolyAnsicht.Checked, result.ListPolygons);
                 }
             }
             finally

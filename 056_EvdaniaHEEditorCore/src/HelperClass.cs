@@ -89,5 +89,13 @@ namespace Evdania.HE_Editor.Core
                 CopyDirectory(ordner, Path.Combine(ziel, Path.GetFileName(ordner)));
             }
         }
+
+        /// <summary>
+        /// Die Zeichenketten der Liste ohne die, die mit einer anderen der Liste beginnen (die kürzeste jedes Anfangs bleibt).
+        /// </summary>
+        public static System.Collections.Generic.List<string> RemoveStringsWithPrefixes(System.Collections.Generic.List<string> liste)
+        {
+            return liste.FindAll(s => !liste.Exists(anfang => anfang.Length < s.Length && s.StartsWith(anfang, StringComparison.Ordinal)));
+        }
     }
 }

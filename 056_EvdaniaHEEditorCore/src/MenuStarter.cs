@@ -62,6 +62,7 @@ namespace Evdania.HE_Editor.Core
         private FrmFlaechenAssistent frmFlaechenAssistent;
         private FrmGrobnetzAssistent frmGrobnetzAssistent;
         private FrmKanalvolumenAssistent frmKanalvolumenAssistent;
+        private FrmSubGraphAssistent frmSubGraphAssistent;
         private Evdania.HE_Editor.Core.Assistenten.Ueberregnung.FrmUeberregnungAssistent frmUeberregnungAssistent;
 
         public MenuStarter(Form mainForm)
@@ -190,7 +191,7 @@ namespace Evdania.HE_Editor.Core
 
         public void mnuAssistentKanalvolumen_Click(object sender, EventArgs e) => ShowAssistent(ref frmKanalvolumenAssistent);
 
-        public void mnuAssistentSubGraph(object sender, EventArgs e) => NichtVorhanden("FrmSubGraphAssistent");
+        public void mnuAssistentSubGraph(object sender, EventArgs e) => ShowAssistent(ref frmSubGraphAssistent);
 
         public void mnuAssistentFiktivesZentralbecken(object sender, EventArgs e)
         {

@@ -27,6 +27,8 @@ namespace Evdania.Extran.Data.DataObjects
 		EndKnoten = 3,
 		EinzelKnoten = 4,
 		Hand = StartKnoten,
+		// Outlets on the boundary of an inner model (056's sub-graph wizard leaves them out as starts)
+		KInnenmodelleRand = 5,
 	}
 
 

@@ -364,8 +364,8 @@ namespace Evdania.HE_Editor.Core.Assistenten
         {
             foreach (var kante in ExtranSystem.GetEnum<KanteDO>())
             {
-                if (kante != null && kante.Planungsstatus != EPlanungsstatus.Planung_Abbruch &&
-                    kante.Planungsstatus != EPlanungsstatus.nicht_beachten && kante.SchachtObenRef != null &&
+                if (kante != null && kante.Planungsstatus != EPlanungsstatus.Verfuellt &&
+                    kante.Planungsstatus != EPlanungsstatus.AusserBetrieb && kante.SchachtObenRef != null &&
                     kante.SchachtUntenRef != null)
                 {
                     BellmanFordEdge bfEdge = new BellmanFordEdge(kante.Name,
@@ -395,8 +395,8 @@ namespace Evdania.HE_Editor.Core.Assistenten
         {
             foreach (KanteDO kante in ExtranSystem.GetEnum<KanteDO>())
             {
-                if (kante != null && kante.Planungsstatus != EPlanungsstatus.Planung_Abbruch &&
-                    kante.Planungsstatus != EPlanungsstatus.nicht_beachten && kante.SchachtObenRef != null &&
+                if (kante != null && kante.Planungsstatus != EPlanungsstatus.Verfuellt &&
+                    kante.Planungsstatus != EPlanungsstatus.AusserBetrieb && kante.SchachtObenRef != null &&
                     kante.SchachtUntenRef != null)
                 {
                     BellmanFordEdge bfEdge = new BellmanFordEdge(kante.Name,
@@ -454,8 +454,8 @@ namespace Evdania.HE_Editor.Core.Assistenten
                     if (Math.Abs(kantenDurchflussTrocken) >= 1e-5 || ElementeOhneDurchflussEinbeziehen)
                     {
                         KanteDO kante = ExtranSystem.GetByName<KanteDO>(kanteName);
-                        if (kante != null && kante.Planungsstatus != EPlanungsstatus.Planung_Abbruch &&
-                            kante.Planungsstatus != EPlanungsstatus.nicht_beachten && kante.SchachtObenRef != null &&
+                        if (kante != null && kante.Planungsstatus != EPlanungsstatus.Verfuellt &&
+                            kante.Planungsstatus != EPlanungsstatus.AusserBetrieb && kante.SchachtObenRef != null &&
                             kante.SchachtUntenRef != null)
                         {
                             BellmanFordEdge bfEdge = new BellmanFordEdge(kante.Name,
@@ -523,8 +523,8 @@ namespace Evdania.HE_Editor.Core.Assistenten
                 {
                     string kanteName = item.Name;
                     KanteDO kante = ExtranSystem.GetByName<KanteDO>(kanteName);
-                    if (kante != null && kante.Planungsstatus != EPlanungsstatus.Planung_Abbruch &&
-                        kante.Planungsstatus != EPlanungsstatus.nicht_beachten && kante.SchachtObenRef != null &&
+                    if (kante != null && kante.Planungsstatus != EPlanungsstatus.Verfuellt &&
+                        kante.Planungsstatus != EPlanungsstatus.AusserBetrieb && kante.SchachtObenRef != null &&
                         kante.SchachtUntenRef != null)
                     {
                         double kantenDurchflussVolumen = item.GanglinieVolumen;
@@ -582,8 +582,8 @@ namespace Evdania.HE_Editor.Core.Assistenten
                 {
                     string kanteName = item.Name;
                     KanteDO kante = ExtranSystem.GetByName<KanteDO>(kanteName);
-                    if (kante != null && kante.Planungsstatus != EPlanungsstatus.Planung_Abbruch &&
-                        kante.Planungsstatus != EPlanungsstatus.nicht_beachten && kante.SchachtObenRef != null &&
+                    if (kante != null && kante.Planungsstatus != EPlanungsstatus.Verfuellt &&
+                        kante.Planungsstatus != EPlanungsstatus.AusserBetrieb && kante.SchachtObenRef != null &&
                         kante.SchachtUntenRef != null)
                     {
                         double kantenDurchflussMax = item.DurchflussMax;

@@ -63,6 +63,7 @@ namespace Evdania.HE_Editor.Core
         private FrmGrobnetzAssistent frmGrobnetzAssistent;
         private FrmKanalvolumenAssistent frmKanalvolumenAssistent;
         private FrmSubGraphAssistent frmSubGraphAssistent;
+        private FrmEinleiterAssistent frmEinleiterAssistent;
         private Evdania.HE_Editor.Core.Assistenten.Ueberregnung.FrmUeberregnungAssistent frmUeberregnungAssistent;
 
         public MenuStarter(Form mainForm)
@@ -185,7 +186,7 @@ namespace Evdania.HE_Editor.Core
 
         public void mnuAssistentFlaechen_Click(object sender, EventArgs e) => ShowAssistent(ref frmFlaechenAssistent);
 
-        public void mnuAssistentEinzeleinleiter_Click(object sender, EventArgs e) => NichtVorhanden("FrmEinleiterAssistent");
+        public void mnuAssistentEinzeleinleiter_Click(object sender, EventArgs e) => ShowAssistent(ref frmEinleiterAssistent);
 
         public void mnuAssistentGrobnetz(object sender, EventArgs e) => ShowAssistent(ref frmGrobnetzAssistent);
 

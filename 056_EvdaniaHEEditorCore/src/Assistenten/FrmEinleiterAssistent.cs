@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Interface;
 using Evdania.Gui.Controls;
 using Evdania.IO;
 
@@ -137,7 +136,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
                         // instead of a total count.
                         twEinzugsgebiet = !pagedata1.IsEinwohner;
                         break;
-                    case EHerkunft.Frischwasser:
+                    case EHerkunft.Frischwasserverbrauch:
                     
                         liste.AddRange(CreateEinleiterFrischwasser(rohrliste, AbwasserArt, dFrischwasser, iAbrZeitraum, iAbzug, strZeitmuster, Verteilung, lAnzRohre, dGesamtLaenge));
                         break;
@@ -204,7 +203,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
                 {
                     anzahlErzeugt++;
                     EinzeleinleiterDO eingabe = GetEinleiter(RohrData);
-                    eingabe.Herkunft = EHerkunft.Frischwasser;
+                    eingabe.Herkunft = EHerkunft.Frischwasserverbrauch;
                     eingabe.Abwasserart = AbwasserArt;
 
                     eingabe.Zeitmuster = strZeitmuster;

@@ -137,8 +137,11 @@ namespace Evdania.Tests.P056
                 }
                 finally
                 {
-                    assistent.Close();
-                    assistent.Dispose();
+                    if (!assistent.IsDisposed)
+                    {
+                        assistent.Close();
+                        assistent.Dispose();
+                    }
                 }
             }
         }
@@ -298,6 +301,31 @@ namespace Evdania.Tests.P056
             Assert.Equal(0, volumen.Liste.First().Volumen, 6);
             Assert.Equal(102.5, volumen.Liste.Last().Wasserstand);
             Assert.Equal(0.15 * 0.15 * Math.PI * 50, volumen.Liste.Last().Volumen, 3);
+        }
+
+        /// <summary>
+        /// The point discharge wizard: a direct inflow of 3 l/s (first page), shared by pipe length over all pipes (second
+        /// page, 50 m each): H1 and H2 get one point discharge of 1.5 l/s each; the wizard then closes.
+        /// </summary>
+        [Fact]
+        public void Einleiterassistent_verteilt_den_Zufluss_auf_die_Haltungen()
+        {
+            ExtranSystem system = Oeffnen(P086.ModellJobsTests.Modell());
+
+            Bedienen<FrmEinleiterAssistent>(m => m.mnuAssistentEinzeleinleiter_Click(null, EventArgs.Empty), frm =>
+            {
+                Feld<TextBox>(frm, "txtGesamtzufluss").Text = "3";
+                Klick(frm, "btnNext");
+                frm.Page2.PanelVerteilung1.Controls.OfType<RadioButton>().Single(r => r.Text == "Nach Haltungslänge").Checked = true;
+                Klick(frm, "btnNext");
+                Assert.True(frm.IsDisposed);
+            });
+
+            Assert.Single(meldungen);
+            var einleiter = system.GetList<EinzeleinleiterDO>().OrderBy(e => e.Name).ToList();
+            Assert.Equal(new[] { "H1_EEL1", "H2_EEL1" }, einleiter.Select(e => e.Name));
+            Assert.Equal(new[] { "H1", "H2" }, einleiter.Select(e => e.RohrRef.Name));
+            Assert.All(einleiter, e => Assert.Equal(1.5, e.ZuflussDirekt.Value, 4));
         }
 
         /// <summary>

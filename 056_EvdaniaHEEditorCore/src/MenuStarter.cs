@@ -64,6 +64,7 @@ namespace Evdania.HE_Editor.Core
         private FrmKanalvolumenAssistent frmKanalvolumenAssistent;
         private FrmSubGraphAssistent frmSubGraphAssistent;
         private FrmEinleiterAssistent frmEinleiterAssistent;
+        private FrmSfPotentialAssistent frmSfPotentialAssistent;
         private Evdania.HE_Editor.Core.Assistenten.Ueberregnung.FrmUeberregnungAssistent frmUeberregnungAssistent;
 
         public MenuStarter(Form mainForm)
@@ -202,7 +203,7 @@ namespace Evdania.HE_Editor.Core
             }
         }
 
-        public void mnuSchmutzfrachtAssistent(object sender, EventArgs e) => NichtVorhanden("FrmSfPotentialAssistent");
+        public void mnuSchmutzfrachtAssistent(object sender, EventArgs e) => ShowAssistent(ref frmSfPotentialAssistent);
 
         public void mnuUeberregnung_Click(object sender, EventArgs e) => ShowAssistent(ref frmUeberregnungAssistent);
 

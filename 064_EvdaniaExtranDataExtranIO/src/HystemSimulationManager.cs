@@ -61,6 +61,11 @@ namespace Evdania.Extran.Data.ExtranIO
             bilanz = new BilanzdatenHystem();
             bilanz.AnzahlHaltungen = flaechen.Select(f => f.HaltungRef).Distinct().Count();
             bilanz.Gesamtflaeche = flaechen.Sum(f => f.Groesse);
+            // Die Wasserbilanz jedes Abflussparametersatzes über seine Flächen.
+            foreach (var satz in flaechen.Where(f => f.ParametersatzRef != null).GroupBy(f => f.ParametersatzRef))
+            {
+                satz.Key.Wasserbilanz = new WasserbilanzParameter { Name = satz.Key.Name, Flaeche = satz.Sum(f => f.Groesse) };
+            }
             AktuellerZeitpunkt = parameter.SimulationAnfang;
             return true;
         }
@@ -92,6 +97,10 @@ namespace Evdania.Extran.Data.ExtranIO
                 KnotenDO knoten = flaeche.HaltungRef.SchachtObenRef;
                 knoten.Oberflaechenzufluss = knoten.Oberflaechenzufluss.GetValueOrDefault() + volumen / sekunden;
                 bilanz.Gesamtabfluss += volumen;
+                if (flaeche.ParametersatzRef?.Wasserbilanz?.Flaeche > 0)
+                {
+                    flaeche.ParametersatzRef.Wasserbilanz.Abfluss += volumen / 10.0 / flaeche.ParametersatzRef.Wasserbilanz.Flaeche;
+                }
             }
             bilanz.AnzahlSchritte++;
             AktuellerZeitpunkt = naechster;

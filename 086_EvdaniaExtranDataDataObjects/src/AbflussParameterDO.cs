@@ -220,6 +220,33 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
+        /// Die Wasserbilanz des letzten Hystem-Laufs über die Flächen dieses Parametersatzes (Abfluss in mm, Fläche in ha).
+        /// </summary>
+        public WasserbilanzParameter Wasserbilanz { get; set; }
+
+        /// <summary>
+        /// Setzt die Regenwasserkonzentrationen der Belastungskategorien 1 bis 3 des Stoffs (Name) für diesen
+        /// Parametersatz aus den Frachten je Kategorie (kg/(ha·a)) über die Jahre und dem Abflussvolumen (m³/ha) des
+        /// Zeitraums: mg/l = kg/(ha·a) · a · 1000 / (m³/ha). Die Meldung nennt die gesetzten Werte (ohne Stoffparametersatz: -).
+        /// </summary>
+        public void SetKonzentrationenBelKategorien(string stoff, double jahre, double abflussvolumen, double belKategorie1, double belKategorie2, double belKategorie3, ref string meldung)
+        {
+            StoffgroesseParameterDO parameter = EvdaniaSystem.GetEnum<StoffgroesseParameterDO>(
+                p => p.AbflussParameterRef == this && p.StoffgroesseRef?.Name == stoff && !p.IsDeleted()).FirstOrDefault();
+            if (parameter == null)
+            {
+                meldung = string.Format("{0} / {1}: -{2}", Name, stoff, Environment.NewLine);
+                return;
+            }
+            double faktor = jahre * 1000.0 / abflussvolumen;
+            parameter.RegenwasserkonzentrationKat1 = belKategorie1 * faktor;
+            parameter.RegenwasserkonzentrationKat2 = belKategorie2 * faktor;
+            parameter.RegenwasserkonzentrationKat3 = belKategorie3 * faktor;
+            meldung = string.Format("{0} / {1}: {2:N2} | {3:N2} | {4:N2} mg/l{5}", Name, stoff,
+                parameter.RegenwasserkonzentrationKat1, parameter.RegenwasserkonzentrationKat2, parameter.RegenwasserkonzentrationKat3, Environment.NewLine);
+        }
+
+        /// <summary>
         /// Sorgt dafür, dass es zu jedem Stoff einen Stoffparametersatz dieses Abflussparameters gibt:
         /// mit anlegen werden fehlende mit den Werten des Stoffs angelegt, mit zuruecksetzen die
         /// vorhandenen auf die Werte ihres Stoffs zurückgesetzt.

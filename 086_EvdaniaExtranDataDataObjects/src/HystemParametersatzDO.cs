@@ -82,6 +82,8 @@ namespace Evdania.Extran.Data.DataObjects
             Distanzinterpolation = RegenschreiberUngleichmaessig,
             // Names 056's code uses from older schemes
             IDW = 4,
+            // KOSTRA rain overlays, which 056's pollution potential wizard warns about
+            Kostra_2010R_Ueberregnung = 5, Kostra_2020R_Ueberregnung = 6,
         }
 
         #endregion

@@ -8,8 +8,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Gui.Controls;
-using Evdania.Extran.Data.ExtranIO.ImportExport.Iwdm.Iwdm.Domain.Data;
-using Evdania.IO.Util;
+using Evdania.Extran.Gui;
+using Evdania.Basestructures.Enums;
 using System.Drawing;
 using Evdania.HE_Editor.Core.Properties;
 
@@ -174,7 +174,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
                 m_extranSystem.ValidateAll();
                 // Any validation result of type Fehler or worse stops the run before anything is
                 // simulated or changed.
-                if (m_extranSystem.Validator.ResultList.Any(r => r.Typ >= ValidateTyp.Fehler))
+                if (m_extranSystem.Validator.ResultList.Any(r => r.Typ >= ValidationType.Error))
                 {
                     throw new Exception(Properties.Resources.DasModellEnthaeltFehlerVorAusfuehrungAssistent);
                 }

@@ -6,12 +6,13 @@ namespace Evdania.Extran.Gui
 {
     /// <summary>
     /// Statusfenster der Importe: Überschrift, der laufende Abschnitt, wenn eingeschaltet ein Fortschrittsbalken,
-    /// und Abbrechen, das der Import über <see cref="Abbruch"/> abfragt.
+    /// und Abbrechen, das der Import über <see cref="Abbruch"/> abfragt. Auch der Schmutzfrachtassistent des Editors (056) zeigt ihn.
     /// </summary>
-    internal class FrmStatus : Form
+    public class FrmStatus : Form
     {
         private readonly Label lblUeberschrift;
         private readonly Label lblAbschnitt;
+        private readonly Label lblAbschnittBeschriftung;
         private readonly ProgressBar progressBar;
 
         /// <summary>Set once Abbrechen was clicked.</summary>
@@ -25,11 +26,12 @@ namespace Evdania.Extran.Gui
             ShowInTaskbar = false;
             ClientSize = new Size(360, 120);
             lblUeberschrift = new Label { Location = new Point(12, 8), Size = new Size(336, 22), Font = new Font(Font, FontStyle.Bold) };
+            lblAbschnittBeschriftung = new Label { Location = new Point(12, 32), AutoSize = true };
             lblAbschnitt = new Label { Location = new Point(12, 32), Size = new Size(336, 22) };
             progressBar = new ProgressBar { Location = new Point(12, 58), Size = new Size(336, 18), Visible = false };
             var btnAbbrechen = new Button { Text = "Abbrechen", Location = new Point(268, 86), Size = new Size(80, 25) };
             btnAbbrechen.Click += (s, e) => Abbruch = true;
-            Controls.AddRange(new Control[] { lblUeberschrift, lblAbschnitt, progressBar, btnAbbrechen });
+            Controls.AddRange(new Control[] { lblUeberschrift, lblAbschnittBeschriftung, lblAbschnitt, progressBar, btnAbbrechen });
         }
 
         public string Ueberschrift
@@ -42,6 +44,18 @@ namespace Evdania.Extran.Gui
         {
             get => lblAbschnitt.Text;
             set { lblAbschnitt.Text = value; Refresh(); }
+        }
+
+        /// <summary>The caption in front of the running section; the section moves to its right.</summary>
+        public string AbschnittBeschriftung
+        {
+            get => lblAbschnittBeschriftung.Text;
+            set
+            {
+                lblAbschnittBeschriftung.Text = value;
+                lblAbschnitt.Left = lblAbschnittBeschriftung.Right + 6;
+                lblAbschnitt.Width = ClientSize.Width - 12 - lblAbschnitt.Left;
+            }
         }
 
         public bool MitFortschrittsanzeige

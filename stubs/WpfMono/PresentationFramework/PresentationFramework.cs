@@ -10,6 +10,8 @@ namespace System.Windows
 {
     public class FrameworkElement : UIElement
     {
+        public object Tag { get; set; }
+
         /// <summary>The elements' language (HE-Editor's start overrides its default with the current culture's).</summary>
         public static readonly DependencyProperty LanguageProperty = DependencyProperty.Register("Language",
             typeof(Markup.XmlLanguage), typeof(FrameworkElement), new FrameworkPropertyMetadata(Markup.XmlLanguage.GetLanguage("en-US")));
@@ -199,6 +201,16 @@ namespace System.Windows.Controls
     }
 
     public class ContentControl : Control
+    {
+        public object Content { get; set; }
+    }
+
+    public class ListBoxItem : ContentControl
+    {
+    }
+
+    /// <summary>056's pollution potential wizard lists these (content and tag) in Windows Forms combo boxes.</summary>
+    public class ComboBoxItem : ListBoxItem
     {
     }
 

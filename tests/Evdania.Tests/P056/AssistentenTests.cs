@@ -329,6 +329,28 @@ namespace Evdania.Tests.P056
         }
 
         /// <summary>
+        /// The pollution potential wizard (its lists hold WPF items, which Mono's WindowsBase cannot hash: under Mono the
+        /// window does not come up), as it has its worker compute, with a given runoff volume of 5000 m³/(ha·a) and loads
+        /// of 100, 200 and 300 kg/(ha·a) for the three load categories: the substance's rain water concentrations of the
+        /// runoff parameter set are 20, 40 and 60 mg/l.
+        /// </summary>
+        [Fact]
+        public void Schmutzfrachtassistent_setzt_die_Konzentrationen_der_Belastungskategorien()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            modell.CreateEntity<StoffgroesseDO>().Name = "AFS";
+            ExtranSystem system = Oeffnen(modell);
+            // The substance parameter sets of AP1, as its dialog makes them.
+            system.GetByName<AbflussParameterDO>("AP1").ResetStoffgroesse(false);
+            string protokoll = "";
+
+            Assert.True(new SfAssistentWorker(null, system).BerechneKonzentrationen(null, "AFS", null, 1.0, true, 5000, true, 100, 200, 300, s => protokoll += s), protokoll);
+
+            StoffgroesseParameterDO afs = system.GetList<StoffgroesseParameterDO>().Single(p => p.AbflussParameterRef.Name == "AP1" && p.StoffgroesseRef.Name == "AFS");
+            Assert.Equal(new[] { 20.0, 40.0, 60.0 }, new[] { afs.RegenwasserkonzentrationKat1, afs.RegenwasserkonzentrationKat2, afs.RegenwasserkonzentrationKat3 });
+        }
+
+        /// <summary>
         /// The overflow rain wizard by Thiessen polygons on two rain gauges, R1 at S1 and R2 at A1: F1 on H1 (S1 to S2)
         /// keeps R1, F2 on H2 (S2 to A1) gets R2; the net view is given both gauges' polygons.
         /// </summary>

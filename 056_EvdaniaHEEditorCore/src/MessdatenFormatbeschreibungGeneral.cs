@@ -174,7 +174,7 @@ namespace Evdania.HE_Editor.Core
             get{
                 // Reads past the end return KeineDatenspalte. The index must not be negative.
                 if (index < _SpaltenDefinitionen.Count()) return _SpaltenDefinitionen[index];
-                else return EMessdatenSpaltenTyp.KeineDatenspalte;       
+                else return EMessdatenSpaltenTyp.Ignorieren;       
                 }
             set{
                 // Writes past the end are dropped and raise no ColTypeChanged. Writes made
@@ -251,17 +251,17 @@ namespace Evdania.HE_Editor.Core
             // "(" and ")" markers only act if Regel is switched.
             SRm.SpaltenUeberschriftDefinition.Regel = NamenAusSpaltenueberschriften.ERegeln.FesteAnzahlZeichenLoeschen;
 
-            SRm[2] = EMessdatenSpaltenTyp.Datum_Zeit;
+            SRm[2] = EMessdatenSpaltenTyp.DatumZeit;
 
             // Fills groups of four starting at column 5. coz runs 5, 9, ..., 285, so 71 groups
             // fill columns 5 to 288. The bound keeps coz + 3 at most 290, and columns 289 and 290
             // stay KeineDatenspalte.
             for (int coz = 5; coz < SRm.ColCount - 3; coz = coz + 4)
             {
-                SRm[coz] = EMessdatenSpaltenTyp.Stand;
-                SRm[coz + 1] = EMessdatenSpaltenTyp.KeineDatenspalte;
-                SRm[coz + 2] = EMessdatenSpaltenTyp.Abfluss;
-                SRm[coz + 3] = EMessdatenSpaltenTyp.KeineDatenspalte;
+                SRm[coz] = EMessdatenSpaltenTyp.Wasserstand;
+                SRm[coz + 1] = EMessdatenSpaltenTyp.Ignorieren;
+                SRm[coz + 2] = EMessdatenSpaltenTyp.Durchfluss;
+                SRm[coz + 3] = EMessdatenSpaltenTyp.Ignorieren;
             }
             return SRm;
         }
@@ -294,13 +294,13 @@ namespace Evdania.HE_Editor.Core
         {
             // Array.IndexOf returns the first Datum_Zeit column. An empty array always returns -1,
             // whatever the flag.
-            int index = Array.IndexOf(SpaltenDefinitionen, EMessdatenSpaltenTyp.Datum_Zeit);
+            int index = Array.IndexOf(SpaltenDefinitionen, EMessdatenSpaltenTyp.DatumZeit);
             if((index == -1)&&(SpaltenDefinitionen.Length!=0))
             {
                 if (erzeugeDatumSpalteWennNichtExistent)
                 {
                     // Overwrites whatever type column 0 had, and raises no ColTypeChanged.
-                    SpaltenDefinitionen[0] = EMessdatenSpaltenTyp.Datum_Zeit;
+                    SpaltenDefinitionen[0] = EMessdatenSpaltenTyp.DatumZeit;
                     return 0;
                 }
                 else return -1;
@@ -328,10 +328,10 @@ namespace Evdania.HE_Editor.Core
             if (firstTime)
             {
                 SpaltenDefinitionen = new EMessdatenSpaltenTyp[_ColCount];
-                SpaltenDefinitionen[0] = EMessdatenSpaltenTyp.Datum_Zeit;
+                SpaltenDefinitionen[0] = EMessdatenSpaltenTyp.DatumZeit;
                 for (int i = 1; i < _ColCount; i++)
                 {
-                    SpaltenDefinitionen[i] = EMessdatenSpaltenTyp.KeineDatenspalte;
+                    SpaltenDefinitionen[i] = EMessdatenSpaltenTyp.Ignorieren;
                 }
             }
             else
@@ -355,7 +355,7 @@ namespace Evdania.HE_Editor.Core
                     {
                         for (int i = oldValue_ColCount.Value; i < newValue_ColCount; i++)
                         {
-                            SpaltenDefinitionen[i] = EMessdatenSpaltenTyp.KeineDatenspalte;
+                            SpaltenDefinitionen[i] = EMessdatenSpaltenTyp.Ignorieren;
                         }
                     }
 

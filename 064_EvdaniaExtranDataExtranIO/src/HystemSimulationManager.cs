@@ -69,6 +69,11 @@ namespace Evdania.Extran.Data.ExtranIO
             summen = flaechen.Where(f => f.RegenschreiberRef != null).Select(f => f.RegenschreiberRef).Distinct()
                 .ToDictionary(r => r, r => new SummendatenRegenschreiber { RegenschreiberNr = r.Name });
             bilanz.listeRegenschreiber.AddRange(summen.Values);
+            // Die Wasserbilanz jedes Abflussparametersatzes über seine Flächen.
+            foreach (var satz in flaechen.Where(f => f.ParametersatzRef != null).GroupBy(f => f.ParametersatzRef))
+            {
+                satz.Key.Wasserbilanz = new WasserbilanzParameter { Name = satz.Key.Name, Flaeche = satz.Sum(f => f.Groesse) };
+            }
             AktuellerZeitpunkt = parameter.SimulationAnfang;
             return true;
         }
@@ -111,6 +116,10 @@ namespace Evdania.Extran.Data.ExtranIO
                 else
                 {
                     bilanz.AbflussDurchlaessigeFlaeche += volumen;
+                }
+                if (flaeche.ParametersatzRef?.Wasserbilanz?.Flaeche > 0)
+                {
+                    flaeche.ParametersatzRef.Wasserbilanz.Abfluss += volumen / 10.0 / flaeche.ParametersatzRef.Wasserbilanz.Flaeche;
                 }
             }
             bilanz.AnzahlSchritte++;

@@ -13,7 +13,7 @@ namespace Evdania.HE_Editor.Core
     public delegate void HintergrundbildStopEditEventHandler();
 
     /// <summary>
-    /// Internal and without arguments; it only signals that an entity was validated.
+    /// Without arguments; it only signals that an entity was validated.
     /// </summary>
-    internal delegate void EntityValidated();
+    public delegate void EntityValidated();
 }

@@ -294,7 +294,7 @@ public partial class FrmExtranParametersatz : ObjectExtranParameter
 				EditorManager.Manager.SaveDB();
 			}
 			ExtranParametersatzDO parametersatz = currentEntity as ExtranParametersatzDO;
-			SimulationStarten(parametersatz, RechenlaufParametersatzDO.EStartTyp.He);
+			SimulationStarten(parametersatz, RechenlaufParametersatzDO.EStartTyp.Extran);
 		}
 	}
 
@@ -344,7 +344,7 @@ public partial class FrmExtranParametersatz : ObjectExtranParameter
 				EditorManager.Manager.SaveDB();
 			}
 			ExtranParametersatzDO parametersatz = currentEntity as ExtranParametersatzDO;
-			SimulationStarten(parametersatz, RechenlaufParametersatzDO.EStartTyp.HeKombi);
+			SimulationStarten(parametersatz, RechenlaufParametersatzDO.EStartTyp.HystemExtran);
 		}
 	}
 

@@ -1,3 +1,5 @@
+using System;
+using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Forms;
 using Evdania.HE_Editor.Core.Properties;
@@ -49,7 +51,7 @@ public partial class FrmExtranParametersatz : ObjectExtranParameter
                 var jobId = Guid.Empty;
                 var returnMessage = new CreateNewJob().Create(VerteiltesRechnen.Core.EParameterTyp.Extran, newModelDB,
                     hsdName,
-                    jobName, ojbectNr, 5, ref jobId);
+                    jobName, ojbectNr, 5, out jobId);
 
                 // An empty job id means creation failed; the returned message becomes the shown
                 // error.

@@ -7,22 +7,10 @@ using System.Linq;
 using System.Windows.Forms;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
-using Evdania.Extran.Base;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjects.Converter;
 using Evdania.Extran.Simulation;
 using Evdania.Gui.Forms;
-using Evdania.Gui.Forms.Binding;
-using Evdania.Gui.Forms.Tooltip;
 using C1.Win.TrueDBGrid;
-using Evdania.Extran.Data.DataObjects.Validation;
-using Evdania.Extran.DefaultValueProviders;
-using Evdania.Xml.Serialization;
-using GridControls = Evdania.Gui.Forms.Binding.GridControls;
-using ExtranDataObject = Evdania.Extran.Data.DataObjects.ExtranDataObject;
-using Evdania.HE_Editor.Core.Editor;
-using Evdania.HE_Editor.Core.DataObjects.RevisionIndex;
-using static Evdania.Extran.Base.ExtranProcessInfo;
 using Evdania.HE_Editor.Core.Properties;
 
 namespace Evdania.HE_Editor.Core
@@ -537,14 +525,14 @@ namespace Evdania.HE_Editor.Core
             // choice is locked. This writes to the entity.
             if (!parsatz.Wasserrueckfuehrung)
             {
-               parsatz.Schachtueberstauflaeche = ESchachtueberstauflaeche.SchachtloechernProOberflaechenfeld;
+               parsatz.Schachtueberstauflaeche = ESchachtueberstauflaeche.OhneUeberstauflaeche;
                ucSchachtueberstauflaeche.Enabled = false;
             }
 
             // The global surcharge area applies only when the global option is selected, so it is
             // evaluated after the forced reset above.
             ucGlobaleSchachtueberstauflaeche.Enabled = parsatz.Schachtueberstauflaeche ==
-                                                        ESchachtueberstauflaeche.GlobaleSchachtueberstauflaeche;
+                                                        ESchachtueberstauflaeche.GlobaleVorgabe;
          }
       }
 

@@ -380,7 +380,7 @@ namespace Evdania.HE_Editor.Core
 		/// auf gröbere Abstufungen übergegangen werden.
 		/// </summary>
 		/// <returns>Datatable fuer die Zeitmuster</returns>
-		internal static DataTable GetInitZeitmusterTabelle()
+		public static DataTable GetInitZeitmusterTabelle()
 		{
 			var dataTable = new DataTable();
 
@@ -455,6 +455,71 @@ namespace Evdania.HE_Editor.Core
 				constLine.BindingX = "Key";
 				constLine.Binding = "Value";
 				constLine.DataSource = info;
+			}
+		}
+
+		/// <summary>
+		/// Zeitmuster aktualisieren, im Diagramm der älteren Chart-Komponente (103's FrmZeitmuster): die Faktoren als
+		/// schwarze Linie, die Linie des Faktors 1 grau.
+		/// </summary>
+		public static void UpdateZeitmusterDiagramm(Evdania.Extran.Data.DataObjects.ZeitmusterDO zeitmuster, C1.Win.C1Chart.C1Chart c1Chart1, System.Data.DataTable dtFaktorZeitpunkt, System.TimeSpan dauer, System.DateTime tStart, C1.Win.C1Chart.FormatEnum AxisAnnoFormat)
+		{
+			// Detaches the chart before the rows are cleared and the series are rebuilt. When
+			// zeitmuster is null, the chart stays empty and unbound.
+			c1Chart1.DataSource = null;
+
+			dtFaktorZeitpunkt.Rows.Clear();
+
+			C1.Win.C1Chart.ChartDataSeriesCollection ChartDataSeriesCollection = c1Chart1.ChartGroups[0].ChartData.SeriesList;
+			ChartDataSeriesCollection.Clear();
+
+			if (zeitmuster != null)
+			{
+				//Berechnung der Faktoren für die Zeitpunkte von Start bis Ende
+				for (int i = 0; i <= System.Math.Ceiling(dauer.TotalHours); i++)
+				{
+					System.Data.DataRow row = dtFaktorZeitpunkt.NewRow();
+					System.DateTime time = tStart + System.TimeSpan.FromHours(i);
+					row[0] = time.ToString();
+					row[1] = zeitmuster.GetFaktor(time);
+
+					dtFaktorZeitpunkt.Rows.Add(row);
+				}
+
+				c1Chart1.DataSource = dtFaktorZeitpunkt;
+				c1Chart1.ChartGroups[0].ChartType = C1.Win.C1Chart.Chart2DTypeEnum.XYPlot;
+
+				c1Chart1.ChartArea.AxisX.Text = dtFaktorZeitpunkt.Columns[0].Caption;
+				c1Chart1.ChartArea.AxisY.Text = dtFaktorZeitpunkt.Columns[1].Caption;
+				c1Chart1.ChartArea.AxisX.AnnoFormat = AxisAnnoFormat;
+				// The Y axis always starts at zero so that factors can be compared against the 1.0
+				// line.
+				c1Chart1.ChartArea.AxisY.Min = 0;
+
+				C1.Win.C1Chart.ChartDataSeries m_aSeries = ChartDataSeriesCollection.AddNewSeries();
+				m_aSeries.SymbolStyle.Shape = C1.Win.C1Chart.SymbolShapeEnum.None;
+				m_aSeries.LineStyle.Pattern = C1.Win.C1Chart.LinePatternEnum.Solid;
+				m_aSeries.LineStyle.Color = System.Drawing.Color.Black;
+				m_aSeries.LineStyle.Thickness = 1;
+
+				C1.Win.C1Chart.ChartDataSeries m_aSeries1 = ChartDataSeriesCollection.AddNewSeries();
+				m_aSeries1.SymbolStyle.Shape = C1.Win.C1Chart.SymbolShapeEnum.None;
+				m_aSeries1.LineStyle.Pattern = C1.Win.C1Chart.LinePatternEnum.Solid;
+				m_aSeries1.LineStyle.Color = System.Drawing.Color.Gray;
+				m_aSeries1.LineStyle.Thickness = 1;
+				// The gray series is a fixed reference line at factor 1.0 that spans exactly
+				// tStart to tStart + dauer, without rounding up to whole hours.
+				m_aSeries1.X.Add(tStart);
+				m_aSeries1.X.Add(tStart + dauer);
+				m_aSeries1.Y.Add(1d);
+				m_aSeries1.Y.Add(1d);
+				m_aSeries1.LegendEntry = false;
+
+				// Binds only SeriesList[0], the black factor line, to the table columns by name.
+				// The gray series keeps its own manual points, so the order in which the two
+				// series are added matters.
+				c1Chart1.ChartGroups[0].ChartData.SeriesList[0].X.DataField = dtFaktorZeitpunkt.Columns[0].ColumnName;
+				c1Chart1.ChartGroups[0].ChartData.SeriesList[0].Y.DataField = dtFaktorZeitpunkt.Columns[1].ColumnName;
 			}
 		}
 

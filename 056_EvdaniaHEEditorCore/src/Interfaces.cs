@@ -226,7 +226,7 @@ namespace Evdania.HE_Editor.Core
     /// <summary>
     /// Values give the order of the views, starting at 0.
     /// </summary>
-    internal enum EViewState : int
+    public enum EViewState : int
     {
         e0Art = 0,
         e1EreignisAuswahl = 1,
@@ -250,7 +250,7 @@ namespace Evdania.HE_Editor.Core
     /// <summary>
     /// Ordered from the shortest to the longest period.
     /// </summary>
-    internal enum EZeitraum : int
+    public enum EZeitraum : int
     {
         Tag = 0,
         Woche = 1,

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Gui.Controls;
 using Evdania.IO;
 using Evdania.VerteiltesRechnen.Core;
@@ -17,7 +16,7 @@ namespace Evdania.HE_Editor.Core
     {
         #region Felder
 
-        private Evdania.Business.Framework.EntityValidated validateBatchfiles;
+        private EntityValidated validateBatchfiles;
         private SerienParametersatzDO lzpar;
 
         private System.ComponentModel.IContainer components = null;
@@ -40,7 +39,7 @@ namespace Evdania.HE_Editor.Core
             InitializeComponent();
             // Validation of the entity triggers InitAusfuehren, so button states follow each
             // validation.
-            validateBatchfiles = new Evdania.Business.Framework.EntityValidated(InitAusfuehren);
+            validateBatchfiles = new EntityValidated(InitAusfuehren);
 
             btnVerteiltesRechnen.Visible = true;
         }
@@ -49,7 +48,7 @@ namespace Evdania.HE_Editor.Core
         #region Properties
 
         /// <inheritdoc cref="Evdania.Business.Framework.IBusinessEntity.Validate"/>
-        internal Evdania.Business.Framework.EntityValidated ValidateBatchfiles { get { return validateBatchfiles; } }
+        internal EntityValidated ValidateBatchfiles { get { return validateBatchfiles; } }
 
         #endregion
 
@@ -311,19 +310,19 @@ namespace Evdania.HE_Editor.Core
                         db.Open();
 
                         Evdania.VerteiltesRechnen.Client.CreateNewJob er = new Evdania.VerteiltesRechnen.Client.CreateNewJob();
-                        EParameterTyp jobTyp = EParameterTyp.LANGZEIT;
+                        EParameterTyp jobTyp = EParameterTyp.Langzeit;
                         // Otter-König parameter sets are a subtype and must be sent with their own
                         // job type; all other sets go as long-term simulations.
                         if (lzpar is OtterKoenigerParametersatzDO)
                         {
-                            jobTyp = EParameterTyp.OTTER_KOENIGER;
+                            jobTyp = EParameterTyp.OtterKoeniger;
                         }
                         // The calculation count is read before creating the job and is only used
                         // in the confirmation message.
                         int anzahlBerechnung = lzpar.GetAnzahlBerechnung();
 
                         System.Guid guid;
-                        string strMessage = er.Create(jobTyp, db, strDatabaseName, lzpar.Name, null, Evdania.VerteiltesRechnen.Service.Server.ProcessAssignet.Service.GetLowestAssignetPriorityValue(), out guid);
+                        string strMessage = er.Create(jobTyp, db, strDatabaseName, lzpar.Name, null, (short)JobPrioritaeten.NORMAL, out guid);
 
                         // An empty GUID means the job was not created; the returned message
                         // becomes the exception text shown to the user.

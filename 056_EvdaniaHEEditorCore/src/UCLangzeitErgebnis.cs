@@ -79,7 +79,7 @@ namespace Evdania.HE_Editor.Core
             fileSystemWatcher1.Filter = "*.idbr";
         }
 
-        internal void Init()
+        public void Init()
         {
             if (fileSystemWatcher1 == null)
             {
@@ -94,7 +94,7 @@ namespace Evdania.HE_Editor.Core
             LangzeitParametersatzDO entity = this.CurrentEntity as LangzeitParametersatzDO;
             if (entity != null)
             {
-                if (entity.ArtAuswertungsmodus == EArtAuswertungsmodus.NurSelektierteErgebnisse)
+                if (entity.ArtAuswertungsmodus == EArtAuswertungsmodus.nurSelektierteEreignisse)
                 {
                     rbAuswertgNurSelektierte.Checked = true;
                 }
@@ -236,9 +236,9 @@ namespace Evdania.HE_Editor.Core
                     return;
                 }
 
-                if (entity.ArtBagatellgrenzeUeberstau == ESchachtBagatellgrenzeUeberstau.Global)
+                if (entity.ArtBagatellgrenzeUeberstau == ESchachtBagatellgrenzeUeberstau.GlobaleVorgabe)
                 {
-                    if ((entity.ArtSchachtUeberstauvolumen == ESchachtUeberstauvolumen.Global)
+                    if ((entity.ArtSchachtUeberstauvolumen == ESchachtUeberstauvolumen.GlobaleVorgabe)
                       || (entity.ArtSchachtUeberstauvolumen == ESchachtUeberstauvolumen.ZusaetzlichesVolumen))
                     {
                         // With a global allowed volume, the global tolerance limit may not exceed
@@ -276,10 +276,10 @@ namespace Evdania.HE_Editor.Core
                         }
                     }
                 }
-                else if (entity.ArtBagatellgrenzeUeberstau == ESchachtBagatellgrenzeUeberstau.Detailliert)
+                else if (entity.ArtBagatellgrenzeUeberstau == ESchachtBagatellgrenzeUeberstau.IndividuelleVorgabe)
                 {
                     // globales zulässiges Überstauvolumen zum Vergleich
-                    if ((entity.ArtSchachtUeberstauvolumen == ESchachtUeberstauvolumen.Global)
+                    if ((entity.ArtSchachtUeberstauvolumen == ESchachtUeberstauvolumen.GlobaleVorgabe)
                       || (entity.ArtSchachtUeberstauvolumen == ESchachtUeberstauvolumen.ZusaetzlichesVolumen))
                     {
                         // As in the global case, ZusaetzlichesVolumen compares each object's own
@@ -814,7 +814,7 @@ namespace Evdania.HE_Editor.Core
         {
             if (this.CurrentEntity != null)
             {
-                (this.CurrentEntity as SerienParametersatzDO).ArtAuswertungsmodus = this.rbAuswertgNurSelektierte.Checked == true ? EArtAuswertungsmodus.NurSelektierteErgebnisse : EArtAuswertungsmodus.AlleVorhandenenErgebnisse;
+                (this.CurrentEntity as SerienParametersatzDO).ArtAuswertungsmodus = this.rbAuswertgNurSelektierte.Checked == true ? EArtAuswertungsmodus.nurSelektierteEreignisse : EArtAuswertungsmodus.alleEreignisseMitErgebnis;
             }
         }
 
@@ -856,10 +856,10 @@ namespace Evdania.HE_Editor.Core
 
             // The global volume box is editable only in Global mode and the tolerance box only for
             // a global tolerance limit. Without an entity, both are disabled.
-            bool gg = entity != null && entity.ArtSchachtUeberstauvolumen == ESchachtUeberstauvolumen.Global;
+            bool gg = entity != null && entity.ArtSchachtUeberstauvolumen == ESchachtUeberstauvolumen.GlobaleVorgabe;
             this.txtZulSchachtUeberstauVolumenGlobal.Enabled = gg;
 
-            this.txtBagatellGrenzeSchachtUeberstau.Enabled = entity != null && entity.ArtBagatellgrenzeUeberstau == ESchachtBagatellgrenzeUeberstau.Global;
+            this.txtBagatellGrenzeSchachtUeberstau.Enabled = entity != null && entity.ArtBagatellgrenzeUeberstau == ESchachtBagatellgrenzeUeberstau.GlobaleVorgabe;
         }
 
         protected override void Dispose(bool disposing)

@@ -11,7 +11,7 @@ namespace Evdania.HE_Editor.Core
             InitializeComponent();
         }
 
-        internal void InitRegenreihe()
+        public void InitRegenreihe()
         {
             if (CurrentEntity != null)
             {
@@ -33,7 +33,7 @@ namespace Evdania.HE_Editor.Core
             }
         }
 
-        internal void InitArtEreignisauswahl()
+        public void InitArtEreignisauswahl()
         {
             if (CurrentEntity != null)
             {
@@ -97,7 +97,7 @@ namespace Evdania.HE_Editor.Core
             }
         }
 
-        internal void InitButtonErzeugen()
+        public void InitButtonErzeugen()
         {
             if (CurrentEntity != null)
             {
@@ -133,7 +133,7 @@ namespace Evdania.HE_Editor.Core
 
         private void btnErzeugenSerie_Click(object sender, EventArgs e)
         {
-            (ParentForm as IFrmLangzeitParametersatz).DoSerieErzeugen(false);
+            (ParentForm as IFrmLangzeitParametersatz).DoSerieErzeugen();
         }
     }
 }

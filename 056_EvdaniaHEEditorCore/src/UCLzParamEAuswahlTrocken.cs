@@ -44,7 +44,7 @@ namespace Evdania.HE_Editor.Core
 
         private void btnErzeugenSerie_Click(object sender, EventArgs e)
         {
-            (ParentForm as IFrmLangzeitParametersatz).DoSerieErzeugen(false);
+            (ParentForm as IFrmLangzeitParametersatz).DoSerieErzeugen();
         }
     }
 }

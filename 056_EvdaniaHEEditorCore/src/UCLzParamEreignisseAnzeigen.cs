@@ -279,7 +279,7 @@ namespace Evdania.HE_Editor.Core
         /// type (Art). Clipboard import, return-period profiles and parameter derivation appear
         /// only for imported scenarios. Rain diagrams also appear for Hystem_Extran.
         /// </summary>
-        internal void InitEreignisse()
+        public void InitEreignisse()
         {
             gridEreignisse.SuspendLayout();
 
@@ -306,7 +306,7 @@ namespace Evdania.HE_Editor.Core
 
 
                 bool isAuslegungStarkregen = ((currentEntity.Art == ELangzeitArt.Importiert) ? true : false);
-                bool isHystem = ((currentEntity.Art == ELangzeitArt.Hystem_Extran) ? true : false);
+                bool isHystem = ((currentEntity.Art == ELangzeitArt.HESerie) ? true : false);
 
                 SetWiederkehrzeitprofilFunktionenVisisble(isAuslegungStarkregen);
                 SetRegendiagrammFunktionenVisible((isAuslegungStarkregen || isHystem));
@@ -338,7 +338,7 @@ namespace Evdania.HE_Editor.Core
             }
             var isHaeufigkeit = lzpar.Art == ELangzeitArt.Haeufigkeit;
             var isImport = lzpar.Art == ELangzeitArt.Importiert;
-            var isEinzelregen = lzpar.Art == ELangzeitArt.Einzelregen;
+            var isEinzelregen = lzpar.Art == ELangzeitArt.HEEinzelereignis;
             var columns = gridEreignisse.Splits[0].DisplayColumns;
             // Layout setzen
             foreach (C1DisplayColumn col in columns)
@@ -734,7 +734,7 @@ namespace Evdania.HE_Editor.Core
             datesDaten.Sort((e1, e2) => e1.Key.CompareTo(e2.Key));
             foreach (var ereignis in datesDaten)
             {
-                List<Extran.LangzeitDauerstufe> dauerstufenList = new List<Extran.LangzeitDauerstufe>();
+                List<LangzeitDauerstufe> dauerstufenList = new List<LangzeitDauerstufe>();
                 DateTime start = ereignis.Key;
                 // Imported end times lie one rain interval width past the actual event end, so one
                 // RegenIntervallbreite is subtracted here.
@@ -756,7 +756,7 @@ namespace Evdania.HE_Editor.Core
         {
             List<EvdaniaKeyValuePair<DateTime, DateTime>> datesDaten = new List<EvdaniaKeyValuePair<DateTime, DateTime>>();
 
-            string[] clipboardLines = HelperClass.PrepareClipboardText();
+            string[] clipboardLines = Gui.Forms.HelperClass.PrepareClipboardText();
             if (clipboardLines.Length > 0)
             {
                 int cnt = 0;
@@ -808,7 +808,7 @@ namespace Evdania.HE_Editor.Core
         /// </summary>
         private void UpdateFunctionEinfuegenZwischenablage()
         {
-            string[] clipboardLines = HelperClass.PrepareClipboardText();
+            string[] clipboardLines = Gui.Forms.HelperClass.PrepareClipboardText();
             btnZwischenablage.Enabled = (clipboardLines.Length > 0);
         }
 
@@ -869,7 +869,7 @@ namespace Evdania.HE_Editor.Core
                         return;
                     }
 
-                    Extran.ExtranParametersatzDO extpar = ErzeugeExtranParameter(ereignis, lzpar, hyspar);
+                    ExtranParametersatzDO extpar = ErzeugeExtranParameter(ereignis, lzpar, hyspar);
                     if (extpar == null)
                     {
                         return;
@@ -926,10 +926,10 @@ namespace Evdania.HE_Editor.Core
         /// <param name="lzpar"></param>
         /// <param name="hyspar"></param>
         /// <returns></returns>
-        private Extran.ExtranParametersatzDO ErzeugeExtranParameter(LangzeitEreignisseDO ereignis, LangzeitParametersatzDO lzpar, HystemParametersatzDO hyspar)
+        private ExtranParametersatzDO ErzeugeExtranParameter(LangzeitEreignisseDO ereignis, LangzeitParametersatzDO lzpar, HystemParametersatzDO hyspar)
         {
             var newExtranName = $"{lzpar.Name}-{ereignis.Nr}";
-            var extpar = lzpar.EvdaniaSystem.GetByName<Extran.ExtranParametersatzDO>(newExtranName);
+            var extpar = lzpar.EvdaniaSystem.GetByName<ExtranParametersatzDO>(newExtranName);
             if (extpar != null)
             {
                 if (MessageBox.Show(string.Format(global::Evdania.HE_Editor.Core.Properties.Resources.ExtranVorhanden, newExtranName), string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
@@ -938,7 +938,7 @@ namespace Evdania.HE_Editor.Core
                 }
                 lzpar.EvdaniaSystem.Delete(extpar);
             }
-            extpar = ((SerienParametersatzDO)lzpar).ExtranRef.Copy<Extran.ExtranParametersatzDO>();
+            extpar = ((SerienParametersatzDO)lzpar).ExtranRef.Copy<ExtranParametersatzDO>();
             extpar.Name = newExtranName;
             extpar.SimulationAnfang = ereignis.Beginn;
             // The Extran run continues for the dry-weather time (Trockenzeit) after the event
@@ -963,7 +963,7 @@ namespace Evdania.HE_Editor.Core
         /// <param name="lzpar"></param>
         /// <param name="extpar"></param>
         /// <returns></returns>
-        private BemessungParametersatzDO ErzeugeBemessungParameter(LangzeitEreignisseDO ereignis, LangzeitParametersatzDO lzpar, Extran.ExtranParametersatzDO extpar)
+        private BemessungParametersatzDO ErzeugeBemessungParameter(LangzeitEreignisseDO ereignis, LangzeitParametersatzDO lzpar, ExtranParametersatzDO extpar)
         {
             var newBemessName = $"{lzpar.Name}-{ereignis.Nr}";
             var berpar = lzpar.EvdaniaSystem.GetByName<BemessungParametersatzDO>(newBemessName);  

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
-using Evdania.Extran.Data.DataObjectsEnums;
 using Evdania.Extran.Gui;
 using Evdania.Gui.Forms;
 using C1.Win.TrueDBGrid;
@@ -245,13 +244,13 @@ namespace Evdania.HE_Editor.Core {
         }
 
         private void btnCopyAll_Click(object sender, EventArgs e) {
-            gridEreignisse.CopyIntoClipboard(global::Evdania.Gui.Forms.EvdaniaGrid.MyCopyTableKind.CopyAll, Text, null);
+            gridEreignisse.CopyIntoClipboard(global::Evdania.Gui.Forms.EvdaniaGrid.MyCopyTableKind.All, Text, null);
         }
         private void btnCopyAsSeen_Click(object sender, EventArgs e) {
-            gridEreignisse.CopyIntoClipboard(global::Evdania.Gui.Forms.EvdaniaGrid.MyCopyTableKind.CopyAsSeen, Text, null);
+            gridEreignisse.CopyIntoClipboard(global::Evdania.Gui.Forms.EvdaniaGrid.MyCopyTableKind.AsSeen, Text, null);
         }
         private void btnCopySelectedCells_Click(object sender, EventArgs e) {
-            gridEreignisse.CopyIntoClipboard(global::Evdania.Gui.Forms.EvdaniaGrid.MyCopyTableKind.CopySelectedCells, Text, null);
+            gridEreignisse.CopyIntoClipboard(global::Evdania.Gui.Forms.EvdaniaGrid.MyCopyTableKind.SelectedCells, Text, null);
         }
         private void btnResetAnsicht_Click(object sender, EventArgs e) {
             ResetGridLayout();
@@ -289,7 +288,7 @@ namespace Evdania.HE_Editor.Core {
         /// </summary>
         internal void UpdateColumnModellregenRegensumme() {
             if (CurrentEntity == null) { return; }
-            bool isNiederschlagshoeheVorgegeben = (CurrentEntity as OtterKoenigerParametersatzDO).ArtBestimmungNiederschlagshoehe == EArtBestimmungNiederschlagshoehe.VorgegebeneRegenhöhe;
+            bool isNiederschlagshoeheVorgegeben = (CurrentEntity as OtterKoenigerParametersatzDO).ArtBestimmungNiederschlagshoehe == EArtBestimmungNiederschlagshoehe.ManuelleEingabe;
             gridEreignisse.SetColumnReadOnly("Regensumme", isNiederschlagshoeheVorgegeben);
         }
         /// <summary>

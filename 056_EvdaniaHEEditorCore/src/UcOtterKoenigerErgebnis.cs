@@ -42,7 +42,7 @@ namespace Evdania.HE_Editor.Core
             if (CurrentEntity != null)
             {
                 OtterKoenigerParametersatzDO okpar = CurrentEntity as OtterKoenigerParametersatzDO;
-                if (okpar.ArtAuswertungsmodus == EArtAuswertungsmodus.AuswertungNurSelektierte)
+                if (okpar.ArtAuswertungsmodus == EArtAuswertungsmodus.nurSelektierteEreignisse)
                 {
                     // Setting Checked here raises CheckedChanged, which writes the same mode back
                     // to the entity.
@@ -113,7 +113,7 @@ namespace Evdania.HE_Editor.Core
                 IEnumerable<OtterKoenigerEreignisDO> ereignisList =
                     okpar.GetSimpleEreignisListe().Where(er =>
                         er.ErgebnisVorhanden &&
-                        (okpar.ArtAuswertungsmodus != EArtAuswertungsmodus.AuswertungNurSelektierte
+                        (okpar.ArtAuswertungsmodus != EArtAuswertungsmodus.nurSelektierteEreignisse
                         || er.Berechnen));
 
                 // Result paths that are not rooted are taken relative to the model database
@@ -485,8 +485,8 @@ namespace Evdania.HE_Editor.Core
             if (CurrentEntity != null)
                 (CurrentEntity as SerienParametersatzDO).ArtAuswertungsmodus =
                     rbAuswertgNurSelektierte.Checked ?
-                        EArtAuswertungsmodus.AuswertungNurSelektierte :
-                        EArtAuswertungsmodus.AuswertungAlleErgebnisse;
+                        EArtAuswertungsmodus.nurSelektierteEreignisse :
+                        EArtAuswertungsmodus.alleEreignisseMitErgebnis;
         }
     }
 }

@@ -27,7 +27,7 @@ namespace Evdania.HE_Editor.Core
 		// <Initialisierungs-Methoden>
 		
 		// wird beim Start aufgerufen
-		internal void InitArt()
+		public void InitArt()
 		{
             // Only sets a radio button when an entity is loaded; an Art value outside the four
             // cases leaves all buttons as they were.
@@ -57,7 +57,7 @@ namespace Evdania.HE_Editor.Core
 		/// <summary>
 		/// übernimmt die gewählte Simulationsart in den Langzeitparametersatz
 		/// </summary>
-		internal void rb_CheckedChanged(object sender, EventArgs e)
+		public void rb_CheckedChanged(object sender, EventArgs e)
 		{
             // CheckedChanged fires for both the button being cleared and the one being set, so
             // this can run twice per click; the second run writes the same Art again.

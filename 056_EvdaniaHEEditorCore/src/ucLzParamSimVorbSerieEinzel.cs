@@ -37,7 +37,7 @@ namespace Evdania.HE_Editor.Core
 		
 		#region <Properties>
 		
-		internal EntityValidated EntityValidated
+		public EntityValidated EntityValidated
 		{
 			get {return ucLangzeitBatch1.ValidateBatchfiles; }
 		}
@@ -46,7 +46,7 @@ namespace Evdania.HE_Editor.Core
 		
 		#region EventHandler
 
-		internal void Init()
+		public void Init()
 		{
 			ucLangzeitBatch1.EntityChanged(this.CurrentEntity);
 		}

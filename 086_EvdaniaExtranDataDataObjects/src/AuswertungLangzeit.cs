@@ -28,7 +28,10 @@ namespace Evdania.Extran.Data.DataObjects
         // Name 064 uses
         Deterministisch = 11,
         // Kinds 071's long-term export dialog tells apart (water quality, runoff model)
-        guete = 12, abfluss = 13
+        guete = 12, abfluss = 13,
+        // Kinds 056's long-term pages tell apart: events imported from a list, the frequency check, quantiles of a
+        // long series and of events, overflow volumes
+        Importiert = 14, Haeufigkeit = 15, QuantileLang = 16, Quantilen = 17, Ueberstauvolumen = 18
     }
 
     /// <summary>
@@ -63,7 +66,10 @@ namespace Evdania.Extran.Data.DataObjects
         hydraulisch = Ungleichmaessig,
         hystem_dynam = Hystemvorlauf,
         // Overflow from a rain series (lz-result's check asks for the series reference)
-        K_Reihe = 6
+        K_Reihe = 6,
+        // Kinds 056's long-term pages ask for: one local rain (it needs the set's rain series), the rain series
+        // counted per rain gauge
+        Inselregen = 7, Regenzaehleranzahl = 8
     }
 
     /// <summary>

@@ -82,6 +82,8 @@ namespace Evdania.Extran.Data.DataObjects
             Distanzinterpolation = RegenschreiberUngleichmaessig,
             // Names 056's code uses from older schemes
             IDW = 4,
+            // The rain series the long-term events hand to the rain gauge assignments (056's event list)
+            HEFile = 5,
         }
 
         #endregion

@@ -136,6 +136,16 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
+        /// true, wenn die Ergebnisdatenbank des Rechenlaufs vorliegt (written from its callers, 056's result pages,
+        /// which then open it with <see cref="ErgebnisdatenbankOeffnen"/>).
+        /// </summary>
+        public bool ErgebnisdatenbankExistiert()
+        {
+            return !string.IsNullOrEmpty(ErgebnisAusgabedatei) && EvdaniaSystem != null
+                && File.Exists(EvdaniaSystem.CreateReportDatabaseName(ErgebnisAusgabedatei));
+        }
+
+        /// <summary>
         /// Anfang der Namen der Ergebnisdatenbanken: der Name der Modelldatenbank ohne ".idbm" und
         /// "_"; ohne Modelldatenbank leer.
         /// </summary>

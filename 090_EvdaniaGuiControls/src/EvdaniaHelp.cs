@@ -169,6 +169,9 @@ namespace Evdania.Gui.Controls
         public const string GanglinienverlaufUeberwachen = "GanglinienverlaufUeberwachen";
         public const string ExportKosim7Kdtx = "ExportKosim7Kdtx";
         public const string GipsFlaechenkonzept = "GipsFlaechenkonzept";
+        // Help topics of 103's long-term parameter set and time pattern windows
+        public const string LangzeitParameter = "LangzeitParameter";
+        public const string ZeitmusterDefinieren = "ZeitmusterDefinieren";
     }
 
     /// <summary>

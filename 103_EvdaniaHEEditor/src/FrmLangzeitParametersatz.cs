@@ -182,7 +182,7 @@ namespace Evdania.HE_Editor
             // The ZEBEV sequence is validated by its own control. Every other type, and a missing
             // entity, uses the series/single control. EntityValidated is a delegate and may be
             // unset.
-            if (currentEntity != null && (currentEntity as LangzeitParametersatzDO).Art == ELangzeitArt.ZebevSequenz)
+            if (currentEntity != null && (currentEntity as LangzeitParametersatzDO).Art == ELangzeitArt.ZebevSerie)
             {
                 if (ucLzParamSimVorbZebev1.EntityValidated != null)
                     ucLzParamSimVorbZebev1.EntityValidated();
@@ -366,7 +366,7 @@ namespace Evdania.HE_Editor
                 }
 
                 Cursor = Cursors.WaitCursor;
-                ES.ErzeugeEreignisauswahlZebev();
+                Evdania.Langzeit.LangzeitZebevSerie.Erzeugen(ES);
                 InitEreignisse();
 
                 Cursor = Cursors.Default;
@@ -442,14 +442,14 @@ namespace Evdania.HE_Editor
                     ELangzeitArt art = longTermparameter.Art;
                     switch (art)
                     {
-                        case ELangzeitArt.HEreihe:
+                        case ELangzeitArt.HESerie:
                             ucLzParamEAuswahlSerie1.Visible = true;
                             break;
-                        case ELangzeitArt.EinzelNiederschlag:
+                        case ELangzeitArt.HEEinzelereignis:
                             ucLzParamEAuswahlEinzel1.Dock = DockStyle.Fill;
                             ucLzParamEAuswahlEinzel1.Visible = true;
                             break;
-                        case ELangzeitArt.ZebevSequenz:
+                        case ELangzeitArt.ZebevSerie:
                             btnZebevEreignisseErzeugen.Visible = true;
                             break;
                         default:
@@ -478,11 +478,11 @@ namespace Evdania.HE_Editor
 
                     switch (longTermparameter.Art)
                     {
-                        case ELangzeitArt.HEreihe:
-                        case ELangzeitArt.EinzelNiederschlag:
+                        case ELangzeitArt.HESerie:
+                        case ELangzeitArt.HEEinzelereignis:
                             ucLzParamSimVorbSerieEinzel.Visible = true;
                             break;
-                        case ELangzeitArt.ZebevSequenz:
+                        case ELangzeitArt.ZebevSerie:
                             ucLzParamSimVorbZebev1.Visible = true;
                             break;
                         default:
@@ -614,7 +614,7 @@ namespace Evdania.HE_Editor
                 LangzeitParametersatzDO ES = currentEntity as LangzeitParametersatzDO;
                 // No SetViewState here: InitEreignisse switches step 1 to step 2 and redraws the
                 // view.
-                ES.ErzeugeEreignisauswahlSerie();
+                Evdania.Langzeit.LangzeitSerie.Erzeugen(ES, new RegenUtilKostra());
                 InitEreignisse();
                 Cursor = Cursors.Default;
             }

@@ -83,7 +83,7 @@ namespace C1.Win.TrueDBGrid
         public object this[int row] => row >= 0 && row < Rows.Count ? Rows[row].DataBoundItem : null;
 
         /// <summary>The value of a cell, by row and column index.</summary>
-        public new object this[int row, int col] => base[col, row].Value;
+        public new object this[int row, int col] { get => base[col, row].Value; set => base[col, row].Value = value; }
 
         /// <summary>Shows the bound data again.</summary>
         public void Rebind()

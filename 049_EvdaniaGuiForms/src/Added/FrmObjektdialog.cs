@@ -25,6 +25,9 @@ namespace Evdania.Gui.Forms
         protected ToolTip toolTip1;
         protected Panel panelButtons;
         protected Button btnOK, btnCancel, btnUndo, btnHilfe;
+
+        /// <summary>Whether the dialog offers to take back the changes (its undo button; 103's long-term window turns it off).</summary>
+        protected bool isUndoAllowed { get => btnUndo.Visible; set => btnUndo.Visible = value; }
         protected ToolStripButton btnNeu, btnLoeschen;
 
         /// <summary>The object's error, shown under the data controls.</summary>

@@ -92,22 +92,22 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
             {
                 switch (CurrentEntity.ArtUeberregnung)
                 {
-                    case ELangzeitArtUeberregung.GleichmaessigeUeberregnung:
+                    case ELangzeitArtUeberregung.Gleichmaessig:
                         rbGleichmaessigeUeberR.Checked = true;
                         break;
-                    case ELangzeitArtUeberregung.UngleichmaessigeUeberregnung:
+                    case ELangzeitArtUeberregung.Ungleichmaessig:
                         rbUngleichmUeberR.Checked = true;
                         // Modus tells the shared child panel which of the two non-uniform variants
                         // it serves. Uniform overrain leaves it unchanged because the panel is
                         // hidden then.
                         ucUngleichmUeberregnungHystemVorlauf.Modus = UcUngleichmUeberregnungHystemVorlauf.ArtUeberregnung.UngleichmaessigeUeberregnung;
                         break;
-                    case ELangzeitArtUeberregung.HystemVorlauf:
+                    case ELangzeitArtUeberregung.Hystemvorlauf:
                         rbHystemVorlauf.Checked = true;
                         ucUngleichmUeberregnungHystemVorlauf.Modus = UcUngleichmUeberregnungHystemVorlauf.ArtUeberregnung.HystemVorlauf;
                         break;
                 }
-                bool gleichmaessigeUeberregnungChecked = CurrentEntity.ArtUeberregnung == ELangzeitArtUeberregung.GleichmaessigeUeberregnung;
+                bool gleichmaessigeUeberregnungChecked = CurrentEntity.ArtUeberregnung == ELangzeitArtUeberregung.Gleichmaessig;
                 // The Ausfall button is only offered for uniform overrain, where a single rain
                 // series is used.
                 btnAusfall.Visible = gleichmaessigeUeberregnungChecked;
@@ -119,7 +119,7 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
                 // series control, so exactly one of the two is active.
                 ucUngleichmUeberregnungHystemVorlauf.Visible = ucUngleichmUeberregnungHystemVorlauf.Enabled = !gleichmaessigeUeberregnungChecked;
 
-                bool isHystemVorlauf = CurrentEntity.ArtUeberregnung == ELangzeitArtUeberregung.HystemVorlauf;
+                bool isHystemVorlauf = CurrentEntity.ArtUeberregnung == ELangzeitArtUeberregung.Hystemvorlauf;
                 // The effective-rain and dry-weather-equivalent inputs are switched by
                 // ArtRelevanterWert. The radio buttons choosing between them are only offered for
                 // the Hystem-Vorlauf mode.
@@ -146,15 +146,15 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
             // stored mode, and if none is checked the entity stays unchanged.
             if (rbGleichmaessigeUeberR.Checked)
             {
-                CurrentEntity.ArtUeberregnung = ELangzeitArtUeberregung.GleichmaessigeUeberregnung;
+                CurrentEntity.ArtUeberregnung = ELangzeitArtUeberregung.Gleichmaessig;
             }
             else if (rbUngleichmUeberR.Checked)
             {
-                CurrentEntity.ArtUeberregnung = ELangzeitArtUeberregung.UngleichmaessigeUeberregnung;
+                CurrentEntity.ArtUeberregnung = ELangzeitArtUeberregung.Ungleichmaessig;
             }
             else if (rbHystemVorlauf.Checked)
             {
-                CurrentEntity.ArtUeberregnung = ELangzeitArtUeberregung.HystemVorlauf;
+                CurrentEntity.ArtUeberregnung = ELangzeitArtUeberregung.Hystemvorlauf;
             }
             // After the overrain mode changes, the value selection and its dependent inputs are
             // refreshed to match the entity.
@@ -170,10 +170,10 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
             {
                 switch (CurrentEntity.ArtRelevanterWert)
                 {
-                    case ELangzeitRelevanterWert.Niederschlagshoehe:
+                    case ELangzeitRelevanterWert.BruttoRegen:
                         rbWertRegen.Checked = true;
                         break;
-                    case ELangzeitRelevanterWert.Effektivregen:
+                    case ELangzeitRelevanterWert.EffektivRegen:
                         rbWertEffektivRegen.Checked = true;
                         break;
                 }
@@ -195,11 +195,11 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
             // visibility is still refreshed.
             if (rbWertEffektivRegen.Checked)
             {
-                CurrentEntity.ArtRelevanterWert = ELangzeitRelevanterWert.Effektivregen;
+                CurrentEntity.ArtRelevanterWert = ELangzeitRelevanterWert.EffektivRegen;
             }
             else if (rbWertRegen.Checked)
             {
-                CurrentEntity.ArtRelevanterWert = ELangzeitRelevanterWert.Niederschlagshoehe;
+                CurrentEntity.ArtRelevanterWert = ELangzeitRelevanterWert.BruttoRegen;
             }
 
             UpdateEffektivregenUndTrockenwetterAequivalentControls();
@@ -229,7 +229,7 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
                         ucMindestregensumme.Visible = true;
                         rbGrenzwertmethode.Checked = true;
                         break;
-                    case EArtEreignisauswahl.KOSTRA:
+                    case EArtEreignisauswahl.Kostra:
                         ucKostraDatensatz.Visible = true;
                         ucMinWiederkehrzeit.Visible = true;
                         rbKostraStatistik.Checked = true;
@@ -261,7 +261,7 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
                 }
                 else if (rbKostraStatistik.Checked)
                 {
-                    CurrentEntity.ArtEreignisauswahl = EArtEreignisauswahl.KOSTRA;
+                    CurrentEntity.ArtEreignisauswahl = EArtEreignisauswahl.Kostra;
                 }
             }
         }
@@ -284,19 +284,19 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
                 //  where a minimum return period must be given too
 
                 bool regenreiheLangzeitSerieOK = false;
-                if (CurrentEntity.ArtUeberregnung == ELangzeitArtUeberregung.GleichmaessigeUeberregnung)
+                if (CurrentEntity.ArtUeberregnung == ELangzeitArtUeberregung.Gleichmaessig)
                 {
                     if (CurrentEntity.RegenreiheRef != null)
                     {
                         regenreiheLangzeitSerieOK = true;
                     }
                 }
-                else if (CurrentEntity.ArtUeberregnung == ELangzeitArtUeberregung.UngleichmaessigeUeberregnung ||
-                            CurrentEntity.ArtUeberregnung == ELangzeitArtUeberregung.HystemVorlauf)
+                else if (CurrentEntity.ArtUeberregnung == ELangzeitArtUeberregung.Ungleichmaessig ||
+                            CurrentEntity.ArtUeberregnung == ELangzeitArtUeberregung.Hystemvorlauf)
                 {
                     if (CurrentEntity.HystemRef != null)
                     {
-                        if (CurrentEntity.HystemRef.HerkunftRegenreihe == HystemParametersatzDO.EHerkunftRegenreihe.RasterregenreiheZuweisen)
+                        if (CurrentEntity.HystemRef.HerkunftRegenreihe == HystemParametersatzDO.EHerkunftRegenreihe.Regenraster)
                         {
                             if (CurrentEntity.HystemRef.RegenrasterRef != null)
                             {
@@ -349,7 +349,7 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
                 // button stays disabled.
                 if (regenreiheLangzeitSerieOK)
                 {
-                    if (CurrentEntity.ArtEreignisauswahl != EArtEreignisauswahl.KOSTRA)
+                    if (CurrentEntity.ArtEreignisauswahl != EArtEreignisauswahl.Kostra)
                     {
                         enableButton = true;
                     }
@@ -399,7 +399,7 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
                 return;
             }
 
-            (base.ParentForm as IFrmLangzeitParametersatz).DoSerieErzeugen(false);
+            (base.ParentForm as IFrmLangzeitParametersatz).DoSerieErzeugen();
         }
 
         /// <summary>
@@ -449,7 +449,7 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
         {
             if (base.CurrentEntity is LangzeitParametersatzDO CurrentEntity)
             {
-                bool effektivregen = CurrentEntity.ArtRelevanterWert == ELangzeitRelevanterWert.Effektivregen;
+                bool effektivregen = CurrentEntity.ArtRelevanterWert == ELangzeitRelevanterWert.EffektivRegen;
                 this.ucEffektivRegen.Visible = effektivregen;
                 this.ucTrockenaequivalent.Visible = !effektivregen;
             }

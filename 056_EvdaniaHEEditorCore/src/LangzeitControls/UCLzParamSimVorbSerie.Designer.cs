@@ -37,7 +37,7 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
             this.tbInfoHystem = new System.Windows.Forms.TextBox();
             this.tbInfoExtran = new System.Windows.Forms.TextBox();
             this.lbExtran = new System.Windows.Forms.Label();
-            this.ucLangzeitBatch1 = new Evdania.HE_Editor.Core.LangzeitControls.UCLangzeitBatch();
+            this.ucLangzeitBatch1 = new Evdania.HE_Editor.Core.UCLangzeitBatch();
             this.ucModelOutputToResult = new Evdania.Gui.Forms.EvdaniaUserControl();
             this.SuspendLayout();
             // 

@@ -485,6 +485,24 @@ namespace Evdania.HE_Editor.Core.Properties {
             }
         }
         
+        public static string BatchdateiErzeugt {
+            get {
+                return ResourceManager.GetString("BatchdateiErzeugt", resourceCulture);
+            }
+        }
+        
+        public static string BemessungErzeugt {
+            get {
+                return ResourceManager.GetString("BemessungErzeugt", resourceCulture);
+            }
+        }
+        
+        public static string BemessungVorhanden {
+            get {
+                return ResourceManager.GetString("BemessungVorhanden", resourceCulture);
+            }
+        }
+        
         public static string BenoetigtSohlUndGelaendehoehe {
             get {
                 return ResourceManager.GetString("BenoetigtSohlUndGelaendehoehe", resourceCulture);

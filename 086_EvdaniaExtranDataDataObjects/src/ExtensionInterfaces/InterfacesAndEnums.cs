@@ -119,6 +119,10 @@ namespace Evdania.Extran.Data.DataObjects
         Unterkunftsbereich = 2,
         Werkstattbereich = 3,
         Schutzbeduerftig = 4,
+        // the class 056's single event selection gives elements whose frequencies are imported
+        ltImport = 5,
+        // the class 103's long-term window gives pipes without a frequency before a ZEB-EV series (once a year, dry)
+        HaeufigkeitTrocken_1_1mal = 6,
         // the name 080's pipe editor uses for the user-defined class
         Keine = Benutzerdefiniert
     }

@@ -1,4 +1,4 @@
-namespace Evdania.HE_Editor
+namespace Evdania.HE_Editor.Core
 {
     /// <summary>
     /// Actions a long-term simulation form offers its parameter set views.

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace Evdania.HE_Editor
+namespace Evdania.HE_Editor.Core
 {
     /// <summary>
     /// How the calculation flag of all listed elements is changed.
@@ -9,6 +9,8 @@ namespace Evdania.HE_Editor
     {
         AlleAn,
         AlleAus,
-        Invertiere
+        Invertiere,
+        /// <summary>Only the elements the filter shows are calculated.</summary>
+        FilterAn
     }
 }

@@ -256,8 +256,12 @@ namespace Evdania.Gui.Forms
             BindingSource ds = this.DataSource as BindingSource;
             if (ds != null) 
             {
-                ds.Filter = filterSave;
-                ds.Sort = sortierungSave;
+                // Unchanged values are not set again: Mono's BindingSource refuses a filter or sort on a list that
+                // cannot filter or sort, even the one it has.
+                if ((ds.Filter ?? "") != (filterSave ?? ""))
+                    ds.Filter = filterSave;
+                if ((ds.Sort ?? "") != (sortierungSave ?? ""))
+                    ds.Sort = sortierungSave;
             }
 
             int i = 0;
@@ -911,8 +915,10 @@ namespace Evdania.Gui.Forms
                 catch (Exception)
                 {
                     // If the expression is rejected by the BindingSource, the previous filter is
-                    // put back, so an invalid entry in the filter bar leaves the view unchanged.
-                    MyDataSource.Filter = filterSave;
+                    // put back, so an invalid entry in the filter bar leaves the view unchanged (where it was kept,
+                    // as Mono's BindingSource keeps it on a list that cannot filter, it is not set again).
+                    if ((MyDataSource.Filter ?? "") != (filterSave ?? ""))
+                        MyDataSource.Filter = filterSave;
                 }
             }
 

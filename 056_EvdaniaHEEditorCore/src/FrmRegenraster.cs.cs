@@ -151,7 +151,7 @@ namespace Evdania.HE_Editor.Core
             {
                 var mdo = (RegenrasterDO)this.currentEntity;
                 // Stored relative to the model database directory.
-                var relativePath = HelperClass.GetRelativpfad(ExtranSystem.ModelDatabase.DatabaseDirectory, folder);
+                var relativePath = Evdania.Extran.Database.HelperClass.GetRelativpfad(ExtranSystem.ModelDatabase.DatabaseDirectory, folder);
                 mdo.Verzeichnispfad = relativePath;
                 try
                 {

@@ -100,6 +100,12 @@ namespace Evdania.HE_Editor.Core
                     return;
                 }
                 frm = (Form)Activator.CreateInstance(type, parameter);
+                if (frm is IFrmObjektDialog objektDialog)
+                {
+                    // An object dialog lists the objects of the model, as the editor manager hands it over.
+                    objektDialog.ExtranSystem = Modell;
+                    objektDialog.SetNetzansichtOwner(Manager.NetzansichtOwner);
+                }
             }
             Manager.ShowAssistent(ref frm, null);
         }
@@ -240,7 +246,13 @@ namespace Evdania.HE_Editor.Core
             }
             if (name.StartsWith("Frm"))
             {
-                Manager.ShowDialog("Evdania.HE_Editor.Core." + name);
+                // A dialog only the editor program holds (FrmZeitmuster) is found in HE-Editor.exe.
+                string typ = "Evdania.HE_Editor.Core." + name;
+                if (Type.GetType(typ) == null && Type.GetType("Evdania.HE_Editor." + name + ", HE-Editor") != null)
+                {
+                    typ = "Evdania.HE_Editor." + name + ", HE-Editor";
+                }
+                Manager.ShowDialog(typ);
             }
             else
             {

@@ -352,9 +352,8 @@ namespace Evdania.Extran.Data.DataObjects
                     EvdaniaMetaDataAttribute attr = TypeDescriptor.GetProperties(this)[property].Attributes[typeof(EvdaniaMetaDataAttribute)] as EvdaniaMetaDataAttribute;
                     string name = attr.RessourceName + "_Description";
 
-                    // GetResourceString can return null, so a missing description yields null, not
-                    // "".
-                    result = GetResourceString(name);
+                    // GetResourceString can return null: a missing description yields "".
+                    result = GetResourceString(name) ?? "";
                 }
                 catch (Exception)
                 {

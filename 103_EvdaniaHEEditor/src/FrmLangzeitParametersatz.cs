@@ -13,7 +13,7 @@ namespace Evdania.HE_Editor
     /// <summary>
     /// Dialog for editing of Extran parameter sets.
     /// </summary>
-    public partial class FrmLangzeitParametersatz : ObjectLangzeitParametersatzDO, IFrmLangzeitParametersatz
+    public partial class FrmLangzeitParametersatz : ObjectLangzeitParametersatzDO, IFrmLangzeitParametersatz, IFrmSerienParametersatz
     {
         /// <summary>
         /// Current view state of form = content display
@@ -660,6 +660,14 @@ namespace Evdania.HE_Editor
         {
             // Passes through to the base implementation to satisfy IFrmLangzeitParametersatz.
             return base.CheckEntityName();
+        }
+
+        /// <summary>
+        /// 056's batch control asks the series window (IFrmSerienParametersatz) for this: the series is generated as above.
+        /// </summary>
+        void IFrmSerienParametersatz.DoSerieErzeugen(bool? stayInViewVorgaben)
+        {
+            DoSerieErzeugen();
         }
 
         #endregion

@@ -187,7 +187,7 @@ namespace C1.Win.Sizer
 
         private Rectangle CellBounds(Rectangle cells)
         {
-            int col = Math.Min(cells.X, Grid.Columns.Count - 1), row = Math.Min(cells.Y, Grid.Rows.Count - 1);
+            int col = Math.Max(Math.Min(cells.X, Grid.Columns.Count - 1), 0), row = Math.Max(Math.Min(cells.Y, Grid.Rows.Count - 1), 0);
             return GetCellBounds(col, row, cells.Width, cells.Height);
         }
 

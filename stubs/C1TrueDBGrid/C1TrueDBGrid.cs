@@ -111,8 +111,9 @@ namespace C1.Win.TrueDBGrid
         public int Count => _grid.GridColumns.Count;
         public int IndexOf(C1DisplayColumn column) => Columns().IndexOf(column);
         public C1DisplayColumn this[int index] => Columns()[index];
-        /// <summary>The column showing the field (or named) name.</summary>
-        public C1DisplayColumn this[string name] => Columns().Find(c => c.DataColumn.DataField == name) ?? (_grid.GridColumns[name] is DataGridViewColumn named ? _grid.DisplayColumn(named) : null);
+        /// <summary>The column showing the field (or named, or captioned) name.</summary>
+        public C1DisplayColumn this[string name] => Columns().Find(c => c.DataColumn.DataField == name) ?? (_grid.GridColumns[name] is DataGridViewColumn named ? _grid.DisplayColumn(named) : null)
+            ?? Columns().Find(c => c.DataColumn.Caption == name);
         public IEnumerator<C1DisplayColumn> GetEnumerator() => Columns().GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }

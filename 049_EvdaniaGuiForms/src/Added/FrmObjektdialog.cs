@@ -266,7 +266,9 @@ namespace Evdania.Gui.Forms
 
         private void bindingSource1_PositionChanged(object sender, EventArgs e)
         {
-            if (!_initLaeuft)
+            // Not before the objects are bound: a derived designer's bindingSource1.EndInit moves it while the
+            // dialog is still being built.
+            if (!_initLaeuft && bindingSource1.DataSource != null)
             {
                 SetCurrentEntity(bindingSource1.Current as Objekttyp);
             }

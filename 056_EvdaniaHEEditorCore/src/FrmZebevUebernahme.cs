@@ -2,24 +2,34 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Database;
+using Evdania.Gui.Controls;
+using Evdania.Gui.Forms;
 using CoreResources = Evdania.HE_Editor.Core.Properties.Resources;
 
-namespace Evdania.HE_Editor
+namespace Evdania.HE_Editor.Core
 {
     /// <summary>
     /// Takes the pipe sizes a ZEB-EV dimensioning computed into the model; no part held this dialog. Written from its
-    /// caller (FrmZebevParametersatz's "Übernehmen": the parameter set in <see cref="zebpar"/>) and the grid's column
-    /// texts (056's FrmZebevUebernahmeGrid_*): the run's result database holds per pipe the computed height and width
-    /// (KanteMaxZebev, which ZEB-EV fills from the pipe's Geometrie1/Geometrie2); the grid lists them beside the model's
-    /// values, and OK writes the ticked rows into the pipes.
+    /// callers (103's FrmZebevParametersatz's "Übernehmen": the parameter set in <see cref="zebpar"/>; 056's
+    /// FrmBemessungParametersatz, which hands over its run, lets <see cref="Init"/> read the results before it shows the
+    /// dialog and takes Abort as "no results to take") and the grid's column texts (FrmZebevUebernahmeGrid_*): the run's
+    /// result database holds per pipe the computed height and width (KanteMaxZebev, which ZEB-EV fills from the pipe's
+    /// Geometrie1/Geometrie2); the grid lists them beside the model's values, and OK writes the ticked rows into the pipes.
     /// </summary>
     public class FrmZebevUebernahme : Form
     {
-        public ZebevParametersatzDO zebpar;
+        public RechenlaufParametersatzDO zebpar;
+
+        /// <summary>The help topic F1 opens.</summary>
+        public string HelpTopicId { get; set; }
+
+        private bool gefuellt;
+        private bool keineErgebnisse;
 
         private readonly DataGridView grid = new DataGridView
         {
@@ -55,7 +65,32 @@ namespace Evdania.HE_Editor
             Controls.Add(unten);
             AcceptButton = btnOk;
             CancelButton = btnAbbrechen;
-            Load += (s, e) => Fuellen();
+            Load += (s, e) =>
+            {
+                Fuellen();
+                if (keineErgebnisse)
+                {
+                    DialogResult = DialogResult.Abort;
+                }
+            };
+            HelpRequested += (s, e) => EvdaniaHelp.ShowHelp(HelpTopicId);
+        }
+
+        /// <summary>
+        /// The dialog for a dimensioning run (<paramref name="art"/>: the program whose results are taken; the net view
+        /// owner is not needed to list the pipes).
+        /// </summary>
+        public FrmZebevUebernahme(RechenlaufParametersatzDO parametersatz, string art, INetzansichtOwner netzansichtOwner) : this()
+        {
+            zebpar = parametersatz;
+            Text = art + ": " + parametersatz?.Name;
+        }
+
+        /// <summary>Reads the computed sizes of the run's result database.</summary>
+        public Task Init()
+        {
+            Fuellen();
+            return Task.CompletedTask;
         }
 
         private void AddTextColumn(string name, string text)
@@ -69,13 +104,20 @@ namespace Evdania.HE_Editor
         /// </summary>
         private void Fuellen()
         {
+            if (gefuellt)
+            {
+                return;
+            }
+            gefuellt = true;
             if (zebpar?.EvdaniaSystem == null || string.IsNullOrEmpty(zebpar.ErgebnisAusgabedatei))
             {
+                keineErgebnisse = true;
                 return;
             }
             string ergebnisdatenbank = zebpar.EvdaniaSystem.CreateReportDatabaseName(zebpar.ErgebnisAusgabedatei);
             if (!File.Exists(ergebnisdatenbank))
             {
+                keineErgebnisse = true;
                 MessageBox.Show(this, ergebnisdatenbank, Text);
                 return;
             }

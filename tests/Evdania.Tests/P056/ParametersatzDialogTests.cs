@@ -1,0 +1,215 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Gui.Forms;
+using Evdania.HE_Editor.Core;
+using Evdania.ProgramManagement;
+using Xunit;
+
+namespace Evdania.Tests.P056
+{
+    /// <summary>
+    /// The parameter set windows the editor's menu opens by their type name (MenuStarter, as 103's main window calls it),
+    /// on a model the editor manager opened, in demo mode: the EXTRAN parameter set (056) and the long-term parameter set
+    /// (103). The window list is the one the GIPS core hands the editor manager (windows shown
+    /// modeless); process-wide state is restored as in <see cref="MenuStarterTests"/>.
+    /// </summary>
+    [Collection("P056")]
+    public class ParametersatzDialogTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "p056p-" + Guid.NewGuid().ToString("N"));
+        private readonly string altesVerzeichnis = Environment.CurrentDirectory;
+        private readonly EvdaniaProgram altesProgramm = LizenzManager.ITWHPROGRAMM;
+        private readonly Form hauptfenster = new Form();
+
+        public ParametersatzDialogTests()
+        {
+            Directory.CreateDirectory(dir);
+            LizenzManager.ITWHPROGRAMM = EvdaniaProgram.HystemExtran;
+            LizenzManager.SetInstanceNull();
+            LizenzManager.Instance.ValidateLicence(false);
+            string xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            try
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p056-editor"));
+                EditorManager.GetInstance();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            }
+            EditorManager.Manager.fensterListe = new Fensterliste(new ListView(), null, null);
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                foreach (Form offen in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    offen.Close();
+                }
+                if (EditorManager.Manager.ExtranSystem != null)
+                {
+                    EditorManager.Manager.CloseDatabase(true);
+                }
+            }
+            finally
+            {
+                EditorManager.Manager.fensterListe = null;
+                hauptfenster.Dispose();
+                Environment.CurrentDirectory = altesVerzeichnis;
+                LizenzManager.SetInstanceNull();
+                LizenzManager.ITWHPROGRAMM = altesProgramm;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>Saves the model to a new model database and opens it in the editor manager.</summary>
+        private string Oeffnen(ExtranSystem modell)
+        {
+            string datei = Path.Combine(dir, "modell.idbm");
+            modell.CreateModelDatabase(datei, "");
+            modell.SetAllCreated();
+            Assert.False(modell.SaveModelDatabase());
+            modell.Close();
+            Assert.True(EditorManager.Manager.OpenDatabase(datei, false));
+            return datei;
+        }
+
+        /// <summary>
+        /// The window the menu item (its tag names the window's type) opened. An error while the window loads goes to
+        /// the thread exception handler, as in the program (103's Program); here it is only written out: under the
+        /// stand-ins the EXTRAN window's wave file grid has no column when the set is first shown.
+        /// </summary>
+        private Form MenuOeffnen(string tag)
+        {
+            System.Threading.ThreadExceptionEventHandler fehler = (s, e) => Console.WriteLine(e.Exception);
+            Application.ThreadException += fehler;
+            new MenuStarter(hauptfenster).mnuObjektDialog_Click(new ToolStripMenuItem { Tag = tag }, EventArgs.Empty);
+            Application.DoEvents();
+            Application.ThreadException -= fehler;
+            return Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == tag);
+        }
+
+        private static T Steuerelement<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).First();
+        }
+
+        /// <summary>Types a value into an input field of the window, on its tab page, as the user does.</summary>
+        private static void Eingeben(Form dialog, string feld, string text)
+        {
+            var eingabe = Steuerelement<EvdaniaUserControl>(dialog, feld);
+            for (Control c = eingabe.Parent; c != null; c = c.Parent)
+            {
+                if (c is TabPage seite)
+                {
+                    ((TabControl)seite.Parent).SelectedTab = seite;
+                }
+            }
+            Application.DoEvents();
+            Steuerelement<Control>(eingabe, "txt").Text = text;
+            eingabe.EndEdit();
+        }
+
+        /// <summary>The text of each message box shown while the action runs (each is closed).</summary>
+        private static List<string> Meldungen(Action aktion)
+        {
+            var meldungen = new List<string>();
+            using (var timer = new Timer { Interval = 150 })
+            {
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f =>
+                {
+                    meldungen.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f));
+                    f.Close();
+                });
+                timer.Start();
+                aktion();
+            }
+            return meldungen;
+        }
+
+        /// <summary>
+        /// The EXTRAN parameter set of the model (menu "Parameter / EXTRAN"): the time step is typed in, OK takes it, the
+        /// editor saves the model; the model database holds it.
+        /// </summary>
+        [Fact]
+        public void Extran_Parametersatz_Zeitschritt_aendern_und_speichern()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            ExtranParametersatzDO parametersatz = modell.CreateEntity<ExtranParametersatzDO>();
+            parametersatz.Name = "E1";
+            string datei = Oeffnen(modell);
+
+            Form dialog = MenuOeffnen("FrmExtranParametersatz");
+            Assert.Equal("E1", ((IFrmObjektDialog)dialog).GetCurrentEntity().Name);
+            Eingeben(dialog, "ucSimulationZeitschritt", "5");
+            Assert.Empty(Meldungen(() => Steuerelement<Button>(dialog, "btnOK").PerformClick()));
+            Assert.False(EditorManager.Manager.SaveDB());
+
+            var gelesen = new ExtranSystem();
+            gelesen.LoadModelDatabase(datei, false, false);
+            try
+            {
+                ExtranParametersatzDO e1 = gelesen.GetByName<ExtranParametersatzDO>("E1");
+                Assert.Equal(5, e1.SimulationZeitschritt);
+            }
+            finally
+            {
+                gelesen.Close();
+            }
+        }
+
+        /// <summary>
+        /// The name of a parameter set is required: an emptied name field is refused, the set keeps its name.
+        /// </summary>
+        [Fact]
+        public void Extran_Parametersatz_leerer_Name_wird_nicht_uebernommen()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            modell.CreateEntity<ExtranParametersatzDO>().Name = "E1";
+            Oeffnen(modell);
+
+            Form dialog = MenuOeffnen("FrmExtranParametersatz");
+            Eingeben(dialog, "txtName", "");
+
+            Assert.Equal("E1", ((IFrmObjektDialog)dialog).GetCurrentEntity().Name);
+        }
+
+        /// <summary>
+        /// A long-term parameter set with two events (menu "Parameter / Langzeit"): the window shows the set and its
+        /// event list holds the two events.
+        /// </summary>
+        [Fact]
+        public void Langzeit_Parametersatz_zeigt_seine_Ereignisse()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            LangzeitParametersatzDO lzpar = modell.CreateEntity<LangzeitParametersatzDO>();
+            lzpar.Name = "LZ1";
+            lzpar.RegenBeginn = new DateTime(2020, 1, 1);
+            lzpar.RegenEnde = new DateTime(2021, 1, 1);
+            DateTime beginn = new DateTime(2020, 6, 1, 12, 0, 0);
+            foreach (double summe in new[] { 12.0, 30.0 })
+            {
+                List<LangzeitDauerstufe> stufen = LangzeitDauerstufe.CreateStufenliste(lzpar);
+                lzpar.NeuesEreignis(beginn, beginn.AddMinutes(55), summe, stufen, TimeSpan.FromMinutes(5));
+                beginn = beginn.AddDays(1);
+            }
+            Oeffnen(modell);
+
+            new MenuStarter(hauptfenster).mnuParameterLangzeit_Click(null, EventArgs.Empty);
+            Application.DoEvents();
+            Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName == "Evdania.HE_Editor.FrmLangzeitParametersatz");
+            Assert.Equal("LZ1", ((IFrmObjektDialog)dialog).GetCurrentEntity().Name);
+
+            var liste = Steuerelement<UCLzParamEreignisseAnzeigen>(dialog, "ucLzParamEreignisseAnzeigen1");
+            Assert.Equal(2, liste.AnzahlEreignisse);
+            Assert.Equal(new[] { beginn.AddDays(-2), beginn.AddDays(-1) }, liste.Ereignisliste.Select(e => e.Beginn));
+        }
+    }
+}

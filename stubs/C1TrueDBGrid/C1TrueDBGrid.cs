@@ -280,9 +280,13 @@ namespace C1.Win.TrueDBGrid
         /// Binds the grid to a data source (and member); with holdFields the columns set up before stay, else the
         /// columns follow the source's fields.
         /// </summary>
+        private bool _columnsFromSource;
+
         public void SetDataBinding(object dataSource, string dataMember, bool holdFields)
         {
-            AutoGenerateColumns = !holdFields || base.Columns.Count == 0;
+            // Columns made from the previous source are no fields to hold: the new source makes them again.
+            AutoGenerateColumns = !holdFields || base.Columns.Count == 0 || _columnsFromSource;
+            _columnsFromSource = AutoGenerateColumns;
             DataMember = dataMember ?? string.Empty;
             DataSource = dataSource;
         }

@@ -157,6 +157,8 @@ namespace Evdania.Gui.Forms
                 }
                 bindingSource1.DataSource = GetListe();
                 Objekttyp typObjekt = entity ?? bindingSource1.Current as Objekttyp;
+                // The dialogs' Init reads the object to show (FrmZeitmuster hands it to its factor lists).
+                currentEntity = typObjekt;
                 mapExtensions = typObjekt?.GetExtensionMap(extranSystem != null && extranSystem.IsGips) ?? new Dictionary<string, string>();
                 BindControls(this);
                 Init();
@@ -234,7 +236,10 @@ namespace Evdania.Gui.Forms
             return liste.ToList();
         }
 
-        /// <summary>Binds the data controls of the dialog (EvdaniaUserControl and the like) to the object shown.</summary>
+        /// <summary>
+        /// Binds the data controls of the dialog (EvdaniaUserControl and the other IEvdaniaUserControl, such as the list
+        /// grids and property panels) to the object shown.
+        /// </summary>
         protected void BindControls(Control parent)
         {
             foreach (Control c in parent.Controls)
@@ -245,6 +250,7 @@ namespace Evdania.Gui.Forms
                 }
                 else
                 {
+                    (c as IEvdaniaUserControl)?.SetDataBinding(bindingSource1, typeof(Objekttyp), toolTip1, errorProvider1, warningProvider);
                     BindControls(c);
                 }
             }

@@ -14,8 +14,8 @@ namespace Evdania.Tests.P056
 {
     /// <summary>
     /// The parameter set windows the editor's menu opens by their type name (MenuStarter, as 103's main window calls it),
-    /// on a model the editor manager opened, in demo mode: the EXTRAN parameter set (056) and the long-term parameter set
-    /// (103). The window list is the one the GIPS core hands the editor manager (windows shown
+    /// on a model the editor manager opened, in demo mode: the EXTRAN parameter set (056), the long-term parameter set and
+    /// the time pattern (103). The window list is the one the GIPS core hands the editor manager (windows shown
     /// modeless); process-wide state is restored as in <see cref="MenuStarterTests"/>.
     /// </summary>
     [Collection("P056")]
@@ -81,18 +81,11 @@ namespace Evdania.Tests.P056
             return datei;
         }
 
-        /// <summary>
-        /// The window the menu item (its tag names the window's type) opened. An error while the window loads goes to
-        /// the thread exception handler, as in the program (103's Program); here it is only written out: under the
-        /// stand-ins the EXTRAN window's wave file grid has no column when the set is first shown.
-        /// </summary>
+        /// <summary>The window the menu item (its tag names the window's type) opened.</summary>
         private Form MenuOeffnen(string tag)
         {
-            System.Threading.ThreadExceptionEventHandler fehler = (s, e) => Console.WriteLine(e.Exception);
-            Application.ThreadException += fehler;
             new MenuStarter(hauptfenster).mnuObjektDialog_Click(new ToolStripMenuItem { Tag = tag }, EventArgs.Empty);
             Application.DoEvents();
-            Application.ThreadException -= fehler;
             return Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == tag);
         }
 
@@ -210,6 +203,27 @@ namespace Evdania.Tests.P056
             var liste = Steuerelement<UCLzParamEreignisseAnzeigen>(dialog, "ucLzParamEreignisseAnzeigen1");
             Assert.Equal(2, liste.AnzahlEreignisse);
             Assert.Equal(new[] { beginn.AddDays(-2), beginn.AddDays(-1) }, liste.Ereignisliste.Select(e => e.Beginn));
+        }
+
+        /// <summary>
+        /// A time pattern (menu "Zeitmuster"): its diagram table holds the factors of the day, hour by hour.
+        /// </summary>
+        [Fact]
+        public void Zeitmuster_zeigt_die_Faktoren_des_Tages()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            ZeitmusterDO zeitmuster = modell.CreateEntity<ZeitmusterDO>();
+            zeitmuster.Name = "Z1";
+            zeitmuster.FaktorStunde = Enumerable.Range(0, 24).Select(h => h < 12 ? 0.5 : 1.5).ToList();
+            Oeffnen(modell);
+
+            Form dialog = MenuOeffnen("FrmZeitmuster");
+            Assert.Equal("Evdania.HE_Editor.FrmZeitmuster", dialog.GetType().FullName);
+
+            var tabelle = (System.Data.DataTable)Steuerelement<C1.Win.C1Chart.C1Chart>(dialog, "c1Chart1").DataSource;
+            Assert.Equal(25, tabelle.Rows.Count);
+            Assert.Equal(0.5, (double)tabelle.Rows[3][1]);
+            Assert.Equal(1.5, (double)tabelle.Rows[15][1]);
         }
     }
 }

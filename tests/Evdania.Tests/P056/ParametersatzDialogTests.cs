@@ -106,8 +106,17 @@ namespace Evdania.Tests.P056
                 }
             }
             Application.DoEvents();
-            Steuerelement<Control>(eingabe, "txt").Text = text;
+            Control feldText = Steuerelement<Control>(eingabe, "txt");
+            feldText.Text = text;
             eingabe.EndEdit();
+            // Leaving the field validates it: a text the field refuses stays out of the object (Mono raises no validation
+            // in a window without focus, so the field is validated as leaving it does).
+            var pruefung = new System.ComponentModel.CancelEventArgs();
+            typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(feldText, new object[] { pruefung });
+            if (!pruefung.Cancel)
+            {
+                typeof(Control).GetMethod("OnValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(feldText, new object[] { EventArgs.Empty });
+            }
         }
 
         /// <summary>The text of each message box shown while the action runs (each is closed).</summary>

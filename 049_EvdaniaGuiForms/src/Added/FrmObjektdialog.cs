@@ -25,6 +25,9 @@ namespace Evdania.Gui.Forms
         protected ToolTip toolTip1;
         protected Panel panelButtons;
         protected Button btnOK, btnCancel, btnUndo, btnHilfe;
+
+        /// <summary>Whether the dialog offers to take back the changes (its undo button; 103's long-term window turns it off).</summary>
+        protected bool isUndoAllowed { get => btnUndo.Visible; set => btnUndo.Visible = value; }
         protected ToolStripButton btnNeu, btnLoeschen;
 
         /// <summary>The object's error, shown under the data controls.</summary>
@@ -155,6 +158,8 @@ namespace Evdania.Gui.Forms
                 }
                 bindingSource1.DataSource = liste = GetListe();
                 Objekttyp typObjekt = entity ?? bindingSource1.Current as Objekttyp;
+                // The dialogs' Init reads the object to show (FrmZeitmuster hands it to its factor lists).
+                currentEntity = typObjekt;
                 mapExtensions = typObjekt?.GetExtensionMap(extranSystem != null && extranSystem.IsGips) ?? new Dictionary<string, string>();
                 BindControls(this);
                 Init();
@@ -232,7 +237,10 @@ namespace Evdania.Gui.Forms
             return liste.ToList();
         }
 
-        /// <summary>Binds the data controls of the dialog (EvdaniaUserControl and the like) to the object shown.</summary>
+        /// <summary>
+        /// Binds the data controls of the dialog (EvdaniaUserControl and the other IEvdaniaUserControl, such as the list
+        /// grids and property panels) to the object shown.
+        /// </summary>
         protected void BindControls(Control parent)
         {
             foreach (Control c in parent.Controls)
@@ -243,6 +251,7 @@ namespace Evdania.Gui.Forms
                 }
                 else
                 {
+                    (c as IEvdaniaUserControl)?.SetDataBinding(bindingSource1, typeof(Objekttyp), toolTip1, errorProvider1, warningProvider);
                     BindControls(c);
                 }
             }
@@ -264,7 +273,9 @@ namespace Evdania.Gui.Forms
 
         private void bindingSource1_PositionChanged(object sender, EventArgs e)
         {
-            if (!_initLaeuft)
+            // Not before the objects are bound: a derived designer's bindingSource1.EndInit moves it while the
+            // dialog is still being built.
+            if (!_initLaeuft && bindingSource1.DataSource != null)
             {
                 SetCurrentEntity(bindingSource1.Current as Objekttyp);
             }

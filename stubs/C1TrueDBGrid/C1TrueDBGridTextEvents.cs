@@ -1,6 +1,6 @@
 // Stand-in for the ComponentOne TrueDBGrid (not served), continued: FormatText, raised for the cells of a column whose
 // NumberFormat is "FormatText Event", so the program writes the text the cell shows (056's long-term event lists);
-// AfterColEdit, Scroll (cancellable) and AllowUpdate, as 056's EXTRAN parameter set window uses them.
+// AfterColEdit and Scroll (cancellable), as 056's EXTRAN parameter set window uses them.
 using System;
 using System.Windows.Forms;
 
@@ -59,9 +59,6 @@ namespace C1.Win.TrueDBGrid
 
         /// <summary>The rows were scrolled (Cancel is not taken back: the rows have moved).</summary>
         public new event CancelEventHandler Scroll;
-
-        /// <summary>Whether the cells may be edited.</summary>
-        public bool AllowUpdate { get => !ReadOnly; set => ReadOnly = !value; }
 
         protected override void OnScroll(ScrollEventArgs e)
         {

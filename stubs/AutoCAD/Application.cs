@@ -66,7 +66,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
     {
         private static readonly Dictionary<string, object> sysvars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
-            { "ACADVER", "24.0s" }, { "TRUSTEDPATHS", "" }, { "MENUNAME", "" },
+            { "ACADVER", "24.0s" }, { "TRUSTEDPATHS", "" },
             // the current workspace and whether file commands open a dialog
             { "WSCURRENT", "Zeichnen und Beschriftung" }, { "FILEDIA", 1 },
             // the view of the drawing window: its centre and height in drawing units
@@ -80,8 +80,12 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
         public static Version Version => new Version(24, 0);
+        /// <summary>A variable's value; MENUNAME, unless set, is the main customization file (without its extension) in the
+        /// Support folder of the user's settings folder (ROAMABLEROOTPREFIX), as the host answers.</summary>
         public static object GetSystemVariable(string name) =>
-            sysvars.TryGetValue(name, out object v) ? v : throw new ArgumentException("eInvalidInput: " + name);
+            sysvars.TryGetValue(name, out object v) ? v
+            : string.Equals(name, "MENUNAME", StringComparison.OrdinalIgnoreCase) ? sysvars["ROAMABLEROOTPREFIX"] + "Support\\acad"
+            : throw new ArgumentException("eInvalidInput: " + name);
         public static void SetSystemVariable(string name, object value)
         {
             ApplicationServices.Application.RaiseSystemVariableChanging(name);
@@ -233,5 +237,11 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         public void End() { }
         public void Dispose() { End(); }
+    }
+
+    /// <summary>The user interaction started for a window through the editor (Editor.StartUserInteraction).</summary>
+    public static class EditorExtension
+    {
+        public static EditorUserInteraction StartUserInteraction(Editor editor, object window) => editor.StartUserInteraction(window);
     }
 }

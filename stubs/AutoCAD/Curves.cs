@@ -114,6 +114,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d Center { get; set; }
         public Vector3d Normal { get; set; }
         public double Radius { get; set; }
+
+        /// <summary>The box around the circle: on each axis the radius times the sine of the angle to the circle's normal.</summary>
+        public override Extents3d? Bounds
+        {
+            get
+            {
+                Vector3d n = Normal.GetNormal();
+                var r = new Vector3d(Radius * Math.Sqrt(1 - n.X * n.X), Radius * Math.Sqrt(1 - n.Y * n.Y), Radius * Math.Sqrt(1 - n.Z * n.Z));
+                return new Extents3d(Center - r, Center + r);
+            }
+        }
+
+        public override Extents3d GeometricExtents => Bounds.Value;
     }
 
     /// <summary>A vertex of a 2D polyline.</summary>
@@ -154,6 +167,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public Poly2dType PolyType { get; set; } = Poly2dType.SimplePoly;
         public bool Closed { get; set; }
+        /// <summary>The height of the polyline's plane (its vertices carry none of their own).</summary>
+        public double Elevation { get; set; }
         internal override string DxfName => "POLYLINE";
         internal override List<Point3d> Points => new List<Point3d>(points);
         internal override bool IsClosedCurve => Closed;

@@ -52,9 +52,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool Visible { get; set; } = true;
         public Handle Handle => ObjectId.Handle;
 
-        /// <summary>The entity's runtime class as the host names it (AcDb and the class name).</summary>
-        public RXClass GetRXClass() => new RXClass("AcDb" + GetType().Name);
-
         /// <summary>Takes the common properties of another entity (layer, colour, line type, transparency).</summary>
         public void CopyFrom(Entity other)
         {
@@ -492,7 +489,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             foreach (DBObject obj in objects.Values)
                 if (obj is Entity ent && !ent.IsErased && ent.OwnerId == CurrentSpaceId)
                 {
-                    Extents3d? b = ent is Curve c && !(ent is Polyline) ? (c.Points.Count > 0 ? c.GeometricExtents : (Extents3d?)null) : ent.Bounds;
+                    Extents3d? b = ent is Curve c && !(ent is Polyline || ent is Circle) ? (c.Points.Count > 0 ? c.GeometricExtents : (Extents3d?)null) : ent.Bounds;
                     if (b.HasValue)
                     {
                         e.AddExtents(b.Value);
@@ -530,6 +527,18 @@ namespace Autodesk.AutoCAD.Runtime
         public RXClass(string name) { Name = name; }
         public string Name { get; }
         public string DxfName => Name.StartsWith("AcDb") ? Name.Substring(4).ToUpperInvariant() : Name.ToUpperInvariant();
+        /// <summary>A runtime class is the same as another of its name.</summary>
+        public override bool Equals(object obj) => obj is RXClass c && c.Name == Name;
+        public override int GetHashCode() => Name.GetHashCode();
+        public static bool operator ==(RXClass a, RXClass b) => Equals(a, b);
+        public static bool operator !=(RXClass a, RXClass b) => !Equals(a, b);
+    }
+
+    /// <summary>The base of the host's runtime objects: its runtime class as the host names it (AcDb and the class name).</summary>
+    public abstract class RXObject
+    {
+        public RXClass GetRXClass() => GetClass(GetType());
+        public static RXClass GetClass(System.Type type) => new RXClass("AcDb" + type.Name);
     }
 
     public enum ErrorStatus { OK = 0, NotImplementedYet = 2, InvalidInput = 3, KeyNotFound = 52, WasErased = 86, NullExtents = 159 }

@@ -17,7 +17,7 @@ namespace Autodesk.AutoCAD.GraphicsInterface
     public enum TransientDrawingMode { DirectTopmost = 0, DirectShortTerm = 1, Highlight = 2, Main = 3, Contrast = 4, Sprite = 5 }
 
     /// <summary>Anything the display draws.</summary>
-    public abstract class Drawable : IDisposable
+    public abstract class Drawable : Autodesk.AutoCAD.Runtime.RXObject, IDisposable
     {
         /// <summary>The drawable's box in drawing units; none when it has no extent.</summary>
         public virtual Extents3d? Bounds => null;

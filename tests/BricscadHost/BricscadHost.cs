@@ -12,6 +12,8 @@ namespace BricscadHost
     public class BricscadHost : MarshalByRefObject
     {
         public bool Demo { get; private set; }
+        /// <summary>Whether GIPS connected the result viewer (069 loads HE-Viewer.Core from the plug-in's folder).</summary>
+        public bool Viewer { get; private set; }
         public string PluginOrt { get; private set; }
 
         /// <param name="wpfOrdner">The folder of the WPF runtime stand-ins (stubs/WpfMono), which Mono lacks: the tests' output.</param>
@@ -56,6 +58,7 @@ namespace BricscadHost
                 object manager = gips.GetType("Evdania.Gips.GipsManager", true).GetProperty("Manager").GetValue(null);
                 foreach (string feld in new[] { "TimerQAT", "TimerFehler" })
                     ((Timer)manager.GetType().GetField(feld).GetValue(manager)).Stop();
+                Viewer = manager.GetType().GetProperty("ViewerManager").GetValue(manager) != null;
                 object lizenz = lizenzen.GetProperty("Instance").GetValue(null);
                 Demo = (bool)lizenz.GetType().GetProperty("IsDemo").GetValue(lizenz);
                 return ((System.Collections.Generic.IEnumerable<string>)table.GetProperty("CommandNames").GetValue(null)).ToArray();

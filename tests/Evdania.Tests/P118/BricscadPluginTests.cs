@@ -31,6 +31,7 @@ namespace Evdania.Tests.P118
                 Assert.Contains("gips_lsExport", befehle);
                 Assert.True(befehle.Length > 300);
                 Assert.True(host.Demo);
+                Assert.True(host.Viewer);
             }
             finally
             {

@@ -63,5 +63,25 @@ namespace Evdania.Tests.P119
             Assert.Equal(5600010, schacht.YKoordinate);
             Assert.Contains(Modellbereich(doc.Database).OfType<Line>(), l => l.EndPoint.Y == 5600010 && l.Layer == "GIPS_HALTUNG_MW");
         }
+
+        /// <summary>
+        /// Of two selected manholes the one whose circle holds the drag's start is moved (the outlet, selected first,
+        /// stays).
+        /// </summary>
+        [Fact]
+        public void Von_zwei_gewaehlten_Schaechten_wird_der_gezogene_verschoben()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            var doc = AcadApp.DocumentManager.MdiActiveDocument;
+            Circle[] kreise = Modellbereich(doc.Database).OfType<Circle>().ToArray();
+            doc.Editor.SetImpliedSelection(new[] { kreise.Single(c => c.Center.X == 3500100).ObjectId, kreise.Single(c => c.Center.X == 3500050).ObjectId });
+
+            doc.Editor.Drag("", new Point3d(3500050, 5600010, 0), new Vector3d(0, 10, 0), PromptStatus.OK);
+            Form frage = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "FrmAction");
+            ((Button)frage.AcceptButton).PerformClick();
+
+            Assert.Equal(5600010, projekt.Daten.GetByName<SchachtDO>("S2").YKoordinate);
+            Assert.Equal(5600000, projekt.Daten.GetByName<KnotenDO>("A1").YKoordinate);
+        }
     }
 }

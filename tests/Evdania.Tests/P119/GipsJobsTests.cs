@@ -154,6 +154,29 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>
+        /// gips_menuload loads GIPS's partial menu into the host's main customization file (MENUNAME, in the Support folder
+        /// of the host's settings folder ROAMABLEROOTPREFIX: the test's folder here).
+        /// </summary>
+        [Fact]
+        public void Menue_wird_in_das_Hauptmenue_des_Hosts_geladen()
+        {
+            object einstellungen = AcadApp.GetSystemVariable("ROAMABLEROOTPREFIX");
+            AcadApp.SetSystemVariable("ROAMABLEROOTPREFIX", dir + Path.DirectorySeparatorChar);
+            Directory.CreateDirectory(Path.Combine(dir, "Support"));
+            try
+            {
+                Eingeben("gips_start", "gips_menuload");
+
+                var hauptmenue = new Autodesk.AutoCAD.Customization.CustomizationSection(AcadApp.GetSystemVariable("MENUNAME") + ".cuix");
+                Assert.Contains(hauptmenue.PartialCuiFiles, f => f.Trim('"').Replace('\\', '/').StartsWith(dir + "/Support/gips"));
+            }
+            finally
+            {
+                AcadApp.SetSystemVariable("ROAMABLEROOTPREFIX", einstellungen);
+            }
+        }
+
+        /// <summary>
         /// The project opened as the launcher's start script opens it: gips_opendirect starts GIPS, checks the drawing
         /// beside the model, loads the model through the editor manager and opens the drawing; opening the model's
         /// result databases then shows the result tab of GIPS's palette, whose result tree (the viewer's UcTreeView) holds a

@@ -5,12 +5,10 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Evdania.Acad;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips;
-using Evdania.Gips.GipsManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Acad7Classes = Gips.Acad_NET10.Acad7Classes;
 using Evdania.Gis.WFSClient.ViewModel;
 using NetTopologySuite.Geometries;
 using NetTopologySuite.IO;
@@ -189,7 +187,7 @@ namespace ISYLtg.gui.gips
               polygon.Punkte.Add(punkt);
               // Points from a lightweight polyline are marked as belonging to the hydraulic path
               // only when that type is requested.
-              if (typ == Gips7Classes.ISYLHP)
+              if (typ == Gips7Classes.IsyLeitungDO)
               {
                 punkt.PktattrAbw = "LHP";
               }

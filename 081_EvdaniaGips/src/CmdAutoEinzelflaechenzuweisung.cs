@@ -4,8 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
 using Gips.Interface;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 using Evdania.Gips.Properties;
 using Evdania.IO.Logger;
+using Evdania.HE_Editor.Core.FlaechenAutomZuordnen;
 
 namespace Evdania.Gips
 {
@@ -44,10 +46,10 @@ namespace Evdania.Gips
             List<FlaecheDO> flaechenSelected = new List<FlaecheDO>();
             // The type filters are disjoint, so no surface is added twice. If no type option is
             // set, the list stays empty.
-            if (doGebaeude) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Gebaeudeflaeche))); }
-            if (doGruen) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Gruenflaeche))); }
-            if (doStrassen) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Strassenflaeche))); }
-            if (doGewaesser) { flaechenSelected.AddRange(flaechenAll.Where(f => f.Flaechentyp != null && f.Flaechentyp.Value.Equals(EFlaechentyp.Wasser))); }
+            if (doGebaeude) { flaechenSelected.AddRange(flaechenAll.Where(f => f.GipsFlaechentyp != null && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Gebaeudeflaeche))); }
+            if (doGruen) { flaechenSelected.AddRange(flaechenAll.Where(f => f.GipsFlaechentyp != null && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Gruenflaeche))); }
+            if (doStrassen) { flaechenSelected.AddRange(flaechenAll.Where(f => f.GipsFlaechentyp != null && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Strassenflaeche))); }
+            if (doGewaesser) { flaechenSelected.AddRange(flaechenAll.Where(f => f.GipsFlaechentyp != null && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Gewaesserflaeche))); }
 
             // Surfaces already linked to a pipe are never reassigned.
             return flaechenSelected.Where(f => f.HaltungRef == null);

@@ -198,7 +198,7 @@ namespace Evdania.Gips
                         var eckPunkte = GeometryHelper.GetVerticesForAcadObject(einzugsflaeche, true);
                         var schwerpunkt = GeometryHelper.BerechneSchwerpunkt(eckPunkte.ToArray());
 
-                        var hMitte = haltung.GetRohrMittelpunkt();
+                        var hMitte = haltung.GetGeometrischerMittelpunkt();
                         // Both ends are flattened to Z = 0 so that the line lies in the drawing
                         // plane, whatever the elevation of the pipe.
                         var zuordnungslinie = new Line(new Point3d(hMitte.X, hMitte.Y, 0), new Point3d(schwerpunkt.X, schwerpunkt.Y, 0))
@@ -264,12 +264,12 @@ namespace Evdania.Gips
                             // Surfaces whose centroid lies outside their own outline (for example
                             // concave shapes) are skipped, because their centroid would not
                             // represent them inside the catchment test.
-                            if (!flaeche.IsInside(schwerpunkt))
+                            if (schwerpunkt == null || !flaeche.IsInside(schwerpunkt.Value))
                             {
                                 continue;
                             }
 
-                            if (GeometryHelper.IsPointInsidePoly(shape, schwerpunkt))
+                            if (GeometryHelper.IsPointInsidePoly(shape, schwerpunkt.Value))
                             {
                                 // The pipe is looked up again by name rather than reusing the one
                                 // already found; both lookups use the same name.
@@ -336,12 +336,12 @@ namespace Evdania.Gips
                                 {
                                     var schwerpunkt = f.GetSchwerpunkt();
 
-                                    if (!f.IsInside(schwerpunkt))
+                                    if (schwerpunkt == null || !f.IsInside(schwerpunkt.Value))
                                     {
                                         return false;
                                     }
 
-                                    return GeometryHelper.IsPointInsidePoly(shape, schwerpunkt);
+                                    return GeometryHelper.IsPointInsidePoly(shape, schwerpunkt.Value);
                                 }).ToList();
 
                                 foreach (var flaecheDO in containing)

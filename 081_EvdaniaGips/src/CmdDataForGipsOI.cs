@@ -253,7 +253,7 @@ namespace Evdania.Gips
             int iid = -1;
             if (tva.Length >0 )
             {
-                if (tva[0].TypeCode == (int)LispDataType.Short)
+                if (tva[0].TypeCode == (int)LispDataType.Int16)
                 {
                     iOiSelectTyp = (short)tva[0].Value;
                 }
@@ -269,7 +269,7 @@ namespace Evdania.Gips
                 short _elementTyp = -1;
                 while (_project.Netz.GetObjectByUser(out _elementTyp, out sname, out iid))
                 {
-                    if (_elementTyp == (short)global::Gips.Interface.Gips7Classes.Rohr || _elementTyp == (short)global::Gips.Interface.Gips7Classes.RohrHausanschluss)
+                    if (_elementTyp == (short)global::Gips.Interface.Gips7Classes.RohrDO || _elementTyp == (short)global::Gips.Interface.Gips7Classes.IsyLeitungDO)
                     {
                         fOK = true;
                         break;
@@ -278,17 +278,17 @@ namespace Evdania.Gips
             }
             else
             {
-                global::Gips.Interface.Gips7Classes? gipsClass = global::Gips.Interface.Gips7Classes.Rohr;
+                global::Gips.Interface.Gips7Classes? gipsClass = global::Gips.Interface.Gips7Classes.RohrDO;
                 switch (iOiSelectTyp)
                 {
                     case (short)GipsOi_ElementTyp.selHaltung:
-                        gipsClass = global::Gips.Interface.Gips7Classes.Rohr;
+                        gipsClass = global::Gips.Interface.Gips7Classes.RohrDO;
                         break;
                     case (short)GipsOi_ElementTyp.selSchacht:
                         gipsClass = global::Gips.Interface.Gips7Classes.SchachtDO;
                         break;
                     case (short)GipsOi_ElementTyp.selLeitung:
-                        gipsClass = global::Gips.Interface.Gips7Classes.RohrHausanschluss;
+                        gipsClass = global::Gips.Interface.Gips7Classes.IsyLeitungDO;
                         break;
                 }
                 if (gipsClass.HasValue && _project.Netz.GetObjectByUser(gipsClass.Value, out sname, out iid))
@@ -322,7 +322,7 @@ namespace Evdania.Gips
             short iColor = -1;
             if (1 < tva.Length)
             {
-                if (tva[0].TypeCode == (int)LispDataType.Short)
+                if (tva[0].TypeCode == (int)LispDataType.Int16)
                 {
                     iOiSelectTyp =  (short)tva[0].Value;
                 }
@@ -335,7 +335,7 @@ namespace Evdania.Gips
             {
                 iid = (int)tva[1].Value;
             }
-            if (tva[2].TypeCode == (int)LispDataType.Short)
+            if (tva[2].TypeCode == (int)LispDataType.Int16)
             {
                 iColor = (short)tva[2].Value;
             }
@@ -376,7 +376,7 @@ namespace Evdania.Gips
                 // an empty result buffer avoids errors for missing values
                 return new ResultBuffer();
             }
-            if (tva[1].TypeCode == (int)LispDataType.Short)
+            if (tva[1].TypeCode == (int)LispDataType.Int16)
             {
                 iColor = (short)tva[1].Value;
             }

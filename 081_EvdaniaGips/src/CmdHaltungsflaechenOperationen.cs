@@ -11,6 +11,7 @@ using Evdania.Business.Framework;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.Properties;
 using Gips.Interface;
+using EFlaechentyp = Evdania.Extran.Data.DataObjects.EFlaechentyp;
 
 namespace Evdania.Gips
 {
@@ -21,7 +22,7 @@ namespace Evdania.Gips
         private const Int32 FractionalDigitsFlaechenGroesse = 4;
         private const String FlaechenNameBefestigtSuffix = "_B";
         private const String FlaechenNameUnbefestigtSuffix = "_U";
-        private const ENeigungsklasse DefaultNeigungsklasse = ENeigungsklasse.Mittel;
+        private const ENeigungsklasse DefaultNeigungsklasse = ENeigungsklasse.mittel;
 
         private readonly GipsProject _projekt;
 
@@ -156,7 +157,8 @@ namespace Evdania.Gips
         }
 
         private string GetLayerForObjectId(ObjectId id) {
-            return DBTools.GetDBObject<Entity>(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database, id).Layer;
+            using (Transaction trans = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
+                return trans.GetDBObject<Entity>(id, OpenMode.ForRead, false).Layer;
         }
 
         /// <summary>
@@ -171,7 +173,7 @@ namespace Evdania.Gips
         }
 
         private List<List<IntPoint>> ClipperGeometryFromEF(List<FlaecheDO> flaechen) {
-            return flaechen.Select(flaeche => ClipperHelper.CreateClipperPolygon(flaeche.GetFlaechenVertices())).ToList();
+            return flaechen.Select(flaeche => (List<IntPoint>)ClipperHelper.CreateClipperPolygon(flaeche.GetFlaechenVertices())).ToList();
         }
 
         public void Verschneide(List<ObjectId> objectIdsHF)
@@ -295,7 +297,7 @@ namespace Evdania.Gips
                         resultCollection.Add(new EinzeleinleiterDO
                         {
                             ZuflussDirekt = zusammengefassteZuflusse.Value,
-                            Herkunft = EHerkunft.Hydraulikverfahren,
+                            Herkunft = EHerkunft.Ezg_und_Hydraulik,
                             Name = name,
                             RohrRef = haltung,
                             XKoordinate = position.X,

@@ -12,12 +12,12 @@ using System.Linq;
 
 namespace Evdania.Gips
 {
-    public class FlachenzuweisungLeereEingabeException : Exception
+    public class FlachenzuweisungLeereEingabeException : System.Exception
     {
         public FlachenzuweisungLeereEingabeException() : base() { }
     }
 
-    public class FlachenzuweisungFehlerhafteEingabeException : Exception
+    public class FlachenzuweisungFehlerhafteEingabeException : System.Exception
     {
         public FlachenzuweisungFehlerhafteEingabeException() : base() { }
     }
@@ -158,7 +158,7 @@ namespace Evdania.Gips
                     // on the order in which the areas are visited, not only on the distances.
                     if (!hmarker[h])
                     {
-                        distance = flaecheSchwerpunkt.Value.GetDistanceTo(haltungen[h].GetRohrMittelpunkt());
+                        distance = flaecheSchwerpunkt.Value.GetDistanceTo(haltungen[h].GetGeometrischerMittelpunkt());
                         // The comparison is strict, so on equal distances the pipe earlier in the
                         // list wins. A distance exactly equal to the limit still counts as in
                         // range.
@@ -223,7 +223,7 @@ namespace Evdania.Gips
                 // Auswahl der dichtesten Haltungsfläche je Einzugsfläche, 
                 foreach (var rohr in haltungen)
                 {
-                    distance = flaecheSchwerpunkt.Value.GetDistanceTo(rohr.GetRohrMittelpunkt());
+                    distance = flaecheSchwerpunkt.Value.GetDistanceTo(rohr.GetGeometrischerMittelpunkt());
                     // No marker is used here, so one pipe can collect any number of areas. Each
                     // area still goes to only one pipe, its nearest within range.
                     if ((distance <= _assignWithinDistance) && (distance < sortKriteriumLast))

@@ -8,6 +8,7 @@ using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips.Properties;
 using System.Linq;
 using Gips.Interface;
+using EFlaechentyp = global::Gips.Interface.EFlaechentyp;
 
 namespace Evdania.Gips
 {
@@ -46,7 +47,7 @@ namespace Evdania.Gips
 					//Grünfläche
 					CreateLayer(EFlaechentyp.Gruenflaeche, 3);
 					//Fläche ohne Geometrie Symbole
-					CreateLayer(EFlaechentyp.FlaecheOhneGeometrie, 7);
+					CreateLayer(EFlaechentyp.OhneGeometrie, 7);
 
 
 					// Connection layers
@@ -110,7 +111,7 @@ namespace Evdania.Gips
 				// For example the building type gets its display name plus " Polylinie", while the
 				// type without geometry gets " Symbolik".
 				layer.DisplayText = DisplayName(typ) + " ";
-				if (!typ.Equals(EFlaechentyp.FlaecheOhneGeometrie))
+				if (!typ.Equals(EFlaechentyp.OhneGeometrie))
 					layer.DisplayText += "Polylinie";
 				else
 					layer.DisplayText += "Symbolik";
@@ -183,7 +184,7 @@ namespace Evdania.Gips
 					return Evdania.Gips.Properties.Resources.Gruenflaeche;
 				case EFlaechentyp.Gewaesserflaeche:
 					return Evdania.Gips.Properties.Resources.Gewaesserflaeche;
-				case EFlaechentyp.FlaecheOhneGeometrie:
+				case EFlaechentyp.OhneGeometrie:
 					return Evdania.Gips.Properties.Resources.FlaecheOhneGeometrie;
 				default:
 					// Values outside the listed cases get a fixed fallback text instead of
@@ -252,10 +253,10 @@ namespace Evdania.Gips
 					var flaeche = new FlaecheDO
 					{
 						Kommentar = DisplayName(typ) + " Flächenübernahme von Layer " + layer,
-						Flaechentyp = typ,
+						GipsFlaechentyp = typ,
 						IstPolygonalflaeche = true,
 						Handle = item.Handle.Value,
-						Neigungsklasse = ENeigungsklasse.Undefiniert
+						Neigungsklasse = ENeigungsklasse.eNeigungsklasse0
 					};
 
 					// The drawing area is divided by 1e4, so 25000 drawing units squared become

@@ -164,6 +164,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public Document CurrentDocument => MdiActiveDocument;
         public bool IsApplicationContext => false;
         public IEnumerator GetEnumerator() => documents.ToList().GetEnumerator();
+        /// <summary>The open drawing of a database; null when none shows it.</summary>
+        public Document GetDocument(Autodesk.AutoCAD.DatabaseServices.Database db) => documents.FirstOrDefault(d => d.Database == db);
 
         private void Track(Document doc)
         {

@@ -304,6 +304,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public struct TypedValue
     {
         public TypedValue(int typeCode, object value) { TypeCode = (short)typeCode; Value = value; }
+        /// <summary>A value of its type code alone (nil, a list's begin or end).</summary>
+        public TypedValue(int typeCode) : this(typeCode, null) { }
         public short TypeCode { get; }
         public object Value { get; }
     }

@@ -59,7 +59,7 @@ namespace Autodesk.AutoCAD.Runtime
         public string GlobalName { get; }
     }
 
-    public enum LispDataType { None = 5000, Double = 5001, Int16 = 5003, Text = 5005, Int32 = 5010 }
+    public enum LispDataType { None = 5000, Double = 5001, Int16 = 5003, Text = 5005, Int32 = 5010, Nil = 5019 }
 }
 
 namespace Autodesk.AutoCAD.Colors

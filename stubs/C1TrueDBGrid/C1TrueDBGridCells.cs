@@ -100,6 +100,8 @@ namespace C1.Win.TrueDBGrid
 
         public bool AllowAddNew { get => AllowUserToAddRows; set => AllowUserToAddRows = value; }
         public bool AllowDelete { get => AllowUserToDeleteRows; set => AllowUserToDeleteRows = value; }
+        /// <summary>Whether cells may be edited.</summary>
+        public bool AllowUpdate { get => !ReadOnly; set => ReadOnly = !value; }
 
         /// <summary>Index of the current column.</summary>
         public int Col

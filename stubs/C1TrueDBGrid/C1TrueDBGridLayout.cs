@@ -57,6 +57,14 @@ namespace C1.Win.TrueDBGrid
         public ViewRowCollection Rows { get; }
         public int RecordSelectorWidth { get => _grid.RowHeadersWidth; set => _grid.RowHeadersWidth = Math.Max(value, 4); }
         public int ColumnCaptionHeight { get => _grid.ColumnHeadersHeight; set => _grid.ColumnHeadersHeight = Math.Max(value, 4); }
+        /// <summary>How far the split is scrolled to the right, in pixels.</summary>
+        public int HorizontalOffset { get => _grid.HorizontalScrollingOffset; set => _grid.HorizontalScrollingOffset = value; }
+    }
+
+    public partial class GridStyle
+    {
+        /// <summary>The back colour is inherited again.</summary>
+        public void ResetBackColor() { CellStyle.BackColor = Color.Empty; }
     }
 
     public partial class ValueItems

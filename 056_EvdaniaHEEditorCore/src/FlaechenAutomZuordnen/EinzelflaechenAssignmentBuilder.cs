@@ -10,7 +10,7 @@ namespace Evdania.HE_Editor.Core.FlaechenAutomZuordnen
     /// Builder der eine EinzelflaechenAssignment aufbaut, einer bestehenden Einzelfläche eine Haltung zugeordnet
     /// werden kann, sofern die Flächen in der Nähe einer Haltung liegen und noch keiner Haltung zugeordnet sind.
     /// </summary>
-    internal class EinzelflaechenAssignmentBuilder
+    public class EinzelflaechenAssignmentBuilder
     {
         /// <summary>
         ///  Mittelpunkte der Haltungen.

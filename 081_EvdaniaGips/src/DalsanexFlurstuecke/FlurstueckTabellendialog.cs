@@ -31,7 +31,7 @@ namespace Evdania.Gips.DalsanexFlurstuecke
             this.Text = string.Format("Flächen auf {0}", flurstueckNr);
 
             // Areas whose Parametersatz is null or of another type count in neither total.
-            var befAreasOnFlurstueck = flaechen.Where(fl=>fl.ParametersatzRef?.Typ == ETypFlaechenArt.befestigt);
+            var befAreasOnFlurstueck = flaechen.Where(fl=>fl.ParametersatzRef?.Typ == ETypFlaechenArt.Befestigt);
             if (befAreasOnFlurstueck.Any()) 
             {
                 // Totals are rounded to three decimals and formatted with the current culture's
@@ -41,7 +41,7 @@ namespace Evdania.Gips.DalsanexFlurstuecke
             {
                 tbBef.Text = 0.ToString("n3");
             }
-            var unbefAreasOnFlurstueck = flaechen.Where(fl => fl.ParametersatzRef?.Typ == ETypFlaechenArt.unbefestigt);
+            var unbefAreasOnFlurstueck = flaechen.Where(fl => fl.ParametersatzRef?.Typ == ETypFlaechenArt.Unbefestigt);
             if (unbefAreasOnFlurstueck.Any())
             {
                 tbUnbef.Text = Math.Round(unbefAreasOnFlurstueck.Sum(fl => fl.Groesse), 3).ToString("n3");

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Evdania.Gui.Controls;
+using Evdania.Gui.Forms;
 using C1.Win.TrueDBGrid;
 
 namespace Evdania.Gips.DalsanexFlurstuecke

@@ -83,5 +83,31 @@ namespace Evdania.Tests.P119
             Assert.Equal(5600010, projekt.Daten.GetByName<SchachtDO>("S2").YKoordinate);
             Assert.Equal(5600000, projekt.Daten.GetByName<KnotenDO>("A1").YKoordinate);
         }
+
+        /// <summary>
+        /// An ISYBAU dialog of the editor asks GIPS for a pipe (the editor manager's search delegates, which GIPS sets at
+        /// its start): the pipe picked in the drawing is returned.
+        /// </summary>
+        [Fact]
+        public void Isybau_Dialog_bekommt_die_in_der_Zeichnung_gewaehlte_Haltung()
+        {
+            ProjektHinterDerKomponentenlizenz();
+            var doc = AcadApp.DocumentManager.MdiActiveDocument;
+            Line h1 = Modellbereich(doc.Database).OfType<Line>().Single(l => l.EndPoint.X == 3500050 && l.Layer == "GIPS_HALTUNG_MW");
+            doc.Editor.Input.Enqueue(h1.ObjectId);
+
+            Assert.True(Evdania.HE_Editor.Core.EditorManager.SearchDelegates.SearchKante(out EvdaniaObjektDO kante));
+            Assert.Equal("H1", kante.Name);
+        }
+
+        /// <summary>The pick in the drawing cancelled (nothing picked): the dialog gets no pipe.</summary>
+        [Fact]
+        public void Isybau_Dialog_ohne_Auswahl_bekommt_keine_Haltung()
+        {
+            ProjektHinterDerKomponentenlizenz();
+
+            Assert.False(Evdania.HE_Editor.Core.EditorManager.SearchDelegates.SearchKante(out EvdaniaObjektDO kante));
+            Assert.Null(kante);
+        }
     }
 }

@@ -154,26 +154,18 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>
-        /// gips_menuload loads GIPS's partial menu into the host's main customization file (MENUNAME, in the Support folder
-        /// of the host's settings folder ROAMABLEROOTPREFIX: the test's folder here).
+        /// gips_menuload loads GIPS's partial menu from the host's Support folder into its main customization file
+        /// (MENUNAME, which names both).
         /// </summary>
         [Fact]
         public void Menue_wird_in_das_Hauptmenue_des_Hosts_geladen()
         {
-            object einstellungen = AcadApp.GetSystemVariable("ROAMABLEROOTPREFIX");
-            AcadApp.SetSystemVariable("ROAMABLEROOTPREFIX", dir + Path.DirectorySeparatorChar);
-            Directory.CreateDirectory(Path.Combine(dir, "Support"));
-            try
-            {
-                Eingeben("gips_start", "gips_menuload");
+            Eingeben("gips_start", "gips_menuload");
 
-                var hauptmenue = new Autodesk.AutoCAD.Customization.CustomizationSection(AcadApp.GetSystemVariable("MENUNAME") + ".cuix");
-                Assert.Contains(hauptmenue.PartialCuiFiles, f => f.Trim('"').Replace('\\', '/').StartsWith(dir + "/Support/gips"));
-            }
-            finally
-            {
-                AcadApp.SetSystemVariable("ROAMABLEROOTPREFIX", einstellungen);
-            }
+            string hauptmenue = (string)AcadApp.GetSystemVariable("MENUNAME");
+            string support = hauptmenue.Substring(0, hauptmenue.LastIndexOf('\\') + 1);
+            Assert.Contains(new Autodesk.AutoCAD.Customization.CustomizationSection(hauptmenue + ".cuix").PartialCuiFiles,
+                f => f.Trim('"').StartsWith(support + "gips"));
         }
 
         /// <summary>

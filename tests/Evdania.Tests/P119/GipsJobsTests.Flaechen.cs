@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.AutoCAD.DatabaseServices;
+using Evdania.Extran.Data.DataObjects;
+using Evdania.Gips;
+using Evdania.Gips.DalsanexFlurstuecke;
+using NetTopologySuite.Features;
+using NetTopologySuite.Geometries;
+using Xunit;
+using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+
+namespace Evdania.Tests.P119
+{
+    /// <summary>
+    /// 081's area commands (issue 40) on the project opened behind the result tab's component licence: the plug-in
+    /// registers no command name for them (the classes GIPS's area jobs call next), so the tests call them as their
+    /// callers would, on areas drawn as closed polylines into the drawing.
+    /// </summary>
+    public partial class GipsJobsTests
+    {
+        /// <summary>A rectangle drawn into the active drawing (Rechteck) on a layer of its own.</summary>
+        private static ObjectId RechteckAufLayer(string layer, double x1, double y1, double x2, double y2)
+        {
+            ObjectId id = Rechteck(x1, y1, x2, y2);
+            using (Transaction tr = id.Database.TransactionManager.StartTransaction())
+            {
+                ((Entity)tr.GetObject(id, OpenMode.ForWrite)).Layer = layer;
+                tr.Commit();
+            }
+            return id;
+        }
+
+        /// <summary>
+        /// The automatic catchment assignment: each area of the layer goes to the pipe whose middle is nearest its
+        /// centroid within the distance (H1 at x 25, H2 at x 75, 17.5 m south of the areas); an area farther off keeps
+        /// no pipe.
+        /// </summary>
+        [Fact]
+        public void Einzugsflaechen_werden_der_naechsten_Haltung_zugewiesen()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            ObjectId links = RechteckAufLayer("EZG", 3500010, 5600005, 3500040, 5600030);
+            ObjectId rechts = RechteckAufLayer("EZG", 3500060, 5600005, 3500090, 5600030);
+            ObjectId fern = RechteckAufLayer("EZG", 3500010, 5600500, 3500040, 5600530);
+
+            new CmdAutoEinzugsflaechenzuweisung(projekt, 50).GoEinzugsflaechenAutomatischZuweisen("EZG", true, false, false);
+
+            Assert.Equal("H1", CmdAutoEinzugsflaechenzuweisung.GetHaltungsZuordnungXD(links));
+            Assert.Equal("H2", CmdAutoEinzugsflaechenzuweisung.GetHaltungsZuordnungXD(rechts));
+            Assert.True(string.IsNullOrEmpty(CmdAutoEinzugsflaechenzuweisung.GetHaltungsZuordnungXD(fern)));
+        }
+
+        /// <summary>
+        /// A pipe area (50 m × 40 m, assigned to H1) split by a degree of imperviousness of 40 %: H1 gets a paved area
+        /// H1_B of 0.08 ha and an unpaved one H1_U of 0.12 ha.
+        /// </summary>
+        [Fact]
+        public void Haltungsflaeche_wird_nach_Befestigungsgrad_geteilt()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            ObjectId haltungsflaeche = RechteckAufLayer("GIPS_HALTUNGSFLAECHE", 3500000, 5600000, 3500050, 5600040);
+            CmdAutoEinzugsflaechenzuweisung.SetHaltungsZuordnungXD(haltungsflaeche, "H1");
+
+            new CmdHaltungsflaechenOperationen(projekt).DoBefestigungsgrad(new List<ObjectId> { haltungsflaeche }, 40);
+
+            FlaecheDO befestigt = projekt.Daten.GetByName<FlaecheDO>("H1_B");
+            Assert.Equal(0.08, befestigt.Groesse, 6);
+            Assert.Equal(0.12, projekt.Daten.GetByName<FlaecheDO>("H1_U").Groesse, 6);
+            Assert.Same(projekt.Daten.GetByName<RohrDO>("H1"), befestigt.HaltungRef);
+        }
+
+        /// <summary>
+        /// The parcel import from a shapefile (chosen in the file dialog): each polygon becomes a closed polyline on the
+        /// parcels' layer, assigned to the pipe its attribute RegenAnsch names.
+        /// </summary>
+        [Fact]
+        public void Flurstuecke_werden_aus_einer_Shapedatei_importiert()
+        {
+            ProjektHinterDerKomponentenlizenz();
+            string shp = Path.Combine(dir, "flurstuecke.shp");
+            var attribute = new AttributesTable { { "Name", "F_12" }, { "RegenAnsch", "H1" } };
+            var ring = new GeometryFactory().CreatePolygon(new[] { new Coordinate(3500000, 5600000), new Coordinate(3500030, 5600000),
+                new Coordinate(3500030, 5600020), new Coordinate(3500000, 5600020), new Coordinate(3500000, 5600000) });
+            NetTopologySuite.IO.Esri.Shapefile.WriteAllFeatures(new[] { new Feature(ring, attribute) }, shp);
+
+            using (DateiWaehlen(shp))
+                new CmdFlurstueckeDalsanex().DoShapeImport();
+
+            Polyline flurstueck = Modellbereich(AcadApp.DocumentManager.MdiActiveDocument.Database).OfType<Polyline>()
+                .Single(p => p.Layer == "GIPS_DALSANEX_FLURSTUECKE");
+            Assert.True(flurstueck.Closed);
+            Assert.Equal(600, flurstueck.Area, 6);
+            Assert.Equal("H1", CmdAutoEinzugsflaechenzuweisung.GetHaltungsZuordnungXD(flurstueck.ObjectId));
+        }
+    }
+}

@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips;
 using Evdania.Gips.DalsanexFlurstuecke;
+using Evdania.Gips.ThiessenPolygonBuilder.UI;
 using NetTopologySuite.Features;
 using NetTopologySuite.Geometries;
 using Xunit;
@@ -92,6 +94,30 @@ namespace Evdania.Tests.P119
             Assert.True(flurstueck.Closed);
             Assert.Equal(600, flurstueck.Area, 6);
             Assert.Equal("H1", CmdAutoEinzugsflaechenzuweisung.GetHaltungsZuordnungXD(flurstueck.ObjectId));
+        }
+
+        /// <summary>
+        /// The pipe-area generation form: opened on the project, the pipes filtered by their kind (MW) and confirmed
+        /// (Start), its Thiessen settings name the pipe-area layer, the assignment to the pipes, the automatic boundary
+        /// and the kind filter.
+        /// </summary>
+        [Fact]
+        public void Haltungsflaechengenerierung_stellt_die_Thiessen_Einstellungen_ein()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            using (var dialog = new FrmHltgsFlaechenGenerierung(projekt))
+            {
+                dialog.Show();
+                Steuerelement<CheckBox>(dialog, "chkFilterOnKanalart").Checked = true;
+                Steuerelement<CheckBox>(dialog, "chkMW").Checked = true;
+                Steuerelement<Button>(dialog, "btnGo").PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                CmdThiessenSettings einstellungen = dialog.ThiessenSettings;
+                Assert.Equal("GIPS_HALTUNGSFLAECHE", einstellungen.ThiessenPolygonsOutputLayer);
+                Assert.True(einstellungen.WithAssignment && einstellungen.AutoGenerateCatchment && einstellungen.FilterDoMW);
+                Assert.Equal(CmdThiessenSettings.FilterOn.Kanalart, einstellungen.FilterFlags);
+            }
         }
     }
 }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Evdania.Gips.ThiessenPolygonBuilder.UI
 {
-    public partial class FrmHltgsFlaechenGenerierung : Form
+    internal partial class FrmHltgsFlaechenGenerierung : Form
     {
         #region Felder
 
@@ -87,9 +87,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
             }
             else
             {
-                ind = this.layerComboBox1.Items.IndexOf( ThiessenPolygonBuilder.Auxiliary.ThiessenGlobalSettings.ThiessenPolygonsLayerName );
+                ind = this.layerComboBox1.Items.IndexOf( ThiessenPolygonBuilder.Auxiliary.ThiessenGlobalSettings.ThiessenPolygonsLayerEF );
                 if ( ind == -1 )
-                    ind = this.layerComboBox1.Items.Add( ThiessenPolygonBuilder.Auxiliary.ThiessenGlobalSettings.ThiessenPolygonsLayerName );
+                    ind = this.layerComboBox1.Items.Add( ThiessenPolygonBuilder.Auxiliary.ThiessenGlobalSettings.ThiessenPolygonsLayerEF );
                 this.layerComboBox1.SelectedIndex = ind;
             }
         }
@@ -373,7 +373,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
                 // previously chosen boundary.
                 if ( selPline != null && selPline.Closed )
                 {
-                    _thiessenSettings.Berechnungsgrenze = selPline;
+                    _thiessenSettings.Berechnungsgrenze = Acad2DotSpatial.ToPolygon( selPline );
                     // The result is appended to the existing label text, so repeated picks keep
                     // adding suffixes.
                     lblStatus.Text += "erfolgreich ausgewählt.";

@@ -16,6 +16,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
 
         public bool AutoGenerateCatchment { get; set; }
 
+        /// <summary>Whether the polygons made are assigned to their pipes (pipe areas), or left unassigned (catchments).</summary>
+        public bool WithAssignment { get; set; }
+
         public bool NoFilter { get; private set; }
 
         /// <summary>

@@ -68,5 +68,62 @@ namespace BricscadHost
                 timer.Dispose();
             }
         }
+
+        /// <summary>
+        /// 081's parcel import (CmdFlurstueckeDalsanex.DoShapeImport) on the drawing GIPS started in: the shapefile chosen
+        /// in Mono's file dialog (its folder opened first, then the file); the result is the pipe each imported parcel on
+        /// the parcels' layer is assigned to.
+        /// </summary>
+        public string[] FlurstueckeImportieren(string shp)
+        {
+            Type einstellungen = typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig");
+            string[] namen = { "FileNames", "LastFolder", "Width", "Height", "X", "Y" };
+            object[] alteWerte = namen.Select(n => einstellungen.GetMethod("GetValue").Invoke(null, new object[] { "FileDialog", n })).ToArray();
+            var timer = new Timer { Interval = 150 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    var dialog = form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form) as FileDialog;
+                    if (dialog == null || !form.Visible) continue;
+                    Func<string, Control> feld = name => (Control)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                    foreach (string eingabe in new[] { System.IO.Path.GetDirectoryName(shp), shp })
+                    {
+                        ((ListView)feld("mwfFileView")).SelectedItems.Clear();
+                        feld("fileNameComboBox").Text = eingabe;
+                        ((Button)feld("openSaveButton")).PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                Assembly gips = Assembly.Load("Evdania.Gips");
+                object import = Activator.CreateInstance(gips.GetType("Evdania.Gips.DalsanexFlurstuecke.CmdFlurstueckeDalsanex", true), true);
+                import.GetType().GetMethod("DoShapeImport").Invoke(import, null);
+
+                Assembly brx = Assembly.Load("BrxMgd");
+                Type wert = brx.GetType("Teigha.DatabaseServices.TypedValue", true);
+                Array filter = Array.CreateInstance(wert, 1);
+                filter.SetValue(Activator.CreateInstance(wert, 8, "GIPS_DALSANEX_FLURSTUECKE"), 0); // DxfCode.LayerName
+                object dokumente = brx.GetType("Bricscad.ApplicationServices.Core.Application", true).GetProperty("DocumentManager").GetValue(null);
+                object zeichnung = dokumente.GetType().GetProperty("MdiActiveDocument").GetValue(dokumente);
+                object editor = zeichnung.GetType().GetProperty("Editor").GetValue(zeichnung);
+                object auswahl = editor.GetType().GetMethod("SelectAll", new[] { brx.GetType("Bricscad.EditorInput.SelectionFilter", true) })
+                    .Invoke(editor, new[] { Activator.CreateInstance(brx.GetType("Bricscad.EditorInput.SelectionFilter", true), filter) });
+                object satz = auswahl.GetType().GetProperty("Value").GetValue(auswahl);
+                var ids = (Array)satz.GetType().GetMethod("GetObjectIds").Invoke(satz, null);
+                MethodInfo zuordnung = gips.GetType("Evdania.Gips.GipsHaltungsflaeche", true).GetMethod("GetHaltungsZuordnungXD");
+                return ids.Cast<object>().Select(id => (string)zuordnung.Invoke(null, new[] { id })).ToArray();
+            }
+            finally
+            {
+                timer.Dispose();
+                einstellungen.GetMethod("RemoveAllClassValues").Invoke(null, new object[] { "FileDialog" });
+                for (int i = 0; i < namen.Length; i++)
+                    if (alteWerte[i] != null)
+                        einstellungen.GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", namen[i], alteWerte[i] });
+            }
+        }
     }
 }

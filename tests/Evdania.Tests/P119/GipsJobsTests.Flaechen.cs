@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Runtime;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gips;
 using Evdania.Gips.DalsanexFlurstuecke;
@@ -51,6 +52,72 @@ namespace Evdania.Tests.P119
             Assert.Equal("H1", CmdAutoEinzugsflaechenzuweisung.GetHaltungsZuordnungXD(links));
             Assert.Equal("H2", CmdAutoEinzugsflaechenzuweisung.GetHaltungsZuordnungXD(rechts));
             Assert.True(string.IsNullOrEmpty(CmdAutoEinzugsflaechenzuweisung.GetHaltungsZuordnungXD(fern)));
+        }
+
+        /// <summary>
+        /// The automatic single-area assignment: a building area without a pipe (its geometry 15 m north of H2's middle)
+        /// goes to the nearest mixed-water pipe within the distance, H2.
+        /// </summary>
+        [Fact]
+        public void Einzelflaechen_werden_der_naechsten_Haltung_zugewiesen()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            FlaecheDO dach = projekt.Daten.CreateEntity<FlaecheDO>();
+            dach.Name = "D1";
+            dach.GipsFlaechentyp = global::Gips.Interface.EFlaechentyp.Gebaeudeflaeche;
+            var factory = new GeometryFactory();
+            dach.Geometry = factory.CreateMultiPolygon(new[] { factory.CreatePolygon(new[] { new Coordinate(3500070, 5600010),
+                new Coordinate(3500080, 5600010), new Coordinate(3500080, 5600020), new Coordinate(3500070, 5600020), new Coordinate(3500070, 5600010) }) });
+
+            var zuweisung = new CmdAutoEinzelflaechenzuweisung(projekt, 50);
+            zuweisung.SetZuweisungsOptionen(true, false, false, true, false, false, false);
+            zuweisung.CreateAssignments();
+
+            Assert.Equal("H2", dach.Haltung);
+        }
+
+        /// <summary>
+        /// The area takeover from a layer: each closed polyline becomes a building area of its size (50 m × 40 m: 0.2 ha),
+        /// named after its handle; an open polyline on the layer is left out, and the user is told so.
+        /// </summary>
+        [Fact]
+        public void Polylinien_eines_Layers_werden_Flaechen()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            ObjectId flaeche = RechteckAufLayer("GEB", 3500000, 5600000, 3500050, 5600040);
+            ObjectId offen = RechteckAufLayer("GEB", 3500060, 5600000, 3500070, 5600010);
+            using (Transaction tr = offen.Database.TransactionManager.StartTransaction())
+            {
+                ((Polyline)tr.GetObject(offen, OpenMode.ForWrite)).Closed = false;
+                tr.Commit();
+            }
+
+            GipsFlaechenManager.ConvertPolyline2Areas(projekt, "GEB", global::Gips.Interface.EFlaechentyp.Gebaeudeflaeche, true);
+
+            FlaecheDO neu = projekt.Daten.GetList<FlaecheDO>().Single();
+            Assert.Equal(flaeche.Handle.Value, neu.Handle);
+            Assert.Equal(0.2, neu.Groesse, 6);
+            Assert.Equal(global::Gips.Interface.EFlaechentyp.Gebaeudeflaeche, neu.GipsFlaechentyp);
+            Assert.StartsWith("Hdl", neu.Name);
+            Assert.Contains(string.Format(Evdania.Gips.Properties.Resources.NichtValidePolylinienNichtUebernommen, 1), meldungen);
+        }
+
+        /// <summary>
+        /// The pipe and manhole data GIPS OI asks for by name (LISP values): a pipe's id, manholes, their diameters (S1's
+        /// removed: the standard 1) and length; a manhole without a diameter answers nil.
+        /// </summary>
+        [Fact]
+        public void Haltungs_und_Schachtdaten_fuer_Gips_OI()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            projekt.Daten.GetByName<SchachtDO>("S1").Durchmesser = null;
+            var daten = new CmdDataForGipsOI(projekt);
+
+            TypedValue[] haltung = daten.GetPipeData(new ResultBuffer(new TypedValue((int)LispDataType.Text, "H1"))).AsArray();
+            TypedValue[] schacht = daten.GetManholeData(new ResultBuffer(new TypedValue((int)LispDataType.Text, "S1"))).AsArray();
+
+            Assert.Equal(new object[] { projekt.Daten.GetByName<RohrDO>("H1").Id, "S1", "S2", 1.0, 1000, 50.0 }, haltung.Take(6).Select(w => w.Value));
+            Assert.Equal((int)LispDataType.Nil, schacht.Single().TypeCode);
         }
 
         /// <summary>

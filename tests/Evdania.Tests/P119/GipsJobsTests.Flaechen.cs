@@ -164,6 +164,38 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>
+        /// The parcel table of a parcel selected in the drawing (its Dalsanex number 12 and pipe H1 in its extended data):
+        /// the project's areas of that parcel (named after it) in the table, their paved size summed.
+        /// </summary>
+        [Fact]
+        public void Flurstueckstabelle_zeigt_die_Flaechen_des_Flurstuecks()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            ObjectId flurstueck = RechteckAufLayer("GIPS_DALSANEX_FLURSTUECKE", 3500000, 5600000, 3500030, 5600020);
+            new GipsXData().SetHaltungsZuordnungXD(flurstueck, "H1");
+            new GipsXData().SetFlurstuecksZuordnungXD(flurstueck, "12");
+            FlaecheDO dach = projekt.Daten.CreateEntity<FlaecheDO>();
+            dach.Name = "D_12";
+            dach.Parametersatz = "AP1";
+            dach.Groesse = 0.5;
+            AcadApp.DocumentManager.MdiActiveDocument.Editor.SetImpliedSelection(new[] { flurstueck });
+
+            new CmdFlurstueckeDalsanex().DoTabelle(projekt.Daten, projekt.Netz);
+
+            Form tabelle = Application.OpenForms.Cast<Form>().Single(f => f.Name == "FlurstueckTabellendialog");
+            try
+            {
+                Assert.Equal("12", Steuerelement<TextBox>(tabelle, "tbFlurstueckNr").Text);
+                Assert.Equal("H1", Steuerelement<TextBox>(tabelle, "tbHaltung").Text);
+                Assert.Equal(0.5.ToString("n3"), Steuerelement<TextBox>(tabelle, "tbBef").Text);
+            }
+            finally
+            {
+                tabelle.Close();
+            }
+        }
+
+        /// <summary>
         /// The pipe-area generation form: opened on the project, the pipes filtered by their kind (MW) and confirmed
         /// (Start), its Thiessen settings name the pipe-area layer, the assignment to the pipes, the automatic boundary
         /// and the kind filter.

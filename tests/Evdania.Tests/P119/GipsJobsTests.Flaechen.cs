@@ -121,6 +121,27 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>
+        /// The dialog that adjusts a catchment's assignment: opened on an area assigned to H1 it tells so; removing the
+        /// assignment clears it in the area's extended data.
+        /// </summary>
+        [Fact]
+        public void Zuordnung_einer_Einzugsflaeche_wird_entfernt()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            ObjectId flaeche = RechteckAufLayer("EZG", 3500010, 5600005, 3500040, 5600030);
+            CmdAutoEinzugsflaechenzuweisung.SetHaltungsZuordnungXD(flaeche, "H1");
+
+            using (var dialog = new FrmEinzugsflaecheZuordnungAnpassen(projekt, flaeche))
+            {
+                dialog.Show();
+                Assert.Contains("H1", Steuerelement<Label>(dialog, "lblZaunobjektHasZuordnung").Text);
+                Steuerelement<Button>(dialog, "button2").PerformClick();
+            }
+
+            Assert.True(string.IsNullOrEmpty(CmdAutoEinzugsflaechenzuweisung.GetHaltungsZuordnungXD(flaeche)));
+        }
+
+        /// <summary>
         /// A pipe area (50 m × 40 m, assigned to H1) split by a degree of imperviousness of 40 %: H1 gets a paved area
         /// H1_B of 0.08 ha and an unpaved one H1_U of 0.12 ha.
         /// </summary>

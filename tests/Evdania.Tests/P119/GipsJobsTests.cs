@@ -154,6 +154,21 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>
+        /// gips_menuload loads GIPS's partial menu from the host's Support folder into its main customization file
+        /// (MENUNAME, which names both).
+        /// </summary>
+        [Fact]
+        public void Menue_wird_in_das_Hauptmenue_des_Hosts_geladen()
+        {
+            Eingeben("gips_start", "gips_menuload");
+
+            string hauptmenue = (string)AcadApp.GetSystemVariable("MENUNAME");
+            string support = hauptmenue.Substring(0, hauptmenue.LastIndexOf('\\') + 1);
+            Assert.Contains(new Autodesk.AutoCAD.Customization.CustomizationSection(hauptmenue + ".cuix").PartialCuiFiles,
+                f => f.Trim('"').StartsWith(support + "gips"));
+        }
+
+        /// <summary>
         /// The project opened as the launcher's start script opens it: gips_opendirect starts GIPS, checks the drawing
         /// beside the model, loads the model through the editor manager and opens the drawing; opening the model's
         /// result databases then shows the result tab of GIPS's palette, whose result tree (the viewer's UcTreeView) holds a

@@ -22,7 +22,7 @@ namespace Evdania.Gips
         private const Int32 FractionalDigitsFlaechenGroesse = 4;
         private const String FlaechenNameBefestigtSuffix = "_B";
         private const String FlaechenNameUnbefestigtSuffix = "_U";
-        private const ENeigungsklasse DefaultNeigungsklasse = ENeigungsklasse.mittel;
+        private const ENeigungsklasse DefaultNeigungsklasse = ENeigungsklasse.drei;
 
         private readonly GipsProject _projekt;
 

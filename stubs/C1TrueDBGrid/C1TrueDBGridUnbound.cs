@@ -139,5 +139,8 @@ namespace C1.Win.TrueDBGrid
 
         /// <summary>The object of the data source that a row shows (null outside the rows).</summary>
         public object GetDataBoundItem(int row) => row >= 0 && row < RowCount ? Rows[row].DataBoundItem : null;
+
+        /// <summary>The object of the data source that the current row shows (null without one).</summary>
+        public object CurrentDataBoundItem => CurrentRow?.DataBoundItem;
     }
 }

@@ -84,6 +84,8 @@ namespace Evdania.Extran.Data.DataObjects
             IDW = 4,
             // KOSTRA rain overlays, which 056's pollution potential wizard warns about
             Kostra_2010R_Ueberregnung = 5, Kostra_2020R_Ueberregnung = 6,
+            // The rain series the long-term events hand to the rain gauge assignments (056's event list)
+            HEFile = 7,
         }
 
         #endregion

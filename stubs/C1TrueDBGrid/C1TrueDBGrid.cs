@@ -111,8 +111,9 @@ namespace C1.Win.TrueDBGrid
         public int Count => _grid.GridColumns.Count;
         public int IndexOf(C1DisplayColumn column) => Columns().IndexOf(column);
         public C1DisplayColumn this[int index] => Columns()[index];
-        /// <summary>The column showing the field (or named) name.</summary>
-        public C1DisplayColumn this[string name] => Columns().Find(c => c.DataColumn.DataField == name) ?? (_grid.GridColumns[name] is DataGridViewColumn named ? _grid.DisplayColumn(named) : null);
+        /// <summary>The column showing the field (or named, or captioned) name.</summary>
+        public C1DisplayColumn this[string name] => Columns().Find(c => c.DataColumn.DataField == name) ?? (_grid.GridColumns[name] is DataGridViewColumn named ? _grid.DisplayColumn(named) : null)
+            ?? Columns().Find(c => c.DataColumn.Caption == name);
         public IEnumerator<C1DisplayColumn> GetEnumerator() => Columns().GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -279,9 +280,13 @@ namespace C1.Win.TrueDBGrid
         /// Binds the grid to a data source (and member); with holdFields the columns set up before stay, else the
         /// columns follow the source's fields.
         /// </summary>
+        private bool _columnsFromSource;
+
         public void SetDataBinding(object dataSource, string dataMember, bool holdFields)
         {
-            AutoGenerateColumns = !holdFields || base.Columns.Count == 0;
+            // Columns made from the previous source are no fields to hold: the new source makes them again.
+            AutoGenerateColumns = !holdFields || base.Columns.Count == 0 || _columnsFromSource;
+            _columnsFromSource = AutoGenerateColumns;
             DataMember = dataMember ?? string.Empty;
             DataSource = dataSource;
         }

@@ -63,5 +63,51 @@ namespace Evdania.Tests.P119
             Assert.Equal(5600010, schacht.YKoordinate);
             Assert.Contains(Modellbereich(doc.Database).OfType<Line>(), l => l.EndPoint.Y == 5600010 && l.Layer == "GIPS_HALTUNG_MW");
         }
+
+        /// <summary>
+        /// Of two selected manholes the one whose circle holds the drag's start is moved (the outlet, selected first,
+        /// stays).
+        /// </summary>
+        [Fact]
+        public void Von_zwei_gewaehlten_Schaechten_wird_der_gezogene_verschoben()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            var doc = AcadApp.DocumentManager.MdiActiveDocument;
+            Circle[] kreise = Modellbereich(doc.Database).OfType<Circle>().ToArray();
+            doc.Editor.SetImpliedSelection(new[] { kreise.Single(c => c.Center.X == 3500100).ObjectId, kreise.Single(c => c.Center.X == 3500050).ObjectId });
+
+            doc.Editor.Drag("", new Point3d(3500050, 5600010, 0), new Vector3d(0, 10, 0), PromptStatus.OK);
+            Form frage = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "FrmAction");
+            ((Button)frage.AcceptButton).PerformClick();
+
+            Assert.Equal(5600010, projekt.Daten.GetByName<SchachtDO>("S2").YKoordinate);
+            Assert.Equal(5600000, projekt.Daten.GetByName<KnotenDO>("A1").YKoordinate);
+        }
+
+        /// <summary>
+        /// An ISYBAU dialog of the editor asks GIPS for a pipe (the editor manager's search delegates, which GIPS sets at
+        /// its start): the pipe picked in the drawing is returned.
+        /// </summary>
+        [Fact]
+        public void Isybau_Dialog_bekommt_die_in_der_Zeichnung_gewaehlte_Haltung()
+        {
+            ProjektHinterDerKomponentenlizenz();
+            var doc = AcadApp.DocumentManager.MdiActiveDocument;
+            Line h1 = Modellbereich(doc.Database).OfType<Line>().Single(l => l.EndPoint.X == 3500050 && l.Layer == "GIPS_HALTUNG_MW");
+            doc.Editor.Input.Enqueue(h1.ObjectId);
+
+            Assert.True(Evdania.HE_Editor.Core.EditorManager.SearchDelegates.SearchKante(out EvdaniaObjektDO kante));
+            Assert.Equal("H1", kante.Name);
+        }
+
+        /// <summary>The pick in the drawing cancelled (nothing picked): the dialog gets no pipe.</summary>
+        [Fact]
+        public void Isybau_Dialog_ohne_Auswahl_bekommt_keine_Haltung()
+        {
+            ProjektHinterDerKomponentenlizenz();
+
+            Assert.False(Evdania.HE_Editor.Core.EditorManager.SearchDelegates.SearchKante(out EvdaniaObjektDO kante));
+            Assert.Null(kante);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using Evdania.Basestructures.Enums;
@@ -92,6 +93,65 @@ namespace Evdania.Extran.Data.DataObjects
                 string modelDatabase = EvdaniaSystem?.ModelDatabaseName;
                 string dir = string.IsNullOrEmpty(modelDatabase) ? string.Empty : Path.GetDirectoryName(modelDatabase);
                 return string.IsNullOrEmpty(ResultName) ? dir : Path.Combine(dir ?? string.Empty, ResultName);
+            }
+        }
+
+        /// <summary>
+        /// Die 2D-Modelle neben der Modelldatenbank (von ReadModels gelesen).
+        /// </summary>
+        [Browsable(false)]
+        public List<string> Models { get; private set; } = new List<string>();
+
+        /// <summary>
+        /// Die Dateien der Zellregenreihen des gewählten 2D-Modells (von ReadRainSeries gelesen).
+        /// </summary>
+        [Browsable(false)]
+        public List<string> RainSeries { get; private set; } = new List<string>();
+
+        /// <summary>
+        /// Liest die 2D-Modelle: die Ordner "Name.model" im Ordner der Modelldatenbank, in dem die
+        /// 2D-Simulation läuft; aufgeführt wird der Name ohne Endung, wie ModelName ihn führt.
+        /// </summary>
+        public void ReadModels()
+        {
+            Models = new List<string>();
+            string dir = ModelDatabaseDirectory;
+            if (dir == null)
+                return;
+            foreach (string modelDir in Directory.GetDirectories(dir, "*" + ModelDirExtension))
+                Models.Add(Path.GetFileNameWithoutExtension(modelDir));
+            Models.Sort(StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Liest die Zellregenreihen: die Dateinamen im Ordner des gewählten 2D-Modells.
+        /// </summary>
+        public void ReadRainSeries()
+        {
+            RainSeries = new List<string>();
+            string dir = ModelDatabaseDirectory;
+            if (dir == null || string.IsNullOrEmpty(ModelName))
+                return;
+            string modelDir = Path.Combine(dir, ModelName + ModelDirExtension);
+            if (!Directory.Exists(modelDir))
+                return;
+            foreach (string file in Directory.GetFiles(modelDir))
+                RainSeries.Add(Path.GetFileName(file));
+            RainSeries.Sort(StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Endung des Ordners eines 2D-Modells (wie RisoSurf ihn aus ModelName bildet).
+        /// </summary>
+        private const string ModelDirExtension = ".model";
+
+        private string ModelDatabaseDirectory
+        {
+            get
+            {
+                string modelDatabase = EvdaniaSystem?.ModelDatabaseName;
+                string dir = string.IsNullOrEmpty(modelDatabase) ? null : Path.GetDirectoryName(Path.GetFullPath(modelDatabase));
+                return dir != null && Directory.Exists(dir) ? dir : null;
             }
         }
 

@@ -184,6 +184,34 @@ namespace Evdania.Tests.P056
         }
 
         /// <summary>
+        /// The 2D parameter set (menu "Parameter / 2D"): the model list holds the 2D model folders ("Name.model") beside
+        /// the model database, the rain-series list the files in the chosen model's folder.
+        /// </summary>
+        [Fact]
+        public void Extran2D_Parametersatz_listet_Modelle_und_Regenreihen()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            Extran2DParametersatzDO par2D = modell.CreateEntity<Extran2DParametersatzDO>();
+            par2D.Name = "P2D";
+            par2D.ModelName = "Gelaende";
+            Directory.CreateDirectory(Path.Combine(dir, "Gelaende.model"));
+            Directory.CreateDirectory(Path.Combine(dir, "Aue.model"));
+            Directory.CreateDirectory(Path.Combine(dir, "Lauf1.result"));
+            File.WriteAllBytes(Path.Combine(dir, "Gelaende.model", "Starkregen.rain"), new byte[0]);
+            Oeffnen(modell);
+
+            Form dialog = MenuOeffnen("FrmExtran2DParametersatz");
+            Assert.Equal("P2D", ((IFrmObjektDialog)dialog).GetCurrentEntity().Name);
+            Assert.Equal(new[] { "Aue", "Gelaende" }, Liste(dialog, "ucModelDir"));
+            Assert.Equal(new[] { "Starkregen.rain" }, Liste(dialog, "ucRainSeriesName"));
+        }
+
+        private static List<string> Liste(Form dialog, string feld)
+        {
+            return Steuerelement<EvdaniaListComboBox>(Steuerelement<EvdaniaUserControl>(dialog, feld), "listcombo").GetListenElemente();
+        }
+
+        /// <summary>
         /// A long-term parameter set with two events (menu "Parameter / Langzeit"): the window shows the set and its
         /// event list holds the two events.
         /// </summary>

@@ -1509,7 +1509,7 @@ namespace Evdania.Viewer.KosimViewer
                 einstellungen = ProduktabhaengigeEinstellung.CreateFromConfig(
                     HelperClassGeneral.GetLocalApplicationPath(),
                     HelperClassGeneral.GetCommonApplicationPath(),
-                    HelperClassGeneral.ProductName,
+                    ViewerManager.Manager.AktuelleDatenbank?.CurrentMode?.Programmname ?? HelperClassGeneral.ProductName,
                     HelperClassGeneral.GetConfigFilePath(),
                     feste);
             }

@@ -1,10 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Evdania.Gui.Controls;
 using Evdania.Viewer;
 using Evdania.Viewer.Core;
+using Evdania.Viewer.KosimViewer;
 using Xunit;
 
 namespace Evdania.Tests.P108
@@ -42,7 +45,8 @@ namespace Evdania.Tests.P108
         }
 
         // The window lists the general page and a net view page per view definition; the general page shows the stored
-        // values, OK saves the changed one into the settings file and the net view settings of each program.
+        // values, OK saves the changed one into the settings file and the net view settings of each program,
+        // which the net view of that program's result reads.
         [Fact]
         public void SettingsAreReadAndSavedWithOk()
         {
@@ -56,6 +60,9 @@ namespace Evdania.Tests.P108
                 Assert.False(mehrere.Checked);
                 Assert.True(((CheckBox)frm.Controls.Find("chkShowAktionMenue", true).Single()).Checked);
                 mehrere.Checked = true;
+                kategorien.SelectedNode = kategorien.Nodes[1];
+                var netzansicht = (PropertyGrid)frm.Controls.Find("panelMain", true).Single().Controls.OfType<UCEinstellungenNetzansicht>().Single().Controls[0];
+                ((ProduktabhaengigeEinstellung)netzansicht.SelectedObject).GeheZuDocScale = 777;
                 ((Button)frm.Controls.Find("btnOK", true).Single()).PerformClick();
             }
 
@@ -63,6 +70,17 @@ namespace Evdania.Tests.P108
             Assert.Null(fehler);
             Assert.True(gelesen.FrmViewerMain.MultipleDockingDialogs);
             Assert.True(File.Exists(Path.Combine(HelperClassGeneral.GetLocalApplicationPath(), "EXTRAN.Einstellungen.xml")));
+
+            // The net view of an open EXTRAN result reads the value saved on the window's EXTRAN page (made without
+            // its constructor, which builds the diagram control; the database stands for an opened one).
+            var db = (DatenbankManager)FormatterServices.GetUninitializedObject(typeof(DatenbankManager));
+            GC.SuppressFinalize(db);
+            typeof(DatenbankManager).GetField("currentMode", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(db, new ViewModus { Programmname = "EXTRAN" });
+            typeof(ViewerManager).GetField("aktuelleDatenbank", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ViewerManager.Manager, db);
+            var view = (NetzansichtView)FormatterServices.GetUninitializedObject(typeof(NetzansichtView));
+            GC.SuppressFinalize(view);
+            view.ReadNetzansichtsEinstellungen();
+            Assert.Equal(777, view.Einstellungen.GeheZuDocScale);
         }
     }
 }

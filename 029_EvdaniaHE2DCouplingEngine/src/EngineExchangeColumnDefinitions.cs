@@ -8,10 +8,10 @@ namespace Evdania.HE2D.CouplingEngine
   internal class EngineExchangeColumnDefinitions : ExchangeColumnDefinitions
   {
     public ExchangeColumnDefinition Hmax = new ExchangeColumnDefinition("Hmax",
-                    EColumnType.inputValue);
+                    EColumnType.Other);
 
     public ExchangeColumnDefinition VExchange_1_backup = new ExchangeColumnDefinition("VExchange_1_backup",
-                EColumnType.inputValue);
+                EColumnType.Other);
 
 
     public EngineExchangeColumnDefinitions(IExchangeTable exchangeTable)

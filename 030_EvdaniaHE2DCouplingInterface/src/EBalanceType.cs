@@ -26,11 +26,5 @@ namespace Evdania.HE2D.CouplingInterface
         /// Not described by any shown member; no entry is documented as using it.
         /// </summary>
         RUSBAL_UNKNOWN,
-
-        // The name the surface module (135) gives the connected area.
-        /// <summary>
-        /// The area connected to the runoff generation (m², no volume): kept out of the volume sums.
-        /// </summary>
-        STORAGE_IN_AREA = RUSBAL_UNKNOWN
     }
 }

@@ -7,10 +7,5 @@ namespace Evdania.HE2D.CouplingInterface
     {
         WaterVolume,
         Other,
-
-        /// <summary>
-        /// Further name of Other, as the engine (029) types its own columns.
-        /// </summary>
-        inputValue = Other
     }
 }

@@ -752,7 +752,7 @@ namespace Evdania.Extran
             }
 
             //pruefe daten
-            if (extranManager.ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Budgetproof).Count > 0)
+            if (extranManager.ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Error).Count > 0)
             {
                 hasDataError = true;
             }
@@ -775,7 +775,7 @@ namespace Evdania.Extran
 
             if (hasError || hasDataError)
             {
-                var validateErrors = extranManager.ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Budgetproof);
+                var validateErrors = extranManager.ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Error);
 
                 var messageSb = new StringBuilder();
                 foreach (var error in validateErrors)

@@ -38,7 +38,7 @@ namespace Evdania.Langzeit
             int ausgewaehlt = 0;
             // Sortierung keeps only the ranked top events; every other kind ranks the whole list
             // and deletes nothing.
-            if (lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Sortierung)
+            if (lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit)
             {
                 ereignisliste.ForEach(e => e.ErgebnisVorhanden = false);
                 // Number kept is ceil(2.71 * years * exceedance frequency), e.g. 10 years and 0.2
@@ -62,7 +62,7 @@ namespace Evdania.Langzeit
                 bool gleich = true;
                 while (platz < ereignisliste.Count)
                 {
-                    if (gleich && lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Sortierung)
+                    if (gleich && lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit)
                         ereignisliste[platz].ErgebnisVorhanden = true;
                     double regentiefe = ereignisliste[platz].GetRegenstufe(stufe);
                     // rang übergeben
@@ -86,7 +86,7 @@ namespace Evdania.Langzeit
                 }
             }
             // löschen der überflüssigen Ereignisse
-            if (lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Sortierung)
+            if (lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit)
                 ereignisliste.ForEach(e =>
                 {
                     // An event survives if it was selected in at least one duration level; the

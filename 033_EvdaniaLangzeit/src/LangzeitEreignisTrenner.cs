@@ -179,8 +179,8 @@ namespace Evdania.Langzeit
                         regen = false;
 
                         // ist das Ereignis relevant?
-                        if ((lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Regensumme && summe >= mindestregensumme) ||
-                          lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Sortierung || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.SortierungKostra)
+                        if ((lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Grenzwertmethode && summe >= mindestregensumme) ||
+                          lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Kostra)
                         {
                             // Langzeitevent setzen und in liste schreiben
                             LangzeitEreignisseDO l = lzParameter.NeuesEreignis(++nr, anfangZeit, lastZeit - timeDifference + intervallbreite, summe, stufenListe, intervallbreite);
@@ -215,7 +215,7 @@ namespace Evdania.Langzeit
             // dry-time check.
             if (regen)
             {
-                if ((lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Regensumme && summe >= mindestregensumme) || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Sortierung || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.SortierungKostra)
+                if ((lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Grenzwertmethode && summe >= mindestregensumme) || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Kostra)
                 {
                     LangzeitEreignisseDO l = lzParameter.NeuesEreignis(++nr, anfangZeit, lastZeit, summe, stufenListe, intervallbreite);
                     l.Regenreihe = Regenreihe;

@@ -33,9 +33,9 @@ namespace Evdania.Langzeit
 
             // Regensumme and Sortierung both use the ranking method; other kinds leave no extra
             // selection.
-            if (lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Regensumme || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Sortierung)
+            if (lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Grenzwertmethode || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit)
                 AuswahlMethode = EreignisAuswahlSerie.Auswahl;
-            else if (lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.SortierungKostra)
+            else if (lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Kostra)
                 AuswahlMethode = EreignisAuswahlSerieKostra.Auswahl;
             
             

@@ -12,9 +12,9 @@ namespace Evdania.Langzeit
         {
             // Standard series with event selection by rain series or by the single-area bottleneck
             // on standard rain.
-            if (lzpar.Art == ELangzeitArt.Standard
+            if (lzpar.Art == ELangzeitArt.HESerie
                 && (lzpar.RegenreiheRef != null || lzpar.ArtUeberregnung != ELangzeitArtUeberregung.Kostra)
-                && (lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Regenreihe || lzpar.ArtEreignisauswahl == EArtEreignisauswahl.FlaschenhalsEinzelflaecheStandardregen))
+                && (lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Regenreihe || lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Standardregen))
             {
                 EreignisAuswahlSerie serie = new EreignisAuswahlSerie(lzpar);
                 try
@@ -31,9 +31,9 @@ namespace Evdania.Langzeit
                     serie.Dispose();
                 }
             }
-            else if (lzpar.Art == ELangzeitArt.Standard
+            else if (lzpar.Art == ELangzeitArt.HESerie
                 && (lzpar.RegenreiheRef != null || lzpar.ArtUeberregnung != ELangzeitArtUeberregung.Kostra)
-                && lzpar.ArtEreignisauswahl == EArtEreignisauswahl.KostradatensatzVollstaendig)
+                && lzpar.ArtEreignisauswahl == EArtEreignisauswahl.KostraStatistik)
             {
 
                 // Returns false instead of throwing, so the caller can tell an unfinished
@@ -61,7 +61,7 @@ namespace Evdania.Langzeit
                 {
                     serie.Dispose();
                 }
-            }else if(lzpar.Art == ELangzeitArt.Trockenwetter)
+            }else if(lzpar.Art == ELangzeitArt.TrockenwetterSerie)
             {
                 LangzeitTrockenwetterSerie.Erzeugen(lzpar);
             }

@@ -100,10 +100,6 @@ namespace Evdania.Viewer
 		ZebevMDB,
 		ZebevZEBPAR,
 		Messdaten,
-
-		// Names 071's imports use
-		Netzdatei = NetzDatei, NetzdateiMDB = NetzMDB, Hystem = HystemHYSPAR, HystemExtran = ExtranEXTPAR,
-		Extran = ExtranCSV, Zebev = ZebevZEBPAR, MessdatenCSV = Messdaten
 	}
 
 	public class Importdefinition
@@ -125,9 +121,6 @@ namespace Evdania.Viewer
 
 		// Import into a new database from a given definition (file, database, parameter set)
 		ImportNewDBWithParameters,
-
-		// Names the add-ins (071) and the viewer core (085) use
-		NewDB = InNewDb, ImportSimple = Simple, DirectImport = Simple
 	}
 
 	public enum Vergleichsfunktion

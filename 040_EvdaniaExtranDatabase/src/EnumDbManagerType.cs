@@ -11,11 +11,6 @@ namespace Evdania.Extran.Database
         Firebird = 0,
         Sqlite = 1,
         Firebird3 = 2,
-        /// <summary>SQLite-Modelldatenbank (HE 8.5), unter diesem Namen in 086.</summary>
-        HE85Sqlite = Sqlite,
-        // Name 084 uses
-        // Name 064 uses for the result database
-        Access2003 = Sqlite,
         // Microsoft SQL Server: not served here (no manager is created for it); 071's database update asks for it
         MsSql = 3
     }

@@ -370,12 +370,12 @@ namespace Evdania.Gui.Forms
                     // them ahead of any entries added later.
                     c1display.DataColumn.ValueItems.Values.Insert(0,value);
                     value = new ValueItem(
-                            ValidationTypeExtension.GetDisplayName(ValidationType.Consistency),
-                            ValidationTypeExtension.GetDisplayName(ValidationType.Consistency));
+                            ValidationTypeExtension.GetDisplayName(ValidationType.Error),
+                            ValidationTypeExtension.GetDisplayName(ValidationType.Error));
                     c1display.DataColumn.ValueItems.Values.Insert(1, value);
                     value = new ValueItem(
-                      ValidationTypeExtension.GetDisplayName(ValidationType.Rework),
-                      ValidationTypeExtension.GetDisplayName(ValidationType.Rework));
+                      ValidationTypeExtension.GetDisplayName(ValidationType.Warning),
+                      ValidationTypeExtension.GetDisplayName(ValidationType.Warning));
                     c1display.DataColumn.ValueItems.Values.Add(value);
                     value = new ValueItem(
                             ValidationTypeExtension.GetDisplayName(ValidationType.Error),
@@ -384,17 +384,17 @@ namespace Evdania.Gui.Forms
 
                     //ADD stringlist like Kompensation + Information
                     value = new ValueItem(
-                            "=STRINGLISTE ("+ValidationTypeExtension.GetDisplayName(ValidationType.Consistency) + ";" + ValidationTypeExtension.GetDisplayName(ValidationType.Information) +")",
-                            ValidationTypeExtension.GetDisplayName(ValidationType.Consistency)+ " + " +ValidationTypeExtension.GetDisplayName(ValidationType.Information));
+                            "=STRINGLISTE ("+ValidationTypeExtension.GetDisplayName(ValidationType.Error) + ";" + ValidationTypeExtension.GetDisplayName(ValidationType.Information) +")",
+                            ValidationTypeExtension.GetDisplayName(ValidationType.Error)+ " + " +ValidationTypeExtension.GetDisplayName(ValidationType.Information));
                     c1display.DataColumn.ValueItems.Values.Add(value);
                     //ADD stringlist like Kompensation + Information + Aufwand
                     value = new ValueItem(
-                            "=STRINGLISTE (" + ValidationTypeExtension.GetDisplayName(ValidationType.Consistency)+ ";" 
+                            "=STRINGLISTE (" + ValidationTypeExtension.GetDisplayName(ValidationType.Error)+ ";" 
                             + ValidationTypeExtension.GetDisplayName(ValidationType.Information) + ";" 
-                            + ValidationTypeExtension.GetDisplayName(ValidationType.Rework)+ ")",
-                            ValidationTypeExtension.GetDisplayName(ValidationType.Consistency) + " + " 
+                            + ValidationTypeExtension.GetDisplayName(ValidationType.Warning)+ ")",
+                            ValidationTypeExtension.GetDisplayName(ValidationType.Error) + " + " 
                             + ValidationTypeExtension.GetDisplayName(ValidationType.Information) + " + " 
-                            + ValidationTypeExtension.GetDisplayName(ValidationType.Rework));
+                            + ValidationTypeExtension.GetDisplayName(ValidationType.Warning));
                     c1display.DataColumn.ValueItems.Values.Add(value);
                     c1display.DataColumn.ValueItems.Translate = true;
                     c1display.DataColumn.FilterDropdown = true;

@@ -22,8 +22,5 @@ namespace Evdania.Extran.IsybauXML
         Sieb,
         Versickerungsanlage,
         Zisterne,
-        // Names the pump and gate writers use
-        PUMPE = Pumpe,
-        SCHIEBER = Schieber
     }
 }

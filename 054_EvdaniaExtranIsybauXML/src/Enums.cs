@@ -44,18 +44,18 @@ namespace Evdania.Extran.IsybauXML
             switch (ff)
             {
                 case Flaechenfunktion.Dach:
-                    return EFlaechentyp.DachflaecheOhneSpeicher;
+                    return EFlaechentyp.Gebaeudeflaeche;
 
                 case Flaechenfunktion.Gruen:
-                    return EFlaechentyp.GruenanlageOhneSpeicher;
+                    return EFlaechentyp.Gruenflaeche;
 
                 case Flaechenfunktion.Verkehr:
-                    return EFlaechentyp.VerkehrsflaecheOhneSpeicher;
+                    return EFlaechentyp.Strassenflaeche;
 
                 case Flaechenfunktion.sonstige:
-                    return EFlaechentyp.FlaecheOhneSpeicher;
+                    return EFlaechentyp.SonstigeFlaechen;
             }
-            return EFlaechentyp.FlaecheOhneSpeicher;
+            return EFlaechentyp.SonstigeFlaechen;
         }
 
         /// <summary>
@@ -332,13 +332,13 @@ namespace Evdania.Extran.IsybauXML
                     return EPlanungsstatus.Geplant;
 
                 case Status.verfuellt:
-                    return EPlanungsstatus.Beseitigt;
+                    return EPlanungsstatus.Verfuellt;
 
                 case Status.vorhanden:
                     return EPlanungsstatus.Vorhanden;
 
                 case Status.rueckgebaut:
-                    return EPlanungsstatus.Beseitigt;
+                    return EPlanungsstatus.Verfuellt;
             }
             return EPlanungsstatus.KeineAngabe;
         }
@@ -387,7 +387,7 @@ namespace Evdania.Extran.IsybauXML
                 case EPlanungsstatus.Geplant:
                     return Status.geplant;
 
-                case EPlanungsstatus.Beseitigt:
+                case EPlanungsstatus.Verfuellt:
                     return Status.verfuellt;
 
                 case EPlanungsstatus.Vorhanden:
@@ -667,12 +667,12 @@ namespace Evdania.Extran.IsybauXML
             switch (art)
             {
                 case ArtEinstauhoehe.EinstauHoeheAmZulaufschacht:
-                    return DrosselDO.ETypWasserstand.Zulauf;
+                    return DrosselDO.ETypWasserstand.WasserstandEinstauhoehe;
 
                 case ArtEinstauhoehe.WasserstDiffSoSu:
-                    return DrosselDO.ETypWasserstand.WasserstandsdifferenzOberUnter;
+                    return DrosselDO.ETypWasserstand.Druckdifferenz;
             }
-            return DrosselDO.ETypWasserstand.WasserstandsdifferenzOberUnter;
+            return DrosselDO.ETypWasserstand.Druckdifferenz;
         }
 
         /// <summary>

@@ -63,7 +63,7 @@ namespace Evdania.Extran.IsybauXML
 				XmlNode nodFlaechenBezeichnung = nod.SelectSingleNode("def:Flaechenbezeichnung", m_nsMan);
 
 				if (string.IsNullOrEmpty(nodFlaechenBezeichnung?.InnerText))
-					m_system.Validator.AddErrorMessage(ValidationType.IMPORT, "", "", Properties.Resources.ImportFlaecheNoName, "IMPORT");
+					m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", Properties.Resources.ImportFlaecheNoName, "IMPORT");
 			}
 			XmlNodeList mdLeft = GetFlaechenOfTypeOtherThan(HydrObjectTyp.Haltung);
 			if (mdLeft.Count > 0)
@@ -76,7 +76,7 @@ namespace Evdania.Extran.IsybauXML
 					if (nodFlBez != null && !String.IsNullOrEmpty(nodFlBez.InnerText) && nodHyDatObjName != null && nodHyDatObjTyp != null
 						&& !String.IsNullOrEmpty(nodHyDatObjName.InnerText) && !String.IsNullOrEmpty(nodHyDatObjTyp.InnerText)
 						&& nodHyDatObjTyp.InnerText != "3")
-						m_system.Validator.AddErrorMessage(ValidationType.IMPORT, "", "", String.Format(Properties.Resources.ImportFlaecheNichtHaltungZugeordnet, nodFlBez.InnerText, nodHyDatObjTyp.InnerText, nodHyDatObjName.InnerText), "IMPORT");
+						m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", String.Format(Properties.Resources.ImportFlaecheNichtHaltungZugeordnet, nodFlBez.InnerText, nodHyDatObjTyp.InnerText, nodHyDatObjName.InnerText), "IMPORT");
 				}
 
 			XmlNodeList mdFlAn = GetFlaechenZugeordneteFlaechen();
@@ -88,7 +88,7 @@ namespace Evdania.Extran.IsybauXML
 					if (nodFlaechenummer == null)
 					{
 						var txt = nodFlaechenummer == null ? "(not set)" : String.IsNullOrEmpty(nodFlaechenummer.InnerText) ? "(not set)" : nodFlaechenummer.InnerText;
-						m_system.Validator.AddErrorMessage(ValidationType.IMPORT, "", "", String.Format(Properties.Resources.ImportFlaecheFlaechenZugeordnet, nodFlBez.InnerText, txt), "IMPORT");
+						m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", String.Format(Properties.Resources.ImportFlaecheFlaechenZugeordnet, nodFlBez.InnerText, txt), "IMPORT");
 					}
 				}
 			List<XmlNode> mdFlaechenHaltungGerinne = GetFlaechenOfTypes(HydrObjectTyp.Haltung, HydrObjectTyp.Gerinne);
@@ -155,7 +155,7 @@ namespace Evdania.Extran.IsybauXML
 			if (nodFlaechenbezeichnung == null || nodFlaechengroesse == null || String.IsNullOrEmpty(bezeichnung))
 			{
 				var txt = nodFlaechenbezeichnung != null ? nodFlaechenbezeichnung.InnerText : string.Empty;
-				m_system.Validator.AddErrorMessage(ValidationType.WARNING, "", "", String.Format(Properties.Resources.FlaechMissingPropertyNoImport, txt), "IMPORT");
+				m_system.Validator.AddErrorMessage(ValidationType.Warning, "", "", String.Format(Properties.Resources.FlaechMissingPropertyNoImport, txt), "IMPORT");
 				return;
 			}
 
@@ -185,7 +185,7 @@ namespace Evdania.Extran.IsybauXML
 				{
 					// A geometry failure is reported, and the area is kept without the new
 					// geometry.
-					m_system.Validator.AddErrorMessage(ValidationType.IMPORT, "", "", String.Format(Properties.Resources.FehlerHauptflaecheEzgbImport, flaechedo.Name, rohrdo?.Name, ex.Message), "IMPORT");
+					m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", String.Format(Properties.Resources.FehlerHauptflaecheEzgbImport, flaechedo.Name, rohrdo?.Name, ex.Message), "IMPORT");
 				}
 			}
 		}
@@ -258,7 +258,7 @@ namespace Evdania.Extran.IsybauXML
 						if (nodSubFlaechenbezeichnung == null || nodSubFlaechengroesse == null)
 						{
 							var txt = nodSubFlaechenbezeichnung != null ? nodSubFlaechenbezeichnung.InnerText : string.Empty;
-							m_system.Validator.AddErrorMessage(ValidationType.WARNING, "", "", String.Format(Properties.Resources.FlaechMissingPropertyNoImport, txt), "IMPORT");
+							m_system.Validator.AddErrorMessage(ValidationType.Warning, "", "", String.Format(Properties.Resources.FlaechMissingPropertyNoImport, txt), "IMPORT");
 							continue;
 						}
 
@@ -267,7 +267,7 @@ namespace Evdania.Extran.IsybauXML
 
 						if (fArt == Flaechenart.Haupt)
 						{
-							m_system.Validator.AddErrorMessage(ValidationType.WARNING, "", "", String.Format(Properties.Resources.HauptInHauptFlaecheNichtMoeglich, nodSubFlaechenbezeichnung.InnerText), "IMPORT");
+							m_system.Validator.AddErrorMessage(ValidationType.Warning, "", "", String.Format(Properties.Resources.HauptInHauptFlaecheNichtMoeglich, nodSubFlaechenbezeichnung.InnerText), "IMPORT");
 							continue;
 						}
 
@@ -293,7 +293,7 @@ namespace Evdania.Extran.IsybauXML
 					// negative difference only warns, and the sub-areas already created stay.
 					if (dDifferenz < 0)
 					{
-						m_system.Validator.AddErrorMessage(ValidationType.WARNING, "", "", String.Format(Properties.Resources.HauptFlaecheGrosserSumTeilflaechen, nodFlaechenbezeichnung.InnerText), "IMPORT");
+						m_system.Validator.AddErrorMessage(ValidationType.Warning, "", "", String.Format(Properties.Resources.HauptFlaecheGrosserSumTeilflaechen, nodFlaechenbezeichnung.InnerText), "IMPORT");
 						continue;
 					}
 					else if (dDifferenz > 0)
@@ -388,7 +388,7 @@ namespace Evdania.Extran.IsybauXML
 					}
 					catch (Exception ex)
 					{
-						m_system.Validator.AddErrorMessage(ValidationType.IMPORT, "", "", String.Format(Properties.Resources.FehlerSubflaecheImport, flaechembo.Name, rohr?.Name, ex.Message), "IMPORT");
+						m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", String.Format(Properties.Resources.FehlerSubflaecheImport, flaechembo.Name, rohr?.Name, ex.Message), "IMPORT");
 					}
 				}
 
@@ -452,7 +452,7 @@ namespace Evdania.Extran.IsybauXML
 			if (nodEinwohnerwert != null)
 			{
 				// Einwohnerwerte are not imported; only a message is recorded.
-				m_system.Validator.AddErrorMessage(ValidationType.IMPORT, "", "", String.Format(Properties.Resources.KeinEWWertImport, gebdo.Name));
+				m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", String.Format(Properties.Resources.KeinEWWertImport, gebdo.Name));
 			}
 
 			XmlNode nodEinwohnerdichte = nodGebiet.SelectSingleNode("./def:Einwohnerdichte", m_nsMan);
@@ -478,7 +478,7 @@ namespace Evdania.Extran.IsybauXML
 				}
 				else
 				{
-					m_system.Validator.AddErrorMessage(ValidationType.IMPORT, "", "", String.Format(Properties.Resources.TrockenwetterExistNot, nodTWetter.InnerText));
+					m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", String.Format(Properties.Resources.TrockenwetterExistNot, nodTWetter.InnerText));
 				}
 			}
 		}
@@ -528,7 +528,7 @@ namespace Evdania.Extran.IsybauXML
 				rohr = m_system.GetByName<RohrDO>(kvp.Key, false);
 				if (rohr == null)
 				{
-					m_system.Validator.AddErrorMessage(ValidationType.IMPORT, "", "", String.Format(Properties.Resources.RohrAusFlaechenExistNot, kvp.Key, kvp.Value.Count), "IMPORT");
+					m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", String.Format(Properties.Resources.RohrAusFlaechenExistNot, kvp.Key, kvp.Value.Count), "IMPORT");
 					return;
 				}
 			}
@@ -569,7 +569,7 @@ namespace Evdania.Extran.IsybauXML
 				{
 					XmlNode nodFlBez = nod.SelectSingleNode("./def:Flaechenbezeichnung", m_nsMan);
 					string sFlBez = (rohr != null) ? String.Format(Properties.Resources.TeilflaecheNichtBefestigt, nodFlBez.InnerText, rohr.Name) : String.Format(Properties.Resources.NichtBefestigteTeilflaecheKannNichtImportiertWerden, nodFlBez.InnerText);
-					m_system.Validator.AddErrorMessage(ValidationType.WARNING, "", "", sFlBez, "IMPORT");
+					m_system.Validator.AddErrorMessage(ValidationType.Warning, "", "", sFlBez, "IMPORT");
 					continue;
 				}
 
@@ -655,7 +655,7 @@ namespace Evdania.Extran.IsybauXML
 			else if (dGroesseBef - dGroesseGesamt < 0)
 			{
 				if (rohr != null)
-					m_system.Validator.AddErrorMessage(ValidationType.WARNING, "", "", string.Format(Properties.Resources.GesamtKleinerAlsBefFlaeche, rohr.Name), "IMPORT");
+					m_system.Validator.AddErrorMessage(ValidationType.Warning, "", "", string.Format(Properties.Resources.GesamtKleinerAlsBefFlaeche, rohr.Name), "IMPORT");
 			}
 			#endregion
 		}
@@ -673,7 +673,7 @@ namespace Evdania.Extran.IsybauXML
 		        rohr = m_system.GetByName<RohrDO>(kvp.Key, false);
 		        if (rohr == null)
 		        {
-			        m_system.Validator.AddErrorMessage(ValidationType.IMPORT, "", "", String.Format(Properties.Resources.RohrAusFlaechenExistNot, kvp.Key, kvp.Value.Count), "IMPORT");
+			        m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", String.Format(Properties.Resources.RohrAusFlaechenExistNot, kvp.Key, kvp.Value.Count), "IMPORT");
 			        return;
 		        }
 	        }
@@ -709,7 +709,7 @@ namespace Evdania.Extran.IsybauXML
 			        }
 			        catch (Exception ex)
 			        {
-				        m_system.Validator.AddErrorMessage(ValidationType.IMPORT, "", "", String.Format(Properties.Resources.FehlerFlaechenImportNeu, flaechenbezeichnung, ex.Message), "IMPORT");
+				        m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", String.Format(Properties.Resources.FehlerFlaechenImportNeu, flaechenbezeichnung, ex.Message), "IMPORT");
 				        // The first failing area ends the loop, and later nodes in the same list
 				        // are not imported.
 				        return;

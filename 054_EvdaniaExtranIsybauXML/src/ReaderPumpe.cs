@@ -58,7 +58,7 @@ namespace Evdania.Extran.IsybauXML
             p.Typ = EPumpentyp.Stufenlos;
             break;
           case PumpenTyp.OnlineMitWasserstandsdiff:
-            p.Typ = EPumpentyp.Wasserstandsdifferenz;
+            p.Typ = EPumpentyp.OnLineWasserstandsdifferenz;
             break;
           case PumpenTyp.Ideal:
             p.Typ = EPumpentyp.Ideal;
@@ -172,7 +172,7 @@ namespace Evdania.Extran.IsybauXML
         dZWasser = pumpe.SchachtObenRef.Sohlhoehe;
       }
       // Setting this table forces the pump type regardless of PumpenTyp.
-      pumpe.Typ = EPumpentyp.Wasserstandsdifferenz;
+      pumpe.Typ = EPumpentyp.OnLineWasserstandsdifferenz;
 
 			foreach (XmlNode nod in l)
 			{

@@ -198,7 +198,7 @@ namespace Evdania.Extran.IsybauXML
 
             // The type is set as soon as a curve node exists, even if the curve holds no valid
             // points.
-            speicher.Typ = ESpeicherschacht.VOLUMENKENNLINIE;
+            speicher.Typ = ESpeicherschacht.Tabellarisch;
 
             XmlNodeList nodWVDWList = nodVollkennlinie.SelectNodes("./def:Werte", m_nsMan);
 

@@ -53,32 +53,32 @@ namespace Evdania.Extran.IsybauXML
                 {
                     case WehrtypIsy.Seiten_2:
                     case WehrtypIsy.InFliessRichtng_7:
-                        wehr.Typ = EWehr.Wehr;
+                        wehr.Typ = EWehr.Querwehr;
                         wehr.Rueckschlagklappe = false;
                         break;
                     case WehrtypIsy.Quer_1:
-                        wehr.Typ = EWehr.Ueberlauf;
+                        wehr.Typ = EWehr.Seitenwehr;
                         wehr.Rueckschlagklappe = false;
                         break;
                     case WehrtypIsy.QuerMitRueckKlap_3:
-                        wehr.Typ = EWehr.Ueberlauf;
+                        wehr.Typ = EWehr.Seitenwehr;
                         wehr.Rueckschlagklappe = true;
                         break;
                     case WehrtypIsy.SeitenMitRueckKlap_4:
-                        wehr.Typ = EWehr.Wehr;
+                        wehr.Typ = EWehr.Querwehr;
                         wehr.Rueckschlagklappe = true;
                         break;
                     case WehrtypIsy.SeitenMitBewSchwelle_6:
                     case WehrtypIsy.InFliessRichtBewSchwell_8:
 
-                        wehr.Typ = EWehr.Wehr;
+                        wehr.Typ = EWehr.Querwehr;
                         wehr.Rueckschlagklappe = false;
                         // Only these types set Verfahrbar; the other types leave it unchanged.
                         wehr.Verfahrbar = true;
                         break;
                     case WehrtypIsy.QuerMitBewSchwelle_5:
 
-                        wehr.Typ = EWehr.Ueberlauf;
+                        wehr.Typ = EWehr.Seitenwehr;
                         wehr.Rueckschlagklappe = false;
                         wehr.Verfahrbar = true;
                         break;

@@ -51,7 +51,7 @@ namespace Evdania.Extran.IsybauXML
                         {
                             // A missing reference in the original system is logged as a critical
                             // error, and the import goes on.
-                            OrgSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.KritischerFehler, "", "Sonderprofilbezeichnung",
+                            OrgSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Fatal, "", "Sonderprofilbezeichnung",
                             string.Format(Properties.Resources.SonderprofilExistiertNicht, kante.Sonderprofilbezeichnung, kante.Name), "IMPORT");
                         }
                     }

@@ -78,10 +78,10 @@ namespace Evdania.HE_Editor.Core
         case Evdania.Extran.Simulation.EAbzweig.Abschlag:
           this.ucStartdurchfluss.Visible = true;
           break;
-        case Evdania.Extran.Simulation.EAbzweig.Tabelle:
+        case Evdania.Extran.Simulation.EAbzweig.Tabellarisch:
           this.gridTypTabellarisch.Visible = true;
           break;
-        case Evdania.Extran.Simulation.EAbzweig.Ueberlauf:
+        case Evdania.Extran.Simulation.EAbzweig.Ueberfluss:
           this.ucStartdurchfluss.Visible = true;
           this.ucWehrhoehe.Visible = true;
           this.ucUeberfallbeiwert.Visible = true;

@@ -283,7 +283,7 @@ namespace Evdania.HE_Editor.Core
     protected override void btnNeu_Click(object sender, EventArgs e) {
       // A record added through the navigator starts with the standard area type.
       base.btnNeu_Click(sender, e);
-      (GetCurrentEntity() as GipsEinzugsflaecheDO)?.SetTyp(EGipsEinzugsflaechenTyp.Einzugsflaeche);
+      (GetCurrentEntity() as GipsEinzugsflaecheDO)?.SetTyp(EGipsEinzugsflaechenTyp.EF);
     }
 
     /// <summary>

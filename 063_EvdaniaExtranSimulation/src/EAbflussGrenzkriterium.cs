@@ -8,6 +8,5 @@ namespace Evdania.Extran.Simulation
         Gefaelle,
         Froude,
         Beides,
-        Gleich_HÜWA = Gefaelle,
     }
 }

@@ -4,7 +4,5 @@ namespace Evdania.Extran.Simulation
     /// Abwasserbehandlung
     /// </summary>
     public enum EAbwasserbehandlung { Abflusskonzentration = 0, Reduktion = 1,
- // Names 084 uses (SWMM treatment: C concentration, R removal)
- AbflussKonzentration = Abflusskonzentration, Konzentrationsausdruck = Abflusskonzentration, KaskadierendeAbwasserbehandlung = Abflusskonzentration,
- Entfernungsrate = Reduktion };
+ };
 }

@@ -10,8 +10,5 @@ namespace Evdania.Extran.Simulation
         Abschlag = 1,
         Tabellarisch = 2,
         Wehr = 3,
-        // Names 084 uses (SWMM divider kinds)
-        Overflow = Ueberfluss, Ueberlauf = Ueberfluss, Cutoff = Abschlag, Pegelueberlauf = Abschlag,
-        Tabular = Tabellarisch, Tabelle = Tabellarisch, Weir = Wehr, Ueberlaufsegment = Wehr,
     }
 }

@@ -9,6 +9,6 @@ namespace Evdania.Extran.Simulation
         ZUFLUSS = 1,
         ENTLASTUNG = 2,
         // Names 064 uses (the numbers of EKategorieBauwerk)
-        Ueberlauf = ENTLASTUNG, Beckenueberlauf = 3, Klaeranlagenueberlauf = 4
+        Beckenueberlauf = 3, Klaeranlagenueberlauf = 4
     }
 }

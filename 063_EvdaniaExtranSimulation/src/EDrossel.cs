@@ -7,6 +7,5 @@ namespace Evdania.Extran.Simulation
     {
         Funktional = 0,
         Tabellarisch = 1,
-        Konstant = Funktional,
     }
 }

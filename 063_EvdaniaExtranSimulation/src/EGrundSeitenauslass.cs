@@ -13,8 +13,6 @@ namespace Evdania.Extran.Simulation
         /// Grundauslass
         /// </summary>
         Grundauslass = 2,
-        KANTE = Seitenauslass,
-        OBEN_RECHTS = Seitenauslass,
         // Names the ISYBAU XML import and export (054) use
         Strang = 3, GrundauslassLamellenschieber = 4
     }

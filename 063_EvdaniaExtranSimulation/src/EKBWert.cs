@@ -7,9 +7,6 @@ namespace Evdania.Extran.Simulation
     {
         Prandtl_Colebrook,
         Manning_Strickler,
-        // Names 084 uses (Extran net file, ISYBAU and HE6 imports)
-        Prandtl_Colebrock_Standard = Prandtl_Colebrook, Prandtlkolebrook = Prandtl_Colebrook,
-        ManningStrickler = Manning_Strickler, Kst = Manning_Strickler,
         /// <summary>Ansatz und Beiwert bleiben wie vorhanden (Extran-Netzdatei).</summary>
         vorh = 2
     }

@@ -68,75 +68,14 @@ namespace Evdania.Extran.Simulation
         /// Offenes Sonderprofil mit Höhe und Breite aus dem Referenzprofil.
         /// </summary>
         Sonderprofil_neu = 70,
-        // Weitere Namen, unter denen die Teile dieselben Profiltypen führen (in der Reihenfolge der Werte oben)
-        PROFILTYP_N_ECKIG = Rechteck,
-        EiTyp1 = Ei,
-        Maulprofil1_2_73 = MaulUsa,
-        Haubenprofil = Halbschale,
-        Kastenprofil = KreisGestreckt,
-        Grundprofil = KreisUeberhoeht,
-        Sonderprofil8 = EiUeberhoeht,
-        Eiprofil1_2_73 = EiBreit,
-        Regen_Eiprofil_1_2 = EiGedrueckt,
-        Regen_Graben = Drachen,
-        Regen_Parabel = Maul,
-        Regen_Dreieck = MaulUeberhoeht,
-        Regen_Eiprofil_1_2_73 = MaulGedrueckt,
-        Regen_Maulprofil_1_2_73 = MaulGestreckt,
-        Regen_Trapez = MaulGestaucht,
-        Regen_Haubenprofil = Haube,
-        Regen_Kreis = Parabel,
-        Regen_Rechteck2_H1 = RechteckSohleGeneigt2zu1,
-        Regen_Rechteck1_H1 = RechteckSohleGeneigt1zu1,
-        Regen_Rechteck05_H1 = RechteckSohleGeneigt1zu2,
-        Regen_Rechteck2_H2 = RechteckSohleGeneigtHoriz2B2zu1,
-        Regen_Rechteck1_H2 = RechteckSohleGeneigtHoriz2B1zu1,
-        Regen_Rechteck05_H2 = RechteckSohleGeneigtHoriz2B1zu2,
-        Regen_Rechteck2_H3 = RechteckSohleGeneigtHoriz4B2zu1,
-        Regen_Rechteck1_H3 = RechteckSohleGeneigtHoriz4B1zu1,
-        Regen_Rechteck05_H3 = RechteckSohleGeneigtHoriz4B1zu2,
-        Gruppe = Druckrohrleitung, Rauheit = Druckrohrleitung,
-        Rinne_Kreis = FilledCircular, Rinne_Rechteck = RechteckOffen, Rinne_Dreieck = Dreieck,
-        Rinne_Mulde = SemiElliptisch, Rinne_Parabel = Parabolic, Rinne_Kasten = RechteckRund,
-        Rinne_Halbkreis = SemiKreis, Rinne_Trapez = Trapez,
-        SonderprofilBDB = Sonderprofil, KastenprofilGeschlossen = Sonderprofil,
-        KastenprofilOffen = Sonderprofil_neu,
-        // die offenen Querschnitte, wie 085 sie nennt
-        Asymetrisch = Doppeltrapez, Halbkreis = Halbschale,
         /// <summary>
         /// Benutzerdefiniertes geschlossenes Profil (SWMM CUSTOM); 084's SWMM export keeps it apart from the special profiles.
         /// </summary>
         BenutzerdefinierterProfilTyp = 71,
-        // Names 084 uses (ISYBAU 96K and DWA-M 150 codes, SWMM shape keywords in its import and export)
-        Sonstiges = Unbekannt,
-        MaulNormal = Rechteck,
-        MaulHoch = Ei,
-        Maulprofil = MaulUsa, Ellipse = MaulUsa, SonderformA17 = MaulUsa,
-        Ei80 = EiGedrueckt,
-        Leitung = Druckrohrleitung, Kreisring = Druckrohrleitung,
-        Kreisrohr_verrohrt = FilledCircular,
-        KanalprofilOffen = RechteckOffen,
-        Maulprofil_halbe_Ellipse = EllipseHorizontal,
-        StehendesEiprofil = EllipseVertikal,
-        SYDEC_Parabelprofil = Parabolic, Parabolisches_Sonderprofil = Parabolic,
-        ExponentialesProfil = Power,
-        KreisEiLinksProfil = BasketHandle,
-        HalbkreisII_DWA_WP11_Hoehe_ = SemiKreis, Halbkreisprofil = SemiKreis,
-        Sonderprofil_nicht_update_Datensaetze_geschlossen = Sonderprofil, PrismaSonderprofil = Sonderprofil,
-        PrismaOffenesSonderprofil = Sonderprofil_neu, Profilprofil = Sonderprofil_neu,
-        BenutzerprofilImGelaende = BenutzerdefinierterProfilTyp,
-        // Names the ISYBAU XML import and export (054) use
-        Rinne = Grabenprofil,
         // ISYBAU profile kinds the model has no own shape for
         BegehbarerSchlauchprofil = 200, Drachenprofil = 201, EiProfil225bis800Mit = 202, EiProfil225bis800Ohne = 203, Eiprofil195 = 204, Eiprofil_HB_3_2 = 205, Eiprofil_HB_ungl_3_2 = 206, Eiprofil_ZS = 207, Eiprofil_ungl_HB_3_2 = 208, Maulprofil__HB_16_2 = 209, Maulprofil__N_ungl_HB_16_2 = 210, Maulprofil__ungl_HB_16_2 = 211, Maulprofil_gedrueckt = 212, Maulprofil_gestaucht = 213, Maulprofil_gestreckt = 214, ParabelprofilB = 215, Pressleitung = 216, RECHTECK_OBEN_HALBKREIS = 217, RecktPrfArtOffen = 218, SohldruckGussrohre = 219, Trapezprofil2 = 220, USprofil = 221, UnbekanntRoF = 222, gemauertHB170 = 223,
         // Names 064 uses
-        EinsprungigesDreieck = Dreieck, Sonderprofilnummer = Sonderprofil, Gerinnequerschnitt = Grabenprofil,
-        EiRecht = Ei, MaulRecht = Maul, Kreis_benutzt = Kreis,
         HaltungAusserBetrieb = 224, SchachtAusserBetrieb = 225, OptionalKreis = 226, OptionalEiProfil = 227,
-        // Names 055 uses (inclined soles: sideways, then horizontal and sideways)
-        GENEIGTE_RAUTE = RechteckSohleGeneigt2zu1, GENEIGTER_MAULPROFIL = RechteckSohleGeneigt1zu1, GENEIGTES_DIAMANTPROFIL = RechteckSohleGeneigt1zu2,
-        GENEIGTE_HORIZONTALE_SOHLE = RechteckSohleGeneigtHoriz2B2zu1, GENEIGTE_TRAPEZ = RechteckSohleGeneigtHoriz2B1zu1, GENEIGTES_DREIECK = RechteckSohleGeneigtHoriz2B1zu2,
-        GENEIGTES_EIPROFIL = RechteckSohleGeneigtHoriz4B2zu1, GENEIGTES_EIPROFIL_ALT = RechteckSohleGeneigtHoriz4B1zu1,
         // Names 080's ring space assistant uses (values guessed: the shapes it turns into special profiles, and the three it leaves as they are)
         Ovoidprofil = 228, Schachtprofil = 229, StauraumrohrProfil = 230, FourCenter = 231, Tosprofil = 232, GeschlosseneTrapezprofil = 233, Stufenprofil = 234, Dreieckschacht = 235, Sechseckschacht = 236, ArcPoint = 237, MehreckigesProfil = 238, Rundkellerprofil = 239, Erdeiprofil = 240, TiefesNormalprofil = 241, SonderprofilNumerischGeradlinig = 242, SonderprofilNumerischKurvig = 243, SonderprofilNumerischSegmentiert = 244, Dachprofil = 245, GigaWahnWahn = 246, XXLWahnWahn = 247,
         // Names 080's pipe editor uses (values guessed: the open and the closed special profile, and new shapes)

@@ -8,7 +8,5 @@ namespace Evdania.Extran.Simulation
         Unbekannt = 0,
         Kreis = 1,
         Rechteck = 2,
-        // the name 080's gate editor uses
-        SCHIEBER_PROFIL_RECHTECK = Rechteck
     }
 }

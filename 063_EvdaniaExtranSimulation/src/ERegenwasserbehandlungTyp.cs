@@ -9,7 +9,6 @@ namespace Evdania.Extran.Simulation
         Versickerungsbecken = 3,
         Regenwassernutzung = 4,
         Einleitbegrenzung = 5,
-        Drosselabfluss = Einleitbegrenzung,
         Retentionsdach = 6,
         Einlaufbauwerk = 7,
         Versickerung = 8,

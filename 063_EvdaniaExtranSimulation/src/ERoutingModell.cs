@@ -8,7 +8,5 @@ namespace Evdania.Extran.Simulation
         ReineTranslation,
         KinematischeWelle,
         DynamischeWelle,
-        // Names 084 uses (SWMM routing models)
-        Steady_State = ReineTranslation, Kinematic_Wave = KinematischeWelle, Dynamic_Wave = DynamischeWelle, DynamicWave = DynamischeWelle
     }
 }

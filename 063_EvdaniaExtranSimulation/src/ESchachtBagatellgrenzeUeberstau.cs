@@ -8,8 +8,5 @@ namespace Evdania.Extran.Simulation
         GlobaleVorgabe,
         IndividuelleVorgabe,
         OhneBagatellUeberstau,
-        ZielvolumenUeberschritten = GlobaleVorgabe, ohneBagatellgrenze = OhneBagatellUeberstau,
-        // Names 064 uses
-        fixBagatellgrenzeUeberstau = GlobaleVorgabe, schachtBagatellgrenzeUeberstau = IndividuelleVorgabe, VOLUMINA = IndividuelleVorgabe
     }
 }

@@ -11,8 +11,5 @@ namespace Evdania.Extran.Simulation
         OhneZulUeberstauvolumen,
         // An allowed volume on top of the manhole's own (056's long-term result page)
         ZusaetzlichesVolumen = 3,
-        SchachtVerfuellt = GlobaleVorgabe,
-        // Names 064 uses
-        fixSchachtUeberstauvolumen = GlobaleVorgabe, neueErmittlungSchachtUeberstauvolumen = OhneZulUeberstauvolumen, VOLUMINA = IndividuelleVorgabe
     }
 }

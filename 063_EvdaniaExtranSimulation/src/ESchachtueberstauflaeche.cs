@@ -9,7 +9,5 @@ namespace Evdania.Extran.Simulation
         GlobaleVorgabe,
         IndividuelleVorgabe,
         OhneUeberstauflaeche,
-        // Name 084's SWMM import uses (ponding allowed)
-        Aufschwimmkoerper = GlobaleVorgabe
     }
 }

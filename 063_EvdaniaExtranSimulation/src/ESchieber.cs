@@ -9,7 +9,5 @@ namespace Evdania.Extran.Simulation
         SchieberVonOben_2 = 1,
         SchieberVonOben_3 = 2,
         SchieberVonOben_4 = 3,
-        // Names 084 uses (rectangular gates of the net file and HE6)
-        Rechteck = SchieberVonOben_1, QRechteckfoermig = SchieberVonOben_1
     }
 }

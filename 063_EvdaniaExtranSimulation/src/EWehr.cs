@@ -12,13 +12,5 @@ namespace Evdania.Extran.Simulation
         /// <summary> Weitere Wehrarten: Wehr mit Aufsatzplatte und Schütz. </summary>
         APWEHR = 4,
         Schuetz = 5,
-        Rechteckwehr = Querwehr, Trapezwehr = Trapez,
-        // Names 084 uses (SWMM weir kinds, Extran net file and HE6 weir kinds)
-        Queranstroemung = Querwehr, Transverse = Querwehr, Leistenueberfall = Querwehr, QRechteckfoermig = Querwehr,
-        Seitenanstroemung = Seitenwehr, Seitenueberfall = Seitenwehr, SeitlicherLeistenueberfall = Seitenwehr,
-        Dreieckswehr = Dreieck, VnotchTriangel = Dreieck,
-        TrapezoidalPlanum = Trapez, QTrapezfoermig = Trapez,
-        // Names the ISYBAU XML import and export (054) use
-        Wehr = Querwehr, Ueberlauf = Seitenwehr
     }
 }

@@ -9,8 +9,5 @@ namespace Evdania.Extran.Simulation
         Wochentag,
         StundeAmTag,
         StundeAmWochenende,
-        Stunde = StundeAmTag, StundeWe = StundeAmWochenende,
-        // Names 084 uses (SWMM patterns DAILY, WEEKEND)
-        Tag = Wochentag, Wochenende = StundeAmWochenende, Tagesganglinie = StundeAmWochenende
     }
 }

@@ -108,7 +108,7 @@ namespace Evdania.Extran.Data.ExtranIO
             // The four GIS methods differ only in ArtExport, which decides which data the same
             // exporter writes.
             ExportEvdaniaGIS format =
-                new ExportEvdaniaGIS(dateiname, extranSystem) { ArtExport = ExportEvdaniaGIS.EArtExport.Schachtkoordinaten };
+                new ExportEvdaniaGIS(dateiname, extranSystem) { ArtExport = ExportEvdaniaGIS.EArtExport.Schachtkooordinaten };
             format.Write();
             format.Close();
         }
@@ -150,7 +150,7 @@ namespace Evdania.Extran.Data.ExtranIO
         {
             Init();
             ExportEvdaniaGIS format =
-                new ExportEvdaniaGIS(dateiname, extranSystem) { ArtExport = ExportEvdaniaGIS.EArtExport.Bewertungen };
+                new ExportEvdaniaGIS(dateiname, extranSystem) { ArtExport = ExportEvdaniaGIS.EArtExport.Bewertung };
             format.Write();
             format.Close();
         }
@@ -171,7 +171,7 @@ namespace Evdania.Extran.Data.ExtranIO
         {
             Init();
             ExportEvdaniaGIS format =
-                new ExportEvdaniaGIS(dateiname, extranSystem) { ArtExport = ExportEvdaniaGIS.EArtExport.HydrHaltungsKlassen };
+                new ExportEvdaniaGIS(dateiname, extranSystem) { ArtExport = ExportEvdaniaGIS.EArtExport.HydrHaltungsklasse };
             format.Write();
             format.Close();
         }

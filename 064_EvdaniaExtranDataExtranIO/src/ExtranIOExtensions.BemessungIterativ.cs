@@ -547,10 +547,10 @@ namespace Evdania.Extran.Data.ExtranIO
                     double origDurchmesserInMeter = haltung.Geometrie1;
                     // Only circular pipes whose planning status is not Zubau or Zubau_Bestand get
                     // sized. All others stay in the model but are left out of the result list.
-                    if ((haltung.Profiltyp == EProfiltyp.Kreis) && (haltung.Planungsstatus != EPlanungsstatus.Zubau) && (haltung.Planungsstatus != EPlanungsstatus.Zubau_Bestand))
+                    if ((haltung.Profiltyp == EProfiltyp.Kreis) && (haltung.Planungsstatus != EPlanungsstatus.Geplant) && (haltung.Planungsstatus != EPlanungsstatus.Zubau_Bestand))
                     {
                         //die Haltung darf bemessen werden
-                        haltung.Profiltyp = EProfiltyp.EinsprungigesDreieck;
+                        haltung.Profiltyp = EProfiltyp.Dreieck;
                         haltung.Sonderprofilbezeichnung = dreieckSonderprofil;
 
                         var kanteOben = haltung.SchachtObenRef as SpeicherbauwerkDO;
@@ -603,7 +603,7 @@ namespace Evdania.Extran.Data.ExtranIO
                                 workSystem.RohrFullCalculator.CalcFull(haltung);
 
                                 //Meldung schreiben
-                                AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.ObjectError, haltung, Resources.BemessungAusgangsprofilKannNichtGesetztWerden);
+                                AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, haltung, Resources.BemessungAusgangsprofilKannNichtGesetztWerden);
 
                             }
                         }
@@ -766,7 +766,7 @@ namespace Evdania.Extran.Data.ExtranIO
                                 haltung.Geometrie2MM = origDurchmesserInMM;
                                 string msg = Resources.BemessungAnpassungKannNichtAngewendetWerden + ": " + d + "mm";
                                 //Meldung schreiben
-                                AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.ObjectError, haltung, msg);
+                                AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, haltung, msg);
                                 haltung.Validate();
                             }
                         }

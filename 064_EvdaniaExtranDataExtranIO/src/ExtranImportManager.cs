@@ -800,7 +800,7 @@ namespace Evdania.Extran.Data.ExtranIO
         {
             foreach (RohrDO rohr in extranSystem.GetList<RohrDO>())
             {
-                if (rohr.Profiltyp == EProfiltyp.Sonderprofilnummer)
+                if (rohr.Profiltyp == EProfiltyp.Sonderprofil)
                 {
                     // Assigning the property to itself runs its setter again for every pipe with a
                     // special-profile number, so any logic in that setter is reapplied after an
@@ -860,7 +860,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 }
                 else
                 {
-                    extranSystem.Validator.AddErrorMessage(ValidationType.Hinweis, parameterdatei, "Regendatei", text, "", "Import");
+                    extranSystem.Validator.AddErrorMessage(ValidationType.Information, parameterdatei, "Regendatei", text, "", "Import");
                 }
                 // The file name is cleared once the file has been read or rejected.
                 zuordnung.Dateiname = string.Empty;

@@ -551,7 +551,7 @@ namespace Evdania.Extran.Data.ExtranIO
 
             // Counts every validator entry at Efficiency level or higher. Import errors abort only
             // when AbbruchImportFehler is configured.
-            int fehlerCount = ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Efficiency).Count;
+            int fehlerCount = ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Warning).Count;
 
             if ((Cfg.ExtranIO.AbbruchImportFehler && fehlerCount > 0) || lizenzfehler || demolimitException != null)
             {
@@ -733,7 +733,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 FireReportEvent(null, Resources.ErgebnisdatenbankNichtOffen, ReportState.Abort);
             }
 
-            if (ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Efficiency).Count > 0)
+            if (ExtranSystem.Validator.GetListGroesserGleich(ValidationType.Warning).Count > 0)
             {
                 DoLoggingForLangzeit(ExtranSystem.ReportDatabase.Basename);
             }

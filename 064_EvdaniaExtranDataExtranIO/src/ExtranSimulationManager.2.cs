@@ -140,7 +140,7 @@ namespace Evdania.Extran.Data.ExtranIO
 						}
 					}
 
-					if (messdaten.Typ == EZeitreihe.Niederschlagsintensität)
+					if (messdaten.Typ == EZeitreihe.Niederschlag)
 					{
 						messdaten.PrepareMessdatenSimulation(parameter.BerichtAnfang, parameter.BerichtEnde);
 						if (!messdaten.MessdatenVorhanden())
@@ -408,7 +408,7 @@ namespace Evdania.Extran.Data.ExtranIO
 			{
 				// The full-fill height is raised to at least ground height for cylinders, or to at
 				// least sole height plus the top table key for tabulated shafts.
-				if (s.Typ == ESpeicherschacht.Zylinder && s.HoeheVollfuellung < s.Gelaendehoehe)
+				if (s.Typ == ESpeicherschacht.Funktional && s.HoeheVollfuellung < s.Gelaendehoehe)
 				{
 					s.HoeheVollfuellung = s.Gelaendehoehe;
 				}
@@ -423,7 +423,7 @@ namespace Evdania.Extran.Data.ExtranIO
 			{
 				// Applies to every infiltration element except a Mulde. For a Mulde, the table
 				// branch may still raise the full-fill height.
-				if (s.Typ != EVersickerungselement.Mulde && s.HoeheVollfuellung < s.Gelaendehoehe)
+				if (s.Typ != EVersickerungselement.Mulde_Teich && s.HoeheVollfuellung < s.Gelaendehoehe)
 				{
 					s.HoeheVollfuellung = s.Gelaendehoehe;
 				}

@@ -34,7 +34,7 @@ namespace Evdania.Extran.Data.ExtranIO
         // results.
         foreach (KeyValuePair<int, ValidateResult> kvp in rohr.ErrorList)
           if (string.IsNullOrEmpty(kvp.Value.Category) || kvp.Value.Category.ToLower() == "extran")
-            if (kvp.Value.Typ == ValidationType.Error || kvp.Value.Typ == ValidationType.Critical)
+            if (kvp.Value.Typ == ValidationType.Error || kvp.Value.Typ == ValidationType.Fatal)
               throw new System.InvalidOperationException(string.Format(Resources.DatensatzFehlerhaft, rohr.Name));
         if (rohr.SchachtObenRef == null || rohr.SchachtUntenRef == null)
           return;

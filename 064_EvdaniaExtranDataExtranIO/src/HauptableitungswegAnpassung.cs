@@ -135,7 +135,7 @@ public class HauptableitungswegAnpassung
 
             // Outlet nodes of throttle, weir and other edges are excluded from lowering. An ideal
             // pump is excluded only when its outlet lies outside the structure.
-            bool sperrend = bk.Kategorie == EKategorieBauwerk.Drossel || bk.Kategorie == EKategorieBauwerk.Schuss || bk.Kategorie == EKategorieBauwerk.Sonstige;
+            bool sperrend = bk.Kategorie == EKategorieBauwerk.Drosselabfluss || bk.Kategorie == EKategorieBauwerk.Schuss || bk.Kategorie == EKategorieBauwerk.Sonstige;
             if (!sperrend && bk.KanteRef is PumpeDO pumpe && pumpe.Typ == EPumpentyp.Ideal && !bauwerkKnoten.Contains(bk.KanteRef.SchachtUntenRef))
             {
                 sperrend = true;
@@ -236,7 +236,7 @@ public class HauptableitungswegAnpassung
         // Throttle outlets are preferred. Ideal pumps serve as outlets only when the upstream
         // structure has no throttle at all.
         List<KnotenDO> abwaertsKnoten = vorgaenger.GetBauwerkElementList<BauwerkKanteDO>()
-            .Where(bk => bk.Kategorie == EKategorieBauwerk.Drossel && bk.KanteRef?.SchachtUntenRef != null)
+            .Where(bk => bk.Kategorie == EKategorieBauwerk.Drosselabfluss && bk.KanteRef?.SchachtUntenRef != null)
             .Select(bk => bk.KanteRef.SchachtUntenRef)
             .Distinct()
             .ToList();

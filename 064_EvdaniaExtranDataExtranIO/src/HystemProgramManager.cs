@@ -257,7 +257,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 | izsNotGefunden)
             {
                 FireReportEvent(null, Resources.AbbruchImportFehler, ReportState.Abort);
-                ExtranSystem.Validator.AddErrorMessage(ValidationType.Abbruch,
+                ExtranSystem.Validator.AddErrorMessage(ValidationType.Fatal,
                     "HYSTEM", "Simulation", Resources.AbbruchImportFehler);
                 // Even an aborted run writes the result database and the program info, so the
                 // abort is recorded there.

@@ -106,7 +106,7 @@ namespace Evdania.Extran.Data.ExtranIO
 
         // Rejects fictitious, pressure-tight and outlet nodes, since water cannot enter or leave
         // the surface through them at a manhole.
-        if (knoten.Planungsstatus == EPlanungsstatus.Simuliert)
+        if (knoten.Planungsstatus == EPlanungsstatus.Fiktiv)
         {
           throw new InvalidOperationException(String.Format(Resources.KopplungsknotenIstFiktiv, name));
         }
@@ -184,7 +184,7 @@ namespace Evdania.Extran.Data.ExtranIO
           throw new InvalidOperationException(String.Format(Resources.KopplungsknotenIstKeinAuslass, name));
         }
 
-        if (knoten.Planungsstatus == EPlanungsstatus.Simuliert)
+        if (knoten.Planungsstatus == EPlanungsstatus.Fiktiv)
         {
           throw new InvalidOperationException(String.Format(Resources.KopplungsknotenIstFiktiv, name));
         }

@@ -44,7 +44,7 @@ namespace Evdania.Extran.Data.ExtranIO
 			    return false;
 
 		    // Limits only matter in VOLUMINA mode, so any other mode passes.
-		    if (lzpar.ArtBagatellgrenzeUeberstau != ESchachtBagatellgrenzeUeberstau.VOLUMINA)
+		    if (lzpar.ArtBagatellgrenzeUeberstau != ESchachtBagatellgrenzeUeberstau.IndividuelleVorgabe)
 			    return true;
 
 		    // nicht konfigurierte Knoten holen
@@ -92,7 +92,7 @@ namespace Evdania.Extran.Data.ExtranIO
 		    if (lzpar == null)
 			    return false;
 
-		    if (lzpar.ArtSchachtUeberstauvolumen != ESchachtUeberstauvolumen.VOLUMINA)
+		    if (lzpar.ArtSchachtUeberstauvolumen != ESchachtUeberstauvolumen.IndividuelleVorgabe)
 			    return true;
 
 		    // Stored in fields so SetStandartUberstauvolumen later fills exactly these elements;

@@ -465,7 +465,7 @@ namespace Evdania.Extran.Data.ExtranIO
             {
                 if (!ereignis.Berechnen)
                 {
-                    if (ereignis.ErgebnisVorhanden && lzpar.ArtAuswertungsmodus == EArtAuswertungsmodus.Vollstaendig)
+                    if (ereignis.ErgebnisVorhanden && lzpar.ArtAuswertungsmodus == EArtAuswertungsmodus.alleEreignisseMitErgebnis)
                     {
                         ereignis.Auswerten = true;
                     }
@@ -493,7 +493,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 case ELangzeitArt.HESerie:
                     programm = "LZ-HE-SERIE";
                     break;
-                case ELangzeitArt.Einzeln:
+                case ELangzeitArt.HEEinzelereignis:
                     programm = "LZ-HE-EINZEL";
                     break;
                 case ELangzeitArt.ZebevSerie:
@@ -517,13 +517,13 @@ namespace Evdania.Extran.Data.ExtranIO
                     {
                         if (!string.IsNullOrEmpty(message))
                         {
-                            zielSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.FehlerSimulationsabbruch, lzpar.Name, lzpar.GetClassName(), message, "Langzeit");
+                            zielSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Fatal, lzpar.Name, lzpar.GetClassName(), message, "Langzeit");
                             zielSystem.Validator.ExportToResultDB(zielSystem.ReportDatabase);
                         }
                     }
                 }
 
-                if (lzpar.Art == ELangzeitArt.HESerie || lzpar.Art == ELangzeitArt.Einzeln)
+                if (lzpar.Art == ELangzeitArt.HESerie || lzpar.Art == ELangzeitArt.HEEinzelereignis)
                 {
                     BilanzHE();
                 }
@@ -539,7 +539,7 @@ namespace Evdania.Extran.Data.ExtranIO
             catch (Exception e)
             {
                 Log.Message(e);
-                zielSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.FehlerFatal, lzpar.Name, lzpar.GetClassName(), e.Message, "Langzeit");
+                zielSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Fatal, lzpar.Name, lzpar.GetClassName(), e.Message, "Langzeit");
                 zielSystem.Validator.ExportToResultDB(zielSystem.ReportDatabase);
                 meldungen.Add(e.Message);
             }
@@ -567,10 +567,10 @@ namespace Evdania.Extran.Data.ExtranIO
             programmManager.IoManager.Import.ReportDatenbank(
                 referenceEreignis.Ergebnisdatenbank(),
                 new List<string> { "StoffgroesseDO", "StoffEinzeleinleiterDO", "StoffSiedlungstypDO" },
-                EnumDbManagerType.Access2003,
+                EnumDbManagerType.Sqlite,
                 true);
 
-            zielSystem.Merge(programmManager.ExtranSystem, EMergeOption.CreateNewOverwriteNoError);
+            zielSystem.Merge(programmManager.ExtranSystem, EMergeOption.UpdateAppend);
             zielSystem.ValidateAll();
         }
 
@@ -1037,7 +1037,7 @@ namespace Evdania.Extran.Data.ExtranIO
                     knoten.ZustandsklasseUeberflutung = LangzeitZustandsklasse.ZustandsklasseHydrodynamisch(knoten.HaeufigkeitUeberflutung, knoten.ZeileUeberflutung);
                 }
 
-                if (lzpar.Art == ELangzeitArt.Einzeln)
+                if (lzpar.Art == ELangzeitArt.HEEinzelereignis)
                 {
                     // For single events, the class is the first return-period slot in which no
                     // surcharge occurred. If surcharge occurs in all five slots, the class is 5.
@@ -1470,7 +1470,7 @@ namespace Evdania.Extran.Data.ExtranIO
             }
 
             string s_wass;
-            if (lzpar.Art == ELangzeitArt.HESerie || lzpar.Art == ELangzeitArt.Einzeln)
+            if (lzpar.Art == ELangzeitArt.HESerie || lzpar.Art == ELangzeitArt.HEEinzelereignis)
             {
                 s_wass = "EXTRAN";
             }
@@ -1548,7 +1548,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 {
                     string meldung = string.Format(Properties.Resources.LZFehlerInBilanz, ereignis.Nr, datenbank);
                     Log.Message(meldung);
-                    zielSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.FehlerFatal, lzpar.Name, lzpar.GetClassName(), meldung, "Langzeit");
+                    zielSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Fatal, lzpar.Name, lzpar.GetClassName(), meldung, "Langzeit");
                     zielSystem.Validator.ExportToResultDB(zielSystem.ReportDatabase);
                 }
             }
@@ -1779,15 +1779,15 @@ namespace Evdania.Extran.Data.ExtranIO
                         lzKnoten.ZeileUeberflutung = -2;
                     }
 
-                    if (ereignis.LangzeitParametersatzRef.ArtBagatellgrenzeUeberstau != ESchachtBagatellgrenzeUeberstau.ohneBagatellgrenze)
+                    if (ereignis.LangzeitParametersatzRef.ArtBagatellgrenzeUeberstau != ESchachtBagatellgrenzeUeberstau.OhneBagatellUeberstau)
                     {
                         switch (ereignis.LangzeitParametersatzRef.ArtBagatellgrenzeUeberstau)
                         {
-                            case ESchachtBagatellgrenzeUeberstau.fixBagatellgrenzeUeberstau:
+                            case ESchachtBagatellgrenzeUeberstau.GlobaleVorgabe:
                                 lzKnoten.BagatellgrenzeUeberstau = ereignis.LangzeitParametersatzRef.BagatellgrenzeUeberstau;
                                 break;
 
-                            case ESchachtBagatellgrenzeUeberstau.schachtBagatellgrenzeUeberstau:
+                            case ESchachtBagatellgrenzeUeberstau.IndividuelleVorgabe:
                                 SchachtDO schacht = knoten as SchachtDO;
                                 if (schacht != null)
                                 {
@@ -1806,10 +1806,10 @@ namespace Evdania.Extran.Data.ExtranIO
 
                     switch (ereignis.LangzeitParametersatzRef.ArtSchachtUeberstauvolumen)
                     {
-                        case ESchachtUeberstauvolumen.fixSchachtUeberstauvolumen:
+                        case ESchachtUeberstauvolumen.GlobaleVorgabe:
                             lzKnoten.ZulUeberstauVolumen = ereignis.LangzeitParametersatzRef.ZulSchachtueberstauvolumen;
                             break;
-                        case ESchachtUeberstauvolumen.neueErmittlungSchachtUeberstauvolumen:
+                        case ESchachtUeberstauvolumen.OhneZulUeberstauvolumen:
                             lzKnoten.ZulUeberstauVolumen = 0;
                             break;
                         default:
@@ -1844,7 +1844,7 @@ namespace Evdania.Extran.Data.ExtranIO
 
                 // Surcharges below the trivial limit are treated as none. The event's surcharge
                 // count is also reduced, so the bilanz and the per-node counts stay consistent.
-                if (ereignis.LangzeitParametersatzRef.ArtBagatellgrenzeUeberstau != ESchachtBagatellgrenzeUeberstau.ohneBagatellgrenze)
+                if (ereignis.LangzeitParametersatzRef.ArtBagatellgrenzeUeberstau != ESchachtBagatellgrenzeUeberstau.OhneBagatellUeberstau)
                 {
                     if (ueberstauvolumen < lzKnoten.BagatellgrenzeUeberstau && ueberstauvolumen > 0)
                     {
@@ -2276,7 +2276,7 @@ namespace Evdania.Extran.Data.ExtranIO
                             ergebnisbilanzBauwerk.EreignisseKlaerueberlauf += reader2.GetInt32(2);
                             ergebnisbilanzBauwerk.KalendertageKlaerueberlauf += reader2.GetInt32(3);
                             break;
-                        case EBauwerkEreignis.Ueberlauf:
+                        case EBauwerkEreignis.ENTLASTUNG:
                             ergebnisbilanzBauwerk.EreignisseUeberlauf += reader2.GetInt32(2);
                             ergebnisbilanzBauwerk.KalendertageUeberlauf += reader2.GetInt32(3);
                             break;

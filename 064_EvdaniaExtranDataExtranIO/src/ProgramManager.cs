@@ -309,7 +309,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 {
                     // An import failure is recorded as a validation error and does not stop
                     // writing the result database.
-                    ExtranSystem.Validator.AddErrorMessage(ValidationType.Modeldatabase, "", "ImportCSV", ex.Message);
+                    ExtranSystem.Validator.AddErrorMessage(ValidationType.Error, "", "ImportCSV", ex.Message);
                 }
 
             }
@@ -349,7 +349,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 }
                 catch (EvdaniaImportException ex)
                 {
-                    ExtranSystem.Validator.AddErrorMessage(ValidationType.Modeldatabase, "", "ImportCSV", ex.Message);
+                    ExtranSystem.Validator.AddErrorMessage(ValidationType.Error, "", "ImportCSV", ex.Message);
                 }
             }
             ExtranSystem.DoReportDatabase();
@@ -379,7 +379,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 }
                 catch (EvdaniaImportException ex)
                 {
-                    ExtranSystem.Validator.AddErrorMessage(ValidationType.Modeldatabase, "", "ImportCSV", ex.Message);
+                    ExtranSystem.Validator.AddErrorMessage(ValidationType.Error, "", "ImportCSV", ex.Message);
                 }
                 im2.Dispose();
             }
@@ -396,7 +396,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 }
                 catch (EvdaniaImportException ex)
                 {
-                    ExtranSystem.Validator.AddErrorMessage(ValidationType.Modeldatabase, "", "ImportCSV", ex.Message);
+                    ExtranSystem.Validator.AddErrorMessage(ValidationType.Error, "", "ImportCSV", ex.Message);
                 }
                 im1.Dispose();
             }

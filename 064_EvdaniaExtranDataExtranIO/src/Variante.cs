@@ -137,7 +137,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 // The variant database is loaded into a separate system and then merged in,
                 // replacing existing entries. The last argument is the inverse of autoUpdate.
                 ioManager.Import.Modelldatenbank(fname, new NetzImportObjekte(ENetzImport.He8IdbmModellDb).GetKlassenVariante(), !autoUpdate);
-                evdaniaSystem.Merge(ioManager.ExtranSystem, EMergeOption.Replace);
+                evdaniaSystem.Merge(ioManager.ExtranSystem, EMergeOption.NurAendern);
                 return true;
             }
             catch (Exception ex)

@@ -244,14 +244,14 @@ namespace Evdania.Extran.Data.ExtranIO
       {
         // Pipes that are removed, planned or fictitious never count. The filters on minimum
         // profile height, channels and pressure pipes apply only to pipes, not to nodes.
-        bool addiere = rohr.Planungsstatus != EPlanungsstatus.Kassiert &&
+        bool addiere = rohr.Planungsstatus != EPlanungsstatus.Verfuellt &&
           rohr.Planungsstatus != EPlanungsstatus.Geplant &&
           rohr.Planungsstatus != EPlanungsstatus.Fiktiv;
 
         addiere =
           addiere && rohr.Geometrie1MM >= Mindestprofilhoehe;
 
-        if (addiere && !MitGerinne && rohr.Profiltyp == EProfiltyp.Gerinnequerschnitt)
+        if (addiere && !MitGerinne && rohr.Profiltyp == EProfiltyp.Grabenprofil)
           addiere = false;
 
         if (addiere && !MitDruckrohrleitung && rohr.Profiltyp == EProfiltyp.Druckrohrleitung)

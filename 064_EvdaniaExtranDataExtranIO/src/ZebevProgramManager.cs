@@ -48,7 +48,7 @@ namespace Evdania.Extran.Data.ExtranIO
 			if (ExtranSystem.GetList<KanteDO>(k => !(k is RohrDO)).Count > 0)
 			{
 				ExtranSystem.Validator.AddErrorMessage(
-					Evdania.Basestructures.Enums.ValidationType.MessageException,
+					Evdania.Basestructures.Enums.ValidationType.Fatal,
 					"ZEBEV",
 					"Simulation",
 					Evdania.Extran.Data.ExtranIO.Properties.Resources.AbbruchUnzulaessigeElemente,
@@ -170,7 +170,7 @@ namespace Evdania.Extran.Data.ExtranIO
 			{
 				FireReportEvent(null, Evdania.Extran.Data.ExtranIO.Properties.Resources.AbbruchImportFehler, ReportState.Abort);
 				ExtranSystem.Validator.AddErrorMessage(
-					Evdania.Basestructures.Enums.ValidationType.MessageException,
+					Evdania.Basestructures.Enums.ValidationType.Fatal,
 					"ZEBEV", 
 					"Simulation",
 					Evdania.Extran.Data.ExtranIO.Properties.Resources.AbbruchImportFehler,
@@ -239,7 +239,7 @@ namespace Evdania.Extran.Data.ExtranIO
 			foreach (string itemMessage in zebevManager.Fehlermeldungen)
 			{
 				ExtranSystem.Validator.AddErrorMessage(
-					Evdania.Basestructures.Enums.ValidationType.MessageException,
+					Evdania.Basestructures.Enums.ValidationType.Fatal,
 					"ZEBEV",
 					"Simulation",
 					itemMessage);

@@ -343,7 +343,7 @@ namespace Evdania.Extran.Data.ExtranIO
                             }
                             else
                             {
-                                s.Profiltyp = EProfiltyp.Kreis_benutzt;
+                                s.Profiltyp = EProfiltyp.Kreis;
                             }
                         }
                     }

@@ -455,14 +455,14 @@ namespace Evdania.Extran.Data.ExtranIO
                         dmm_diff = Math.Round( dmm_diff, 3 ); // Erst ab 1mm weitermachen, wg. Rundungsfehlern
                         if ( Math.Abs( dmm_diff ) > 0 )
                         {
-                            if ( zebpar.Orientierung == ZebevParametersatzDO.EOrientierung.Oben )
+                            if ( zebpar.Orientierung == ZebevParametersatzDO.EOrientierung.Scheitelgleich )
                             {
                                 if ( rohr.SohlhoeheObenNullable.HasValue )
                                     rohr.SohlhoeheOben += dmm_diff;
                                 if ( rohr.SohlhoeheUntenNullable.HasValue )
                                     rohr.SohlhoeheUnten += dmm_diff;
                             }
-                            else if ( zebpar.Orientierung == ZebevParametersatzDO.EOrientierung.Mitte )
+                            else if ( zebpar.Orientierung == ZebevParametersatzDO.EOrientierung.Achsgleich )
                             {
                                 if ( rohr.SohlhoeheObenNullable.HasValue )
                                     rohr.SohlhoeheOben += dmm_diff / 2;
@@ -516,11 +516,11 @@ namespace Evdania.Extran.Data.ExtranIO
             var kreis = this.zebpar.DurchmesserKreis;
             switch ( rohr.Profiltyp )
             {
-                case EProfiltyp.EiRecht:
+                case EProfiltyp.Ei:
                     kreis = this.zebpar.DurchmesserEi;
                     break;
 
-                case EProfiltyp.MaulRecht:
+                case EProfiltyp.Maul:
                     kreis = this.zebpar.DurchmesserMaul;
                     break;
             }

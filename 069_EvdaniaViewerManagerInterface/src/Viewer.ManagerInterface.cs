@@ -771,8 +771,6 @@ namespace Evdania.Viewer.ManagerInterface
         /// Notiz
         /// </summary>
         Notiz,
-        // Names 120 uses
-        EinzugsflaecheAllgemein = Einzugsflaeche, ModellierungsflaecheBezogen = Einzelflaeche,
     }
 
     /// <summary>

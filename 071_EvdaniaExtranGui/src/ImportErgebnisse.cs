@@ -41,19 +41,19 @@ namespace Evdania.Extran.Gui
                     switch (frm.cbFormat.SelectedIndex)
                     {
                         case 0:
-                            import.Typ = EImportTyp.Netzdatei;
+                            import.Typ = EImportTyp.NetzDatei;
                             break;
                         case 1:
-                            import.Typ = EImportTyp.Hystem;
+                            import.Typ = EImportTyp.HystemHYSPAR;
                             break;
                         case 2:
-                            import.Typ = EImportTyp.HystemExtran;
+                            import.Typ = EImportTyp.ExtranEXTPAR;
                             break;
                         case 3:
-                            import.Typ = EImportTyp.Zebev;
+                            import.Typ = EImportTyp.ZebevZEBPAR;
                             break;
                         case 4:
-                            import.Typ = EImportTyp.Extran;
+                            import.Typ = EImportTyp.ExtranCSV;
                             break;
                         // Only the database-based formats 5 to 7 carry a parameter set name from
                         // cbMDB; NetzdateiMDB does not.
@@ -70,7 +70,7 @@ namespace Evdania.Extran.Gui
                             import.Parametersatz = frm.cbMDB.Text;
                             break;
                         case 8:
-                            import.Typ = EImportTyp.NetzdateiMDB;
+                            import.Typ = EImportTyp.NetzMDB;
                             break;
                     }
                     return ImportInNewDB(import);
@@ -112,7 +112,7 @@ namespace Evdania.Extran.Gui
 
                     switch (import.Typ)
                     {
-                        case EImportTyp.HystemExtran:
+                        case EImportTyp.ExtranEXTPAR:
                             ProgramManager manager = new ProgramManager();
                             manager.ReportEvent += new ManagerBase.ReportEventHandler(manager_ReportEvent);
                             // Simulation is switched off before the import so the data is only
@@ -162,7 +162,7 @@ namespace Evdania.Extran.Gui
                             import.Datenbank = manager.Ergebnisdatenbank;
                             manager.Close();
                             break;
-                        case EImportTyp.Extran:
+                        case EImportTyp.ExtranCSV:
                             ExtranIOManager mm = new ExtranIOManager();
                             mm.ReportEvent += new ManagerBase.ReportEventHandler(manager_ReportEvent);
                             // This branch has no success check; each step runs unconditionally on
@@ -179,7 +179,7 @@ namespace Evdania.Extran.Gui
                             import.Datenbank = mm.ExtranSystem.ReportDatabaseName;
                             mm.Close();
                             break;
-                        case EImportTyp.Hystem:
+                        case EImportTyp.HystemHYSPAR:
                             manager = new ProgramManager();
                             manager.ReportEvent += new ManagerBase.ReportEventHandler(manager_ReportEvent);
                             // Hystem result waves are not written to the result database; only the
@@ -222,7 +222,7 @@ namespace Evdania.Extran.Gui
                             import.Datenbank = manager.Ergebnisdatenbank;
                             manager.Close();
                             break;
-                        case EImportTyp.Netzdatei:
+                        case EImportTyp.NetzDatei:
                             ExtranIOManager mmm = new ExtranIOManager();
                             mmm.ReportEvent += new ManagerBase.ReportEventHandler(manager_ReportEvent);
                             mmm.ExtranSystem.Validator.ValidationCategoryAdd("Extran");
@@ -239,7 +239,7 @@ namespace Evdania.Extran.Gui
                             import.Datenbank = mmm.ExtranSystem.ReportDatabaseName;
                             mmm.Close();
                             break;
-                        case EImportTyp.NetzdateiMDB:
+                        case EImportTyp.NetzMDB:
                             ExtranIOManager mmmm = new ExtranIOManager();
                             mmmm.ReportEvent += new ManagerBase.ReportEventHandler(manager_ReportEvent);
                             // Special profiles are read from the same database before the network
@@ -259,7 +259,7 @@ namespace Evdania.Extran.Gui
                             import.Datenbank = mmmm.ExtranSystem.ReportDatabaseName;
                             mmmm.Close();
                             break;
-                        case EImportTyp.Zebev:
+                        case EImportTyp.ZebevZEBPAR:
                             manager = new ProgramManager();
                             manager.ReportEvent += new ManagerBase.ReportEventHandler(manager_ReportEvent);
                             manager.Zebev.GeneralManager.ExtranSystem.Simulation = false;

@@ -20,7 +20,7 @@ namespace Evdania.Extran.Gui
 
         public EImportMode ImportMode
         {
-            get { return EImportMode.ImportSimple; }
+            get { return EImportMode.Simple; }
         }
 
         public string ImportInNewDB()

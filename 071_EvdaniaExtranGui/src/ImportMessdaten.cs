@@ -28,7 +28,7 @@ namespace Evdania.Extran.Gui
         }
 
         /// <summary>The viewer imports measured data through the dialog into a new (or chosen) database.</summary>
-        public EImportMode ImportMode => EImportMode.NewDB;
+        public EImportMode ImportMode => EImportMode.InNewDb;
 
         #endregion
 
@@ -75,7 +75,7 @@ namespace Evdania.Extran.Gui
                 import.Dateiname = frm.txtDateiname.Text;
                 import.Datenbank = frm.txtDatenbank.Text;
                 import.Projektbezeichnung = frm.txtProjekt.Text;
-                import.Typ = EImportTyp.MessdatenCSV;
+                import.Typ = EImportTyp.Messdaten;
                 currentFormat = frm.SelectedFormat;
                 elementname = frm.Elementname;
                 listImportParameter = frm.ImportParameter;
@@ -139,7 +139,7 @@ namespace Evdania.Extran.Gui
 
                 // Only the CSV import type is handled. For any other type, the requested path is
                 // returned unchanged.
-                if (import.Typ == EImportTyp.MessdatenCSV)
+                if (import.Typ == EImportTyp.Messdaten)
                 {
                     var io = new ExtranIOManager();
                     io.ReportEvent += manager_ReportEvent;

@@ -39,7 +39,7 @@ namespace Evdania.Extran.Gui
         /// </summary>
         public EImportMode ImportMode
         {
-            get { return EImportMode.NewDB; }
+            get { return EImportMode.InNewDb; }
         }
 
         #endregion

@@ -33,7 +33,7 @@ namespace Evdania.Extran.Gui
 
 		public EImportMode ImportMode
 		{
-			get { return EImportMode.NewDB; }
+			get { return EImportMode.InNewDb; }
 		}
 
 		/// <summary>

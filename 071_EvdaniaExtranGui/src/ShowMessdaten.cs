@@ -45,16 +45,16 @@ namespace Evdania.Extran.Gui
             }
             switch (md.Typ)
             {
-                case EZeitreihe.ET_Wasserstand:
+                case EZeitreihe.Wasserstand:
                     yAchseBezeichnung = Resources.WasserstandBezeichnung;
                     yAchseEinheit = Resources.WasserstandEinheit;
                     yAchseUnitReference = "AbsoluteHoehe";
                     break;
-                case EZeitreihe.ET_Zufluss:
+                case EZeitreihe.Zufluss:
                     yAchseBezeichnung = Resources.ZuflussBezeichnung;
                     yAchseEinheit = Resources.ZuflussEinheit;
                     break;
-                case EZeitreihe.ET_Durchfluss:
+                case EZeitreihe.Durchfluss:
                     yAchseBezeichnung = Resources.DurchflussBezeichnung;
                     yAchseEinheit = Resources.DurchflussEinheit;
                     break;

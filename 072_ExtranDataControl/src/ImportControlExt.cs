@@ -184,7 +184,7 @@ namespace Extran.Data.Control
                             extranSystem.Validator.AddErrorMessage(ValidationType.Error, steuerung, "Name", Resources.SteuerelementSchieberNichtVorhanden, "Control");
                         }
                         break;
-                    case ControlSteuerelementDO.ETypControlSteuerelement.WehrKeys:
+                    case ControlSteuerelementDO.ETypControlSteuerelement.Wehr:
                         if (extranSystem.GetByName<WehrDO>(steuerung.Name) == null)
                         {
                             extranSystem.Validator.AddErrorMessage(ValidationType.Error, steuerung, "Name", Resources.SteuerelementWehrNichtVoranden, "Control");

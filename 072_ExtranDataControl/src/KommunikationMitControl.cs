@@ -135,7 +135,7 @@ namespace Extran.Data.Control
 						// Aggregierter Regen = Niederschlagsmesselement
 						messelemente.Add(new NiederschlagMesselement(me.Name, me.Zeitversatz));
 						break;
-					case ControlMesselementDO.ETypControlMesselement.RegenMesselement:
+					case ControlMesselementDO.ETypControlMesselement.Niederschlagsmittel:
 						if (prognose)
 							// Messwert als Prognose
 							messelemente.Add(prognoseListe[me.Name] = new PrognosesimulationMesselement(me.Zeitversatz));

@@ -366,21 +366,21 @@ namespace Extran.Data.Control
                 case ControlSteuerelementDO.ETypControlSteuerelement.Pumpe:
                     if (extranSystem.GetByName<PumpeDO>(element.Name) == null)
                     {
-                        extranSystem.Validator.AddErrorMessage(ValidationType.DataIntegrity, element, nameof(element.Name), Resources.SteuerelementPumpeNichtVorhanden, "Control");
+                        extranSystem.Validator.AddErrorMessage(ValidationType.Error, element, nameof(element.Name), Resources.SteuerelementPumpeNichtVorhanden, "Control");
                     }
 
                     break;
-                case ControlSteuerelementDO.ETypControlSteuerelement.Schieberposition:
+                case ControlSteuerelementDO.ETypControlSteuerelement.Schieber:
                     if (extranSystem.GetByName<SchieberDO>(element.Name) == null)
                     {
-                        extranSystem.Validator.AddErrorMessage(ValidationType.DataIntegrity, element, nameof(element.Name), Resources.SteuerelementSchieberNichtVorhanden, "Control");
+                        extranSystem.Validator.AddErrorMessage(ValidationType.Error, element, nameof(element.Name), Resources.SteuerelementSchieberNichtVorhanden, "Control");
                     }
 
                     break;
                 case ControlSteuerelementDO.ETypControlSteuerelement.Wehr:
                     if (extranSystem.GetByName<WehrDO>(element.Name) == null)
                     {
-                        extranSystem.Validator.AddErrorMessage(ValidationType.DataIntegrity, element, nameof(element.Name), Resources.SteuerelementWehrNichtVoranden, "Control");
+                        extranSystem.Validator.AddErrorMessage(ValidationType.Error, element, nameof(element.Name), Resources.SteuerelementWehrNichtVoranden, "Control");
                     }
 
                     break;
@@ -388,7 +388,7 @@ namespace Extran.Data.Control
                     QReglerDO qRegler = extranSystem.GetByName<QReglerDO>(element.Name);
                     if (qRegler == null)
                     {
-                        extranSystem.Validator.AddErrorMessage(ValidationType.DataIntegrity, element, nameof(element.Name), Resources.SteuerelementSchieberDurchflussNichtVorhanden, "Control");
+                        extranSystem.Validator.AddErrorMessage(ValidationType.Error, element, nameof(element.Name), Resources.SteuerelementSchieberDurchflussNichtVorhanden, "Control");
                     }
                     else
                     {
@@ -402,7 +402,7 @@ namespace Extran.Data.Control
                     HReglerDO hRegler = extranSystem.GetByName<HReglerDO>(element.Name);
                     if (hRegler == null)
                     {
-                        extranSystem.Validator.AddErrorMessage(ValidationType.DataIntegrity, element, nameof(element.Name), Resources.SteuerelementSchieberWasserstand, "Control");
+                        extranSystem.Validator.AddErrorMessage(ValidationType.Error, element, nameof(element.Name), Resources.SteuerelementSchieberWasserstand, "Control");
                     }
                     else
                     {
@@ -413,14 +413,14 @@ namespace Extran.Data.Control
                 case ControlSteuerelementDO.ETypControlSteuerelement.FesteWehrhoehe:
                     if (extranSystem.GetByName<WehrDO>(element.Name) == null)
                     {
-                        extranSystem.Validator.AddErrorMessage(ValidationType.DataIntegrity, element, nameof(element.Name), Resources.SteuerelementWehrNichtVoranden, "Control");
+                        extranSystem.Validator.AddErrorMessage(ValidationType.Error, element, nameof(element.Name), Resources.SteuerelementWehrNichtVoranden, "Control");
                     }
 
                     break;
                 case ControlSteuerelementDO.ETypControlSteuerelement.AlphaBarCheWehr:
                     if (extranSystem.GetByName<WehrDO>(element.Name) == null)
                     {
-                        extranSystem.Validator.AddErrorMessage(ValidationType.DataIntegrity, element, nameof(element.Name), Resources.SteuerelementWehrNichtVoranden, "Control");
+                        extranSystem.Validator.AddErrorMessage(ValidationType.Error, element, nameof(element.Name), Resources.SteuerelementWehrNichtVoranden, "Control");
                     }
 
                     break;

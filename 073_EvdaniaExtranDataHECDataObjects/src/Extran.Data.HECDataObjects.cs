@@ -615,7 +615,7 @@ namespace Evdania.Extran.Data.HECDataObjects
         /// The outlet type defaults to OBEN_RECHTS. The profile type in ProfiltypGS has no
         /// initializer and starts at the enum's zero value.
         /// </summary>
-        protected EGrundSeitenauslass m_Typ = EGrundSeitenauslass.OBEN_RECHTS;
+        protected EGrundSeitenauslass m_Typ = EGrundSeitenauslass.Seitenauslass;
         protected double m_Auslassbeiwert;
         protected double m_HoeheUnterkante;
         protected bool m_Rueckschlagklappe;
@@ -699,7 +699,7 @@ namespace Evdania.Extran.Data.HECDataObjects
     [HEConnectUsableAttribute]
     public class SpeicherschachtHec : SpeicherbauwerkHec
     {
-        protected ESpeicherschacht m_Typ = ESpeicherschacht.QUADRATISCH;
+        protected ESpeicherschacht m_Typ = ESpeicherschacht.Funktional;
         /// <summary>
         /// Exponent, Koeffizient and Konstante are the b, a and c of the area function. They stay
         /// null unless set, and which ones apply depends on Typ.
@@ -805,7 +805,7 @@ namespace Evdania.Extran.Data.HECDataObjects
     [HEConnectUsableAttribute]
     public class PumpeHec : KanteHec
     {
-        protected EPumpentyp m_Typ = EPumpentyp.EINSCHALTHOEHE;
+        protected EPumpentyp m_Typ = EPumpentyp.OnLineWasserstand;
         protected string m_Steuerschacht = null;
         /// <summary>
         /// Null means no level is given. Whether a value is required depends on Typ, which defaults

@@ -48,12 +48,6 @@ namespace Evdania.Business.Framework
             ///     Das Objekt soll gelöscht werden.
             /// </summary>
             Deleted,
-            // Weitere Namen derselben Zustände
-            DONEW = Created,
-            CACHING = Created,
-            NeedsSync = Modified,
-            Dummy = Unchanged,
-            kForRemoval = Deleted,
             // Names 118/119's code uses from older schemes
             eChanged = 4
             // Name 084 uses

@@ -11,13 +11,5 @@ namespace Evdania.Business.Framework
         NurAnlegen,
         /// <summary>Nur vorhandene Objekte ändern, fehlende nicht anlegen.</summary>
         NurAendern,
-
-        eIgnorieren = UpdateAppend,
-        eBehalteAlteWerte = NurAnlegen,
-        eUeberschreiben = NurAendern,
-        // Name 084 uses
-        FORCEUPDATE = UpdateAppend,
-        // Names 064 uses
-        CreateNewOverwriteNoError = UpdateAppend, Replace = NurAendern
     }
 }

@@ -42,12 +42,12 @@ namespace Evdania.Coloring
             // A condition is valid only with an ARGB colour or a colour index. "Enthaelt"
             // conditions also need non-empty text.
             if (EvdaniaColor == null)
-                return EFehlerEinfaerbeBedingung.eKeineFarbeAngegeben;
+                return EFehlerEinfaerbeBedingung.KeineFarbeDefiniert;
             if ((EvdaniaColor.Color == null) && (EvdaniaColor.ColorIndex == null))
-                return EFehlerEinfaerbeBedingung.eKeineFarbeAngegeben;
-            if (TypBedingung == ETypBedingung.eEnthaelt && string.IsNullOrEmpty(String60))
-                return EFehlerEinfaerbeBedingung.eKeinTextAngegeben;
-            return EFehlerEinfaerbeBedingung.eOk;
+                return EFehlerEinfaerbeBedingung.KeineFarbeDefiniert;
+            if (TypBedingung == ETypBedingung.String && string.IsNullOrEmpty(String60))
+                return EFehlerEinfaerbeBedingung.KeinWertDefiniert;
+            return EFehlerEinfaerbeBedingung.Ok;
         }
 
         /// <summary>

@@ -265,7 +265,7 @@ namespace Evdania.Coloring
             Kategorie = Evdania.Coloring.Kategorie.FromObjecttype(old.Typ, modus);
             SubKategorie = Evdania.Coloring.SubKategorie.FromObjecttype(old.Typ);
             TypBedingung = Evdania.Coloring.TypBedingung.FromSpecifiedParameter(old.SpecParams);
-            if (SubKategorie == ESubKategorie.GRUPPE)
+            if (SubKategorie == ESubKategorie.Gruppe)
             {
                 // Group colourings share the fixed name "Gruppe". This is set before
                 // NameEinfaerbung is built, so the name ends with it.

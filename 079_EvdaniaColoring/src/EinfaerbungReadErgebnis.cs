@@ -53,7 +53,7 @@ public class EinfaerbungReadErgebnis
     {
         einfaerbungenOut.Clear();
         List<IEinfaerbung> einfFromConfigList=null;
-        if(kategorie == EKategorie.Kriterium || kategorie == EKategorie.Vordefiniert)
+        if(kategorie == EKategorie.Ergebnis || kategorie == EKategorie.Vordefiniert)
         {
             einfFromConfigList = ReadFromConfig(kategorie, subKategorie);
         }
@@ -160,11 +160,11 @@ public class EinfaerbungReadErgebnis
         {
             return _listeKnotenErg;
         }
-        if(sub == ESubKategorie.Einzelflächen)
+        if(sub == ESubKategorie.Einzelfl)
         {
             return _listeEinzelflaecheErg;
         }
-        if(sub == ESubKategorie.Einzugsfläche)
+        if(sub == ESubKategorie.EinzugsFl)
         {
             return _listeEinzugsflaecheErg;
 
@@ -346,11 +346,11 @@ public class EinfaerbungReadErgebnis
         }
         else if (!string.IsNullOrEmpty(GetNode(node, "EnumSQL")))
         {
-            einfaerbung.TypBedingung = ETypBedingung.EnumSQL;
+            einfaerbung.TypBedingung = ETypBedingung.Enum;
         }
         else
         {
-            einfaerbung.TypBedingung = ETypBedingung.Normal;
+            einfaerbung.TypBedingung = ETypBedingung.Wertebereich;
         }
         einfaerbung.Tag = node;
         return einfaerbung;
@@ -374,7 +374,7 @@ public class EinfaerbungReadErgebnis
         einfaerbung.NameEinfaerbung = Modus + "/" + kategorie.ToString() + "/" +
                                       einfaerbung.SubKategorie.ToString() + "/" + einfaerbung.InternerName;
         einfaerbung.Modus = Modus;
-        einfaerbung.TypBedingung = ETypBedingung.EnumSQL;
+        einfaerbung.TypBedingung = ETypBedingung.Enum;
         einfaerbung.Tag = "Gruppe";
         return einfaerbung;
     }
@@ -403,7 +403,7 @@ public class EinfaerbungReadErgebnis
         einfaerbung.NameEinfaerbung = Modus + "/" + EKategorie.Vordefiniert + "/" + einfaerbung.SubKategorie + "/" +
                                       einfaerbung.InternerName;
         einfaerbung.Modus = Modus;
-        einfaerbung.TypBedingung = ETypBedingung.Normal;
+        einfaerbung.TypBedingung = ETypBedingung.Wertebereich;
         einfaerbung.Tag = node;
         foreach (XmlNode bedingung in node.SelectNodes("Bedingung"))
         {
@@ -491,7 +491,7 @@ public class EinfaerbungReadErgebnis
                 }
                 break;
             }
-            case ESubKategorie.Einzelflächen:
+            case ESubKategorie.Einzelfl:
                 _listeEinzelflaecheErg?.ForEach((XmlNode node) =>
                 {
                     IEinfaerbung einf = Kriterium(node, kategorie, unter);
@@ -501,7 +501,7 @@ public class EinfaerbungReadErgebnis
                     }
                 });
                 break;
-            case ESubKategorie.Einzugsfläche:
+            case ESubKategorie.EinzugsFl:
                 _listeEinzugsflaecheErg?.ForEach((XmlNode node) =>
                 {
                     IEinfaerbung einf = Kriterium(node, kategorie, unter);

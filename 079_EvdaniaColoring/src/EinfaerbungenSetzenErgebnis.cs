@@ -102,7 +102,7 @@ namespace Evdania.Coloring
                             displayName = displayName + " " + Properties.Resources.Unterhalb;
                     }
                     break;
-                case ETypBedingung.Logical:
+                case ETypBedingung.Boolean:
                     displayName = displayName + " " + bedingung.Bool.ToString();
                     break;
                 case ETypBedingung.Wertebereich:
@@ -277,7 +277,7 @@ namespace Evdania.Coloring
             bool istKnoten = einfaerbung.SubKategorie == ESubKategorie.Knoten;
             bool istEinzelflaeche = einfaerbung.SubKategorie == ESubKategorie.Einzelfl;
             bool istEinzugsflaeche = einfaerbung.SubKategorie == ESubKategorie.EinzugsFl;
-            bool istStrassenablauf = einfaerbung.SubKategorie == ESubKategorie.StrAbl;
+            bool istStrassenablauf = einfaerbung.SubKategorie == ESubKategorie.Strassenablauf;
             XmlNode selectNode = einfaerbung.Tag as XmlNode;
             if (selectNode == null) return;
 
@@ -379,7 +379,7 @@ namespace Evdania.Coloring
             bool istKnoten = einfaerbung.SubKategorie == ESubKategorie.Knoten;
             bool istEinzelflaeche = einfaerbung.SubKategorie == ESubKategorie.Einzelfl;
             bool istEinzugsflaeche = einfaerbung.SubKategorie == ESubKategorie.EinzugsFl;
-            bool istStrassenablauf = einfaerbung.SubKategorie == ESubKategorie.StrAbl;
+            bool istStrassenablauf = einfaerbung.SubKategorie == ESubKategorie.Strassenablauf;
             XmlNode selectNode = einfaerbung.Tag as XmlNode;
             if (selectNode == null) return;
 
@@ -473,7 +473,7 @@ namespace Evdania.Coloring
             bool istKnoten = einfaerbung.SubKategorie == ESubKategorie.Knoten || einfaerbung.SubKategorie == ESubKategorie.Teilgebiet;
             bool istEinzelflaeche = einfaerbung.SubKategorie == ESubKategorie.Einzelfl;
             bool istEinzugsflaeche = einfaerbung.SubKategorie == ESubKategorie.EinzugsFl;
-            bool istStrassenablauf = einfaerbung.SubKategorie == ESubKategorie.StrAbl;
+            bool istStrassenablauf = einfaerbung.SubKategorie == ESubKategorie.Strassenablauf;
             XmlNode selectNode = einfaerbung.Tag as XmlNode;
             if (selectNode == null) return;
 

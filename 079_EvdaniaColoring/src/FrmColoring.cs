@@ -58,8 +58,8 @@ namespace Evdania.Coloring
 
                     _bestand = new UCBestand();
                     _netzverfolgung = new UCNetzverfolgung();
-                    _einzelflaechen = new UCFlaechen(EKategorie.EinzelFlaeche);
-                    _einzugsflaechen = new UCFlaechen(EKategorie.EinzugsFlaeche);
+                    _einzelflaechen = new UCFlaechen(EKategorie.Flaechen);
+                    _einzugsflaechen = new UCFlaechen(EKategorie.Einzugsflaechen);
                     _einfaerbenPages.Add(_bestand.PageName, _bestand);
                     _einfaerbenPages.Add(_einzelflaechen.PageName, _einzelflaechen);
                     _einfaerbenPages.Add(_einzugsflaechen.PageName, _einzugsflaechen);
@@ -76,9 +76,9 @@ namespace Evdania.Coloring
                     _bestand = new UCBestand();
                     _netzverfolgung = new UCNetzverfolgung();
                     _ergebnisse = new UCErgebnisse(false);
-                    _einzelflaechen = new UCFlaechen(EKategorie.EinzelFlaeche);
-                    _einzugsflaechen = new UCFlaechen(EKategorie.EinzugsFlaeche);
-                    _flurstuecke = new UCFlaechen(EKategorie.Flurstueck);
+                    _einzelflaechen = new UCFlaechen(EKategorie.Flaechen);
+                    _einzugsflaechen = new UCFlaechen(EKategorie.Einzugsflaechen);
+                    _flurstuecke = new UCFlaechen(EKategorie.Flurstuecke);
                     _einfaerbenPages.Add(_bestand.PageName, _bestand);
                     _einfaerbenPages.Add(_ergebnisse.PageName, _ergebnisse);
                     _einfaerbenPages.Add(_einzelflaechen.PageName, _einzelflaechen);

@@ -39,7 +39,7 @@ namespace Evdania.Coloring
       XmlNode einfaerbungConfigNode = einfaerbung.Tag as XmlNode;
       if (einfaerbungConfigNode == null)
         return null;
-      if (einfaerbung.TypBedingung == ETypBedingung.Auswahl)
+      if (einfaerbung.TypBedingung == ETypBedingung.Enum)
       {
         XmlNode enumName = einfaerbungConfigNode.SelectSingleNode("@Enum");
         if (enumName != null && enumName.OwnerDocument != null)
@@ -104,7 +104,7 @@ namespace Evdania.Coloring
       if (_directDatabase.Connection == null)
         return null;
 
-      if (einf2.TypBedingung == ETypBedingung.Text && 
+      if (einf2.TypBedingung == ETypBedingung.String && 
         einf2.Tag is string strSqlLookup)
       {
 
@@ -115,7 +115,7 @@ namespace Evdania.Coloring
           return null;
         return dt;
       }
-      else if (einf2.TypBedingung == ETypBedingung.Text &&
+      else if (einf2.TypBedingung == ETypBedingung.String &&
         einf2.Tag is System.Xml.XmlNode)
       {    
         XmlNode lookupEnumSql = (einf2.Tag as XmlNode).SelectSingleNode(@"@EnumSQL");        

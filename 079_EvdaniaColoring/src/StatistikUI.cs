@@ -75,7 +75,7 @@ namespace Evdania.Coloring
       // colouring.
       if (_buttonAssistent.Enabled)
         _buttonAssistent.Enabled = LizenzManager.ITWHPROGRAMM != EvdaniaProgram.CONVERTOR &&
-                    (EinfaerbenPage?.EinfaerbungUI?.ActiveEinfaerbung?.TypBedingung == ETypBedingung.Zahl);
+                    (EinfaerbenPage?.EinfaerbungUI?.ActiveEinfaerbung?.TypBedingung == ETypBedingung.Wertebereich);
     }
 
     #endregion

@@ -44,17 +44,17 @@ namespace Evdania.Coloring
       switch (specParms)
       {
         case SpecifiedParameter.Intervall:
-          return ETypBedingung.Zahl;
+          return ETypBedingung.Wertebereich;
         case SpecifiedParameter.Auswahl:
-          return ETypBedingung.Auswahl;
+          return ETypBedingung.Enum;
         case SpecifiedParameter.Boolean:
-          return ETypBedingung.Bool;
+          return ETypBedingung.Boolean;
         case SpecifiedParameter.Gruppe:
-          return ETypBedingung.Text;
+          return ETypBedingung.String;
         case SpecifiedParameter.String30:
-          return ETypBedingung.Text;
+          return ETypBedingung.String;
       }
-      return ETypBedingung.Zahl;
+      return ETypBedingung.Wertebereich;
     }
   }
 }

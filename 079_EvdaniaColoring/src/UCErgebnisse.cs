@@ -11,9 +11,9 @@ namespace Evdania.Coloring
 {
     public partial class UCErgebnisse : UserControl, IEinfaerbenPage
     {
-        private EKategorie _kategorie = EKategorie.Netzobjekt;
+        private EKategorie _kategorie = EKategorie.Ergebnis;
         public EKategorie Kategorie => _kategorie;
-        public string PageName { get; set; } = EKategorie.Netzobjekt.ToString();
+        public string PageName { get; set; } = EKategorie.Ergebnis.ToString();
 
         string IEinfaerbenPage.DisplayName
         {
@@ -129,7 +129,7 @@ namespace Evdania.Coloring
 
         public void Init(IEinfaerbungReadWrite einfaerbungReadWrite,GridSetter gridSetter,IEinfaerbungenSetzen einfaerbungenSetzen,bool optionStrassenablaufVisible)
         {
-            _kategorie = (einfaerbungReadWrite.IsModelldatenbank() ? EKategorie.Modell : EKategorie.Netzobjekt);
+            _kategorie = (einfaerbungReadWrite.IsModelldatenbank() ? EKategorie.Ergebnis : EKategorie.Ergebnis);
             _einfaerbungenSetzen = einfaerbungenSetzen;
             if (_einfaerbungenSetzen != null)
             {
@@ -152,7 +152,7 @@ namespace Evdania.Coloring
             else
             {
                 ucUnterauswahl.Init(this._unterKategorie,optionStrassenablaufVisible);
-                this._unterKategorie.SubKategorie = ESubKategorie.Strassenabschnitt;
+                this._unterKategorie.SubKategorie = ESubKategorie.Kante;
             }
 
             _einfaerbungReadWrite = einfaerbungReadWrite;

@@ -62,8 +62,8 @@ namespace Evdania.Coloring
       ESubKategorie? subKategorie = null;
       // Only surfaces, points and symbols have a subcategory here; any other category makes Init
       // throw.
-      if (Kategorie == EKategorie.Oberfläche)
-        subKategorie = ESubKategorie.Oberflächenflächen;
+      if (Kategorie == EKategorie.Oberfl)
+        subKategorie = ESubKategorie.Oberfl;
       else if (Kategorie == EKategorie.Punkte)
         subKategorie = ESubKategorie.Punkte;
       else if (Kategorie == EKategorie.Symbole)

@@ -19,8 +19,8 @@ namespace Evdania.Coloring
         private IEinfaerbungReadWrite _einfaerbungReadWrite;
         private IEinfaerbungenSetzen _einfaerbungenSetzen;
         private Netzverfolgung _netzverfolgung;
-        private string _PageName = EKategorie.NETZ_VERFOLGUNG.ToString();
-        private string _DisplayName = Evdania.Coloring.Kategorie.DisplayName(EKategorie.NETZ_VERFOLGUNG);
+        private string _PageName = EKategorie.Netzverfolgung.ToString();
+        private string _DisplayName = Evdania.Coloring.Kategorie.DisplayName(EKategorie.Netzverfolgung);
 
         public UCNetzverfolgung()
         {
@@ -31,7 +31,7 @@ namespace Evdania.Coloring
 
         public EKategorie Kategorie
         {
-            get { return EKategorie.NETZ_VERFOLGUNG; }
+            get { return EKategorie.Netzverfolgung; }
         }
 
         public string PageName

@@ -14,22 +14,22 @@ namespace Evdania.Coloring
 
             // Each radio button carries its subcategory in Tag so the selection can be read back
             // without matching names.
-            rbGruppe.Tag = ESubKategorie.GRUPPE;
-            rbKante.Tag = ESubKategorie.KANTE;
-            rbKnoten.Tag = ESubKategorie.KNOTEN;
-            rbEinzelflaeche.Tag = ESubKategorie.EINZELFLAECHE;
-            rbEinzugsflaeche.Tag = ESubKategorie.EINZUGSFLAECHE;
-            rbStrassenablauf.Tag = ESubKategorie.STRASSENABLAUF;
+            rbGruppe.Tag = ESubKategorie.Gruppe;
+            rbKante.Tag = ESubKategorie.Kante;
+            rbKnoten.Tag = ESubKategorie.Knoten;
+            rbEinzelflaeche.Tag = ESubKategorie.Einzelfl;
+            rbEinzugsflaeche.Tag = ESubKategorie.EinzugsFl;
+            rbStrassenablauf.Tag = ESubKategorie.Strassenablauf;
 
             // The list order matches the Tag assignments above; it is filled even when the street
             // inlet option is later hidden.
             SubKategories = new List<ESubKategorie>();
-            SubKategories.Add(ESubKategorie.GRUPPE);
-            SubKategories.Add(ESubKategorie.KANTE);
-            SubKategories.Add(ESubKategorie.KNOTEN);
-            SubKategories.Add(ESubKategorie.EINZELFLAECHE);
-            SubKategories.Add(ESubKategorie.EINZUGSFLAECHE);
-            SubKategories.Add(ESubKategorie.STRASSENABLAUF);
+            SubKategories.Add(ESubKategorie.Gruppe);
+            SubKategories.Add(ESubKategorie.Kante);
+            SubKategories.Add(ESubKategorie.Knoten);
+            SubKategories.Add(ESubKategorie.Einzelfl);
+            SubKategories.Add(ESubKategorie.EinzugsFl);
+            SubKategories.Add(ESubKategorie.Strassenablauf);
         }
 
         public void Init(Unterauswahl ua, bool optionStrassenablaufVisible)

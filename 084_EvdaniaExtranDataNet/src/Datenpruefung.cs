@@ -17,7 +17,7 @@ namespace Evdania.Extran.Data.Net
                 {
                     if (extranSystem.GetByName<KnotenDO>(d.Name) == null)
                     {
-                        extranSystem.Validator.AddErrorMessage(ValidationType.ERROR, d.ParametersatzRef, "",
+                        extranSystem.Validator.AddErrorMessage(ValidationType.Error, d.ParametersatzRef, "",
                             string.Format(Resources.DiagrammknotenNichtGefunden, d.Name), "");
                         // This return only ends the lambda for this output; the next one is still
                         // checked.
@@ -29,7 +29,7 @@ namespace Evdania.Extran.Data.Net
                     // Any output not flagged as a node is treated as an edge.
                     if (extranSystem.GetByName<KanteDO>(d.Name) == null)
                     {
-                        extranSystem.Validator.AddErrorMessage(ValidationType.ERROR, d.ParametersatzRef, "",
+                        extranSystem.Validator.AddErrorMessage(ValidationType.Error, d.ParametersatzRef, "",
                             string.Format(Resources.DiagrammkanteNichtGefunden, d.Name), "");
                         return;
                     }

@@ -234,13 +234,13 @@ namespace Evdania.Extran.Data.Net
                 switch (m_lzParameter.Art)
                 {
                     case ELangzeitArt.Zeitbeiwertverfahren:
-                    case ELangzeitArt.Blockregenverfahren:
+                    case ELangzeitArt.HEEinzelereignis:
                         xw.WriteValueWithTag("HydObjektTyp", 7);
                         // With the event-based methods, 5 is written for flooding and 4 for
                         // surcharge. The continuous simulation always writes 3 further down.
                         xw.WriteValueWithTag("ArtZielgroesse", (m_Auswertung == EDlgArtAuswertung.Ueberflutung)?5:4);
                         break;
-                    case ELangzeitArt.Kontinuierliche:
+                    case ELangzeitArt.HESerie:
                         xw.WriteValueWithTag("HydObjektTyp", 1);
                         xw.WriteValueWithTag("ArtZielgroesse", 3);
                         break;
@@ -276,7 +276,7 @@ namespace Evdania.Extran.Data.Net
             //- Art der Ergebnisse
             xw.WriteValueWithTag("ArtErgebnisse", "2");
             //- Verfahren
-            xw.WriteValueWithTag("Berechnungsverfahrenallgemein", m_lzParameter.Art == ELangzeitArt.Kontinuierliche ? 1 : 2);			
+            xw.WriteValueWithTag("Berechnungsverfahrenallgemein", m_lzParameter.Art == ELangzeitArt.HESerie ? 1 : 2);			
             //-- Verfahren
             xw.WriteValueWithTag("Berechnungsverfahren", ElangzeitArt2Berechnungsverfahren(m_lzParameter.Art));
             //- Kommentar
@@ -306,7 +306,7 @@ namespace Evdania.Extran.Data.Net
             // the carried-over pipe classes. The continuous simulation does the reverse: pipes
             // with results, then the carried-over manhole classes. Both carry-over lists must be
             // set before writing, because null throws here.
-            if (m_lzParameter.Art != ELangzeitArt.Kontinuierliche)
+            if (m_lzParameter.Art != ELangzeitArt.HESerie)
             {
                 // Zeitbeiwerverfahren
                 foreach (LangzeitKnoten knoten in m_listLzKnoten)
@@ -493,7 +493,7 @@ namespace Evdania.Extran.Data.Net
             {
                 case ELangzeitArt.Zeitbeiwertverfahren:
                     return (4);         // 'Test'
-                case ELangzeitArt.Blockregenverfahren:
+                case ELangzeitArt.HEEinzelereignis:
                     return (3);        // 'Test'
                 default:
                     return (2);       // 'Berechnungsverfahren'
@@ -660,7 +660,7 @@ namespace Evdania.Extran.Data.Net
             // surcharge. The block rain method gives the continuous variants. Every other method,
             // including the continuous simulation, gives the plain time coefficient description.
             return (art == ELangzeitArt.Zeitbeiwertverfahren) ? ((ziel == EDlgArtAuswertung.Ueberflutung) ? EVerfahrensbeschreibung.Zeitbeiwertverfahren_Ueberflutung : EVerfahrensbeschreibung.Zeitbeiwertverfahren_Ueberstau) :
-                                   ((art == ELangzeitArt.Blockregenverfahren) ? ((ziel == EDlgArtAuswertung.Ueberflutung) ? EVerfahrensbeschreibung.Kontinuierliche_Ueberflutung : EVerfahrensbeschreibung.Kontinuierliche_Ueberstau) :
+                                   ((art == ELangzeitArt.HEEinzelereignis) ? ((ziel == EDlgArtAuswertung.Ueberflutung) ? EVerfahrensbeschreibung.Kontinuierliche_Ueberflutung : EVerfahrensbeschreibung.Kontinuierliche_Ueberstau) :
                                                                           EVerfahrensbeschreibung.Zeitbeiwertverfahren);
 
         }

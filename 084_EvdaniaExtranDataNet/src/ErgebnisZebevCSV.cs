@@ -293,7 +293,7 @@ namespace Evdania.Extran.Data.Net
 						case EProfiltyp.Kreis:
 							profilhoehe = rohr.Geometrie1;
 							break;
-						case EProfiltyp.Ei80:
+						case EProfiltyp.EiGedrueckt:
 							// For a width of 0.6 m this gives 2 * 0.6 / 3 = 0.4 m, i.e. 400 mm.
 							profilhoehe = 2 * rohr.Geometrie1 / 3;
 							break;

@@ -85,7 +85,7 @@ namespace Evdania.Extran.Data.Net
         }
 
         private IEnumerable<KanteDO> Kanten =>
-            Netz.GetList<KanteDO>().Where(k => !NurAktiveElemente || (k.Planungsstatus != EPlanungsstatus.AusserBetrieb && k.Planungsstatus != EPlanungsstatus.Entfernt))
+            Netz.GetList<KanteDO>().Where(k => !NurAktiveElemente || (k.Planungsstatus != EPlanungsstatus.AusserBetrieb && k.Planungsstatus != EPlanungsstatus.Verfuellt))
                 .OrderBy(k => k.Id);
 
         private Dictionary<string, KanteMax> KantenMax =>

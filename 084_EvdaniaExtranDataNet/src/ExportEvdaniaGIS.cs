@@ -56,8 +56,6 @@ namespace Evdania.Extran.Data.Net
             /// Exportiert die Bezeichnungen aller Haltungen für die Hydraulik-Nummer.
             /// </summary>
             HydrHaltungsklasse = 4,
-            // Names 064 uses
-            Schachtkoordinaten = Schachtkooordinaten, Bewertungen = Bewertung, HydrHaltungsKlassen = HydrHaltungsklasse
         }
 
         /// <summary>

@@ -116,7 +116,7 @@ namespace Evdania.Extran.Data.Net
             this.datei.X(1);
             // Only types from 1 up to the mouth profile are mapped to ISYBAU numbers; codes of 100
             // or more are reported and written as 0, all others pass through as their enum number.
-            if (rohr.Profiltyp > 0 && rohr.Profiltyp <= EProfiltyp.Maulprofil)
+            if (rohr.Profiltyp > 0 && rohr.Profiltyp <= EProfiltyp.MaulUsa)
             {
                 this.datei.I(2, this.GetIsyProfilTyp(rohr.Profiltyp));
             }
@@ -271,7 +271,7 @@ namespace Evdania.Extran.Data.Net
                     return 0;
                 case EProfiltyp.Ei:
                     return 1;
-                case EProfiltyp.Maulprofil:
+                case EProfiltyp.MaulUsa:
                     return 2;
                 case EProfiltyp.Rechteck:
                     return 3;

@@ -106,7 +106,7 @@ namespace Evdania.Extran.Data.Net
                         case ELangzeitArt.ZeitbereichVereinfacht:
                             datei.WriteInt32(3);
                             break;
-                        case ELangzeitArt.Regenserie:
+                        case ELangzeitArt.HESerie:
                             datei.WriteInt32(4);
                             break;
                     }
@@ -117,7 +117,7 @@ namespace Evdania.Extran.Data.Net
             // Column "Überstaunachweis" is 0 when the check is for flooding, when the run is a
             // rain series, or when the evaluation is Standard. Otherwise it is 1.
             if (this.artNachweis == ELangzeitNachweis2006.Ueberflutung ||
-                langzeitParametersatzDO.Art == ELangzeitArt.Regenserie ||
+                langzeitParametersatzDO.Art == ELangzeitArt.HESerie ||
                 this.auswertung == ELangzeitArtAuswertung.einfach)
             {
                 datei.WriteInt32(0);

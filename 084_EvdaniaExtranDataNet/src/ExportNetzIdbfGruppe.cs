@@ -53,7 +53,7 @@ namespace Evdania.Extran.Data.Net
 			Evdania.Business.Framework.MergeExtranSystems mergeTwoExtranSystems = new Evdania.Business.Framework.MergeExtranSystems(system, m_ExtranSystemTarget);
 			mergeTwoExtranSystems.DontRecycle = true;
 			mergeTwoExtranSystems.MergeValidation = false;
-			mergeTwoExtranSystems.Start(EMergeOption.FORCEUPDATE, false);
+			mergeTwoExtranSystems.Start(EMergeOption.UpdateAppend, false);
 			// The mapping is keyed by target Id and gives the source Id; configuration and label
 			// placement lookups rely on it, and an object missing from it makes the indexer throw.
 			_idMappings = mergeTwoExtranSystems.IdMappings;

@@ -175,9 +175,9 @@ namespace Evdania.Extran.Data.Net
             if (_exportInformation)
             {
                 // There is no counter for this type, so the result list is scanned instead.
-                if (ExSys.Validator.ResultList.Any(m => m.Typ == Basestructures.Enums.ValidationType.Null))    // bzw. Information. Das ist falsch in der Basestructure hinterlegt
+                if (ExSys.Validator.ResultList.Any(m => m.Typ == Basestructures.Enums.ValidationType.Information))    // bzw. Information. Das ist falsch in der Basestructure hinterlegt
                 {
-                    writeMeldungen(Basestructures.Enums.ValidationType.Null);
+                    writeMeldungen(Basestructures.Enums.ValidationType.Information);
                     exportThereIsSomething = true;
                 }
             }
@@ -355,7 +355,7 @@ namespace Evdania.Extran.Data.Net
                     result = ExSys.Validator.ResultList.Where(m => m.Typ == Basestructures.Enums.ValidationType.Error ||
                                                                                  m.Typ == Basestructures.Enums.ValidationType.Information);
                     break;
-                case Basestructures.Enums.ValidationType.Null:
+                case Basestructures.Enums.ValidationType.Information:
                     xLSheet.Name = Resources.Information;
                     result = ExSys.Validator.ResultList.Where(m => m.Typ == meldungsart);
                     break;

@@ -353,13 +353,13 @@ namespace Evdania.Extran.Data.Net
                 switch (this.extranParameter.RoutingModell)
                 {
                     //Dynamic-Wave
-                    case ERoutingModell.Dynamic_Wave:
+                    case ERoutingModell.DynamischeWelle:
                         this.WriteLine("FLOW_ROUTING DYNWAVE");
                         break;
-                    case ERoutingModell.Kinematic_Wave:
+                    case ERoutingModell.KinematischeWelle:
                         this.WriteLine("FLOW_ROUTING KINWAVE");
                         break;
-                    case ERoutingModell.Steady_State:
+                    case ERoutingModell.ReineTranslation:
                         this.WriteLine("FLOW_ROUTING STEADY");
                         break;
                 }
@@ -713,16 +713,16 @@ namespace Evdania.Extran.Data.Net
 
                         switch (abzweigDO.Typ)
                         {
-                            case EAbzweig.Overflow:
+                            case EAbzweig.Ueberfluss:
                                 this.Write("OVERFLOW");
                                 break;
 
-                            case EAbzweig.Cutoff:
+                            case EAbzweig.Abschlag:
                                 this.Write("CUTOFF");
                                 this.Write(abzweigDO.Startdurchfluss);
                                 break;
 
-                            case EAbzweig.Tabular:
+                            case EAbzweig.Tabellarisch:
                                 this.Write("TABULAR");
                                 if (string.IsNullOrEmpty(abzweigDO.NameTabelle))
                                 {
@@ -732,7 +732,7 @@ namespace Evdania.Extran.Data.Net
                                 this.Write(abzweigDO.NameTabelle);
                                 break;
 
-                            case EAbzweig.Weir:
+                            case EAbzweig.Wehr:
                                 this.Write("WEIR");
                                 this.Write(abzweigDO.Startdurchfluss);
                                 this.Write(abzweigDO.Wehrhoehe);
@@ -786,7 +786,7 @@ namespace Evdania.Extran.Data.Net
                             this.Write(0);
                         }
 
-                        if (schachtDO.Typ == ESpeicherschacht.Functional)
+                        if (schachtDO.Typ == ESpeicherschacht.Funktional)
                         {
                             this.Write("FUNCTIONAL");
                             this.Write(schachtDO.Koeffizient);
@@ -936,19 +936,19 @@ namespace Evdania.Extran.Data.Net
 
                         switch (wehrDO.Typ)
                         {
-                            case EWehr.Dreieckswehr:
+                            case EWehr.Dreieck:
                                 this.Write("V-NOTCH");
                                 break;
 
-                            case EWehr.Queranstroemung:
+                            case EWehr.Querwehr:
                                 this.Write("TRANSVERSE");
                                 break;
 
-                            case EWehr.Seitenanstroemung:
+                            case EWehr.Seitenwehr:
                                 this.Write("SIDEFLOW");
                                 break;
 
-                            case EWehr.Trapezwehr:
+                            case EWehr.Trapez:
                                 this.Write("TRAPEZOIDAL");
                                 break;
                         }
@@ -1082,7 +1082,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.HalbkreisII_DWA_WP11_Hoehe_:
+                                case EProfiltyp.SemiKreis:
                                     this.Write("SEMICIRCULAR");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(0);
@@ -1090,7 +1090,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.KreisEiLinksProfil:
+                                case EProfiltyp.BasketHandle:
                                     this.Write("BASKETHANDLE");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(0);
@@ -1114,7 +1114,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.SYDEC_Parabelprofil:
+                                case EProfiltyp.Parabolic:
                                     this.Write("PARABOLIC");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
@@ -1122,7 +1122,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Maulprofil_halbe_Ellipse:
+                                case EProfiltyp.EllipseHorizontal:
                                     this.Write("HORIZ_ELLIPSE");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
@@ -1130,7 +1130,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.StehendesEiprofil:
+                                case EProfiltyp.EllipseVertikal:
                                     this.Write("VERT_ELLIPSE");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
@@ -1138,7 +1138,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Kreisrohr_verrohrt:
+                                case EProfiltyp.FilledCircular:
                                     this.Write("FILLED_CIRCULAT");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
@@ -1146,7 +1146,7 @@ namespace Evdania.Extran.Data.Net
                                     this.Write(0);
                                     break;
 
-                                case EProfiltyp.Leitung:
+                                case EProfiltyp.Druckrohrleitung:
                                     this.Write("FORCE_MAIN");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
@@ -1195,7 +1195,7 @@ namespace Evdania.Extran.Data.Net
                                     break;
 
                                 case EProfiltyp.Sonderprofil_neu:
-                                case EProfiltyp.Sonderprofil_nicht_update_Datensaetze_geschlossen:
+                                case EProfiltyp.Sonderprofil:
                                     this.Write("IRREGULAR");
                                     this.Write(profilDO.Sonderprofilbezeichnung);
                                     this.Write(0);
@@ -1230,7 +1230,7 @@ namespace Evdania.Extran.Data.Net
                     foreach (RohrDO rohrDo in this.extranSystem.GetList<RohrDO>())
                     {
                         //Wenn Offenen Profil, werden Parameter geschrieben.
-                        if (rohrDo.Profiltyp == EProfiltyp.Sonderprofil_neu || rohrDo.Profiltyp == EProfiltyp.Sonderprofil_nicht_update_Datensaetze_geschlossen)
+                        if (rohrDo.Profiltyp == EProfiltyp.Sonderprofil_neu || rohrDo.Profiltyp == EProfiltyp.Sonderprofil)
                         {
                             // Each such pipe writes its own transect, so a profile shared by
                             // several pipes appears several times.
@@ -1428,10 +1428,10 @@ namespace Evdania.Extran.Data.Net
             this.Write1Kurve<AbzweigDO>(e => e.NameTabelle != null && e.NameTabelle.Length > 0, "DIVERSION");
             this.Write1Kurve<AuslassDO>(e => e.NameTabelle != null && e.NameTabelle.Length > 0, "TIDAL");
             // Pump types 3 and 4 are written crossed: Typ4 becomes PUMP3 and Typ3 becomes PUMP4.
-            this.Write1Kurve<PumpeDO>(e => e.NameTabelle != null && e.NameTabelle.Length > 0 && e.Typ == EPumpentyp.Typ1, "PUMP1");
-            this.Write1Kurve<PumpeDO>(e => e.NameTabelle != null && e.NameTabelle.Length > 0 && e.Typ == EPumpentyp.Typ2, "PUMP2");
-            this.Write1Kurve<PumpeDO>(e => e.NameTabelle != null && e.NameTabelle.Length > 0 && e.Typ == EPumpentyp.Typ4, "PUMP3");
-            this.Write1Kurve<PumpeDO>(e => e.NameTabelle != null && e.NameTabelle.Length > 0 && e.Typ == EPumpentyp.Typ3, "PUMP4");
+            this.Write1Kurve<PumpeDO>(e => e.NameTabelle != null && e.NameTabelle.Length > 0 && e.Typ == EPumpentyp.OffLine, "PUMP1");
+            this.Write1Kurve<PumpeDO>(e => e.NameTabelle != null && e.NameTabelle.Length > 0 && e.Typ == EPumpentyp.OnLineWasserstand, "PUMP2");
+            this.Write1Kurve<PumpeDO>(e => e.NameTabelle != null && e.NameTabelle.Length > 0 && e.Typ == EPumpentyp.OnLineWasserstandsdifferenz, "PUMP3");
+            this.Write1Kurve<PumpeDO>(e => e.NameTabelle != null && e.NameTabelle.Length > 0 && e.Typ == EPumpentyp.OnLineWasserstandKontinuierlich, "PUMP4");
             this.Write1Kurve<DrosselDO>(e => e.NameTabelle != null && e.NameTabelle.Length > 0, "RATING");
             // Special profiles and control curves are written with whatever table name they have,
             // without the name filter.
@@ -1529,7 +1529,7 @@ namespace Evdania.Extran.Data.Net
                     this.WriteName(behandlungDO.Knoten);
                     this.WriteName(behandlungDO.Stoff);
                     // Cascading treatment is written as C, every other type as R.
-                    this.Write(behandlungDO.Typ == EAbwasserbehandlung.KaskadierendeAbwasserbehandlung ? "C" : "R");
+                    this.Write(behandlungDO.Typ == EAbwasserbehandlung.Abflusskonzentration ? "C" : "R");
                     this.Write("=");
                     this.WritePure(behandlungDO.Ausdruck);
                     this.WriteLine();

@@ -116,7 +116,7 @@ namespace Evdania.Extran.Data.Net
                     if (!m_ds.Profile.SaveRow(row))
                     {
                         extranSystem.Validator.AddErrorMessage
-                            (Basestructures.Enums.ValidationType.Inhaltlich, profil.Nummer.ToString(), "Sonderprofile",
+                            (Basestructures.Enums.ValidationType.Error, profil.Nummer.ToString(), "Sonderprofile",
                             string.Format(Properties.Resources.DataBaseUpdateFehler,
                                 profil.Objektart, profil.Name, m_ds.Profile.ErrorMessage));
                     }

@@ -244,8 +244,8 @@ namespace Evdania.Extran.Data.Net
                         }
                         break;
                     // Both weir variants are checked against ordinary weir objects.
-                    case ControlSteuerelementDO.ETypControlSteuerelement.Wehr_Schuetzvorsatz:
-                    case ControlSteuerelementDO.ETypControlSteuerelement.Wehr_Segment:
+                    case ControlSteuerelementDO.ETypControlSteuerelement.WehrDurchfluss:
+                    case ControlSteuerelementDO.ETypControlSteuerelement.WehrWasserstand:
                         if (extranSystem.GetByName<WehrDO>(steuerelement.Name) == null)
                         {
                             extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error,

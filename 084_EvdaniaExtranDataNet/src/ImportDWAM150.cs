@@ -261,7 +261,7 @@ namespace Evdania.Extran.Data.Net
             XmlNode nodeName = nodeKG.SelectSingleNode(KG.Knotenbezeichnung);
             if (string.IsNullOrEmpty(knottenArt))
             {
-                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Vollständigkeit, nodeName.InnerText, Resources.Knoten, Resources.KnotenTypNichtVorhandenSetzeSchacht, "Import");
+                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, nodeName.InnerText, Resources.Knoten, Resources.KnotenTypNichtVorhandenSetzeSchacht, "Import");
                 knottenArt = KnotenArt.Schacht;
             }
 
@@ -313,7 +313,7 @@ namespace Evdania.Extran.Data.Net
                         }
                         catch (Exception ex)
                         {
-                            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Plausibilität, obj, "", ex.Message, "Import");
+                            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Warning, obj, "", ex.Message, "Import");
 
                         }
                         break;
@@ -329,7 +329,7 @@ namespace Evdania.Extran.Data.Net
                 case KnotenArt.FiktiverSchacht:
                     // A fictitious manhole always gets this planning status, overriding any status
                     // read from the function state above.
-                    obj.Planungsstatus = EPlanungsstatus.GueltigNachBerechnungVorhanden;
+                    obj.Planungsstatus = EPlanungsstatus.Vorhanden;
                     break;
                 case KnotenArt.Schacht:
                     break;
@@ -459,7 +459,7 @@ namespace Evdania.Extran.Data.Net
             }
             catch (Exception ex)
             {
-                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Plausibilität, NameObj, objecttype, ex.Message, "", "Import");
+                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Warning, NameObj, objecttype, ex.Message, "", "Import");
             }
 
             return null;
@@ -629,7 +629,7 @@ namespace Evdania.Extran.Data.Net
             {
                 // A random 30-character hex name keeps unnamed pipes distinct.
                 name = Guid.NewGuid().ToString().Replace("-","").Substring(0,30);
-                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Vollständigkeit,name , Resources.Haltung,Resources.HaltungNameNichtVorhandenSetzeZufall,"Import");
+                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error,name , Resources.Haltung,Resources.HaltungNameNichtVorhandenSetzeZufall,"Import");
             }
             else
             {
@@ -643,7 +643,7 @@ namespace Evdania.Extran.Data.Net
             if (string.IsNullOrEmpty(strHF))
             {
                 strHF = Haltungsart.Kanal;
-                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Vollständigkeit, name, Resources.Haltung, Resources.HaltungsartNichtVorhandenSetzeKanal, "Import");
+                extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, name, Resources.Haltung, Resources.HaltungsartNichtVorhandenSetzeKanal, "Import");
             }
 
             if (strHF != Haltungsart.Kanal && strHF != Haltungsart.Entlastungsleitung)
@@ -675,7 +675,7 @@ namespace Evdania.Extran.Data.Net
                 }
                 catch (Exception ex)
                 {
-                    extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Plausibilität, haltung, "", ex.Message, "Import");
+                    extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Warning, haltung, "", ex.Message, "Import");
 
                 }
             }
@@ -733,7 +733,7 @@ namespace Evdania.Extran.Data.Net
             switch (strPT)
             {
                 case "BO":
-                    return EProfiltyp.Sonstiges;
+                    return EProfiltyp.Unbekannt;
                 case "DN":
                     return EProfiltyp.Kreis;
                 case "EI":
@@ -742,7 +742,7 @@ namespace Evdania.Extran.Data.Net
                 case "GR":
                     return EProfiltyp.Rechteck;
                 case "MA":
-                    return EProfiltyp.SonderformA17;
+                    return EProfiltyp.MaulUsa;
                 case "OV":
                     return EProfiltyp.Maul;
                 case "RE":
@@ -786,13 +786,13 @@ namespace Evdania.Extran.Data.Net
             switch (str)
             {
                 case "B":
-                    return EPlanungsstatus.InBauBefindlich;
+                    return EPlanungsstatus.Geplant;
                 case "N":
-                    return EPlanungsstatus.Neubau;
+                    return EPlanungsstatus.Geplant;
                 case "P":
                     return EPlanungsstatus.Geplant;
                 case "V":
-                    return EPlanungsstatus.VerschlossenAbgemeldet;
+                    return EPlanungsstatus.AusserBetrieb;
                 default:
                     return EPlanungsstatus.Vorhanden;
             }

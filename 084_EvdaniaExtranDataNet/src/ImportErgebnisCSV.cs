@@ -152,7 +152,7 @@ namespace Evdania.Extran.Data.Net
 
     private void Validator_ValidationFailed(object sender, ValidationFailedEventArgs e)
     {
-      if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Ausnahme)
+      if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Fatal)
       {
         this.HatFehler = true;
       }

@@ -840,7 +840,7 @@ namespace Evdania.Extran.Data.Net
                 }
                 else if (extpar != null)
                 {
-                    rohr.Rauigkeitsansatz = extpar.Rauigkeitsansatz == EKBWert.Kst;
+                    rohr.Rauigkeitsansatz = extpar.Rauigkeitsansatz == EKBWert.Manning_Strickler;
                 }
                 else
                 {
@@ -907,7 +907,7 @@ namespace Evdania.Extran.Data.Net
                 if (rohr.Geometrie1 < 0.015)
                 {
                     // Rohrhöhe kleiner 15mm
-                    rohr.Planungsstatus = EPlanungsstatus.aufgehoben;
+                    rohr.Planungsstatus = EPlanungsstatus.AusserBetrieb;
                 }
                 if (!reader.IsDBNull(33))
                 {
@@ -1019,7 +1019,7 @@ namespace Evdania.Extran.Data.Net
                     // and 100 otherwise. A stored value is inverted. For example, 50 becomes 0.02.
                     if (rauigkeitsbeiwert == 0.0)
                     {
-                        if (extpar != null && extpar.Rauigkeitsansatz == EKBWert.ManningStrickler)
+                        if (extpar != null && extpar.Rauigkeitsansatz == EKBWert.Manning_Strickler)
                         {
                             rauigkeitsbeiwert = 0.04;
                         }
@@ -1260,12 +1260,12 @@ namespace Evdania.Extran.Data.Net
                 switch (pumne.Typ)
                 {
                     // Kennlinienpumpe
-                    case EPumpentyp.Kennlinienpumpe:
+                    case EPumpentyp.OnLineWasserstandKontinuierlich:
                     // For Grundleitung, the terrain height of the control point replaces the total
                     // volume as the upper limit for switching levels.
-                    case EPumpentyp.Grundleitung:
+                    case EPumpentyp.T7:
                         {
-                            if (pumne.Typ == EPumpentyp.Grundleitung)
+                            if (pumne.Typ == EPumpentyp.T7)
                             {
                                 gesamtVol = gelaendeSteuer;
                             }
@@ -1293,7 +1293,7 @@ namespace Evdania.Extran.Data.Net
                                 // no warning.
                                 if (schalt[i] > gesamtVol && schaltstufe <= schalt[i] && schalt[i] != 999 && schalt[i] != 9999 && schalt[i] != 99999)
                                 {
-                                    if (pumne.Typ == EPumpentyp.Grundleitung)
+                                    if (pumne.Typ == EPumpentyp.T7)
                                     {
                                         extranSystem.Validator.AddErrorMessage(ValidationType.Warning, pumne, "", string.Format(Resources.SchaltstufeUeberGelaende, schalt[i], gesamtVol));
                                     }
@@ -1322,7 +1322,7 @@ namespace Evdania.Extran.Data.Net
                                 }
                                 if (schalt[i] > gesamtVol && schaltstufe <= schalt[i] && schalt[i] != 999 && schalt[i] != 9999 && schalt[i] != 99999)
                                 {
-                                    if (pumne.Typ == EPumpentyp.Grundleitung)
+                                    if (pumne.Typ == EPumpentyp.T7)
                                     {
                                         extranSystem.Validator.AddErrorMessage(ValidationType.Warning, pumne, "", string.Format(Resources.SchaltstufeUeberGelaende, schalt[i], gesamtVol));
                                     }
@@ -1338,7 +1338,7 @@ namespace Evdania.Extran.Data.Net
                             }
                         }
                         break;
-                    case EPumpentyp.Eins_aus:
+                    case EPumpentyp.OnLineWasserstand:
                         // Tabelle
                         pumne.Tabelle = new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>();
                         // Einschaltkurve vom Kanal / Schacht
@@ -1406,19 +1406,19 @@ namespace Evdania.Extran.Data.Net
                 switch (wehrInt)
                 {
                     case 1:
-                        wehr.Typ = EWehr.QTrapezfoermig;
+                        wehr.Typ = EWehr.Trapez;
                         wehr.Rueckschlagklappe = false;
                         break;
                     case 2:
-                        wehr.Typ = EWehr.QTrapezfoermig;
+                        wehr.Typ = EWehr.Trapez;
                         wehr.Rueckschlagklappe = true;
                         break;
                     case 3:
-                        wehr.Typ = EWehr.QRechteckfoermig;
+                        wehr.Typ = EWehr.Querwehr;
                         wehr.Rueckschlagklappe = false;
                         break;
                     case 4:
-                        wehr.Typ = EWehr.QRechteckfoermig;
+                        wehr.Typ = EWehr.Querwehr;
                         wehr.Rueckschlagklappe = true;
                         break;
                 }
@@ -1447,7 +1447,7 @@ namespace Evdania.Extran.Data.Net
                 if (wehr.Geometrie1 < 0.015)
                 {
                     // Hoehe weniger 15mm
-                    wehr.Planungsstatus = EPlanungsstatus.aufgehoben;
+                    wehr.Planungsstatus = EPlanungsstatus.AusserBetrieb;
                 }
 
                 if (string.IsNullOrEmpty(wehr.SchachtUnten))
@@ -1459,7 +1459,7 @@ namespace Evdania.Extran.Data.Net
                     // when there are no coordinates.
                     auslass.Name = "WR" + auslass.Id.ToString();
                     auslass.Kommentar = string.Format(Resources.AutomGenerierteFRAUSLASS, wehr.Name);
-                    auslass.Typ = EAuslasstyp.Auslaufkurve;
+                    auslass.Typ = EAuslasstyp.Frei;
                     wehr.SchachtUnten = auslass.Name;
                     if (wehr.SchachtObenRef != null)
                     {
@@ -1512,16 +1512,16 @@ namespace Evdania.Extran.Data.Net
                 switch (schiebertypInt)
                 {
                     case 10:
-                        schieber.Typ = ESchieber.QRechteckfoermig;
+                        schieber.Typ = ESchieber.SchieberVonOben_1;
                         break;
                     case 11:
-                        schieber.Typ = ESchieber.QRechteckfoermig;
+                        schieber.Typ = ESchieber.SchieberVonOben_1;
                         break;
                     case 20:
-                        schieber.Typ = ESchieber.QRechteckfoermig;
+                        schieber.Typ = ESchieber.SchieberVonOben_1;
                         break;
                     case 21:
-                        schieber.Typ = ESchieber.QRechteckfoermig;
+                        schieber.Typ = ESchieber.SchieberVonOben_1;
                         break;
                 }
 
@@ -1600,7 +1600,7 @@ namespace Evdania.Extran.Data.Net
                 }
 
                 SpeicherschachtDO speicher = schacht.Convert<SpeicherschachtDO>();
-                speicher.Typ = ESpeicherschacht.QTabelleTiefenvolumen;
+                speicher.Typ = ESpeicherschacht.Tabellarisch;
                 double tiefe;
                 // Suche Schachthöhe
                 double schachthoehe = double.MinValue;
@@ -1823,7 +1823,7 @@ namespace Evdania.Extran.Data.Net
         private void ImportExtranNetzdatei_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
             // Warnings do not set the error flag.
-            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Critical)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Fatal)
             {
                 HatFehler = true;
             }

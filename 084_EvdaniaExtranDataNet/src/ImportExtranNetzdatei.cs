@@ -243,7 +243,7 @@ namespace Evdania.Extran.Data.Net
         /// </summary>
         void ImportExtranNetzdatei_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
-            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.CriticalError)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Fatal)
             {
                 this.HatFehler = true;
             }
@@ -315,7 +315,7 @@ namespace Evdania.Extran.Data.Net
             rohr.Rauigkeitsbeiwert = this.datei.F(5, 2);
             // A roughness mode of 1 in the header selects the given values, any other value the
             // standard setting.
-            rohr.RauigkeitsbeiwertStandard(this.rauigkeitsansatz == 1 ? EKBWert.vorh : EKBWert.Prandtl_Colebrock_Standard);
+            rohr.RauigkeitsbeiwertStandard(this.rauigkeitsansatz == 1 ? EKBWert.vorh : EKBWert.Prandtl_Colebrook);
             //Profil lesen
             rohr.Profiltyp = (EProfiltyp)this.datei.I(5);
             var profil = (int)rohr.Profiltyp;
@@ -509,7 +509,7 @@ namespace Evdania.Extran.Data.Net
                 extranSystem.Validator.AddErrorMessage(ValidationType.Error, pumpe, "Typ", Net.Properties.Resources.UnbekannterPumpentyp, "Import");
                 // An unknown pump type is reported as an error and then handled as type T6 so the
                 // import can continue.
-                pumpe.Typ = EPumpentyp.T6;
+                pumpe.Typ = EPumpentyp.Control;
             }
             this.datei.F(10, 2);  //Saugvolumen
             s = this.datei.F(10, 2); //Startvolumen
@@ -555,10 +555,10 @@ namespace Evdania.Extran.Data.Net
             }
             switch (pumpe.Typ)
             {
-                case EPumpentyp.T4:
-                case EPumpentyp.T6:
+                case EPumpentyp.OnLineWasserstandsdifferenz:
+                case EPumpentyp.Control:
                     {
-                        if (pumpe.Typ == EPumpentyp.T4)
+                        if (pumpe.Typ == EPumpentyp.OnLineWasserstandsdifferenz)
                         {
                             // For T4 the limit for thresholds is the ground height; for T6 it
                             // stays the start value read from the file.
@@ -583,7 +583,7 @@ namespace Evdania.Extran.Data.Net
                             // and raise no warning.
                             if (schaltschwellenUnten[i] > s && wertunten <= schaltschwellenUnten[i] && schaltschwellenUnten[i] != 999 && schaltschwellenUnten[i] != 9_999 && schaltschwellenUnten[i] != 99_999)
                             {
-                                if (pumpe.Typ == EPumpentyp.T4)
+                                if (pumpe.Typ == EPumpentyp.OnLineWasserstandsdifferenz)
                                 {
                                     extranSystem.Validator.AddErrorMessage(ValidationType.Warning, pumpe, "", string.Format(Properties.Resources.SchaltstufeUeberGelaende, schaltschwellenUnten[i], s), "Import");
                                 }
@@ -610,7 +610,7 @@ namespace Evdania.Extran.Data.Net
                             }
                             if (schaltschwellenUnten[i] > s && wertunten <= schaltschwellenUnten[i] && schaltschwellenUnten[i] != 999 && schaltschwellenUnten[i] != 9_999 && schaltschwellenUnten[i] != 99_999)
                             {
-                                if (pumpe.Typ == EPumpentyp.T4)
+                                if (pumpe.Typ == EPumpentyp.OnLineWasserstandsdifferenz)
                                 {
                                     extranSystem.Validator.AddErrorMessage(ValidationType.Warning, pumpe, "", string.Format(Properties.Resources.SchaltstufeUeberGelaende, schaltschwellenUnten[i], s), "Import");
                                 }
@@ -748,25 +748,25 @@ namespace Evdania.Extran.Data.Net
             {
                 case 1:
                 {
-                    wehr.Typ = EWehr.SeitlicherLeistenueberfall;
+                    wehr.Typ = EWehr.Seitenwehr;
                     wehr.Rueckschlagklappe = false;
                     break;
                 }
                 case 2:
                 {
-                    wehr.Typ = EWehr.SeitlicherLeistenueberfall;
+                    wehr.Typ = EWehr.Seitenwehr;
                     wehr.Rueckschlagklappe = true;
                     break;
                 }
                 case 3:
                 {
-                    wehr.Typ = EWehr.Leistenueberfall;
+                    wehr.Typ = EWehr.Querwehr;
                     wehr.Rueckschlagklappe = false;
                     break;
                 }
                 case 4:
                 {
-                    wehr.Typ = EWehr.Leistenueberfall;
+                    wehr.Typ = EWehr.Querwehr;
                     wehr.Rueckschlagklappe = true;
                     break;
                 }
@@ -779,12 +779,12 @@ namespace Evdania.Extran.Data.Net
 
                 case 12: //Standardüberfall + Schiebergleichung
                 {
-                    wehr.Typ = EWehr.SeitlicherLeistenueberfall;
+                    wehr.Typ = EWehr.Seitenwehr;
                     break; 
                 }
                 case 13: //Standardüberfall + Schiebergleichung
                 {
-                    wehr.Typ = EWehr.Leistenueberfall;
+                    wehr.Typ = EWehr.Querwehr;
                     break; 
                 }
                 case 20: //Rechteckschieber
@@ -792,13 +792,13 @@ namespace Evdania.Extran.Data.Net
                     // Types 20 and 21 turn the weir into a gate; Convert returns the object whose
                     // fields are read below.
                     schieber = wehr.Convert<SchieberDO>();
-                    schieber.Typ = ESchieber.Rechteck;
+                    schieber.Typ = ESchieber.SchieberVonOben_1;
                     break;
                 }
                 case 21: //Kreisschieber
                 {
                     schieber = wehr.Convert<SchieberDO>();
-                    schieber.Typ = ESchieber.Rechteck;
+                    schieber.Typ = ESchieber.SchieberVonOben_1;
                     break; 
                 }
             }
@@ -862,7 +862,7 @@ namespace Evdania.Extran.Data.Net
                         auslass.YKoordinate = wehr.SchachtObenRef.YKoordinate + 10.0 ?? 0.0;
                     }
                     auslass.SetTyp(jj, zeitintervall, listeTideImport);
-                    if (auslass.Typ == EAuslasstyp.Vorgegebener_Wasserstand)
+                    if (auslass.Typ == EAuslasstyp.Tide)
                     {
                         try
                         {
@@ -903,7 +903,7 @@ namespace Evdania.Extran.Data.Net
             }
             double z;
             double maxY = double.MinValue;
-            schacht.Typ = ESpeicherschacht.Detailiert;
+            schacht.Typ = ESpeicherschacht.Tabellarisch;
             schacht.Tabelle = new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>();
             double y;
             for (int i = 0; i < 4; i++)
@@ -983,7 +983,7 @@ namespace Evdania.Extran.Data.Net
             int jj = this.datei.I(5);
             double zeitintervall = this.datei.F(5, 2);
             auslass.SetTyp(jj, zeitintervall, listeTideImport);
-            if (auslass.Typ == EAuslasstyp.Vorgegebener_Wasserstand)
+            if (auslass.Typ == EAuslasstyp.Tide)
             {
                 try
                 {
@@ -1029,7 +1029,7 @@ namespace Evdania.Extran.Data.Net
             int jj = this.datei.I(5);
             double zeitintervall = this.datei.F(5, 2);
             auslass.SetTyp(jj, zeitintervall, listeTideImport);
-            if (auslass.Typ == EAuslasstyp.Vorgegebener_Wasserstand)
+            if (auslass.Typ == EAuslasstyp.Tide)
             {
                 try
                 {

@@ -152,7 +152,7 @@ namespace Evdania.Extran.Data.Net
             par.TWMaxIterationen = datei.I(7);
             par.TWMinDurchflussaenderung = datei.F(7, 2) / 1000.0;
             par.TWZeitschritt = new TimeSpan(0, 0, (int)datei.F(7, 2));
-            par.TWRoutingModell = ERoutingModell.DynamicWave;
+            par.TWRoutingModell = ERoutingModell.DynamischeWelle;
 
             if (par.TWZeitschritt.TotalSeconds == 0.0)
                 par.TWVorlauf = new TimeSpan(0, 0, (int)(par.TWMaxIterationen * par.SimulationZeitschritt));
@@ -304,7 +304,7 @@ namespace Evdania.Extran.Data.Net
 
         private void ImportExtranParameterdatei_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
-            if (e.Result.Typ == ValidationType.ExtranFehler || e.Result.Typ == ValidationType.ExtranWarnung)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Warning)
                 HatFehler = true;
 
             if (datei != null)

@@ -494,7 +494,7 @@ namespace Evdania.Extran.Data.Net
                 }
                 else
                 {
-                    freistellung.MTextAttachment = Gips.Interface.EGipsMTextAttachment.TopLeft;
+                    freistellung.MTextAttachment = Gips.Interface.EGipsMTextAttachment.ObenLinks;
                 }
                 ok = true;
             }

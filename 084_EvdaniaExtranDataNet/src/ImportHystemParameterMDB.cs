@@ -139,7 +139,7 @@ namespace Evdania.Extran.Data.Net
 
             // Model approach 3 is not rejected outright; an error is recorded, which sets
             // HatFehler through the handler registered above, and reading continues.
-            if (par.Modellansatz == HystemParametersatzDO.EHystemModellAnsatz.NutzerdefiniertesModell)
+            if (par.Modellansatz == HystemParametersatzDO.EHystemModellAnsatz.LinearerEinzelspeicher)
             {
                 extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Error, this.Dateiname, Properties.Resources.ImportHysPar, Properties.Resources.Ansatz3NichtUnterstuetzt, "", "Import");
             }
@@ -148,7 +148,7 @@ namespace Evdania.Extran.Data.Net
 
             switch (par.Modellansatz)
             {
-                case HystemParametersatzDO.EHystemModellAnsatz.DWA_M153:
+                case HystemParametersatzDO.EHystemModellAnsatz.Standardeinheitsganglinie:
                     par.BenetzungsverlustU = reader.GetDouble(14);
                     par.MuldenverlustU = reader.GetDouble(15);
                     par.AbflusswirksamerAnteilAnfU = reader.GetDouble(16);
@@ -157,7 +157,7 @@ namespace Evdania.Extran.Data.Net
                     break;
                 // In the congruence model a stored zero means "not set" for the evaporation
                 // factor, flow time and storage count, which are replaced by 1, 11 and 3.
-                case HystemParametersatzDO.EHystemModellAnsatz.Kongruenzmodell:
+                case HystemParametersatzDO.EHystemModellAnsatz.Speicherkaskade:
                     par.BenetzungsverlustU = reader.GetDouble(24);
                     par.MuldenverlustU = reader.GetDouble(25);
                     par.AbflusswirksamerAnteilAnfU = reader.GetDouble(26);
@@ -178,7 +178,7 @@ namespace Evdania.Extran.Data.Net
 
             switch (par.Modellansatz)
             {
-                case HystemParametersatzDO.EHystemModellAnsatz.DWA_M153:
+                case HystemParametersatzDO.EHystemModellAnsatz.Standardeinheitsganglinie:
                     par.BodenklasseD = (HystemParametersatzDO.EBodenklasse)reader.GetInt16(19);
                     par.MuldenverlustD = reader.GetDouble(20);
                     par.AnfangswassergehaltD = reader.GetDouble(21);
@@ -186,7 +186,7 @@ namespace Evdania.Extran.Data.Net
                     par.AnteilFlaecheDurchlaessig = reader.GetDouble(22) / 100.0;
                     par.FliesszeitParameterD = reader.GetDouble(23);
                     break;
-                case HystemParametersatzDO.EHystemModellAnsatz.Kongruenzmodell:
+                case HystemParametersatzDO.EHystemModellAnsatz.Speicherkaskade:
 
                     // Reads column 32 again, which the runoff switch above already consumed as
                     // SpeicheranzahlU; the value is discarded and the pervious-area fields start
@@ -209,21 +209,21 @@ namespace Evdania.Extran.Data.Net
                     // previous value.
                     switch (par.BodenklasseD)
                     {
-                        case HystemParametersatzDO.EBodenklasse.Fels:
+                        case HystemParametersatzDO.EBodenklasse.Ton:
                             par.InfiltrationsrateAnfang = 0;
                             break;
-                        case HystemParametersatzDO.EBodenklasse.AeussersteVerdichtung:
+                        case HystemParametersatzDO.EBodenklasse.Sand:
                             // Both operands are integers, so this is integer division; it yields
                             // exactly 1 only because 25 divides 25.
                             par.InfiltrationsrateAnfang = 25 / 25; //1
                             break;
-                        case HystemParametersatzDO.EBodenklasse.StarkVerdichtet:
+                        case HystemParametersatzDO.EBodenklasse.SandigerLehm:
                             par.InfiltrationsrateAnfang = 12.5 / 25; // 0.5
                             break;
-                        case HystemParametersatzDO.EBodenklasse.AeusserstVerwittert:
+                        case HystemParametersatzDO.EBodenklasse.K3G:
                             par.InfiltrationsrateAnfang = 12.5 / 25; // 0.5
                             break;
-                        case HystemParametersatzDO.EBodenklasse.Schwerverwittert:
+                        case HystemParametersatzDO.EBodenklasse.LehmLoess:
                             par.InfiltrationsrateAnfang = 5.0 / 25; // 0.2
                             break;
                     }
@@ -292,7 +292,7 @@ namespace Evdania.Extran.Data.Net
 
             // Herkunft der Regenreihe setzen.
             if (dateiMenge.Count > 1)
-                par.HerkunftRegenreihe = HystemParametersatzDO.EHerkunftRegenreihe.Menge;
+                par.HerkunftRegenreihe = HystemParametersatzDO.EHerkunftRegenreihe.RegenschreiberGleichmaessig;
 
             // The handler is removed only on normal completion; after any exception above it stays
             // attached to the validator.

@@ -110,7 +110,7 @@ namespace Evdania.Extran.Data.Net
       datei.I(5);
       par.Modellansatz = (HystemParametersatzDO.EHystemModellAnsatz)datei.I(5);
       // The NS method is still imported; only a warning is raised.
-      if (par.Modellansatz == HystemParametersatzDO.EHystemModellAnsatz.NS_Verfahren)
+      if (par.Modellansatz == HystemParametersatzDO.EHystemModellAnsatz.LinearerEinzelspeicher)
       {
         extranSystem.Validator.AddErrorMessage(ValidationType.Warning, Dateiname, Resources.ImportHysPar, Resources.Ansatz3NichtUnterstuetzt, "", "Import");
       }
@@ -123,7 +123,7 @@ namespace Evdania.Extran.Data.Net
 
       switch (par.Modellansatz)
       {
-        case HystemParametersatzDO.EHystemModellAnsatz.RCM_Modell:
+        case HystemParametersatzDO.EHystemModellAnsatz.Standardeinheitsganglinie:
           par.BenetzungsverlustU = datei.F(7, 2);
           par.MuldenverlustU = datei.F(7, 2);
           par.AbflusswirksamerAnteilAnfU = datei.F(7, 2);
@@ -131,7 +131,7 @@ namespace Evdania.Extran.Data.Net
           par.FliesszeitParameterU = datei.F(7, 2);
           break;
 
-        case HystemParametersatzDO.EHystemModellAnsatz.Linearspeichermodell:
+        case HystemParametersatzDO.EHystemModellAnsatz.Speicherkaskade:
           par.BenetzungsverlustU = datei.F(7, 2);
           par.MuldenverlustU = datei.F(7, 2);
           par.AbflusswirksamerAnteilAnfU = datei.F(7, 2);
@@ -154,7 +154,7 @@ namespace Evdania.Extran.Data.Net
             par.SpeicheranzahlU = 3.0;
           break;
 
-        case HystemParametersatzDO.EHystemModellAnsatz.NS_Verfahren:
+        case HystemParametersatzDO.EHystemModellAnsatz.LinearerEinzelspeicher:
           par.MuldenverlustU = datei.F(7, 2);
           par.AbflussbeiwertU = datei.F(7, 2);
           par.SpeicherkonstanteU = datei.F(7, 2);
@@ -171,7 +171,7 @@ namespace Evdania.Extran.Data.Net
 
       switch (par.Modellansatz)
       {
-        case HystemParametersatzDO.EHystemModellAnsatz.RCM_Modell:
+        case HystemParametersatzDO.EHystemModellAnsatz.Standardeinheitsganglinie:
           par.BodenklasseD = (HystemParametersatzDO.EBodenklasse)datei.I(5);
           par.MuldenverlustD = datei.F(7, 2);
           par.AnfangswassergehaltD = datei.F(7, 2);
@@ -180,7 +180,7 @@ namespace Evdania.Extran.Data.Net
           par.FliesszeitParameterD = datei.F(7, 2);
           break;
 
-        case HystemParametersatzDO.EHystemModellAnsatz.Linearspeichermodell:
+        case HystemParametersatzDO.EHystemModellAnsatz.Speicherkaskade:
           par.BodenklasseD = (HystemParametersatzDO.EBodenklasse)datei.I(5);
           par.MuldenverlustD = datei.F(7, 2);
           par.AbflusswirksamerAnteilEndeD = datei.F(7, 2);
@@ -200,23 +200,23 @@ namespace Evdania.Extran.Data.Net
           {
             switch (par.BodenklasseD)
             {
-              case HystemParametersatzDO.EBodenklasse.K2:
+              case HystemParametersatzDO.EBodenklasse.Sand:
                 par.InfiltrationsrateAnfang = 1.0;
                 break;
-              case HystemParametersatzDO.EBodenklasse.K3:
+              case HystemParametersatzDO.EBodenklasse.SandigerLehm:
                 par.InfiltrationsrateAnfang = 0.5;
                 break;
               case HystemParametersatzDO.EBodenklasse.K3G:
                 par.InfiltrationsrateAnfang = 0.5;
                 break;
-              case HystemParametersatzDO.EBodenklasse.K4:
+              case HystemParametersatzDO.EBodenklasse.LehmLoess:
                 par.InfiltrationsrateAnfang = 0.2;
                 break;
             }
           }
           break;
 
-        case HystemParametersatzDO.EHystemModellAnsatz.NS_Verfahren:
+        case HystemParametersatzDO.EHystemModellAnsatz.LinearerEinzelspeicher:
           par.MuldenverlustD = datei.F(7, 2);
           par.InfiltrationsrateAnfang = datei.F(7, 2);
           par.InfiltrationsrateEnde = datei.F(7, 2);
@@ -266,7 +266,7 @@ namespace Evdania.Extran.Data.Net
       // The rain series is marked as coming from the gauges only when more than one distinct
       // non-empty file name was read. Duplicate names count once.
       if (herkunftsDateien.Count > 1)
-        par.HerkunftRegenreihe = HystemParametersatzDO.EHerkunftRegenreihe.Regenschreiber;
+        par.HerkunftRegenreihe = HystemParametersatzDO.EHerkunftRegenreihe.RegenschreiberGleichmaessig;
 
       extranSystem.Validator.ValidationFailed -= ImportHystemParameterdatei_ValidationFailed;
     }

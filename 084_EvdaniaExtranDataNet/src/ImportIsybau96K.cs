@@ -593,7 +593,7 @@ namespace Evdania.Extran.Data.Net
                 }
                 else
                 {
-                    rohr.RauigkeitsbeiwertStandard(EKBWert.Prandtlkolebrook);
+                    rohr.RauigkeitsbeiwertStandard(EKBWert.Prandtl_Colebrook);
                     rohr.Rauigkeitsbeiwert = 1.5;
                 }
 
@@ -618,14 +618,14 @@ namespace Evdania.Extran.Data.Net
                 case 4:
                     return EProfiltyp.Kreis;
                 case 1:
-                    return EProfiltyp.MaulHoch;
+                    return EProfiltyp.Ei;
                 case 2:
-                    return EProfiltyp.Ellipse;
+                    return EProfiltyp.MaulUsa;
                 case 3:
-                    return EProfiltyp.MaulNormal;
+                    return EProfiltyp.Rechteck;
                 default:
                     sonderprofil = iProfilTyp.ToString();
-                    return EProfiltyp.PrismaSonderprofil;
+                    return EProfiltyp.Sonderprofil;
             }
         }
 
@@ -636,7 +636,7 @@ namespace Evdania.Extran.Data.Net
         /// <param name="e">Ereignisargumente</param>
         private void ImportIsybau96KNetzdatei_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
-            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Systemfehler)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Fatal)
             {
                 this.HatFehler = true;
             }
@@ -673,7 +673,7 @@ namespace Evdania.Extran.Data.Net
                     // variant.
                     if (sopfDO is OffenesSonderprofilDO)
                     {
-                        checkBy.Profiltyp = EProfiltyp.PrismaOffenesSonderprofil;
+                        checkBy.Profiltyp = EProfiltyp.Sonderprofil_neu;
                     }
                 }
             }

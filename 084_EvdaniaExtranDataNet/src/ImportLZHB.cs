@@ -77,7 +77,7 @@ public class ImportLZHB : ImportBasis
         KnotenDO knoten = extranSystem.GetByName<KnotenDO>(schachtId);
         if (knoten == null)
         {
-            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.INFO, schachtId, "", String.Format(Resources.SchachtFehlt, schachtId), "Import");
+            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Information, schachtId, "", String.Format(Resources.SchachtFehlt, schachtId), "Import");
             return;
         }
 
@@ -136,7 +136,7 @@ public class ImportLZHB : ImportBasis
         RohrDO haltung = extranSystem.GetByName<RohrDO>(rohrName);
         if (haltung == null)
         {
-            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.INFO, rohrName, "", String.Format(Resources.RohrFehlt, rohrName), "Import");
+            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Information, rohrName, "", String.Format(Resources.RohrFehlt, rohrName), "Import");
             return;
         }
 
@@ -164,7 +164,7 @@ public class ImportLZHB : ImportBasis
     /// </summary>
     private void ImportLZHB_ValidationFailed(object sender, ValidationFailedEventArgs e)
     {
-        if (e.Result.Typ == Basestructures.Enums.ValidationType.WARNUNG || e.Result.Typ == Basestructures.Enums.ValidationType.CRITICAL)
+        if (e.Result.Typ == Basestructures.Enums.ValidationType.Warning || e.Result.Typ == Basestructures.Enums.ValidationType.Fatal)
         {
             HatFehler = true;
         }

@@ -149,7 +149,7 @@ namespace Evdania.Extran.Data.Net
         /// <param name="e">Ereignisargumente</param>
         private void Validator_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
-            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Systemfehler)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Fatal)
             {
                 this.HatFehler = true;
             }

@@ -473,7 +473,7 @@ namespace Evdania.Extran.Data.Net
         private void Validator_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
             if(e.Result.Typ == ValidationType.Error ||
-                e.Result.Typ == ValidationType.Critical)
+                e.Result.Typ == ValidationType.Fatal)
             {
                 HatFehler = true;
             }

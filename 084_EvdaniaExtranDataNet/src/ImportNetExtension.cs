@@ -66,12 +66,12 @@ public class ImportNetExtension : ImportBasis
             {
                 // AddRange appends values, so importing the same file twice doubles an existing
                 // time pattern table.
-                ein.GetTable(EZeitmuster.Stunde).AddRange(zeitmuster.Hourly);
+                ein.GetTable(EZeitmuster.StundeAmTag).AddRange(zeitmuster.Hourly);
             }
 
             if (zeitmuster.Weekend != null && zeitmuster.Weekend.Length > 0)
             {
-                ein.GetTable(EZeitmuster.Wochenende).AddRange(zeitmuster.Weekend);
+                ein.GetTable(EZeitmuster.StundeAmWochenende).AddRange(zeitmuster.Weekend);
             }
 
             if (zeitmuster.Monthly != null && zeitmuster.Monthly.Length > 0)
@@ -81,7 +81,7 @@ public class ImportNetExtension : ImportBasis
 
             if (zeitmuster.Daily != null && zeitmuster.Daily.Length > 0)
             {
-                ein.GetTable(EZeitmuster.Tag).AddRange(zeitmuster.Daily);
+                ein.GetTable(EZeitmuster.Wochentag).AddRange(zeitmuster.Daily);
             }
         }
 
@@ -91,7 +91,7 @@ public class ImportNetExtension : ImportBasis
             TeileinzugsgebietDO ein = extranSystem.GetByName<TeileinzugsgebietDO>(t.Name);
             if (ein == null)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.WARNUNG, t.Name, BaseEntity.GetDisplayName<TeileinzugsgebietDO>(""), Resources.NetExtensionTezgNichtGefunden);
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, t.Name, BaseEntity.GetDisplayName<TeileinzugsgebietDO>(""), Resources.NetExtensionTezgNichtGefunden);
             }
             else
             {
@@ -144,7 +144,7 @@ public class ImportNetExtension : ImportBasis
                     switch (schachtStoff.Abminderung.Berechnungstyp)
                     {
                         case BerechnungstypAbwasser.Abflusskonzentration:
-                            abwasserbehandlung.Typ = EAbwasserbehandlung.AbflussKonzentration;
+                            abwasserbehandlung.Typ = EAbwasserbehandlung.Abflusskonzentration;
                             break;
                         case BerechnungstypAbwasser.Reduktion:
                             abwasserbehandlung.Typ = EAbwasserbehandlung.Reduktion;
@@ -164,7 +164,7 @@ public class ImportNetExtension : ImportBasis
             RohrDO rohr = extranSystem.GetByName<RohrDO>(rohrName);
             if (rohr == null)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.WARNUNG, String.Empty, "", String.Format(Resources.ImportNetExtensionRohr, rohrName), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, String.Empty, "", String.Format(Resources.ImportNetExtensionRohr, rohrName), "Import");
                 continue;
             }
             if (steuerElement.Item is NetzerweiterungSteuerelementHRegler)
@@ -218,7 +218,7 @@ public class ImportNetExtension : ImportBasis
             AuslassDO altAuslass = extranSystem.GetByName<AuslassDO>(name);
             if (altAuslass == null)
             {
-                extranSystem.Validator.AddErrorMessage(ValidationType.WARNUNG, String.Empty, "AuslassDO", String.Format(Resources.ImportNetExtensionAuslass, name), "Import");
+                extranSystem.Validator.AddErrorMessage(ValidationType.Warning, String.Empty, "AuslassDO", String.Format(Resources.ImportNetExtensionAuslass, name), "Import");
                 continue;
             }
             if (auslass.TypNormalSpecified)

@@ -137,7 +137,7 @@ namespace Evdania.Extran.Data.Net
         }
         private void ImportPolPar_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
-            if (e.Result.Typ == ValidationType.WARNUNG || e.Result.Typ == ValidationType.CRITICAL)
+            if (e.Result.Typ == ValidationType.Warning || e.Result.Typ == ValidationType.Fatal)
             {
                 HatFehler = true;
             }

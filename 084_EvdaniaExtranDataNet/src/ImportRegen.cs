@@ -120,7 +120,7 @@ namespace Evdania.Extran.Data.Net
                     if (name.Length > 30)
                     {
                         rs.Name = name.Substring(0, 30);
-                        extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.warning, rs, "Name", Properties.Resources.MdImportTextZuLangGekuerzt, "", "Import");
+                        extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Warning, rs, "Name", Properties.Resources.MdImportTextZuLangGekuerzt, "", "Import");
                     }
                     else
                     {
@@ -134,7 +134,7 @@ namespace Evdania.Extran.Data.Net
                     if (name.Length > 30)
                     {
                         rs = extranSystem.GetByName<RegenschreiberDO>(name.Substring(0, 30), true);
-                        extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.warning, rs, "Name", Properties.Resources.MdImportTextZuLangGekuerzt, "", "Import");
+                        extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Warning, rs, "Name", Properties.Resources.MdImportTextZuLangGekuerzt, "", "Import");
                     }
                     else
                     {
@@ -164,7 +164,7 @@ namespace Evdania.Extran.Data.Net
 
                 foreach (EvdaniaKeyValuePair<String, long> error in validationerrors)
                 {
-                    extranSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.warning, Dateiname, Properties.Resources.ImportRegen, error.Key);
+                    extranSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Warning, Dateiname, Properties.Resources.ImportRegen, error.Key);
                     // Remembers the row of the last reported problem so that validation results
                     // raised later get this row attached by the handler.
                     m_currentValidationErrorRow = error.Value;
@@ -204,7 +204,7 @@ namespace Evdania.Extran.Data.Net
             // count.
             if (m_regen.Uebersprungen > 0)
             {
-                extranSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.warning, Dateiname, Properties.Resources.ImportRegen, String.Format(Properties.Resources.RegenUeberspringen, m_regen.Uebersprungen), "", "Import");
+                extranSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Warning, Dateiname, Properties.Resources.ImportRegen, String.Format(Properties.Resources.RegenUeberspringen, m_regen.Uebersprungen), "", "Import");
             }
 
             extranSystem.Validator.ValidationFailed -= ImportRegen_ValidationFailed;
@@ -242,7 +242,7 @@ namespace Evdania.Extran.Data.Net
         {
             // Only errors and exceptions mark the import as failed; warnings are recorded but
             // leave it successful.
-            if (e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.error || e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.exception)
+            if (e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.Error || e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.Fatal)
             {
                 HatFehler = true;
             }

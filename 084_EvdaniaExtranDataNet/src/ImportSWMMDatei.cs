@@ -290,9 +290,9 @@ namespace Evdania.Extran.Data.Net
           // One gauge means measured rain. Several gauges use distance interpolation. With no
           // gauges the value is left unchanged.
           if (extranSystem.GetList<RegenschreiberDO>().Count == 1)
-            h.HerkunftRegenreihe = HystemParametersatzDO.EHerkunftRegenreihe.Messreihe;
+            h.HerkunftRegenreihe = HystemParametersatzDO.EHerkunftRegenreihe.RegenschreiberGleichmaessig;
           else if (extranSystem.GetList<RegenschreiberDO>().Count > 1)
-            h.HerkunftRegenreihe = HystemParametersatzDO.EHerkunftRegenreihe.Distanzinterpolation;
+            h.HerkunftRegenreihe = HystemParametersatzDO.EHerkunftRegenreihe.RegenschreiberUngleichmaessig;
         }
 
 
@@ -729,7 +729,7 @@ namespace Evdania.Extran.Data.Net
         extran.GueteSimulation = extranSystem.GetList<StoffgroesseDO>().Any();
       // Ponding keeps the model default unless it is explicitly set to "YES".
       if (_allowPonding == "YES")
-        extran.Schachtueberstauflaeche = ESchachtueberstauflaeche.Aufschwimmkoerper;
+        extran.Schachtueberstauflaeche = ESchachtueberstauflaeche.GlobaleVorgabe;
       extran.UeberspringeStabilenZustand = _skipSteadyState == "YES";
       // Any INERTIAL_DAMPING value other than NONE or FULL, such as PARTIAL, keeps the model
       // default.
@@ -789,7 +789,7 @@ namespace Evdania.Extran.Data.Net
 
     private void ImportSWMMDatei_ValidationFailed(object sender, ValidationFailedEventArgs e)
     {
-      if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Critical)
+      if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Fatal)
       {
         HatFehler = true;
       }
@@ -1484,7 +1484,7 @@ namespace Evdania.Extran.Data.Net
       {
         n_sch.Deckelhoehe = 0.01;
         n_sch.Gelaendehoehe = 0.01;
-        n_sch.Planungsstatus = EPlanungsstatus.KnotenOhneKoordinaten;
+        n_sch.Planungsstatus = EPlanungsstatus.Fiktiv;
       }
     }
 
@@ -1675,7 +1675,7 @@ namespace Evdania.Extran.Data.Net
           auslass.Rueckschlagklappe = NextTokenUpperString()=="YES";
           break;
         case "TIDAL":
-          auslass.Typ = EAuslasstyp.Tabelle;
+          auslass.Typ = EAuslasstyp.Tide;
           auslass.NameTabelle = NextTokenString();
           auslass.Rueckschlagklappe = NextTokenUpperString()=="YES";
           dictAuslassTabelle.Add(auslass.NameTabelle, auslass);
@@ -1703,18 +1703,18 @@ namespace Evdania.Extran.Data.Net
       switch (type)
       {
         case "OVERFLOW":
-          abz.Typ = EAbzweig.Ueberlauf;
+          abz.Typ = EAbzweig.Ueberfluss;
           break;
         case "CUTOFF":
-          abz.Typ = EAbzweig.Pegelueberlauf;
+          abz.Typ = EAbzweig.Abschlag;
           abz.Startdurchfluss = NextTokenDouble();
           break;
         case "TABULAR":
-          abz.Typ = EAbzweig.Tabelle;
+          abz.Typ = EAbzweig.Tabellarisch;
           abz.NameTabelle = NextTokenString();
           break;
         case "WEIR":
-          abz.Typ = EAbzweig.Ueberlaufsegment;
+          abz.Typ = EAbzweig.Wehr;
           abz.Startdurchfluss = NextTokenDouble();
           abz.Wehrhoehe = NextTokenDouble();
           abz.Ueberfallbeiwert = NextTokenDouble();
@@ -1755,7 +1755,7 @@ namespace Evdania.Extran.Data.Net
         case "TABULAR":
           speicher.NameTabelle = NextTokenString();
           dictSpeicherschachtTabelle.Add(speicher.NameTabelle, speicher);
-          speicher.Typ = ESpeicherschacht.Tabelle;
+          speicher.Typ = ESpeicherschacht.Tabellarisch;
           break;
         case "FUNCTIONAL":
           speicher.Koeffizient = NextTokenDouble();
@@ -1879,16 +1879,16 @@ namespace Evdania.Extran.Data.Net
       switch (type)
       {
         case "TRANSVERSE":
-          wehr.Typ = EWehr.Transverse;
+          wehr.Typ = EWehr.Querwehr;
           break;
         case "SIDEFLOW":
-          wehr.Typ = EWehr.Seitenueberfall;
+          wehr.Typ = EWehr.Seitenwehr;
           break;
         case "V-NOTCH":
-          wehr.Typ = EWehr.VnotchTriangel;
+          wehr.Typ = EWehr.Dreieck;
           break;
         case "TRAPEZOIDAL":
-          wehr.Typ = EWehr.TrapezoidalPlanum;
+          wehr.Typ = EWehr.Trapez;
           break;
       }
 
@@ -1949,10 +1949,10 @@ namespace Evdania.Extran.Data.Net
 
       if (type.EndsWith("DEPTH"))
       {
-        drossel.TypWasserstandEnum = DrosselDO.ETypWasserstand.Fuellhoehe;
+        drossel.TypWasserstandEnum = DrosselDO.ETypWasserstand.WasserstandEinstauhoehe;
       } else if (type.EndsWith("HEAD"))
       {
-        drossel.TypWasserstandEnum = DrosselDO.ETypWasserstand.Wasserspiegel;
+        drossel.TypWasserstandEnum = DrosselDO.ETypWasserstand.Druckdifferenz;
       }
     }
 
@@ -1971,12 +1971,12 @@ namespace Evdania.Extran.Data.Net
         switch (geoForm)
         {
           case "CUSTOM":
-            rohr.Profiltyp = EProfiltyp.BenutzerprofilImGelaende;
+            rohr.Profiltyp = EProfiltyp.BenutzerdefinierterProfilTyp;
             rohr.Geometrie1 = NextLength();
             rohr.Sonderprofilbezeichnung = NextTokenString();
             break;
           case "IRREGULAR":
-            rohr.Profiltyp = EProfiltyp.Profilprofil;
+            rohr.Profiltyp = EProfiltyp.Sonderprofil_neu;
             rohr.Sonderprofilbezeichnung = NextTokenString();
             break;
           case "CIRCULAR":
@@ -1989,7 +1989,7 @@ namespace Evdania.Extran.Data.Net
             rohr.Geometrie2 = NextLength();
             break;
           case "RECT_OPEN":
-            rohr.Profiltyp = EProfiltyp.KanalprofilOffen;
+            rohr.Profiltyp = EProfiltyp.RechteckOffen;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             break;
@@ -2018,11 +2018,11 @@ namespace Evdania.Extran.Data.Net
             rohr.Geometrie1 = NextLength();
             break;
           case "SEMICIRCULAR":
-            rohr.Profiltyp = EProfiltyp.Halbkreisprofil;
+            rohr.Profiltyp = EProfiltyp.SemiKreis;
             rohr.Geometrie1 = NextLength();
             break;
           case "PARABOLIC":
-            rohr.Profiltyp = EProfiltyp.Parabolisches_Sonderprofil;
+            rohr.Profiltyp = EProfiltyp.Parabolic;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             break;
@@ -2042,7 +2042,7 @@ namespace Evdania.Extran.Data.Net
             rohr.Geometrie2 = NextLength();
             break;
           case "FORCE_MAIN":
-            rohr.Profiltyp = EProfiltyp.Kreisring;
+            rohr.Profiltyp = EProfiltyp.Druckrohrleitung;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             break;
@@ -2062,7 +2062,7 @@ namespace Evdania.Extran.Data.Net
             rohr.Geometrie2 = NextLength();
             break;
           case "POWER":
-            rohr.Profiltyp = EProfiltyp.ExponentialesProfil;
+            rohr.Profiltyp = EProfiltyp.Power;
             rohr.Geometrie1 = NextLength();
             rohr.Geometrie2 = NextLength();
             rohr.Geometrie3 = NextTokenDouble();
@@ -2078,7 +2078,7 @@ namespace Evdania.Extran.Data.Net
           case "DUMMY":
             rohr.Profiltyp = EProfiltyp.Kreis;
             rohr.Geometrie1 = 0.001;
-            rohr.Planungsstatus = EPlanungsstatus.KnotenOhneKoordinaten;
+            rohr.Planungsstatus = EPlanungsstatus.Fiktiv;
             break;
         }
       }
@@ -2218,10 +2218,10 @@ namespace Evdania.Extran.Data.Net
       switch (form)
       {
         case "C":
-          abb.Typ = EAbwasserbehandlung.Konzentrationsausdruck;
+          abb.Typ = EAbwasserbehandlung.Abflusskonzentration;
           break;
         case "R":
-          abb.Typ = EAbwasserbehandlung.Entfernungsrate;
+          abb.Typ = EAbwasserbehandlung.Reduktion;
           break;
       }
 
@@ -2254,15 +2254,15 @@ namespace Evdania.Extran.Data.Net
             anzahl = 12;
             break;
           case "DAILY":
-            faktor = pattern.GetTable(EZeitmuster.Tag);
+            faktor = pattern.GetTable(EZeitmuster.Wochentag);
             anzahl = 7;
             break;
           case "HOURLY":
-            faktor = pattern.GetTable(EZeitmuster.Stunde);
+            faktor = pattern.GetTable(EZeitmuster.StundeAmTag);
             anzahl = 24;
             break;
           case "WEEKEND":
-            faktor = pattern.GetTable(EZeitmuster.Tagesganglinie);
+            faktor = pattern.GetTable(EZeitmuster.StundeAmWochenende);
             anzahl = 24;
             break;
         }
@@ -2305,13 +2305,13 @@ namespace Evdania.Extran.Data.Net
           {
             switch (p.Typ)
             {
-              case EPumpentyp.L1:
+              case EPumpentyp.OffLine:
                 curveCopy.ForEach(ci => { ci.Key = ft3_to_m3(ci.Key); });
                 curveCopy.ForEach(ci => { ci.Value = ft3_to_m3(ci.Value); });
                 break;
-              case EPumpentyp.L2:
-              case EPumpentyp.L3:
-              case EPumpentyp.L4:
+              case EPumpentyp.OnLineWasserstand:
+              case EPumpentyp.OnLineWasserstandKontinuierlich:
+              case EPumpentyp.OnLineWasserstandsdifferenz:
                 curveCopy.ForEach(ci => { ci.Key = ft_to_m(ci.Key); });
                 curveCopy.ForEach(ci => { ci.Value = ft3_to_m3(ci.Value); });
                 break;
@@ -2320,7 +2320,7 @@ namespace Evdania.Extran.Data.Net
           p.Tabelle = curveCopy;
           // For L3 the down table is left untouched. All other types use the same copy for both
           // directions.
-          if (p.Typ != EPumpentyp.L3)
+          if (p.Typ != EPumpentyp.OnLineWasserstandKontinuierlich)
             p.TabelleRunter = curveCopy;
         }
       }
@@ -2378,14 +2378,14 @@ namespace Evdania.Extran.Data.Net
             pumpenListe = extranSystem.EntityList.Select(ent => ent.Value).OfType<PumpeDO>().Where(e => e.NameTabelle == lastCurve).ToList();
             if (pumpenListe != null)
             {
-              pumpenListe.ForEach(p => p.Typ = EPumpentyp.L1);
+              pumpenListe.ForEach(p => p.Typ = EPumpentyp.OffLine);
             }
             break;
           case "PUMP2":
             pumpenListe = extranSystem.EntityList.Select(ent => ent.Value).OfType<PumpeDO>().Where(e => e.NameTabelle == lastCurve).ToList();
             if (pumpenListe != null)
             {
-              pumpenListe.ForEach(p => p.Typ = EPumpentyp.L2);
+              pumpenListe.ForEach(p => p.Typ = EPumpentyp.OnLineWasserstand);
             }
             break;
           // PUMP3 maps to L4 and PUMP4 to L3. SavePumps converts by pump type after this mapping.
@@ -2393,14 +2393,14 @@ namespace Evdania.Extran.Data.Net
             pumpenListe = extranSystem.EntityList.Select(ent => ent.Value).OfType<PumpeDO>().Where(e => e.NameTabelle == lastCurve).ToList();
             if (pumpenListe != null)
             {
-              pumpenListe.ForEach(p => p.Typ = EPumpentyp.L4);
+              pumpenListe.ForEach(p => p.Typ = EPumpentyp.OnLineWasserstandsdifferenz);
             }
             break;
           case "PUMP4":
             pumpenListe = extranSystem.EntityList.Select(ent => ent.Value).OfType<PumpeDO>().Where(e => e.NameTabelle == lastCurve).ToList();
             if (pumpenListe != null)
             {
-              pumpenListe.ForEach(p => p.Typ = EPumpentyp.L3);
+              pumpenListe.ForEach(p => p.Typ = EPumpentyp.OnLineWasserstandKontinuierlich);
             }
             break;
           case "RATING":

@@ -101,7 +101,7 @@ namespace Evdania.Extran.Data.Net
                 }
                 else
                 {
-                    extranSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.warning,
+                    extranSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Warning,
                         sonderprofil.Name, "", String.Format(Properties.Resources.SonderprofilUeberschrieben, sonderprofil.Name), "Import");
                 }
 
@@ -138,7 +138,7 @@ namespace Evdania.Extran.Data.Net
         /// <param name="e">zugehöroge Art der Argumente</param>
         private void ImportSonderprofile_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
-            if (e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.error || e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.exception)
+            if (e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.Error || e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.Fatal)
             {
                 HatFehler = true;
             }

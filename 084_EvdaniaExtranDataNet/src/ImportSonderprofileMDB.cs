@@ -56,7 +56,7 @@ Br01, Br02, Br03, Br04, Br05, Br06, Br07, Br08, Br09, Br10, Br11, Br12, Br13, Br
                     }
                     else
                     {
-                        extranSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.warning,
+                        extranSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Warning,
                             sonderprofil.Name, "", String.Format(Properties.Resources.SonderprofilUeberschrieben, sonderprofil.Name), "Import");
                     }
                     He6Profil he6profil = new He6Profil();
@@ -109,7 +109,7 @@ Br01, Br02, Br03, Br04, Br05, Br06, Br07, Br08, Br09, Br10, Br11, Br12, Br13, Br
         /// <param name="e">zugehöroge Art der Argumente</param>
         private void Import_ValidationFailed(object sender, ValidationFailedEventArgs e)
         {
-            if (e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.error || e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.exception)
+            if (e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.Error || e.Result.Typ == Evdania.Basestructures.Enums.ValidationType.Fatal)
             {
                 HatFehler = true;
             }

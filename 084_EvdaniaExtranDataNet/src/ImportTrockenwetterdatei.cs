@@ -77,7 +77,7 @@ namespace Evdania.Extran.Data.Net {
         private void ImportTrockenwetterdatei_ValidationFailed(object sender, ValidationFailedEventArgs e) {
             // Only errors and hydraulic results mark the import as failed. Warnings such as
             // unknown names do not.
-            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Hydraulik)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Error)
                 HatFehler = true;
             if (datei != null)
                 e.Result.Zeile = datei.CurrentRow;

@@ -156,7 +156,7 @@ namespace Evdania.Extran.Data.Net {
         }
 
         private void ImportWelle_ValidationFailed(object sender, ValidationFailedEventArgs e) {
-            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Hydraulik)
+            if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Error)
                 HatFehler = true;
             if (datei != null)
                 e.Result.Zeile = datei.CurrentRow;

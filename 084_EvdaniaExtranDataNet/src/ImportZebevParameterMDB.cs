@@ -295,8 +295,8 @@ namespace Evdania.Extran.Data.Net
     {
       // Only critical and standard results count as errors; other validation types do not set
       // HatFehler.
-      if (e.Result.Typ == Basestructures.Enums.ValidationType.Critical ||
-           e.Result.Typ == Basestructures.Enums.ValidationType.Standard)
+      if (e.Result.Typ == Basestructures.Enums.ValidationType.Fatal ||
+           e.Result.Typ == Basestructures.Enums.ValidationType.Information)
       {
         HatFehler = true;
       }

@@ -247,7 +247,7 @@ namespace Evdania.Extran.Data.Net
 		/// <param name="e">EventArgs</param>
 		private void ValidationFailed(object sender, ValidationFailedEventArgs e)
 		{
-			if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Kritisch)
+			if (e.Result.Typ == ValidationType.Error || e.Result.Typ == ValidationType.Fatal)
 				HatFehler = true;
 
 			if (datei != null)

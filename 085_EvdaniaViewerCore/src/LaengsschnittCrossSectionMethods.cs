@@ -181,8 +181,8 @@ internal class LaengsschnittCrossSectionMethods : ILaengsschnittExtensionMethods
         var profiltyp = GetProfiltyp(table, kante);
         return profiltyp == EProfiltyp.Trapez ||
                profiltyp == EProfiltyp.RechteckOffen ||
-               profiltyp == EProfiltyp.Asymetrisch ||
-               profiltyp == EProfiltyp.Halbkreis
+               profiltyp == EProfiltyp.Doppeltrapez ||
+               profiltyp == EProfiltyp.Halbschale
             ;
     }
 

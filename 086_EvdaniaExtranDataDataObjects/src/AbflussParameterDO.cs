@@ -76,7 +76,7 @@ namespace Evdania.Extran.Data.DataObjects
                 new CheckReference
                 {
                     Reference = nameof(Bodenklasse),
-                    Typ = ValidationType.ExpressionError,
+                    Typ = ValidationType.Error,
                     Optional = true,
                     Category = "EXTRAN",
                     ErrorNumber = ""
@@ -90,7 +90,7 @@ namespace Evdania.Extran.Data.DataObjects
                 new CheckReference
                 {
                     Reference = nameof(Verdunstung),
-                    Typ = ValidationType.ExpressionError,
+                    Typ = ValidationType.Error,
                     Optional = true,
                     Category = "EXTRAN",
                     ErrorNumber = ""

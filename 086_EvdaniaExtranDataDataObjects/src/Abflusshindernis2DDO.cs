@@ -47,7 +47,7 @@ namespace Evdania.Extran.Data.DataObjects
                         , Message
                            =
                               GetResourceString("Abflusshindernis2DDO_CV_ConditionClassValidator1")
-                        , Typ = ValidationType.Modellgenerierung
+                        , Typ = ValidationType.Error
                         , Category = "Modellgenerierung"
                   },
                   new CheckCondition<Abflusshindernis2DDO>
@@ -57,7 +57,7 @@ namespace Evdania.Extran.Data.DataObjects
                         , Message
                            =
                               GetResourceString("Abflusshindernis2DDO_CV_ConditionClassValidator2")
-                        , Typ = ValidationType.Modellgenerierung
+                        , Typ = ValidationType.Error
                         , Category = "Modellgenerierung"
                   }
                   }, "ruleAbflusshindernis2D".GetHashCode(), "");

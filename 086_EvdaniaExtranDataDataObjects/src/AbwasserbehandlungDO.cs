@@ -32,7 +32,7 @@ namespace Evdania.Extran.Data.DataObjects
                 new CheckReference
                 {
                     Reference = nameof(Knoten),
-                    Typ = ValidationType.ExpressionError,
+                    Typ = ValidationType.Error,
                     Optional = false,
                     Category = "EXTRAN",
                     ErrorNumber = ""
@@ -46,7 +46,7 @@ namespace Evdania.Extran.Data.DataObjects
                 new CheckReference
                 {
                     Reference = nameof(Stoff),
-                    Typ = ValidationType.ExpressionError,
+                    Typ = ValidationType.Error,
                     Optional = false,
                     Category = "EXTRAN",
                     ErrorNumber = ""

@@ -707,7 +707,7 @@ namespace Evdania.Extran.Data.DataObjects
             // means an empty or unresolved Abzweigrohr fails the check.
             ruleAbzweigAbzweigrohrRef = new ValidationRule<AbzweigDO>(
             	entity => ruleAbzweigAbzweigrohrRef.Validate(entity, entity.m_AbzweigrohrRef),
-            	new CheckElement[] { new CheckReference {  Reference = "Abzweigrohr", Typ = ValidationType.TABLECHECK, Optional = false , Category = "", ErrorNumber = ""} }
+            	new CheckElement[] { new CheckReference {  Reference = "Abzweigrohr", Typ = ValidationType.Error, Optional = false , Category = "", ErrorNumber = ""} }
             	, ("ruleAbzweigAbzweigrohrRef").GetHashCode()      	, "Abzweigrohr"
         	)
         	;
@@ -720,13 +720,13 @@ namespace Evdania.Extran.Data.DataObjects
             		new CheckDouble {
             		     Lower = 0
             		     , IncludeBoundaries = false
-            		     , Typ = ValidationType.FIELDCHECK
+            		     , Typ = ValidationType.Error
             		}
             		,
             		new CheckDouble {
             		     Upper = 1
             		     , IncludeBoundaries = true
-            		     , Typ = ValidationType.FIELDCHECK
+            		     , Typ = ValidationType.Error
             		}
             	}
       	, ("ruleAbzweigUeberfallbeiwert").GetHashCode()     	, "Ueberfallbeiwert"

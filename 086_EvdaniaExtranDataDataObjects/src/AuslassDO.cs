@@ -287,11 +287,11 @@ namespace Evdania.Extran.Data.DataObjects
 	        // change nothing.
 	        if (kennziffer == 0)
 	        {
-	            Typ = EAuslasstyp.Überfall;
+	            Typ = EAuslasstyp.Frei;
             }
             if (kennziffer == 1)
             {
-                Typ = EAuslasstyp.Wasserspiegel;
+                Typ = EAuslasstyp.Konstant;
                 KonstanterWasserspiegel = wasserspiegel;
             }
             if (kennziffer > 1)
@@ -335,7 +335,7 @@ namespace Evdania.Extran.Data.DataObjects
 	    /// <returns></returns>
 	    public int GetHe6Typ(System.Collections.Generic.Dictionary<string, int> listeTideExport)
 	    {
-	        if (Typ == EAuslasstyp.Überfall)
+	        if (Typ == EAuslasstyp.Frei)
 	        {
 	            return 0;
 	        }
@@ -343,7 +343,7 @@ namespace Evdania.Extran.Data.DataObjects
 	        {
 	            return 0;
 	        }
-	        if (Typ == EAuslasstyp.Wasserspiegel)
+	        if (Typ == EAuslasstyp.Konstant)
 	        {
 	            return 1;
 	        }
@@ -391,7 +391,7 @@ namespace Evdania.Extran.Data.DataObjects
 
 	    private bool CheckKonstanterWasserspiegel()
 	    {
-	        if (Typ != EAuslasstyp.Wasserspiegel)
+	        if (Typ != EAuslasstyp.Konstant)
 	        {
 	            return true;
 	        }
@@ -400,7 +400,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private bool CheckKonstWasserspiegelUnterSohle()
 	    {
-            if (Typ != EAuslasstyp.Wasserspiegel)
+            if (Typ != EAuslasstyp.Konstant)
             {
                 return true;
             }
@@ -418,7 +418,7 @@ namespace Evdania.Extran.Data.DataObjects
 
 private bool CheckKonstWasserspiegelUeberGOK()
 	    {
-            if (Typ != EAuslasstyp.Wasserspiegel)
+            if (Typ != EAuslasstyp.Konstant)
             {
                 return true;
             }
@@ -597,7 +597,7 @@ private bool CheckKonstWasserspiegelUeberGOK()
                 case "aussenwasserstand":
                     // The outside water level is shown only for the Wasserspiegel type. For any
                     // other type the value is an empty string.
-                    if (Typ == EAuslasstyp.Wasserspiegel)
+                    if (Typ == EAuslasstyp.Konstant)
                     {
                         if (KonstanterWasserspiegel != null)
                         {

@@ -13,10 +13,8 @@ namespace Evdania.Extran.Data.DataObjects
         KostraStatistik = 2,
         // Names the Langzeit data objects use.
         Kostra = 3,
-        // Names 033's event selection uses: ranking by overflow frequency, rain sum threshold, ranking by KOSTRA return period;
-        // the series kinds of LangzeitSerie (rain series, bottleneck single area on standard rain, full KOSTRA data set)
-        Sortierung = Ueberstauhaeufigkeit, Regensumme = Grenzwertmethode, SortierungKostra = Kostra,
-        Regenreihe = 8, FlaschenhalsEinzelflaecheStandardregen = Standardregen, KostradatensatzVollstaendig = KostraStatistik,
+        // the series kind of LangzeitSerie (rain series)
+        Regenreihe = 8,
         Statistik = 4,
         Standardregen = 5,
         WiederkehrzeitSpezial = 6,
@@ -35,7 +33,5 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         nurSelektierteEreignisse = 0,
         alleEreignisseMitErgebnis = 1,
-        // Name 064 uses
-        Vollstaendig = alleEreignisseMitErgebnis
     }
 }

@@ -26,7 +26,6 @@ namespace Evdania.Extran.Data.DataObjects
 		StartKnoten = 2,
 		EndKnoten = 3,
 		EinzelKnoten = 4,
-		Hand = StartKnoten,
 		// Outlets on the boundary of an inner model (056's sub-graph wizard leaves them out as starts)
 		KInnenmodelleRand = 5,
 	}
@@ -40,14 +39,10 @@ namespace Evdania.Extran.Data.DataObjects
         KOS2000 = 0,
         KOS2010 = 1,
         KOS2010R = 2,
-        // Name 086's LangzeitWkzpElementDO compares against (as EKostraSerieTyp)
-        KOSTRADWA2010 = KOS2010R,
         // Names 130's model-rain assistant uses
-        DWA = Kostra2020,
         Kostra2020 = 3,
         KOSTRADWD2010L = 4,
         KOSTRA_DWD_1 = 5,
-        KOSTRA_DWD_1_6 = KOSTRA_DWD_1,
         KostraTS = 6,
         Staerkefunktion = 7,
         PatternFunction = 8,
@@ -58,10 +53,6 @@ namespace Evdania.Extran.Data.DataObjects
     {
         Einzelflaechen = 0,
         Befestigungsgrad = 1,
-        // FlurstueckDO names the two kinds by their areas: single areas (befestigt) or a
-        // degree of imperviousness with a paved and an unpaved part (unbefestigt).
-        befestigt = Einzelflaechen,
-        unbefestigt = Befestigungsgrad,
         // Names 118/119's code uses from older schemes
         BefestigungsgradFlaecheBerechnet = 2, EINZELFLAECHE = 3, FlaecheBefGrad = 4, Flurstueck = 5, Neu = 6,
         Pauschalflaeche = 7, PLFlurstueck = 8, POLYGONAL = 9, VersiegelteFlaeche = 10, BESTANDSFLURSTUECK = 11,

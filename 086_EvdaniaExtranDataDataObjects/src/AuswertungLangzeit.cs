@@ -14,16 +14,12 @@ namespace Evdania.Extran.Data.DataObjects
         HEEinzelereignis = 1,
         ZebevSerie = 2,
         TrockenwetterSerie = 3,
-        // Names the Langzeit data objects use.
-        Langzeitserie = HESerie,
         // Names 033's long-term series use
-        Standard = HESerie, Trockenwetter = TrockenwetterSerie,
         Dauerlinien = 4,
         Langzeitserie_und_Dauerlinien = 5,
         Niederschlag = 6,
         Statistik = 7,
         // Method names 084's long-term result exports use
-        Kontinuierliche = HESerie, Einzeln = HEEinzelereignis, Regenserie = HESerie, Blockregenverfahren = HEEinzelereignis,
         Zeitbeiwertverfahren = 8, ZeitbereichVollstaendig = 9, ZeitbereichVereinfacht = 10,
         // Name 064 uses
         Deterministisch = 11,
@@ -63,8 +59,6 @@ namespace Evdania.Extran.Data.DataObjects
         Hystemvorlauf = 2,
         // Names 033's event selection uses: rain from KOSTRA only, rain gauge series to radar raster and back
         Kostra = 3, linieToRadar = 4, radarToLinie = 5,
-        hydraulisch = Ungleichmaessig,
-        hystem_dynam = Hystemvorlauf,
         // Overflow from a rain series (lz-result's check asks for the series reference)
         K_Reihe = 6,
         // Kinds 056's long-term pages ask for: one local rain (it needs the set's rain series), the rain series

@@ -770,9 +770,9 @@ namespace Evdania.Extran.Data.DataObjects
             foreach (BauwerkKanteDO kante in kanten)
             {
                 var kategorie = kante.Kategorie;
-                if (kategorie == EKategorieBauwerk.KlaerwasserUent) zahl1 += 1;
-                if (kategorie == EKategorieBauwerk.KlaerwasserDrosselUent) zahl2 += 1;
-                if (kategorie == EKategorieBauwerk.GesamtEnt || kategorie == EKategorieBauwerk.Kanal) zahl3 += 1;
+                if (kategorie == EKategorieBauwerk.Klaeranlagenueberlauf) zahl1 += 1;
+                if (kategorie == EKategorieBauwerk.Drosselabfluss) zahl2 += 1;
+                if (kategorie == EKategorieBauwerk.Beckenueberlauf || kategorie == EKategorieBauwerk.Einzugsgebietsausgang) zahl3 += 1;
             }
 
             if (zahl1 == 0 || zahl2 == 0 || zahl3 == 0) return false;

@@ -20,7 +20,7 @@ namespace Evdania.Extran.Data.DataObjects
       public static ValidationRule<BauwerkKanteDO> ruleBauwerkKanteBauwerkRef = new ValidationRule<BauwerkKanteDO>(
        delegate(BauwerkKanteDO entity) { return ruleBauwerkKanteBauwerkRef.Validate(entity, entity.m_BauwerkRef); }, new CheckElement[] 
       {
-    new CheckReference(){Reference="Bauwerk",Typ=ValidationType.Plausibility, Optional=false, Category="", ErrorNumber=""}
+    new CheckReference(){Reference="Bauwerk",Typ=ValidationType.Warning, Optional=false, Category="", ErrorNumber=""}
       }, "ruleBauwerkKanteBauwerkRef".GetHashCode(), "Bauwerk");
 
 
@@ -39,7 +39,7 @@ namespace Evdania.Extran.Data.DataObjects
       public static ValidationRule<BauwerkKanteDO> ruleBauwerkKanteKanteRef = new ValidationRule<BauwerkKanteDO>(
        delegate(BauwerkKanteDO entity) { return ruleBauwerkKanteKanteRef.Validate(entity, entity.m_KanteRef); }, new CheckElement[] 
       {
-    new CheckReference(){Reference="Kante",Typ=ValidationType.Plausibility, Optional=false, Category="", ErrorNumber=""}
+    new CheckReference(){Reference="Kante",Typ=ValidationType.Warning, Optional=false, Category="", ErrorNumber=""}
       }, "ruleBauwerkKanteKanteRef".GetHashCode(), "Kante");
 
       protected bool m_Bilanz;
@@ -69,7 +69,7 @@ namespace Evdania.Extran.Data.DataObjects
       private EPlanungsstatus CalcPlanungsstatus()
       {
          if (m_KanteRef != null) return m_KanteRef.Planungsstatus; 
-         return EPlanungsstatus.ENTWURF;
+         return EPlanungsstatus.Geplant;
       }
 
       /// <summary>

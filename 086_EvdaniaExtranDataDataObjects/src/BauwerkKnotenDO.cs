@@ -52,7 +52,7 @@ namespace Evdania.Extran.Data.DataObjects
     /// </summary>
     public static ValidationRule<BauwerkKnotenDO> ruleBauwerkKnotenBauwerkRef = new ValidationRule<BauwerkKnotenDO>(
       entity => ruleBauwerkKnotenBauwerkRef.Validate(entity, entity.m_BauwerkRef),
-      new CheckElement[] { new CheckReference() { Reference = "Bauwerk", Typ = ValidationType.EXISTS, Optional = false, Category = "", ErrorNumber = "" } },
+      new CheckElement[] { new CheckReference() { Reference = "Bauwerk", Typ = ValidationType.Error, Optional = false, Category = "", ErrorNumber = "" } },
       "ruleBauwerkKnotenBauwerkRef".GetHashCode(),
       "Bauwerk");
 
@@ -76,7 +76,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     public static ValidationRule<BauwerkKnotenDO> ruleBauwerkKnotenKnotenRef = new ValidationRule<BauwerkKnotenDO>(
       entity => ruleBauwerkKnotenKnotenRef.Validate(entity, entity.m_KnotenRef),
-      new CheckElement[] { new CheckReference() { Reference = "Knoten", Typ = ValidationType.EXISTS, Optional = false, Category = "", ErrorNumber = "" } },
+      new CheckElement[] { new CheckReference() { Reference = "Knoten", Typ = ValidationType.Error, Optional = false, Category = "", ErrorNumber = "" } },
       "ruleBauwerkKnotenKnotenRef".GetHashCode(),
       "Knoten");
 

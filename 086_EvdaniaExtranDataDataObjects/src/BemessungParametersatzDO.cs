@@ -85,7 +85,7 @@ namespace Evdania.Extran.Data.DataObjects
 		public bool CheckHaltungen()
 		{
 			List<RohrDO> haltungen = HaltungenRef == null
-				? EvdaniaSystem.GetList<RohrDO>(ent => ent.GetType() == typeof(RohrDO) && ent.Planungsstatus != EPlanungsstatus.AusserBetrieb && ent.Planungsstatus != EPlanungsstatus.Entfernt)
+				? EvdaniaSystem.GetList<RohrDO>(ent => ent.GetType() == typeof(RohrDO) && ent.Planungsstatus != EPlanungsstatus.AusserBetrieb && ent.Planungsstatus != EPlanungsstatus.Verfuellt)
 				: HaltungenRef.GetAktiveHaltungen();
 			return haltungen.FindAll(ent => ent.Profiltyp == EProfiltyp.Kreis).Any();
 		}

@@ -148,7 +148,7 @@ namespace Evdania.Extran.Data.DataObjects
 		public static bool Create(EvdaniaSystem system, string strName, double anfangswassergehalt)
 		{
 			// eIgnorieren creates missing classes and overwrites existing ones.
-			return BodenklasseDO.Create(system, strName, anfangswassergehalt, EMergeOption.eIgnorieren, "");
+			return BodenklasseDO.Create(system, strName, anfangswassergehalt, EMergeOption.UpdateAppend, "");
 		}
 
 		///<summary>Defaultbodenklassennamen anlegen.</summary>
@@ -174,7 +174,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// <param name="system">Transaktion</param>
 		/// <param name="strName">Bezeichnung der Bodenklassen</param>
 		/// <param name="anfangswassergehalt">Anfangswassergehalt</param>
-		/// <param name="mergeoption">Vorgabe für die Behandlung von neu anzulegenden Bodenklassen. EMergeOption.eIgnorieren=alle werden neu angelegt, EMergeOption.eUeberschreiben=vorhandene werden geändert, EMergeOption.eBehalteAlteWerte=vorhandene bleiben unangetastet==>false.</param>
+		/// <param name="mergeoption">Vorgabe für die Behandlung von neu anzulegenden Bodenklassen. EMergeOption.UpdateAppend=alle werden neu angelegt, EMergeOption.NurAendern=vorhandene werden geändert, EMergeOption.NurAnlegen=vorhandene bleiben unangetastet==>false.</param>
 		/// <param name="kommentar">kommentar</param>
 		/// <returns>werden Bodenklassen neu angelegt, bzw. vorhandene Bodenklassen geändert (false), oder belieben sie (true)</returns>
 		public static bool Create(EvdaniaSystem system, string strName, double anfangswassergehalt, EMergeOption mergeoption, string kommentar = "")
@@ -212,7 +212,7 @@ namespace Evdania.Extran.Data.DataObjects
 						// as it is under eBehalteAlteWerte.
 						if (doBK == null)
 						{
-							if ((mergeoption == EMergeOption.eIgnorieren) || (mergeoption == EMergeOption.eBehalteAlteWerte))
+							if ((mergeoption == EMergeOption.UpdateAppend) || (mergeoption == EMergeOption.NurAnlegen))
 							{
 								doBK = system.GetByName<BodenklasseDO>(bodenklasse.Name, true);
 								bSchreiben = true;
@@ -220,7 +220,7 @@ namespace Evdania.Extran.Data.DataObjects
 						}
 						else
 						{
-							if ((mergeoption == EMergeOption.eIgnorieren) || (mergeoption == EMergeOption.eUeberschreiben))
+							if ((mergeoption == EMergeOption.UpdateAppend) || (mergeoption == EMergeOption.NurAendern))
 							{
 								bSchreiben = true;
 							}
@@ -849,19 +849,19 @@ namespace Evdania.Extran.Data.DataObjects
 		/// </summary>
 		public static ValidationRule<BodenklasseDO> ruleBodenklasseInfiltrationsrateAnfang = new ValidationRule<BodenklasseDO>(
 				entity => ruleBodenklasseInfiltrationsrateAnfang.Validate(entity, entity.InfiltrationsrateAnfang),
-				new CheckElement[] { new CheckDouble { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.eAllgemein } },
+				new CheckElement[] { new CheckDouble { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.Information } },
 				"ruleBodenklasseInfiltrationsrateAnfang".GetHashCode(),
 				"InfiltrationsrateAnfang");
 
 		public static ValidationRule<BodenklasseDO> ruleBodenklasseInfiltrationsrateEnde = new ValidationRule<BodenklasseDO>(
 				entity => ruleBodenklasseInfiltrationsrateEnde.Validate(entity, entity.InfiltrationsrateEnde),
-				new CheckElement[] { new CheckDouble { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.eAllgemein } },
+				new CheckElement[] { new CheckDouble { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.Information } },
 				"ruleBodenklasseInfiltrationsrateEnde".GetHashCode(),
 				"InfiltrationsrateEnde");
 
 		public static ValidationRule<BodenklasseDO> ruleBodenklasseInfiltrationsrateStart = new ValidationRule<BodenklasseDO>(
 				entity => ruleBodenklasseInfiltrationsrateStart.Validate(entity, entity.InfiltrationsrateStart),
-				new CheckElement[] { new CheckDouble { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.eAllgemein } },
+				new CheckElement[] { new CheckDouble { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.Information } },
 				"ruleBodenklasseInfiltrationsrateStart".GetHashCode(),
 				"InfiltrationsrateStart");
 
@@ -870,7 +870,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// </summary>
 		public static ValidationRule<BodenklasseDO> ruleBodenklasseRueckgangskonstante = new ValidationRule<BodenklasseDO>(
 				entity => ruleBodenklasseRueckgangskonstante.Validate(entity, entity.Rueckgangskonstante),
-				new CheckElement[] { new CheckDouble { Lower = 1, IncludeBoundaries = true, Typ = ValidationType.eWichtig } },
+				new CheckElement[] { new CheckDouble { Lower = 1, IncludeBoundaries = true, Typ = ValidationType.Error } },
 				"ruleBodenklasseRueckgangskonstante".GetHashCode(),
 				"Rueckgangskonstante");
 
@@ -879,7 +879,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// </summary>
 		public static ValidationRule<BodenklasseDO> ruleBodenklasse = new ValidationRule<BodenklasseDO>(
 				entity => ruleBodenklasse.Validate(entity, entity.Name),
-				new CheckElement[] { new CheckUnique<BodenklasseDO> { Typ = ValidationType.eWichtig } },
+				new CheckElement[] { new CheckUnique<BodenklasseDO> { Typ = ValidationType.Error } },
 				"ruleBodenklasse".GetHashCode(),
 				"");
 

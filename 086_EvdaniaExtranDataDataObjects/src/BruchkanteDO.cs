@@ -89,7 +89,7 @@ namespace Evdania.Extran.Data.DataObjects
 			new[] {
 				new CheckReference
 				{	Reference = "Segmentklasse",
-					Typ = ValidationType.ClassValidation,
+					Typ = ValidationType.Error,
 					Optional = true,
 					Category = "Extran_2D",
 					ErrorNumber = ""
@@ -183,13 +183,13 @@ namespace Evdania.Extran.Data.DataObjects
 				new CheckCondition<BruchkanteDO>
 				{	Condition = Me => Me.CheckSegmentklasse(),
 					Message = GetResourceString("BruchkanteDO_CV_ConditionClassValidator1"),
-					Typ = ValidationType.ClassValidation,
+					Typ = ValidationType.Error,
 					Category = "Modellgenerierung"
 				},
 				new CheckCondition<BruchkanteDO>
 				{	Condition = Me => Me.CheckGeometry(),
 					Message = GetResourceString("BruchkanteDO_CV_ConditionClassValidator2"),
-					Typ = ValidationType.ClassValidation,
+					Typ = ValidationType.Error,
 					Category = "Modellgenerierung"
 				}
 		}, "ruleBruchkante".GetHashCode(), "");

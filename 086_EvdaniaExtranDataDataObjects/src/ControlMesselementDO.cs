@@ -56,7 +56,6 @@ namespace Evdania.Extran.Data.DataObjects
             InflowNormalDf01Vdim2 = 34,
             InflowNormalHex6Vdim2 = 35,
             InflowNormalHex8Vdim2 = 36,
-            RegenMesselement = Niederschlagsmittel,
             // Codes of the control file (084 ImportControlExt) in the free numbers
             Pumpendrehzahl = 9, SchieberOeffnung = 10, Stauklappen_Segment = 11, CSO_Ablauf = 22, CSO_Stauhoehe = 23, Wehr = 25
 			#endregion

@@ -38,15 +38,11 @@ namespace Evdania.Extran.Data.DataObjects
             Zustand = 8,
 
             EinzeleinleiterZufluss = 9,
-            // Names 084 ImportControlExt uses
-            Wehr_Schuetzvorsatz = WehrDurchfluss, Wehr_Segment = WehrWasserstand,
 
-            // Further types and further names of the types above, as the control link (072) reads them.
+            // Further types, as the control link (072) reads them.
             FesteWehrhoehe = 10,
             AlphaBarCheWehr = 11,
             WehrTriton = 12,
-            Schieberposition = Schieber,
-            WehrKeys = Wehr,
 
             #endregion
 		}
@@ -303,7 +299,7 @@ namespace Evdania.Extran.Data.DataObjects
             ruleControlSteuerelementSteuerelementRef = new ValidationRule<ControlSteuerelementDO>(validateDelegateControlSteuerelementSteuerelementRef, new CheckElement[] { new CheckReference
             {
                 Reference = "Steuerelement",
-                Typ = Evdania.Basestructures.Enums.ValidationType.OneWay,
+                Typ = Evdania.Basestructures.Enums.ValidationType.Error,
                 Optional = true, 
                 Category = "",
                 ErrorNumber = "",

@@ -501,7 +501,7 @@ namespace Evdania.Extran.Data.DataObjects
     protected double? m_ExponentOld;
     public static ValidationRule<DrosselDO> ruleDrosselExponent = new ValidationRule<DrosselDO>(
         (DrosselDO entity) => ruleDrosselExponent.Validate(entity, entity.Exponent),
-        CheckElement.New(new CheckCondition<DrosselDO> { Condition = Me => Me.Typ != EDrossel.Konstant || Me.Exponent.HasValue, Message = EvdaniaObjektDO.GetResourceString("DrosselDO_Exponent_ConditionValidator1"), Typ = ValidationType.Warning, Category = "Extran" }),
+        CheckElement.New(new CheckCondition<DrosselDO> { Condition = Me => Me.Typ != EDrossel.Funktional || Me.Exponent.HasValue, Message = EvdaniaObjektDO.GetResourceString("DrosselDO_Exponent_ConditionValidator1"), Typ = ValidationType.Warning, Category = "Extran" }),
     "ruleDrosselExponent".GetHashCode(), "Exponent");
 
     /// <summary>
@@ -515,7 +515,7 @@ namespace Evdania.Extran.Data.DataObjects
     public static ValidationRule<DrosselDO> ruleDrosselKoeffizient = new ValidationRule<DrosselDO>(
         (DrosselDO entity) => ruleDrosselKoeffizient.Validate(entity, entity.Koeffizient),
         CheckElement.New(new CheckDouble{Lower = 0.0, IncludeBoundaries = false, Typ = ValidationType.Warning },
-        new CheckCondition<DrosselDO> { Condition = Me => Me.Typ != EDrossel.Konstant || Me.Koeffizient.HasValue, Message = EvdaniaObjektDO.GetResourceString("DrosselDO_Koeffizient_ConditionValidator1"), Typ = ValidationType.Warning, Category = "Extran" }),
+        new CheckCondition<DrosselDO> { Condition = Me => Me.Typ != EDrossel.Funktional || Me.Koeffizient.HasValue, Message = EvdaniaObjektDO.GetResourceString("DrosselDO_Koeffizient_ConditionValidator1"), Typ = ValidationType.Warning, Category = "Extran" }),
     "ruleDrosselKoeffizient".GetHashCode(), "Koeffizient");
 
     /// <summary>
@@ -870,12 +870,8 @@ namespace Evdania.Extran.Data.DataObjects
     {
       WasserstandEinstauhoehe = 0,
       Druckdifferenz = 1,
-      // Names 084's SWMM import uses (curve over depth or head)
-      Fuellhoehe = WasserstandEinstauhoehe, Wasserspiegel = Druckdifferenz,
       // Names the ISYBAU XML import and export (054) use
-      Zulauf = WasserstandEinstauhoehe, WasserstandsdifferenzOberUnter = Druckdifferenz, BezogenAufHaltungssohle = 2,
-      // the name 080's throttle editor uses
-      Wasserstandsdifferenz = Druckdifferenz
+      BezogenAufHaltungssohle = 2,
     }
 
   }

@@ -4,7 +4,6 @@ namespace Evdania.Extran.Data.DataObjects
     public enum EFlaechengruppe
     {
         None = 0,
-        Unbekannt = None,
         Allg_Wohn_befahren = 1,
         Allg_Wohn_nicht_befahren = 2,
         Innerortsstraße = 3,

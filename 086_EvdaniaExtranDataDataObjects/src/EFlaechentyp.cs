@@ -21,15 +21,10 @@ namespace Evdania.Extran.Data.DataObjects
         /// Wasserfläche
         /// </summary>
         Gewaesserflaeche = 3,
-        Fliessgewaesserflaeche = Gewaesserflaeche,
-        Unbebaut = Gruenflaeche,
         NichtBefestigt = 4,
         SchraegDachUnSanitaer = 5,
         FlachDachSanitaer = 6,
         SonstigeFlaechen = 7,
-        // Names the ISYBAU XML import and export (054) use
-        DachflaecheOhneSpeicher = Gebaeudeflaeche, GruenanlageOhneSpeicher = Gruenflaeche, VerkehrsflaecheOhneSpeicher = Strassenflaeche,
-        FlaecheOhneSpeicher = SonstigeFlaechen, Verkehr = Strassenflaeche, sonstige = SonstigeFlaechen,
         // Names 118/119's code uses from older schemes
         Abflusslos = 8, Abflusswirksam = 9
     }

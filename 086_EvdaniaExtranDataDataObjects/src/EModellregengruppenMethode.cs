@@ -4,7 +4,6 @@ namespace Evdania.Extran.Data.DataObjects
     public enum EModellregengruppenMethode
     {
         OTTER_KOENIGER = 0,
-        KeineSchaardtZentrierungTuDalsanex = OTTER_KOENIGER,
         STATISTIK_AUS_REGENREIHE = 1
     }
 }

@@ -11,7 +11,6 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         Konstant = 1,
         Periodisch = 2,
-        haude_hystemextran = Periodisch,
         ohneVerdunstung = 0
     }
 }

@@ -76,21 +76,21 @@ namespace Evdania.Extran.Data.DataObjects
             // index, and a string condition with null or empty String60; all other condition types
             // pass once the colour is present.
             if (EvdaniaColor == null)
-                return EFehlerEinfaerbeBedingung.EFehlerEinfaerbeBedingung_Fehler_Ungueltige_BedingungsEinfaerbung;
+                return EFehlerEinfaerbeBedingung.KeineFarbeDefiniert;
             if (!EvdaniaColor.Color.HasValue && !EvdaniaColor.ColorIndex.HasValue)
-                return EFehlerEinfaerbeBedingung.EFehlerEinfaerbeBedingung_Fehler_Ungueltige_BedingungsEinfaerbung;
+                return EFehlerEinfaerbeBedingung.KeineFarbeDefiniert;
             var check = TypBedingung;
             switch (check)
             {
-                case ETypBedingung.ETypBedingung_String:
+                case ETypBedingung.String:
                     if (string.IsNullOrEmpty(String60))
-                        return EFehlerEinfaerbeBedingung.EFehlerEinfaerbeBedingung_Fehler_Keine_Reihe_Zum_Einfaerben;
+                        return EFehlerEinfaerbeBedingung.KeinWertDefiniert;
                     break;
 
                 default:
                     break;
             }
-            return EFehlerEinfaerbeBedingung.EFehlerEinfaerbeBedingung_OK;
+            return EFehlerEinfaerbeBedingung.Ok;
         }
 
         #endregion AnzahlObjekte
@@ -328,7 +328,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// <summary>
 		/// New conditions default to a range condition, which uses Von and Bis.
 		/// </summary>
-		protected ETypBedingung m_TypBedingung = ETypBedingung.ETypBedingung_Range;
+		protected ETypBedingung m_TypBedingung = ETypBedingung.Wertebereich;
 		protected ETypBedingung m_TypBedingungOld;
 
 		#endregion TypBedingung

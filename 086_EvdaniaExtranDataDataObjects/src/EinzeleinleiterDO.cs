@@ -724,7 +724,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             // Passes when no series is set. Only an assigned series of the wrong type fails.
             if(Herkunft == EHerkunft.eMessdaten && MessdatenRef != null 
-                && MessdatenRef.Typ != EZeitreihe.eZufluss)
+                && MessdatenRef.Typ != EZeitreihe.Zufluss)
             {
                 return false;
             }
@@ -811,7 +811,7 @@ namespace Evdania.Extran.Data.DataObjects
             // ruleEinzeleinleiterAbwasserart exactly. It is replaced by a text that depends on
             // Abwasserart.
             if (result.Message == "Me.CheckKanalartRohr()"
-                && result.Typ == ValidationType.eWARNUNG)
+                && result.Typ == ValidationType.Warning)
             {
                 if (Abwasserart == EAbwasserArt.haeuslich)
                 {
@@ -1423,7 +1423,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected string m_Strasse;
         protected string m_StrasseOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterStrasse = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterStrasse.Validate<string>(entity, entity.Strasse), new CheckElement[]{new CheckLength{ Laenge = 80, Typ = ValidationType.eERROR }}, "ruleEinzeleinleiterStrasse".GetHashCode(), "Strasse");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterStrasse = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterStrasse.Validate<string>(entity, entity.Strasse), new CheckElement[]{new CheckLength{ Laenge = 80, Typ = ValidationType.Error }}, "ruleEinzeleinleiterStrasse".GetHashCode(), "Strasse");
 
         [ResultOutput("int?")]
         [DBModel("int?")]
@@ -1457,7 +1457,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private StrasseDO m_StrasseRef;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterStrasseRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterStrasseRef.Validate<StrasseDO>(entity, entity.m_StrasseRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.eWARNUNG, Reference = "Strasse", Optional = true, Category = "",ErrorNumber = ""}}, "ruleEinzeleinleiterStrasseRef".GetHashCode(), "Strasse");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterStrasseRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterStrasseRef.Validate<StrasseDO>(entity, entity.m_StrasseRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.Warning, Reference = "Strasse", Optional = true, Category = "",ErrorNumber = ""}}, "ruleEinzeleinleiterStrasseRef".GetHashCode(), "Strasse");
 
         [ResultOutput("bool")]
         [DBModel("bool")]
@@ -1557,7 +1557,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected string m_Rohr;
         protected string m_RohrOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterRohr = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterRohr.Validate<string>(entity, entity.Rohr), new CheckElement[]{new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckReferenceObject(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Rohr_ConditionValidator1"), Typ = ValidationType.eWARNUNG, Category = "EXTRAN"}, new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckHaltungDoesNotHaveTwoOutlets(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Rohr_ConditionValidator2"), Typ = ValidationType.eWARNUNG, Category = "Hystem"}}, "ruleEinzeleinleiterRohr".GetHashCode(), "Rohr");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterRohr = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterRohr.Validate<string>(entity, entity.Rohr), new CheckElement[]{new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckReferenceObject(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Rohr_ConditionValidator1"), Typ = ValidationType.Warning, Category = "EXTRAN"}, new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckHaltungDoesNotHaveTwoOutlets(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Rohr_ConditionValidator2"), Typ = ValidationType.Warning, Category = "Hystem"}}, "ruleEinzeleinleiterRohr".GetHashCode(), "Rohr");
 
         [ResultOutput("int?")]
         [DBModel("int?")]
@@ -1589,7 +1589,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private RohrDO m_RohrRef;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterRohrRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterRohrRef.Validate<RohrDO>(entity, entity.m_RohrRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.eWARNUNG, Reference = "Rohr", Optional = true, Category = "Extran",ErrorNumber = ""}}, "ruleEinzeleinleiterRohrRef".GetHashCode(), "Rohr");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterRohrRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterRohrRef.Validate<RohrDO>(entity, entity.m_RohrRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.Warning, Reference = "Rohr", Optional = true, Category = "Extran",ErrorNumber = ""}}, "ruleEinzeleinleiterRohrRef".GetHashCode(), "Rohr");
 
         [ResultOutput("EAbwasserArt")]
         [DBModel("EAbwasserArt")]
@@ -1621,7 +1621,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected EAbwasserArt m_Abwasserart;
         protected EAbwasserArt m_AbwasserartOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterAbwasserart = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterAbwasserart.Validate<EAbwasserArt>(entity, entity.Abwasserart), new CheckElement[]{new CheckInt{ Typ = ValidationType.eERROR, Lower = 0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckKanalartRohr(); }, Message = "Me.CheckKanalartRohr()", Typ = ValidationType.eWARNUNG, Category = "EXTRAN"}}, "ruleEinzeleinleiterAbwasserart".GetHashCode(), "Abwasserart");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterAbwasserart = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterAbwasserart.Validate<EAbwasserArt>(entity, entity.Abwasserart), new CheckElement[]{new CheckInt{ Typ = ValidationType.Error, Lower = 0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckKanalartRohr(); }, Message = "Me.CheckKanalartRohr()", Typ = ValidationType.Warning, Category = "EXTRAN"}}, "ruleEinzeleinleiterAbwasserart".GetHashCode(), "Abwasserart");
 
         [ResultOutput("double")]
         [DBModel("double")]
@@ -1668,7 +1668,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected double? m_Frischwasserverbrauch;
         protected double? m_FrischwasserverbrauchOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterFrischwasserverbrauch = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterFrischwasserverbrauch.Validate<double?>(entity, entity.Frischwasserverbrauch), new CheckElement[]{new CheckDouble{ Typ = ValidationType.eERROR, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckFrischwasserverbrauch(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Frischwasserverbrauch_ConditionValidator1"), Typ = ValidationType.eERROR, Category = "Extran"}}, "ruleEinzeleinleiterFrischwasserverbrauch".GetHashCode(), "Frischwasserverbrauch");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterFrischwasserverbrauch = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterFrischwasserverbrauch.Validate<double?>(entity, entity.Frischwasserverbrauch), new CheckElement[]{new CheckDouble{ Typ = ValidationType.Error, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckFrischwasserverbrauch(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Frischwasserverbrauch_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran"}}, "ruleEinzeleinleiterFrischwasserverbrauch".GetHashCode(), "Frischwasserverbrauch");
 
         [ResultOutput("int")]
         [DBModel("int")]
@@ -1706,7 +1706,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected int? m_Abrechnungszeitraum = 365;
         protected int? m_AbrechnungszeitraumOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterAbrechnungszeitraum = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterAbrechnungszeitraum.Validate<int?>(entity, entity.Abrechnungszeitraum), new CheckElement[]{new CheckInt{ Typ = ValidationType.eERROR, Lower = 0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckAbrechnungszeitraum(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Abrechnungszeitraum_ConditionValidator1"), Typ = ValidationType.eERROR, Category = "Extran"}}, "ruleEinzeleinleiterAbrechnungszeitraum".GetHashCode(), "Abrechnungszeitraum");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterAbrechnungszeitraum = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterAbrechnungszeitraum.Validate<int?>(entity, entity.Abrechnungszeitraum), new CheckElement[]{new CheckInt{ Typ = ValidationType.Error, Lower = 0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckAbrechnungszeitraum(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Abrechnungszeitraum_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran"}}, "ruleEinzeleinleiterAbrechnungszeitraum".GetHashCode(), "Abrechnungszeitraum");
 
         [ResultOutput("double")]
         [DBModel("double")]
@@ -1751,7 +1751,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected double? m_Abzug = 0.0;
         protected double? m_AbzugOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterAbzug = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterAbzug.Validate<double?>(entity, entity.Abzug), new CheckElement[]{new CheckDouble{ Typ = ValidationType.eERROR, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckAbzug(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Abzug_ConditionValidator1"), Typ = ValidationType.eERROR, Category = "Extran"}}, "ruleEinzeleinleiterAbzug".GetHashCode(), "Abzug");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterAbzug = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterAbzug.Validate<double?>(entity, entity.Abzug), new CheckElement[]{new CheckDouble{ Typ = ValidationType.Error, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckAbzug(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Abzug_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran"}}, "ruleEinzeleinleiterAbzug".GetHashCode(), "Abzug");
 
         [ResultOutput("double")]
         [DBModel("double")]
@@ -1795,7 +1795,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected double? m_Zufluss;
         protected double? m_ZuflussOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterZufluss = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterZufluss.Validate<double?>(entity, entity.Zufluss), new CheckElement[]{new CheckDouble{ Typ = ValidationType.eERROR, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckZufluss(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Zufluss_ConditionValidator1"), Typ = ValidationType.eERROR, Category = "Extran"}}, "ruleEinzeleinleiterZufluss".GetHashCode(), "Zufluss");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterZufluss = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterZufluss.Validate<double?>(entity, entity.Zufluss), new CheckElement[]{new CheckDouble{ Typ = ValidationType.Error, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckZufluss(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Zufluss_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran"}}, "ruleEinzeleinleiterZufluss".GetHashCode(), "Zufluss");
 
         [ResultOutput("double")]
         [DBModel("double")]
@@ -1838,7 +1838,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected double? m_Einwohner;
         protected double? m_EinwohnerOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterEinwohner = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterEinwohner.Validate<double?>(entity, entity.Einwohner), new CheckElement[]{new CheckDouble{ Typ = ValidationType.eERROR, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckEinwohner(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Einwohner_ConditionValidator1"), Typ = ValidationType.eERROR, Category = "Extran"}}, "ruleEinzeleinleiterEinwohner".GetHashCode(), "Einwohner");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterEinwohner = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterEinwohner.Validate<double?>(entity, entity.Einwohner), new CheckElement[]{new CheckDouble{ Typ = ValidationType.Error, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckEinwohner(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Einwohner_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran"}}, "ruleEinzeleinleiterEinwohner".GetHashCode(), "Einwohner");
 
         [ResultOutput("double")]
         [DBModel("double")]
@@ -1885,7 +1885,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected double? m_Wasserverbrauch = 130.0;
         protected double? m_WasserverbrauchOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterWasserverbrauch = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterWasserverbrauch.Validate<double?>(entity, entity.Wasserverbrauch), new CheckElement[]{new CheckDouble{ Typ = ValidationType.eERROR, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckWasserverbrauch(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Wasserverbrauch_ConditionValidator1"), Typ = ValidationType.eERROR, Category = "Extran"}}, "ruleEinzeleinleiterWasserverbrauch".GetHashCode(), "Wasserverbrauch");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterWasserverbrauch = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterWasserverbrauch.Validate<double?>(entity, entity.Wasserverbrauch), new CheckElement[]{new CheckDouble{ Typ = ValidationType.Error, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckWasserverbrauch(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Wasserverbrauch_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran"}}, "ruleEinzeleinleiterWasserverbrauch".GetHashCode(), "Wasserverbrauch");
 
         [ResultOutput("EHerkunft")]
         [DBModel("EHerkunft")]
@@ -1917,7 +1917,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected EHerkunft m_Herkunft = EHerkunft.Direkt;
         protected EHerkunft m_HerkunftOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterHerkunft = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterHerkunft.Validate<EHerkunft>(entity, entity.Herkunft), new CheckElement[]{new CheckInt{ Typ = ValidationType.eERROR, Lower = 0, IncludeBoundaries = true }}, "ruleEinzeleinleiterHerkunft".GetHashCode(), "Herkunft");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterHerkunft = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterHerkunft.Validate<EHerkunft>(entity, entity.Herkunft), new CheckElement[]{new CheckInt{ Typ = ValidationType.Error, Lower = 0, IncludeBoundaries = true }}, "ruleEinzeleinleiterHerkunft".GetHashCode(), "Herkunft");
 
         [ResultOutput("double")]
         [DBModel("double")]
@@ -1964,7 +1964,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected double? m_Stundenmittel = (double)10.0;
         protected double? m_StundenmittelOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterStundenmittel = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterStundenmittel.Validate<double?>(entity, entity.Stundenmittel), new CheckElement[]{new CheckDouble{ Typ = ValidationType.eERROR, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckStundenmittel(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Stundenmittel_ConditionValidator1"), Typ = ValidationType.eERROR, Category = "Extran"}}, "ruleEinzeleinleiterStundenmittel".GetHashCode(), "Stundenmittel");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterStundenmittel = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterStundenmittel.Validate<double?>(entity, entity.Stundenmittel), new CheckElement[]{new CheckDouble{ Typ = ValidationType.Error, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckStundenmittel(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Stundenmittel_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran"}}, "ruleEinzeleinleiterStundenmittel".GetHashCode(), "Stundenmittel");
 
         [ResultOutput("double")]
         [DBModel("double")]
@@ -1997,7 +1997,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected double? m_Fremdwasserzuschlag = 0.0;
         protected double? m_FremdwasserzuschlagOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterFremdwasserzuschlag = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterFremdwasserzuschlag.Validate<double?>(entity, entity.Fremdwasserzuschlag), new CheckElement[]{new CheckDouble{ Typ = ValidationType.eERROR, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckFremdwasserzuschlag(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Fremdwasserzuschlag_ConditionValidator1"), Typ = ValidationType.eERROR, Category = "Extran"}}, "ruleEinzeleinleiterFremdwasserzuschlag".GetHashCode(), "Fremdwasserzuschlag");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterFremdwasserzuschlag = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterFremdwasserzuschlag.Validate<double?>(entity, entity.Fremdwasserzuschlag), new CheckElement[]{new CheckDouble{ Typ = ValidationType.Error, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CkeckFremdwasserzuschlag(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Fremdwasserzuschlag_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran"}}, "ruleEinzeleinleiterFremdwasserzuschlag".GetHashCode(), "Fremdwasserzuschlag");
 
         [ResultOutput("double")]
         [DBModel("double")]
@@ -2043,7 +2043,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected double? m_Faktor = (double)1;
         protected double? m_FaktorOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterFaktor = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterFaktor.Validate<double?>(entity, entity.Faktor), new CheckElement[]{new CheckDouble{ Typ = ValidationType.eERROR, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckFaktor(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Faktor_ConditionValidator1"), Typ = ValidationType.eERROR, Category = "Extran"}}, "ruleEinzeleinleiterFaktor".GetHashCode(), "Faktor");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterFaktor = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterFaktor.Validate<double?>(entity, entity.Faktor), new CheckElement[]{new CheckDouble{ Typ = ValidationType.Error, Lower = 0.0, IncludeBoundaries = true },new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckFaktor(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Faktor_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran"}}, "ruleEinzeleinleiterFaktor".GetHashCode(), "Faktor");
 
         [ResultOutput("double")]
         [DBModel("double")]
@@ -2088,7 +2088,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected double? m_Gesamtflaeche;
         protected double? m_GesamtflaecheOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterGesamtflaeche = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterGesamtflaeche.Validate<double?>(entity, entity.Gesamtflaeche), new CheckElement[]{new CheckDouble{ Typ = ValidationType.eERROR, Lower = 0.0, IncludeBoundaries = true }}, "ruleEinzeleinleiterGesamtflaeche".GetHashCode(), "Gesamtflaeche");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterGesamtflaeche = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterGesamtflaeche.Validate<double?>(entity, entity.Gesamtflaeche), new CheckElement[]{new CheckDouble{ Typ = ValidationType.Error, Lower = 0.0, IncludeBoundaries = true }}, "ruleEinzeleinleiterGesamtflaeche".GetHashCode(), "Gesamtflaeche");
 
         [ResultOutput(30)]
         [DBModel(30)]
@@ -2159,7 +2159,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private TeileinzugsgebietDO m_TeileinzugsgebietRef;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterTeileinzugsgebietRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterTeileinzugsgebietRef.Validate<TeileinzugsgebietDO>(entity, entity.m_TeileinzugsgebietRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.eWARNUNG, Reference = "Teileinzugsgebiet", Optional = true, Category = "Extran",ErrorNumber = ""}}, "ruleEinzeleinleiterTeileinzugsgebietRef".GetHashCode(), "Teileinzugsgebiet");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterTeileinzugsgebietRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterTeileinzugsgebietRef.Validate<TeileinzugsgebietDO>(entity, entity.m_TeileinzugsgebietRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.Warning, Reference = "Teileinzugsgebiet", Optional = true, Category = "Extran",ErrorNumber = ""}}, "ruleEinzeleinleiterTeileinzugsgebietRef".GetHashCode(), "Teileinzugsgebiet");
 
         [ResultOutput(10)]
         [DBModel(10)]
@@ -2259,7 +2259,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private ZeitmusterDO m_ZeitmusterRef;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterZeitmusterRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterZeitmusterRef.Validate<ZeitmusterDO>(entity, entity.m_ZeitmusterRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.eOPTIONAL, Reference = "Zeitmuster", Optional = true, Category = "",ErrorNumber = ""}}, "ruleEinzeleinleiterZeitmusterRef".GetHashCode(), "Zeitmuster");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterZeitmusterRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterZeitmusterRef.Validate<ZeitmusterDO>(entity, entity.m_ZeitmusterRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.Warning, Reference = "Zeitmuster", Optional = true, Category = "",ErrorNumber = ""}}, "ruleEinzeleinleiterZeitmusterRef".GetHashCode(), "Zeitmuster");
 
         [ResultOutput("double")]
         [DBModel("double")]
@@ -2329,7 +2329,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected double? m_ZuflussDirekt = 0.0;
         protected double? m_ZuflussDirektOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterZuflussDirekt = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterZuflussDirekt.Validate<double?>(entity, entity.ZuflussDirekt), new CheckElement[]{new CheckDouble{ Typ = ValidationType.eERROR, Lower = 0.0, IncludeBoundaries = true, Category = "EXTRAN"},new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckZuflussdirekt(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_ZuflussDirekt_ConditionValidator1"), Typ = ValidationType.eERROR, Category = "EXTRAN"}}, "ruleEinzeleinleiterZuflussDirekt".GetHashCode(), "ZuflussDirekt");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterZuflussDirekt = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterZuflussDirekt.Validate<double?>(entity, entity.ZuflussDirekt), new CheckElement[]{new CheckDouble{ Typ = ValidationType.Error, Lower = 0.0, IncludeBoundaries = true, Category = "EXTRAN"},new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckZuflussdirekt(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_ZuflussDirekt_ConditionValidator1"), Typ = ValidationType.Error, Category = "EXTRAN"}}, "ruleEinzeleinleiterZuflussDirekt".GetHashCode(), "ZuflussDirekt");
 
         [ResultOutput(30)]
         [DBModel(30)]
@@ -2370,7 +2370,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected string m_Messdaten;
         protected string m_MessdatenOld;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterMessdaten = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterMessdaten.Validate<string>(entity, entity.Messdaten), new CheckElement[]{new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckMessdatenTyp(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Messdaten_ConditionValidator1"), Typ = ValidationType.eERROR, Category = "Extran"}}, "ruleEinzeleinleiterMessdaten".GetHashCode(), "Messdaten");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterMessdaten = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterMessdaten.Validate<string>(entity, entity.Messdaten), new CheckElement[]{new CheckCondition<EinzeleinleiterDO>{Condition = (EinzeleinleiterDO Me) => { return Me.CheckMessdatenTyp(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_Messdaten_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran"}}, "ruleEinzeleinleiterMessdaten".GetHashCode(), "Messdaten");
 
         [ResultOutput("int?")]
         [DBModel("int?")]
@@ -2402,7 +2402,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private MessdatenDO m_MessdatenRef;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterMessdatenRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterMessdatenRef.Validate<MessdatenDO>(entity, entity.m_MessdatenRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.eERROR, Reference = "Messdaten", Optional = true, Category = "Extran",ErrorNumber = ""}}, "ruleEinzeleinleiterMessdatenRef".GetHashCode(), "Messdaten");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterMessdatenRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterMessdatenRef.Validate<MessdatenDO>(entity, entity.m_MessdatenRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.Error, Reference = "Messdaten", Optional = true, Category = "Extran",ErrorNumber = ""}}, "ruleEinzeleinleiterMessdatenRef".GetHashCode(), "Messdaten");
 
         [ResultOutput("bool")]
         [DBModel("bool")]
@@ -2533,7 +2533,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         private FremdwasserParameterDO m_FremdwasserparameterRef;
         
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterFremdwasserparameterRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterFremdwasserparameterRef.Validate<FremdwasserParameterDO>(entity, entity.m_FremdwasserparameterRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.eOPTIONAL, Reference = "Fremdwasserparameter", Optional = true, Category = "",ErrorNumber = ""}}, "ruleEinzeleinleiterFremdwasserparameterRef".GetHashCode(), "Fremdwasserparameter");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiterFremdwasserparameterRef = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiterFremdwasserparameterRef.Validate<FremdwasserParameterDO>(entity, entity.m_FremdwasserparameterRef), new CheckElement[]{new CheckReference{ Typ = ValidationType.Warning, Reference = "Fremdwasserparameter", Optional = true, Category = "",ErrorNumber = ""}}, "ruleEinzeleinleiterFremdwasserparameterRef".GetHashCode(), "Fremdwasserparameter");
 
         protected override bool ResultOutput
         {
@@ -2885,7 +2885,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// Name must be unique. A missing measured series for eMessdaten is only a warning at class
         /// level.
         /// </summary>
-        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiter = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiter.Validate<string>(entity, entity.Name), new CheckElement[] { new CheckUnique<EinzeleinleiterDO>{Typ = ValidationType.eERROR}, new CheckCondition<EinzeleinleiterDO> { Condition = (EinzeleinleiterDO Me) => { return Me.CheckMessdaten(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_CV_ConditionClassValidator1"), Typ = ValidationType.eWARNUNG } }, "ruleEinzeleinleiter".GetHashCode(), "");
+        public static ValidationRule<EinzeleinleiterDO> ruleEinzeleinleiter = new ValidationRule<EinzeleinleiterDO>(entity => ruleEinzeleinleiter.Validate<string>(entity, entity.Name), new CheckElement[] { new CheckUnique<EinzeleinleiterDO>{Typ = ValidationType.Error}, new CheckCondition<EinzeleinleiterDO> { Condition = (EinzeleinleiterDO Me) => { return Me.CheckMessdaten(); }, Message = EvdaniaObjektDO.GetResourceString("EinzeleinleiterDO_CV_ConditionClassValidator1"), Typ = ValidationType.Warning } }, "ruleEinzeleinleiter".GetHashCode(), "");
 
         public static short GIPSNO = 15;
         public static string NewNamePrefix = "EEL";

@@ -103,7 +103,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             get
             {
-                return ( (Planungsstatus != Evdania.Extran.Simulation.EPlanungsstatus.EPlanungsstatus_4) && (Planungsstatus != Evdania.Extran.Simulation.EPlanungsstatus.EPlanungsstatus_5));
+                return ( (Planungsstatus != Evdania.Extran.Simulation.EPlanungsstatus.AusserBetrieb) && (Planungsstatus != Evdania.Extran.Simulation.EPlanungsstatus.Verfuellt));
             }
         }
 

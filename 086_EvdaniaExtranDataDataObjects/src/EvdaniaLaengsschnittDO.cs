@@ -503,7 +503,7 @@ namespace Evdania.Extran.Data.DataObjects
     public static ValidationRule<EvdaniaLaengsschnittDO> ruleEvdaniaLaengsschnittHgLsDefRef = new ValidationRule<EvdaniaLaengsschnittDO>(
       entity => ruleEvdaniaLaengsschnittHgLsDefRef.Validate(entity, entity.m_HgLsDefRef),
       new CheckElement[] {
-         new CheckReference() { Reference = "HgLsDef", Typ = Evdania.Basestructures.Enums.ValidationType.eReference, Optional = true, Category = "", ErrorNumber = "" }}, ("ruleEvdaniaLaengsschnittHgLsDefRef".GetHashCode()),
+         new CheckReference() { Reference = "HgLsDef", Typ = Evdania.Basestructures.Enums.ValidationType.Error, Optional = true, Category = "", ErrorNumber = "" }}, ("ruleEvdaniaLaengsschnittHgLsDefRef".GetHashCode()),
       "HgLsDef");
     /// <summary>
     /// HgLsDef
@@ -778,7 +778,7 @@ namespace Evdania.Extran.Data.DataObjects
     public static ValidationRule<EvdaniaLaengsschnittDO> ruleEvdaniaLaengsschnittRL1Path = new ValidationRule<EvdaniaLaengsschnittDO>(
       entity => ruleEvdaniaLaengsschnittRL1Path.Validate(entity, entity.RL1Path),
       new CheckElement[] {
-         new CheckCondition<EvdaniaLaengsschnittDO>() { Condition = delegate(EvdaniaLaengsschnittDO Me) { return Me.CheckRL1Path(); }, Message = GetResourceString("EvdaniaLaengsschnittDO_RL1Path_ConditionValidator1"), Typ = Evdania.Basestructures.Enums.ValidationType.eDatentypPruefung }}, ("ruleEvdaniaLaengsschnittRL1Path".GetHashCode()),
+         new CheckCondition<EvdaniaLaengsschnittDO>() { Condition = delegate(EvdaniaLaengsschnittDO Me) { return Me.CheckRL1Path(); }, Message = GetResourceString("EvdaniaLaengsschnittDO_RL1Path_ConditionValidator1"), Typ = Evdania.Basestructures.Enums.ValidationType.Error }}, ("ruleEvdaniaLaengsschnittRL1Path".GetHashCode()),
       "RL1Path");
     /// <summary>
     /// RL1Path
@@ -832,7 +832,7 @@ namespace Evdania.Extran.Data.DataObjects
     public static ValidationRule<EvdaniaLaengsschnittDO> ruleEvdaniaLaengsschnittRL2Path = new ValidationRule<EvdaniaLaengsschnittDO>(
       entity => ruleEvdaniaLaengsschnittRL2Path.Validate(entity, entity.RL2Path),
       new CheckElement[] {
-         new CheckCondition<EvdaniaLaengsschnittDO>() { Condition = delegate(EvdaniaLaengsschnittDO Me) { return Me.CheckRL2Path(); }, Message = GetResourceString("EvdaniaLaengsschnittDO_RL2Path_ConditionValidator1"), Typ = Evdania.Basestructures.Enums.ValidationType.eDatentypPruefung }}, ("ruleEvdaniaLaengsschnittRL2Path".GetHashCode()),
+         new CheckCondition<EvdaniaLaengsschnittDO>() { Condition = delegate(EvdaniaLaengsschnittDO Me) { return Me.CheckRL2Path(); }, Message = GetResourceString("EvdaniaLaengsschnittDO_RL2Path_ConditionValidator1"), Typ = Evdania.Basestructures.Enums.ValidationType.Error }}, ("ruleEvdaniaLaengsschnittRL2Path".GetHashCode()),
       "RL2Path");
     /// <summary>
     /// RL2Path
@@ -884,7 +884,7 @@ namespace Evdania.Extran.Data.DataObjects
     public static ValidationRule<EvdaniaLaengsschnittDO> ruleEvdaniaLaengsschnittRL3Path = new ValidationRule<EvdaniaLaengsschnittDO>(
       entity => ruleEvdaniaLaengsschnittRL3Path.Validate(entity, entity.RL3Path),
       new CheckElement[] {
-         new CheckCondition<EvdaniaLaengsschnittDO>() { Condition = delegate(EvdaniaLaengsschnittDO Me) { return Me.CheckRL3Path(); }, Message = GetResourceString("EvdaniaLaengsschnittDO_RL3Path_ConditionValidator1"), Typ = Evdania.Basestructures.Enums.ValidationType.eDatentypPruefung }}, ("ruleEvdaniaLaengsschnittRL3Path".GetHashCode()),
+         new CheckCondition<EvdaniaLaengsschnittDO>() { Condition = delegate(EvdaniaLaengsschnittDO Me) { return Me.CheckRL3Path(); }, Message = GetResourceString("EvdaniaLaengsschnittDO_RL3Path_ConditionValidator1"), Typ = Evdania.Basestructures.Enums.ValidationType.Error }}, ("ruleEvdaniaLaengsschnittRL3Path".GetHashCode()),
       "RL3Path");
     /// <summary>
     /// RL3Path
@@ -936,7 +936,7 @@ namespace Evdania.Extran.Data.DataObjects
     public static ValidationRule<EvdaniaLaengsschnittDO> ruleEvdaniaLaengsschnittRL4Path = new ValidationRule<EvdaniaLaengsschnittDO>(
       entity => ruleEvdaniaLaengsschnittRL4Path.Validate(entity, entity.RL4Path),
       new CheckElement[] {
-         new CheckCondition<EvdaniaLaengsschnittDO>() { Condition = delegate(EvdaniaLaengsschnittDO Me) { return Me.CheckRL4Path(); }, Message = GetResourceString("EvdaniaLaengsschnittDO_RL4Path_ConditionValidator1"), Typ = Evdania.Basestructures.Enums.ValidationType.eDatentypPruefung }}, ("ruleEvdaniaLaengsschnittRL4Path".GetHashCode()),
+         new CheckCondition<EvdaniaLaengsschnittDO>() { Condition = delegate(EvdaniaLaengsschnittDO Me) { return Me.CheckRL4Path(); }, Message = GetResourceString("EvdaniaLaengsschnittDO_RL4Path_ConditionValidator1"), Typ = Evdania.Basestructures.Enums.ValidationType.Error }}, ("ruleEvdaniaLaengsschnittRL4Path".GetHashCode()),
       "RL4Path");
     /// <summary>
     /// RL4Path

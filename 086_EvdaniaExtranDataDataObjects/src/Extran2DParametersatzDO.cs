@@ -27,7 +27,7 @@ namespace Evdania.Extran.Data.DataObjects
                 new CheckReference
                 {
                     Reference = nameof(ExtranParametersatz),
-                    Typ = ValidationType.ExpressionError,
+                    Typ = ValidationType.Error,
                     Optional = true,
                     Category = "EXTRAN",
                     ErrorNumber = ""

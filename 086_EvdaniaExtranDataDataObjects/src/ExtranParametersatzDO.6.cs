@@ -25,7 +25,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckLength() { Laenge = 256, Typ = ValidationType.Save }
+            new CheckLength() { Laenge = 256, Typ = ValidationType.Error }
         }
         , "ruleExtranParametersatzErgebnisAusgabdateiVorprogramm".GetHashCode()
         , "ErgebnisAusgabdateiVorprogramm");
@@ -40,7 +40,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckLength() { Laenge = 256, Typ = ValidationType.Save }
+            new CheckLength() { Laenge = 256, Typ = ValidationType.Error }
         }
         , "ruleExtranParametersatzSonderprofildatei".GetHashCode()
         , "Sonderprofildatei");
@@ -55,7 +55,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckLength() { Laenge = 256, Typ = ValidationType.Save }
+            new CheckLength() { Laenge = 256, Typ = ValidationType.Error }
         }
         , "ruleExtranParametersatzTrockenwetterEingabedatei".GetHashCode()
         , "TrockenwetterEingabedatei");
@@ -71,7 +71,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckLength() { Laenge = 256, Typ = ValidationType.Save }
+            new CheckLength() { Laenge = 256, Typ = ValidationType.Error }
         }
         , "ruleExtranParametersatzTrockenwetterAusgabedatei".GetHashCode()
         , "TrockenwetterAusgabedatei");
@@ -86,7 +86,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckLength() { Laenge = 256, Typ = ValidationType.Save }
+            new CheckLength() { Laenge = 256, Typ = ValidationType.Error }
         }
         , "ruleExtranParametersatzLaufendeAusgabedateiAlt".GetHashCode()
         , "LaufendeAusgabedateiAlt");
@@ -101,7 +101,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckLength() { Laenge = 256, Typ = ValidationType.Save }
+            new CheckLength() { Laenge = 256, Typ = ValidationType.Error }
         }
         , "ruleExtranParametersatzLaufendeAusgabedateiIsybauEY".GetHashCode()
         , "LaufendeAusgabedateiIsybauEY");
@@ -116,7 +116,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckLength() { Laenge = 256, Typ = ValidationType.Save }
+            new CheckLength() { Laenge = 256, Typ = ValidationType.Error }
         }
         , "ruleExtranParametersatzTeilnetzAusgabedatei".GetHashCode()
         , "TeilnetzAusgabedatei");
@@ -131,7 +131,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckLength() { Laenge = 256, Typ = ValidationType.Save },
+            new CheckLength() { Laenge = 256, Typ = ValidationType.Error },
             new CheckCondition<ExtranParametersatzDO>()
             {
                 Condition = delegate(ExtranParametersatzDO Me)
@@ -141,7 +141,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.CheckNameErgebnisdateiSer();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_SeriensimulationAusgabedatei_ConditionValidator1"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "Extran"
             }
         }
@@ -169,7 +169,7 @@ namespace Evdania.Extran.Data.DataObjects
                         || Me.BerichtAnfang <= Me.BerichtEnde;
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_BerichtAnfang_ConditionValidator1"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "Extran"
             },
             new CheckCondition<ExtranParametersatzDO>()
@@ -183,7 +183,7 @@ namespace Evdania.Extran.Data.DataObjects
                         || Me.BerichtAnfang >= Me.SimulationAnfang;
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_BerichtAnfang_ConditionValidator2"),
-                Typ = ValidationType.QualityAssurance,
+                Typ = ValidationType.Warning,
                 Category = "Extran"
             }
         }
@@ -212,7 +212,7 @@ namespace Evdania.Extran.Data.DataObjects
                         || Me.BerichtAnfang <= Me.BerichtEnde;
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_BerichtEnde_ConditionValidator1"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "Extran"
             },
             new CheckCondition<ExtranParametersatzDO>()
@@ -226,7 +226,7 @@ namespace Evdania.Extran.Data.DataObjects
                         || Me.BerichtEnde <= Me.SimulationEnde;
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_BerichtEnde_ConditionValidator2"),
-                Typ = ValidationType.QualityAssurance,
+                Typ = ValidationType.Warning,
                 Category = "Extran"
             }
         }
@@ -243,7 +243,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzGlobaleSchachtoberflaeche".GetHashCode()
         , "GlobaleSchachtoberflaeche");
@@ -258,7 +258,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckDouble() { Lower = 0.0, IncludeBoundaries = false, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckDouble() { Lower = 0.0, IncludeBoundaries = false, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzHoehendifferenzEinstauiteration".GetHashCode()
         , "HoehendifferenzEinstauiteration");
@@ -288,7 +288,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckDouble() { Lower = 0.001, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" },
+            new CheckDouble() { Lower = 0.001, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" },
             new CheckCondition<ExtranParametersatzDO>()
             {
                 Condition = delegate(ExtranParametersatzDO Me)
@@ -299,7 +299,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.CheckMinZeitschritt();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_MinimalerZeitschritt_ConditionValidator1"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "Extran"
             }
         }
@@ -316,7 +316,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzZeitschrittRohrverlaengerung".GetHashCode()
         , "ZeitschrittRohrverlaengerung");
@@ -331,7 +331,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Save }
+            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Error }
         }
         , "ruleExtranParametersatzVerdunstungsrate".GetHashCode()
         , "Verdunstungsrate");
@@ -347,7 +347,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckDouble() { Lower = 0.0, Upper = 1.0, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckDouble() { Lower = 0.0, Upper = 1.0, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzZuflussanteilSchachtUnten".GetHashCode()
         , "ZuflussanteilSchachtUnten");
@@ -362,7 +362,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzSimulationZeitschritt".GetHashCode()
         , "SimulationZeitschritt");
@@ -386,7 +386,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.BerichtZeitschritt.TotalSeconds > 0;
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_BerichtZeitschritt_ConditionValidator1"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "Extran"
             },
             new CheckCondition<ExtranParametersatzDO>()
@@ -399,7 +399,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.CheckAusgabezeitschritt();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_BerichtZeitschritt_ConditionValidator2"),
-                Typ = ValidationType.QualityAssurance,
+                Typ = ValidationType.Warning,
                 Category = "Extran"
             }
         }
@@ -416,7 +416,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckInt() { Lower = 1, Upper = 15, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckInt() { Lower = 1, Upper = 15, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzMaxEinstauiterationen".GetHashCode()
         , "MaxEinstauiterationen");
@@ -431,7 +431,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckLength() { Laenge = 256, Typ = ValidationType.Save }
+            new CheckLength() { Laenge = 256, Typ = ValidationType.Error }
         }
         , "ruleExtranParametersatzKosimCSVDatei".GetHashCode()
         , "KosimCSVDatei");
@@ -446,7 +446,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzMindesthaltungslaenge".GetHashCode()
         , "Mindesthaltungslaenge");
@@ -461,7 +461,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckLength() { Laenge = 256, Typ = ValidationType.Save },
+            new CheckLength() { Laenge = 256, Typ = ValidationType.Error },
             new CheckCondition<ExtranParametersatzDO>()
             {
                 Condition = delegate(ExtranParametersatzDO Me)
@@ -471,7 +471,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.CheckNameFinalHotStart();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_FinalHotStart_ConditionValidator1"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "Extran"
             }
         }
@@ -488,7 +488,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckInt() { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckInt() { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzTWKonstanteZeitschritte".GetHashCode()
         , "TWKonstanteZeitschritte");
@@ -503,7 +503,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckInt() { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckInt() { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzTWMaxIterationen".GetHashCode()
         , "TWMaxIterationen");
@@ -518,7 +518,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckDouble() { Lower = 0.0, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzTWMinDurchflussaenderung".GetHashCode()
         , "TWMinDurchflussaenderung");
@@ -540,7 +540,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.CheckHypar();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_HystemParametersatz_ConditionValidator1"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "EXTRAN"
             }
         }
@@ -558,7 +558,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckReference() { Reference = "HystemParametersatz", Typ = ValidationType.Save, Optional = true, Category = "", ErrorNumber = "" }
+            new CheckReference() { Reference = "HystemParametersatz", Typ = ValidationType.Error, Optional = true, Category = "", ErrorNumber = "" }
         }
         , "ruleExtranParametersatzHystemParametersatzRef".GetHashCode()
         , "HystemParametersatz");
@@ -574,7 +574,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckReference() { Reference = "InexParameter", Typ = ValidationType.Save, Optional = true, Category = "Extran", ErrorNumber = "" }
+            new CheckReference() { Reference = "InexParameter", Typ = ValidationType.Error, Optional = true, Category = "Extran", ErrorNumber = "" }
         }
         , "ruleExtranParametersatzInexParameterRef".GetHashCode()
         , "InexParameter");
@@ -589,7 +589,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckReference() { Reference = "RisoParameter", Typ = ValidationType.Save, Optional = true, Category = "Extran", ErrorNumber = "" }
+            new CheckReference() { Reference = "RisoParameter", Typ = ValidationType.Error, Optional = true, Category = "Extran", ErrorNumber = "" }
         }
         , "ruleExtranParametersatzRisoParameterRef".GetHashCode()
         , "RisoParameter");
@@ -604,7 +604,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckInt() { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckInt() { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzSchachtueberstauflaeche".GetHashCode()
         , "Schachtueberstauflaeche");
@@ -635,7 +635,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckInt() { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckInt() { Lower = 0, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzOnlineAnpassungDauer".GetHashCode()
         , "OnlineAnpassungDauer");
@@ -651,7 +651,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         , new CheckElement[]
         {
-            new CheckInt() { Lower = 1, IncludeBoundaries = true, Typ = ValidationType.Save, Category = "Extran" }
+            new CheckInt() { Lower = 1, IncludeBoundaries = true, Typ = ValidationType.Error, Category = "Extran" }
         }
         , "ruleExtranParametersatzIntervallSystemzustand".GetHashCode()
         , "IntervallSystemzustand");
@@ -674,7 +674,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.CheckOnlineAnpassungMaxMessdatenAlter();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_OnlineAnpassungMaxMessdatenAge_ConditionValidator1"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "HE-Online"
             }
         }
@@ -699,7 +699,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.CheckOnlineAnpassungAbsenkungZiel();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_OnlineAnpassungAbsenkungZiel_ConditionValidator1"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "HE-Online"
             }
         }
@@ -732,9 +732,9 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.BerichtAnfang < Me.SimulationEnde && Me.BerichtEnde > Me.SimulationAnfang;
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_CV_ConditionClassValidator1"),
-                Typ = ValidationType.QualityAssurance
+                Typ = ValidationType.Warning
             },
-            new CheckUnique<ExtranParametersatzDO>() { Typ = ValidationType.Save, Category = "Extran" },
+            new CheckUnique<ExtranParametersatzDO>() { Typ = ValidationType.Error, Category = "Extran" },
             new CheckCondition<ExtranParametersatzDO>()
             {
                 Condition = delegate(ExtranParametersatzDO Me)
@@ -744,7 +744,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.CheckNameErgebnisdatei();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_CV_ConditionClassValidator2"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "Extran"
             },
             new CheckCondition<ExtranParametersatzDO>()
@@ -756,7 +756,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.CheckNameHotstartDatei();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_CV_ConditionClassValidator3"),
-                Typ = ValidationType.Save
+                Typ = ValidationType.Error
             },
             new CheckCondition<ExtranParametersatzDO>()
             {
@@ -766,7 +766,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.CheckWellendatei();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_CV_ConditionClassValidator4"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "Extran"
             }
         }
@@ -794,7 +794,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return Me.CheckTWAusgabedatei();
                 },
                 Message = EvdaniaObjektDO.GetResourceString("ExtranParametersatzDO_TrockenwetterAusgabedatei_ConditionValidator1"),
-                Typ = ValidationType.Save,
+                Typ = ValidationType.Error,
                 Category = "Extran"
             }
         }

@@ -119,7 +119,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected bool m_GueteSimulation;
         protected bool m_GueteSimulationOld;
 
-        protected EAbflussGrenzkriterium m_GrenzabflussKriterium = EAbflussGrenzkriterium.Gleich_HÜWA;
+        protected EAbflussGrenzkriterium m_GrenzabflussKriterium = EAbflussGrenzkriterium.Gefaelle;
         protected EAbflussGrenzkriterium m_GrenzabflussKriteriumOld;
 
         protected ERoutingModell m_RoutingModell = ERoutingModell.DynamischeWelle;
@@ -514,7 +514,7 @@ namespace Evdania.Extran.Data.DataObjects
             if (MaxEinstauiterationen == 3 && base.EvdaniaSystem.dbVersionOld.HasValue && base.EvdaniaSystem.dbVersionOld < 16)
             {
                 MaxEinstauiterationen = 7;
-                stateModelDB = BaseEntity.ERecordState.NeedsSync;
+                stateModelDB = BaseEntity.ERecordState.Modified;
             }
             return true;
         }

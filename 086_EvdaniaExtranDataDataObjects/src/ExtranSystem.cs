@@ -616,7 +616,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 par.Musterfuellfarbe = 256;
                 par.Mustername = "SOLID";
-                par.Mustertyp = Gips.Interface.EGipsHatchPatternType.Fill;
+                par.Mustertyp = Gips.Interface.EGipsHatchPatternType.PreDefined;
                 par.MusterWinkel = 0;
                 par.MusterMasssstab = 1.0;
                 par.MusterDoppelt = false;
@@ -997,7 +997,7 @@ namespace Evdania.Extran.Data.DataObjects
 
                 // The column changes are skipped for the SQLite manager type. On other databases a
                 // failure is logged and the migration continues.
-                if (this.ModelDatabase.DbManagerType != EnumDbManagerType.HE85Sqlite)
+                if (this.ModelDatabase.DbManagerType != EnumDbManagerType.Sqlite)
                 {
                     try
                     {
@@ -2115,7 +2115,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 foreach (var freistellungenKeyValuePair in this.FreistellungsManager.AlleFreistellungen)
                 {
-                    freistellungenKeyValuePair.Value.State = BaseEntity.ERecordState.DONEW;
+                    freistellungenKeyValuePair.Value.State = BaseEntity.ERecordState.Created;
                 }
 
                 FreistellungsManager.ExportToModelDB(this.ModelDatabase);

@@ -182,7 +182,7 @@ namespace Evdania.Extran.Data.DataObjects
             // geometry. In that case Flaechentyp is not consulted at all.
             if (Geometry is null)
             {
-                GipsFlaechentyp = global::Gips.Interface.EFlaechentyp.FehlerhafteGeometrie;
+                GipsFlaechentyp = global::Gips.Interface.EFlaechentyp.OhneGeometrie;
                 return;
             }
 
@@ -479,7 +479,7 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     // If no rain gauge can be found or created, an error is recorded and no areas
                     // are created for this pipe.
-                    lEvdaniaSystem.Validator.AddErrorMessage(ValidationType.Chk, haltung, "RegenschreiberNr",
+                    lEvdaniaSystem.Validator.AddErrorMessage(ValidationType.Error, haltung, "RegenschreiberNr",
                         string.Format(global::Evdania.Extran.Data.DataObjects.Properties.Resources.RegenschreiberExistiertNicht, haltung.RegenschreiberNr, haltung.Name), "Hystem");
                     return;
                 }

@@ -53,14 +53,14 @@ namespace Evdania.Extran.Data.DataObjects
         public override void ValidationFailed(ValidateResult result)
         {
             base.ValidationFailed(result);
-            if (result.Typ == ValidationType.E_Invalid || result.Typ == ValidationType.W_Invalid)
+            if (result.Typ == ValidationType.Error || result.Typ == ValidationType.Warning)
             {
                 // An unconnected surface, outside 2D runoff mode, has its invalid result
                 // downgraded to A_Invalid instead of counting as an error or warning.
                 if (HaltungRef == null && RegenwasserbehandlungRef == null && EinzelflaecheRef == null &&
                     !IstInModusAbflussbildung2D)
                 {
-                    result.Typ = ValidationType.A_Invalid;
+                    result.Typ = ValidationType.Fatal;
                 }
             }
         }
@@ -738,9 +738,9 @@ namespace Evdania.Extran.Data.DataObjects
             // No parameter set maps to the watercourse type, which is also the field's initial
             // value.
             if (ParametersatzRef == null)
-                Flaechentyp = EFlaechentyp.Fliessgewaesserflaeche;
+                Flaechentyp = EFlaechentyp.Gewaesserflaeche;
             else
-                Flaechentyp = ParametersatzRef.Typ == ETypFlaechenArt.Gerinne ? EFlaechentyp.Gebaeudeflaeche : EFlaechentyp.Unbebaut;
+                Flaechentyp = ParametersatzRef.Typ == ETypFlaechenArt.Gerinne ? EFlaechentyp.Gebaeudeflaeche : EFlaechentyp.Gruenflaeche;
         }
 
         private bool CalcPolygonflaeche()
@@ -890,7 +890,7 @@ namespace Evdania.Extran.Data.DataObjects
         protected bool? m_IstPolygonalflaeche = false;
         protected bool m_ZuordnUnabhEZG = true;
         protected bool m_GeomChanged = true;
-        protected EFlaechentyp m_Flaechentyp = EFlaechentyp.Fliessgewaesserflaeche;
+        protected EFlaechentyp m_Flaechentyp = EFlaechentyp.Gewaesserflaeche;
 
         public override string GetNewNamePrefix()
         {
@@ -898,11 +898,11 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 case EFlaechentyp.Strassenflaeche:
                     return NewNamePrefix_Strasse;
-                case EFlaechentyp.Fliessgewaesserflaeche:
+                case EFlaechentyp.Gewaesserflaeche:
                     return NewNamePrefix_Gewaesser;
                 case EFlaechentyp.Gebaeudeflaeche:
                     return NewNamePrefix_Gebaeude;
-                case EFlaechentyp.Unbebaut:
+                case EFlaechentyp.Gruenflaeche:
                     return NewNamePrefix_Gruenflaeche;
                 
                 // Types without their own prefix fall back to "FL".

@@ -1421,7 +1421,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public bool CheckAbflussparameterBef()
         {
-            if (Typ == EFlurstueckTyp.befestigt) { return true; }
+            if (Typ == EFlurstueckTyp.Einzelflaechen) { return true; }
 
             if (!String.IsNullOrEmpty(AbflussparameterBef) && this.evdaniaSystem.GetByName(AbflussparameterBef) != null) { return true; }
             return false;
@@ -1432,7 +1432,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public bool CheckAbflussparameterUnbef()
         {
-            if (Typ == EFlurstueckTyp.befestigt) { return true; }
+            if (Typ == EFlurstueckTyp.Einzelflaechen) { return true; }
 
             if (!String.IsNullOrEmpty(AbflussparameterUnbef) && this.evdaniaSystem.GetByName(AbflussparameterUnbef) != null) { return true; }
             return false;
@@ -1440,7 +1440,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public bool CheckDifferenzflaecheUngleich0()
         {
-            if (Typ == EFlurstueckTyp.unbefestigt) { return true; }
+            if (Typ == EFlurstueckTyp.Befestigungsgrad) { return true; }
 
             if (((ExtranSystem)this.EvdaniaSystem).Fehlerkriterien.FlaechendifferenzBeiFlurstueck)
             {
@@ -1531,10 +1531,10 @@ namespace Evdania.Extran.Data.DataObjects
             if (this.EvdaniaSystem == null) return;
             switch (Typ)
             {
-                case EFlurstueckTyp.befestigt:
+                case EFlurstueckTyp.Einzelflaechen:
                 _flaeche = new FlaecheFlurstueck(this, this.EvdaniaSystem);
                 break;
-                case EFlurstueckTyp.unbefestigt:
+                case EFlurstueckTyp.Befestigungsgrad:
                 _flaeche = new FlaecheBefGrad(this, this.EvdaniaSystem);
                 break;
             }
@@ -1679,16 +1679,16 @@ namespace Evdania.Extran.Data.DataObjects
 
         public FlurstueckDO ConvertFlurstueckType()
         {
-            if (Typ == EFlurstueckTyp.unbefestigt)
+            if (Typ == EFlurstueckTyp.Befestigungsgrad)
             {
-                this.Typ = EFlurstueckTyp.befestigt;
+                this.Typ = EFlurstueckTyp.Einzelflaechen;
                 this.BefestigteFlaecheProzent = null;
                 this.AbflussparameterBefRef = null;
                 this.AbflussparameterUnbefRef = null;
             }
             else
             {
-                this.Typ = EFlurstueckTyp.unbefestigt;
+                this.Typ = EFlurstueckTyp.Befestigungsgrad;
 
                 (_flaeche as FlaecheBefGrad)?.ReInitTeilflaechen();
             }
@@ -1704,7 +1704,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 if (ent.HaltungRef != null)
                 {
-                    if (ent.Typ == EFlurstueckTyp.unbefestigt)
+                    if (ent.Typ == EFlurstueckTyp.Befestigungsgrad)
                     {
                         if (ent.BefestigteFlaecheProzent == null) { continue; }
                     }
@@ -1718,7 +1718,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double GetSollAnteilBefestigteFlaeche()
         {
-            if (Typ == EFlurstueckTyp.unbefestigt)
+            if (Typ == EFlurstueckTyp.Befestigungsgrad)
             {
                 return (_flaeche as FlaecheBefGrad)?.SollAnteilBefFlaeche ?? 0;
             }
@@ -1727,7 +1727,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public double GetSollAnteilUnbefestigteFlaeche()
         {
-            if (Typ == EFlurstueckTyp.unbefestigt)
+            if (Typ == EFlurstueckTyp.Befestigungsgrad)
             {
                 return (_flaeche as FlaecheBefGrad)?.SollAnteilUnbefFlaeche ?? 0;
             }
@@ -1805,7 +1805,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public bool CheckBefGradTeilflaechen()
         {
-            if (_flaeche == null || Typ == EFlurstueckTyp.befestigt) return true;
+            if (_flaeche == null || Typ == EFlurstueckTyp.Einzelflaechen) return true;
 
             if (_flaeche is FlaecheBefGrad fl && !IsReInitBefGradTeilflaechenRunning)
             {
@@ -1816,7 +1816,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public bool CheckBefGradNull()
         {
-            if (_flaeche == null || Typ == EFlurstueckTyp.befestigt) return true;
+            if (_flaeche == null || Typ == EFlurstueckTyp.Einzelflaechen) return true;
 
             return BefestigteFlaecheProzent != null;
         }
@@ -1829,20 +1829,20 @@ namespace Evdania.Extran.Data.DataObjects
 
         public bool CheckAbflussparamBefNull()
         {
-            if (_flaeche == null || Typ == EFlurstueckTyp.befestigt) return true;
+            if (_flaeche == null || Typ == EFlurstueckTyp.Einzelflaechen) return true;
             return AbflussparameterBefRef != null;
         }
 
         public bool CheckAbflussparamUnbefNull()
         {
-            if (_flaeche == null || Typ == EFlurstueckTyp.befestigt) return true;
+            if (_flaeche == null || Typ == EFlurstueckTyp.Einzelflaechen) return true;
             return AbflussparameterUnbefRef != null;
         }
 
         public bool CheckBefestigterAufschlag()
         {
             bool erg = true;
-            if (this.Typ != EFlurstueckTyp.unbefestigt) { return true; }
+            if (this.Typ != EFlurstueckTyp.Befestigungsgrad) { return true; }
             if (BefestigterAufschlag == null) { return true; }
             if (BefestigteFlaecheProzent == null) { return true; }
             if (BefestigteFlaecheProzent > 100 || BefestigteFlaecheProzent < 0) { return true; }
@@ -1858,7 +1858,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public void ReInitTeilflaechen()
         {
-            if (Typ == EFlurstueckTyp.unbefestigt)
+            if (Typ == EFlurstueckTyp.Befestigungsgrad)
             {
                 if (_flaeche == null)
                     _flaeche = new FlaecheBefGrad(this, this.EvdaniaSystem);
@@ -1885,7 +1885,7 @@ namespace Evdania.Extran.Data.DataObjects
 
             bool fallSpezialZuordnungUndEinstellung = false;
 
-            if (Typ == EFlurstueckTyp.unbefestigt)
+            if (Typ == EFlurstueckTyp.Befestigungsgrad)
             {
                 // erstmal pr&#252;fen, ob eine &#252;bliche Zusammensetzung entsteht -> anderfalls ist ein SZ notwendig
                 List<FlaecheDO> liste = Flaechen;

@@ -201,7 +201,7 @@ namespace Evdania.Extran.Data.DataObjects
 				return ruleFrachtAbflussEinzeleinleiterStoffgroesseRef.Validate(entity, entity.m_StoffgroesseRef);
 			},
 			new CheckElement[]{
-				new CheckReference{ Reference = "Stoffgroesse", Typ = ValidationType.errClass, Optional = false, Category = "", ErrorNumber = "" }
+				new CheckReference{ Reference = "Stoffgroesse", Typ = ValidationType.Error, Optional = false, Category = "", ErrorNumber = "" }
 			},
 			"ruleFrachtAbflussEinzeleinleiterStoffgroesseRef".GetHashCode(),
 			"Stoffgroesse");
@@ -212,7 +212,7 @@ namespace Evdania.Extran.Data.DataObjects
 				return ruleFrachtAbflussEinzeleinleiterRohrRef.Validate(entity, entity.m_RohrRef);
 			},
 			new CheckElement[]{
-				new CheckReference{ Reference = "Rohr", Typ = ValidationType.errClass, Optional = false, Category = "", ErrorNumber = "" }
+				new CheckReference{ Reference = "Rohr", Typ = ValidationType.Error, Optional = false, Category = "", ErrorNumber = "" }
 			},
 			"ruleFrachtAbflussEinzeleinleiterRohrRef".GetHashCode(),
 			"Rohr");

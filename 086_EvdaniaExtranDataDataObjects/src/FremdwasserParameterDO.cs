@@ -45,7 +45,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// parameter set a validation error.
 		/// </summary>
 		public static ValidationRule<FremdwasserParameterDO> ruleFremdwasserParameterAbflussparameterRef = new ValidationRule<FremdwasserParameterDO>(entity => ruleFremdwasserParameterAbflussparameterRef.Validate(entity, entity.m_AbflussparameterRef), new CheckReference {
-	Reference="Abflussparameter", Typ = ValidationType.Basestructur, Optional=false, Category = "", ErrorNumber = ""}, "ruleFremdwasserParameterAbflussparameterRef".GetHashCode(), "Abflussparameter");
+	Reference="Abflussparameter", Typ = ValidationType.Error, Optional=false, Category = "", ErrorNumber = ""}, "ruleFremdwasserParameterAbflussparameterRef".GetHashCode(), "Abflussparameter");
 		/// <summary>
 		/// Typ: 
 		/// </summary>
@@ -64,7 +64,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// mandatory.
 		/// </summary>
 		public static ValidationRule<FremdwasserParameterDO> ruleFremdwasserParameterRegenschreiberRef = new ValidationRule<FremdwasserParameterDO>(entity => ruleFremdwasserParameterRegenschreiberRef.Validate(entity, entity.m_RegenschreiberRef), new CheckReference {
-	Reference="Regenschreiber", Typ = ValidationType.Basestructur, Optional=false, Category = "", ErrorNumber = ""}, "ruleFremdwasserParameterRegenschreiberRef".GetHashCode(), "Regenschreiber");
+	Reference="Regenschreiber", Typ = ValidationType.Error, Optional=false, Category = "", ErrorNumber = ""}, "ruleFremdwasserParameterRegenschreiberRef".GetHashCode(), "Regenschreiber");
 		#endregion
 		#region Public Properties
 		#region Abflussparameter

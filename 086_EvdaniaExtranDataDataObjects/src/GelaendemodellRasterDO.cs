@@ -136,12 +136,12 @@ namespace Evdania.Extran.Data.DataObjects
             new CheckCondition<GelaendemodellRasterDO>() { 
                 Condition = Me => Me.CheckData(), 
                 Message = GetResourceString("GelaendemodellRasterDO_CV_ConditionClassValidator1"),
-                Typ = ValidationType.ClassCondition, Category = "Gelaendemodell" },
+                Typ = ValidationType.Error, Category = "Gelaendemodell" },
             new CheckCondition<GelaendemodellRasterDO>()
             {
                 Condition = Me => Me.CheckPath(),
                 Message = GetResourceString("GelaendemodellRasterDO_CV_ConditionClassValidator2"),
-                Typ = ValidationType.ClassCondition,
+                Typ = ValidationType.Error,
                 Category = "Gelaendemodell"
             },
             "ruleGelaendemodellRaster".GetHashCode(), "");

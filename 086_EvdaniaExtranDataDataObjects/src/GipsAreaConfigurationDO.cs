@@ -397,7 +397,7 @@ namespace Evdania.Extran.Data.DataObjects
     }
 
 
-    protected EGipsHatchPatternType m_Mustertyp = EGipsHatchPatternType.PREDEFINED;
+    protected EGipsHatchPatternType m_Mustertyp = EGipsHatchPatternType.PreDefined;
 
     protected EGipsHatchPatternType m_MustertypOld;
     #endregion

@@ -411,7 +411,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public static void Test()
         {
-            GipsColoringPart part1 = new GipsColoringPart(EGipsBeschriftungObject.Gips7Object, Gips.Interface.Gips7Classes.RohrDO, EGipsColoringPart.Natur, "Name", false);
+            GipsColoringPart part1 = new GipsColoringPart(EGipsBeschriftungObject.Gips7Object, Gips.Interface.Gips7Classes.RohrDO, EGipsColoringPart.Hauptobjekt, "Name", false);
             string toString = part1.ToString();
             GipsColoringPart part2 = new GipsColoringPart(toString);
 

@@ -330,14 +330,14 @@ public class GipsEinzugsflaecheDO : ModellObjektDO, IGipsObjectExt, IExtendedObj
             {
                 Condition = Me => Me.CheckHaltung(),
                 Message = GetResourceString("GipsEinzugsflaecheDO_Haltung_ConditionValidator1"),
-                Typ = ValidationType.ExpressionError, Category = "Gips"
+                Typ = ValidationType.Error, Category = "Gips"
             },
             new CheckCondition<GipsEinzugsflaecheDO>
             {
                 Condition = Me => Me.CheckHaltungsreferenz(),
                 Message = 
                     GetResourceString("GipsEinzugsflaecheDO_Haltung_ConditionValidator2"),
-                Typ = ValidationType.ExpressionError, Category = "Gips"
+                Typ = ValidationType.Error, Category = "Gips"
             }
         );
 
@@ -391,7 +391,7 @@ public class GipsEinzugsflaecheDO : ModellObjektDO, IGipsObjectExt, IExtendedObj
             new CheckReference
             {
                 Reference = nameof(Layer), 
-                Typ = ValidationType.ExpressionError,
+                Typ = ValidationType.Error,
                 Optional = false, Category = "Gips",
                 ErrorNumber = ""
             }
@@ -469,14 +469,14 @@ public class GipsEinzugsflaecheDO : ModellObjektDO, IGipsObjectExt, IExtendedObj
             {
                 Condition = Me => Me.CheckFlaechentyp(),
                 Message = GetResourceString("GipsEinzugsflaecheDO_CV_ConditionClassValidator1"),
-                Typ = ValidationType.ExpressionError,
+                Typ = ValidationType.Error,
                 Category = "Gips"
             },
             new CheckCondition<GipsEinzugsflaecheDO>
             {
                 Condition = Me => Me.GipsObjectExt_Handle.HasValue,
                 Message = GetResourceString("GipsEinzugsflaecheDO_CV_ConditionClassValidator2"),
-                Typ = ValidationType.ExpressionError,
+                Typ = ValidationType.Error,
                 Category = "Gips"
             },
             new CheckUnique<GipsEinzugsflaecheDO> {Typ = ValidationType.Error},
@@ -484,7 +484,7 @@ public class GipsEinzugsflaecheDO : ModellObjektDO, IGipsObjectExt, IExtendedObj
             {
                 Condition = Me => Me.CheckDisjunkt(),
                 Message = GetResourceString("GipsEinzugsflaecheDO_CV_ConditionClassValidator3"),
-                Typ = ValidationType.ExpressionError,
+                Typ = ValidationType.Error,
                 Category = "Gips"
             }
         );
@@ -629,7 +629,7 @@ public class GipsEinzugsflaecheDO : ModellObjektDO, IGipsObjectExt, IExtendedObj
     /// Typ - Typ der Einzugsfläche
     /// </summary>
     protected EGipsEinzugsflaechenTyp m_Typ = 
-        EGipsEinzugsflaechenTyp.Einzugsflaeche;
+        EGipsEinzugsflaechenTyp.EF;
     /// <summary>Property Typ
     /// 
     /// </summary>
@@ -1460,13 +1460,13 @@ public class GipsEinzugsflaecheDO : ModellObjektDO, IGipsObjectExt, IExtendedObj
             return;
         switch (typ)
         {
-        case EGipsEinzugsflaechenTyp.Haltungsflaeche:
+        case EGipsEinzugsflaechenTyp.HF:
             IsHaltungsflaeche = true;
             break;
-        case EGipsEinzugsflaechenTyp.Einzugsflaeche:
+        case EGipsEinzugsflaechenTyp.EF:
             IsEinzugsflaeche = true;
             break;
-        case EGipsEinzugsflaechenTyp.TrockenwetterEinzugsflaeche:
+        case EGipsEinzugsflaechenTyp.TwEF:
             IsTwEinzugsflaeche = true;
             break;
         }
@@ -1481,13 +1481,13 @@ public class GipsEinzugsflaecheDO : ModellObjektDO, IGipsObjectExt, IExtendedObj
     {
         // Each type is answered from its own flag, not from Typ, so a face can match several types
         // at once.
-        if (typ == EGipsEinzugsflaechenTyp.Haltungsflaeche 
+        if (typ == EGipsEinzugsflaechenTyp.HF 
             && IsHaltungsflaeche)
             return true;
-        if (typ == EGipsEinzugsflaechenTyp.TrockenwetterEinzugsflaeche 
+        if (typ == EGipsEinzugsflaechenTyp.TwEF 
             && IsTwEinzugsflaeche)
             return true;
-        return typ == EGipsEinzugsflaechenTyp.Einzugsflaeche 
+        return typ == EGipsEinzugsflaechenTyp.EF 
                && IsEinzugsflaeche;
     }
 
@@ -1738,11 +1738,11 @@ public class GipsEinzugsflaecheDO : ModellObjektDO, IGipsObjectExt, IExtendedObj
         // Several flags can be set at once. The precedence pipe-section, dry-weather, catchment
         // decides Typ. With no flag set, the type still falls back to catchment.
         if (IsHaltungsflaeche)
-            Typ = EGipsEinzugsflaechenTyp.Haltungsflaeche;
+            Typ = EGipsEinzugsflaechenTyp.HF;
         else if (IsTwEinzugsflaeche)
-            Typ = EGipsEinzugsflaechenTyp.TrockenwetterEinzugsflaeche;
+            Typ = EGipsEinzugsflaechenTyp.TwEF;
         else
-            Typ = EGipsEinzugsflaechenTyp.Einzugsflaeche;
+            Typ = EGipsEinzugsflaechenTyp.EF;
     }
 
     /// <summary>

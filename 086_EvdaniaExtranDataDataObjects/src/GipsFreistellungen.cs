@@ -66,7 +66,7 @@ namespace Evdania.Extran.Data.DataObjects
             _dictFreistellungenLabelNr = new Dictionary<short, GipsFreistellungDO>();
         } 
         public GipsFreistellungen()
-            : this(ERecordState.Dummy)
+            : this(ERecordState.Unchanged)
         {
         }
 

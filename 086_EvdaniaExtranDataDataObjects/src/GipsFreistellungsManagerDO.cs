@@ -259,7 +259,7 @@ namespace Evdania.Extran.Data.DataObjects
 				// An entry in the CACHING state has never been stored, so it can be dropped at
 				// once. Other entries only get the DELETED mark, so that the quick save removes
 				// their rows.
-				if (dictFreistellungen[id].State == BaseEntity.ERecordState.CACHING)
+				if (dictFreistellungen[id].State == BaseEntity.ERecordState.Created)
 				{
 					dictFreistellungen.Remove(id);
 				}
@@ -512,7 +512,7 @@ namespace Evdania.Extran.Data.DataObjects
 
 				// Entries in the DELETED state are not in this list. After the save they still
 				// stay in the map with the DELETED mark.
-				List<int> dirtyObjsIns = QueryObjectIds(new BaseEntity.ERecordState[] { BaseEntity.ERecordState.Modified, BaseEntity.ERecordState.CACHING });
+				List<int> dirtyObjsIns = QueryObjectIds(new BaseEntity.ERecordState[] { BaseEntity.ERecordState.Modified, BaseEntity.ERecordState.Created });
 				if (dirtyObjsIns.Count > 0)
 				{
 					// Dann alle freistellungen aus der Liste speichern.
@@ -571,7 +571,7 @@ namespace Evdania.Extran.Data.DataObjects
 			// Deleted entries are included and come back.
 			foreach (var pair in dictFreistellungen)
 			{
-				pair.Value.State = BaseEntity.ERecordState.CACHING;
+				pair.Value.State = BaseEntity.ERecordState.Created;
 				foreach (var freistellungPair in pair.Value)
 				{
 					freistellungPair.Value.SetCreated();

@@ -1398,7 +1398,7 @@ namespace Evdania.Extran.Data.DataObjects
 		
 		protected string m_MTPTextStyleOld;
 		public static Business.Framework.ValidationRule<GipsLabelConfigurationDO> ruleGipsLabelConfigurationMTPTextStyle;
-		protected Gips.Interface.EGipsMTextAttachment m_MTPAttachment = Gips.Interface.EGipsMTextAttachment.TopLeft;
+		protected Gips.Interface.EGipsMTextAttachment m_MTPAttachment = Gips.Interface.EGipsMTextAttachment.ObenLinks;
 		
 		protected Gips.Interface.EGipsMTextAttachment m_MTPAttachmentOld;
 		protected double m_MTPLineSpacingFactor = 1.0;

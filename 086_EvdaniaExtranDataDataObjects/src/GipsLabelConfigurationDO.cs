@@ -277,27 +277,27 @@ namespace Evdania.Extran.Data.DataObjects
 		{
 			// Only fills in a part that is not yet set: Nr 0 to 4 picks a default, and any other
 			// Nr or null leaves it as ohne.
-			if (ColoringPart == EGipsColoringPart.ohne) // keine Zuweisung
+			if (ColoringPart == EGipsColoringPart.Hauptobjekt) // keine Zuweisung
 			{
 				if (Nr == 0)
 				{
-                    ColoringPart = EGipsColoringPart.Beschriftung;
+                    ColoringPart = EGipsColoringPart.Name;
 				}
 				else if (Nr == 1)
 				{
-					ColoringPart = EGipsColoringPart.Flaeche;
+					ColoringPart = EGipsColoringPart.ZeigerName;
 				}
 				else if (Nr == 2)
 				{
-					ColoringPart = EGipsColoringPart.Linie;
+					ColoringPart = EGipsColoringPart.Beschriftung1;
 				}
 				else if (Nr == 3)
 				{
-                    ColoringPart = EGipsColoringPart.Gesamt;
+                    ColoringPart = EGipsColoringPart.Beschriftung2;
 				}
 				else if (Nr == 4)
 				{
-					ColoringPart = EGipsColoringPart.Punkt;
+					ColoringPart = EGipsColoringPart.Sohlhoehe;
 				}
 			}
 		}

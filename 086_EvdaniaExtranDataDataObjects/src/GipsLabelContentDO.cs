@@ -52,7 +52,7 @@ namespace Evdania.Extran.Data.DataObjects
                 new CheckElement[] {
             new CheckReference() {
                 Reference = "LabelConfiguration",
-                Typ = Evdania.Basestructures.Enums.ValidationType.GlobalCheck,
+                Typ = Evdania.Basestructures.Enums.ValidationType.Error,
                 Optional = false,
                 Category = "Gips",
                 ErrorNumber = ""}},

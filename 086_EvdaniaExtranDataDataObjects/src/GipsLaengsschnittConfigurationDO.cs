@@ -68,7 +68,7 @@ namespace Evdania.Extran.Data.DataObjects
             new ValidationRule<GipsLaengsschnittConfigurationDO>(
                     delegate(GipsLaengsschnittConfigurationDO entity) { return ruleGipsLaengsschnittConfigurationHeightFactor.Validate(entity, entity.HeightFactor); },
 new[] { new CheckCondition<GipsLaengsschnittConfigurationDO> { Condition = delegate (GipsLaengsschnittConfigurationDO Me) { return Me.HeightFactor > 0.0; },
-Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_HeightFactor_ConditionValidator1"), Typ = ValidationType.ItemValidator}}, "ruleGipsLaengsschnittConfigurationHeightFactor".GetHashCode(), "HeightFactor");
+Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_HeightFactor_ConditionValidator1"), Typ = ValidationType.Error}}, "ruleGipsLaengsschnittConfigurationHeightFactor".GetHashCode(), "HeightFactor");
 
         /// <summary>
         /// Parameter: Texthöhe in Zeileneinheiten: 1,5 Zeileneinheit entspricht einem Knoten
@@ -119,7 +119,7 @@ Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_He
             new ValidationRule<GipsLaengsschnittConfigurationDO>(
                     delegate(GipsLaengsschnittConfigurationDO entity) { return ruleGipsLaengsschnittConfigurationTextHeightInRows.Validate(entity, entity.TextHeightInRows); },
 new[] { new CheckCondition<GipsLaengsschnittConfigurationDO> { Condition = delegate (GipsLaengsschnittConfigurationDO Me) { return Me.TextHeightInRows > 0.0; },
-Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_TextHeightInRows_ConditionValidator1"), Typ = ValidationType.ItemValidator}}, "ruleGipsLaengsschnittConfigurationTextHeightInRows".GetHashCode(), "TextHeightInRows");
+Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_TextHeightInRows_ConditionValidator1"), Typ = ValidationType.Error}}, "ruleGipsLaengsschnittConfigurationTextHeightInRows".GetHashCode(), "TextHeightInRows");
 
         /// <summary>
         /// Parameter: Faktor Textbreite
@@ -170,7 +170,7 @@ Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_Te
             new ValidationRule<GipsLaengsschnittConfigurationDO>(
                     delegate(GipsLaengsschnittConfigurationDO entity) { return ruleGipsLaengsschnittConfigurationTextwidthFactor.Validate(entity, entity.TextwidthFactor); },
 new[] { new CheckCondition<GipsLaengsschnittConfigurationDO> { Condition = delegate (GipsLaengsschnittConfigurationDO Me) { return Me.TextwidthFactor > 0.0; },
-Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_TextwidthFactor_ConditionValidator1"), Typ = ValidationType.ItemValidator}}, "ruleGipsLaengsschnittConfigurationTextwidthFactor".GetHashCode(), "TextwidthFactor");
+Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_TextwidthFactor_ConditionValidator1"), Typ = ValidationType.Error}}, "ruleGipsLaengsschnittConfigurationTextwidthFactor".GetHashCode(), "TextwidthFactor");
 
         /// <summary>
         /// Parameter: kurze Wasserstandsmarken anzeigen
@@ -640,7 +640,7 @@ Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_Te
             new ValidationRule<GipsLaengsschnittConfigurationDO>(
                     delegate(GipsLaengsschnittConfigurationDO entity) { return ruleGipsLaengsschnittConfigurationScalingFactorCircles.Validate(entity, entity.ScalingFactorCircles); },
 new[] { new CheckCondition<GipsLaengsschnittConfigurationDO> { Condition = delegate (GipsLaengsschnittConfigurationDO Me) { return Me.DrawConnection == false || Me.ScalingFactorCircles > 0.0; },
-Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_ScalingFactorCircles_ConditionValidator1"), Typ = ValidationType.ItemValidator}}, "ruleGipsLaengsschnittConfigurationScalingFactorCircles".GetHashCode(), "ScalingFactorCircles");
+Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_ScalingFactorCircles_ConditionValidator1"), Typ = ValidationType.Error}}, "ruleGipsLaengsschnittConfigurationScalingFactorCircles".GetHashCode(), "ScalingFactorCircles");
 
         /// <summary>
         /// Parameter: default ACAD Textstyle für Beschriftungen

@@ -34,7 +34,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// The reference is optional, so an empty or unresolved arrow name is not an error by
 		/// itself.
 		/// </summary>
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationFlowDirectionArrowRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationFlowDirectionArrowRef.Validate(entity, entity.m_FlowDirectionArrowRef), new CheckElement[] { new CheckReference { Reference = "FlowDirectionArrow", Typ = ValidationType.IntegerValue, Optional = true, Category = "", ErrorNumber = "" } }, "ruleGipsLineConfigurationFlowDirectionArrowRef".GetHashCode(), "FlowDirectionArrow");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationFlowDirectionArrowRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationFlowDirectionArrowRef.Validate(entity, entity.m_FlowDirectionArrowRef), new CheckElement[] { new CheckReference { Reference = "FlowDirectionArrow", Typ = ValidationType.Error, Optional = true, Category = "", ErrorNumber = "" } }, "ruleGipsLineConfigurationFlowDirectionArrowRef".GetHashCode(), "FlowDirectionArrow");
 		#endregion
 
 		protected String m_InclineArrow;
@@ -42,7 +42,7 @@ namespace Evdania.Extran.Data.DataObjects
 
 		#region Validation
 		private GipsArrowConfigurationDO m_InclineArrowRef;
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationInclineArrowRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationInclineArrowRef.Validate(entity, entity.m_InclineArrowRef), new CheckElement[] { new CheckReference { Reference = "InclineArrow", Typ = ValidationType.IntegerValue, Optional = true, Category = "Gips", ErrorNumber = "" } }, "ruleGipsLineConfigurationInclineArrowRef".GetHashCode(), "InclineArrow");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationInclineArrowRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationInclineArrowRef.Validate(entity, entity.m_InclineArrowRef), new CheckElement[] { new CheckReference { Reference = "InclineArrow", Typ = ValidationType.Error, Optional = true, Category = "Gips", ErrorNumber = "" } }, "ruleGipsLineConfigurationInclineArrowRef".GetHashCode(), "InclineArrow");
 		#endregion
 
 		protected String m_LayerFlowDirectionArrow;
@@ -53,24 +53,24 @@ namespace Evdania.Extran.Data.DataObjects
 		/// Layer names are limited to 255 characters, matching the DBModel(255) column size of the
 		/// property.
 		/// </summary>
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerFlowDirectionArrow = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerFlowDirectionArrow.Validate(entity, entity.LayerFlowDirectionArrow), new CheckElement[] { new CheckLength { Typ = ValidationType.StringDB, Category = "Gips", Laenge = 255 } }, "ruleGipsLineConfigurationLayerFlowDirectionArrow".GetHashCode(), "LayerFlowDirectionArrow");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerFlowDirectionArrow = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerFlowDirectionArrow.Validate(entity, entity.LayerFlowDirectionArrow), new CheckElement[] { new CheckLength { Typ = ValidationType.Error, Category = "Gips", Laenge = 255 } }, "ruleGipsLineConfigurationLayerFlowDirectionArrow".GetHashCode(), "LayerFlowDirectionArrow");
 		#endregion
 
 		#region Validation
 		private GipsLayerDO m_LayerFlowDirectionArrowRef;
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerFlowDirectionArrowRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerFlowDirectionArrowRef.Validate(entity, entity.m_LayerFlowDirectionArrowRef), new CheckElement[] { new CheckReference { Reference = "LayerFlowDirectionArrow", Typ = ValidationType.IntegerValue, Optional = true, Category = "Gips", ErrorNumber = "" } }, "ruleGipsLineConfigurationLayerFlowDirectionArrowRef".GetHashCode(), "LayerFlowDirectionArrow");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerFlowDirectionArrowRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerFlowDirectionArrowRef.Validate(entity, entity.m_LayerFlowDirectionArrowRef), new CheckElement[] { new CheckReference { Reference = "LayerFlowDirectionArrow", Typ = ValidationType.Error, Optional = true, Category = "Gips", ErrorNumber = "" } }, "ruleGipsLineConfigurationLayerFlowDirectionArrowRef".GetHashCode(), "LayerFlowDirectionArrow");
 		#endregion
 
 		protected String m_LayerInclineArrow;
 		protected String m_LayerInclineArrowOld;
 
 		#region Validation
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerInclineArrow = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerInclineArrow.Validate(entity, entity.LayerInclineArrow), new CheckElement[] { new CheckLength { Typ = ValidationType.StringDB, Category = "Gips", Laenge = 255 } }, "ruleGipsLineConfigurationLayerInclineArrow".GetHashCode(), "LayerInclineArrow");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerInclineArrow = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerInclineArrow.Validate(entity, entity.LayerInclineArrow), new CheckElement[] { new CheckLength { Typ = ValidationType.Error, Category = "Gips", Laenge = 255 } }, "ruleGipsLineConfigurationLayerInclineArrow".GetHashCode(), "LayerInclineArrow");
 		#endregion
 
 		#region Validation
 		private GipsLayerDO m_LayerInclineArrowRef;
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerInclineArrowRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerInclineArrowRef.Validate(entity, entity.m_LayerInclineArrowRef), new CheckElement[] { new CheckReference { Reference = "LayerInclineArrow", Typ = ValidationType.IntegerValue, Optional = true, Category = "", ErrorNumber = "" } }, "ruleGipsLineConfigurationLayerInclineArrowRef".GetHashCode(), "LayerInclineArrow");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerInclineArrowRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerInclineArrowRef.Validate(entity, entity.m_LayerInclineArrowRef), new CheckElement[] { new CheckReference { Reference = "LayerInclineArrow", Typ = ValidationType.Error, Optional = true, Category = "", ErrorNumber = "" } }, "ruleGipsLineConfigurationLayerInclineArrowRef".GetHashCode(), "LayerInclineArrow");
 		#endregion
 
 		/// <summary>
@@ -81,7 +81,7 @@ namespace Evdania.Extran.Data.DataObjects
 		protected Double? m_FixeProfilBreiteOld;
 
 		#region Validation
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationFixeProfilBreite = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationFixeProfilBreite.Validate(entity, entity.FixeProfilBreite), new CheckElement[] { new CheckCondition<GipsLineConfigurationDO>{Typ = ValidationType.NumericDB, Category = "Gips", Condition = Me => Me.CheckFixeProfilBreite(), Message = GetResourceString("GipsLineConfigurationDO_FixeProfilBreite_ConditionValidator1")} }, "ruleGipsLineConfigurationFixeProfilBreite".GetHashCode(), "FixeProfilBreite");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationFixeProfilBreite = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationFixeProfilBreite.Validate(entity, entity.FixeProfilBreite), new CheckElement[] { new CheckCondition<GipsLineConfigurationDO>{Typ = ValidationType.Error, Category = "Gips", Condition = Me => Me.CheckFixeProfilBreite(), Message = GetResourceString("GipsLineConfigurationDO_FixeProfilBreite_ConditionValidator1")} }, "ruleGipsLineConfigurationFixeProfilBreite".GetHashCode(), "FixeProfilBreite");
 		#endregion
 
 		protected Boolean m_SohlhoeheBedingung = true;
@@ -103,24 +103,24 @@ namespace Evdania.Extran.Data.DataObjects
 		protected String m_LayerProfilOld;
 
 		#region Validation
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerProfil = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerProfil.Validate(entity, entity.LayerProfil), new CheckElement[] { new CheckLength { Typ = ValidationType.StringDB, Category = "Gips", Laenge = 255 } }, "ruleGipsLineConfigurationLayerProfil".GetHashCode(), "LayerProfil");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerProfil = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerProfil.Validate(entity, entity.LayerProfil), new CheckElement[] { new CheckLength { Typ = ValidationType.Error, Category = "Gips", Laenge = 255 } }, "ruleGipsLineConfigurationLayerProfil".GetHashCode(), "LayerProfil");
 		#endregion
 
 		#region Validation
 		private GipsLayerDO m_LayerProfilRef;
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerProfilRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerProfilRef.Validate(entity, entity.m_LayerProfilRef), new CheckElement[] { new CheckReference { Reference = "LayerProfil", Typ = ValidationType.IntegerValue, Optional = true, Category = "Gips", ErrorNumber = "" } }, "ruleGipsLineConfigurationLayerProfilRef".GetHashCode(), "LayerProfil");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerProfilRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerProfilRef.Validate(entity, entity.m_LayerProfilRef), new CheckElement[] { new CheckReference { Reference = "LayerProfil", Typ = ValidationType.Error, Optional = true, Category = "Gips", ErrorNumber = "" } }, "ruleGipsLineConfigurationLayerProfilRef".GetHashCode(), "LayerProfil");
 		#endregion
 
 		protected String m_LayerSohlhoehe;
 		protected String m_LayerSohlhoeheOld;
 
 		#region Validation
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerSohlhoehe = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerSohlhoehe.Validate(entity, entity.LayerSohlhoehe), new CheckElement[] { new CheckLength { Typ = ValidationType.StringDB, Category = "Gips", Laenge = 255 } }, "ruleGipsLineConfigurationLayerSohlhoehe".GetHashCode(), "LayerSohlhoehe");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerSohlhoehe = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerSohlhoehe.Validate(entity, entity.LayerSohlhoehe), new CheckElement[] { new CheckLength { Typ = ValidationType.Error, Category = "Gips", Laenge = 255 } }, "ruleGipsLineConfigurationLayerSohlhoehe".GetHashCode(), "LayerSohlhoehe");
 		#endregion
 
 		#region Validation
 		private GipsLayerDO m_LayerSohlhoeheRef;
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerSohlhoeheRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerSohlhoeheRef.Validate(entity, entity.m_LayerSohlhoeheRef), new CheckElement[] { new CheckReference { Reference = "LayerSohlhoehe", Typ = ValidationType.IntegerValue, Optional = true, Category = "Gips", ErrorNumber = "" } }, "ruleGipsLineConfigurationLayerSohlhoeheRef".GetHashCode(), "LayerSohlhoehe");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLayerSohlhoeheRef = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLayerSohlhoeheRef.Validate(entity, entity.m_LayerSohlhoeheRef), new CheckElement[] { new CheckReference { Reference = "LayerSohlhoehe", Typ = ValidationType.Error, Optional = true, Category = "Gips", ErrorNumber = "" } }, "ruleGipsLineConfigurationLayerSohlhoeheRef".GetHashCode(), "LayerSohlhoehe");
 		#endregion
 
 		protected Double m_FaktorProfilBreite = 1;
@@ -131,7 +131,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// Its condition never returns false, because CheckFaktorProfilBreite corrects a too small
 		/// factor instead of reporting it.
 		/// </summary>
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationFaktorProfilBreite = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationFaktorProfilBreite.Validate(entity, entity.FaktorProfilBreite), new CheckElement[] { new CheckCondition<GipsLineConfigurationDO>{Typ = ValidationType.IntegerValue, Condition = Me => Me.CheckFaktorProfilBreite(), Message = GetResourceString("GipsLineConfigurationDO_FaktorProfilBreite_ConditionValidator1")} }, "ruleGipsLineConfigurationFaktorProfilBreite".GetHashCode(), "FaktorProfilBreite");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationFaktorProfilBreite = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationFaktorProfilBreite.Validate(entity, entity.FaktorProfilBreite), new CheckElement[] { new CheckCondition<GipsLineConfigurationDO>{Typ = ValidationType.Error, Condition = Me => Me.CheckFaktorProfilBreite(), Message = GetResourceString("GipsLineConfigurationDO_FaktorProfilBreite_ConditionValidator1")} }, "ruleGipsLineConfigurationFaktorProfilBreite".GetHashCode(), "FaktorProfilBreite");
 		#endregion
 
 		protected Double m_LineTypeScale = 1;
@@ -142,7 +142,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// Its condition never returns false, because CheckLineTypeScale corrects a too small scale
 		/// instead of reporting it.
 		/// </summary>
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLineTypeScale = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLineTypeScale.Validate(entity, entity.LineTypeScale), new CheckElement[] { new CheckCondition<GipsLineConfigurationDO>{Typ = ValidationType.NumericDB, Category = "Gips", Condition = Me => Me.CheckLineTypeScale(), Message = GetResourceString("GipsLineConfigurationDO_LineTypeScale_ConditionValidator1")} }, "ruleGipsLineConfigurationLineTypeScale".GetHashCode(), "LineTypeScale");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationLineTypeScale = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationLineTypeScale.Validate(entity, entity.LineTypeScale), new CheckElement[] { new CheckCondition<GipsLineConfigurationDO>{Typ = ValidationType.Error, Category = "Gips", Condition = Me => Me.CheckLineTypeScale(), Message = GetResourceString("GipsLineConfigurationDO_LineTypeScale_ConditionValidator1")} }, "ruleGipsLineConfigurationLineTypeScale".GetHashCode(), "LineTypeScale");
 		#endregion
 
 		protected String m_LineType;
@@ -160,7 +160,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// Range check for the profile colour index: 0 to 256, both bounds included; other values
 		/// fail validation.
 		/// </summary>
-		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationProfilColorIndex = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationProfilColorIndex.Validate(entity, entity.ProfilColorIndex), new CheckElement[] { new CheckInt{Category = "Gips", Lower = 0, Upper = 256, IncludeBoundaries = true, Typ = ValidationType.RangeDB} }, "ruleGipsLineConfigurationProfilColorIndex".GetHashCode(), "ProfilColorIndex");
+		public static ValidationRule<GipsLineConfigurationDO> ruleGipsLineConfigurationProfilColorIndex = new ValidationRule<GipsLineConfigurationDO>(entity => ruleGipsLineConfigurationProfilColorIndex.Validate(entity, entity.ProfilColorIndex), new CheckElement[] { new CheckInt{Category = "Gips", Lower = 0, Upper = 256, IncludeBoundaries = true, Typ = ValidationType.Error} }, "ruleGipsLineConfigurationProfilColorIndex".GetHashCode(), "ProfilColorIndex");
 		#endregion
 		protected bool m_InfoboxRahmen = true;
 		protected bool m_InfoboxRahmenOld;

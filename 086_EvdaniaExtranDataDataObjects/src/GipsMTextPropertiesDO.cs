@@ -17,7 +17,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// <summary>
 		/// New objects anchor at bottom left until Attachment is set.
 		/// </summary>
-		protected EGipsMTextAttachment m_Attachment = EGipsMTextAttachment.MTEXT_ATTACHMENT_BOTTOM_LEFT;
+		protected EGipsMTextAttachment m_Attachment = EGipsMTextAttachment.UntenLinks;
 		protected EGipsMTextAttachment m_AttachmentOld;
 		protected double m_LineSpacingFactor;
 		protected double m_LineSpacingFactorOld;

@@ -77,7 +77,7 @@ namespace Evdania.Extran.Data.DataObjects
             	}, 
             	new CheckElement[] {
             		new CheckDouble() {
-            			Typ = Basestructures.Enums.ValidationType.empty,
+            			Typ = Basestructures.Enums.ValidationType.Information,
             			Lower = 0,
             			IncludeBoundaries = false}, 
             	}, "ruleGipsMassstabXOffset".GetHashCode(), "XOffset");
@@ -87,7 +87,7 @@ namespace Evdania.Extran.Data.DataObjects
             	}, 
             	new CheckElement[] {
             		new CheckDouble() {
-            			Typ = Basestructures.Enums.ValidationType.empty,
+            			Typ = Basestructures.Enums.ValidationType.Information,
             			Lower = 0,
             			IncludeBoundaries = false}, 
             	}, "ruleGipsMassstabYOffset".GetHashCode(), "YOffset");
@@ -97,7 +97,7 @@ namespace Evdania.Extran.Data.DataObjects
             	}, 
             	new CheckElement[] {
             		new CheckDouble() {
-            			Typ = Basestructures.Enums.ValidationType.empty,
+            			Typ = Basestructures.Enums.ValidationType.Information,
             			Lower = 0,
             			IncludeBoundaries = false}, 
             	}, "ruleGipsMassstabTexthoehe".GetHashCode(), "Texthoehe");
@@ -107,7 +107,7 @@ namespace Evdania.Extran.Data.DataObjects
             	}, 
             	new CheckElement[] {
             		new CheckDouble() {
-            			Typ = Basestructures.Enums.ValidationType.empty,
+            			Typ = Basestructures.Enums.ValidationType.Information,
             			Lower = 0,
             			IncludeBoundaries = false}, 
             	}, "ruleGipsMassstabPfeillaenge".GetHashCode(), "Pfeillaenge");
@@ -119,7 +119,7 @@ namespace Evdania.Extran.Data.DataObjects
             	}, 
             	new CheckElement[] {
             		new CheckLength() {
-            			Typ = Basestructures.Enums.ValidationType.empty,
+            			Typ = Basestructures.Enums.ValidationType.Information,
             			Laenge = 5,
             			Category = "Gips"}, 
             	}, "ruleGipsMassstabPostfixMassstabName".GetHashCode(), "PostfixMassstabName");
@@ -129,7 +129,7 @@ namespace Evdania.Extran.Data.DataObjects
             	}, 
             	new CheckElement[] {
             		new CheckDouble() {
-            			Typ = Basestructures.Enums.ValidationType.empty,
+            			Typ = Basestructures.Enums.ValidationType.Information,
             			Lower = 0,
             			IncludeBoundaries = false}, 
             	}, "ruleGipsMassstabProfil".GetHashCode(), "Profil");
@@ -139,7 +139,7 @@ namespace Evdania.Extran.Data.DataObjects
             	}, 
             	new CheckElement[] {
             		new CheckDouble() {
-            			Typ = Basestructures.Enums.ValidationType.empty,
+            			Typ = Basestructures.Enums.ValidationType.Information,
             			Lower = 0,
             			IncludeBoundaries = false}, 
             	}, "ruleGipsMassstabKreisdurchmesser".GetHashCode(), "Kreisdurchmesser");
@@ -149,7 +149,7 @@ namespace Evdania.Extran.Data.DataObjects
             	}, 
             	new CheckElement[] {
             		new CheckDouble() {
-            			Typ = Basestructures.Enums.ValidationType.empty,
+            			Typ = Basestructures.Enums.ValidationType.Information,
             			Lower = 0,
             			IncludeBoundaries = false}, 
             	}, "ruleGipsMassstabBlock".GetHashCode(), "Block");

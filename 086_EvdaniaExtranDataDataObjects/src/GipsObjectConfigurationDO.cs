@@ -35,7 +35,7 @@ namespace Evdania.Extran.Data.DataObjects
                 new CheckReference
                 {
                     Reference = nameof(Layer),
-                    Typ = Basestructures.Enums.ValidationType.ExpressionError,
+                    Typ = Basestructures.Enums.ValidationType.Error,
                     Optional = true,
                     Category = "Gips",
                     ErrorNumber = ""

@@ -347,7 +347,7 @@ namespace Evdania.Extran.Data.DataObjects
 			};
   	  ruleGipsTextPropertiesLabelConfigurationRef = new ValidationRule<GipsTextPropertiesDO>
 				(validateLabelConfigurationRef, new CheckElement[] { 
-          new CheckReference { Reference = "LabelConfiguration", Typ = ValidationType.ValidationFailed, Optional = true,
+          new CheckReference { Reference = "LabelConfiguration", Typ = ValidationType.Error, Optional = true,
              Category = "Gips", ErrorNumber = "" } },
             "ruleGipsTextPropertiesLabelConfigurationRef".GetHashCode(), "LabelConfiguration");
      }

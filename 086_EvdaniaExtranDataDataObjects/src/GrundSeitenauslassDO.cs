@@ -27,7 +27,7 @@ namespace Evdania.Extran.Data.DataObjects
       /// <summary>
       /// Grund-/Seitenauslass
       /// </summary>
-      protected EGrundSeitenauslass m_Typ = EGrundSeitenauslass.KANTE;
+      protected EGrundSeitenauslass m_Typ = EGrundSeitenauslass.Seitenauslass;
 
       /// <summary>
       /// Alt Grund-/Seitenauslass
@@ -894,7 +894,7 @@ namespace Evdania.Extran.Data.DataObjects
               result.Check is CheckDouble &&
               result.Typ == ValidationType.Error)
           {
-              if (Profiltyp == EProfiltyp.Rauheit)
+              if (Profiltyp == EProfiltyp.Druckrohrleitung)
                   result.Message = String.Format(Resources.FehlerRauheitNegativ, Geometrie2MM);
               else
                   result.Message = String.Format(Resources.FehlerProfilbreiteNegativ, Geometrie2MM);

@@ -24,7 +24,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             // The rule checks that Name is unique when a group is inserted.
             ruleGruppe = new ValidationRule<GruppeDO>(entity => ruleGruppe.Validate(entity, entity.Name),
-                new CheckElement[] { new CheckUnique<GruppeDO> { Typ = ValidationType.validationInsertion } },
+                new CheckElement[] { new CheckUnique<GruppeDO> { Typ = ValidationType.Error } },
                 "ruleGruppe".GetHashCode(), "");
         }
 
@@ -379,7 +379,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // Only exact RohrDO instances count, not subclasses. Pipes whose planning status
                 // is demolition or planned are left out.
                 if (rohr != null && rohr.GetType() == typeof (RohrDO) &&
-                    rohr.Planungsstatus != Simulation.EPlanungsstatus.Abbruch
+                    rohr.Planungsstatus != Simulation.EPlanungsstatus.Verfuellt
                     && rohr.Planungsstatus != Simulation.EPlanungsstatus.Geplant)
                 {
                     rohrListe.Add((RohrDO) gz.ElementRef);

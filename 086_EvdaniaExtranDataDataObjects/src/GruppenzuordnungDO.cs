@@ -490,17 +490,17 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 // The rule key is the hash of the rule's name string, which identifies it among
                 // the object's validation results.
-                ruleGruppenzuordnungGruppeRef = new ValidationRule<GruppenzuordnungDO>(entity => ruleGruppenzuordnungGruppeRef.Validate(entity, entity.m_GruppeRef), new CheckElement[] { new CheckReference() { Reference = "Gruppe", Typ = ValidationType.IsValid, Optional = false, Category = "", ErrorNumber = "" }
+                ruleGruppenzuordnungGruppeRef = new ValidationRule<GruppenzuordnungDO>(entity => ruleGruppenzuordnungGruppeRef.Validate(entity, entity.m_GruppeRef), new CheckElement[] { new CheckReference() { Reference = "Gruppe", Typ = ValidationType.Information, Optional = false, Category = "", ErrorNumber = "" }
                 }, "ruleGruppenzuordnungGruppeRef".GetHashCode(),"Gruppe");
             }
             {
-                // ValidationType.Change makes this condition run on change, which is where
+                // ValidationType.Error makes this condition run on change, which is where
                 // CheckElementRef gets the chance to bind the element.
-                ruleGruppenzuordnungElement = new ValidationRule<GruppenzuordnungDO>(entity => ruleGruppenzuordnungElement.Validate(entity, entity.Element), new CheckElement[] { new CheckCondition<GruppenzuordnungDO>() { Condition = Me => Me.CheckElementRef(), Message = GetResourceString("GruppenzuordnungDO_Element_ConditionValidator1"), Typ = ValidationType.Change }
+                ruleGruppenzuordnungElement = new ValidationRule<GruppenzuordnungDO>(entity => ruleGruppenzuordnungElement.Validate(entity, entity.Element), new CheckElement[] { new CheckCondition<GruppenzuordnungDO>() { Condition = Me => Me.CheckElementRef(), Message = GetResourceString("GruppenzuordnungDO_Element_ConditionValidator1"), Typ = ValidationType.Error }
                 }, "ruleGruppenzuordnungElement".GetHashCode(),"Element");
             }
             {
-                ruleGruppenzuordnungElementRef = new ValidationRule<GruppenzuordnungDO>(entity => ruleGruppenzuordnungElementRef.Validate(entity, entity.m_ElementRef), new CheckElement[] { new CheckReference() { Reference = "Element", Typ = ValidationType.IsValid, Optional = false, Category = "", ErrorNumber = "" }
+                ruleGruppenzuordnungElementRef = new ValidationRule<GruppenzuordnungDO>(entity => ruleGruppenzuordnungElementRef.Validate(entity, entity.m_ElementRef), new CheckElement[] { new CheckReference() { Reference = "Element", Typ = ValidationType.Information, Optional = false, Category = "", ErrorNumber = "" }
                 }, "ruleGruppenzuordnungElementRef".GetHashCode(),"Element");
             }
 

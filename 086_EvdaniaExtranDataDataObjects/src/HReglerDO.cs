@@ -81,7 +81,7 @@ namespace Evdania.Extran.Data.DataObjects
         public static ValidationRule<HReglerDO> ruleHReglerAenderungsmass =
             new ValidationRule<HReglerDO>((HReglerDO entity) => ruleHReglerAenderungsmass.Validate<double>(entity, entity.Aenderungsmass),
             new CheckElement[] {
-                new CheckDouble(){Lower=0, IncludeBoundaries=true, Typ=Evdania.Basestructures.Enums.ValidationType.Hint, Category="Extran"}
+                new CheckDouble(){Lower=0, IncludeBoundaries=true, Typ=Evdania.Basestructures.Enums.ValidationType.Information, Category="Extran"}
             }, "ruleHReglerAenderungsmass".GetHashCode(), "Aenderungsmass");
         /// <summary>
         /// maximum water level   (in meter);  
@@ -123,10 +123,10 @@ namespace Evdania.Extran.Data.DataObjects
             new CheckElement[] {
                 new CheckCondition<HReglerDO>(){Condition = (HReglerDO Me) => Me.CheckMaximum(), 
                         Message=GetResourceString("HReglerDO_Maximum_ConditionValidator1"),
-                        Typ=Evdania.Basestructures.Enums.ValidationType.Hint, Category="Extran"},
+                        Typ=Evdania.Basestructures.Enums.ValidationType.Information, Category="Extran"},
                 new CheckCondition<HReglerDO>(){Condition = (HReglerDO Me) => Me.CheckMaximumSchacht(), 
                         Message=GetResourceString("HReglerDO_Maximum_ConditionValidator2"),
-                        Typ=Evdania.Basestructures.Enums.ValidationType.Hint, Category="Extran"}
+                        Typ=Evdania.Basestructures.Enums.ValidationType.Information, Category="Extran"}
             }, "ruleHReglerMaximum".GetHashCode(), "Maximum");
         #endregion Attribute
 

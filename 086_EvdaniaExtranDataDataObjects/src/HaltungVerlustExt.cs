@@ -524,43 +524,43 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustFaktorVoll = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustFaktorVoll.Validate(entity, entity.FaktorVoll),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckFaktorVvoll(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_FaktorVoll_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckFaktorVvoll(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_FaktorVoll_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustFaktorVoll".GetHashCode(), "FaktorVoll");
         #endregion ruleHaltungVerlustFaktorVoll
         #region ruleHaltungVerlustEinzelrohrLaenge
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustEinzelrohrLaenge = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustEinzelrohrLaenge.Validate(entity, entity.EinzelrohrLaenge),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckLaengeEinzelrohr(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_EinzelrohrLaenge_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckLaengeEinzelrohr(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_EinzelrohrLaenge_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustEinzelrohrLaenge".GetHashCode(), "EinzelrohrLaenge");
         #endregion ruleHaltungVerlustEinzelrohrLaenge
         #region ruleHaltungVerlustEinzelrohrAnzahl
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustEinzelrohrAnzahl = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustEinzelrohrAnzahl.Validate(entity, entity.EinzelrohrAnzahl),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckAnzahlEinzelrohr(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_EinzelrohrAnzahl_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckAnzahlEinzelrohr(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_EinzelrohrAnzahl_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustEinzelrohrAnzahl".GetHashCode(), "EinzelrohrAnzahl");
         #endregion ruleHaltungVerlustEinzelrohrAnzahl
         #region ruleHaltungVerlustVerlBeiwEinzelrohr
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustVerlBeiwEinzelrohr = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustVerlBeiwEinzelrohr.Validate(entity, entity.VerlBeiwEinzelrohr),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiwEinzelrohr(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiwEinzelrohr_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiwEinzelrohr(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiwEinzelrohr_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustVerlBeiwEinzelrohr".GetHashCode(), "VerlBeiwEinzelrohr");
         #endregion ruleHaltungVerlustVerlBeiwEinzelrohr
         #region ruleHaltungVerlustRohrverbAnzahl
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustRohrverbAnzahl = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustRohrverbAnzahl.Validate(entity, entity.RohrverbAnzahl),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckAnzahlRohrverbindungen(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_RohrverbAnzahl_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckAnzahlRohrverbindungen(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_RohrverbAnzahl_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustRohrverbAnzahl".GetHashCode(), "RohrverbAnzahl");
         #endregion ruleHaltungVerlustRohrverbAnzahl
         #region ruleHaltungVerlustVerlBeiwertRohrverb
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustVerlBeiwertRohrverb = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustVerlBeiwertRohrverb.Validate(entity, entity.VerlBeiwertRohrverb),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiwertRohrverb(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiwertRohrverb_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiwertRohrverb(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiwertRohrverb_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustVerlBeiwertRohrverb".GetHashCode(), "VerlBeiwertRohrverb");
         #endregion ruleHaltungVerlustVerlBeiwertRohrverb
         #region ruleHaltungVerlustHausAnschlDurchmesser
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustHausAnschlDurchmesser = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustHausAnschlDurchmesser.Validate(entity, entity.HausAnschlDurchmesser),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckHausAnschlDurchmesser(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_HausAnschlDurchmesser_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckHausAnschlDurchmesser(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_HausAnschlDurchmesser_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustHausAnschlDurchmesser".GetHashCode(), "HausAnschlDurchmesser");
         #endregion ruleHaltungVerlustHausAnschlDurchmesser
         #region ruleHaltungVerlustVerlBeiwertHausAnschl
@@ -569,43 +569,43 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustVerlBeiwertHausAnschl = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustVerlBeiwertHausAnschl.Validate(entity, entity.VerlBeiwertHausAnschl),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiwertHausAnschl(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiwertHausAnschl_ConditionValidator1"), Typ = ValidationType.EntityCondition } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiwertHausAnschl(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiwertHausAnschl_ConditionValidator1"), Typ = ValidationType.Error } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustVerlBeiwertHausAnschl".GetHashCode(), "VerlBeiwertHausAnschl");
         #endregion ruleHaltungVerlustVerlBeiwertHausAnschl
         #region ruleHaltungVerlustStrassenEinlDurchmesser
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustStrassenEinlDurchmesser = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustStrassenEinlDurchmesser.Validate(entity, entity.StrassenEinlDurchmesser),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckStrassenEinlDurchmesser(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_StrassenEinlDurchmesser_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckStrassenEinlDurchmesser(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_StrassenEinlDurchmesser_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustStrassenEinlDurchmesser".GetHashCode(), "StrassenEinlDurchmesser");
         #endregion ruleHaltungVerlustStrassenEinlDurchmesser
         #region ruleHaltungVerlustStrassenEinlAnzahl
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustStrassenEinlAnzahl = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustStrassenEinlAnzahl.Validate(entity, entity.StrassenEinlAnzahl),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckStrassenEinlAnzahl(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_StrassenEinlAnzahl_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckStrassenEinlAnzahl(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_StrassenEinlAnzahl_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustStrassenEinlAnzahl".GetHashCode(), "StrassenEinlAnzahl");
         #endregion ruleHaltungVerlustStrassenEinlAnzahl
         #region ruleHaltungVerlustVerlBeiWertStrEinlauf
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustVerlBeiWertStrEinlauf = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustVerlBeiWertStrEinlauf.Validate(entity, entity.VerlBeiWertStrEinlauf),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiWertStrEinlauf(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiWertStrEinlauf_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiWertStrEinlauf(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiWertStrEinlauf_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustVerlBeiWertStrEinlauf".GetHashCode(), "VerlBeiWertStrEinlauf");
         #endregion ruleHaltungVerlustVerlBeiWertStrEinlauf
         #region ruleHaltungVerlustVerlBeiwertRohr
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustVerlBeiwertRohr = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustVerlBeiwertRohr.Validate(entity, entity.VerlBeiwertRohr),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiwertRohr(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiwertRohr_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiwertRohr(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiwertRohr_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustVerlBeiwertRohr".GetHashCode(), "VerlBeiwertRohr");
         #endregion ruleHaltungVerlustVerlBeiwertRohr
         #region ruleHaltungVerlustWinkelSchacht
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustWinkelSchacht = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustWinkelSchacht.Validate(entity, entity.WinkelSchacht),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckWinkelSchacht(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_WinkelSchacht_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckWinkelSchacht(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_WinkelSchacht_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustWinkelSchacht".GetHashCode(), "WinkelSchacht");
         #endregion ruleHaltungVerlustWinkelSchacht
         #region ruleHaltungVerlustVerlBeiwertSchacht
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustVerlBeiwertSchacht = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustVerlBeiwertSchacht.Validate(entity, entity.VerlBeiwertSchacht),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiwertSchacht(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiwertSchacht_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckVerlBeiwertSchacht(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_VerlBeiwertSchacht_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustVerlBeiwertSchacht".GetHashCode(), "VerlBeiwertSchacht");
         #endregion ruleHaltungVerlustVerlBeiwertSchacht
         #region ruleHaltungVerlustSummeRaubeiwert
@@ -614,19 +614,19 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustSummeRaubeiwert = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustSummeRaubeiwert.Validate(entity, entity.SummeRaubeiwert),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckSummeRaubeiwert(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_SummeRaubeiwert_ConditionValidator1"), Typ = ValidationType.PropertyCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckSummeRaubeiwert(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_SummeRaubeiwert_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustSummeRaubeiwert".GetHashCode(), "SummeRaubeiwert");
         #endregion ruleHaltungVerlustSummeRaubeiwert
         #region ruleHaltungVerlustRauheitRohr
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustRauheitRohr = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustRauheitRohr.Validate(entity, entity.RauheitRohr),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckRauheitRohr(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_RauheitRohr_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckRauheitRohr(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_RauheitRohr_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustRauheitRohr".GetHashCode(), "RauheitRohr");
         #endregion ruleHaltungVerlustRauheitRohr
         #region ruleHaltungVerlustHausAnschlAnzahl
         static public ValidationRule<HaltungVerlustExt> ruleHaltungVerlustHausAnschlAnzahl = new ValidationRule<HaltungVerlustExt>(
             (entity) => ruleHaltungVerlustHausAnschlAnzahl.Validate(entity, entity.HausAnschlAnzahl),
-             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckAnzahlHausAnschl(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_HausAnschlAnzahl_ConditionValidator1"), Typ = ValidationType.EntityCondition, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
+             new CheckElement[] { new CheckCondition<HaltungVerlustExt>() { Condition = (Me) => Me.CheckAnzahlHausAnschl(), Message = EvdaniaObjektDO.GetResourceString("HaltungVerlustExt_HausAnschlAnzahl_ConditionValidator1"), Typ = ValidationType.Error, Category = "Extran" } }, //MessageResourceKey="ConditionValidator1"
              "ruleHaltungVerlustHausAnschlAnzahl".GetHashCode(), "HausAnschlAnzahl");
         #endregion ruleHaltungVerlustHausAnschlAnzahl
         #endregion IValidatable

@@ -61,11 +61,7 @@ namespace Evdania.Extran.Data.DataObjects
             LehmLoess = 4,
             Ton = 5,
             // Names 084's Hystem parameter imports use (soil classes of the parameter file and the HE6 database)
-            K2 = Sand, AeussersteVerdichtung = Sand,
-            K3 = SandigerLehm, StarkVerdichtet = SandigerLehm,
-            K4 = LehmLoess, Schwerverwittert = LehmLoess,
-            Fels = Ton,
-            K3G = 6, AeusserstVerwittert = K3G
+            K3G = 6
         }
 
         #endregion
@@ -77,9 +73,6 @@ namespace Evdania.Extran.Data.DataObjects
             RegenschreiberGleichmaessig = 1,
             RegenschreiberUngleichmaessig = 2,
             Regenraster = 3,
-            // Names 084's imports use
-            Regenschreiber = RegenschreiberGleichmaessig, Menge = RegenschreiberGleichmaessig, Messreihe = RegenschreiberGleichmaessig,
-            Distanzinterpolation = RegenschreiberUngleichmaessig,
             // Names 056's code uses from older schemes
             IDW = 4,
             // KOSTRA rain overlays, which 056's pollution potential wizard warns about
@@ -116,10 +109,6 @@ namespace Evdania.Extran.Data.DataObjects
             Standardeinheitsganglinie = 1,
             Speicherkaskade = 2,
             LinearerEinzelspeicher = 3,
-            // Names 084's Hystem parameter imports use (approaches 1 to 3 of the parameter file and the HE6 database)
-            RCM_Modell = Standardeinheitsganglinie, DWA_M153 = Standardeinheitsganglinie,
-            Linearspeichermodell = Speicherkaskade, Kongruenzmodell = Speicherkaskade,
-            NS_Verfahren = LinearerEinzelspeicher, NutzerdefiniertesModell = LinearerEinzelspeicher,
             // Names 056's code uses from older schemes
             EREIGNIS = 4, KONTINUIERLICH = 5
         }

@@ -24,7 +24,7 @@ namespace Evdania.Extran.Data.DataObjects
                 new CheckReference
                 {
                     Reference = nameof(Schacht),
-                    Typ = ValidationType.ExpressionError,
+                    Typ = ValidationType.Error,
                     Optional = true,
                     Category = "Isybau",
                     ErrorNumber = ""

@@ -314,7 +314,7 @@ namespace Evdania.Extran.Data.DataObjects
             return ruleIsyStammKnotenTypeStrang.Validate(entity, entity.Strang);
          };
          CheckElement[] checkElementArrayIsyStammKnotenTypeStrang = new CheckElement[] {
-               new CheckLength {Laenge=30, Typ = ValidationType.BusinessRule, Category = "IsyLtg"}
+               new CheckLength {Laenge=30, Typ = ValidationType.Error, Category = "IsyLtg"}
          };
          // Strang may hold at most 30 characters, matching DBModel(30); a breach is reported as a
          // business rule in category IsyLtg.
@@ -324,7 +324,7 @@ namespace Evdania.Extran.Data.DataObjects
             return ruleIsyStammKnotenType.Validate(entity, entity.Name);
          };
          CheckElement[] checkElementArrayIsyStammKnotenType = new CheckElement[] {
-               new CheckUnique<IsyStammKnotenTypeDO>{Typ = ValidationType.BusinessRule}
+               new CheckUnique<IsyStammKnotenTypeDO>{Typ = ValidationType.Error}
          };
          // The class rule checks that Name is unique among IsyStammKnotenTypeDO instances; it is
          // attached to no single property, hence the empty property name.

@@ -367,7 +367,7 @@ namespace Evdania.Extran.Data.DataObjects
                         // The upper end may not be an outlet whose Typ is 0 or
                         // Zeitbeiwertfunktion. A missing reference or a node of another kind
                         // passes.
-                        Condition = delegate (Evdania.Extran.Data.DataObjects.KanteDO Me) { return Me.SchachtObenRef == null || (!(Me.SchachtObenRef is Evdania.Extran.Data.DataObjects.AuslassDO) || (((Evdania.Extran.Data.DataObjects.AuslassDO)Me.SchachtObenRef).Typ != 0 && ((Evdania.Extran.Data.DataObjects.AuslassDO)Me.SchachtObenRef).Typ != Evdania.Extran.Simulation.EAuslasstyp.Zeitbeiwertfunktion)); },
+                        Condition = delegate (Evdania.Extran.Data.DataObjects.KanteDO Me) { return Me.SchachtObenRef == null || (!(Me.SchachtObenRef is Evdania.Extran.Data.DataObjects.AuslassDO) || (((Evdania.Extran.Data.DataObjects.AuslassDO)Me.SchachtObenRef).Typ != 0 && ((Evdania.Extran.Data.DataObjects.AuslassDO)Me.SchachtObenRef).Typ != Evdania.Extran.Simulation.EAuslasstyp.Zeitreihe)); },
                         Message = EvdaniaObjektDO.GetResourceString("KanteDO_SchachtOben_ConditionValidator1"),
                         Typ = ValidationType.Error,
                         Category = "ExtranZebev"

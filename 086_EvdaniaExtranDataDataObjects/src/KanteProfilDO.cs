@@ -534,78 +534,78 @@ namespace Evdania.Extran.Data.DataObjects {
                     // rounds to 667.
                     t_Profilbreite = Geometrie1MM * 0.6666667f;
                     break;
-                case EProfiltyp.Maulprofil1_2_73:
+                case EProfiltyp.MaulUsa:
                     t_Profilbreite = Geometrie1MM * 1.2f;
                     break;
-                case EProfiltyp.Haubenprofil:
+                case EProfiltyp.Halbschale:
                     t_Profilbreite = Geometrie1MM * 2f;
                     break;
-                case EProfiltyp.Kastenprofil:
+                case EProfiltyp.KreisGestreckt:
                     t_Profilbreite = Geometrie1MM * 0.8;
                     break;
-                case EProfiltyp.Grundprofil:
+                case EProfiltyp.KreisUeberhoeht:
                     t_Profilbreite = Geometrie1MM * 0.6666667f;
                     break;
-                case EProfiltyp.Sonderprofil8:
+                case EProfiltyp.EiUeberhoeht:
                     // Example: a height of 700 times 4/7 gives a width of 400.
                     t_Profilbreite = Geometrie1MM * (4.0 / 7.0);
                     break;
-                case EProfiltyp.Eiprofil1_2_73:
+                case EProfiltyp.EiBreit:
                     t_Profilbreite = Geometrie1MM * 0.8;
                     break;
-                case EProfiltyp.Regen_Eiprofil_1_2:
+                case EProfiltyp.EiGedrueckt:
                     t_Profilbreite = Geometrie1MM;
                     break;
-                case EProfiltyp.Regen_Graben:
+                case EProfiltyp.Drachen:
                     t_Profilbreite = Geometrie1MM;
                     break;
-                case EProfiltyp.Regen_Parabel:
+                case EProfiltyp.Maul:
                     // Example: a height of 600 times 4/3 gives a width of 800.
                     t_Profilbreite = Geometrie1MM * (4.0 / 3.0);
                     break;
-                case EProfiltyp.Regen_Dreieck:
+                case EProfiltyp.MaulUeberhoeht:
                     t_Profilbreite = Geometrie1MM;
                     break;
-                case EProfiltyp.Regen_Eiprofil_1_2_73:
+                case EProfiltyp.MaulGedrueckt:
                     t_Profilbreite = Geometrie1MM * 1.6;
                     break;
-                case EProfiltyp.Regen_Maulprofil_1_2_73:
+                case EProfiltyp.MaulGestreckt:
                     t_Profilbreite = Geometrie1MM * (8.0 / 7.0);
                     break;
-                case EProfiltyp.Regen_Trapez:
+                case EProfiltyp.MaulGestaucht:
                     t_Profilbreite = Geometrie1MM * 2f;
                     break;
-                case EProfiltyp.Regen_Haubenprofil:
+                case EProfiltyp.Haube:
                     t_Profilbreite = Geometrie1MM * 0.8;
                     break;
-                case EProfiltyp.Regen_Kreis:
+                case EProfiltyp.Parabel:
                     t_Profilbreite = Geometrie1MM;
                     break;
-                case EProfiltyp.Regen_Rechteck2_H1:
+                case EProfiltyp.RechteckSohleGeneigt2zu1:
                     t_Profilbreite = Geometrie1MM * 2f;
                     break;
-                case EProfiltyp.Regen_Rechteck1_H1:
+                case EProfiltyp.RechteckSohleGeneigt1zu1:
                     t_Profilbreite = Geometrie1MM;
                     break;
-                case EProfiltyp.Regen_Rechteck05_H1:
+                case EProfiltyp.RechteckSohleGeneigt1zu2:
                     t_Profilbreite = Geometrie1MM / 2d;
                     break;
-                case EProfiltyp.Regen_Rechteck2_H2:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B2zu1:
                     t_Profilbreite = Geometrie1MM * 2f;
                     break;
-                case EProfiltyp.Regen_Rechteck1_H2:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B1zu1:
                     t_Profilbreite = Geometrie1MM;
                     break;
-                case EProfiltyp.Regen_Rechteck05_H2:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B1zu2:
                     t_Profilbreite = Geometrie1MM / 2d;
                     break;
-                case EProfiltyp.Regen_Rechteck2_H3:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B2zu1:
                     t_Profilbreite = Geometrie1MM * 2f;
                     break;
-                case EProfiltyp.Regen_Rechteck1_H3:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B1zu1:
                     t_Profilbreite = Geometrie1MM;
                     break;
-                case EProfiltyp.Regen_Rechteck05_H3:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B1zu2:
                     t_Profilbreite = Geometrie1MM / 2d;
                     break;
                 case EProfiltyp.Trapez:
@@ -704,15 +704,15 @@ namespace Evdania.Extran.Data.DataObjects {
         private bool CheckGeometrie2Notwendig() {
             if (Profiltyp == EProfiltyp.Rechteck ||
                 Profiltyp == EProfiltyp.Sonderprofil_neu ||
-                Profiltyp == EProfiltyp.Rinne_Mulde ||
-                Profiltyp == EProfiltyp.Rinne_Kreis ||
+                Profiltyp == EProfiltyp.SemiElliptisch ||
+                Profiltyp == EProfiltyp.FilledCircular ||
                 Profiltyp == EProfiltyp.Trapez ||
-                Profiltyp == EProfiltyp.Rinne_Dreieck ||
-                Profiltyp == EProfiltyp.Rinne_Parabel ||
-                Profiltyp == EProfiltyp.Rinne_Rechteck ||
-                Profiltyp == EProfiltyp.Rinne_Halbkreis ||
-                Profiltyp == EProfiltyp.Rinne_Kasten ||
-                Profiltyp == EProfiltyp.Rinne_Trapez)
+                Profiltyp == EProfiltyp.Dreieck ||
+                Profiltyp == EProfiltyp.Parabolic ||
+                Profiltyp == EProfiltyp.RechteckOffen ||
+                Profiltyp == EProfiltyp.SemiKreis ||
+                Profiltyp == EProfiltyp.RechteckRund ||
+                Profiltyp == EProfiltyp.Trapez)
                 return this.Geometrie2 != null;
             else
                 return true;
@@ -955,43 +955,43 @@ namespace Evdania.Extran.Data.DataObjects {
                 case EProfiltyp.Ei: //Eiprofil
                     ret = "Ei";
                     break;
-                case EProfiltyp.Maulprofil1_2_73: //Maulprofil
+                case EProfiltyp.MaulUsa: //Maulprofil
                     ret = "MA";
                     break;
-                case EProfiltyp.Haubenprofil: //Haubenprofil
+                case EProfiltyp.Halbschale: //Haubenprofil
                     ret = "HS";
                     break;
-                case EProfiltyp.Kastenprofil: //Kastenprofil
+                case EProfiltyp.KreisGestreckt: //Kastenprofil
                     ret = "Kg";
                     break;
-                case EProfiltyp.Grundprofil: //Grundprofil
+                case EProfiltyp.KreisUeberhoeht: //Grundprofil
                     ret = "Kü";
                     break;
-                case EProfiltyp.Sonderprofil8: //Sonderprofil 8
-                case EProfiltyp.Eiprofil1_2_73: //Eiprofil 1:2/7:3
-                case EProfiltyp.Regen_Eiprofil_1_2: //Regen_Eiprofil_1:2
+                case EProfiltyp.EiUeberhoeht: //Sonderprofil 8
+                case EProfiltyp.EiBreit: //Eiprofil 1:2/7:3
+                case EProfiltyp.EiGedrueckt: //Regen_Eiprofil_1:2
                     ret = "Ei";
                     break;
-                case EProfiltyp.Regen_Graben: //Regen_Graben
+                case EProfiltyp.Drachen: //Regen_Graben
                     ret = "DR";
                     break;
-                case EProfiltyp.Regen_Parabel: //Regen_Parabel
-                case EProfiltyp.Regen_Dreieck: //Regen_Dreieck
-                case EProfiltyp.Regen_Eiprofil_1_2_73: //Regen_Eiprofil_1:2/7:3
-                case EProfiltyp.Regen_Maulprofil_1_2_73: //Regen_Maulprofil_1:23_73
-                case EProfiltyp.Regen_Trapez: //Regen_Trapez
-                case EProfiltyp.Regen_Haubenprofil:
+                case EProfiltyp.Maul: //Regen_Parabel
+                case EProfiltyp.MaulUeberhoeht: //Regen_Dreieck
+                case EProfiltyp.MaulGedrueckt: //Regen_Eiprofil_1:2/7:3
+                case EProfiltyp.MaulGestreckt: //Regen_Maulprofil_1:23_73
+                case EProfiltyp.MaulGestaucht: //Regen_Trapez
+                case EProfiltyp.Haube:
                     ret = "MA";
                     break;
-                case EProfiltyp.Regen_Rechteck2_H1: //Regen_Rechteck2H1
-                case EProfiltyp.Regen_Rechteck1_H1: //Regen_Rechteck1H1
-                case EProfiltyp.Regen_Rechteck05_H1:
-                case EProfiltyp.Regen_Rechteck2_H2: //Regen_Rechteck2H2
-                case EProfiltyp.Regen_Rechteck1_H2: //Regen_Rechteck1H2
-                case EProfiltyp.Regen_Rechteck05_H2:
-                case EProfiltyp.Regen_Rechteck2_H3: //Regen_Rechteck2H3
-                case EProfiltyp.Regen_Rechteck1_H3: //Regen_Rechteck1H3
-                case EProfiltyp.Regen_Rechteck05_H3:
+                case EProfiltyp.RechteckSohleGeneigt2zu1: //Regen_Rechteck2H1
+                case EProfiltyp.RechteckSohleGeneigt1zu1: //Regen_Rechteck1H1
+                case EProfiltyp.RechteckSohleGeneigt1zu2:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B2zu1: //Regen_Rechteck2H2
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B1zu1: //Regen_Rechteck1H2
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B1zu2:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B2zu1: //Regen_Rechteck2H3
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B1zu1: //Regen_Rechteck1H3
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B1zu2:
                     ret = "RE";
                     break;
                 case EProfiltyp.Trapez: //Trapez

@@ -2281,7 +2281,7 @@ namespace Evdania.Extran.Data.DataObjects
 
             return Planungsstatus == EPlanungsstatus.Geplant ||
                     Planungsstatus == EPlanungsstatus.Geplant ||
-                    Planungsstatus == EPlanungsstatus.Abgeschlossen;
+                    Planungsstatus == EPlanungsstatus.Fiktiv;
         }
 
         public bool CheckKopplungsschachtSchluckvermoegen()
@@ -2306,8 +2306,8 @@ namespace Evdania.Extran.Data.DataObjects
                     int inactive =
                     (from m in ListRefs
                      where (m is KanteDO
-                        && ((m as KanteDO).Planungsstatus != EPlanungsstatus.OhneAuflage
-                            && (m as KanteDO).Planungsstatus != EPlanungsstatus.VomHEC))
+                        && ((m as KanteDO).Planungsstatus != EPlanungsstatus.AusserBetrieb
+                            && (m as KanteDO).Planungsstatus != EPlanungsstatus.Verfuellt))
                         || (m is IsySchachtDO && m.ListRefs.Count > 0)
                      select m).Count();
 

@@ -33,7 +33,7 @@ namespace Evdania.Extran.Data.DataObjects
             // it only runs the area sum.
             CheckElement[] rulecheckruleKnotenMitAussengebiet = new CheckElement[]
             {
-                    new CheckCondition<KnotenMitAussengebietDO> { Condition = (KnotenMitAussengebietDO Me) => Me.BerechneGesamtflaeche(), Message = GetResourceString("KnotenMitAussengebietDO_CV_ConditionClassValidator1") , Typ =  Evdania.Basestructures.Enums.ValidationType.Classvalidator}
+                    new CheckCondition<KnotenMitAussengebietDO> { Condition = (KnotenMitAussengebietDO Me) => Me.BerechneGesamtflaeche(), Message = GetResourceString("KnotenMitAussengebietDO_CV_ConditionClassValidator1") , Typ =  Evdania.Basestructures.Enums.ValidationType.Error}
             };
             // String.GetHashCode is randomised per process on .NET Core, so this rule id is not
             // stable between runs.

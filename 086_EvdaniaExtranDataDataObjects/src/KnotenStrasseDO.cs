@@ -28,7 +28,7 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>
     /// Pruefregel für das Objekt 'StrasseDO'
     /// </summary>
-    public static ValidationRule<KnotenStrasseDO> ruleKnotenStrasseStrasse = new ValidationRule<KnotenStrasseDO>(entity => ruleKnotenStrasseStrasse.Validate(entity, entity.Strasse), new CheckLength() { Laenge = 80, Typ = ValidationType.Result } ,
+    public static ValidationRule<KnotenStrasseDO> ruleKnotenStrasseStrasse = new ValidationRule<KnotenStrasseDO>(entity => ruleKnotenStrasseStrasse.Validate(entity, entity.Strasse), new CheckLength() { Laenge = 80, Typ = ValidationType.Information } ,
       "ruleKnotenStrasseStrasse".GetHashCode(), "Strasse");
 
     /// <summary>

@@ -774,37 +774,37 @@ namespace Evdania.Extran.Data.DataObjects
                             new CheckCondition<KostraDO>
                             {
                                Condition = (Me) => Me.CheckTabelle(),
-                               Typ=ValidationType.error,
+                               Typ=ValidationType.Error,
                                Message=GetResourceString("KostraDO_CV_ConditionClassValidator1")
                             },
                             new CheckCondition<KostraDO>
                             {
                                Condition = (Me) => Me.CheckZeile(),
-                               Typ=ValidationType.warning,
+                               Typ=ValidationType.Warning,
                                Message=GetResourceString("KostraDO_CV_ConditionClassValidator2")
                             },
                             new CheckCondition<KostraDO>
                             {
                                Condition = (Me) => Me.CheckSpalte(),
-                               Typ=ValidationType.warning,
+                               Typ=ValidationType.Warning,
                                Message=GetResourceString("KostraDO_CV_ConditionClassValidator3")
                             },
                             new CheckCondition<KostraDO>
                             {
                                Condition = (Me) => Me.CheckMindestAngaben(),
-                               Typ=ValidationType.error,
+                               Typ=ValidationType.Error,
                                Message=GetResourceString("KostraDO_CV_ConditionClassValidator4")
                             },
                             new CheckCondition<KostraDO>
                             {
                                Condition = (Me) => Me.CheckZeile2020(),
-                               Typ=ValidationType.error,
+                               Typ=ValidationType.Error,
                                Message=GetResourceString("KostraDO_CV_ConditionClassValidator5")                               
                             },
                             new CheckCondition<KostraDO>
                             {
                                Condition = (Me) => Me.CheckSpalte2020(),
-                               Typ=ValidationType.error,
+                               Typ=ValidationType.Error,
                                Message=GetResourceString("KostraDO_CV_ConditionClassValidator6")
                             }
                     }, "ruleKostra".GetHashCode(), "");

@@ -2526,7 +2526,7 @@ namespace Evdania.Extran.Data.DataObjects
             ruleLangzeitEreignisseLangzeitParametersatzRef = new ValidationRule<LangzeitEreignisseDO>(delegate (LangzeitEreignisseDO entity)
             {
                 return ruleLangzeitEreignisseLangzeitParametersatzRef.Validate(entity, entity.m_LangzeitParametersatzRef);
-            }, new CheckElement[] { new CheckReference { Reference = "LangzeitParametersatz", Typ = Evdania.Basestructures.Enums.ValidationType.Plausibility, Optional = false, Category = "Langzeit", ErrorNumber = "" } }
+            }, new CheckElement[] { new CheckReference { Reference = "LangzeitParametersatz", Typ = Evdania.Basestructures.Enums.ValidationType.Warning, Optional = false, Category = "Langzeit", ErrorNumber = "" } }
                       , "ruleLangzeitEreignisseLangzeitParametersatzRef".GetHashCode(), "LangzeitParametersatz"
                 );
         }

@@ -503,7 +503,7 @@ namespace Evdania.Extran.Data.DataObjects
     {
       // False only for Langzeitserie with KOSTRA Atlas and a KOSTRA_2020 data set, when the value
       // is missing or outside 1 to 100.
-      if (Art == ELangzeitArt.Langzeitserie && ArtEreignisauswahl == EArtEreignisauswahl.Kostra
+      if (Art == ELangzeitArt.HESerie && ArtEreignisauswahl == EArtEreignisauswahl.Kostra
           && KostraDatensatzRef != null && KostraDatensatzRef.Typ == EKostraTyp.Kostra2020
           && (!MindestWiederkehrzeit.HasValue || MindestWiederkehrzeit < 1 || MindestWiederkehrzeit > 100))
       {
@@ -516,7 +516,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     public bool CheckMindestwiederkehrzeitWennKostraAusgewaehlt()
     {
-      if (Art == ELangzeitArt.Langzeitserie && ArtEreignisauswahl == EArtEreignisauswahl.Kostra
+      if (Art == ELangzeitArt.HESerie && ArtEreignisauswahl == EArtEreignisauswahl.Kostra
           && (!MindestWiederkehrzeit.HasValue || MindestWiederkehrzeit < 0.5 || MindestWiederkehrzeit > 100))
         return false;
 
@@ -764,7 +764,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     // ============================ ArtSchachtUeberstauvolumen  ============================
 
-    protected ESchachtUeberstauvolumen m_ArtSchachtUeberstauvolumen = ESchachtUeberstauvolumen.SchachtVerfuellt;
+    protected ESchachtUeberstauvolumen m_ArtSchachtUeberstauvolumen = ESchachtUeberstauvolumen.GlobaleVorgabe;
     protected ESchachtUeberstauvolumen m_ArtSchachtUeberstauvolumenOld;
 
     /// <summary>
@@ -1052,7 +1052,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     // ============================ ArtBagatellgrenzeUeberstau  ============================
 
-    protected ESchachtBagatellgrenzeUeberstau m_ArtBagatellgrenzeUeberstau = ESchachtBagatellgrenzeUeberstau.ZielvolumenUeberschritten;
+    protected ESchachtBagatellgrenzeUeberstau m_ArtBagatellgrenzeUeberstau = ESchachtBagatellgrenzeUeberstau.GlobaleVorgabe;
     protected ESchachtBagatellgrenzeUeberstau m_ArtBagatellgrenzeUeberstauOld;
 
     /// <summary>
@@ -1246,14 +1246,14 @@ namespace Evdania.Extran.Data.DataObjects
       if (property == "Art")
       {
         // Events are deleted only when leaving Langzeitserie, because they belong to that mode.
-        if (Art != ELangzeitArt.Langzeitserie && m_ArtOld == ELangzeitArt.Langzeitserie)
+        if (Art != ELangzeitArt.HESerie && m_ArtOld == ELangzeitArt.HESerie)
           DeleteEreignisse();
       }
       if (property == "Regenreihe")
       {
         // A new rain series makes existing events invalid. The own period is reset so the years
         // follow the new series.
-        if (Art == ELangzeitArt.Langzeitserie)
+        if (Art == ELangzeitArt.HESerie)
           DeleteEreignisse();
         UseOwnTimePeriod = false;
         SetzeJahreRegenreihe(true);
@@ -1264,7 +1264,7 @@ namespace Evdania.Extran.Data.DataObjects
         SetzeJahreRegenreihe(true);
 
         // Hydraulic rainfall evaluates maximum values; every other kind evaluates volumes.
-        if (ArtUeberregnung == ELangzeitArtUeberregung.hydraulisch)
+        if (ArtUeberregnung == ELangzeitArtUeberregung.Ungleichmaessig)
           ArtRelevanterWert = ELangzeitRelevanterWert.Maximum;
         else
           ArtRelevanterWert = ELangzeitRelevanterWert.Volumen;
@@ -1323,7 +1323,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     private bool CheckArtUeberregngGleichm()
     {
-      if (Art == ELangzeitArt.Langzeitserie && ArtUeberregnung == ELangzeitArtUeberregung.Gleichmaessig && RegenreiheRef == null)
+      if (Art == ELangzeitArt.HESerie && ArtUeberregnung == ELangzeitArtUeberregung.Gleichmaessig && RegenreiheRef == null)
       {
         return false;
       }
@@ -1349,7 +1349,7 @@ namespace Evdania.Extran.Data.DataObjects
     {
       // Needs Extran and Hystem for Langzeitserie, and for the combined mode only when events
       // exist.
-      if (Art != ELangzeitArt.Langzeitserie && (Art != ELangzeitArt.Langzeitserie_und_Dauerlinien || AnzahlEreignisse <= 0))
+      if (Art != ELangzeitArt.HESerie && (Art != ELangzeitArt.Langzeitserie_und_Dauerlinien || AnzahlEreignisse <= 0))
         return true;
 
       if (ExtranRef != null && HystemRef != null)
@@ -1371,7 +1371,7 @@ namespace Evdania.Extran.Data.DataObjects
     /// </summary>
     private bool CheckKOSTRA2020()
     {
-      if (Art != ELangzeitArt.Langzeitserie)
+      if (Art != ELangzeitArt.HESerie)
         return true;
 
       if (KostraDatensatzRef == null)
@@ -1396,7 +1396,7 @@ namespace Evdania.Extran.Data.DataObjects
       if (KostraDatensatzRef == null)
         return true;
 
-      if (KostraDatensatzRef.Typ == EKostraTyp.KOSTRA_DWD_1_6 || KostraDatensatzRef.Typ == EKostraTyp.KOSTRA_DWD_1)
+      if (KostraDatensatzRef.Typ == EKostraTyp.KOSTRA_DWD_1 || KostraDatensatzRef.Typ == EKostraTyp.KOSTRA_DWD_1)
       {
         if (KostraDatensatzRef.T1D15min == null || KostraDatensatzRef.T1D60min == null ||
             KostraDatensatzRef.T1D12std == null || KostraDatensatzRef.T100D15min == null ||
@@ -1424,7 +1424,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     private bool CheckKostraDatensatzBeiWiederkehrzeitprofil()
     {
-      if (Art == ELangzeitArt.Langzeitserie && ArtEreignisauswahl == EArtEreignisauswahl.Kostra
+      if (Art == ELangzeitArt.HESerie && ArtEreignisauswahl == EArtEreignisauswahl.Kostra
           && KostraDatensatzRef == null)
         return false;
 
@@ -1502,7 +1502,7 @@ namespace Evdania.Extran.Data.DataObjects
           RegenBeginn = DateTime.MinValue;// wird unten berechnet
           RegenEnde = DateTime.MaxValue;
         }
-        if (ArtUeberregnung == ELangzeitArtUeberregung.hystem_dynam)
+        if (ArtUeberregnung == ELangzeitArtUeberregung.Hystemvorlauf)
         {
           if (HystemRef.HerkunftRegenreihe == HystemParametersatzDO.EHerkunftRegenreihe.Regenraster)
           {
@@ -1595,7 +1595,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     private bool CheckMinWiederkehrzeitBeiWiederkehrzeitprofil()
     {
-      if (Art == ELangzeitArt.Langzeitserie && ArtEreignisauswahl == EArtEreignisauswahl.
+      if (Art == ELangzeitArt.HESerie && ArtEreignisauswahl == EArtEreignisauswahl.
           Kostra
           && (!MindestWiederkehrzeit.HasValue || MindestWiederkehrzeit < 0.5 || MindestWiederkehrzeit > 100))
         return false;
@@ -1614,7 +1614,7 @@ namespace Evdania.Extran.Data.DataObjects
         return true;
 
       bool test = true;
-      if (Art == ELangzeitArt.Langzeitserie || Art == ELangzeitArt.Langzeitserie_und_Dauerlinien)
+      if (Art == ELangzeitArt.HESerie || Art == ELangzeitArt.Langzeitserie_und_Dauerlinien)
       {
         if (ExtranRef != null)
           if (!string.IsNullOrEmpty(ExtranRef.SeriensimulationAusgabedatei))
@@ -1660,7 +1660,7 @@ namespace Evdania.Extran.Data.DataObjects
       // Refreshes the result flag of every event before the list is filtered.
       ereignisse.ForEach(e => e.IstErgebnisVorhanden());
 
-      if (Art == ELangzeitArt.Langzeitserie)
+      if (Art == ELangzeitArt.HESerie)
       {
         // For Langzeitserie only events that end within RegenBeginn..RegenEnde are returned. The
         // end is Beginn + Dauer.
@@ -1869,7 +1869,7 @@ namespace Evdania.Extran.Data.DataObjects
           if (!string.IsNullOrEmpty(ZebevRef.SeriensimulationAusgabedatei))
             dateiName = ZebevRef.SeriensimulationAusgabedatei;
       }
-      else if (Art == ELangzeitArt.Langzeitserie || Art == ELangzeitArt.Langzeitserie_und_Dauerlinien)
+      else if (Art == ELangzeitArt.HESerie || Art == ELangzeitArt.Langzeitserie_und_Dauerlinien)
       {
         if (ExtranRef != null)
           if (!string.IsNullOrEmpty(ExtranRef.SeriensimulationAusgabedatei))
@@ -1981,7 +1981,7 @@ namespace Evdania.Extran.Data.DataObjects
             check = false;
           }
           break;
-        case ELangzeitArtUeberregung.hystem_dynam:
+        case ELangzeitArtUeberregung.Hystemvorlauf:
           if (HystemRef == null)
             return true;
 
@@ -2003,7 +2003,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
           }
           break;
-        case ELangzeitArtUeberregung.hydraulisch:
+        case ELangzeitArtUeberregung.Ungleichmaessig:
           if (HystemRef == null)
             return true;
 
@@ -2089,7 +2089,7 @@ namespace Evdania.Extran.Data.DataObjects
             check = false;
           }
           break;
-        case ELangzeitArtUeberregung.hystem_dynam:
+        case ELangzeitArtUeberregung.Hystemvorlauf:
           if (HystemRef == null)
             return true;
 
@@ -2111,7 +2111,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
           }
           break;
-        case ELangzeitArtUeberregung.hydraulisch:
+        case ELangzeitArtUeberregung.Ungleichmaessig:
           if (HystemRef == null)
             return true;
 

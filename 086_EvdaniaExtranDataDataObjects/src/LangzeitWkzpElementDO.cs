@@ -279,9 +279,9 @@ namespace Evdania.Extran.Data.DataObjects
       int maxDauerstufe = maxDauerstufekostraDWA2012_24;
       if (LangzeitEreignisRef != null && LangzeitEreignisRef.LangzeitParametersatzRef != null && LangzeitEreignisRef.LangzeitParametersatzRef.KostraDatensatzRef != null)
       {
-				// Dataset types ordered above KOSTRADWA2010 allow up to 10080 min. That type and
+				// Dataset types ordered above KOS2010R allow up to 10080 min. That type and
 				// the ones below it allow only 4320 min.
-				if (LangzeitEreignisRef.LangzeitParametersatzRef.KostraDatensatzRef.Typ > EKostraSerieTyp.KOSTRADWA2010)
+				if (LangzeitEreignisRef.LangzeitParametersatzRef.KostraDatensatzRef.Typ > EKostraSerieTyp.KOS2010R)
         {
           maxDauerstufe = maxDauerstufekostraDWA2012_24;
         }
@@ -444,7 +444,7 @@ namespace Evdania.Extran.Data.DataObjects
                   // The reference is required: an empty or unresolved name fails with
                   // EingabeFehlt.
                   Reference = "LangzeitEreignis", Optional = false,
-                  Typ = ValidationType.Erforderlich, Category = "Langzeit", ErrorNumber = ErrorLang.EingabeFehlt
+                  Typ = ValidationType.Error, Category = "Langzeit", ErrorNumber = ErrorLang.EingabeFehlt
                 }
             }, nameof(ruleLangzeitWkzpElementLangzeitEreignisRef).GetHashCode(), nameof(LangzeitEreignis));
     }

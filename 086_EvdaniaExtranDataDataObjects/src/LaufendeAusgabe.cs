@@ -245,7 +245,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // The parameter set reference is mandatory, and a missing one fails with
                 // EingabeFehlt.
                 Reference = "Parametersatz", Optional = false, 
-                Typ = ValidationType.Erforderlich, Category = "Extran", ErrorNumber = ErrorLang.EingabeFehlt 
+                Typ = ValidationType.Error, Category = "Extran", ErrorNumber = ErrorLang.EingabeFehlt 
               }
             }, nameof(ruleLaufendeAusgabeParametersatzRef).GetHashCode(), nameof(Parametersatz));
     }

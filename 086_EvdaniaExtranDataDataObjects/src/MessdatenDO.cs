@@ -817,7 +817,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 // The element is resolved by the class that fits Typ. For any other Typ the
                 // reference is left as it was.
-                if (Typ == EZeitreihe.Wasserspiegelhoehe)
+                if (Typ == EZeitreihe.Wasserstand)
                 {
                     KnotenDO tmp = refVariable as KnotenDO;
                     base.SetReferenceName(ref tmp, name);
@@ -879,7 +879,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public void MessdatenUmwandeln_Wasserstand_mSohle2mNN()
         {
-            if (ElementRef != null && Typ == EZeitreihe.Wasserspiegelhoehe && ElementRef is KnotenDO)
+            if (ElementRef != null && Typ == EZeitreihe.Wasserstand && ElementRef is KnotenDO)
             {
                 double sohle = (ElementRef as KnotenDO).Sohlhoehe;
                 foreach (EvdaniaKeyValuePair<DateTime, double?> kvp in Datenreihe)
@@ -898,7 +898,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public void MessdatenUmwandeln_Wasserstand_mm2m()
         {
-            if (Typ == EZeitreihe.Wasserspiegelhoehe)
+            if (Typ == EZeitreihe.Wasserstand)
             {
                 foreach (EvdaniaKeyValuePair<DateTime, double?> kvp in Datenreihe)
                 {
@@ -919,7 +919,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public void MessdatenUmwandeln_Wasserstand_cm2m()
         {
-            if (Typ == EZeitreihe.Wasserspiegelhoehe)
+            if (Typ == EZeitreihe.Wasserstand)
             {
                 foreach (EvdaniaKeyValuePair<DateTime, double?> kvp in Datenreihe)
                 {

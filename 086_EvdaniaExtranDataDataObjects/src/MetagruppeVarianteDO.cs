@@ -76,7 +76,7 @@ namespace Evdania.Extran.Data.DataObjects {
             new CheckCondition<MetagruppeVarianteDO> {
             Condition = Me => Me.CheckVarianten(),
             Message = EvdaniaObjektDO.GetResourceString("MetagruppeVarianteDO_CV_ConditionClassValidator1"),
-            Typ = Evdania.Basestructures.Enums.ValidationType.ClassValidation,
+            Typ = Evdania.Basestructures.Enums.ValidationType.Error,
             Category = "EXTRAN"}},
           "ruleMetagruppeVariante".GetHashCode()
           );

@@ -41,7 +41,7 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>
     /// Pruefregel für Referenz auf das Objekt 'MetagruppeDO'
     /// </summary>
-    public static ValidationRule<MetagruppenzuordnungDO> ruleMetagruppenzuordnungMetagruppeRef = new ValidationRule<MetagruppenzuordnungDO>(entity => ruleMetagruppenzuordnungMetagruppeRef.Validate(entity, entity.m_MetagruppeRef), new CheckReference() { Reference = "Metagruppe", Typ = ValidationType.Result, Category = "", ErrorNumber = "", Optional = false }, "ruleMetagruppenzuordnungMetagruppeRef".GetHashCode(), "Metagruppe");
+    public static ValidationRule<MetagruppenzuordnungDO> ruleMetagruppenzuordnungMetagruppeRef = new ValidationRule<MetagruppenzuordnungDO>(entity => ruleMetagruppenzuordnungMetagruppeRef.Validate(entity, entity.m_MetagruppeRef), new CheckReference() { Reference = "Metagruppe", Typ = ValidationType.Information, Category = "", ErrorNumber = "", Optional = false }, "ruleMetagruppenzuordnungMetagruppeRef".GetHashCode(), "Metagruppe");
     #endregion
     #region Gruppe
     /// <summary>
@@ -66,7 +66,7 @@ namespace Evdania.Extran.Data.DataObjects
     /// <summary>
     /// Pruefregel für Referenz auf das Objekt 'GruppeDO'
     /// </summary>
-    public static ValidationRule<MetagruppenzuordnungDO> ruleMetagruppenzuordnungGruppeRef = new ValidationRule<MetagruppenzuordnungDO>(entity => ruleMetagruppenzuordnungGruppeRef.Validate(entity, entity.m_GruppeRef), new CheckReference() { Reference = "Gruppe", Typ = ValidationType.Result, Category = "", ErrorNumber = "", Optional = false }, "ruleMetagruppenzuordnungGruppeRef".GetHashCode(), "Gruppe");
+    public static ValidationRule<MetagruppenzuordnungDO> ruleMetagruppenzuordnungGruppeRef = new ValidationRule<MetagruppenzuordnungDO>(entity => ruleMetagruppenzuordnungGruppeRef.Validate(entity, entity.m_GruppeRef), new CheckReference() { Reference = "Gruppe", Typ = ValidationType.Information, Category = "", ErrorNumber = "", Optional = false }, "ruleMetagruppenzuordnungGruppeRef".GetHashCode(), "Gruppe");
     #endregion
     #region Dateiname
     /// <summary>

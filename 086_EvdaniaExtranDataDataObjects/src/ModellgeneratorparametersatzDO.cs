@@ -59,14 +59,14 @@ namespace Evdania.Extran.Data.DataObjects
             // fails.
             Condition = Me => Me.CheckElevationDataDirectoryExists(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_HoehendatenVerzeichnis_ConditionValidator1"),
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           },
           new CheckCondition<ModellgeneratorparametersatzDO>
           {
             Condition = Me => Me.CheckElevationDataDirectoryContainsOnlyAllowedCharacters(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_HoehendatenVerzeichnis_ConditionValidator2"),
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzHoehendatenVerzeichnis".GetHashCode(), "HoehendatenVerzeichnis");
@@ -86,14 +86,14 @@ namespace Evdania.Extran.Data.DataObjects
             // empty name through.
             Condition = Me => Me.CheckNameModellDirectoryIsNotNullOrEmpty(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_NameModellVerzeichnis_ConditionValidator1"),
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           },
           new CheckCondition<ModellgeneratorparametersatzDO>
           {
             Condition = Me => Me.CheckNameModelDirectoryDoesNotContainNotAllowedCharacters(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_NameModellVerzeichnis_ConditionValidator2"), 
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzNameModellVerzeichnis".GetHashCode(), "NameModellVerzeichnis");
@@ -149,7 +149,7 @@ namespace Evdania.Extran.Data.DataObjects
             Lower = 0,
             Upper = 10,
             IncludeBoundaries = true,
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzGeneralisierungslaenge".GetHashCode(), "Generalisierungslaenge");
@@ -168,7 +168,7 @@ namespace Evdania.Extran.Data.DataObjects
             Lower = 0,
             Upper = 10,
             IncludeBoundaries = true,
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzGeneralisierungslaengeBk".GetHashCode(), "GeneralisierungslaengeBk");
@@ -189,28 +189,28 @@ namespace Evdania.Extran.Data.DataObjects
             // values and to every Detailgebiet.
             Condition = Me => Me.CheckFangdistanzKnotenKnotenGeneralisierungslaenge(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_FangDistanzKnotenKnoten_ConditionValidator1"),
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           },
           new CheckCondition<ModellgeneratorparametersatzDO>
           {
             Condition = Me => Me.CheckFangdistantKnotenKnotenStuetzpunkte(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_FangDistanzKnotenKnoten_ConditionValidator2"),
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           },
           new CheckCondition<ModellgeneratorparametersatzDO>
           {
             Condition = Me => Me.CheckFangdistanzKnotenKnotenGeneralisierungslaengeDetailgebiete(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_FangDistanzKnotenKnoten_ConditionValidator3"),
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           },
           new CheckCondition<ModellgeneratorparametersatzDO>
           {
             Condition = Me => Me.CheckFangdistantKnotenKnotenDetailgebietStuetzpunkte(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_FangDistanzKnotenKnoten_ConditionValidator4"),
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzFangDistanzKnotenKnoten".GetHashCode(), "FangDistanzKnotenKnoten");
@@ -229,21 +229,21 @@ namespace Evdania.Extran.Data.DataObjects
             // These checks apply the same limits to the node-to-edge snap distance.
             Condition = Me => Me.CheckFangdistanzKnotenKanteGeneralisierungslaenge(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_FangDistanzKnotenKante_ConditionValidator1"),
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           },
           new CheckCondition<ModellgeneratorparametersatzDO>
           {
             Condition = Me => Me.CheckFangdistanzKnotenKanteStuetzpunkte(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_FangDistanzKnotenKante_ConditionValidator2"),
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           },
           new CheckCondition<ModellgeneratorparametersatzDO>
           {
             Condition = Me => Me.CheckFangdistanzKnotenKanteDetailgebietGeneralisierungslaenge(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_FangDistanzKnotenKante_ConditionValidator3"),
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           },
           new CheckCondition<ModellgeneratorparametersatzDO>
@@ -271,7 +271,7 @@ namespace Evdania.Extran.Data.DataObjects
             Lower = 0.1,
             Upper = 100,
             IncludeBoundaries = true,
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzAbstandStuetzpunkte".GetHashCode(), "AbstandStuetzpunkte");
@@ -291,7 +291,7 @@ namespace Evdania.Extran.Data.DataObjects
             Lower = 10,
             Upper = 10000,
             IncludeBoundaries = true,
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzAufloesung".GetHashCode(), "Aufloesung");
@@ -311,7 +311,7 @@ namespace Evdania.Extran.Data.DataObjects
             Lower = 0.1,
             Upper = 1000,
             IncludeBoundaries = true,
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzGewuenschteZellgroesse".GetHashCode(), "GewuenschteZellgroesse");
@@ -330,7 +330,7 @@ namespace Evdania.Extran.Data.DataObjects
             Lower = 0.1,
             Upper = 100,
             IncludeBoundaries = true,
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzGlaettungslaenge".GetHashCode(), "Glaettungslaenge");
@@ -350,7 +350,7 @@ namespace Evdania.Extran.Data.DataObjects
             Lower = 1,
             Upper = 10,
             IncludeBoundaries = true,
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzGlaettungsweite".GetHashCode(), "Glaettungsweite");
@@ -370,7 +370,7 @@ namespace Evdania.Extran.Data.DataObjects
             Lower = 0,
             Upper = 10,
             IncludeBoundaries = true,
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzUngenauigkeitBordsteinkanten".GetHashCode(), "UngenauigkeitBordsteinkanten");
@@ -390,7 +390,7 @@ namespace Evdania.Extran.Data.DataObjects
             Lower = 0,
             Upper = 100,
             IncludeBoundaries = true,
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzAnomalieToleranzHoehenpunkte".GetHashCode(),
@@ -410,7 +410,7 @@ namespace Evdania.Extran.Data.DataObjects
             Lower = 0,
             Upper = 10,
             IncludeBoundaries = true,
-            Typ = ValidationType.EXPORT,
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzGlaettungsmassSenken".GetHashCode(), "GlaettungsmassSenken");
@@ -436,7 +436,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
               // Optional is false, so an unresolved or missing Bodenklasse fails export.
               Reference = "StandardBodenklasse2D", 
-              Typ = ValidationType.EXPORT, 
+              Typ = ValidationType.Error, 
               Category = "Modellgenerierung", 
               ErrorNumber = "", 
               Optional = false

@@ -51,7 +51,7 @@ namespace Evdania.Extran.Data.DataObjects
                     new CheckReference
                     {
                         Reference = nameof(OtterKoenigerParametersatz),
-                        Typ = Evdania.Basestructures.Enums.ValidationType.Plausiblilisierung,
+                        Typ = Evdania.Basestructures.Enums.ValidationType.Warning,
                         Optional = false,
                         Category = "Extran",
                         ErrorNumber = ""
@@ -116,7 +116,7 @@ namespace Evdania.Extran.Data.DataObjects
                     new CheckReference
                     {
                         Reference = nameof(Regenreihe),
-                        Typ = Evdania.Basestructures.Enums.ValidationType.Plausiblilisierung,
+                        Typ = Evdania.Basestructures.Enums.ValidationType.Warning,
                         Optional = false,
                         Category = "Extran",
                         ErrorNumber = ""

@@ -181,7 +181,7 @@ namespace Evdania.Extran.Data.DataObjects
 		{
 			// The range check applies only to the method KeineSchaardtZentrierungTuDalsanex; any
 			// other method accepts every return period.
-			if (ArtModellregengruppenMethode != EModellregengruppenMethode.KeineSchaardtZentrierungTuDalsanex)
+			if (ArtModellregengruppenMethode != EModellregengruppenMethode.OTTER_KOENIGER)
 			{
 				return true;
 			}

@@ -37,7 +37,7 @@ namespace Evdania.Extran.Data.DataObjects
             if (art == Properties.Resources.EZebevProfilMaul)
                 EPTyp = EProfiltyp.Maul;
             if (art == Properties.Resources.EZebevProfilEi)
-                EPTyp = EProfiltyp.EiTyp1;
+                EPTyp = EProfiltyp.Ei;
 
             // Hoehe must be set before setbreite, because the width is derived from the type and
             // the height.
@@ -89,7 +89,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // string.
                 switch (EPTyp)
                 {
-                    case EProfiltyp.EiTyp1:
+                    case EProfiltyp.Ei:
                         {
                             return Properties.Resources.EZebevProfilEi;
                         }
@@ -119,7 +119,7 @@ namespace Evdania.Extran.Data.DataObjects
             if (typ == Properties.Resources.EZebevProfilMaul)
                 return EProfiltyp.Maul;
             if (typ == Properties.Resources.EZebevProfilEi)
-                return EProfiltyp.EiTyp1;            
+                return EProfiltyp.Ei;            
             return EProfiltyp.Kreis;
         }
 

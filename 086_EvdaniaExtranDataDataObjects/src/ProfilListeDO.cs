@@ -62,7 +62,7 @@ namespace Evdania.Extran.Data.DataObjects
             // Same name mapping as ProfilDIN.Art, but other types give string.Empty here.
             switch (typ)
             {
-                case EProfiltyp.EiTyp1:
+                case EProfiltyp.Ei:
                     {
                         return Properties.Resources.EZebevProfilEi;
                     }
@@ -91,7 +91,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 return Hoehe;
             }
-            else if (EPTyp == EProfiltyp.EiTyp1)
+            else if (EPTyp == EProfiltyp.Ei)
             {
                 // Egg profile width is two thirds of the height, e.g. height 1050 gives 700 and
                 // height 1000 gives 666.

@@ -56,7 +56,7 @@ namespace Evdania.Extran.Data.DataObjects
                     Category="EXTRAN"
                 }
                 }, "rulePumpeTyp".GetHashCode(), "Typ");
-        protected EPumpentyp m_Typ = EPumpentyp.ManuelleStufenregelung;
+        protected EPumpentyp m_Typ = EPumpentyp.OnLineWasserstand;
 
         protected EPumpentyp m_TypOld;
 
@@ -979,14 +979,14 @@ namespace Evdania.Extran.Data.DataObjects
             // Tables of these types hold keys that are not absolute heights. Row 0 of
             // ManuelleStufenregelung is forced to 0, and OnLineWasserstandsdifferenz holds level
             // differences. So only the switch levels and the geometry are shifted.
-            if (Typ == EPumpentyp.TabelleQNExtern ||
-                Typ == EPumpentyp.ManuelleStufenregelung ||
+            if (Typ == EPumpentyp.OffLine ||
+                Typ == EPumpentyp.OnLineWasserstand ||
                 Typ == EPumpentyp.OnLineWasserstandsdifferenz)
             {
                 base.TransformHeigth(hdiffO, hdiffU);
                 return;
             }
-            else if (Typ == EPumpentyp.LineareFunktionZustrom ||
+            else if (Typ == EPumpentyp.OnLineWasserstandKontinuierlich ||
                 Typ == EPumpentyp.OnLineWasserstand)
             {
                 if (this.TabelleRunter != null)
@@ -1027,12 +1027,12 @@ namespace Evdania.Extran.Data.DataObjects
         {
             // TabelleQNExtern carries no table of its own to normalise, so both the first-row
             // rewrite and the sync of the stored rows are skipped.
-            if (this.Typ == EPumpentyp.TabelleQNExtern)
+            if (this.Typ == EPumpentyp.OffLine)
             {
                 return;
             }
 
-            if (this.Typ == EPumpentyp.ManuelleStufenregelung)
+            if (this.Typ == EPumpentyp.OnLineWasserstand)
             {
                 // For ManuelleStufenregelung the first row's key is forced to 0 and its power is
                 // kept. Index 0 is read without a count check, so an empty or null Tabelle throws
@@ -1043,10 +1043,10 @@ namespace Evdania.Extran.Data.DataObjects
                     this.TabelleRunter[0] = new EvdaniaKeyValuePair<double, double>(0, this.TabelleRunter[0].Value);
                 }
             }
-            else if (this.Typ == EPumpentyp.LineareFunktionZustrom || this.Typ == EPumpentyp.OnLineWasserstandsdifferenz)
+            else if (this.Typ == EPumpentyp.OnLineWasserstandKontinuierlich || this.Typ == EPumpentyp.OnLineWasserstandsdifferenz)
             {
                 double Sohlhoehe = 0;
-                if (this.Typ == EPumpentyp.LineareFunktionZustrom)
+                if (this.Typ == EPumpentyp.OnLineWasserstandKontinuierlich)
                 {
                     if (this.SteuerschachtRef != null)
                     {
@@ -1237,7 +1237,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             // These types do not compare their switch-on level with the upper shaft, so any value
             // passes.
-            if (this.Typ == EPumpentyp.ManuelleStufenregelung || this.Typ == EPumpentyp.OnLineWasserstandsdifferenz) { return true; }
+            if (this.Typ == EPumpentyp.OnLineWasserstand || this.Typ == EPumpentyp.OnLineWasserstandsdifferenz) { return true; }
 
             if (this.SchachtObenRef != null)
             {
@@ -1260,7 +1260,7 @@ namespace Evdania.Extran.Data.DataObjects
         private bool CheckAusschalthoehe()
         {
             // These types are exempt in the same way as in CheckEinschalthoehe.
-            if (this.Typ == EPumpentyp.ManuelleStufenregelung || this.Typ == EPumpentyp.OnLineWasserstandsdifferenz) { return true; }
+            if (this.Typ == EPumpentyp.OnLineWasserstand || this.Typ == EPumpentyp.OnLineWasserstandsdifferenz) { return true; }
 
             if (this.SchachtObenRef != null)
             {
@@ -1293,7 +1293,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 return true;
             }
-            if (this.Typ == EPumpentyp.TabelleQNExtern || this.Typ == EPumpentyp.ManuelleStufenregelung)
+            if (this.Typ == EPumpentyp.OffLine || this.Typ == EPumpentyp.OnLineWasserstand)
             {
                 return true;
             }
@@ -1332,7 +1332,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             // Only TabelleQNExtern must be the only edge leaving its upper shaft. Edges are
             // compared by name, so the pump itself is skipped.
-            if ((this.Typ == EPumpentyp.TabelleQNExtern) && (this.SchachtObenRef != null))
+            if ((this.Typ == EPumpentyp.OffLine) && (this.SchachtObenRef != null))
             {
                 foreach (BusinessEntity be in this.SchachtObenRef.ListRefs)
                 {
@@ -1356,8 +1356,8 @@ namespace Evdania.Extran.Data.DataObjects
 
         public bool CheckPumpentyp()
         {
-            if (this.Typ == EPumpentyp.LineareFunktionZustrom || this.Typ == EPumpentyp.OnLineWasserstand
-                || this.Typ == EPumpentyp.OnLineWasserstandsdifferenz || this.Typ == EPumpentyp.ManuelleStufenregelung)
+            if (this.Typ == EPumpentyp.OnLineWasserstandKontinuierlich || this.Typ == EPumpentyp.OnLineWasserstand
+                || this.Typ == EPumpentyp.OnLineWasserstandsdifferenz || this.Typ == EPumpentyp.OnLineWasserstand)
             {
                 // All table-driven types need at least one row in Tabelle.
                 if (this.m_Tabelle == null || this.m_Tabelle.Count == 0)
@@ -1365,7 +1365,7 @@ namespace Evdania.Extran.Data.DataObjects
                     return false;
                 }
                 // Only these two types also need the down-switching table to be filled.
-                if (this.Typ == EPumpentyp.LineareFunktionZustrom || this.Typ == EPumpentyp.ManuelleStufenregelung)
+                if (this.Typ == EPumpentyp.OnLineWasserstandKontinuierlich || this.Typ == EPumpentyp.OnLineWasserstand)
                 {
                     if (this.m_TabelleRunter == null || this.m_TabelleRunter.Count == 0)
                     {
@@ -1385,7 +1385,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// <returns>Ergebnis der Prüfung</returns>
         public bool CheckTabelle()
         {
-            if (this.Typ == EPumpentyp.TabelleQNExtern)
+            if (this.Typ == EPumpentyp.OffLine)
             {
                 return true;
             }
@@ -1424,9 +1424,9 @@ namespace Evdania.Extran.Data.DataObjects
         }
         private bool CheckSchaltpunktbereich()
         {
-            if (this.Typ == EPumpentyp.ManuelleStufenregelung
+            if (this.Typ == EPumpentyp.OnLineWasserstand
                 || this.Typ == EPumpentyp.OnLineWasserstandsdifferenz
-                || this.Typ == EPumpentyp.TabelleQNExtern)
+                || this.Typ == EPumpentyp.OffLine)
             { return true; }
             bool Bedingung = true;
             // Without a control or upper shaft the bounds stay open, so every key passes.
@@ -1459,7 +1459,7 @@ namespace Evdania.Extran.Data.DataObjects
                     }
                 }
             }
-            if (this.Typ == EPumpentyp.LineareFunktionZustrom)
+            if (this.Typ == EPumpentyp.OnLineWasserstandKontinuierlich)
             {
                 if (TabelleRunter != null && TabelleRunter.Count > 0)
                 {
@@ -1504,7 +1504,7 @@ namespace Evdania.Extran.Data.DataObjects
         public bool CheckTabelleRunter()
         {
             // These types do not use the down-switching table, and a null table is accepted.
-            if (this.TabelleRunter == null || Typ== EPumpentyp.OnLineWasserstandsdifferenz || Typ == EPumpentyp.OnLineWasserstand || Typ == EPumpentyp.TabelleQNExtern)
+            if (this.TabelleRunter == null || Typ== EPumpentyp.OnLineWasserstandsdifferenz || Typ == EPumpentyp.OnLineWasserstand || Typ == EPumpentyp.OffLine)
             {
                 return true;
             }
@@ -1631,7 +1631,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public bool CheckErsteZeile()
         {
-            if (Typ == EPumpentyp.LineareFunktionZustrom || Typ == EPumpentyp.ManuelleStufenregelung)
+            if (Typ == EPumpentyp.OnLineWasserstandKontinuierlich || Typ == EPumpentyp.OnLineWasserstand)
             {
                 // For step types the first key must be 0 or less, matching what CreateTable
                 // writes. A positive value only raises a warning.
@@ -1703,7 +1703,7 @@ namespace Evdania.Extran.Data.DataObjects
                 case "zt1": result = this.Zusatztext1forMap; break;
                 case "zt2": result = this.Zusatztext2forMap; break;
                 case "maxleistung":
-                    if (this.Typ != EPumpentyp.TabelleQNExtern && this.Tabelle != null && this.Tabelle.Count > 0)
+                    if (this.Typ != EPumpentyp.OffLine && this.Tabelle != null && this.Tabelle.Count > 0)
                     {
                         // Reports the last row as maximum power. This equals GetMaxLeistung only
                         // when power does not fall along the table.

@@ -411,7 +411,7 @@ namespace Evdania.Extran.Data.DataObjects
 			CheckElement[] chkelePumpeTabellePumpeRef = new CheckElement[1];
 				// The pump reference is required; a row without a resolvable pump fails the input
 				// check.
-				chkelePumpeTabellePumpeRef[0] = new CheckReference(){Reference = "Pumpe", Typ = ValidationType.InputCheck, Optional  = false ,Category = "",ErrorNumber ="",};
+				chkelePumpeTabellePumpeRef[0] = new CheckReference(){Reference = "Pumpe", Typ = ValidationType.Error, Optional  = false ,Category = "",ErrorNumber ="",};
 				// The rule id is the hash of its name string, so renaming that string changes the
 				// id.
 				rulePumpeTabellePumpeRef = new ValidationRule<PumpeTabelleDO>(validateMethodPumpeTabellePumpeRef, chkelePumpeTabellePumpeRef, "rulePumpeTabellePumpeRef".GetHashCode(), "Pumpe");

@@ -41,7 +41,7 @@ namespace Evdania.Extran.Data.DataObjects
                         // values fail the check.
                         Lower = 0.0,
                         IncludeBoundaries = true,
-                        Typ = ValidationType.NumberFormat,
+                        Typ = ValidationType.Error,
                         Category = "Extran",
                     }
                 },
@@ -78,7 +78,7 @@ namespace Evdania.Extran.Data.DataObjects
                         // The same inclusive lower bound of zero applies to the maximum flow.
                         Lower = 0.0,
                         IncludeBoundaries = true,
-                        Typ = ValidationType.NumberFormat,
+                        Typ = ValidationType.Error,
                         Category = "Extran",
                     }
                 },
@@ -111,7 +111,7 @@ namespace Evdania.Extran.Data.DataObjects
                     {
                         // This is a class-level check keyed by Name rather than by a single field.
                         // It passes or fails depending on CheckSteuerungMessdaten.
-                        Typ = ValidationType.ClassConsistency,
+                        Typ = ValidationType.Error,
                         Category = "EXTRAN",
                         Condition = Me => Me.CheckSteuerungMessdaten(),
                         Message = GetResourceString("QReglerDO_CV_ConditionClassValidator1")

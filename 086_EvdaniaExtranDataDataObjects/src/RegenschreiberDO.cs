@@ -1278,7 +1278,7 @@ namespace Evdania.Extran.Data.DataObjects
                 entity => ruleRegenschreiberFlaecheGesamt.Validate<double>(entity, entity.FlaecheGesamt),
                 new CheckElement[]
                 {
-                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Kritical }
+                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Fatal }
                 },
                 "ruleRegenschreiberFlaecheGesamt".GetHashCode(), "FlaecheGesamt");
 
@@ -1286,7 +1286,7 @@ namespace Evdania.Extran.Data.DataObjects
                 entity => ruleRegenschreiberFlaecheDurchlaessig.Validate<double>(entity, entity.FlaecheDurchlaessig),
                 new CheckElement[]
                 {
-                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Kritical }
+                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Fatal }
                 },
                 "ruleRegenschreiberFlaecheDurchlaessig".GetHashCode(), "FlaecheDurchlaessig");
 
@@ -1294,7 +1294,7 @@ namespace Evdania.Extran.Data.DataObjects
                 entity => ruleRegenschreiberFlaecheUndurchlaessig.Validate<double>(entity, entity.FlaecheUndurchlaessig),
                 new CheckElement[]
                 {
-                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Kritical }
+                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Fatal }
                 },
                 "ruleRegenschreiberFlaecheUndurchlaessig".GetHashCode(), "FlaecheUndurchlaessig");
 
@@ -1302,7 +1302,7 @@ namespace Evdania.Extran.Data.DataObjects
                 entity => ruleRegenschreiberAbflussGesamt.Validate<double>(entity, entity.AbflussGesamt),
                 new CheckElement[]
                 {
-                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Kritical }
+                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Fatal }
                 },
                 "ruleRegenschreiberAbflussGesamt".GetHashCode(), "AbflussGesamt");
 
@@ -1310,7 +1310,7 @@ namespace Evdania.Extran.Data.DataObjects
                 entity => ruleRegenschreiberAbflussDurchlaessig.Validate<double>(entity, entity.AbflussDurchlaessig),
                 new CheckElement[]
                 {
-                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Kritical }
+                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Fatal }
                 },
                 "ruleRegenschreiberAbflussDurchlaessig".GetHashCode(), "AbflussDurchlaessig");
 
@@ -1318,7 +1318,7 @@ namespace Evdania.Extran.Data.DataObjects
                 entity => ruleRegenschreiberAbflussUndurchlaessig.Validate<double>(entity, entity.AbflussUndurchlaessig),
                 new CheckElement[]
                 {
-                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Kritical }
+                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Fatal }
                 },
                 "ruleRegenschreiberAbflussUndurchlaessig".GetHashCode(), "AbflussUndurchlaessig");
 
@@ -1326,7 +1326,7 @@ namespace Evdania.Extran.Data.DataObjects
                 entity => ruleRegenschreiberRegensumme.Validate<double>(entity, entity.Regensumme),
                 new CheckElement[]
                 {
-                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Kritical }
+                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Fatal }
                 },
                 "ruleRegenschreiberRegensumme".GetHashCode(), "Regensumme");
 
@@ -1342,7 +1342,7 @@ namespace Evdania.Extran.Data.DataObjects
                         Message = GetResourceString("RegenschreiberDO_Station_ConditionValidator1"),
                         Typ = ValidationType.Warning
                     },
-                    new CheckLength { Laenge = 5, Typ = ValidationType.Kritical }
+                    new CheckLength { Laenge = 5, Typ = ValidationType.Fatal }
                 },
                 "ruleRegenschreiberStation".GetHashCode(), "Station");
 
@@ -1350,7 +1350,7 @@ namespace Evdania.Extran.Data.DataObjects
                 entity => ruleRegenschreiberFlaecheAussengebiete.Validate<double>(entity, entity.FlaecheAussengebiete),
                 new CheckElement[]
                 {
-                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Kritical }
+                    new CheckDouble { Lower = 0d, IncludeBoundaries = true, Typ = ValidationType.Fatal }
                 },
                 "ruleRegenschreiberFlaecheAussengebiete".GetHashCode(), "FlaecheAussengebiete");
 
@@ -1365,24 +1365,24 @@ namespace Evdania.Extran.Data.DataObjects
                         // e.g. 1.23455 + 2 matches 3.2346.
                         Condition = Me => Me.AbflussDurchlaessig <= Me.AbflussGesamt,
                         Message = GetResourceString("RegenschreiberDO_CV_ConditionClassValidator1"),
-                        Typ = ValidationType.Kritical,
+                        Typ = ValidationType.Fatal,
                         Category = "Hystem"
                     },
                     new CheckCondition<RegenschreiberDO>
                     {
                         Condition = Me => Me.AbflussUndurchlaessig <= Me.AbflussGesamt,
                         Message = GetResourceString("RegenschreiberDO_CV_ConditionClassValidator2"),
-                        Typ = ValidationType.Kritical,
+                        Typ = ValidationType.Fatal,
                         Category = "Hystem"
                     },
                     new CheckCondition<RegenschreiberDO>
                     {
                         Condition = Me => Math.Round(Me.AbflussDurchlaessig + Me.AbflussUndurchlaessig, 4) == Math.Round(Me.AbflussGesamt, 4),
                         Message = GetResourceString("RegenschreiberDO_CV_ConditionClassValidator3"),
-                        Typ = ValidationType.Kritical,
+                        Typ = ValidationType.Fatal,
                         Category = "Hystem"
                     },
-                    new CheckUnique<RegenschreiberDO> { Typ = ValidationType.Kritical, Category = "Hystem" }
+                    new CheckUnique<RegenschreiberDO> { Typ = ValidationType.Fatal, Category = "Hystem" }
                 },
                 "ruleRegenschreiber".GetHashCode(), "");
         }
@@ -1896,7 +1896,7 @@ namespace Evdania.Extran.Data.DataObjects
             if (string.IsNullOrEmpty(errMessage))
                 return () => TransformHeigth(heigthdiff);
 
-            this.evdaniaSystem.Validator.AddErrorMessage(ValidationType.Kritical, this.Name, this.GetDisplayName(), errMessage, Resources.HOEHENTRANSFORMATION);
+            this.evdaniaSystem.Validator.AddErrorMessage(ValidationType.Fatal, this.Name, this.GetDisplayName(), errMessage, Resources.HOEHENTRANSFORMATION);
             errOccured = true;
             return null;
         }

@@ -109,7 +109,7 @@ namespace Evdania.Extran.Data.DataObjects
 
 					{
 						Reference = "Regenschreiber",
-						Typ = ValidationType.None,
+						Typ = ValidationType.Information,
 						Optional = false,
 						Category = "",
 						ErrorNumber = ""

@@ -1625,7 +1625,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             // kf2 is checked over the same range, but only for the throttled outflow and trench
             // types.
-            return (Typ == ERegenwasserbehandlungTyp.Drosselabfluss || Typ ==  ERegenwasserbehandlungTyp.Rigole) && (HydrLeitfaehigkeit2 < 1e-12 || HydrLeitfaehigkeit2 > 0.1) ? false : true;
+            return (Typ == ERegenwasserbehandlungTyp.Einleitbegrenzung || Typ ==  ERegenwasserbehandlungTyp.Rigole) && (HydrLeitfaehigkeit2 < 1e-12 || HydrLeitfaehigkeit2 > 0.1) ? false : true;
         }
 
         /// <summary>
@@ -1647,7 +1647,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             // Volumen2 must be strictly positive for the trench, swale-trench and throttled
             // outflow types.
-            return (Typ == ERegenwasserbehandlungTyp.Rigole || Typ == ERegenwasserbehandlungTyp.MuldenRigolenSystem || Typ == ERegenwasserbehandlungTyp.Drosselabfluss) && Volumen2 <= 0 ? false : true;
+            return (Typ == ERegenwasserbehandlungTyp.Rigole || Typ == ERegenwasserbehandlungTyp.MuldenRigolenSystem || Typ == ERegenwasserbehandlungTyp.Einleitbegrenzung) && Volumen2 <= 0 ? false : true;
         }
         private bool CheckRange_Versickerung_Flaeche1()
         {
@@ -1659,7 +1659,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             // Flaeche2 must be above 0 for the trench, throttled outflow and soil-passage
             // infiltration types.
-            return (Typ == ERegenwasserbehandlungTyp.Rigole || Typ == ERegenwasserbehandlungTyp.Drosselabfluss || Typ == ERegenwasserbehandlungTyp.Versickerung_via_Bodenpassage) && Flaeche2 <= 0 ? false : true;
+            return (Typ == ERegenwasserbehandlungTyp.Rigole || Typ == ERegenwasserbehandlungTyp.Einleitbegrenzung || Typ == ERegenwasserbehandlungTyp.Versickerung_via_Bodenpassage) && Flaeche2 <= 0 ? false : true;
         }
         /// <summary>
         /// The same condition as CheckRange_Drainage. This is the one referenced by
@@ -1689,7 +1689,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         private bool CheckRange_Drosselleistung()
         {
-            return (Typ == ERegenwasserbehandlungTyp.Drosselabfluss || Typ == ERegenwasserbehandlungTyp.Rigole || Typ == ERegenwasserbehandlungTyp.MuldenRigolenSystem) && Drosselleistung < 0 ? false : true;
+            return (Typ == ERegenwasserbehandlungTyp.Einleitbegrenzung || Typ == ERegenwasserbehandlungTyp.Rigole || Typ == ERegenwasserbehandlungTyp.MuldenRigolenSystem) && Drosselleistung < 0 ? false : true;
         }
 
         /// <summary>
@@ -2419,7 +2419,7 @@ namespace Evdania.Extran.Data.DataObjects
                 RegenwasserbehandlungDO.ruleRegenwasserbehandlungZeitmusterRef.Validate(entity,
                     entity.m_ZeitmusterRef
                 ),
-            new CheckReference { Reference = "Zeitmuster", Typ = Basestructures.Enums.ValidationType.None, Optional = true, Category = "", ErrorNumber = "ruleRegenwasserbehandlungZeitmusterRef" },
+            new CheckReference { Reference = "Zeitmuster", Typ = Basestructures.Enums.ValidationType.Information, Optional = true, Category = "", ErrorNumber = "ruleRegenwasserbehandlungZeitmusterRef" },
             "ruleRegenwasserbehandlungZeitmusterRef".GetHashCode(), "Zeitmuster");
         /// <summary>
         /// Referenz

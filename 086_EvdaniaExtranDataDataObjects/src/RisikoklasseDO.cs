@@ -119,11 +119,11 @@ namespace Evdania.Extran.Data.DataObjects
             return ruleRisikoklasseUeberstauHaeufigkeit.Validate(entity, entity.UeberstauHaeufigkeit);
          },
          new CheckElement[] {
-            new CheckDouble() { ErrorNumber = "0", Category = "EXTRAN", Lower = 0, IncludeBoundaries=false, Typ = ValidationType.NotNull },
+            new CheckDouble() { ErrorNumber = "0", Category = "EXTRAN", Lower = 0, IncludeBoundaries=false, Typ = ValidationType.Error },
             new CheckCondition<RisikoklasseDO>() {
             Condition = (Me) => Me.UeberstauHaeufigkeit.HasValue,
             Message = GetResourceString("RisikoklasseDO_UeberstauHaeufigkeit_ConditionValidator1"),
-            Typ=ValidationType.Always },
+            Typ=ValidationType.Error },
          },
          "ruleRisikoklasseUeberstauHaeufigkeit".GetHashCode(), "UeberstauHaeufigkeit");
       /// <summary>
@@ -192,11 +192,11 @@ namespace Evdania.Extran.Data.DataObjects
             return ruleRisikoklasseUeberflutHaeufigkeit.Validate(entity, entity.UeberflutHaeufigkeit);
          },
          new CheckElement[] {
-            new CheckDouble() { ErrorNumber = "0", Category = "EXTRAN", Lower = 0, IncludeBoundaries=false, Typ = ValidationType.NotNull },
+            new CheckDouble() { ErrorNumber = "0", Category = "EXTRAN", Lower = 0, IncludeBoundaries=false, Typ = ValidationType.Error },
             new CheckCondition<RisikoklasseDO>() {
             Condition = (Me) => Me.UeberflutHaeufigkeit.HasValue,
             Message = GetResourceString("RisikoklasseDO_UeberflutHaeufigkeit_ConditionValidator1"),
-            Typ=ValidationType.Always },
+            Typ=ValidationType.Error },
          },
          "ruleRisikoklasseUeberflutHaeufigkeit".GetHashCode(), "UeberflutHaeufigkeit");
       /// <summary>
@@ -712,7 +712,7 @@ namespace Evdania.Extran.Data.DataObjects
             return ruleRisikoklasseDOName.Validate(entity, entity.Name);
          },
       new CheckElement[] {
-                  new CheckLength(){Laenge=255, Typ = ValidationType.Always},
+                  new CheckLength(){Laenge=255, Typ = ValidationType.Error},
          },
       "RisikoklasseDO".GetHashCode(), "Name");
    }

@@ -57,7 +57,7 @@ namespace Evdania.Extran.Data.DataObjects
             // Only pipes whose upper node is of type Hand must not have a negative slope.
             if (((ExtranSystem)evdaniaSystem).Fehlerkriterien.AnfangsgefaelleWarnung &&
                 SchachtObenRef != null &&
-                SchachtObenRef.Art == EKnotenart.Hand)
+                SchachtObenRef.Art == EKnotenart.StartKnoten)
             {
                 bAnfangsgefaelle = Gefaelle >= 0;
             }
@@ -97,9 +97,9 @@ namespace Evdania.Extran.Data.DataObjects
         private bool CheckRauigkeit()
         {
             // These profile types are not range-checked here.
-            if ((Profiltyp != EProfiltyp.SonderprofilBDB) &&
-                (Profiltyp != EProfiltyp.KastenprofilOffen) &&
-                (Profiltyp != EProfiltyp.Gruppe))
+            if ((Profiltyp != EProfiltyp.Sonderprofil) &&
+                (Profiltyp != EProfiltyp.Sonderprofil_neu) &&
+                (Profiltyp != EProfiltyp.Druckrohrleitung))
             {
                 if (Rauigkeitsansatz)
                 {
@@ -225,13 +225,13 @@ namespace Evdania.Extran.Data.DataObjects
         {
             get
             {
-                if (Profiltyp == EProfiltyp.KastenprofilGeschlossen || Profiltyp == EProfiltyp.KastenprofilOffen)
+                if (Profiltyp == EProfiltyp.Sonderprofil || Profiltyp == EProfiltyp.Sonderprofil_neu)
                 {
                     // The special-profile name is appended only when the referenced profile's
                     // exact type matches the box type: closed with SonderprofilDO, open with
                     // OffenesSonderprofilDO.
-                    if ((Profiltyp == EProfiltyp.KastenprofilGeschlossen && SonderprofilbezeichnungRef?.GetType() == typeof(SonderprofilDO)) ||
-                        (Profiltyp == EProfiltyp.KastenprofilOffen && SonderprofilbezeichnungRef?.GetType() == typeof(OffenesSonderprofilDO)))
+                    if ((Profiltyp == EProfiltyp.Sonderprofil && SonderprofilbezeichnungRef?.GetType() == typeof(SonderprofilDO)) ||
+                        (Profiltyp == EProfiltyp.Sonderprofil_neu && SonderprofilbezeichnungRef?.GetType() == typeof(OffenesSonderprofilDO)))
                     {
                         if (!string.IsNullOrEmpty(Sonderprofilbezeichnung))
                         {
@@ -327,7 +327,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 if (result.Typ == ValidationType.Error)
                 {
-                    if (Profiltyp == EProfiltyp.Gruppe)
+                    if (Profiltyp == EProfiltyp.Druckrohrleitung)
                     {
                         result.Message = string.Format(Properties.Resources.FehlerRauheitNegativ,
                     Geometrie2MM);

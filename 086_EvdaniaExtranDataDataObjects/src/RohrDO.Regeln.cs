@@ -57,15 +57,15 @@ namespace Evdania.Extran.Data.DataObjects
                 "ruleRohrStrasse".GetHashCode(), nameof(Strasse));
 
             ruleRohrStrasseRef = new ValidationRule<RohrDO>(e => ruleRohrStrasseRef.Validate(e, e.m_StrasseRef),
-                new CheckElement[] { new CheckReference { Reference = nameof(Strasse), Typ = ValidationType.EXISTS, Optional = true, Category = "Extran" } },
+                new CheckElement[] { new CheckReference { Reference = nameof(Strasse), Typ = ValidationType.Error, Optional = true, Category = "Extran" } },
                 "ruleRohrStrasseRef".GetHashCode(), nameof(Strasse));
 
             ruleRohrTeileinzugsgebietRef = new ValidationRule<RohrDO>(e => ruleRohrTeileinzugsgebietRef.Validate(e, e.m_TeileinzugsgebietRef),
-                new CheckElement[] { new CheckReference { Reference = nameof(Teileinzugsgebiet), Typ = ValidationType.EXISTS, Optional = true, Category = "Extran" } },
+                new CheckElement[] { new CheckReference { Reference = nameof(Teileinzugsgebiet), Typ = ValidationType.Error, Optional = true, Category = "Extran" } },
                 "ruleRohrTeileinzugsgebietRef".GetHashCode(), nameof(Teileinzugsgebiet));
 
             ruleRohrZeitmusterZuflussRef = new ValidationRule<RohrDO>(e => ruleRohrZeitmusterZuflussRef.Validate(e, e.ZeitmusterZuflussRef),
-                new CheckElement[] { new CheckReference { Reference = nameof(ZeitmusterZufluss), Typ = ValidationType.EXISTS, Optional = true, Category = "Extran" } },
+                new CheckElement[] { new CheckReference { Reference = nameof(ZeitmusterZufluss), Typ = ValidationType.Error, Optional = true, Category = "Extran" } },
                 "ruleRohrZeitmusterZuflussRef".GetHashCode(), nameof(ZeitmusterZufluss));
 
             ruleRohrEinzugsgebiet = new ValidationRule<RohrDO>(e => ruleRohrEinzugsgebiet.Validate(e, e.Einzugsgebiet),

@@ -1092,7 +1092,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             get
             {
-                return DruckdichterDeckel || Planungsstatus == EPlanungsstatus.Neu;
+                return DruckdichterDeckel || Planungsstatus == EPlanungsstatus.Geplant;
             }
         }
 

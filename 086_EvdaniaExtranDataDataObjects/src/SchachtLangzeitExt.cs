@@ -263,7 +263,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     protected double? m_BezugsniveauOld;
 
-    public static ValidationRule<SchachtLangzeitExt> ruleSchachtLangzeitBezugsniveau = new ValidationRule<SchachtLangzeitExt>(entity => ruleSchachtLangzeitBezugsniveau.Validate(entity, entity.Bezugsniveau), new CheckCondition<SchachtLangzeitExt> { Condition = Me => Me.CheckBezugsniveau(), Message = EvdaniaObjektDO.GetResourceString("SchachtLangzeitExt_Bezugsniveau_ConditionValidator1"), Typ=Evdania.Basestructures.Enums.ValidationType.Hint, Category="Langzeit"}, nameof(ruleSchachtLangzeitBezugsniveau).GetHashCode(), nameof(Bezugsniveau));
+    public static ValidationRule<SchachtLangzeitExt> ruleSchachtLangzeitBezugsniveau = new ValidationRule<SchachtLangzeitExt>(entity => ruleSchachtLangzeitBezugsniveau.Validate(entity, entity.Bezugsniveau), new CheckCondition<SchachtLangzeitExt> { Condition = Me => Me.CheckBezugsniveau(), Message = EvdaniaObjektDO.GetResourceString("SchachtLangzeitExt_Bezugsniveau_ConditionValidator1"), Typ=Evdania.Basestructures.Enums.ValidationType.Information, Category="Langzeit"}, nameof(ruleSchachtLangzeitBezugsniveau).GetHashCode(), nameof(Bezugsniveau));
 
 
     /// <summary>
@@ -307,7 +307,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     protected double? m_BagatellgrenzeOld;
 
-    public static ValidationRule<SchachtLangzeitExt> ruleSchachtLangzeitBagatellgrenze = new ValidationRule<SchachtLangzeitExt>(entity => ruleSchachtLangzeitBagatellgrenze.Validate(entity, entity.Bagatellgrenze), new CheckCondition<SchachtLangzeitExt> { Condition = Me => Me.CheckBagatellgrenze(), Message = EvdaniaObjektDO.GetResourceString("SchachtLangzeitExt_Bagatellgrenze_ConditionValidator1"), Typ=Evdania.Basestructures.Enums.ValidationType.Hint}, nameof(ruleSchachtLangzeitBagatellgrenze).GetHashCode(), nameof(Bagatellgrenze));
+    public static ValidationRule<SchachtLangzeitExt> ruleSchachtLangzeitBagatellgrenze = new ValidationRule<SchachtLangzeitExt>(entity => ruleSchachtLangzeitBagatellgrenze.Validate(entity, entity.Bagatellgrenze), new CheckCondition<SchachtLangzeitExt> { Condition = Me => Me.CheckBagatellgrenze(), Message = EvdaniaObjektDO.GetResourceString("SchachtLangzeitExt_Bagatellgrenze_ConditionValidator1"), Typ=Evdania.Basestructures.Enums.ValidationType.Information}, nameof(ruleSchachtLangzeitBagatellgrenze).GetHashCode(), nameof(Bagatellgrenze));
 
 
     protected string m_Risikoklasse = null;
@@ -391,7 +391,7 @@ namespace Evdania.Extran.Data.DataObjects
     /// The reference is optional and only produces a hint, so an unresolved Risikoklasse name does
     /// not block saving.
     /// </summary>
-    public static ValidationRule<SchachtLangzeitExt> ruleSchachtLangzeitRisikoklasseRef = new ValidationRule<SchachtLangzeitExt>(entity => ruleSchachtLangzeitRisikoklasseRef.Validate(entity, entity.m_RisikoklasseRef), new CheckReference { Reference = nameof(Risikoklasse), Typ=Evdania.Basestructures.Enums.ValidationType.Hint, Optional = true, Category="", ErrorNumber=""}, nameof(ruleSchachtLangzeitRisikoklasseRef).GetHashCode(), nameof(Risikoklasse));
+    public static ValidationRule<SchachtLangzeitExt> ruleSchachtLangzeitRisikoklasseRef = new ValidationRule<SchachtLangzeitExt>(entity => ruleSchachtLangzeitRisikoklasseRef.Validate(entity, entity.m_RisikoklasseRef), new CheckReference { Reference = nameof(Risikoklasse), Typ=Evdania.Basestructures.Enums.ValidationType.Information, Optional = true, Category="", ErrorNumber=""}, nameof(ruleSchachtLangzeitRisikoklasseRef).GetHashCode(), nameof(Risikoklasse));
 
     protected override bool ResultOutput
     {

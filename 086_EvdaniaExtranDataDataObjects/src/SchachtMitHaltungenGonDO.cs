@@ -2056,7 +2056,7 @@ namespace Evdania.Extran.Data.DataObjects
                new CheckReference()
                {
                    Reference = "Schacht",
-                   Typ = ValidationType.Plausibility,
+                   Typ = ValidationType.Warning,
                    Optional = false,
                    Category = "Gips",
                    ErrorNumber = ""
@@ -2069,7 +2069,7 @@ namespace Evdania.Extran.Data.DataObjects
                new CheckReference()
                {
                    Reference = "Haltung1",
-                   Typ = ValidationType.Plausibility,
+                   Typ = ValidationType.Warning,
                    Optional = true,
                    Category = "",
                    ErrorNumber = ""
@@ -2082,7 +2082,7 @@ namespace Evdania.Extran.Data.DataObjects
                new CheckReference()
                {
                    Reference = "Haltung2",
-                   Typ = ValidationType.Plausibility,
+                   Typ = ValidationType.Warning,
                    Optional = true,
                    Category = "",
                    ErrorNumber = ""
@@ -2095,7 +2095,7 @@ namespace Evdania.Extran.Data.DataObjects
                new CheckReference()
                {
                    Reference = "Haltung3",
-                   Typ = ValidationType.Plausibility,
+                   Typ = ValidationType.Warning,
                    Optional = true,
                    Category = "",
                    ErrorNumber = ""
@@ -2108,7 +2108,7 @@ namespace Evdania.Extran.Data.DataObjects
                new CheckReference()
                {
                    Reference = "Haltung4",
-                   Typ = ValidationType.Plausibility,
+                   Typ = ValidationType.Warning,
                    Optional = true,
                    Category = "",
                    ErrorNumber = ""
@@ -2122,7 +2122,7 @@ namespace Evdania.Extran.Data.DataObjects
                new CheckCondition<SchachtMitHaltungenGonDO>()
                {
                    Condition = (Me) => Me.AnzahlHaltungen <= 4,
-                   Typ = ValidationType.DatenInkonsistenz,
+                   Typ = ValidationType.Error,
                    Message = GetResourceString("SchachtMitHaltungenGonDO_CV_ConditionClassValidator1")
                }
                , "ruleSchachtMitHaltungenGon".GetHashCode(), "");

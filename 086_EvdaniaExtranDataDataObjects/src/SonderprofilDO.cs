@@ -130,7 +130,7 @@ namespace Evdania.Extran.Data.DataObjects
 
 			ruleSonderprofilKurzbezeichnung = new ValidationRule<SonderprofilDO>(checkValidateMethodSonderprofilKurzbezeichnung, new CheckElement[]{
 				#region Length not longer than 100 -> General validator, danger: False, data loss: False
-				new CheckLength(){Laenge=100 , Typ = ValidationType.RelationalDataBase},
+				new CheckLength(){Laenge=100 , Typ = ValidationType.Error},
 				#endregion
 			}, ("ruleSonderprofilKurzbezeichnung").GetHashCode(), "Kurzbezeichnung");
 
@@ -145,7 +145,7 @@ namespace Evdania.Extran.Data.DataObjects
 
 			ruleSonderprofilLangbezeichnung = new ValidationRule<SonderprofilDO>(checkValidateMethodSonderprofilLangbezeichnung, new CheckElement[]{
 				#region Length not longer than 150 -> General validator, danger: False, data loss: False
-				new CheckLength(){Laenge=150 , Typ = ValidationType.RelationalDataBase},
+				new CheckLength(){Laenge=150 , Typ = ValidationType.Error},
 				#endregion
 			}, ("ruleSonderprofilLangbezeichnung").GetHashCode(), "Langbezeichnung");
 

@@ -52,7 +52,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         public static string NewNamePrefix = "SP";
 
-        protected Evdania.Extran.Simulation.ESpeicherschacht m_Typ = Simulation.ESpeicherschacht.Tabelle;
+        protected Evdania.Extran.Simulation.ESpeicherschacht m_Typ = Simulation.ESpeicherschacht.Tabellarisch;
         [ResultOutputAttribute("ESpeicherschacht"), DBModelAttribute("ESpeicherschacht"), Description("Speicherschachttyp"), EvdaniaMetaData("SpeicherschachtDO_Typ", -1, false, true)]
         public Evdania.Extran.Simulation.ESpeicherschacht Typ
         {
@@ -702,7 +702,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             // The coefficient is only required for the area-function type. For any other type the
             // check passes even when the value is null.
-            if (this.Typ == ESpeicherschacht.FlaechenFunktion)
+            if (this.Typ == ESpeicherschacht.Funktional)
                 return Konstante != null;
             return true;
         }
@@ -712,7 +712,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public bool CheckExponent()
         {
-            if (this.Typ == Simulation.ESpeicherschacht.FlaechenFunktion)
+            if (this.Typ == Simulation.ESpeicherschacht.Funktional)
                 return Exponent != null;
             return true;
         }
@@ -722,7 +722,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public bool CheckKoeffizient()
         {
-            if (this.Typ == Simulation.ESpeicherschacht.FlaechenFunktion)
+            if (this.Typ == Simulation.ESpeicherschacht.Funktional)
                 return Koeffizient != null;
             return true;
         }
@@ -733,7 +733,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public override bool CheckTabWerteVorhanden()
         {
-            if (this.Typ == ESpeicherschacht.Tabelle)
+            if (this.Typ == ESpeicherschacht.Tabellarisch)
             {
                 if (this.Tabelle == null) return false;
 
@@ -758,7 +758,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             else if (res is VersickerungselementDO)
             {
-                (res as VersickerungselementDO).Typ = (this.Typ == ESpeicherschacht.Tabelle) ? EVersickerungselement.Tabelle : EVersickerungselement.FlaechenFunktion;
+                (res as VersickerungselementDO).Typ = (this.Typ == ESpeicherschacht.Tabellarisch) ? EVersickerungselement.Tabelle : EVersickerungselement.FlaechenFunktion;
                 if ((res as VersickerungselementDO).Typ == EVersickerungselement.Tabelle)
                     (res as SpeicherbauwerkDO).Tabelle = this.Tabelle;
             }
@@ -846,7 +846,7 @@ namespace Evdania.Extran.Data.DataObjects
                 case "vmax":
                     // vmax is shown only for table-type shafts that have a computed full-fill
                     // volume, and is empty otherwise.
-                    if (this.Typ == ESpeicherschacht.Tabelle && this.VolumenVollfuellung.HasValue)
+                    if (this.Typ == ESpeicherschacht.Tabellarisch && this.VolumenVollfuellung.HasValue)
                         result = this.VolumenVollfuellung.Value.ToString("0.00", nfiNetzplan);
                     break;
                 default:

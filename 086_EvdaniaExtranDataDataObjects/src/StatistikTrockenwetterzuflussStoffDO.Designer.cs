@@ -58,7 +58,7 @@ namespace Evdania.Extran.Data.DataObjects
 			   new ValidationRule<StatistikTrockenwetterzuflussStoffDO>(
 		(StatistikTrockenwetterzuflussStoffDO entity) => { return ruleStatistikTrockenwetterzuflussStoffBauwerkRef.Validate(entity, entity.m_BauwerkRef); }, 
 		new  CheckElement[]{ 
-			new CheckReference { Reference = "Bauwerk", Typ = ValidationType.Child, Optional = false, Category = "", ErrorNumber = ""  }}, "ruleStatistikTrockenwetterzuflussStoffBauwerkRef".GetHashCode(), "Bauwerk");
+			new CheckReference { Reference = "Bauwerk", Typ = ValidationType.Error, Optional = false, Category = "", ErrorNumber = ""  }}, "ruleStatistikTrockenwetterzuflussStoffBauwerkRef".GetHashCode(), "Bauwerk");
 		protected string m_Stoff; 
 		protected string m_StoffOld; //Older value
 		protected double m_KonzentrationHaeuslich; 

@@ -787,7 +787,7 @@ namespace Evdania.Extran.Data.DataObjects {
       /// </summary>
       public static ValidationRule<StoffgroesseDO> ruleStoffgroesse = new ValidationRule<StoffgroesseDO>(
               entity => ruleStoffgroesse.Validate( entity, entity.Name),
-              new CheckUnique<StoffgroesseDO>() { Typ = Evdania.Basestructures.Enums.ValidationType.OptionalCorrectable                   }
+              new CheckUnique<StoffgroesseDO>() { Typ = Evdania.Basestructures.Enums.ValidationType.Warning                   }
       , "ruleStoffgroesse".GetHashCode(), "");
 
       /// <summary>

@@ -365,22 +365,22 @@ namespace Evdania.Extran.Data.DataObjects
 		{
 		 	Func<StrasseDO,ValidateResult> validateMethodStrasseKuerzel = entity => ruleStrasseKuerzel.Validate(entity, entity.Kuerzel);
 			CheckElement[] chkeleStrasseKuerzel = new CheckElement[2];
-				chkeleStrasseKuerzel[0] = new CheckLength(){Laenge = 6, Typ = ValidationType.InputCheck};
-				chkeleStrasseKuerzel[1] = new CheckUnique<StrasseDO>(){Typ = ValidationType.InputCheck};
+				chkeleStrasseKuerzel[0] = new CheckLength(){Laenge = 6, Typ = ValidationType.Error};
+				chkeleStrasseKuerzel[1] = new CheckUnique<StrasseDO>(){Typ = ValidationType.Error};
 				ruleStrasseKuerzel = new ValidationRule<StrasseDO>(validateMethodStrasseKuerzel, chkeleStrasseKuerzel, "ruleStrasseKuerzel".GetHashCode(), "Kuerzel");
 				
 		 	// Name must be unique among streets and at most 80 characters; this rule has no
 		 	// property name attached.
 		 	Func<StrasseDO,ValidateResult> validateMethodStrasse = entity => ruleStrasse.Validate(entity, entity.Name);
 			CheckElement[] chkeleStrasse = new CheckElement[2];
-				chkeleStrasse[0] = new CheckLength(){Laenge = 80, Typ = ValidationType.InputCheck};
-				chkeleStrasse[1] = new CheckUnique<StrasseDO>(){Typ = ValidationType.InputCheck};
+				chkeleStrasse[0] = new CheckLength(){Laenge = 80, Typ = ValidationType.Error};
+				chkeleStrasse[1] = new CheckUnique<StrasseDO>(){Typ = ValidationType.Error};
 				ruleStrasse = new ValidationRule<StrasseDO>(validateMethodStrasse, chkeleStrasse, "ruleStrasse".GetHashCode(), "");
 			
 		 	// Used by ValidateName: checks only the 80-character length, not uniqueness.
 		 	Func<StrasseDO,ValidateResult> validateMethodName = entity => ruleStrasseDOName.Validate(entity, entity.Name);
 			CheckElement[] chkeleName = new CheckElement[1];
-				chkeleName[0] = new CheckLength(){Laenge = 80, Typ = ValidationType.InputCheck};
+				chkeleName[0] = new CheckLength(){Laenge = 80, Typ = ValidationType.Error};
 				ruleStrasseDOName = new ValidationRule<StrasseDO>(validateMethodName, chkeleName, "StrasseDO".GetHashCode(), "Name");
 		}	
 	}

@@ -46,7 +46,7 @@ namespace Evdania.Extran.Data.DataObjects
 		public static ValidationRule<StrassenablaufDO> ruleStrassenablaufAnschlussschachtRef = new ValidationRule<StrassenablaufDO>(
 			(entity) => ruleStrassenablaufAnschlussschachtRef.Validate(entity, entity.m_AnschlussschachtRef),
 			new CheckElement[] {
-				new CheckReference { Reference = "Anschlussschacht", Typ = Evdania.Basestructures.Enums.ValidationType.Status, Optional = false, Category = "Modellgenerierung", ErrorNumber = "" 
+				new CheckReference { Reference = "Anschlussschacht", Typ = Evdania.Basestructures.Enums.ValidationType.Information, Optional = false, Category = "Modellgenerierung", ErrorNumber = "" 
 				},
 			}
 			,"ruleStrassenablaufAnschlussschachtRef".GetHashCode(),"Anschlussschacht");
@@ -63,7 +63,7 @@ namespace Evdania.Extran.Data.DataObjects
 		public static ValidationRule<StrassenablaufDO> ruleStrassenablaufStrasseRef = new ValidationRule<StrassenablaufDO>(
 			(entity) => ruleStrassenablaufStrasseRef.Validate(entity, entity.m_StrasseRef),
 			new CheckElement[] {
-				new CheckReference { Reference = "Strasse", Typ =Evdania.Basestructures.Enums.ValidationType.Parameter, Optional = true, Category = "", ErrorNumber = "" 
+				new CheckReference { Reference = "Strasse", Typ =Evdania.Basestructures.Enums.ValidationType.Error, Optional = true, Category = "", ErrorNumber = "" 
 				},
 			}
 			,"ruleStrassenablaufStrasseRef".GetHashCode(),"Strasse");
@@ -76,17 +76,17 @@ namespace Evdania.Extran.Data.DataObjects
 		public static ValidationRule<StrassenablaufDO> ruleStrassenablauf = new ValidationRule<StrassenablaufDO>(
 			(entity) => ruleStrassenablauf.Validate(entity, entity.Name),
 			new CheckElement[] {
-				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.CheckNameContainsNoWhitespace(), Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator1"), Typ = Evdania.Basestructures.Enums.ValidationType.Status, Category = "Modellgenerierung"
+				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.CheckNameContainsNoWhitespace(), Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator1"), Typ = Evdania.Basestructures.Enums.ValidationType.Information, Category = "Modellgenerierung"
 				},
-				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.CheckKopplungsschacht(), Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator2"), Typ = Evdania.Basestructures.Enums.ValidationType.Status, Category = "Modellgenerierung"
+				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.CheckKopplungsschacht(), Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator2"), Typ = Evdania.Basestructures.Enums.ValidationType.Information, Category = "Modellgenerierung"
 				},
-				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.AnschlussschachtRef != null, Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator3"), Typ = Evdania.Basestructures.Enums.ValidationType.Parameter, Category = "Modellgenerierung"
+				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.AnschlussschachtRef != null, Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator3"), Typ = Evdania.Basestructures.Enums.ValidationType.Error, Category = "Modellgenerierung"
 				},
-				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.CheckTypKopplungsschacht(), Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator4"), Typ = Evdania.Basestructures.Enums.ValidationType.Status, Category = "Modellgenerierung"
+				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.CheckTypKopplungsschacht(), Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator4"), Typ = Evdania.Basestructures.Enums.ValidationType.Information, Category = "Modellgenerierung"
 				},
-				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.CheckGeometry(), Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator5"), Typ = Evdania.Basestructures.Enums.ValidationType.Status, Category = "Modellgenerierung"
+				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.CheckGeometry(), Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator5"), Typ = Evdania.Basestructures.Enums.ValidationType.Information, Category = "Modellgenerierung"
 				},
-				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.Oberflaeche > 0.0, Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator6"), Typ = Evdania.Basestructures.Enums.ValidationType.Status, Category = "Modellgenerierung"
+				new CheckCondition<StrassenablaufDO> { Condition = (Me) => Me.Oberflaeche > 0.0, Message = EvdaniaObjektDO.GetResourceString("StrassenablaufDO_CV_ConditionClassValidator6"), Typ = Evdania.Basestructures.Enums.ValidationType.Information, Category = "Modellgenerierung"
 				},
 			}
 			,"ruleStrassenablauf".GetHashCode(),"");

@@ -541,7 +541,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             new CheckUnique<VerdunstungDO>()
             {
-                Typ = Basestructures.Enums.ValidationType.Predefinition, Category = "Hystem"
+                Typ = Basestructures.Enums.ValidationType.Error, Category = "Hystem"
             }
         }
         , "ruleVerdunstung".GetHashCode(),
@@ -597,7 +597,7 @@ namespace Evdania.Extran.Data.DataObjects
             verdunstung.Jahresgang = false;
             verdunstung.Tagesgang = false;
             verdunstung.VerdunstungBeiRegen = false;
-            verdunstung.Typ = EVerdunstung.haude_hystemextran;
+            verdunstung.Typ = EVerdunstung.Periodisch;
             verdunstung.Verdunstungshoehe = 657;
 
             return verdunstung;

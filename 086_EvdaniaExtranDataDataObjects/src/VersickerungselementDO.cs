@@ -796,8 +796,8 @@ namespace Evdania.Extran.Data.DataObjects
             }
             else if (newObj is SpeicherschachtDO)
             {
-                (newObj as SpeicherschachtDO).Typ = Typ == EVersickerungselement.Tabelle ? ESpeicherschacht.Tabelle : ESpeicherschacht.Rechteck;
-                if ((newObj as SpeicherschachtDO).Typ == ESpeicherschacht.Tabelle)
+                (newObj as SpeicherschachtDO).Typ = Typ == EVersickerungselement.Tabelle ? ESpeicherschacht.Tabellarisch : ESpeicherschacht.Funktional;
+                if ((newObj as SpeicherschachtDO).Typ == ESpeicherschacht.Tabellarisch)
                 {
                     (newObj as SpeicherbauwerkDO).Tabelle = Tabelle;
                 }

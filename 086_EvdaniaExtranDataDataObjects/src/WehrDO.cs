@@ -1310,7 +1310,7 @@ namespace Evdania.Extran.Data.DataObjects
 		{
 			// Only these two types count as valid, even though SetzWerte also maps Trapezwehr and
 			// Schuetz.
-			return Typ == EWehr.Rechteckwehr || Typ == EWehr.APWEHR;
+			return Typ == EWehr.Querwehr || Typ == EWehr.APWEHR;
 		}
 
 		private bool CheckSchwellenHoehe()
@@ -1423,12 +1423,12 @@ namespace Evdania.Extran.Data.DataObjects
 			switch (Typ)
 			{
 				case EWehr.APWEHR:
-					Profiltyp = EProfiltyp.PROFILTYP_N_ECKIG;
+					Profiltyp = EProfiltyp.Rechteck;
 					break;
-				case EWehr.Rechteckwehr:
-					Profiltyp = EProfiltyp.PROFILTYP_N_ECKIG;
+				case EWehr.Querwehr:
+					Profiltyp = EProfiltyp.Rechteck;
 					break;
-				case EWehr.Trapezwehr:
+				case EWehr.Trapez:
 					Profiltyp = EProfiltyp.Kreis;
 					break;
 				case EWehr.Schuetz:

@@ -119,7 +119,7 @@ namespace Evdania.Extran.Data.DataObjects
 
 					{
 						Laenge = 255,
-						Typ = ValidationType.DbModel
+						Typ = ValidationType.Error
 					},
 				},
 				"ruleWellendateiDateiname".GetHashCode(),

@@ -2424,9 +2424,6 @@ namespace Evdania.Extran.Data.DataObjects
             Sohlgleich,
             Scheitelgleich,
             Achsgleich,
-            // Names 064 uses: the pipe's top and its axis
-            Oben = Scheitelgleich,
-            Mitte = Achsgleich
         }
 
         #endregion Enumerationen

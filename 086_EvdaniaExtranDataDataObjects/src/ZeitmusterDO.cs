@@ -603,10 +603,10 @@ namespace Evdania.Extran.Data.DataObjects
                 // Values are appended in the order the rows arrive, so that order must match the
                 // key order. Existing entries are not cleared, so reading twice doubles the lists.
                 if (kv.Key < 100)
-                    GetTable(EZeitmuster.Stunde).Add(kv.Value);
+                    GetTable(EZeitmuster.StundeAmTag).Add(kv.Value);
                 else
                     if (kv.Key < 200)
-                        GetTable(EZeitmuster.StundeWe).Add(kv.Value);
+                        GetTable(EZeitmuster.StundeAmWochenende).Add(kv.Value);
                     else
                         if (kv.Key < 300)
                             GetTable(EZeitmuster.Wochentag).Add(kv.Value);
@@ -631,12 +631,12 @@ namespace Evdania.Extran.Data.DataObjects
                     // additions from GetTable go into the live pattern.
                     t=m_FaktorMonat;
                     break;
-                case EZeitmuster.Stunde:
+                case EZeitmuster.StundeAmTag:
                     if (FaktorStunde == null)
                         FaktorStunde = new List<double>(24);
                     t = m_FaktorStunde;
                     break;
-                case EZeitmuster.StundeWe:
+                case EZeitmuster.StundeAmWochenende:
                     if (FaktorStundeWochenende == null)
                         FaktorStundeWochenende = new List<double>(24);
                     t = m_FaktorStundeWochenende;

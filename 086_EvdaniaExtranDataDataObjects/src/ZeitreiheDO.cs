@@ -56,7 +56,7 @@ namespace Evdania.Extran.Data.DataObjects
                 public static ValidationRule<ZeitreiheDO> ruleZeitreihe = new ValidationRule<ZeitreiheDO>(entity => ruleZeitreihe.Validate(entity, entity.Name),
 
             new CheckElement[] {
-		new CheckCondition<ZeitreiheDO>() { Condition = (Me) => Me.CheckDatenreihe(), Message =GetResourceString("ZeitreiheDO_CV_ConditionClassValidator1"), Typ = ValidationType.CriticalWarning }}, "ruleZeitreihe".GetHashCode(), "");
+		new CheckCondition<ZeitreiheDO>() { Condition = (Me) => Me.CheckDatenreihe(), Message =GetResourceString("ZeitreiheDO_CV_ConditionClassValidator1"), Typ = ValidationType.Warning }}, "ruleZeitreihe".GetHashCode(), "");
 
 
 		/// <summary>

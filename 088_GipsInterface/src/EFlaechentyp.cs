@@ -21,7 +21,6 @@ namespace Gips.Interface
    
         OhneGeometrie,
 
-        FehlerhafteGeometrie = OhneGeometrie,
         NichtBefestigt,
         SchraegDachUnSanitaer,
         FlachDachSanitaer,

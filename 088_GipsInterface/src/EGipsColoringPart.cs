@@ -43,9 +43,6 @@ namespace Gips.Interface
 
         [Description("Muster (Schraffur)")]
         Pattern = 11,
-        // Weitere Namen: ohne/Natur für das Hauptobjekt, die übrigen in der Reihenfolge der Beschriftungsnummern
-        ohne = Hauptobjekt, Natur = Hauptobjekt,
-        Beschriftung = Name, Flaeche = ZeigerName, Linie = Beschriftung1, Gesamt = Beschriftung2, Punkt = Sohlhoehe,
         // Names 118/119's code uses from older schemes
         All = 12, ConnectionLine = 13, Fließpfeil = 14, Geometrie = 15, Haltung = 16, MTextColor = 17,
         MTextColor2 = 18, Row = 19, Schraffur = 20, Text = 21, Text1 = 22, Text2 = 23, TextColor = 24,

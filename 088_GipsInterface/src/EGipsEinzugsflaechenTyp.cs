@@ -16,7 +16,6 @@ namespace Gips.Interface
 
         [Description("Teilweise Ergänzungsfläche (TwEF)")]
         TwEF,
-        Haltungsflaeche = HF, Einzugsflaeche = EF, TrockenwetterEinzugsflaeche = TwEF,
         // Names 118/119's code uses from older schemes
         All = 3, CatchmentArea, HaltungsflaecheBerechnet, Section,
         TeilweiseHaltungsflaeche, TreatmentFacility, TW_Einzugsflaeche, UNDEFINED

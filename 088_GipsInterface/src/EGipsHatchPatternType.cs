@@ -15,7 +15,6 @@ namespace Gips.Interface
 
         [Description("Selbst definiert")]
         CustomDefined,
-        Fill = PreDefined, PREDEFINED = PreDefined,
         // Names 118/119's code uses from older schemes
         Custom = 3
     }

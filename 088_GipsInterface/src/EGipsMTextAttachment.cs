@@ -38,6 +38,5 @@ namespace Gips.Interface
 
         [Description("Unten rechts")]
         UntenRechts = 12,
-        TopLeft = ObenLinks, MTEXT_ATTACHMENT_BOTTOM_LEFT = UntenLinks
     }
 }

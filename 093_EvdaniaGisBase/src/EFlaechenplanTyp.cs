@@ -7,8 +7,5 @@ namespace Evdania.Gis.Base
   {
     Rechtecke,
     Tortendiagramme,
-    // Names 097 and 103 use
-    Rechteck = Rechtecke, Rectangle = Rechtecke,
-    Tortendiagramm = Tortendiagramme, Kreis = Tortendiagramme
   }
 }

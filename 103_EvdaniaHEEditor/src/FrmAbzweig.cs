@@ -113,7 +113,7 @@ namespace Evdania.HE_Editor {
         case EAbzweig.Normal:
           ucStartdurchfluss.Visible = true;
           break;
-        case EAbzweig.Tabelle:
+        case EAbzweig.Tabellarisch:
           gridTypTabellarisch.Visible = true;
           break;
         case EAbzweig.Ueberfall:

@@ -84,7 +84,7 @@ namespace Evdania.HE_Editor
                     {
                         parSatz.ZeitschrittRohrverlaengerung = Double.Parse(txtMinimalerZeitschritt.Text);
                     }
-                    parSatz.RoutingModell = Evdania.Extran.Simulation.ERoutingModell.DynamicWave;
+                    parSatz.RoutingModell = Evdania.Extran.Simulation.ERoutingModell.DynamischeWelle;
                 }
                 catch (Exception)
                 {

@@ -311,11 +311,11 @@ namespace Evdania.HE_Editor
                 if (alsKreiseToolStripMenuItem.Checked)
                 {
                     alsRechteckeToolStripMenuItem.Checked = false;
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Kreis, true, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramme, true, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
                 }
                 else
                 {
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Kreis, false, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramme, false, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
                 }
             }
             else
@@ -323,11 +323,11 @@ namespace Evdania.HE_Editor
                 if (mnuFlaechenzuordnungalsKreisev2.Checked)
                 {
                     mnuFlaechenzuordnungalsRechteckev2.Checked = false;
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Kreis, true, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramme, true, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
                 }
                 else
                 {
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Kreis, false, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramme, false, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
                 }
             }
         }
@@ -339,11 +339,11 @@ namespace Evdania.HE_Editor
                 if (alsRechteckeToolStripMenuItem.Checked)
                 {
                     alsKreiseToolStripMenuItem.Checked = false;
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Rectangle, true, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Rechtecke, true, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
                 }
                 else
                 {
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Rectangle, false, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Rechtecke, false, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
                 }
             }
             else
@@ -351,11 +351,11 @@ namespace Evdania.HE_Editor
                 if (mnuFlaechenzuordnungalsRechteckev2.Checked)
                 {
                     mnuFlaechenzuordnungalsKreisev2.Checked = false;
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Rectangle, true, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Rechtecke, true, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
                 }
                 else
                 {
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Rectangle, false, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Rechtecke, false, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
                 }
             }
         }
@@ -369,22 +369,22 @@ namespace Evdania.HE_Editor
             {
                 if (alsRechteckeToolStripMenuItem.Checked)
                 {
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Rectangle, true, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Rechtecke, true, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
                 }
                 else if (alsKreiseToolStripMenuItem.Checked)
                 {
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Kreis, true, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramme, true, !flaechenMitGeometrieToolStripMenuItem.Checked, flaechenOhneAbflussHervorhebenToolStripMenuItem.Checked);
                 }
             }
             else
             {
                 if (mnuFlaechenzuordnungalsRechteckev2.Checked)
                 {
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Rectangle, true, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Rechtecke, true, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
                 }
                 else if (mnuFlaechenzuordnungalsKreisev2.Checked)
                 {
-                    this.ShowFlaechenplan(EFlaechenplanTyp.Kreis, true, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
+                    this.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramme, true, !mnuFlaechenzuordnungFlaechenmitGeometriev2.Checked, mnuFlaechenzuordnungFlaechenohneAbflussv2.Checked);
                 }
             }
         }

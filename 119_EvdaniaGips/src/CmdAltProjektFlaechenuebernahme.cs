@@ -228,7 +228,7 @@ namespace Evdania.Gips
 			if (_isGips5Project)
 			{
 				ConvertToGips7XData("GIPS_HALTUNGSFLAECHE",
-					global::Gips.Interface.EGipsEinzugsflaechenTyp.Haltungsflaeche);
+					global::Gips.Interface.EGipsEinzugsflaechenTyp.HF);
 			}
 			else
 			{

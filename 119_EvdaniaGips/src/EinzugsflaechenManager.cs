@@ -28,9 +28,9 @@ namespace Evdania.Gips
             {
                 case EGipsEinzugsflaechenTyp.TW_Einzugsflaeche:
                     return Properties.Resources.TwEinzugsflaechen;
-                case EGipsEinzugsflaechenTyp.Einzugsflaeche:
+                case EGipsEinzugsflaechenTyp.EF:
                     return Properties.Resources.Einzugsflaechen;
-                case EGipsEinzugsflaechenTyp.Haltungsflaeche:
+                case EGipsEinzugsflaechenTyp.HF:
                     return Properties.Resources.Haltungsflaechen;
                 default:
                     return "???";
@@ -43,9 +43,9 @@ namespace Evdania.Gips
                 case EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche:
                     return GetDisplayText(EGipsEinzugsflaechenTyp.TW_Einzugsflaeche);
                 case EGipsEinzugsflaechenTypExtended.Einzugsflaeche:
-                    return GetDisplayText(EGipsEinzugsflaechenTyp.Einzugsflaeche);
+                    return GetDisplayText(EGipsEinzugsflaechenTyp.EF);
                 case EGipsEinzugsflaechenTypExtended.Haltungsflaeche:
-                    return GetDisplayText(EGipsEinzugsflaechenTyp.Haltungsflaeche);
+                    return GetDisplayText(EGipsEinzugsflaechenTyp.HF);
                 case EGipsEinzugsflaechenTypExtended.Flurstuecke:
                     return Properties.Resources.Flurstuecke;
                 case EGipsEinzugsflaechenTypExtended.FlurstueckeBefGrad:
@@ -63,9 +63,9 @@ namespace Evdania.Gips
             {
                 case EGipsEinzugsflaechenTyp.TW_Einzugsflaeche:
                     return Properties.Resources.Einzugsflaeche_TwEF;
-                case EGipsEinzugsflaechenTyp.Einzugsflaeche:
+                case EGipsEinzugsflaechenTyp.EF:
                     return Properties.Resources.Einzugsflaeche_EF;
-                case EGipsEinzugsflaechenTyp.Haltungsflaeche:
+                case EGipsEinzugsflaechenTyp.HF:
                     return Properties.Resources.Einzugsflaeche_HF;
                 default:
                     return "???";
@@ -79,9 +79,9 @@ namespace Evdania.Gips
                 case EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche:
                     return DisplayName(EGipsEinzugsflaechenTyp.TW_Einzugsflaeche);
                 case EGipsEinzugsflaechenTypExtended.Einzugsflaeche:
-                    return DisplayName(EGipsEinzugsflaechenTyp.Einzugsflaeche);
+                    return DisplayName(EGipsEinzugsflaechenTyp.EF);
                 case EGipsEinzugsflaechenTypExtended.Haltungsflaeche:
-                    return DisplayName(EGipsEinzugsflaechenTyp.Haltungsflaeche);
+                    return DisplayName(EGipsEinzugsflaechenTyp.HF);
                 case EGipsEinzugsflaechenTypExtended.Flurstuecke:
                     return Properties.Resources.FlaecheFlurstueck;
                 default:
@@ -95,9 +95,9 @@ namespace Evdania.Gips
             {
                 case EGipsEinzugsflaechenTyp.TW_Einzugsflaeche:
                     return GipsLayer.StandardLayer_TWEinzugsflaeche;
-                case EGipsEinzugsflaechenTyp.Einzugsflaeche:
+                case EGipsEinzugsflaechenTyp.EF:
                     return GipsLayer.StandardLayer_Einzugsflaeche;
-                case EGipsEinzugsflaechenTyp.Haltungsflaeche:
+                case EGipsEinzugsflaechenTyp.HF:
                     return GipsLayer.StandardLayer_Haltungsflaeche;
                 default:
                     return "???";
@@ -127,13 +127,13 @@ namespace Evdania.Gips
                 case GipsLayer.StandardLayer_TWEinzugsflaeche:
                     return EGipsEinzugsflaechenTyp.TW_Einzugsflaeche;
                 case GipsLayer.StandardLayer_Einzugsflaeche:
-                    return EGipsEinzugsflaechenTyp.Einzugsflaeche;
+                    return EGipsEinzugsflaechenTyp.EF;
                 // The Thiessen layer has no type of its own; its outlines count as ordinary
                 // catchment areas.
                 case GipsLayer.StandardLayer_Thiessen:
-                    return EGipsEinzugsflaechenTyp.Einzugsflaeche;
+                    return EGipsEinzugsflaechenTyp.EF;
                 case GipsLayer.StandardLayer_Haltungsflaeche:
-                    return EGipsEinzugsflaechenTyp.Haltungsflaeche;
+                    return EGipsEinzugsflaechenTyp.HF;
                 default:
                     return null;
             }

@@ -674,7 +674,7 @@ namespace Evdania.Gips
                         // TopLeft in a free placement is treated as "not set", so the configured
                         // attachment is used instead. As a result, an explicit TopLeft choice can
                         // never override the configuration.
-                        if (freistellungDO.MTextAttachment != EGipsMTextAttachment.TopLeft)
+                        if (freistellungDO.MTextAttachment != EGipsMTextAttachment.ObenLinks)
                         {
                             mText.Attachment = MTextAttributes.MTextAttachment(freistellungDO.MTextAttachment);
                         }

@@ -389,8 +389,8 @@ namespace Evdania.Gips
 
             break;
           case Gips7Classes.FlurstueckDO:
-            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int) EFlurstueckTyp.befestigt);
-            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlurstueckTyp.unbefestigt);
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int) EFlurstueckTyp.Einzelflaechen);
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlurstueckTyp.Befestigungsgrad);
             break;
           default:
             // Notiz and Pauschalflaeche get their own configs first and then still reach the
@@ -459,7 +459,7 @@ namespace Evdania.Gips
               }
 
               ((GipsLabelConfigurationDO)label).Validate();
-              if (label.ColoringPart == EGipsColoringPart.ohne)
+              if (label.ColoringPart == EGipsColoringPart.Hauptobjekt)
               {
                 ((GipsLabelConfigurationDO)label).CheckColoringPart();
               }
@@ -1142,12 +1142,12 @@ namespace Evdania.Gips
         case Gips7Classes.FlurstueckDO:
           switch (iFlaechenart)
           {
-            case (int)EFlurstueckTyp.befestigt:
+            case (int)EFlurstueckTyp.Einzelflaechen:
               // Forms "Std. Flurst_Befestigt" from the enum name.
-              flaechenart = prefix + "Flurst_" + EFlurstueckTyp.befestigt;
+              flaechenart = prefix + "Flurst_" + EFlurstueckTyp.Einzelflaechen;
               break;
-            case (int)EFlurstueckTyp.unbefestigt:
-              flaechenart = prefix + "Flurst_" + EFlurstueckTyp.unbefestigt;
+            case (int)EFlurstueckTyp.Befestigungsgrad:
+              flaechenart = prefix + "Flurst_" + EFlurstueckTyp.Befestigungsgrad;
               break;
           }
           break;

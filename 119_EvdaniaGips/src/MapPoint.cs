@@ -1490,7 +1490,7 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
             //immer Rohre....
             if (zusatzNr == 0)
             {
-                coloringPartNr = (byte)EGipsColoringPart.Linie;
+                coloringPartNr = (byte)EGipsColoringPart.Beschriftung1;
             }
         }
 

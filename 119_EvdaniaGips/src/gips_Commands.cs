@@ -1052,7 +1052,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.EFAutomZuordnen(EGipsEinzugsflaechenTyp.Haltungsflaeche);
+        GipsManager.Manager.EFAutomZuordnen(EGipsEinzugsflaechenTyp.HF);
       });
     }
 
@@ -1649,7 +1649,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewEinzugsflaeche(EGipsEinzugsflaechenTyp.Haltungsflaeche);
+        GipsManager.Manager.NewEinzugsflaeche(EGipsEinzugsflaechenTyp.HF);
       });
     }
 

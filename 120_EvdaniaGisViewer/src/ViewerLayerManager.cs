@@ -286,7 +286,7 @@ namespace Evdania.Gis.Viewer
             return null;
           return einleiter;
 
-        case EObjekttyp.EinzugsflaecheAllgemein:
+        case EObjekttyp.Einzugsflaeche:
           MapEinzugsflaeche ezgAllg;
           if (!dictEinzugsflaecheNames.TryGetValue(name, out ezgAllg))
             return null;
@@ -298,7 +298,7 @@ namespace Evdania.Gis.Viewer
             return null;
           return flurstueck;
 
-        case EObjekttyp.ModellierungsflaecheBezogen:
+        case EObjekttyp.Einzelflaeche:
           MapEinzelflaeche einzelflaeche;
           if (!dictEinzelflaecheNames.TryGetValue(name, out einzelflaeche))
             return null;

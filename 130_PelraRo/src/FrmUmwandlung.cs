@@ -61,7 +61,7 @@ public class FrmUmwandlung : Evdania.Gui.Controls.FrmBasis
                         rbBedeutungFlexibel.Text = Resource.mm2m;
                         break;
 
-                    case EZeitreihe.Abfluss:
+                    case EZeitreihe.Durchfluss:
                         rbmNN.Visible = false;
                         rbCm2m.Visible = false;
                         rbBedeutungFlexibel.Visible = true;
@@ -166,7 +166,7 @@ public class FrmUmwandlung : Evdania.Gui.Controls.FrmBasis
 
             case Helper.MessdatenUmwandlung.Umwandlungsoperation.DurchflussConvert_ls2cbms:
             {
-                if (daten.Typ == EZeitreihe.Abfluss)
+                if (daten.Typ == EZeitreihe.Durchfluss)
                 {
                     rbBedeutungFlexibel.Checked = true;
                 }
@@ -265,12 +265,12 @@ public class FrmUmwandlung : Evdania.Gui.Controls.FrmBasis
         if (rbBedeutungFlexibel.Checked)
         {
             if (daten.Typ == EZeitreihe.Wasserstand ||
-                daten.Typ == EZeitreihe.Abfluss ||
+                daten.Typ == EZeitreihe.Durchfluss ||
                 daten.Typ == EZeitreihe.Zufluss)
             {
                 switch (daten.Typ)
                 {
-                    case EZeitreihe.Abfluss:
+                    case EZeitreihe.Durchfluss:
                         daten.MessdatenUmwandeln_Durchfluss_ls2cbms();
                         Helper.MessdatenUmwandlung.LetzteUmwandlungsoperation = Helper.MessdatenUmwandlung.Umwandlungsoperation.DurchflussConvert_ls2cbms;
                         break;

@@ -16,9 +16,6 @@ namespace PelraRo
 	public enum MengeVerfahren {
 		Kostra		= 1,
 		Reinhold	= 2,
-		// Names the model-rain assistant uses
-		Kostra2000	= Kostra,
-		ZebEv		= Reinhold
 	}
 
 	public enum RegenMenge

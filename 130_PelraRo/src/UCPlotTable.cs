@@ -142,7 +142,7 @@ namespace PelraRo
             }
             // The && short-circuit keeps Daten.Typ from being read when Daten is null. Conversion
             // is never offered for rain series.
-            btnUmwandlung.Enabled = enabled && Daten.Typ != EZeitreihe.Regenreihe;
+            btnUmwandlung.Enabled = enabled && Daten.Typ != EZeitreihe.Niederschlag;
         }
 
         /// <summary>
@@ -303,7 +303,7 @@ namespace PelraRo
                     chartDaten.Series[0].Style.StrokeColor = Color.Blue;
                     chartDaten.ToolTip.Content = "{value:0.00}";
                     break;
-                case EZeitreihe.Regenreihe:
+                case EZeitreihe.Niederschlag:
                     if (isRegen)
                     {
                         tableValueHeader = Properties.Resource.RegenreiheWert;
@@ -325,12 +325,12 @@ namespace PelraRo
                     }
 
                     break;
-                case EZeitreihe.REGENVORHERSAGE:
+                case EZeitreihe.Regenvorhersage:
                     tableValueHeader = Properties.Resource.RegenvorhersageWert;
                     chartDaten.Series[0].Style.StrokeColor = Color.Red;
                     chartDaten.ToolTip.Content = "{value:0.00}";
                     break;
-                case EZeitreihe.Temperaturreihe:
+                case EZeitreihe.Temperatur:
                     tableValueHeader = Properties.Resource.TemperaturWert;
                     chartDaten.Series[0].Style.StrokeColor = Color.DarkTurquoise;
                     chartDaten.ToolTip.Content = "{value:0.0}";

@@ -629,7 +629,7 @@ namespace Evdania.HE2D.RisoSurfModuleSharp
             AnnounceBalanceEntry(MODULE_NAME, OUTLFOW_TO_OTHER_MODULES, EBalanceType.RUSBAL_OUT, outflow_exch);
 
             AnnounceBalanceEntry(MODULE_NAME, KEPT_IN_SYSEM, EBalanceType.RUSBAL_STORE, remaining);
-            AnnounceBalanceEntry(MODULE_NAME, AREA_CONNECTED_TO_HYSTEM, EBalanceType.STORAGE_IN_AREA, area_in_hystem);
+            AnnounceBalanceEntry(MODULE_NAME, AREA_CONNECTED_TO_HYSTEM, EBalanceType.RUSBAL_UNKNOWN, area_in_hystem);
 
             // The module's own balance entries are always announced. The sewer simulation's
             // balance is only filled when it exists.

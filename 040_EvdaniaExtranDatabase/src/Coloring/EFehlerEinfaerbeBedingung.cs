@@ -7,16 +7,10 @@ namespace Evdania.Extran.Database.Coloring
     public enum EFehlerEinfaerbeBedingung
     {
         Ok = 0,
-        eOk = Ok,
-        EFehlerEinfaerbeBedingung_OK = Ok,
         /// <summary>Keine Farbe angegeben</summary>
         KeineFarbeDefiniert = 1,
-        eKeineFarbeAngegeben = KeineFarbeDefiniert,
-        EFehlerEinfaerbeBedingung_Fehler_Ungueltige_BedingungsEinfaerbung = KeineFarbeDefiniert,
         /// <summary>Kein Wert (Text) angegeben</summary>
         KeinWertDefiniert = 2,
-        eKeinTextAngegeben = KeinWertDefiniert,
-        EFehlerEinfaerbeBedingung_Fehler_Keine_Reihe_Zum_Einfaerben = KeinWertDefiniert,
     }
 
     /// <summary>

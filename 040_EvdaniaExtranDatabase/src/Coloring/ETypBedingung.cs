@@ -10,22 +10,12 @@ namespace Evdania.Extran.Database.Coloring
     {
         /// <summary>Wertebereich Von bis Bis</summary>
         Wertebereich = 0,
-        Zahl = Wertebereich,
-        ETypBedingung_Range = Wertebereich,
-        Normal = Wertebereich,
         /// <summary>Aufzählungswert (Enum)</summary>
         Enum = 1,
-        Auswahl = Enum,
-        EnumSQL = Enum,
         /// <summary>Ja/Nein (Bool)</summary>
         Boolean = 2,
-        Bool = Boolean,
-        Logical = Boolean,
         /// <summary>Text (String60)</summary>
         String = 3,
-        Text = String,
-        eEnthaelt = String,
-        ETypBedingung_String = String,
         Gruppe = 4,
         EnumVB = 5,
         Property = 8,

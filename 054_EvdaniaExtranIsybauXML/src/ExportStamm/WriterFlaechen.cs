@@ -100,7 +100,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
                 m_xw.WriteValueWithTag("Schwerpunktlaufzeit", flaeche.Schwerpunktlaufzeit);
             }
 
-            if (flaeche.Flaechengruppe != EFlaechengruppe.Unbekannt)
+            if (flaeche.Flaechengruppe != EFlaechengruppe.None)
             {
                 m_xw.WriteValueWithTag("FlaechengruppeDWA102", flaeche.Flaechengruppe.ToString());
             }
@@ -254,11 +254,11 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
             {
                 case EFlaechentyp.Gebaeudeflaeche:
                     return Flaechenfunktion.Dach;
-                case EFlaechentyp.Verkehr:
+                case EFlaechentyp.Strassenflaeche:
                     return Flaechenfunktion.Verkehr;
                 case EFlaechentyp.Gruenflaeche:
                     return Flaechenfunktion.Gruen;
-                case EFlaechentyp.sonstige:
+                case EFlaechentyp.SonstigeFlaechen:
                     return Flaechenfunktion.sonstige;
                 default:
                     return Flaechenfunktion.unbekannt;

@@ -127,7 +127,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 		{
 			RohrDO rohr = ent as RohrDO;
 			// A gutter profile (Rinne) gets edge type 3. Every other profile gets 0.
-			KantenTyp kantenTyp = (KantenTyp) (rohr.Profiltyp == EProfiltyp.Rinne ? 3 : 0);
+			KantenTyp kantenTyp = (KantenTyp) (rohr.Profiltyp == EProfiltyp.Grabenprofil ? 3 : 0);
 			m_xw.WriteStartElement("Kante");
 
 			m_xw.WriteValueWithTag("KantenTyp", (int)kantenTyp);
@@ -153,7 +153,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 			m_xw.WriteValueWithTag("Material", rohr.Materialart.ToString());
 			WriteProfil(rohr);
 
-			if (rohr.Profiltyp == EProfiltyp.Rinne)
+			if (rohr.Profiltyp == EProfiltyp.Grabenprofil)
 			{
 				m_xw.WriteStartElement("Gerinne");
 				m_xw.WriteComment("Keine Daten");

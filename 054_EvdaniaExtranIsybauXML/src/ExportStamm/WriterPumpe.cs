@@ -120,11 +120,11 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
         // Both count checks only report; export continues and writes whatever rows are present.
         if (pump.Tabelle.Count > 4)
         {
-          m_system.Validator.AddErrorMessage(ValidationType.EXPORT, "", "", string.Format(Resources.ExportPumpeZuvieleStufen, pump.Name), "EXPORT");
+          m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", string.Format(Resources.ExportPumpeZuvieleStufen, pump.Name), "EXPORT");
         }
         if (pump.Tabelle.Count < 2)
         {
-          m_system.Validator.AddErrorMessage(ValidationType.EXPORT, "", "", string.Format(Resources.ExportPumpeZuwenigLeistStufen, pump.Name), "EXPORT");
+          m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", string.Format(Resources.ExportPumpeZuwenigLeistStufen, pump.Name), "EXPORT");
         }
         m_xw.WriteStartElement("OhneKennlinie");
 
@@ -160,7 +160,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
       {
         // This type is reported as not representable in the 2006 format and gets no hydraulic
         // element.
-        m_system.Validator.AddErrorMessage(ValidationType.EXPORT, "", "", string.Format(Resources.ExportPumpeWasserstandsdifferenz, pump.Name), "EXPORT");
+        m_system.Validator.AddErrorMessage(ValidationType.Error, "", "", string.Format(Resources.ExportPumpeWasserstandsdifferenz, pump.Name), "EXPORT");
       }
       else if (pump.Typ != EPumpentyp.DC_LINEAR && pump.Tabelle != null)
       {
@@ -206,7 +206,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 
       m_xw.WriteStartElement("Bauwerk");
 
-      m_xw.WriteValueWithTag("Bauwerkstyp", (int)BauwerksTyp.PUMPE);
+      m_xw.WriteValueWithTag("Bauwerkstyp", (int)BauwerksTyp.Pumpe);
 
       m_xw.WriteStartElement("Pumpe");
       m_xw.WriteComment(Resources.KeineDaten);

@@ -65,7 +65,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 
       m_xw.WriteStartElement("Bauwerk");
 
-      m_xw.WriteValueWithTag("Bauwerkstyp", (int)BauwerksTyp.SCHIEBER);
+      m_xw.WriteValueWithTag("Bauwerkstyp", (int)BauwerksTyp.Schieber);
 
       SchieberDO schieber = ent as SchieberDO;
 

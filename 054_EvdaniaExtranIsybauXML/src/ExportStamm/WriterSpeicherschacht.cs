@@ -47,7 +47,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
       WriteAnfangsvolumen(speicher);
 
       // A curve is written for storage of type gesetzt or for any non-empty table.
-      if (speicher.Typ == ESpeicherschacht.gesetzt || (speicher.Tabelle != null && speicher.Tabelle.Count > 0))
+      if (speicher.Typ == ESpeicherschacht.Tabellarisch || (speicher.Tabelle != null && speicher.Tabelle.Count > 0))
       {
         m_xw.WriteStartElement("Volumenkennlinie");
         WriteWerte(speicher);
@@ -113,7 +113,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
           {
             // The type is switched to gesetzt even if evaluation fails, which changes the object
             // being exported.
-            speicher.Typ = ESpeicherschacht.gesetzt;
+            speicher.Typ = ESpeicherschacht.Tabellarisch;
           }
         }
         sim.Close();

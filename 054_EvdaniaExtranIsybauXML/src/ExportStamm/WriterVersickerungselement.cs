@@ -45,7 +45,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 
             WriteAnfangsvolumen(versickerungselement);
             // Only the storage type has a level-volume table, so other types get no curve element.
-            if (versickerungselement.Typ == EVersickerungselement.speicher)
+            if (versickerungselement.Typ == EVersickerungselement.Speicher)
             {               
                 m_xw.WriteStartElement("Volumenkennlinie");
                 WriteWerte(versickerungselement);
@@ -68,7 +68,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
                 IExtranSimulation ExtranSimulation = ExtranFabrik.GetFactory().Simulation;
                 versickerungselement.DTO = ExtranSimulation.Add(versickerungselement);
                 versickerungselement.DTO.Validate();
-                if (versickerungselement.Typ == EVersickerungselement.speicher)
+                if (versickerungselement.Typ == EVersickerungselement.Speicher)
                 {
                     // Assumes that the storage type is always backed by a SpeicherbauwerkDO;
                     // otherwise the cast throws and is caught below.

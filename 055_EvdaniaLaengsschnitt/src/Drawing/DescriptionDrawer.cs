@@ -312,9 +312,9 @@ namespace Evdania.Laengsschnitt.Drawing
 
             switch (pt)
             {
-                case EProfiltyp.GENEIGTE_RAUTE:
-                case EProfiltyp.GENEIGTER_MAULPROFIL:
-                case EProfiltyp.GENEIGTES_DIAMANTPROFIL:
+                case EProfiltyp.RechteckSohleGeneigt2zu1:
+                case EProfiltyp.RechteckSohleGeneigt1zu1:
+                case EProfiltyp.RechteckSohleGeneigt1zu2:
                     {
                         CutDisplayName(displayName, ref profile, ref measures);
                         // create appropriate name for displaying
@@ -323,11 +323,11 @@ namespace Evdania.Laengsschnitt.Drawing
                             $"{KanteProfilDO.ProfilKuerzel(pt, true)} {Properties.Resources.KurzbeschreibungGeneigteSohle} {measures}";
                     }
                     break;
-                case EProfiltyp.GENEIGTE_HORIZONTALE_SOHLE:
-                case EProfiltyp.GENEIGTE_TRAPEZ:
-                case EProfiltyp.GENEIGTES_DREIECK:
-                case EProfiltyp.GENEIGTES_EIPROFIL:
-                case EProfiltyp.GENEIGTES_EIPROFIL_ALT:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B2zu1:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B1zu1:
+                case EProfiltyp.RechteckSohleGeneigtHoriz2B1zu2:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B2zu1:
+                case EProfiltyp.RechteckSohleGeneigtHoriz4B1zu1:
                     {
                         CutDisplayName(displayName, ref profile, ref measures);
                         // create appropriate name for displaying
@@ -558,7 +558,7 @@ namespace Evdania.Laengsschnitt.Drawing
             string retVal = null;
             switch (profiltyp)
             {
-                case EProfiltyp.GENEIGTER_MAULPROFIL:
+                case EProfiltyp.RechteckSohleGeneigt1zu1:
                     retVal = "MA";
                     break;
                 case EProfiltyp.Druckrohrleitung:

@@ -31,19 +31,19 @@ namespace Evdania.Laengsschnitt.Drawing
 
             // For a type not handled below, drawCall stays null and a null entry is added.
             PolylineDrawCall drawCall = null;
-            if (versickerungselementDO.Typ == EVersickerungselement.SchachtZentral)
+            if (versickerungselementDO.Typ == EVersickerungselement.Schacht)
             {
                 // The out value replaces sohlhoehe so the vertical line ends at the lowest drawn
                 // point of the element.
                 drawCall = CreateVersickerungsSchacht(versickerungselementDO, sohlhoehe, schachtRadius, tempGelaendehoehe, color, out sohlhoehe);
                 drawCall.LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.Gestrichelt;
             }
-            else if (versickerungselementDO.Typ == EVersickerungselement.MuldeVersickerung)
+            else if (versickerungselementDO.Typ == EVersickerungselement.Mulde_Teich)
             {
                 drawCall = CreateVersickerungsMulde(versickerungselementDO, sohlhoehe, schachtRadius, tempGelaendehoehe, color, out sohlhoehe);
                 drawCall.LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.Gestrichelt;
             }
-            else if (versickerungselementDO.Typ == EVersickerungselement.SchachtAlternativ)
+            else if (versickerungselementDO.Typ == EVersickerungselement.Versickerungsschacht)
             {
                 drawCall = CreateVersickerungsSchacht(versickerungselementDO, sohlhoehe, schachtRadius, tempGelaendehoehe, color, out sohlhoehe);
                 drawCall.LaengsschnittLinientyp = EEvdaniaLaengsschnittLinientyp.Gestrichelt;

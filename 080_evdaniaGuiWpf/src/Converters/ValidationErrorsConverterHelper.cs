@@ -33,7 +33,7 @@ namespace evdania.Gui.Wpf.Converters
       }
 
       // Without a parameter the threshold is Hinweis.
-      return ValidationType.Hinweis;
+      return ValidationType.Information;
     }
 
     /// <summary>

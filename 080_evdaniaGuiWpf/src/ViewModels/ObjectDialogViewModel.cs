@@ -413,7 +413,7 @@ namespace evdania.Gui.Wpf.ViewModels
       // The object is listed as deleted unless it both has no name and is already marked for
       // removal.
       if (!String.IsNullOrEmpty(evdaniaObjekt.Name) ||
-          evdaniaObjekt.StateModelDB != Evdania.Business.Framework.BaseEntity.ERecordState.kForRemoval)
+          evdaniaObjekt.StateModelDB != Evdania.Business.Framework.BaseEntity.ERecordState.Deleted)
       {
         // The list is created lazily, so DeletedObjects stays null until the first deletion.
         if (_deletedObjects == null)

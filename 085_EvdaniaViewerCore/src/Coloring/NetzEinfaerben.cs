@@ -538,7 +538,7 @@ namespace Evdania.Viewer.Core.Coloring
                     break;
 
                 case Evdania.Extran.Database.Coloring.ESubKategorie.Knoten:
-                case Evdania.Extran.Database.Coloring.ESubKategorie.StrassenAblaeufe:
+                case Evdania.Extran.Database.Coloring.ESubKategorie.Strassenablauf:
                 case Evdania.Extran.Database.Coloring.ESubKategorie.EinsatzKnoten:                
                     ResetNode();
                     dbManager.DictKnotenFarbe.Clear();

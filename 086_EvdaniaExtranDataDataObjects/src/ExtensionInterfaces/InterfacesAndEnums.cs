@@ -123,8 +123,6 @@ namespace Evdania.Extran.Data.DataObjects
         ltImport = 5,
         // the class 103's long-term window gives pipes without a frequency before a ZEB-EV series (once a year, dry)
         HaeufigkeitTrocken_1_1mal = 6,
-        // the name 080's pipe editor uses for the user-defined class
-        Keine = Benutzerdefiniert
     }
 
     public enum ETypMofaFlaechenArt

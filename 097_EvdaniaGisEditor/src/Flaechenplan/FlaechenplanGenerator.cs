@@ -82,11 +82,11 @@ namespace Evdania.Gis.Editor.Flaechenplan
 
 			switch (flaechenplanTyp)
 			{
-				case EFlaechenplanTyp.Rechteck:
+				case EFlaechenplanTyp.Rechtecke:
 					ErzeugeRechteckeFuerHaltungen(haltungen);
 					break;
 
-				case EFlaechenplanTyp.Tortendiagramm:
+				case EFlaechenplanTyp.Tortendiagramme:
 					ErzeugeTortendiagrammFuerHaltungen(haltungen);
 					break;
 			}
@@ -602,11 +602,11 @@ namespace Evdania.Gis.Editor.Flaechenplan
 
 			switch (LastGeneratedForFlaechenplanTyp)
 			{
-				case EFlaechenplanTyp.Rechteck:
+				case EFlaechenplanTyp.Rechtecke:
 					ErzeugeRechteckFuerHaltung(rohr);
 					break;
 
-				case EFlaechenplanTyp.Tortendiagramm:
+				case EFlaechenplanTyp.Tortendiagramme:
 					ErzeugeTortendiagrammFuerHaltung(rohr);
 					break;
 

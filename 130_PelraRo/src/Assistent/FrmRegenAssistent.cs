@@ -108,9 +108,9 @@ namespace PelraRo.Assistent
             {
                 werte = util.Create(anfang, ende, PageVerteilung.Wert, intervall, art);
             }
-            else if (PageMenge.MengenVerfahren == MengeVerfahren.ZebEv)
+            else if (PageMenge.MengenVerfahren == MengeVerfahren.Reinhold)
             {
-                werte = util.CreateEuler(anfang, ende, PageVerteilung.EulerTyp, MengeVerfahren.ZebEv, DatenTyp.Kostra,
+                werte = util.CreateEuler(anfang, ende, PageVerteilung.EulerTyp, MengeVerfahren.Reinhold, DatenTyp.Kostra,
                     dauer, jahr, PageZebev.Regenspende, 0, new double[0], intervall);
             }
             else if (PageKostra.KostraTyp == EKostraTyp.Kostra2020)

@@ -76,7 +76,7 @@ namespace PelraRo.Assistent
 			      resumee.AppendLine(s_form.PageKostra.KostraDatensatz + " (" + s_form.PageKostra.KostraTypName + ")");
 		      }
 
-		      if (s_form.PageKostra.KostraTyp == Evdania.Extran.Data.DataObjects.EKostraTyp.DWA)
+		      if (s_form.PageKostra.KostraTyp == Evdania.Extran.Data.DataObjects.EKostraTyp.Kostra2020)
 		      {
 			      resumee.AppendLine(Resource.ZuschlagDIN1986 + " : " + s_form.PageDIN1986.GetZuschlagBeschr());
 		      }
@@ -135,7 +135,7 @@ namespace PelraRo.Assistent
 		    // Only the DWA dataset type has the DIN 1986 surcharge page after the design-rainfall
 		    // page, so it is the step back from here; other types return to the design-rainfall
 		    // page.
-		    if (s_form.PageKostra.KostraTyp != Evdania.Extran.Data.DataObjects.EKostraTyp.DWA)
+		    if (s_form.PageKostra.KostraTyp != Evdania.Extran.Data.DataObjects.EKostraTyp.Kostra2020)
 		    {
 			    ShowPage(s_form.PageKostra);
 		    }

@@ -88,9 +88,9 @@ namespace PelraRo.Assistent
             {
                 // Any state other than KOSTRA checked counts as ZebEv.
                 if (rbKostra.Checked)
-                    return MengeVerfahren.Kostra2000;
+                    return MengeVerfahren.Kostra;
                 else
-                    return MengeVerfahren.ZebEv;
+                    return MengeVerfahren.Reinhold;
             }
         }
 

@@ -74,9 +74,9 @@ namespace Evdania.Tests.P033
         {
             KOSTRA2020.IsDemo = false;
             var (lzpar, _) = Serie(47);
-            lzpar.Art = ELangzeitArt.Standard;
+            lzpar.Art = ELangzeitArt.HESerie;
             lzpar.ArtUeberregnung = ELangzeitArtUeberregung.Gleichmaessig;
-            lzpar.ArtEreignisauswahl = EArtEreignisauswahl.KostradatensatzVollstaendig;
+            lzpar.ArtEreignisauswahl = EArtEreignisauswahl.KostraStatistik;
 
             Exception e = Assert.ThrowsAny<Exception>(() => LangzeitSerie.Erzeugen(lzpar, new PelraRo.RegenUtilKostra()));
             Assert.Equal("Der KOSTRA-Datensatz hat keine gültige Rasterkoordinate (Zeile/Spalte).", e.Message);

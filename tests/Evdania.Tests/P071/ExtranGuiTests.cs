@@ -37,7 +37,7 @@ namespace Evdania.Tests.P071
             system.DoReportDatabase();
             // the parameter set of the long-term run (kind: continuous simulation), as the long-term run writes it
             var befehl = system.ReportDatabase.NewCommand("INSERT INTO LangzeitParametersatz (Id, Name, Art) VALUES (1, @name, @art)");
-            foreach (var (name, wert) in new (string, object)[] { ("@name", "Serie"), ("@art", (int)ELangzeitArt.Kontinuierliche) })
+            foreach (var (name, wert) in new (string, object)[] { ("@name", "Serie"), ("@art", (int)ELangzeitArt.HESerie) })
             {
                 var parameter = befehl.CreateParameter();
                 parameter.ParameterName = name;

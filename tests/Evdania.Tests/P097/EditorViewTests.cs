@@ -176,7 +176,7 @@ namespace Evdania.Tests.P097
             EvdaniaEditorView view = ZeigeModell(system);
             var manager = (EditorLayerManager)view.LayerManager;
 
-            manager.ShowFlaechenplan(EFlaechenplanTyp.Rechteck, true, false, false);
+            manager.ShowFlaechenplan(EFlaechenplanTyp.Rechtecke, true, false, false);
             IFeatureLayer plan = view.Map.MapFrame.GetAllLayers().OfType<IFeatureLayer>().Single(l => l.LegendText == "Flächenplan");
             Assert.True(plan.IsVisible);
             // H1 trägt 600 m² befestigt und 400 m² unbefestigt: 36 m und 24 m der 60 m langen
@@ -191,12 +191,12 @@ namespace Evdania.Tests.P097
             Assert.All(formen, f => Assert.NotNull(plan.DrawingFilter.DrawnStates[f].SchemeCategory));
 
             // Als Tortendiagramm: ein Kreis von 1000 m² um die Mitte von H1, in zwei Stücke geteilt.
-            manager.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramm, true, false, false);
+            manager.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramme, true, false, false);
             formen = plan.DataSet.Features.ToList();
             Assert.Equal(new[] { 400.0, 600.0 }, formen.Select(f => Math.Round(f.Geometry.Area / 10) * 10).OrderBy(a => a));
             Assert.All(formen, f => Assert.True(f.Geometry.Covers(new NetTopologySuite.Geometries.Point(500030, 5700000))));
 
-            manager.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramm, false, false, false);
+            manager.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramme, false, false, false);
             Assert.False(plan.IsVisible);
         }
 

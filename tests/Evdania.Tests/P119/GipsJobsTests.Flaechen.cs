@@ -103,6 +103,32 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>
+        /// A single area's polyline moved onto another area type's layer (building to unpaved) gives the area that type,
+        /// as the drawing's change handler asks the area manager to.
+        /// </summary>
+        [Fact]
+        public void Einzelflaeche_auf_anderem_Layer_nimmt_dessen_Flaechentyp()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            ObjectId id = RechteckAufLayer("GEB", 3500000, 5600000, 3500050, 5600040);
+            GipsFlaechenManager.ConvertPolyline2Areas(projekt, "GEB", global::Gips.Interface.EFlaechentyp.Gebaeudeflaeche, true);
+            FlaecheDO flaeche = projekt.Daten.GetList<FlaecheDO>().Single();
+            flaeche.Flaechentyp = EFlaechentyp.Gebaeudeflaeche;
+
+            using (Transaction tr = id.Database.TransactionManager.StartTransaction())
+            {
+                var poly = (Entity)tr.GetObject(id, OpenMode.ForWrite);
+                GipsXData.SetEntityXD(poly, flaeche.Id, flaeche.Name, (short)global::Gips.Interface.Gips7Classes.FlaecheDO);
+                poly.Layer = EinzelFlaechenManager.LayerName(global::Gips.Interface.EFlaechentyp.NichtBefestigt);
+                projekt.FlaechenManager.CheckFlaechentypAfterChangingLayer(poly);
+                tr.Commit();
+            }
+
+            Assert.Equal(global::Gips.Interface.EFlaechentyp.NichtBefestigt, flaeche.GipsFlaechentyp);
+            Assert.Equal(EFlaechentyp.NichtBefestigt, flaeche.Flaechentyp);
+        }
+
+        /// <summary>
         /// The pipe and manhole data GIPS OI asks for by name (LISP values): a pipe's id, manholes, their diameters (S1's
         /// removed: the standard 1) and length; a manhole without a diameter answers nil.
         /// </summary>

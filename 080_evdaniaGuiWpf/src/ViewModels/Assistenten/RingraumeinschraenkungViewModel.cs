@@ -115,7 +115,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
             {
                 case EProfiltyp.Kreis:
                 case EProfiltyp.Ei:
-                case EProfiltyp.Maulprofil:
+                case EProfiltyp.MaulUsa:
                 case EProfiltyp.Rechteck:
                 case EProfiltyp.Ovoidprofil:
                 case EProfiltyp.Schachtprofil:

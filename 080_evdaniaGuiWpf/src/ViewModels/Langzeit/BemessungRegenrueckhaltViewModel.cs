@@ -235,7 +235,7 @@ namespace evdania.Gui.Wpf.ViewModels.Langzeit
                     }
 
                     // Prüfung ob Überlaufkante vorhanden ist
-                    if (!SelectedBauwerk.ListRefs.OfType<BauwerkKanteDO>().Any(bwk => bwk.Kategorie == EKategorieBauwerk.Ueberlaufkante))
+                    if (!SelectedBauwerk.ListRefs.OfType<BauwerkKanteDO>().Any(bwk => bwk.Kategorie == EKategorieBauwerk.Beckenueberlauf))
                     {
                         return Resources.BemessungRegenrueckhalt_ValidationBauwerkKeinUeberlauf;
                     }
@@ -550,7 +550,7 @@ namespace evdania.Gui.Wpf.ViewModels.Langzeit
             // Sammle alle Kanten aus ListRefs des Bauwerks
             // (geordnete Liste)
             return SelectedBauwerk.ListRefs.OfType<BauwerkKanteDO>()
-                .Where(bwk => bwk.Kategorie == EKategorieBauwerk.Ueberlaufkante)
+                .Where(bwk => bwk.Kategorie == EKategorieBauwerk.Beckenueberlauf)
                 .Select(bwk => bwk.KanteRef)
                 .Where(k => k != null)
                 .ToList();

@@ -77,13 +77,13 @@ internal class AuslassViewModel : KnotenViewModelBase<AuslassDO>
 
     #region Visibilities
 
-    public Visibility VisibilityAussenwasserstand => _evdaniaObjekt.Typ != EAuslasstyp.Aussenwasserstand ? Visibility.Collapsed : Visibility.Visible;
+    public Visibility VisibilityAussenwasserstand => _evdaniaObjekt.Typ != EAuslasstyp.Konstant ? Visibility.Collapsed : Visibility.Visible;
 
     public Visibility VisibilityTide => _evdaniaObjekt.Typ != EAuslasstyp.Tide ? Visibility.Collapsed : Visibility.Visible;
 
     public Visibility VisibilityZeitreihe => _evdaniaObjekt.Typ != EAuslasstyp.Zeitreihe ? Visibility.Collapsed : Visibility.Visible;
 
-    public Visibility VisibilityMessdaten => _evdaniaObjekt.Typ != EAuslasstyp.Messdaten ? Visibility.Collapsed : Visibility.Visible;
+    public Visibility VisibilityMessdaten => _evdaniaObjekt.Typ != EAuslasstyp.Abflussmengen ? Visibility.Collapsed : Visibility.Visible;
 
     #endregion
 

@@ -35,7 +35,7 @@ partial class DrosselViewModel : KantenViewModelBase<DrosselDO>
     /// follows TypWasserstandEnum.
     /// </summary>
     public string HeaderSpalteWasserstand =>
-        EvdaniaObjekt.TypWasserstandEnum == DrosselDO.ETypWasserstand.Wasserstandsdifferenz
+        EvdaniaObjekt.TypWasserstandEnum == DrosselDO.ETypWasserstand.Druckdifferenz
             ? Resources.WasserstandsDifferenzMeter
             : Resources.DrosselwasserstandObenMeter;
 

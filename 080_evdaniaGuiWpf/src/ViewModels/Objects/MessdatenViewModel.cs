@@ -195,14 +195,14 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
                         break;
                     case EZeitreihe.Regenvorhersage:
                         break;
-                    case EZeitreihe.Regenreihe:
+                    case EZeitreihe.Niederschlag:
                         break;
                     case EZeitreihe.Temperatur:
                         break;
-                    case EZeitreihe.Schieberhoehe:
+                    case EZeitreihe.MesswerteSchieber:
                         CustomActions.StartAssignment<SchieberDO>(entity => EvdaniaObjekt.ElementRef = entity);
                         break;
-                    case EZeitreihe.Wehr:
+                    case EZeitreihe.MesswerteWehr:
                         CustomActions.StartAssignment<WehrDO>(entity => EvdaniaObjekt.ElementRef = entity);
                         break;
                     default:
@@ -216,8 +216,8 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         /// </summary>
         public bool CanPickElement => EvdaniaObjekt.Typ == EZeitreihe.Wasserstand ||
                                       EvdaniaObjekt.Typ == EZeitreihe.Durchfluss ||
-                                      EvdaniaObjekt.Typ == EZeitreihe.Wehr ||
-                                      EvdaniaObjekt.Typ == EZeitreihe.Schieberhoehe;
+                                      EvdaniaObjekt.Typ == EZeitreihe.MesswerteWehr ||
+                                      EvdaniaObjekt.Typ == EZeitreihe.MesswerteSchieber;
 
         /// <summary>
         /// Gets or sets the Liste
@@ -267,7 +267,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         /// <summary>
         /// Gets a value indicating whether is enabled Umwandlung
         /// </summary>
-        public bool IsEnabledUmwandlung => HasDaten && EvdaniaObjekt.Typ != EZeitreihe.Regenreihe;
+        public bool IsEnabledUmwandlung => HasDaten && EvdaniaObjekt.Typ != EZeitreihe.Niederschlag;
 
         /// <summary>
         /// Gets a value indicating whether HasDaten
@@ -312,7 +312,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
                     brush = Colors.Blue;
                     IsEnabledMessDatenSteuernElement = false;
                     break;
-                case EZeitreihe.Regenreihe:
+                case EZeitreihe.Niederschlag:
                     HeaderName = evdania.Gui.Wpf.Properties.ResourceRegen.RegenreiheWert;
                     NumberDecimalDigits = 2;
                     brush = Colors.Red;
@@ -330,13 +330,13 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
                     brush = Colors.DarkTurquoise;
                     IsEnabledMessDatenSteuernElement = false;
                     break;
-                case EZeitreihe.Wehr:
+                case EZeitreihe.MesswerteWehr:
                     HeaderName = string.Format(evdania.Gui.Wpf.Properties.ResourceRegen.SteuerungHoeheAbsolutEinheit, Hoeheneinheit);
                     NumberDecimalDigits = 1;
                     brush = Colors.DarkMagenta;
                     IsEnabledMessDatenSteuernElement = true;
                     break;
-                case EZeitreihe.Schieberhoehe:
+                case EZeitreihe.MesswerteSchieber:
                     HeaderName = string.Format(evdania.Gui.Wpf.Properties.ResourceRegen.SteuerungHoeheRelativEinheit, Hoeheneinheit);
                     NumberDecimalDigits = 1;
                     brush = Colors.DarkOliveGreen;

@@ -53,7 +53,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         /// True only for SCHIEBER_PROFIL_RECHTECK. Every other gate profile disables the width
         /// input.
         /// </summary>
-        public bool SchieberBreiteEnabled => EvdaniaObjekt.ProfiltypSchieber == EProfiltypGS.SCHIEBER_PROFIL_RECHTECK;
+        public bool SchieberBreiteEnabled => EvdaniaObjekt.ProfiltypSchieber == EProfiltypGS.Rechteck;
 
         /// <summary>
         /// Routes through the SchachtOben property so the change notifications fire. It always

@@ -50,7 +50,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 		#region HaltungLangzeitExt_Bebauungsklasse
 
 		/// <summary>
-		/// This is true only when the building class is EBebauungsklasse.Keine, which this form
+		/// This is true only when the building class is EBebauungsklasse.Benutzerdefiniert, which this form
 		/// treats as user defined. It has no setter, so it changes only through the event raised in
 		/// OnEntityPropertyChanged.
 		/// </summary>
@@ -61,7 +61,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
                 // With no entity this returns false instead of throwing. The other accessors in
                 // this class read EvdaniaObjekt without a check and need an entity to be present.
                 if(EvdaniaObjekt == null) return false;
-                return EvdaniaObjekt.HaltungLangzeitExt_Bebauungsklasse == EBebauungsklasse.Keine;
+                return EvdaniaObjekt.HaltungLangzeitExt_Bebauungsklasse == EBebauungsklasse.Benutzerdefiniert;
             }
 		}
 

@@ -10,11 +10,11 @@ namespace Evdania.Langzeit
     {
         public static bool Erzeugen(LangzeitParametersatzDO lzpar, IRegenutilKostra regenutilKostra)
         {
-            // Standard series with event selection by rain series or by the single-area bottleneck
-            // on standard rain.
+            // Standard series with event selection from the rain series by overflow frequency or by
+            // minimum rain sum (the methods the long-term window offers besides KOSTRA statistics).
             if (lzpar.Art == ELangzeitArt.Standard
                 && (lzpar.RegenreiheRef != null || lzpar.ArtUeberregnung != ELangzeitArtUeberregung.Kostra)
-                && (lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Regenreihe || lzpar.ArtEreignisauswahl == EArtEreignisauswahl.FlaschenhalsEinzelflaecheStandardregen))
+                && (lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit || lzpar.ArtEreignisauswahl == EArtEreignisauswahl.Grenzwertmethode))
             {
                 EreignisAuswahlSerie serie = new EreignisAuswahlSerie(lzpar);
                 try

@@ -243,6 +243,44 @@ namespace Evdania.Tests.P056
         }
 
         /// <summary>
+        /// "Erzeugen" in the long-term window with the minimum rain sum method chosen: a rain series with a 10 mm and a
+        /// 15 mm shower four days apart (at least 5 mm, dry time 4 h) gives the two events.
+        /// </summary>
+        [Fact]
+        public void Langzeit_Erzeugen_nach_Mindestregensumme_gibt_zwei_Ereignisse()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            RegenreiheDO regen = modell.CreateEntity<RegenreiheDO>();
+            regen.Name = "Reihe";
+            regen.Station = "RS02";
+            regen.Regenschreiber = "R1";
+            regen.Intervallbreite = 5;
+            regen.Niederschlag = new List<Evdania.Basestructures.EvdaniaKeyValuePair<DateTime, double?>>();
+            regen.PrepareAddDatensatz();
+            foreach (var (zeit, mm) in new[] { (new DateTime(2020, 6, 1, 12, 0, 0), 10.0), (new DateTime(2020, 6, 5, 12, 0, 0), 15.0), (new DateTime(2020, 6, 6), 0.0) })
+            {
+                regen.AddDatensatz(zeit, mm);
+            }
+            regen.AktualisiereGrenzen();
+            LangzeitParametersatzDO lzpar = modell.CreateEntity<LangzeitParametersatzDO>();
+            lzpar.Name = "LZ1";
+            lzpar.Regenreihe = "Reihe";
+            lzpar.RegenEnde = new DateTime(2020, 6, 6);
+            lzpar.Mindestregensumme = 5;
+            lzpar.Trockenzeit = TimeSpan.FromHours(4);
+            Oeffnen(modell);
+
+            new MenuStarter(hauptfenster).mnuParameterLangzeit_Click(null, EventArgs.Empty);
+            Application.DoEvents();
+            Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName == "Evdania.HE_Editor.FrmLangzeitParametersatz");
+            Steuerelement<RadioButton>(dialog, "rbGrenzwertmethode").Checked = true;
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Steuerelement<Button>(dialog, "btnErzeugenSerie"), new object[] { EventArgs.Empty });
+
+            var lz1 = EditorManager.Manager.ExtranSystem.GetByName<LangzeitParametersatzDO>("LZ1");
+            Assert.Equal(new[] { 10.0, 15.0 }, EditorManager.Manager.ExtranSystem.GetList<LangzeitEreignisseDO>().Where(e => e.LangzeitParametersatzRef == lz1).Select(e => e.Regensumme).OrderBy(s => s));
+        }
+
+        /// <summary>
         /// A time pattern (menu "Zeitmuster"): its diagram table holds the factors of the day, hour by hour.
         /// </summary>
         [Fact]

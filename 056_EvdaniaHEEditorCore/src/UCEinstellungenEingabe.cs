@@ -83,8 +83,8 @@ namespace Evdania.HE_Editor.Core
 
         #endregion private member functions
         /// <summary>
-        /// Eingaben is used without a null check, so saving expects it to exist. For the first
-        /// three options the Specified flag follows the checkbox, so an unchecked box marks the
+        /// Eingaben is used without a null check, so saving expects it to exist. For the options
+        /// of Eingaben the Specified flag follows the checkbox, so an unchecked box marks the
         /// value as unspecified rather than explicitly false.
         /// </summary>
         protected override bool UpdateEinstellungen()
@@ -96,9 +96,9 @@ namespace Evdania.HE_Editor.Core
             eing.ExtranExpertenModus = chkExtranExperte.Checked;
             eing.ErweiterungenEinblendenSpecified = chkShowErweiterungen.Checked;
             eing.ErweiterungenEinblenden = chkShowErweiterungen.Checked;
-            // Only the value is written here; the Specified flags for snow melt and the HE7 menu
-            // are left as loaded.
+            eing.schneeschmelzeEnabledSpecified = chkShowMenuSchneeschmelze.Checked;
             eing.schneeschmelzeEnabled = chkShowMenuSchneeschmelze.Checked;
+            eing.HE7MenueSpecified = chkHE7Menue.Checked;
             eing.HE7Menue = chkHE7Menue.Checked;
             EditorEinstellungen.ShowMenueFuerObjekte = chkShowMenueObjekte.Checked;
             return true;

@@ -51,13 +51,13 @@ namespace Evdania.HE_Editor.Core
         }
 
         /// <summary>
-        /// Looks up the current system in the list. If no entry matches, Find returns null and the
-        /// lines below throw.
+        /// Looks up the current system in the list; a system the list does not hold (the model's
+        /// default hbsZuOrdinatetHN) is shown as the list's first entry, none.
         /// </summary>
         private void SetAktHBS()
         {
             List<HBS> items = HBS.GetListHBSs();
-            aktHbs = items.Find(hbs => hbs.Hbs == _extransystem.HoehenbezugssystemNeu);
+            aktHbs = items.Find(hbs => hbs.Hbs == _extransystem.HoehenbezugssystemNeu) ?? items[0];
 
             txtAktuellesHBS.Text = aktHbs.Hbs.ToString();
             lblAktHBS.Text = aktHbs.Beschreibung;

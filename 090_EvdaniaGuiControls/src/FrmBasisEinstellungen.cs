@@ -143,13 +143,11 @@ namespace Evdania.Gui.Controls
                     return;
                 }
             }
+            // A page never shown saves nothing and answers false; OK closes all the same, as the programs' own settings
+            // windows (103's, 108's) ignore what Save answers.
             foreach (var page in pages)
             {
-                if (!page.Item3.Save())
-                {
-                    SelectPage(page.Item3);
-                    return;
-                }
+                page.Item3.Save();
             }
             if (!string.IsNullOrEmpty(Einstellungen?.Dateiname))
             {

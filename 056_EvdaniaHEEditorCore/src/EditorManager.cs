@@ -118,7 +118,6 @@ namespace Evdania.HE_Editor.Core
                 { "GipsLayerDO", (entity) => ShowWpfDialog<GipsLayerDO>(entity) },
                 { "GipsMassstabDO", (entity) => ShowWpfDialog<GipsMassstabDO>(entity) },
                 { "SpeicherschachtDO", (entity) => ShowWpfDialog<SpeicherschachtDO>(entity) },
-                { "AussengebietDO", (entity) => ShowWpfDialog<AussengebietDO>(entity) },
                 { "BodenklasseDO", (entity) => ShowWpfDialog<BodenklasseDO>(entity) },
                 { "KostraDO", (entity) => ShowWpfDialog<KostraDO>(entity) },
                 { "GruppeDO", (entity) => ShowWpfDialog<GruppeDO>(entity) },
@@ -654,6 +653,11 @@ namespace Evdania.HE_Editor.Core
             {
                 className = "Gerinne";
             }
+            else if (className == "Aussengebiet")
+            {
+                // 080 holds no view model for it: its object dialog is ObjectAussengebietDO.
+                return ShowDialog(typeof(ObjectAussengebietDO).FullName);
+            }
             // Isy classes live in the IsyLtg namespace.
             if (className.StartsWith("Isy"))
             {
@@ -878,6 +882,11 @@ namespace Evdania.HE_Editor.Core
 
                     }
                    
+                    else if (obj is AussengebietDO aussengebiet)
+                    {
+                        newdialog = new ObjectAussengebietDO();
+                        ((ObjectAussengebietDO)newdialog).InitDialog(aussengebiet, ExtranSystem, NetzansichtOwner);
+                    }
 				    else if (obj is RegenschreiberZuordnungDO zuordnungRegenschreiber && zuordnungRegenschreiber.HystemParametersatzRef != null)
 				    {
 					    newdialog = new FrmHystemParametersatz();

@@ -15,7 +15,7 @@ namespace Evdania.Tests.P056
     /// <summary>
     /// The parameter set windows the editor's menu opens by their type name (MenuStarter, as 103's main window calls it),
     /// on a model the editor manager opened, in demo mode: the EXTRAN parameter set (056), the long-term parameter set and
-    /// the time pattern (103). The window list is the one the GIPS core hands the editor manager (windows shown
+    /// the time pattern (103), and the outer area's object dialog (056). The window list is the one the GIPS core hands the editor manager (windows shown
     /// modeless); process-wide state is restored as in <see cref="MenuStarterTests"/>.
     /// </summary>
     [Collection("P056")]
@@ -278,6 +278,27 @@ namespace Evdania.Tests.P056
 
             var lz1 = EditorManager.Manager.ExtranSystem.GetByName<LangzeitParametersatzDO>("LZ1");
             Assert.Equal(new[] { 10.0, 15.0 }, EditorManager.Manager.ExtranSystem.GetList<LangzeitEreignisseDO>().Where(e => e.LangzeitParametersatzRef == lz1).Select(e => e.Regensumme).OrderBy(s => s));
+        }
+
+        /// <summary>
+        /// The outer area's object dialog (menu Objekte > Außengebiet, tag "AussengebietDO") shows the model's outer area
+        /// AG1; the model gains no object.
+        /// </summary>
+        [Fact]
+        public void Aussengebiet_Dialog_zeigt_das_Aussengebiet()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            AussengebietDO ag1 = modell.CreateEntity<AussengebietDO>();
+            ag1.Name = "AG1";
+            ag1.Schacht = "S1";
+            Oeffnen(modell);
+
+            new MenuStarter(hauptfenster).mnuObjektDialog_Click(new ToolStripMenuItem { Tag = "AussengebietDO" }, EventArgs.Empty);
+            Application.DoEvents();
+
+            Form dialog = Application.OpenForms.Cast<Form>().Single(f => f is IFrmObjektDialog);
+            Assert.Equal("AG1", ((IFrmObjektDialog)dialog).GetCurrentEntity().Name);
+            Assert.Single(EditorManager.Manager.ExtranSystem.GetList<AussengebietDO>());
         }
 
         /// <summary>

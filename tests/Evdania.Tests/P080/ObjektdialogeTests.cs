@@ -154,6 +154,29 @@ namespace Evdania.Tests.P080
         }
 
         /// <summary>
+        /// A GIPS layer's dialog lists what uses the layer: the manhole configuration K1 on L1, with the object type's name
+        /// from the shipped GUI catalogue.
+        /// </summary>
+        [Fact]
+        public void Gips_Layer_zeigt_die_Konfigurationen_auf_dem_Layer()
+        {
+            EvdaniaSystem system = Oeffnen(modell =>
+            {
+                modell.CreateEntity<GipsLayerDO>().Name = "L1";
+                GipsPointConfigurationDO konfiguration = modell.CreateEntity<GipsPointConfigurationDO>();
+                konfiguration.Name = "K1";
+                konfiguration.Objekttyp = global::Gips.Interface.Gips7Classes.SchachtDO;
+                konfiguration.Layer = "L1";
+            });
+
+            var dialog = (ObjectDialog)EditorManager.Manager.ShowObjectDialog(system.GetByName<GipsLayerDO>("L1"));
+            var layer = (GipsLayerViewModel)((ObjectDialogViewModel<GipsLayerDO>)dialog.DataContext).ObjectViewModel;
+
+            var verwendung = Assert.Single(layer.Verwendungen);
+            Assert.Equal(("Schacht", "K1"), (verwendung.Objekttyp, verwendung.Objektkonfiguration));
+        }
+
+        /// <summary>
         /// The section definition's "select nodes": S1 and then the outlet A1 chosen in the network view give the path
         /// over H1 and H2 (the network view is the editor's over the model, the selection answered by the test).
         /// </summary>

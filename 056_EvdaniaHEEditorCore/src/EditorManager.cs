@@ -163,6 +163,8 @@ namespace Evdania.HE_Editor.Core
                 { "IsyLeitungDO", (entity) => ShowWpfDialog<IsyLeitungDO>(entity) }
             };
             Evdania.Coloring.FrmColoring._ExecutingProgram = EExecutingProgram.HEEditor;
+            // The GIPS configuration and scale view models (080) take the editor manager from here.
+            StaticEditorManagerHolder.EditorManager = this;
 
 
             LocalAppDataPath = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + CompanyName + "\\" + ProductName + "\\" + ProductVersion.ToString(2);

@@ -176,6 +176,19 @@ namespace Evdania.Tests.P080
             Assert.Equal(("Schacht", "K1"), (verwendung.Objekttyp, verwendung.Objektkonfiguration));
         }
 
+        /// <summary>A GIPS scale's dialog works with the editor manager: it lists the model's scale 1:500 among its scales.</summary>
+        [Fact]
+        public void Gips_Massstab_arbeitet_mit_dem_Editor_Manager()
+        {
+            EvdaniaSystem system = Oeffnen(modell => modell.CreateEntity<GipsMassstabDO>().Divisor = 500);
+
+            var dialog = (ObjectDialog)EditorManager.Manager.ShowObjectDialog(system.GetList<GipsMassstabDO>().Single());
+            var massstab = (GipsMassstabViewModel)((ObjectDialogViewModel<GipsMassstabDO>)dialog.DataContext).ObjectViewModel;
+
+            Assert.Same(EditorManager.Manager, massstab.EditorManager);
+            Assert.Contains("1:500", massstab.GipsMassstabNamen);
+        }
+
         /// <summary>
         /// The section definition's "select nodes": S1 and then the outlet A1 chosen in the network view give the path
         /// over H1 and H2 (the network view is the editor's over the model, the selection answered by the test).

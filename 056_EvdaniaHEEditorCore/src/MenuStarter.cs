@@ -145,7 +145,13 @@ namespace Evdania.HE_Editor.Core
 
         public void mnuAssistentGruppen_click(object sender, EventArgs e) => ShowAssistent(ref frmGruppenAssistent);
 
-        public void mnuAssistentSubnetz_Click(object sender, EventArgs e) => ShowAssistent(ref frmSubnetzAssistent);
+        public void mnuAssistentSubnetz_Click(object sender, EventArgs e)
+        {
+            ShowAssistent(ref frmSubnetzAssistent);
+            // Colouring and selecting work on the editor's net view.
+            if (frmSubnetzAssistent != null)
+                frmSubnetzAssistent.Netzansicht = Netzansicht as INetzansichtEinfaerben;
+        }
 
         public void mnuAssistentenPauschalKonzept_Click(object sender, EventArgs e) => ShowAssistent(ref frmPauschalKonzeptAssistent);
 

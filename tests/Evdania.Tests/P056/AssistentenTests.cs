@@ -33,13 +33,16 @@ namespace Evdania.Tests.P056
         {
             public Extent Extent;
             public List<KeyValuePair<string, MultiPolygon>> Polygone;
+            /// <summary>The names of the objects the net view was told to colour, and to select.</summary>
+            public List<string> Eingefaerbt, Ausgewaehlt;
 
             public Hauptfenster() : base(typeof(IFrmEditorMain)) { }
 
             public string TypeName { get; set; }
 
             public bool CanCastTo(Type fromType, object o) =>
-                fromType == typeof(IFrmEditorMain) || fromType == typeof(INetzansichtOwner) || fromType == typeof(IEditorView);
+                fromType == typeof(IFrmEditorMain) || fromType == typeof(INetzansichtOwner) || fromType == typeof(IEditorView)
+                || fromType == typeof(INetzansichtEinfaerben);
 
             public override IMessage Invoke(IMessage msg)
             {
@@ -52,6 +55,10 @@ namespace Evdania.Tests.P056
                     ergebnis = Extent;
                 else if (call.MethodName == "ShowThiessenPolygone")
                     Polygone = (List<KeyValuePair<string, MultiPolygon>>)call.Args[1];
+                else if (call.MethodName == "Einfaerben")
+                    Eingefaerbt = ((System.Collections.IDictionary)call.Args[0]).Keys.Cast<ModellObjektDO>().Select(o => o.Name).ToList();
+                else if (call.MethodName == "SelectElements")
+                    Ausgewaehlt = ((List<ModellObjektDO>)call.Args[0]).Select(o => o.Name).ToList();
                 return new ReturnMessage(ergebnis, null, 0, call.LogicalCallContext, call);
             }
         }
@@ -348,6 +355,28 @@ namespace Evdania.Tests.P056
 
             StoffgroesseParameterDO afs = system.GetList<StoffgroesseParameterDO>().Single(p => p.AbflussParameterRef.Name == "AP1" && p.StoffgroesseRef.Name == "AFS");
             Assert.Equal(new[] { 20.0, 40.0, 60.0 }, new[] { afs.RegenwasserkonzentrationKat1, afs.RegenwasserkonzentrationKat2, afs.RegenwasserkonzentrationKat3 });
+        }
+
+        /// <summary>
+        /// The sub-net wizard: the analysis finds one sub-net (H1, H2); checked, "Einfärben" colours and "Auswählen"
+        /// selects its pipes in the editor's net view.
+        /// </summary>
+        [Fact]
+        public void Subnetzassistent_faerbt_und_waehlt_die_Haltungen_des_Subnetzes()
+        {
+            Oeffnen(P086.ModellJobsTests.Modell());
+
+            Bedienen<FrmSubnetzAssistent>(m => m.mnuAssistentSubnetz_Click(null, EventArgs.Empty), frm =>
+            {
+                Klick(frm, "cmdAnalysieren");
+                Feld<ListView>(frm, "lvSubnetze").Items.Cast<ListViewItem>().Single().Checked = true;
+                Klick(frm, "cmdEinfaerben");
+                Klick(frm, "cmdSelect");
+            });
+
+            Assert.Empty(meldungen);
+            Assert.Equal(new[] { "H1", "H2" }, hauptfenster.Eingefaerbt.OrderBy(n => n));
+            Assert.Equal(new[] { "H1", "H2" }, hauptfenster.Ausgewaehlt.OrderBy(n => n));
         }
 
         /// <summary>

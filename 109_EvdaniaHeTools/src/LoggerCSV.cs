@@ -57,8 +57,9 @@ namespace Evdania.HeTools
 
         public void Close()
         {
-            // Throws if Open was never called or failed before creating the writer.
-            m_file.Close();
+            // Nothing to close when Open was never called or failed before creating the writer (the coarse net tool
+            // closes the log after every run, also after a run that stopped before opening it).
+            m_file?.Close();
         }
 
         public bool Open(string strFile, System.Text.Encoding enc)

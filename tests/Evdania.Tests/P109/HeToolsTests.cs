@@ -128,12 +128,13 @@ namespace Evdania.Tests.P109
         }
 
         /// <summary>
-        /// Grobnetz ohne Modelldatenbank: die Meldung "Keine Datei ausgewählt!", dann "Fertig"; es wird nichts gespeichert
-        /// und das Programm läuft weiter.
+        /// Grobnetz ohne Modelldatenbank im frisch gestarteten Programm (noch kein Protokoll geöffnet): die Meldung "Keine
+        /// Datei ausgewählt!", dann "Fertig"; es wird nichts gespeichert und das Programm läuft weiter.
         /// </summary>
         [Fact]
         public void Grobnetz_ohne_Modell_meldet_es_und_laeuft_weiter()
         {
+            typeof(LoggerCSV).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             int meldungen = 0;
             using (var frm = new FrmMain())
             using (var timer = new Timer { Interval = 100 })

@@ -118,7 +118,6 @@ namespace Evdania.HE_Editor.Core
                 { "GipsLayerDO", (entity) => ShowWpfDialog<GipsLayerDO>(entity) },
                 { "GipsMassstabDO", (entity) => ShowWpfDialog<GipsMassstabDO>(entity) },
                 { "SpeicherschachtDO", (entity) => ShowWpfDialog<SpeicherschachtDO>(entity) },
-                { "AussengebietDO", (entity) => ShowWpfDialog<AussengebietDO>(entity) },
                 { "BodenklasseDO", (entity) => ShowWpfDialog<BodenklasseDO>(entity) },
                 { "KostraDO", (entity) => ShowWpfDialog<KostraDO>(entity) },
                 { "GruppeDO", (entity) => ShowWpfDialog<GruppeDO>(entity) },
@@ -164,6 +163,8 @@ namespace Evdania.HE_Editor.Core
                 { "IsyLeitungDO", (entity) => ShowWpfDialog<IsyLeitungDO>(entity) }
             };
             Evdania.Coloring.FrmColoring._ExecutingProgram = EExecutingProgram.HEEditor;
+            // The GIPS configuration and scale view models (080) take the editor manager from here.
+            StaticEditorManagerHolder.EditorManager = this;
 
 
             LocalAppDataPath = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + CompanyName + "\\" + ProductName + "\\" + ProductVersion.ToString(2);
@@ -654,6 +655,11 @@ namespace Evdania.HE_Editor.Core
             {
                 className = "Gerinne";
             }
+            else if (className == "Aussengebiet")
+            {
+                // 080 holds no view model for it: its object dialog is ObjectAussengebietDO.
+                return ShowDialog(typeof(ObjectAussengebietDO).FullName);
+            }
             // Isy classes live in the IsyLtg namespace.
             if (className.StartsWith("Isy"))
             {
@@ -878,6 +884,11 @@ namespace Evdania.HE_Editor.Core
 
                     }
                    
+                    else if (obj is AussengebietDO aussengebiet)
+                    {
+                        newdialog = new ObjectAussengebietDO();
+                        ((ObjectAussengebietDO)newdialog).InitDialog(aussengebiet, ExtranSystem, NetzansichtOwner);
+                    }
 				    else if (obj is RegenschreiberZuordnungDO zuordnungRegenschreiber && zuordnungRegenschreiber.HystemParametersatzRef != null)
 				    {
 					    newdialog = new FrmHystemParametersatz();

@@ -15,7 +15,7 @@ namespace Evdania.Tests.P056
     /// <summary>
     /// The parameter set windows the editor's menu opens by their type name (MenuStarter, as 103's main window calls it),
     /// on a model the editor manager opened, in demo mode: the EXTRAN parameter set (056), the long-term parameter set and
-    /// the time pattern (103). The window list is the one the GIPS core hands the editor manager (windows shown
+    /// the time pattern (103), and the outer area's object dialog (056). The window list is the one the GIPS core hands the editor manager (windows shown
     /// modeless); process-wide state is restored as in <see cref="MenuStarterTests"/>.
     /// </summary>
     [Collection("P056")]
@@ -240,6 +240,65 @@ namespace Evdania.Tests.P056
             var liste = Steuerelement<UCLzParamEreignisseAnzeigen>(dialog, "ucLzParamEreignisseAnzeigen1");
             Assert.Equal(2, liste.AnzahlEreignisse);
             Assert.Equal(new[] { beginn.AddDays(-2), beginn.AddDays(-1) }, liste.Ereignisliste.Select(e => e.Beginn));
+        }
+
+        /// <summary>
+        /// "Erzeugen" in the long-term window with the minimum rain sum method chosen: a rain series with a 10 mm and a
+        /// 15 mm shower four days apart (at least 5 mm, dry time 4 h) gives the two events.
+        /// </summary>
+        [Fact]
+        public void Langzeit_Erzeugen_nach_Mindestregensumme_gibt_zwei_Ereignisse()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            RegenreiheDO regen = modell.CreateEntity<RegenreiheDO>();
+            regen.Name = "Reihe";
+            regen.Station = "RS02";
+            regen.Regenschreiber = "R1";
+            regen.Intervallbreite = 5;
+            regen.Niederschlag = new List<Evdania.Basestructures.EvdaniaKeyValuePair<DateTime, double?>>();
+            regen.PrepareAddDatensatz();
+            foreach (var (zeit, mm) in new[] { (new DateTime(2020, 6, 1, 12, 0, 0), 10.0), (new DateTime(2020, 6, 5, 12, 0, 0), 15.0), (new DateTime(2020, 6, 6), 0.0) })
+            {
+                regen.AddDatensatz(zeit, mm);
+            }
+            regen.AktualisiereGrenzen();
+            LangzeitParametersatzDO lzpar = modell.CreateEntity<LangzeitParametersatzDO>();
+            lzpar.Name = "LZ1";
+            lzpar.Regenreihe = "Reihe";
+            lzpar.RegenEnde = new DateTime(2020, 6, 6);
+            lzpar.Mindestregensumme = 5;
+            lzpar.Trockenzeit = TimeSpan.FromHours(4);
+            Oeffnen(modell);
+
+            new MenuStarter(hauptfenster).mnuParameterLangzeit_Click(null, EventArgs.Empty);
+            Application.DoEvents();
+            Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName == "Evdania.HE_Editor.FrmLangzeitParametersatz");
+            Steuerelement<RadioButton>(dialog, "rbGrenzwertmethode").Checked = true;
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Steuerelement<Button>(dialog, "btnErzeugenSerie"), new object[] { EventArgs.Empty });
+
+            var lz1 = EditorManager.Manager.ExtranSystem.GetByName<LangzeitParametersatzDO>("LZ1");
+            Assert.Equal(new[] { 10.0, 15.0 }, EditorManager.Manager.ExtranSystem.GetList<LangzeitEreignisseDO>().Where(e => e.LangzeitParametersatzRef == lz1).Select(e => e.Regensumme).OrderBy(s => s));
+        }
+
+        /// <summary>
+        /// The outer area's object dialog (menu Objekte > Außengebiet, tag "AussengebietDO") shows the model's outer area
+        /// AG1; the model gains no object.
+        /// </summary>
+        [Fact]
+        public void Aussengebiet_Dialog_zeigt_das_Aussengebiet()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            AussengebietDO ag1 = modell.CreateEntity<AussengebietDO>();
+            ag1.Name = "AG1";
+            ag1.Schacht = "S1";
+            Oeffnen(modell);
+
+            new MenuStarter(hauptfenster).mnuObjektDialog_Click(new ToolStripMenuItem { Tag = "AussengebietDO" }, EventArgs.Empty);
+            Application.DoEvents();
+
+            Form dialog = Application.OpenForms.Cast<Form>().Single(f => f is IFrmObjektDialog);
+            Assert.Equal("AG1", ((IFrmObjektDialog)dialog).GetCurrentEntity().Name);
+            Assert.Single(EditorManager.Manager.ExtranSystem.GetList<AussengebietDO>());
         }
 
         /// <summary>

@@ -34,6 +34,7 @@ namespace Evdania.Tests.P103
 
         private readonly string dir = Path.Combine(Path.GetTempPath(), "p103n-" + Guid.NewGuid().ToString("N"));
         private readonly EvdaniaProgram altesProgramm = LizenzManager.ITWHPROGRAMM;
+        private readonly string altesVerzeichnis = Environment.CurrentDirectory;
 
         public NetzImportTests()
         {
@@ -70,6 +71,8 @@ namespace Evdania.Tests.P103
                 EditorManager.Manager.fensterListe = null;
                 LizenzManager.SetInstanceNull();
                 LizenzManager.ITWHPROGRAMM = altesProgramm;
+                // Opening the model made its folder the current directory.
+                Environment.CurrentDirectory = altesVerzeichnis;
                 Directory.Delete(dir, true);
             }
         }

@@ -186,6 +186,9 @@ namespace Evdania.Gui.Forms
 			// Subscribed before the property check, so a missing property still leaves this
 			// handler attached. SetNull removes it again.
 			this.manager.myDataSource.CurrentChanged += new EventHandler(dataSource_CurrentChanged);
+			// The object already current (the dialog shows the first one) raises no CurrentChanged: typed values are
+			// validated and written only with a current entity.
+			this.CurrentEntity = MyDataSource.Current as BusinessEntity;
 
             System.Reflection.PropertyInfo propInfo = item.GetType().GetProperty(s_Property);
 			// A missing property empties the box, shows "n.n." and explains the problem in the
@@ -769,6 +772,11 @@ namespace Evdania.Gui.Forms
 			if (e.PropertyName == manager.property)
 			{
 				this.SetValueNow();
+				// The other types show the new value through their binding, which the binding source does not refresh.
+				if (this.DataType != typeof(double))
+				{
+					this.DataBindings["Text"]?.ReadValue();
+				}
 			}
 		}
 		#endregion

@@ -249,6 +249,12 @@ namespace Evdania.HE_Editor.Core
             this.UpdateControls();
             this.InitButtons();
 
+            // The rain series are the files of the chosen model's folder.
+            if (e.PropertyName == this.ucModelDir.DataMember)
+            {
+                this.ReadRainSeries();
+            }
+
             // This compares against the DataMember the checkbox is bound to. If that binding is
             // renamed, this branch follows it instead of a hard-coded property name.
             if (e.PropertyName == this.ucStart2DLater.DataMember)

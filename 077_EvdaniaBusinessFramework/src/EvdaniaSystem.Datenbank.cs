@@ -88,7 +88,6 @@ namespace Evdania.Business.Framework
                     var entity = (BusinessEntity)Activator.CreateInstance(te);
                     entity.EvdaniaSystem = this;
                     entity.ReadFromDataRow<DBAttributeTyp>(row);
-                    entity.FillFromDB(db);
                     entity.FillExtensionsFromDB(extTables);
                     // Das Objekt liest nach, was nicht in seiner Zeile steht (Tabellen, serialisierte Reihen).
                     entity.FillFromDB(db);

@@ -1199,8 +1199,8 @@ namespace Evdania.Extran.Data.DataObjects
             // Choosing a referenced object copies its name, class name and display name into this
             // note. Elementtyp is set here, after Element, so the name lookup started by the
             // Element setter still sees the previous type. If ElementRef is null, all three become
-            // null and the geometry is kept.
-            if (property == "ElementRef")
+            // null and the geometry is kept. Not while the model loads: the element named may not be read yet.
+            if (property == "ElementRef" && (evdaniaSystem == null || !evdaniaSystem.FillingFromDatabase))
             {
                 Element = ElementRef?.Name;
                 Elementtyp = ElementRef?.GetClassName();

@@ -195,10 +195,13 @@ namespace Evdania.Gui.Forms
             _waitingForNetzansichtKoord = isWaiting;
         }
 
-        /// <summary>The dialog can close unless it waits for a click in the network view or a user interaction runs.</summary>
+        /// <summary>
+        /// The dialog can close unless it waits for a click in the network view, a user interaction runs or the object
+        /// shown has no name.
+        /// </summary>
         public bool CanClose()
         {
-            return !_waitingForNetzansichtKoord && _userInteractions.Count == 0;
+            return !_waitingForNetzansichtKoord && _userInteractions.Count == 0 && (currentEntity == null || !string.IsNullOrWhiteSpace(currentEntity.Name));
         }
 
         public void CloseDialog()
@@ -398,11 +401,15 @@ namespace Evdania.Gui.Forms
             errorProviderLabel1.Meldung = string.IsNullOrEmpty(fehler) ? null : fehler;
         }
 
-        /// <summary>Takes the values of the object and closes.</summary>
+        /// <summary>Takes the values of the object and closes; an empty or taken name is refused and the dialog stays open.</summary>
         protected virtual void btnOK_Click(object sender, EventArgs e)
         {
             Validate();
             bindingSource1.EndEdit();
+            if (currentEntity != null && !CheckEntityName())
+            {
+                return;
+            }
             if (currentEntity != null)
             {
                 currentEntity.Validate();

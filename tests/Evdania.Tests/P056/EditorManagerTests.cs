@@ -112,6 +112,27 @@ namespace Evdania.Tests.P056
             Assert.Empty(meldungen);
         }
 
+        /// <summary>
+        /// A note on a pipe, opened as the main window opens a model: the note keeps its pipe.
+        /// </summary>
+        [Fact]
+        public void Notiz_behaelt_ihre_Haltung_beim_Oeffnen()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            NotizDO notiz = modell.CreateEntity<NotizDO>();
+            notiz.Name = "N1";
+            notiz.ElementRef = modell.GetByName<RohrDO>("H1");
+            Assert.Equal("H1", notiz.Element);
+            string datei = Speichern(modell);
+
+            Assert.True(EditorManager.Manager.OpenDatabase(datei, false));
+
+            EvdaniaSystem system = EditorManager.Manager.ExtranSystem;
+            NotizDO n1 = system.GetByName<NotizDO>("N1");
+            Assert.Equal("H1", n1.Element);
+            Assert.Same(system.GetByName<RohrDO>("H1"), n1.ElementRef);
+        }
+
         private static RohrDO Gelesen(string datei, string name)
         {
             var gelesen = new ExtranSystem();

@@ -109,8 +109,15 @@ namespace Evdania.Tests.P056
             Control feldText = Steuerelement<Control>(eingabe, "txt");
             feldText.Text = text;
             eingabe.EndEdit();
-            // Leaving the field validates it: a text the field refuses stays out of the object (Mono raises no validation
-            // in a window without focus, so the field is validated as leaving it does).
+            Verlassen(feldText);
+        }
+
+        /// <summary>
+        /// Leaving the field validates it: a text the field refuses stays out of the object (Mono raises no validation
+        /// in a window without focus, so the field is validated as leaving it does).
+        /// </summary>
+        private static void Verlassen(Control feldText)
+        {
             var pruefung = new System.ComponentModel.CancelEventArgs();
             typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(feldText, new object[] { pruefung });
             if (!pruefung.Cancel)
@@ -137,11 +144,12 @@ namespace Evdania.Tests.P056
         }
 
         /// <summary>
-        /// The EXTRAN parameter set of the model (menu "Parameter / EXTRAN"): the time step is typed in, OK takes it, the
-        /// editor saves the model; the model database holds it.
+        /// The EXTRAN parameter set of the model (menu "Parameter / EXTRAN"), the first set the window shows: the time
+        /// step, the report step and a comment are typed in, OK takes them, the editor saves the model; the model
+        /// database holds them.
         /// </summary>
         [Fact]
-        public void Extran_Parametersatz_Zeitschritt_aendern_und_speichern()
+        public void Extran_Parametersatz_Eingaben_aendern_und_speichern()
         {
             ExtranSystem modell = P086.ModellJobsTests.Modell();
             ExtranParametersatzDO parametersatz = modell.CreateEntity<ExtranParametersatzDO>();
@@ -151,6 +159,8 @@ namespace Evdania.Tests.P056
             Form dialog = MenuOeffnen("FrmExtranParametersatz");
             Assert.Equal("E1", ((IFrmObjektDialog)dialog).GetCurrentEntity().Name);
             Eingeben(dialog, "ucSimulationZeitschritt", "5");
+            Eingeben(dialog, "ucBerichtZeitschritt", "00:10:00");
+            Eingeben(dialog, "txtKommentar1", "Lauf A");
             Assert.Empty(Meldungen(() => Steuerelement<Button>(dialog, "btnOK").PerformClick()));
             Assert.False(EditorManager.Manager.SaveDB());
 
@@ -160,6 +170,8 @@ namespace Evdania.Tests.P056
             {
                 ExtranParametersatzDO e1 = gelesen.GetByName<ExtranParametersatzDO>("E1");
                 Assert.Equal(5, e1.SimulationZeitschritt);
+                Assert.Equal(TimeSpan.FromMinutes(10), e1.BerichtZeitschritt);
+                Assert.Equal("Lauf A", e1.Kommentar1);
             }
             finally
             {
@@ -168,24 +180,68 @@ namespace Evdania.Tests.P056
         }
 
         /// <summary>
-        /// The name of a parameter set is required: an emptied name field is refused, the set keeps its name.
+        /// The design parameter set (menu "Parameter / Bemessung"): choosing another EXTRAN set names the result file after
+        /// that set's, and the window's result file field shows the new name.
+        /// </summary>
+        [Fact]
+        public void Bemessung_Parametersatz_zeigt_die_Ergebnisdatei_des_gewaehlten_Extran_Satzes()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            foreach (var (name, ergebnis) in new[] { ("E1", "eins.idbr"), ("E2", "zwei.idbr") })
+            {
+                ExtranParametersatzDO extran = modell.CreateEntity<ExtranParametersatzDO>();
+                extran.Name = name;
+                extran.ErgebnisAusgabedatei = ergebnis;
+            }
+            BemessungParametersatzDO bemessung = modell.CreateEntity<BemessungParametersatzDO>();
+            bemessung.Name = "B1";
+            bemessung.ExtranParametersatz = "E1";
+            Oeffnen(modell);
+
+            Form dialog = MenuOeffnen("FrmBemessungParametersatz");
+            var liste = Steuerelement<ComboBox>(Steuerelement<EvdaniaUserControl>(dialog, "ucExtranParametersatz"), "refcombo");
+            // Opening the list fills it.
+            typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(liste, new object[] { EventArgs.Empty });
+            liste.SelectedIndex = liste.FindStringExact("E2");
+            Verlassen(liste);
+
+            Assert.Equal("E2", ((BemessungParametersatzDO)((IFrmObjektDialog)dialog).GetCurrentEntity()).ExtranParametersatz);
+            Assert.Equal("zwei-bem.idbr", Steuerelement<Control>(Steuerelement<EvdaniaUserControl>(dialog, "ucErgebnisAusgabedatei"), "txt").Text);
+        }
+
+        /// <summary>
+        /// The name of a parameter set is required: with the name field emptied OK says so and the window stays open,
+        /// and the editor does not save the model; the model database keeps the set's name.
         /// </summary>
         [Fact]
         public void Extran_Parametersatz_leerer_Name_wird_nicht_uebernommen()
         {
             ExtranSystem modell = P086.ModellJobsTests.Modell();
             modell.CreateEntity<ExtranParametersatzDO>().Name = "E1";
-            Oeffnen(modell);
+            string datei = Oeffnen(modell);
 
             Form dialog = MenuOeffnen("FrmExtranParametersatz");
             Eingeben(dialog, "txtName", "");
+            Assert.Single(Meldungen(() => Steuerelement<Button>(dialog, "btnOK").PerformClick()));
+            Assert.True(dialog.Visible);
+            Assert.Single(Meldungen(() => Assert.True(EditorManager.Manager.SaveDB())));
 
-            Assert.Equal("E1", ((IFrmObjektDialog)dialog).GetCurrentEntity().Name);
+            var gelesen = new ExtranSystem();
+            gelesen.LoadModelDatabase(datei, false, false);
+            try
+            {
+                Assert.Equal(new[] { "E1" }, gelesen.GetList<ExtranParametersatzDO>().Select(p => p.Name));
+            }
+            finally
+            {
+                gelesen.Close();
+            }
         }
 
         /// <summary>
         /// The 2D parameter set (menu "Parameter / 2D"): the model list holds the 2D model folders ("Name.model") beside
-        /// the model database, the rain-series list the files in the chosen model's folder.
+        /// the model database, the rain-series list the files in the chosen model's folder, and those of the other model
+        /// once it is chosen.
         /// </summary>
         [Fact]
         public void Extran2D_Parametersatz_listet_Modelle_und_Regenreihen()
@@ -198,12 +254,19 @@ namespace Evdania.Tests.P056
             Directory.CreateDirectory(Path.Combine(dir, "Aue.model"));
             Directory.CreateDirectory(Path.Combine(dir, "Lauf1.result"));
             File.WriteAllBytes(Path.Combine(dir, "Gelaende.model", "Starkregen.rain"), new byte[0]);
+            File.WriteAllBytes(Path.Combine(dir, "Aue.model", "Flut.rain"), new byte[0]);
             Oeffnen(modell);
 
             Form dialog = MenuOeffnen("FrmExtran2DParametersatz");
             Assert.Equal("P2D", ((IFrmObjektDialog)dialog).GetCurrentEntity().Name);
             Assert.Equal(new[] { "Aue", "Gelaende" }, Liste(dialog, "ucModelDir"));
             Assert.Equal(new[] { "Starkregen.rain" }, Liste(dialog, "ucRainSeriesName"));
+
+            var modelle = Steuerelement<EvdaniaListComboBox>(Steuerelement<EvdaniaUserControl>(dialog, "ucModelDir"), "listcombo");
+            modelle.SelectedIndex = 0;
+            Verlassen(modelle);
+            Assert.Equal("Aue", ((Extran2DParametersatzDO)((IFrmObjektDialog)dialog).GetCurrentEntity()).ModelName);
+            Assert.Equal(new[] { "Flut.rain" }, Liste(dialog, "ucRainSeriesName"));
         }
 
         private static List<string> Liste(Form dialog, string feld)
@@ -243,7 +306,8 @@ namespace Evdania.Tests.P056
         }
 
         /// <summary>
-        /// A time pattern (menu "Zeitmuster"): its diagram table holds the factors of the day, hour by hour.
+        /// A time pattern (menu "Zeitmuster"): its diagram table holds the factors of the day, hour by hour, and its
+        /// factor list the 24 saved.
         /// </summary>
         [Fact]
         public void Zeitmuster_zeigt_die_Faktoren_des_Tages()
@@ -261,6 +325,8 @@ namespace Evdania.Tests.P056
             Assert.Equal(25, tabelle.Rows.Count);
             Assert.Equal(0.5, (double)tabelle.Rows[3][1]);
             Assert.Equal(1.5, (double)tabelle.Rows[15][1]);
+            var faktoren = Steuerelement<EvdaniaGridListDouble>(Steuerelement<Control>(dialog, "ucZeitmusterFaktorStunde"), "evdaniaGridListDouble1");
+            Assert.Equal(24, faktoren.GridData.Rows.Count);
         }
     }
 }

@@ -384,5 +384,52 @@ namespace Evdania.Tests.P056
             Assert.Equal("R2", system.GetByName<FlaecheDO>("F2").Regenschreiber);
             Assert.Equal(new[] { "R1", "R2" }, hauptfenster.Polygone.Select(p => p.Key).OrderBy(n => n));
         }
+
+        /// <summary>
+        /// The catchment wizard (sub-graphs from the outlets, by planned flow direction), as its menu job opens it: it runs
+        /// with its progress panel and makes the outlet's catchment group (the net upstream of A1, with its area) and the
+        /// collecting group "EZG Auslass" holding it (the progress panel lacked its resources: the run stopped there and
+        /// the window stayed stuck).
+        /// </summary>
+        [Fact]
+        public void Einzugsgebietsassistent_bildet_die_Gruppe_des_Auslasses()
+        {
+            ExtranSystem system = Oeffnen(P086.ModellJobsTests.Modell());
+
+            Bedienen<FrmSubGraphAssistent>(m => m.mnuAssistentSubGraph(null, EventArgs.Empty), frm =>
+            {
+                Feld<TextBox>(frm, "tbNamePrefix").Text = "EZG";
+                Klick(frm, "btnOK");
+                DateTime ende = DateTime.Now.AddSeconds(60);
+                while (!system.GetList<MetagruppeDO>().Any() && DateTime.Now < ende)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+            });
+
+            Assert.Empty(meldungen);
+            GruppeDO gruppe = Assert.Single(system.GetList<GruppeDO>(), g => g.Name == "EZG A1");
+            Assert.Equal(new[] { "A1", "F1", "H1", "H2", "S1", "S2" }, gruppe.GetModellObjektListe().Select(o => o.Name).OrderBy(n => n));
+            Assert.Equal(new[] { gruppe }, system.GetByName<MetagruppeDO>("EZG Auslass").Gruppen);
+        }
+
+        /// <summary>
+        /// The sub-net wizard as its menu job opens it: its window takes its layout and texts from its resources, so each
+        /// of its buttons has a text and a place of its own (with no resources all of them sat at 0,0 without text).
+        /// </summary>
+        [Fact]
+        public void Subnetzassistent_hat_beschriftete_Schaltflaechen_an_eigenen_Stellen()
+        {
+            Oeffnen(P086.ModellJobsTests.Modell());
+
+            Bedienen<FrmSubnetzAssistent>(m => m.mnuAssistentSubnetz_Click(null, EventArgs.Empty), frm =>
+            {
+                var knoepfe = new[] { "cmdAnalysieren", "cmdDelete", "btnSchliessen", "btnHilfe", "btnGeheZu", "cmdUndoEinfaerben", "cmdSelect", "cmdEinfaerben" }
+                    .Select(n => Feld<Button>(frm, n)).ToList();
+                Assert.All(knoepfe, b => Assert.False(string.IsNullOrWhiteSpace(b.Text), b.Name));
+                Assert.Equal(knoepfe.Count, knoepfe.Select(b => frm.PointToClient(b.PointToScreen(System.Drawing.Point.Empty))).Distinct().Count());
+            });
+        }
     }
 }

@@ -1,6 +1,8 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Extran.Simulation;
 using Evdania.Gui.Forms;
 using Evdania.HE_Editor.Core;
 using Xunit;
@@ -43,6 +45,23 @@ namespace Evdania.Tests.P056
                 Steuerelement<BindingNavigator>(dialog, "bindingNavigator1").MoveFirstItem.PerformClick();
                 Assert.Same(d1, ((IFrmObjektDialog)dialog).GetCurrentEntity());
                 Assert.Contains("20", Steuerelement<Control>(zelle, "txt").Text);
+                dialog.Close();
+            }
+        }
+
+        /// <summary>The outlet dialog's type list offers each outlet type once.</summary>
+        [Fact]
+        public void Auslassdialog_bietet_jeden_Auslasstyp_einmal()
+        {
+            ExtranSystem system = P086.ModellJobsTests.Modell();
+
+            using (var dialog = new FrmAuslass())
+            {
+                ((IFrmObjektDialog)dialog).InitDialogWithObject(system.GetByName<AuslassDO>("A1"), system, null);
+                dialog.Show();
+                Application.DoEvents();
+                var typen = Steuerelement<EvdaniaUserControl>(dialog, "ucTyp").GetListComboEnums();
+                Assert.Equal(Enum.GetValues(typeof(EAuslasstyp)).Cast<int>().Distinct().Count(), typen.Count);
                 dialog.Close();
             }
         }

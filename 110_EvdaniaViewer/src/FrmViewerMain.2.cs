@@ -665,9 +665,10 @@ namespace Evdania.Viewer
 
             if (frm.ShowDialog(this) == DialogResult.OK)
             {
-                // Only the active database applies the new settings directly through the dialog;
-                // the others are only flagged as changed.
+                // The active database is drawn anew with the new settings; the others are only
+                // flagged as changed.
                 SetMenueVisibility();
+                AktualisiereNetzansicht(true, true, true);
 
                 // mach die änderungen auf den anderen db managern bekannt
                 foreach (DatenbankManager db in DatenbankListe)

@@ -73,6 +73,7 @@ namespace Evdania.Viewer
         {
             // SelectedItem must be non-null here, because ToString is called without a check.
             AktuelleDatenbank.SetProdukt(cbProdukte.SelectedItem.ToString());
+            AktualisiereNetzansicht(false, false, false);
         }
 
         public void OpenDatabase(string db)
@@ -736,11 +737,14 @@ namespace Evdania.Viewer
         {
             ToggleGLmitKonstantenChecked(mnuGLmitKonstanten.Checked);
         }
-            /// <summary>Draws the net of the current database anew (085's AktualisiereNetzdarstellung, without a presentation profile).</summary>
+            /// <summary>Draws the net of the current database anew (085's AktualisiereNetzdarstellung, without a presentation profile),
+        /// with the net view settings of its program as saved.</summary>
         internal void AktualisiereNetzansicht(bool erzwingeNeuzeichnen, bool returnToLastZoomScaleState, bool keepEELState)
         {
             if (AktuelleDatenbank == null)
                 return;
+
+            netzansicht.ReadNetzansichtsEinstellungen();
 
             AktuelleDatenbank.AktualisiereNetzdarstellung(erzwingeNeuzeichnen, returnToLastZoomScaleState, keepEELState, null, out _);
         }

@@ -53,10 +53,10 @@ namespace Evdania.Extran.Database
       return Path.GetFullPath(Path.Combine(basisVerzeichnis, relativpfad));
     }
 
-    /// <summary>Ein relativ zum Basisverzeichnis angegebener Dateipfad als absoluter Pfad.</summary>
+    /// <summary>Ein relativ zum Basisverzeichnis angegebener Dateipfad als absoluter Pfad; ohne Dateipfad leer.</summary>
     public static string GetAbsolutenDateipfad(string basisVerzeichnis, string dateipfad)
     {
-      return Path.GetFullPath(Path.Combine(basisVerzeichnis, dateipfad));
+      return string.IsNullOrEmpty(dateipfad) ? string.Empty : Path.GetFullPath(Path.Combine(basisVerzeichnis, dateipfad));
     }
 
     private static string MitTrenner(string verzeichnis)

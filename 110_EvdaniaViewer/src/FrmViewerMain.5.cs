@@ -438,7 +438,7 @@ namespace Evdania.Viewer
 
         private void mnuLaengsschnitt_Click(object sender, System.EventArgs e)
         {
-            FrmLaengsschnitt laengsschnittOptionen = new FrmLaengsschnitt(netzansicht,
+            FrmLaengsschnitt laengsschnittOptionen = new FrmLaengsschnitt(m_ViewerManager.LaengsschnittNetzansicht,
                                                 AktuelleDatenbank.ProjEinstLaengsschnitt,
                                                 AktuelleDatenbank.DB.DatabaseDirectory,
                                                 Evdania.Extran.Database.HelperClass.GetAbsolutenDateipfad,

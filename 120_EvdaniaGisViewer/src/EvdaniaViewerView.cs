@@ -22,9 +22,11 @@ namespace Evdania.Gis.Viewer
 {
     /// <summary>
     /// Netzansicht des Viewers: zeigt die Kartenelemente der Ergebnisdatenbank über den
-    /// ViewerLayerManager, färbt sie nach Ergebnissen ein und wählt sie nach Namen aus.
+    /// ViewerLayerManager, färbt sie nach Ergebnissen ein und wählt sie nach Namen aus; sie ist auch
+    /// die Netzansicht des Längsschnittfensters (085's ViewerManager.LaengsschnittNetzansicht), das über
+    /// den Längsschnitt-Helfer des Viewers auf die Datenbank zugreift.
     /// </summary>
-    public class EvdaniaViewerView : EvdaniaView, IViewerView
+    public class EvdaniaViewerView : EvdaniaView, IViewerView, IEvdaniaLaengsschnittNetzansicht
     {
         private readonly ILaengsschnitthelper laengsschnittHelper;
         private int? kbsAuthorityCode;
@@ -230,5 +232,69 @@ namespace Evdania.Gis.Viewer
         public MapElement GetElementByName(string name, EObjekttyp objekttyp) => Manager.GetElementByName(name, objekttyp);
 
         public void GetArtById(int id, out int art, out int typ) => Manager.GetArtById(id, out art, out typ);
+
+        #region IEvdaniaLaengsschnittNetzansicht (after the editor's map view, 097's EvdaniaEditorView)
+
+        public string DatenbankName => laengsschnittHelper.DatenbankName;
+
+        public void ShowLaengsschnitt(int id, TypLaengsschnitt laengsschnittDefintion) => laengsschnittHelper.ShowLaengsschnitt(id, laengsschnittDefintion);
+
+        public void GroupLaengsschnitt(string bezeichnung, string kommentar, TypLaengsschnitt laengsschnittDefintion) => laengsschnittHelper.GroupLaengsschnitt(bezeichnung, kommentar, laengsschnittDefintion);
+
+        public bool CheckIsDbAvailable() => laengsschnittHelper.CheckIsDbAvailable();
+
+        /// <summary>The first selected node other than skipThisNode; with none, the upper node of the first selected link.</summary>
+        public string GetSelectedStartNodeForLaengsschnitt(string skipThisNode) =>
+            Manager.GetListeSelektiert<MapNode>().FirstOrDefault(k => k.Name != skipThisNode)?.Name ?? Manager.GetListeSelektiert<MapLink>().FirstOrDefault()?.NodeOben?.Name ?? string.Empty;
+
+        /// <summary>The first selected node other than skipThisNode; with none, the lower node of the first selected link.</summary>
+        public string GetSelectedEndNodeForLaengsschnitt(string skipThisNode) =>
+            Manager.GetListeSelektiert<MapNode>().FirstOrDefault(k => k.Name != skipThisNode)?.Name ?? Manager.GetListeSelektiert<MapLink>().FirstOrDefault()?.NodeUnten?.Name ?? string.Empty;
+
+        public void SelectLinksInNetzansicht(List<string> listeLinks) => Manager.SelectLinksInNetzansicht(listeLinks);
+
+        public void DeSelectLinksInNetzansicht(List<string> listeLinks) => Manager.DeSelectLinksInNetzansicht(listeLinks);
+
+        public void DeSelectAllLinksInNetzansicht() => Manager.DeSelectAllLinksInNetzansicht();
+
+        public IEvdaniaNetzansichtLSLink GetNetzansichtLink(string linkName) =>
+            Manager.GetElementByName(linkName, EObjekttyp.Kante) is MapLink link ? new LSKante(link) : null;
+
+        public IEvdaniaNetzansichtLSNode GetNetzansichtNode(string nodeName) =>
+            Manager.GetElementByName(nodeName, EObjekttyp.Knoten) is MapNode knoten ? new LSKnoten(knoten) : null;
+
+        /// <summary>The links of the node other than linkKnown; without a node, all links of the net.</summary>
+        public List<string> GetAllOtherLinksOfNode(IEvdaniaNetzansichtLSNode node, IEvdaniaNetzansichtLSLink linkKnown) =>
+            node == null ? Manager.GetNetzansichtEdges().ToList() : node.ListIthwLinks.Where(l => !l.IsLinkEqual(linkKnown)).Select(l => l.Name).ToList();
+
+        public bool SaveProjEinstPathInDB(string fileName, Projekteinstellung projEinstellgLaengsschnitt) => laengsschnittHelper.SaveProjEinstPathInDB(fileName, projEinstellgLaengsschnitt);
+
+        public void DeleteProjEinstPathInDB(string relDateipfad) => laengsschnittHelper.DeleteProjEinstPathInDB(relDateipfad);
+
+        public string GetIsRelDateipfadLaengsschnittdateiValid() => laengsschnittHelper.GetIsRelDateipfadLaengsschnittdateiValid();
+
+        /// <summary>A link of the map as the section window walks the net (as 086's NetzansichtLSLink for the model's links).</summary>
+        private sealed class LSKante : IEvdaniaNetzansichtLSLink
+        {
+            internal readonly MapLink Link;
+            internal LSKante(MapLink link) { Link = link; }
+            public string Name => Link.Name;
+            public IEvdaniaNetzansichtLSNode FromEvdaniaNode => Link.NodeOben == null ? null : new LSKnoten(Link.NodeOben);
+            public IEvdaniaNetzansichtLSNode ToEvdaniaNode => Link.NodeUnten == null ? null : new LSKnoten(Link.NodeUnten);
+            public bool IstRohr => Link is MapHaltung;
+            public bool IsLinkEqual(IEvdaniaNetzansichtLSLink otherLink) => (otherLink as LSKante)?.Link == Link;
+        }
+
+        /// <summary>A node of the map with its links.</summary>
+        private sealed class LSKnoten : IEvdaniaNetzansichtLSNode
+        {
+            private readonly MapNode knoten;
+            internal LSKnoten(MapNode knoten) { this.knoten = knoten; }
+            public string Name => knoten.Name;
+            public List<IEvdaniaNetzansichtLSLink> ListIthwLinks => knoten.GetLinks().Select(l => (IEvdaniaNetzansichtLSLink)new LSKante(l)).ToList();
+            public bool IsNodeEqual(IEvdaniaNetzansichtLSNode otherNode) => (otherNode as LSKnoten)?.knoten == knoten;
+        }
+
+        #endregion
     }
 }

@@ -91,5 +91,32 @@ namespace Evdania.Tests.P085
                 (HelperClassGeneral.CompanyName, HelperClassGeneral.ProductName, HelperClassGeneral.ProductVersion) = alt;
             }
         }
+
+        // Ansicht > Längsschnitt on a result with no saved section: the window lists the nodes of the map's net, from S1 to
+        // the outlet A1 it finds H1, H2, and the section's data (read as its control draws them) has their soles.
+        [Fact]
+        public void SectionFromTheMenuRunsOnTheNetOfTheMap()
+        {
+            using (var karte = new Form())
+            {
+                FrmViewerMain form = ErgebnisImHauptformular(karte);
+                Assert.Null(ViewerManager.Manager.AktuelleDatenbank.RelPathLaengsschnittdatei);
+
+                typeof(FrmViewerMain).GetMethod("mnuLaengsschnitt_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                using (var fenster = Application.OpenForms.OfType<FrmLaengsschnitt>().Single())
+                {
+                    var start = (ComboBox)fenster.Controls.Find("cbStartknoten", true).Single();
+                    Assert.Equal(new[] { "A1", "S1", "S2", "S3" }, start.Items.Cast<string>());
+                    start.SelectedItem = "S1";
+                    ((ComboBox)fenster.Controls.Find("cbEndknoten", true).Single()).SelectedItem = "A1";
+                    Assert.Equal(new[] { "H1", "H2" }, ((ListBox)fenster.Controls.Find("lstKantenSelected", true).Single()).Items.Cast<string>());
+                }
+            }
+
+            var daten = new LaengsschnittLauncher(new TypLaengsschnitt { Knotenliste = { "S1", "S2", "A1" }, Kantenliste = { "H1", "H2" } }).GetLaengsschnittData(false);
+            Assert.Equal(new[] { 100.0, 99.5, 99.5, 99.0 }, daten.Tables["Sohle"].Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToDouble(r[1])));
+            Assert.Empty(meldungen);
+        }
     }
 }

@@ -70,6 +70,28 @@ namespace BricscadHost
         }
 
         /// <summary>
+        /// A point picked in the drawing from a GIPS dialog (the ISYBAU line window's point, 119's AcadDelegate.SearchGeomPunkt,
+        /// which gives the host's window the focus before the pick): the user picks x, y; the point the dialog gets, or null.
+        /// </summary>
+        public double?[] PunktWaehlen(double x, double y)
+        {
+            Assembly brx = Assembly.Load("BrxMgd");
+            object dokumente = brx.GetType("Bricscad.ApplicationServices.Core.Application", true).GetProperty("DocumentManager").GetValue(null);
+            object zeichnung = dokumente.GetType().GetProperty("MdiActiveDocument").GetValue(dokumente);
+            object editor = zeichnung.GetType().GetProperty("Editor").GetValue(zeichnung);
+            ((System.Collections.Generic.Queue<object>)editor.GetType().GetProperty("Input").GetValue(editor))
+                .Enqueue(Activator.CreateInstance(brx.GetType("Teigha.Geometry.Point3d", true), x, y, 0.0));
+            object suche = Activator.CreateInstance(Assembly.Load("Evdania.Gips").GetType("ISYLtg.gui.gips.AcadDelegate", true), true);
+            using (var dialog = new Form())
+            {
+                object[] argumente = { dialog, null };
+                if (!(bool)suche.GetType().GetMethod("SearchGeomPunkt").Invoke(suche, argumente))
+                    return null;
+                return new[] { "Rechtswert", "Hochwert" }.Select(n => (double?)argumente[1].GetType().GetProperty(n).GetValue(argumente[1])).ToArray();
+            }
+        }
+
+        /// <summary>
         /// 081's parcel import (CmdFlurstueckeDalsanex.DoShapeImport) on the drawing GIPS started in: the shapefile chosen
         /// in Mono's file dialog (its folder opened first, then the file); the result is the pipe each imported parcel on
         /// the parcels' layer is assigned to.

@@ -50,6 +50,13 @@ namespace Evdania.Tests.P118
             });
         }
 
+        /// <summary>A pick in the drawing from a GIPS dialog: the plug-in's user32 calls (SetFocus) reach the stand-in its folder holds.</summary>
+        [Fact]
+        public void Punkt_aus_einem_Dialog_in_der_Zeichnung_waehlen()
+        {
+            ImBricscad((host, befehle) => Assert.Equal(new double?[] { 3500010, 5600020 }, host.PunktWaehlen(3500010, 5600020)));
+        }
+
         /// <summary>The parcel import from a shapefile (081's, built for BricsCAD): the parcel is assigned to the pipe it names.</summary>
         [Fact]
         public void Flurstuecke_werden_aus_einer_Shapedatei_importiert()

@@ -262,5 +262,22 @@ namespace Evdania.Tests.P056
             Assert.Equal(0.5, (double)tabelle.Rows[3][1]);
             Assert.Equal(1.5, (double)tabelle.Rows[15][1]);
         }
+
+        /// <summary>
+        /// The open channel profile (menu "Objekte / Offenes Sonderprofil", tag FrmGerinne): its fields stand apart, the
+        /// transitions and the roughness group labelled.
+        /// </summary>
+        [Fact]
+        public void Offenes_Sonderprofil_zeigt_seine_Felder_beschriftet()
+        {
+            Oeffnen(P086.ModellJobsTests.Modell());
+
+            Form dialog = MenuOeffnen("FrmGerinne");
+
+            string[] felder = { "evdaniaUserControl1", "lblUebergangLinks", "cbUebergangLinks", "lblUebergangRechts", "cbUebergangRechts", "gbRauigkeitsbeiwerte", "ucProfil1" };
+            Assert.Equal(felder.Length, felder.Select(n => Steuerelement<Control>(dialog, n).Location).Distinct().Count());
+            Assert.Equal(new[] { "Übergang links", "Übergang rechts", "Rauigkeitsbeiwerte" },
+                new[] { "lblUebergangLinks", "lblUebergangRechts", "gbRauigkeitsbeiwerte" }.Select(n => Steuerelement<Control>(dialog, n).Text));
+        }
     }
 }

@@ -387,5 +387,22 @@ namespace Evdania.Tests.P056
             var faktoren = Steuerelement<EvdaniaGridListDouble>(Steuerelement<Control>(dialog, "ucZeitmusterFaktorStunde"), "evdaniaGridListDouble1");
             Assert.Equal(24, faktoren.GridData.Rows.Count);
         }
+
+        /// <summary>
+        /// The open channel profile (menu "Objekte / Offenes Sonderprofil", tag FrmGerinne): its fields stand apart, the
+        /// transitions and the roughness group labelled.
+        /// </summary>
+        [Fact]
+        public void Offenes_Sonderprofil_zeigt_seine_Felder_beschriftet()
+        {
+            Oeffnen(P086.ModellJobsTests.Modell());
+
+            Form dialog = MenuOeffnen("FrmGerinne");
+
+            string[] felder = { "evdaniaUserControl1", "lblUebergangLinks", "cbUebergangLinks", "lblUebergangRechts", "cbUebergangRechts", "gbRauigkeitsbeiwerte", "ucProfil1" };
+            Assert.Equal(felder.Length, felder.Select(n => Steuerelement<Control>(dialog, n).Location).Distinct().Count());
+            Assert.Equal(new[] { "Übergang links", "Übergang rechts", "Rauigkeitsbeiwerte" },
+                new[] { "lblUebergangLinks", "lblUebergangRechts", "gbRauigkeitsbeiwerte" }.Select(n => Steuerelement<Control>(dialog, n).Text));
+        }
     }
 }

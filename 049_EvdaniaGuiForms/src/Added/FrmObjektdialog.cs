@@ -72,6 +72,7 @@ namespace Evdania.Gui.Forms
 
         private EvdaniaSystem _extranSystem;
         private bool _initLaeuft;
+        private bool _zurueck;
         private bool _waitingForNetzansichtKoord;
         private readonly List<string> _userInteractions = new List<string>();
         private readonly Dictionary<string, bool> _extensions = new Dictionary<string, bool>();
@@ -278,8 +279,16 @@ namespace Evdania.Gui.Forms
         {
             // Not before the objects are bound: a derived designer's bindingSource1.EndInit moves it while the
             // dialog is still being built.
-            if (!_initLaeuft && bindingSource1.DataSource != null)
+            if (!_initLaeuft && bindingSource1.DataSource != null && !_zurueck)
             {
+                // An object whose name is empty or taken is not left, as OK does not take it: the dialog goes back to it.
+                if (currentEntity != null && !ReferenceEquals(currentEntity, bindingSource1.Current) && bindingSource1.IndexOf(currentEntity) >= 0 && !CheckEntityName())
+                {
+                    _zurueck = true;
+                    bindingSource1.Position = bindingSource1.IndexOf(currentEntity);
+                    _zurueck = false;
+                    return;
+                }
                 SetCurrentEntity(bindingSource1.Current as Objekttyp);
             }
         }
@@ -442,10 +451,11 @@ namespace Evdania.Gui.Forms
             bindingSource1.ResetCurrentItem();
         }
 
-        /// <summary>Creates an object of the type, set up by <see cref="funcInitialize"/>, and shows it.</summary>
+        /// <summary>Creates an object of the type, set up by <see cref="funcInitialize"/>, and shows it; not while the name of
+        /// the object shown is refused (<see cref="CheckEntityName"/>).</summary>
         protected virtual void btnNeu_Click(object sender, EventArgs e)
         {
-            if (ExtranSystem == null)
+            if (ExtranSystem == null || currentEntity != null && !CheckEntityName())
             {
                 return;
             }

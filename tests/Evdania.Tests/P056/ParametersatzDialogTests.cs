@@ -239,6 +239,38 @@ namespace Evdania.Tests.P056
         }
 
         /// <summary>
+        /// The navigator does not leave a parameter set without a name: with E1's name field emptied, "next" says so and
+        /// the window stays on E1; the editor does not save the model, whose database keeps E1 and E2.
+        /// </summary>
+        [Fact]
+        public void Extran_Parametersatz_ohne_Namen_wird_nicht_verlassen()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            modell.CreateEntity<ExtranParametersatzDO>().Name = "E1";
+            modell.CreateEntity<ExtranParametersatzDO>().Name = "E2";
+            string datei = Oeffnen(modell);
+
+            Form dialog = MenuOeffnen("FrmExtranParametersatz");
+            var e1 = ((IFrmObjektDialog)dialog).GetCurrentEntity();
+            Assert.Equal("E1", e1.Name);
+            Eingeben(dialog, "txtName", "");
+            Assert.Single(Meldungen(() => Steuerelement<BindingNavigator>(dialog, "bindingNavigator1").MoveNextItem.PerformClick()));
+            Assert.Same(e1, ((IFrmObjektDialog)dialog).GetCurrentEntity());
+            Assert.Single(Meldungen(() => Assert.True(EditorManager.Manager.SaveDB())));
+
+            var gelesen = new ExtranSystem();
+            gelesen.LoadModelDatabase(datei, false, false);
+            try
+            {
+                Assert.Equal(new[] { "E1", "E2" }, gelesen.GetList<ExtranParametersatzDO>().Select(p => p.Name).OrderBy(n => n));
+            }
+            finally
+            {
+                gelesen.Close();
+            }
+        }
+
+        /// <summary>
         /// The 2D parameter set (menu "Parameter / 2D"): the model list holds the 2D model folders ("Name.model") beside
         /// the model database, the rain-series list the files in the chosen model's folder, and those of the other model
         /// once it is chosen.

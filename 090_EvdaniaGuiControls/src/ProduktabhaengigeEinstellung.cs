@@ -23,7 +23,7 @@ namespace Evdania.Gui.Controls
         public string WebProxyPwd { get; set; } = string.Empty;
 
         /// <summary>Zoom scale when the network view goes to a found object.</summary>
-        public int GeheZuDocScale { get; set; }
+        public int GeheZuDocScale { get; set; } = 9;
 
         public ProduktabhaengigeEinstellung()
         {

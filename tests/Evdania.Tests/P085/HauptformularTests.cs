@@ -92,6 +92,37 @@ namespace Evdania.Tests.P085
             }
         }
 
+        /// <summary>
+        /// Ansicht > Suchen in the main form of an opened EXTRAN result, for a user who never saved a net view setting
+        /// (a user folder of its own): the search window opens with the go-to scale of the defaults, 9 (it threw
+        /// ArgumentOutOfRangeException on the scale 0 before).
+        /// </summary>
+        [Fact]
+        public void Suchen_ohne_gespeicherte_Netzansichtseinstellung_oeffnet_das_Suchfenster()
+        {
+            var alt = (HelperClassGeneral.CompanyName, HelperClassGeneral.ProductName, HelperClassGeneral.ProductVersion);
+            (HelperClassGeneral.CompanyName, HelperClassGeneral.ProductName, HelperClassGeneral.ProductVersion) = ("Evdania", "p085-" + Guid.NewGuid().ToString("N"), new Version(1, 0));
+            try
+            {
+                using (var karte = new Form())
+                {
+                    FrmViewerMain form = ErgebnisImHauptformular(karte);
+
+                    typeof(FrmViewerMain).GetMethod("mnuNetzansichtSearch_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                    using (var fenster = Application.OpenForms.OfType<FrmInNetzansichtSuchen>().Single())
+                        Assert.Equal(9m, ((NumericUpDown)fenster.Controls.Find("tbDocScale", true).Single()).Value);
+                }
+            }
+            finally
+            {
+                if (Directory.Exists(HelperClassGeneral.GetLocalApplicationPath()))
+                    Directory.Delete(Path.GetDirectoryName(HelperClassGeneral.GetLocalApplicationPath()), true);
+                (HelperClassGeneral.CompanyName, HelperClassGeneral.ProductName, HelperClassGeneral.ProductVersion) = alt;
+            }
+            Assert.Empty(meldungen);
+        }
+
         // Ansicht > Längsschnitt on a result with no saved section: the window lists the nodes of the map's net, from S1 to
         // the outlet A1 it finds H1, H2, and the section's data (read as its control draws them) has their soles.
         [Fact]

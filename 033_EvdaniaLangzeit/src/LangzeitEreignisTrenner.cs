@@ -180,7 +180,7 @@ namespace Evdania.Langzeit
 
                         // ist das Ereignis relevant?
                         if ((lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Grenzwertmethode && summe >= mindestregensumme) ||
-                          lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Kostra)
+                          lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.KostraStatistik)
                         {
                             // Langzeitevent setzen und in liste schreiben
                             LangzeitEreignisseDO l = lzParameter.NeuesEreignis(++nr, anfangZeit, lastZeit - timeDifference + intervallbreite, summe, stufenListe, intervallbreite);
@@ -215,7 +215,7 @@ namespace Evdania.Langzeit
             // dry-time check.
             if (regen)
             {
-                if ((lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Grenzwertmethode && summe >= mindestregensumme) || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Kostra)
+                if ((lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Grenzwertmethode && summe >= mindestregensumme) || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.KostraStatistik)
                 {
                     LangzeitEreignisseDO l = lzParameter.NeuesEreignis(++nr, anfangZeit, lastZeit, summe, stufenListe, intervallbreite);
                     l.Regenreihe = Regenreihe;

@@ -35,7 +35,7 @@ namespace Evdania.Langzeit
             // selection.
             if (lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Grenzwertmethode || lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Ueberstauhaeufigkeit)
                 AuswahlMethode = EreignisAuswahlSerie.Auswahl;
-            else if (lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.Kostra)
+            else if (lzParameter.ArtEreignisauswahl == EArtEreignisauswahl.KostraStatistik)
                 AuswahlMethode = EreignisAuswahlSerieKostra.Auswahl;
             
             

@@ -11,8 +11,6 @@ namespace Evdania.Extran.Data.DataObjects
         Ueberstauhaeufigkeit = 0,
         Grenzwertmethode = 1,
         KostraStatistik = 2,
-        // Names the Langzeit data objects use.
-        Kostra = 3,
         // the series kind of LangzeitSerie (rain series)
         Regenreihe = 8,
         Statistik = 4,

@@ -598,7 +598,7 @@ namespace Evdania.Extran.Data.DataObjects
                     dauerInBereich = Dauer.TotalMinutes <= 1440;
                     break;
 
-                case EArtEreignisauswahl.Kostra:
+                case EArtEreignisauswahl.KostraStatistik:
                     // KOSTRA covers up to 4320 minutes (3 days), and the KostraTS type up to 10080
                     // minutes (7 days). A missing KOSTRA data set throws instead of returning a
                     // value.
@@ -622,7 +622,7 @@ namespace Evdania.Extran.Data.DataObjects
         private double CalcMaxWiederkehrzeit()
         {
             double wiederkehrzeit = CalcMaxWiederkehrzeitCalculated();
-            if (LangzeitParametersatzRef.ArtEreignisauswahl == EArtEreignisauswahl.Kostra)
+            if (LangzeitParametersatzRef.ArtEreignisauswahl == EArtEreignisauswahl.KostraStatistik)
             {
                 if(wiederkehrzeit > 100) wiederkehrzeit = 100;
             }

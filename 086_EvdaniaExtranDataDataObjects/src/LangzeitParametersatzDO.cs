@@ -211,7 +211,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     // ============================ ArtEreignisauswahl  ============================
 
-    protected EArtEreignisauswahl m_ArtEreignisauswahl = EArtEreignisauswahl.Kostra;
+    protected EArtEreignisauswahl m_ArtEreignisauswahl = EArtEreignisauswahl.KostraStatistik;
     protected EArtEreignisauswahl m_ArtEreignisauswahlOld;
 
     [ResultOutput("EArtEreignisauswahl")]
@@ -503,7 +503,7 @@ namespace Evdania.Extran.Data.DataObjects
     {
       // False only for Langzeitserie with KOSTRA Atlas and a KOSTRA_2020 data set, when the value
       // is missing or outside 1 to 100.
-      if (Art == ELangzeitArt.HESerie && ArtEreignisauswahl == EArtEreignisauswahl.Kostra
+      if (Art == ELangzeitArt.HESerie && ArtEreignisauswahl == EArtEreignisauswahl.KostraStatistik
           && KostraDatensatzRef != null && KostraDatensatzRef.Typ == EKostraTyp.Kostra2020
           && (!MindestWiederkehrzeit.HasValue || MindestWiederkehrzeit < 1 || MindestWiederkehrzeit > 100))
       {
@@ -516,7 +516,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     public bool CheckMindestwiederkehrzeitWennKostraAusgewaehlt()
     {
-      if (Art == ELangzeitArt.HESerie && ArtEreignisauswahl == EArtEreignisauswahl.Kostra
+      if (Art == ELangzeitArt.HESerie && ArtEreignisauswahl == EArtEreignisauswahl.KostraStatistik
           && (!MindestWiederkehrzeit.HasValue || MindestWiederkehrzeit < 0.5 || MindestWiederkehrzeit > 100))
         return false;
 
@@ -1424,7 +1424,7 @@ namespace Evdania.Extran.Data.DataObjects
 
     private bool CheckKostraDatensatzBeiWiederkehrzeitprofil()
     {
-      if (Art == ELangzeitArt.HESerie && ArtEreignisauswahl == EArtEreignisauswahl.Kostra
+      if (Art == ELangzeitArt.HESerie && ArtEreignisauswahl == EArtEreignisauswahl.KostraStatistik
           && KostraDatensatzRef == null)
         return false;
 
@@ -1596,7 +1596,7 @@ namespace Evdania.Extran.Data.DataObjects
     private bool CheckMinWiederkehrzeitBeiWiederkehrzeitprofil()
     {
       if (Art == ELangzeitArt.HESerie && ArtEreignisauswahl == EArtEreignisauswahl.
-          Kostra
+          KostraStatistik
           && (!MindestWiederkehrzeit.HasValue || MindestWiederkehrzeit < 0.5 || MindestWiederkehrzeit > 100))
         return false;
 

@@ -229,7 +229,7 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
                         ucMindestregensumme.Visible = true;
                         rbGrenzwertmethode.Checked = true;
                         break;
-                    case EArtEreignisauswahl.Kostra:
+                    case EArtEreignisauswahl.KostraStatistik:
                         ucKostraDatensatz.Visible = true;
                         ucMinWiederkehrzeit.Visible = true;
                         rbKostraStatistik.Checked = true;
@@ -261,7 +261,7 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
                 }
                 else if (rbKostraStatistik.Checked)
                 {
-                    CurrentEntity.ArtEreignisauswahl = EArtEreignisauswahl.Kostra;
+                    CurrentEntity.ArtEreignisauswahl = EArtEreignisauswahl.KostraStatistik;
                 }
             }
         }
@@ -349,7 +349,7 @@ namespace Evdania.HE_Editor.Core.LangzeitControls
                 // button stays disabled.
                 if (regenreiheLangzeitSerieOK)
                 {
-                    if (CurrentEntity.ArtEreignisauswahl != EArtEreignisauswahl.Kostra)
+                    if (CurrentEntity.ArtEreignisauswahl != EArtEreignisauswahl.KostraStatistik)
                     {
                         enableButton = true;
                     }

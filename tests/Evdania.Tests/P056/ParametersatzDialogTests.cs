@@ -312,6 +312,46 @@ namespace Evdania.Tests.P056
         [Fact]
         public void Langzeit_Erzeugen_nach_Mindestregensumme_gibt_zwei_Ereignisse()
         {
+            ExtranSystem modell = LangzeitModell(new[] { (new DateTime(2020, 6, 1, 12, 0, 0), 10.0), (new DateTime(2020, 6, 5, 12, 0, 0), 15.0), (new DateTime(2020, 6, 6), 0.0) });
+            Oeffnen(modell);
+
+            Assert.Equal(new[] { 10.0, 15.0 }, LangzeitErzeugen("rbGrenzwertmethode"));
+        }
+
+        /// <summary>
+        /// "Erzeugen" in the long-term window with the KOSTRA statistics chosen (KOSTRA-2020 cell column 100, row 120,
+        /// minimum return period 1 year, 11.2 mm in an hour): of a 2 mm and a 20 mm one-hour shower only the 20 mm one
+        /// reaches the return period and is kept.
+        /// </summary>
+        [Fact]
+        public void Langzeit_Erzeugen_nach_KOSTRA_Statistik_behaelt_Ereignisse_ab_der_Mindestwiederkehrzeit()
+        {
+            Evdania.Libs.KOSTRA2020.KOSTRA2020.IsDemo = false;
+            var werte = new List<(DateTime, double)>();
+            foreach (var (tag, mm) in new[] { (new DateTime(2020, 6, 1, 12, 0, 0), 2.0), (new DateTime(2020, 6, 3, 12, 0, 0), 20.0) })
+            {
+                werte.AddRange(Enumerable.Range(0, 12).Select(i => (tag.AddMinutes(5 * i), mm / 12)));
+            }
+            werte.Add((new DateTime(2020, 6, 6), 0.0));
+            ExtranSystem modell = LangzeitModell(werte);
+            KostraDO kostra = modell.CreateEntity<KostraDO>();
+            kostra.Name = "K1";
+            kostra.Typ = EKostraTyp.Kostra2020;
+            kostra.Spalte = 100;
+            kostra.Zeile = 120;
+            LangzeitParametersatzDO lzpar = modell.GetByName<LangzeitParametersatzDO>("LZ1");
+            lzpar.KostraDatensatzRef = kostra;
+            lzpar.MindestWiederkehrzeit = 1;
+            Oeffnen(modell);
+
+            List<double> summen = LangzeitErzeugen("rbKostraStatistik");
+            Assert.Single(summen);
+            Assert.Equal(20.0, summen[0], 6);
+        }
+
+        /// <summary>A model with the rain series "Reihe" (5-minute steps, the values given) and the long-term set LZ1 on it.</summary>
+        private static ExtranSystem LangzeitModell(IEnumerable<(DateTime, double)> werte)
+        {
             ExtranSystem modell = P086.ModellJobsTests.Modell();
             RegenreiheDO regen = modell.CreateEntity<RegenreiheDO>();
             regen.Name = "Reihe";
@@ -320,7 +360,7 @@ namespace Evdania.Tests.P056
             regen.Intervallbreite = 5;
             regen.Niederschlag = new List<Evdania.Basestructures.EvdaniaKeyValuePair<DateTime, double?>>();
             regen.PrepareAddDatensatz();
-            foreach (var (zeit, mm) in new[] { (new DateTime(2020, 6, 1, 12, 0, 0), 10.0), (new DateTime(2020, 6, 5, 12, 0, 0), 15.0), (new DateTime(2020, 6, 6), 0.0) })
+            foreach (var (zeit, mm) in werte)
             {
                 regen.AddDatensatz(zeit, mm);
             }
@@ -331,16 +371,21 @@ namespace Evdania.Tests.P056
             lzpar.RegenEnde = new DateTime(2020, 6, 6);
             lzpar.Mindestregensumme = 5;
             lzpar.Trockenzeit = TimeSpan.FromHours(4);
-            Oeffnen(modell);
+            return modell;
+        }
 
+        /// <summary>Opens the long-term window (menu "Parameter / Langzeit"), chooses the event selection and clicks
+        /// "Erzeugen"; returns the rain sums of LZ1's events.</summary>
+        private List<double> LangzeitErzeugen(string auswahl)
+        {
             new MenuStarter(hauptfenster).mnuParameterLangzeit_Click(null, EventArgs.Empty);
             Application.DoEvents();
             Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName == "Evdania.HE_Editor.FrmLangzeitParametersatz");
-            Steuerelement<RadioButton>(dialog, "rbGrenzwertmethode").Checked = true;
+            Steuerelement<RadioButton>(dialog, auswahl).Checked = true;
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Steuerelement<Button>(dialog, "btnErzeugenSerie"), new object[] { EventArgs.Empty });
 
             var lz1 = EditorManager.Manager.ExtranSystem.GetByName<LangzeitParametersatzDO>("LZ1");
-            Assert.Equal(new[] { 10.0, 15.0 }, EditorManager.Manager.ExtranSystem.GetList<LangzeitEreignisseDO>().Where(e => e.LangzeitParametersatzRef == lz1).Select(e => e.Regensumme).OrderBy(s => s));
+            return EditorManager.Manager.ExtranSystem.GetList<LangzeitEreignisseDO>().Where(e => e.LangzeitParametersatzRef == lz1).Select(e => e.Regensumme).OrderBy(s => s).ToList();
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DotSpatial.Projections;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gis.UI;
+using Evdania.Gui.Forms;
 using Evdania.HE_Editor.Core;
 using Evdania.ProgramManagement;
 using Xunit;
@@ -183,6 +184,103 @@ namespace Evdania.Tests.P056
             {
                 geladen.Close();
             }
+        }
+
+        /// <summary>
+        /// Objekte > Flurstück (103's menu tag FrmFlurstueck, modal as without a window list) on the parcel P1 of the
+        /// areas F1 and F2: its single-area tab lists both areas in rows to be seen, its name column as wide as its
+        /// heading, and a double click on F2's row opens F2's dialog (with the list placed 30 pixels high its grid was
+        /// 1 pixel high: no row to click, and choosing another row ended in an ArgumentOutOfRangeException).
+        /// </summary>
+        [Fact]
+        public void Flurstueck_aus_dem_Menue_oeffnet_die_zweite_Flaeche_mit_Doppelklick()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            FlurstueckDO p1 = modell.CreateEntity<FlurstueckDO>();
+            p1.Name = "P1";
+            p1.Typ = EFlurstueckTyp.Einzelflaechen;
+            FlaecheDO f2 = modell.CreateEntity<FlaecheDO>();
+            f2.Name = "F2";
+            f2.Groesse = 2.5;
+            f2.Haltung = "H1";
+            f2.Regenschreiber = "R1";
+            f2.Parametersatz = "AP1";
+            f2.Flurstueck = "P1";
+            modell.GetByName<FlaecheDO>("F1").Flurstueck = "P1";
+            string datei = Path.Combine(dir, "modell.idbm");
+            modell.CreateModelDatabase(datei, "");
+            modell.SetAllCreated();
+            Assert.False(modell.SaveModelDatabase());
+            modell.Close();
+            Assert.True(EditorManager.Manager.OpenDatabase(datei, false));
+
+            var fremd = new List<string>();
+            string geoeffnet = null;
+            bool geklickt = false;
+            int zeilenhoehe = 0;
+            bool lesbar = false;
+            DateTime ende = DateTime.Now.AddSeconds(60);
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form offen in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (offen.GetType().Name == "MessageBoxForm")
+                        {
+                            // Mono's message box (the ISYBAU reference list the parcel's controls ask for is not shipped): answered with OK.
+                            offen.DialogResult = DialogResult.OK;
+                        }
+                        else if (offen is FrmFlaeche flaeche)
+                        {
+                            geoeffnet = ((IFrmObjektDialog)flaeche).GetCurrentEntity().Name;
+                            flaeche.Close();
+                        }
+                        else if (offen is FrmFlurstueck dialog && !geklickt && DateTime.Now < ende)
+                        {
+                            // The list's tab as the user chooses it; a double click on F2's name, as a mouse gives it.
+                            var tab = (TabControl)dialog.Controls.Find("tabControl", true).Single();
+                            tab.SelectedTab = tab.TabPages["tabPageTypEinzelflaeche"];
+                            var grid = (EvdaniaRefGrid)dialog.Controls.Find("ucListeAngeschlFlaechen2", true).Single().Controls.Find("refGridFlaechen", true).Single();
+                            if (grid.Rows.Count < 2)
+                            {
+                                continue;
+                            }
+                            geklickt = true;
+                            zeilenhoehe = grid.Height;
+                            int zeile = Enumerable.Range(0, grid.Rows.Count).Single(z => (string)grid[z, "Name"] == "F2");
+                            DataGridViewColumn namen = ((DataGridView)grid).Columns.Cast<DataGridViewColumn>().First(c => c.Visible);
+                            lesbar = namen.Width >= TextRenderer.MeasureText(namen.HeaderText, grid.Font).Width;
+                            System.Drawing.Rectangle zelle = grid.GetCellDisplayRectangle(namen.Index, zeile, false);
+                            var maus = new MouseEventArgs(MouseButtons.Left, 2, zelle.X + zelle.Width / 2, zelle.Y + zelle.Height / 2, 0);
+                            // Outside the timer's tick, which does not come again while F2's dialog is open in it.
+                            dialog.BeginInvoke(new Action(() =>
+                            {
+                                foreach (string ereignis in new[] { "OnMouseDown", "OnMouseUp", "OnDoubleClick" })
+                                {
+                                    typeof(DataGridView).GetMethod(ereignis, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { maus });
+                                }
+                            }));
+                        }
+                        else if (!(offen is FrmFlurstueck) || DateTime.Now >= ende)
+                        {
+                            fremd.Add(offen.Text + (string)offen.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(offen));
+                            offen.Close();
+                        }
+                        else if (geoeffnet != null)
+                        {
+                            offen.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                new MenuStarter(new Form()).mnuObjektDialog_Click(new ToolStripMenuItem { Tag = "FrmFlurstueck" }, EventArgs.Empty);
+            }
+
+            Assert.Empty(fremd);
+            Assert.InRange(zeilenhoehe, 80, 1000);
+            Assert.True(lesbar);
+            Assert.Equal("F2", geoeffnet);
         }
     }
 }

@@ -91,15 +91,12 @@ namespace C1.Win.TrueDBGrid
         public int MinWidth { get => _column.MinimumWidth; set => _column.MinimumWidth = System.Math.Max(2, value); }
         /// <summary>The cells take only the values of the column's value list (its drop-down).</summary>
         public bool DropDownList { get; set; }
-        /// <summary>Sizes the column to its heading and cells (measured here: Mono's GetPreferredWidth answers the least width).</summary>
+        /// <summary>Sizes the column to its heading (measured here: Mono's GetPreferredWidth answers the least width; the cells
+        /// are not read, their values may come from properties that throw).</summary>
         public void AutoSize()
         {
             Font font = _column.DataGridView?.Font ?? Control.DefaultFont;
             int width = TextRenderer.MeasureText(_column.HeaderText ?? string.Empty, font).Width;
-            if (_column.DataGridView != null)
-                foreach (DataGridViewRow row in _column.DataGridView.Rows)
-                    if (!row.IsNewRow)
-                        width = System.Math.Max(width, TextRenderer.MeasureText(System.Convert.ToString(row.Cells[_column.Index].FormattedValue), font).Width);
             _column.Width = System.Math.Max(_column.MinimumWidth, width + 12);
         }
     }

@@ -129,7 +129,7 @@ namespace Evdania.Extran.Data.DataObjects
             if (!File.Exists(ergebnisdatenbank))
                 return false;
             Process viewer = new Process();
-            viewer.StartInfo.FileName = Business.Framework.ConfigurationLoadInfo.StartupPath + "\\HE-Viewer.exe";
+            viewer.StartInfo.FileName = Path.Combine(Business.Framework.ConfigurationLoadInfo.StartupPath, "HE-Viewer.exe");
             viewer.StartInfo.Arguments = string.Format("\"{0}\"", ergebnisdatenbank);
             viewer.Start();
             return true;

@@ -841,9 +841,8 @@ namespace Evdania.Extran.Data.DataObjects
             // read.
             Process process = new Process();
             ProcessStartInfo processStartInfo = new ProcessStartInfo();
-            // The program is expected in the application's startup directory. The path is joined
-            // with a backslash.
-            processStartInfo.FileName = Evdania.Business.Framework.ConfigurationLoadInfo.StartupPath + @"\HE-Simulation.exe";
+            // The program is expected in the application's startup directory.
+            processStartInfo.FileName = System.IO.Path.Combine(Evdania.Business.Framework.ConfigurationLoadInfo.StartupPath, "HE-Simulation.exe");
             processStartInfo.Arguments = arguments;
             process.StartInfo = processStartInfo;
             process.Start();

@@ -406,10 +406,10 @@ namespace Evdania.Extran.Data.DataObjects
       // survive. Nr is an int and needs no quotes.
       string parameterString = string.Format( "\"{0}\\extran.exe\" \"-idbf:{1}\" \"-lzpar:{2}\" -lzevent:{3}", extranPath, datenBankfile, nameParameterdatensatz, this.Nr );
       Process processStartinfo = new Process();
-      // The executable path is quoted because StartupPath may contain spaces. The process is
+      // The file name is taken as it is (no quotes around it: they would be part of the name). The process is
       // started without waiting, so the result database appears later; IstErgebnisVerfuegbar tells
       // when it is ready.
-      processStartinfo.StartInfo.FileName = string.Format( "\"{0}\\extran.exe\"", extranPath );
+      processStartinfo.StartInfo.FileName = System.IO.Path.Combine( extranPath, "extran.exe" );
       processStartinfo.StartInfo.Arguments = parameterString;
       processStartinfo.Start();
     }
@@ -436,7 +436,7 @@ namespace Evdania.Extran.Data.DataObjects
       if ( File.Exists( strErgebnisdatenbank ) )
       {
         Process viewerStartinfo = new Process();
-        viewerStartinfo.StartInfo.FileName = Business.Framework.ConfigurationLoadInfo.StartupPath + "\\HE-Viewer.exe";
+        viewerStartinfo.StartInfo.FileName = Path.Combine( Business.Framework.ConfigurationLoadInfo.StartupPath, "HE-Viewer.exe" );
         viewerStartinfo.StartInfo.Arguments = string.Format( "\"{0}\"",
           strErgebnisdatenbank );
 

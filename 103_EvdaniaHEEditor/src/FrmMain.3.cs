@@ -89,7 +89,7 @@ namespace Evdania.HE_Editor
 
             // With no model open, no arguments are set, and the simulation starts without a
             // database.
-            psi.FileName = ConfigurationLoadInfo.StartupPath + @"\HE-Simulation.exe";
+            psi.FileName = Path.Combine(ConfigurationLoadInfo.StartupPath, "HE-Simulation.exe");
             Process.Start(psi);
             Cursor = Cursors.Default;
 
@@ -637,7 +637,7 @@ namespace Evdania.HE_Editor
             Cursor = Cursors.WaitCursor;
 
             ProcessStartInfo psi = new ProcessStartInfo();
-            psi.FileName = ConfigurationLoadInfo.StartupPath + @"\HE-Viewer.exe";
+            psi.FileName = Path.Combine(ConfigurationLoadInfo.StartupPath, "HE-Viewer.exe");
             // Null and empty paths both start the viewer without arguments. A path is quoted so
             // spaces survive.
             if ((vollerDateipfad != null) && (vollerDateipfad.Length > 0))

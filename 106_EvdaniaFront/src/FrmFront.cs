@@ -2091,7 +2091,7 @@ internal class FrmFront : FrmSettingsBasis
     private void StartHeViewer(string strArg)
     {
       Process heViewer = new Process();
-      heViewer.StartInfo.FileName = Application.StartupPath + @"\HE-Viewer.exe";
+      heViewer.StartInfo.FileName = Path.Combine(Application.StartupPath, "HE-Viewer.exe");
       // The path is quoted so a report database path with spaces stays one argument.
       heViewer.StartInfo.Arguments = string.Format(@"""{0}""", strArg);
       heViewer.Start();
@@ -2164,7 +2164,7 @@ internal class FrmFront : FrmSettingsBasis
     private void mnuHEViewer_Click(object sender, EventArgs e)
     {
       System.Diagnostics.ProcessStartInfo psInfo = new System.Diagnostics.ProcessStartInfo();
-      psInfo.FileName = Application.StartupPath + @"\HE-Viewer.exe";
+      psInfo.FileName = Path.Combine(Application.StartupPath, "HE-Viewer.exe");
       System.Diagnostics.Process.Start(psInfo);
     }
 

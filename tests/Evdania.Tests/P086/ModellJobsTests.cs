@@ -176,7 +176,7 @@ namespace Evdania.Tests.P086
         {
             // Ein Skript an der Stelle von HE-Simulation.exe schreibt die Argumente auf, die es bekommt.
             string argumente = Path.Combine(dir, "argumente.txt");
-            string programm = Path.Combine(dir, "HE-Simulation.exe"); // Mono liest den "\\" von StartupPath + @"\HE-Simulation.exe" als "/"
+            string programm = Path.Combine(dir, "HE-Simulation.exe");
             File.WriteAllText(programm, "#!/bin/sh\nprintf '%s\\n' \"$@\" > '" + argumente + "'\n");
             Process.Start("chmod", "+x \"" + programm + "\"").WaitForExit();
             var system = new ExtranSystem { ModelDatabaseName = Path.Combine(dir, "modell.idbm") };

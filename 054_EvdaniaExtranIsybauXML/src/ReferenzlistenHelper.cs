@@ -18,8 +18,8 @@ namespace Evdania.Extran.IsybauXML
         public static XmlDocument GetReferenzliste()
         {
             string strIsyRefList = Assembly.GetAssembly(typeof(ReferenzlistenHelper)).Location;
-            // Cuts at the last backslash, so this only works with Windows-style paths.
-            strIsyRefList = strIsyRefList.Substring(0, strIsyRefList.LastIndexOf("\\"));
+            // Cuts at the last separator of the platform, leaving the assembly's folder.
+            strIsyRefList = strIsyRefList.Substring(0, strIsyRefList.LastIndexOf(Path.DirectorySeparatorChar));
             strIsyRefList += "\\Schema\\2406-referenzlisten.xsd";
             var fSchema = new FileInfo(strIsyRefList);
             if (!fSchema.Exists)

@@ -226,12 +226,7 @@ namespace Evdania.Tests.P056
                 {
                     foreach (Form offen in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        if (offen.GetType().Name == "MessageBoxForm")
-                        {
-                            // Mono's message box (the ISYBAU reference list the parcel's controls ask for is not shipped): answered with OK.
-                            offen.DialogResult = DialogResult.OK;
-                        }
-                        else if (offen is FrmFlaeche flaeche)
+                        if (offen is FrmFlaeche flaeche)
                         {
                             geoeffnet = ((IFrmObjektDialog)flaeche).GetCurrentEntity().Name;
                             flaeche.Close();

@@ -87,7 +87,8 @@ namespace Evdania.HE_Editor.Core
             ucListeAngeschlFlaechen1.Init(currentEntity as RegenwasserbehandlungDO, ExtranSystem, bindingSource1, true);
 
             // The type is evaluated here so the first record already gets its type-specific
-            // fields, tooltips and dialog height.
+            // fields and tooltips. Its dialog height follows in OnLoad, when the controls count as
+            // visible.
             TypChanged();
 
             ucZugeordneteGruppen1.Init(bindingSource1);
@@ -98,6 +99,14 @@ namespace Evdania.HE_Editor.Core
             {
                 (currentEntity as RegenwasserbehandlungDO).CalclFlaechenGroessen();
             }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            // Init runs before the window is shown, when no control is visible yet: the height is
+            // measured again now that the shown ones are.
+            AdaptHeight();
+            base.OnLoad(e);
         }
 
         protected override void EnableUserControls(bool bEnable)

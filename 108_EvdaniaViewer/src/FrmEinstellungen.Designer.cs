@@ -75,8 +75,8 @@ namespace Evdania.Viewer
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.panelMain);
-            this.Controls.Add(this.pnFoot);
             this.Controls.Add(this.tvKategorie);
+            this.Controls.Add(this.pnFoot);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -18,6 +18,7 @@ namespace Evdania.Tests.P108
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "p108f-" + Guid.NewGuid().ToString("N"));
         private readonly string oldSettingsDir = Einstellungen.SaveDirectory;
+        private readonly string produkt = "p108f-" + Guid.NewGuid().ToString("N");
 
         public EinstellungenFussTests()
         {
@@ -25,6 +26,7 @@ namespace Evdania.Tests.P108
             Einstellungen.SaveDirectory = dir;
             string bin = Path.GetDirectoryName(typeof(ViewerManager).Assembly.Location);
             File.Copy(Path.Combine(bin, "Einstellungen.config.xml"), Path.Combine(dir, "Einstellungen.config.xml"));
+            (HelperClassGeneral.CompanyName, HelperClassGeneral.ProductName, HelperClassGeneral.ProductVersion) = ("Evdania", produkt, new Version(1, 0));
             new ViewerManager(bin, null).LoadSettings();
         }
 
@@ -34,6 +36,9 @@ namespace Evdania.Tests.P108
             ViewerManager.Settings = null;
             Einstellungen.SaveDirectory = oldSettingsDir;
             Directory.Delete(dir, true);
+            string lokal = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Evdania", produkt);
+            if (Directory.Exists(lokal))
+                Directory.Delete(lokal, true);
         }
 
         [Fact]

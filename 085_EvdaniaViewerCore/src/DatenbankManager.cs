@@ -1544,7 +1544,7 @@ namespace Evdania.Viewer.Core
 			{
 				// Dialogs in external use, or ones flagged for refresh, are closed and rebuilt
 				// instead of being reused.
-				if (dialog.UcUse == eUcUse.externalUse || dialog.RefreshTable)
+				if (dialog.UcUse == eUcUse.CUSTOM_FORM || dialog.RefreshTable)
 				{
 					dialog.Close();
 					dialog = null;
@@ -2213,12 +2213,12 @@ namespace Evdania.Viewer.Core
 					List<DataTable> tblList = new List<DataTable>();
 					tblList.Add(tbl);
 					XmlNode yAchsenNode = iextras.GetYAchse(addonNode.SelectSingleNode("YAchse"));
-					// The static default use mode is switched to externalUse only while the graph
+					// The static default use mode is switched to CUSTOM_FORM only while the graph
 					// is constructed, then restored for later dialogs.
 					eUcUse ucUseVorher = UcBasis.ucUseStandard;
 					if (isExterneDB)
 					{
-						UcBasis.ucUseStandard = eUcUse.externalUse;
+						UcBasis.ucUseStandard = eUcUse.CUSTOM_FORM;
 					}
 					UcShowGraph dlg = new UcShowGraph(tblList, bezeichnung, tbl.TableName, tbl.TableName, 
 						addonNode.SelectSingleNode("XAchse"),  yAchsenNode,
@@ -2299,7 +2299,7 @@ namespace Evdania.Viewer.Core
 					eUcUse ucUseVorher = UcBasis.ucUseStandard;
 					if (isExterneDB)
 					{
-						UcBasis.ucUseStandard = eUcUse.externalUse;
+						UcBasis.ucUseStandard = eUcUse.CUSTOM_FORM;
 					}
 
 					UcShowGraph dlg = new UcShowGraph(tblList, bezeichnung, string.Empty, ViewerManager.Manager.AktuelleDatenbank.Basename,

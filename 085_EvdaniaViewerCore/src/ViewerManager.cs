@@ -1233,7 +1233,7 @@ namespace Evdania.Viewer.Core
 				
 				if (use)
 				{
-					Evdania.Gui.Controls.UcBasis.ucUseStandard = eUcUse.UcUse_Fenster;
+					Evdania.Gui.Controls.UcBasis.ucUseStandard = eUcUse.CUSTOM_FORM;
 				}
 
 				rc = dbMan.ShowTable(tableName, titel, (table ? "Tabelle" : "Ansicht"), sel);
@@ -1340,7 +1340,7 @@ namespace Evdania.Viewer.Core
 				
 				if (use)
 				{
-					Evdania.Gui.Controls.UcBasis.ucUseStandard = eUcUse.UcUse_Fenster;
+					Evdania.Gui.Controls.UcBasis.ucUseStandard = eUcUse.CUSTOM_FORM;
 				}
 
 				UcShowGraph dc = new UcShowGraph(kgTables, elementName, null, dbMan.Basename, false, XmlSelectedGraph, elementNummer, dbMan);

@@ -16,7 +16,7 @@ namespace Evdania.Gui.Controls
 		private IDockPageContainer mainForm;
 		private Control oldParent;
 
-		public eUcUse UcUse => eUcUse.Modul;
+		public eUcUse UcUse => eUcUse.DOCKPAGE;
 
 
 		public object UserControl

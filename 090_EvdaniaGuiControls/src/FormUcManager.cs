@@ -26,8 +26,8 @@ namespace Evdania.Gui.Controls
 
         public HEManagerInterface.eUcUse UcUse
         {
-            // Always DockableContent, whatever the host is.
-            get { return HEManagerInterface.eUcUse.DockableContent; }
+            // Always FORM, whatever the host is.
+            get { return HEManagerInterface.eUcUse.FORM; }
         }
 
         public object UserControl

@@ -7,16 +7,11 @@ namespace HEManagerInterface
     /// <summary>How a user control is shown: in a docking tab, in its own form, embedded, or by a manager the control sets itself.</summary>
     public enum eUcUse
     {
-        Standard,
         DOCKPAGE,
         FORM,
         CUSTOM_DOCKPAGE,
         CUSTOM_FORM,
-        DockableContent,
-        Embedded,
-        Modul,
-        UcUse_Fenster,
-        externalUse
+        Embedded
     }
 
     /// <summary>Places a user control, sets its caption and closes it.</summary>

@@ -153,7 +153,7 @@ namespace Evdania.Viewer
             viewerMan.MainForm = this;
             viewerMan.SetTreeViewControl(ucTreeView1, Properties.Settings.Default.InterneDarstellung, null, true, true, true);
 
-            UcBasis.ucUseStandard = HEManagerInterface.eUcUse.Standard;
+            UcBasis.ucUseStandard = HEManagerInterface.eUcUse.DOCKPAGE;
 
             lblDateidatum.Text = "";
             lblDateityp.Text = "";

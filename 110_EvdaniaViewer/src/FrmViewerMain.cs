@@ -431,7 +431,7 @@ namespace Evdania.Viewer
             m_ViewerManager.IsKosimViewer = IsKosimViewer;
             m_ViewerManager.MainForm = this;
             m_ViewerManager.SetTreeViewControl(ucTreeView1, Properties.Settings.Default.InterneDarstellung, null, true, true, true);
-            UcBasis.ucUseStandard = eUcUse.Standard;
+            UcBasis.ucUseStandard = eUcUse.DOCKPAGE;
 
             UpdateStatusbarInfos();
             m_ViewerManager.SetLastFiles();

@@ -119,6 +119,8 @@ namespace Evdania.Gui.Forms
             Controls.Add(bindingNavigator1);
             AcceptButton = btnOK;
             CancelButton = btnCancel;
+            // Wide enough for the four buttons in one row: the panel would wrap OK into a second row, out of sight.
+            MinimumSize = new System.Drawing.Size(360, 0);
             KeyPreview = true;
             bindingSource1.PositionChanged += bindingSource1_PositionChanged;
             Load += (s, e) => FrmObjektdialog_Load(s, e);

@@ -43,7 +43,7 @@ namespace Evdania.Gips
             if (label != null)
                 table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
             table.Controls.Add(control);
-            if (label == null)
+            if (label == null && table.ColumnCount > 1)
                 table.SetColumnSpan(control, 2);
             if (control.Width < 220 && !(control is CheckBox) && !(control is RadioButton) && !(control is Button))
                 control.Width = 220;

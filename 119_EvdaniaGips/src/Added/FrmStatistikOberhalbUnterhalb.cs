@@ -24,6 +24,8 @@ namespace Evdania.Gips
             _projekt = projekt;
             var table = FormRows.Init(this, "Statistik oberhalb/unterhalb", null, new Button());
             ((Button)CancelButton).Text = "Schließen";
+            // No row has a label: one column (Mono sizes no column by controls that span two).
+            table.ColumnCount = 1;
             var pick = FormRows.Row(table, null, new Button { Text = Resources.StatistikOberhalbUnterhalbElement, AutoSize = true });
             lblElement = FormRows.Row(table, null, new Label { Text = Resources.FrmStatistikOberhalbUnterhalb_KeineAuswahl, AutoSize = true });
             rbOberhalb = FormRows.Row(table, null, new RadioButton { Text = "Oberhalb", Checked = true, AutoSize = true });

@@ -714,9 +714,9 @@ namespace Evdania.HE_Editor
             this.panelPreview.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.panelPreview.Controls.Add(this.pktRU);
             this.panelPreview.Controls.Add(this.pktLO);
-            this.panelPreview.Location = new System.Drawing.Point(146, 139);
+            this.panelPreview.Location = new System.Drawing.Point(170, 151);
             this.panelPreview.Name = "panelPreview";
-            this.panelPreview.Size = new System.Drawing.Size(290, 254);
+            this.panelPreview.Size = new System.Drawing.Size(266, 242);
             this.panelPreview.TabIndex = 101;
             this.panelPreview.Paint += new System.Windows.Forms.PaintEventHandler(this.panelPreview_Paint);
             // 
@@ -725,7 +725,7 @@ namespace Evdania.HE_Editor
             this.pktRU.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.pktRU.BackColor = System.Drawing.SystemColors.ActiveCaptionText;
             this.pktRU.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.pktRU.Location = new System.Drawing.Point(320, 253);
+            this.pktRU.Location = new System.Drawing.Point(259, 235);
             this.pktRU.Name = "pktRU";
             this.pktRU.Size = new System.Drawing.Size(5, 5);
             this.pktRU.TabIndex = 0;

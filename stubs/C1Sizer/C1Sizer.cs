@@ -1,7 +1,7 @@
 // Stand-in for the outside control C1Sizer (not in the tree), built on a Panel: a grid of rows
-// and columns (GridDefinition) whose child controls keep the cells they cover and follow them
-// when the control is resized; splitter bands can be dragged. Only the members 022 and the
-// program call.
+// and columns (GridDefinition) whose child controls keep their place in the bands they lie in
+// (a control added to cells fills them) and follow the bands when the control is resized;
+// splitter bands can be dragged. Only the members 022 and the program call.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,7 +13,7 @@ namespace C1.Win.Sizer
 {
     public class C1Sizer : Panel, ISizerControl
     {
-        private readonly Dictionary<Control, Rectangle> _cells = new Dictionary<Control, Rectangle>();
+        private readonly Dictionary<Control, RectangleF> _cells = new Dictionary<Control, RectangleF>();
         private int _splitterWidth = 4;
         private bool _initializing;
 
@@ -80,15 +80,16 @@ namespace C1.Win.Sizer
 
         public void EndInit() { _initializing = false; ApplyLayout(); }
 
-        public void AddControl(Control control, int colStart, int rowStart, int colSpan, int rowSpan)
+        /// <summary>Places the control on the cells from row and column on, as the program calls it.</summary>
+        public void AddControl(Control control, int rowStart, int colStart, int rowSpan, int colSpan)
         {
-            _cells[control] = new Rectangle(colStart, rowStart, Math.Max(colSpan, 1), Math.Max(rowSpan, 1));
+            _cells[control] = new RectangleF(colStart, rowStart, Math.Max(colSpan, 1), Math.Max(rowSpan, 1));
             if (control.Parent != this)
                 Controls.Add(control);
             ApplyLayout();
         }
 
-        public void AddControl(Control control, int colStart, int rowStart) { AddControl(control, colStart, rowStart, 1, 1); }
+        public void AddControl(Control control, int rowStart, int colStart) { AddControl(control, rowStart, colStart, 1, 1); }
 
         public Rectangle GetCellBounds(int colStart, int rowStart, int colSpan, int rowSpan)
         {
@@ -105,10 +106,10 @@ namespace C1.Win.Sizer
 
         public Point GetCellAtPoint(Point pt) { return GetCellAtPoint(pt.X, pt.Y); }
 
-        public Control GetControlAtCell(int colStart, int rowStart)
+        public Control GetControlAtCell(int rowStart, int colStart)
         {
             foreach (Control c in Controls)
-                if (CellsOf(c).Contains(colStart, rowStart))
+                if (CellsOf(c).IntersectsWith(new RectangleF(colStart, rowStart, 1, 1)))
                     return c;
             return null;
         }
@@ -171,26 +172,42 @@ namespace C1.Win.Sizer
             ControlPaint.FillReversibleRectangle(RectangleToScreen(area), Color.Black);
         }
 
-        private Rectangle CellsOf(Control c)
+        /// <summary>The cells of the control in band units: band index plus the share of the band where each edge lies.</summary>
+        private RectangleF CellsOf(Control c)
         {
-            if (!_cells.TryGetValue(c, out Rectangle cells))
+            if (!_cells.TryGetValue(c, out RectangleF cells))
             {
                 Rectangle b = c.Bounds;
-                Point p0 = GetCellAtPoint(b.Left, b.Top), p1 = GetCellAtPoint(b.Right - 1, b.Bottom - 1);
-                int c0 = Math.Max(p0.X, 0), r0 = Math.Max(p0.Y, 0);
-                int c1 = p1.X < 0 ? Grid.Columns.Count - 1 : p1.X, r1 = p1.Y < 0 ? Grid.Rows.Count - 1 : p1.Y;
-                cells = new Rectangle(c0, r0, Math.Max(c1 - c0, 0) + 1, Math.Max(r1 - r0, 0) + 1);
+                float x0 = ToBand(Grid.Columns, b.Left, false), y0 = ToBand(Grid.Rows, b.Top, false);
+                cells = RectangleF.FromLTRB(x0, y0, ToBand(Grid.Columns, b.Right, true), ToBand(Grid.Rows, b.Bottom, true));
                 _cells[c] = cells;
             }
             return cells;
         }
 
-        /// <summary>The bounds of the cells; a cell outside the grid (before its first or after its last band) is
-        /// laid out in the nearest band.</summary>
-        private Rectangle CellBounds(Rectangle cells)
+        /// <summary>The bounds of the cells; cells starting outside the grid (before its first or after its last band)
+        /// start in the nearest band, and end with the grid at the latest.</summary>
+        private Rectangle CellBounds(RectangleF cells)
         {
-            int col = Math.Max(0, Math.Min(cells.X, Grid.Columns.Count - 1)), row = Math.Max(0, Math.Min(cells.Y, Grid.Rows.Count - 1));
-            return GetCellBounds(col, row, cells.Width, cells.Height);
+            int nc = Grid.Columns.Count, nr = Grid.Rows.Count;
+            float x0 = cells.X < 0 ? 0 : cells.X >= nc ? nc - 1 : cells.X, y0 = cells.Y < 0 ? 0 : cells.Y >= nr ? nr - 1 : cells.Y;
+            return Rectangle.FromLTRB(FromBand(Grid.Columns, x0, false), FromBand(Grid.Rows, y0, false),
+                FromBand(Grid.Columns, Math.Min(x0 + cells.Width, nc), true), FromBand(Grid.Rows, Math.Min(y0 + cells.Height, nr), true));
+        }
+
+        /// <summary>Pixel v as band index plus share of that band (an end edge counts to the band it closes).</summary>
+        private static float ToBand(BandCollection bands, int v, bool end)
+        {
+            int i = 0;
+            while (i + 1 < bands.Count && (end ? v > bands[i + 1].Position : v >= bands[i + 1].Position))
+                i++;
+            return i + (v - bands[i].Position) / (float)Math.Max(bands[i].Size, 1);
+        }
+
+        private static int FromBand(BandCollection bands, float u, bool end)
+        {
+            int i = Math.Max(0, Math.Min(end ? (int)Math.Ceiling(u) - 1 : (int)Math.Floor(u), bands.Count - 1));
+            return bands[i].Position + (int)Math.Round((u - i) * bands[i].Size);
         }
 
         private int Find(BandCollection bands, int v)

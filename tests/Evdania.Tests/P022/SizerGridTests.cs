@@ -18,7 +18,7 @@ namespace Evdania.Tests.P022
                 sizer.Grid.AutoGenerate();
                 Assert.Equal(AutoSizeEnum.Grid, sizer.AutoSizeMode);
                 Assert.True(sizer.Grid.Columns.Count >= 2);
-                Assert.NotSame(sizer.GetControlAtCell(0, 0), sizer.GetControlAtCell(sizer.Grid.Columns.Count - 1, 0));
+                Assert.NotSame(sizer.GetControlAtCell(0, 0), sizer.GetControlAtCell(0, sizer.Grid.Columns.Count - 1));
             }
         }
     }

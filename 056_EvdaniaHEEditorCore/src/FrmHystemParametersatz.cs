@@ -26,14 +26,16 @@ namespace Evdania.HE_Editor.Core
                 DataMember = dataMember,
                 DisplayNameLabel = dataMember,
                 Name = "uc" + dataMember,
-                Dock = DockStyle.Top,
+                Location = new System.Drawing.Point(12, 112 + 30 * tabIndex),
+                Size = new System.Drawing.Size(520, 26),
+                ControlPosition = 150,
                 TabIndex = tabIndex
             };
         }
 
         private void InitializeComponent()
         {
-            ucNameKommentar1 = new UCNameKommentar { Name = "ucNameKommentar1", Dock = DockStyle.Top, TabIndex = 0 };
+            ucNameKommentar1 = new UCNameKommentar { Name = "ucNameKommentar1", Location = new System.Drawing.Point(12, 28), Size = new System.Drawing.Size(544, 108), TabIndex = 0 };
             ucSimulationAnfang = DataControl("SimulationAnfang", 1);
             ucSimulationEnde = DataControl("SimulationEnde", 2);
             ucZeitschrittlaenge = DataControl("Zeitschrittlaenge", 3);
@@ -42,6 +44,7 @@ namespace Evdania.HE_Editor.Core
             Controls.Add(ucSimulationEnde);
             Controls.Add(ucSimulationAnfang);
             Controls.Add(ucNameKommentar1);
+            ClientSize = new System.Drawing.Size(570, 310);
             Name = "FrmHystemParametersatz";
             Text = "HYSTEM-Parametersatz";
             ResumeLayout(false);

@@ -83,7 +83,7 @@ public partial class FrmModellgeneratorparametersatz
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.ucNameKommentar1.Location = new System.Drawing.Point(12, 28);
             this.ucNameKommentar1.Name = "ucNameKommentar1";
-            this.ucNameKommentar1.Size = new System.Drawing.Size(556, 79);
+            this.ucNameKommentar1.Size = new System.Drawing.Size(544, 108);
             this.ucNameKommentar1.TabIndex = 40;
             // 
             // ucHoehendatenVerzeichnis
@@ -103,7 +103,7 @@ public partial class FrmModellgeneratorparametersatz
             this.ucHoehendatenVerzeichnis.Isy_TypeName = null;
             this.ucHoehendatenVerzeichnis.Isy_ValueMember = null;
             this.ucHoehendatenVerzeichnis.KeineEinheit = true;
-            this.ucHoehendatenVerzeichnis.Location = new System.Drawing.Point(13, 114);
+            this.ucHoehendatenVerzeichnis.Location = new System.Drawing.Point(13, 143);
             this.ucHoehendatenVerzeichnis.Margin = new System.Windows.Forms.Padding(4);
             this.ucHoehendatenVerzeichnis.Multiline = false;
             this.ucHoehendatenVerzeichnis.Name = "ucHoehendatenVerzeichnis";
@@ -133,7 +133,7 @@ public partial class FrmModellgeneratorparametersatz
             this.ucNameModell.Isy_TypeName = null;
             this.ucNameModell.Isy_ValueMember = null;
             this.ucNameModell.KeineEinheit = false;
-            this.ucNameModell.Location = new System.Drawing.Point(13, 143);
+            this.ucNameModell.Location = new System.Drawing.Point(13, 172);
             this.ucNameModell.Multiline = false;
             this.ucNameModell.Name = "ucNameModell";
             this.ucNameModell.RefCombo_EntityInListCondition = null;
@@ -162,7 +162,7 @@ public partial class FrmModellgeneratorparametersatz
             this.ucAbflussbildung.Isy_TypeName = null;
             this.ucAbflussbildung.Isy_ValueMember = null;
             this.ucAbflussbildung.KeineEinheit = false;
-            this.ucAbflussbildung.Location = new System.Drawing.Point(13, 172);
+            this.ucAbflussbildung.Location = new System.Drawing.Point(13, 201);
             this.ucAbflussbildung.Margin = new System.Windows.Forms.Padding(4);
             this.ucAbflussbildung.Multiline = false;
             this.ucAbflussbildung.Name = "ucAbflussbildung";
@@ -193,7 +193,7 @@ public partial class FrmModellgeneratorparametersatz
             this.ucStandardBodenklasse.Isy_TypeName = null;
             this.ucStandardBodenklasse.Isy_ValueMember = null;
             this.ucStandardBodenklasse.KeineEinheit = false;
-            this.ucStandardBodenklasse.Location = new System.Drawing.Point(12, 201);
+            this.ucStandardBodenklasse.Location = new System.Drawing.Point(12, 230);
             this.ucStandardBodenklasse.Multiline = false;
             this.ucStandardBodenklasse.Name = "ucStandardBodenklasse";
             this.ucStandardBodenklasse.RefCombo_EntityInListCondition = null;
@@ -211,7 +211,7 @@ public partial class FrmModellgeneratorparametersatz
             this.tabControl1.Controls.Add(this.tabPageVorbearbeitung);
             this.tabControl1.Controls.Add(this.tabPageTriangulierung);
             this.tabControl1.Controls.Add(this.tabPageHoehenmodell);
-            this.tabControl1.Location = new System.Drawing.Point(12, 230);
+            this.tabControl1.Location = new System.Drawing.Point(12, 259);
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.SelectedIndex = 0;
             this.tabControl1.Size = new System.Drawing.Size(776, 258);
@@ -237,7 +237,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             // evdaniaUserControl1
             // 
-            this.evdaniaUserControl1.ControlPosition = 220;
+            this.evdaniaUserControl1.ControlPosition = 240;
             this.evdaniaUserControl1.DataMember = "GebaeudeAlsErhoehung";
             this.evdaniaUserControl1.DisplayName = "Abflusshindernisse als Geländeerhöhung";
             this.evdaniaUserControl1.DisplayNameLabel = "Abflusshindernisse als Geländeerhöhung";
@@ -252,7 +252,7 @@ public partial class FrmModellgeneratorparametersatz
             this.evdaniaUserControl1.Isy_TypeName = null;
             this.evdaniaUserControl1.Isy_ValueMember = null;
             this.evdaniaUserControl1.KeineEinheit = false;
-            this.evdaniaUserControl1.Location = new System.Drawing.Point(352, 6);
+            this.evdaniaUserControl1.Location = new System.Drawing.Point(330, 6);
             this.evdaniaUserControl1.Multiline = false;
             this.evdaniaUserControl1.Name = "evdaniaUserControl1";
             this.evdaniaUserControl1.RefCombo_EntityInListCondition = null;
@@ -266,7 +266,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             // ucRandbedingungen
             // 
-            this.ucRandbedingungen.ControlPosition = 100;
+            this.ucRandbedingungen.ControlPosition = 130;
             this.ucRandbedingungen.DataMember = "Randbedingungen";
             this.ucRandbedingungen.DisplayName = null;
             this.ucRandbedingungen.DisplayNameLabel = "Randbedingungen";
@@ -295,7 +295,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             // ucKontrollquerschnitte
             // 
-            this.ucKontrollquerschnitte.ControlPosition = 100;
+            this.ucKontrollquerschnitte.ControlPosition = 130;
             this.ucKontrollquerschnitte.DataMember = "Kontrollquerschnitte";
             this.ucKontrollquerschnitte.DisplayName = null;
             this.ucKontrollquerschnitte.DisplayNameLabel = "Kontrollquerschnitte";
@@ -324,7 +324,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             // ucDetailgebiete
             // 
-            this.ucDetailgebiete.ControlPosition = 100;
+            this.ucDetailgebiete.ControlPosition = 130;
             this.ucDetailgebiete.DataMember = "Detailgebiete";
             this.ucDetailgebiete.DisplayName = null;
             this.ucDetailgebiete.DisplayNameLabel = "Detailgebiete";
@@ -353,7 +353,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             // ucMassnahmen
             // 
-            this.ucMassnahmen.ControlPosition = 100;
+            this.ucMassnahmen.ControlPosition = 130;
             this.ucMassnahmen.DataMember = "Massnahmen";
             this.ucMassnahmen.DisplayName = "Geländeänderung";
             this.ucMassnahmen.DisplayNameLabel = "Geländeänderung";
@@ -382,7 +382,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             // ucStrassenablaeufe
             // 
-            this.ucStrassenablaeufe.ControlPosition = 100;
+            this.ucStrassenablaeufe.ControlPosition = 130;
             this.ucStrassenablaeufe.DataMember = "Strasseneinlaeufe";
             this.ucStrassenablaeufe.DisplayName = "Straßenabläufe";
             this.ucStrassenablaeufe.DisplayNameLabel = "Straßenabläufe";
@@ -411,7 +411,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             // ucBruchkanten
             // 
-            this.ucBruchkanten.ControlPosition = 100;
+            this.ucBruchkanten.ControlPosition = 130;
             this.ucBruchkanten.DataMember = "Bruchkanten";
             this.ucBruchkanten.DisplayName = "Bruchkanten";
             this.ucBruchkanten.DisplayNameLabel = "Bruchkanten";
@@ -440,7 +440,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             // ucGebaeude
             // 
-            this.ucGebaeude.ControlPosition = 100;
+            this.ucGebaeude.ControlPosition = 130;
             this.ucGebaeude.DataMember = "Gebaeude";
             this.ucGebaeude.DisplayName = "Abflusshindernisse";
             this.ucGebaeude.DisplayNameLabel = "Abflusshindernisse";
@@ -485,7 +485,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             // ucAufloesung
             // 
-            this.ucAufloesung.ControlPosition = 250;
+            this.ucAufloesung.ControlPosition = 330;
             this.ucAufloesung.DataMember = "Aufloesung";
             this.ucAufloesung.DisplayName = "Auflösung Hilfsgitter für die Geländeneigung";
             this.ucAufloesung.DisplayNameLabel = "Auflösung Hilfsgitter für die Geländeneigung";
@@ -507,14 +507,14 @@ public partial class FrmModellgeneratorparametersatz
             this.ucAufloesung.ReferenzAlsCombobox = false;
             this.ucAufloesung.ReferenzAlsComboboxNullable = false;
             this.ucAufloesung.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.ucAufloesung.Size = new System.Drawing.Size(460, 22);
+            this.ucAufloesung.Size = new System.Drawing.Size(540, 22);
             this.ucAufloesung.StringAlsCombobox = false;
             this.ucAufloesung.TabIndex = 64;
             this.ucAufloesung.UseCompatibleTextRendering = false;
             // 
             // ucAbstandInterpolierteStuezpunkte
             // 
-            this.ucAbstandInterpolierteStuezpunkte.ControlPosition = 250;
+            this.ucAbstandInterpolierteStuezpunkte.ControlPosition = 330;
             this.ucAbstandInterpolierteStuezpunkte.DataMember = "AbstandStuetzpunkte";
             this.ucAbstandInterpolierteStuezpunkte.DisplayName = "Abstand interpolierte Stützpunkte";
             this.ucAbstandInterpolierteStuezpunkte.DisplayNameLabel = "Abstand interpolierte Stützpunkte";
@@ -536,14 +536,14 @@ public partial class FrmModellgeneratorparametersatz
             this.ucAbstandInterpolierteStuezpunkte.ReferenzAlsCombobox = false;
             this.ucAbstandInterpolierteStuezpunkte.ReferenzAlsComboboxNullable = false;
             this.ucAbstandInterpolierteStuezpunkte.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.ucAbstandInterpolierteStuezpunkte.Size = new System.Drawing.Size(460, 22);
+            this.ucAbstandInterpolierteStuezpunkte.Size = new System.Drawing.Size(540, 22);
             this.ucAbstandInterpolierteStuezpunkte.StringAlsCombobox = false;
             this.ucAbstandInterpolierteStuezpunkte.TabIndex = 63;
             this.ucAbstandInterpolierteStuezpunkte.UseCompatibleTextRendering = false;
             // 
             // ucFangdistanzKnotenKante
             // 
-            this.ucFangdistanzKnotenKante.ControlPosition = 250;
+            this.ucFangdistanzKnotenKante.ControlPosition = 330;
             this.ucFangdistanzKnotenKante.DataMember = "FangDistanzKnotenKante";
             this.ucFangdistanzKnotenKante.DisplayName = "Fangdistanz Knoten-Kante";
             this.ucFangdistanzKnotenKante.DisplayNameLabel = "Fangdistanz Knoten-Kante";
@@ -565,14 +565,14 @@ public partial class FrmModellgeneratorparametersatz
             this.ucFangdistanzKnotenKante.ReferenzAlsCombobox = false;
             this.ucFangdistanzKnotenKante.ReferenzAlsComboboxNullable = false;
             this.ucFangdistanzKnotenKante.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.ucFangdistanzKnotenKante.Size = new System.Drawing.Size(460, 22);
+            this.ucFangdistanzKnotenKante.Size = new System.Drawing.Size(540, 22);
             this.ucFangdistanzKnotenKante.StringAlsCombobox = false;
             this.ucFangdistanzKnotenKante.TabIndex = 62;
             this.ucFangdistanzKnotenKante.UseCompatibleTextRendering = false;
             // 
             // ucFangdistanzKnotenKnoten
             // 
-            this.ucFangdistanzKnotenKnoten.ControlPosition = 250;
+            this.ucFangdistanzKnotenKnoten.ControlPosition = 330;
             this.ucFangdistanzKnotenKnoten.DataMember = "FangDistanzKnotenKnoten";
             this.ucFangdistanzKnotenKnoten.DisplayName = "Fangdistanz Knoten-Knoten";
             this.ucFangdistanzKnotenKnoten.DisplayNameLabel = "Fangdistanz Knoten-Knoten";
@@ -594,14 +594,14 @@ public partial class FrmModellgeneratorparametersatz
             this.ucFangdistanzKnotenKnoten.ReferenzAlsCombobox = false;
             this.ucFangdistanzKnotenKnoten.ReferenzAlsComboboxNullable = false;
             this.ucFangdistanzKnotenKnoten.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.ucFangdistanzKnotenKnoten.Size = new System.Drawing.Size(460, 22);
+            this.ucFangdistanzKnotenKnoten.Size = new System.Drawing.Size(540, 22);
             this.ucFangdistanzKnotenKnoten.StringAlsCombobox = false;
             this.ucFangdistanzKnotenKnoten.TabIndex = 61;
             this.ucFangdistanzKnotenKnoten.UseCompatibleTextRendering = false;
             // 
             // ucGeneralisierungslaengeBruchkanten
             // 
-            this.ucGeneralisierungslaengeBruchkanten.ControlPosition = 250;
+            this.ucGeneralisierungslaengeBruchkanten.ControlPosition = 330;
             this.ucGeneralisierungslaengeBruchkanten.DataMember = "GeneralisierungslaengeBk";
             this.ucGeneralisierungslaengeBruchkanten.DisplayName = "Generalisierungslänge für Bruchkanten";
             this.ucGeneralisierungslaengeBruchkanten.DisplayNameLabel = "Generalisierungslänge für Bruchkanten";
@@ -623,14 +623,14 @@ public partial class FrmModellgeneratorparametersatz
             this.ucGeneralisierungslaengeBruchkanten.ReferenzAlsCombobox = false;
             this.ucGeneralisierungslaengeBruchkanten.ReferenzAlsComboboxNullable = false;
             this.ucGeneralisierungslaengeBruchkanten.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.ucGeneralisierungslaengeBruchkanten.Size = new System.Drawing.Size(460, 22);
+            this.ucGeneralisierungslaengeBruchkanten.Size = new System.Drawing.Size(540, 22);
             this.ucGeneralisierungslaengeBruchkanten.StringAlsCombobox = false;
             this.ucGeneralisierungslaengeBruchkanten.TabIndex = 60;
             this.ucGeneralisierungslaengeBruchkanten.UseCompatibleTextRendering = false;
             // 
             // ucGeneralisierungslaenge
             // 
-            this.ucGeneralisierungslaenge.ControlPosition = 250;
+            this.ucGeneralisierungslaenge.ControlPosition = 330;
             this.ucGeneralisierungslaenge.DataMember = "Generalisierungslaenge";
             this.ucGeneralisierungslaenge.DisplayName = "Generalisierungslänge";
             this.ucGeneralisierungslaenge.DisplayNameLabel = "Generalisierungslänge";
@@ -652,7 +652,7 @@ public partial class FrmModellgeneratorparametersatz
             this.ucGeneralisierungslaenge.ReferenzAlsCombobox = false;
             this.ucGeneralisierungslaenge.ReferenzAlsComboboxNullable = false;
             this.ucGeneralisierungslaenge.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.ucGeneralisierungslaenge.Size = new System.Drawing.Size(460, 22);
+            this.ucGeneralisierungslaenge.Size = new System.Drawing.Size(540, 22);
             this.ucGeneralisierungslaenge.StringAlsCombobox = false;
             this.ucGeneralisierungslaenge.TabIndex = 59;
             this.ucGeneralisierungslaenge.UseCompatibleTextRendering = false;
@@ -670,7 +670,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             // ucGewuenschteZellgroesse
             // 
-            this.ucGewuenschteZellgroesse.ControlPosition = 250;
+            this.ucGewuenschteZellgroesse.ControlPosition = 330;
             this.ucGewuenschteZellgroesse.DataMember = "GewuenschteZellgroesse";
             this.ucGewuenschteZellgroesse.DisplayName = "Gewünschte Zellgröße";
             this.ucGewuenschteZellgroesse.DisplayNameLabel = "Gewünschte Zellgröße";
@@ -692,7 +692,7 @@ public partial class FrmModellgeneratorparametersatz
             this.ucGewuenschteZellgroesse.ReferenzAlsCombobox = false;
             this.ucGewuenschteZellgroesse.ReferenzAlsComboboxNullable = false;
             this.ucGewuenschteZellgroesse.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.ucGewuenschteZellgroesse.Size = new System.Drawing.Size(460, 22);
+            this.ucGewuenschteZellgroesse.Size = new System.Drawing.Size(540, 22);
             this.ucGewuenschteZellgroesse.StringAlsCombobox = false;
             this.ucGewuenschteZellgroesse.TabIndex = 59;
             this.ucGewuenschteZellgroesse.UseCompatibleTextRendering = false;
@@ -714,7 +714,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             // ucGlaettungsmassSenken
             // 
-            this.ucGlaettungsmassSenken.ControlPosition = 250;
+            this.ucGlaettungsmassSenken.ControlPosition = 330;
             this.ucGlaettungsmassSenken.DataMember = "GlaettungsmassSenken";
             this.ucGlaettungsmassSenken.DisplayName = "ObereSchranke für das Glätten kleiner Senken";
             this.ucGlaettungsmassSenken.DisplayNameLabel = "ObereSchranke für das Glätten kleiner Senken";
@@ -736,14 +736,14 @@ public partial class FrmModellgeneratorparametersatz
             this.ucGlaettungsmassSenken.ReferenzAlsCombobox = false;
             this.ucGlaettungsmassSenken.ReferenzAlsComboboxNullable = false;
             this.ucGlaettungsmassSenken.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.ucGlaettungsmassSenken.Size = new System.Drawing.Size(460, 22);
+            this.ucGlaettungsmassSenken.Size = new System.Drawing.Size(540, 22);
             this.ucGlaettungsmassSenken.StringAlsCombobox = false;
             this.ucGlaettungsmassSenken.TabIndex = 61;
             this.ucGlaettungsmassSenken.UseCompatibleTextRendering = false;
             // 
             // ucToleranzfaktorHoehnanomalien
             // 
-            this.ucToleranzfaktorHoehnanomalien.ControlPosition = 250;
+            this.ucToleranzfaktorHoehnanomalien.ControlPosition = 330;
             this.ucToleranzfaktorHoehnanomalien.DataMember = "AnomalieToleranzHoehenpunkte";
             this.ucToleranzfaktorHoehnanomalien.DisplayName = "Toleranzfaktor für die Eliminierung von Höhenanomalien";
             this.ucToleranzfaktorHoehnanomalien.DisplayNameLabel = "Toleranzfaktor für die Eliminierung von Höhenanomalien";
@@ -765,14 +765,14 @@ public partial class FrmModellgeneratorparametersatz
             this.ucToleranzfaktorHoehnanomalien.ReferenzAlsCombobox = false;
             this.ucToleranzfaktorHoehnanomalien.ReferenzAlsComboboxNullable = false;
             this.ucToleranzfaktorHoehnanomalien.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.ucToleranzfaktorHoehnanomalien.Size = new System.Drawing.Size(460, 22);
+            this.ucToleranzfaktorHoehnanomalien.Size = new System.Drawing.Size(540, 22);
             this.ucToleranzfaktorHoehnanomalien.StringAlsCombobox = false;
             this.ucToleranzfaktorHoehnanomalien.TabIndex = 60;
             this.ucToleranzfaktorHoehnanomalien.UseCompatibleTextRendering = false;
             // 
             // ucUngenauigkeitBruchkanten
             // 
-            this.ucUngenauigkeitBruchkanten.ControlPosition = 250;
+            this.ucUngenauigkeitBruchkanten.ControlPosition = 330;
             this.ucUngenauigkeitBruchkanten.DataMember = "UngenauigkeitBordsteinkanten";
             this.ucUngenauigkeitBruchkanten.DisplayName = "Lageungenauigkeit der Bruchkanten";
             this.ucUngenauigkeitBruchkanten.DisplayNameLabel = "Lageungenauigkeit der Bruchkanten";
@@ -794,14 +794,14 @@ public partial class FrmModellgeneratorparametersatz
             this.ucUngenauigkeitBruchkanten.ReferenzAlsCombobox = false;
             this.ucUngenauigkeitBruchkanten.ReferenzAlsComboboxNullable = false;
             this.ucUngenauigkeitBruchkanten.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.ucUngenauigkeitBruchkanten.Size = new System.Drawing.Size(460, 22);
+            this.ucUngenauigkeitBruchkanten.Size = new System.Drawing.Size(540, 22);
             this.ucUngenauigkeitBruchkanten.StringAlsCombobox = false;
             this.ucUngenauigkeitBruchkanten.TabIndex = 59;
             this.ucUngenauigkeitBruchkanten.UseCompatibleTextRendering = false;
             // 
             // evdaniaUserControl2
             // 
-            this.evdaniaUserControl2.ControlPosition = 250;
+            this.evdaniaUserControl2.ControlPosition = 330;
             this.evdaniaUserControl2.DataMember = "Glaettungsweite";
             this.evdaniaUserControl2.DisplayName = "Streckungsverhältnis bei anisotroper Glättung";
             this.evdaniaUserControl2.DisplayNameLabel = "Streckungsverhältnis bei anisotroper Glättung";
@@ -823,14 +823,14 @@ public partial class FrmModellgeneratorparametersatz
             this.evdaniaUserControl2.ReferenzAlsCombobox = false;
             this.evdaniaUserControl2.ReferenzAlsComboboxNullable = false;
             this.evdaniaUserControl2.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.evdaniaUserControl2.Size = new System.Drawing.Size(460, 22);
+            this.evdaniaUserControl2.Size = new System.Drawing.Size(540, 22);
             this.evdaniaUserControl2.StringAlsCombobox = false;
             this.evdaniaUserControl2.TabIndex = 58;
             this.evdaniaUserControl2.UseCompatibleTextRendering = false;
             // 
             // ucGlaettungslaenge
             // 
-            this.ucGlaettungslaenge.ControlPosition = 250;
+            this.ucGlaettungslaenge.ControlPosition = 330;
             this.ucGlaettungslaenge.DataMember = "Glaettungslaenge";
             this.ucGlaettungslaenge.DisplayName = "Glättungslänge";
             this.ucGlaettungslaenge.DisplayNameLabel = "Glättungslänge";
@@ -852,7 +852,7 @@ public partial class FrmModellgeneratorparametersatz
             this.ucGlaettungslaenge.ReferenzAlsCombobox = false;
             this.ucGlaettungslaenge.ReferenzAlsComboboxNullable = false;
             this.ucGlaettungslaenge.ScrollbarsBeiTextfeld = System.Windows.Forms.ScrollBars.None;
-            this.ucGlaettungslaenge.Size = new System.Drawing.Size(460, 22);
+            this.ucGlaettungslaenge.Size = new System.Drawing.Size(540, 22);
             this.ucGlaettungslaenge.StringAlsCombobox = false;
             this.ucGlaettungslaenge.TabIndex = 57;
             this.ucGlaettungslaenge.UseCompatibleTextRendering = false;
@@ -872,7 +872,7 @@ public partial class FrmModellgeneratorparametersatz
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.ClientSize = new System.Drawing.Size(800, 540);
+            this.ClientSize = new System.Drawing.Size(800, 569);
             this.Controls.Add(this.btnCreateModel);
             this.Controls.Add(this.tabControl1);
             this.Controls.Add(this.ucStandardBodenklasse);

@@ -81,7 +81,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucElement
             // 
-            this.ucElement.ControlPosition = 75;
+            this.ucElement.ControlPosition = 130;
             this.ucElement.DataClass = "NotizDO";
             this.ucElement.DataMember = "Element";
             resources.ApplyResources(this.ucElement, "ucElement");
@@ -116,7 +116,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucKommentar1
             // 
-            this.ucKommentar1.ControlPosition = 40;
+            this.ucKommentar1.ControlPosition = 130;
             this.ucKommentar1.DataClass = "NotizDO";
             this.ucKommentar1.DataMember = "TextKommentar1";
             resources.ApplyResources(this.ucKommentar1, "ucKommentar1");
@@ -142,7 +142,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucBearbeiter1
             // 
-            this.ucBearbeiter1.ControlPosition = 100;
+            this.ucBearbeiter1.ControlPosition = 150;
             this.ucBearbeiter1.DataClass = "NotizDO";
             this.ucBearbeiter1.DataMember = "BearbeiterKommentar1";
             resources.ApplyResources(this.ucBearbeiter1, "ucBearbeiter1");
@@ -168,7 +168,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucDatum1
             // 
-            this.ucDatum1.ControlPosition = 40;
+            this.ucDatum1.ControlPosition = 130;
             this.ucDatum1.CustomFormat = "dd.MM.yyyy";
             this.ucDatum1.DataClass = "NotizDO";
             this.ucDatum1.DataMember = "DatumKommentar1";
@@ -230,7 +230,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // evdaniaUserControl1
             // 
-            this.evdaniaUserControl1.ControlPosition = 40;
+            this.evdaniaUserControl1.ControlPosition = 130;
             this.evdaniaUserControl1.DataClass = "NotizDO";
             this.evdaniaUserControl1.DataMember = "TextKommentar2";
             resources.ApplyResources(this.evdaniaUserControl1, "evdaniaUserControl1");
@@ -256,7 +256,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucBearbeiter2
             // 
-            this.ucBearbeiter2.ControlPosition = 100;
+            this.ucBearbeiter2.ControlPosition = 150;
             this.ucBearbeiter2.DataClass = "NotizDO";
             this.ucBearbeiter2.DataMember = "BearbeiterKommentar2";
             resources.ApplyResources(this.ucBearbeiter2, "ucBearbeiter2");
@@ -282,7 +282,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucDatum2
             // 
-            this.ucDatum2.ControlPosition = 40;
+            this.ucDatum2.ControlPosition = 130;
             this.ucDatum2.CustomFormat = "dd.MM.yyyy";
             this.ucDatum2.DataClass = "NotizDO";
             this.ucDatum2.DataMember = "DatumKommentar2";
@@ -309,7 +309,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucElementtyp
             // 
-            this.ucElementtyp.ControlPosition = 75;
+            this.ucElementtyp.ControlPosition = 130;
             this.ucElementtyp.DataClass = "NotizDO";
             this.ucElementtyp.DataMember = "ElementtypDisplay";
             resources.ApplyResources(this.ucElementtyp, "ucElementtyp");

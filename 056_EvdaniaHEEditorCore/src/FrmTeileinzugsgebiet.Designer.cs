@@ -201,7 +201,7 @@ namespace Evdania.HE_Editor.Core
       // 
       // ucZeitmuster
       // 
-      this.ucZeitmuster.ControlPosition = 10;
+      this.ucZeitmuster.ControlPosition = 130;
       this.ucZeitmuster.DataBindings.Add(new System.Windows.Forms.Binding("Tag", this.teileinzugsgebietDOBindingSource, "Zeitmuster", true));
       this.ucZeitmuster.DataMember = "Zeitmuster";
       resources.ApplyResources(this.ucZeitmuster, "ucZeitmuster");
@@ -378,7 +378,7 @@ namespace Evdania.HE_Editor.Core
       // 
       // ucStundenmittel
       // 
-      this.ucStundenmittel.ControlPosition = 10;
+      this.ucStundenmittel.ControlPosition = 130;
       this.ucStundenmittel.DataBindings.Add(new System.Windows.Forms.Binding("Tag", this.teileinzugsgebietDOBindingSource, "Stundenmittel", true));
       this.ucStundenmittel.DataMember = "Stundenmittel";
       resources.ApplyResources(this.ucStundenmittel, "ucStundenmittel");
@@ -531,7 +531,7 @@ namespace Evdania.HE_Editor.Core
       this.ucAnzahlHaltungen.DisplayNameLabel = "Anzahl Haltungen";
       this.ucAnzahlHaltungen.FillComboWithChild = false;
       this.ucAnzahlHaltungen.GesamteBreite = false;
-      this.ucAnzahlHaltungen.IndexDataControl = 4;
+      this.ucAnzahlHaltungen.IndexDataControl = 5;
       this.ucAnzahlHaltungen.IstDateinameExport = false;
       this.ucAnzahlHaltungen.IstDateinameImport = false;
       this.ucAnzahlHaltungen.IstVerzeichnis = false;

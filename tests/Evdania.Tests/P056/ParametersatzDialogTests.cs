@@ -19,7 +19,7 @@ namespace Evdania.Tests.P056
     /// modeless); process-wide state is restored as in <see cref="MenuStarterTests"/>.
     /// </summary>
     [Collection("P056")]
-    public class ParametersatzDialogTests : IDisposable
+    public partial class ParametersatzDialogTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "p056p-" + Guid.NewGuid().ToString("N"));
         private readonly string altesVerzeichnis = Environment.CurrentDirectory;

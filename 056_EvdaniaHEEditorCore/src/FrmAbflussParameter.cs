@@ -348,10 +348,10 @@ namespace Evdania.HE_Editor.Core
             // The snow table is built again from the current parameter set every time, so the grid
             // never shows the table of a previously selected set.
             AbflussSnow = par.InitSnwoLists();
-            AbflussSnowGrid.DataSource = AbflussSnow.Table;
+            AbflussSnowGrid.DataSource = AbflussSnow.Table_ab;
 
            
-            // Column names must match those of AbflussSnow.Table; a missing name fails here
+            // Column names must match those of AbflussSnow.Table_ab; a missing name fails here
             // when the tab is filled.
             AbflussSnowGrid.Splits[0].DisplayColumns["Info"].Width = 169;
             AbflussSnowGrid.Splits[0].DisplayColumns["Info"].DataColumn.Caption = Properties.Resources.Info_ab;

@@ -206,8 +206,22 @@ namespace C1.Win.TrueDBGrid
         public PreviewInfo PreviewInfo { get; } = new PreviewInfo();
         public PrintInfo PrintInfo { get; } = new PrintInfo();
         public bool UseCompatibleTextRendering { get; set; }
-        /// <summary>The designer's saved layout; kept, not read.</summary>
-        public string PropBag { get; set; }
+        /// <summary>
+        /// The designer's saved layout (a "Blob"): its data columns (DataCols, each C1DataColumn's caption and field) are
+        /// the grid's columns before it is bound; the rest is kept, not read.
+        /// </summary>
+        public string PropBag
+        {
+            get => _propBag;
+            set
+            {
+                _propBag = value;
+                if (!string.IsNullOrEmpty(value))
+                    foreach (XElement column in XElement.Parse(value).Elements("DataCols").Elements("C1DataColumn"))
+                        base.Columns.Add(new DataGridViewTextBoxColumn { Name = (string)column.Attribute("Caption"), HeaderText = (string)column.Attribute("Caption"), DataPropertyName = (string)column.Attribute("DataField") });
+            }
+        }
+        private string _propBag;
 
         /// <summary>Raised for each row before it is drawn; the style given is applied to the row.</summary>
         public event FetchRowStyleEventHandler FetchRowStyle;

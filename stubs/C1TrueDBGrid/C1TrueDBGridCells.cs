@@ -153,8 +153,8 @@ namespace C1.Win.TrueDBGrid
         public void UpdateData()
         {
             EndEdit();
-            if (DataSource != null && BindingContext != null)
-                BindingContext[DataSource, DataMember].EndCurrentEdit();
+            if (base.DataSource != null && BindingContext != null)
+                BindingContext[base.DataSource, DataMember].EndCurrentEdit();
         }
 
         /// <summary>Deletes the current row (a new row being added is dropped).</summary>
@@ -163,7 +163,7 @@ namespace C1.Win.TrueDBGrid
             if (CurrentRow == null || CurrentRow.IsNewRow)
                 return;
             if (AddNewMode == AddNewModeEnum.AddNewPending && BindingContext != null)
-                BindingContext[DataSource, DataMember].CancelCurrentEdit();
+                BindingContext[base.DataSource, DataMember].CancelCurrentEdit();
             else
                 Rows.Remove(CurrentRow);
         }

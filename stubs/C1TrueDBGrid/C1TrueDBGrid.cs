@@ -208,7 +208,7 @@ namespace C1.Win.TrueDBGrid
         public bool UseCompatibleTextRendering { get; set; }
         /// <summary>
         /// The designer's saved layout (a "Blob"): its data columns (DataCols, each C1DataColumn's caption and field) are
-        /// the grid's columns before it is bound; the rest is kept, not read.
+        /// the grid's columns before it is bound (once: the designer applies it twice); the rest is kept, not read.
         /// </summary>
         public string PropBag
         {
@@ -218,7 +218,8 @@ namespace C1.Win.TrueDBGrid
                 _propBag = value;
                 if (!string.IsNullOrEmpty(value))
                     foreach (XElement column in XElement.Parse(value).Elements("DataCols").Elements("C1DataColumn"))
-                        base.Columns.Add(new DataGridViewTextBoxColumn { Name = (string)column.Attribute("Caption"), HeaderText = (string)column.Attribute("Caption"), DataPropertyName = (string)column.Attribute("DataField") });
+                        if (Columns[(string)column.Attribute("DataField")] == null)
+                            base.Columns.Add(new DataGridViewTextBoxColumn { Name = (string)column.Attribute("Caption"), HeaderText = (string)column.Attribute("Caption"), DataPropertyName = (string)column.Attribute("DataField") });
             }
         }
         private string _propBag;

@@ -20,6 +20,7 @@ namespace Evdania.Tests.P056
     public class TabellenSpaltenTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "p056t-" + Guid.NewGuid().ToString("N"));
+        private readonly string altesVerzeichnis = Environment.CurrentDirectory;
         private readonly EvdaniaProgram altesProgramm = LizenzManager.ITWHPROGRAMM;
 
         public TabellenSpaltenTests()
@@ -57,6 +58,7 @@ namespace Evdania.Tests.P056
             finally
             {
                 EditorManager.Manager.fensterListe = null;
+                Environment.CurrentDirectory = altesVerzeichnis;
                 LizenzManager.SetInstanceNull();
                 LizenzManager.ITWHPROGRAMM = altesProgramm;
                 Directory.Delete(dir, true);

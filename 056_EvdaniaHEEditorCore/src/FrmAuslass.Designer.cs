@@ -127,7 +127,7 @@ namespace Evdania.HE_Editor.Core
             ucMessdaten.DisplayNameLabel = "Messdaten";
             ucMessdaten.FillComboWithChild = false;
             ucMessdaten.GesamteBreite = false;
-            ucMessdaten.IndexDataControl = 3;
+            ucMessdaten.IndexDataControl = 4;
             ucMessdaten.IstDateinameExport = false;
             ucMessdaten.IstDateinameImport = false;
             ucMessdaten.IstVerzeichnis = false;

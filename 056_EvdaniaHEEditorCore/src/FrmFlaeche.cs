@@ -883,7 +883,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucRegenwasserbehandlung
             // 
-            this.ucRegenwasserbehandlung.ControlPosition = 100;
+            this.ucRegenwasserbehandlung.ControlPosition = 145;
             this.ucRegenwasserbehandlung.DataMember = "Regenwasserbehandlung";
             resources.ApplyResources(this.ucRegenwasserbehandlung, "ucRegenwasserbehandlung");
             this.ucRegenwasserbehandlung.DisplayNameLabel = "Regenwasserbeh.";

@@ -796,7 +796,7 @@ namespace Evdania.HE_Editor.Core
 			this.ucKoordinatenreferenzsystem.DisplayNameLabel = "Koordinatenreferenzsystem";
 			this.ucKoordinatenreferenzsystem.FillComboWithChild = false;
 			this.ucKoordinatenreferenzsystem.GesamteBreite = false;
-			this.ucKoordinatenreferenzsystem.IndexDataControl = 2;
+			this.ucKoordinatenreferenzsystem.IndexDataControl = 4;
 			this.ucKoordinatenreferenzsystem.IstDateinameExport = false;
 			this.ucKoordinatenreferenzsystem.IstDateinameImport = false;
 			this.ucKoordinatenreferenzsystem.IstVerzeichnis = false;

@@ -441,7 +441,7 @@ namespace Evdania.HE_Editor.Core
       // 
       // ucFremdwasserParameter
       // 
-      this.ucFremdwasserParameter.ControlPosition = 128;
+      this.ucFremdwasserParameter.ControlPosition = 140;
       this.ucFremdwasserParameter.DataMember = "Fremdwasserparameter";
       resources.ApplyResources(this.ucFremdwasserParameter, "ucFremdwasserParameter");
       this.ucFremdwasserParameter.DisplayNameLabel = "Fremdwasserparameter";

@@ -71,7 +71,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucDraenrohrHoehe
             // 
-            this.ucDraenrohrHoehe.ControlPosition = 125;
+            this.ucDraenrohrHoehe.ControlPosition = 195;
             this.ucDraenrohrHoehe.DataMember = "DraenrohrsohleUeberRigolensohle";
             resources.ApplyResources(this.ucDraenrohrHoehe, "ucDraenrohrHoehe");
             this.ucDraenrohrHoehe.DisplayNameLabel = "DraenrohrsohleUeberRigolensohle";

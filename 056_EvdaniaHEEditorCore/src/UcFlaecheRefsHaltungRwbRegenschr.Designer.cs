@@ -70,7 +70,7 @@ namespace Evdania.HE_Editor.Core
             this.ucRegenwasserbehandlung.DisplayNameLabel = "Regenwasserbehandlung";
             this.ucRegenwasserbehandlung.FillComboWithChild = false;
             this.ucRegenwasserbehandlung.GesamteBreite = false;
-            this.ucRegenwasserbehandlung.IndexDataControl = 3;
+            this.ucRegenwasserbehandlung.IndexDataControl = 5;
             this.ucRegenwasserbehandlung.IstDateinameExport = false;
             this.ucRegenwasserbehandlung.IstDateinameImport = false;
             this.ucRegenwasserbehandlung.Isy_DisplayMember = "WertBedeutung";

@@ -114,7 +114,8 @@ namespace Evdania.Tests.P056
 
         /// <summary>
         /// The treatment dialog opened on W1 (a swale) shows its type and fields within its general page, and after
-        /// "next" on W2 (a swale-trench system, the most fields) too; both times the window fits a screen of 1080 lines.
+        /// "next" on W2 (a swale-trench system, the most fields) too, the pipe field's label read in full beside it; both
+        /// times the window fits a screen of 1080 lines.
         /// </summary>
         [Fact]
         public void Regenwasserbehandlung_zeigt_die_Felder_ihres_Typs_auf_dem_Bildschirm()
@@ -141,6 +142,7 @@ namespace Evdania.Tests.P056
                 Assert.Same(w2, ((IFrmObjektDialog)dialog).GetCurrentEntity());
                 foreach (string name in new[] { "ucTyp", "ucVolumenUnten", "ucRegenwasserbehandlungAbfluss1", "ucUeberlauf1", "ucVersickerung2" })
                     Innerhalb(Feld<Control>(dialog, name), Feld<Control>(dialog, "tabPageGeneral"));
+                Beschriftet(Feld<Control>(Feld<Control>(dialog, "ucHaltung"), "lblName"), Feld<Control>(Feld<Control>(dialog, "ucHaltung"), "txt"));
                 Assert.True(dialog.Height <= 1080, dialog.Height.ToString());
             }
         }

@@ -618,7 +618,7 @@ namespace Evdania.HE_Editor.Core
             this.ucErgebnisAusgabedatei.DisplayNameLabel = "ErgebnisAusgabedatei";
             this.ucErgebnisAusgabedatei.FillComboWithChild = false;
             this.ucErgebnisAusgabedatei.GesamteBreite = false;
-            this.ucErgebnisAusgabedatei.IndexDataControl = ((short)(2));
+            this.ucErgebnisAusgabedatei.IndexDataControl = ((short)(3));
             this.ucErgebnisAusgabedatei.IstDateinameExport = true;
             this.ucErgebnisAusgabedatei.IstDateinameImport = false;
             this.ucErgebnisAusgabedatei.Isy_DisplayMember = "WertBedeutung";

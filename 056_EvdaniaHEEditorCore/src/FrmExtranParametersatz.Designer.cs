@@ -459,6 +459,7 @@ namespace Evdania.HE_Editor.Core
            this.ucHystemParametersatz.DataMember = "HystemParametersatz";
            resources.ApplyResources(this.ucHystemParametersatz, "ucHystemParametersatz");
            this.ucHystemParametersatz.DisplayNameLabel = " ";
+           this.ucHystemParametersatz.DisplayNameShow = false;
            this.ucHystemParametersatz.FillComboWithChild = true;
            this.ucHystemParametersatz.GesamteBreite = false;
            this.ucHystemParametersatz.IndexDataControl = 1;
@@ -554,6 +555,7 @@ namespace Evdania.HE_Editor.Core
            this.ucGruppe.DataMember = "Gruppe";
            resources.ApplyResources(this.ucGruppe, "ucGruppe");
            this.ucGruppe.DisplayNameLabel = " ";
+           this.ucGruppe.DisplayNameShow = false;
            this.ucGruppe.FillComboWithChild = false;
            this.ucGruppe.GesamteBreite = false;
            this.ucGruppe.IndexDataControl = 1;
@@ -772,7 +774,7 @@ namespace Evdania.HE_Editor.Core
            // 
            // ucTeilnetzausgabeZeitschritt
            // 
-           this.ucTeilnetzausgabeZeitschritt.ControlPosition = 95;
+           this.ucTeilnetzausgabeZeitschritt.ControlPosition = 181;
            this.ucTeilnetzausgabeZeitschritt.DataMember = "TeilnetzausgabeZeitschrittSek";
            resources.ApplyResources(this.ucTeilnetzausgabeZeitschritt, "ucTeilnetzausgabeZeitschritt");
            this.ucTeilnetzausgabeZeitschritt.DisplayNameLabel = "Ausgabezeitschritt";
@@ -798,7 +800,7 @@ namespace Evdania.HE_Editor.Core
            // 
            // ucTeilnetzausgabeAnfang
            // 
-           this.ucTeilnetzausgabeAnfang.ControlPosition = 95;
+           this.ucTeilnetzausgabeAnfang.ControlPosition = 181;
            this.ucTeilnetzausgabeAnfang.CustomFormat = "dd.MM.yyyy  HH:mm";
            this.ucTeilnetzausgabeAnfang.DataMember = "TeilnetzausgabeAnfang";
            resources.ApplyResources(this.ucTeilnetzausgabeAnfang, "ucTeilnetzausgabeAnfang");
@@ -831,7 +833,7 @@ namespace Evdania.HE_Editor.Core
            this.ucTeilnetzAusgabedatei.DisplayNameLabel = "TeilnetzAusgabedatei";
            this.ucTeilnetzAusgabedatei.FillComboWithChild = false;
            this.ucTeilnetzAusgabedatei.GesamteBreite = false;
-           this.ucTeilnetzAusgabedatei.IndexDataControl = 2;
+           this.ucTeilnetzAusgabedatei.IndexDataControl = 3;
            this.ucTeilnetzAusgabedatei.IstDateinameExport = true;
            this.ucTeilnetzAusgabedatei.IstDateinameImport = false;
            this.ucTeilnetzAusgabedatei.IstVerzeichnis = false;
@@ -1064,7 +1066,7 @@ namespace Evdania.HE_Editor.Core
            this.ucTrockenwetterAusgabedatei.DisplayNameLabel = "TrockenwetterAusgabedatei";
            this.ucTrockenwetterAusgabedatei.FillComboWithChild = false;
            this.ucTrockenwetterAusgabedatei.GesamteBreite = false;
-           this.ucTrockenwetterAusgabedatei.IndexDataControl = 2;
+           this.ucTrockenwetterAusgabedatei.IndexDataControl = 4;
            this.ucTrockenwetterAusgabedatei.IstDateinameExport = true;
            this.ucTrockenwetterAusgabedatei.IstDateinameImport = false;
            this.ucTrockenwetterAusgabedatei.IstVerzeichnis = false;
@@ -1089,7 +1091,7 @@ namespace Evdania.HE_Editor.Core
            this.ucTrockenwetterEingabedatei.DisplayNameLabel = "TrockenwetterEingabedatei";
            this.ucTrockenwetterEingabedatei.FillComboWithChild = false;
            this.ucTrockenwetterEingabedatei.GesamteBreite = false;
-           this.ucTrockenwetterEingabedatei.IndexDataControl = 2;
+           this.ucTrockenwetterEingabedatei.IndexDataControl = 4;
            this.ucTrockenwetterEingabedatei.IstDateinameExport = false;
            this.ucTrockenwetterEingabedatei.IstDateinameImport = true;
            this.ucTrockenwetterEingabedatei.IstVerzeichnis = false;
@@ -2008,7 +2010,7 @@ namespace Evdania.HE_Editor.Core
            this.ucErgebnisAusgabedatei.DisplayNameLabel = "ErgebnisAusgabedatei";
            this.ucErgebnisAusgabedatei.FillComboWithChild = false;
            this.ucErgebnisAusgabedatei.GesamteBreite = false;
-           this.ucErgebnisAusgabedatei.IndexDataControl = 2;
+           this.ucErgebnisAusgabedatei.IndexDataControl = 3;
            this.ucErgebnisAusgabedatei.IstDateinameExport = true;
            this.ucErgebnisAusgabedatei.IstDateinameImport = false;
            this.ucErgebnisAusgabedatei.IstVerzeichnis = false;

@@ -973,7 +973,7 @@ namespace Evdania.HE_Editor.Core
             this.ucErgebnisdatenbank.DisplayNameLabel = "Langzeit Ergebnisdatenbank";
             this.ucErgebnisdatenbank.FillComboWithChild = false;
             this.ucErgebnisdatenbank.GesamteBreite = false;
-            this.ucErgebnisdatenbank.IndexDataControl = 2;
+            this.ucErgebnisdatenbank.IndexDataControl = 3;
             this.ucErgebnisdatenbank.IstDateinameExport = true;
             this.ucErgebnisdatenbank.IstDateinameImport = false;
             this.ucErgebnisdatenbank.IstVerzeichnis = false;

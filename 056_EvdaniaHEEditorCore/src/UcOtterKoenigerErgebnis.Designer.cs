@@ -97,7 +97,7 @@ namespace Evdania.HE_Editor.Core
             this.ucErgebnisdatenbank.DisplayNameLabel = "Maximalwert Ergebnisdatenbank";
             this.ucErgebnisdatenbank.FillComboWithChild = false;
             this.ucErgebnisdatenbank.GesamteBreite = false;
-            this.ucErgebnisdatenbank.IndexDataControl = 2;
+            this.ucErgebnisdatenbank.IndexDataControl = 3;
             this.ucErgebnisdatenbank.IstDateinameExport = true;
             this.ucErgebnisdatenbank.IstDateinameImport = false;
             this.ucErgebnisdatenbank.Isy_DisplayMember = "WertBedeutung";

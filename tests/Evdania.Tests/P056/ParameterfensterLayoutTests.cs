@@ -109,6 +109,14 @@ namespace Evdania.Tests.P056
                 {
                     Assert.DoesNotContain(kinder, b => b != a && b.Bounds.IntersectsWith(a.Bounds));
                 }
+                // An input field's name reads in full: no field of its sizer starts within the name's text.
+                ((TabControl)seite.Parent).SelectedTab = seite;
+                Application.DoEvents();
+                foreach (Control name in Alle(seite).Where(c => c.Name == "lblName" && c.Visible))
+                {
+                    Control feld = name.Parent.Controls.Cast<Control>().FirstOrDefault(c => c.Visible && c.Left > name.Left && c.Left < name.Left + name.PreferredSize.Width);
+                    Assert.True(feld == null, name.Parent.Parent.Name + " '" + name.Text + "' " + name.PreferredSize + " / " + feld?.Bounds);
+                }
             }
         }
 

@@ -13,7 +13,7 @@ namespace Evdania.Business.Framework
     {
         /// <remarks>The data objects set the third value true on the properties that take no value (nullable numbers,
         /// texts such as Kommentar); it does not make them read-only. The forms below that name a read-only flag set it.</remarks>
-        public EvdaniaMetaDataAttribute(string ressourceName = null, int fractionalDigits = -1, bool nullable = false,
+        public EvdaniaMetaDataAttribute(string ressourceName = "", int fractionalDigits = -1, bool nullable = false,
             bool visible = true, bool calculated = false, bool hasReference = false, bool optional = false,
             int maxLength = -1, bool multipleAssign = true)
         {
@@ -28,7 +28,7 @@ namespace Evdania.Business.Framework
         }
 
         /// <summary>Nur die Nachkommastellen.</summary>
-        public EvdaniaMetaDataAttribute(int fractionalDigits) : this(null, fractionalDigits)
+        public EvdaniaMetaDataAttribute(int fractionalDigits) : this("", fractionalDigits)
         {
         }
 

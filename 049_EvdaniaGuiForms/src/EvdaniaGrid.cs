@@ -925,8 +925,10 @@ namespace Evdania.Gui.Forms
             base.OnFilterChange(e);
 
             // The sort is applied again after every filter change, which keeps the last sort from
-            // OnAfterSort or SetSort in place after the view is filtered.
-            MyDataSource.Sort = this.sortierung;
+            // OnAfterSort or SetSort in place after the view is filtered (an unchanged sort is not set again:
+            // Mono's BindingSource refuses it on a list that cannot sort).
+            if ((MyDataSource.Sort ?? "") != (this.sortierung ?? ""))
+                MyDataSource.Sort = this.sortierung;
         }
 
         /// <summary>

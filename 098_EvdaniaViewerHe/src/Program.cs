@@ -3,6 +3,7 @@ namespace Evdania.Viewer.He
 	using System;
 	using System.Collections.Generic;
 	using System.IO;
+	using System.Linq;
 	using System.Reflection;
 	using System.Windows.Forms;
 	using Evdania.Basestructures;
@@ -49,13 +50,17 @@ namespace Evdania.Viewer.He
 
 			Application.ThreadException += Application_ThreadException;
 			var services = new StartServices();
-			// The first argument is the pipe or temp file; every later argument that names an
-			// existing file is a database. With one or no argument the list stays null.
-			string pipeOrTempFile = (args.Length == 0) ? null : args[0];
-			if (args.Length > 1)
+			// A client of the viewer service names its pipe or temp file first, then the databases; the HE programs
+			// name a database alone (a result, model or parameter database, as the map's extensions) or none, and the
+			// viewer then starts without the service. Every later argument that names an existing file is a database;
+			// with no database argument the list stays null.
+			bool mitPipe = args.Length > 0 && !new[] { ".idbf", ".idbm", ".idbr" }.Contains(Path.GetExtension(args[0]).ToLowerInvariant());
+			string pipeOrTempFile = mitPipe ? args[0] : null;
+			int ersteDatenbank = mitPipe ? 1 : 0;
+			if (args.Length > ersteDatenbank)
 			{
 				Datenbanken = new List<string>();
-				for (int i = 1; i < args.Length; i++)
+				for (int i = ersteDatenbank; i < args.Length; i++)
 				{
 					if (File.Exists(args[i]))
 					{
@@ -67,7 +72,10 @@ namespace Evdania.Viewer.He
 			Logger.Log.Message("Start with pipeOrTempFile = " + pipeOrTempFile);
 			try
 			{
-				services.Start(pipeOrTempFile);
+				if (mitPipe)
+				{
+					services.Start(pipeOrTempFile);
+				}
 			}
 			catch (Exception e)
 			{

@@ -25,9 +25,30 @@ namespace Evdania.Tests.P098
             return file;
         }
 
-        // Started as the HE programs start it (pipe file, result database): Main starts the viewer service, which
-        // writes its pipe name into the pipe file, loads the settings and creates the main form, whose tree holds a
-        // C1SuperTooltip: its licence check refuses and the program ends with exit code 1.
+        /// <summary>Starts HE-Viewer.exe as a program starts it and waits for its end: exit code and output.</summary>
+        private static (int ExitCode, string Ausgabe) Starten(string dir, string argumente)
+        {
+            var psi = new ProcessStartInfo("mono", $"\"{Exe}\" {argumente}")
+            {
+                UseShellExecute = false,
+                RedirectStandardError = true,
+                RedirectStandardOutput = true,
+                WorkingDirectory = dir,
+            };
+            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            psi.EnvironmentVariables["XDG_DATA_HOME"] = dir;
+            using (var p = Process.Start(psi))
+            {
+                var fehler = p.StandardError.ReadToEndAsync();
+                string ausgabe = p.StandardOutput.ReadToEnd();
+                Assert.True(p.WaitForExit(120000));
+                return (p.ExitCode, ausgabe + fehler.Result);
+            }
+        }
+
+        // Started as a client of the viewer service starts it (pipe file, result database): Main starts the viewer
+        // service, which writes its pipe name into the pipe file, loads the settings and creates the main form, whose
+        // tree holds a C1SuperTooltip: its licence check refuses and the program ends with exit code 1.
         [Fact]
         public void StartWritesThePipeNameAndEndsAtTheTooltipLicence()
         {
@@ -37,26 +58,37 @@ namespace Evdania.Tests.P098
             {
                 string pipe = Path.Combine(dir, "pipe.txt");
                 File.WriteAllText(pipe, string.Empty);
-                var psi = new ProcessStartInfo("mono", $"\"{Exe}\" \"{pipe}\" \"{Ergebnis(dir)}\"")
+                var (exitCode, ausgabe) = Starten(dir, $"\"{pipe}\" \"{Ergebnis(dir)}\"");
+                Assert.Equal(1, exitCode);
+                Assert.Contains("C1SuperTooltip License Not Found", ausgabe);
+                Assert.Contains("FrmViewerMain..ctor", ausgabe);
+                Assert.StartsWith("heviewersrv-", File.ReadAllText(pipe));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // Started as the HE programs start it, with a database alone or with nothing: no pipe name is written into
+        // the database, and the viewer reaches its main form (there the tooltip licence) instead of ending silently.
+        [Fact]
+        public void StartWithTheDatabaseAloneOrNothingLeavesTheDatabaseAndReachesTheMainForm()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "p098-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string ergebnis = Ergebnis(dir);
+                byte[] vorher = File.ReadAllBytes(ergebnis);
+                foreach (string argumente in new[] { $"\"{ergebnis}\"", "" })
                 {
-                    UseShellExecute = false,
-                    RedirectStandardError = true,
-                    RedirectStandardOutput = true,
-                    WorkingDirectory = dir,
-                };
-                psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-                psi.EnvironmentVariables["XDG_DATA_HOME"] = dir;
-                using (var p = Process.Start(psi))
-                {
-                    var fehler = p.StandardError.ReadToEndAsync();
-                    string ausgabe = p.StandardOutput.ReadToEnd();
-                    Assert.True(p.WaitForExit(120000));
-                    Assert.Equal(1, p.ExitCode);
-                    Assert.Contains("C1SuperTooltip License Not Found", ausgabe + fehler.Result);
-                    Assert.Contains("FrmViewerMain..ctor", ausgabe + fehler.Result);
+                    var (exitCode, ausgabe) = Starten(dir, argumente);
+                    Assert.Equal(1, exitCode);
+                    Assert.Contains("FrmViewerMain..ctor", ausgabe);
                 }
 
-                Assert.StartsWith("heviewersrv-", File.ReadAllText(pipe));
+                Assert.Equal(vorher, File.ReadAllBytes(ergebnis));
             }
             finally
             {

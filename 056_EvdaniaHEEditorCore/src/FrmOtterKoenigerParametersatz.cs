@@ -127,10 +127,11 @@ namespace Evdania.HE_Editor.Core
         }
 
         /// <summary>
-        /// Init input of the settings of both methods.
+        /// Init input of the set's method and of the settings of both methods.
         /// </summary>
         private void InitVorgaben()
         {
+            ucOtterKoenigerMethode1.InitMethode();
             ucOtterKoenigerVorgaben1.InitVorgaben();
             ucOtterKoenigerVorgaben1.InitButtonErzeugen();
             ucOtterKoenigerVorgabenModellregengruppen1.EntityChanged();
@@ -225,7 +226,18 @@ namespace Evdania.HE_Editor.Core
             }
 
             Cursor = Cursors.WaitCursor;
-            RegenutilOtterKoeniger.CreateModellregenEreignisse(currentEntity);
+            try
+            {
+                RegenutilOtterKoeniger.CreateModellregenEreignisse(currentEntity);
+            }
+            catch (Exception ex)
+            {
+                // A KOSTRA record whose depths the statistic cannot take (KOSTRA-DWD 2020) is refused in a message;
+                // the events made before it go again.
+                currentEntity.DeleteEreignisse();
+                Cursor = Cursors.Default;
+                MessageBox.Show(this, ex.Message);
+            }
             InitEreignisse();
             ValidateCurrentEntity();
             Cursor = Cursors.Default;

@@ -288,7 +288,7 @@ namespace Evdania.HE_Editor.Core {
         /// </summary>
         internal void UpdateColumnModellregenRegensumme() {
             if (CurrentEntity == null) { return; }
-            bool isNiederschlagshoeheVorgegeben = (CurrentEntity as OtterKoenigerParametersatzDO).ArtBestimmungNiederschlagshoehe == EArtBestimmungNiederschlagshoehe.ManuelleEingabe;
+            bool isNiederschlagshoeheVorgegeben = (CurrentEntity as OtterKoenigerParametersatzDO).ArtBestimmungNiederschlagshoehe == EArtBestimmungNiederschlagshoehe.KostraDWD;
             gridEreignisse.SetColumnReadOnly("Regensumme", isNiederschlagshoeheVorgegeben);
         }
         /// <summary>

@@ -33,6 +33,20 @@ namespace Evdania.HE_Editor.Core
       InitializeComponent();
     }
 
+    /// <summary>
+    /// Checks the button of the current set's stored method.
+    /// </summary>
+    internal void InitMethode()
+    {
+      var parametersatz = CurrentEntity as OtterKoenigerParametersatzDO;
+      if (parametersatz == null)
+        return;
+      if (parametersatz.ArtModellregengruppenMethode == EModellregengruppenMethode.OTTER_KOENIGER)
+        rbOtterKoeniger.Checked = true;
+      else
+        rbModellregengruppe.Checked = true;
+    }
+
     private void InitializeComponent()
     {
       this.rbOtterKoeniger = new System.Windows.Forms.RadioButton();
@@ -78,16 +92,16 @@ namespace Evdania.HE_Editor.Core
     private void rbOtterKoeniger_CheckedChanged(object sender, System.EventArgs e)
     {
       // The entity may be null or of another type while the panel is being set up; then the choice
-      // is not stored.
+      // is not stored. Only the button that gets checked stores its method (both raise the event).
       var parametersatz = CurrentEntity as OtterKoenigerParametersatzDO;
-      if (parametersatz != null)
+      if (parametersatz != null && rbOtterKoeniger.Checked)
         parametersatz.ArtModellregengruppenMethode = EModellregengruppenMethode.OTTER_KOENIGER;
     }
 
     private void rbModellregengruppe_CheckedChanged(object sender, System.EventArgs e)
     {
       var parametersatz = CurrentEntity as OtterKoenigerParametersatzDO;
-      if (parametersatz != null)
+      if (parametersatz != null && rbModellregengruppe.Checked)
         parametersatz.ArtModellregengruppenMethode = EModellregengruppenMethode.STATISTIK_AUS_REGENREIHE;
     }
   }

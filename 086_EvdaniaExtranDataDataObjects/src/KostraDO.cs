@@ -947,11 +947,11 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     if (T1D60min > T1D12std)
                         return false;
-                    // The Unspecified type compares 12 h against 24 h. Every other type compares
+                    // KOS2000 compares 12 h against 24 h. Every other type compares
                     // 12 h against 72 h, so for those types a 24 h or 48 h value never takes part.
                     // For example, T1D12std = 40 with T1D24std = 35 fails only when the type is
-                    // Unspecified.
-                    if (Typ == EKostraTyp.Unspecified)
+                    // KOS2000.
+                    if (Typ == EKostraTyp.KOS2000)
                     {
                         if (T1D24std != null)
                         {
@@ -982,9 +982,9 @@ namespace Evdania.Extran.Data.DataObjects
                     if (T100D60min > T100D12std)
                         return false;
 
-                    // The same rule applies as for the 1-year chain: Unspecified uses 24 h after
+                    // The same rule applies as for the 1-year chain: KOS2000 uses 24 h after
                     // 12 h, all other types use 72 h.
-                    if (Typ == EKostraTyp.Unspecified)
+                    if (Typ == EKostraTyp.KOS2000)
                     {
                         if (T100D24std != null)
                         {
@@ -1072,19 +1072,19 @@ namespace Evdania.Extran.Data.DataObjects
         /// <summary>
         /// Holt für die Kostra-Typen die relevanten Messwerte ohne NULL Werte.
         /// 
-        /// 1. KOSTRA: T1D15min, T1D60min, T1D12std, T1D24std, T1D48std, T1D72std, T100D15min, T100D60min, T100D12std, T100D24std, T100D48std, T100D72std (12 Werte)
-        /// 2. KOSTRA PFG: T1D15min, T1D60min, T1D12std, T1D72std, T100D15min, T100D60min, T100D12std, T100D72std (8 Werte)
-        /// 3. KOSTRA DWD2000: T1D15min, T1D60min, T1D24std, T1D72std, T100D15min, T100D60min, T100D24std, T100D72std (8 Werte)
+        /// 1. KOSTRA-DWD 2000 (KOS2000): T1D15min, T1D60min, T1D12std, T1D24std, T1D48std, T1D72std, T100D15min, T100D60min, T100D12std, T100D24std, T100D48std, T100D72std (12 Werte)
+        /// 2. KOSTRA-DWD 2010 (KOS2010): T1D15min, T1D60min, T1D12std, T1D72std, T100D15min, T100D60min, T100D12std, T100D72std (8 Werte)
+        /// 3. KOSTRA-DWD 2010R (KOS2010R): T1D15min, T1D60min, T1D24std, T1D72std, T100D15min, T100D60min, T100D24std, T100D72std (8 Werte)
         /// </summary>
         /// <returns>Die KOSTRA Höhen</returns>
         public double[] GetArray()
         {
             double[] ret;
-            if (Typ == EKostraTyp.Unspecified)
+            if (Typ == EKostraTyp.KOS2000)
             {
                 ret = new double[12];
                 // A null depth becomes 0 rather than being left out, so positions stay fixed. For
-                // example, T1D12std = null with PatternFunction gives ret[2] = 0.
+                // example, T1D12std = null with KOS2010 gives ret[2] = 0.
                 ret[0] = T1D15min == null ? 0 : (double) T1D15min;
                 ret[1] = T1D60min == null ? 0 : (double) T1D60min;
                 ret[2] = T1D12std == null ? 0 : (double) T1D12std;
@@ -1098,13 +1098,13 @@ namespace Evdania.Extran.Data.DataObjects
                 ret[10] = T100D48std == null ? 0 : (double) T100D48std;
                 ret[11] = T100D72std == null ? 0 : (double) T100D72std;
             }
-            else if (Typ == EKostraTyp.PatternFunction)
+            else if (Typ == EKostraTyp.KOS2010)
             {
                 ret = new double[8];
                 ret[0] = T1D15min == null ? 0 : (double) T1D15min;
                 ret[1] = T1D60min == null ? 0 : (double) T1D60min;
                 ret[2] = T1D12std == null ? 0 : (double) T1D12std;
-                // PatternFunction takes 12 h then 72 h at positions 2 and 3. The 24 h and 48 h
+                // KOS2010 takes 12 h then 72 h at positions 2 and 3. The 24 h and 48 h
                 // values are not included.
                 ret[3] = T1D72std == null ? 0 : (double) T1D72std;
                 ret[4] = T100D15min == null ? 0 : (double) T100D15min;
@@ -1112,12 +1112,12 @@ namespace Evdania.Extran.Data.DataObjects
                 ret[6] = T100D12std == null ? 0 : (double) T100D12std;
                 ret[7] = T100D72std == null ? 0 : (double) T100D72std;
             }
-            else if (Typ == EKostraTyp.KOS2000)
+            else if (Typ == EKostraTyp.KOS2010R)
             {
                 ret = new double[8];
                 ret[0] = T1D15min == null ? 0 : (double) T1D15min;
                 ret[1] = T1D60min == null ? 0 : (double) T1D60min;
-                // KostraDwd2000 takes 24 h where PatternFunction takes 12 h, so position 2 means a
+                // KOS2010R takes 24 h where KOS2010 takes 12 h, so position 2 means a
                 // different duration depending on the type.
                 ret[2] = T1D24std == null ? 0 : (double) T1D24std;
                 ret[3] = T1D72std == null ? 0 : (double) T1D72std;

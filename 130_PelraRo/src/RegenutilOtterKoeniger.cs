@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Evdania.Extran.Data.DataObjects;
 
 namespace PelraRo
@@ -78,12 +79,17 @@ namespace PelraRo
 
 			double wiederkehrzeit
 				= oke.OtterKoenigerParametersatzRef.Wiederkehrzeit;
-			double[] kostraWerte
-				= oke.OtterKoenigerParametersatzRef.KostraDatensatzRef.GetArray();
+			KostraDO kostra = oke.OtterKoenigerParametersatzRef.KostraDatensatzRef;
+			double[] kostraWerte = kostra.GetArray();
 
-			double regensumme = regenUtil.CalculateRegensummenFromKostra(
-				oke.Dauerstufe,	wiederkehrzeit,	kostraWerte, 
-				OtterKoenigerEinheitsmodellregen.IntervallBreite);
+			// This statistic reads the six depths of KOSTRA-DWD 2000; the 2010 kinds (four depths) take
+			// their own statistic in 033's Euler method, whose values are summed.
+			double regensumme = kostra.Typ == EKostraTyp.KOS2000
+				? regenUtil.CalculateRegensummenFromKostra(oke.Dauerstufe, wiederkehrzeit, kostraWerte,
+					OtterKoenigerEinheitsmodellregen.IntervallBreite)
+				: new Evdania.Langzeit.RegenUtil().CreateEuler(oke.Beginn, oke.Beginn, Evdania.Langzeit.EulerTyp.Euler1,
+					Evdania.Langzeit.MengeVerfahren.Kostra, Evdania.Langzeit.DatenTyp.Kostra, oke.Dauerstufe, wiederkehrzeit, 0,
+					0, kostraWerte, OtterKoenigerEinheitsmodellregen.IntervallBreite, kostra.Typ).Sum(w => w.Value ?? 0);
 
 			oke.Regensumme = regensumme;
 		}

@@ -1239,6 +1239,8 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
         }
 
         m_Typ = t;
+        // A rebinding makes the button anew: the old one leaves the sizer (each rebinding laid one more on its spot).
+        if (button != null) c1Sizer1.Controls.Remove(button);
 
         // The handler is detached from the old source before switching, so a previous
         // BindingSource cannot keep updating this control.

@@ -100,6 +100,8 @@ namespace Evdania.Gui.Forms
             bindingNavigator1.Items.Add(DropDownErweiterungen);
             bindingNavigator1.Items.Add(CreateDropDownChangeType());
             errorProviderLabel1 = new ErrorProviderLabel(errorProvider1) { Name = "errorProviderLabel1", Dock = DockStyle.Bottom, Height = 20 };
+            // The error line spans the window: its icon goes inside its right end (beside it, it lay outside the window).
+            errorProvider1.SetIconPadding(errorProviderLabel1, -20);
             btnNeu.Click += btnNeu_Click;
             btnLoeschen.Click += btnLoeschen_Click;
 

@@ -2432,7 +2432,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.auslassschacht);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.AuslassDO);
       });
     }
 
@@ -2441,7 +2441,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.versickerungsschacht);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.VersickerungselementDO);
       });
     }
 
@@ -2594,7 +2594,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenLayerDialog(Gips7Classes.EINZELFLAECHE);
+        GipsManager.Manager.OpenLayerDialog(Gips7Classes.AreaObject);
       });
     }
 

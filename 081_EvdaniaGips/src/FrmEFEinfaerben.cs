@@ -116,9 +116,9 @@ namespace Evdania.Gips
 
             Typ = typ;
 
-            // Only house connections use the pipe rows; the other types hide them and shrink the
+            // Only pipe areas (HF) use the pipe rows; the other types hide them and shrink the
             // form to the height of the remaining controls.
-            if( typ != EGipsEinzugsflaechenTypExtended.Hausanschluss )
+            if( typ != EGipsEinzugsflaechenTypExtended.HF )
             {
                 chkHaltungen.Visible = textHaltungen.Visible = colorPickerHaltungen.Visible = false;
                 chkHaltungen0.Visible = textHaltungen0.Visible = colorPickerHaltungen0.Visible = false;
@@ -169,13 +169,13 @@ namespace Evdania.Gips
                 // Types without a case leave _helpId unset.
                 default:
                     break;
-                case EGipsEinzugsflaechenTypExtended.Hausanschluss:
+                case EGipsEinzugsflaechenTypExtended.HF:
                     _helpId = EvdaniaHelpTopicId_Gesamt.GipsHFEinfaerben;
                     break;
-                case EGipsEinzugsflaechenTypExtended.Regenschacht:
+                case EGipsEinzugsflaechenTypExtended.EF:
                     _helpId = EvdaniaHelpTopicId_Gesamt.GipsEFEinfaerben;
                     break;
-                case EGipsEinzugsflaechenTypExtended.Teilweg:
+                case EGipsEinzugsflaechenTypExtended.TwEF:
 					_helpId = EvdaniaHelpTopicId_Gesamt.GipsTwEFEinfaerben;
 					break;
                 case EGipsEinzugsflaechenTypExtended.Flurstueck:

@@ -17,7 +17,6 @@ namespace Gips.Interface
         [Description("Teilweise Ergänzungsfläche (TwEF)")]
         TwEF,
         // Names 118/119's code uses from older schemes
-        All = 3, CatchmentArea, HaltungsflaecheBerechnet, Section,
-        TeilweiseHaltungsflaeche, TreatmentFacility, TW_Einzugsflaeche, UNDEFINED
+        All = 3, CatchmentArea, Section, TreatmentFacility, UNDEFINED
     }
 }

@@ -26,11 +26,9 @@ namespace Gips.Interface
         [Description("Flurstück")]
         Flurstueck,
         // Names 118/119's code uses from older schemes
-        BefestigungsgradFlaecheBerechnet, Einzelflaeche, Einzugsflaeche, EinzugsflaecheBefestigungsgrade,
-        EinzugsflaecheBefestigungsgradeOhneBeschreibung, EinzugsflaecheTochterwolke, Flurstuecke, FlurstueckeBefGrad,
-        FlurstueckeEinzelflaechen, Gesamtflaeche, Haltungsflaeche, HaltungsflaecheBerechnet,
-        TeilweiseHaltungsflaeche, TwEinzugsflaeche, VersiegelteFlaeche,
-        Hausanschluss, Regenschacht, Teilweg
+        BefestigungsgradFlaecheBerechnet, Einzelflaeche, EinzugsflaecheBefestigungsgrade,
+        EinzugsflaecheBefestigungsgradeOhneBeschreibung, FlurstueckeBefGrad,
+        FlurstueckeEinzelflaechen, VersiegelteFlaeche
     }
 
     /// <summary>

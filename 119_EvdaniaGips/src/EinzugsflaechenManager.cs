@@ -26,7 +26,7 @@ namespace Evdania.Gips
         {
             switch (typ)
             {
-                case EGipsEinzugsflaechenTyp.TW_Einzugsflaeche:
+                case EGipsEinzugsflaechenTyp.TwEF:
                     return Properties.Resources.TwEinzugsflaechen;
                 case EGipsEinzugsflaechenTyp.EF:
                     return Properties.Resources.Einzugsflaechen;
@@ -40,13 +40,13 @@ namespace Evdania.Gips
         {
             switch (typ)
             {
-                case EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche:
-                    return GetDisplayText(EGipsEinzugsflaechenTyp.TW_Einzugsflaeche);
-                case EGipsEinzugsflaechenTypExtended.Einzugsflaeche:
+                case EGipsEinzugsflaechenTypExtended.TwEF:
+                    return GetDisplayText(EGipsEinzugsflaechenTyp.TwEF);
+                case EGipsEinzugsflaechenTypExtended.EF:
                     return GetDisplayText(EGipsEinzugsflaechenTyp.EF);
-                case EGipsEinzugsflaechenTypExtended.Haltungsflaeche:
+                case EGipsEinzugsflaechenTypExtended.HF:
                     return GetDisplayText(EGipsEinzugsflaechenTyp.HF);
-                case EGipsEinzugsflaechenTypExtended.Flurstuecke:
+                case EGipsEinzugsflaechenTypExtended.Flurstueck:
                     return Properties.Resources.Flurstuecke;
                 case EGipsEinzugsflaechenTypExtended.FlurstueckeBefGrad:
                     return Properties.Resources.FlurstueckeBefGrad;
@@ -61,7 +61,7 @@ namespace Evdania.Gips
         {
             switch (typ)
             {
-                case EGipsEinzugsflaechenTyp.TW_Einzugsflaeche:
+                case EGipsEinzugsflaechenTyp.TwEF:
                     return Properties.Resources.Einzugsflaeche_TwEF;
                 case EGipsEinzugsflaechenTyp.EF:
                     return Properties.Resources.Einzugsflaeche_EF;
@@ -76,13 +76,13 @@ namespace Evdania.Gips
         {
             switch (typ)
             {
-                case EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche:
-                    return DisplayName(EGipsEinzugsflaechenTyp.TW_Einzugsflaeche);
-                case EGipsEinzugsflaechenTypExtended.Einzugsflaeche:
+                case EGipsEinzugsflaechenTypExtended.TwEF:
+                    return DisplayName(EGipsEinzugsflaechenTyp.TwEF);
+                case EGipsEinzugsflaechenTypExtended.EF:
                     return DisplayName(EGipsEinzugsflaechenTyp.EF);
-                case EGipsEinzugsflaechenTypExtended.Haltungsflaeche:
+                case EGipsEinzugsflaechenTypExtended.HF:
                     return DisplayName(EGipsEinzugsflaechenTyp.HF);
-                case EGipsEinzugsflaechenTypExtended.Flurstuecke:
+                case EGipsEinzugsflaechenTypExtended.Flurstueck:
                     return Properties.Resources.FlaecheFlurstueck;
                 default:
                     return "???";
@@ -93,7 +93,7 @@ namespace Evdania.Gips
         {
             switch (typ)
             {
-                case EGipsEinzugsflaechenTyp.TW_Einzugsflaeche:
+                case EGipsEinzugsflaechenTyp.TwEF:
                     return GipsLayer.StandardLayer_TWEinzugsflaeche;
                 case EGipsEinzugsflaechenTyp.EF:
                     return GipsLayer.StandardLayer_Einzugsflaeche;
@@ -108,13 +108,13 @@ namespace Evdania.Gips
         {
             switch (typ)
             {
-                case EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche:
+                case EGipsEinzugsflaechenTypExtended.TwEF:
                     return GipsLayer.StandardLayer_TWEinzugsflaeche;
-                case EGipsEinzugsflaechenTypExtended.Einzugsflaeche:
+                case EGipsEinzugsflaechenTypExtended.EF:
                     return GipsLayer.StandardLayer_Einzugsflaeche;
-                case EGipsEinzugsflaechenTypExtended.Haltungsflaeche:
+                case EGipsEinzugsflaechenTypExtended.HF:
                     return GipsLayer.StandardLayer_Haltungsflaeche;
-                case EGipsEinzugsflaechenTypExtended.Flurstuecke:
+                case EGipsEinzugsflaechenTypExtended.Flurstueck:
                     return GipsLayer.StandardLayer_FlaecheFlurstueck;
                 default:
                     return "???";
@@ -125,7 +125,7 @@ namespace Evdania.Gips
             switch (layer)
             {
                 case GipsLayer.StandardLayer_TWEinzugsflaeche:
-                    return EGipsEinzugsflaechenTyp.TW_Einzugsflaeche;
+                    return EGipsEinzugsflaechenTyp.TwEF;
                 case GipsLayer.StandardLayer_Einzugsflaeche:
                     return EGipsEinzugsflaechenTyp.EF;
                 // The Thiessen layer has no type of its own; its outlines count as ordinary
@@ -461,7 +461,7 @@ namespace Evdania.Gips
             // Each parcel variant sets its own parcel type; plain Flurstuecke keeps the default
             // type of FlurstueckDO.
             FlurstueckDO fl = null;
-            if (typ == EGipsEinzugsflaechenTypExtended.Flurstuecke)
+            if (typ == EGipsEinzugsflaechenTypExtended.Flurstueck)
             {
                 fl = new FlurstueckDO();
             }

@@ -988,7 +988,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.HaltungsflaecheBerechnet);
+        GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.EF);
       });
     }
 
@@ -1003,7 +1003,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.EFAutomZuordnen(EGipsEinzugsflaechenTyp.HaltungsflaecheBerechnet);
+        GipsManager.Manager.EFAutomZuordnen(EGipsEinzugsflaechenTyp.EF);
       });
     }
 
@@ -1012,7 +1012,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.EFEinfaerben(EGipsEinzugsflaechenTypExtended.HaltungsflaecheBerechnet);
+        GipsManager.Manager.EFEinfaerben(EGipsEinzugsflaechenTypExtended.EF);
       });
     }
 
@@ -1032,7 +1032,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.EFZuordnungVererben(EGipsEinzugsflaechenTyp.HaltungsflaecheBerechnet);
+        GipsManager.Manager.EFZuordnungVererben(EGipsEinzugsflaechenTyp.EF);
       });
     }
 
@@ -1042,7 +1042,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.Haltungsflaeche);
+        GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.HF);
       });
     }
 
@@ -1061,7 +1061,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.EFEinfaerben(EGipsEinzugsflaechenTypExtended.Haltungsflaeche);
+        GipsManager.Manager.EFEinfaerben(EGipsEinzugsflaechenTypExtended.HF);
       });
     }
 
@@ -1101,7 +1101,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.TeilweiseHaltungsflaeche);
+        GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.TwEF);
       });
     }
 
@@ -1111,7 +1111,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.EFAutomZuordnen(EGipsEinzugsflaechenTyp.TeilweiseHaltungsflaeche);
+        GipsManager.Manager.EFAutomZuordnen(EGipsEinzugsflaechenTyp.TwEF);
       });
     }
 
@@ -1120,7 +1120,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.EFEinfaerben(EGipsEinzugsflaechenTypExtended.TeilweiseHaltungsflaeche);
+        GipsManager.Manager.EFEinfaerben(EGipsEinzugsflaechenTypExtended.TwEF);
       });
     }
 
@@ -1658,7 +1658,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewEinzugsflaeche(EGipsEinzugsflaechenTyp.HaltungsflaecheBerechnet);
+        GipsManager.Manager.NewEinzugsflaeche(EGipsEinzugsflaechenTyp.EF);
       });
     }
 
@@ -1667,7 +1667,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewEinzugsflaeche(EGipsEinzugsflaechenTyp.TeilweiseHaltungsflaeche);
+        GipsManager.Manager.NewEinzugsflaeche(EGipsEinzugsflaechenTyp.TwEF);
       });
     }
 

@@ -27,20 +27,20 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
         private void WriteResults(string targetLayer, EGipsEinzugsflaechenTypExtended typ, IThiessenResultPolygonsCollection thiessenResultPolygons)
         {
             // Only these types get a pipe reference on their objects.
-            bool isEf = typ == EGipsEinzugsflaechenTypExtended.Haltungsflaeche || typ == EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche
+            bool isEf = typ == EGipsEinzugsflaechenTypExtended.HF || typ == EGipsEinzugsflaechenTypExtended.TwEF
                 || typ == EGipsEinzugsflaechenTypExtended.VersiegelteFlaeche;
 
             // Types not listed keep colour index 0.
             short color = 0;
             switch (typ)
             {
-                case EGipsEinzugsflaechenTypExtended.Haltungsflaeche:
+                case EGipsEinzugsflaechenTypExtended.HF:
                     color = ThiessenGlobalSettings.ResultantHFPolygonsColorIndex;
                     break;
-                case EGipsEinzugsflaechenTypExtended.Einzugsflaeche:
+                case EGipsEinzugsflaechenTypExtended.EF:
                     color = ThiessenGlobalSettings.ResultantEFPolygonsColorIndex;
                     break;
-                case EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche:
+                case EGipsEinzugsflaechenTypExtended.TwEF:
                     color = ThiessenGlobalSettings.ResultantTwEFPolygonsColorIndex;
                     break;
                 case EGipsEinzugsflaechenTypExtended.VersiegelteFlaeche:

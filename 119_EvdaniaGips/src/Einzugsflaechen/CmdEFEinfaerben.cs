@@ -47,7 +47,7 @@ namespace Evdania.Gips.Einzugsflaechen
 			List<GipsEinzugsflaecheDO> ls = null;
 
 			// A null typ means the form chose a type with no EGipsEinzugsflaechenTyp equivalent;
-			// only Gesamtflaeche is handled, through the parcels, and ls stays null so no pipes
+			// only Flurstueck is handled, through the parcels, and ls stays null so no pipes
 			// are reset.
 			if (typ.HasValue) 
 			{
@@ -59,7 +59,7 @@ namespace Evdania.Gips.Einzugsflaechen
 			{
 				List<ModellObjektDO> ents = null;
 
-				if (frm.Typ == EGipsEinzugsflaechenTypExtended.Gesamtflaeche) 
+				if (frm.Typ == EGipsEinzugsflaechenTypExtended.Flurstueck) 
 				{
 					ents = _project.Daten.GetList<FlurstueckDO>().Cast<ModellObjektDO>().ToList();
 				}
@@ -199,7 +199,7 @@ namespace Evdania.Gips.Einzugsflaechen
 			if (hatHaltungen || hatHaltungen0)
 			{
 				// Pipes are coloured only for the Haltung type. For other types, and for
-				// Gesamtflaeche, where ls is null, the pipe options do nothing.
+				// Flurstueck, where ls is null, the pipe options do nothing.
 				if (typ == EGipsEinzugsflaechenTyp.HF) 
 				{
 					List<RohrDO> haltungen = new List<RohrDO>();

@@ -54,7 +54,7 @@ namespace Evdania.Tests.P119
         /// </summary>
         private static void ThiessenGenerieren(Action<Form> einstellen)
         {
-            GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.Haltungsflaeche);
+            GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.HF);
             Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.Name == "FrmEFThiessen");
             try
             {

@@ -169,16 +169,16 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
 
             // The three catchment types are stored as catchment areas; the flags are set from the
             // exact type, and other types fall to the plot branch.
-            if (typ == EGipsEinzugsflaechenTypExtended.Haltungsflaeche || typ == EGipsEinzugsflaechenTypExtended.Einzugsflaeche
-                || typ == EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche)
+            if (typ == EGipsEinzugsflaechenTypExtended.HF || typ == EGipsEinzugsflaechenTypExtended.EF
+                || typ == EGipsEinzugsflaechenTypExtended.TwEF)
             {
                 var einzugsfl = new GipsEinzugsflaecheDO
                 {
                                     HaltungRef = withAssignment ? _projekt.Daten.GetById<RohrDO>(oid) : null,
                                     Layer = targetLayer, 
-                                    IsEinzugsflaeche = typ == EGipsEinzugsflaechenTypExtended.Einzugsflaeche, 
-                                    IsHaltungsflaeche = typ == EGipsEinzugsflaechenTypExtended.Haltungsflaeche,
-                                    IsTwEinzugsflaeche = typ == EGipsEinzugsflaechenTypExtended.TwEinzugsflaeche, 
+                                    IsEinzugsflaeche = typ == EGipsEinzugsflaechenTypExtended.EF, 
+                                    IsHaltungsflaeche = typ == EGipsEinzugsflaechenTypExtended.HF,
+                                    IsTwEinzugsflaeche = typ == EGipsEinzugsflaechenTypExtended.TwEF, 
                                     Geometry = Acad2DotSpatial.ToMultiPolygon(polygon),
                                     Name = name + suffix
                                                 };

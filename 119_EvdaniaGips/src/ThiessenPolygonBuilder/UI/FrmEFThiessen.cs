@@ -72,7 +72,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
             // For each area type the matching default layer is preselected and added to the list
             // first if the drawing does not have it yet. For types not listed here _helpId stays
             // null.
-            if (typ == EGipsEinzugsflaechenTypExtended.Haltungsflaeche)
+            if (typ == EGipsEinzugsflaechenTypExtended.HF)
             {
                 var idx = layerComboBox1.Items.IndexOf("GIPS_HALTUNGSFLAECHE");
                 if (idx == -1)
@@ -83,7 +83,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
 
                 _helpId = EvdaniaHelpTopicId_Gesamt.GipsThiessenHF;
             }
-            else if (typ == EGipsEinzugsflaechenTypExtended.Einzugsflaeche)
+            else if (typ == EGipsEinzugsflaechenTypExtended.EF)
             {
                 var idx = layerComboBox1.Items.IndexOf("GIPS_EINZUGSFLAECHE");
                 if (idx == -1)
@@ -94,7 +94,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
 
                 _helpId = EvdaniaHelpTopicId_Gesamt.GipsThiessenEF;
             }
-            else if (typ == EGipsEinzugsflaechenTypExtended.EinzugsflaecheTochterwolke)
+            else if (typ == EGipsEinzugsflaechenTypExtended.TwEF)
             {
                 var idx = layerComboBox1.Items.IndexOf("GIPS_EINZUGSFLAECHE_TW");
                 if (idx == -1)

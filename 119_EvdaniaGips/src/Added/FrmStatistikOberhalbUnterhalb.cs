@@ -30,9 +30,9 @@ namespace Evdania.Gips
             lblElement = FormRows.Row(table, null, new Label { Text = Resources.FrmStatistikOberhalbUnterhalb_KeineAuswahl, AutoSize = true });
             rbOberhalb = FormRows.Row(table, null, new RadioButton { Text = "Oberhalb", Checked = true, AutoSize = true });
             rbUnterhalb = FormRows.Row(table, null, new RadioButton { Text = "Unterhalb", AutoSize = true });
-            lvWerte = FormRows.Row(table, null, new ListView { View = View.Details, Width = 420, Height = 320, FullRowSelect = true });
-            lvWerte.Columns.Add("", 260);
-            lvWerte.Columns.Add("", 140);
+            lvWerte = FormRows.Row(table, null, new ListView { View = View.Details, Width = 480, Height = 320, FullRowSelect = true });
+            lvWerte.Columns.Add("Größe", 330);
+            lvWerte.Columns.Add("Wert", 125);
             pick.Click += (s, e) =>
             {
                 _element = new Selection(_projekt.Netz).GetObjectsByUser<KanteDO>(true, Resources.StatistikOberhalbUnterhalbElement).FirstOrDefault();
@@ -68,7 +68,8 @@ namespace Evdania.Gips
             Zeile("Trockenwetterzufluss [l/s]", werte.Trockenwetterzufluss);
             Zeile("Einwohner", werte.Einwohner);
             Zeile("Volumen in Haltungen und Speicherschächten [m³]", werte.VolumenInHaltungenUndSpeicherschaechten);
-            Zeile("Profilhöhe min/max [m]", werte.Profilhoehe.Item1, werte.Profilhoehe.Item2);
+            // KanteProfilDO.Profilhoehe gives mm.
+            Zeile("Profilhöhe min/max [m]", werte.Profilhoehe.Item1 / 1000, werte.Profilhoehe.Item2 / 1000);
             Zeile("Rohrsohle min/max [m]", werte.Rohrsohle.Item1, werte.Rohrsohle.Item2);
             Zeile("Deckelhöhe min/max [m]", werte.Deckelhoehe.Item1, werte.Deckelhoehe.Item2);
         }

@@ -13,7 +13,8 @@ namespace PelraRo
         {
             Text = "KOSTRA-Datei importieren";
             FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
+            // On the screen: GIPS opens it over the editor's main form, which it does not show.
+            StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(420, 110);
             Controls.Add(new Label { Text = "Datei:", Location = new Point(10, 12), AutoSize = true });
             txtDatei.SetBounds(80, 10, 290, 20);

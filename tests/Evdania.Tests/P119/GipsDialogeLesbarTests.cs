@@ -42,13 +42,13 @@ namespace Evdania.Tests.P119
             }
         }
 
-        /// <summary>evdania_FileImportKostra: GIPS does not show the editor's main form; the dialog opens on the screen.</summary>
+        /// <summary>evdania_FileImportKostra: GIPS does not show the editor's main form; the dialog opens in the middle of the screen.</summary>
         [Fact]
         public void Kostra_Import_oeffnet_auf_dem_Bildschirm()
         {
             ProjektOeffnen();
             Modal(() => Eingeben("evdania_FileImportKostra"), "FrmImportKostra",
-                f => Assert.True(Screen.PrimaryScreen.Bounds.Contains(f.Bounds), f.Bounds + " in " + Screen.PrimaryScreen.Bounds));
+                f => Assert.InRange(f.Left + f.Width / 2, Screen.PrimaryScreen.WorkingArea.Width / 2 - 20, Screen.PrimaryScreen.WorkingArea.Width / 2 + 20));
         }
 
         /// <summary>

@@ -109,7 +109,7 @@ namespace Evdania.Gui.Controls
         [XmlElement("TabellenFenster")]
         public List<TypTabellenFenster> TabellenFenster { get; set; } = new List<TypTabellenFenster>();
 
-        public ProjekteinstellungProduktbezogeneEinstellungenBerichtseinstellungen Berichtseinstellungen { get; set; }
+        public ProjekteinstellungProduktbezogeneEinstellungenBerichtseinstellungen Berichtseinstellungen { get; set; } = new ProjekteinstellungProduktbezogeneEinstellungenBerichtseinstellungen();
 
         [XmlAttribute]
         public string Produkt { get; set; }

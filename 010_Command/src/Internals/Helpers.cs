@@ -32,8 +32,9 @@ namespace C1.Win.Command
     /// One control in a command dock's row layout: its planned bounds (a field, moved in place by
     /// the layout), whether the layout may refit it, and its kind: docking tabs dock, auto-hidden
     /// tabs go to the auto-hide group, anything else (toolbars, menus) is laid out by default.
+    /// Items sort by their row across the dock (top in a top or bottom dock, left in a side dock), then along it.
     /// </summary>
-    internal class DockItem
+    internal class DockItem : IComparable<DockItem>
     {
         public Rectangle Bounds;
 
@@ -72,6 +73,14 @@ namespace C1.Win.Command
                 DockStyle dock = Control?.Parent?.Dock ?? DockStyle.None;
                 return Kind == DockGroupKind.Docked && (dock == DockStyle.Top || dock == DockStyle.Bottom);
             }
+        }
+
+        public int CompareTo(DockItem other)
+        {
+            DockStyle dock = Control?.Parent?.Dock ?? DockStyle.None;
+            bool rows = dock != DockStyle.Left && dock != DockStyle.Right;
+            int result = rows ? Bounds.Top.CompareTo(other.Bounds.Top) : Bounds.Left.CompareTo(other.Bounds.Left);
+            return result != 0 ? result : rows ? Bounds.Left.CompareTo(other.Bounds.Left) : Bounds.Top.CompareTo(other.Bounds.Top);
         }
 
         public void UpdateBounds()

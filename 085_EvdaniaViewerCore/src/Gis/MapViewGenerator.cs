@@ -1483,10 +1483,10 @@ namespace Evdania.Viewer.Core.Gis
 
             manager.Refresh();
 
-            // The tooltip provider and layer visibility are set only after FinishedAdd and
-            // Refresh, so they apply to the complete set of layers.
+            // The tooltip provider is set only after FinishedAdd and Refresh, so it applies to the
+            // complete set of layers. The layers keep the visibility their elements gave them (a layer
+            // with elements is shown); a presentation profile applied afterwards sets its own.
             manager.SetTooltipProvider(ViewerManager.Manager.AktuelleDatenbank.CurrentMode.GetTooltip);
-            manager.SetAllLayerVisbility(false);
 
             // A saved view restores its position and scale. Otherwise the map zooms to fit the
             // loaded groups.

@@ -1285,7 +1285,9 @@ namespace C1.Win.Command
 		{
 			base.OnPaint(e);
 
-			if (CaptionVisible && _captionHeight > 0 && !_captionRect.IsEmpty)
+			// A page taken out of its tab has no owner and so no renderer (Mono still paints it once): as for its
+			// background, its caption is drawn only while it belongs to a tab.
+			if (CaptionVisible && _captionHeight > 0 && !_captionRect.IsEmpty && Owner != null)
 			{
 				if (e.ClipRectangle.IntersectsWith(_captionRect))
 				{

@@ -115,6 +115,9 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
     /// </summary>
     protected BusinessEntity? currentEntity;
 
+    /// <summary>The editor was disabled because the source had no current object when it was bound.</summary>
+    private bool ohneObjektGesperrt;
+
     /// <summary>
     ///     Warnprovider
     /// </summary>
@@ -984,6 +987,13 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
             {
                 currentEntity = m_DataSource.Current as BusinessEntity;
                 AssignPropertyChangedEvent();
+                // The first object (the first one made in an empty list) enables the editor that was disabled
+                // without one; the field's and its containers' Enabled still apply.
+                if (ohneObjektGesperrt && control != null)
+                {
+                    ohneObjektGesperrt = false;
+                    control.Enabled = true;
+                }
             }
 
         if (m_DataMember.Contains(".")) InitRefControl();
@@ -1556,7 +1566,8 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
         }
 
         // With no current record, the editor is disabled until a position change supplies one.
-        if (m_DataSource.Current == null) control.Enabled = false;
+        ohneObjektGesperrt = m_DataSource.Current == null;
+        if (ohneObjektGesperrt) control.Enabled = false;
 
         if (RefProperty == null)
         {

@@ -269,12 +269,12 @@ namespace Evdania.HE_Editor.Core
             {
                 return;
             }
-            // Handlers are detached first, so each window is processed once. An unknown id is
+            // Handlers are detached first, so each window is processed once. An unknown window is
             // ignored.
             frm.WindowClosed -= this.WindowClosed;
             frm.TitelChanged -= this.WindowTitelChanged;
 
-            var fensterId = frm.GetFensterId();
+            var fensterId = GelisteteId(frm);
             if (dictFensterliste.ContainsKey(fensterId))
             {
                 dictFensterliste.Remove(fensterId);
@@ -294,7 +294,7 @@ namespace Evdania.HE_Editor.Core
                 return;
             }
 
-            var fensterId = frm.GetFensterId();
+            var fensterId = GelisteteId(frm);
             if (dictListViewItem.ContainsKey(fensterId))
             {
                 dictListViewItem[fensterId].Text = frm.Titel;
@@ -349,11 +349,20 @@ namespace Evdania.HE_Editor.Core
         }
 
         /// <summary>
-        /// Does not detach handlers. An unknown id is a no-op.
+        /// The id the window was listed under: its id holds its title when it was added, which may have changed since
+        /// (an object dialog's title names the object shown); a window not listed gives its current id.
+        /// </summary>
+        private string GelisteteId(IViewModelForFensterliste wnd)
+        {
+            return dictFensterliste.FirstOrDefault(eintrag => eintrag.Value == wnd).Key ?? wnd.GetFensterId();
+        }
+
+        /// <summary>
+        /// Does not detach handlers. An unknown window is a no-op.
         /// </summary>
         public void RemoveFensterFromFensterliste(IViewModelForFensterliste wnd)
         {
-            var fensterId = wnd.GetFensterId();
+            var fensterId = GelisteteId(wnd);
 
             if (listViewFenster != null)
             {

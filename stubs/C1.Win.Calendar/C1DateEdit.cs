@@ -1,9 +1,12 @@
 // Stand-in for the date input box of the outside component library C1.Win.Calendar (not served by a
 // registry; 009_C1 holds only pieces of it): a C1TextBox (C1.Win.Input stand-in) holding a DateTime.
-// Typed text is read as a date on validation; text that is no date raises ValidationError. F4 or
+// Typed text is read as a date on validation, in the day-month-year order of the format the box shows
+// dates in (not the culture's); text that is no date raises ValidationError. F4 or
 // Alt+Down opens a month calendar below the box, whose chosen day becomes the value (keeping the time).
 // Only the members its callers use.
 using System;
+using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using C1.Win.Input;
 
@@ -31,6 +34,30 @@ namespace C1.Win.Calendar
 
         /// <summary>Kept; the stand-in has no spin buttons.</summary>
         public bool AllowSpinLoop { get; set; }
+
+        /// <summary>
+        /// Reads the text in the order of day, month and year of the format the box shows (its edit format while
+        /// focused, else its custom format): "01.07.2025 18:00" in a dd.MM.yyyy box is 1 July under any culture.
+        /// </summary>
+        protected override bool TryParse(string text, out object value)
+        {
+            string format = Focused && (EditFormat.Inherit & FormatInfoInheritProperties.CustomFormat) == 0 ? EditFormat.CustomFormat
+                : FormatType == FormatType.CustomFormat ? CustomFormat : null;
+            string datum = format?.Split(' ').FirstOrDefault(teil => teil.Contains("d") && teil.Contains("M"));
+            if (datum == null)
+                return base.TryParse(text, out value);
+            CultureInfo kultur = CultureInfo;
+            CultureInfo = (CultureInfo)kultur.Clone();
+            CultureInfo.DateTimeFormat.ShortDatePattern = datum;
+            try
+            {
+                return base.TryParse(text, out value);
+            }
+            finally
+            {
+                CultureInfo = kultur;
+            }
+        }
 
         protected override void OnKeyDown(KeyEventArgs e)
         {

@@ -76,6 +76,8 @@ namespace Evdania.Gui.Forms
         private bool _waitingForNetzansichtKoord;
         private readonly List<string> _userInteractions = new List<string>();
         private readonly Dictionary<string, bool> _extensions = new Dictionary<string, bool>();
+        /// <summary>The object last made with "Element erstellen" (cancel removes it).</summary>
+        private Objekttyp _neuesObjekt;
 
         public FrmObjektdialog()
         {
@@ -436,11 +438,19 @@ namespace Evdania.Gui.Forms
         {
         }
 
-        /// <summary>Takes back the changes of the object shown and closes.</summary>
+        /// <summary>Takes back the changes of the object shown and closes; an object made with "Element erstellen" and
+        /// shown is removed instead (as the editor's WPF object dialog does).</summary>
         protected virtual void btnCancel_Click(object sender, EventArgs e)
         {
             bindingSource1.CancelEdit();
-            currentEntity?.Undo();
+            if (currentEntity != null && ReferenceEquals(currentEntity, _neuesObjekt))
+            {
+                ExtranSystem?.Delete(currentEntity);
+            }
+            else
+            {
+                currentEntity?.Undo();
+            }
             DialogResult = DialogResult.Cancel;
             Close();
         }
@@ -463,8 +473,16 @@ namespace Evdania.Gui.Forms
             }
             Objekttyp neu = ExtranSystem.CreateEntity<Objekttyp>();
             funcInitialize?.Invoke(neu);
+            bool erstesObjekt = bindingSource1.Count == 0;
+            _neuesObjekt = neu;
             bindingSource1.Add(neu);
             bindingSource1.Position = bindingSource1.IndexOf(neu);
+            // Mono's BindingSource raises no CurrentChanged for the first item of an empty list: a reset tells the
+            // fields bound to it (they enable their editors and take their values for it).
+            if (erstesObjekt)
+            {
+                bindingSource1.ResetBindings(false);
+            }
             OnItemAdded();
         }
 

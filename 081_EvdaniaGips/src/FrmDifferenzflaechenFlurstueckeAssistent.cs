@@ -164,7 +164,7 @@ namespace Evdania.Gips
             // while groups exist.
             var grpListe = extranSystem.GetBindingList<GruppeDO>();
             comboGruppe.DataSource = grpListe;
-            comboGruppe.DataBindings.Add("SelectedItem", optionen, "Gruppe");
+            comboGruppe.DataBindings.Add("SelectedItem", optionen, "Gruppe").DataSourceNullValue = null;
             comboGruppe.DisplayMember = "Name";
             if (grpListe.Count > 0)
             {
@@ -173,7 +173,7 @@ namespace Evdania.Gips
 
             var abflussparameterListe = extranSystem.GetBindingList<AbflussParameterDO>();
             comboAbflussparameter.DataSource = abflussparameterListe;
-            comboAbflussparameter.DataBindings.Add("SelectedItem", optionen, "Abflussparameter");
+            comboAbflussparameter.DataBindings.Add("SelectedItem", optionen, "Abflussparameter").DataSourceNullValue = null;
             comboAbflussparameter.DisplayMember = "Name";
             if (abflussparameterListe.Count > 0)
             {

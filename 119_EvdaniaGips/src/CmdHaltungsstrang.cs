@@ -250,6 +250,8 @@ namespace Evdania.Gips
                     }
                 }
             }
+            // The rules (unique name, name length) ask the model, which the new object joins only after this.
+            knoten.EvdaniaSystem = _projekt.Daten;
             knoten.Validate();
             return knoten;
         }
@@ -325,6 +327,8 @@ namespace Evdania.Gips
                     }
                 }
             }
+            // The rules (unique name, name length) ask the model, which the new object joins only after this.
+            haltung.EvdaniaSystem = _projekt.Daten;
             haltung.Validate();
             return haltung;
         }

@@ -194,7 +194,7 @@ namespace Evdania.Gips
             }
         }
 
-        public SitzungsEinstellungen Sitzungseinstellungen { get; set; }
+        public SitzungsEinstellungen Sitzungseinstellungen { get; set; } = new SitzungsEinstellungen();
 
         /// <summary>
         /// Interface-Member für das Treeview im Results-Tabcontrol.

@@ -684,7 +684,9 @@ namespace Evdania.Gis.UI
             this.c1Sizer1.Controls.Add(this.btnOK);
             this.c1Sizer1.Controls.Add(this.btnCancel);
             resources.ApplyResources(this.c1Sizer1, "c1Sizer1");
-            this.c1Sizer1.GridDefinition = "98.48771266540643:False:False;\t98.97567221510883:False:False;";
+            // Three rows: the fixed upper part (current and recommended systems), the world list with its filter, which
+            // gives and takes the height when it is hidden or shown (checkBox1), and the fixed lower part (selection, buttons).
+            this.c1Sizer1.GridDefinition = "39.285714:True:False;36.071429:False:False;23.214286:True:False;\t98.97567221510883:False:False;";
             this.c1Sizer1.Name = "c1Sizer1";
             // 
             // checkBox1

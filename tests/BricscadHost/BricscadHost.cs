@@ -147,5 +147,53 @@ namespace BricscadHost
                         einstellungen.GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", namen[i], alteWerte[i] });
             }
         }
+
+        /// <summary>
+        /// The editor's dialogs that GIPS opens through 056's MenuStarter (net import, multiple assignment, coordinate
+        /// transformation, evaporation, time patterns, tools), which it loads by type name from HE-Editor.exe: on a new
+        /// model opened in the editor manager; the types of the windows then open and the messages shown. Windows and model
+        /// are closed again.
+        /// </summary>
+        public string[] EditorDialogeOeffnen(string modell, string editorDaten)
+        {
+            Func<object, string, object[], object> aufruf = (ziel, name, args) =>
+                ziel.GetType().GetMethod(name, args.Select(a => a.GetType()).ToArray()).Invoke(ziel, args);
+            var meldungen = new System.Collections.Generic.List<string>();
+            Type lizenzen = Assembly.Load("Evdania.ProgramManagement").GetType("Evdania.ProgramManagement.LizenzManager", true);
+            lizenzen.GetProperty("ITWHPROGRAMM").SetValue(null, Enum.Parse(lizenzen.Assembly.GetType("Evdania.ProgramManagement.EvdaniaProgram", true), "Gips"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", editorDaten);
+            Assembly core = Assembly.Load("HE-Editor.Core");
+            Type editor = core.GetType("Evdania.HE_Editor.Core.EditorManager", true);
+            editor.GetMethod("GetInstance", Type.EmptyTypes).Invoke(null, null);
+            object manager = editor.GetProperty("Manager").GetValue(null);
+            editor.GetProperty("fensterListe").SetValue(manager, core.GetType("Evdania.HE_Editor.Core.Fensterliste", true).GetConstructors()[0].Invoke(new object[] { new ListView(), null, null }));
+            object system = Activator.CreateInstance(Assembly.Load("Extran.Data.DataObjects").GetType("Evdania.Extran.Data.DataObjects.ExtranSystem", true));
+            aufruf(system, "CreateModelDatabase", new object[] { modell, "" });
+            aufruf(system, "SetAllCreated", new object[0]);
+            aufruf(system, "SaveModelDatabase", new object[0]);
+            aufruf(system, "Close", new object[0]);
+            aufruf(manager, "OpenDatabase", new object[] { modell, false });
+            using (var timer = new Timer { Interval = 150 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                    {
+                        meldungen.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                        box.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                object starter = Activator.CreateInstance(core.GetType("Evdania.HE_Editor.Core.MenuStarter", true), new Form());
+                foreach (string job in new[] { "mnuFileImportNetz_Click", "mnuMehrfachzuweisung_Click", "mnuAssistentKoordTransform_Click",
+                    "mnuAssistentVerdunstung_Click", "mnuAssistentZeitmuster_Click", "mnuAssistentWerkzeuge_Click" })
+                    starter.GetType().GetMethod(job).Invoke(starter, new object[] { null, EventArgs.Empty });
+            }
+            string[] offen = Application.OpenForms.Cast<Form>().Select(f => f.GetType().FullName).Concat(meldungen).ToArray();
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                f.Dispose();
+            aufruf(manager, "CloseDatabase", new object[] { true });
+            return offen;
+        }
     }
 }

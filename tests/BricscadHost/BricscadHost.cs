@@ -151,13 +151,11 @@ namespace BricscadHost
         /// <summary>
         /// The editor's dialogs that GIPS opens through 056's MenuStarter (net import, multiple assignment, coordinate
         /// transformation, evaporation, time patterns, tools), which it loads by type name from HE-Editor.exe: on a new
-        /// model opened in the editor manager; the types of the windows then open and the messages shown. Windows and model
+        /// model given to the editor manager; the types of the windows then open and the messages shown. Windows and model
         /// are closed again.
         /// </summary>
-        public string[] EditorDialogeOeffnen(string modell, string editorDaten)
+        public string[] EditorDialogeOeffnen(string editorDaten)
         {
-            Func<object, string, object[], object> aufruf = (ziel, name, args) =>
-                ziel.GetType().GetMethod(name, args.Select(a => a.GetType()).ToArray()).Invoke(ziel, args);
             var meldungen = new System.Collections.Generic.List<string>();
             Type lizenzen = Assembly.Load("Evdania.ProgramManagement").GetType("Evdania.ProgramManagement.LizenzManager", true);
             lizenzen.GetProperty("ITWHPROGRAMM").SetValue(null, Enum.Parse(lizenzen.Assembly.GetType("Evdania.ProgramManagement.EvdaniaProgram", true), "Gips"));
@@ -167,12 +165,9 @@ namespace BricscadHost
             editor.GetMethod("GetInstance", Type.EmptyTypes).Invoke(null, null);
             object manager = editor.GetProperty("Manager").GetValue(null);
             editor.GetProperty("fensterListe").SetValue(manager, core.GetType("Evdania.HE_Editor.Core.Fensterliste", true).GetConstructors()[0].Invoke(new object[] { new ListView(), null, null }));
-            object system = Activator.CreateInstance(Assembly.Load("Extran.Data.DataObjects").GetType("Evdania.Extran.Data.DataObjects.ExtranSystem", true));
-            aufruf(system, "CreateModelDatabase", new object[] { modell, "" });
-            aufruf(system, "SetAllCreated", new object[0]);
-            aufruf(system, "SaveModelDatabase", new object[0]);
-            aufruf(system, "Close", new object[0]);
-            aufruf(manager, "OpenDatabase", new object[] { modell, false });
+            // The model is handed to the editor manager as the open model (no database: SQLite's native library, which
+            // the test process has used, does not open in a second application domain).
+            editor.GetProperty("ExtranSystem").SetValue(manager, Activator.CreateInstance(Assembly.Load("Extran.Data.DataObjects").GetType("Evdania.Extran.Data.DataObjects.ExtranSystem", true)));
             using (var timer = new Timer { Interval = 150 })
             {
                 timer.Tick += (s, e) =>
@@ -192,7 +187,7 @@ namespace BricscadHost
             string[] offen = Application.OpenForms.Cast<Form>().Select(f => f.GetType().FullName).Concat(meldungen).ToArray();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 f.Dispose();
-            aufruf(manager, "CloseDatabase", new object[] { true });
+            editor.GetProperty("ExtranSystem").SetValue(manager, null);
             return offen;
         }
     }

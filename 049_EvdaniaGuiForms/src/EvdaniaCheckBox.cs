@@ -136,8 +136,13 @@ namespace Evdania.Gui.Forms
             }
 
             // Binds CheckState with formatting enabled and writes back on every change, not only
-            // on validation.
-            this.DataBindings.Add("CheckState", this.MyDataSource, myDataMember,true,DataSourceUpdateMode.OnPropertyChanged);
+            // on validation. Mono's binding turns no bool into a CheckState nor back: the property's
+            // value is turned here (null is Indeterminate).
+            Binding bindung = this.DataBindings.Add("CheckState", this.MyDataSource, myDataMember,true,DataSourceUpdateMode.OnPropertyChanged);
+            bindung.Format += (s, e) => e.Value = e.Value is bool b ? (b ? CheckState.Checked : CheckState.Unchecked) : CheckState.Indeterminate;
+            bindung.Parse += (s, e) => e.Value = (CheckState)e.Value == CheckState.Indeterminate ? (object)null : (CheckState)e.Value == CheckState.Checked;
+            // Mono's binding shows the value only once the handle is made: a box whose handle is there shows it now.
+            SetValueNow();
 
             // Read-only state is set after binding, so the Enabled override takes effect from here
             // on.

@@ -425,7 +425,8 @@ namespace Evdania.Gui.Forms
             KatalogdefinitionTabelle curTabelle = this.KatalogdefinitionTabelle ?? this.GetKatalogdefinition(this.DefaultEntity);
             if (curTabelle == null)
             {
-                this.ResizeCols();
+                // Without a catalogue table the name still comes first, as for a table that does not list it.
+                this.SetColumnPositions(null, 0);
                 return;
             }
 

@@ -421,9 +421,10 @@ public class EvdaniaRefComboBox : ComboBox, IManagedEvdaniaControl
       base.DataSource = liste;
       base.DisplayMember = "Name";
       base.ValueMember = "Name";
-      // Choosing an entry writes back immediately; a null selection is stored as an empty string.
-      base.DataBindings.Add("SelectedValue", MyDataSource,
-        manager.property, false, DataSourceUpdateMode.OnPropertyChanged).DataSourceNullValue = string.Empty;
+      // Choosing an entry writes back immediately; a null selection is stored as an empty string,
+      // set before the binding first shows an empty reference (and writes back its null value).
+      base.DataBindings.Add(new Binding("SelectedValue", MyDataSource,
+        manager.property, false, DataSourceUpdateMode.OnPropertyChanged) { DataSourceNullValue = string.Empty });
 
       DropDownWidthAnpassen();
     }

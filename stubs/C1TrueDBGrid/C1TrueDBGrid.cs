@@ -313,6 +313,24 @@ namespace C1.Win.TrueDBGrid
         }
 
         /// <summary>
+        /// The grid makes its columns from the source again when its handle is made or its binding context changes
+        /// (a grid bound on a hidden tab): the owner lays them out as after binding, as C1's grid keeps its columns.
+        /// </summary>
+        protected override void OnHandleCreated(System.EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (DataSource != null && AutoGenerateColumns)
+                OnDataSourceChanged(System.EventArgs.Empty);
+        }
+
+        protected override void OnBindingContextChanged(System.EventArgs e)
+        {
+            base.OnBindingContextChanged(e);
+            if (DataSource != null && AutoGenerateColumns && IsHandleCreated)
+                OnDataSourceChanged(System.EventArgs.Empty);
+        }
+
+        /// <summary>
         /// Writes the column layout (order, width, visibility) to an XML file.
         /// </summary>
         public void SaveLayout(string filename)

@@ -1381,6 +1381,7 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
             button.Size = new Size(lblUnit.Size.Width, txt.Size.Height + 4);
             button.Click += (a, b) => { ShowHeDialog(); };
             button.Image = Evdania.Gui.Controls.Properties.Resources.InformationButton;
+            button.Text = "...";
             button.UseCompatibleTextRendering = useCompatibleTextRendering;
             toolTip1.SetToolTip(button, Properties.Resources.ObjDialogOeffnen);
         }
@@ -1519,6 +1520,7 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
             button.UseCompatibleTextRendering = useCompatibleTextRendering;
             button.Click += (a, b) => { ShowHeDialog(); };
             button.Image = Evdania.Gui.Controls.Properties.Resources.InformationButton;
+            button.Text = "...";
             toolTip1.SetToolTip(button, Properties.Resources.ObjDialogOeffnen);
         }
         else if (IstDateiOderVerzeichnisSelektor)

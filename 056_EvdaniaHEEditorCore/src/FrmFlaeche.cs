@@ -932,7 +932,6 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucZugeordneteGruppen1
             // 
-            this.ucZugeordneteGruppen1.Controls.Add(this.evdaniaRefGridGruppen);
             resources.ApplyResources(this.ucZugeordneteGruppen1, "ucZugeordneteGruppen1");
             this.ucZugeordneteGruppen1.Name = "ucZugeordneteGruppen1";
             // 

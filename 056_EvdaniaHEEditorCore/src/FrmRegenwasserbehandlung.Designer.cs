@@ -294,8 +294,6 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucZugeordneteGruppen1
             // 
-            this.ucZugeordneteGruppen1.Controls.Add(this.evdaniaRefGridElemente);
-            this.ucZugeordneteGruppen1.Controls.Add(this.evdaniaRefGridGruppen);
             this.ucZugeordneteGruppen1.CustomActions = null;
             this.ucZugeordneteGruppen1.DialogIsClosed = false;
             resources.ApplyResources(this.ucZugeordneteGruppen1, "ucZugeordneteGruppen1");

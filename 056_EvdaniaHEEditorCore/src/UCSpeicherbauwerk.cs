@@ -462,7 +462,6 @@ public class UCSpeicherbauwerk : EvdaniaControlContainer, ITabViewUserControl
         // 
         // ucZugeordneteGruppen1
         // 
-        this.ucZugeordneteGruppen1.Controls.Add(this.evdaniaRefGridGruppen);
         resources.ApplyResources(this.ucZugeordneteGruppen1, "ucZugeordneteGruppen1");
         this.ucZugeordneteGruppen1.Name = "ucZugeordneteGruppen1";
         // 

@@ -70,6 +70,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucSohlhoeheUnten
             // 
+            this.ucSohlhoeheUnten.ControlPosition = 58;
             this.ucSohlhoeheUnten.DataClass = "RohrDO";
             this.ucSohlhoeheUnten.DataMember = "SchachtUnten.Sohlhoehe0";
             resources.ApplyResources(this.ucSohlhoeheUnten, "ucSohlhoeheUnten");
@@ -96,6 +97,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucDeckelhoeheUnten
             // 
+            this.ucDeckelhoeheUnten.ControlPosition = 72;
             this.ucDeckelhoeheUnten.DataClass = "RohrDO";
             this.ucDeckelhoeheUnten.DataMember = "SchachtUnten.ObereHoehe0";
             resources.ApplyResources(this.ucDeckelhoeheUnten, "ucDeckelhoeheUnten");
@@ -147,6 +149,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucSohlhoeheOben
             // 
+            this.ucSohlhoeheOben.ControlPosition = 58;
             this.ucSohlhoeheOben.DataClass = "RohrDO";
             this.ucSohlhoeheOben.DataMember = "SchachtOben.Sohlhoehe0";
             resources.ApplyResources(this.ucSohlhoeheOben, "ucSohlhoeheOben");
@@ -173,6 +176,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucDeckelhoeheOben
             // 
+            this.ucDeckelhoeheOben.ControlPosition = 72;
             this.ucDeckelhoeheOben.DataClass = "RohrDO";
             this.ucDeckelhoeheOben.DataMember = "SchachtOben.ObereHoehe0";
             resources.ApplyResources(this.ucDeckelhoeheOben, "ucDeckelhoeheOben");

@@ -812,7 +812,7 @@ namespace Evdania.Extran.Data.DataObjects {
         }
         
         /// <summary>
-        ///   Sucht eine lokalisierte Zeichenfolge, die QuadraticUnits ähnelt.
+        ///   Sucht eine lokalisierte Zeichenfolge, die km ähnelt.
         /// </summary>
         internal static string RegenrasterDO_Extension_Unit {
             get {
@@ -1235,7 +1235,7 @@ namespace Evdania.Extran.Data.DataObjects {
         }
         
         /// <summary>
-        ///   Sucht eine lokalisierte Zeichenfolge, die QuadraticUnits ähnelt.
+        ///   Sucht eine lokalisierte Zeichenfolge, die m ähnelt.
         /// </summary>
         internal static string RegenrasterDO_Zellengroesse_Unit {
             get {

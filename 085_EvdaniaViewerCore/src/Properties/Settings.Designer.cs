@@ -27,6 +27,14 @@ namespace Evdania.Viewer.Core.Properties {
             }
         }
         
+        // Mono writes a setting still at its default as an empty value (read back as Color.Empty, "" ...): the first
+        // start's save above wrote every colour of the net view empty, so the map drew pipes and manholes in no colour.
+        // Each value is set to itself before saving, so it is written as it is.
+        public override void Save() {
+            foreach (global::System.Configuration.SettingsPropertyValue value in this.PropertyValues) value.PropertyValue = value.PropertyValue;
+            base.Save();
+        }
+        
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool FirstTime {

@@ -65,7 +65,7 @@ namespace Evdania.HE_Editor.Core
             this.lvBodenklassen.Font = null;
             this.lvBodenklassen.Name = "lvBodenklassen";
             this.lvBodenklassen.UseCompatibleStateImageBehavior = false;
-            this.lvBodenklassen.View = System.Windows.Forms.View.Details;
+            this.lvBodenklassen.View = System.Windows.Forms.View.List;
             this.lvBodenklassen.SelectedIndexChanged += new System.EventHandler(this.lvBodenklassen_SelectedIndexChanged);
             this.lblOption.AccessibleDescription = null;
             this.lblOption.AccessibleName = null;

@@ -439,12 +439,7 @@ namespace Evdania.HE_Editor.Core
             {
                 return;
             }
-            if (!(Netzansicht is ISelectionKnoten auswahl))
-            {
-                NichtVorhanden(nameof(ISelectionKnoten));
-                return;
-            }
-            (HaltungsstrangUmbennenen.GetFormHaltungsstrangUmbenennen(extranSystem, auswahl, Netzansicht as INetzUpdate) as Form)?.Show(mainForm);
+            (HaltungsstrangUmbennenen.GetFormHaltungsstrangUmbenennen(extranSystem, new SelectionKnoten(), new NetzUpdate()) as Form)?.Show(mainForm);
         }
 
         /// <summary>
@@ -456,12 +451,7 @@ namespace Evdania.HE_Editor.Core
             {
                 return;
             }
-            if (!(Netzansicht is ISelectionHaltung auswahl))
-            {
-                NichtVorhanden(nameof(ISelectionHaltung));
-                return;
-            }
-            (ObjekteUebertragen.GetFormObjekteUebertragen(auswahl, Netzansicht as INetzUpdate) as Form)?.Show(mainForm);
+            (ObjekteUebertragen.GetFormObjekteUebertragen(new SelectionHaltung(), new NetzUpdate()) as Form)?.Show(mainForm);
         }
 
         public void mnuNetzansichtSuchen_Click(object sender, EventArgs e)

@@ -132,9 +132,9 @@ namespace Evdania.Tests.P056
         [Fact]
         public void Einstellungen_Diagramme_stehen_neben_ihren_Beschriftungen()
         {
-            using (var frm = new Form { ClientSize = new System.Drawing.Size(500, 260) })
+            using (var frm = new Form { ClientSize = new System.Drawing.Size(560, 260) })
             {
-                frm.Controls.Add(new Evdania.Viewer.Core.UcEinstellungenDiagramm(null, "", null));
+                frm.Controls.Add(new Evdania.Viewer.Core.UcEinstellungenDiagramm(new Evdania.Viewer.Einstellungen(), "HE-Editor", null));
                 frm.Show();
                 Application.DoEvents();
                 Pruefen(frm, "lblLinienstaerke cmbLine", "lblSchrift lblFont", "label3 txtClipboardWith", "txtClipboardWith label5", "label2 txtClipboardHeight");

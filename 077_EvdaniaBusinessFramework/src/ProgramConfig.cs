@@ -63,7 +63,8 @@ namespace Evdania.Business.Framework
         /// <summary>Ein Rechenlauf bricht bei Importfehlern ab.</summary>
         public bool AbbruchImportFehler { get; set; }
         public string Testdatenbank { get; set; }
-        public int ZeitschrittHystem { get; set; } = 60;
+        /// <summary>Zeitschritt neuer HYSTEM-Parametersätze in Minuten (ExtranSystem.Convert setzt jeden auf 1).</summary>
+        public int ZeitschrittHystem { get; set; } = 1;
         public bool WelleNachReportDB { get; set; }
     }
 

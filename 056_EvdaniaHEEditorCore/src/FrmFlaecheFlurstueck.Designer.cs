@@ -147,8 +147,6 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucZugeordneteGruppen1
             // 
-            ucZugeordneteGruppen1.Controls.Add(evdaniaRefGridZugeordnet);
-            ucZugeordneteGruppen1.Controls.Add(evdaniaRefGrid1);
             resources.ApplyResources(ucZugeordneteGruppen1, "ucZugeordneteGruppen1");
             ucZugeordneteGruppen1.Name = "ucZugeordneteGruppen1";
             // 

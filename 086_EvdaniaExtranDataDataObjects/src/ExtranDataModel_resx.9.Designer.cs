@@ -1478,7 +1478,7 @@ namespace Evdania.Extran.Data.DataObjects {
         }
         
         /// <summary>
-        ///   Sucht eine lokalisierte Zeichenfolge, die QuadraticUnits ähnelt.
+        ///   Sucht eine lokalisierte Zeichenfolge, die mm ähnelt.
         /// </summary>
         internal static string RegenreiheDO_Regensumme_Unit {
             get {

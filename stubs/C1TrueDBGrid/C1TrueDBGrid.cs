@@ -85,7 +85,9 @@ namespace C1.Win.TrueDBGrid
         public C1DataColumn DataColumn { get; }
         public GridStyle Style { get; }
         public GridStyle HeadingStyle { get; }
-        public int Width { get => _column.Width; set => _column.Width = value; }
+        /// <summary>The column's width; a width below the column's least width (C1 takes 0 for a column hardly seen, the
+        /// DataGridView refuses it) is the least width.</summary>
+        public int Width { get => _column.Width; set => _column.Width = System.Math.Max(value, _column.MinimumWidth); }
         public bool Visible { get => _column.Visible; set => _column.Visible = value; }
         /// <summary>The column's least width (at least 2, the grid's own least).</summary>
         public int MinWidth { get => _column.MinimumWidth; set => _column.MinimumWidth = System.Math.Max(2, value); }

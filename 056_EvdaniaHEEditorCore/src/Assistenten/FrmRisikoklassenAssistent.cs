@@ -44,6 +44,17 @@ namespace Evdania.HE_Editor.Core.Assistenten
             Size = new System.Drawing.Size(Width + 10, Height + 10);
         }
 
+        /// <summary>
+        /// The grid stand-in (a DataGridView) makes its columns from the source only once it has a handle, after the
+        /// constructor's SetQuelle: the columns are set up again when the window is shown.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (quellenRisikoklassen != null)
+                SetQuelle();
+        }
+
         private void btnCreateXml_Click(object sender, EventArgs e)
         {
             // The loaded sources are replaced by an empty instance before the dialog opens, so if

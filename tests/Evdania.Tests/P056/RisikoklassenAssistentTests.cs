@@ -37,5 +37,24 @@ namespace Evdania.Tests.P056
             Assert.False(system.SaveModelDatabase());
             Assert.Equal(new[] { "S1", "S2" }, system.GetList<SchachtDO>().Where(s => s.SchachtLangzeitExt_Risikoklasse == wohngebiete.Name).Select(s => s.Name).OrderBy(n => n));
         }
+
+        /// <summary>
+        /// The shown window lays out its grid as its code sets it up (the set-up ran before the grid stand-in had
+        /// columns, and stopped at the hidden column's width 0): the Name column hidden, the frequencies with three
+        /// decimals, and the source's kind named ("Typ:" stayed empty, the GUI catalogue had no ERisikoklasse).
+        /// </summary>
+        [Fact]
+        public void Fenster_zeigt_Typ_und_Spalten_der_Quelle()
+        {
+            Oeffnen(P086.ModellJobsTests.Modell());
+
+            Bedienen<FrmRisikoklassenAssistent>(m => m.mnuBearbeitenSonstigeRisikoklassenv2_Click(null, EventArgs.Empty), frm =>
+            {
+                var grid = Feld<C1.Win.TrueDBGrid.C1TrueDBGrid>(frm, "gridKlassen");
+                Assert.Equal("Typ: Überstau", Feld<TextBox>(frm, "textTyp").Text);
+                Assert.False(grid.Splits[0].DisplayColumns[0].Visible);
+                Assert.Equal("0.000", grid.Columns[3].NumberFormat);
+            });
+        }
     }
 }

@@ -16,47 +16,15 @@ namespace Evdania.Tests.P119
     /// <summary>
     /// What the window tests of GIPS share (no tests of its own): the plug-in loaded on the AutoCAD stand-in, GIPS started
     /// (demo) and P086's model opened as a project behind the result tab's component licence, as GipsJobsTests opens it;
-    /// message boxes answered with OK, the windows the test opened closed, the project closed and the state restored.
+    /// through OffenesGipsProjekt; the windows the test opened are closed before the project.
     /// </summary>
     public abstract class GipsProjektTestbasis : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "p119f-" + Guid.NewGuid().ToString("N"));
-        private readonly string altesVerzeichnis = Environment.CurrentDirectory;
-        private readonly EvdaniaProgram altesProgramm = LizenzManager.ITWHPROGRAMM;
-        private readonly List<Form> vorher;
-        private readonly Timer watcher;
-        protected readonly List<string> meldungen = new List<string>();
+        private readonly List<Form> vorher = Application.OpenForms.Cast<Form>().ToList();
+        private readonly OffenesGipsProjekt gips = new OffenesGipsProjekt();
 
-        protected GipsProjektTestbasis()
-        {
-            Directory.CreateDirectory(dir);
-            LizenzManager.ITWHPROGRAMM = EvdaniaProgram.Gips;
-            LizenzManager.SetInstanceNull();
-            vorher = Application.OpenForms.Cast<Form>().ToList();
-            watcher = new Timer { Interval = 150 };
-            watcher.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
-                {
-                    meldungen.Add((string)form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(form));
-                    form.DialogResult = DialogResult.OK;
-                }
-            };
-            watcher.Start();
-            string xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            try
-            {
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p056-editor"));
-                Evdania.HE_Editor.Core.EditorManager.GetInstance();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
-            }
-            if (AcadApp.DocumentManager.MdiActiveDocument == null)
-                AcadApp.DocumentManager.Add("");
-            CommandTable.NetLoad(typeof(GipsPlugin).Assembly);
-        }
+        /// <summary>The texts of the message boxes answered since the test began.</summary>
+        protected List<string> meldungen => gips.Meldungen;
 
         public void Dispose()
         {
@@ -64,17 +32,10 @@ namespace Evdania.Tests.P119
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Except(vorher).ToList())
                     f.Close();
-                Eingeben("gips_closewithoutsaving");
-                if (Evdania.HE_Editor.Core.EditorManager.Manager.ExtranSystem != null)
-                    Evdania.HE_Editor.Core.EditorManager.Manager.CloseDatabase(true);
             }
             finally
             {
-                watcher.Dispose();
-                Environment.CurrentDirectory = altesVerzeichnis;
-                LizenzManager.SetInstanceNull();
-                LizenzManager.ITWHPROGRAMM = altesProgramm;
-                Directory.Delete(dir, true);
+                gips.Dispose();
             }
         }
 
@@ -87,24 +48,8 @@ namespace Evdania.Tests.P119
         /// <summary>The windows opened since the test began.</summary>
         protected IEnumerable<Form> NeueFenster() => Application.OpenForms.Cast<Form>().Except(vorher).Where(f => !f.GetType().Name.Contains("MessageBox"));
 
-        /// <summary>P086's model saved as a GIPS project (database and an empty drawing of its name), opened as GipsJobsTests opens it.</summary>
-        protected GipsProject ProjektOeffnen()
-        {
-            ExtranSystem system = P086.ModellJobsTests.Modell();
-            system.Delete(system.GetByName<FlaecheDO>("F1"));
-            string datei = Path.Combine(dir, "netz.idbm");
-            system.CreateModelDatabase(datei, "");
-            system.SetAllCreated();
-            system.SaveModelDatabase();
-            system.Close();
-            new Database().SaveAs(Path.ChangeExtension(datei, ".dwg"), DwgVersion.Current);
-            Eingeben("gips_start");
-            GipsManager.Manager.TimerQAT.Stop();
-            var projekt = new GipsProject(GipsManager.Manager.ViewerManager);
-            typeof(GipsManager).GetField("projekt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, projekt);
-            projekt.Open(datei, false, false);
-            return projekt;
-        }
+        /// <summary>P086's model saved as a GIPS project and opened as GipsJobsTests opens it.</summary>
+        protected GipsProject ProjektOeffnen() => gips.Oeffnen();
 
         /// <summary>
         /// A modal window that <paramref name="start"/> opens, looked at (<paramref name="pruefen"/>) while it is shown and

@@ -28,7 +28,9 @@ namespace Evdania.Tests.P103
 
         public void Dispose()
         {
-            Directory.Delete(dir, true);
+            // A program the editor started may still write its log into the folder as the test ends: the temp
+            // folder is then left behind.
+            try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
         /// <summary>"Einzellauf" eines Langzeitereignisses (die Ereignisliste des Langzeitfensters) rechnet das Ereignis mit

@@ -167,9 +167,12 @@ namespace Evdania.Gis.Viewer
             }
         }
 
+        /// <summary>
+        /// Zeigt den Ausschnitt mit der linken oberen Ecke x, y (wie IMapProperties.X und Y) und dieser Breite und Höhe.
+        /// </summary>
         public void SetViewpoint(double x, double y, double width, double height)
         {
-            map.ViewExtents = new Extent(x, y, x + width, y + height);
+            map.ViewExtents = new Extent(x, y - height, x + width, y);
         }
 
         public void AddElement(IBasemapProperties basemapProperties) => Manager.AddElement(basemapProperties);

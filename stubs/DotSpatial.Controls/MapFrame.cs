@@ -95,7 +95,7 @@ namespace DotSpatial.Controls
         private Extent FitToClient(Extent extent)
         {
             Rectangle client = ClientRect;
-            if (extent == null || extent.IsEmpty() || extent.Width <= 0 || extent.Height <= 0 || client.Width <= 1) return extent;
+            if (extent == null || extent.IsEmpty() || extent.Width <= 0 && extent.Height <= 0 || client.Width <= 1) return extent;
             double aspect = (double)client.Width / client.Height;
             double w = extent.Width, h = extent.Height;
             if (w / h < aspect) w = h * aspect; else h = w / aspect;

@@ -196,6 +196,14 @@ namespace DotSpatial.Symbology
         public LineCap StartCap { get; set; } = LineCap.Round;
         public LineCap EndCap { get; set; } = LineCap.Round;
         public List<LineDecoration> Decorations { get; } = new List<LineDecoration>();
+
+        /// <summary>A stroke of its own with the same look (a cloned symbolizer is recoloured apart from its original).</summary>
+        public CartographicStroke Copy()
+        {
+            var copy = new CartographicStroke(Color) { Width = Width, DashStyle = DashStyle, DashPattern = DashPattern, StartCap = StartCap, EndCap = EndCap };
+            copy.Decorations.AddRange(Decorations);
+            return copy;
+        }
     }
 
     public class LineDecoration
@@ -272,7 +280,7 @@ namespace DotSpatial.Symbology
         public override object Clone()
         {
             var copy = (LineSymbolizer)base.Clone();
-            copy.Strokes = new List<IStroke>(Strokes);
+            copy.Strokes = Strokes.Select(s => s is CartographicStroke c ? c.Copy() : (IStroke)new SimpleStroke(s.Width, s.Color)).ToList();
             return copy;
         }
     }

@@ -1,7 +1,7 @@
 // Part of the DotSpatial.Controls stand-in: the map frame, which holds the layers and the view.
 // The view extent fills the control's client area (widened to its aspect ratio); View is the part
 // of that area shown, so a changed View (pan, zoom box, wheel) becomes the new extent on
-// ResetExtents.
+// ResetExtents. A resized control shows the same extent, widened to its new aspect ratio.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -43,6 +43,8 @@ namespace DotSpatial.Controls
     {
         private Extent viewExtents;
         private Rectangle view;
+        /// <summary>The client size the extent was laid on: View's coordinates (the control may have been resized since).</summary>
+        private Size buffer;
         private int suspended;
         private bool changedWhileSuspended;
 
@@ -52,6 +54,7 @@ namespace DotSpatial.Controls
             Layers = new LayerList(this);
             viewExtents = extent;
             view = ClientRect;
+            buffer = view.Size;
         }
 
         public Control Parent { get; }
@@ -86,6 +89,7 @@ namespace DotSpatial.Controls
             {
                 viewExtents = FitToClient(value);
                 view = ClientRect;
+                buffer = view.Size;
                 if (suspended > 0) { changedWhileSuspended = true; return; }
                 ViewExtentsChanged?.Invoke(this, new ExtentArgs(viewExtents));
                 Parent?.Invalidate();
@@ -175,9 +179,8 @@ namespace DotSpatial.Controls
 
         private Coordinate BufferToProj(double bx, double by)
         {
-            Rectangle client = ClientRect;
-            return new Coordinate(viewExtents.MinX + bx * viewExtents.Width / client.Width,
-                                  viewExtents.MaxY - by * viewExtents.Height / client.Height);
+            return new Coordinate(viewExtents.MinX + bx * viewExtents.Width / buffer.Width,
+                                  viewExtents.MaxY - by * viewExtents.Height / buffer.Height);
         }
 
         public Coordinate PixelToProj(Point position)
@@ -190,8 +193,8 @@ namespace DotSpatial.Controls
         public PointF ProjToPixel(Coordinate location)
         {
             Rectangle client = ClientRect;
-            double bx = viewExtents.Width == 0 ? 0 : (location.X - viewExtents.MinX) * client.Width / viewExtents.Width;
-            double by = viewExtents.Height == 0 ? 0 : (viewExtents.MaxY - location.Y) * client.Height / viewExtents.Height;
+            double bx = viewExtents.Width == 0 ? 0 : (location.X - viewExtents.MinX) * buffer.Width / viewExtents.Width;
+            double by = viewExtents.Height == 0 ? 0 : (viewExtents.MaxY - location.Y) * buffer.Height / viewExtents.Height;
             return new PointF((float)((bx - view.X) * client.Width / Math.Max(1, view.Width)),
                               (float)((by - view.Y) * client.Height / Math.Max(1, view.Height)));
         }

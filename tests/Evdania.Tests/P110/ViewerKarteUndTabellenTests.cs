@@ -137,6 +137,23 @@ namespace Evdania.Tests.P110
             Assert.True(rechts.X - links.X > map.ClientSize.Width / 2f, links + " " + rechts);
         }
 
+        // The main window enlarged (or maximised) still shows the whole net (the map zoomed into its upper left part: the
+        // extent was read back from the old pixel view as if it spanned the new client area).
+        [Fact]
+        public void Vergroesserte_Karte_zeigt_das_ganze_Netz()
+        {
+            Netz((500000, 5700000), (500050, 5700030), (500100, 5700000), (500150, 5700030));
+
+            form.ClientSize = new Size(1000, 700);
+            Application.DoEvents();
+
+            foreach (var (x, y) in new[] { (500000.0, 5700000.0), (500150.0, 5700030.0) })
+            {
+                PointF punkt = map.MapFrame.ProjToPixel(new Coordinate(x, y));
+                Assert.True(new RectangleF(-1, -1, map.ClientSize.Width + 2, map.ClientSize.Height + 2).Contains(punkt), punkt + " in " + map.ClientSize);
+            }
+        }
+
         // The table control places its grid between its tool strip and its status strip, filling the control, so every
         // row is in the grid or reached by its scroll bar (the grid stayed 400x140 at 12,62, its lower part under the
         // status strip: two rows of a table showed).

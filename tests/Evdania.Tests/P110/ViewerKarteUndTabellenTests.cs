@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting;
 using System.Windows.Forms;
 using C1.Win.TrueDBGrid;
 using DotSpatial.Data;
@@ -151,6 +154,27 @@ namespace Evdania.Tests.P110
             {
                 PointF punkt = map.MapFrame.ProjToPixel(new Coordinate(x, y));
                 Assert.True(new RectangleF(-1, -1, map.ClientSize.Width + 2, map.ClientSize.Height + 2).Contains(punkt), punkt + " in " + map.ClientSize);
+            }
+        }
+
+        // Analyse > Längsschnitt > Anzeigen gives the section control 085's cross-section methods, whose GetCrossSection
+        // returns a WPF PointCollection: made in HE-Viewer's own folder (Mono has no WPF) they threw TypeLoadException
+        // "Could not resolve the signature of a virtual method".
+        [Fact]
+        public void Querschnittsmethoden_werden_im_Ordner_des_Viewers_erzeugt()
+        {
+            string ordner = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "098_EvdaniaViewerHe", "bin", "Debug"));
+            AppDomain viewer = AppDomain.CreateDomain("HE-Viewer", null, new AppDomainSetup { ApplicationBase = ordner });
+            try
+            {
+                // The object stays in the viewer's domain; the handle is all that comes back.
+                ObjectHandle methoden = viewer.CreateInstance("HE-Viewer.Core", "Evdania.Viewer.Core.LaengsschnittCrossSectionMethods", false,
+                    BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, null, null, null);
+                Assert.NotNull(methoden);
+            }
+            finally
+            {
+                AppDomain.Unload(viewer);
             }
         }
 

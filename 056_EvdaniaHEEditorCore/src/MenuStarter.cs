@@ -179,7 +179,7 @@ namespace Evdania.HE_Editor.Core
 
         public void mnuAssistentZeitmuster_Click(object sender, EventArgs e) => ShowEditorForm(ref frmZeitmuster, "FrmZeitmuster");
 
-        public void mnuMehrfachzuweisung_Click(object sender, EventArgs e) => ShowEditorForm(ref frmMehrfachzuweisung, "FrmMehrfachzuweisung", Modell, mainForm as Evdania.Gui.Forms.IFilterTabelle);
+        public void mnuMehrfachzuweisung_Click(object sender, EventArgs e) => ShowEditorForm(ref frmMehrfachzuweisung, "FrmMehrfachzuweisung", Modell, Netzansicht as Evdania.Gui.Forms.IFilterTabelle);
 
         public void mnuFileImportNetz_Click(object sender, EventArgs e) => ShowEditorForm(ref frmNetzImport, "FrmNetzImport", Modell);
 

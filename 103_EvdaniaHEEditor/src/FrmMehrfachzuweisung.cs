@@ -397,9 +397,9 @@ namespace Evdania.HE_Editor
 
                             string clickText = kv.Value;
                             // Das erste "gültige" Zeichen einer Headerzelle ist eine Leerzeile, diese ist nicht multiple assignable.
-                            if (clickText.Contains("\r\n["))
+                            if (clickText.Contains("\n["))
                             {
-                                clickText = clickText.Substring(0, clickText.IndexOf("\r\n["));
+                                clickText = clickText.Substring(0, clickText.IndexOf("\n["));
                             }
                             System.Windows.Forms.TreeNode ynode = new System.Windows.Forms.TreeNode(clickText);
                             ynode.Tag = kv.Key;

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using C1.Win.TrueDBGrid;
 using Evdania.Business.Framework;
@@ -14,13 +16,17 @@ namespace Evdania.Gui.Forms
     /// part held it. Written from its caller and <see cref="IEvdaniaUcTabelleMehrfachzuweisung"/>: the class's objects
     /// in an <see cref="EvdaniaGrid"/> (as the table dialog shows them), filtered by a filter expression or the
     /// selected rows, and a value assigned to a property of every object the filter shows (a value, the value changed
-    /// by + - * /, or the value of another property).
+    /// by + - * /, or the value of another property). The grid shows a list of the class's own type (so it has the
+    /// class's columns) holding the objects the filter lets through; the filters the window builds
+    /// (<see cref="HelperClass.GetGridFilterAusdruck"/>: " Name in ('H1';'H2')") are applied here, as the object lists
+    /// cannot filter.
     /// </summary>
     public class EvdaniaUcTabelle : UserControl, IEvdaniaUcTabelleMehrfachzuweisung
     {
         private readonly EvdaniaGrid grid = new EvdaniaGrid { Dock = DockStyle.Fill, Name = "grid" };
         private readonly BindingSource bindingSource = new BindingSource();
         private readonly EvdaniaBindingList<IBusinessEntity> liste;
+        private readonly IAnsicht angezeigt;
         private readonly Action tabellenfussInfos;
 
         private EvdaniaUcTabelle(EvdaniaSystem system, string datentypName, EvdaniaObjektDO defaultEntity,
@@ -28,7 +34,9 @@ namespace Evdania.Gui.Forms
         {
             this.tabellenfussInfos = tabellenfussInfos;
             liste = system.GetBindingList(datentypName, !(tabelle?.TypeOnlyRestriction ?? false));
-            bindingSource.DataSource = liste;
+            angezeigt = (IAnsicht)Activator.CreateInstance(typeof(Ansicht<>).MakeGenericType(defaultEntity.GetType()));
+            angezeigt.Zeigen(liste);
+            bindingSource.DataSource = angezeigt;
             defaultEntity.EvdaniaSystem = system;
             grid.DefaultEntity = defaultEntity;
             grid.KatalogdefinitionTabelle = tabelle;
@@ -127,9 +135,22 @@ namespace Evdania.Gui.Forms
             grid.Refresh();
         }
 
+        /// <summary>
+        /// Shows the objects whose property is one of the list (" Name in ('H1';'H2')"); an empty filter shows all.
+        /// </summary>
         public void SetFilter(string filterExpression)
         {
-            bindingSource.Filter = string.IsNullOrEmpty(filterExpression) ? null : filterExpression;
+            Match filter = Regex.Match(filterExpression ?? string.Empty, @"^\s*(\w+)\s+in\s+\((.*)\)\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (filter.Success)
+            {
+                string property = filter.Groups[1].Value;
+                HashSet<string> werte = new HashSet<string>(Regex.Matches(filter.Groups[2].Value, "'([^']*)'").Cast<Match>().Select(m => m.Groups[1].Value));
+                angezeigt.Zeigen(liste.OfType<BaseEntity>().Where(o => werte.Contains(Convert.ToString(o.GetPropertyValue(property)))));
+            }
+            else
+            {
+                angezeigt.Zeigen(liste);
+            }
             tabellenfussInfos?.Invoke();
         }
 
@@ -156,6 +177,31 @@ namespace Evdania.Gui.Forms
         private List<BaseEntity> AngezeigteObjekte()
         {
             return bindingSource.Cast<object>().OfType<BaseEntity>().ToList();
+        }
+
+        private interface IAnsicht : IBindingList
+        {
+            void Zeigen(System.Collections.IEnumerable objekte);
+        }
+
+        /// <summary>The shown objects as a list of the class's type; taking a row out removes nothing from the model.</summary>
+        private class Ansicht<T> : BindingList<T>, IAnsicht
+        {
+            public Ansicht()
+            {
+                AllowNew = false;
+                AllowRemove = false;
+            }
+
+            public void Zeigen(System.Collections.IEnumerable objekte)
+            {
+                RaiseListChangedEvents = false;
+                Clear();
+                foreach (T objekt in objekte.OfType<T>())
+                    Add(objekt);
+                RaiseListChangedEvents = true;
+                ResetBindings();
+            }
         }
     }
 }

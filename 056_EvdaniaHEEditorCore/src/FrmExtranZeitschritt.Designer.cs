@@ -194,6 +194,7 @@ public class FrmExtranZeitschritt : FrmBasis
         resources.ApplyResources(this.btnCancel, "btnCancel");
         this.btnCancel.BackgroundImage = null;
         this.btnCancel.Font = null;
+        this.btnCancel.DialogResult = DialogResult.Cancel;
         this.btnCancel.Name = "btnCancel";
         this.toolTip1.SetToolTip(this.btnCancel, resources.GetString("btnCancel.ToolTip"));
         this.btnCancel.UseVisualStyleBackColor = true;

@@ -43,11 +43,8 @@ namespace Evdania.HE_Editor.Core
         private FrmEinzugsgebietAssistent frmEinzugsgebietAssistent;
         private FrmGruppenAssistent frmGruppenAssistent;
         private FrmSubnetzAssistent frmSubnetzAssistent;
-        private FrmPauschalKonzeptAssistent frmPauschalKonzeptAssistent;
         private FrmDarstellungsprofilAssistent frmDarstellungsprofilAssistent;
         private FrmRisikoklassenAssistent frmRisikoklassenAssistent;
-        private FrmExtranZeitschritt frmExtranZeitschritt;
-        private FrmExportRegen frmExportRegen;
         private FrmMeldungen frmMeldungen;
         private Form frmKoordTransform;
         private Form frmWerkzeuge;
@@ -153,15 +150,59 @@ namespace Evdania.HE_Editor.Core
                 frmSubnetzAssistent.Netzansicht = Netzansicht as INetzansichtEinfaerben;
         }
 
-        public void mnuAssistentenPauschalKonzept_Click(object sender, EventArgs e) => ShowAssistent(ref frmPauschalKonzeptAssistent);
+        /// <summary>
+        /// Der Pauschalkonzept-Assistent: "Zuweisen" schließt ihn mit OK, dann erhalten die Haltungen die pauschalen Rauigkeiten.
+        /// </summary>
+        public void mnuAssistentenPauschalKonzept_Click(object sender, EventArgs e)
+        {
+            if (!(Modell is ExtranSystem extranSystem))
+            {
+                return;
+            }
+            using (var frm = new FrmPauschalKonzeptAssistent(extranSystem))
+            {
+                if (frm.ShowDialog(mainForm) == DialogResult.OK)
+                {
+                    Ausfuehren(() => AssistentPauschalkonzept.Execute(extranSystem, frm.RauhigkeitenPauschal), true);
+                }
+            }
+        }
 
         public void mnuAssistentDarstellungsprofile_Click(object sender, EventArgs e) => ShowAssistent(ref frmDarstellungsprofilAssistent);
 
         public void mnuBearbeitenSonstigeRisikoklassenv2_Click(object sender, EventArgs e) => ShowAssistent(ref frmRisikoklassenAssistent);
 
-        public void mnuAssistentZeitschritt_Click(object sender, EventArgs e) => ShowAssistent(ref frmExtranZeitschritt);
+        /// <summary>Der Zeitschritt-Assistent, modal: "Schließen" und "Abbrechen" beenden ihn über sein DialogResult.</summary>
+        public void mnuAssistentZeitschritt_Click(object sender, EventArgs e)
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            using (var frm = new FrmExtranZeitschritt(Modell))
+            {
+                frm.ShowDialog(mainForm);
+            }
+        }
 
-        public void mnuFileExportRegen_Click(object sender, EventArgs e) => ShowAssistent(ref frmExportRegen);
+        /// <summary>
+        /// Der Export einer Regenreihe: mit OK schreibt der Export-Manager die Datei mit den Werten des Fensters.
+        /// </summary>
+        public void mnuFileExportRegen_Click(object sender, EventArgs e)
+        {
+            if (Modell == null)
+            {
+                return;
+            }
+            using (var frm = new FrmExportRegen(Modell))
+            {
+                if (frm.ShowDialog(mainForm) == DialogResult.OK)
+                {
+                    Ausfuehren(() => new ExtranExportManager { ExtranSystem = Modell }.Regendatei(frm.Dateiname, frm.Regenschreiber, frm.Regenreihe,
+                        frm.Regenbegin, frm.Regenende, frm.DateiTyp, frm.ExportAlsSummenganglinie, frm.ExportJahresdateien), false);
+                }
+            }
+        }
 
         public void mnuAssistentFliesszeit(object sender, EventArgs e)
         {
@@ -171,7 +212,12 @@ namespace Evdania.HE_Editor.Core
             }
         }
 
-        public void mnuAssistentKoordTransform_Click(object sender, EventArgs e) => ShowEditorForm(ref frmKoordTransform, "FrmKoordTransform", Modell);
+        public void mnuAssistentKoordTransform_Click(object sender, EventArgs e)
+        {
+            ShowEditorForm(ref frmKoordTransform, "FrmKoordTransform", Modell);
+            // "Nur markierte Elemente" transforms the net view's selection.
+            frmKoordTransform?.GetType().GetProperty("Netzansicht")?.SetValue(frmKoordTransform, Netzansicht as INetzansichtSelektion);
+        }
 
         public void mnuAssistentWerkzeuge_Click(object sender, EventArgs e) => ShowEditorForm(ref frmWerkzeuge, "FrmWerkzeuge", Modell);
 
@@ -286,6 +332,9 @@ namespace Evdania.HE_Editor.Core
             {
                 frmMeldungen = new FrmMeldungen(true) { ExtranSystem = extranSystem };
                 frmMeldungen.SetNetzansichtOwner(Manager.NetzansichtOwner);
+                // "Einstellungen…" opens the settings of the checks, as HbsHelper's message list does.
+                frmMeldungen.ShowEinstellungenClick += (o, _) =>
+                    ((INetzansichtOwnerEditorEinstellungen)Manager.NetzansichtOwner).ShowEinstellungenDialog((IWin32Window)o, true);
             }
             else
             {

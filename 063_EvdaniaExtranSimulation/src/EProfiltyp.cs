@@ -90,6 +90,8 @@ namespace Evdania.Extran.Simulation
         DREIECKPROF = 270, HEBOIL1PROF = 271, HEBOIL2PROF = 272, HEBOEIPROF = 273,
         // Names 118/119's code uses from older schemes
         ECR = 902, EEF = 903, EEI = 904, EFA = 905, EGA = 906, EGC = 907, EGG = 908, EGR = 909, EIA = 910, EIC = 911,
-        EIF = 912, EIG = 913, QuadratKante = 914, UNKNOWN = 915
+        EIF = 912, EIG = 913, QuadratKante = 914, UNKNOWN = 915,
+        // Names 056's flat-rate roughness wizard (AssistentPauschalkonzept) uses: another channel, a throttle section
+        SpeedTable = 916, Drossel = 917
     }
 }

@@ -13,7 +13,9 @@ namespace Evdania.Extran.Data.DataObjects
     public enum EMaterialart { AZ, B, BS, CNS, EIS, FZ, GFK, GG, GGG, KST, MA, OB, P, PC, PCC, PE, PEHD, PH, PHB, PP, PVC, PVCU, SFB, SPB, SB, ST, STZ, SZB, W, ZG, MIX, BOD, RAS, PFL,
         Unbekannt,
         // Names the ISYBAU XML import and export (054) use
-        Stalrohr_ausgekleidet = 100
+        Stalrohr_ausgekleidet = 100,
+        // Names 056's flat-rate roughness wizard (AssistentPauschalkonzept) uses: the other channels
+        Rigole = 101, Quelltopf = 102
 };
 
     /// <summary>

@@ -39,6 +39,17 @@ namespace Evdania.Gui.Controls
             CancelButton = btnAbbrechen;
         }
 
+        /// <summary>
+        /// Centred on its owner when the owner is shown; GIPS hands a window that is never shown (the menu starter's),
+        /// centring on which put the window's left edge off the screen: then it is centred on the screen.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            if (Owner == null || !Owner.Visible)
+                StartPosition = FormStartPosition.CenterScreen;
+            base.OnLoad(e);
+        }
+
         /// <summary>The log file of the program, into which the description is written.</summary>
         public string LogFile { get; }
 

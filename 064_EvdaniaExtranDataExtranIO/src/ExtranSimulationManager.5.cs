@@ -92,7 +92,7 @@ public partial class ExtranSimulationManager : ExtranManager {
       stammdaten.gelaendehoehe = k.Gelaendehoehe;
       if (k.DTO != null) {
         if(k is SchachtDO) {
-          (k as SchachtDO).Ueberstauflaeche = (k.DTO as ISchachtDTO).Ueberstauflaeche;
+          (k as SchachtDO).Ueberstauflaeche = (k.DTO as IKnotenDTO).Ueberstauflaeche;
         }
 
         if (k is SpeicherbauwerkDO && k.DTO != null) {

@@ -5,7 +5,8 @@
  * node, each step accumulates sums and maxima, the callbacks fire as the managed side expects.
  * A 2D exchange node (coupled run) that no link drains hands its inflow over to the surface.
  * There is no hydraulics: water levels, volumes and geometry values are what the caller set; only a
- * conduit's volume below two water levels is worked out from its profile (circle, else rectangle).
+ * conduit's volume below two water levels and its full-flow values (area, hydraulic radius, velocity, flow)
+ * are worked out from its profile (circle, else rectangle), slope and roughness.
  * Built as libExtranSim.so by stubs/ExtranSim/ExtranSim.targets (cmake).
  */
 #include <stdint.h>
@@ -587,6 +588,26 @@ EXPORT int CreateDivider(const uint16_t *name, int typ, double sohle, double gel
     keepTable(id, k, v, n);
     return id;
 }
+/* Full-flow values of a conduit from its profile (circle of diameter HeightFull for profile 1, else a closed
+   rectangle), slope and roughness: Prandtl-Colebrook for a roughness kb in mm (rauAnsatz set, water at 10 C),
+   else Manning-Strickler for n = 1/kSt. */
+static void fullFlow(int id, int rauAnsatz, double rau)
+{
+    double d = gv(id, "HeightFull"), b = gv(id, "MaxWidth"), i = fabs(gv(id, "Slope")), a, r, v = 0;
+    if ((int)gv(id, "Profil") == 1) { a = M_PI * d * d / 4; r = d / 4; }
+    else { a = b * d; r = b + d > 0 ? a / (2 * (b + d)) : 0; }
+    if (r > 0 && i > 0)
+    {
+        if (rauAnsatz)
+        {
+            double dh = 4 * r, w = sqrt(2 * 9.81 * dh * i);
+            v = -2 * log10(2.51 * 1.31e-6 / (dh * w) + rau / 1000 / (3.71 * dh)) * w;
+        }
+        else if (rau > 0)
+            v = pow(r, 2.0 / 3) * sqrt(i) / rau;
+    }
+    sv(id, "AreaFull", a); sv(id, "RadiusFull", r); sv(id, "VeloFull", v); sv(id, "FlowFull", v * a);
+}
 EXPORT int CreateConduit(const uint16_t *name, const uint16_t *oben, const uint16_t *unten, int profiltyp,
     const uint16_t *sonderprofil, double g1, double g2, double g3, double g4, double laenge, double sohleOben,
     double sohleUnten, int rauAnsatz, double rau, double tau, double aus, double ein, double wand, int klappe,
@@ -597,6 +618,7 @@ EXPORT int CreateConduit(const uint16_t *name, const uint16_t *oben, const uint1
     sv(id, "HeightFull", g1); sv(id, "MaxWidth", g2 != UNSET_D ? g2 : g1);
     if (laenge > 0) sv(id, "Slope", (sohleOben - sohleUnten) / laenge);
     sv(id, "Profil", profiltyp); sv(id, "SohleOben", sohleOben); sv(id, "SohleUnten", sohleUnten);
+    fullFlow(id, rauAnsatz, rau);
     setopt(id, "Flow", anfangQ); setopt(id, "FlowFull", maxQ);
     return id;
 }

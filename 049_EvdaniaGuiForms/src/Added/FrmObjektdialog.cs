@@ -321,12 +321,15 @@ namespace Evdania.Gui.Forms
                 bindingSource1.Position = bindingSource1.Count - 1;
             }
             EnableUserControls(currentEntity != null);
+            ValidateCurrentEntity();
         }
 
-        /// <summary>The handler of the object's changes (the derived dialogs add it to further objects they show).</summary>
+        /// <summary>The handler of the object's changes (the derived dialogs add it to further objects they show); the
+        /// object is validated again after each change (its errors on the error line, the derived dialogs' buttons).</summary>
         protected void entity_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             OnEntityPropertyChanged(sender, e);
+            ValidateCurrentEntity();
         }
 
         /// <summary>After another object is shown; <paramref name="bSetLastPosition"/> moves to the last object.</summary>
@@ -404,11 +407,12 @@ namespace Evdania.Gui.Forms
             return true;
         }
 
-        /// <summary>Validates the object shown again and shows its error.</summary>
+        /// <summary>Validates the object shown again and shows its error (none without an object).</summary>
         public virtual void ValidateCurrentEntity()
         {
             if (currentEntity == null)
             {
+                errorProviderLabel1.Meldung = null;
                 return;
             }
             currentEntity.ReValidate();
@@ -517,6 +521,12 @@ namespace Evdania.Gui.Forms
                 Objekttyp alt = currentEntity;
                 bindingSource1.Remove(alt);
                 ExtranSystem.Delete(alt);
+                // The navigator shows the next object without moving its position (no PositionChanged): the dialog
+                // shows it too.
+                if (ReferenceEquals(currentEntity, alt))
+                {
+                    SetCurrentEntity(bindingSource1.Current as Objekttyp);
+                }
             }
         }
 

@@ -101,7 +101,7 @@ namespace Evdania.Gui.Forms
             DropDownErweiterungen = new ToolStripDropDownButton("Erweiterungen") { Name = "dropDownErweiterungen", Visible = false };
             bindingNavigator1.Items.Add(DropDownErweiterungen);
             bindingNavigator1.Items.Add(CreateDropDownChangeType());
-            errorProviderLabel1 = new ErrorProviderLabel(errorProvider1) { Name = "errorProviderLabel1", Dock = DockStyle.Bottom, Height = 20 };
+            errorProviderLabel1 = new ErrorProviderLabel(errorProvider1) { Name = "errorProviderLabel1", Dock = DockStyle.Bottom, Height = 20, AutoEllipsis = true };
             // The error line spans the window: its icon goes inside its right end (beside it, it lay outside the window).
             errorProvider1.SetIconPadding(errorProviderLabel1, -20);
             btnNeu.Click += btnNeu_Click;
@@ -407,17 +407,14 @@ namespace Evdania.Gui.Forms
             return true;
         }
 
-        /// <summary>Validates the object shown again and shows its error (none without an object).</summary>
+        /// <summary>Validates the object shown again and shows its errors (none without an object).</summary>
         public virtual void ValidateCurrentEntity()
         {
-            if (currentEntity == null)
-            {
-                errorProviderLabel1.Meldung = null;
-                return;
-            }
-            currentEntity.ReValidate();
-            string fehler = currentEntity.Error;
+            currentEntity?.ReValidate();
+            string fehler = currentEntity?.Error;
             errorProviderLabel1.Meldung = string.IsNullOrEmpty(fehler) ? null : fehler;
+            // The line shows the errors as its text, one after another: Mono draws the provider's icon behind the line.
+            errorProviderLabel1.Text = fehler?.Replace("\n", "   ");
         }
 
         /// <summary>Takes the values of the object and closes; an empty or taken name is refused and the dialog stays open.</summary>

@@ -12,8 +12,8 @@ namespace Evdania.Tests.P056
     public partial class ParametersatzDialogTests
     {
         /// <summary>
-        /// On a valid set, −5 s as the EXTRAN time step breaks the set's rule (not below 0): the error line names it and "Simulation" is
-        /// disabled; 5 s clears the line and enables "Simulation" again.
+        /// On a valid set, −5 s as the EXTRAN time step breaks the set's rule (not below 0): the error line shows
+        /// "Der Wert -5 muss mindestens 0 sein." and "Simulation" is disabled; 5 s clears the line and enables it again.
         /// </summary>
         [Fact]
         public void Extran_Parametersatz_zeigt_den_Fehler_eines_negativen_Zeitschritts()
@@ -26,10 +26,10 @@ namespace Evdania.Tests.P056
             Button simulation = Steuerelement<Button>(dialog, "btnSimulation");
             Assert.True(simulation.Enabled);
             Eingeben(dialog, "ucSimulationZeitschritt", "-5");
-            Assert.Contains("SimulationZeitschritt", fehlerzeile.Meldung);
+            Assert.Contains("Der Wert -5 muss mindestens 0 sein", fehlerzeile.Text);
             Assert.False(simulation.Enabled);
             Eingeben(dialog, "ucSimulationZeitschritt", "5");
-            Assert.True(string.IsNullOrEmpty(fehlerzeile.Meldung));
+            Assert.Equal("", fehlerzeile.Text);
             Assert.True(simulation.Enabled);
         }
 

@@ -101,7 +101,7 @@ namespace Evdania.Gui.Forms
             DropDownErweiterungen = new ToolStripDropDownButton("Erweiterungen") { Name = "dropDownErweiterungen", Visible = false };
             bindingNavigator1.Items.Add(DropDownErweiterungen);
             bindingNavigator1.Items.Add(CreateDropDownChangeType());
-            errorProviderLabel1 = new ErrorProviderLabel(errorProvider1) { Name = "errorProviderLabel1", Dock = DockStyle.Bottom, Height = 20 };
+            errorProviderLabel1 = new ErrorProviderLabel(errorProvider1) { Name = "errorProviderLabel1", Dock = DockStyle.Bottom, Height = 20, AutoEllipsis = true };
             // The error line spans the window: its icon goes inside its right end (beside it, it lay outside the window).
             errorProvider1.SetIconPadding(errorProviderLabel1, -20);
             btnNeu.Click += btnNeu_Click;
@@ -321,12 +321,15 @@ namespace Evdania.Gui.Forms
                 bindingSource1.Position = bindingSource1.Count - 1;
             }
             EnableUserControls(currentEntity != null);
+            ValidateCurrentEntity();
         }
 
-        /// <summary>The handler of the object's changes (the derived dialogs add it to further objects they show).</summary>
+        /// <summary>The handler of the object's changes (the derived dialogs add it to further objects they show); the
+        /// object is validated again after each change (its errors on the error line, the derived dialogs' buttons).</summary>
         protected void entity_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             OnEntityPropertyChanged(sender, e);
+            ValidateCurrentEntity();
         }
 
         /// <summary>After another object is shown; <paramref name="bSetLastPosition"/> moves to the last object.</summary>
@@ -404,16 +407,14 @@ namespace Evdania.Gui.Forms
             return true;
         }
 
-        /// <summary>Validates the object shown again and shows its error.</summary>
+        /// <summary>Validates the object shown again and shows its errors (none without an object).</summary>
         public virtual void ValidateCurrentEntity()
         {
-            if (currentEntity == null)
-            {
-                return;
-            }
-            currentEntity.ReValidate();
-            string fehler = currentEntity.Error;
+            currentEntity?.ReValidate();
+            string fehler = currentEntity?.Error;
             errorProviderLabel1.Meldung = string.IsNullOrEmpty(fehler) ? null : fehler;
+            // The line shows the errors as its text, one after another: Mono draws the provider's icon behind the line.
+            errorProviderLabel1.Text = fehler?.Replace("\n", "   ");
         }
 
         /// <summary>Takes the values of the object and closes; an empty or taken name is refused and the dialog stays open.</summary>
@@ -517,6 +518,12 @@ namespace Evdania.Gui.Forms
                 Objekttyp alt = currentEntity;
                 bindingSource1.Remove(alt);
                 ExtranSystem.Delete(alt);
+                // The navigator shows the next object without moving its position (no PositionChanged): the dialog
+                // shows it too.
+                if (ReferenceEquals(currentEntity, alt))
+                {
+                    SetCurrentEntity(bindingSource1.Current as Objekttyp);
+                }
             }
         }
 

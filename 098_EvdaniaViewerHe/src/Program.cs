@@ -41,11 +41,13 @@ namespace Evdania.Viewer.He
 			// For non dev machines
 			HelperClassBase.StartupPath = Application.StartupPath;
 
-			var aName = AppDomain.CurrentDomain.FriendlyName.ToLower();
-			// Assumes the domain name ends in a four-character extension, e.g. "he-viewer.exe"
-			// gives "he-viewer" and the log file "he-viewer.log"; a shorter name throws here.
+			var aName = AppDomain.CurrentDomain.FriendlyName;
+			// Assumes the domain name ends in a four-character extension, e.g. "HE-Viewer.exe"
+			// gives "HE-Viewer" and the log file "HE-Viewer.log" in the user's data folder, where the
+			// problem report (SupportMail) looks for it; a shorter name throws here.
 			aName = aName.Substring(0, aName.Length - 4); // remove .exe
-			logFile = aName + ".log";
+			logFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Application.CompanyName, aName + ".log");
+			Directory.CreateDirectory(Path.GetDirectoryName(logFile));
 			viewerManager = ViewerManager.GetInstance(DatenbankManager.PathConfigfiles, logFile);
 
 			Application.ThreadException += Application_ThreadException;
@@ -123,8 +125,11 @@ namespace Evdania.Viewer.He
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			Evdania.ProgramManagement.LizenzManager.ITWHPROGRAMM = Evdania.ProgramManagement.EvdaniaProgram.HystemExtran;
+			var hauptfenster = new FrmViewerMain(viewerManager, Datenbanken, new Importdefinition());
+			// The service's window calls (tables, curves, the curve selection, the start databases) go to this window.
+			HeViewerSrvImpl.functions = new ViewerDienstFunktionen(hauptfenster, Datenbanken);
 			// Blocks until the main window closes; the services are shut down only afterwards.
-			Application.Run(new FrmViewerMain(viewerManager, Datenbanken, new Importdefinition()));
+			Application.Run(hauptfenster);
 			services.Shutdown();
 		}
 

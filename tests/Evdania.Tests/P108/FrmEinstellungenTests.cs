@@ -55,12 +55,12 @@ namespace Evdania.Tests.P108
             {
                 frm.Show();
                 var kategorien = (TreeView)frm.Controls.Find("tvKategorie", true).Single();
-                Assert.Equal(new[] { "Allgemein", "EXTRAN" }, kategorien.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "Allgemein", "EXTRAN", "HE-Modell" }, kategorien.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t != "Allgemein").ThenBy(t => t));
                 var mehrere = (CheckBox)frm.Controls.Find("chkMultipleDockingDialogs", true).Single();
                 Assert.False(mehrere.Checked);
                 Assert.True(((CheckBox)frm.Controls.Find("chkShowAktionMenue", true).Single()).Checked);
                 mehrere.Checked = true;
-                kategorien.SelectedNode = kategorien.Nodes[1];
+                kategorien.SelectedNode = kategorien.Nodes.Cast<TreeNode>().Single(n => n.Text == "EXTRAN");
                 var netzansicht = (PropertyGrid)frm.Controls.Find("panelMain", true).Single().Controls.OfType<UCEinstellungenNetzansicht>().Single().Controls[0];
                 ((ProduktabhaengigeEinstellung)netzansicht.SelectedObject).GeheZuDocScale = 777;
                 ((Button)frm.Controls.Find("btnOK", true).Single()).PerformClick();

@@ -26,9 +26,9 @@ namespace Gips.Interface
         [Description("Flurstück")]
         Flurstueck,
         // Names 118/119's code uses from older schemes
-        BefestigungsgradFlaecheBerechnet, Einzelflaeche, EinzugsflaecheBefestigungsgrade,
+        EinzugsflaecheBefestigungsgrade,
         EinzugsflaecheBefestigungsgradeOhneBeschreibung, FlurstueckeBefGrad,
-        FlurstueckeEinzelflaechen, VersiegelteFlaeche
+        FlurstueckeEinzelflaechen
     }
 
     /// <summary>

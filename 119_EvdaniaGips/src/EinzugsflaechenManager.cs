@@ -48,7 +48,7 @@ namespace Evdania.Gips
                     return GetDisplayText(EGipsEinzugsflaechenTyp.HF);
                 case EGipsEinzugsflaechenTypExtended.Flurstueck:
                     return Properties.Resources.Flurstuecke;
-                case EGipsEinzugsflaechenTypExtended.FlurstueckeBefGrad:
+                case EGipsEinzugsflaechenTypExtended.BefGrad:
                     return Properties.Resources.FlurstueckeBefGrad;
                 case EGipsEinzugsflaechenTypExtended.FlurstueckeEinzelflaechen:
                     return Properties.Resources.FlurstueckeEinzelflaechen;

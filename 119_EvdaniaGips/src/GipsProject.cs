@@ -1189,7 +1189,7 @@ namespace Evdania.Gips
 
         public void Objectdialog()
         {
-            Objectdialog(Gips7Classes.GipsProjekt);
+            Objectdialog(Gips7Classes.undefined);
         }
 
         private bool CheckObjectDialogGipsLightLimitation(BusinessEntity ent)
@@ -1918,6 +1918,7 @@ namespace Evdania.Gips
                     case Gips7Classes.SchachtDO:
                     case Gips7Classes.AuslassDO:
                     case Gips7Classes.SpeicherschachtDO:
+                    case Gips7Classes.VersickerungselementDO:
                         {
                             IPunctualGeometry punctualGeometry = ent as IPunctualGeometry;
                             if (punctualGeometry != null)

@@ -949,21 +949,21 @@ namespace Evdania.Gips
 
     /// <summary>
     /// The switch works on a local result that is fixed to Yes, so this command always passes
-    /// BefestigungsgradFlaecheBerechnet.
+    /// BefGrad.
     /// </summary>
     [CommandMethod(null, "gips_BefGradThiessen", null, CommandFlags.Modal, null, "Gips.chm", "")]
     public static void gips_BefGradThiessen()
     {
       if (DisableInGipsLight()) return;
-      EGipsEinzugsflaechenTypExtended typ = EGipsEinzugsflaechenTypExtended.BefestigungsgradFlaecheBerechnet;
+      EGipsEinzugsflaechenTypExtended typ = EGipsEinzugsflaechenTypExtended.BefGrad;
       MessageBoxResult result = MessageBoxResult.Yes;
       switch (result)
       {
         case MessageBoxResult.Yes:
-          typ = EGipsEinzugsflaechenTypExtended.BefestigungsgradFlaecheBerechnet;
+          typ = EGipsEinzugsflaechenTypExtended.BefGrad;
           break;
         case MessageBoxResult.No:
-          typ = EGipsEinzugsflaechenTypExtended.Einzelflaeche;
+          typ = EGipsEinzugsflaechenTypExtended.Flurstueck;
           break;
       }
       ResourceSwitcher.Use(() =>
@@ -978,7 +978,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.Einzelflaeche);
+        GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.Flurstueck);
       });
     }
 
@@ -1141,7 +1141,7 @@ namespace Evdania.Gips
     public static void gips_konfigPauschalflaeche()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.hydraulikbeiwert);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.PauschalflaecheDO);
       });
     }
 
@@ -1168,7 +1168,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.auslassschacht);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.AuslassDO);
       });
     }
 
@@ -1177,7 +1177,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.OpenConfigDialog(Gips7Classes.versickerungsschacht);
+        GipsManager.Manager.OpenConfigDialog(Gips7Classes.VersickerungselementDO);
       });
     }
 
@@ -1364,7 +1364,7 @@ namespace Evdania.Gips
     public static void gips_neuPauschalflaeche()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.NewObject(Gips7Classes.hydraulikbeiwert);
+        GipsManager.Manager.NewObject(Gips7Classes.PauschalflaecheDO);
       });
     }
 
@@ -1390,7 +1390,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.auslassschacht);
+        GipsManager.Manager.NewObject(Gips7Classes.AuslassDO);
       });
     }
 
@@ -1399,7 +1399,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(Gips7Classes.versickerungsschacht);
+        GipsManager.Manager.NewObject(Gips7Classes.VersickerungselementDO);
       });
     }
 
@@ -1938,7 +1938,7 @@ namespace Evdania.Gips
     public static void gips_aendernPauschalflaeche()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.ChangeObject(Gips7Classes.hydraulikbeiwert);
+        GipsManager.Manager.ChangeObject(Gips7Classes.PauschalflaecheDO);
       });
     }
 
@@ -1964,7 +1964,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.auslassschacht);
+        GipsManager.Manager.ChangeObject(Gips7Classes.AuslassDO);
       });
     }
 
@@ -1973,7 +1973,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.ChangeObject(Gips7Classes.versickerungsschacht);
+        GipsManager.Manager.ChangeObject(Gips7Classes.VersickerungselementDO);
       });
     }
 
@@ -2174,7 +2174,7 @@ namespace Evdania.Gips
     public static void gips_loeschenPauschalflaeche()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.DeleteObject(Gips7Classes.hydraulikbeiwert);
+        GipsManager.Manager.DeleteObject(Gips7Classes.PauschalflaecheDO);
       });
     }
 
@@ -2200,7 +2200,7 @@ namespace Evdania.Gips
     public static void gips_loeschenAuslassschacht()
     {
       ResourceSwitcher.Use(() => {
-        GipsManager.Manager.DeleteObject(Gips7Classes.auslassschacht);
+        GipsManager.Manager.DeleteObject(Gips7Classes.AuslassDO);
       });
     }
 
@@ -2209,7 +2209,7 @@ namespace Evdania.Gips
     {
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.DeleteObject(Gips7Classes.versickerungsschacht);
+        GipsManager.Manager.DeleteObject(Gips7Classes.VersickerungselementDO);
       });
     }
 

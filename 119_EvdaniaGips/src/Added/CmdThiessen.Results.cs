@@ -28,7 +28,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
         {
             // Only these types get a pipe reference on their objects.
             bool isEf = typ == EGipsEinzugsflaechenTypExtended.HF || typ == EGipsEinzugsflaechenTypExtended.TwEF
-                || typ == EGipsEinzugsflaechenTypExtended.VersiegelteFlaeche;
+                || typ == EGipsEinzugsflaechenTypExtended.BefGrad;
 
             // Types not listed keep colour index 0.
             short color = 0;
@@ -43,7 +43,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
                 case EGipsEinzugsflaechenTypExtended.TwEF:
                     color = ThiessenGlobalSettings.ResultantTwEFPolygonsColorIndex;
                     break;
-                case EGipsEinzugsflaechenTypExtended.VersiegelteFlaeche:
+                case EGipsEinzugsflaechenTypExtended.BefGrad:
                     color = ThiessenGlobalSettings.ResultantBefGradPolygonsColorIndex;
                     break;
                 case EGipsEinzugsflaechenTypExtended.Flurstueck:

@@ -192,12 +192,12 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
                 return;
             }
             // Types not matched here and above 2 produce nothing.
-            if (typ == EGipsEinzugsflaechenTypExtended.VersiegelteFlaeche || typ == EGipsEinzugsflaechenTypExtended.Flurstueck)
+            if (typ == EGipsEinzugsflaechenTypExtended.BefGrad || typ == EGipsEinzugsflaechenTypExtended.Flurstueck)
             {
                 var flurstueck = new FlurstueckDO
                 {
                     HaltungRef = withAssignment ? _projekt.Daten.GetById<RohrDO>(oid) : null,
-                    Typ = typ == EGipsEinzugsflaechenTypExtended.VersiegelteFlaeche ? EFlurstueckTyp.VersiegelteFlaeche : EFlurstueckTyp.Flurstueck,
+                    Typ = typ == EGipsEinzugsflaechenTypExtended.BefGrad ? EFlurstueckTyp.Befestigungsgrad : EFlurstueckTyp.Einzelflaechen,
                     Geometry = Acad2DotSpatial.ToMultiPolygon(polygon), Name = name + suffix
                                  };
                 _projekt.Daten.AddNew(flurstueck);

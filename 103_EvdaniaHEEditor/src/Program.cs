@@ -60,9 +60,10 @@ namespace Evdania.HE_Editor
             EvdaniaLaengsschnittCreator.ResultAccessor = new LocalLaengsschnittResultAccessor();
 
 
-            // The log file is named after the lower-cased executable name, so "HE-Editor.exe"
-            // becomes "he-editor.log".
-            string logname = System.IO.Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName.ToLower()) + ".log";
+            // The log file is named after the executable, so "HE-Editor.exe" becomes "HE-Editor.log", in the user's
+            // data folder under the company name, where the problem report (SupportMail) looks for it.
+            string logname = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Application.CompanyName, System.IO.Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName) + ".log");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(logname));
             Logger.AddFile(logname);
 
             // Setzen der Sprache

@@ -92,7 +92,8 @@ namespace Evdania.Tests.P103
                     Assert.Contains("at Evdania.HE_Editor.FrmMain..ctor", text);
                     // The default editor settings shipped beside the program are copied to the user's folder and read.
                     Assert.Single(Directory.GetFiles(dir, "EditorEinstellungen.config.xml", SearchOption.AllDirectories));
-                    string log = Path.Combine(dir, "he-editor.log");
+                    // The log lies in the user's data folder, where Hilfe > Fehler melden looks for it.
+                    string log = Path.Combine(dir, "HE-Editor", "HE-Editor.log");
                     Assert.False(File.Exists(log) && File.ReadAllText(log).Contains("FileNotFoundException"));
                     // The settings saved at the start leave the net view's defaults out (Mono would write them empty).
                     string benutzer = File.ReadAllText(Directory.GetFiles(dir, "user.config", SearchOption.AllDirectories).Single());

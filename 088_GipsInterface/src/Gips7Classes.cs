@@ -121,7 +121,7 @@ namespace Gips.Interface
         Sonderbauwerk, SonstigeKante, 
         Tauchmotorpumpe, TEILEINZUGSGEBIET, Teilgebieteinteilung,
         testBndgl, typeDrossel, typePump, typeRRB, typeSchieber, typeStauraumueberlauf, typeVCHalter,
-        typeVCKnoten, typeVCNetzteilHaltung, typeVCNetzteilVersickerung, typeVersickerung, typeWehr, VersickerungsEl,
+        typeVCKnoten, typeVCNetzteilHaltung, typeVCNetzteilVersickerung, typeVersickerung, typeWehr,
         vorrichtungAusleitung, vorrichtungHaltung, vorrichtungKnoten, vorrichtungVersickerung,
         AreaObject, DEFAULT, Drainage, Entwaesserungsrinne, Gelaendeprofilpfad, Graph, Grundstuecksbegrenzung,
         Hoehenlinie, Hydrant, Label, Leitungskanten, LineObject, Mischwasser, OtherObject, PointObject, Regenwasser,

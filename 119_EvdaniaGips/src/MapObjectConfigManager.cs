@@ -95,7 +95,7 @@ namespace Evdania.Gips
           return 0;
         case Gips7Classes.B_Bauwerk:
           return 4;
-        case Gips7Classes.VersickerungsEl:
+        case Gips7Classes.VersickerungselementDO:
           return 3;
         case Gips7Classes.Anschlusspunkt:
           return 240;
@@ -656,7 +656,7 @@ namespace Evdania.Gips
         case Gips7Classes.Sonderbauwerk:
         case Gips7Classes.Pumpleitung:
         case Gips7Classes.B_Bauwerk:
-        case Gips7Classes.VersickerungsEl:
+        case Gips7Classes.VersickerungselementDO:
         case Gips7Classes.RegenwasserbehandlungDO:
           _projekt.Netz.CreateTextStyle((mainlayer).Replace(GipsLayer.Praefix_GIPS, ""));
           break;
@@ -1238,7 +1238,7 @@ namespace Evdania.Gips
         case Gips7Classes.GipsEinzugsflaecheDO:
           ext = "EINZUGSFLAECHE";
           break;
-        case Gips7Classes.VersickerungsEl:
+        case Gips7Classes.VersickerungselementDO:
           ext = "VERSICKERUNGSEL";
           break;
         case Gips7Classes.RegenwasserbehandlungDO:

@@ -60,9 +60,13 @@ namespace Evdania.Coloring
       _einfaerbungReadWrite = einfaerbungReadWrite;
 
       ESubKategorie? subKategorie = null;
-      // Only surfaces, points and symbols have a subcategory here; any other category makes Init
-      // throw.
-      if (Kategorie == EKategorie.Oberfl)
+      // Single areas, catchments, surfaces, points and symbols have a subcategory here; any other
+      // category makes Init throw.
+      if (Kategorie == EKategorie.Flaechen)
+        subKategorie = ESubKategorie.Einzelfl;
+      else if (Kategorie == EKategorie.Einzugsflaechen)
+        subKategorie = ESubKategorie.EinzugsFl;
+      else if (Kategorie == EKategorie.Oberfl)
         subKategorie = ESubKategorie.Oberfl;
       else if (Kategorie == EKategorie.Punkte)
         subKategorie = ESubKategorie.Punkte;

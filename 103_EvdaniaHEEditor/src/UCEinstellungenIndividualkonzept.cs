@@ -19,7 +19,7 @@ namespace Evdania.HE_Editor
       InitializeComponent();
     }
 
-    public string GetProgName() { return null; }
+    public string GetProgName() { return Core.Properties.Resources.EinstIndividualKonzept; }
 
     /// <summary>
     /// true, wenn Speichern erfolgreich war

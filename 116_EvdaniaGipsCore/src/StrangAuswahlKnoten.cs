@@ -35,9 +35,9 @@ class StrangAuswahlKnoten : StrangAuswahl
     {
         Strang = null;
 
-        var schachtOben = KnotenWaehlen(Properties.Resources.FrmStrangGefaelleOberenSchachtAuswaehlen);
+        var schachtOben = KnotenWaehlen(Properties.Resources.FrmStrangGefaelleOberenSchachtAuswaehlen, null);
         if (schachtOben == null) return;
-        var schachtUnten = KnotenWaehlen(Properties.Resources.FrmStrangGefaelleUnterenSchachtAuswaehlen);
+        var schachtUnten = KnotenWaehlen(Properties.Resources.FrmStrangGefaelleUnterenSchachtAuswaehlen, schachtOben);
         if (schachtUnten == null) return;
 
         var pathfinder = new Pathfinder(extranSystem);
@@ -59,20 +59,29 @@ class StrangAuswahlKnoten : StrangAuswahl
     }
 
     /// <summary>
-    /// Zeigt die Aufforderung im Pfad-Label und wartet, bis der Benutzer einen Knoten gewählt hat.
-    /// Die Dialoge lesen den Strang direkt nach dem Klick, daher wird hier gewartet, während die
-    /// Oberfläche weiter Nachrichten verarbeitet.
+    /// Zeigt die Aufforderung im Pfad-Label und wartet, bis in der Netzansicht ein Knoten gewählt
+    /// ist, der nicht <paramref name="ausser"/> ist. GetKnoten antwortet sofort mit der aktuellen
+    /// Auswahl (ein schon gewählter Knoten gilt als oberer Schacht), daher wird sie abgefragt,
+    /// während die Oberfläche weiter Nachrichten verarbeitet, bis der Dialog geschlossen wird.
     /// </summary>
-    private KnotenDO KnotenWaehlen(string meldung)
+    private KnotenDO KnotenWaehlen(string meldung, KnotenDO ausser)
     {
         lblPath.ForeColor = System.Drawing.Color.Black;
         lblPath.Text = meldung;
-        Task<KnotenDO> task = selectionKnoten.GetKnoten();
-        while (!task.IsCompleted)
+        while (!form.IsDisposed && form.Visible)
         {
+            Task<KnotenDO> task = selectionKnoten.GetKnoten();
+            while (!task.IsCompleted)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            KnotenDO knoten = task.Status == TaskStatus.RanToCompletion ? task.Result : null;
+            if (knoten != null && knoten != ausser)
+                return knoten;
             Application.DoEvents();
             System.Threading.Thread.Sleep(10);
         }
-        return task.Status == TaskStatus.RanToCompletion ? task.Result : null;
+        return null;
     }
 }

@@ -60,6 +60,8 @@ namespace Evdania.HE_Editor.Core.Coloring
             // from the database and an empty result is returned.
             switch (kategorie)
             {
+                case EKategorie.Flaechen:
+                case EKategorie.Einzugsflaechen:
                 case EKategorie.Netzansicht:
                 case EKategorie.Analyse:
                 case EKategorie.Objektkarte:
@@ -67,9 +69,9 @@ namespace Evdania.HE_Editor.Core.Coloring
                     listEinf = ReadFromConfig(kategorie, unter);
                     break;
 
-                case EKategorie.PlanungAllg:
+                case EKategorie.Netzverfolgung:
                     listEinf = new List<EinfaerbungHeEditor>();
-                    listEinf.Add(new EinfaerbungHeEditor(EKategorie.PlanungAllg, ESubKategorie.Objektart, "Transportelement", ETypBedingung.Farbe, "Transportelement"));
+                    listEinf.Add(new EinfaerbungHeEditor(EKategorie.Netzverfolgung, ESubKategorie.Netzverfolgung, "Transportelement", ETypBedingung.Farbe, "Transportelement"));
                     break;
             }
             

@@ -72,6 +72,8 @@ namespace Evdania.HE_Editor.Core.Coloring
 
             switch (einfaerbung.Kategorie)
             {
+                case EKategorie.Flaechen:
+                case EKategorie.Einzugsflaechen:
                 case EKategorie.AnAllen:
                 case EKategorie.An:
                 case EKategorie.Aus:
@@ -210,6 +212,8 @@ namespace Evdania.HE_Editor.Core.Coloring
             // Counts are always reported, but the view is coloured only for these subcategories.
             switch (einfaerbung.SubKategorie)
             {
+                case ESubKategorie.Einzelfl:
+                case ESubKategorie.EinzugsFl:
                 case ESubKategorie.BestandForReal:
                 case ESubKategorie.BestandAutoColor:
                 case ESubKategorie.Temperatur:

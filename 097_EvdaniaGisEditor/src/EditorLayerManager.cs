@@ -1464,9 +1464,11 @@ namespace Evdania.Gis.Editor
             case ESubKategorie.FARBE_RW_KNOTEN: // Schächte
                objList = extranSystem.GetEnum<KnotenDO>();
                break;
+            case ESubKategorie.Einzelfl:
             case ESubKategorie.FARBE_RW_FLAECHE: // Einzelflächen
                objList = extranSystem.GetEnum<FlaecheDO>();
                break;
+            case ESubKategorie.EinzugsFl:
             case ESubKategorie.FARBE_RW_EINZUGSFLAECHE: // Einzugsflaechen
                objList = extranSystem.GetEnum<GipsEinzugsflaecheDO>();
                break;

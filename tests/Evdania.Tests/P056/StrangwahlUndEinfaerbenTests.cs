@@ -131,7 +131,8 @@ namespace Evdania.Tests.P056
 
         /// <summary>
         /// Ansicht > Einfärben opens (its area pages ended the editor); on the single areas' page the criterion "Größe"
-        /// with the ranges 0–1 ha red and 1–5 ha blue colours F1 (0.8 ha) red and F2 (2.5 ha) blue.
+        /// with the ranges 0–1 ha red and 1–5 ha blue colours F1 (0.8 ha) red and F2 (2.5 ha) blue; "Zurücksetzen" takes
+        /// the colours off again.
         /// </summary>
         [Fact]
         public void Einfaerben_faerbt_die_Einzelflaechen_nach_ihrer_Groesse()
@@ -161,10 +162,12 @@ namespace Evdania.Tests.P056
                 tabelle.Rows.Add(Color.Red, 0.0, 1.0);
                 tabelle.Rows.Add(Color.Blue, 1.0, 5.0);
                 Klick(frm, "btnEinfaerben");
+                Assert.Equal(Color.Red.ToArgb(), system.GetByName<FlaecheDO>("F1").Color);
+                Assert.Equal(Color.Blue.ToArgb(), system.GetByName<FlaecheDO>("F2").Color);
+                Klick(frm, "btnZuruecksetzen");
             });
 
-            Assert.Equal(Color.Red.ToArgb(), system.GetByName<FlaecheDO>("F1").Color);
-            Assert.Equal(Color.Blue.ToArgb(), system.GetByName<FlaecheDO>("F2").Color);
+            Assert.Null(system.GetByName<FlaecheDO>("F1").Color);
         }
 
         /// <summary>

@@ -1458,9 +1458,11 @@ namespace Evdania.Gis.Editor
          // left as it was before recolouring.
          switch (subKategorie)
          {
+            case ESubKategorie.Kante:
             case ESubKategorie.FARBE_RW_KANTE: // Haltungen
                objList = extranSystem.GetEnum<KanteDO>();
                break;
+            case ESubKategorie.Knoten:
             case ESubKategorie.FARBE_RW_KNOTEN: // Schächte
                objList = extranSystem.GetEnum<KnotenDO>();
                break;

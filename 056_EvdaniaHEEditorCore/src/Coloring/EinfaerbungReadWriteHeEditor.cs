@@ -60,6 +60,7 @@ namespace Evdania.HE_Editor.Core.Coloring
             // from the database and an empty result is returned.
             switch (kategorie)
             {
+                case EKategorie.Bestand:
                 case EKategorie.Flaechen:
                 case EKategorie.Einzugsflaechen:
                 case EKategorie.Netzansicht:

@@ -72,6 +72,7 @@ namespace Evdania.HE_Editor.Core.Coloring
 
             switch (einfaerbung.Kategorie)
             {
+                case EKategorie.Bestand:
                 case EKategorie.Flaechen:
                 case EKategorie.Einzugsflaechen:
                 case EKategorie.AnAllen:
@@ -212,6 +213,8 @@ namespace Evdania.HE_Editor.Core.Coloring
             // Counts are always reported, but the view is coloured only for these subcategories.
             switch (einfaerbung.SubKategorie)
             {
+                case ESubKategorie.Kante:
+                case ESubKategorie.Knoten:
                 case ESubKategorie.Einzelfl:
                 case ESubKategorie.EinzugsFl:
                 case ESubKategorie.BestandForReal:

@@ -130,12 +130,13 @@ namespace Evdania.Tests.P056
         }
 
         /// <summary>
-        /// Ansicht > Einfärben opens (its area pages ended the editor); on the single areas' page the criterion "Größe"
+        /// Ansicht > Einfärben opens (its area pages ended the editor); the stock page colours the pipes by their length
+        /// (0–100 m: H1 blue); on the single areas' page the criterion "Größe"
         /// with the ranges 0–1 ha red and 1–5 ha blue colours F1 (0.8 ha) red and F2 (2.5 ha) blue; "Zurücksetzen" takes
         /// the colours off again.
         /// </summary>
         [Fact]
-        public void Einfaerben_faerbt_die_Einzelflaechen_nach_ihrer_Groesse()
+        public void Einfaerben_faerbt_Haltungen_und_Einzelflaechen()
         {
             ExtranSystem modell = P086.ModellJobsTests.Modell();
             var factory = new GeometryFactory();
@@ -154,6 +155,12 @@ namespace Evdania.Tests.P056
             Bedienen<Evdania.HE_Editor.Core.Coloring.FrmColoring>(m => m.mnuEinfaerben2_Click(null, EventArgs.Empty), frm =>
             {
                 Assert.Contains(EKategorie.Einzugsflaechen.ToString(), frm.EinfaerbenPages.Keys);
+                frm.ActivePage = EKategorie.Bestand.ToString();
+                IEinfaerbenPage bestand = frm.EinfaerbenPages[frm.ActivePage];
+                Assert.Equal("Länge [m]", bestand.EinfaerbungUI.ActiveEinfaerbung.DisplayName);
+                ((DataTable)Feld<C1TrueDBGrid>((Control)bestand, "grid").DataSource).Rows.Add(Color.Blue, 0.0, 100.0);
+                Klick(frm, "btnEinfaerben");
+                Assert.Equal(Color.Blue.ToArgb(), system.GetByName<RohrDO>("H1").Color);
                 frm.ActivePage = EKategorie.Flaechen.ToString();
                 Application.DoEvents();
                 IEinfaerbenPage seite = frm.EinfaerbenPages[frm.ActivePage];

@@ -1458,15 +1458,19 @@ namespace Evdania.Gis.Editor
          // left as it was before recolouring.
          switch (subKategorie)
          {
+            case ESubKategorie.Kante:
             case ESubKategorie.FARBE_RW_KANTE: // Haltungen
                objList = extranSystem.GetEnum<KanteDO>();
                break;
+            case ESubKategorie.Knoten:
             case ESubKategorie.FARBE_RW_KNOTEN: // Schächte
                objList = extranSystem.GetEnum<KnotenDO>();
                break;
+            case ESubKategorie.Einzelfl:
             case ESubKategorie.FARBE_RW_FLAECHE: // Einzelflächen
                objList = extranSystem.GetEnum<FlaecheDO>();
                break;
+            case ESubKategorie.EinzugsFl:
             case ESubKategorie.FARBE_RW_EINZUGSFLAECHE: // Einzugsflaechen
                objList = extranSystem.GetEnum<GipsEinzugsflaecheDO>();
                break;

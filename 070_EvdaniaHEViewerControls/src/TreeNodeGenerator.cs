@@ -135,15 +135,6 @@ namespace Evdania.HE_Viewer.Controls
                 }
             }
 
-            if (viewsNode.Nodes.Count == 0)
-            {
-                nodeRoot.Nodes.Remove(viewsNode);
-            }
-            if (tabellenNode.Nodes.Count == 0)
-            {
-                nodeRoot.Nodes.Remove(tabellenNode);
-            }
-
             ucTreeView.TreeViewControl.EndUpdate();
             nodeRoot.Expand();
         }

@@ -89,10 +89,12 @@ namespace Evdania.Tests.P070
             TreeNode root = tree.treeViewControl.Nodes.Cast<TreeNode>().Single();
             Assert.Equal("Modell (HE)", root.Text);
             Assert.Same(manager, NodeTag.GetTag(root).DbManager);
-            Assert.Equal(new[] { "Tabellen", "Auswertung" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            // The tables and views groups stay also when one is empty (the viewer service waits for two groups).
+            Assert.Equal(new[] { "Tabellen", "Ansichten", "Auswertung" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
             TreeNode schacht = root.Nodes[0].Nodes.Cast<TreeNode>().Single();
             Assert.Equal(("SCHACHT", "Schächte", NodeTag.ENodeArt.Table), (schacht.Name, schacht.Text, NodeTag.GetTag(schacht).Art));
-            TreeNode view = root.Nodes[1].Nodes.Cast<TreeNode>().Single();
+            Assert.Empty(root.Nodes[1].Nodes);
+            TreeNode view = root.Nodes[2].Nodes.Cast<TreeNode>().Single();
             Assert.Equal(("V_SCHACHT", "Schächte ohne S2", NodeTag.ENodeArt.View), (view.Name, view.Text, NodeTag.GetTag(view).Art));
             Assert.Equal(3, uebersicht["SCHACHT"].Anzahl);
             Assert.Equal(2, uebersicht["V_SCHACHT"].Anzahl);

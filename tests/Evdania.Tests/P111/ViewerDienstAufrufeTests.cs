@@ -55,9 +55,9 @@ namespace Evdania.Tests.P085
                 {
                     var client = new HeViewerSrv.HeViewerSrvClient(new NamedPipeChannel(".", File.ReadAllText(tmpFile)));
 
-                    // It answers once the databases show their tables and views in the tree (two groups): these show their
-                    // tables only, so the caller is told to ask again.
-                    Assert.Equal("OpenDatabasesRunning", Aufruf(() => client.GetOpenDatabasesInfo(new StandardRequest())).Message);
+                    // The start database not yet open is opened, and both are answered once their tree nodes hold their
+                    // two groups (tables, views).
+                    Assert.Equal(new[] { netz, variante }, Aufruf(() => client.GetOpenDatabasesInfo(new StandardRequest())).DatabaseInfos.Select(db => db.Datenbank));
                     Assert.Equal(new[] { netz, variante }, viewer.DatenbankListe.Select(db => db.Dateiname));
 
                     Assert.Equal("ShowCurveDialog " + netz, Aufruf(() => client.ShowCurveDialog(new StandardRequest { Name = netz })).Message);

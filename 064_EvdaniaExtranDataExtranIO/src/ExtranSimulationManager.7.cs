@@ -97,6 +97,12 @@ namespace Evdania.Extran.Data.ExtranIO
         /// </summary>
         private void simulation_TimeStepEvent(ITimeStepEventArgs args)
         {
+            // Die Stammdaten gehen beim ersten Rechenschritt an die Ergebnis-Reporter, vor allen laufenden Daten.
+            if (firstTimeStep)
+            {
+                firstTimeStep = false;
+                StammdatenUebertragen();
+            }
             TimeSpan bericht = parameter.BerichtZeitschritt > TimeSpan.Zero ? parameter.BerichtZeitschritt : TimeSpan.FromMinutes(1);
             // Die erste Zeile steht einen Berichtszeitschritt nach dem Anfang, nicht beim ersten Rechenschritt.
             if (naechsterZeitpunktBericht == parameter.SimulationAnfang)

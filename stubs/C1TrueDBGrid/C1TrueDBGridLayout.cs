@@ -113,12 +113,19 @@ namespace C1.Win.TrueDBGrid
         }
         private readonly List<C1DisplayColumn> _removed = new List<C1DisplayColumn>();
 
-        /// <summary>Moves a column to the given display position.</summary>
+        /// <summary>Moves a column to the given display position; the columns from there on move one place on. Mono's
+        /// DataGridView does not shift them: it numbers the columns anew by display index and puts a column set onto an
+        /// occupied index by its column index, before or behind the other. So each column, in the new order, is set
+        /// past the last one (Mono takes that index and renumbers).</summary>
         public void Insert(int index, C1DisplayColumn column)
         {
             if (_removed.Remove(column))
                 _grid.GridColumnOf(column).Visible = true;
-            _grid.GridColumnOf(column).DisplayIndex = Math.Min(index, Count - 1);
+            List<C1DisplayColumn> order = Columns();
+            order.Remove(column);
+            order.Insert(Math.Max(0, Math.Min(index, order.Count)), column);
+            foreach (C1DisplayColumn display in order)
+                _grid.GridColumnOf(display).DisplayIndex = order.Count;
         }
     }
 

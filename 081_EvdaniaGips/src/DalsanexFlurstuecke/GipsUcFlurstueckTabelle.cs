@@ -163,11 +163,12 @@ namespace Evdania.Gips.DalsanexFlurstuecke
                 }
 
                 // Each collected column is removed and inserted again at the position given in
-                // zusatzspalten. For example, a field at index 7 with target 0 moves to the front.
-                foreach (KeyValuePair<int, C1DisplayColumn> kvp in displayColumnsNeu)
+                // zusatzspalten. For example, a field at index 7 with target 0 moves to the front. Each move shifts the
+                // columns behind it, so a column is taken by its current index, in the order of the target positions.
+                foreach (KeyValuePair<int, C1DisplayColumn> kvp in displayColumnsNeu.OrderBy(k => zusatzspalten[k.Value.DataColumn.DataField]))
                 {
-                    C1DisplayColumn dc = this.evdaniaGrid1.Splits[0].DisplayColumns[kvp.Key];
-                    this.evdaniaGrid1.Splits[0].DisplayColumns.RemoveAt(kvp.Key);
+                    C1DisplayColumn dc = kvp.Value;
+                    this.evdaniaGrid1.Splits[0].DisplayColumns.RemoveAt(this.evdaniaGrid1.Splits[0].DisplayColumns.IndexOf(dc));
                     this.evdaniaGrid1.Splits[0].DisplayColumns.Insert(zusatzspalten[dc.DataColumn.DataField], dc);
                 }
 

@@ -235,6 +235,9 @@ namespace Evdania.Tests.P119
                 Assert.Equal("12", Steuerelement<TextBox>(tabelle, "tbFlurstueckNr").Text);
                 Assert.Equal("H1", Steuerelement<TextBox>(tabelle, "tbHaltung").Text);
                 Assert.Equal(0.5.ToString("n3"), Steuerelement<TextBox>(tabelle, "tbBef").Text);
+                // The listed fields stand first, at the places the dialog gives them.
+                var spalten = Steuerelement<GipsUcFlurstueckTabelle>(tabelle, "gipsUcFlurstueckTabelle1").ListeDisplayColumns.Keys.Take(7);
+                Assert.Equal(new[] { "Name", "Haltung", "Groesse", "Typ", "Parametersatz", "Kommentar", "Regenschreiber" }, spalten.Select(c => c.DataColumn.DataField));
             }
             finally
             {

@@ -24,11 +24,7 @@ namespace Gips.Interface
         BefGrad,
 
         [Description("Flurstück")]
-        Flurstueck,
-        // Names 118/119's code uses from older schemes
-        EinzugsflaecheBefestigungsgrade,
-        EinzugsflaecheBefestigungsgradeOhneBeschreibung, FlurstueckeBefGrad,
-        FlurstueckeEinzelflaechen
+        Flurstueck
     }
 
     /// <summary>

@@ -50,8 +50,6 @@ namespace Evdania.Gips
                     return Properties.Resources.Flurstuecke;
                 case EGipsEinzugsflaechenTypExtended.BefGrad:
                     return Properties.Resources.FlurstueckeBefGrad;
-                case EGipsEinzugsflaechenTypExtended.FlurstueckeEinzelflaechen:
-                    return Properties.Resources.FlurstueckeEinzelflaechen;
                 default:
                     return "???";
             }
@@ -465,18 +463,11 @@ namespace Evdania.Gips
             {
                 fl = new FlurstueckDO();
             }
-            else if (typ == EGipsEinzugsflaechenTypExtended.FlurstueckeBefGrad)
+            else if (typ == EGipsEinzugsflaechenTypExtended.BefGrad)
             {
                 fl = new FlurstueckDO()
                         {
                             Typ = EFlurstueckTyp.Befestigungsgrad
-                        };
-            }
-            else if (typ == EGipsEinzugsflaechenTypExtended.FlurstueckeEinzelflaechen)
-            {
-                fl = new FlurstueckDO()
-                        {
-                            Typ = EFlurstueckTyp.Einzelflaechen
                         };
             }
 

@@ -105,8 +105,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
 
                 _helpId = EvdaniaHelpTopicId_Gesamt.GipsThiessenTwEF;
             }
-            else if (typ == EGipsEinzugsflaechenTypExtended.EinzugsflaecheBefestigungsgrade ||
-                typ == EGipsEinzugsflaechenTypExtended.EinzugsflaecheBefestigungsgradeOhneBeschreibung)
+            else if (typ == EGipsEinzugsflaechenTypExtended.BefGrad)
             {
                 var idx = layerComboBox1.Items.IndexOf(GipsLayer.StandardLayer_FlaecheBefGrad);
                 if (idx == -1)
@@ -193,9 +192,8 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
         private void FrmEFThiessen_Load(object sender, EventArgs e)
         {
             // This type needs no output layer choice, so the group is hidden and the buttons below
-            // move up by its height to close the gap. The variant without description keeps the
-            // group.
-            if (ThiessenSettings.FlaechenTyp == EGipsEinzugsflaechenTypExtended.EinzugsflaecheBefestigungsgrade)
+            // move up by its height to close the gap.
+            if (ThiessenSettings.FlaechenTyp == EGipsEinzugsflaechenTypExtended.BefGrad)
             {
                 grpAusgabelayer.Visible = false;
                 SetBtnPosition(btnCancel);

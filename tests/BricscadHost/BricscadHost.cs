@@ -20,6 +20,9 @@ namespace BricscadHost
         /// <param name="benutzerOrdner">The host's writable settings folder (ROAMABLEROOTPREFIX), where GIPS puts its menus.</param>
         public string[] LadenUndStarten(string editorDaten, string wpfOrdner, string benutzerOrdner)
         {
+            // SQLite as the test process has loaded it (its assembly beside the tests, so its native library from there):
+            // a second copy of the native library (the one in the plug-in's folder) in the same process crashes it.
+            Assembly.LoadFrom(System.IO.Path.Combine(wpfOrdner, "System.Data.SQLite.dll"));
             AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
             {
                 string name = new AssemblyName(e.Name).Name;
@@ -67,6 +70,70 @@ namespace BricscadHost
             {
                 timer.Dispose();
             }
+        }
+
+        /// <summary>
+        /// The GIPS project (model database <paramref name="datei"/>, its drawing saved beside it) opened as P119's GipsJobsTests opens it,
+        /// up to the result tab's component licence; then gips_neuAuslassschacht at the point picked (x, y) and
+        /// gips_objectdialog with the manhole <paramref name="schacht"/> picked. The result: the outlets' names and coordinates,
+        /// then the count of windows in GIPS's window list (the editor manager's) before and after each command.
+        /// </summary>
+        public string[] Objektbefehle(string datei, double x, double y, string schacht)
+        {
+            var ergebnis = new System.Collections.Generic.List<string>();
+            Assembly gips = Assembly.Load("Evdania.Gips");
+            Assembly brx = Assembly.Load("BrxMgd");
+            // Its drawing, saved here (the stand-in keeps a drawing it saved in memory, and reads no DWG file).
+            Type zeichnungsDb = brx.GetType("Teigha.DatabaseServices.Database", true);
+            Type version = brx.GetType("Teigha.DatabaseServices.DwgVersion", true);
+            zeichnungsDb.GetMethod("SaveAs", new[] { typeof(string), version }).Invoke(Activator.CreateInstance(zeichnungsDb),
+                new[] { System.IO.Path.ChangeExtension(datei, ".dwg"), Enum.Parse(version, "Current") });
+            Type manager = gips.GetType("Evdania.Gips.GipsManager", true);
+            object gipsManager = manager.GetProperty("Manager").GetValue(null);
+            Type projektTyp = gips.GetType("Evdania.Gips.GipsProject", true);
+            object projekt = Activator.CreateInstance(projektTyp, gipsManager.GetType().GetProperty("ViewerManager").GetValue(gipsManager));
+            manager.GetField("projekt", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, projekt);
+            using (var timer = new Timer { Interval = 150 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                        box.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                projektTyp.GetMethod("Open", new[] { typeof(string), typeof(bool), typeof(bool) }).Invoke(projekt, new object[] { datei, false, false });
+            }
+            object editorManager = Assembly.Load("HE-Editor.Core").GetType("Evdania.HE_Editor.Core.EditorManager", true).GetProperty("Manager").GetValue(null);
+            object fenster = editorManager.GetType().GetProperty("fensterListe").GetValue(editorManager);
+            Func<string> anzahl = () => fenster.GetType().GetMethod("GetOpenWindowCount").Invoke(fenster, null).ToString();
+            object dokumente = brx.GetType("Bricscad.ApplicationServices.Core.Application", true).GetProperty("DocumentManager").GetValue(null);
+            object zeichnung = dokumente.GetType().GetProperty("MdiActiveDocument").GetValue(dokumente);
+            object editor = zeichnung.GetType().GetProperty("Editor").GetValue(zeichnung);
+            var eingabe = (System.Collections.Generic.Queue<object>)editor.GetType().GetProperty("Input").GetValue(editor);
+            Action<string> eingeben = befehl => zeichnung.GetType().GetMethod("SendStringToExecute", new[] { typeof(string), typeof(bool), typeof(bool), typeof(bool) })
+                .Invoke(zeichnung, new object[] { befehl + "\n", true, false, true });
+
+            object daten = projektTyp.GetField("Daten").GetValue(projekt);
+            Assembly objekte = Assembly.Load("Extran.Data.DataObjects");
+            Func<string, System.Collections.IEnumerable> liste = typ => (System.Collections.IEnumerable)daten.GetType().GetMethods()
+                .Single(m => m.Name == "GetList" && m.IsGenericMethod && m.GetParameters().Length == 0)
+                .MakeGenericMethod(objekte.GetType("Evdania.Extran.Data.DataObjects." + typ, true)).Invoke(daten, null);
+
+            string vorher = anzahl();
+            eingabe.Enqueue(Activator.CreateInstance(brx.GetType("Teigha.Geometry.Point3d", true), x, y, 0.0));
+            eingeben("gips_neuAuslassschacht");
+            foreach (object auslass in liste("AuslassDO"))
+                ergebnis.Add(string.Join(" ", new[] { "Name", "XKoordinate", "YKoordinate" }.Select(n => auslass.GetType().GetProperty(n).GetValue(auslass))));
+            ergebnis.Add(vorher + " " + anzahl());
+
+            object knoten = liste("SchachtDO").Cast<object>().Single(k => (string)k.GetType().GetProperty("Name").GetValue(k) == schacht);
+            object db = zeichnung.GetType().GetProperty("Database").GetValue(zeichnung);
+            eingabe.Enqueue(gips.GetType("Evdania.Gips.Drawing", true).GetMethod("ObjectIdFromHandle", new[] { db.GetType(), typeof(long?) })
+                .Invoke(null, new[] { db, knoten.GetType().GetProperty("GipsObjectExt_Handle").GetValue(knoten) }));
+            vorher = anzahl();
+            eingeben("gips_objectdialog");
+            ergebnis.Add(vorher + " " + anzahl());
+            return ergebnis.ToArray();
         }
 
         /// <summary>

@@ -27,6 +27,7 @@ namespace Evdania.Tests.P118
             system.SetAllCreated();
             system.SaveModelDatabase();
             system.Close();
+            string altesVerzeichnis = Environment.CurrentDirectory;
             AppDomain domain = AppDomain.CreateDomain("BricsCAD", null, new AppDomainSetup { ApplicationBase = bin });
             try
             {
@@ -40,6 +41,8 @@ namespace Evdania.Tests.P118
             finally
             {
                 AppDomain.Unload(domain);
+                // Opening the project made its folder the process's working folder.
+                Environment.CurrentDirectory = altesVerzeichnis;
                 Directory.Delete(dir, true);
             }
         }

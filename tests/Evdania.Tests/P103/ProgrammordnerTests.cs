@@ -75,6 +75,30 @@ namespace Evdania.Tests.P103
                 System.Threading.Thread.Sleep(100);
             }
             Assert.True(File.Exists(ergebnis), string.Join(", ", Directory.GetFiles(dir).Select(Path.GetFileName)));
+            // extran goes on writing after its result database appears: its end is awaited before the folder goes
+            // (deleted under it, it ended with an unhandled SQLite error on the test process's error output).
+            for (int i = 0; i < 1200 && LaeuftMitOrdner(dir); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>Whether a process (extran) runs with <paramref name="ordner"/> in its command line.</summary>
+        private static bool LaeuftMitOrdner(string ordner)
+        {
+            foreach (string prozess in Directory.GetDirectories("/proc"))
+            {
+                try
+                {
+                    if (File.ReadAllText(Path.Combine(prozess, "cmdline")).Contains(ordner))
+                        return true;
+                }
+                catch (Exception)
+                {
+                    // the process ended (or is no process)
+                }
+            }
+            return false;
         }
     }
 }

@@ -524,6 +524,11 @@ namespace Evdania.Gui.Forms
                 {
                     SetCurrentEntity(bindingSource1.Current as Objekttyp);
                 }
+                // The last object gone, the title names none.
+                if (currentEntity == null)
+                {
+                    Text = string.Format(Resources.Objektdialog, "").TrimEnd();
+                }
             }
         }
 

@@ -35,7 +35,7 @@ namespace Evdania.Tests.P056
 
         /// <summary>
         /// "Element löschen" on E1, answered "Ja": E1 leaves the model, the dialog (its title and current object) shows E2,
-        /// and a second "Element löschen" deletes E2.
+        /// and a second "Element löschen" deletes E2 (the title then names none).
         /// </summary>
         [Fact]
         public void Element_loeschen_zeigt_das_verbleibende_Objekt()
@@ -52,6 +52,7 @@ namespace Evdania.Tests.P056
             Assert.EndsWith("E2", dialog.Text);
             Assert.Equal(new[] { "Element löschen: E2?" }, MitJa(() => loeschen.PerformClick()));
             Assert.Empty(EditorManager.Manager.ExtranSystem.GetList<ExtranParametersatzDO>());
+            Assert.DoesNotContain("E2", dialog.Text);
         }
 
         /// <summary>The text of each question shown while the action runs, each answered "Ja".</summary>

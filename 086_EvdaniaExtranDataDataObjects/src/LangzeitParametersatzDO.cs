@@ -1050,6 +1050,21 @@ namespace Evdania.Extran.Data.DataObjects
       }
     }
 
+    // ============================ Bildschirmausgabe ============================
+
+    /// <summary>
+    /// Only the long-term set's result record carries Bildschirmausgabe (ExecuteDbCommandResult); the
+    /// other run parameter sets write it to the model record alone.
+    /// </summary>
+    [ResultOutput("bool")]
+    [DBModel("bool")]
+    [System.ComponentModel.Description("Bildschirmausgabe")]
+    public override bool Bildschirmausgabe
+    {
+      get { return base.Bildschirmausgabe; }
+      set { base.Bildschirmausgabe = value; }
+    }
+
     // ============================ ArtBagatellgrenzeUeberstau  ============================
 
     protected ESchachtBagatellgrenzeUeberstau m_ArtBagatellgrenzeUeberstau = ESchachtBagatellgrenzeUeberstau.GlobaleVorgabe;

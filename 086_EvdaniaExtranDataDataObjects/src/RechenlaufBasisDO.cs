@@ -42,10 +42,9 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         #region properties
-        [ResultOutput("bool")]
         [DBModel("bool")]
         [Description("Bildschirmausgabe")]
-        public bool Bildschirmausgabe
+        public virtual bool Bildschirmausgabe
         {
             get { return m_Bildschirmausgabe; }
             set

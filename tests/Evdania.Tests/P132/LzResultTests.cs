@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -41,6 +42,9 @@ namespace Evdania.Tests.P132
             lz.Name = "LZ1";
             lz.Art = ELangzeitArt.HESerie;
             lz.Extran = "P1";
+            lz.Hystem = "HY1";
+            lz.ArtEreignisauswahl = EArtEreignisauswahl.Regenreihe;
+            lz.Regenreihe = "Modellregen";
             lz.RegenBeginn = Anfang;
             lz.RegenEnde = Anfang.AddDays(1);
             for (int nr = 1; nr <= 2; nr++)
@@ -80,9 +84,19 @@ namespace Evdania.Tests.P132
             return zeilen;
         }
 
+        private static DataTable Tabelle(string datei, string tabelle)
+        {
+            var system = new ExtranSystem();
+            system.OpenReportDatabase(datei);
+            DataTable zeilen = system.ReportDatabase.GetTable(tabelle);
+            system.CloseReportDatabase();
+            return zeilen;
+        }
+
         /// <summary>
         /// Die Auswertung liest die Bilanz jedes Ereignisergebnisses (EXTRANBILANZ) in die Ereignistabelle der
-        /// Langzeitergebnisdatei; ein unbekannter Parametersatz endet mit 42.
+        /// Langzeitergebnisdatei und hält die Extran- und Hystem-Parametersätze der Serie, ohne Fehlermeldung; ein
+        /// unbekannter Parametersatz endet mit 42.
         /// </summary>
         [Fact]
         public void Langzeitauswertung_schreibt_die_Bilanz_der_Ereignisse_in_die_Ergebnisdatei()
@@ -103,6 +117,10 @@ namespace Evdania.Tests.P132
             LangzeitErgebnis[] ereignisse = Lies<LangzeitErgebnis>(Path.Combine(dir, "lz.idbr")).OrderBy(e => e.Ereignis).ToArray();
             Assert.Equal(new[] { 1, 2 }, ereignisse.Select(e => e.Ereignis));
             Assert.All(ereignisse, e => Assert.Equal(zufluss, e.Oberflaechenzufluss));
+            string lz = Path.Combine(dir, "lz.idbr");
+            Assert.Equal(1, Tabelle(lz, "ExtranParametersatz").Rows.Count);
+            Assert.Equal(1, Tabelle(lz, "HystemParameter").Rows.Count);
+            Assert.Empty(Tabelle(lz, "Meldungen").Select("Typ = 2"));
 
             code = Starte($"-idbm:\"{modell}\" -result:lz2.idbr -lzpar:LZ9 -fromservice", out ausgabe);
             Assert.True(code == 42, code + ": " + ausgabe);

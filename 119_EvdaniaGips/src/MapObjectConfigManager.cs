@@ -382,10 +382,11 @@ namespace Evdania.Gips
 
             break;
           case Gips7Classes.FlaecheDO:
-            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Keine);
-            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Drainagierend);            
-            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Einzugsgebiet); 
-            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Entwaesserung);
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Gebaeudeflaeche);
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Strassenflaeche);            
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Gewaesserflaeche); 
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.Gruenflaeche);
+            CreateStandardConfig<GipsAreaConfigurationDO>(objektTyp.Value, (int)EFlaechentyp.OhneGeometrie);
 
             break;
           case Gips7Classes.FlurstueckDO:
@@ -1014,7 +1015,7 @@ namespace Evdania.Gips
         return ConfigName(objektTyp.Value, (int) flu.Typ);
       FlaecheDO flae = objekt as FlaecheDO;
       if (flae != null)
-        return ConfigName(objektTyp.Value, (int) flae.Flaechentyp);
+        return ConfigName(objektTyp.Value, (int) (flae.GetGipsFlaechentyp() ?? EinzelFlaechenManager.ToGipsFlaechentyp(flae.Flaechentyp)));
       GipsEinzugsflaecheDO einzugsflaeche = objekt as GipsEinzugsflaecheDO;
 
       if (einzugsflaeche != null)
@@ -1125,17 +1126,20 @@ namespace Evdania.Gips
         case Gips7Classes.FlaecheDO:
           switch (iFlaechenart)
           {
-            case (int)EFlaechentyp.Keine:
-              flaechenart = prefix + EFlaechentyp.Keine.ToString();
+            case (int)EFlaechentyp.Gebaeudeflaeche:
+              flaechenart = prefix + EFlaechentyp.Gebaeudeflaeche.ToString();
               break;
-            case (int)EFlaechentyp.Drainagierend:
-              flaechenart = prefix + EFlaechentyp.Drainagierend.ToString();
+            case (int)EFlaechentyp.Strassenflaeche:
+              flaechenart = prefix + EFlaechentyp.Strassenflaeche.ToString();
               break;
-            case (int)EFlaechentyp.Einzugsgebiet:
-              flaechenart = prefix + EFlaechentyp.Einzugsgebiet.ToString();
+            case (int)EFlaechentyp.Gewaesserflaeche:
+              flaechenart = prefix + EFlaechentyp.Gewaesserflaeche.ToString();
               break;
-            case (int)EFlaechentyp.Entwaesserung:
-              flaechenart = prefix + EFlaechentyp.Entwaesserung.ToString();
+            case (int)EFlaechentyp.Gruenflaeche:
+              flaechenart = prefix + EFlaechentyp.Gruenflaeche.ToString();
+              break;
+            case (int)EFlaechentyp.OhneGeometrie:
+              flaechenart = prefix + EFlaechentyp.OhneGeometrie.ToString();
               break;
           }
           break;

@@ -137,6 +137,61 @@ namespace BricscadHost
         }
 
         /// <summary>
+        /// Single areas (issue 76.1): the GIPS project (model database <paramref name="datei"/>) opened as in Objektbefehle, its
+        /// drawing holding the area symbols of GIPS's template; for each single area its name, its configuration, the type of
+        /// the entity its handle names and that entity's layer.
+        /// </summary>
+        public string[] Einzelflaechen(string datei)
+        {
+            Assembly gips = Assembly.Load("Evdania.Gips");
+            Assembly brx = Assembly.Load("BrxMgd");
+            Type zeichnungsDb = brx.GetType("Teigha.DatabaseServices.Database", true);
+            Func<object, object, string, object> holen = (db, id, modus) =>
+            {
+                object tm = zeichnungsDb.GetProperty("TransactionManager").GetValue(db);
+                return tm.GetType().GetMethod("GetObject").Invoke(tm, new[] { id, Enum.Parse(brx.GetType("Teigha.DatabaseServices.OpenMode", true), modus), false });
+            };
+            object zeichnung = Activator.CreateInstance(zeichnungsDb);
+            object bloecke = holen(zeichnung, zeichnungsDb.GetProperty("BlockTableId").GetValue(zeichnung), "ForWrite");
+            foreach (string symbol in new[] { "Fläche_B", "Fläche_U", "Fläche_KeinAbflussParameter" })
+            {
+                object block = Activator.CreateInstance(brx.GetType("Teigha.DatabaseServices.BlockTableRecord", true));
+                block.GetType().GetProperty("Name").SetValue(block, symbol);
+                bloecke.GetType().GetMethod("Add").Invoke(bloecke, new[] { block });
+            }
+            Type version = brx.GetType("Teigha.DatabaseServices.DwgVersion", true);
+            zeichnungsDb.GetMethod("SaveAs", new[] { typeof(string), version }).Invoke(zeichnung,
+                new[] { System.IO.Path.ChangeExtension(datei, ".dwg"), Enum.Parse(version, "Current") });
+            Type manager = gips.GetType("Evdania.Gips.GipsManager", true);
+            object gipsManager = manager.GetProperty("Manager").GetValue(null);
+            Type projektTyp = gips.GetType("Evdania.Gips.GipsProject", true);
+            object projekt = Activator.CreateInstance(projektTyp, gipsManager.GetType().GetProperty("ViewerManager").GetValue(gipsManager));
+            manager.GetField("projekt", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, projekt);
+            using (var timer = new Timer { Interval = 150 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                        box.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                projektTyp.GetMethod("Open", new[] { typeof(string), typeof(bool), typeof(bool) }).Invoke(projekt, new object[] { datei, false, false });
+            }
+            object netz = projektTyp.GetProperty("Netz").GetValue(projekt);
+            object acad = netz.GetType().GetProperty("AcadDatabase").GetValue(netz);
+            object daten = projektTyp.GetField("Daten").GetValue(projekt);
+            var flaechen = (System.Collections.IEnumerable)daten.GetType().GetMethods().Single(m => m.Name == "GetList" && m.IsGenericMethod && m.GetParameters().Length == 0)
+                .MakeGenericMethod(Assembly.Load("Extran.Data.DataObjects").GetType("Evdania.Extran.Data.DataObjects.FlaecheDO", true)).Invoke(daten, null);
+            MethodInfo ausHandle = gips.GetType("Evdania.Gips.Drawing", true).GetMethod("ObjectIdFromHandle", new[] { zeichnungsDb, typeof(long?) });
+            return flaechen.Cast<object>().Select(f =>
+            {
+                object entity = holen(acad, ausHandle.Invoke(null, new[] { acad, f.GetType().GetProperty("GipsObjectExt_Handle").GetValue(f) }), "ForRead");
+                return string.Join(" ", f.GetType().GetProperty("Name").GetValue(f), f.GetType().GetProperty("Konfiguration").GetValue(f),
+                    entity.GetType().Name, entity.GetType().GetProperty("Layer").GetValue(entity));
+            }).ToArray();
+        }
+
+        /// <summary>
         /// A point picked in the drawing from a GIPS dialog (the ISYBAU line window's point, 119's AcadDelegate.SearchGeomPunkt,
         /// which gives the host's window the focus before the pick): the user picks x, y; the point the dialog gets, or null.
         /// </summary>

@@ -106,7 +106,7 @@ namespace Evdania.Tests.P119
         private string Projekt()
         {
             ExtranSystem system = P086.ModellJobsTests.Modell();
-            // (No standard configuration is made for an area's own type, so its drawing fails: README 119.)
+            // (Without the model's area: the area tests look at the areas they make.)
             system.Delete(system.GetByName<FlaecheDO>("F1"));
             string datei = Path.Combine(dir, "netz.idbm");
             system.CreateModelDatabase(datei, "");

@@ -628,7 +628,7 @@ namespace Evdania.Gips
 
             // Connection pipes get much smaller text placed close to the line: height 0.25, with
             // offsets of +0.25 and -0.25.
-            if (objekttyp == Gips7Classes.typeVCHalter)
+            if (objekttyp == Gips7Classes.IsyLeitungDO)
             {
                 label_config.XOffset = 0;
                 label_config.YOffset = 0.25;
@@ -640,39 +640,39 @@ namespace Evdania.Gips
             // Types without a case here, such as testBndgl, keep label1 without content.
             switch (objekttyp)
             {
-                case Gips7Classes.typePump:
+                case Gips7Classes.PumpeDO:
                     List<LabelContent> list = new List<LabelContent>();
                     list.Add(new LabelContent("maxleistung", null, "cbm/s", false));
                     label_config2.SetContent(list);
                     break;
-                case Gips7Classes.typeStauraumueberlauf:
+                case Gips7Classes.WehrDO:
                     List<LabelContent> list2 = new List<LabelContent>();
                     list2.Add(new LabelContent("schwellenhoehe", null, null, false));
                     label_config2.SetContent(list2);
                     break;
-                case Gips7Classes.typeDrossel:
+                case Gips7Classes.GrundSeitenauslassDO:
                     List<LabelContent> listDr = new List<LabelContent>();
                     listDr.Add(new LabelContent("nennweite", null, null, false));
                     label_config2.SetContent(listDr);
                     break;
-                case Gips7Classes.typeWehr:
+                case Gips7Classes.SchieberDO:
                     List<LabelContent> listSchieber = new List<LabelContent>();
                     listSchieber.Add(new LabelContent("profiltyp", null, null, false));
                     label_config2.SetContent(listSchieber);
                     break;
-                // Basins and gates both show maximum flow in cbm/s.
-                case Gips7Classes.typeRRB:
-                case Gips7Classes.typeSchieber:
+                // Q regulators and throttles both show maximum flow in cbm/s.
+                case Gips7Classes.QReglerDO:
+                case Gips7Classes.DrosselDO:
                     List<LabelContent> list10 = new List<LabelContent>();
                     list10.Add(new LabelContent("maxdurchfluss", null, "cbm/s", false));
                     label_config2.SetContent(list10);
                     break;
-                case Gips7Classes.typeVersickerung:
+                case Gips7Classes.HReglerDO:
                     List<LabelContent> list11 = new List<LabelContent>();
                     list11.Add(new LabelContent("maxwasserstand", null, "m", false));
                     label_config2.SetContent(list11);
                     break;
-                case Gips7Classes.typeVCHalter:
+                case Gips7Classes.IsyLeitungDO:
                     List<LabelContent> listPipe = new List<LabelContent>();
                     listPipe.Add(new LabelContent("laenge", null, null, false));
                     listPipe.Add(new LabelContent("material", null, null, false));
@@ -803,7 +803,7 @@ namespace Evdania.Gips
                         dictReturn.Add("zt2", Properties.Resources.GP_zt2);
                     }
                     break;
-                case Gips7Classes.typePump:
+                case Gips7Classes.PumpeDO:
                     dictReturn.Add("name", Properties.Resources.GP_name);
                     dictReturn.Add("kommentar", Properties.Resources.GP_kommentar);
                     dictReturn.Add("maxleistung", Properties.Resources.GP_maxleistung);
@@ -811,7 +811,7 @@ namespace Evdania.Gips
                     dictReturn.Add("zt1", Properties.Resources.GP_zt1);
                     dictReturn.Add("zt2", Properties.Resources.GP_zt2);
                     break;
-                case Gips7Classes.typeStauraumueberlauf:
+                case Gips7Classes.WehrDO:
                     dictReturn.Add("name", Properties.Resources.GP_name);
                     dictReturn.Add("kommentar", Properties.Resources.GP_kommentar);
                     dictReturn.Add("schwellenhoehe", Properties.Resources.GP_schwellenhoehe);
@@ -822,7 +822,7 @@ namespace Evdania.Gips
                     dictReturn.Add("zt1", Properties.Resources.GP_zt1);
                     dictReturn.Add("zt2", Properties.Resources.GP_zt2);
                     break;
-                case Gips7Classes.typeWehr:
+                case Gips7Classes.SchieberDO:
                     dictReturn.Add("name", Properties.Resources.GP_name);
                     dictReturn.Add("kommentar", Properties.Resources.GP_kommentar);
                     dictReturn.Add("profiltyp", Properties.Resources.GP_profiltyp);
@@ -830,7 +830,7 @@ namespace Evdania.Gips
                     dictReturn.Add("zt1", Properties.Resources.GP_zt1);
                     dictReturn.Add("zt2", Properties.Resources.GP_zt2);
                     break;
-                case Gips7Classes.typeDrossel:
+                case Gips7Classes.GrundSeitenauslassDO:
                     dictReturn.Add("name", Properties.Resources.GP_name);
                     dictReturn.Add("kommentar", Properties.Resources.GP_kommentar);
                     dictReturn.Add("nennweite", Properties.Resources.GP_nennweite);
@@ -838,7 +838,7 @@ namespace Evdania.Gips
                     dictReturn.Add("zt1", Properties.Resources.GP_zt1);
                     dictReturn.Add("zt2", Properties.Resources.GP_zt2);
                     break;
-                case Gips7Classes.typeSchieber:
+                case Gips7Classes.DrosselDO:
                     dictReturn.Add("name", Properties.Resources.GP_name);
                     dictReturn.Add("kommentar", Properties.Resources.GP_kommentar);
                     dictReturn.Add("pstatus", Properties.Resources.GP_pstatus);
@@ -846,7 +846,7 @@ namespace Evdania.Gips
                     dictReturn.Add("zt1", Properties.Resources.GP_zt1);
                     dictReturn.Add("zt2", Properties.Resources.GP_zt2);
                     break;
-                case Gips7Classes.typeRRB:
+                case Gips7Classes.QReglerDO:
                     dictReturn.Add("name", Properties.Resources.GP_name);
                     dictReturn.Add("kommentar", Properties.Resources.GP_kommentar);
                     dictReturn.Add("pstatus", Properties.Resources.GP_pstatus);
@@ -856,7 +856,7 @@ namespace Evdania.Gips
                     dictReturn.Add("zt1", Properties.Resources.GP_zt1);
                     dictReturn.Add("zt2", Properties.Resources.GP_zt2);
                     break;
-                case Gips7Classes.typeVersickerung:
+                case Gips7Classes.HReglerDO:
                     dictReturn.Add("name", Properties.Resources.GP_name);
                     dictReturn.Add("kommentar", Properties.Resources.GP_kommentar);
                     dictReturn.Add("pstatus", Properties.Resources.GP_pstatus);
@@ -865,7 +865,7 @@ namespace Evdania.Gips
                     dictReturn.Add("zt1", Properties.Resources.GP_zt1);
                     dictReturn.Add("zt2", Properties.Resources.GP_zt2);
                     break;
-                case Gips7Classes.typeVCHalter:
+                case Gips7Classes.IsyLeitungDO:
                     dictReturn.Add("name", Properties.Resources.GP_name);
                     dictReturn.Add("kommentar", Properties.Resources.GP_kommentar);
                     dictReturn.Add("laenge", Properties.Resources.GP_laenge);
@@ -891,19 +891,19 @@ namespace Evdania.Gips
                 case Gips7Classes.RohrDO:
                     SetStandardForDO(mainlayer);
                     break;
-                case Gips7Classes.typePump:
-                case Gips7Classes.typeStauraumueberlauf:
-                case Gips7Classes.typeWehr:
-                case Gips7Classes.typeDrossel:
-                case Gips7Classes.typeRRB:
-                case Gips7Classes.typeSchieber:
-                case Gips7Classes.typeVersickerung:
+                case Gips7Classes.PumpeDO:
+                case Gips7Classes.WehrDO:
+                case Gips7Classes.SchieberDO:
+                case Gips7Classes.GrundSeitenauslassDO:
+                case Gips7Classes.QReglerDO:
+                case Gips7Classes.DrosselDO:
+                case Gips7Classes.HReglerDO:
 				// testBndgl has no content case in SetSmallStandardForDO, so its label1 stays
 				// empty.
 				case Gips7Classes.testBndgl:
                     SetSmallStandardForDO(objekttyp, mainlayer);
                     break;
-                case Gips7Classes.typeVCHalter:
+                case Gips7Classes.IsyLeitungDO:
                     SetSmallStandardForDO(objekttyp, mainlayer);
                     break;
                 case Gips7Classes.typeVCKnoten:
@@ -928,13 +928,13 @@ namespace Evdania.Gips
                 case Gips7Classes.RohrDO:
                     SetStandardForDO(konfigMan.MainLayer(objekttyp, kanalart));
                     break;
-                case Gips7Classes.typePump:
-                case Gips7Classes.typeStauraumueberlauf:
-                case Gips7Classes.typeWehr:
-                case Gips7Classes.typeDrossel:
-                case Gips7Classes.typeRRB:
-                case Gips7Classes.typeSchieber:
-                case Gips7Classes.typeVersickerung:
+                case Gips7Classes.PumpeDO:
+                case Gips7Classes.WehrDO:
+                case Gips7Classes.SchieberDO:
+                case Gips7Classes.GrundSeitenauslassDO:
+                case Gips7Classes.QReglerDO:
+                case Gips7Classes.DrosselDO:
+                case Gips7Classes.HReglerDO:
                     SetSmallStandardForDO(objekttyp, konfigMan.MainLayer(objekttyp));
                     break;
             }

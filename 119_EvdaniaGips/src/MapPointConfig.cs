@@ -405,7 +405,7 @@ namespace Evdania.Gips
                         tpLabel2.Add(new LabelContent("deckelhoehe2", "D"));
                         tpLabel2.Add(new LabelContent("sohlhoehe2", "S"));
                         break;
-                    case Gips7Classes.Gp_Speicherschacht:
+                    case Gips7Classes.SpeicherschachtDO:
                         tpLabel2.Add(new LabelContent("sohlhoehe2", "S"));
                         break;
                     case Gips7Classes.AuslassDO:
@@ -417,7 +417,7 @@ namespace Evdania.Gips
                     // Crossing points get a compact layout with 0.25 high text, the name above the
                     // point and the height below it. Fahne is turned off here, overriding the true
                     // set above.
-                    case Gips7Classes.Gp_Kreuzungspunkt:
+                    case Gips7Classes.IsyAnschlusspunktDO:
                         tpLabel2.Add(new LabelContent("hoehe2", ""));
                         labelConfigurationDO.XOffset = 0.0;
                         labelConfigurationDO.YOffset = 0.25;
@@ -478,9 +478,9 @@ namespace Evdania.Gips
                 GipsPointConfigurationDO innerObj = ((GipsPointConfigurationDO)this.InnerObject);
                 innerObj.Type = EGipsPointConfigurationType.Circle;
                 innerObj.Layer = strLayer;
-                // Tanks additionally get connection and polygon layers derived from the main layer
+                // Structures additionally get connection and polygon layers derived from the main layer
                 // with a fixed postfix.
-                if (objekttyp == Gips7Classes.Gp_RBTank)
+                if (objekttyp == Gips7Classes.BauwerkDO)
                 {
                     innerObj.LayerConnection =
                         strLayer + GipsLayer.Postfix_CONN;
@@ -543,20 +543,20 @@ namespace Evdania.Gips
                 labelConfigurationDO1.SetContent(tpLabel2);
 
                 // The switch runs after both labels are registered and overrides their already set
-                // values. Gp_Auslass keeps the defaults.
+                // values. RegenschreiberDO keeps the defaults.
                 switch (objekttyp)
                 {
-                    case Gips7Classes.Gp_VersickerungsbauwerkAllgemein:
+                    case Gips7Classes.VersickerungselementDO:
                         labelConfigurationDO.TPHeight = 0.25;
                         labelConfigurationDO.TPAttachment = EGipsTextAttachment.UntenZentr;
                         labelConfigurationDO1.XOffset = 0.0;
                         labelConfigurationDO1.YOffset = 0.0;
                         labelConfigurationDO1.TPHeight = 0.25;
-                        // Infiltration structures also get a polygon layer; outlets get none.
+                        // Infiltration structures also get a polygon layer; rain gauges get none.
                         innerObj.LayerPolygon =
                             strLayer + GipsLayer.Postfix_POLY;
                         break;
-                    case Gips7Classes.Gp_Auslass:
+                    case Gips7Classes.RegenschreiberDO:
                         break;
                 }
             }
@@ -817,7 +817,7 @@ namespace Evdania.Gips
         }
 
         /// <summary>
-        /// Used for crossing points (Gp_Kreuzungspunkt). The symbol is drawn at half the diameter
+        /// Used for connection points (IsyAnschlusspunktDO). The symbol is drawn at half the diameter
         /// factor, and both labels are 0.25 high and anchored on the point itself.
         /// </summary>
         private void SetStandardAnschlusspunkt(string strLayer)
@@ -941,21 +941,21 @@ namespace Evdania.Gips
                 case Gips7Classes.SchachtDO:
                 case Gips7Classes.Gp_DHAL:
                 case Gips7Classes.AuslassDO:
-                case Gips7Classes.Gp_Speicherschacht:
+                case Gips7Classes.SpeicherschachtDO:
                     SetStandardForDO(objekttyp, mainlayer);
                     break;
-                case Gips7Classes.Gp_Auslass:
-                case Gips7Classes.Gp_RBTank:
-                    // Outlets and tanks use the small layout with the name label at (1, -1), the
+                case Gips7Classes.RegenschreiberDO:
+                case Gips7Classes.BauwerkDO:
+                    // Rain gauges and structures use the small layout with the name label at (1, -1), the
                     // same offset as the regular layout.
                     SetSmallStandardForDO(objekttyp, mainlayer, 1, -1);
                     break;
-                case Gips7Classes.Gp_VersickerungsbauwerkAllgemein:
+                case Gips7Classes.VersickerungselementDO:
                     // Infiltration structures centre the name on the point; SetSmallStandardForDO
                     // also switches its attachment to BottomCenter.
                     SetSmallStandardForDO(objekttyp, mainlayer, 0, 0);
                     break;
-                case Gips7Classes.Gp_Kreuzungspunkt:
+                case Gips7Classes.IsyAnschlusspunktDO:
                     SetStandardAnschlusspunkt(mainlayer);
                     break;
                 case Gips7Classes.EinzeleinleiterDO:
@@ -980,7 +980,7 @@ namespace Evdania.Gips
 
         /// <summary>
         /// Manholes take a layer that depends on the sewer type; the other types ignore kanalart.
-        /// Gp_Speicherschacht, Gp_VersickerungsbauwerkAllgemein, Gp_Kreuzungspunkt and
+        /// SpeicherschachtDO, VersickerungselementDO, IsyAnschlusspunktDO and
         /// RegenwasserbehandlungDO have no case here, so this overload leaves them unchanged.
         /// </summary>
         public override void SetStandard(MapObjectConfigManager konfigMan, Gips7Classes objekttyp, EKanalart kanalart)
@@ -995,8 +995,8 @@ namespace Evdania.Gips
                 case Gips7Classes.AuslassDO:
                     SetStandardForDO(objekttyp, konfigMan.MainLayer(objekttyp));
                     break;
-                case Gips7Classes.Gp_Auslass:
-                case Gips7Classes.Gp_RBTank:
+                case Gips7Classes.RegenschreiberDO:
+                case Gips7Classes.BauwerkDO:
                     SetSmallStandardForDO(objekttyp, konfigMan.MainLayer(objekttyp), 1, -1);
                     break;
 
@@ -1113,7 +1113,7 @@ namespace Evdania.Gips
                     contentDict.Add("zt1", Resources.GP_zt1);
                     contentDict.Add("zt2", Resources.GP_zt2);
                     break;
-                case Gips7Classes.Gp_Speicherschacht:
+                case Gips7Classes.SpeicherschachtDO:
 
                     contentDict.Add("gelaendehoehe2", Resources.GP_gelaendehoehe2);
                     contentDict.Add("gelaendehoehe3", Resources.GP_gelaendehoehe3);
@@ -1128,14 +1128,14 @@ namespace Evdania.Gips
                     contentDict.Add("zt1", Resources.GP_zt1);
                     contentDict.Add("zt2", Resources.GP_zt2);
                     break;
-                case Gips7Classes.Gp_Auslass:
+                case Gips7Classes.RegenschreiberDO:
 
                     contentDict.Add("gelaendehoehe2", Resources.GP_gelaendehoehe2);
                     contentDict.Add("gelaendehoehe3", Resources.GP_gelaendehoehe3);
                     contentDict.Add("hbs", Resources.GP_einheitHBS);
                     contentDict.Add("station", Resources.GP_station);
                     break;
-                case Gips7Classes.Gp_Kreuzungspunkt:
+                case Gips7Classes.IsyAnschlusspunktDO:
                     contentDict.Add("hoehe2", Resources.GP_hoehe);
                     contentDict.Add("kname", Resources.GP_kname);
                     contentDict.Add("hbs", Resources.GP_einheitHBS);

@@ -83,7 +83,7 @@ namespace Evdania.Tests.P119
             Eingeben("gips_aendernAuslassschacht");
             Assert.Equal("A1", Dialog<AuslassDO>());
             Eingeben("gips_aendernAuslassschacht");
-            Waehlen(Modellbereich().OfType<DBPoint>().Single(d => d.Position.X == 3500020).ObjectId);
+            Waehlen(Kreis(3500020));
             Eingeben("gips_aendernVersickerungsschacht");
             Waehlen(rechteck);
             Eingeben("gips_aendernPauschalflaeche");
@@ -91,7 +91,7 @@ namespace Evdania.Tests.P119
 
             Waehlen(Kreis(3500100));
             Loeschen("gips_loeschenAuslassschacht");
-            Waehlen(Modellbereich().OfType<DBPoint>().Single(d => d.Position.X == 3500020).ObjectId);
+            Waehlen(Kreis(3500020));
             Loeschen("gips_loeschenVersickerungsschacht");
             Waehlen(rechteck);
             Loeschen("gips_loeschenPauschalflaeche");

@@ -205,12 +205,12 @@ namespace Evdania.Gips
     {
       this.ColorIndex = (short) 256;
       // Only these two parcel types set layer and comment; any other type keeps the current ones.
-      if (flurstueckTyp == EFlurstueckTyp.FlaecheBefGrad)
+      if (flurstueckTyp == EFlurstueckTyp.Befestigungsgrad)
       {
         this.Layer = GipsLayer.StandardLayer_FlaecheBefGrad;
         this.Kommentar = Resources.FlaecheBefGrad;
       }
-      else if (flurstueckTyp == EFlurstueckTyp.Flurstueck)
+      else if (flurstueckTyp == EFlurstueckTyp.Einzelflaechen)
       {
         this.Layer = GipsLayer.StandardLayer_FlaecheFlurstueck;
         this.Kommentar = Resources.FlaecheFlurstueck;

@@ -429,7 +429,24 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public partial class Entity : DBObject
     {
-        public string Layer { get; set; } = "0";
+        // Copies of an entity's properties (ConvertTo, ConvertFrom, CopyFrom) take the layer as it is, as the host does.
+        internal string layer = "0";
+
+        /// <summary>The name of a layer of the entity's drawing (of the working drawing while the entity is in none). As
+        /// the host, a null name (eInvalidInput) and a name missing from the layer table (eKeyNotFound) are refused.</summary>
+        public string Layer
+        {
+            get => layer;
+            set
+            {
+                if (value == null)
+                    throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.InvalidInput, "eInvalidInput");
+                Database db = ObjectId.IsNull ? HostApplicationServices.WorkingDatabase : Database;
+                if (db != null && !((LayerTable)db.Get(db.LayerTableId)).Has(value))
+                    throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.KeyNotFound, "eKeyNotFound: " + value);
+                layer = value;
+            }
+        }
         /// <summary>256 is ByLayer.</summary>
         public int ColorIndex { get; set; } = 256;
         /// <summary>The entity's name in a selection filter (DXF group 0).</summary>
@@ -465,7 +482,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         /// <summary>The same outline as a 2D polyline, not in a database.</summary>
         public Polyline2d ConvertTo(bool transferId) =>
-            new Polyline2d(Points, Closed) { Layer = Layer, ColorIndex = ColorIndex };
+            new Polyline2d(Points, Closed) { layer = layer, ColorIndex = ColorIndex };
 
         /// <summary>Takes the vertices of a 2D polyline.</summary>
         public void ConvertFrom(Entity entity, bool transferId)
@@ -474,7 +491,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             vertices = poly.Points.Select(p => new Point2d(p.X, p.Y)).ToList();
             bulges = vertices.Select(v => 0.0).ToList();
             Closed = poly.Closed;
-            Layer = poly.Layer;
+            layer = poly.layer;
             ColorIndex = poly.ColorIndex;
         }
         public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].X, vertices[index].Y, Elevation);

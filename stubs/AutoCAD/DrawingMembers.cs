@@ -55,7 +55,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>Takes the common properties of another entity (layer, colour, line type, transparency).</summary>
         public void CopyFrom(Entity other)
         {
-            Layer = other.Layer;
+            layer = other.layer;
             ColorIndex = other.ColorIndex;
             trueColor = other.trueColor;
             Linetype = other.Linetype;

@@ -26,6 +26,8 @@ namespace Evdania.Tests.P119
         private static ObjectId RechteckAufLayer(string layer, double x1, double y1, double x2, double y2)
         {
             ObjectId id = Rechteck(x1, y1, x2, y2);
+            // The host takes only a layer of the drawing.
+            LayerManager.CreateLayerIfNotExists(layer);
             using (Transaction tr = id.Database.TransactionManager.StartTransaction())
             {
                 ((Entity)tr.GetObject(id, OpenMode.ForWrite)).Layer = layer;
@@ -114,6 +116,7 @@ namespace Evdania.Tests.P119
             GipsFlaechenManager.ConvertPolyline2Areas(projekt, "GEB", global::Gips.Interface.EFlaechentyp.Gebaeudeflaeche, true);
             FlaecheDO flaeche = projekt.Daten.GetList<FlaecheDO>().Single();
             flaeche.Flaechentyp = EFlaechentyp.Gebaeudeflaeche;
+            LayerManager.CreateLayerIfNotExists(EinzelFlaechenManager.LayerName(global::Gips.Interface.EFlaechentyp.NichtBefestigt));
 
             using (Transaction tr = id.Database.TransactionManager.StartTransaction())
             {

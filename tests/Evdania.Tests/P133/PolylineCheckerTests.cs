@@ -14,11 +14,16 @@ namespace Evdania.Tests.P133
     {
         private static Polyline Add(BlockTableRecord model, Transaction tr, string layer, params double[] xy)
         {
-            Polyline pl = new Polyline { Closed = true, Layer = layer };
+            Polyline pl = new Polyline { Closed = true };
             for (int i = 0; i < xy.Length / 2; i++)
                 pl.AddVertexAt(i, new Point2d(xy[2 * i], xy[2 * i + 1]), 0, 0, 0);
             model.AppendEntity(pl);
             tr.AddNewlyCreatedDBObject(pl, true);
+            // The host takes only a layer of the drawing.
+            var layers = (LayerTable)tr.GetObject(model.Database.LayerTableId, OpenMode.ForWrite);
+            if (!layers.Has(layer))
+                layers.Add(new LayerTableRecord { Name = layer });
+            pl.Layer = layer;
             return pl;
         }
 

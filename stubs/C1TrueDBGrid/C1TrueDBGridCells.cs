@@ -157,6 +157,18 @@ namespace C1.Win.TrueDBGrid
                 BindingContext[base.DataSource, DataMember].EndCurrentEdit();
         }
 
+        /// <summary>
+        /// Leaving the grid takes the table row being edited or added into its table, as the .NET
+        /// DataGridView does when it loses the focus (Mono's keeps the row pending, so a row typed last
+        /// was lost when the user went on to another control).
+        /// </summary>
+        protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
+        {
+            base.OnValidating(e);
+            if (!e.Cancel && CurrentRow?.DataBoundItem is System.Data.DataRowView zeile && (zeile.IsNew || zeile.IsEdit))
+                UpdateData();
+        }
+
         /// <summary>Deletes the current row (a new row being added is dropped).</summary>
         public void Delete()
         {

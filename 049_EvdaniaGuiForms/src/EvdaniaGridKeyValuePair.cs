@@ -187,7 +187,7 @@ namespace Evdania.Gui.Forms
                 // straight away.
                 if (this.entity.GetPropertyValue(m_DataMember) == null)
                 {
-                    this.entity.SetPropertyValue(m_DataMember, new List<EvdaniaKeyValuePair<double, double>>());
+                    this.entity.SetPropertyValue(m_DataMember, new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>());
                 }
                 // Datasource mit Tabelle an das Grid binden
                 this.DataSource = dataTable;
@@ -268,7 +268,7 @@ namespace Evdania.Gui.Forms
             {
                 if (this.entity.GetPropertyValue(this.m_DataMember) == null)
                 {
-                    this.entity.SetPropertyValue(m_DataMember, new List<EvdaniaKeyValuePair<double, double>>());
+                    this.entity.SetPropertyValue(m_DataMember, new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>());
                 }
                 SetGridElements();
             }
@@ -282,8 +282,8 @@ namespace Evdania.Gui.Forms
                 // index.
                 this.dataTable.Columns[0].ReadOnly = false;
                 
-                List<EvdaniaKeyValuePair<double, double>> list
-                                = (entity.GetPropertyValue(m_DataMember)) as List<EvdaniaKeyValuePair<double, double>>;
+                IList<EvdaniaKeyValuePair<double, double>> list
+                                = (entity.GetPropertyValue(m_DataMember)) as IList<EvdaniaKeyValuePair<double, double>>;
                 if (list != null)
                 {
                     // Binding is suspended while rows are rewritten, so the grid does not redraw
@@ -441,7 +441,7 @@ namespace Evdania.Gui.Forms
             if (IsListValueChanged(valueList))
             {
                 entity.SetModified();
-                entity.SetPropertyValue(m_DataMember, valueList);
+                entity.SetPropertyValue(m_DataMember, new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>(valueList));
                 // The grid is reloaded so it shows the key-sorted order that was just stored.
                 SetGridElements();
                 entity.Validate();
@@ -464,11 +464,11 @@ namespace Evdania.Gui.Forms
             }
             bool ret = false;
             // Property Wert laden
-            List<EvdaniaKeyValuePair<double, double>> listOldValues = null;
+            IList<EvdaniaKeyValuePair<double, double>> listOldValues = null;
             object bindValue = entity.GetPropertyValue(propertyName);
-            if (bindValue is List<EvdaniaKeyValuePair<double, double>>)
+            if (bindValue is IList<EvdaniaKeyValuePair<double, double>>)
             {
-                listOldValues = (bindValue as List<EvdaniaKeyValuePair<double, double>>);
+                listOldValues = (bindValue as IList<EvdaniaKeyValuePair<double, double>>);
             }
             // With no old list stored, nothing is reported as changed. Init and
             // DataBindingPositionChanged make sure a list exists.

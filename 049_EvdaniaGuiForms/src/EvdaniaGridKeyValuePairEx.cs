@@ -145,7 +145,7 @@ namespace Evdania.Gui.Forms
         // write.
         if (entity.GetPropertyValue(m_DataMember) == null)
         {
-          entity.SetPropertyValue(m_DataMember, new List<EvdaniaKeyValuePair<TKey, TValue>>());
+          entity.SetPropertyValue(m_DataMember, Sammlung(entity, new List<EvdaniaKeyValuePair<TKey, TValue>>()));
         }
 
         DataSource = dataTable;
@@ -216,7 +216,7 @@ namespace Evdania.Gui.Forms
       {
         if (entity.GetPropertyValue(m_DataMember) == null)
         {
-          entity.SetPropertyValue(m_DataMember, new List<EvdaniaKeyValuePair<TKey, TValue>>());
+          entity.SetPropertyValue(m_DataMember, Sammlung(entity, new List<EvdaniaKeyValuePair<TKey, TValue>>()));
         }
         SetGridElements();
       }
@@ -229,7 +229,7 @@ namespace Evdania.Gui.Forms
         // Column 0 is read-only, so it is opened briefly to let new rows get their 1-based number,
         // and closed again below.
         dataTable.Columns[0].ReadOnly = false;
-        var list = entity.GetPropertyValue(m_DataMember) as List<EvdaniaKeyValuePair<TKey, TValue>>;
+        var list = entity.GetPropertyValue(m_DataMember) as IList<EvdaniaKeyValuePair<TKey, TValue>>;
         if (list != null)
         {
           SuspendBinding();
@@ -342,10 +342,18 @@ namespace Evdania.Gui.Forms
       if (IsListValueChanged(listKeyValuePair))
       {
         entity.SetModified();
-        entity.SetPropertyValue(m_DataMember, listKeyValuePair);
+        entity.SetPropertyValue(m_DataMember, Sammlung(entity, listKeyValuePair));
         SetGridElements();
         entity.Validate();
       }
+    }
+
+    /// <summary>
+    /// The pairs in the collection type of the entity's property (List or FullyObservableCollection).
+    /// </summary>
+    private object Sammlung(BusinessEntity be, List<EvdaniaKeyValuePair<TKey, TValue>> paare)
+    {
+      return Activator.CreateInstance(be.GetType().GetProperty(m_DataMember).PropertyType, paare);
     }
 
     protected virtual bool IsListValueChanged(List<EvdaniaKeyValuePair<TKey, TValue>> listCurrentValues)
@@ -360,11 +368,11 @@ namespace Evdania.Gui.Forms
         return false;
 
       bool isChanged = false;
-      List<EvdaniaKeyValuePair<TKey, TValue>> lkvpBeValue = null;
+      IList<EvdaniaKeyValuePair<TKey, TValue>> lkvpBeValue = null;
       object val = be.GetPropertyValue(propertyName);
-      if (val is List<EvdaniaKeyValuePair<TKey, TValue>>)
+      if (val is IList<EvdaniaKeyValuePair<TKey, TValue>>)
       {
-        lkvpBeValue = val as List<EvdaniaKeyValuePair<TKey, TValue>>;
+        lkvpBeValue = val as IList<EvdaniaKeyValuePair<TKey, TValue>>;
       }
 
       // Reports a change only when both lists exist; if the property holds no list of this type,

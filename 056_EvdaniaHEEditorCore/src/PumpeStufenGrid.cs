@@ -94,8 +94,8 @@ public class PumpeStufenGrid : EvdaniaGridKeyValuePair
         {
             // Both lists hold pairs of level and power. Key is the water level and Value is the
             // power.
-            List<EvdaniaKeyValuePair<double, double>> list = entity.GetPropertyValue(m_DataMember) as List<EvdaniaKeyValuePair<double, double>>;
-            List<EvdaniaKeyValuePair<double, double>> listRunter = entity.GetPropertyValue("TabelleRunter") as List<EvdaniaKeyValuePair<double, double>>;
+            IList<EvdaniaKeyValuePair<double, double>> list = entity.GetPropertyValue(m_DataMember) as IList<EvdaniaKeyValuePair<double, double>>;
+            IList<EvdaniaKeyValuePair<double, double>> listRunter = entity.GetPropertyValue("TabelleRunter") as IList<EvdaniaKeyValuePair<double, double>>;
 
             // A pump without a stage list shows an empty grid but is still remembered as the last
             // entity. Without that, the next edit would just reload the grid.
@@ -241,14 +241,14 @@ public class PumpeStufenGrid : EvdaniaGridKeyValuePair
         if (IsListValueChanged(list) || IsListValueChanged(listRunter, "TabelleRunter"))
         {
             entity.SetModified();
-            entity.SetPropertyValue(m_DataMember, list);
+            entity.SetPropertyValue(m_DataMember, new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>(list));
             foreach (EvdaniaKeyValuePair<double, double> pair in listRunter)
             {
                 // TabelleRunter is written only if some switch-off entry has a nonzero power. An
                 // all-zero list leaves the stored one untouched.
                 if (pair.Value != 0)
                 {
-                    entity.SetPropertyValue("TabelleRunter", listRunter);
+                    entity.SetPropertyValue("TabelleRunter", new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>(listRunter));
                     break;
                 }
             }
@@ -266,12 +266,12 @@ public class PumpeStufenGrid : EvdaniaGridKeyValuePair
         if (IsListValueChanged(list) || IsListValueChanged(listRunter, "TabelleRunter"))
         {
             entity.SetModified();
-            entity.SetPropertyValue(m_DataMember, list);
+            entity.SetPropertyValue(m_DataMember, new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>(list));
             foreach (EvdaniaKeyValuePair<double, double> pair in listRunter)
             {
                 if (pair.Value != 0)
                 {
-                    entity.SetPropertyValue("TabelleRunter", listRunter);
+                    entity.SetPropertyValue("TabelleRunter", new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>(listRunter));
                     break;
                 }
             }

@@ -74,7 +74,7 @@ namespace Evdania.HE_Editor.Core
 			}
 			double area = volume / height;
 
-			List<EvdaniaKeyValuePair<double, double>> value = new List<EvdaniaKeyValuePair<double,double>>();
+			FullyObservableCollection<EvdaniaKeyValuePair<double, double>> value = new FullyObservableCollection<EvdaniaKeyValuePair<double,double>>();
 			value.Add(new EvdaniaKeyValuePair<double, double>(0, area));
 			value.Add(new EvdaniaKeyValuePair<double, double>(height, area));
 
@@ -158,7 +158,7 @@ namespace Evdania.HE_Editor.Core
 				dataTable.Columns[m_Captions[4]].ReadOnly = false;
 				SuspendBinding();
 				double volume = 0;
-				List<EvdaniaKeyValuePair<double, double>> value = entity.GetPropertyValue(m_DataMember) as List<EvdaniaKeyValuePair<double, double>>;
+				IList<EvdaniaKeyValuePair<double, double>> value = entity.GetPropertyValue(m_DataMember) as IList<EvdaniaKeyValuePair<double, double>>;
 				if (value != null)
 				{
 					for (int i = 0; i < value.Count; i++)

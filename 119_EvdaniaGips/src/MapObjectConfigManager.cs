@@ -910,6 +910,7 @@ namespace Evdania.Gips
           CheckCreateLayer(objekttyp, listConfig, mainlayer + GipsLayer.Postfix_NAME, color, false, 0, Resources.Layer_Kommentar_Name, true);
           CheckCreateLayer(objekttyp, listConfig, mainlayer + GipsLayer.Postfix_POLY, 240, false, 0, "Polygon", true);
           CheckCreateLayer(objekttyp, listConfig, mainlayer + GipsLayer.Postfix_TEXT1, color, false, 0, Resources.Layer_Kommentar_Text1, true);
+          CheckCreateLayer(objekttyp, listConfig, mainlayer + GipsLayer.Postfix_CONN, color, false, 0, Resources.Layer_Kommentar_Connections, true);
           break;
           #endregion
         case Gips7Classes.Anschlusspunkt:

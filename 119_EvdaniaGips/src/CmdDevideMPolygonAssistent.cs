@@ -140,7 +140,7 @@ namespace Evdania.Gips
                     true
                 );
 
-            // Parcels are divided by type into polygonal and single-area parcels, and each type
+            // Parcels are divided by type into degree-of-sealing and single-area parcels, and each type
             // gets its own checkbox.
             List<FlurstueckDO> listeFL = projekt.Daten.GetList<FlurstueckDO>();
 
@@ -148,7 +148,7 @@ namespace Evdania.Gips
                 datamodell.BefestungsgradFlurstueckChecked =
                 MultiPolygonUsage.FlaechenGeometrienSplitNecessary<FlurstueckDO>(
                     projekt.Daten,
-                    listeFL.Where(ent => ent.Typ == EFlurstueckTyp.POLYGONAL),                   // nur Flurstuecke vom Typ polygonal
+                    listeFL.Where(ent => ent.Typ == EFlurstueckTyp.Befestigungsgrad),                   // nur Flurstuecke vom Typ Befestigungsgrad
                     true
                 );
 
@@ -157,7 +157,7 @@ namespace Evdania.Gips
                 MultiPolygonUsage.FlaechenGeometrienSplitNecessary<FlurstueckDO>(
                     projekt.Daten,
                     // alle Flurstuecke des Typ 'Einzelflaeche'
-                    listeFL.Where(ent => ent.Typ == EFlurstueckTyp.EINZELFLAECHE),                   // nur Flurstuecke vom Typ einzelgeometrisch
+                    listeFL.Where(ent => ent.Typ == EFlurstueckTyp.Einzelflaechen),                   // nur Flurstuecke vom Typ einzelgeometrisch
                     true
                 );
 
@@ -264,7 +264,7 @@ namespace Evdania.Gips
                 {
                     MultiPolygonUsage.CheckFlaechenGeometrieAndSplit<FlurstueckDO>(
                         projekt.Daten,
-                        listeFL.Where(ent => ent.Typ == EFlurstueckTyp.POLYGONAL)                   // nur Flurstuecke vom Typ polygonal
+                        listeFL.Where(ent => ent.Typ == EFlurstueckTyp.Befestigungsgrad)                   // nur Flurstuecke vom Typ Befestigungsgrad
                     );
                 }
                 if (dataModell.EinzelflaechenFlurstueckChecked)
@@ -272,7 +272,7 @@ namespace Evdania.Gips
                     MultiPolygonUsage.CheckFlaechenGeometrieAndSplit<FlurstueckDO>(
                         projekt.Daten,
                         // alle Flurstuecke des Typ 'Einzelflaeche'
-                        listeFL.Where(ent => ent.Typ == EFlurstueckTyp.EINZELFLAECHE)                   // nur Flurstuecke vom Typ einzelgeometrisch
+                        listeFL.Where(ent => ent.Typ == EFlurstueckTyp.Einzelflaechen)                   // nur Flurstuecke vom Typ einzelgeometrisch
                     );
                 }
                 if (dataModell.PauschalflaechenFlurstueckChecked)

@@ -137,20 +137,20 @@ namespace Evdania.Gips
             {
                 case EDifferenzflaechenFlurstueckAssistent_Anwenden.Flurstueck:
                     flurstuecke = new List<FlurstueckDO>();
-                    // With a single parcel, it is taken only if its type is PLFlurstueck.
+                    // With a single parcel, it is taken only if its type is Einzelflaechen.
                     // Otherwise the list stays empty and nothing is done.
-                    if (optionen.Flurstueck.Typ == EFlurstueckTyp.PLFlurstueck)
+                    if (optionen.Flurstueck.Typ == EFlurstueckTyp.Einzelflaechen)
                     {
                         flurstuecke.Add(optionen.Flurstueck);
                     }
                     break;
                 case EDifferenzflaechenFlurstueckAssistent_Anwenden.Alle:
-                    flurstuecke = _daten.GetList<FlurstueckDO>(ent => ent.Typ == EFlurstueckTyp.PLFlurstueck);
+                    flurstuecke = _daten.GetList<FlurstueckDO>(ent => ent.Typ == EFlurstueckTyp.Einzelflaechen);
                     break;
                 case EDifferenzflaechenFlurstueckAssistent_Anwenden.Gruppe:
-                    // A parcel counts only if it is a PLFlurstueck and is in the group. A group of
+                    // A parcel counts only if it is of type Einzelflaechen and is in the group. A group of
                     // null matches none.
-                    flurstuecke = _daten.GetList<FlurstueckDO>(ent => { if (ent.Typ == EFlurstueckTyp.PLFlurstueck) { return optionen.Gruppe?.Contains(ent) ?? false; } else return false; });
+                    flurstuecke = _daten.GetList<FlurstueckDO>(ent => { if (ent.Typ == EFlurstueckTyp.Einzelflaechen) { return optionen.Gruppe?.Contains(ent) ?? false; } else return false; });
                     break;
 
             }

@@ -78,7 +78,7 @@ internal class CmdFlurstueckBefGradErmitteln : CmdEFOperation
 
 		// The result of the pick replaces the list, so the clearing above only affects the
 		// previous list instance.
-		cmd.FlurstueckPick = selektion.GetObjectsByUser<FlurstueckDO>(false, Resources.Flurstuecke, ent => ent.Typ == EFlurstueckTyp.Neu);
+		cmd.FlurstueckPick = selektion.GetObjectsByUser<FlurstueckDO>(false, Resources.Flurstuecke, ent => ent.Typ == EFlurstueckTyp.Befestigungsgrad);
 		cmd.ViewModel.HasAuswahl = cmd.FlurstueckPick.Count > 0;
 	}
 
@@ -195,9 +195,9 @@ internal class CmdFlurstueckBefGradErmitteln : CmdEFOperation
 	{
 		if (ViewModel.AuswahlAlle)
 		{
-			// Only parcels of type new are processed, in every selection mode; picking on the plan
+			// Only parcels of type degree-of-sealing are processed, in every selection mode; picking on the plan
 			// applies the same filter.
-			var entities = Projekt.Daten.GetList<FlurstueckDO>(f => f.Typ == EFlurstueckTyp.Neu);
+			var entities = Projekt.Daten.GetList<FlurstueckDO>(f => f.Typ == EFlurstueckTyp.Befestigungsgrad);
 			return entities;
 		}
 
@@ -208,7 +208,7 @@ internal class CmdFlurstueckBefGradErmitteln : CmdEFOperation
 			// parcels selected.
 			if (gruppe == null) return null;
 
-			var flurstuecke = gruppe.GetObjektListe<FlurstueckDO>().Where(f => f.Typ == EFlurstueckTyp.Neu).ToList();
+			var flurstuecke = gruppe.GetObjektListe<FlurstueckDO>().Where(f => f.Typ == EFlurstueckTyp.Befestigungsgrad).ToList();
 			return flurstuecke;
 		}
 

@@ -1327,9 +1327,9 @@ namespace Evdania.Gips
         private string CreateUniqueNameFlaecheAgg(FlurstueckDO newObject)
         {
             var prefix = "F";
-            if (newObject.Typ == EFlurstueckTyp.Pauschalflaeche)
+            if (newObject.Typ == EFlurstueckTyp.Einzelflaechen)
                 prefix = "FFL";
-            else if (newObject.Typ == EFlurstueckTyp.Flurstueck)
+            else if (newObject.Typ == EFlurstueckTyp.Befestigungsgrad)
                 prefix = "FBG";
 
             String name = prefix + "_" + Daten.GetList(newObject.GetType().Name).Count;

@@ -1686,7 +1686,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(EFlurstueckTyp.Flurstueck);
+        GipsManager.Manager.NewObject(EFlurstueckTyp.Einzelflaechen);
       });
     }
 
@@ -1696,7 +1696,7 @@ namespace Evdania.Gips
       if (DisableInGipsLight()) return;
       ResourceSwitcher.Use(() =>
       {
-        GipsManager.Manager.NewObject(EFlurstueckTyp.BefestigungsgradFlaecheBerechnet);
+        GipsManager.Manager.NewObject(EFlurstueckTyp.Befestigungsgrad);
       });
     }
 

@@ -102,8 +102,8 @@ internal class AnnotationHitTester
 	}
 
 	/// <summary>
-	/// Slope-intercept test, so a vertical segment divides by zero and cannot be matched by the X
-	/// range check.
+	/// Slope-intercept test; a vertical segment is tested separately by its X distance and Y
+	/// range.
 	/// </summary>
 	private bool IsNearSegment(_Point start, _Point end, _Point point, int tolerance)
 	{
@@ -114,6 +114,10 @@ internal class AnnotationHitTester
 			_Point temp = end;
 			end = start;
 			start = temp;
+		}
+		if (start.X == end.X)
+		{
+			return Math.Abs(point.X - start.X) < (double)tolerance && point.Y >= Math.Min(start.Y, end.Y) && point.Y <= Math.Max(start.Y, end.Y);
 		}
 		double slope = (start.Y - end.Y) / (start.X - end.X);
 		double intercept = start.Y - slope * start.X;

@@ -36,9 +36,13 @@ internal class ArcHitArea : IHitArea
         if (dx * dx + dy * dy <= radiusSquared)
         {
             var angle = Math.Atan2(dy, dx) * 180 / Math.PI;
-            // Both angles are clamped separately before subtracting. How slices that cross the
-            // clamp boundary behave depends on MathUtils.ClampAngle.
+            // Both angles are clamped separately before subtracting. The difference is then
+            // wrapped into [-180, 180] so slices that cross the clamp boundary are handled.
             var da = MathUtils.ClampAngle(midAngle) - MathUtils.ClampAngle(angle);
+            if (da > 180)
+                da -= 360;
+            else if (da < -180)
+                da += 360;
             if (isFullCircle || Math.Abs(da) <= halfSweep)
                 return true;
         }
@@ -59,7 +63,7 @@ internal class ArcHitArea : IHitArea
         var xy = pt.Y - center.Y;
         var xy2 = dx * dx + xy * xy;
         var angle = Math.Atan2(xy, dx) * 180 / Math.PI;
-        var da = MathUtils.ClampAngle(midAngle) - MathUtils.ClampAngle(angle);
+        var da = MathUtils.ClampAngle(midAngle - angle);
 
         // distance to arc inside sector
         if (isFullCircle || Math.Abs(da) <= halfSweep)

@@ -422,7 +422,7 @@ namespace C1.Chart
 				{
 					// point inserted
 					int removedIndex = _seriesCache.FindShiftIndex(ser);
-					if (removedIndex < cachevals.Length)
+					if (removedIndex >= 0 && removedIndex < cachevals.Length)
 					{
 						if (atype == AxisType.X)
 						{

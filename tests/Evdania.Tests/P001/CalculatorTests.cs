@@ -37,5 +37,21 @@ namespace Evdania.Tests.P001
             Assert.Equal(new double[] { 3, 4, 5 }, calc.XVals);
             Assert.Equal(new double[] { 6, 9, 8 }, calc.YVals);
         }
+
+        [Fact]
+        public void HistogramDerivesBinWidthAgainForNewData()
+        {
+            var calc = new HistogramCalculator();
+            calc.Calculate(new double[] { 0, 1, 2, 3, 4, 5, 6, 7 }, new double[] { 0, 1, 2, 3, 4, 5, 6, 7 }, ChartType.Histogram);
+            calc.ClearCache();
+            // Data scaled by 100 gets the bins a new calculator gives it, not the first data's width.
+            var scaled = new double[] { 0, 100, 200, 300, 400, 500, 600, 700 };
+            calc.Calculate(scaled, scaled, ChartType.Histogram);
+            var fresh = new HistogramCalculator();
+            fresh.Calculate(scaled, scaled, ChartType.Histogram);
+            Assert.Equal(fresh.XVals, calc.XVals);
+            Assert.Equal(4, calc.YVals.Length);
+            Assert.DoesNotContain(calc.XVals, double.IsNaN);
+        }
     }
 }

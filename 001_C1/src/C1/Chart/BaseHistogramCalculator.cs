@@ -24,6 +24,7 @@ namespace C1.Chart
         private double _overflowBinValue = double.NaN;
         private double _underflowBinValue = double.NaN;
         private double _binWidth = double.NaN;
+        private bool _binWidthDerived;
         private HistogramBinning _binningMode;
         private int _numberOfBins;
         private const string OtherFormat = "0";
@@ -132,9 +133,10 @@ namespace C1.Chart
             {
                 // Non-positive values are ignored, so the width cannot be reset to NaN through
                 // this setter.
-                if (_binWidth != value && value > 0)
+                if ((_binWidth != value || _binWidthDerived) && value > 0)
                 {
                     _binWidth = value;
+                    _binWidthDerived = false;
                     ClearCache();
                     OnPropertyChanged("BinWidth");
                 }
@@ -377,11 +379,12 @@ namespace C1.Chart
 
             double v_min = xVals.Min();
 
-            // A width derived from the data is stored in _binWidth, so it stays in use for later
-            // data.
-            if (double.IsNaN(_binWidth) || _binWidth <= 0)
+            // A width derived from the data is stored in _binWidth, which HistogramCalculator
+            // reads, and is derived again for later data.
+            if (_binWidthDerived || double.IsNaN(_binWidth) || _binWidth <= 0)
             {
                 _binWidth = CalculateWidthBySturgesRules(xVals);
+                _binWidthDerived = true;
             }
 
             Dictionary<double, double> bins = new Dictionary<double, double>();
@@ -472,38 +475,40 @@ namespace C1.Chart
 
                 if (this._showOverflowBin)
                 {
-                    if (double.IsNaN(this._overflowBinValue))
+                    double overflowBin = this._overflowBinValue;
+                    if (double.IsNaN(overflowBin))
                     {
-                        // A derived threshold is stored and used again on later calls until it is
-                        // set again.
-                        this._overflowBinValue = GetOverflowBinThreshold(yVals);
+                        // A derived threshold is used for the current values only and is not
+                        // stored.
+                        overflowBin = GetOverflowBinThreshold(yVals);
                     }
 
-                    ofVals = yVals.Where(v => v > this._overflowBinValue).ToList();
-                    vals = vals.Where(v => v <= this._overflowBinValue).ToArray();
+                    ofVals = yVals.Where(v => v > overflowBin).ToList();
+                    vals = vals.Where(v => v <= overflowBin).ToArray();
 
                     if (ofVals.Count > 0)
                     {
-                        v_max = this._overflowBinValue;
+                        v_max = overflowBin;
                         optionalBins++;
                     }
                 }
 
                 if (this._showUnderflowBin)
                 {
-                    if (double.IsNaN(this._underflowBinValue))
+                    double underflowBin = this._underflowBinValue;
+                    if (double.IsNaN(underflowBin))
                     {
-                        this._underflowBinValue = GetUnderflowBinThreshold(yVals);
+                        underflowBin = GetUnderflowBinThreshold(yVals);
                     }
 
                     // The underflow filter uses vals, which already has the overflow values
                     // removed.
-                    ufVals = vals.Where(v => v <= this._underflowBinValue).ToList();
-                    vals = vals.Where(v => v > this._underflowBinValue).ToArray();
+                    ufVals = vals.Where(v => v <= underflowBin).ToList();
+                    vals = vals.Where(v => v > underflowBin).ToArray();
 
                     if (ufVals.Count > 0)
                     {
-                        v_min = this._underflowBinValue;
+                        v_min = underflowBin;
                         optionalBins++;
                     }
                 }
@@ -511,6 +516,7 @@ namespace C1.Chart
                 if (this._binningMode == HistogramBinning.Automatic)
                 {
                     this._binWidth = CalculateWidthBySturgesRules(yVals);
+                    _binWidthDerived = true;
                     // The count includes the optional bins so that it can be compared with
                     // result.Count when the overflow bin is added.
                     _numberOfBins = (int)Math.Ceiling((v_max - v_min) / _binWidth) + optionalBins;
@@ -521,12 +527,14 @@ namespace C1.Chart
                     // If the optional bins use up all the requested bins, the width is NaN and no
                     // main bins are built.
                     this._binWidth = mainBins > 0 ? (v_max - v_min) / mainBins : double.NaN;
+                    _binWidthDerived = true;
                 }
                 else if (this._binningMode == HistogramBinning.BinWidth)
                 {
-                    if (double.IsNaN(this._binWidth) || _binWidth <= 0)
+                    if (_binWidthDerived || double.IsNaN(this._binWidth) || _binWidth <= 0)
                     {
                         this._binWidth = CalculateWidthBySturgesRules(yVals);
+                        _binWidthDerived = true;
                     }
                     
                     _numberOfBins = (int)Math.Ceiling((v_max - v_min) / _binWidth) + optionalBins;
@@ -557,10 +565,14 @@ namespace C1.Chart
                         {
                             var key = String.Format("({0}-{1}]", i.ToString(OtherFormat), rangeMax.ToString(OtherFormat));
                             // The labels are rounded to whole numbers, so narrow bins can give the
-                            // same label; only the first of them is kept.
+                            // same label; their counts are added together.
                             if (!result.ContainsKey(key))
                             {
                                 result.Add(key, vals.Count(d => d <= rangeMax && d > i));
+                            }
+                            else
+                            {
+                                result[key] += vals.Count(d => d <= rangeMax && d > i);
                             }
                         }
                     }

@@ -113,9 +113,9 @@ namespace C1.Chart
         }
 
         /// <summary>
-        /// Splits max minus min into numberOfLevels + 1 steps and starts at min. For example, min
-        /// 0, max 10 and 4 levels give a step of 2 and levels 0, 2, 4 and 6. The top levels are
-        /// never reached, and the lowest level fills the whole grid.
+        /// Splits max minus min into numberOfLevels + 1 steps and starts one step above min. For
+        /// example, min 0, max 10 and 4 levels give a step of 2 and levels 2, 4, 6 and 8. The
+        /// levels lie evenly between min and max.
         /// </summary>
         private double[] _GetDefaultLevels(int numberOfLevels)
         {
@@ -123,7 +123,7 @@ namespace C1.Chart
 
             var step = (double)(max - min) / (numberOfLevels + 1);
             var result = Enumerable.Range(0, numberOfLevels)
-                .Select(i => min + step * i)
+                .Select(i => min + step * (i + 1))
                 .ToArray();
 
             return result;

@@ -134,7 +134,7 @@ namespace C1.Chart
 				double[] xvalues = null;
 				if (isRotated)
 				{
-					if (ser.AxisX == null)
+					if (ser.AxisY == null)
 					{
 						xvalues = getNumericValues(ser, isRotated ? 1 : 0);
 					}

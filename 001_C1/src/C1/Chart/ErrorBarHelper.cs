@@ -38,9 +38,8 @@ namespace C1.Chart
                     _ploErrorValuesCache = GetErrorValues(valueType);
                 }
                 // The cached array can be null, for example for Custom with an invalid custom
-                // value. That makes this index throw, so callers are expected to reach here only
-                // when values exist.
-                return  _ploErrorValuesCache[index];
+                // value. In that case NaN is returned, so no bar is drawn.
+                return _ploErrorValuesCache != null ? _ploErrorValuesCache[index] : double.NaN;
             }
             else
             {
@@ -48,7 +47,7 @@ namespace C1.Chart
                 {
                     _minusErrorValuesCache = GetErrorValues(valueType);
                 }
-                return _minusErrorValuesCache[index];
+                return _minusErrorValuesCache != null ? _minusErrorValuesCache[index] : double.NaN;
             }
         }
 
@@ -212,7 +211,7 @@ namespace C1.Chart
 
         /// <summary>
         /// Returns one end value per input value. Minus ends use factor -1 and Plus ends use +1.
-        /// Invalid inputs give NaN, except in StandardDeviation mode, where they stay 0. The result
+        /// Invalid inputs give NaN. The result
         /// is null when there are no values, or in Custom mode when the matching custom value is
         /// invalid.
         /// </summary>
@@ -235,6 +234,10 @@ namespace C1.Chart
                             // Every valid point gets the same end, mean ± σ. For example, with
                             // mean 4 and σ 2 the ends are 6 and 2.
                             retvalues[i] = avgVal + stdVal * factory;
+                        }
+                        else
+                        {
+                            retvalues[i] = double.NaN;
                         }
                     }
                 }

@@ -129,9 +129,8 @@ namespace C1.Chart
 						{
 							var v = mpchart.GetValues(_hit.GroupIndex);
 							var sum = DataUtils.GetAbsSum(v);
-							// This checks only the upper bound. A negative PointIndex would throw
-							// IndexOutOfRangeException.
-							if (_hit.PointIndex < v.Length && sum != 0)
+							// This checks both bounds of PointIndex before indexing the values.
+							if (_hit.PointIndex >= 0 && _hit.PointIndex < v.Length && sum != 0)
 							{
 								// For example, values 10, 30 and -60 give an absolute sum of 100,
 								// so the point with 30 gives 30.
@@ -154,7 +153,7 @@ namespace C1.Chart
 						{
 							var v = (_hit.ChartSource as IPieChart).GetValues();
 							var sum = (_hit.ChartSource as IPieChart).GetSum();
-							if (_hit.PointIndex < v.Length && sum != 0)
+							if (_hit.PointIndex >= 0 && _hit.PointIndex < v.Length && sum != 0)
 							{
 								val = 100 * v[_hit.PointIndex] / sum;
 							}

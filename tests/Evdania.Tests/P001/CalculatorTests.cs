@@ -53,5 +53,15 @@ namespace Evdania.Tests.P001
             Assert.Equal(4, calc.YVals.Length);
             Assert.DoesNotContain(calc.XVals, double.IsNaN);
         }
+
+        [Fact]
+        public void PolynomialTrendLineOfOrderZeroIsTheMean()
+        {
+            var calc = new TrendLineCalculator { FitType = FitType.Polynom, Order = 0, SampleCount = 3 };
+            // One coefficient: the least-squares constant is the mean of 1, 2 and 6.
+            Assert.True(calc.Calculate(new double[] { 0, 1, 2 }, new double[] { 1, 2, 6 }));
+            Assert.Equal(3.0, calc.Coeffs[0], 6);
+            Assert.Equal(3.0, calc.YVals[calc.YVals.Length - 1], 6);
+        }
     }
 }

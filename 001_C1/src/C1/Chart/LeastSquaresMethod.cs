@@ -25,7 +25,7 @@ namespace C1.Chart
                 else
                 {
                     L[j, 0] = 1;
-                    L[j, 1] = x[j];
+                    if (nt > 1) L[j, 1] = x[j];
                 }
                 // Each higher power reuses the column before it, so columns 0 and 1 must already
                 // be set.

@@ -288,9 +288,9 @@ namespace C1.Chart
                     _Size itemImageSize;
                     object imageSource = GetImageSource(ser, j, out itemImageSize);
                     
-                    // An item without a group is matched to an empty or null groupName through
-                    // this assignment, because string.Compare treats null and "" as different.
-                    if (string.IsNullOrEmpty(itemGroupName) && string.IsNullOrEmpty(groupName))
+                    // An item without a group is matched to an empty, null or single-space groupName
+                    // through this assignment, because string.Compare treats null and "" as different.
+                    if (string.IsNullOrEmpty(itemGroupName) && (string.IsNullOrEmpty(groupName) || groupName == " "))
                     {
                         itemGroupName = groupName;
                     }
@@ -599,7 +599,7 @@ namespace C1.Chart
                     string itemGroupName = GetItemGroupName(ser, ij);
                     _Size itemImageSize;
                     object imageSource = GetImageSource(ser, ij, out itemImageSize);
-                    if (string.IsNullOrEmpty(itemGroupName) && string.IsNullOrEmpty(groupName))
+                    if (string.IsNullOrEmpty(itemGroupName) && (string.IsNullOrEmpty(groupName) || groupName == " "))
                     {
                         itemGroupName = groupName;
                     }

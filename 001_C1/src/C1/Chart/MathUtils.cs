@@ -374,6 +374,8 @@ namespace C1.Chart
 		public static double[] Smma(double[] vals, int period, int shift = 0)
 		{
 			List<double> y = new List<double>();
+			if (vals == null || vals.Length == 0)
+				return y.ToArray();
 			// Each value is the previous one weighted by period - 1, plus the new value, divided
 			// by period. The first entry is the raw first value.
 			y.Add(vals[0]);

@@ -246,7 +246,16 @@ namespace C1.Chart.Plotters
 				// Array.Sort reorders both arrays in place. The Y array is cloned first, and the X
 				// array is assumed to be a copy too, so the series' own data stays as it was.
 				yValues = (double[])yValues.Clone();
-				Array.Sort(xValues, yValues);
+				if (hasRange)
+				{
+					double[] lows = lowValues.ToArray();
+					double[] highs = highValues.ToArray();
+					Array.Sort((double[])xValues.Clone(), lows, 0, count);
+					Array.Sort((double[])xValues.Clone(), highs, 0, count);
+					lowValues = lows.ToList();
+					highValues = highs.ToList();
+				}
+				Array.Sort(xValues, yValues, 0, count);
 			}
 			List<double> xs = new List<double>();
 			List<double> ys = new List<double>();
@@ -638,7 +647,8 @@ namespace C1.Chart.Plotters
 				segmentStackedXs = new List<double>();
 				segmentStackedYs = new List<double>();
 			}
-			for (int j = 0; j < count && j < xs.Count; j++)
+			int j = 0;
+			for (; j < count && j < xs.Count; j++)
 			{
 				if (!double.IsNaN(xs[j]))
 				{
@@ -670,11 +680,13 @@ namespace C1.Chart.Plotters
 						{
 							if (hasRange)
 							{
-								for (int idx = segmentYs.Count - 1; idx >= 0; idx--)
+								List<double> lowYs = ys.GetRange(j - segmentLows.Count, segmentLows.Count);
+								List<double> lowXs = segmentLows.Select(v => state.AxisX.Convert(v)).ToList();
+								SmoothOrStep(lowXs, lowYs);
+								for (int idx = lowYs.Count - 1; idx >= 0; idx--)
 								{
-									double lowPos = state.AxisX.Convert(segmentLows[idx]);
-									segmentYs.Add(segmentYs[idx]);
-									segmentXs.Add(lowPos);
+									segmentYs.Add(lowYs[idx]);
+									segmentXs.Add(lowXs[idx]);
 								}
 							}
 							else if (isStacked)
@@ -694,11 +706,13 @@ namespace C1.Chart.Plotters
 						}
 						else if (hasRange)
 						{
-							for (int idx = segmentXs.Count - 1; idx >= 0; idx--)
+							List<double> lowXs = xs.GetRange(j - segmentLows.Count, segmentLows.Count);
+							List<double> lowYs = segmentLows.Select(v => state.AxisY.Convert(v)).ToList();
+							SmoothOrStep(lowXs, lowYs);
+							for (int idx = lowXs.Count - 1; idx >= 0; idx--)
 							{
-								double lowPos = state.AxisY.Convert(segmentLows[idx]);
-								segmentXs.Add(segmentXs[idx]);
-								segmentYs.Add(lowPos);
+								segmentXs.Add(lowXs[idx]);
+								segmentYs.Add(lowYs[idx]);
 							}
 						}
 						else if (isStacked)
@@ -752,11 +766,13 @@ namespace C1.Chart.Plotters
 					{
 						if (hasRange)
 						{
-							for (int idx = segmentYs.Count - 1; idx >= 0; idx--)
+							List<double> lowYs = ys.GetRange(j - segmentLows.Count, segmentLows.Count);
+							List<double> lowXs = segmentLows.Select(v => state.AxisX.Convert(v)).ToList();
+							SmoothOrStep(lowXs, lowYs);
+							for (int idx = lowYs.Count - 1; idx >= 0; idx--)
 							{
-								double lowPos = state.AxisX.Convert(segmentLows[idx]);
-								segmentYs.Add(segmentYs[idx]);
-								segmentXs.Add(lowPos);
+								segmentYs.Add(lowYs[idx]);
+								segmentXs.Add(lowXs[idx]);
 							}
 						}
 						else if (isStacked)
@@ -776,11 +792,13 @@ namespace C1.Chart.Plotters
 					}
 					else if (hasRange)
 					{
-						for (int idx = segmentXs.Count - 1; idx >= 0; idx--)
+						List<double> lowXs = xs.GetRange(j - segmentLows.Count, segmentLows.Count);
+						List<double> lowYs = segmentLows.Select(v => state.AxisY.Convert(v)).ToList();
+						SmoothOrStep(lowXs, lowYs);
+						for (int idx = lowXs.Count - 1; idx >= 0; idx--)
 						{
-							double lowPos = state.AxisY.Convert(segmentLows[idx]);
-							segmentXs.Add(segmentXs[idx]);
-							segmentYs.Add(lowPos);
+							segmentXs.Add(lowXs[idx]);
+							segmentYs.Add(lowYs[idx]);
 						}
 					}
 					else if (isStacked)

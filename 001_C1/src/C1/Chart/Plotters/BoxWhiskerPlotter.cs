@@ -191,7 +191,7 @@ namespace C1.Chart.Plotters
       var axy = GetAxisY(series);
 
       // Each box series gets an equal slice of the group. Example: group width 0.8 with 2 box
-      // series gives slices of 0.4, and series sIdx starts at x - 0.4 + sIdx * 0.4.
+      // series gives slices of 0.4, and box series bIdx starts at x - 0.4 + bIdx * 0.4.
       double bw = groupWidth / _totalAx;
 
       double[] v = _EnsureValidCategoryValues(listOfData) ?? series.GetValues(1);
@@ -216,6 +216,9 @@ namespace C1.Chart.Plotters
       }
 
       int sIdx = Chart.Series.IndexOf(series);
+      int bIdx = 0;
+      for (var j = 0; j < sIdx; j++)
+        if (Chart.Series[j] is IBoxWhisker) bIdx++;
 
       var ss = GetStyle(series);
       var selSymStyle = GetSelectedSymStyle(series);
@@ -277,8 +280,8 @@ namespace C1.Chart.Plotters
           engine.SetFill(fill);
           engine.SetStroke(stroke);
           engine.SetStrokeThickness(ss.StrokeThickness);
-          double v0 = xi - 0.5 * groupWidth + sIdx * bw;
-          double v1 = xi - 0.5 * groupWidth + (sIdx + 1) * bw;
+          double v0 = xi - 0.5 * groupWidth + bIdx * bw;
+          double v1 = xi - 0.5 * groupWidth + (bIdx + 1) * bw;
 
           // Outside the range of the plot
           if (v0 < drr && v1 < drr || v0 > dlr && v1 > dlr) continue; // completely out of range
@@ -392,8 +395,8 @@ namespace C1.Chart.Plotters
           engine.SetFill(fill);
           engine.SetStroke(stroke);
           engine.SetStrokeThickness(ss.StrokeThickness);
-          double v0 = xi - 0.5 * groupWidth + sIdx * bw;
-          double v1 = xi - 0.5 * groupWidth + (sIdx + 1) * bw;
+          double v0 = xi - 0.5 * groupWidth + bIdx * bw;
+          double v1 = xi - 0.5 * groupWidth + (bIdx + 1) * bw;
 
           // Outside the range of the plot
           if (v0 < drr && v1 < drr || v0 > dlr && v1 > dlr) continue; // completely out of range
@@ -402,14 +405,13 @@ namespace C1.Chart.Plotters
 
           if (!DataUtils.IsValid(v0) || !DataUtils.IsValid(v1)) continue; // faulty mapping
           var cWidth = boxSer.GapWidth * Math.Abs(v1 - v0);
-          // Unlike the unrotated branch, there is no mean fallback here, so a NaN quartile or
-          // median gives a NaN coordinate.
-          var firstQ = axx.Convert(di.FirstQuartile);
-          var thirdQ = axx.Convert(di.ThirdQuartile);
+          // As in the unrotated branch, missing quartiles or median fall back to the mean.
+          var mean = axx.Convert(di.Mean);
+          var firstQ = DataUtils.IsValid(di.FirstQuartile) ? axx.Convert(di.FirstQuartile) : mean;
+          var thirdQ = DataUtils.IsValid(di.ThirdQuartile) ? axx.Convert(di.ThirdQuartile) : mean;
           var min = axx.Convert(di.Min);
           var max = axx.Convert(di.Max);
-          var mean = axx.Convert(di.Mean);
-          var median = axx.Convert(di.Median);
+          var median = DataUtils.IsValid(di.Median) ? axx.Convert(di.Median) : mean;
 
           _Rect r = new _Rect(Math.Min(firstQ, thirdQ), Math.Min(v0, v1) + cWidth / 2, Math.Abs(firstQ - thirdQ), Math.Abs(v0 - v1) - cWidth);
 
@@ -486,7 +488,7 @@ namespace C1.Chart.Plotters
     {
       // Only point selection marks a box. The selected point index divided by 9 gives the box
       // index, matching pointIndex = i * 9.
-      return Chart.SelectionMode != ChartSelectionMode.Point
+      return Chart.SelectionMode != ChartSelectionMode.Point || Chart.SelectedIndex < 0
         ? -1
         : Chart.SelectedIndex / 9;
     }

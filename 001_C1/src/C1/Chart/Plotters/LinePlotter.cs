@@ -174,6 +174,10 @@ namespace C1.Chart.Plotters
         // indices can be shifted back to source indices.
         if (!DataUtils.IsValid(valX, valSrc))
         {
+          if (missingIndices != null)
+          {
+            missingIndices.Add(false);
+          }
           bArbitraryXVals = true;
           if (!bInterpNulls)
           {
@@ -271,6 +275,10 @@ namespace C1.Chart.Plotters
         }
         else
         {
+          if (missingIndices != null)
+          {
+            missingIndices.Add(false);
+          }
           bArbitraryXVals = true;
           if (!bInterpNulls)
           {
@@ -401,7 +409,7 @@ namespace C1.Chart.Plotters
               // A selected series highlights every marker; otherwise only the point at selIndex is
               // highlighted.
               bool selected = (selectedSymStyle != null) && ((selIndex == j) || isSelected);
-              bool missing = missingIndices != null && missingIndices[j];
+              bool missing = missingIndices != null && missingIndices[j % missingIndices.Count];
               if (selected)
               {
                 engine.SetFill(selectedSymStyle.Fill);

@@ -63,5 +63,18 @@ namespace Evdania.Tests.P001
             Assert.Equal(3.0, calc.Coeffs[0], 6);
             Assert.Equal(3.0, calc.YVals[calc.YVals.Length - 1], 6);
         }
+
+        [Fact]
+        public void PathPassesThroughOrigin()
+        {
+            var points = new System.Collections.Generic.List<_Point>
+            {
+                new _Point(1, 0), new _Point(2, 0),
+                new _Point(0, 0), new _Point(1, 0),
+            };
+            var paths = PointPathExtractor.ExtractPaths(points);
+            Assert.Single(paths);
+            Assert.Equal(new[] { new _Point(0, 0), new _Point(1, 0), new _Point(2, 0) }, paths[0]);
+        }
     }
 }

@@ -76,13 +76,14 @@ namespace C1.Chart
             var current = from;
             while (adjacency.TryGetValue(current, out var neighbors))
             {
-                var next = neighbors.FirstOrDefault(n => !_IsUsed(current, n, usedEdges));
-                // A neighbor equal to default(_Point) reads as none left, so a path can never pass
-                // through the point (0, 0).
-                if (next == default(_Point))
+                var nextIndex = neighbors.FindIndex(n => !_IsUsed(current, n, usedEdges));
+                // A negative index means no unused edge is left at this point.
+                if (nextIndex < 0)
                 {
                     break;
                 }
+
+                var next = neighbors[nextIndex];
 
                 _MarkUsed(current, next, usedEdges);
                 if (append)

@@ -243,7 +243,8 @@ namespace C1.Chart.Serialization
             foreach (var ser in model.Series)
             {
                 var newSerie = ser.BuildChartSeries(chart);
-                if (newSerie != null) serList.Add(newSerie);
+                if (newSerie == null) continue;
+                serList.Add(newSerie);
                 // Only a positive index inside the axes list is applied. An index of 0 or one out
                 // of range leaves the axis the built series already has.
                 if (ser.XAxisIndex > 0 && ser.XAxisIndex < axes.Count)

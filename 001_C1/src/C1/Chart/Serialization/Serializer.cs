@@ -16,8 +16,7 @@ namespace C1.Chart.Serialization
         /// <returns>An xml string containing chart's settings.</returns>
         public static string SerializeToXml(this IChartBase chart, bool serializeData = true)
         {
-            // Charts that supply their own model take priority when saving. When loading, they are
-            // tried only after every built-in kind.
+            // Charts that supply their own model take priority when saving and when loading.
             if (chart is IChartSerializer charSer)
             {
                 var model = charSer.GetModel(serializeData);
@@ -68,7 +67,17 @@ namespace C1.Chart.Serialization
             // The model type is chosen from the target chart, not from the XML. The XML root must
             // therefore match that model type, or XmlSerializer throws InvalidOperationException.
             // A chart that matches no branch is left unchanged.
-            if (chart is IRadarChart radarChart)
+            if (chart is IChartSerializer charSer)
+            {
+                // The custom model type must be known here so XmlSerializer can read its root
+                // element. Load is then called on the model itself.
+                var serializer = new XmlSerializer(charSer.GetModelType());
+                var reader = new StringReader(xml);
+                var model = serializer.Deserialize(reader) as ChartBaseModel;
+                model.Load(chart);
+                return;
+            }
+            else if (chart is IRadarChart radarChart)
             {
                 var model = DeserializeFromXml<RadarModel>(xml);
                 RadarModel.Load(radarChart, model);
@@ -94,16 +103,6 @@ namespace C1.Chart.Serialization
             {
                 var model = DeserializeFromXml<TreeMapModel>(xml);
                 TreeMapModel.Load(treeMap, model);
-                return;
-            }
-            else if (chart is IChartSerializer charSer)
-            {
-                // The custom model type must be known here so XmlSerializer can read its root
-                // element. Load is then called on the model itself.
-                var serializer = new XmlSerializer(charSer.GetModelType());
-                var reader = new StringReader(xml);
-                var model = serializer.Deserialize(reader) as ChartBaseModel;
-                model.Load(chart);
                 return;
             }
         }

@@ -66,10 +66,9 @@ namespace C1.Chart.Standard {
                         double yVal;
                         if (item is DataRowView dr) {
                             try {
-                                // DataRowView rows are read by column name; this line uses the
-                                // BindingX property while other items use xbinding from
-                                // GetBindingX(), so the two can differ.
-                                xVal = dr[BindingX];
+                                // DataRowView rows are read by column name, using the same
+                                // xbinding from GetBindingX() as other items.
+                                xVal = dr[xbinding];
                             } catch {
                                 xVal = null;
                             }

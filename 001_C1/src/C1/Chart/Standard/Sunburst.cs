@@ -87,10 +87,16 @@ namespace C1.Chart.Standard
                 binding = nameof(FlexPieSlice.Value);
                 bindingName = nameof(FlexPieSlice.Name);
             }
-            // Without a data source or both bindings the tree lists keep their previous contents,
-            // yet dirty is still cleared.
+            // Without a data source or both bindings the tree lists are reset to null, and dirty
+            // is still cleared.
             if (DataSource != null && binding != null && bindingName != null)
                 s.PrepareHierarchicalItems(DataSource, binding, bindingName, ChildItemsPath, out treeNames, out treeLabels, out treeVals);
+            else
+            {
+                treeNames = null;
+                treeLabels = null;
+                treeVals = null;
+            }
             dirty = false;
         }
 

@@ -135,7 +135,7 @@ namespace C1.Chart
 
 		internal object GetOriginalItemAt(int index)
 		{
-			if (index > 0 && index < _flatItems.Count)
+			if (index >= 0 && index < _flatItems.Count)
 			{
 				return _flatItems[index].OriginalItem;
 			}

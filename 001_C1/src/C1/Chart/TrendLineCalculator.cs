@@ -175,7 +175,7 @@ namespace C1.Chart
                     fitType == FitType.MaxX || fitType == FitType.MaxY)
                 {
                     // Fills XVals and YVals with a two-point line. The rest of the method still
-                    // runs and overwrites both arrays with fitted samples.
+                    // runs to compute coefficients, but keeps this line as the result.
                     fillSpecialFitValues(xvals, yvals);
                 }
 
@@ -211,6 +211,8 @@ namespace C1.Chart
                 _coeffs = new double[ncoeff];
                 // apply LSM
                 bool res = LeastSquaresMethod.SolveLeastSquares(size, validxvals, validyvals, ncoeff, _coeffs, fitType, false);
+                // keep the two-point line built for the special cases
+                if (_xVals != null && _yVals != null) return true;
                 // If the solver fails, the method returns false and XVals and YVals are not
                 // replaced by this call.
                 if (!res) return false;

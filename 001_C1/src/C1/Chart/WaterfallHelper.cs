@@ -78,7 +78,7 @@ namespace C1.Chart
                         for (int i = iTotalItemsCount - 1; i >= 0; i--)
                         {
                             int curIndex = iTotalIndexes[i];
-                            double iTotalValue = curIndex == 0 ? newValues[curIndex] : newValues[curIndex - 1];
+                            double iTotalValue = curIndex == 0 ? newValues[curIndex] : newValues[Math.Min(curIndex, newValues.Count) - 1];
                             if (newValues.Count > curIndex)
                             {
                                 newValues.Insert(curIndex, iTotalValue);

@@ -323,7 +323,7 @@ internal class DateAxisHelper
                 10,
                 15,
                 30
-                        }, amount, (int)value);
+                        }, amount, Math.Max(1, (int)value));
                 if (step != 0)
                 {
                     return TimeSpan.FromSeconds(step);
@@ -575,7 +575,7 @@ internal class DateAxisHelper
                                 // year stays put.
                                 if (parts.Month != 1)
                                 {
-                                    parts.Month = AlignValue(parts.Month, seconds, roundUp);
+                                    parts.Month = AlignValue(parts.Month - 1, seconds, roundUp) + 1;
                                 }
                             }
                             else

@@ -33,6 +33,7 @@ class PositionYForce : IItemsUpdater
 
 		for (int c = 0; c < length; c++)
 		{
+			if (this.IsFiniteMath(this._values[c])) continue;
 			var node = this._nodes[c];
 			// Target 100, OffsetY 50, strength 0.1, alpha 0.5 gives Vy += 2.5.
 			node.Vy += (this._values[c] - node.OffsetY) * this._strengths[c] * alpha;

@@ -50,14 +50,14 @@ internal class SplineCurve
 			quadratic[i].Y = ptA.Y * Basis[1, 0] + ptB.Y * Basis[1, 1] + ptC.Y * Basis[1, 2] + ptD.Y * Basis[1, 3];
 			linear[i].Y = ptA.Y * Basis[2, 0] + ptB.Y * Basis[2, 1] + ptC.Y * Basis[2, 2] + ptD.Y * Basis[2, 3];
 			constant[i].Y = ptA.Y * Basis[3, 0] + ptB.Y * Basis[3, 1] + ptC.Y * Basis[3, 2] + ptD.Y * Basis[3, 3];
-			if (i > 0)
+			if (i + 1 < count)
 			{
 				// The trend is ±1 while steps keep one direction, and 0 once the direction
 				// changes. A zero step before any direction is known leaves it null, and 0 is
 				// final. Clipping relies on a trend that is not 0.
 				if (xTrend != 0)
 				{
-					int xSign = Math.Sign(x[i] - x[i - 1]);
+					int xSign = Math.Sign(x[i + 1] - x[i]);
 					if (!xTrend.HasValue && xSign != 0)
 					{
 						xTrend = xSign;
@@ -69,7 +69,7 @@ internal class SplineCurve
 				}
 				if (yTrend != 0)
 				{
-					int ySign = Math.Sign(y[i] - y[i - 1]);
+					int ySign = Math.Sign(y[i + 1] - y[i]);
 					if (!yTrend.HasValue && ySign != 0)
 					{
 						yTrend = ySign;

@@ -679,6 +679,7 @@ namespace C1.Document
         // The task is created unstarted, so p_a is assigned and the operation installed before any
         // work runs. Completion reads these fields.
         op.p_a = new Task<object>(GenerateAsyncProc, op.CancellationToken);
+        op.p_a.ContinueWith(t => { if (m_activeAsyncAction == op) op.Complete(null, new OperationCanceledException()); }, TaskContinuationOptions.OnlyOnCanceled);
         m_activeAsyncAction = op;
         op.p_a.Start();
         return op;
@@ -939,6 +940,7 @@ namespace C1.Document
 
         var op = new ValidateOperation() { Owner = this };
         op.p_a = new Task<List<ParameterValidationError>>(ValidateParametersAsyncProc, op, op.CancellationToken);
+        op.p_a.ContinueWith(t => { if (m_activeAsyncAction == op) op.Complete(null, new OperationCanceledException()); }, TaskContinuationOptions.OnlyOnCanceled);
         m_activeAsyncAction = op;
         op.p_a.Start();
         return op;

@@ -429,6 +429,23 @@ namespace C1.Document
             return __SerializationTable;
         }
 
+        public override bool Equals(object obj)
+        {
+            C1LinkTargetFile lt = obj as C1LinkTargetFile;
+            return 
+                lt != null &&
+                base.Equals(lt) &&
+                this._fileName == lt._fileName &&
+                this._command == lt._command &&
+                this._parameters == lt._parameters &&
+                this._directory == lt._directory;
+        }
+
+        public override int GetHashCode()
+        {
+            return base.GetHashCode() ^ (_fileName == null ? 0 : _fileName.GetHashCode()) ^ (_command == null ? 0 : _command.GetHashCode());
+        }
+
         #endregion
 
         public void Open()

@@ -598,8 +598,8 @@ namespace C1.Document
             }
 
             /// <summary>
-            /// Measures the text height at a fixed width in pixels, adds the paragraph's top and
-            /// bottom spacing, and converts the result to document units.
+            /// Measures the text height at a fixed width in pixels, converts it to document units,
+            /// and adds the paragraph's top and bottom spacing.
             /// </summary>
             double MeasureParagraphHeight(RenderParagraphFragment frag, double width)
             {
@@ -610,7 +610,7 @@ namespace C1.Document
                 frag.BuildTextLayout(_textMeasurer, layout, width, null, null, true, Owner.Document.MeasurementUnits);
                 layout.MeasureAutoSize();
                 var spacing = frag.RenderObject.Style.Spacing;
-                return _textMeasurer.FromPixelsY(layout.Height + spacing.Top + spacing.Bottom, Owner.Document.MeasurementUnits);
+                return _textMeasurer.FromPixelsY(layout.Height, Owner.Document.MeasurementUnits) + spacing.Top + spacing.Bottom;
             }
 
             double MeasureParagraphWidth(RenderParagraphFragment frag, double height)
@@ -657,7 +657,7 @@ namespace C1.Document
                 var bounds = PadBounds(areaFragment);
 
                 // add "toggle image" if needed
-                if (richText.Properties.NonShared?.FindByRecType(32) is RplValueRec<ByteBool> toggleState && toggleState.Value == ByteBool.True)
+                if (richText.Properties?.NonShared?.FindByRecType(32) is RplValueRec<ByteBool> toggleState && toggleState.Value == ByteBool.True)
                 {
                     var checkbox = GetIconInfo(richText.Properties.GetValue<ByteBool>(28, ByteBool.False), _CheckBoxImages);
                     var checkboxImage = new RenderImage();
@@ -676,7 +676,7 @@ namespace C1.Document
                 }
 
                 // add "sort image" if needed
-                if (richText.Properties.GetValue<ByteBool>(29, ByteBool.False) == ByteBool.True)
+                if (richText.Properties != null && richText.Properties.GetValue<ByteBool>(29, ByteBool.False) == ByteBool.True)
                 {
                     var sortType = richText.Properties.GetValue<SortType>(30, SortType.None);
                     var sort = GetIconInfo(sortType, _SortImages);
@@ -1195,7 +1195,8 @@ namespace C1.Document
 
                 var section = new RenderSection();
                 var sectionFrag = new RenderSectionFragment(section);
-                RenderDocument.Body.Sections.Add(section);
+                lock (LockObject)
+                    RenderDocument.Body.Sections.Add(section);
                 double top;
 
                 var pageProps = pageDef.Children.FindByRecType(3) as PageProperties;

@@ -80,7 +80,10 @@ namespace C1.Document
                 // Both describe the same full-page area.
                 image.Position = new C1Position(Unit.Zero, Unit.Zero, new Unit(layout.PageWidth, UnitTypeEnum.Mm), new Unit(layout.PageHeight, UnitTypeEnum.Mm));
                 image.Image = Owner.IImageFromObject(emfBytes);
-                section.ChildObjects.Add(image);
+                lock (LockObject)
+                {
+                    section.ChildObjects.Add(image);
+                }
 
                 var imageFragment = new RenderImageFragment(image);
                 imageFragment.Bounds = new Interop.Rect(0, 0, page.FullWidth, page.FullHeight);

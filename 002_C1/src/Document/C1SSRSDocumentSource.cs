@@ -530,9 +530,9 @@ namespace C1.Document
                     }
                     else
                     {
-                        // The message calls value.GetType(), so value must be non-null here.
-                        // ValidateExactParam returns before this point for a null top-level value.
-                        errorText = string.Format(Strings.ParameterInvalidValue, param.Name, param.DataType, value, value.GetType().Name);
+                        // The message reports the value's type name, or Strings.Null for a null
+                        // array element. ValidateExactParam returns before this point for a null top-level value.
+                        errorText = string.Format(Strings.ParameterInvalidValue, param.Name, param.DataType, value, value == null ? Strings.Null : value.GetType().Name);
                         return false;
                     }
                 case ParameterType.DateTime:
@@ -545,14 +545,14 @@ namespace C1.Document
                     }
                     else
                     {
-                        errorText = string.Format(Strings.ParameterInvalidValue, param.Name, param.DataType, value, value.GetType().Name);
+                        errorText = string.Format(Strings.ParameterInvalidValue, param.Name, param.DataType, value, value == null ? Strings.Null : value.GetType().Name);
                         return false;
                     }
                 case ParameterType.Float:
                     double fltVal;
                     if (!Utils.TryAsNumber(value, out fltVal))
                     {
-                        errorText = string.Format(Strings.ParameterInvalidValue, param.Name, param.DataType, value, value.GetType().Name);
+                        errorText = string.Format(Strings.ParameterInvalidValue, param.Name, param.DataType, value, value == null ? Strings.Null : value.GetType().Name);
                         return false;
                     }
                     else
@@ -564,7 +564,7 @@ namespace C1.Document
                     double intVal;
                     if (!Utils.TryAsNumber(value, out intVal))
                     {
-                        errorText = string.Format(Strings.ParameterInvalidValue, param.Name, param.DataType, value, value.GetType().Name);
+                        errorText = string.Format(Strings.ParameterInvalidValue, param.Name, param.DataType, value, value == null ? Strings.Null : value.GetType().Name);
                         return false;
                     }
                     else

@@ -179,7 +179,11 @@ namespace C1.Document
 
 						lock (syncRoot)
 						{
-							pageResults.AddPage(pageResult);
+							PageSearchResult existing = pageResults.TryGetPage(p);
+							if (existing != null)
+								pageResult = existing;
+							else
+								pageResults.AddPage(pageResult);
 						}
 
 						invalidate = pageResult.Positions.Count > 0;
@@ -772,14 +776,23 @@ namespace C1.Document
         /// </summary>
         public void CancelAsync()
         {
+            AsyncSearchOperation op;
             lock (this)
             {
-                if (activeOperation != null)
-                    activeOperation.Cancel();
+                op = activeOperation;
+                if (op != null)
+                    op.Cancel();
             }
-            while (activeOperation != null)
+            if (op == null || Task.CurrentId == op.p_a.Id)
+                return;
+            try
+            {
+                op.p_a.Wait();
+            }
+            catch (AggregateException)
             {
             }
+            Interlocked.CompareExchange(ref activeOperation, null, op);
         }
 
         /// <summary>

@@ -212,8 +212,9 @@ namespace C1.Document.Export
 		/// </summary>
 		protected override void ExportFinished()
 		{
-			// Outlines are always added here; the UseOutlines setting is not checked.
-			AddOutlineNodes(Document.Outlines);
+			// Outlines are added only when the UseOutlines setting is on.
+			if (UseOutlines)
+				AddOutlineNodes(Document.Outlines);
 
 			m_pdf.Save( GetMainStream() );
 		}

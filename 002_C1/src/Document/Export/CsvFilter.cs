@@ -195,9 +195,9 @@ namespace C1.Document.Export
           sw.Write(separator);
         }
         var content = RenderItemValue(item);
-        // A cell containing the list separator or a double quote is wrapped in quotes, and each
-        // embedded quote is doubled. For example, ab"c becomes "ab""c".
-        if (content.Contains(separator) || content.Contains("\""))
+        // A cell containing the list separator, a double quote or a line break is wrapped in quotes,
+        // and each embedded quote is doubled. For example, ab"c becomes "ab""c".
+        if (content.Contains(separator) || content.Contains("\"") || content.Contains("\n") || content.Contains("\r"))
         {          
           sw.Write('"');
           sw.Write(content.Replace("\"", "\"\""));
@@ -1068,13 +1068,13 @@ namespace C1.Document.Export
       }
       if (style.Rotation != 0)
       {
-        // Only rotations within half a degree of 90 or 279 change the text flow. The writing mode
+        // Only rotations within half a degree of 90 or 270 change the text flow. The writing mode
         // below overrides any rotation.
         if ((float)Math.Abs(style.Rotation - 90) < 0.5f)
         {
           paragraph.TextFlow = RtfTextFlow.LeftToRightBottomToTopRotated;
         }
-        if ((float)Math.Abs(style.Rotation - 279) < 0.5f)
+        if ((float)Math.Abs(style.Rotation - 270) < 0.5f)
         {
           paragraph.TextFlow = RtfTextFlow.RightToLeftTopToBottomRotated;
         }
@@ -1219,9 +1219,11 @@ namespace C1.Document.Export
             var decimalSeparator = System.Globalization.NumberFormatInfo.InvariantInfo.NumberDecimalSeparator;
             // The numeric pattern also matches a lone '.', so that case is excluded before
             // parsing.
-            if (XlsValueConverterRegex.Match(str).Success && !str.Equals(decimalSeparator))
+            double parsed;
+            if (XlsValueConverterRegex.Match(str).Success && !str.Equals(decimalSeparator)
+                && double.TryParse(str, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out parsed))
             {
-              item.Value = Convert.ToDouble(str, System.Globalization.CultureInfo.InvariantCulture);
+              item.Value = parsed;
             }
           }
         }
@@ -1932,7 +1934,7 @@ namespace C1.Document.Export
       {
         if (sb.Length > 0)
         {
-          sb.Insert(35, num2);
+          sb.Insert(0, new string('#', num2));
         }
         else
         {

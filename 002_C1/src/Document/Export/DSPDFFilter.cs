@@ -234,8 +234,9 @@ namespace C1.Document.Export
 		/// </summary>
 		protected override void ExportFinished()
 		{
-			// Outlines are always added here; the UseOutlines setting is not checked.
-			AddOutlineNodes(Document.Outlines, _pdfDoc.Outlines);
+			// Outlines are added here only when UseOutlines is set.
+			if (UseOutlines)
+				AddOutlineNodes(Document.Outlines, _pdfDoc.Outlines);
 			// EndDoc finishes writing to the stream opened by StartDoc, so no separate save is
 			// needed.
 			this._pdfDoc.EndDoc();

@@ -1743,10 +1743,13 @@ namespace C1.Document.Export {
                     var h = AddHyperlink(p.GetRange(), ro.Style, ro.Hyperlink);
                     // While the object is written, its content goes into the hyperlink's range.
                     // The previous paragraph and range are restored afterwards.
-                    prevParagraph = _paragraph;
-                    prevRange = _range;
-                    _range = h.GetRange();
-                    wrapWithHyperlink = true;
+                    if (h != null)
+                    {
+                        prevParagraph = _paragraph;
+                        prevRange = _range;
+                        _range = h.GetRange();
+                        wrapWithHyperlink = true;
+                    }
                 }
             }
 

@@ -43,8 +43,8 @@ namespace C1.Document.Export
 
 		private void ExportImages( IExecutionContext aContext )
 		{
-			float dpiX = 96;
-			float dpiY = 96;
+			float dpiX = _resolution;
+			float dpiY = _resolution;
 			// Progress is reported as index / count, so count must be the number of pages the
 			// range will actually yield, or the fraction will not reach 1.
 			int count = Range.GetPageCount(1, Pages.Count);
@@ -69,6 +69,9 @@ namespace C1.Document.Export
 					{
 						using( C1ExportGraphics graphics = new C1ExportGraphics(bitmapGraphics) )
 						{
+							// The native resolution is matched to the wrapper's DpiX, as the bitmap
+							// is at the export resolution while the page is drawn in DpiX units.
+							graphics.NativeGraphics.Resolution = (float)(graphics.DpiX);
 							// The graphics wrappers are disposed before saving, so all drawing is
 							// flushed into the bitmap before it is encoded.
 							page.Draw( graphics, Utils.ZeroPoint, null, null, drawAttrs );

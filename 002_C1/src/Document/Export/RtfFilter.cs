@@ -694,7 +694,7 @@ namespace C1.Document.Export
 
             SetParaBackFilling(p, style, drawingShape);
 
-            // Only rotations within half a degree of 90 or 279 change the text flow; other angles
+            // Only rotations within half a degree of 90 or 270 change the text flow; other angles
             // leave it as it is.
             if (style.Rotation != 0)
             {
@@ -702,7 +702,7 @@ namespace C1.Document.Export
                 {
                     p.TextFlow = RtfTextFlow.BottomToTop;
                 }
-                if (Math.Abs(style.Rotation - 279f) < 0.5f)
+                if (Math.Abs(style.Rotation - 270f) < 0.5f)
                 {
                     p.TextFlow = RtfTextFlow.TopToBottom;
                 }
@@ -889,7 +889,7 @@ namespace C1.Document.Export
                     if (rtfpic.Height > area.Height)
                     {
                         rtfpic.Height = (float)area.Height;
-                        rtfpic.Width = rtfpic.Height / aspect;
+                        rtfpic.Width = rtfpic.Height * aspect;
                     }
                 }
                 else

@@ -403,7 +403,7 @@ namespace C1.Document.Export
 								// Only the first child has no previous sibling of its own. In that
 								// case a grid of the same kind just before the parent node can
 								// still supply the column layout.
-								if (i == 0)
+								if (i == 0 && node.Parent != null)
 								{
 									int parentIndex = node.Parent.Children.IndexOf(node);
 									if (parentIndex > 0)

@@ -554,14 +554,14 @@ namespace C1.Document.Export
 
 			if (style.Rotation != 0)
 			{
-				// Rotations within half a degree of 90 or 279 map to a text flow. WritingMode
+				// Rotations within half a degree of 90 or 270 map to a text flow. WritingMode
 				// below overrides these when it is set.
 				if (Math.Abs(style.Rotation - 90) < 0.5)
 				{
 					paragraph.TextFlow = C1.Word.RtfTextFlow.btLr;
 				}
 
-				if (Math.Abs(style.Rotation - 279) < 0.5)
+				if (Math.Abs(style.Rotation - 270) < 0.5)
 				{
 					paragraph.TextFlow = C1.Word.RtfTextFlow.TbRl;
 				}
@@ -726,9 +726,11 @@ namespace C1.Document.Export
 						else
 						{
 							var strText = d == null ? string.Empty : d.ToString();
-							if (!string.IsNullOrWhiteSpace(strText) && (s_number.Match(strText).Success) && !strText.Equals(NumberFormatInfo.InvariantInfo.NumberDecimalSeparator))
+							double number;
+							if (!string.IsNullOrWhiteSpace(strText) && (s_number.Match(strText).Success) && !strText.Equals(NumberFormatInfo.InvariantInfo.NumberDecimalSeparator)
+								&& double.TryParse(strText, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
 							{
-								cell.Value = Convert.ToDouble(strText, CultureInfo.InvariantCulture);
+								cell.Value = number;
 							}
 						}
 
@@ -786,7 +788,7 @@ namespace C1.Document.Export
 			}
 
 			// 有时候连接线有宽带，但无尺寸，且不会单独绘制，因些只好手工处理
-			if (shape.ShapeType == ShapeType.Line)
+			if (shape.ShapeType == ShapeType.Line && shape.Style.ShapeLine != null)
 			{
 				LineShape lineShape = (LineShape)shape.Shape;
 				ILine lineStyle = shape.Style.ShapeLine;

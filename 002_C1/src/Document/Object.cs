@@ -233,7 +233,8 @@ namespace C1.Document
         {
             // Set to null all owners.
             foreach (TItem item in this)
-                item.Owner = null;
+                if (item != null)
+                    item.Owner = null;
 
             // Call base method.
             base.ClearItems();
@@ -429,7 +430,11 @@ namespace C1.Document
         {
             // Check for anonymous item.
             if (string.IsNullOrEmpty(newName))
+            {
+                if (oldName != null && m_names != null)
+                    m_names.Remove(oldName);
                 return;
+            }
 
             // Check for initialized names.
             if (m_names == null)
@@ -532,17 +537,21 @@ namespace C1.Document
             if (item != null && item.Owner != null)
                 throw new Exception(Strings.ItemAlreadyHasOwner);
 
-            // Check for unique name.
-            CheckName(item, null, item.Name);
-
             // Save removing item.
             TItem oldItem = this[index];
+
+            // Check for unique name.
+            if (oldItem != null && item != null && !string.IsNullOrEmpty(item.Name)
+                && item.Name == oldItem.Name && m_names != null)
+                m_names[item.Name] = item;
+            else
+                CheckName(item, null, item.Name);
 
             // Call base method.
             base.SetItem(index, item);
 
             // Remove item from name list.
-            if (m_names != null && oldItem.Name != null)
+            if (m_names != null && oldItem.Name != null && oldItem.Name != item.Name)
                 m_names.Remove(oldItem.Name);
         }
         #endregion

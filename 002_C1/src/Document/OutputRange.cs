@@ -475,17 +475,19 @@ namespace C1.Document
                         return true;
                     }
 
-                    _arrIdx += _step;
-                    if (_outputRange.arr == null || _outputRange.arr.Length == 0 || _arrIdx < 0 || _arrIdx >= _outputRange.arr.Length)
+                    // A span that clamps to empty, with _first above _last, is skipped.
+                    do
                     {
-                        _arrIdx = -2;
-                        return false;
-                    }
+                        _arrIdx += _step;
+                        if (_outputRange.arr == null || _outputRange.arr.Length == 0 || _arrIdx < 0 || _arrIdx >= _outputRange.arr.Length)
+                        {
+                            _arrIdx = -2;
+                            return false;
+                        }
 
-                    // A span that clamps to empty, with _first above _last, is still reported as a
-                    // page here; only the first span is checked for that.
-                    _first = _outputRange.arr[_arrIdx].ClampFrom(_minPage);
-                    _last = _outputRange.arr[_arrIdx].ClampTo(_maxPage);
+                        _first = _outputRange.arr[_arrIdx].ClampFrom(_minPage);
+                        _last = _outputRange.arr[_arrIdx].ClampTo(_maxPage);
+                    } while (_first > _last);
                     _curr = _step < 0 ? _last : _first;
                     return true;
                 }
@@ -510,8 +512,7 @@ namespace C1.Document
                     {
                         return true;
                     }
-                    _arrIdx = -2;
-                    return false;
+                    return MoveNext();
                 }
 
                 // Already finished; stays finished until Reset.

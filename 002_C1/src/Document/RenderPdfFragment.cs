@@ -112,6 +112,11 @@ namespace C1.Document
             return new C1CaretCoords(FromPixels(min, u), FromPixels(max, u));
         }
 
+        private static Point OffsetPoint(Point p, System.Drawing.RectangleF r)
+        {
+            return new Point(p.X + r.X, p.Y + r.Y);
+        }
+
         private System.Drawing.Color ToHighlightColor(System.Drawing.Color backColor)
         {
             // Opaque highlight colours are made half transparent (alpha 128) so the text
@@ -184,7 +189,7 @@ namespace C1.Document
                         caretCoords.Offset(bounds.X, bounds.Y);
                         hti.TextPosition = new PdfTextPosition { Fragment = this, Pos = textMapHTI.Pos, Caret = caretCoords };
                     }
-                    hti.Hyperlink = Links.HitTest(pt);
+                    hti.Hyperlink = Links.HitTest(new Point(pt.X - rc1.X, pt.Y - rc1.Y));
                     hti.Fragment = this;
                     return;
                 }
@@ -270,10 +275,10 @@ namespace C1.Document
                                     // Each line's quadrilateral is filled as a closed figure in
                                     // the order B, C, D, A. All lines of one selection share a
                                     // path and are filled once.
-                                    sink.BeginFigure((Point)PointFExtensions.ToPointF(rect.B), FigureBegin.Filled);
-                                    sink.AddLine((Point)PointFExtensions.ToPointF(rect.C));
-                                    sink.AddLine((Point)PointFExtensions.ToPointF(rect.D));
-                                    sink.AddLine((Point)PointFExtensions.ToPointF(rect.A));
+                                    sink.BeginFigure(OffsetPoint((Point)PointFExtensions.ToPointF(rect.B), r), FigureBegin.Filled);
+                                    sink.AddLine(OffsetPoint((Point)PointFExtensions.ToPointF(rect.C), r));
+                                    sink.AddLine(OffsetPoint((Point)PointFExtensions.ToPointF(rect.D), r));
+                                    sink.AddLine(OffsetPoint((Point)PointFExtensions.ToPointF(rect.A), r));
                                     sink.EndFigure(FigureEnd.Closed);
                                 }
                                 sink.Close();
@@ -480,6 +485,8 @@ namespace C1.Document
 
                 var startCaretCoords = CreateCaretCoords((Point)PointFExtensions.ToPointF(startQuad.B), (Point)PointFExtensions.ToPointF(startQuad.A), unit);
                 var endCaretCoords = CreateCaretCoords((Point)PointFExtensions.ToPointF(endQuad.C), (Point)PointFExtensions.ToPointF(endQuad.D), unit);
+                startCaretCoords.Offset(offs.X, offs.Y);
+                endCaretCoords.Offset(offs.X, offs.Y);
 
                 var startPos = new PdfTextPosition
                 {

@@ -67,7 +67,7 @@ namespace C1.Document
             // A null server hashes to 0.
             if (_reportServer != null)
             {
-                return _reportServer.GetHashCode();
+                return StringComparer.OrdinalIgnoreCase.GetHashCode(_reportServer);
             }
             else
             {
@@ -173,7 +173,7 @@ namespace C1.Document
             int result = base.GetHashCode();
             if (_reportPath != null)
             {
-                result ^= _reportPath.GetHashCode();
+                result ^= StringComparer.CurrentCultureIgnoreCase.GetHashCode(_reportPath);
             }
             return result;
         }
@@ -311,11 +311,11 @@ namespace C1.Document
 			int result = base.GetHashCode();
 			if (_executionID != null)
 			{
-				result ^= _executionID.GetHashCode();
+				result ^= StringComparer.CurrentCultureIgnoreCase.GetHashCode(_executionID);
 			}
 			if (_drillthroughID != null)
 			{
-				result ^= _drillthroughID.GetHashCode();
+				result ^= StringComparer.CurrentCultureIgnoreCase.GetHashCode(_drillthroughID);
 			}
 			return result;
 		}

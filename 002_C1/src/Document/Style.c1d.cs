@@ -386,12 +386,12 @@ namespace C1.Document
 		/// </summary>
 		public void Clear()
 		{
-			// Only this style's fields are reset. The reference counts held by the former parents
-			// are not touched.
-			_parent = null;
-			_astyle = null;
+			// The parents are reset through the properties so the reference counts held by the
+			// former parents are released. This style's own count is kept, since other styles
+			// may still link to it.
+			Parent = null;
+			AmbientParent = null;
 			_props = null;
-			_outgoingLinks = 0;
 		}
 
 		/// <summary>

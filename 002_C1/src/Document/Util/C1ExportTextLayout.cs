@@ -446,8 +446,8 @@ namespace C1.Document.Util
 
         public override string GetText()
         {
-            // Ranges are joined with a space, so the result can differ from the laid-out text.
-            return string.Join(" ", TextRanges.Select(r => r.Text));
+            // Ranges are joined without separators, matching the laid-out text.
+            return string.Concat(TextRanges.Select(r => r.Text));
         }
 
         public char GetChar(int charIndex)

@@ -625,10 +625,15 @@ namespace C1.Document.Util
         /// <param name="path">A path to fill.</param>
         protected override void InternalFillPath(C1Brush brush, IPath path)
         {
+            if (brush is C1SolidBrush)
+            {
+                FillPath((brush as C1SolidBrush).Color, path);
+                return;
+            }
             _doc.WriteStartElement("path");
             _doc.WriteAttributeString("d", string.Join(" ", ((HtmlPath)path).Segments));
-            // Only linear and radial brushes produce a fill here. Any other brush type leaves the
-            // path without a fill attribute.
+            // Among non-solid brushes, only linear and radial brushes produce a fill here. Any
+            // other brush type leaves the path without a fill attribute.
             string id = GetDefsGradationBrush(brush);
             if (id != null) _doc.WriteAttributeString("fill", string.Format("url(#{0})", id));
             if (_matrix != Matrix3x2.Identity) _doc.WriteAttributeString("transform", GetMatrix());
@@ -1176,7 +1181,7 @@ namespace C1.Document.Util
             }
             if (decor != C1TextDecoration.None)
             {
-                ret += string.Format("font-decoration:{0};", GetTextDecorationString(decor));
+                ret += string.Format("text-decoration:{0};", GetTextDecorationString(decor));
             }
             return ret;
         }

@@ -548,11 +548,10 @@ internal class PageLayout2
                 SpanCell cell = layoutGrid.Children[index] as SpanCell;
                 // Before the cell takes its new span, the cells it already covers are stamped with
                 // negative offsets back to their anchor, so -1 in Render means one column left of
-                // the anchor. The loop runs over the span the cell held before this node, which
-                // starts at 1.
-                for (int row = 0; row < cell.Fragment; row++)
+                // the anchor. The loop runs over the span the cell takes for this node.
+                for (int row = 0; row < lastRow - firstRow + 1; row++)
                 {
-                    for (int column = 0; column < cell.Render; column++)
+                    for (int column = 0; column < lastColumn - firstColumn + 1; column++)
                     {
                         SpanCell covered = layoutGrid.Children[index + row * columnCount + column] as SpanCell;
                         covered.Fragment = -row;
@@ -641,7 +640,7 @@ internal class PageLayout2
             int index = FindIndex(this.columnEdges, (int)rect.Right);
             // A right edge that falls exactly on an edge belongs to the column before it. Example:
             // edges {0,10,20} and Right 20 give column 1, not 2.
-            if (this.columnEdges[index] == (int)rect.Right)
+            if (this.columnEdges[index] == (int)rect.Right && (int)rect.Right != (int)rect.Left)
             {
                 index--;
             }
@@ -656,7 +655,7 @@ internal class PageLayout2
         private int LastRow(Rect rect)
         {
             int index = FindIndex(rowEdges, (int)rect.Bottom);
-            if (rowEdges[index] == (int)rect.Bottom)
+            if (rowEdges[index] == (int)rect.Bottom && (int)rect.Bottom != (int)rect.Top)
             {
                 index--;
             }
@@ -911,6 +910,7 @@ internal class PageLayout2
             {
                 MoveChild(other, 0, cell);
             }
+            node.Children.RemoveAt(second);
         }
         else
         {
@@ -1154,7 +1154,7 @@ internal class PageLayout2
             double width = list[list.Count - 1].Bounds.Right - _left;
             List<LayoutNode> columns = new List<LayoutNode>();
             List<double> widths = new List<double>();
-            double columnLeft = 0.0;
+            double columnLeft = _left;
             for (int l = 0; l < list.Count; l++)
             {
                 SpanInfo column = MeasureColumn(list, l, columnLeft);
@@ -1248,14 +1248,14 @@ internal class PageLayout2
         {
             return;
         }
-        for (int k = node.Children.Count - 1; k > 0; k--)
+        for (int k = 1; k < node.Children.Count; k++)
         {
             Rect previous = node.Children[k - 1].Bounds;
             Rect current = node.Children[k].Bounds;
             if (current.Top >= previous.Bottom)
             {
                 // Each child is shifted up to the bottom of the one before it, closing vertical
-                // gaps. Walking from the end uses the previous child's unshifted bottom.
+                // gaps. Walking from the start uses the previous child's shifted bottom.
                 Offset(node.Children[k], 0.0, previous.Bottom - current.Top);
             }
             else

@@ -88,7 +88,7 @@ internal class PageSearchResult : IC1KeyedItem<int>
             for (int j = 0; j < count; j++)
             {
                 var fp2 = result.positions[j + i];
-                sb.Append(fp.NearText.Substring(fp.PositionInNearText, findParams.Text.Length));
+                sb.Append(fp2.NearText.Substring(fp2.PositionInNearText, findParams.Text.Length));
                 if (j == count - 1)
                     sb.Append("\r\n");
                 else

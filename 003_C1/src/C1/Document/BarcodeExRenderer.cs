@@ -160,7 +160,7 @@ namespace C1.Document
                                 // Linear bars are not scaled: module widths stay fixed and the
                                 // bars stretch to fill the area height. A barcode that is too wide
                                 // therefore cannot fit and is reported as an error.
-                                metrics.Height = rect.Height;
+                                metrics.Height = barcodeRectSize.Height;
                             }
                             else
                             {

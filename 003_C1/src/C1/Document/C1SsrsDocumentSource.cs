@@ -70,7 +70,7 @@ namespace C1.Document
 
         public override int GetHashCode()
         {
-            return _rs == null ? 0 : _rs.GetHashCode();
+            return _rs == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(_rs);
         }
 
         public string ReportServer { get { return _rs; } }
@@ -145,7 +145,7 @@ namespace C1.Document
         {
             int hc = base.GetHashCode();
             if (_rp != null)
-                hc ^= _rp.GetHashCode();
+                hc ^= StringComparer.CurrentCultureIgnoreCase.GetHashCode(_rp);
             return hc;
         }
 
@@ -250,9 +250,9 @@ namespace C1.Document
         {
             int hc = base.GetHashCode();
             if (_eid != null)
-                hc ^= _eid.GetHashCode();
+                hc ^= StringComparer.CurrentCultureIgnoreCase.GetHashCode(_eid);
             if (_did != null)
-                hc ^= _did.GetHashCode();
+                hc ^= StringComparer.CurrentCultureIgnoreCase.GetHashCode(_did);
             return hc;
         }
 

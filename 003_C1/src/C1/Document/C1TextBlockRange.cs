@@ -223,9 +223,9 @@ namespace C1.Document
 			var sb = new StringBuilder();
 			for (var i = 0; i < m_TextRanges.Count; i++)
 			{
-				// Each part must lie within s, or Substring throws. Full (length int.MaxValue) is
-				// out of range for any real string.
-				sb.Append(s.Substring(m_TextRanges[i].StartPosition, m_TextRanges[i].Length));
+				// Each part must start within s, or Substring throws. A length running past the end
+				// of s, as with Full (length int.MaxValue), is cut at the end of s.
+				sb.Append(s.Substring(m_TextRanges[i].StartPosition, Math.Min(m_TextRanges[i].Length, s.Length - m_TextRanges[i].StartPosition)));
 				if (i < m_TextRanges.Count - 1)
 				{
 					// A space is added only between parts that are not adjacent in the source. For

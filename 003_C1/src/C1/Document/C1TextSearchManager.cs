@@ -178,7 +178,11 @@ namespace C1.Document
 
                         lock (_documentRangeLock)
                         {
-                            _searchRange.AddPage(findRange);
+                            PageSearchResult existing = _searchRange.GetPageByKey(st);
+                            if (existing != null)
+                                findRange = existing;
+                            else
+                                _searchRange.AddPage(findRange);
                         }
 
                         rangeAdded = findRange.Positions.Count > 0;
@@ -760,17 +764,31 @@ namespace C1.Document
         /// </summary>
         public void CancelAsync()
         {
+            AsyncFindOperation aop;
             lock (this)
             {
-                // Requests cancellation; the method then waits until the search's completion sets
-                // _asyncOperation to null.
-                if (_asyncOperation != null)
+                // Requests cancellation; the method then waits until the search's task ends,
+                // unless it is called from that task itself.
+                aop = _asyncOperation;
+                if (aop != null)
                 {
-                    _asyncOperation.Cancel();
+                    aop.Cancel();
                 }
             }
 
-            while (_asyncOperation != null);
+            if (aop == null || aop.Operation == null || Task.CurrentId == aop.Operation.Id)
+                return;
+
+            try
+            {
+                aop.Operation.Wait();
+            }
+            catch (AggregateException)
+            {
+            }
+
+            // A task cancelled before it started never clears the operation itself.
+            Interlocked.CompareExchange(ref _asyncOperation, null, aop);
         }
 
         /// <summary>

@@ -132,6 +132,10 @@ namespace C1.Document
 		/// </summary>
 		protected override IImage GetItemData()
 		{
+			if(Owner.Dictionary == null)
+			{
+				return null;
+			}
 			DictionaryImage img = Owner.Dictionary[ItemName] as DictionaryImage;
 			if(img != null)
 			{

@@ -99,7 +99,7 @@ namespace C1.Document.Export
                 // PageIndex is 0-based. Adding 1 matches Range numbering and the "page" ids
                 // written by ExportPage.
                 int p = (target as C1LinkTargetPage).PageIndex + 1;
-                if (Range.Contains(p))
+                if (Range == null || Range.Contains(p))
                 {
                     // Pages beyond MaxPageNumber are not in the output, so they get no TOC link.
                     if (!MaxPageNumber.HasValue || p <= MaxPageNumber.Value)
@@ -115,7 +115,7 @@ namespace C1.Document.Export
                 if (this.m_bookmarks.ContainsKey(bookmark))
                 {
                     int p = this.m_bookmarks[bookmark];
-                    if (Range.Contains(p))
+                    if (Range == null || Range.Contains(p))
                     {
                         if (!MaxPageNumber.HasValue || p <= MaxPageNumber.Value)
                             page = bookmark;

@@ -350,7 +350,7 @@ namespace C1.Document.Export
                             {
                                 // Only the first child looks at the parent's previous sibling, and
                                 // only when CanMergeWith allows a merge with it.
-                                if (i == 0)
+                                if (i == 0 && info.Parent != null)
                                 {
                                     var parentIdx = info.Parent.Children.IndexOf(info);
                                     if (parentIdx > 0)

@@ -69,10 +69,10 @@ namespace C1.Document
     {
       get
       {
-        if (_param == null)
+        if (_param == null || !string.IsNullOrEmpty(_label))
           return _label;
         else
-          return _param.Text;
+          return Convert.ToString(_value);
       }
     }
   }

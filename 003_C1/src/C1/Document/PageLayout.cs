@@ -282,7 +282,11 @@ namespace C1.Document
             }
           }
           else
+          {
+            if (_layouts[i] == null)
+              this[(PageLayoutKindEnum)i] = new PageLayout();
             this[(PageLayoutKindEnum)i].AssignFrom(val);
+          }
         }
       }
     }

@@ -298,8 +298,8 @@ namespace C1.Document
                 v = GetDefaultValue(index);
             return v;
         }
-        // look for the given property value by first checking me, then (for inheritable
-        // properties) my ambient parent and the owner's ambient parent style, or else my parent.
+        // look for the given property value by first checking me, then my parent, then (for
+        // inheritable properties) my ambient parent and the owner's ambient parent style.
         // returns value and true if found, false if not found.
         internal bool TryGetInheritedValue(int index, out object o)
         {
@@ -309,7 +309,11 @@ namespace C1.Document
                 o = _props.Values[i];
                 return true;
             }
-            Style parStyle;
+            Style parStyle = Parent;
+            if (parStyle != null && parStyle.TryGetInheritedValue(index, out o))
+            {
+                return true;
+            }
             if (_defs[index].IsInheritable)
             {
                 parStyle = AmbientParent;
@@ -322,14 +326,6 @@ namespace C1.Document
                     parStyle = Owner.GetAmbientParentStyle();
                     if (parStyle != null && parStyle.TryGetInheritedValue(index, out o))
                         return true;
-                }
-            }
-            else
-            {
-                parStyle = Parent;
-                if (parStyle != null && parStyle.TryGetInheritedValue(index, out o))
-                {
-                    return true;
                 }
             }
             o = null;
@@ -410,14 +406,15 @@ namespace C1.Document
             return HasBackgroundImageData();
         }
         /// <summary>
-        /// This drops all own values and both parent links and resets this style's own reference
-        /// count. Children are kept.
+        /// This drops all own values and both parent links through the setters, so the former
+        /// parents' reference counts are released. This style's own count is kept, since other
+        /// styles may still link to it. Children are kept.
         /// </summary>
         public void Clear()
         {
-            _parent = _ambientParent = null;
+            Parent = null;
+            AmbientParent = null;
             _props = null;
-            _childCount = 0;
         }
         /// <summary>
         /// Assigns the contents of source style to this style without assigning ambient parent style and resolving hierarchies.
@@ -425,10 +422,9 @@ namespace C1.Document
         /// <param name="source">Style that is copied.</param>
         public void AssignNonInheritedFrom( Style source )
         {
-            // This goes through the Parent and AmbientParent setters, so the reference counts on
-            // both old and new parents are adjusted. Both links are copied from the source.
+            // This goes through the Parent setter, so the reference counts on the old and new
+            // parents are adjusted. Only the Parent link is copied from the source.
             Parent = source._parent;
-            AmbientParent = source._ambientParent;
             if (source._props == null || source._props.Count <= 0)
             {
                 _props = null;
@@ -491,6 +487,7 @@ namespace C1.Document
             if (s != null)
             {
                 AssignNonInheritedFrom( s );
+                AmbientParent = s._ambientParent;
                 // When the source has no children, this style's collection is detached by clearing
                 // its Owner. Styles in it then no longer find this style as their ambient parent.
                 if (s._children == null)
@@ -696,8 +693,8 @@ namespace C1.Document
         /// </remarks>
         public Color ForeColor
         {
-            // ForeColor is inheritable, so it resolves through ambient parents and the owner's
-            // ambient style, and never through Parent.
+            // ForeColor is inheritable, so it resolves through Parent, then ambient parents and
+            // the owner's ambient style.
             get { return (Color)GetEffectiveValue(ForeColorKey); }
             set
             {
@@ -816,7 +813,7 @@ namespace C1.Document
         public C1HyperlinkAttrs ActiveHyperlinkAttrs
         {
             // The default for this key is null, so this returns null unless some style in the
-            // ambient chain sets it.
+            // Parent or ambient chain sets it.
             get { return (C1HyperlinkAttrs)GetEffectiveValue(ActiveHyperlinkAttrsKey); }
             set
             {
@@ -1637,7 +1634,7 @@ namespace C1.Document
             get 
             {
                 if (this.Owner != null)
-                    return ((IStyleOwner)this.Owner).Dictionary;
+                    return ((IDictionaryItemLinkOwner)this.Owner).Dictionary;
                 return null;
             }
         }

@@ -246,7 +246,7 @@ namespace C1.Document.Util
 
         public override string GetText()
         {
-            return string.Join(" ", TextRanges.Select(r => r.Text));
+            return string.Concat(TextRanges.Select(r => r.Text));
         }
 
         public char GetChar(int charIndex)

@@ -761,6 +761,7 @@ namespace C1.Document.Util
 			// A visible colour takes precedence and the brush is not used. Rect is a struct, so
 			// Intersect changes only this method's copy of bounds.
 			Color color = background.GetColor();
+			Rect imageBounds = bounds;
 			if (color.IsVisible())
 			{
 				if (clipBounds != null)
@@ -799,7 +800,7 @@ namespace C1.Document.Util
 			if (img != null)
 			{
 				var imgAlign = background.GetImageAlign();
-				DrawImage(img, bounds, clipBounds, imgAlign);
+				DrawImage(img, imageBounds, clipBounds, imgAlign);
 			}
 		}
 

@@ -952,9 +952,9 @@ namespace C1.Document
 
         internal static string ToArabicDigits(long value)
         {
-            // Each digit character indexes the ten-character table at c - '0'. The value must be
-            // non-negative, since a minus sign would index outside the table.
-            return new string(value.ToString().Select(c => "۰۱۲۳۴۵۶۷۸۹"[c - '0']).ToArray());
+            // Each digit character indexes the ten-character table at c - '0'. Any other
+            // character, such as a minus sign, is kept as it is.
+            return new string(value.ToString().Select(c => c >= '0' && c <= '9' ? "۰۱۲۳۴۵۶۷۸۹"[c - '0'] : c).ToArray());
         }
 
         /// <summary>
@@ -2006,7 +2006,7 @@ namespace C1.Document
                             {
                                 if (string.Compare(format, "yes/no", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
-                                    result = Utils.FormatHelper.FormatWith(Utils.Conversions.ToBoolean(value, culture), "yes/no", culture);
+                                    result = Utils.Conversions.ToBoolean(value, culture) ? "Yes" : "No";
                                     return true;
                                 }
                             }
@@ -2014,7 +2014,7 @@ namespace C1.Document
                             {
                                 if (string.Compare(format, "on/off", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
-                                    result = Utils.FormatHelper.FormatWith(Utils.Conversions.ToBoolean(value, culture), "on/off", culture);
+                                    result = Utils.Conversions.ToBoolean(value, culture) ? "On" : "Off";
                                     return true;
                                 }
                             }
@@ -2090,7 +2090,7 @@ namespace C1.Document
                             case 'a':
                                 if (string.Compare(format, "true/false", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
-                                    result = Utils.FormatHelper.FormatWith(Utils.Conversions.ToBoolean(value, culture), "true/false", culture);
+                                    result = Utils.Conversions.ToBoolean(value, culture) ? "True" : "False";
                                     return true;
                                 }
                                 break;

@@ -166,12 +166,13 @@ internal class ExportLayoutBuilder
         merged.Bounds = UnionRects(merged.Bounds, node.Children[second].Bounds);
         if (node.Children[second].Kind == NodeKind.Merged)
         {
-            // MoveChild removes at the index, so with i rising every other child of a merged group
-            // is skipped and stays behind.
-            for (int i = 0; i < node.Children[second].Children.Count; i++)
+            // MoveChild removes at the index, so the group's first child is moved until none
+            // remain, and the emptied group is then removed.
+            while (node.Children[second].Children.Count > 0)
             {
-                this.MoveChild(node.Children[second], i, merged);
+                this.MoveChild(node.Children[second], 0, merged);
             }
+            node.Children.RemoveAt(second);
         }
         else
         {
@@ -410,7 +411,7 @@ internal class ExportLayoutBuilder
                 double rowWidth = rowItems[rowItems.Count - 1].Bounds.Right - rowLeft;
                 List<LayoutNode> columns = new List<LayoutNode>();
                 List<double> widths = new List<double>();
-                double left = 0.0;
+                double left = rowLeft;
                 for (int i = 0; i < rowItems.Count; i++)
                 {
                     SpanInfo column = this.MeasureColumn(rowItems, i, left);
@@ -436,7 +437,7 @@ internal class ExportLayoutBuilder
                 {
                     grid.Children[i].Children.AddRange(columns[i].Children);
                 }
-                if (wholeNode)
+                if (wholeNode && node.Parent != null)
                 {
                     int position = node.Parent.Children.IndexOf(node);
                     if (node.Parent.Children[position].Render != null)
@@ -506,7 +507,7 @@ internal class ExportLayoutBuilder
         {
             return;
         }
-        for (int i = node.Children.Count - 1; i > 0; i--)
+        for (int i = 1; i < node.Children.Count; i++)
         {
             Rect previous = node.Children[i - 1].Bounds;
             Rect current = node.Children[i].Bounds;
@@ -1231,13 +1232,12 @@ internal class ExportLayoutBuilder
                 int lastRow = this.GetLastRow(node.Bounds);
                 int index = firstRow * columnCount + firstColumn;
                 MergedCell cell = block.Children[index] as MergedCell;
-                for (int r = 0; r < cell.RowSpan; r++)
+                for (int r = 0; r <= lastRow - firstRow; r++)
                 {
-                    for (int c = 0; c < cell.ColumnSpan; c++)
+                    for (int c = 0; c <= lastColumn - firstColumn; c++)
                     {
-                        // Before the span is set, RowSpan and ColumnSpan are 1, so this loop marks
-                        // only the anchor cell itself with 0/0; covered cells of a multi-cell span
-                        // are not marked here.
+                        // Every cell of the span is marked, the anchor included; the anchor's 0/0
+                        // is replaced when its span is set below.
                         MergedCell covered = block.Children[index + r * columnCount + c] as MergedCell;
                         covered.RowSpan = 0 - r;
                         covered.ColumnSpan = 0 - c;
@@ -1298,7 +1298,7 @@ internal class ExportLayoutBuilder
             // that edge is the far side of the previous cell; e.g. edges {0,10,20} and right 20
             // give last column 1.
             int index = FindEdge(columnEdges, (int)bounds.Right);
-            if (columnEdges[index] == (int)bounds.Right)
+            if (columnEdges[index] == (int)bounds.Right && (int)bounds.Right != (int)bounds.Left)
             {
                 index--;
             }
@@ -1313,7 +1313,7 @@ internal class ExportLayoutBuilder
         private int GetLastRow(Rect bounds)
         {
             int index = FindEdge(rowEdges, (int)bounds.Bottom);
-            if (rowEdges[index] == (int)bounds.Bottom)
+            if (rowEdges[index] == (int)bounds.Bottom && (int)bounds.Bottom != (int)bounds.Top)
             {
                 index--;
             }

@@ -172,11 +172,11 @@ class BiffWriter
             int cur = Math.Min(bytesMax, buff.Length - i);
             byte flags = (byte)(isAsc ? 0 : 1);
 
-            if (fontRuns.Count > 0)
+            if (i == 0 && fontRuns.Count > 0)
                 flags |= 8;
 
             Writer.Write(flags);
-            if (fontRuns.Count > 0)
+            if (i == 0 && fontRuns.Count > 0)
                 Writer.Write((ushort)fontRuns.Count);
 
             Writer.Write(buff, i, cur);

@@ -619,11 +619,11 @@ internal partial class BookXmlWriter : IDisposable
 									// A cell directly right of the link's area widens it by one
 									// column; a cell directly below it adds a row. Any other
 									// position starts a new link at the end of the chain.
-									if (num16 == (hyperlink.Index + hyperlink.ColumnSpan))
+									if ((rowIndex == hyperlink.Depth) && (hyperlink.RowSpan == 1) && (num16 == (hyperlink.Index + hyperlink.ColumnSpan)))
 									{
 										hyperlink.ColumnSpan++;
 									}
-									else if (rowIndex == (hyperlink.Depth + hyperlink.RowSpan))
+									else if ((num16 == hyperlink.Index) && (hyperlink.ColumnSpan == 1) && (rowIndex == (hyperlink.Depth + hyperlink.RowSpan)))
 									{
 										hyperlink.RowSpan++;
 									}

@@ -65,7 +65,10 @@ internal partial class BookXmlWriter : IDisposable
 		// 4, then 7, 8, so pictures start at _x0000_s1032 while the comments use 1027 and 1031.
 		foreach (XLComment comment in sheet.Comments)
 		{
-			comments.Add(comment);
+			if (forComments)
+			{
+				comments.Add(comment);
+			}
 			shapeId = Math.Max(shapeId, comment.Options);
 			shapeId++;
 		}
@@ -291,11 +294,11 @@ internal partial class BookXmlWriter : IDisposable
 				// remaining offset into that cell in twips; that offset is reused as the start
 				// offset.
 				ushort startColumn = (ushort)Math.Min(sheet.FindColumnAt(0, (int)startPoint.X + columnOffset, out columnOffset), maxColumn);
-				ushort startRow = (ushort)Math.Min(sheet.FindRowAt(0, (int)startPoint.Y + rowOffset, out rowOffset), maxRow);
+				int startRow = Math.Min(sheet.FindRowAt(0, (int)startPoint.Y + rowOffset, out rowOffset), maxRow);
 				ushort startColumnOffset = (ushort)columnOffset;
 				ushort startRowOffset = (ushort)rowOffset;
 				ushort endColumn = (ushort)Math.Min(sheet.FindColumnAt(0, endX, out columnOffset), maxColumn);
-				ushort endRow = (ushort)Math.Min(sheet.FindRowAt(0, endY, out rowOffset), maxRow);
+				int endRow = Math.Min(sheet.FindRowAt(0, endY, out rowOffset), maxRow);
 				ushort endColumnOffset = (ushort)columnOffset;
 				ushort endRowOffset = (ushort)rowOffset;
 				writer.WriteStartElement("Anchor", ExcelNamespace);

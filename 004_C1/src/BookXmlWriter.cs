@@ -1099,8 +1099,9 @@ internal partial class BookXmlWriter : IDisposable
 		{
 			if (stringBuilder[num] < ' ')
 			{
+				int code = stringBuilder[num];
 				stringBuilder.Remove(num, 1);
-				stringBuilder.Insert(num, $"\\x{((int)stringBuilder[num]).ToString("X2")}");
+				stringBuilder.Insert(num, $"\\x{code.ToString("X2")}");
 			}
 			else if (stringBuilder[num] == ' ' || stringBuilder[num] == '\u00a0')
 			{

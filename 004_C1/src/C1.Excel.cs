@@ -22,7 +22,7 @@ internal class XlsBookWriter : SummaryInfoReader {
 		m_d(writer, XlsRecordIds.STR, new StringBuilder(p_a.Author));
 		m_i(cbn, writer, 2, 23);
 		m_d(writer, XlsRecordIds.INT32, 657985);
-		m_i(cbn, writer, 3, 1);
+		m_i(cbn, writer, 3, 11);
 		m_d(writer, XlsRecordIds.BOOL, false);
 		m_i(cbn, writer, 4, 16);
 		m_d(writer, XlsRecordIds.BOOL, false);

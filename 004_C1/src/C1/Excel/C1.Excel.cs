@@ -525,8 +525,8 @@ namespace C1.Excel
       int num4 = 0;
       if (!XLStyle.IsTransparent(this.DiagonalColor))
         num4 = XLStyle.IndexFromColor(this.DiagonalColor);
-      uint uint32 = (uint) this.LeftBorder | (uint) this.RightBorder << 4 | (uint) this.TopBorder << 8 | (uint) this.BottomBorder << 12 | (uint) (num1 << 16) | (uint) (num2 << 23);
-      uint num5 = (uint) topIndex | (uint) (num3 << 7) | (uint) ((int) (byte) this.DiagonalStyle << 14) | (uint) (num4 << 21);
+      uint uint32 = (uint) this.LeftBorder | (uint) this.RightBorder << 4 | (uint) this.TopBorder << 8 | (uint) this.BottomBorder << 12 | (uint) ((num1 & 127) << 16) | (uint) ((num2 & 127) << 23);
+      uint num5 = (uint) (topIndex & 127) | (uint) ((num3 & 127) << 7) | (uint) ((int) (byte) this.DiagonalStyle << 14) | (uint) ((num4 & 15) << 21);
       writer.WriteUInt32(uint32);
       writer.WriteUInt32(num5);
     }

@@ -533,18 +533,21 @@ namespace C1.Excel
                     {
                         if(cell.Hyperlink.Equals(sheet[progress, progress2].Hyperlink))
                         {
-                            sheet[progress, progress2].Hyperlink = null;
                             count++;
                         }
                     }
 
                     // A row joins the rectangle only if every column in the span matched. The
-                    // cells of a partial row have already been cleared anyway.
+                    // cells of a partial row keep their links.
                     flag = count == viewedColumns ? true : false;
 
                     if (!flag)
                     {
                         break;
+                    }
+                    for (int progress2 = column; progress2 < column + viewedColumns; progress2++)
+                    {
+                        sheet[progress, progress2].Hyperlink = null;
                     }
                     viewedRows++;
                 }
@@ -1468,11 +1471,14 @@ namespace C1.Excel
                 }
                 foreach (XLCellRange crtn in removingList)
                 {
+                    int removedAt = this.m_array.IndexOf(crtn);
                     this.m_array.Remove(crtn);
-                    // The insert position is moved back by one for each range removed, so the new
-                    // range still lands near where the caller asked. Removed entries that sat
-                    // after the index also decrement it, so the index could go negative.
-                    index--;
+                    // The insert position is moved back by one for each range removed before it, so
+                    // the new range still lands near where the caller asked.
+                    if (removedAt >= 0 && removedAt < index)
+                    {
+                        index--;
+                    }
                 }
             }
 

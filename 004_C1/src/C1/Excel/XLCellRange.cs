@@ -166,6 +166,7 @@ namespace C1.Excel
             intList.Add(result);
         }
         this.offsets =  intList.ToArray();
+        str1 = parts[0];
       }
       // The text after the last '!' is the cell address. Everything before it is the sheet part,
       // which may be a span such as "S1:S3".
@@ -747,7 +748,7 @@ namespace C1.Excel
     /// </summary>
     internal void ExtendTo(XLCellRange range)
     {
-      if (Book != null && range.Book != null && (object) Book != (object) range.Book)
+      if (Book != null && range.Book != null && (object) Book == (object) range.Book)
       {
         this.sheetFrom =  Math.Min(this.sheetFrom, range.SheetFrom);
         this.sheetTo =  Math.Max(this.sheetTo, range.SheetTo);

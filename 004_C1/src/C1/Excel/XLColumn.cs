@@ -135,6 +135,8 @@ namespace C1.Excel
             {
                 // Any negative value, or a column with no book, leaves the width unset (default).
                 WidthSetFlag = false;
+                if (value < 0)
+                    CustomWidthFlag = false;
                 if (value >= 0 && Book != null)
                 {
 					this.width = (ushort)Math.Round(value * 256f / Book.TwipsPerChar, 0);

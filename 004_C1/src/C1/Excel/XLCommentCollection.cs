@@ -68,8 +68,8 @@ namespace C1.Excel
       if (comment.IsInvalid)
         return (XLComment) null;
       // Only the sheet's own collection replaces comments: an existing comment on the same cell is
-      // removed first. The index drops by one for each removal, so it counts positions in the
-      // shortened list.
+      // removed first. The index drops by one for each removal before it, so it counts positions in
+      // the shortened list.
       if (Sheet != null && (object) Sheet.Comments == (object) this)
       {
         List<XLComment> xlCommentList = new List<XLComment>();
@@ -81,8 +81,9 @@ namespace C1.Excel
         }
         foreach (XLComment comment2 in xlCommentList)
         {
+          if (this.comments.IndexOf(comment2) < index)
+            --index;
           this.comments.Remove(comment2);
-          --index;
         }
       }
       this.comments.Insert(index, comment);

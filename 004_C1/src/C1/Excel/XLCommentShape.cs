@@ -178,8 +178,8 @@ namespace C1.Excel
 		/// <param name="properties">The table to put the properties</param>
 		protected internal override void CreateProperties(IDictionary properties)
 		{
-			// The hidden marker 0x00020002 is written whatever Visible holds.
-			properties.Add((ushort)0x03bf, 0x00020002);
+			// The hidden marker 0x00020002 is written only when the comment is not visible.
+			properties.Add((ushort)0x03bf, Visible ? 0x00020000 : 0x00020002);
 			properties.Add((ushort)0x023f, 0x030003);
 			// Only the RGB part of the text colour is written; alpha is dropped, and FromArgb on
 			// reading gives back a colour with alpha 0.

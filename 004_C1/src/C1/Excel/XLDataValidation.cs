@@ -146,12 +146,16 @@ namespace C1.Excel
         public XLDataValidationRangeCollection Ranges { get; private set; }
 
         /// <summary>
-        /// This is a shallow copy, so the clone shares Ranges, Book and both formula objects with
-        /// the source rule.
+        /// This is a shallow copy, so the clone shares Book and both formula objects with the
+        /// source rule. Ranges is a new collection owned by the clone, holding the same ranges.
         /// </summary>
         public XLDataValidation Clone()
         {
-            return (XLDataValidation)MemberwiseClone();
+            var clone = (XLDataValidation)MemberwiseClone();
+            clone.Ranges = new XLDataValidationRangeCollection(clone);
+            foreach (XLRange rg in Ranges)
+                clone.Ranges.Add(rg);
+            return clone;
         }
 
         /// <summary>

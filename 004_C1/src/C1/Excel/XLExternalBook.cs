@@ -345,7 +345,7 @@ namespace C1.Excel
             else if (raw.StartsWith(baseDir))
             {
                 raw = raw.Substring(baseDir.Length);
-                bookNameLen = raw.Length + 1;
+                bookNameLen = raw.Length + 2;
                 bIsGlobal = 6;
 
             }

@@ -492,6 +492,7 @@ namespace C1.Excel
         {
             XLFont ret = Duplicate();
             ret.Underline = ul;
+            ret.m_diryStyle = true;
             return ret;
         }
 

@@ -1232,9 +1232,10 @@ namespace C1.Excel
 		{
 			if (Workbook != null && Workbook.UseDefaultCsvEncoding)
 				return false;
+			for (int r = 0; r < Rows.Count; r++)
 			for (int c = 0; c < Columns.Count; c++)
 			{
-				var value = GetFormattedText(1, c);
+				var value = GetFormattedText(r, c);
 				for (int i = 0; i < value.Length; i++)
 				{
 					if (value[i] > byte.MaxValue)

@@ -495,20 +495,20 @@ namespace C1.Excel
 			brd1|=(int)BorderTop << 8;
 			brd1|=(int)BorderBottom << 12;
             if (!IsTransparent(tColorLeft))
-                brd1 |= _book.PaletteIndexFromColor(tColorLeft) << 16;
+                brd1 |= (_book.PaletteIndexFromColor(tColorLeft) & 0x7F) << 16;
             if (!IsTransparent(tColorRight))
-                brd1 |= _book.PaletteIndexFromColor(BorderColorRight) << 23;
+                brd1 |= (_book.PaletteIndexFromColor(tColorRight) & 0x7F) << 23;
             if (!IsTransparent(tColorTop))
-                xrot |= (ushort)IndexFromColor(tColorTop);
+                xrot |= _book.PaletteIndexFromColor(tColorTop) & 0x7F;
             if (!IsTransparent(tColorBottom))
-                xrot |= _book.PaletteIndexFromColor(tColorBottom) << 7;
+                xrot |= (_book.PaletteIndexFromColor(tColorBottom) & 0x7F) << 7;
 			brd1|=(int)Diagonal << 30;
 			// The second word collects the top colour in bits 0-6, the bottom colour in bits 7-13,
 			// the diagonal colour in bits 14-20, the diagonal style in bits 21-24 and the pattern
 			// in bits 26-31.
 			xrot|=(int)DiagonalStyle << 21 ;
             if (!IsTransparent(tD))
-                xrot |= _book.PaletteIndexFromColor(DiagonalColor) << 14;
+                xrot |= (_book.PaletteIndexFromColor(tD) & 0x7F) << 14;
 			wr.BeginRecord(BiffRecordType.XF);
 			wr.WriteInt16(_iFont);
 			wr.WriteInt16(formatIndex);
@@ -613,9 +613,9 @@ namespace C1.Excel
                 {
                     if (font == null)
                     {
-                        // When there is no font, the book's default font is assigned and the
-                        // requested colour is not applied.
-                        font = _book.DefaultFont;
+                        // When there is no font, the book's default font is assigned with the
+                        // requested colour.
+                        font = _book.DefaultFont.WithColor(value);
                     }
                     else
                     {
@@ -1808,8 +1808,8 @@ namespace C1.Excel
                 ret.AlignVert = AlignVert;
             if (area && !ret.ShrinkToFit && ret.ShrinkToFit != ShrinkToFit)
                 ret.ShrinkToFit = true;
-            if (area && ret.Direction != XLReadingDirection.Context && ret.Direction != Direction)
-                ret.ShrinkToFit = true;
+            if (area && ret.Direction == XLReadingDirection.Context && ret.Direction != Direction)
+                ret.Direction = Direction;
             if (area && !ret.WordWrap && ret.WordWrap != WordWrap)
                 ret.WordWrap = true;
             if (area && ret.Rotation == 0 && ret.Rotation != Rotation)

@@ -65,10 +65,11 @@ namespace C1.Excel
 			{
 				result.font = this.font;
 				result.runs = new System.Collections.Generic.Stack<FormulaToken>();
-				// ToArray returns the items top-first, so pushing them in that order leaves the
-				// new stack in reverse order.
-				foreach (FormulaToken item in this.runs.ToArray())
-					result.runs.Push(item.CloneFor(sheet.Book));
+				// ToArray returns the items top-first, so they are pushed bottom-first to keep
+				// the new stack in the original order.
+				FormulaToken[] items = this.runs.ToArray();
+				for (int i = items.Length - 1; i >= 0; --i)
+					result.runs.Push(items[i].CloneFor(sheet.Book));
 				result.startingFlags = this.startingFlags;
 			}
 			return result;

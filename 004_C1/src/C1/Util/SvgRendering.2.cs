@@ -49,6 +49,7 @@ namespace C1.Util
         /// so repeated rectangles, brushes, images and fonts reuse them.
         /// </summary>
         private readonly Dictionary<RectangleF, string> _clipPaths = new Dictionary<RectangleF, string>();
+        private readonly Dictionary<string, string> _clipPathData = new Dictionary<string, string>();
         private readonly Dictionary<GrapeCity.Documents.Drawing.Brush, string> _fillPaths = new Dictionary<GrapeCity.Documents.Drawing.Brush, string>();
         private readonly Dictionary<long, string> _images = new Dictionary<long, string>();
         private readonly Dictionary<XLFont, TextFormat> _textFormats = new Dictionary<XLFont, TextFormat>();
@@ -91,8 +92,8 @@ namespace C1.Util
             }
             _doc.WriteStartElement("svg");
             _doc.WriteAttributeString("xmlns", "xlink", null, "http://www.w3.org/1999/xlink");
-            _doc.WriteAttributeString("width", Width.ToString());
-            _doc.WriteAttributeString("height", Height.ToString());
+            _doc.WriteAttributeString("width", Width.ToString(CultureInfo.InvariantCulture));
+            _doc.WriteAttributeString("height", Height.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <inheritdoc />
@@ -180,6 +181,10 @@ namespace C1.Util
             // After End has closed the root and flushed, this opens an empty document on a new
             // internal stream. Drawing can continue, but earlier output is not carried over.
             StartDocument();
+            _clipPaths.Clear();
+            _clipPathData.Clear();
+            _fillPaths.Clear();
+            _images.Clear();
             return data;
         }
 
@@ -324,7 +329,7 @@ namespace C1.Util
                     LineCap = Pen.LineCap,
                     LineJoin = Pen.LineJoin,
                     MiterLimit = Pen.MiterLimit,
-                    Width = ToPixelFloat(thickness),
+                    Width = (float)thickness,
                 };
             }
         }
@@ -388,7 +393,7 @@ namespace C1.Util
             }
             else if ((brush is int) || (brush is uint))
             {
-                _brush = new GrapeCity.Documents.Drawing.SolidBrush(Color.FromArgb((int)brush));
+                _brush = new GrapeCity.Documents.Drawing.SolidBrush(Color.FromArgb(brush is int ? (int)brush : unchecked((int)(uint)brush)));
             }
             else if (brush is GrapeCity.Documents.Drawing.Brush)
             {
@@ -477,6 +482,7 @@ namespace C1.Util
                 m = matrix;
             }
             // The stack keeps the composed matrix, which is what Transform reports.
+            var local = m;
             if (!m.IsIdentity)
             {
                 m = Matrix3x2.Multiply(m, Transform);
@@ -486,7 +492,7 @@ namespace C1.Util
             // popped in reverse order.
             _transforms.Push(m);
             _doc.WriteStartElement("g");
-            _doc.WriteAttributeString("transform", ToCssMatrix(m));
+            _doc.WriteAttributeString("transform", ToCssMatrix(local));
         }
 
         /// <summary>
@@ -559,15 +565,15 @@ namespace C1.Util
             _clips.Push(RectangleF.Empty);
 
             string id;
-            // This cache is keyed by the path's pixel bounding box.
-            if (_clipPaths.ContainsKey(box))
+            // This cache is keyed by the path data.
+            if (_clipPathData.ContainsKey(path))
             {
-                id = _clipPaths[box];
+                id = _clipPathData[path];
             }
             else
             {
-                id = string.Format("clip_{0}_{1}", GetHashCode(), _clipPaths.Count);
-                _clipPaths.Add(box, id);
+                id = string.Format("clip_{0}_p{1}", GetHashCode(), _clipPathData.Count);
+                _clipPathData.Add(path, id);
 
                 _doc.WriteStartElement("clipPath");
                 _doc.WriteAttributeString("id", id);
@@ -639,8 +645,9 @@ namespace C1.Util
         {
             // ClipPath opened the rect; fill and stroke go onto it before it is closed.
             var bounds = new RectangleF(ToPixelFloat(_ox + x), ToPixelFloat(_oy + y), ToPixelFloat(w), ToPixelFloat(h));
+            var fill = ToText(_brush, bounds);
             ClipPath(bounds);
-            _doc.WriteAttributeString("fill", ToText(_brush, bounds));
+            _doc.WriteAttributeString("fill", fill);
 
             if (Pen.Color.A > 0)
             {
@@ -693,10 +700,11 @@ namespace C1.Util
             points.Add(new PointF(rect.X, rect.Bottom));
             types.Add(PointBezier);
             points.Add(new PointF(rect.X, rect.Bottom - radius.Height));
-            _doc.WriteStartElement("path");
             var path = BuildPathData(points.ToArray(), types.ToArray(), true, out RectangleF bounds);
+            var fill = ToText(_brush, bounds);
+            _doc.WriteStartElement("path");
             _doc.WriteAttributeString("d", path);
-            _doc.WriteAttributeString("fill", ToText(_brush, bounds));
+            _doc.WriteAttributeString("fill", fill);
             if (Pen.Color.A > 0)
             {
                 _doc.WriteAttributeString("style", GetStrokeStyle(Pen, ToPixelFloat(Pen.Width)));
@@ -736,9 +744,10 @@ namespace C1.Util
             }
 
             var bounds = new RectangleF(x, y, right - x, bottom - y);
+            var fill = ToText(_brush, bounds);
             _doc.WriteStartElement("polygon");
             _doc.WriteAttributeString("points", s.ToString());
-            _doc.WriteAttributeString("fill", ToText(_brush, bounds));
+            _doc.WriteAttributeString("fill", fill);
             if (Pen.Color.A > 0)
             {
                 _doc.WriteAttributeString("style", GetStrokeStyle(Pen, ToPixelFloat(Pen.Width)));
@@ -749,14 +758,15 @@ namespace C1.Util
         /// <inheritdoc />
         public void DrawEllipse(double cx, double cy, double rx, double ry)
         {
+            // Bounds in pixels for gradient and pattern fills. The radii take no offset.
+            var bounds = new RectangleF(ToPixelFloat(_ox + cx - rx), ToPixelFloat(_oy + cy - ry), ToPixelFloat(2 * rx), ToPixelFloat(2 * ry));
+            var fill = ToText(_brush, bounds);
             _doc.WriteStartElement("ellipse");
             _doc.WriteAttributeString("cx", FormatLength(_ox + cx));
             _doc.WriteAttributeString("cy", FormatLength(_oy + cy));
             _doc.WriteAttributeString("rx", FormatLength(rx));
             _doc.WriteAttributeString("ry", FormatLength(ry));
-            // Bounds in pixels for gradient and pattern fills. The radii take no offset.
-            var bounds = new RectangleF(ToPixelFloat(_ox + cx - rx), ToPixelFloat(_oy + cy - ry), ToPixelFloat(2 * rx), ToPixelFloat(2 * ry));
-            _doc.WriteAttributeString("fill", ToText(_brush, bounds));
+            _doc.WriteAttributeString("fill", fill);
             if (Pen.Color.A > 0)
             {
                 _doc.WriteAttributeString("style", GetStrokeStyle(Pen, ToPixelFloat(Pen.Width)));
@@ -823,11 +833,12 @@ namespace C1.Util
                 types.Add(PointBezier);
             }
             points.AddRange(pts);
-            _doc.WriteStartElement("path");
             var path = BuildPathData(points.ToArray(), types.ToArray(), true, out RectangleF bounds);
+            var fill = ToText(_brush, bounds);
+            _doc.WriteStartElement("path");
             _doc.WriteAttributeString("d", path);
 
-            _doc.WriteAttributeString("fill", ToText(_brush, bounds));
+            _doc.WriteAttributeString("fill", fill);
 
             if (Pen.Color.A > 0)
             {
@@ -869,11 +880,12 @@ namespace C1.Util
                 types.Add(PointBezier);
             }
             points.AddRange(pts2);
+            var path = BuildPathData(points.ToArray(), types.ToArray(), true, out RectangleF bounds);
+            var fill = ToText(_brush, bounds);
             _doc.WriteStartElement("path");
 
-            var path = BuildPathData(points.ToArray(), types.ToArray(), true, out RectangleF bounds);
             _doc.WriteAttributeString("d", path);
-            _doc.WriteAttributeString("fill", ToText(_brush, bounds));
+            _doc.WriteAttributeString("fill", fill);
             if (Pen.Color.A > 0)
             {
                 _doc.WriteAttributeString("style", GetStrokeStyle(Pen, ToPixelFloat(Pen.Width)));
@@ -884,12 +896,13 @@ namespace C1.Util
         /// <inheritdoc />
         public void DrawPath(double[] xs, double[] ys, byte[] types, bool close)
         {
-            _doc.WriteStartElement("path");
             // Null or mismatched arrays give empty path data and empty bounds, but the element is
             // still written.
             var path = BuildOffsetPathData(xs, ys, types, close, out RectangleF bounds);
+            var fill = ToText(_brush, bounds);
+            _doc.WriteStartElement("path");
             _doc.WriteAttributeString("d", path);
-            _doc.WriteAttributeString("fill", ToText(_brush, bounds));
+            _doc.WriteAttributeString("fill", fill);
             if (Pen.Color.A > 0)
             {
                 _doc.WriteAttributeString("style", GetStrokeStyle(Pen, ToPixelFloat(Pen.Width)));
@@ -1624,16 +1637,15 @@ namespace C1.Util
             double degree = sweep / count;
             double cos = Math.Cos(degree * Math.PI / 180);
             double sin = Math.Sin(degree * Math.PI / 180);
-            double fact = (1 - cos) * 4 / 3;
-            // Adding 0.0001 keeps the division finite when the segment angle makes its sine zero.
-            double offset = sin - fact * cos / (sin + 0.0001);
+            // Control points lie on the end tangents, this fraction of the radius from each end.
+            double fact = 4 * Math.Tan(degree * Math.PI / 720) / 3;
             for (int i = 0; i < count; i++)
             {
                 double radians = Math.PI * (angle + i * degree) / 180;
                 double sinR = Math.Sin(radians);
                 double cosR = Math.Cos(radians);
-                points[i * 3] = new PointF((float)(cx + rx * ((cos + fact) * cosR + offset * sinR)), (float)(cy + ry * ((cos + fact) * sinR - offset * cosR)));
-                points[1 + i * 3] = new PointF((float)(cx + rx * ((cos + fact) * cosR - offset * sinR)), (float)(cy + ry * ((cos + fact) * sinR + offset * cosR)));
+                points[i * 3] = new PointF((float)(cx + rx * (cosR - fact * sinR)), (float)(cy + ry * (sinR + fact * cosR)));
+                points[1 + i * 3] = new PointF((float)(cx + rx * ((cos + fact * sin) * cosR - (sin - fact * cos) * sinR)), (float)(cy + ry * ((cos + fact * sin) * sinR + (sin - fact * cos) * cosR)));
                 points[2 + i * 3] = new PointF((float)(cx + rx * (cos * cosR - sin * sinR)), (float)(cy + ry * (cos * sinR + sin * cosR)));
             }
             return points;
@@ -1743,7 +1755,6 @@ namespace C1.Util
                 {
                     ClipPath(bitmap, b);
                 }
-                _doc.WriteEndElement();
                 _doc.WriteEndElement();
             }
 

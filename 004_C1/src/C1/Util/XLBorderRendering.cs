@@ -60,13 +60,13 @@ namespace C1.Util
 				if (cs.BorderBottom != XLLineStyle.None)
 					_DrawBorderLine(new PointF(rc.Left, rc.Bottom), new PointF(rc.Right, rc.Bottom), cs.BorderBottom, _CorrectColor(cs.BorderColorBottom), cs.BorderLeft, cs.BorderRight);
 
-				// Backward runs from top-left to bottom-right. Only an exact flag match is tested,
-				// so a combined flag value draws no diagonal.
-				if (cs.Diagonal == XLDiagonalFlags.Backward)
+				// Backward runs from top-left to bottom-right. Each flag is tested on its own,
+				// so a combined flag value draws both diagonals.
+				if ((cs.Diagonal & XLDiagonalFlags.Backward) != 0)
 					_DrawDiagLine(new PointF(rc.Left, rc.Top), new PointF(rc.Right, rc.Bottom), cs.DiagonalStyle, cs.DiagonalColor);
 
 				// Forward runs from bottom-left to top-right.
-				if (cs.Diagonal == XLDiagonalFlags.Forward)
+				if ((cs.Diagonal & XLDiagonalFlags.Forward) != 0)
 					_DrawDiagLine(new PointF(rc.Left, rc.Bottom), new PointF(rc.Right, rc.Top), cs.DiagonalStyle, cs.DiagonalColor);
 			}
 		}

@@ -342,7 +342,7 @@ namespace C1.Util
                 {
                     // Angles above 90 within a half turn map to angle % 90, others to its
                     // negation. Example: 45 becomes -45°, and 135 becomes +45°.
-                    float radian = (float)(((angle % 180 > 90) ? angle % 90 : -angle % 90) * Math.PI / 180); // get the rotation angle
+                    float radian = (float)(((angle % 180 > 90) ? angle % 90 : -(angle % 180)) * Math.PI / 180); // get the rotation angle
                     // Rotation is about the text-area centre. The matrix rotates, then moves to
                     // that centre, so the rectangle is rebuilt around the origin.
                     var startPoint = new Vector2(GraphicsRendering._RoundTo1(r.X + r.Width / 2), GraphicsRendering._RoundTo1(r.Y + r.Height / 2));

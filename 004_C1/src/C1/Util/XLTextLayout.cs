@@ -685,14 +685,14 @@ namespace C1.Util
         }
 
         /// <summary>
-        /// This returns the first line that has runs. It assumes one exists, and throws an index
-        /// exception when every line is empty.
+        /// This returns the first line that has runs. When every line is empty it returns the last
+        /// line.
         /// </summary>
         static TextLine GetLastAscentLine(List<TextLine> lines)
         {
             int i = 1;
             var line = lines[0];
-            while (line.runs.Count == 0)
+            while (line.runs.Count == 0 && i < lines.Count)
             {
                 line = lines[i];
                 i++;

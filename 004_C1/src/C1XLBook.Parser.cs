@@ -574,8 +574,11 @@ internal class ShapeLoader
 				int x = reader.ReadInt32();
 				int y = reader.ReadInt32();
 				// anchor's specific
-				_currentShape.StartPoint = new Point(0, 0);
-				_currentShape.EndPoint = new Point(C1XLBook.PixelsToTwips(x), C1XLBook.PixelsToTwips(y));
+				if (_currentShape != null)
+				{
+					_currentShape.StartPoint = new Point(0, 0);
+					_currentShape.EndPoint = new Point(C1XLBook.PixelsToTwips(x), C1XLBook.PixelsToTwips(y));
+				}
 				long subRecSz = reader.StreamPosition - currPos;
 				recLength -= (int)subRecSz;
 				length -= (int)subRecSz;

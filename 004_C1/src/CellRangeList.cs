@@ -60,9 +60,9 @@ internal class CellRangeList
             var b = _refs[1];
             if (row >= a.Row && row <= b.Row && col >= a.Column && col <= b.Column)
             {
-                // The offset is the sum of the row and column distances, not a row-major position;
-                // (1,1) and (0,2) from (0,0) both give 2.
-                offset = row - a.Row + (col - a.Column);
+                // The offset is the row-major position of the cell within the range;
+                // each cell in the range gets its own offset.
+                offset = (row - a.Row) * (b.Column - a.Column + 1) + (col - a.Column);
                 return true;
             }
         }

@@ -144,6 +144,7 @@ internal class CellReference
         }
         else
         {
+            oldc--;
             ret.Append('$');
         }
 
@@ -155,6 +156,7 @@ internal class CellReference
         }
         else
         {
+            oldr--;
             ret.Append('$');
         }
 
@@ -386,7 +388,7 @@ internal class CellReference
     }
 
     /// <summary>
-    /// The inverse of ToColumnLetters, which expects uppercase letters: "AB" is 1*26 + 2 - 1 = 27.
+    /// The inverse of ToColumnLetters, accepting letters of either case: "AB" is 1*26 + 2 - 1 = 27.
     /// </summary>
     internal static int ParseColumnLetters(string column)
     {
@@ -395,7 +397,7 @@ internal class CellReference
         int mul = 1;
         for (int i = length - 1; i > -1; i--)
         {
-            int col = System.Convert.ToInt32(column[i]);
+            int col = System.Convert.ToInt32(char.ToUpperInvariant(column[i]));
             ret += ((col - 0x40) * mul);
             mul *= 26;
         }

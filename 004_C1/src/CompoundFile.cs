@@ -486,7 +486,7 @@ internal class CompoundFile : IDisposable
                     for (int position = 0; position < nameLength - 1; position += 2)
                     {
                         stream.Position = (long)position;
-                        char character = reader.ReadChar();
+                        char character = (char)reader.ReadUInt16();
                         if (character == '\0')
                         {
                             break;
@@ -1334,7 +1334,7 @@ internal class CompoundFile : IDisposable
         this.firstDifatSector = this.difatSectorCount == 0 ? -2 : largeSectors;
         this.firstMiniFatSector = miniSectors == 0 ? -2 : largeSectors + difatSectors + fatSectors + directorySectors;
         this.firstFatSector = largeSectors + difatSectors; // id of first Index block 
-        if (this.fat == null || this.fat.Length < (1 + largeSectors + miniStreamSectors) * 4 + 2)
+        if (this.fat == null || this.fat.Length != fatSectors * CompoundFile.SectorSize)
         {
             // Resize array for index blocks...
             fatSectors = CompoundFile.DivideRoundUp((largeSectors + fatSectors + difatSectors + miniFatSectors + directorySectors + miniStreamSectors) * 4, CompoundFile.SectorSize); // count of index blocks
@@ -1444,7 +1444,7 @@ internal class CompoundFile : IDisposable
         // Short entry index table
         if (miniSectors > 0)
         {
-            if (this.miniFat == null || this.miniFat.Length < miniSectors * 4)
+            if (this.miniFat == null || this.miniFat.Length != miniSectors * 4)
             {
                 this.miniFat = new byte[miniSectors * 4];
             }
@@ -1514,7 +1514,7 @@ internal class CompoundFile : IDisposable
                 }
                 else
                 {
-                    writer.Write(1);
+                    writer.Write(miniFatSectors);
                 }
                 // Major ver 0x0003
                 headerStream.Position = 24;
@@ -1550,7 +1550,10 @@ internal class CompoundFile : IDisposable
                     }
                 }
             }
-            this.stream.Close();
+            if (!this.keepStreamOpen)
+            {
+                this.stream.Close();
+            }
             this.stream = stream;
         }
     }
@@ -1645,7 +1648,7 @@ internal class CompoundFile : IDisposable
                     if (content != null && content.Length > 0)
                     {
                         await StreamHelper.m_c(content, buffer, position, (int)content.Length);
-                        position += (int)content.Length;
+                        position += CompoundFile.DivideRoundUp((int)content.Length, CompoundFile.MiniSectorSize) * CompoundFile.MiniSectorSize;
                     }
                 }
             }
@@ -1780,7 +1783,7 @@ internal class CompoundFile : IDisposable
                     if (content != null && content.Length > 0)
                     {
                         StreamHelper.m_a(content, buffer, position, (int)content.Length);
-                        position += (int)content.Length;
+                        position += CompoundFile.DivideRoundUp((int)content.Length, CompoundFile.MiniSectorSize) * CompoundFile.MiniSectorSize;
                     }
                 }
             }

@@ -19,11 +19,11 @@ internal class CustomProperty : LinkedCellData, ICloneable
 
     object ICloneable.Clone()
     {
-        // Only a cloneable value gives a new property; otherwise this same instance is returned
-        // and shared with the copy.
+        // A cloneable value is cloned into the new property; otherwise the value itself
+        // is shared with the copy.
         if (Value is ICloneable)
             return new CustomProperty { Name = Name, Value = ((ICloneable)Value).Clone() };
-        return this;
+        return new CustomProperty { Name = Name, Value = Value };
     }
 
     public CustomProperty()

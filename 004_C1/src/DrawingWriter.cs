@@ -137,6 +137,7 @@ internal class DrawingWriter
 
 			//calculate virtual drawings and comboboxes count
 			int comboCount = 0;
+			if (sheet.OpaqueRecords != null)
 			foreach (RecordEntry rec in sheet.OpaqueRecords)
 			{
 				// Only drawing bytes after the last TextObject record count toward the shared

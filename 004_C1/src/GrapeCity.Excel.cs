@@ -366,8 +366,11 @@ internal class BookLoader : IDisposable
     {
       using (C1ZipFile zip = new C1ZipFile(file))
       {
+        C1ZipFile previous = this.zipFile;
+        this.zipFile = zip;
         this.ReadPackageParts(zip);
         this.ReadSheet(zip, index);
+        this.zipFile = previous;
       }
     }
 
@@ -375,8 +378,11 @@ internal class BookLoader : IDisposable
     {
       using (C1ZipFile zip = new C1ZipFile(stream))
       {
+        C1ZipFile previous = this.zipFile;
+        this.zipFile = zip;
         this.ReadPackageParts(zip);
         this.ReadSheet(zip, index);
+        this.zipFile = previous;
       }
     }
 
@@ -744,7 +750,7 @@ internal class BookLoader : IDisposable
               for (int i = 0; i < value.Length; ++i)
               {
                 int code;
-                if (i < value.Length - 7 && value[i] == '_' && value[i + 1] == 'x' && value[i + 6] == '_' && int.TryParse(value.Substring(i + 2, 4), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out code))
+                if (i < value.Length - 6 && value[i] == '_' && value[i + 1] == 'x' && value[i + 6] == '_' && int.TryParse(value.Substring(i + 2, 4), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out code))
                 {
                   stringBuilder.Append((char) code);
                   i += 6;
@@ -1748,7 +1754,7 @@ internal class BookLoader : IDisposable
                 {
                   BookLoader.CheckPackage(row >= 0 && column >= 0 && rowCount > 0 && columnCount > 0);
                   int sheetNumber = 1 + this.book.Sheets.IndexOf(sheet);
-                  Dictionary<string, string> sheetRels = this.relationships["sheet" + sheetNumber.ToString()];
+                  Dictionary<string, string> sheetRels = this.relationships[!string.IsNullOrEmpty(sheet.FormulaText) ? sheet.FormulaText : "sheet" + sheetNumber.ToString()];
                   BookLoader.CheckPackage(sheetRels != null && sheetRels.ContainsKey(relationId));
                   for (int r = 0; r < rowCount; ++r)
                   {
@@ -2001,7 +2007,7 @@ internal class BookLoader : IDisposable
                   if (BookLoader.GetLocalName(reader, "r") == "id")
                   {
                     int sheetNumber = 1 + this.book.Sheets.IndexOf(sheet);
-                    Dictionary<string, string> sheetRels = this.relationships["sheet" + sheetNumber.ToString()];
+                    Dictionary<string, string> sheetRels = this.relationships[!string.IsNullOrEmpty(sheet.FormulaText) ? sheet.FormulaText : "sheet" + sheetNumber.ToString()];
                     BookLoader.CheckPackage(sheetRels != null && sheetRels.ContainsKey(reader.Value));
                     string imagePath = sheetRels[reader.Value];
                     if (imagePath.StartsWith(".."))
@@ -2220,7 +2226,7 @@ internal class BookLoader : IDisposable
                   if (BookLoader.GetLocalName(reader, "r") == "id")
                   {
                     int sheetNumber = 1 + this.book.Sheets.IndexOf(sheet);
-                    Dictionary<string, string> sheetRels = this.relationships["sheet" + sheetNumber.ToString()];
+                    Dictionary<string, string> sheetRels = this.relationships[!string.IsNullOrEmpty(sheet.FormulaText) ? sheet.FormulaText : "sheet" + sheetNumber.ToString()];
                     BookLoader.CheckPackage(sheetRels != null && sheetRels.ContainsKey(reader.Value));
                     drawings.Add(Path.GetFileName(sheetRels[reader.Value]));
                   }
@@ -2464,7 +2470,7 @@ internal class BookLoader : IDisposable
                   fontIndex = this.book.fontTable.Count;
                   this.book.fontTable.Add(font);
                 }
-                rtf.FontIndexByOffset.Add(stringBuilder.Length, fontIndex);
+                rtf.FontIndexByOffset[stringBuilder.Length] = fontIndex;
                 break;
               }
             }
@@ -2480,7 +2486,7 @@ internal class BookLoader : IDisposable
               }
               stringBuilder.Append(reader.Value.Replace(Environment.NewLine, "\n"));
             }
-            if (level == 0 && authorIndex == authors.Count && reader.Value.Length < 20)
+            if (level == 0 && authorIndex == authors.Count)
               authors.Add(reader.Value);
             break;
           case XmlNodeType.EndElement:

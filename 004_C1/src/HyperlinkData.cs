@@ -126,7 +126,7 @@ internal class HyperlinkData
                 }
                 else
                 {
-                    result = "file:///" + Encoding.ASCII.GetString(ansiName);
+                    result = "file:///" + Encoding.ASCII.GetString(ansiName).TrimEnd('\0');
                 }
             }
             else if (EqualBytes(baseRef, UrlMoniker))
@@ -201,11 +201,11 @@ internal class HyperlinkData
         string mainAddress = url ?? string.Empty;
         string textAfterAuchor = string.Empty;
         // The last '#' splits the text; "a.xls#Sheet1!A1" becomes the address "a.xls" and the
-        // sub-address "#Sheet1!A1", with the '#' kept.
+        // sub-address "Sheet1!A1", without the '#'.
         int anchorPos = mainAddress.LastIndexOf('#');
         if (anchorPos > -1)
         {
-            textAfterAuchor = mainAddress.Substring(anchorPos);
+            textAfterAuchor = mainAddress.Substring(anchorPos + 1);
             mainAddress = mainAddress.Substring(0, anchorPos);
         }
 
@@ -259,7 +259,7 @@ internal class HyperlinkData
         }
 
         //2h. add after # if anything
-        if (textAfterAuchor.Length > 0)
+        if (anchorPos > -1)
         {
             stm.WriteInt32(textAfterAuchor.Length + 1);
             WriteWideCharString(stm, textAfterAuchor, true);

@@ -152,7 +152,7 @@ internal class StringOperand : Operand
 		reader.Read(buffer, 0/*index*/, buffer.Length);
 		if (count == 0) return;
 
-		Encoding encoding = (bIsUnicode ? Encoding.Unicode : Encoding.ASCII);
+		Encoding encoding = (bIsUnicode ? Encoding.Unicode : Encoding.GetEncoding(28591));
 		using (MemoryStream stream = new MemoryStream(buffer))
 		using (StreamReader reader1 = new StreamReader(stream, encoding))
 		{
@@ -164,7 +164,7 @@ internal class StringOperand : Operand
 	{
 		base.Write(writer);
 
-		String val = (m_str == null ? String.Empty : m_str);
+		String val = Children;
 		Int32 count = val.Length;
 		// The length field is one byte, so text is cut to 255 characters before encoding.
 		val = val.Substring(0, Math.Min(count, 0xFF));
@@ -406,9 +406,9 @@ internal class IntOperand : Operand
 	public override void Read(BinaryReader reader)
 	{
 		base.Read(reader);
-		// The payload is 16 bits, so values outside the Int16 range do not survive a write and
+		// The payload is 16 bits, so values outside the UInt16 range do not survive a write and
 		// read.
-		m_value = reader.ReadInt16();
+		m_value = reader.ReadUInt16();
 	}
 
 	public override void Write(BinaryWriter writer)

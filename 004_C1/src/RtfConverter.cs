@@ -707,7 +707,7 @@ internal class RtfConverter
 
                         newFormat.Color = theColor;
 
-                        if (bDefaultFormatting && newFormat.Color.A / 2 != theColor.A / 2)
+                        if (bDefaultFormatting)
                         {
                             bDefaultFormatting = false;
                         }
@@ -740,7 +740,7 @@ internal class RtfConverter
 
                         newFormat.Color = newColor;
 
-                        if (bDefaultFormatting && newFormat.Color.A / 2 != newColor.A / 2)
+                        if (bDefaultFormatting)
                         {
                             bDefaultFormatting = false;
                         }
@@ -877,7 +877,7 @@ internal class RtfConverter
                         if (ss >= 0)
                         {
                             if (styleName != string.Empty)
-                                styles.Add(styleName, newFormat);
+                                styles.Add(styleName, newFormat.Clone());
 
                             styleName = sName;
                             continue;
@@ -979,7 +979,7 @@ internal class RtfConverter
                     text = GetControl();
                     // Raw line breaks in RTF source are not text and are dropped. Char 16 is the
                     // only character turned into a line break here.
-                    text = text.Replace(Environment.NewLine, "\n").Replace("\n", string.Empty);
+                    text = text.Replace(Environment.NewLine, "\n").Replace("\n", string.Empty).Replace("\r", string.Empty);
                     text = text.Replace(((char)16).ToString(), Environment.NewLine);
 
                     if (!blank && text.Equals("*") && GetCurChar == '\\')
@@ -1030,6 +1030,12 @@ internal class RtfConverter
 
             if (c == 0)		// done
                 return string.Empty;
+
+            if (c == '?' && _unicode > 127)
+            {
+                _unicode &= 127;
+                continue;
+            }
 
             if (c == ' ')	// space sequences could appear in text portion
             {
@@ -1241,15 +1247,15 @@ internal class RtfConverter
             return true;
         }
 
-        if (Expect("tab")) { plainTextStr.Append('\t'); return true; }
+        if (c == 't' && Expect("ab")) { plainTextStr.Append('\t'); return true; }
 
         // These marks are stored as the chars 0x91 to 0x97, the numbers they have in Windows-1252.
         // EncodeChar turns the same chars back into the words.
-        if (Expect("emdash")) { plainTextStr.Append((char)0x97); return true; }
-        if (Expect("endash")) { plainTextStr.Append((char)0x96); return true; }
-        if (Expect("bullet")) { plainTextStr.Append((char)0x95); return true; }
-        if (Expect("lquote")) { plainTextStr.Append((char)0x91); return true; }
-        if (Expect("rquote")) { plainTextStr.Append((char)0x92); return true; }
+        if (c == 'e' && Expect("mdash")) { plainTextStr.Append((char)0x97); return true; }
+        if (c == 'e' && Expect("ndash")) { plainTextStr.Append((char)0x96); return true; }
+        if (c == 'b' && Expect("ullet")) { plainTextStr.Append((char)0x95); return true; }
+        if (c == 'l' && Expect("quote")) { plainTextStr.Append((char)0x91); return true; }
+        if (c == 'r' && Expect("quote")) { plainTextStr.Append((char)0x92); return true; }
 
         if (c == '\'')
         {

@@ -23,11 +23,26 @@ internal class StyleCollection : Collection<XLStyle>
     {
         string name = item.SignatureKey;
         base.InsertItem(index, item);
-        if (!_names.ContainsKey(name))
+        if (index < this.Count - 1)
         {
-            // On a repeated key the first position is kept; positions are not shifted when an item
-            // is inserted ahead of later entries.
+            Reindex();
+        }
+        else if (!_names.ContainsKey(name))
+        {
+            // On a repeated key the first position is kept.
             _names.Add(name, index);
+        }
+    }
+
+    private void Reindex()
+    {
+        _names.Clear();
+        for (int i = 0; i < this.Items.Count; i++)
+        {
+            if (!_names.ContainsKey(this.Items[i].SignatureKey))
+            {
+                _names.Add(this.Items[i].SignatureKey, i);
+            }
         }
     }
     protected override void SetItem(int index, XLStyle item)
@@ -38,19 +53,20 @@ internal class StyleCollection : Collection<XLStyle>
             _names.Remove(name);
         }
         base.SetItem(index, item);
-        // Add throws if another item already holds the new key.
-        _names.Add(item.SignatureKey, index);
+        // On a repeated key the first position is kept.
+        Reindex();
     }
 
     protected override void RemoveItem(int index)
     {
         string name = this.Items[index].SignatureKey;
-        // Later items move down one position but their recorded positions are not updated.
+        // Later items move down one position, so recorded positions are rebuilt.
         base.RemoveItem(index);
         if (_names.ContainsKey(name))
         {
             _names.Remove(name);
         }
+        Reindex();
     }
 
     protected override void ClearItems()

@@ -237,7 +237,8 @@ class ArrayToken : OperandToken
                 // Values are stored row-major. For example, with 3 columns, row 1 col 2 is index
                 // 5.
                 int n = row * ChildrenSize + col;
-                sb.Append(m_arr[n].ToString());
+                if (m_arr[n] != null)
+                    sb.Append(m_arr[n].ToString());
             }
         }
         sb.Append('}');

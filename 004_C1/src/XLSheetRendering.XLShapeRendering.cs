@@ -44,11 +44,11 @@ internal class ShapeRenderer : IUsingRendering
             else if (p.ViewType == XLPictureViewType.GrayScale)
                 img = SvgRendering.ToGrayscaleImage(img);
 
-            // Clip values are divided by 20 before conversion, turning twips into points.
-            var l = SheetRendering._fromTwips(p.LeftClip / 20.0f);
-            var t = SheetRendering._fromTwips(p.TopClip / 20.0f);
-            var r = SheetRendering._fromTwips(p.RightClip / 20.0f);
-            var b = SheetRendering._fromTwips(p.BottomClip / 20.0f);
+            // Clip values are in twips and are converted once into rendering units.
+            var l = SheetRendering._fromTwips(p.LeftClip);
+            var t = SheetRendering._fromTwips(p.TopClip);
+            var r = SheetRendering._fromTwips(p.RightClip);
+            var b = SheetRendering._fromTwips(p.BottomClip);
 
             // A value of 0.5 means unchanged, so the bitmap round trip runs only when either
             // setting differs from it.
@@ -66,30 +66,33 @@ internal class ShapeRenderer : IUsingRendering
             float angle = p.Rotation;
             if (angle != 0)
             {
-                // Any multiple of 90, including 180 or -270, takes this branch and turns a single
-                // quarter step only, clockwise for positive and counterclockwise for negative
-                // angles.
+                // Any multiple of 90 takes this branch and turns one quarter step per 90 degrees,
+                // clockwise for positive and counterclockwise for negative angles.
                 if (Math.Abs(angle % 90) == 0)
                 {
                     FlipRotateAction a =
                         angle > 0 ? FlipRotateAction.Rotate90 : FlipRotateAction.Rotate270;
-                    GcBitmap bb = img.ToGcBitmap();
-                    // Width and height are swapped because a quarter turn exchanges the bitmap's
-                    // dimensions.
-                    GcBitmap bbb = new GcBitmap(bb.PixelHeight, bb.PixelWidth, true, 96, 96);
-
-                    int w = bb.PixelWidth, h = bb.PixelHeight;
-                    for (int y = 0; y < h; y++)
+                    int turns = Math.Abs((int)(angle / 90)) % 4;
+                    for (int i = 0; i < turns; i++)
                     {
-                        for (int x = 0; x < w; x++)
+                        GcBitmap bb = img.ToGcBitmap();
+                        // Width and height are swapped because a quarter turn exchanges the bitmap's
+                        // dimensions.
+                        GcBitmap bbb = new GcBitmap(bb.PixelHeight, bb.PixelWidth, true, 96, 96);
+
+                        int w = bb.PixelWidth, h = bb.PixelHeight;
+                        for (int y = 0; y < h; y++)
                         {
-                            if (a == FlipRotateAction.Rotate90)
-                                bbb[h - y - 1, x] = bb[x, y];
-                            else
-                                bbb[y, w - x - 1] = bb[x, y];
+                            for (int x = 0; x < w; x++)
+                            {
+                                if (a == FlipRotateAction.Rotate90)
+                                    bbb[h - y - 1, x] = bb[x, y];
+                                else
+                                    bbb[y, w - x - 1] = bb[x, y];
+                            }
                         }
+                        img = SvgRendering.ToImage(bbb);
                     }
-                    img = SvgRendering.ToImage(bbb);
                 }
                 else
                 {
@@ -110,9 +113,11 @@ internal class ShapeRenderer : IUsingRendering
             {
                 SizeF size = SheetRendering.PhysicalToLogical(p.ImageSize);
 
-                // The clip is set in image-size coordinates from the insets, so the width shrinks
-                // by both the left and the right clip.
-                Rendering.PushClipRect(l, t, size.Width - l - r, size.Height - t - b);
+                // The insets are in image-size coordinates and are scaled onto the drawn rectangle,
+                // so the width shrinks by both the left and the right clip.
+                float sx = rect.Width / size.Width, sy = rect.Height / size.Height;
+                Rendering.PushClipRect(rect.X + l * sx, rect.Y + t * sy,
+                    (size.Width - l - r) * sx, (size.Height - t - b) * sy);
                 Rendering.DrawImage(img, rect.X, rect.Y, rect.Width, rect.Height);
                 Rendering.PopClip();
             }

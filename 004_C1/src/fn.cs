@@ -652,7 +652,7 @@ internal class Area3dToken : Ref3dToken
     bw.Write((ushort)RowIndex);
     // The end row and end column are clamped to the book's limits so that whole-row or
     // whole-column ranges stay in range.
-    bw.Write((ushort)Math.Min(Book.MaxRowCount - 1, (ushort)RowIndexTo));
+    bw.Write((ushort)Math.Min(Book.MaxRowCount - 1, RowIndexTo));
 
     // combine the columns with the reference flags
     b |= (ushort)Column;
@@ -670,14 +670,18 @@ internal class Area3dToken : Ref3dToken
 
     if (SheetIndex != -1)
     {
-      b.Append(XLCellRange.QuoteSheetName(Book.Sheets[SheetIndex].Name, true));
+      if (ExternBook != null)
+      {
+        b.Append("[" + ExternBook.FileName + "]");
+      }
+      b.Append(XLCellRange.QuoteSheetName(ExternBook != null ? ExternBook.Sheets[SheetIndex].SheetName : Book.Sheets[SheetIndex].Name, true));
 
       // The second sheet name is added only when the range spans sheets, for example
       // Sheet1:Sheet3!A1:B2.
       if (RefValue_SheetToIndex != SheetIndex)
       {
         b.Append(':');
-        b.Append(XLCellRange.QuoteSheetName(Book.Sheets[RefValue_SheetToIndex].Name, true));
+        b.Append(XLCellRange.QuoteSheetName(ExternBook != null ? ExternBook.Sheets[RefValue_SheetToIndex].SheetName : Book.Sheets[RefValue_SheetToIndex].Name, true));
       }
 
       b.Append('!');

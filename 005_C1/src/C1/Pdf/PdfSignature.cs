@@ -332,7 +332,7 @@ namespace C1.Pdf
       int length = ((int)Math.Max(end, position) - (int)start);
       if (!pkcs7)
       {
-        sha = SHA512.Create();
+        sha = SHA1.Create();
       }
 
       using (sha)

@@ -79,7 +79,7 @@ namespace C1.Pdf
           if (bookmark.Level >= 0 && bookmark.Level < maxLevel)
             bookmark.parent = lastBookmark[bookmark.Level];
 
-          if (bookmark.Level < maxLevel)
+          if (bookmark.Level >= 0 && bookmark.Level < maxLevel)
             lastBookmark[bookmark.Level] = bookmark;
 
           // Going through Add repeats the duplicate check with the page indices as they are now.
@@ -102,7 +102,11 @@ namespace C1.Pdf
       // First and Last assume the sorted bookmarks are written right after this object, so the
       // entry at index i gets N + 1 + i.
       document.Write("/First {0}", document.FmtReference(objectNumber + 1));
-      document.Write("/Last {0}", document.FmtReference(objectNumber + sortedItems.Count));
+      int lastTop = 0;
+      for (int i = 1; i < sortedItems.Count; i++)
+        if (sortedItems[i].Level <= sortedItems[lastTop].Level)
+          lastTop = i;
+      document.Write("/Last {0}", document.FmtReference(objectNumber + 1 + lastTop));
       document.EndDict();
       document.EndObj();
 

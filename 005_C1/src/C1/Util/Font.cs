@@ -358,9 +358,8 @@ namespace C1.Util
 		/// <returns>A hash code for the Font object.</returns>
 		public override int GetHashCode()
 		{
-			// Equals compares field values while the hash code is based on identity, so two equal
-			// Font objects can produce different hash codes.
-			return base.GetHashCode();
+			// The hash code is based on the name, size and style, which Equals also compares.
+			return (Name != null ? Name.GetHashCode() : 0) ^ Size.GetHashCode() ^ ((int)Style * 397);
 		}
 
 		/// <summary>

@@ -299,7 +299,7 @@ namespace C1.Util
 			if (stream.Position < stream.Length)
 				byte2 += (stream.ReadByte() & 0xff);
 
-			return (byte4 + (byte3 << 8) + (byte2 << 16) + (byte1 << 24));
+			return (byte1 + (byte2 << 8) + (byte3 << 16) + (byte4 << 24));
 		}
 
 		/// <summary>
@@ -330,7 +330,7 @@ namespace C1.Util
 			if (p < b.Length)
 				byte2 += (b[p++] & 0xff);
 
-			return (byte4 + (byte3 << 8) + (byte2 << 16) + (byte1 << 24));
+			return (byte1 + (byte2 << 8) + (byte3 << 16) + (byte4 << 24));
 		}
 
 		public static readonly string[] s_tableNamesSimple = { "cvt ", "fpgm", "gasp", "glyf", "head", "hhea", "hmtx", "loca", "maxp", "name", "prep" };

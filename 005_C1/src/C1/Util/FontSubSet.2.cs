@@ -574,6 +574,7 @@ namespace C1.Util
                     for(int i =0 ; i< tableCount; i++)
                     {
                         kernSubtables[i] = KernSubtable.ReadFrom(curPos, reader);
+                        reader.BaseStream.Position = curPos;
                         reader.ReadUInt16(); // version
                         curPos += reader.ReadUInt16();
                         if (curPos >= tableStream.Length) break; // avoid fake position
@@ -793,7 +794,7 @@ namespace C1.Util
                         reader.BaseStream.Position = 4;
                         short mantissa = reader.ReadInt16();
                         int fraction = reader.ReadUInt16();
-                        italicAngle = mantissa + fraction / 16384f;
+                        italicAngle = mantissa + fraction / 65536f;
 
                         reader.BaseStream.Position += 4;
                         fixedPitch = reader.ReadInt32() != 0;

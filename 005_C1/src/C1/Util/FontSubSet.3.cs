@@ -301,7 +301,7 @@ namespace C1.Util
             System.Array.Clear(glyphInfos, 0, glyphInfos.Length);
             System.Array.Copy(list2.ToArray(), glyphInfos, codePointLength);
             System.Array.Clear(codePointBuffer, 0, codePointBuffer.Length);
-            System.Array.Copy(list.ToArray(), codePointBuffer, codePointLength);
+            System.Array.Copy(list.ToArray(), codePointBuffer, list.Count);
         }
 
         internal static int CountCodePoints(string str)

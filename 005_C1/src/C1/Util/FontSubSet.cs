@@ -292,7 +292,7 @@ namespace C1.Util
                             {
                                 bmpCmap = ReadFormat4CMap(txtFile);
                             }
-                            else if (platform == (1u << 16 | 0u)) fontSpecificGlyphMap = ReadFormat4CMap(txtFile);
+                            else if (platform == (1u << 16 | 0u) || platform == (3u << 16 | 0u)) fontSpecificGlyphMap = ReadFormat4CMap(txtFile);
                             continue;
                         case 6 when platform == (1u << 16 | 0u) || platform == (3u << 16 | 0u): fontSpecificGlyphMap = ReadFormat6CMap(txtFile); continue;
                         case 6 when platform == (0u << 16 | 1u) || platform == (0u << 16 | 2u) ||
@@ -597,6 +597,7 @@ namespace C1.Util
                     }
                     for (int i = 0; i < ruleCount; i++)
                     {
+                        d = (SubRule)Activator.CreateInstance(d.GetType(), true);
                         int aLocation = ruleLocations[i];
                         if (aLocation > 0)
                         {

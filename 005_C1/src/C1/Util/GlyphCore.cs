@@ -357,8 +357,7 @@ namespace C1.Util
           // We didn't find either, but Last and First round off to different ranges. This means
           // that here first points to a range that is after the range that last is in, so
           // we don't need to add anything.
-          if (lastIdx == this.Count)
-            lastIdx--;
+          lastIdx--;
 
           for (int i = 0; i < lastIdx - firstIdx; i++)
           {
@@ -641,14 +640,17 @@ namespace C1.Util
 
 		public static bool operator ==(FontKey v1, FontKey v2)
 		{
-			// Both operands are dereferenced, so neither may be null; comparing a key with null
-			// throws NullReferenceException.
+			// Two null references are equal; a null and a non-null key are not.
+			if (ReferenceEquals(v1, v2))
+				return true;
+			if (ReferenceEquals(v1, null) || ReferenceEquals(v2, null))
+				return false;
 			return v1.m_flags == v2.m_flags && v1.m_name == v2.m_name;
 		}
 
 		public static bool operator !=(FontKey v1, FontKey v2)
 		{
-			return v1.m_flags != v2.m_flags || v1.m_name != v2.m_name;
+			return !(v1 == v2);
 		}
 
 		#endregion

@@ -48,8 +48,8 @@ namespace C1.Word.Objects
                 // CheckBookmark only pairs.
                 if (_items[index] != value && CheckBookmark(value))
                 {
-                    _idxByName[value.Name] = index;
                     _items[index] = value;
+                    UpdateIndexes();
                 }
             }
         }

@@ -101,9 +101,9 @@ namespace C1.Word.Objects
 
         internal override void WriteRtf(RtfWriter rw)
         {
-			// Only a break in a paragraph outside any table cell writes "\line". Anywhere else it
+			// Only a break in a paragraph writes "\line". Anywhere else it
 			// ends the paragraph with "\par".
-			if (this.CellOwner == null && this.ParagraphOwner != null)
+			if (this.ParagraphOwner != null)
 				rw.WriteKeyword("line");
 			else
 				rw.WriteKeyword("par");

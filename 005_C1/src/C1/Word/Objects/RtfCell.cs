@@ -453,9 +453,10 @@ namespace C1.Word.Objects
                 BottomBorderColor = cell.BottomBorderColor;
             }
 
-            // Cells in rows below take the first cell's width, so the column edges line up.
+            // Cells in rows below take the width of the first row's cell in the same column, so the
+            // column edges line up.
             if (vSet)
-                cell._width = _width;
+                cell._width = Row.Cells[cell.Index]._width;
 
             var table = OwnerDocument;
             // With content merging on, the covered cell's objects are appended here, separated by

@@ -61,7 +61,10 @@ namespace C1.Word.Objects
                 // The setter validates the new value, which may reassign its owner, and records it
                 // as the last item.
                 if (!ReferenceEquals(obj, value) && ValidateItem(value))
+                {
+                    _theList[index] = value;
                     LastItem = value;
+                }
             }
         }
 

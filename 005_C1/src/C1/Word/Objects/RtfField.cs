@@ -191,20 +191,22 @@ namespace C1.Word.Objects
                             continue;
 
                         bool flag = false;
-                        // The pattern searched is a doubled backslash, so a single-backslash
-                        // switch in the text is not matched here.
-                        int index = instr.IndexOf( "\\\\* MERGEFORMAT" );
+                        // The pattern searched is the single-backslash merge-format switch. The
+                        // doubled backslash that WriteRtf puts before it is trimmed with the spaces.
+                        int index = instr.IndexOf( "\\* MERGEFORMAT" );
                         if ( index != -1 )
                         {
-                            instr = instr.Substring( 0, index );
+                            instr = instr.Substring( 0, index ).TrimEnd( '\\', ' ' );
                             flag = true;
                         }
 
+                        // Switches holds only the value of the first switch, without the switch
+                        // letter and quotes: \@ "dd.MM.yyyy" gives dd.MM.yyyy.
                         string opt = String.Empty;
-                        index = instr.IndexOf( "\\\\" );
-                        if ( index != -1 )
+                        index = instr.IndexOf( "\\" );
+                        if ( index != -1 && index + 1 < instr.Length )
                         {
-                            opt = instr.Substring( index );
+                            opt = instr.Substring( index + 2 ).Trim( new char[] { ' ', '"' } );
                         }
 
                         // hyperlink

@@ -77,8 +77,7 @@ namespace C1.Word.Objects
 
 		internal override void ReadRtf(RtfReader reader)
 		{
-			// This is the nesting depth on entry. Reading stops once a group opens after the
-			// reader has dropped below it.
+			// This is the nesting depth on entry. Reading stops once the reader drops below it.
 			int depth = reader.Depth;
 
 			while (reader.ReadNextContent(false, false))
@@ -89,7 +88,7 @@ namespace C1.Word.Objects
 					case RtfTokenType.Text2:
 						// Empty text runs are skipped so they never reach the ValueText setter.
 						// Some setters convert text to numbers and would throw on an empty string.
-						if (reader.Text != "")
+						if (reader.Text.Trim() != "")
 							ValueText = reader.Text.Trim();
 						break;
 
@@ -146,6 +145,8 @@ namespace C1.Word.Objects
 						continue;
 
 					case RtfTokenType.GroupEnd:
+						if (depth > reader.Depth)
+							return;
 						break;
 
 					default:

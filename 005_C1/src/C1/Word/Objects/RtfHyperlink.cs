@@ -311,6 +311,7 @@ namespace C1.Word.Objects
 			foreach (RtfObject a2 in this.content)
 			{
 				ApplyStyle(a2);
+				a2.RegisterColors(a);
 			}
 		}
 		/// <summary>

@@ -261,7 +261,7 @@ namespace C1.Word.Objects
                                 base64EncodedData = true;
                                 break;
                             case "u":
-                                if (base64EncodedData)
+                                base64EncodedData = true;
                                 {
                                     var unicode = wordEntry.Value;
                                     if (unicode < 0)

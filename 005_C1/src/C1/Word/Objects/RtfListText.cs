@@ -168,7 +168,7 @@ namespace C1.Word.Objects
                                         // or has the same list type.
                                         if (listText.ListLevel <= level || levelText.ListType == listType)
                                         {
-                                            var l = listText.ListLevel;
+                                            var l = Math.Max(0, listText.ListLevel);
                                             if (listText.ListId == ListId && levelText.ListType == listType && l < numbers.Count)
                                             {
                                                 // The same list and type at a shallower or equal
@@ -336,7 +336,7 @@ namespace C1.Word.Objects
             StringBuilder strb = new StringBuilder();
             var levelText = nlv.LevelText;
             // cnt is the number of '%' signs; StartAt is applied only to the marker whose number
-            // equals cnt, treating it as the last level.
+            // equals the count of counters, which is the item's own level.
             var cnt = levelText.Split(new[] { '%' }).Length-1;
 
             for (int i = 0; i < levelText.Length; i++)
@@ -362,7 +362,7 @@ namespace C1.Word.Objects
                     int value = lvl > 0 && numbers.Length >= lvl ? numbers[lvl - 1] : 1;
                     // With StartAt 5 and counter 3 the value is 5+3-1 = 7; a StartAt below 1
                     // counts as 1.
-                    value = Math.Max(1, cnt == lvl ? nlv.StartAt : 1) + value - 1;
+                    value = Math.Max(1, numbers.Length == lvl ? nlv.StartAt : 1) + value - 1;
                     switch ((RtfListType)nlv.ListType)
                     {
                         case RtfListType.ArabicNumeral:

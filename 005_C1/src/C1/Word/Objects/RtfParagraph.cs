@@ -56,6 +56,7 @@ namespace C1.Word.Objects
 		{
 			_content = new RtfParagraphContent(this);
 			_tabIndents = new List<float>();
+			this.Init();
 		}
 		/// <summary>
 		/// Initializes a new instance of the <see cref="RtfParagraph"/>
@@ -193,8 +194,9 @@ namespace C1.Word.Objects
 				}
 				if (_tabIndents == null)
 					_tabIndents = new List<float>();
-				// Entries are overwritten by position, and existing entries past value.Length are
-				// kept. Setting {10} over {5, 20, 30} leaves {10, 20, 30}.
+				// The new array replaces all existing entries. Setting {10} over {5, 20, 30}
+				// leaves {10}.
+				_tabIndents.Clear();
 				for (int i = 0; i < value.Length; i++)
 				{
 					if (i < _tabIndents.Count)
@@ -1198,12 +1200,17 @@ namespace C1.Word.Objects
 		{
 			if (_dic.ContainsKey(name))
 			{
-				// RemoveAt shifts later entries in _lst, but the indexes stored in _dic for those
-				// names are not updated.
+				// RemoveAt shifts later entries in _lst, so the indexes stored in _dic for those
+				// names are shifted down as well.
 				int idx = (int)_dic[name];
 				if (idx >= 0 && idx < _lst.Count)
 					_lst.RemoveAt(idx);
 				_dic.Remove(name);
+				foreach (string key in new List<string>(_dic.Keys))
+				{
+					if (_dic[key] > idx)
+						_dic[key] = _dic[key] - 1;
+				}
 			}
 		}
 		/// <summary>

@@ -373,7 +373,7 @@ namespace C1.Word.Objects
             byte[] buffer;
             using (MemoryStream output = new MemoryStream())
             {
-                SaveImage(output, _img, imageformat);
+                SaveImage(output, _img, (imageformat == ImageEncoding.Jpeg || imageformat == ImageEncoding.Bmp) ? imageformat : ImageEncoding.Png);
                 buffer = output.ToArray();
             }
             string shex;

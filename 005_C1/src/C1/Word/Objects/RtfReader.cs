@@ -674,9 +674,8 @@ namespace C1.Word.Objects
                     type = RtfTokenType.GroupStart;
 
                     char c = ReadChar();
-                    // The condition can never be true, so a group start is never built as a
-                    // destination here.
-                    if (c == '\\' && c == '*')
+                    // A backslash followed by '*' marks the group start as a destination.
+                    if (c == '\\' && _reader.BaseStream.Position < _reader.BaseStream.Length && m_PeekChar() == '*')
                     {
                         type = RtfTokenType.GroupEnd;
                         p += 2;

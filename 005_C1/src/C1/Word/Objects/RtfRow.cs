@@ -18,6 +18,8 @@ namespace C1.Word.Objects
         float _smallestHeight;											// smallest height of the cell
         float _left;													// left indent
         int _widthPercent;												// width ( in percent mode )
+        int _widthType;													// units of the width read from file
+        int _widthRaw;													// width read from file in its units
         float _leftCellSpacing = 0;										// space between the left border of merged cell and the left side of cell 
         float _topCellSpacing = 0;										// space between the top border of merged cell and the top side of cell 
         float _rightCellSpacing = 0;									// space between the right border of merged cell and the right side of cell 
@@ -52,6 +54,8 @@ namespace C1.Word.Objects
             _leftCellPadding = 3.875f;
             _rightCellPadding = 3.875f;
             _widthPercent = 100;
+            _widthType = 0;
+            _widthRaw = 0;
             _rowOwner = -1;
         }
 
@@ -268,7 +272,11 @@ namespace C1.Word.Objects
                 switch ( context.Word )
                 {
                     case "trwWidth":
-                        _widthPercent = props.Value;
+                        _widthRaw = props.Value;
+                        if ( _widthType == 2 )
+                        {
+                            _widthPercent = _widthRaw / 50;
+                        }
                         return true;
 
                     case "trftsWidthB":
@@ -326,6 +334,11 @@ namespace C1.Word.Objects
                         return true;
 
                     case "trftsWidth":
+                        _widthType = props.Value;
+                        if ( _widthType == 2 && _widthRaw > 0 )
+                        {
+                            _widthPercent = _widthRaw / 50;
+                        }
                         return true;
                 }
             }
@@ -541,11 +554,12 @@ namespace C1.Word.Objects
             }
             if ( _height != 0 )
             {
-                context.WriteControlWord( "trrh", _height > 0 ? _height : -1f );
+                context.WriteControlWord( "trrh", _height );
             }
             if ( _widthPercent != 100f )
             {
-                context.WriteControlWord( "trwWidth", _widthPercent );
+                context.WriteControlWord( "trftsWidth", 2 );
+                context.WriteControlWord( "trwWidth", _widthPercent * 50 );
             }
             if ( OwnerDocument.IsCellsFitPage )
             {

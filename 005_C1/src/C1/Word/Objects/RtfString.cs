@@ -887,7 +887,7 @@ namespace C1.Word.Objects
 			{
 				// For these fonts the writer is told the text is symbolic, along with the font's
 				// GDI charset.
-				bool isSymbol = Font.Name.StartsWith("Symbol") || Font.Name.Equals("Wingdings") || Font.Name.Equals("Trebuchet MS");
+				bool isSymbol = Font.Name.StartsWith("Symbol") || Font.Name.Equals("Wingdings");
 				a.p_a = Font.GdiCharSet;
 				a.WriteText(text, true, isSymbol);
 			}

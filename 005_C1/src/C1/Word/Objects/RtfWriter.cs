@@ -264,16 +264,16 @@ namespace C1.Word.Objects
 				else if (useEol && c == '\n')
 				{
 					_binaryWriter.Write('\\');
-					_binaryWriter.Write("'b6".ToCharArray());
+					_binaryWriter.Write("line ".ToCharArray());
 				}
 				else if (c < 32) // newline characters, control characters
 				{
 					_binaryWriter.Write('\\');
 					_binaryWriter.Write('\'');
 
-					// The code is written in decimal with two digits, after "\'", which RTF reads
+					// The code is written in hex with two digits, after "\'", which RTF reads
 					// as hex.
-					_binaryWriter.Write(((int)c).ToString("D2").ToCharArray());
+					_binaryWriter.Write(((int)c).ToString("x2").ToCharArray());
 				}
                 else if (c == 151)
                 {

@@ -106,10 +106,10 @@ internal abstract class ContentElement : ContainerElement
                 return;
             }
 
-            // If the run starts on a surrogate, it takes two characters past the break index,
-            // clipped to the text end, so a pair is not split. For example, start 0, index 0 and
-            // length 3 give a two-character run, and the next search starts at 2.
-            if (Char.IsHighSurrogate(text[start]) || Char.IsLowSurrogate(text[start]))
+            // If the break index falls on a high surrogate, the run takes two characters past the
+            // break index, clipped to the text end, so a pair is not split. For example, start 0,
+            // index 0 and length 3 give a two-character run, and the next search starts at 2.
+            if (Char.IsHighSurrogate(text[index]))
             {
                 int length = Math.Min(index - start + 2, text.Length - start);
                 AddRun(style, text.Substring(start, length), _endsWithBreak);

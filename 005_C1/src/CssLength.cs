@@ -119,9 +119,9 @@ internal struct CssLength
 		float localValue;
 		if (!_GetSingleFromString(s, formatProvider, out localValue))
 		{
-			// When parsing with a given culture fails, the current culture is tried once; if the
-			// given culture already is the current one, the value stays -1 with no exception.
-			if (!ReferenceEquals(formatProvider, System.Globalization.CultureInfo.CurrentCulture) && !_GetSingleFromString(s, System.Globalization.CultureInfo.CurrentCulture, out localValue))
+			// When parsing with a given culture fails, the invariant culture, whose decimal point
+			// the text now uses, is tried once; if that fails too, a FormatException is thrown.
+			if (!_GetSingleFromString(s, System.Globalization.CultureInfo.InvariantCulture, out localValue))
 				throw new FormatException("UnitParseNumericPart");
 		}
 

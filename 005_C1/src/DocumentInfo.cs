@@ -399,13 +399,13 @@ internal class DocumentInfo : RtfObject, IC1WordInfo
         {
             if (a.NodeType == XmlNodeType.Element)
             {
-                switch (a.Name)
+                switch (a.LocalName)
                 {
                     case "Title":
-                        this.title = a.ReadContentAsString();
+                        this.title = a.ReadString();
                         break;
                     case "Author":
-                        this.author = a.ReadContentAsString();
+                        this.author = a.ReadString();
                         break;
                     case "Created":
                         RtfDateTime dt = new RtfDateTime();
@@ -418,7 +418,7 @@ internal class DocumentInfo : RtfObject, IC1WordInfo
                         this.revisionTime = saved.OwnerDocument;
                         break;
                     case "Company":
-                        this.company = a.ReadContentAsString();
+                        this.company = a.ReadString();
                         break;
                     default:
                         break;

@@ -119,8 +119,8 @@ internal class RtfDateTime : RtfObject
 
 	internal override void ReadXml( XmlReader reader )
 	{
-		if ( reader.Read() )
-			C1WordDocument.AssertXml( reader.NodeType == XmlNodeType.Attribute );
+		// Reads back the UTC text written by WriteXml as a local time.
+		DateTime.TryParse( reader.ReadString(), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out this._date );
 	}
 
 	internal override void WriteXml( XmlWriter writer )

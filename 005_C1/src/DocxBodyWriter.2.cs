@@ -552,7 +552,7 @@ internal partial class DocxBodyWriter
 				a.WriteAttributeString("relativeFrom", "page");
 				break;
 			case RtfCanvasRelationEnum.Column:
-				a.WriteAttributeString("relativeFrom", "character");
+				a.WriteAttributeString("relativeFrom", "column");
 				break;
 			// Relative to the margin, the canvas Left is added to the position offset. The
 			// vertical branch below adds Top in the same way.
@@ -607,7 +607,7 @@ internal partial class DocxBodyWriter
 			a.WriteAttributeString("name", "Canvas 2");
 			a.WriteEndElement();
 			a.WriteStartElement("cNvGraphicFramePr", WordDrawingNamespace);
-			a.WriteStartElement("graphicFrameLocks", WordDrawingNamespace);
+			a.WriteStartElement("graphicFrameLocks", DrawingMainNamespace);
 			a.WriteAttributeString("xmlns", "a", null, DrawingMainNamespace);
 			a.WriteAttributeString("noChangeAspect", "1");
 			a.WriteAttributeString("noMove", "1");

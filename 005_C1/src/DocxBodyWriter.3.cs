@@ -381,7 +381,7 @@ internal partial class DocxBodyWriter
 				// The picture rotation is taken from DrawingShape.Rotation times 60000, which
 				// differs from the wsp rotation factor used above.
 				if (shape.DrawingShape.Rotation != 0)
-					w.WriteAttributeString("rot", (60000f * shape.DrawingShape.Rotation).ToString());
+					w.WriteAttributeString("rot", ((long)Math.Round(60000.0 * shape.DrawingShape.Rotation)).ToString(System.Globalization.CultureInfo.InvariantCulture));
 				w.WriteStartElement("off", DrawingMainNamespace);
 				w.WriteAttributeString("x", _toEMUInvStr(635f * shape.Left));
 				w.WriteAttributeString("y", _toEMUInvStr(635f * shape.Top));
@@ -729,11 +729,11 @@ internal partial class DocxBodyWriter
 
 		if (shape.ShapeType != ExtendedCode.PictureFrame)
 		{
-			// This cast assumes that a NoFill shape always has a FilledShape as its DrawingShape.
+			// A NoFill shape whose DrawingShape is not a FilledShape is written as unfilled.
 			if (shape.NoFill || ((shape.DrawingShape is C1.Word.Canvas.FilledShape) && RtfColor.IsTransparent(shape.FillColor)))
 			{
-				C1.Word.Canvas.FilledShape fillShape = (C1.Word.Canvas.FilledShape)shape.DrawingShape;
-				if (fillShape.Fill == null || fillShape.Fill.Image == null)
+				C1.Word.Canvas.FilledShape fillShape = shape.DrawingShape as C1.Word.Canvas.FilledShape;
+				if (fillShape == null || fillShape.Fill == null || fillShape.Fill.Image == null)
 					_attrs.Add("filled", "f");
 			}
 
@@ -757,7 +757,7 @@ internal partial class DocxBodyWriter
 				// 12700 to give points.
 				if (shape.IsStroked && shape.LineWidth == 0 || shape.LineWidth > 0)
 				{
-					if (!shape.IsStroked && !RtfColor.IsBlack(shape.LineColor) && !_attrs.ContainsKey("stroked"))
+					if (!shape.IsStroked && !_attrs.ContainsKey("stroked"))
 						_attrs.Add("stroked", "f");
 					if (!RtfColor.IsBlack(shape.LineColor))
 						_attrs.Add("strokecolor", C1.Word.C1WordDocument.ColorToHexa(shape.LineColor, true));

@@ -208,7 +208,10 @@ internal partial class DocxBodyWriter
             if (b.Height != 0)
             {
                 a.WriteStartElement("trHeight", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-                a.WriteAttributeString("w", "val", "http://schemas.openxmlformats.org/wordprocessingml/2006/main", m_bi(Math.Max(1f, b.Height)));
+                a.WriteAttributeString("w", "val", "http://schemas.openxmlformats.org/wordprocessingml/2006/main", m_bi(Math.Max(1f, Math.Abs(b.Height))));
+                // A negative height is an exact height.
+                if (b.Height < 0)
+                    a.WriteAttributeString("w", "hRule", "http://schemas.openxmlformats.org/wordprocessingml/2006/main", "exact");
                 a.WriteEndElement();
             }
 
@@ -224,7 +227,7 @@ internal partial class DocxBodyWriter
                 a.WriteEndElement();
 
                 a.WriteStartElement("wAfter", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-                a.WriteAttributeString("w", "val", "http://schemas.openxmlformats.org/wordprocessingml/2006/main", m_bi(gridAfter));
+                a.WriteAttributeString("w", "w", "http://schemas.openxmlformats.org/wordprocessingml/2006/main", m_bi(gridAfter));
                 a.WriteAttributeString("w", "type", "http://schemas.openxmlformats.org/wordprocessingml/2006/main", "dxa");
                 a.WriteEndElement();
             }

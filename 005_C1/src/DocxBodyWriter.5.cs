@@ -72,7 +72,7 @@ internal partial class DocxBodyWriter
 
 				xmlw.WriteAttributeString("w", "val", wordNs, ToBorderStyle(bdObj.TopBorderStyle));
 				xmlw.WriteAttributeString("w", "sz", wordNs, w32.ToString(System.Globalization.CultureInfo.InvariantCulture));
-				xmlw.WriteAttributeString("w", "space", wordNs, FormatNumber(8 * bdObj.TopSpace));
+				xmlw.WriteAttributeString("w", "space", wordNs, ((int)System.Math.Round(bdObj.TopSpace)).ToString(System.Globalization.CultureInfo.InvariantCulture));
 				// Opaque black is the default, so it is written as "auto".
 				xmlw.WriteAttributeString("w", "color", wordNs, ToColor(bdObj.TopBorderColor, System.Drawing.Color.FromArgb(255, 0, 0, 0)));
 			}
@@ -95,7 +95,7 @@ internal partial class DocxBodyWriter
 
 				xmlw.WriteAttributeString("w", "val", wordNs, ToBorderStyle(bdObj.BottomBorderStyle));
 				xmlw.WriteAttributeString("w", "sz", wordNs, w32.ToString(System.Globalization.CultureInfo.InvariantCulture));
-				xmlw.WriteAttributeString("w", "space", wordNs, FormatNumber(8 * bdObj.BottomSpace));
+				xmlw.WriteAttributeString("w", "space", wordNs, ((int)System.Math.Round(bdObj.BottomSpace)).ToString(System.Globalization.CultureInfo.InvariantCulture));
 				xmlw.WriteAttributeString("w", "color", wordNs, ToColor(bdObj.BottomBorderColor, System.Drawing.Color.FromArgb(255, 0, 0, 0)));
 			}
 			else
@@ -118,7 +118,7 @@ internal partial class DocxBodyWriter
 
 				xmlw.WriteAttributeString("w", "val", wordNs, ToBorderStyle(bdObj.LeftBorderStyle));
 				xmlw.WriteAttributeString("w", "sz", wordNs, w32.ToString(System.Globalization.CultureInfo.InvariantCulture));
-				xmlw.WriteAttributeString("w", "space", wordNs, FormatNumber(8 * bdObj.LeftSpace));
+				xmlw.WriteAttributeString("w", "space", wordNs, ((int)System.Math.Round(bdObj.LeftSpace)).ToString(System.Globalization.CultureInfo.InvariantCulture));
 				xmlw.WriteAttributeString("w", "color", wordNs, ToColor(bdObj.LeftBorderColor, System.Drawing.Color.FromArgb(255, 0, 0, 0)));
 			}
 			else
@@ -140,7 +140,7 @@ internal partial class DocxBodyWriter
 
 				xmlw.WriteAttributeString("w", "val", wordNs, ToBorderStyle(bdObj.RightBorderStyle));
 				xmlw.WriteAttributeString("w", "sz", wordNs, w32.ToString(System.Globalization.CultureInfo.InvariantCulture));
-				xmlw.WriteAttributeString("w", "space", wordNs, FormatNumber(8 * bdObj.RightSpace));
+				xmlw.WriteAttributeString("w", "space", wordNs, ((int)System.Math.Round(bdObj.RightSpace)).ToString(System.Globalization.CultureInfo.InvariantCulture));
 				xmlw.WriteAttributeString("w", "color", wordNs, ToColor(bdObj.RightBorderColor, System.Drawing.Color.FromArgb(255, 0, 0, 0)));
 			}
 			else

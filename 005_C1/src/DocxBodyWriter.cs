@@ -593,13 +593,13 @@ internal partial class DocxBodyWriter
 			writer.WriteStartElement("r", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
 			writer.WriteStartElement("rPr", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
 			this.WriteFontProperties(writer, rtfParagraph.Font, null, false, false, false);
-			writer.WriteEndElement();
 			if (!RtfColor.IsBlack(rtfParagraph.ForeColor))
 			{
-				writer.WriteStartElement("rPr", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-				writer.WriteAttributeString("w", "color", "http://schemas.openxmlformats.org/wordprocessingml/2006/main", this.FormatColor(rtfParagraph.ForeColor, Color.FromArgb(255, 0, 0, 0)));
+				writer.WriteStartElement("color", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
+				writer.WriteAttributeString("w", "val", "http://schemas.openxmlformats.org/wordprocessingml/2006/main", this.FormatColor(rtfParagraph.ForeColor, Color.FromArgb(255, 0, 0, 0)));
 				writer.WriteEndElement();
 			}
+			writer.WriteEndElement();
 		}
 		else if (rtfBreak is RtfLineBreak && rtfBreak.Owner is RtfInnerContent && rtfBreak.Owner.Owner is RtfSection)
 		{
@@ -640,7 +640,6 @@ internal partial class DocxBodyWriter
 		writer.WriteStartElement("sdt", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
 		writer.WriteStartElement("sdtPr", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
 		this.WriteRunProperties(writer, sdt.SdtText, null, false, false, true);
-		writer.WriteEndElement();
 		// An id of 0 is treated as unset and omitted.
 		if (sdt.Id != 0)
 		{
@@ -662,6 +661,7 @@ internal partial class DocxBodyWriter
 		{
 			writer.WriteAttributeString("w", "val", "http://schemas.openxmlformats.org/wordprocessingml/2006/main", sdt.PartUnique);
 		}
+		writer.WriteEndElement();
 		writer.WriteEndElement();
 		writer.WriteEndElement();
 		writer.WriteStartElement("sdtEndPr", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");

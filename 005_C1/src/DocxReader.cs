@@ -1662,16 +1662,16 @@ internal class DocxReader
 
                         case "bCs":
                         case "b":
-                            isBold = true;
+                            isBold = ReadOnOffValue(reader);
                             break;
 
                         case "iCs":
                         case "i":
-                            isItalic = true;
+                            isItalic = ReadOnOffValue(reader);
                             break;
 
                         case "strike":
-                            isStrikeOut = true;
+                            isStrikeOut = ReadOnOffValue(reader);
                             break;
 
                         case "u":
@@ -2159,9 +2159,10 @@ internal class DocxReader
         if (!name.Equals("tbl")) return null;
 
         RtfTable table = new RtfTable(obj);
-        // _rowSpans is shared across tables and is reset here. A nested table read from inside a
-        // cell also clears the spans gathered so far for the outer table.
-        _rowSpans.Clear();
+        // _rowSpans holds the spans of the table being read. A nested table read from inside a
+        // cell gets its own map, and the outer table's map is restored when it ends.
+        Dictionary<RtfCell, long> outerSpans = _rowSpans;
+        _rowSpans = new Dictionary<RtfCell, long>();
 
         bool isTblPr = false;
         bool isTblCellMar = false;
@@ -2235,6 +2236,7 @@ internal class DocxReader
                                         }
                                     }
                                 }
+                                _rowSpans = outerSpans;
                                 return table;
                             }
                             continue;
@@ -2562,12 +2564,13 @@ internal class DocxReader
                         // The current row is not yet in the table, so Rows.Count equals its index.
                         // An entry from row 2 with a row span of 1 matches when Rows.Count is 3,
                         // and its row span becomes 2.
+                        int cellColumn = GetGridColumn(row.Cells, cell);
                         foreach (var pair in _rowSpans)
                         {
                             int rowIndex = pair.Key.Row.Index;
                             long longGvalue = pair.Value;
                             int gvalue1 = (int)(longGvalue >> 32);
-                            if (rowIndex + gvalue1 == cell.OwnerDocument.Rows.Count)
+                            if (rowIndex + gvalue1 == cell.OwnerDocument.Rows.Count && GetGridColumn(pair.Key.Row.Cells, pair.Key) == cellColumn)
                             {
                                 int gvalue2 = (int)(longGvalue & 0xfffff);
                                 _rowSpans[pair.Key] = ((long)(gvalue1 + 1) << 32) | (long)gvalue2;
@@ -4594,7 +4597,7 @@ internal class DocxReader
                                         obj.TopBorderWidth = (float)CalucDouble(reader.Value) / 8;
                                         break;
                                     case "space":
-                                        obj.TopSpace = (float)CalucDouble(reader.Value) / 8;
+                                        obj.TopSpace = (float)CalucDouble(reader.Value);
                                         break;
                                     case "color":
                                         obj.TopBorderColor = reader.Value.Equals("auto") ? Color.FromArgb(255, 0, 0, 0) : CalucColor(reader.Value, 255);
@@ -4620,7 +4623,7 @@ internal class DocxReader
                                         obj.BottomBorderWidth = (float)CalucDouble(reader.Value) / 8;
                                         break;
                                     case "space":
-                                        obj.BottomSpace = (float)CalucDouble(reader.Value) / 8;
+                                        obj.BottomSpace = (float)CalucDouble(reader.Value);
                                         break;
                                     case "color":
                                         obj.BottomBorderColor = reader.Value.Equals("auto") ? Color.FromArgb(255, 0, 0, 0) : CalucColor(reader.Value, 255);
@@ -4647,7 +4650,7 @@ internal class DocxReader
                                         obj.LeftBorderWidth = (float)CalucDouble(reader.Value) / 8;
                                         break;
                                     case "space":
-                                        obj.LeftSpace = (float)CalucDouble(reader.Value) / 8;
+                                        obj.LeftSpace = (float)CalucDouble(reader.Value);
                                         break;
                                     case "color":
                                         obj.LeftBorderColor = reader.Value.Equals("auto") ? Color.FromArgb(255, 0, 0, 0) : CalucColor(reader.Value, 255);
@@ -4674,7 +4677,7 @@ internal class DocxReader
                                         obj.RightBorderWidth = (float)CalucDouble(reader.Value) / 8;
                                         break;
                                     case "space":
-                                        obj.RightSpace = (float)CalucDouble(reader.Value) / 8;
+                                        obj.RightSpace = (float)CalucDouble(reader.Value);
                                         break;
                                     case "color":
                                         obj.RightBorderColor = reader.Value.Equals("auto") ? Color.FromArgb(255, 0, 0, 0) : CalucColor(reader.Value, 255);
@@ -5046,6 +5049,34 @@ internal class DocxReader
             }
         }
         return Color.FromArgb(0, 255, 255, 255);
+    }
+
+    // reads the val attribute of an on/off element; a missing val means on
+    private static bool ReadOnOffValue(XmlReader reader)
+    {
+        bool value = true;
+        while (reader.MoveToNextAttribute())
+        {
+            if (ReadWordLocalName(reader) == "val")
+            {
+                string v = reader.Value.Trim().ToLower();
+                value = !(v == "0" || v == "false" || v == "off");
+            }
+        }
+        return value;
+    }
+
+    // grid column where the given cell starts, counting the column spans of the cells before it
+    private int GetGridColumn(System.Collections.IEnumerable cells, RtfCell cell)
+    {
+        int column = 0;
+        foreach (RtfCell item in cells)
+        {
+            if (item == cell) break;
+            long span;
+            column += _rowSpans.TryGetValue(item, out span) ? (int)(span & 0xfffff) : 1;
+        }
+        return column;
     }
 
     private static void CheckFormat(bool expression)

@@ -41,7 +41,7 @@ internal class HtmlTableElement : ContainerElement2, ILayoutElement, IFlowTable,
 		AddItem(new TableGrid(this, 0, 0));
 		Grid.CellSpacing = 2f;
 		// Runs while _defPadding is still 0, so the default cell styles start with zero outer
-		// spacing; a cellpadding attribute parsed later does not reach these styles.
+		// spacing; a cellpadding attribute parsed later updates these styles.
 		InitDefaultAttributes();
 	}
 
@@ -174,6 +174,11 @@ internal class HtmlTableElement : ContainerElement2, ILayoutElement, IFlowTable,
 				HtmlCellElement cell;
 				if (reader.TagName == "td")
 				{
+					if (tbRc == null)
+					{
+						tbRc = new GridRow(Grid);
+						Grid.AddItem(tbRc);
+					}
 					// StateB clones the style because the spacing pass at the end of Attach
 					// changes each cell's InnerSpacing, and a shared style would carry those
 					// changes into every cell.
@@ -182,8 +187,7 @@ internal class HtmlTableElement : ContainerElement2, ILayoutElement, IFlowTable,
 				}
 				else
 				{
-					// A th with no tr before it gets a row created here; a td in the same
-					// situation is created with a null row.
+					// A th with no tr before it gets a row created here, as a td does.
 					if (tbRc == null)
 					{
 						tbRc = new GridRow(Grid);
@@ -399,7 +403,11 @@ internal class HtmlTableElement : ContainerElement2, ILayoutElement, IFlowTable,
 		if (reader.Attributes.TryGetValue("cellspacing", out oCellSpacing) && oCellSpacing is string)
 			Grid.CellSpacing = Math.Max(0f, StyleFactory.ParseLength(oCellSpacing.ToString()));
 		if (reader.Attributes.TryGetValue("cellpadding", out oCellPadding) && oCellPadding is string)
+		{
 			_defPadding = Math.Max(0f, StyleFactory.ParseLength(oCellPadding.ToString()));
+			this._tdDefaultStyle.OuterSpacing = new Thickness(_defPadding);
+			this._thDefaultStyle.OuterSpacing = new Thickness(_defPadding);
+		}
 		oLayout = reader.GetAttributeValue(reader.TagName, StyleFactory.StyleKey.LayoutMode);
 		if (oLayout != null)
 			LayoutMode = (TripleState)oLayout;

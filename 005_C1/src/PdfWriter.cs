@@ -385,10 +385,12 @@ internal class NoteAnnotation : Annotation
     if (doc.IsCompressed)
     {
       using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
-      using (C1.Zip.C1ZStreamWriter so = new C1.Zip.C1ZStreamWriter(ms))
       {
-        so.Write(result, 0, result.Length);
-        so.Flush();
+        using (C1.Zip.C1ZStreamWriter so = new C1.Zip.C1ZStreamWriter(ms))
+        {
+          so.Write(result, 0, result.Length);
+          so.Flush();
+        }
         result = ms.ToArray();
       }
     }
@@ -599,8 +601,6 @@ internal class NoteAnnotation : Annotation
     // ignore blank strings
     if (val == null || val.Length == 0)
       return;
-
-    val = C1PdfDocument.EscapeString(val);
 
     pos.Y -= relY;
 

@@ -216,6 +216,13 @@ internal class RsaEngine : IDisposable
         {
             return Sha256.ComputeHash(data);
         }
+        if (hashName.ToUpper() == "SHA1")
+        {
+            using (var sha1 = SHA1.Create())
+            {
+                return sha1.ComputeHash(data);
+            }
+        }
         throw new NotSupportedException("Unsupported hash algorithm: " + hashName);
     }
 

@@ -352,7 +352,6 @@ internal class TextStyle
 							lineHeight = metrics.Height - metrics.InternalLeading;
 						}
 
-						lineHeight -= metrics.Ascent;
 						_fontLineHeight = value.Size * lineHeight / 1000f;
 					}
 				}
@@ -851,9 +850,8 @@ internal class TextStyle
 		// MemberwiseClone shares the sub-style references; they are cloned below only when this
 		// style has no parent.
 		var io = (TextStyle) MemberwiseClone();
-		// This assigns the parent on the source style, not on the clone, so the clone keeps the
-		// original parent and this style's own parent changes.
-		_parent = parent;
+		// This assigns the parent on the clone; the source style keeps its own parent.
+		io._parent = parent;
 		io._format = _format.Clone();
 		// Clones always start unlocked, so a clone of the locked default can be edited.
 		io.Locked = false;

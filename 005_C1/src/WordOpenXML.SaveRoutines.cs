@@ -58,7 +58,7 @@ internal partial class DocxBodyWriter
         xmlWriter.WriteEndElement();
         xmlWriter.WriteEndElement();
         xmlWriter.WriteStartElement("pPrDefault", ns_w);
-        xmlWriter.WriteStartElement("rPr", ns_w);
+        xmlWriter.WriteStartElement("pPr", ns_w);
         xmlWriter.WriteStartElement("spacing", ns_w);
         xmlWriter.WriteAttributeString("w", "lineRule", ns_w, "auto");
         xmlWriter.WriteAttributeString("w", "line", ns_w, "240");
@@ -234,7 +234,7 @@ internal partial class DocxBodyWriter
             // A negative priority writes nothing, so the entry falls back to defUIPriority 99.
             if ((int)standartStyles[index, 2] >= 0)
             {
-                xmlWriter.WriteAttributeString("w", "defUIPriority", ns_w, ((int)standartStyles[index, 2]).ToString());
+                xmlWriter.WriteAttributeString("w", "uiPriority", ns_w, ((int)standartStyles[index, 2]).ToString());
             }
             // A false value overrides defUnhideWhenUsed="on". A true value leaves the default in
             // place.
@@ -245,7 +245,7 @@ internal partial class DocxBodyWriter
             // Only "on" is ever written here, because the latent default is already off.
             if ((bool)standartStyles[index, 4])
             {
-                xmlWriter.WriteAttributeString("w", "qformat", ns_w, "on");
+                xmlWriter.WriteAttributeString("w", "qFormat", ns_w, "on");
             }
             xmlWriter.WriteEndElement();
         }
@@ -400,9 +400,9 @@ internal partial class DocxBodyWriter
         xmlWriter.WriteAttributeString("w", "val", ns_w, "720");
         xmlWriter.WriteEndElement();
         xmlWriter.WriteStartElement("characterSpacingControl", ns_w);
-        // The attribute value depends on ShapesWord2007Compatible, and the same flag chooses the
+        // The attribute value is the same in both modes. ShapesWord2007Compatible chooses the
         // compatibility block below.
-        xmlWriter.WriteAttributeString("w", "val", ns_w, this.document.ShapesWord2007Compatible ? "dontCompress" : "doNotCompress");
+        xmlWriter.WriteAttributeString("w", "val", ns_w, "doNotCompress");
         xmlWriter.WriteEndElement();
         xmlWriter.WriteStartElement("compat", ns_w);
         xmlWriter.WriteStartElement("spaceForUL", ns_w);

@@ -306,8 +306,8 @@ internal class BarcodeRenderer
                         break;
                     case BarcodeSizeMode.Scale:
                         // Bar-style codes stretch to the full rect height instead of scaling, so
-                        // only the unscaled width has to fit. This uses rect.Height rather than
-                        // the swapped size.
+                        // only the unscaled width has to fit. This uses the height of the
+                        // swapped size.
                         if (C1.BarCode.BarEngine.IsBarBarcode(this.CodeType))
                         {
                             if ((int) layout.Extent.Width > (int) size.Width)
@@ -315,7 +315,7 @@ internal class BarcodeRenderer
                                 BarcodeRenderer.DrawMessage(this._graphics, rect, string.Format(C1.FenleVel.Localization.Strings.BarCodeStrings.AreaTooSmall, (object) text));
                                 return;
                             }
-                            layout.Extent.Height = rect.Height;
+                            layout.Extent.Height = size.Height;
                         }
                         else
                         {
@@ -544,7 +544,7 @@ internal class BarcodeRenderer
             if (this.m_Owner.Options.BarDirection == BarCodeDirection.LeftToRight)
                 return;
             PointF point = new PointF((float) center.X, (float) center.Y);
-            this._transform = new Matrix();
+            this._transform = this.m_Owner._graphics.Transform;
             switch (this.m_Owner.Options.BarDirection)
             {
                 case BarCodeDirection.BottomToTop:

@@ -725,8 +725,8 @@ namespace C1.FenleVel
     [DefaultValue(true)]
     private bool SerializeReflowable
     {
-      get { return GetFlag(4); }
-      set { SetFlag(4, value); }
+      get { return GetFlag(FlagReflowable); }
+      set { SetFlag(FlagReflowable, value); }
     }
 
     /// <summary>

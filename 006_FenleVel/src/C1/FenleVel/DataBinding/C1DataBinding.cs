@@ -413,7 +413,7 @@ namespace C1.FenleVel.DataBinding
             get { return this._dataSource; }
             set
             {
-                if (value != null && !(value is Expression) && !(value is IEnumerable) && !(value is DataSet))
+                if (value != null && !(value is Expression) && !(value is IEnumerable) && !(value is DataSet) && !(value is IListSource))
                     throw new ArgumentException(Strings.C1DataBinding.Errors.InvalidDataSource);
                 this._dataSource = value;
             }

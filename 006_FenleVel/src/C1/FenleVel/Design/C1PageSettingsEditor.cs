@@ -13,6 +13,7 @@ namespace C1.FenleVel.Design
 	internal class C1PageSettingsEditorControl : EditorControlBase
 	{
 		private C1PageSettings _pageSettings = null;
+		private bool _landscape = false;
 
 		private System.ComponentModel.IContainer components = null;
 		private GroupBox grpPaperSize;
@@ -72,6 +73,7 @@ namespace C1.FenleVel.Design
 			// their own updates.
 			this.IncrementIgnoreChangedCount();
 			this.chkUsePrinterPaperSize.Checked = ps.UsePrinterPaperSize;
+			_landscape = ps.Landscape;
 			this.cbPaperSize.SelectedItem = ps.PaperKind;
 			this.tbWidth.Value = ps.Width;
 			this.tbHeight.Value = ps.Height;
@@ -175,8 +177,8 @@ namespace C1.FenleVel.Design
 		}
 
 		/// <summary>
-		/// Both the width and height boxes raise this handler. It reads _pageSettings.Document, so
-		/// PageSettings must have been assigned first.
+		/// Both the width and height boxes raise this handler. It reads _pageSettings.Document when
+		/// PageSettings has been assigned.
 		/// </summary>
 		private void tbWidth_ValueChanged(object sender, EventArgs e)
 		{
@@ -189,10 +191,11 @@ namespace C1.FenleVel.Design
 
 			PaperKind kind;
 			bool landscape;
-			C1.FenleVel.C1PageSettings.SelectPaperSize(_pageSettings.Document, width, height, out kind, out landscape);
+			C1.FenleVel.C1PageSettings.SelectPaperSize(_pageSettings == null ? null : _pageSettings.Document, width, height, out kind, out landscape);
 
 			cbPaperSize.SelectedItem = kind;
 			rbtnLandscape.Checked = landscape;
+			_landscape = landscape;
 			this.DecrementIgnoreChangedCount();
 		}
 
@@ -203,8 +206,9 @@ namespace C1.FenleVel.Design
 		/// </summary>
 		private void rbPortrait_Click(object sender, EventArgs e)
 		{
-			if (this.FInChange)
+			if (this.FInChange || rbtnLandscape.Checked == _landscape)
 				return;
+			_landscape = rbtnLandscape.Checked;
 			this.IncrementIgnoreChangedCount();
 			if (rbtnLandscape.Checked)
 			{

@@ -118,10 +118,9 @@ namespace C1.FenleVel
 		/// <returns>The position into which the new element was inserted.</returns>
         protected int AddInt(object item)
 		{
-			// The index passed to the pre-insert notification is Count - 1, while the completion
-			// notification receives the position actually returned by Add. Owners should not rely
-			// on the pre-insert index matching it.
-			OnInsert(this.Count - 1, item);
+			// The index passed to the pre-insert notification is Count, which matches the position
+			// later returned by Add and passed to the completion notification.
+			OnInsert(this.Count, item);
 			int pos = this.InnerList.Add(item);
             OnInsertComplete(pos, item);
 			return pos;

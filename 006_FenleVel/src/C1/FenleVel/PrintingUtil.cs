@@ -66,6 +66,7 @@ namespace C1.FenleVel
 				pageZoom = Math.Min(pageZoom, 1d);
 			pageSize = DrawingUtil.ZoomSize(pageSize, pageZoom);
 			pageContent = DrawingUtil.ZoomRect(pageContent, pageZoom);
+			pageContent.Offset((paperSize.Width - pageSize.Width) / 2f, (paperSize.Height - pageSize.Height) / 2f);
 
 			// shrink further so that the centered content stays within the printable area
 			double fitZoom = 1d;

@@ -78,12 +78,12 @@ namespace C1.FenleVel
                             doc.Load(reader);
                         }
                     }
-                    // The text is cleared only once markup has been drawn, so the final DrawString
-                    // call draws an empty string instead of drawing the text a second time.
+                    // The text is cleared before markup is drawn, so the final DrawString call
+                    // draws an empty string instead of drawing the text a second time.
                     if (doc.FirstChild.HasChildNodes)
                     {
-                        DrawXmlText(g, doc.FirstChild.ChildNodes, style, drawCustomDrawings);
                         realText = String.Empty;
+                        DrawXmlText(g, doc.FirstChild.ChildNodes, style, drawCustomDrawings);
                     }
                 }
                 catch
@@ -215,9 +215,9 @@ namespace C1.FenleVel
 
         internal static void ApplyCssStyle(Style style, string cssStyle)
         {
-            // Declarations are split on spaces as well as semicolons, so a value that contains a
-            // space, such as "font-family: Times New Roman", is cut at the first space.
-            foreach (string styleElem in cssStyle.Split(new char[] { ' ', ';' }, StringSplitOptions.RemoveEmptyEntries))
+            // Declarations are split on semicolons, so a value that contains a space, such as
+            // "font-family: Times New Roman", stays whole.
+            foreach (string styleElem in cssStyle.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] parts = styleElem.Split(':');
                 if (parts.Length < 2)

@@ -395,7 +395,7 @@ namespace C1.FenleVel
 			set
 			{
 				// Setting -1 only clears the minimum count and removes nothing.
-				if (value == _vectorCount)
+				if (value == _vectorCount && value == Count)
 					return;
 				if (value == -1)
 				{

@@ -65,10 +65,10 @@ internal class Code93Encoder : LinearBarcodeBase
 	private static readonly Dictionary<char, string> ExtendedMap = new Dictionary<char, string>();
 
 	/// <summary>
-	/// These characters are the shift symbols and the start/stop markers. When they appear on their
-	/// own they do not force extended mode, even though ExtendedMap holds entries for some of them.
+	/// Characters listed here do not force extended mode on their own. The shift symbols and the
+	/// start/stop markers must always be escaped through ExtendedMap, so none of them is listed.
 	/// </summary>
-	private const string ReservedChars = "*|:?!~";
+	private const string ReservedChars = "";
 
 	/// <summary>
 	/// The index in this string is the check value of each symbol. It has 47 entries, matching the

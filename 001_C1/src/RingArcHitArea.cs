@@ -23,8 +23,7 @@ internal class RingArcHitArea : ArcHitArea
         if (xy2 >= _innerSqr && xy2 <= radiusSquared)
         {
             var angle = Math.Atan2(dy, dx) * 180 / Math.PI;
-            // Unlike the base class, this clamps the difference rather than each angle, so the two
-            // classes can disagree near the clamp boundary.
+            // The difference is clamped, so slices that cross the clamp boundary are handled.
             var da = MathUtils.ClampAngle(midAngle - angle);
             if (isFullCircle || Math.Abs(da) <= halfSweep)
                 return true;
@@ -47,7 +46,7 @@ internal class RingArcHitArea : ArcHitArea
         var xy = pt.Y - center.Y;
         var xy2 = dx * dx + xy * xy;
         var angle = Math.Atan2(xy, dx) * 180 / Math.PI;
-        var da = MathUtils.ClampAngle(midAngle) - MathUtils.ClampAngle(angle);
+        var da = MathUtils.ClampAngle(midAngle - angle);
 
         // distance to arc inside sector
         if (isFullCircle || Math.Abs(da) <= halfSweep)

@@ -33,6 +33,7 @@ class PositionXForce : IItemsUpdater
 
 		for (int c = 0; c < length; c++)
 		{
+			if (this.IsFiniteMath(this._values[c])) continue;
 			var node = this._nodes[c];
 			// Target 100, OffsetX 50, strength 0.1, alpha 0.5 gives Vx += 2.5.
 			node.Vx += (this._values[c] - node.OffsetX) * this._strengths[c] * alpha;

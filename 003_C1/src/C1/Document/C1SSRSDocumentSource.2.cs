@@ -207,7 +207,10 @@ namespace C1.Document
                 RenderImage imgObject = new RenderImage();
                 imgObject.Position = new C1Position(Unit.Zero, Unit.Zero, new Unit(pageLayout.PageWidth, UnitTypeEnum.Mm), new Unit(pageLayout.PageHeight, UnitTypeEnum.Mm));
                 imgObject.Image = GrapeCity.Documents.Drawing.Image.FromBytes(pageData, 0);
-                section.ChildObjects.Add(imgObject);
+                lock (PageLock)
+                {
+                    section.ChildObjects.Add(imgObject);
+                }
 
                 RenderImageFragment imgFragment = new RenderImageFragment(imgObject);
                 imgFragment.Bounds = new Rect(0, 0, page.FullWidth, page.FullHeight);
@@ -1516,7 +1519,8 @@ namespace C1.Document
 
                 RenderSection section = new RenderSection();
                 RenderSectionFragment sectionFragment = new RenderSectionFragment(section);
-                CurrentDocument.Body.Sections.Add(section);
+                lock (PageLock)
+                    CurrentDocument.Body.Sections.Add(section);
 
                 PageProperties recPageProps = recPage.Children.FindByRecType(PageRecTypes.c_Properties) as PageProperties;
                 if (recPageProps != null)
@@ -2036,7 +2040,7 @@ namespace C1.Document
                         result = value;
                         return true;
                     }
-                    error = string.Format(Strings.ParameterInvalidValue, parameter.Name, parameter.DataType, value, value.GetType().Name);
+                    error = string.Format(Strings.ParameterInvalidValue, parameter.Name, parameter.DataType, value, value == null ? Strings.Null : value.GetType().Name);
                     return false;
 
                 case ParameterType.DateTime:
@@ -2047,13 +2051,13 @@ namespace C1.Document
                         result = value;
                         return true;
                     }
-                    error = string.Format(Strings.ParameterInvalidValue, parameter.Name, parameter.DataType, value, value.GetType().Name);
+                    error = string.Format(Strings.ParameterInvalidValue, parameter.Name, parameter.DataType, value, value == null ? Strings.Null : value.GetType().Name);
                     return false;
 
                 case ParameterType.Float:
                     if (!Utils.TryAsNumber(value, out number))
                     {
-                        error = string.Format(Strings.ParameterInvalidValue, parameter.Name, parameter.DataType, value, value.GetType().Name);
+                        error = string.Format(Strings.ParameterInvalidValue, parameter.Name, parameter.DataType, value, value == null ? Strings.Null : value.GetType().Name);
                         return false;
                     }
                     result = number;
@@ -2062,7 +2066,7 @@ namespace C1.Document
                 case ParameterType.Integer:
                     if (!Utils.TryAsNumber(value, out number))
                     {
-                        error = string.Format(Strings.ParameterInvalidValue, parameter.Name, parameter.DataType, value, value.GetType().Name);
+                        error = string.Format(Strings.ParameterInvalidValue, parameter.Name, parameter.DataType, value, value == null ? Strings.Null : value.GetType().Name);
                         return false;
                     }
                     result = (int)number;

@@ -193,14 +193,14 @@ namespace C1.Document
 		/// <returns>The string.</returns>
 		public string GetText(string s)
 		{
-			// Each range is cut from s, so every range must lie within s. Otherwise Substring
-			// throws ArgumentOutOfRangeException. C1TextRange.Full only fits a string of
-			// int.MaxValue characters.
+			// Each range is cut from s, so every range must start within s. Otherwise Substring
+			// throws ArgumentOutOfRangeException. A length running past the end of s, as with
+			// C1TextRange.Full, is cut at the end of s.
 			StringBuilder sb = new StringBuilder();
 
 			for (int i = 0; i < _ranges.Count; i++)
 			{
-				sb.Append(s.Substring(_ranges[i].StartPosition, _ranges[i].Length));   
+				sb.Append(s.Substring(_ranges[i].StartPosition, Math.Min(_ranges[i].Length, s.Length - _ranges[i].StartPosition)));   
 				if (i < _ranges.Count - 1)
 				{
 					// A space is added only between ranges that do not touch. Example: in

@@ -159,6 +159,10 @@ using C1.Excel;
 					case XLDiagonalFlags.Forward:
 						writer.WriteAttributeString("diagonalDown", "1");
 						break;
+					case XLDiagonalFlags.Backward | XLDiagonalFlags.Forward:
+						writer.WriteAttributeString("diagonalUp", "1");
+						writer.WriteAttributeString("diagonalDown", "1");
+						break;
 				}
 				writer.WriteStartElement("left");
 				if (borderStyle.BorderLeft != XLLineStyle.None)

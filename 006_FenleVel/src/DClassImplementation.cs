@@ -76,7 +76,8 @@ using C1.Util;
 		
 		public override void Deserialize(NativeReader deser, Type type, int id, ref object tmp)
 		{
-			tmp = deser.ReadString();
+			tmp = System.ComponentModel.TypeDescriptor.GetConverter(typeof(Font)).ConvertFromString(
+				null, System.Globalization.CultureInfo.InvariantCulture, deser.ReadString());
 			deser.Context.m_RegisterObject(id, tmp);
 		}
 

@@ -143,7 +143,7 @@ using System.Drawing.Drawing2D;
 		{
 			PathGradientBrush pgb = new PathGradientBrush(new PointF[] { });
 
-			pgb.Blend = (Blend)deser.ReadObject(null, ColorBlendSerializer.Instance, typeof(Blend));
+			pgb.Blend = (Blend)deser.ReadObject(null, BlendSerializer.Instance, typeof(Blend));
 			pgb.CenterColor = deser.ReadColor();
 			
 			pgb.CenterPoint = deser.ReadPointF();
@@ -151,6 +151,7 @@ using System.Drawing.Drawing2D;
 			ColorBlend interpColors = (ColorBlend)deser.ReadObject(null, ColorBlendSerializer.Instance, typeof(ColorBlend));
 			if (interpColors != null)
 				pgb.InterpolationColors = interpColors;
+			deser.ReadRectangleF();
 			pgb.SurroundColors = deser.ReadColorArray();
 			pgb.Transform = deser.ReadMatrix();
 			pgb.WrapMode = (WrapMode)(int)deser.ReadLong();

@@ -20,7 +20,7 @@ internal class DigitPatternEncoder : PostnetBarcode
 	#region implementation
 
 	/// <summary>
-	/// Every digit has exactly two 'N' and three 'n' elements. Any character other than 0-9 throws
+	/// Every digit has exactly three 'N' and two 'n' elements. Any character other than 0-9 throws
 	/// an exception.
 	/// </summary>
 	protected override string GetDigitPattern(char c)
@@ -29,7 +29,7 @@ internal class DigitPatternEncoder : PostnetBarcode
 		{
 			case '0': return "nnNNN";
 			case '1': return "NNNnn";
-			case '2': return "NNnNN";
+			case '2': return "NNnNn";
 			case '3': return "NNnnN";
 			case '4': return "NnNNn";
 			case '5': return "NnNnN";

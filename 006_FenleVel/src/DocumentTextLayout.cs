@@ -408,6 +408,7 @@ internal class DocumentTextLayout : LayoutBase<double>
 					x = tabPos;
 					segmentWidth = 0d;
 					prevRunsWidth = 0d;
+					runWidth = 0d;
 					segmentOffset = offset + 1;
 					spaces = 0;
 				}

@@ -87,7 +87,7 @@ internal class FragmentAdapter
 
   public virtual void Render(Rectangle rect)
   {
-    LayoutChildren(rect, Rectangle.Empty);
+    LayoutChildren(rect, rect);
   }
 
   public virtual void Render(Rectangle rect, Rectangle clip)

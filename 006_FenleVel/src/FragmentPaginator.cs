@@ -44,6 +44,10 @@ internal class FragmentPaginator : IDisposable
 
 	private const int EM_SETSEL = 177;
 
+	private const int EM_GETMODIFY = 184;
+
+	private const int EM_SETMODIFY = 185;
+
 	private const int EM_EXLIMITTEXT = 1077;
 
 	private const int EM_FORMATRANGE = 1081;
@@ -190,8 +194,13 @@ internal class FragmentPaginator : IDisposable
 
 	~FragmentPaginator()
 	{
-		this.Dispose();
+		// The finalizer posts WM_CLOSE instead of waiting on the owning thread.
+		if (this.hwnd != IntPtr.Zero)
+			FragmentPaginator.PostMessage(this.hwnd, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
 	}
+
+	[DllImport("user32.dll")]
+	private static extern bool PostMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
 	private IntPtr hwnd = IntPtr.Zero;
 
@@ -238,6 +247,12 @@ internal class FragmentPaginator : IDisposable
 	private static void CloseWindow(IntPtr window)
 	{
 		Win32.SendMessage(window, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
+	}
+
+	private static Encoding AnsiEncoding()
+	{
+		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+		return Encoding.GetEncoding(0);
 	}
 
 	/// <summary>
@@ -295,6 +310,7 @@ internal class FragmentPaginator : IDisposable
 		{
 			Win32.EDITSTREAM64 editstream2 = this.ToEditStream64(editstream);
 			Win32.SendMessage(window, (uint)EM_STREAMIN, (IntPtr)format, editstream2);
+			GC.KeepAlive(editstream.callback);
 			editstream.dwError = FragmentPaginator.ReadStreamError(editstream2);
 			return;
 		}
@@ -309,6 +325,7 @@ internal class FragmentPaginator : IDisposable
 		{
 			Win32.EDITSTREAM64 editstream2 = this.ToEditStream64(editstream);
 			Win32.SendMessage(window, (uint)EM_STREAMOUT, (IntPtr)format, editstream2);
+			GC.KeepAlive(editstream.callback);
 			editstream.dwError = FragmentPaginator.ReadStreamError(editstream2);
 			return;
 		}
@@ -420,8 +437,8 @@ internal class FragmentPaginator : IDisposable
 			byte[] array = new byte[this.transferStream.Length];
 			this.transferStream.Position = 0L;
 			this.transferStream.ReadExactly(array, 0, array.Length);
-			// Bytes are decoded with Encoding.Default, which is UTF-8 on .NET 8.
-			text = Encoding.Default.GetString(array);
+			// Unicode streams are decoded as UTF-16; other formats use the system ANSI code page.
+			text = ((format & 16U) != 0U) ? Encoding.Unicode.GetString(array) : FragmentPaginator.AnsiEncoding().GetString(array);
 			// Without keepLineBreaks, each CRLF becomes a single '\n', so a line break counts as
 			// one character in TextLength.
 			if (!keepLineBreaks)
@@ -461,7 +478,7 @@ internal class FragmentPaginator : IDisposable
 		System.IO.Stream stream = this.transferStream = new MemoryStream();
 		try
 		{
-			byte[] bytes = Encoding.Default.GetBytes(value);
+			byte[] bytes = FragmentPaginator.AnsiEncoding().GetBytes(value);
 			this.transferStream.Write(bytes, 0, bytes.Length);
 			this.transferStream.Position = 0L;
 			this.StreamIn(this.hwnd, 2U);
@@ -484,7 +501,7 @@ internal class FragmentPaginator : IDisposable
 
 	public string GetUnicodeText()
 	{
-		return this.GetStreamText(32770U, true);
+		return this.GetStreamText(17U, true);
 	}
 
 	public string GetPlainText()
@@ -577,7 +594,7 @@ internal class FragmentPaginator : IDisposable
 			wParam = 2U;
 			break;
 		case RichTextBoxStreamType.UnicodePlainText:
-			wParam = 16U;
+			wParam = 17U;
 			break;
 		default:
 			wParam = 1U;
@@ -724,11 +741,11 @@ internal class FragmentPaginator : IDisposable
 	{
 		get
 		{
-			return !(Win32.SendMessage(this.hwnd, (uint)EM_GETAUTOURLDETECT, IntPtr.Zero, IntPtr.Zero) == IntPtr.Zero);
+			return !(Win32.SendMessage(this.hwnd, (uint)EM_GETMODIFY, IntPtr.Zero, IntPtr.Zero) == IntPtr.Zero);
 		}
 		set
 		{
-			Win32.SendMessage(this.hwnd, EM_AUTOURLDETECT, (IntPtr)(value ? 1 : 0), IntPtr.Zero);
+			Win32.SendMessage(this.hwnd, EM_SETMODIFY, (IntPtr)(value ? 1 : 0), IntPtr.Zero);
 		}
 	}
 

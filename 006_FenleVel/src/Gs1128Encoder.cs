@@ -220,9 +220,9 @@ internal class Gs1128Encoder : DefaultRenderStrategy
 			}
 			else
 			{
-				// A segment whose length equals the rule length is rejected and the method returns
-				// null.
-				if (s.Length == code.Length)
+				// A fixed-length segment whose length differs from the rule length is rejected and
+				// the method returns null.
+				if (s.IsVariable && s.Length != code.Length)
 				    return null;
 				
 				sb.Append(String.Format("({0}){1}", s.Prefix, code.Substring(s.Prefix.Length)));

@@ -154,10 +154,10 @@ internal class CellCollection : ICollection
   public CellFormat AddCellWithMargins(object value, RectangleF bounds, RectangleF inner)
   {
     CellFormat newCell = this.AddCell(value, bounds);
-    newCell.PaddingTop = Math.Max(0f, inner.Left - bounds.Left);
-    newCell.PaddingBottom = Math.Max(0f, inner.Top - bounds.Top);
-    newCell.PaddingLeft = Math.Max(0f, bounds.Right - inner.Right);
-    newCell.PaddingRight = Math.Max(0f, bounds.Bottom - inner.Bottom);
+    newCell.PaddingLeft = Math.Max(0f, inner.Left - bounds.Left);
+    newCell.PaddingTop = Math.Max(0f, inner.Top - bounds.Top);
+    newCell.PaddingRight = Math.Max(0f, bounds.Right - inner.Right);
+    newCell.PaddingBottom = Math.Max(0f, bounds.Bottom - inner.Bottom);
     return newCell;
   }
 
@@ -428,13 +428,13 @@ internal class LineCollection : ICollection
   }
 
   /// <summary>
-  /// The item passed in is not used. A new default line is added, and its Page is never set.
+  /// The item passed in is added, and its Page is set to this collection's page.
   /// </summary>
   public ChartLine AddLine(ChartLine item)
   {
-    ChartLine line = new ChartLine();
-    this.Lines.Add(line);
-    return line;
+    item.Page = this.Page;
+    this.Lines.Add(item);
+    return item;
   }
 
   public void RemoveLineAt(int index)

@@ -636,8 +636,9 @@ internal class DropDownComboBox : ValueTextBox
 
             protected override void OnMouseUp( MouseEventArgs e )
             {
-                // Releasing the mouse closes the list. The hovered item was selected already, and
-                // a click's own selection change commits it.
+                // Releasing the mouse commits the selected item and closes the list. The hovered
+                // item was selected already while suspended, so it is committed here.
+                OwnerCombo.CommitSelection();
                 OwnerCombo.HideDropDown();
                 base.OnMouseUp( e );
             }

@@ -324,6 +324,8 @@ internal class XpsDocumentWriter : IDisposable
     writer.WriteEndElement();
     writer.Flush();
     documentStructure.Commit();
+    documentStructure = null;
+    outlineEntries.Clear();
   }
   #endregion Private Methods
 

@@ -447,7 +447,7 @@ internal class CellFormat
         return false;
     }
 
-    if (this._text == null && item.Format != null)
+    if (this._text == null && item.Format.Length != 0)
       return false;
     if (this._text != null)
     {

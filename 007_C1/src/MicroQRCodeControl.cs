@@ -21,7 +21,7 @@ internal class MicroQRCodeControl : BarCodeControlBase
 	{
 		// The symbol is square, so its row count is also its column count.
 		double numCols = _Matrix.m_symbol.Length;
-		_minWidth = Math.Max(_minWidth, _DefaultSize);
+		_minWidth = Math.Max(_minWidth, _DefaultSize / numCols);
 		if (_DataRows != -1)
 			InternalMinSizeChange();
 		if (_MaxRect.Width > 0)

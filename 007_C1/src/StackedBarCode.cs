@@ -29,6 +29,11 @@ internal class StackedBarCode : BarCodeBase
 		// Each segment takes 21 entries of modWidth, so sz is the number of whole segments; a
 		// trailing partial segment is ignored.
 		int sz = modWidth.Length / SIZE;
+		if (sz == 0)
+		{
+			return 0d;
+		}
+
 		if (Composite == CompositeType.None && RowCount > sz)
 		{
 			RowCount = sz;
@@ -223,7 +228,7 @@ internal class StackedBarCode : BarCodeBase
 			// spaces interleave.
 			if (bFill)
 			{
-				DrawBarBetween(device, color, graphLeft + startX + toAdd, graphTop, graphLeft + startX + ComputeSizeInPx(width), graphTop + MinBarHeight + toAdd);
+				DrawBarBetween(device, color, graphLeft + startX, graphTop + toAdd, graphLeft + startX + ComputeSizeInPx(width), graphTop + MinBarHeight + toAdd);
 			}
 
 			bFill = !bFill;

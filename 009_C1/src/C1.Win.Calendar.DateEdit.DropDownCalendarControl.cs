@@ -273,7 +273,11 @@ internal class CalendarDropDown : DockPanel, ICalendarDropDown, ISupportUiaConta
 			defaultDate = (DateTime)_owner.Value;
 		}
 		if (defaultDate != null)
+		{
+			_syncValueWithSelection = false;
 			CalendarView.SelectedDates = new[] { defaultDate.Value };
+			_syncValueWithSelection = settings.SyncValueWithSelection;
+		}
 
 		CalendarView.CalendarDimensions = settings.CalendarDimensions;
 		CalendarView.MaxColumns = settings.MaxColumns;

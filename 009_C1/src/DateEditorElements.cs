@@ -97,7 +97,7 @@ internal class DateTimeFieldTextBox : InputTextEditor, IDateEditPropsHost, IDate
 
     /// <summary>
     /// With Default, an already selected field is kept, then the host's initial field is tried. Any
-    /// other field, or a failed initial selection, falls back to DayOfMonth.
+    /// other field is selected directly; a failed selection falls back to DayOfMonth.
     /// </summary>
     private bool CanSpin(DateTimeField field)
     {
@@ -106,6 +106,8 @@ internal class DateTimeFieldTextBox : InputTextEditor, IDateEditPropsHost, IDate
             if (this.textbox.HasSelectedField || this.textbox.SelectField(this.host.InitialField, false))
                 return true;
         }
+        else if (this.textbox.SelectField(field, false))
+            return true;
         return this.textbox.SelectField(DateTimeField.DayOfMonth, false);
     }
 

@@ -319,7 +319,7 @@ internal class AutoHidePanel : Panel, DockingTabHost
 			base.WndProc (ref m);
 			// LParam packs the screen point as low and high 16-bit words. It is turned into client
 			// coordinates to test it against the splitter strip.
-			Point pt = this.PointToClient(new Point((int)(long)m.LParam & 0xFFFF, (int)((uint)(long)m.LParam >> 16)));
+			Point pt = this.PointToClient(new Point(unchecked((short)((long)m.LParam & 0xFFFF)), unchecked((short)(((long)m.LParam >> 16) & 0xFFFF))));
 			Rectangle r = this.ClientRectangle;
 			int w = dockingTab.SplitterWidth;
 

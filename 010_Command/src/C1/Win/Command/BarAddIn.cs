@@ -905,9 +905,13 @@ namespace C1.Win.Command
 				// no control - no purpose to search
 				break;
 			}
-			// This early return leaves _changingActiveState set to true, unlike the Shift+Tab
-			// version, which restores it first.
-			if (cl == null) return;
+			// This early return restores _changingActiveState first, like the Shift+Tab
+			// version.
+			if (cl == null)
+			{
+				_changingActiveState = navigChanged;
+				return;
+			}
 			CurrentCL = cl;
 			// The bar's control is made active before the link takes focus, so that focus enters
 			// through the bar.

@@ -273,7 +273,7 @@ namespace C1.Win.Command
 						}
 						if (k > 0)
 						{
-							pageRect.X = position;
+							pageRect.X = (rightToLeft ? (position - pageRect.Width) : position);
 						}
 						else if (rightToLeft)
 						{
@@ -282,7 +282,7 @@ namespace C1.Win.Command
 							pageRect.X = this._tabsArea.Width - startIndent - pageRect.Width;
 						}
 						page.TabRectangle = pageRect;
-						position = (rightToLeft ? (page.TabRectangle.Left - pageRect.Width) : page.TabRectangle.Right);
+						position = (rightToLeft ? page.TabRectangle.Left : page.TabRectangle.Right);
 					}
 					page.RefreshPending = false;
 				}

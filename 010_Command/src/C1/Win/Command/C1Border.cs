@@ -332,7 +332,7 @@ namespace C1.Win.Command
             bottom = true;
             color1 = Color.Empty;
             color2 = Color.Empty;
-            m_VerifyEdge();
+            m_CalcColors();
         }
 
         /// <summary>

@@ -1003,6 +1003,14 @@ namespace C1.Win.Command
 			}
 			else
 			{
+				C1Command prev = GetC1Command(control);
+				if (prev != null && !DesignMode)
+				{
+					ei.RemoveEventHandler(control, new EventHandler(ec_EventHandler));
+					prev.VisibleChanged -= new EventHandler(OnC1CommandVisibleChanged);
+					prev.EnabledChanged -= new EventHandler(OnC1CommandEnabledChanged);
+					prev.CheckedChanged -= new CheckedChangedEventHandler(OnC1CommandCheckedChanged);
+				}
 				_extenderCommands[control] = value;
 				if (!DesignMode)
 				{
@@ -1711,9 +1719,10 @@ namespace C1.Win.Command
 			// The bar is recorded as merged before the holder's owner is checked. The result is
 			// rebuilt only when TryAddMergedHandle reports a new handle for links1 or links2.
 			C1CommandHolder holder = C1CommandHolder.GetHolder(result.OwnerBar);
+			if (holder == null)
+				return;
 			holder._mergedBars.Add(result.OwnerBar);
-			//holder cannot be null, it should be a registered menu
-			if (holder == null || holder.Owner == null)
+			if (holder.Owner == null)
 				return;
 			Form owner = holder.Owner as Form;
 			// restore result links if needed
@@ -2394,7 +2403,7 @@ namespace C1.Win.Command
 			// List sort is not stable. The comparer breaks equal-MergeOrder ties by position in
 			// ItemOrder, and ItemOrder is cleared afterwards so the shared static comparer holds
 			// no links between merges.
-			s_mergeComparer.ItemOrder = mergedList;
+			s_mergeComparer.ItemOrder = new ArrayList(mergedList);
 			mergedList.Sort(s_mergeComparer);
 			s_mergeComparer.ItemOrder = null;
 

@@ -199,8 +199,8 @@ namespace C1.Win.Command
 					if (holder == null)
 						continue;
 					// A static handler has a null Target and is skipped; a non-Component target
-					// makes this cast throw.
-					Component component = (Component)holder.Handler.Target;
+					// is skipped as well.
+					Component component = holder.Handler.Target as Component;
 					if (component == null)
 						continue;
 					MethodInfo methodInfo = FindToolTipMethod(component, "SetToolTip", new System.Type[2]

@@ -135,7 +135,10 @@ namespace C1.Win.Command
 					object propval = pinfo.GetValue(m_TabPage, null);
 					if (propval != null && (isEnum(pinfo.PropertyType) || propval is string))
 					{
-						listSerializedProperties.Add(new SerializableProperty(p, propval.ToString()));
+						string text = propval is Color
+							? (((Color)propval).IsKnownColor ? ((Color)propval).Name : ((Color)propval).ToArgb().ToString())
+							: propval.ToString();
+						listSerializedProperties.Add(new SerializableProperty(p, text));
 					}
 				}
 			}

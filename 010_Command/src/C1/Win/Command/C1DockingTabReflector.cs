@@ -60,7 +60,7 @@ namespace C1.Win.Command
 				{
 					if (page.Name == "")
 					{
-						page.Name = "RuntimeTabPage_" + i;
+						page.Name = "RuntimeTabPage_" + m_Tab.Name + "_" + i;
 					}
 					DockingTabPages[i++] = new C1DockingTabPageReflector(page, properties);
 				}

@@ -238,6 +238,15 @@ namespace C1.Win.Command
 			else
 			{
 				returnBitmap = _ImageDict[temp];
+				if (returnBitmap != null)
+				{
+					// Crop and center the rect the same way as on creation.
+					int width = Math.Min(rect.Width, returnBitmap.Width);
+					int height = Math.Min(rect.Height, returnBitmap.Height);
+					rect.Offset((rect.Width - width) / 2, (rect.Height - height) / 2);
+					rect.Width = width;
+					rect.Height = height;
+				}
 			}
 
 			return returnBitmap;

@@ -628,6 +628,7 @@ namespace C1.Win.Command
                 return;
 
 			TimerStop();
+			StopHoverTimer();
 			C1CommandStack.CurrentStack.Pop();
 			
             if(_popup != null) 

@@ -1433,10 +1433,10 @@ namespace C1.Win.Command
                 InvalidateVisual(null);
             }
 
-            // Uses the window-client location as if it were a screen point, and leaves _hitIndex
-            // as it was.
-            bool newHit = _HitTest(a.Location, out HitRegion region, out int index);
+            // Converts the window-client location to a screen point and refreshes the hit state.
+            bool newHit = _HitTest(new Point(a.X + WindowBounds.Left, a.Y + WindowBounds.Top), out HitRegion region, out int index);
             _hitRegion = region;
+            _hitIndex = index;
             _hit = newHit;
         }
 

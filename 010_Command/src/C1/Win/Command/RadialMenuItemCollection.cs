@@ -65,7 +65,9 @@ namespace C1.Win.Command
             }
             set
             {
+                var oldItem = _items[index];
                 _items[index] = value;
+                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, value, oldItem, index));
             }
         }
         /// <summary>
@@ -218,7 +220,7 @@ namespace C1.Win.Command
             if (itemsNoSector.Any())
                 itemsOnCircle.AddRange(itemsNoSector);
 
-            return itemsOnCircle[index];
+            return index < itemsOnCircle.Count ? itemsOnCircle[index] : null;
         }
 
         // help
@@ -288,7 +290,7 @@ namespace C1.Win.Command
                 // converted value on.
                 if (rmib == null)
                     throw new ArgumentException(Localization.Strings.Errors.NotRadialMenuItemBase);
-                _items[index] = rmib;
+                this[index] = rmib;
             }
         }
 

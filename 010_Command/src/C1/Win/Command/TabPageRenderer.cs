@@ -1203,7 +1203,7 @@ namespace C1.Win.Command
       Color backColor = page.IsSelected ? page.TabBackColorSelected : page.TabBackColor;
       // A custom back color, for the state the tab is in, gives a solid brush. Otherwise the style
       // brush is used. The caller owns and disposes either one.
-      if (page.BackColor != backColor || backColor != Color.Empty)
+      if (page.BackColor != backColor && backColor != Color.Empty)
       {
         return new SolidBrush(backColor);
       }

@@ -458,11 +458,11 @@ internal class MainMenuAddIn : BarAddIn
 				}
 			}
 		}
-		// The links are restored and laid out a second time whenever something changed, or when no
+		// The links are restored and laid out a second time whenever something changed, or when a
 		// forced layout was asked for. The first pass ran with links that may still sit inside the
 		// "More" menu from an earlier layout. Only after ResetMoreMenu puts them back on the bar
 		// is the index found by the second pass valid for copying.
-		if (changed || !_forceLayout)
+		if (changed || _forceLayout)
 		{
 			ResetMoreMenu();
 			height = CalcLayout();
@@ -476,7 +476,7 @@ internal class MainMenuAddIn : BarAddIn
 		// compares against this pass. Its first value of -2 never equals _moreIndex, so the first
 		// layout always counts as changed.
 		_prevMoreIndex = _moreIndex;
-		if (changed || !_forceLayout)
+		if (changed || _forceLayout)
 		{
 			ApplyLayout(true);
 			if (heightChanged)
@@ -676,10 +676,10 @@ internal class MainMenuAddIn : BarAddIn
 						{
 							location.X = _paddingH;
 							// Each new row starts one item height below the top of the previous
-							// link. _rowStarts records the CommandLinks index where the row
+							// link. _rowStarts records the _layoutLinks position where the row
 							// begins.
 							location.Y = _itemSize + lastLink.Bounds.Top;
-							_rowStarts.Push(i);
+							_rowStarts.Push(_layoutLinks.Count);
 						}
 						else
 						{
@@ -772,9 +772,8 @@ internal class MainMenuAddIn : BarAddIn
 			C1CommandLink link = _layoutLinks[i] as C1CommandLink;
 			for (int j = 0; j < _rowStarts.Length; j++)
 			{
-				// ApplyRightToLeft compares _rowStarts, which holds CommandLinks indexes, with the
-				// position in _layoutLinks. The two match only while no invisible link comes
-				// before a row start.
+				// ApplyRightToLeft compares _rowStarts, which holds _layoutLinks positions, with the
+				// position in _layoutLinks.
 				if (i == (int)_rowStarts[j])
 				{
 					x = rowRight;

@@ -216,7 +216,7 @@ internal class DockLayoutEngine : LayoutEngine
 		}
 
 		if (!slot.HasValue && AutoSize && _groups.Count > 0)
-			slot = new Point(((DockGroup)_groups[_groups.Count - 1]).End, 0);
+			slot = IsHorizontalLayout ? new Point(0, ((DockGroup)_groups[_groups.Count - 1]).End) : new Point(((DockGroup)_groups[_groups.Count - 1]).End, 0);
 
 		if (slot.HasValue)
 			return new Rectangle(slot.Value, size);
@@ -796,6 +796,8 @@ internal class DockLayoutEngine : LayoutEngine
 			return control.Bounds.Size;
 
 		float factor = ((C1CommandDock)control.Parent).ControlScaleFactors[control];
+		if (float.IsNaN(factor) || float.IsInfinity(factor))
+			return control.Bounds.Size;
 		if (IsHorizontalLayout)
 			return new Size((int)(DisplayBounds.Width * factor / count - 1f), control.Bounds.Height);
 

@@ -139,7 +139,7 @@ internal class DockGroup : IComparable
         {
             // With m_length 0 this is a float division, which yields infinity or NaN instead of
             // throwing. GetItemWeight falls back to plain proportions when the weight sum is
-            // infinite.
+            // infinite or NaN.
             float size = (float)(IsVertical ? item.Bounds.Width : item.Bounds.Height) * (float)cnt / m_length;
             Control control = item.Control;
             if (control != null && control.Parent is C1CommandDock controlDock)
@@ -735,7 +735,7 @@ internal class DockGroup : IComparable
                 // Avoids dividing by zero when all stored factors are 0.
                 if (totalWeights == 0)
                     totalWeights = 0.25f;
-                if (double.IsInfinity(totalWeights))
+                if (double.IsInfinity(totalWeights) || double.IsNaN(totalWeights))
                     return itemSize / ((float)totalSize);
 
                 return Convert.ToSingle(controlDock.ControlScaleFactors.ContainsKey(control) ? controlDock.ControlScaleFactors[control] : 1) / totalWeights;

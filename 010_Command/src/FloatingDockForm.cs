@@ -286,7 +286,7 @@ internal sealed class FloatingDockForm : Form, IAutoHideHost
 
 	internal void FloatAtCursor()
 	{
-		ShowFloating(default(Point));
+		ShowFloating(Cursor.Position);
 	}
 
 	internal void ShowFloating(Point location)

@@ -27,7 +27,7 @@ internal class ShortcutHelper
 		// An empty ShortcutText uses the formatted shortcut; custom text is shown only while a
 		// shortcut is actually assigned.
 		if(string.IsNullOrEmpty(c.ShortcutText))
-			return InsertSeparators(c.Shortcut);
+			return c.Shortcut == Shortcut.None ? string.Empty : InsertSeparators(c.Shortcut);
 		if(c.Shortcut != Shortcut.None)
 			return c.ShortcutText;
 		return string.Empty;

@@ -870,7 +870,7 @@ internal class ToolBarAddIn : BarAddIn
 			// Example: ButtonWidth 80, padding 3 and a 24 px image beside the text leaves 80 - 6 -
 			// 24 = 50 px for text.
 			wrapWidth -= PaddingH * 2;
-			if (layout == ButtonLayoutEnum.TextOnLeft || layout == ButtonLayoutEnum.TextOnUnderImage)
+			if (layout == ButtonLayoutEnum.TextOnLeft || layout == ButtonLayoutEnum.TextOnRight)
 			{
 				wrapWidth -= ItemSize;
 			}

@@ -182,6 +182,7 @@ namespace C1.Win.Document
                         imageResizeRatio = Math.Min(wratio, hratio);
                         sourceSize = MultiplySize(sourceSize, imageResizeRatio);
                         sourceBounds = MultiplyRect(sourceBounds, imageResizeRatio);
+                        sourceBounds.Offset((paperSize.Width - sourceSize.Width) / 2, (paperSize.Height - sourceSize.Height) / 2);
 
                         // Shrinks about the paper centre until the scaled content bounds sit
                         // inside the printable area; each side that overflows limits the ratio.

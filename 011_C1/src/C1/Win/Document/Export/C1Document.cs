@@ -249,14 +249,6 @@ namespace C1.Win.Document.Export
 
 						imageTarget.Dispose();
 
-						// Buffered output is copied only after the frame is written, before the
-						// commits in finally.
-						if (tryWriteDirect != stream)
-						{
-							tryWriteDirect.Flush();
-							tryWriteDirect.Seek(0, System.IO.SeekOrigin.Begin);
-							((MemoryStream)tryWriteDirect).WriteTo(stream);
-						}
 					}
 					finally
 					{
@@ -272,7 +264,16 @@ namespace C1.Win.Document.Export
 						// The encoder is committed only when a renderer was created, which means
 						// drawing succeeded.
 						if (encoder != null && renderer != null)
+						{
 							encoder.Commit();
+							// Buffered output is copied only after the frame and encoder commits.
+							if (tryWriteDirect != stream)
+							{
+								tryWriteDirect.Flush();
+								tryWriteDirect.Seek(0, System.IO.SeekOrigin.Begin);
+								((MemoryStream)tryWriteDirect).WriteTo(stream);
+							}
+						}
 
 
 						if (renderer != null)

@@ -255,6 +255,17 @@ namespace C1.Win.Document.Util
 				PathData GcPath_ = (PathData)path;
 				this.NativeGraphics.FillPath(GcPath_.nativePath, brush1);
 			}
+			else
+			{
+				PathData GcPath_ = (PathData)path;
+				System.Drawing.RectangleF rf;
+				using (System.Drawing.Drawing2D.GraphicsPath gp = GcPath_.Path)
+					rf = gp.GetBounds();
+				Rect bounds = new Rect(rf.X, rf.Y, rf.Width, rf.Height);
+				GrapeCity.Documents.Drawing.IImage image = GetBrushImage(brush, new Point(96, 96), new C1.Interop.Size(bounds.Width, bounds.Height));
+				using (NativeGraphics.PushClip(GcPath_.nativePath))
+					this.DrawImage(image, bounds, bounds, C1.Document.ImageAlign.Default);
+			}
 			EndTransform();
 
 		}
@@ -277,9 +288,10 @@ namespace C1.Win.Document.Util
 						sink.AddArc(EllipsePartShape.GetArcSegment(bounds, 270, 360));
 						sink.EndFigure(FigureEnd.Closed);
 						// Non-solid brushes are rendered to an image at 96 dpi, the size of the
-						// bounds, and drawn over them.
+						// bounds, and drawn over them, clipped to the ellipse.
 						GrapeCity.Documents.Drawing.IImage image = GetBrushImage(brush, new Point(96, 96), new C1.Interop.Size(bounds.Width, bounds.Height));
-						this.DrawImage(image, bounds, bounds, C1.Document.ImageAlign.Default);
+						using (NativeGraphics.PushClip(path.nativePath))
+							this.DrawImage(image, bounds, bounds, C1.Document.ImageAlign.Default);
 					}
 				}
 			}
@@ -317,7 +329,7 @@ namespace C1.Win.Document.Util
 			{
 				pen.DashStyle = ToDrawingDashStyle(penStyle.DashStyle);
 			}
-			NativeGraphics.DrawLine(Convert.ToSingle(x1), Convert.ToSingle(y1), Convert.ToSingle(x2), Convert.ToSingle(y2), lineColor, Convert.ToSingle(lineWidth), GrapeCity.Documents.Drawing.DashStyle.Solid);
+			NativeGraphics.DrawLine(new System.Drawing.PointF(Convert.ToSingle(x1), Convert.ToSingle(y1)), new System.Drawing.PointF(Convert.ToSingle(x2), Convert.ToSingle(y2)), ToGcPen(pen, penStyle));
 			EndTransform();
 		}
 
@@ -370,7 +382,7 @@ namespace C1.Win.Document.Util
 			{
 				pen.DashStyle = ToDrawingDashStyle(penStyle.DashStyle);
 			}
-			NativeGraphics.DrawPath(((path as PathData)).nativePath, color);
+			NativeGraphics.DrawPath(((path as PathData)).nativePath, ToGcPen(pen, penStyle));
 			EndTransform();
 		}
 
@@ -459,16 +471,22 @@ namespace C1.Win.Document.Util
 			float[] ca = glyphRun.Advances;
 			fontName = string.IsNullOrEmpty(fontName) ? fontSubSet.FontFamilyName : fontName;
 
-			// An identity matrix is replaced by a default Matrix3x2, which is all zeros rather
-			// than identity.
-			System.Numerics.Matrix3x2 matrix = (this.matrix != C1.Util.DX.Matrix3x2.Identity) ? new System.Numerics.Matrix3x2(this.matrix.M11, this.matrix.M12, this.matrix.M21, this.matrix.M22, this.matrix.M31, this.matrix.M32) : new System.Numerics.Matrix3x2();
+			// An identity matrix is passed as the identity transform.
+			System.Numerics.Matrix3x2 matrix = (this.matrix != C1.Util.DX.Matrix3x2.Identity) ? new System.Numerics.Matrix3x2(this.matrix.M11, this.matrix.M12, this.matrix.M21, this.matrix.M22, this.matrix.M31, this.matrix.M32) : System.Numerics.Matrix3x2.Identity;
+
+			GrapeCity.Documents.Text.Font gf;
+			if (!fonts.TryGetValue(fontSubSet.FontFileName, out gf))
+			{
+				gf = GrapeCity.Documents.Text.Font.FromArray(new C1.Util.FontBuilder().GetFontData(fontSubSet), false);
+				fonts[fontSubSet.FontFileName] = gf;
+			}
 
 			var list = new List<ushort>();
 			foreach (short s in cb)
 			{
 				list.Add((ushort)s);
 			}
-			NativeGraphics.DrawGlyphs(null, list.ToArray(), ca, null, cb.Length, color, matrix);
+			NativeGraphics.DrawGlyphs(gf, list.ToArray(), ca, null, cb.Length, color, matrix);
 
 		}
 
@@ -1029,7 +1047,7 @@ namespace C1.Win.Document.Util
 
 			public void Dispose()
 			{
-				this.nativePath?.Dispose();
+				this.nativePath = null;
 			}
 		}
 	}

@@ -818,9 +818,9 @@ namespace C1.Win.Document.Util
 								widthNew += pAdvances[i];
 							}
 
-							// This converts the advance sum to 96 DPI, so that it can be compared
-							// with the width GDI+ measured at the surface DPI.
-							widthNew = (float)DocUnitsToTwips(widthNew);
+							// This converts the advance sum from 96 DPI to the surface DPI, so that it
+							// can be compared with the width GDI+ measured at the surface DPI.
+							widthNew = (float)TwipsToDocUnits(widthNew);
 
 							if (System.Math.Abs(sizeNew.Width - widthNew) > 1)
 							{
@@ -1260,15 +1260,17 @@ namespace C1.Win.Document.Util
 
             public void AddQuadraticBeizer(C1.Interop.Point point1, C1.Interop.Point point2)
             {
-                var beizerStartPointX = m_figureStartPoint.X / 4 + point1.X / 2 + point2.X / 4;
-                var beizerStartPointY = m_figureStartPoint.Y / 4 + point1.Y / 2 + point2.Y / 4;
+                var beizerStartPointX = m_figureStartPoint.X / 3.0 + point1.X * 2.0 / 3.0;
+                var beizerStartPointY = m_figureStartPoint.Y / 3.0 + point1.Y * 2.0 / 3.0;
+                var beizerEndPointX = point2.X / 3.0 + point1.X * 2.0 / 3.0;
+                var beizerEndPointY = point2.Y / 3.0 + point1.Y * 2.0 / 3.0;
 
                 var endPoint = ToPointF(point2);
 
                 m_path.Path.AddBezier(
                     m_figureStartPoint,
-                    ToPointF(point1),
-                    ToPointF(new C1.Interop.Point(beizerStartPointX, beizerStartPointY)), endPoint);
+                    ToPointF(new C1.Interop.Point(beizerStartPointX, beizerStartPointY)),
+                    ToPointF(new C1.Interop.Point(beizerEndPointX, beizerEndPointY)), endPoint);
 
                 m_figureStartPoint = endPoint;
             }

@@ -273,6 +273,15 @@ namespace C1.Win.Document.Util
 			Win32.SendMessage(window, Win32.WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
 		}
 
+		[DllImport("user32.dll")]
+		private static extern bool PostMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+
+		private static Encoding GetAnsiEncoding()
+		{
+			Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+			return Encoding.GetEncoding(0);
+		}
+
 		/// <exclude/>
 		public static bool ValidRtf(string rtf)
 		{
@@ -434,6 +443,7 @@ namespace C1.Win.Document.Util
 				es.dwError = GetErrorValue64(es64);
 			}else
 				Win32.SendMessage(handle, Win32.EM_STREAMIN, (IntPtr)flags, es);
+			GC.KeepAlive(es.callback);
 		}
 
 		private void StreamOut(IntPtr handle, uint flags)
@@ -448,6 +458,7 @@ namespace C1.Win.Document.Util
 			}
 			else
 				Win32.SendMessage(handle, Win32.EM_STREAMOUT, (IntPtr)flags, es);
+			GC.KeepAlive(es.callback);
 		}
 
 		/// <summary>
@@ -585,9 +596,9 @@ namespace C1.Win.Document.Util
 				byte[] ab = new byte[_readWriteStream.Length];
 				_readWriteStream.Position = 0;
 				_readWriteStream.ReadExactly(ab, 0, ab.Length);
-				// The bytes are decoded with Encoding.Default, which is UTF-8 on .NET 8. With
+				// The bytes are decoded with the system ANSI code page, the control's default. With
 				// includeCrLf false, each line break counts as one character.
-				result = Encoding.Default.GetString(ab);
+				result = GetAnsiEncoding().GetString(ab);
 				if (!includeCrLf)
 					result = result.Replace("\r\n", "\n");
 			}
@@ -622,7 +633,11 @@ namespace C1.Win.Document.Util
 			// Clearing the handle makes repeated Dispose calls and the finalizer do nothing.
 			if (_rtfHwnd != IntPtr.Zero)
 			{
-				DeleteWindow(_rtfHwnd);
+				// The finalizer posts WM_CLOSE instead of waiting on the owning thread.
+				if (disposing)
+					DeleteWindow(_rtfHwnd);
+				else
+					PostMessage(_rtfHwnd, (uint)Win32.WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
 				_rtfHwnd = IntPtr.Zero;
 			}
 		}		
@@ -674,9 +689,9 @@ namespace C1.Win.Document.Util
 			Stream stream = _readWriteStream = new MemoryStream();
 			try
 			{
-				// RTF is encoded with Encoding.Default (UTF-8 on .NET 8) and is not checked.
-				// Callers wanting a valid wrapper call CheckRtf first.
-				byte[] ab = Encoding.Default.GetBytes(rtf);
+				// RTF is encoded in the system ANSI code page, the control's default, and is not
+				// checked. Callers wanting a valid wrapper call CheckRtf first.
+				byte[] ab = GetAnsiEncoding().GetBytes(rtf);
 				_readWriteStream.Write(ab, 0, ab.Length);
 				_readWriteStream.Position = 0;
 				this.StreamIn(_rtfHwnd, Win32.SF_RTF);		// no patching here
@@ -808,7 +823,7 @@ namespace C1.Win.Document.Util
 			{
 				case RichTextBoxStreamType.PlainText: flags = Win32.SF_TEXT; break;
 				case RichTextBoxStreamType.RichText: flags = Win32.SF_RTF; break;
-				case RichTextBoxStreamType.UnicodePlainText: flags = Win32.SF_UNICODE; break;
+				case RichTextBoxStreamType.UnicodePlainText: flags = Win32.SF_UNICODE | Win32.SF_TEXT; break;
 				case RichTextBoxStreamType.RichNoOleObjs: flags = Win32.SF_RTFNOOBJS; break;
 				default: flags = Win32.SF_TEXT; break;
 			}

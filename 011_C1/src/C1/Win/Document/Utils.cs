@@ -319,10 +319,9 @@ namespace C1.Win.Document
 
             if (data != null)
             {
-                using (var stream = new System.IO.MemoryStream(data))
-                {
-                    return new Bitmap(stream);
-                }
+                // The stream must stay open for the lifetime of the bitmap.
+                var stream = new System.IO.MemoryStream(data);
+                return new Bitmap(stream);
             }
             else return null;
         }

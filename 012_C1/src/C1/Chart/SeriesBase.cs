@@ -159,14 +159,14 @@ namespace C1.Chart
 
         #region StackingGroup
         /// <summary>
-        /// The field starts at -1 while the DefaultValue attribute says 0, so a fresh series never
-        /// matches the designer default and its value is always serialized.
+        /// The field starts at -1, which matches the DefaultValue attribute, so only a value
+        /// other than -1 is serialized by the designer.
         /// </summary>
         private int _stackingGroup = -1;
         /// <summary>
         /// Gets or sets the group index for series, only effect in bar and column chart type.
         /// </summary>
-        [DefaultValue(0), C1Description("SeriesBase.StackingGroup", "Gets or sets the group index for series, only effect in bar and column chart type.")]
+        [DefaultValue(-1), C1Description("SeriesBase.StackingGroup", "Gets or sets the group index for series, only effect in bar and column chart type.")]
         public int StackingGroup
         {
             get

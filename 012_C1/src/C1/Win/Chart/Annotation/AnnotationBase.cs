@@ -315,12 +315,12 @@ namespace C1.Win.Chart.Annotation
     }
 
     /// <summary>
-    /// Only the name "Anno" writes to ContentStyle; every other name writes to Style. This differs
-    /// from GetStyle, which reads ContentStyle for "Content".
+    /// Only the name "Content" writes to ContentStyle; every other name writes to Style. This matches
+    /// GetStyle, which reads ContentStyle for "Content".
     /// </summary>
     void IStyleProvider.SetStyle(_Style style, string name)
     {
-      if (name == "Anno" && ContentStyle != null)
+      if (name == "Content" && ContentStyle != null)
       {
         ContentStyle.Font = (Font)style.Font;
         ContentStyle.Fill = (Brush)style.Fill;

@@ -58,6 +58,18 @@ namespace Evdania.Tests.P012
         }
 
         [Fact]
+        public void AxisRaisesRangeChangedOnlyWhenItsRangeChanges()
+        {
+            var axis = new Axis { Min = 0, Max = 10 };
+            int raised = 0;
+            axis.RangeChanged += (s, e) => raised++;
+            IAxis ia = axis;
+            ia.UpdateActualLimits(DataType.Number, 1, 4, null, null);
+            ia.UpdateActualLimits(DataType.Number, 1, 4, null, null);
+            Assert.Equal(1, raised);
+        }
+
+        [Fact]
         public void AxisWithCategoriesLabelsIndexes()
         {
             IAxis axis = new Axis();

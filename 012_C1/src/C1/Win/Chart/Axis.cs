@@ -155,7 +155,7 @@ namespace C1.Win.Chart
 		/// <summary>
 		/// Gets or sets the axis position.
 		/// </summary>
-		[DefaultValue(Position.Bottom)]
+		[DefaultValue(Position.Auto)]
 		[C1Description("Axis.Position", "Gets or sets the axis position.")]
 		public Position Position
 		{
@@ -994,12 +994,12 @@ namespace C1.Win.Chart
 			_maxActual = c;
 			// The renderer's previous limits must be read before UpdateActualLimits runs; read
 			// afterwards, they would already hold the new range. RangeChanged fires when the
-			// previous renderer range differs from the incoming limits. For example, previous
-			// 0..100 with incoming 0..100 raises nothing, and incoming 0..120 raises the event
+			// previous renderer range differs from the new renderer range. For example, previous
+			// 0..100 with new 0..100 raises nothing, and new 0..120 raises the event
 			// once.
 			double amin = renderer.ActualMin, amax = renderer.ActualMax;
 			renderer.UpdateActualLimits(a, b, c, d, e);
-			if (amin != _minActual || amax != _maxActual) OnRangeChanged();
+			if (amin != renderer.ActualMin || amax != renderer.ActualMax) OnRangeChanged();
 		}
 
 		[Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]

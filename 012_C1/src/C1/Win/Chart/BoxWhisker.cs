@@ -203,7 +203,7 @@ namespace C1.Win.Chart
                             // contributes a pair, with a null X.
                             try
                             {
-                                v0 = row[this.BindingX];
+                                v0 = row[binding];
                             }
                             catch { v0 = null; }
                             object value = null;

@@ -61,7 +61,7 @@ namespace C1.Win.Chart
 						DataTable table = o as DataTable;
 						// A DataTable is dropped when its DataSet is already a candidate, so the
 						// same data is not offered twice.
-						if (table != null && listSources.Contains(table.DataSet))
+						if (table != null && table.DataSet != null && listSources.Contains(table.DataSet))
 						{
 							continue;
 						}

@@ -293,9 +293,8 @@ namespace C1.Win.Chart.Interaction
         /// </summary>
         public virtual void Remove()
         {
-            // Clearing AxisX Min and Max restores automatic scaling, even when this scrollbar
-            // belongs to the Y axis.
-            _chart.AxisX.Min = _chart.AxisX.Max = Double.NaN;
+            // Clearing the attached axis Min and Max restores its automatic scaling.
+            _axis.Min = _axis.Max = Double.NaN;
             _chart.Rendered -= m_chart_Rendered;
 
             if (Parent != null) { Parent.Controls.Remove(this); }

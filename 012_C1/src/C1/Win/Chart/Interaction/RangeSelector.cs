@@ -104,10 +104,11 @@ namespace C1.Win.Chart.Interaction
 		#region DirectX support
 		private void _onRendered(object sender, RenderEventArgs e)
 		{
-			// Width and height are compared with the same formula as in _onChartChanged. The
-			// control is resized only when the plot area has really changed, so a repeated render
+			// Position and size are compared with the same formulas as in _onChartChanged. The
+			// control is moved or resized only when the plot area has really changed, so a repeated render
 			// does not relayout it.
-			if (Width != (int)(_f.PlotRect.Width + 20 + 0.5) || Height != (int)_f.PlotRect.Height)
+			if (Left != (int)(_f.PlotRect.Left) - 10 || Top != (int)_f.PlotRect.Top ||
+				Width != (int)(_f.PlotRect.Width + 20 + 0.5) || Height != (int)_f.PlotRect.Height)
 			{
 				_onChartChanged();
 			}

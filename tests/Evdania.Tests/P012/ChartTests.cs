@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using C1.Chart;
 using C1.Win.Chart;
@@ -12,6 +13,14 @@ namespace Evdania.Tests.P012
         {
             public double X { get; set; }
             public double Y { get; set; }
+        }
+
+        public class NotifyRow : INotifyPropertyChanged
+        {
+            double _y;
+            public double X { get; set; }
+            public double Y { get { return _y; } set { _y = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Y")); } }
+            public event PropertyChangedEventHandler PropertyChanged;
         }
 
         static List<Row> Data()
@@ -33,6 +42,18 @@ namespace Evdania.Tests.P012
             Assert.Equal(new double[] { 2, 8, 4, 6 }, s.GetValues(0));
             Assert.Equal(new double[] { 1, 2, 3, 4 }, s.GetValues(1));
             Assert.Null(s.GetValues(2));
+        }
+
+        [Fact]
+        public void ItemAddedAfterBindingIsReadAgainWhenEdited()
+        {
+            var rows = new ObservableCollection<NotifyRow>();
+            var s = new Series { Binding = "Y", BindingX = "X", DataSource = rows };
+            var row = new NotifyRow { X = 1, Y = 2 };
+            rows.Add(row);
+            Assert.Equal(new double[] { 2 }, s.GetValues(0));
+            row.Y = 5;
+            Assert.Equal(new double[] { 5 }, s.GetValues(0));
         }
 
         [Fact]

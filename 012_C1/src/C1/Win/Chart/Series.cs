@@ -121,12 +121,13 @@ namespace C1.Win.Chart
         }
 
         /// <summary>
-        /// Drops the currency manager, its cached columns and the data engine, so the next read
-        /// rebuilds them from the current bindings.
+        /// Drops the currency manager, its cached columns, the grouped items and the data engine,
+        /// so the next read rebuilds them from the current bindings.
         /// </summary>
         internal void ResetDataEngine()
         {
             UnbindCurrencyMananger();
+            _groupItemsCache = null;
             if (_dataEngine != null)
                 _dataEngine = null;
         }
@@ -373,6 +374,12 @@ namespace C1.Win.Chart
 
         private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (e.OldItems != null)
+                foreach (var o in e.OldItems.OfType<INotifyPropertyChanged>())
+                    o.PropertyChanged -= new PropertyChangedEventHandler(OnItemPropertyChanged);
+            if (e.NewItems != null)
+                foreach (var o in e.NewItems.OfType<INotifyPropertyChanged>())
+                    o.PropertyChanged += new PropertyChangedEventHandler(OnItemPropertyChanged);
             OnDataSourceChanged();
         }
 
@@ -798,8 +805,8 @@ namespace C1.Win.Chart
             if (GroupingAxis != null && !string.IsNullOrEmpty(GroupingAxis.GroupNames))
             {
                 // The grouped items are rebuilt only when the source, binding, axis type, group
-                // names or item path has changed. Source identity is compared by reference, so an
-                // edited collection still hits the cache.
+                // names or item path has changed. Source identity is compared by reference; data
+                // changes drop the cache through ResetDataEngine.
                 if (_groupItemsCache != null && ReferenceEquals(_groupItemsCache.ItemsSource, ActualItemsSource) && _groupItemsCache.Binding == ActualBinding && _groupItemsCache.AxisType == GroupingAxis.AxisType && _groupItemsCache.GroupNames == GroupingAxis.GroupNames && _groupItemsCache.GroupItemsPath == GroupingAxis.GroupItemsPath)
                 {
                     itemsSource = _groupItemsCache.GroupedItemsSource;

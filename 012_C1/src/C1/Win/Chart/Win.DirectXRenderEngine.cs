@@ -498,7 +498,10 @@ namespace C1.Win.Chart
             else if (value is System.Drawing.SolidBrush)
                 this.SetFillColor(((System.Drawing.SolidBrush)value).Color.ToArgb());
             else if (value is System.Drawing.Drawing2D.LinearGradientBrush)
+            {
+                C1.Util.DX.DXUtil.Dispose(ref this._fillBrush);
                 this._fillBrush = this.CreateLinearGradientBrush((System.Drawing.Drawing2D.LinearGradientBrush)value);
+            }
             else if (value == null)
             {
                 C1.Util.DX.DXUtil.Dispose(ref this._fillBrush);

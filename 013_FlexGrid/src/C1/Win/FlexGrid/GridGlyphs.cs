@@ -234,8 +234,8 @@ namespace C1.Win.FlexGrid
         /// <param name="icon">icon or null if need to remove saved glyph</param>
         internal void SetCustomIcon(GlyphEnum glyph, C1Icon icon, IconsStyle iconsStyle = IconsStyle.Default)
         {
-            // Custom icons are keyed by glyph only, so setting one applies to every style. Only
-            // the renderers cached for the given style are purged here.
+            // Custom icons are keyed by glyph only, so setting one applies to every style. The
+            // renderers cached for this glyph are purged for every style.
             if (_grid == null)
             {
                 return;
@@ -258,7 +258,10 @@ namespace C1.Win.FlexGrid
                 glyphs.Remove(glyph);
             }
 
-            PurgeRendererCache(Tuple.Create(iconsStyle, glyph));
+            foreach (IconsStyle style in Enum.GetValues(typeof(IconsStyle)))
+            {
+                PurgeRendererCache(Tuple.Create(style, glyph));
+            }
 
             // Raises a grid change so the new icon is painted.
             _grid?.m_bm(GridChangedTypeEnum.GridChanged);
@@ -377,6 +380,7 @@ namespace C1.Win.FlexGrid
                 if (g == null)
                 {
                     dpi = DefaultDpi;
+                    return dpi;
                 }
                 var currentDpi = g.DeviceDpi;
                 if (dpi != currentDpi)
@@ -466,6 +470,10 @@ namespace C1.Win.FlexGrid
             var key = Tuple.Create(iconsStyle, glyph);
             if (_glyphRenderer.TryGetValue(key, out _pointIconRenderer))
             {
+                if (cs == null)
+                {
+                    return null;
+                }
                 _p = GetPointHash(cs);
                 if (_pointIconRenderer.TryGetValue(_p, out _renderer))
                 {

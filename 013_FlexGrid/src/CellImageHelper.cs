@@ -112,7 +112,10 @@ static class CellImageHelper
 
 		// adjust available rect according to flip-ness and glyph width
 		if (glyph != null && !flip)
+		{
 			rc.Offset(glyph.Width + spacing, 0);
+			rc.Width -= glyph.Width + spacing;
+		}
 		else if (glyph != null & flip)
 			rc.Width -= glyph.Width + spacing;
 

@@ -28,8 +28,7 @@ internal class GridCellProvider : System.Windows.Automation.Provider.IRawElement
 
     object System.Windows.Automation.Provider.IRawElementProviderSimple.GetPatternProvider(int patternId)
     {
-        // Only these four patterns are handed out here. The selection item members are public but
-        // are not returned for the selection pattern id.
+        // Only these five patterns are handed out here, the selection item pattern included.
         if (patternId == System.Windows.Automation.GridItemPatternIdentifiers
     .Pattern.Id
             || patternId == System.Windows.Automation.TableItemPatternIdentifiers
@@ -37,6 +36,8 @@ internal class GridCellProvider : System.Windows.Automation.Provider.IRawElement
             || patternId == System.Windows.Automation.InvokePatternIdentifiers
     .Pattern.Id
             || patternId == System.Windows.Automation.ValuePatternIdentifiers
+    .Pattern.Id
+            || patternId == System.Windows.Automation.SelectionItemPatternIdentifiers
     .Pattern.Id)
             return this;
 
@@ -359,10 +360,13 @@ internal class GridCellProvider : System.Windows.Automation.Provider.IRawElement
             if (rows is null) return unchecked((System.Windows.Forms.AccessibleRole)(-1));
             if (this.RowIndex < 0 || rows.Count <= this.RowIndex) return unchecked((System.Windows.Forms.AccessibleRole)(-1));
 
-            // Rows above the fixed count are headers. Column 0 of a data row still reports Cell
-            // here, since only the row decides the role.
+            // Rows above the fixed count are headers. Fixed columns of a data row are row headers.
             if (this.RowIndex < rows.Fixed)
                 return System.Windows.Forms.AccessibleRole.ColumnHeader;
+
+            var cols = Grid?.Cols;
+            if (cols != null && this.ColumnIndex >= 0 && this.ColumnIndex < cols.Fixed)
+                return System.Windows.Forms.AccessibleRole.RowHeader;
 
             return System.Windows.Forms.AccessibleRole.Cell;
         }

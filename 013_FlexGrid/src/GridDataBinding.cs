@@ -1630,10 +1630,10 @@ class GridDataBinding
 	public void ScrollToRow(int firstVisibleRow, int rowCount)
 	{
 		int rows = this.currencyManager!.List.Count;
-		if(rowCount != rows)
+		if(rowCount != rows && rowCount > 0)
 		{
 			// sets first visible row to be visible and rows to fit the window
-			firstVisibleRow *= rows / rowCount;
+			firstVisibleRow = (int)((long)firstVisibleRow * rows / rowCount);
 		}
 		// The value is clamped to Count, not Count - 1, so GetGridRow gives -1 for it.
 		if(firstVisibleRow >= rows)

@@ -75,13 +75,16 @@ internal class TintedImageCache : IDisposable
     /// <returns>image</returns>
     public static Image GetResourceImage(string name)
     {
-        // A name that matches no resource yields a null stream, and Image.FromStream then throws.
+        // A name that matches no resource yields a null stream, and loading then throws.
         if (m_imageByName.ContainsKey(name)) return m_imageByName[name];
 
         using (Stream s = GetResourceStream(name))
         {
-            // Image.FromStream keeps reading its stream, yet the stream is disposed on return.
-            Image image = Image.FromStream(s);
+            // Image.FromStream keeps reading its stream, so it gets an in-memory copy that outlives s.
+            MemoryStream ms = new MemoryStream();
+            s.CopyTo(ms);
+            ms.Position = 0;
+            Image image = Image.FromStream(ms);
             m_imageByName[name] = image;
             return image;
         }

@@ -10,6 +10,10 @@ internal class TreeNodeProvider : System.Windows.Automation.Provider.IRawElement
     this.col = col;
   }
   object System.Windows.Automation.Provider.IRawElementProviderSimple.GetPatternProvider(int patternId){
+    if (patternId == System.Windows.Automation.InvokePatternIdentifiers.Pattern.Id)
+    {
+      return this;
+    }
     return null;
   }
   object System.Windows.Automation.Provider.IRawElementProviderSimple.GetPropertyValue(int propertyId){

@@ -209,7 +209,7 @@ namespace C1.Framework.Drawing.Gdi
 		{
 			Win32.LOGFONT lf = new Win32.LOGFONT();
 			GdiNative.GetObject(Handle, Marshal.SizeOf(typeof(Win32.LOGFONT)), ref lf);
-			return new Font(this, lf.lfHeight);
+			return new Font(lf);
 		}
 
 		/// <summary>
@@ -298,10 +298,10 @@ namespace C1.Framework.Drawing.Gdi
                     size = size * 25.54838709677419f;
                     break;
                 case GraphicsUnit.Pixel:
-                    size = size * 99;
+                    size = size * PixelsPerInch;
                     break;
                 case GraphicsUnit.World:
-                    size = size * 99;
+                    size = size * PixelsPerInch;
                     break;
             }
 

@@ -51,10 +51,10 @@ namespace C1.Framework.Drawing.Gdi
 		internal virtual void PaintArc(DeviceContext deviceContext, global::System.Drawing.Rectangle rectangle, float startAngle, float sweepAngle)
 		{
 			IntPtr previousWin32Object = deviceContext.SelectObject(this.Handle);
-			// The centre is taken with integer halves, and the radius passed is the larger of the
+			// The centre is taken with integer halves, and the radius passed is half the larger of the
 			// width and height.
 			global::System.Drawing.Point arcOrigin = new global::System.Drawing.Point(rectangle.Left + rectangle.Width / 2, rectangle.Top + rectangle.Height / 2);
-			uint xAxisRadius = (uint)(rectangle.Width > rectangle.Height ? rectangle.Width : rectangle.Height);
+			uint xAxisRadius = (uint)((rectangle.Width > rectangle.Height ? rectangle.Width : rectangle.Height) / 2);
 			deviceContext.DrawArc(arcOrigin, xAxisRadius, startAngle, sweepAngle);
 			deviceContext.SelectObject(previousWin32Object);
 		}
@@ -186,7 +186,7 @@ namespace C1.Framework.Drawing.Gdi
 			{
 				LogBrush logBrush = new LogBrush();
 				logBrush.lbColor = global::System.Drawing.ColorTranslator.ToWin32(Color);
-				penHandle = GdiNative.ExtCreatePen(0x00010200 /*PS_GEOMETRIC | PS_ENDCAP_FLAT*/, Width, ref logBrush, 0, null);
+				penHandle = GdiNative.ExtCreatePen(0x00011200 /*PS_GEOMETRIC | PS_ENDCAP_FLAT | PS_JOIN_BEVEL*/, Width, ref logBrush, 0, null);
 			}
 			else
 			{

@@ -375,6 +375,8 @@ namespace C1.Framework.Drawing.Gdi
 				int height = (int)value.Dy;
 				if(value == new TransformMatrix(width, height))
 				{
+					if(DeviceContext.GraphicsMode != GraphicsMode.Compatible)
+						DeviceContext.WorldTransform = new[] { resetTransform.M11, resetTransform.M12, resetTransform.M21, resetTransform.M22, resetTransform.Dx, resetTransform.Dy };
 					DeviceContext.GraphicsMode = GraphicsMode.Compatible;
 					DeviceContext.WindowOrigin = new Point(-width, -height);
 				}
@@ -401,7 +403,6 @@ namespace C1.Framework.Drawing.Gdi
 				Fraction<int> horizontalScale, verticalScale;
 
 				var p = worldTransoform.WindowOrigin;
-				result.Translate(p.X, p.Y, TransformOrder.Append);
 				horizontalScale = new Fraction<int>(worldTransoform.ViewportExtent.Width, worldTransoform.WindowExtent.Width);
 				verticalScale = new Fraction<int>(worldTransoform.ViewportExtent.Height, worldTransoform.WindowExtent.Height);
 				result.Scale(horizontalScale, verticalScale);
@@ -444,6 +445,7 @@ namespace C1.Framework.Drawing.Gdi
 			Fraction<int> verticalScale = pageScale;
 			Fraction<int> dimensionScaleX = new Fraction<int>(_savedViewportExtent.Width, _savedWindowExtent.Width);
 			Fraction<int> dimensionScaleY = new Fraction<int>(_savedViewportExtent.Height, _savedWindowExtent.Height);
+			DeviceContext.MappingMode = MappingMode.Anisotropic;
 			switch(_pageMode)
 			{
 				case GraphicsUnit.Display:
@@ -553,8 +555,9 @@ namespace C1.Framework.Drawing.Gdi
 
 		public void DrawString(string s, Font font, Brush brush, Point point, StringFormat format)
 		{
-			// Anchoring at a point uses an effectively unbounded layout rectangle.
-			DrawString(s, font, brush, new Rectangle(point, new Size(int.MaxValue, int.MaxValue)), format);
+			// Anchoring at a point lays the text out in its measured size.
+			Size size = MeasureString(s, font, new Size(int.MaxValue, int.MaxValue), format);
+			DrawString(s, font, brush, new Rectangle(point, size), format);
 		}
 
 		public void DrawString(string s, Font font, Brush brush, Rectangle layoutRectangle, StringFormat format)
@@ -667,7 +670,7 @@ namespace C1.Framework.Drawing.Gdi
 					// A single character tab stop below 255 with a zero offset is packed into the
 					// high byte as the tab size, which DrawText reads together with ExpandTabs.
 					if(tabStops != null && tabStops.Length == 1 && tabStops[0] < byte.MaxValue && firstTabOffset == 0)
-						tf = (TextFormat)((int)tf | (tabStops[0] << 8));
+						tf = (TextFormat)((int)tf | (int)TextFormat.TabStop | (tabStops[0] << 8));
 				}
 				else
 					throw new NotSupportedException();
@@ -713,7 +716,7 @@ namespace C1.Framework.Drawing.Gdi
 		private EventHandler _deviceHandleOccurred;
 		private EventHandler _ownerfinalized;
 		private GraphicsUnit _pageMode = GraphicsUnit.Pixel;
-		private float _pageScale;
+		private float _pageScale = 1.0f;
 		private Size _savedWindowExtent;
 		private Size _savedViewportExtent;
 		private MappingMode _savedMappingMode;

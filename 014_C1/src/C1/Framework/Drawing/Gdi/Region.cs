@@ -223,9 +223,10 @@ namespace C1.Framework.Drawing.Gdi
 		/// <param name="rectangle">The <see cref="Rectangle"/>.</param>
 		public void Complement(Rectangle rectangle)
 		{
-			// The mode is CombineCopy, which the helper returns on at once, so this call leaves
-			// the region unchanged.
-			CombineRectangle(rectangle, CombineCopy);
+			// The rectangle minus this region equals their exclusive OR intersected with the
+			// rectangle.
+			CombineRectangle(rectangle, CombineXor);
+			CombineRectangle(rectangle, CombineAnd);
 		}
 
 		/// <summary>
@@ -234,8 +235,10 @@ namespace C1.Framework.Drawing.Gdi
 		/// <param name="region">The <see cref="Region"/>.</param>
 		public void Complement(Region region)
 		{
-			// The mode is CombineCopy, so CombineHandle returns before using the handle.
-			CombineHandle(region.Handle, CombineCopy);
+			// The other region minus this one equals their exclusive OR intersected with the
+			// other region.
+			CombineHandle(region.Handle, CombineXor);
+			CombineHandle(region.Handle, CombineAnd);
 		}
 
 		/// <summary>
@@ -407,12 +410,10 @@ namespace C1.Framework.Drawing.Gdi
 					// An identity transform is simply dropped.
 					if(transform != TransformMatrix.Unit)
 					{
-						// The handle is read through base so that this getter does not recurse
-						// into itself.
-						IntPtr hRegion = base.Handle;
-						// Scan reads Handle, and MakeEmpty and Union assign it, which sets the
-						// transform to null. That is why the nested Handle reads inside this block
-						// do not apply the transform again.
+						// The transform is kept in a local and cleared first, so the nested Handle
+						// reads inside this block do not apply the transform again.
+						TransformMatrix matrix = transform;
+						transform = null;
 						Rectangle[] rectangles = Scan(this);
 						MakeEmpty();
 
@@ -431,15 +432,15 @@ namespace C1.Framework.Drawing.Gdi
 								Coordinate point = points[i];
 								// Coordinate converts to Point by casting to int, which truncates
 								// each corner toward zero. For example, 2.9 becomes 2.
-								points[i] = transform.InverseTransform(point);
+								points[i] = matrix.InverseTransform(point);
 							}
 
 							using(Region region = CreatePolygonRegion(points))
 								Union(region);
 						}
 
-						// The handle saved before the rebuild is reassigned here.
-						Handle = hRegion;
+						// The untransformed handle was already deleted by MakeEmpty through the
+						// Handle setter, so the rebuilt region is kept as it is.
 					}
 					else
 					{
@@ -680,7 +681,7 @@ namespace C1.Framework.Drawing.Gdi
 			// sweep wraps all the way round and picks up every corner.
 			if (startArcNumber == endArcNumber)
 			{
-				if (sweep < (float)Math.PI)
+				if (Math.Abs(sweep) < (float)Math.PI)
 				{
 					if (startArcNumber % 2 != 0)
 						points.Add(corner[startArcNumber]);

@@ -99,7 +99,7 @@ namespace C1.Win.Input
 					}
 					else
 					{
-						string text = this.FindMatches(this.inputText)[0];
+						string text = this.FindMatches(this.inputText).Find((string x) => x.StartsWith(this.inputText, StringComparison.CurrentCultureIgnoreCase)) ?? this.inputText;
 						this.comboBox.m_aa(text);
 						// The selection starts just after the typed text within the match, so the
 						// completed tail stays selected and the next key overwrites it. For "ap"
@@ -110,9 +110,9 @@ namespace C1.Win.Input
 						e.KeyChar = '\0';
 					}
 				}
-				else if (e.KeyChar != '\b' && e.KeyChar != '.' && this.comboBox.AutoCompleteMode == AutoCompleteMode.SuggestAppend)
+				else if (e.KeyChar != '\b' && e.KeyChar != '.' && this.comboBox.AutoCompleteMode == AutoCompleteMode.SuggestAppend && this.FindMatches(this.inputText).Exists((string x) => x.StartsWith(this.inputText, StringComparison.CurrentCultureIgnoreCase)))
 				{
-					string text2 = this.FindMatches(this.inputText)[0];
+					string text2 = this.FindMatches(this.inputText).Find((string x) => x.StartsWith(this.inputText, StringComparison.CurrentCultureIgnoreCase));
 					isAppended = true;
 					int num2 = text2.IndexOf(newInputText, 0, StringComparison.CurrentCultureIgnoreCase) + newInputText.Length;
 					this.comboBox.m_aa(text2);
@@ -131,15 +131,15 @@ namespace C1.Win.Input
 			else
 			{
 				string newInputText2 = this.GetInputText(e.KeyChar);
-				// Appending requires at least one match, so indexing the first match is only
-				// reached when the list is non-empty.
-				if (e.KeyChar != '\b' && this.CanAppend(newInputText2))
+				// Appending requires at least one match starting with the input, so the match
+				// found below is never null.
+				if (e.KeyChar != '\b' && this.CanAppend(newInputText2) && this.FindMatches(newInputText2).Exists((string x) => x.StartsWith(newInputText2, StringComparison.CurrentCultureIgnoreCase)))
 				{
 					this.inputText = newInputText2;
 					isAppended = true;
 					e.Handled = true;
 					e.KeyChar = '\0';
-					string text3 = this.FindMatches(newInputText2)[0];
+					string text3 = this.FindMatches(newInputText2).Find((string x) => x.StartsWith(newInputText2, StringComparison.CurrentCultureIgnoreCase));
 					this.comboBox.m_aa(text3);
 					int num3 = text3.IndexOf(this.inputText, 0, StringComparison.CurrentCultureIgnoreCase) + this.inputText.Length;
 					this.comboBox.Select(num3, text3.Length - num3);
@@ -203,7 +203,7 @@ namespace C1.Win.Input
 			{
 				this.inputText = prefix;
 				isSuggesting = true;
-				string text = this.FindMatches(prefix)[0];
+				string text = this.FindMatches(prefix).Find((string x) => x.StartsWith(prefix, StringComparison.CurrentCultureIgnoreCase)) ?? prefix;
 				this.comboBox.m_aa(text);
 				int num = text.IndexOf(this.inputText, 0, StringComparison.CurrentCultureIgnoreCase) + this.inputText.Length;
 				this.comboBox.Select(num, text.Length - num);

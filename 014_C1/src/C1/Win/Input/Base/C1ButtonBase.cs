@@ -74,6 +74,8 @@ namespace C1.Win.Input.Base
 
 			if (disposing)
 			{
+				if (_command != null)
+					_command.CanExecuteChanged -= OnCanExecuteChanged;
 				ElementCore.Dispose();
 				_iconAccessor.Dispose();
 			}

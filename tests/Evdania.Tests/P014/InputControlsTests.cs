@@ -51,5 +51,14 @@ namespace Evdania.Tests.P014
                 Assert.Equal((20d, 100d, 1), (slider.LowerValue, slider.UpperValue, sliderChanges));
             }
         }
+
+        [Fact]
+        public void IsSameMonthComparesMonthAndYearNotDay()
+        {
+            var isSameMonth = typeof(C1NumericEdit).Assembly.GetType("C1.Win.Input.CalendarHelper").GetMethod("IsSameMonth");
+            var calendar = new GregorianCalendar();
+            Assert.True((bool)isSameMonth.Invoke(null, new object[] { new DateTime(2026, 3, 1), new DateTime(2026, 3, 31), calendar }));
+            Assert.False((bool)isSameMonth.Invoke(null, new object[] { new DateTime(2025, 3, 1), new DateTime(2026, 3, 1), calendar }));
+        }
     }
 }

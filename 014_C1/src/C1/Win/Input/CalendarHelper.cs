@@ -67,11 +67,11 @@ namespace C1.Win.Input
 		}
 
 		/// <summary>
-		/// Compares day and month but not year.
+		/// Compares month and year but not day.
 		/// </summary>
 		public static bool IsSameMonth(DateTime a, DateTime b, System.Globalization.Calendar year)
 		{
-			if (GetDayOfMonth(a, year) == GetDayOfMonth(b, year))
+			if (GetYear(a, year) == GetYear(b, year))
 			{
 				return GetMonth(a, year) == GetMonth(b, year);
 			}

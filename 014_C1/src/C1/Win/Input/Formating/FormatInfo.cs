@@ -374,9 +374,6 @@ namespace C1.Win.Input.Formating
 					errorProvider.SetError(this._serverFormatInfo.Ctrl, string.Empty);
 				}
 			}
-			// Formatting fires a second time after the text is final, with the result attached.
-			// Under UseEvent, handlers therefore run twice per value.
-			OnFormatting(new FormatEventArgs(value, _target, str, this));
 			return str;
 		}
 

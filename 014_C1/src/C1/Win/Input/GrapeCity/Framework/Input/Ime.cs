@@ -232,7 +232,7 @@ namespace C1.Win.Input.GrapeCity.Framework.Input
 							bytes[i] = Marshal.ReadByte(ptrConvertList, start++);
 						}
 
-						Decoder decoder = Encoding.Default.GetDecoder();
+						Decoder decoder = Encoding.Unicode.GetDecoder();
 						char[] chars = new char[charsCount];
 						decoder.GetChars(bytes, 0, charsCount, chars, 0);
 
@@ -576,8 +576,8 @@ namespace C1.Win.Input.GrapeCity.Framework.Input
 
 			private void DisposeInstance(bool isDisposing)
 			{
-				// The finalizer can run this code too, so it locks and only acts when a private
-				// context is outstanding.
+				// The finalizer can run this code too, so it locks. It restores the host when a
+				// private context is outstanding, and otherwise releases the host's context.
 				lock(this)
 				{
 					if(m_isDisposed)
@@ -629,6 +629,16 @@ namespace C1.Win.Input.GrapeCity.Framework.Input
 						// The flag is cleared, so calling DisposeInstance a second time does
 						// nothing.
 						m_isDisposed = false;
+					}
+					else if(isDisposing && m_originalHandle != IntPtr.Zero)
+					{
+						Control controlHost = m_ime.m_imeHost as Control;
+						if(controlHost == null || (controlHost.IsHandleCreated && !controlHost.IsDisposed))
+						{
+							GdiNative.ImmReleaseContext(m_ime.m_imeHost.Handle, m_originalHandle);
+						}
+
+						m_originalHandle = IntPtr.Zero;
 					}
 				}
 			}
@@ -1822,12 +1832,12 @@ namespace C1.Win.Input.GrapeCity.Framework.Input
 					{
 						if(imeContext.IsValid)
 						{
-							// The counts call fills four bytes per candidate window slot, and the
-							// int at this window's index is nonzero only while that list exists.
+							// The counts call writes the number of candidate lists, and this
+							// window's list exists only while that number exceeds its index.
 							IntPtr ptrStart = Marshal.AllocHGlobal(4 * this.Ime.m_imeCandidateWindows.Length);
 
 							GdiNative.ImmGetCandidateListCount(imeContext.Handle, ptrStart);
-							int candidateAttribute = Marshal.ReadInt32(ptrStart, 4 * m_index);
+							int candidateAttribute = Marshal.ReadInt32(ptrStart) > m_index ? 1 : 0;
 
 							Marshal.FreeHGlobal(ptrStart);
 
@@ -1863,7 +1873,7 @@ namespace C1.Win.Input.GrapeCity.Framework.Input
 							// The return value of the counts call is used as the byte size of the
 							// buffer that receives the candidate list.
 							int maxCandidateCount = GdiNative.ImmGetCandidateListCount(imeContext.Handle, ptrStart);
-							int candidateAttribute = Marshal.ReadInt32(ptrStart, 4 * m_index);
+							int candidateAttribute = Marshal.ReadInt32(ptrStart) > m_index ? 1 : 0;
 							Marshal.FreeHGlobal(ptrStart);
 
 							if(candidateAttribute == 0)
@@ -1995,7 +2005,7 @@ namespace C1.Win.Input.GrapeCity.Framework.Input
 					{
 						IntPtr ptrStart = Marshal.AllocHGlobal(4 * this.Ime.m_imeCandidateWindows.Length);
 						int actualSize = GdiNative.ImmGetCandidateListCount(imeContext.Handle, ptrStart);
-						int candidateAttribute = Marshal.ReadInt32(ptrStart, 4 * m_index);
+						int candidateAttribute = Marshal.ReadInt32(ptrStart) > m_index ? 1 : 0;
 						Marshal.FreeHGlobal(ptrStart);
 
 						if(candidateAttribute == 0)

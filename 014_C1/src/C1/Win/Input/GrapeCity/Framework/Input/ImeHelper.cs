@@ -203,8 +203,8 @@ namespace C1.Win.Input.GrapeCity.Framework.Input
 		}
 
 		/// <summary>
-		/// Table indices used by GetImeMode. Hiragana and HiraganaFull share index 4, so both read
-		/// back as the same mode.
+		/// Table indices used by GetImeMode. Hiragana reads index 5 and HiraganaFull index 4, so
+		/// half-width and full-width native input can read back as different modes.
 		/// </summary>
 		private class ImeModeMap
 		{
@@ -212,7 +212,7 @@ namespace C1.Win.Input.GrapeCity.Framework.Input
 			public const int Disabled = 1;
 			public const int Toggle = 2;
 			public const int Off = 3;
-			public const int Hiragana = 4;
+			public const int Hiragana = 5;
 			public const int HiraganaFull = 4;
 			public const int NativeKatakana = 5;
 			public const int Katakana = 6;

@@ -295,8 +295,8 @@ namespace C1.Win.Input.Validation
 			{
 				BeepOnError = BeepOnError, ShowErrorMessage = ShowErrorMessage,
 				ErrorMessage = _errorMessage, ErrorMessageCaption = _errorMessageCaption,
-				ErrorAction = ErrorAction, CanLoseFocus = CanLoseFocus,
-				ValueOnError = _valueOnError, ErrorProvider = ErrorProvider, DataType = DataType
+				ErrorAction = ErrorAction, CanLoseFocus = CanLoseFocus, DataType = DataType,
+				ValueOnError = _valueOnError, ErrorProvider = ErrorProvider
 			};
 		}
 

@@ -281,7 +281,7 @@ namespace C1.Win.Input.Validation
 						}
 						catch
 						{
-							this.Intervals = (this._intervalsByType[value] as ValueIntervalCollection)!;
+							this.Intervals = (this._intervalsByType.ContainsKey(value) ? this._intervalsByType[value] as ValueIntervalCollection : null)!;
 						}
 					}
 					else
@@ -367,12 +367,11 @@ namespace C1.Win.Input.Validation
 				}
 				try
 				{
-					// The input is converted with the host culture. Only FormatException is turned
-					// into a validation failure, and other conversion exceptions propagate to the
-					// caller.
+					// The input is converted with the host culture. Format, overflow and cast
+					// exceptions are turned into a validation failure.
 					comparable = (IComparable)Convert.ChangeType(value, this.ItemType, this._host.CultureInfo);
 				}
-				catch (FormatException)
+				catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is InvalidCastException)
 				{
 					if (errorInfo != null && string.IsNullOrEmpty(errorInfo.ErrorMessage))
 					{

@@ -548,10 +548,9 @@ namespace C1.Win.Input.Validation
 					{
 						patternCharStart = matchedPatternPositions[inputCharPosition - 1];
 
-						// A '*' may absorb further characters, so the next input can stay on the
-						// same pattern position; any other character moves the start past it.
-						if (patternChars[patternCharStart] != '*' ||
-							characterRequired[patternCharStart])
+						// A '*' or an optional placeholder may absorb further characters, so the next input can
+						// stay on the same pattern position; any other character moves the start past it.
+						if (!placeHolderFound[patternCharStart])
 						{
 							patternCharStart++;
 						}

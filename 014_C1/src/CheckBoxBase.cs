@@ -235,22 +235,22 @@ internal abstract class CheckBoxBase : FocusablePanelBase, ICheckIconHost, Butto
         ScaleToDeviceDPI(zDefault);
 
         Style zHot = CreateStyle("Hot");
-        pStyle.Button.Hot.ApplyToStyle(CreateStyle("Hot"));
+        pStyle.Button.Hot.ApplyToStyle(zHot);
         zHot.Border = pStyle.Button.Border;
         ScaleToDeviceDPI(zHot);
 
         Style zPressed = CreateStyle("Pressed");
-        pStyle.Button.Pressed.ApplyToStyle(CreateStyle("Pressed"));
+        pStyle.Button.Pressed.ApplyToStyle(zPressed);
         zPressed.Border = pStyle.Button.Border;
         ScaleToDeviceDPI(zPressed);
 
         Style zHotPressed = CreateStyle("HotPressed");
-        pStyle.Button.HotPressed.ApplyToStyle(CreateStyle("HotPressed"));
+        pStyle.Button.HotPressed.ApplyToStyle(zHotPressed);
         zHotPressed.Border = pStyle.Button.Border;
         ScaleToDeviceDPI(zHotPressed);
 
         Style zDisabled = CreateStyle("Disabled");
-        pStyle.Button.Disabled.ApplyToStyle(CreateStyle("Disabled"));
+        pStyle.Button.Disabled.ApplyToStyle(zDisabled);
         zDisabled.Border = pStyle.Button.Border;
         ScaleToDeviceDPI(zDisabled);
 

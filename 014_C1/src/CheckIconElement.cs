@@ -12,7 +12,7 @@ internal class CheckIconElement : CheckBoxBase, ICheckIconSet, ICheckIconHost, B
 
   public CheckIconElement()
   {
-    C1.Framework.C1Icon icon = ButtonIcons.Checked;
+    C1.Framework.C1Icon icon = ButtonIcons.Unchecked;
     icon.Size = LayoutDefaults.CheckBoxSize;
     SetIcon(icon);
   }

@@ -64,10 +64,4 @@ internal static partial class CodePointRangeMap
 		catch { }
 		return result;
 	}
-
-
-	private static readonly Dictionary<int, int> mappingTable;
-
-	private const int ivsStart = 917760; // U+E0100
-	private const int ivsEnd = 917999; // U+E01EF
 }

@@ -318,9 +318,9 @@ internal class ComboBoxItemElement2 : ButtonElement3, DropDownListItem, IDisposa
 				ImageList imgList = cbi.ImageList as ImageList;
 				if (imgList != null)
 				{
-					if (_item.ImageIndex > -1 && _item.ImageList.Images.Count < (int)_item.ImageIndex)
+					if (_item.ImageIndex > -1 && _item.ImageList.Images.Count > (int)_item.ImageIndex)
 						cbi.Source = imgList.Images[(int)cbi.ImageIndex];
-					else if (string.IsNullOrEmpty(_item.ImageKey) && _item.ImageList.Images.ContainsKey(_item.ImageKey))
+					else if (!string.IsNullOrEmpty(_item.ImageKey) && _item.ImageList.Images.ContainsKey(_item.ImageKey))
 						cbi.Source = imgList.Images[cbi.ImageKey];
 
 				}

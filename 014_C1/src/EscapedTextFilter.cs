@@ -27,6 +27,7 @@ internal class EscapedTextFilter : TextFilter
 	{
 		// The flag is reset first so a previous format cannot leave every character rejected.
 		_isNotAllow = false;
+		ExcludedChars.Clear();
 		var strippedFormat = ExtractExcludedChars(format);
 
 		// Escaped characters with no type letters left, or only "^", mean only those listed

@@ -218,7 +218,11 @@ internal class FuriganaTracker : IDisposable
 				{
 					if (stringBuilder.Length > 0)
 					{
-						furigana.AddRange(ImeTextConverter.GetSegments(stringBuilder.ToString()));
+						TextSegmentList furigana1 = ImeTextConverter.GetSegments(stringBuilder.ToString());
+						if (furigana1 != null)
+						{
+							furigana.AddRange(furigana1);
+						}
 					}
 					furigana.Add(new TextSegment(c.ToString(), c.ToString()));
 					stringBuilder = new StringBuilder();

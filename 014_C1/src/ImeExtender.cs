@@ -1226,9 +1226,8 @@ internal sealed class ImeExtender : Component, IExtenderProvider
 			}
 			else
 			{
-				// Both branches return index 4, so full and half shape native input map to the
-				// same mode.
-				return modes[(mode & C1.Win.Input.GrapeCity.Framework.Input.Ime.ImeConversionMode.FullShape) != 0 ? 4 : 4];
+				// Full shape native input maps to index 4 and half shape native input to index 5.
+				return modes[(mode & C1.Win.Input.GrapeCity.Framework.Input.Ime.ImeConversionMode.FullShape) != 0 ? 4 : 5];
 			}
 		}
 		return modes[(mode & C1.Win.Input.GrapeCity.Framework.Input.Ime.ImeConversionMode.FullShape) != 0 ? 8 : 9];

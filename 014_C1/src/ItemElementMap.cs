@@ -167,9 +167,10 @@ class ItemElementMap : IDisposable
         if ((imageList != null) && (imageList.Images.Count > 0))
         {
             images = new Dictionary<string, Image>();
-            foreach (string key in imageList.Images.Keys)
+            for (int i = 0; i < imageList.Images.Count; i++)
             {
-                images.Add(key, imageList.Images[key]);
+                string key = imageList.Images.Keys[i];
+                images[string.IsNullOrEmpty(key) ? i.ToString() : key] = imageList.Images[i];
             }
         }
         return images;

@@ -642,6 +642,7 @@ internal class NumericMaskBuilder
                     ++ExponentDigits;
                     ++i;
                 }
+                --i;
             }
             else if (currChar == '\'')
                 insideSingleQuote = true;

@@ -364,7 +364,7 @@ internal class NumericUpDownEditor : InputTextEditor, INumericEditor, IUpDownEdi
     {
         switch (m.Msg)
         {
-            case 0x0303:  // WM_UNDO
+            case 0x0304:  // WM_UNDO
                 if (Msg_Undo())
                     return;
                 break;

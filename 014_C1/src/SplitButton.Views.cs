@@ -92,22 +92,22 @@ internal class SplitButton : FocusablePanelBase, dr, ButtonElement2, IFocusAware
         this.ScaleToDeviceDPI(@default);
 
         var hot = this.CreateStyle("Hot");
-        styles.Hot.ApplyToStyle(this.CreateStyle("Hot"));
+        styles.Hot.ApplyToStyle(hot);
         hot.Border = styles.Border;
         this.ScaleToDeviceDPI(hot);
 
         var pressed = this.CreateStyle("Pressed");
-        styles.Pressed.ApplyToStyle(this.CreateStyle("Pressed"));
+        styles.Pressed.ApplyToStyle(pressed);
         pressed.Border = styles.Border;
         this.ScaleToDeviceDPI(pressed);
 
         var hotPressed = this.CreateStyle("HotPressed");
-        styles.HotPressed.ApplyToStyle(this.CreateStyle("HotPressed"));
+        styles.HotPressed.ApplyToStyle(hotPressed);
         hotPressed.Border = styles.Border;
         this.ScaleToDeviceDPI(hotPressed);
 
         var disabled = this.CreateStyle("Disabled");
-        styles.Disabled.ApplyToStyle(this.CreateStyle("Disabled"));
+        styles.Disabled.ApplyToStyle(disabled);
         disabled.Border = styles.Border;
         this.ScaleToDeviceDPI(disabled);
 

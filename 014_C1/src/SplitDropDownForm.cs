@@ -49,9 +49,8 @@ internal class SplitDropDownForm : DropDownPanelBase, DropDownContent, IUiaSelec
           base.IsContentReady = true;
           ManageHotState(((IDropDownOwnerExtended)_hotItem).ContentElement, setHot: true);
           _view.EnsureVisible(((IDropDownOwnerExtended)_hotItem).ContentElement);
-          // Reports null here, not the item, so the accessibility host gets null for keyboard
-          // moves.
-          On_HotItem_Changed(null);
+          // Reports the new hot item so the accessibility host follows keyboard moves.
+          On_HotItem_Changed(_hotItem);
           base.IsContentReady = false;
         }
       }

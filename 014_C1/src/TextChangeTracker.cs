@@ -168,13 +168,14 @@ internal class TextChangeTracker
 			int header_Count = (_commonPrefix == -1) ?
 				identical_HeaderCount :
 				Math.Min(_commonPrefix, identical_HeaderCount);
-			// Counts matching characters rather than stopping at the first difference.
+			// Counts matching characters up to the first difference.
 			for (int i = 0; i < header_Count; i++)
 			{
-				if (original[i] == current[i])
+				if (original[i] != current[i])
 				{
-					identical_CountFromHeader++;
+					break;
 				}
+				identical_CountFromHeader++;
 			}
 			Int32 identical_CountFromEnd = 0;
 			Int32 identical_EndCount = Math.Min(
@@ -186,10 +187,11 @@ internal class TextChangeTracker
 				Math.Min(original.Length - (_changeLength + _commonPrefix), identical_EndCount);
 			for (int i = 0; i < end_Count; i++)
 			{
-				if (original[original.Length - 1 - i] == current[current.Length - 1 - i])
+				if (original[original.Length - 1 - i] != current[current.Length - 1 - i])
 				{
-					identical_CountFromEnd++;
+					break;
 				}
+				identical_CountFromEnd++;
 			}
 
 			_commonPrefix = identical_CountFromHeader;

@@ -60,5 +60,18 @@ namespace Evdania.Tests.P014
             Assert.True((bool)isSameMonth.Invoke(null, new object[] { new DateTime(2026, 3, 1), new DateTime(2026, 3, 31), calendar }));
             Assert.False((bool)isSameMonth.Invoke(null, new object[] { new DateTime(2025, 3, 1), new DateTime(2026, 3, 1), calendar }));
         }
+
+        [Theory]
+        [InlineData("abcd", 4, "aXcdY", 5, 1, 3, "XcdY")]
+        [InlineData("abcd", 0, "Yabxd", 1, 0, 3, "Yabx")]
+        public void ChangeTrackerCountsEqualEndsOnlyUpToTheFirstDifference(string before, int caretBefore, string after, int caretAfter,
+            int prefix, int length, string entered)
+        {
+            var type = typeof(C1TextBox).Assembly.GetType("TextChangeTracker");
+            var tracker = Activator.CreateInstance(type, before, caretBefore, 0);
+            type.GetMethod("Update").Invoke(tracker, new object[] { after, caretAfter, 0 });
+            Func<string, object> read = name => type.GetProperty(name).GetValue(tracker);
+            Assert.Equal(new object[] { prefix, length, entered }, new[] { read("CommonPrefix"), read("ChangeLength"), read("RemovedText") });
+        }
     }
 }

@@ -545,7 +545,7 @@ internal class MaskedTextEditor : C1.Win.Input.Base.Editors.InputTextEditor, IMa
         MaskInfo mi = _owner.MaskInfo;
         switch (m.Msg)
         {
-            case 0x0303:  // WM_UNDO
+            case 0x0304:  // WM_UNDO
                 if (mi != null&& mi.IsMaskedMode())
                 {
                     mi.Undo();

@@ -379,7 +379,7 @@ class FontPickerPanel : C1.Framework.ColumnPanel, IStyledElement, IFontPickerHos
     public void SelectByOffset(bool forward, int offset, bool includeFirst = false)
     {
         if (forward)
-            _index = Math.Min(_index + offset, _count - 1) + (_index == -1 & includeFirst ? 1 : 0);
+            _index = Math.Min(_index + offset + (_index == -1 & includeFirst ? 1 : 0), _count - 1);
         else
             _index = Math.Max(_index - offset, 0);
         this.SetCurrentItem((FontPickerItem)this.Children[_index], true);

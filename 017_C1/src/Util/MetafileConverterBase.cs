@@ -676,7 +676,8 @@ namespace C1.Util
                 else
                     pts.Add(ReadPointF(br));
             }
-            pts.Add(_currPoint);
+            if (pts.Count > 0)
+                pts.Add(pts[0]);
             PointF[] ptf = pts.ToArray();
             if (tension == 0 || pts.Count < 4 || pts.Count % 3 != 1)
                 EmfPolygon(ptf, false);
@@ -1594,6 +1595,15 @@ namespace C1.Util
                     prevType = types[i];
                     list.Add(points[i]);
                 }
+                if (list.Count > 0)
+                {
+                    if (prevType == (byte)PathPointType.Bezier)
+                        gp.AddBeziers(list.ToArray());
+                    else
+                        gp.AddLines(list.ToArray());
+                    if ((prevType & (byte)PathPointType.CloseSubpath) != 0)
+                        gp.CloseFigure();
+                }
             }
             else
             {
@@ -1788,7 +1798,7 @@ namespace C1.Util
                 var buff = br.ReadBytes(size - 24);
                 if (png)
                 {
-                    using (MemoryStream imgStrm = new MemoryStream(buff))
+                    MemoryStream imgStrm = new MemoryStream(buff);
                     {
                         img = Image.FromStream(imgStrm);
                     }
@@ -1801,7 +1811,8 @@ namespace C1.Util
                         GCHandle gch = GCHandle.Alloc(buff, GCHandleType.Pinned);
                         try
                         {
-                            img = new Bitmap(width, height, stride, pFmt, gch.AddrOfPinnedObject());
+                            using (Bitmap tmp = new Bitmap(width, height, stride, pFmt, gch.AddrOfPinnedObject()))
+                                img = new Bitmap(tmp);
                         }
                         finally
                         {
@@ -1815,7 +1826,7 @@ namespace C1.Util
                 int reserved = br.ReadInt32();
                 int headerSize = br.ReadInt32();
                 var buff = br.ReadBytes(headerSize);
-                using (MemoryStream imgStrm = new MemoryStream(buff))
+                MemoryStream imgStrm = new MemoryStream(buff);
                 {
                     try
                     {
@@ -2020,7 +2031,7 @@ namespace C1.Util
         void EmfPlusSave(int flags, BinaryReader br)
         {
             int transformId = br.ReadInt32();
-            _transformStack.Push(_transform);
+            _transformStack.Push(_transform != null ? _transform.Clone() : null);
         }
 
         void EmfPlusBeginContainer(BinaryReader br)
@@ -2083,7 +2094,11 @@ namespace C1.Util
 
         void EmfPlusMultiplyWorldTransform(int flags, BinaryReader br)
         {
-            _transform = new Matrix(br.ReadSingle(), br.ReadSingle(), br.ReadSingle(), br.ReadSingle(), br.ReadSingle(), br.ReadSingle());
+            Matrix matrix = new Matrix(br.ReadSingle(), br.ReadSingle(), br.ReadSingle(), br.ReadSingle(), br.ReadSingle(), br.ReadSingle());
+            if (_transform == null)
+                _transform = matrix;
+            else
+                _transform.Multiply(matrix, (flags & 0x2000) != 0 ? MatrixOrder.Append : MatrixOrder.Prepend);
         }
 
         void EmfPlusResetWorldTransform()
@@ -2159,7 +2174,7 @@ namespace C1.Util
             float[] elements = matrix.Elements;
             float angle = (float)(Math.Atan2(elements[1], elements[3]) * 180 / Math.PI);
             while (angle < 0f)
-                angle = 360 - angle;
+                angle = 360 + angle;
             return angle;
         }
 

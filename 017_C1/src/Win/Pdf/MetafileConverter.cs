@@ -92,8 +92,8 @@ namespace C1.Win.Pdf
             // are left as they were.
             if (pen.Color.A > 0)
             {
-                // Reading DashPattern throws for solid pens, so any exception just leaves the
-                // stroke pattern unchanged.
+                // Reading DashPattern throws for solid pens, so an exception resets the stroke
+                // to a solid pattern.
                 try
                 {
                     if (pen.DashPattern != null)
@@ -105,7 +105,7 @@ namespace C1.Win.Pdf
                         Rendering.SetStrokePattern(pattern);
                     }
                 }
-                catch (Exception) { }
+                catch (Exception) { Rendering.SetStrokePattern(new double[0]); }
                 // The pen width is scaled by 1440/1920, which is 0.75; a 4-unit pen becomes 3. The
                 // width is floored at 0.1, so a zero-width pen still draws a hairline.
                 double width = Math.Max(0.1, pen.Width * 1440f / 1920f);
@@ -501,6 +501,8 @@ namespace C1.Win.Pdf
 
         protected override void EmfPolyPolygon(PointF[][] points, bool close)
         {
+            using (new Clipper(this))
+            {
             int n = points.GetLength(0);
             
             List<PointF[]> clipped = new List<PointF[]>();
@@ -555,6 +557,7 @@ namespace C1.Win.Pdf
                 double[] xs, ys;
                 SetPoints(clipped[i], out xs, out ys);
                 Rendering.DrawPolygon(xs, ys);
+            }
             }
         }
 

@@ -324,7 +324,8 @@ namespace C1.Win.Pdf
              
 			// The save is opened whenever clipping or rotation applies. It is balanced by the "Q"
 			// at the end of this method under the same condition.
-			if (rectClip || rotation != 0)
+			var saved = rectClip || rotation != 0;
+			if (saved)
             {
 				_doc.Write("q\r\n");
             }
@@ -443,8 +444,8 @@ namespace C1.Win.Pdf
 					align = HorizontalAlignment.Center;
 				else if ((_textAlign & 2) == 2)
 					align = HorizontalAlignment.Right;
-				// Either bit in 0x18 switches on right-to-left output.
-				var rtl = (_textAlign & 0x18) != 0;
+				// The right-to-left reading bit (0x100) switches on right-to-left output.
+				var rtl = (_textAlign & 0x100) != 0;
 
 				// get character widths, make sure they're positive
 				float[] dx = null;
@@ -481,7 +482,7 @@ namespace C1.Win.Pdf
 				_doc.TextOut(blocks, _textBrush.Color, pt, align, rectClip, rtl, rotation, dx, _metaFont.WidthCoeff);
 			}
 			_doc._oldTextMeasure = false;
-            if (rectClip || rotation != 0)
+            if (saved)
             {
 				_doc.Write("Q\r\n");
             }
@@ -890,6 +891,7 @@ namespace C1.Win.Pdf
                     var rcRect = owner._clipRect;
                     var doc = owner._doc;
                     doc.Write("q\r\n");
+                    _doc = doc;
                     if (rcRect == RectangleF.Empty)
                     {
                         var pts = owner._clipRegion.GetPoints();
@@ -897,9 +899,12 @@ namespace C1.Win.Pdf
                         {
                             PointF pt = doc.ConvertCoordinates(pts[i]);
                             // Points beyond 14400 in either direction end the clip path early.
-                            // _doc is then left null, so Dispose writes no "Q".
+                            // The partial path is then discarded unclipped, and Dispose still writes the "Q".
                             if ((Math.Abs(pt.X) > 14400) || (Math.Abs(pt.Y) > 14400))
+                            {
+                                if (i > 0) doc.Write("n\r\n");
                                 return;
+                            }
                             doc.Write("{0} {1} {2}\r\n", doc.FmtDouble(pt.X), doc.FmtDouble(pt.Y), i == 0 ? 'm' : 'l');
                         }
                         doc.Write("W\r\nn\r\n");

@@ -257,8 +257,8 @@ namespace C1.Win.Pdf
             var para = _document.GetParagraph(text, sf, e);
             var r = (C1.Word.Objects.RtfObject)para;
 
-            // Hyperlink is read here without a null check, while a Name comment sets it to null.
-            if (_document.Hyperlink.Length > 0)
+            // Hyperlink may be null here, since a Name comment sets it to null.
+            if (!string.IsNullOrEmpty(_document.Hyperlink))
             {
                 var mainObj = new C1.Word.Objects.RtfHyperlink(_document.Hyperlink);
                 mainObj.Add(para);
@@ -405,7 +405,7 @@ namespace C1.Win.Pdf
             {
                 RtfDib.BitmapInfo bmi = dib._bmi;
                 int width = bmi.biWidth;
-                int height = bmi.biHeight;
+                int height = Math.Abs(bmi.biHeight);
                 // Both the header range and the bits range must lie fully inside the buffer before
                 // any pointer arithmetic or indexing, otherwise the record is dropped.
                 if (!IsRangeInside(offBmiSrc - 8L, cbBmiSrc, dib_data.Length) ||
@@ -471,7 +471,9 @@ namespace C1.Win.Pdf
                     {
                         IntPtr hdc = gs.GetHdc();
                         SetStretchBltMode(hdc, (int)_stretchBltMode);
-                        StretchDIBits(hdc, 0, 0, width - destWidth - destX, height - destHeight - destY, destX, destY + destHeight + destY,
+                        // The source Y of a bottom-up DIB counts from its bottom row, so it skips the
+                        // bottom crop; a top-down DIB counts from its top row and skips the top crop.
+                        StretchDIBits(hdc, 0, 0, width - destWidth - destX, height - destHeight - destY, destX, bmi.biHeight < 0 ? destY : destHeight,
                             width - destWidth - destX, height - destHeight - destY, new IntPtr(data.ToInt64() + offBitsSrc - 8), new IntPtr(data.ToInt64() + offBmiSrc - 8), 0, dwRop);
                         gs.ReleaseHdc(hdc);
                     }

@@ -157,7 +157,7 @@ namespace C1.Win.Pdf
 
                 for (int i = 0; i < pts.Length / 3; i++)
                 {
-                    _path.AddBezier(pts[i], pts[i + 1], pts[i + 2]);
+                    _path.AddBezier(pts[i * 3], pts[i * 3 + 1], pts[i * 3 + 2]);
                 }
 
                 if (pie)
@@ -204,9 +204,8 @@ namespace C1.Win.Pdf
                 for (int i = 0; i < n; i++)
                 {
                     var polygon = points[i];
-                    // Only the first non-empty polygon begins the figure. The polygons after it
-                    // are appended to that same figure.
-                    if (!moved && polygon.Length > 0)
+                    // Each non-empty polygon begins its own figure.
+                    if (polygon.Length > 0)
                     {
                         _path.BeginFigure(polygon[0]);
                         StartPath();
@@ -289,7 +288,7 @@ namespace C1.Win.Pdf
                     i++;
                 }
 
-                for (int j = i; j < points.Length; j += 3)
+                for (int j = i; j < points.Length; j++)
                 {
                     switch (types[j])
                     {
@@ -772,7 +771,7 @@ namespace C1.Win.Pdf
         }
         /// <summary>
         /// BeginPath resets a Close state to Empty. Any other state except Empty means a path is
-        /// still open, and EndPath closes the new XLPath that was just created.
+        /// still open, and EndPath closes that previous path before the new XLPath is created.
         /// </summary>
         internal void BeginPath()
         {
@@ -781,12 +780,13 @@ namespace C1.Win.Pdf
                 PathState = PdfPathState.Empty;
             }
 
-            StopClipPath();
-            _path = new C1.Util.XLPath();
-            if (PathState != PdfPathState.Empty)
+            if (PathState != PdfPathState.Empty && _path != null)
             {
                 EndPath();
             }
+
+            StopClipPath();
+            _path = new C1.Util.XLPath();
 
             PathState = PdfPathState.New;
         }

@@ -203,7 +203,13 @@ namespace C1.Xaml.Pdf
             {
                 // Elements smaller than 2 points in both directions are not drawn.
                 if (rc.Width < 2 && rc.Height < 2)
+                {
+                    if (!transform.IsIdentity)
+                    {
+                        pdf.Write("Q\r\n");
+                    }
                     return;
+                }
 
                 // get border and background brushes
                 var tf = GetScaleTransform(border);
@@ -304,7 +310,7 @@ namespace C1.Xaml.Pdf
                             {
                                 var path = sg.GetOutlinedPathGeometry();
                                 var scale = GetScaleTransform(e);
-                                DrawPathGeometry(path, pdf, scale.X, scale.Y, rc, GetColor(gd.Brush), GetPen(gd.Pen));
+                                DrawPathGeometry(path, pdf, scale.X, scale.Y, rc, GetColor(gd.Brush), gd.Pen != null ? GetPen(gd.Pen) : null);
                             }
                         }
                     }
@@ -440,6 +446,19 @@ namespace C1.Xaml.Pdf
             if (pg != null)
             {
                 geom = pg;
+                if (dashed)
+                {
+                    DrawPathGeometry(geom, pdf, xc, yc, bounds, clr);
+
+                    var pen = new System.Windows.Media.Pen()
+                    {
+                        Brush = path.Stroke,
+                        Thickness = path.StrokeThickness,
+                        DashStyle = new System.Windows.Media.DashStyle(path.StrokeDashArray, path.StrokeDashOffset)
+                    };
+                    geom = pg.GetWidenedPathGeometry(pen).GetOutlinedPathGeometry();
+                    clr = Media.Color.FromArgb(0, 255, 255, 255);
+                }
             }
             else
             {
@@ -510,6 +529,8 @@ namespace C1.Xaml.Pdf
 
             foreach (var figure in geometry.Figures)
             {
+                points.Clear();
+                types.Clear();
                 var pt = add(figure.StartPoint, 0);
 
                 var isClosed = figure.IsClosed;
@@ -578,12 +599,13 @@ namespace C1.Xaml.Pdf
                     else
                     {
                         // Fill is applied only for filled figures with a non-transparent colour.
-                        // The outline is drawn either way.
+                        // The outline is drawn either way when a pen is given.
                         if (isFilled && clr.A > 0)
                         {
                             pdf.FillPath(C1PdfDocument.ToColor(clr), pea, typ, true);
                         }
-                        pdf.DrawPath(pen, pea, typ, isClosed);
+                        if (pen != null)
+                            pdf.DrawPath(pen, pea, typ, isClosed);
                     }
                 }
             }

@@ -246,6 +246,7 @@ class BindingListHandler : PreviewHandlerBase
                         catch
                         {
                         }
+                        this.Populate();
                         break;
                     }
                 case ListChangedType.PropertyDescriptorAdded:
@@ -335,6 +336,8 @@ class BindingListHandler : PreviewHandlerBase
         // an int byte count, then the bytes.
         foreach (System.Drawing.Image img in this._bindingList)
         {
+            if (img == null)
+                continue;
             System.IO.MemoryStream ms = GraphicsUtils.SaveImageToStream(img, img.RawFormat);
             // Items that cannot be serialized write no record, so record order may skip list
             // positions.

@@ -24,10 +24,9 @@ namespace C1.Win.FenleVel
         const int f_ClipboardHtmlSupport = 0x10;
 
         /// <summary>
-        /// All flags start clear, yet ClipboardHtmlSupportDefault is true, so the DefaultValue
-        /// attribute and the initial state of that option disagree.
+        /// Default flag set; matches the DefaultValue attributes of the options.
         /// </summary>
-        const int d_Default = 0;
+        const int d_Default = f_ClipboardHtmlSupport;
 
         /// <summary>
         /// Each option is one bit, so copying, resetting and checking for changes each work on a
@@ -133,8 +132,7 @@ namespace C1.Win.FenleVel
         /// </summary>
         public bool ShouldSerialize()
         {
-			// This only checks for non-zero bits, so it compares against all flags clear, not
-			// against the per-option DefaultValue attributes.
+			// This compares all flags at once against the default flag set.
 			return this._options != d_Default;
         }
     }

@@ -328,7 +328,7 @@ namespace C1.Win.FenleVel
             // DefaultExtension matches, compared case-insensitively.
             if (exportProvider == null && !String.IsNullOrEmpty(fileName))
 			{
-                string ext = Path.GetExtension(fileName).ToLower();
+                string ext = Path.GetExtension(fileName).TrimStart('.').ToLower();
                 foreach (ExportProvider p in exporters)
 				{
                     if (p.DefaultExtension.ToLower() == ext)

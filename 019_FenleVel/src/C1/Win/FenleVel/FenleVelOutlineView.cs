@@ -108,6 +108,7 @@ namespace C1.Win.FenleVel
             PreviewPane.PropertyChanged -= PreviewPane_PropertyChanged;
             PreviewPane.Pages.PagesChanging -= _pages_PagesChanging;
             PreviewPane.Pages.PagesChanged -= _pages_PagesChanged;
+            RemovePendingHandlers();
             // Detaching empties the tree, so a view with no pane shows no nodes.
             ClearOutline();
         }
@@ -115,6 +116,20 @@ namespace C1.Win.FenleVel
         private void ClearOutline()
         {
             Nodes.Clear();
+        }
+
+        private void RemovePendingHandlers()
+        {
+            if (_pending != null)
+            {
+                _pending.DocumentEnded -= new EventHandler(_pending_DocumentEnded);
+                _pending = null;
+            }
+            if (_pendingMulti != null)
+            {
+                _pendingMulti.DocumentEnded -= new EventHandler(_pendingMulti_DocumentEnded);
+                _pendingMulti = null;
+            }
         }
 
         private void AddNodesMulti(C1MultiDocument mdoc, OutlineNodeCollection outlineNodes, TreeNodeCollection parentCollection)
@@ -139,6 +154,7 @@ namespace C1.Win.FenleVel
         private void CreateOutline()
         {
             ClearOutline();
+            RemovePendingHandlers();
 
             if (PreviewPane == null)
                 return; // Cannot create the outline

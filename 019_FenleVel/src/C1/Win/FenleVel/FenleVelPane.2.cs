@@ -398,9 +398,8 @@ namespace C1.Win.FenleVel
 		{
 			if (TryUpdatePageInPlace(pageIndex))
 			{
-				// Compares the page index with visible row numbers, so the repaint happens only
-				// when these values line up.
-				if (pageIndex >= firstVisibleRow && pageIndex < firstVisibleRow + scrollX)
+				// Repaints only when the page sits in one of the visible rows.
+				if (GetVisibleCell(pageIndex) != null)
 				{
 					Invalidate();
 				}

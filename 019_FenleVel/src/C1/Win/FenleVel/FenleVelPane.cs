@@ -478,12 +478,18 @@ namespace C1.Win.FenleVel
 		{
 			if (first.Length != second.Length)
 				return false;
-			for (int i = 0; i < first.Length; i += 8)
+			int i = 0;
+			for (; i + 8 <= first.Length; i += 8)
 			{
 				if (first[i] != second[i] || first[i + 1] != second[i + 1] ||
 					first[i + 2] != second[i + 2] || first[i + 3] != second[i + 3] ||
 					first[i + 4] != second[i + 4] || first[i + 5] != second[i + 5] ||
 					first[i + 6] != second[i + 6] || first[i + 7] != second[i + 7])
+					return false;
+			}
+			for (; i < first.Length; i++)
+			{
+				if (first[i] != second[i])
 					return false;
 			}
 			return true;
@@ -585,7 +591,7 @@ namespace C1.Win.FenleVel
 			{
 				// The file is opened only to find the document type; a missing or unreadable file
 				// still yields an empty document.
-				using (FileStream fs = new FileStream(fileName, FileMode.Open))
+				using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 				{
 					return ReadPrintDocument(fs);
 				}

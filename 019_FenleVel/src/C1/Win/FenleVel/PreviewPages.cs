@@ -49,8 +49,8 @@ namespace C1.Win.FenleVel
 		}
 
 		/// <summary>
-		/// The scaled metafile is created only on first use and is reused while the resolution
-		/// stays the same.
+		/// The scaled metafile is created only on first use and is reused while the source
+		/// metafile and the resolution stay the same.
 		/// </summary>
 		internal ScaledMetafile GetScaledMetafile(float resolutionX, float resolutionY)
 		{
@@ -66,6 +66,7 @@ namespace C1.Win.FenleVel
 		private class MetafileCache
 		{
 			private ScaledMetafile _scaledMetafile;
+			private Metafile _metafile;
 			private float _resolutionX;
 			private float _resolutionY;
 
@@ -73,11 +74,11 @@ namespace C1.Win.FenleVel
 			{
 				if (metafile == null)
 					return null;
-				// A new ScaledMetafile is built only when the X or Y resolution differs from the
-				// cached one. The source metafile is not compared, so a changed image at the same
-				// resolution keeps the old scaled copy.
-				if (_scaledMetafile == null || _resolutionX != resolutionX || _resolutionY != resolutionY)
+				// A new ScaledMetafile is built only when the source metafile or the X or Y
+				// resolution differs from the cached one.
+				if (_scaledMetafile == null || _metafile != metafile || _resolutionX != resolutionX || _resolutionY != resolutionY)
 				{
+					_metafile = metafile;
 					_resolutionX = resolutionX;
 					_resolutionY = resolutionY;
 					_scaledMetafile = new ScaledMetafile(metafile, _resolutionX, _resolutionY);

@@ -256,14 +256,16 @@ class C1DocumentPreviewHandler : PreviewHandlerBase, ICollectionOwner
                     Host.OnLongOperation(i / (double)_document.Pages.Count, false);
                 }
 
-                // If an exception is thrown, EndUpdate is never reached. The error is reported to
+                // EndUpdate runs even if an exception is thrown. The error is reported to
                 // the host instead of being rethrown.
-                Host.Pages.EndUpdate();
-
             }
             catch (Exception e)
             {
                 Host.ReportError(e);
+            }
+            finally
+            {
+                Host.Pages.EndUpdate();
             }
         }
 

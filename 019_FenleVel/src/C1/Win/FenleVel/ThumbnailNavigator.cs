@@ -206,12 +206,12 @@ namespace C1.Win.FenleVel
             if (this.op == Op.Zoom)
             {
                 // adjust the new sizes according to the boundaries (thumbnail & top, left corner)
-                x = Math.Max(x, thumbnail.Left + ThumbnailNavigator.xResizer * 2);
-                // The corner is kept inside the thumbnail and at least 12 pixels from its top left
-                // corner.
+                x = Math.Max(x, this.location.X + ThumbnailNavigator.xResizer * 2);
+                // The corner is kept inside the thumbnail and at least 12 pixels from the box's top
+                // left corner.
                 x = Math.Min(x, thumbnail.Right);
 
-                y = Math.Max(y, thumbnail.Top + ThumbnailNavigator.xResizer * 2);
+                y = Math.Max(y, this.location.Y + ThumbnailNavigator.xResizer * 2);
                 y = Math.Min(y, thumbnail.Bottom);
 
                 Size size = new Size(x - this.location.X,

@@ -41,9 +41,9 @@ namespace C1.Win.FenleVel
 				else
 				{
 #pragma warning disable CA2000 // Dispose objects before losing scope
-					// The memory stream is disposed when this branch ends, after the image has
-					// been created from it.
-					using var ms = new MemoryStream(aData);
+					// The memory stream stays open for the lifetime of the image, which needs
+					// it for later drawing and saving.
+					var ms = new MemoryStream(aData);
 #pragma warning restore CA2000 // Dispose objects before losing scope
 					img = Image.FromStream(ms);
 				}

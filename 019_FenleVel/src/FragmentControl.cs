@@ -24,7 +24,8 @@ internal class FragmentControl : IOwnedCollectionItem, IDisposable
 
     ~FragmentControl()
     {
-        Dispose();
+        // Managed members belong to the UI thread and may already be finalized, so nothing is
+        // released here; callers release them through Dispose.
     }
 
     private void NotifyUserAction(UserActionEnum userAction)
@@ -81,7 +82,8 @@ internal class FragmentControl : IOwnedCollectionItem, IDisposable
             // already become current is left alone.
             if (_owner.CurrentItem == this)
                 _owner.CurrentItem = null;
-            Viewer.ExecuteUserAction(UserActionEnum.Leave, RenderInput);
+            if (Viewer != null)
+                Viewer.ExecuteUserAction(UserActionEnum.Leave, RenderInput);
         }
     }
 
@@ -139,7 +141,8 @@ internal class FragmentControl : IOwnedCollectionItem, IDisposable
             // removed.
             ControlValueChanged -= OnControlValueChanging;
 
-            Viewer.Preview.ToolTip.SetToolTip(_control, null);
+            if (Viewer != null)
+                Viewer.Preview.ToolTip.SetToolTip(_control, null);
             _control.Dispose();
             _control = null;
             if (_owner != null && _owner.CurrentItem == this)

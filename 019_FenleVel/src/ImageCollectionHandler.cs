@@ -149,6 +149,8 @@ class ImageCollectionHandler : PreviewHandlerBase
 	{
 		foreach( Image img in this.m_imageList)
 		{
+			if (img == null)
+				continue;
 			// Each record is written as a type flag (1 metafile, 0 other), a 32-bit length, then
 			// the bytes; VisitedDocumentStorageImages reads this same layout.
 			System.IO.MemoryStream ms = GraphicsUtils.SaveImageToStream(img, img.RawFormat);

@@ -244,6 +244,7 @@ internal class PreviewSelection
         if (IsCollapsed)
         {
             // With nothing selected, a new selection starts at the top of page 0.
+            Reset();
             BeginTextSelection(0, Point.Empty);
             return;
         }

@@ -63,6 +63,7 @@ internal class SplitButtonItem : DropDownItemBase
         // the IsSticky setter.
         button.IsToggled = _allowKeyTip;
         button.Searchable = _searchable;
+        button.ItemSizeCache = _size;
 
         // The base call runs after the split-button settings are copied, and the icon subscription
         // check after that. The check depends on SyncElements already holding the element being

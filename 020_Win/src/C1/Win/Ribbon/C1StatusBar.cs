@@ -805,7 +805,7 @@ namespace C1.Win.Ribbon
 			writer.WriteStartElement("statusBar");
 			// Values equal to the given defaults are omitted, and Load uses the same defaults. For
 			// example, rightPaneWidth -1 writes nothing and reads back as -1.
-			XmlUtil.Write(writer, "rightPaneWidth", this.RightPaneWidth, -1);
+			XmlUtil.Write(writer, "rightPaneWidth", this._rightPaneWidth, -1);
 			XmlUtil.Write(writer, "showDropDownsOnTop", this.ShowDropDownsOnTop, true);
 			XmlUtil.Write(writer, "sizingGrip", this.SizingGrip, true);
 			// ShouldSerializeFont is a non-public member of a base class, so it is found by

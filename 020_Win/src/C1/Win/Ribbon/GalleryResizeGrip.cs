@@ -212,9 +212,26 @@ namespace C1.Win.Ribbon
         void IUiaTransformProvider.Resize(double width, double height)
         {
             var gp = __popup.OwnerDropDown.ContentsPanel;
-            // The differences from the current size are passed as absolute values, so this can
-            // only grow from the sizes captured at the last mouse down.
-            ResizeBy(Math.Abs(gp.Width - (int)width), Math.Abs(gp.Height - (int)height));
+            XView view = __popup.HostControl as XView;
+            // The current sizes are taken as the base, and signed differences from them are
+            // passed on, so the popup can both grow and shrink to the requested size.
+            __top = gp.Top;
+            __left = gp.Left;
+            __popupHeight = gp.Height;
+            __popupWidth = gp.Width;
+            __formHeight = view.Height;
+            __formWidth = view.Width;
+            __scrollPanelHeight = __popup.ScrollPanel.Height;
+            __scrollPanelWidth = __popup.ScrollPanel.Width;
+            __scrollableWidth = __popup.ScrollPanel.ContentElement.Width;
+            __scrollableHeight = __popup.ScrollPanel.ContentElement.Height;
+            int deltaX = (int)width - gp.Width;
+            int deltaY = (int)height - gp.Height;
+            if (__popup.OwnerDropDown.IsRightToLeft)
+                deltaX = -deltaX;
+            if (__popup.GripOnTop)
+                deltaY = -deltaY;
+            ResizeBy(deltaX, deltaY);
         }
 
         void IUiaTransformProvider.Rotate(double degrees)

@@ -458,7 +458,7 @@ namespace C1.Win.Ribbon {
             C1BitmapIcon icon = new C1BitmapIcon
             {
                 ImageIndex = XmlUtil.Read(node, "smallImageIndex", -1),
-                ImageKey = XmlUtil.Read(node, "largeImageKey", string.Empty),
+                ImageKey = XmlUtil.Read(node, "smallImageKey", string.Empty),
                 Source = XmlUtil.ReadImage(node, "image"),
                 Size = new System.Drawing.Size(16, 16),
             };

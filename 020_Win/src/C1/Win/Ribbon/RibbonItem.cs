@@ -62,7 +62,17 @@ namespace C1.Win.Ribbon
 			if (disposing)
 				Detach();
 
+			// The container clears Site during base.Dispose. This copy alone gives up its site;
+			// the other linked copies keep theirs.
+			var shared = SharedItem;
+
+			if (shared != null)
+				shared.IsDetaching = true;
+
 			base.Dispose(disposing);
+
+			if (shared != null)
+				shared.IsDetaching = false;
 
 			if (IsDisposed == false)
 			{

@@ -1079,12 +1079,11 @@ namespace C1.Win.Ribbon
 
 		internal void ScaleFonts(int oldScale, int newScale)
 		{
-			// Cached results were built at the old scale, so the single-entry cache is dropped.
+			// Cached results were built at the old scale, so all cached fonts are dropped.
 			// Absolute sizes are scaled by the ratio; SizeFactor is already relative and stays as
 			// it is. For example, 96 to 144 gives 1.5, so a Size of 9 becomes 13.5 and a SizeDelta
 			// of 2 becomes 3.
-			m_nullCachedBaseFont = null;
-			m_nullCachedResultFont = null;
+			m_ClearDictionary();
 
 			ScaleContext rmc = new ScaleContext { scaleFactorFont = (float)newScale / oldScale };
 

@@ -331,7 +331,7 @@ namespace C1.Win.Ribbon
 			C1BitmapIcon ic = new C1BitmapIcon()
 			{
 				ImageIndex = XmlUtil.Read(node, "smallImageIndex", -1),
-				ImageKey = XmlUtil.Read(node, "largeImageKey", string.Empty),
+				ImageKey = XmlUtil.Read(node, "smallImageKey", string.Empty),
 				Source = XmlUtil.ReadImage(node, "image"),
 				Size = new Size(16, 16)
 			};
@@ -420,9 +420,9 @@ namespace C1.Win.Ribbon
 		]
 		public bool TabStop
 		{
-			// Reads and writes the NoTabStop flag directly, with no inversion of the value.
-			get { return XRibbonTab.GetFlags(C1.Framework.Element.ElementFlags.NoTabStop); }
-			set { XRibbonTab.SetFlags(C1.Framework.Element.ElementFlags.NoTabStop, value); }
+			// Reads and writes the NoTabStop flag, inverting the value.
+			get { return !XRibbonTab.GetFlags(C1.Framework.Element.ElementFlags.NoTabStop); }
+			set { XRibbonTab.SetFlags(C1.Framework.Element.ElementFlags.NoTabStop, !value); }
 		}
 		/// <summary>
 		/// Gets the parent ribbon component.

@@ -844,10 +844,12 @@ namespace C1.Win.Ribbon
 
         protected override void OnClick()
         {
-            // Clicking the tab that is already selected does nothing, so its selection events are
-            // not raised again.
+            // Clicking the tab that is already selected only opens its drop-down, if any, so its
+            // selection events are not raised again.
             if (this.Checked == true)
             {
+                if (DropDown != null && DropDownEnabled)
+                    DropDown.IsDroppedDown = true;
                 return;
             }
 

@@ -18,6 +18,7 @@ internal class ColorPickerGrid : GridPanel
 
     private RibbonColorPalette _colors;
     private bool _shadeColors;
+    private bool _updatingState;
     private readonly ColorPickerElement _owner;
 
     static ColorPickerGrid()
@@ -166,6 +167,9 @@ internal class ColorPickerGrid : GridPanel
         int rowCount = _rows.Count;
         int colCount = _cols.Count;
         Color clr = _color;
+        _updatingState = true;
+        try
+        {
         for (int row = 0; row < rowCount; row++)
         {
             for (int col = 0; col < colCount; col++)
@@ -174,14 +178,20 @@ internal class ColorPickerGrid : GridPanel
                 if (e != null && e.HasChildren)
                 {
                     ColorSwatch btn = (ColorSwatch)e.Children[0];
-                    // Only unchecked swatches are touched. Setting Checked raises
+                    // Only swatches whose state differs are touched. Checking a swatch raises
                     // OnCheckedChanged, which calls OnClick and assigns SelectedColor again. The
                     // equality guard in the SelectedColor setter makes that a no-op, so the update
-                    // does not recurse.
-                    if (btn.Checked == false)
-                        btn.Checked = btn.SwatchColor.Equals(clr);
+                    // does not recurse. Unchecking here does not call OnClick.
+                    bool check = btn.SwatchColor.Equals(clr);
+                    if (btn.Checked != check)
+                        btn.Checked = check;
                 }
             }
+        }
+        }
+        finally
+        {
+            _updatingState = false;
         }
     }
 
@@ -289,7 +299,7 @@ internal class ColorPickerGrid : GridPanel
             {
                 gridColumn.Width = ((ISupportDpi)Owner.RibbonItem).LogicalToDeviceUnits(smallCellSide);
             }
-            if (_shadeColors)
+            if (_shadeColors && iColors > 0)
             {
                 for (int i = 0; i < iColors; i++)
                 {
@@ -443,13 +453,14 @@ internal class ColorPickerGrid : GridPanel
         }
 
         /// <summary>
-        /// Any change to Checked, including one made by UpdateState, pushes this swatch's colour to
-        /// the grid and refreshes the owner.
+        /// Any change to Checked, except an uncheck made by UpdateState, pushes this swatch's colour
+        /// to the grid and refreshes the owner.
         /// </summary>
         protected override void OnCheckedChanged()
         {
             base.OnCheckedChanged();
-            OnClick();
+            if (Checked || !owner._updatingState)
+                OnClick();
         }
 
         public override void RenderContent(Graphics g, Rectangle rc)

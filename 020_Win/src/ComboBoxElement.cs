@@ -765,7 +765,7 @@ internal class ComboBoxElement : RibbonElementBase, IRibbonComboHost
       EnsureItems(true);
       int from = 0;
       if (fromCurr && _CheckItem != null)
-        from = EnabledButtons.IndexOf(_CheckItem);
+        from = Math.Max(0, EnabledButtons.IndexOf(_CheckItem));
       for (int i = from; i < EnabledButtons.Count; ++i)
       {
         XRibbonButton b = EnabledButtons[i];

@@ -434,6 +434,7 @@ internal class DigitDecimal
             if (this.size > before)
             {
                 AdjustFractionDigits(before - this.exponent, true);
+                exponent = this.exponent + format.p_h;
             }
             for (; i < this.size && i < format.p_c; i++)
             {

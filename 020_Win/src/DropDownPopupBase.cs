@@ -1311,16 +1311,17 @@ internal abstract class DropDownPopupBase : Form, IMessageFilter, ISupportUia
 	}
 
 	/// <summary>
-	/// Any old region is disposed first; popups without a custom border stay rectangular.
+	/// An old region is disposed when the size changed or no custom border is used; popups without a custom border stay rectangular.
 	/// </summary>
 	internal void UpdateRegion()
 	{
 		UpdateBounds();
 
-		if (Region != null)
+		if (Region != null && (!UsesCustomBorder || Width != cachedRegionWidth || Height != cachedRegionHeight))
 		{
 			Region.Dispose();
 			Region = null;
+			cachedRegionWidth = -1;
 		}
 
 		if (!UsesCustomBorder)

@@ -567,7 +567,7 @@ internal class GalleryDropDownPopup : DropDownPopupBase
           return;
         // The focused element sees Down before the row move.
         this.ContentView.FocusedElement?.OnKeyDown(e);
-        if (!e.Handled && this.m_focusableElements.Count > 0 || this.m_defaultFocusable != null)
+        if (!e.Handled && (this.m_focusableElements.Count > 0 || this.m_defaultFocusable != null))
           this.MoveToNextRow();
         e.Handled = true;
         return;

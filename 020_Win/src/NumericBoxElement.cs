@@ -413,7 +413,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		}
 		set
 		{
-			committedEmpty = true;
+			committedEmpty |= value;
 			if (value && !IsEmpty)
 			{
 				SetValue(decimal.Zero, true, false);

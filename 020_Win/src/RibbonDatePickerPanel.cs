@@ -262,7 +262,7 @@ internal class RibbonDatePickerPanel : DropDownPopupBase
 		public IRawElementProviderSimple GetItem(int row, int column)
 		{
 			// all calendar days are row 2+
-			return RibbonRootItem.FindCachedItem(DatePicker, CalendarPanel?.Rows[row + 1][column]?.Element);
+			return RibbonRootItem.FindCachedItem(DatePicker, CalendarPanel?.Rows[row + 2][column]?.Element);
 		}
 
 		public IRawElementProviderSimple[] GetRowHeaders()

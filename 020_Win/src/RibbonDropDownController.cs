@@ -54,6 +54,12 @@ internal class RibbonDropDownController : DropDownPopupBase
             // field first.
             if (value != _highlightedMenuItem)
             {
+                if (value != null && _highlightedMenuItem != null)
+                {
+                    IsLayoutPending = true;
+                    ClearHighlight();
+                    IsLayoutPending = false;
+                }
                 _highlightedMenuItem = value;
                 if (_highlightedMenuItem != null)
                 {

@@ -49,6 +49,9 @@ internal class RibbonDropDownView : DropDownPopupBase
             // refresh.
             if (value != _current)
             {
+                _processingCurrent = true;
+                UnselectItems();
+                _processingCurrent = false;
                 _current = value;
                 if (_current != null)
                 {

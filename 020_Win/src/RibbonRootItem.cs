@@ -38,9 +38,9 @@ internal class RibbonRootItem : UiaItem
             // With no root control there is nothing on screen, so an empty rectangle is reported
             // instead of touching the control.
             if (RootControl == null) return System.Windows.Rect.Empty;
-            // Bounds are in the parent's coordinates; RectangleToScreen converts them to screen
-            // coordinates as UI Automation expects.
-            return _r.RectangleToScreen(_r.Bounds).ToRect();
+            // The client rectangle is in the ribbon's own coordinates; RectangleToScreen converts
+            // it to screen coordinates as UI Automation expects.
+            return _r.RectangleToScreen(_r.ClientRectangle).ToRect();
         }
     }
 
@@ -200,7 +200,7 @@ internal class RibbonRootItem : UiaItem
                                                             {
                                                                 // The spinner name falls back to Name when Label is
                                                                 // null or empty.
-                                                                item = new UiaSpinner((ISupportUia)nb.IsSuspended, nb, nb, pane, null, string.IsNullOrEmpty(nb.Label) ? nb.Name : nb.Label, null, nb);
+                                                                item = new UiaSpinner((ISupportUia)nb.XRibbonElement, nb, nb, pane, null, string.IsNullOrEmpty(nb.Label) ? nb.Name : nb.Label, null, nb);
                                                             }
                                                             else
                                                             {

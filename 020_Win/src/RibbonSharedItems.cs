@@ -27,6 +27,9 @@ internal class GallerySync : DropDownItemBase
         o2.ItemSize = _itemSize;
         o2.ItemSpacing = _itemSpacing;
         o2.VisibleItemCount = _visibleItems;
+        o2.ItemOffset = _minVisibleItems;
+        o2.SelectedGroupName = _description;
+        o2.MaxDropDownHeight = _dropDownWidth;
         o2.ResizablePopup = _resizablePopup;
         o2.HasCompactLayout = _showBorder;
         o2.HasDescriptionLayout = _isCompact;

@@ -403,10 +403,8 @@ internal class DpiMetrics
                 h = _component.LogicalToDeviceUnits(22);
             else
                 h = _component.LogicalToDeviceUnits(20);
-            // h is already in device units and is passed through LogicalToDeviceUnits a second
-            // time, so the header grows with the square of the scale factor before FrameWidth is
-            // added.
-            HeaderHeight = _component.LogicalToDeviceUnits(h) + FrameWidth;
+            // h is already in device units, and FrameWidth is added to it.
+            HeaderHeight = h + FrameWidth;
             HeaderPadding = 0;
             // In the glass layout the border and its padding are both equal to the system frame
             // width.

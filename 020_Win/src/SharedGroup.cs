@@ -43,6 +43,7 @@ internal class SharedGroup
     internal SharedGroup(C1.Win.Ribbon.XRibbonGroup control)
     {
         this.groups.Add(control);
+        this.icons.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(this.OnIconsCollectionChanged);
     }
 
     /// <summary>
@@ -65,8 +66,8 @@ internal class SharedGroup
         // Ties the icon handler to the list being non-empty; it is attached when the count first
         // reaches one here.
         this.groups.Add(group);
-        // The constructor adds a copy without attaching this handler, so a list started there has
-        // none until it empties and refills.
+        // The constructor attaches this handler along with its first copy, so it is attached once
+        // per non-empty list.
         if (this.groups.Count == 1)
         {
             this.icons.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(this.OnIconsCollectionChanged);

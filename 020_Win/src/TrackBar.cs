@@ -491,7 +491,7 @@ internal class TrackBarElement : C1.Win.Ribbon.XRibbonElement
 	{
 		base.RescaleConstantsForDpi(deviceDpiOld, deviceDpiNew);
 
-		if (this.ItemKey > -1)
+		if (this.logicalWidth > -1)
 		{
 			// The width is recomputed from the stored logical value, so repeated DPI changes never
 			// scale an already scaled width.

@@ -189,5 +189,70 @@ namespace Evdania.Tests.P010
                 Assert.Null(form.PageLegend.Parent);
             }
         }
+
+        // A control given another command at runtime runs only the new one, once per click.
+        [Fact]
+        public void ReassignedExtenderCommandRunsOncePerClick()
+        {
+            using (var holder = new C1CommandHolder())
+            using (var button = new Button())
+            {
+                var first = new C1Command();
+                var second = new C1Command();
+                int firstClicks = 0, secondClicks = 0;
+                first.Click += (s, e) => firstClicks++;
+                second.Click += (s, e) => secondClicks++;
+                holder.SetC1Command(button, first);
+                holder.SetC1Command(button, second);
+                Raise(button, "OnClick", EventArgs.Empty);
+                Assert.Equal(0, firstClicks);
+                Assert.Equal(1, secondClicks);
+            }
+        }
+
+        // The image store crops and centres the rectangle to the image on every call, also when
+        // it hands out the image it made on an earlier call.
+        [Fact]
+        public void ImageStoreCropsRectangleAlsoForCachedImage()
+        {
+            using (var image = new Bitmap(8, 8))
+            {
+                for (int call = 0; call < 2; call++)
+                {
+                    Rectangle rect = new Rectangle(0, 0, 20, 20);
+                    ImageStore.GetImage(image, Color.Transparent, Color.Empty, ref rect);
+                    Assert.Equal(new Rectangle(6, 6, 8, 8), rect);
+                }
+            }
+        }
+
+        // A layout saved with unnamed pages in two docking tabs names each page after its tab,
+        // so restoring finds each page for its own tab.
+        [Fact]
+        public void UnnamedPagesOfTwoTabsGetDistinctLayoutNames()
+        {
+            using (var left = new C1DockingTab { Name = "dockTabLeft" })
+            using (var right = new C1DockingTab { Name = "dockTabRight" })
+            {
+                left.TabPages.Add(new C1DockingTabPage());
+                right.TabPages.Add(new C1DockingTabPage());
+                foreach (C1DockingTab tab in new[] { left, right })
+                    Activator.CreateInstance(typeof(C1DockingTabReflector), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { tab, null }, null);
+                Assert.NotEqual(left.TabPages[0].Name, right.TabPages[0].Name);
+            }
+        }
+
+        // A page colour saved in a layout comes back as the same colour.
+        [Fact]
+        public void SavedPageColorIsRestored()
+        {
+            using (var page = new C1DockingTabPage { TabBackColor = Color.FromArgb(255, 10, 20, 30) })
+            using (var restored = new C1DockingTabPage())
+            {
+                object reflector = Activator.CreateInstance(typeof(C1DockingTabPageReflector), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { page, new[] { "TabBackColor" } }, null);
+                typeof(C1DockingTabPageReflector).GetMethod("ApplyProperties", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reflector, new object[] { restored });
+                Assert.Equal(page.TabBackColor.ToArgb(), restored.TabBackColor.ToArgb());
+            }
+        }
     }
 }

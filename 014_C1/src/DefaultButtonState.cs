@@ -17,7 +17,7 @@ internal class DefaultButtonState : CheckBoxBase, RadioButtonState, ICheckIconHo
 	#region Ctor
 	public DefaultButtonState()
 	{
-		C1Icon icon = ButtonIcons.DefaultEnabled;
+		C1Icon icon = ButtonIcons.DefaultDisabled;
 		// The default icon gets the check-box size before it is shown.
 		icon.Size = LayoutDefaults.CheckBoxSize;
 		SetIcon(icon);

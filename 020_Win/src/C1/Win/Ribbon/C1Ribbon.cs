@@ -4019,7 +4019,7 @@ namespace C1.Win.Ribbon
 							return;
 						}
 					}
-					if (RectangleToScreen(Bounds).Contains(System.Windows.Forms.Cursor.Position))
+					if (RectangleToScreen(ClientRectangle).Contains(System.Windows.Forms.Cursor.Position))
 					{
 						((KeyTipController)_keyTips).HideKeyTips();
 						// A negative delta, turning the wheel down, moves to the next tab.

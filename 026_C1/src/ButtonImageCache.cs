@@ -164,7 +164,11 @@ internal class ButtonImageCache : IDisposable
         Image image;
         using (Stream str = Assembly.GetExecutingAssembly().GetManifestResourceStream(value))
         {
-            image = Image.FromStream(str);
+            // Image.FromStream keeps reading its stream, so it gets an in-memory copy that outlives str.
+            MemoryStream ms = new MemoryStream();
+            str.CopyTo(ms);
+            ms.Position = 0;
+            image = Image.FromStream(ms);
         }
         return image;
     }

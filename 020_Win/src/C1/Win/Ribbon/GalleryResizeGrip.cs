@@ -34,6 +34,27 @@ namespace C1.Win.Ribbon
             HitTestable = true;
         }
 
+        private void CaptureSizes(DropDownPopupBase gp, XView view)
+        {
+            // Popup values.
+            __top = gp.Top;
+            __left = gp.Left;
+            __popupHeight = gp.Height;
+            __popupWidth = gp.Width;
+
+            // Host view values.
+            __formHeight = view.Height;
+            __formWidth = view.Width;
+
+            // Scrollbar values.
+            __scrollPanelHeight = __popup.ScrollPanel.Height;
+            __scrollPanelWidth = __popup.ScrollPanel.Width;
+
+            // Scrollable values.
+            __scrollableWidth = __popup.ScrollPanel.ContentElement.Width;
+            __scrollableHeight = __popup.ScrollPanel.ContentElement.Height;
+        }
+
         public override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
@@ -49,23 +70,7 @@ namespace C1.Win.Ribbon
                     // after the popup moves.
                     __mouseDown = view.PointToScreen(e.Location);
 
-                    // Popup values.
-                    __top = gp.Top;
-                    __left = gp.Left;
-                    __popupHeight = gp.Height;
-                    __popupWidth = gp.Width;
-
-                    // Host view values.
-                    __formHeight = view.Height;
-                    __formWidth = view.Width;
-
-                    // Scrollbar values.
-                    __scrollPanelHeight = __popup.ScrollPanel.Height;
-                    __scrollPanelWidth = __popup.ScrollPanel.Width;
-
-                    // Scrollable values.
-                    __scrollableWidth = __popup.ScrollPanel.ContentElement.Width;
-                    __scrollableHeight = __popup.ScrollPanel.ContentElement.Height;
+                    CaptureSizes(gp, view);
 
                     // The popup takes capture so moves keep arriving while the pointer is outside
                     // the grip.
@@ -215,16 +220,7 @@ namespace C1.Win.Ribbon
             XView view = __popup.HostControl as XView;
             // The current sizes are taken as the base, and signed differences from them are
             // passed on, so the popup can both grow and shrink to the requested size.
-            __top = gp.Top;
-            __left = gp.Left;
-            __popupHeight = gp.Height;
-            __popupWidth = gp.Width;
-            __formHeight = view.Height;
-            __formWidth = view.Width;
-            __scrollPanelHeight = __popup.ScrollPanel.Height;
-            __scrollPanelWidth = __popup.ScrollPanel.Width;
-            __scrollableWidth = __popup.ScrollPanel.ContentElement.Width;
-            __scrollableHeight = __popup.ScrollPanel.ContentElement.Height;
+            CaptureSizes(gp, view);
             int deltaX = (int)width - gp.Width;
             int deltaY = (int)height - gp.Height;
             if (__popup.OwnerDropDown.IsRightToLeft)

@@ -556,11 +556,14 @@ namespace C1.Win.RibbonPreview {
                 {
                     if (index >= 0)
                     {
-                        // The entry is disposed after removal, so the QAT item is treated as
-                        // separate from the RibbonItem it represents.
+                        // The entry is disposed after removal only when it is separate from the
+                        // RibbonItem it represents, so the live button stays usable.
                         RibbonItem item = items[index];
                         items.RemoveAt(index);
-                        item.Dispose();
+                        if (!ReferenceEquals(item, RibbonItem))
+                        {
+                            item.Dispose();
+                        }
                     }
                 }
             }

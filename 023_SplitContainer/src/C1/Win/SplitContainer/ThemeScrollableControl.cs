@@ -335,6 +335,10 @@ namespace C1.Win.SplitContainer
 			// full window DC is used.
 			if (m.WParam == (IntPtr)1)
 			{
+				if (hdc != IntPtr.Zero)
+				{
+					Win32.ReleaseDC(m.HWnd, hdc);
+				}
 				hdc = Win32.GetWindowDC(m.HWnd);
 			}
 			return hdc;

@@ -756,7 +756,7 @@ namespace C1.Win.SuperTooltip
                 {
                     try
                     {
-                        _bindingManager = _parentControl.BindingContext[value, _dataMember];
+                        BindingManagerBase probe = _parentControl.BindingContext[value, _dataMember];
                     }
                     catch (System.ArgumentException)
                     {
@@ -1021,6 +1021,10 @@ namespace C1.Win.SuperTooltip
             }
             set
             {
+                // A zero rate stores NeverBlink, as BlinkRate does, so no timer starts with a
+                // zero interval.
+                if (_blinkRate == 0)
+                    value = ErrorBlinkStyle.NeverBlink;
                 ErrorBlinkStyle current = _blinkStyle;
                 if (current != value)
                 {

@@ -508,7 +508,9 @@ namespace C1.Win.TreeView
                 return;
             }
 
-            RemoveAt(IndexOf(value));
+            var index = IndexOf(value);
+            if (index > -1)
+                RemoveAt(index);
         }
 
         /// <summary>

@@ -111,7 +111,7 @@ class BindingSynchronizer : IDisposable
         {
             if (item != null)
             {
-                result = result || item.SetDataSource(_model.BindingSettings.DataSource);
+                result = item.SetDataSource(_model.BindingSettings.DataSource) || result;
             }
         }
         return result;
@@ -129,7 +129,7 @@ class BindingSynchronizer : IDisposable
             {
                 // Each collection's DataMember is the model's data value for its own list index,
                 // which is also its level.
-                result = result || exprCollection.SetDataMember(_model.GetDataValue(i));
+                result = exprCollection.SetDataMember(_model.GetDataValue(i)) || result;
             }
         }
         return result;

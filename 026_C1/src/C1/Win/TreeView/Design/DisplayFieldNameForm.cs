@@ -270,7 +270,7 @@ namespace C1.Win.TreeView.Design
 					// until it reaches this level's member, then lists that member's properties.
 					if (level > 0)
 					{
-						for (int i =  1; i < level; i++)
+						for (int i =  1; i <= level; i++)
 						{
 							string currentMember = GetValueByLevel(_ownerTree.BindingInfo.DataMember, i);
 							if (currentMember != member)

@@ -56,9 +56,9 @@ internal class CheckListItemAccessibleObject : AccessibleObject
 				states |= AccessibleStates.Checked;
 			if (this.node.Selected)
 				states |= AccessibleStates.Selected;
-			// GetItemElement can return null, so this line assumes the item element exists
-			// whenever State is read.
-			if (this.GetItemElement().ContainsFocus)
+			// GetItemElement can return null, in which case the item is not reported
+			// as focused.
+			if (this.GetItemElement()?.ContainsFocus == true)
 				states |= AccessibleStates.Focused;
 			return states;
 		}

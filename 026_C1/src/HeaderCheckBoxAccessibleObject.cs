@@ -50,9 +50,8 @@ internal class HeaderCheckBoxAccessibleObject : AccessibleObject
 			var checkBox = this.checkList?.HeaderCheckBox;
 			if (checkBox != null && checkBox.Checked)
 				states |= AccessibleStates.Checked;
-			// GetHeaderElement can return null, so this line assumes the header element exists
-			// whenever State is read.
-			if (this.GetHeaderElement().ContainsFocus)
+			// GetHeaderElement can return null, in which case the focused state is not reported.
+			if (this.GetHeaderElement()?.ContainsFocus == true)
 				states |= AccessibleStates.Focused;
 			return states;
 		}

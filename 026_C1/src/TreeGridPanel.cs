@@ -743,7 +743,7 @@ internal class TreeGridPanel : BasePanel
         element = element.Parent;
       }
 
-      int workingWidth = element != null ? Parent.ContentBounds.Width : -1;
+      int workingWidth = element != null ? element.ContentBounds.Width : -1;
 
       // One pixel per visible column plus one more is reserved for grid lines. With 3 visible
       // columns that is 4 px.

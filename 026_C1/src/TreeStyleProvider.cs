@@ -60,8 +60,8 @@ internal class TreeStyleProvider
 
 		// A fixed styles instance is returned as is, without the defaults or settings below being
 		// applied to it.
-		if (styles != null)
-			return styles;
+		if (this.styles != null)
+			return this.styles;
 
 		// This local hides the field of the same name; from here on "styles" is the new instance,
 		// not the one set through SetStyles.

@@ -1168,7 +1168,7 @@ internal class TreeViewNavigator : IDisposable
 	{
 		int columnIndex = GetFocusedColumnHeader(_Controller.FocusedElement);
 
-		if (key == Keys.Down)
+		if (key == Keys.Down && this._element.Rows.Count > 1)
 		{
 			// Down from a header moves to the first data row, or the next selectable row after it,
 			// and keeps the same column.

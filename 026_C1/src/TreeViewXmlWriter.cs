@@ -168,8 +168,10 @@ internal class TreeViewXmlWriter : ControlSerializerBase
         w.WriteStartElement("Node");
         _WriteProperties(node, props, w);
         // The value is always written with a type attribute unless it is a string, so the reader
-        // can convert it back; a null value throws here.
-        _WriteXml("Value", node.GetValue(), w, true);
+        // can convert it back; a null value is not written.
+        object nodeValue = node.GetValue();
+        if (nodeValue != null)
+            _WriteXml("Value", nodeValue, w, true);
 
         if (node.HasChildren)
         {

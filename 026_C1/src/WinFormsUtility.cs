@@ -299,7 +299,7 @@ class RelatedDataViewModel : ViewBindingBase
         }
         else
         {
-            string tableName = TreeModel.GetDataValue(parent.Level - 1);
+            string tableName = TreeModel.GetDataValue(parent.Level + 1);
             if (DataView.DataViewManager != null && DataView.DataViewManager.DataSet != null && DataView.DataViewManager.DataSet.Tables.Contains(tableName))
             {
                 IsUpdating = true;

@@ -1,4 +1,5 @@
 using System;
+using System.Numerics;
 using C1.TalreNex.NativeSerialization;
 
 /// <summary>
@@ -20,7 +21,7 @@ internal struct BitFlags128 : IC1NativeSerializable
 
     public override string ToString()
     {
-        return ToDecimal().ToString();
+        return ((BigInteger) y * UInt64.MaxValue + x).ToString();
     }
 
     public void Clear()

@@ -84,7 +84,7 @@ namespace C1.Win.TrueDBGrid
 		/// <param name="vi">A valid ValueItem object.</param>
 		public void Insert(int index, ValueItem vi)
 		{
-			InnerList.Insert(index, vi);
+			List.Insert(index, vi);
 		}
 
 		/// <summary>

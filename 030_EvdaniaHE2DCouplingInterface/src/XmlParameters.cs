@@ -23,9 +23,9 @@ namespace Evdania.HE2D.CouplingInterface
         protected static double ReadParamDouble(XmlNode node, string path)
         {
             var result = 0.0;
-            // AllowDecimalPoint alone rejects signs, exponents and thousands separators, so "-1"
-            // or "1e3" throws here.
-            if (!Double.TryParse(ReadParamString(node, path), NumberStyles.AllowDecimalPoint,
+            // Float accepts signs, exponents and surrounding whitespace but rejects thousands
+            // separators, so "1,000" throws here.
+            if (!Double.TryParse(ReadParamString(node, path), NumberStyles.Float,
                                  CultureInfo.InvariantCulture,
                                  out result))
             {
@@ -43,8 +43,8 @@ namespace Evdania.HE2D.CouplingInterface
             {
                 return null;
             }
-            // Same number style as ReadParamDouble, so negative values are rejected here too.
-            if (!Double.TryParse(v, NumberStyles.AllowDecimalPoint,
+            // Same number style as ReadParamDouble.
+            if (!Double.TryParse(v, NumberStyles.Float,
                                  CultureInfo.InvariantCulture,
                                  out var result))
             {

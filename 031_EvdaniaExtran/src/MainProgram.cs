@@ -230,6 +230,10 @@ namespace Evdania.Extran
                         Logger.Log.Message(Configuration.Fehlermeldung);
                     }
                 }
+                if (Configuration.Cfg == null)
+                {
+                    return 12;
+                }
             }
             catch (Exception e)
             {
@@ -677,9 +681,13 @@ namespace Evdania.Extran
                 {
                     if (noWave)
                     {
-                        // GetByName is dereferenced without a null check, so with NoWave an
-                        // unknown EXTRAN parameter set name throws outside the DoIt wrappers.
-                        extranManager.ExtranSystem.GetByName<ExtranParametersatzDO>(extpar).KeineWelleNachErgebnisDB = true;
+                        // GetByName returns null for an unknown EXTRAN parameter set name; the
+                        // calculation below then reports it inside the DoIt wrappers.
+                        ExtranParametersatzDO extranParSatz = extranManager.ExtranSystem.GetByName<ExtranParametersatzDO>(extpar);
+                        if (extranParSatz != null)
+                        {
+                            extranParSatz.KeineWelleNachErgebnisDB = true;
+                        }
                     }
 
                     if (kombiLauf)

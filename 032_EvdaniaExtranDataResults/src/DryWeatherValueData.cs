@@ -46,7 +46,7 @@ namespace Evdania.Extran.Data.Results
         public string GetSqlDryWeather_EL()
         {
             // Plain union also removes duplicate rows across element types.
-            return "select 'Rohr' as Elementtype, Name, DurchflussTrocken, GeschwindigkeitTrocken, Id from Rohr union select 'QRegler', Name, DurchflussTrocken, GeschwindigkeitTrocken, Id from QRegler union select 'HRegler', Name, DurchflussTrocken, GeschwindigkeitTrocken, Id from HRegler union select 'GrundSeitenauslass', Name, DurchflussTrocken, 'null', Id from GrundSeitenauslass union select 'Pumpe', Name, DurchflussTrocken, 'null', Id from Pumpe union select 'Drossel', Name, DurchflussTrocken, 'null', Id from Drossel union select 'Wehr', Name, DurchflussTrocken, 'null', Id from Wehr union select 'Schieber', Name, DurchflussTrocken, 'null', Id from Schieber";
+            return "select 'Rohr' as Elementtype, Name, DurchflussTrocken, GeschwindigkeitTrocken, Id from Rohr union select 'QRegler', Name, DurchflussTrocken, GeschwindigkeitTrocken, Id from QRegler union select 'HRegler', Name, DurchflussTrocken, GeschwindigkeitTrocken, Id from HRegler union select 'GrundSeitenauslass', Name, DurchflussTrocken, null, Id from GrundSeitenauslass union select 'Pumpe', Name, DurchflussTrocken, null, Id from Pumpe union select 'Drossel', Name, DurchflussTrocken, null, Id from Drossel union select 'Wehr', Name, DurchflussTrocken, null, Id from Wehr union select 'Schieber', Name, DurchflussTrocken, null, Id from Schieber";
         }
 
         /// <summary>

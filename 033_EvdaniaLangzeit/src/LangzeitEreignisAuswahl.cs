@@ -80,8 +80,8 @@ namespace Evdania.Langzeit
                 {
                     if (hp.RegenrasterRef == null)
                         return;
-                    // Any failure while loading radar data ends the creation silently, without
-                    // events.
+                    // Any failure while loading radar data ends the creation and is passed on to
+                    // the caller.
                     try
                     {
                         // Old gauge assignments are removed first so that the assignment read
@@ -103,7 +103,7 @@ namespace Evdania.Langzeit
                     }
                     catch (Exception) //Radardaten konnten nicht korrekt geladen werden
                     {
-                        return;
+                        throw;
                     }
                 }
 

@@ -93,10 +93,13 @@ namespace Evdania.Langzeit
             // evenly over its intervals. The 0.2f, 0.5f and 0.3f literals are floats, so the
             // factors carry float precision. If a phase has zero intervals, the double division
             // yields Infinity or NaN rather than throwing. Example: 12 mm over 4, 2 and 6
-            // intervals gives 0.6, 3.0 and 0.6 mm.
-            var vert1 = Math.Round((dRegenSumme * 0.2f) / iAnzahl1, iDez);
-            var vert2 = Math.Round((dRegenSumme * 0.5f) / iAnzahl2, iDez);
-            var vert3 = Math.Round((dRegenSumme * 0.3f) / (iAnzahl - (iAnzahl1 + iAnzahl2)), iDez);
+            // intervals gives 0.6, 3.0 and 0.6 mm. The share of a phase without intervals is
+            // spread over the other phases in proportion to their shares.
+            int iAnzahl3 = iAnzahl - (iAnzahl1 + iAnzahl2);
+            double dSkal = 1.0 / (1.0 - ((iAnzahl1 == 0 ? 0.2f : 0f) + (iAnzahl2 == 0 ? 0.5f : 0f) + (iAnzahl3 == 0 ? 0.3f : 0f)));
+            var vert1 = Math.Round((dRegenSumme * 0.2f * dSkal) / iAnzahl1, iDez);
+            var vert2 = Math.Round((dRegenSumme * 0.5f * dSkal) / iAnzahl2, iDez);
+            var vert3 = Math.Round((dRegenSumme * 0.3f * dSkal) / iAnzahl3, iDez);
             for (int i = 0; i < iAnzahl; i++)
             {
                 // This relies on phase 1, 2 and 3 intervals being contiguous in that order. That

@@ -81,7 +81,7 @@ namespace Evdania.Langzeit
                     dArg = m_fT > 0 ? m_fU + m_fW * fLnT : 0.0;
                     m_alHn[i] = dArg;
                 }
-                else if (j <= 1440)
+                else if (j > 720 && j <= 1440)
                 { // schnittbereich 720-1440 min
                     // This takes the values at the lower bound from index 2, but the 720 min
                     // boundary is held in index 1 Oben (Get_Bereich3_u720). Both calculations have
@@ -93,14 +93,14 @@ namespace Evdania.Langzeit
                     m_alHn[i] = ((j - 720) * (dUOben1440 - dUUnten720) /
                                  720) + dUUnten720;
                 } 
-                else if (j <= 2880)
+                else if (j > 1440 && j <= 2880)
                 { // schnittbereich 1440-2880 min
                     double dUUnten1440 = m_fUUnten[3] + m_fWUnten[3] * fLnT;
                     double dUOben2880 = m_fUOben[3] + m_fWOben[3] * fLnT;
                     m_alHn[i] = ((j - 1440) * (dUOben2880 - dUUnten1440) /
                                  1440) + dUUnten1440;
                 } 
-                else if (j <= 4320)
+                else if (j > 2880 && j <= 4320)
                 { // schnittbereich 2880-4320 min
                     double dUUnten2880 = m_fUUnten[4] + m_fWUnten[4] * fLnT;
                     double dUOben4320 = m_fUOben[4] + m_fWOben[4] * fLnT;
@@ -447,7 +447,7 @@ namespace Evdania.Langzeit
                     {
                         CalcU_w_2(lLogDeltaT, out ud, out wd); /* fU ist UD und fW ist wD */
                     }
-                    else if (lLogDeltaT <= 4320)
+                    else if (lLogDeltaT > 720 && lLogDeltaT <= 4320)
                     {
                         CalcU_w_3(lLogDeltaT, out ud, out wd); /* fU ist UD und fW ist wD */
                     }
@@ -473,7 +473,7 @@ namespace Evdania.Langzeit
             { // 1. bereich langzeitbereich
                 CalcU_w_2(dauerstufe, out fU, out fW);
             }
-            else if (dauerstufe <= 4320)
+            else if (dauerstufe > 720 && dauerstufe <= 4320)
             {
                 CalcU_w_3(dauerstufe, out fU, out fW);
             }
@@ -592,7 +592,7 @@ namespace Evdania.Langzeit
                     { // 1. bereich langzeitbereich
                         CalcU_w_2(lLogDeltaT, out ud, out wd);  /* fU ist UD und fW ist wD */
                     }
-                    else if (lLogDeltaT <= 4320)
+                    else if (lLogDeltaT > 1440 && lLogDeltaT <= 4320)
                     {
                         CalcU_w_3(lLogDeltaT, out ud, out wd);  /* fU ist UD und fW ist wD */
                     }
@@ -624,7 +624,7 @@ namespace Evdania.Langzeit
             {
                 CalcU_w_2(dauerstufe, out fU, out fW);
             }
-            else if (dauerstufe <= 4320)
+            else if (dauerstufe > 1440 && dauerstufe <= 4320)
             {
                 CalcU_w_3(dauerstufe, out fU, out fW);
             }

@@ -52,7 +52,14 @@ namespace Evdania.VerteiltesRechnen.Worker
     /// </summary>
     ~ConnectDistributor()
     {
-      Dispose();
+      try
+      {
+        Dispose();
+      }
+      catch (Exception ex)
+      {
+        log.Error(ex);
+      }
     }
 
     /// <summary>

@@ -237,9 +237,10 @@ namespace Thiessen.Construction.Components
         protected GeometryLine GetSubEdgeAtDistance(int distanceIndex)
         {
             // Calculate positions
-            double subEdgeStartDistance = distanceIndex * DistanceStep;
+            double step = ((DistanceStep > 0.0) && (DistanceStep < Length)) ? DistanceStep : Length;
+            double subEdgeStartDistance = distanceIndex * step;
             GetPointAtDistance(subEdgeStartDistance, out double subEdgeStartX, out double subEdgeStartY);
-            GetPointAtDistance(subEdgeStartDistance + DistanceStep, out double subEdgeEndX, out double subEdgeEndY);
+            GetPointAtDistance(subEdgeStartDistance + step, out double subEdgeEndX, out double subEdgeEndY);
 
             m_subedgeTemporaryLine.Initialize(subEdgeStartX, subEdgeStartY, subEdgeEndX, subEdgeEndY);
             return m_subedgeTemporaryLine;

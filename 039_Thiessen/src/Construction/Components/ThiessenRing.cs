@@ -276,13 +276,14 @@ namespace Thiessen.Construction.Components
 
             bool isCoOriented = (this[intersectionEdges[0].FirstPolygonIndex].IsCoOriented(polygon[intersectionEdges[0].SecondPolygonIndex]));
 
-            int intersectionPosition = intersectionEdges.Min(e => e.FirstPolygonIndex);
+            int intersectionPosition = intersectionEdges.Select(e => e.FirstPolygonIndex).FirstOrDefault(p => intersectionEdges.All(e => e.FirstPolygonIndex != UnwrapCyclicIndex(p - 1)));
 
             // Deleting at the same position repeatedly removes the whole run, wrapping via the
             // cyclic index.
             for (int i = 0; i < intersectionEdges.Count; i++)
-                DeleteEdgeAtCyclic(intersectionPosition);
+                DeleteEdgeAtCyclic(System.Math.Min(intersectionPosition, m_edges.Count));
 
+            int insertPosition = System.Math.Min(intersectionPosition, m_edges.Count);
             int edgesCount = polygon.LinesCount - intersectionEdges.Count;
             for (int i = 0; i < edgesCount; i++)
             {
@@ -301,12 +302,11 @@ namespace Thiessen.Construction.Components
                     copyEdge.Reverse();
                 }
 
-                InsertEdge(intersectionEdges[0].FirstPolygonIndex + i, copyEdge);
+                InsertEdge(insertPosition + i, copyEdge);
             }
 
-            // Renumbers registry entries from the last inserted edge on, after the inserts left
-            // them stale.
-            RecalculatePositions(intersectionEdges[0].FirstPolygonIndex + edgesCount - 1);
+            // Renumbers all registry entries, after the deletes and inserts left them stale.
+            RecalculatePositions(0);
         }
 
 

@@ -170,6 +170,7 @@ namespace Thiessen.Construction
             }
             catch (Exception)
             {
+                throw;
             }
 
             polygonBuildStopWatch.Stop();

@@ -91,6 +91,7 @@ namespace Thiessen.Core.Classic.Diagrams
 
             // Signalled once every queued item has called Decrement.
             var threadCompletion = new CountdownResetEvent(roundedEdges.Count);
+            var tasks = new List<DiagramConversionTask>();
 
             foreach (KeyValuePair<FortuneVector, IList<FortuneVoronoiEdge>> ownedEdges in roundedEdges)
             {
@@ -102,12 +103,19 @@ namespace Thiessen.Core.Classic.Diagrams
                     Completed = threadCompletion,
                 };
 
+                tasks.Add(task);
                 ThreadPool.QueueUserWorkItem(this.ConvertToDiagramCallback, task);
             }
 
             // Blocks until all items finish; work items add into the shared collection under a
             // lock.
             threadCompletion.ResetEvent.WaitOne();
+
+            DiagramConversionTask failedTask = tasks.FirstOrDefault(t => t.Error != null);
+            if (failedTask != null)
+            {
+                throw failedTask.Error;
+            }
 
             return diagrams;
         }
@@ -119,6 +127,10 @@ namespace Thiessen.Core.Classic.Diagrams
             {
                 VoronoiDiagramArea diagram = ConvertToDiagram(task.DiagramOwner, task.Edges);
                 AddDiagramThreadSafe(diagram, task.Diagrams);
+            }
+            catch (Exception ex)
+            {
+                task.Error = ex;
             }
             finally
             {
@@ -383,6 +395,8 @@ namespace Thiessen.Core.Classic.Diagrams
             public VoronoiDiagramAreas Diagrams { get; set; }
 
             public CountdownResetEvent Completed { get; set; }
+
+            public Exception Error { get; set; }
         }
     }
 }

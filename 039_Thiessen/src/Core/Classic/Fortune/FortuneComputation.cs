@@ -116,10 +116,13 @@ namespace Thiessen.Core.Classic.Fortune
 
                 if (firstEvent is FortuneCircleEvent)
                 {
-                    // A popped circle event always leaves the map, so its node can be scheduled
-                    // again. Cancelled events stay in the heap and are dropped here instead of
-                    // being removed from it.
-                    createCircleEventQueue.Remove(((FortuneCircleEvent) firstEvent).CentralNode);
+                    // A popped circle event leaves the map if it is still its node's entry, so its
+                    // node can be scheduled again. Cancelled events stay in the heap and are dropped
+                    // here instead of being removed from it.
+                    FortuneCircleEvent mappedEvent;
+                    if (createCircleEventQueue.TryGetValue(((FortuneCircleEvent) firstEvent).CentralNode, out mappedEvent) &&
+                        ReferenceEquals(mappedEvent, firstEvent))
+                        createCircleEventQueue.Remove(((FortuneCircleEvent) firstEvent).CentralNode);
                     if (false == ((FortuneCircleEvent) firstEvent).IsValid)
                         continue;
                 }

@@ -129,9 +129,8 @@ namespace Thiessen.Core.Classic.Fortune
                 int indexOfProblemPoint = points.IndexOf(problemPoint);
                 DumpEdges(roundedEdges, problemPoint);
 
-                // The matched point must not be the first one, because its predecessor is read at
-                // index - 1 without wrapping.
-                FortuneVector prevPoint = points[indexOfProblemPoint - 1];
+                // The first point's predecessor wraps around to the last index.
+                FortuneVector prevPoint = points[indexOfProblemPoint > 0 ? indexOfProblemPoint - 1 : points.Count - 1];
                 DumpEdges(roundedEdges, prevPoint);
 
                 int indexOfCurrentPoint = indexOfProblemPoint;

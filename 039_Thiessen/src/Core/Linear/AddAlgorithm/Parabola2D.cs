@@ -873,7 +873,7 @@ namespace Thiessen.Core.Linear.AddAlgorithm
             if (System.Math.Abs(tn1) <= Parabola2D.EPSILON)
             {
                 double sn = 2 * radius * -(d1_ / d2_);
-                double un = radius * (1 - d1_ * d1_ / (d2_ * d2_));
+                double un = radius * (1 + d1_ * d1_ / (d2_ * d2_));
                 retArr = new Point2D[1];
                 retArr[0] = new Point2D(shx + (un * rx + sn * ry), shy + (un * ry - sn * rx));
                 return retArr;
@@ -1045,8 +1045,8 @@ namespace Thiessen.Core.Linear.AddAlgorithm
             double x = this.LineStartX + (this.LineEndX - this.LineStartX) * t;
             double y = this.LineStartY + (this.LineEndY - this.LineStartY) * t;
 
-            double fx = this.FocusX - 2 * this.RadiusX;
-            double fy = this.FocusY - 2 * this.RadiusY;
+            double fx = this.FocusX - 2 * this.Radius * this.RadiusX;
+            double fy = this.FocusY - 2 * this.Radius * this.RadiusY;
 
             double distance = Parabola2D.Distance(fx, fy, x, y);
 

@@ -222,9 +222,9 @@ namespace Thiessen.Core.Linear.AddAlgorithm
             // is returned instead of dividing by zero.
             if (d < Epsilon) return adouble7;
             double adouble9 = 0.5 * (adouble8 + adouble7 + d);
-            // No Math.Abs here, so rounding on an almost collinear point can make the product
+            // Math.Abs keeps rounding on an almost collinear point from making the product
             // slightly negative and the result NaN.
-            double adouble10 = Math.Sqrt(adouble9 * (adouble9 - adouble8) * (adouble9 - adouble7) * (adouble9 - d));
+            double adouble10 = Math.Sqrt(Math.Abs(adouble9 * (adouble9 - adouble8) * (adouble9 - adouble7) * (adouble9 - d)));
             return 2 * adouble10 / d;
         }
 
@@ -1133,8 +1133,14 @@ namespace Thiessen.Core.Linear.AddAlgorithm
                 intersect = GetIntersectionPoint(line1, line2);
                 if (intersect == null)
                 { // lines are parallel - so bisector follows the central parallel
-                    // Parallel lines: bisector joins the midpoints of starts and ends, which
-                    // assumes both run the same way.
+                    // Parallel lines: bisector joins the midpoints of starts and ends, after the
+                    // second line is turned to run the same way as the first.
+                    if ((l12.GetX() - l11.GetX()) * (l22.GetX() - l21.GetX()) + (l12.GetY() - l11.GetY()) * (l22.GetY() - l21.GetY()) < 0)
+                    {
+                        Point2D swapPoint = l21;
+                        l21 = l22;
+                        l22 = swapPoint;
+                    }
                     intersect = GetCenter(l11, l21);
                     obj = GetCenter(l12, l22);
                 } else

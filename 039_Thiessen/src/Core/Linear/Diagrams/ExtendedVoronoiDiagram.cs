@@ -123,9 +123,11 @@ namespace Thiessen.Core.Linear.Diagrams
                 var edgesForLine = new HashSet<Edge>();
                 foreach (var siteId in siteIds)
                 {
-                    // The indexer throws KeyNotFoundException when an input site has no usable
-                    // edge, so a degenerate input line can make finalizing fail.
-                    foreach (var edge in edgesBySiteId[siteId])
+                    // An input site with no usable edge adds nothing to the line's edge set.
+                    HashSet<Edge> siteEdges;
+                    if (!edgesBySiteId.TryGetValue(siteId, out siteEdges))
+                        continue;
+                    foreach (var edge in siteEdges)
                     {
                         edgesForLine.Add(edge);
                     }

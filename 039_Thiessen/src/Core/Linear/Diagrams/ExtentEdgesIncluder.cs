@@ -110,8 +110,9 @@ namespace Thiessen.Core.Linear.Diagrams
             // A corner with no edge endpoints on either adjacent side takes the region of the next
             // corner in walking order. This covers a region that fills a whole side of the
             // rectangle.
-            for (int i = 0; i < corners.Length; i++)
+            for (int n = 2 * corners.Length - 1; n >= 0; n--)
             {
+                int i = n % corners.Length;
                 if (corners[i].Left == null)
                 {
                     int next = i + 1;

@@ -142,9 +142,9 @@ namespace Thiessen.Core.Linear
                                 {
                                     minDistance = localMinDistance;
                                     minlineIndex = i;
-                                    // The two flags are computed here from distance ties, but both
-                                    // appending branches below use the same insert or add in part
-                                    // order, whatever the flag values.
+                                    // The two flags are computed here from distance ties; the
+                                    // appending branches below reverse the part where its end is
+                                    // the closer one.
                                     isConnectedFromAtStart = localMinDistance == dis1ToStart || localMinDistance == dis2ToEnd;
                                     isConnectedToAtEnd = localMinDistance == dis1ToEnd || localMinDistance == dis1ToStart;
                                 }
@@ -162,12 +162,12 @@ namespace Thiessen.Core.Linear
                                     }
                                     else
                                     {
-                                        rVertices.Insert(0, minSeparateVerticesPart[i]);
+                                        rVertices.Insert(0, minSeparateVerticesPart[minSeparateVerticesPart.Count - 1 - i]);
                                     }
                                 }
                                 else if (isConnectedFromAtStart)
                                 {
-                                    rVertices.Add(minSeparateVerticesPart[i]);
+                                    rVertices.Add(minSeparateVerticesPart[minSeparateVerticesPart.Count - 1 - i]);
                                 }
                                 else
                                 {

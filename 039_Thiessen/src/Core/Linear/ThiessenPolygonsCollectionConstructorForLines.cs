@@ -101,8 +101,8 @@ namespace Thiessen.Core.Linear
         private IThiessenResultPolygonsCollection DoThiessenPolygons(ThiessenLineCollection thiessenLineCollection, IEnginePolygon boundaryPolygon)
         {
             var results = new ThiessenResultPolygonsCollection();
-            // The caller's boundary is never modified. Clipping uses a simplified clone in its own
-            // spatial reference, while only the extent uses a projected copy.
+            // The caller's boundary is never modified. Clipping and the extent both use a simplified
+            // clone projected to CalculationSpatialReference.
             var boundaryPolygonCopy = boundaryPolygon.CreateClone<IEnginePolygon>();
             boundaryPolygonCopy.Simplify();
             var boundaryTempCopy = boundaryPolygonCopy.CreateClone<IEnginePolygon>();
@@ -111,7 +111,7 @@ namespace Thiessen.Core.Linear
             boundaryTempCopy.Project(CalculationSpatialReference);
             var modelExtent = CalculateModelExtent(thiessenLineCollection, boundaryTempCopy.ShapeExtent);
             var voronoiDiagramsBySegments = VoronoiDiagramBuilderForLines.BuildDiagrams(thiessenLineCollection.Segments, modelExtent);
-            var polygons = CollectUnjoinablePolygonCollectionsForEachLine(boundaryPolygonCopy, voronoiDiagramsBySegments);
+            var polygons = CollectUnjoinablePolygonCollectionsForEachLine(boundaryTempCopy, voronoiDiagramsBySegments);
             JoinPolygonsByConnectionPoints(results, polygons);
             return results;
         }

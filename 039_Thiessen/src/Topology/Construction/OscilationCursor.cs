@@ -125,6 +125,14 @@ namespace Thiessen.Topology.Construction
 		/// </summary>
 		private void MoveOscilationStartByOne()
 		{
+			// A curved current segment inside the next minimal run ends the run instead.
+			if (!CanCurrentSegmentBeOscilationSegment() &&
+				m_oscillationStart + MIN_OSCILATION_SEGMENT_COUNT >= m_position)
+			{
+				ResetOscilationStart();
+				return;
+			}
+
 			m_oscillationStart++;
 			m_position = m_oscillationStart + MIN_OSCILATION_SEGMENT_COUNT - 2;
 		}

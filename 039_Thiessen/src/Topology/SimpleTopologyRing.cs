@@ -164,7 +164,7 @@ namespace Thiessen.Topology
             } else
                 throw new Exception("Similar replacement does exist already");
 
-            return replacement;
+            return existingEdge;
         }
 
         private ISimpleTopologyEdge ReplaceCurrentEdge(ISimpleTopologyEdge edge, ISimpleTopologyEdge replacement)

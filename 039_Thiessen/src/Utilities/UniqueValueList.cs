@@ -132,17 +132,19 @@ namespace Thiessen.Utilities {
             }
 
             set {
-                // Remove previous item info.
                 T exisitingItem = this.m_list[index];
+
+                // A value already held at another position is ignored, as in Insert and Add.
+                if (this.Contains(value) && !this.m_register.Comparer.Equals(value, exisitingItem)) {
+                    return;
+                }
+
+                // Remove previous item info.
                 this.m_register.Remove(exisitingItem);
 
-                // Assigning null removes the old item from the register but leaves it in the list,
-                // so Contains and the list then disagree about that slot.
-                if (value != null) {
-                    // Add new item at the requested position.
-                    this.m_list[index] = value;
-                    this.m_register.Add(value);
-                }
+                // Add new item at the requested position; null is stored like any other value.
+                this.m_list[index] = value;
+                this.m_register.Add(value);
 
                 this.ValidateCollections();
             }

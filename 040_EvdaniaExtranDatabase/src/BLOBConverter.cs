@@ -27,13 +27,14 @@ namespace Evdania.Extran.Database {
       static public byte[] ToBLOB(List<string> liste)  {
          byte[] blob = null;
          if (liste != null) {
-            // The size is an estimate: 4 for the count, plus per string twice its length plus 4
-            // for the prefix. UTF-8 output must fit, or the fixed-size MemoryStream throws on
+            // The size is an estimate: 4 for the count, plus per string the larger of twice its
+            // length and its UTF-8 byte count, plus 4 for the prefix. UTF-8 output must fit, or the
+            // fixed-size MemoryStream throws on
             // write; for ["ab"] this gives 4 + 4 + 4 = 12 bytes, while only 4 + 1 + 2 = 7 are
             // written.
             int len = 4;
             foreach (string s in liste) {
-               len += s.Length*2 + 4; // 4 Byte für die Arraylänge
+               len += Math.Max(s.Length*2, Encoding.UTF8.GetByteCount(s)) + 4; // 4 Byte für die Arraylänge
             }
             // The array keeps its full size, so any bytes left unwritten stay zero at the end of
             // the BLOB.

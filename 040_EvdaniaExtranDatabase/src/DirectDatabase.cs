@@ -291,7 +291,7 @@ namespace Evdania.Extran.Database
                 {
                     // On a network drive a missing file is accepted only when new databases are
                     // allowed; it is then created in the temp copy.
-                    if (!File.Exists(database) && !allowNew)
+                    if (!File.Exists(m_DatabaseName) && !allowNew)
                         throw new EvdaniaDatabaseException(String.Format(Resources.DateiExistiertNicht, database), 2);
 
                     OpenTempDataBase(connectionString);
@@ -893,12 +893,21 @@ namespace Evdania.Extran.Database
                     i1 = 0;
                     lastFilter = masterJoin;
                 }
+                if (mergeVal != null)
+                {
+                    i1 = listMergeKeyValues.IndexOf(mergeVal);
+                    if (i1 < 0)
+                    {
+                        continue;
+                    }
+                }
                 for (int j = 0; j < iDetailColDataLength; j++)
                 {
                     // Each master row holds, per detail column j, one slot for every merge key in
-                    // turn, so the slot is iMasterColumns + j * mrgCnt + i1, where i1 counts the
-                    // join rows read so far for this master. With 3 master columns and 2 merge
-                    // keys, detail column 1 of the second join row lands at 3 + 1*2 + 1 = 6. The
+                    // turn, so the slot is iMasterColumns + j * mrgCnt + i1, where i1 is the
+                    // position of the row's merge value among the merge keys. With 3 master
+                    // columns and 2 merge keys, detail column 1 for the second merge key lands at
+                    // 3 + 1*2 + 1 = 6. The
                     // source index skips the join and merge columns, so it relies on both sitting
                     // at the front of strSelect.
                     retRow[i1 + iMasterColumns + j * mrgCnt] = dataReader.GetValue(j + iMasterColumns + 1);
@@ -940,6 +949,7 @@ namespace Evdania.Extran.Database
             string sql = "delete from " + tabelle;
             DbCommand command = NewCommand(sql);
             command.ExecuteNonQuery();
+            hasChanged = true;
         }
 
         public void Commit()
@@ -1038,6 +1048,7 @@ namespace Evdania.Extran.Database
             // the next access.
             listIndex = null;
             listView = null;
+            ReleaseLock();
         }
 
         DatabaseLock myLock;
@@ -2543,7 +2554,7 @@ namespace Evdania.Extran.Database
             {
                 // Any failure while counting, such as a missing table, gives 0.
                 n = Convert.ToInt32(
-                    NewCommand("SELECT COUNT(*) FROM " + tabelle.ToUpper()).ExecuteScalar());
+                    NewCommand("SELECT COUNT(*) FROM " + (isAdHocNode ? tabelle : tabelle.ToUpper())).ExecuteScalar());
             }
             catch (Exception ex)
             {

@@ -102,7 +102,7 @@ namespace Evdania.Extran.Database
         parameter.ParameterName = columnPrefixed;
         command.Parameters.Add(parameter);
 
-        sqlInsert.Append("[" + columnPrefixed + "]");
+        sqlInsert.Append(columnPrefixed);
 
         if (i < columnNames.Length - 1)
         {
@@ -181,9 +181,11 @@ namespace Evdania.Extran.Database
                 nullable = true;
                 return "INT";
 
-            // "long?" maps like "long" but, unlike "int?", does not set nullable.
+            // "long?" maps like "long" and, like "int?", sets nullable.
             case "long":
+                return "BIGINT";
             case "long?":
+                nullable = true;
                 return "BIGINT";
 
             case "short":

@@ -159,12 +159,17 @@ namespace Evdania.Extran.Database
 			int gruppeID;
 
 			// Gruppe mit Name "bezeichnung" bereits vorhanden => aktualisieren
-			var existReader = db.ReadSelect(String.Format("SELECT ID, NAME FROM GRUPPE WHERE LOWER(NAME)='{0}'", EscapeSql(bezeichnung.ToLower())));
-			// existReader is never disposed in this method.
-			if (existReader != null && existReader.HasRows && existReader.Read())
+			bool exists;
+			int existID = 0;
+			using (var existReader = db.ReadSelect(String.Format("SELECT ID, NAME FROM GRUPPE WHERE LOWER(NAME)='{0}'", EscapeSql(bezeichnung.ToLower()))))
+			{
+				exists = existReader != null && existReader.HasRows && existReader.Read();
+				if (exists) { existID = existReader.GetInt32(0); }
+			}
+			if (exists)
 			{
 				gruppenBuilder = db.GetUpdateCommand("GRUPPE");
-				gruppeID = existReader.GetInt32(0);
+				gruppeID = existID;
 
 				// Alte Zuordnungen löschen
 				db.ExecuteDirectNonQuery(String.Format("DELETE FROM GRUPPENZUORDNUNG WHERE GRUPPEREF={0}", gruppeID));

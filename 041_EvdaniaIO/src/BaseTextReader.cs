@@ -202,7 +202,7 @@ namespace Evdania.IO
 
         /// <summary>
         /// This restarts parsing of the current line without advancing currentRow. currentColumn is
-        /// not reset, so later CSV reads on the line stop at once.
+        /// reset too, so later CSV reads start again at the first field.
         /// </summary>
         public void ReReadLine()
         {
@@ -211,6 +211,7 @@ namespace Evdania.IO
                 this.maxColumn = line.Length;
                 currentColumnFrom = 0;
                 currentColumnTo = 0;
+                currentColumn = 0;
                 reader = new StringReader(line);
             }
         }

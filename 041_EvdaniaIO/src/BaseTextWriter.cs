@@ -105,6 +105,16 @@ namespace Evdania.IO
             base.Close();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // An unfinished row is also flushed when the writer is disposed without Close.
+            if (disposing && m_sb.Length > 0)
+            {
+                this.NextLine();
+            }
+            base.Dispose(disposing);
+        }
+
         public void NextLine()
         {
             WriteLine(m_sb.ToString());

@@ -119,7 +119,7 @@ public class VoronoiSegment : IVoronoiExtentProvider, IVoronoiOriginalOidProvide
         {
             var coefficient = (this.End.Y - this.Start.Y) / (this.End.X - this.Start.X);
             var distToStart = coefficient * (other.Start.X - this.Start.X) + this.Start.Y - other.Start.Y;
-            var distToEnd = coefficient * (other.End.X - this.Start.X) + this.Start.Y - other.End.X;
+            var distToEnd = coefficient * (other.End.X - this.Start.X) + this.Start.Y - other.End.Y;
             // If the sign is the same for both, then the line doesn't intersect
             return (distToStart >= 0 && distToEnd <= 0) || (distToStart <= 0 && distToEnd >= 0);
         }

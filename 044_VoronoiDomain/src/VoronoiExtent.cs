@@ -164,9 +164,10 @@ public class VoronoiExtent
 
     public bool IsOnBoundary(VoronoiPoint point)
     {
-        // True only near a corner, since both X and Y must be within EPSILON of a side.
-        return (Math.Abs(this.MaxPoint.X - point.X) < EPSILON || Math.Abs(this.MinPoint.X - point.X) < EPSILON) &&
-               (Math.Abs(this.MaxPoint.Y - point.Y) < EPSILON || Math.Abs(this.MinPoint.Y - point.Y) < EPSILON);
+        // True when the point lies within the extent and within EPSILON of any side.
+        return Contains(point) &&
+               (Math.Abs(this.MaxPoint.X - point.X) < EPSILON || Math.Abs(this.MinPoint.X - point.X) < EPSILON ||
+               Math.Abs(this.MaxPoint.Y - point.Y) < EPSILON || Math.Abs(this.MinPoint.Y - point.Y) < EPSILON);
     }
 
     public bool Contains(VoronoiPoint point)
@@ -223,6 +224,10 @@ public class VoronoiExtent
             if (!Contains(line.Start) && Contains(line.End))
             {
                 return line.UpdatePoints(intersections[0], line.End);
+            }
+            if (Contains(line.Start) && Contains(line.End))
+            {
+                return line;
             }
             throw new Exception("Single intersection can't happen if both ends are not in extent");
         }

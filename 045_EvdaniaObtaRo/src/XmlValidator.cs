@@ -174,6 +174,8 @@ namespace Evdania.ObtaRo
             readerSettings.Schemas.Add(null, m_strSchema);
 
             m_reader = XmlReader.Create(m_strDatei, readerSettings);
+            try
+            {
             // Reading the whole document drives the validation. Events fire during Read, so the
             // stack describes the node being read at that moment.
             while (m_reader.Read())
@@ -191,8 +193,12 @@ namespace Evdania.ObtaRo
                 }
             }
 
+            }
+            finally
+            {
             m_reader.Close();
             m_reader = null;
+            }
 
             // True only when no errors and no warnings were recorded.
             return (m_lstErrors.Count == 0);

@@ -63,7 +63,7 @@ namespace Evdania.Email
 
 
                 // Paths gathered in this list reach the mail only inside the zip built below, and
-                // that zip is built only when caller-supplied attachments are given.
+                // that zip is built only when there is at least one file to attach.
                 if (HelperClassIO.CreateTemporaryFile(out tmpPath, tmpTextFilePrefix + "SystemInformationen.txt", report.ToString()))
                 {
                     attachmentsAngehaengteTmpPfade.Add(tmpPath);
@@ -87,9 +87,9 @@ namespace Evdania.Email
                 }
 
                
-                if (anhaengeBenutzerspezifiziert != null && anhaengeBenutzerspezifiziert.Length > 0)
+                if (attachmentsAngehaengteTmpPfade.Count > 0 || (anhaengeBenutzerspezifiziert != null && anhaengeBenutzerspezifiziert.Length > 0))
                 {
-                    foreach (var anhang in anhaengeBenutzerspezifiziert)
+                    foreach (var anhang in anhaengeBenutzerspezifiziert ?? new string[0])
                     {
                         // Null entries and paths that do not exist are dropped here; ZipLogFiles
                         // checks again for blank and missing paths.

@@ -77,9 +77,9 @@ namespace Evdania.Gis.Algorithms
                         {
                             res.Add((kvp.Key, o));
                         }
-                        unique.Add(o);
                     }
                 }
+                unique.Add(kvp.Key);
             }
 
             return res;

@@ -178,6 +178,8 @@ namespace Evdania.Gui.Forms
 
         protected override void OnTextChanged(System.EventArgs e)
         {
+            base.OnTextChanged(e);
+
             // In the designer the manager's tooltip state is not used.
             if (base.DesignMode)
                 return;

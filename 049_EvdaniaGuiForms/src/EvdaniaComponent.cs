@@ -133,7 +133,7 @@ namespace Evdania.Gui.Forms
                 cmb.SetListenElemente(list);
                 if (!string.IsNullOrEmpty(selected))
                 {
-                    cmb.SelectedText = selected;
+                    cmb.Text = selected;
                 }
             }
         }
@@ -713,6 +713,7 @@ namespace Evdania.Gui.Forms
                 return;
             if (bReferenz && button != null)
             {
+                this.button.Click -= new EventHandler(Control_DoubleClick);
                 this.button.Click += new EventHandler(Control_DoubleClick);
                 button.Image = Evdania.Gui.Controls.Properties.Resources.InformationButton;
                 button.UseCompatibleTextRendering = this.useCompatibleTextRendering;
@@ -837,8 +838,11 @@ namespace Evdania.Gui.Forms
             }
             else if (bReferenzAlsCombobox)
             {
-                this.txt.Visible = false;
-                txt.Enabled = false;
+                if (txt != null)
+                {
+                    this.txt.Visible = false;
+                    txt.Enabled = false;
+                }
                 if (refcombo != null)
                 {
                     refcombo.FormattingEnabled = true;
@@ -880,6 +884,8 @@ namespace Evdania.Gui.Forms
                 else
                     button.Click += new EventHandler(FileImportButton_Click);
                 toolTip1.SetToolTip(button, Evdania.Gui.Forms.Properties.Resources.DateiDialogOeffnen);
+                if (lblUnit.Parent != null)
+                    lblUnit.Parent.Controls.Add(button);
                 control = txt;
                 if (txt == null)
                 {
@@ -900,7 +906,7 @@ namespace Evdania.Gui.Forms
 
             // For references the button gets the height of the control, but only when the control
             // is at least 20 pixels high. Otherwise the button keeps its own height.
-            if (bReferenz)
+            if (bReferenz && button != null)
             {
                 if (refcombo != null)
                 {
@@ -912,7 +918,9 @@ namespace Evdania.Gui.Forms
                     button.Height = txt.Height >= 20 ? txt.Height : button.Height;
                 }
             }
-            // Without a current record there is nothing to edit, so the control starts disabled.
+            // Without a current record there is nothing to edit, so the control starts disabled
+            // until a position change supplies one.
+            ohneObjektGesperrt = m_DataSource.Current == null;
             if ((m_DataSource.Current == null) && (control != null))
             {
                 control.Enabled = false;
@@ -928,15 +936,23 @@ namespace Evdania.Gui.Forms
             if (bReferenz)
             {
                 if (refcombo != null)
+                {
+                    refcombo.MouseDoubleClick -= new MouseEventHandler(Control_DoubleClick);
                     refcombo.MouseDoubleClick += new MouseEventHandler(Control_DoubleClick);
+                }
                 else
+                {
+                    txt.MouseDoubleClick -= new MouseEventHandler(Control_DoubleClick);
                     txt.MouseDoubleClick += new MouseEventHandler(Control_DoubleClick);
+                }
             }
             // Labels are excluded so that name and unit stay readable while inputs follow the
             // component's Enabled state.
             foreach (Control child in this.Controls)
             {
-                if (child.GetType() !=typeof(Label))
+                bool keepDisabled = (child == (control as Control) && (m_DataSource.Current == null || RefProperty != null))
+                    || (child == (Control)txt && (control as Control) != (Control)txt);
+                if (child.GetType() !=typeof(Label) && !keepDisabled)
                     child.Enabled = Enabled;
             }
             // The input gets tab index 0 and its button 1, so Tab moves from the value to its
@@ -976,6 +992,11 @@ namespace Evdania.Gui.Forms
             {
                 (m_DataSource.Current as EvdaniaObjektDO).PropertyChanged += propertyChangedEventHandler;
                 currentEntity = m_DataSource.Current as BusinessEntity;
+                if (ohneObjektGesperrt && control != null && RefProperty == null)
+                {
+                    ohneObjektGesperrt = false;
+                    control.Enabled = Enabled;
+                }
             }
             else
                 currentEntity = null;
@@ -1340,6 +1361,7 @@ namespace Evdania.Gui.Forms
         private Button button;
         private ReferenzProperty RefProperty;
         private IEvdaniaControl control;
+        private bool ohneObjektGesperrt;
         #endregion
 
 

@@ -179,7 +179,8 @@ namespace Evdania.Gui.Forms
             m_captionNr = captionNr;
             m_captionValue = captionValue;
 
-            InitDataColumns();
+            if (dataTable.Columns.Count == 0)
+                InitDataColumns();
             // navigierbare Datasource
             if ((this.entity != null) && (!String.IsNullOrEmpty(this.m_DataMember)))
             {
@@ -341,7 +342,7 @@ namespace Evdania.Gui.Forms
                 {
                     return;
                 }
-                CustomActions?.UserInteractionStarted(this.MyDataSource.Current, m_DataMember);
+                CustomActions?.UserInteractionStarted(this.MyDataSource?.Current, m_DataMember);
             }
             
             bValidating = true;
@@ -352,7 +353,7 @@ namespace Evdania.Gui.Forms
             if (CustomActions != null)
             {
                 string action = GetActionDescription();
-                CustomActions?.UserInteractionEnded(this.MyDataSource.Current, m_DataMember, action);
+                CustomActions?.UserInteractionEnded(this.MyDataSource?.Current, m_DataMember, action);
             }
         }
 
@@ -360,7 +361,7 @@ namespace Evdania.Gui.Forms
         {
             string action = m_DataMember;
 
-            Evdania.Extran.Data.DataObjects.EvdaniaObjektDO entity = this.MyDataSource.Current as 
+            Evdania.Extran.Data.DataObjects.EvdaniaObjektDO entity = this.MyDataSource?.Current as 
                 Evdania.Extran.Data.DataObjects.EvdaniaObjektDO;
             if (entity != null)
             {
@@ -406,7 +407,7 @@ namespace Evdania.Gui.Forms
                 return;
             }
             // Properties des BindingTargets aktualisieren
-            DataRow[] rows = dataTable.Select("", m_captionKey);
+            DataRow[] rows = dataTable.Select("", dataTable.Columns[1].ColumnName);
             List<EvdaniaKeyValuePair<double, double>> valueList
                  = new List<EvdaniaKeyValuePair<double, double>>();
             try
@@ -414,8 +415,8 @@ namespace Evdania.Gui.Forms
                 // KeyValueListe zusammenstellen
                 foreach (DataRow row in rows)
                 {
-                    object key = row[m_captionKey];
-                    object value = row[m_captionValue];
+                    object key = row[1];
+                    object value = row[2];
                     if ((key == null) || (key == System.DBNull.Value))
                     {
                         // Empty key or value cells are stored as 0.0, so a new row with nothing in
@@ -434,9 +435,9 @@ namespace Evdania.Gui.Forms
             }
             catch (Exception)
             {
-                // The cast fails if a cell does not hold a double. The pairs read so far are still
-                // compared and may be written.
+                // The cast fails if a cell does not hold a double. Nothing is written then.
                 e.Cancel = true;
+                return;
             }
             if (IsListValueChanged(valueList))
             {
@@ -455,9 +456,8 @@ namespace Evdania.Gui.Forms
 
         protected virtual bool IsListValueChanged(List<EvdaniaKeyValuePair<double, double>> listCurrentValues, string propertyName)
         {
-            // The comparison is against the current record. When lastEntity differs,
-            // DoSetPropertyValue has already returned before this point.
-            BusinessEntity entity = this.MyDataSource?.Current as BusinessEntity;
+            // The comparison is against lastEntity, the record the grid rows belong to.
+            BusinessEntity entity = this.lastEntity;
             if (entity == null)
             {
                 return false;

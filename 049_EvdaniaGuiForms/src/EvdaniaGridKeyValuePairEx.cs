@@ -138,7 +138,8 @@ namespace Evdania.Gui.Forms
       m_captionNr = captionNr;
       m_captionValue = captionValue;
 
-      InitDataColumns();
+      if (dataTable.Columns.Count == 0)
+        InitDataColumns();
       if (entity != null)
       {
         // A missing list is replaced by an empty one so the grid always has a list to read and
@@ -311,14 +312,14 @@ namespace Evdania.Gui.Forms
 
       // Rows are read in key order, so the list written back is sorted by key whatever order the
       // user typed them in.
-      DataRow[] rows = dataTable.Select("", m_captionKey);
+      DataRow[] rows = dataTable.Select("", dataTable.Columns[1].ColumnName);
       List<EvdaniaKeyValuePair<TKey, TValue>> listKeyValuePair = new List<EvdaniaKeyValuePair<TKey, TValue>>();
       try
       {
         foreach (DataRow row in rows)
         {
-          object key = row[m_captionKey];
-          object val = row[m_captionValue];
+          object key = row[1];
+          object val = row[2];
           // Empty cells become default(TKey) or default(TValue), so a blank key on a TimeSpan grid
           // is stored as zero.
           if (key == null || key == System.DBNull.Value)
@@ -337,6 +338,7 @@ namespace Evdania.Gui.Forms
       catch (Exception)
       {
         e.Cancel = true;
+        return;
       }
 
       if (IsListValueChanged(listKeyValuePair))
@@ -389,9 +391,9 @@ namespace Evdania.Gui.Forms
           {
             // Pairs are compared by position, so the same pairs in another order count as a
             // change.
-            if (listCurrentValues[i].Key.Equals(lkvpBeValue[i].Key))
+            if (object.Equals(listCurrentValues[i].Key, lkvpBeValue[i].Key))
             {
-              if (listCurrentValues[i].Value.Equals(lkvpBeValue[i].Value))
+              if (object.Equals(listCurrentValues[i].Value, lkvpBeValue[i].Value))
               {
                 //OK ist gleich
               }

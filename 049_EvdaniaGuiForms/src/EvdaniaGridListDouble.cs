@@ -51,6 +51,10 @@ namespace Evdania.Gui.Forms
         public void SetNull()
         {
             this.DataSource = null;
+            if (this.MyDataSource != null)
+            {
+                this.MyDataSource.CurrentChanged -= new System.EventHandler(this.dataSource_PositionChanged);
+            }
             this.MyDataSource = null;
         }
 
@@ -68,7 +72,7 @@ namespace Evdania.Gui.Forms
         }
         #endregion
 
-        private static string m_captionNr = "Nr";
+        private string m_captionNr = "Nr";
         protected string m_DataMember;
         protected string[] m_Captions;
         public virtual string[] EvdaniaCaptions
@@ -253,6 +257,7 @@ namespace Evdania.Gui.Forms
             m_captionBedeutung = captionBedeutung;
             m_captionValue = captionValue;
 
+            dataTable = new DataTable();
             InitDataColumns();
             // Datasource mit Tabelle an das Grid binden
             this.DataSource = dataTable;

@@ -90,6 +90,7 @@ namespace Evdania.Gui.Forms
         public EvdaniaPropertyPanel()
         {
             InitializeComponent();
+            this.propertyChangedEventHandler = new PropertyChangedEventHandler(entity_PropertyChanged);
         }
 
         public EvdaniaPropertyPanel(IContainer container)
@@ -956,6 +957,7 @@ namespace Evdania.Gui.Forms
                 }
 
                 toolTip1.SetToolTip(button, Resources.DateiDialogOeffnen);
+                Controls.Add(button);
 
                 control = txt;
                 if (txt == null)

@@ -160,11 +160,12 @@ public class EvdaniaRefComboBox : ComboBox, IManagedEvdaniaControl
   protected override void OnTextChanged(EventArgs e)
   {
     // The tooltip follows the text only when DropDownWidthAnpassen found an entry wider than the
-    // box; base.OnTextChanged is not called here.
+    // box.
     if (bSetToolTip)
     {
       manager.tooltip.SetToolTip(this, Text);
     }
+    base.OnTextChanged(e);
   }//OnTextChanged
 
   /// <summary>
@@ -206,7 +207,7 @@ public class EvdaniaRefComboBox : ComboBox, IManagedEvdaniaControl
     // While no list is loaded, only the current value is shown; once FillCombo has loaded the
     // list, the binding itself selects the entry.
     if (MyDataSource.Current != null)
-      if (liste == null || liste.Count == 0)
+      if ((liste == null || liste.Count == 0) && DataSource == null)
         SingleValueEintragen();
   }
 

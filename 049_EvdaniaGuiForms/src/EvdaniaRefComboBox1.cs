@@ -149,6 +149,11 @@ namespace Evdania.Gui.Forms
                 aEntityInListCondition = value;
                 // Setting a condition reloads the list at once, even if it was filled before.
                 FillCombo(true);
+                if (DataSource != null && DataManager != null)
+                {
+                    DataManager.Refresh();
+                    DropDownWidthAnpassen();
+                }
             }
         }
 

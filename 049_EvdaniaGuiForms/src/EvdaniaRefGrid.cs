@@ -156,8 +156,10 @@ public class EvdaniaRefGrid : C1.Win.TrueDBGrid.C1TrueDBGrid, IUserControlWithCu
     this.withName = aWithName;
     this.withObjektart = aWithObjektart;
     this.showObjekt = aShowObjekt;
+    if (this.myDataSource != null)
+      this.myDataSource.CurrentChanged -= this.dataSource_PositionChanged;
     this.myDataSource = dataSource;
-    // Each call to Init adds another subscription; nothing in this class removes it.
+    // The subscription is removed again by the next Init call and in Dispose.
     dataSource.CurrentChanged += this.dataSource_PositionChanged;
     this.entity = this.myDataSource.Current as BusinessEntity;
     // Resumed here so the new DataSource and columns are laid out, finished by the PerformLayout
@@ -283,6 +285,7 @@ public class EvdaniaRefGrid : C1.Win.TrueDBGrid.C1TrueDBGrid, IUserControlWithCu
 
     // Lookup anzeigen, ValueItems auswählen
     DataTable dt = GetLookupList(liste);
+    _dropDown = new C1TrueDBDropdown();
     _dropDown.DataSource = dt;
     _dropDown.DisplayMember = "Name";
     _dropDown.ValueMember = "Name";
@@ -291,8 +294,7 @@ public class EvdaniaRefGrid : C1.Win.TrueDBGrid.C1TrueDBGrid, IUserControlWithCu
     _dropDown.Width = 200;
 
 
-    // All lookup columns share the single _dropDown, so a later CreateEnum call replaces the
-    // entries shown by earlier ones.
+    // Each CreateEnum call creates its own dropdown, so lookup columns keep their own entries.
     column.DropDown = _dropDown;
     column.DropDown.ValueTranslate = true;
   }//CreateEnum
@@ -524,9 +526,12 @@ public class EvdaniaRefGrid : C1.Win.TrueDBGrid.C1TrueDBGrid, IUserControlWithCu
         {
           //StandardDialog für das ausgewählte Objekt anzeigen
           int aId = (int)this.dataTable.DefaultView[this.RowPosition]["ID"];
-          // The object is looked up in the entity's ListRefs even when a GetListRefs delegate
-          // supplied the rows; an ID not in ListRefs opens nothing.
-          BusinessEntity sE = (BusinessEntity)(this.entity.ListRefs.ToList()
+          // The object is looked up in the same list that supplied the rows; an ID not found
+          // there opens nothing.
+          IEntityList<IBusinessEntity> refs = this.GetListRefs != null
+            ? this.GetListRefs()
+            : this.entity.ListRefs;
+          BusinessEntity sE = (BusinessEntity)(refs?.ToList()
             .Find(r => r.Id == aId));
           if ((sE != null) && (this.selectRefObjektToOpen != null))
           {
@@ -665,6 +670,8 @@ public class EvdaniaRefGrid : C1.Win.TrueDBGrid.C1TrueDBGrid, IUserControlWithCu
     {
       if (components != null)
         components.Dispose();
+      if (this.myDataSource != null)
+        this.myDataSource.CurrentChanged -= this.dataSource_PositionChanged;
     }
     base.Dispose(disposing);
   }

@@ -506,13 +506,14 @@ namespace Evdania.Gui.Forms
 		{
 			if (CurrentEntity == null)
 			{
+				base.OnValidating(e);
 				return;
 			}
 			try
 			{
-				// Any type other than string, double and double? rejects text that contains the
-				// culture's decimal separator before any parsing.
-				if (this.DataType != typeof(string) && this.DataType != typeof(double) && this.DataType != typeof(double?) && this.Text.Contains(this.CultureInfo.NumberFormat.NumberDecimalSeparator))
+				// Any type other than string and the floating-point types rejects text that contains
+				// the culture's decimal separator before any parsing.
+				if (this.DataType != typeof(string) && this.DataType != typeof(double) && this.DataType != typeof(double?) && !this.isFlieskommazahl && this.Text.Contains(this.CultureInfo.NumberFormat.NumberDecimalSeparator))
 				{
 					MessageBox.Show(Resources.BitteGanzeZahlEingeben);
 					e.Cancel = true;
@@ -687,9 +688,9 @@ namespace Evdania.Gui.Forms
                 if (Text != "")
                 {
                     double val;
-                    // Reformats only when parsing failed, and then writes the formatted zero that
-                    // TryParse left in val.
-                    if (!double.TryParse(Text, this.doubleNumberStyles, this.CultureInfo, out val))
+                    // Reformats only when parsing succeeded, writing the parsed value in
+                    // CustomFormat.
+                    if (double.TryParse(Text, this.doubleNumberStyles, this.CultureInfo, out val))
                     {
                         if (!string.IsNullOrEmpty(this.CustomFormat))
                         {
@@ -1102,7 +1103,7 @@ namespace Evdania.Gui.Forms
 				// property type. On any failure the empty collection is returned.
 				string listPropName = listAccessors[listAccessors.Length - 1].Name;
 				PropertyInfo pi = typeof(T).GetProperty(listPropName);
-				Type childType = pi.PropertyType;
+				Type childType = pi?.PropertyType;
 				try
 				{
 					if (!string.IsNullOrEmpty(listPropName))

@@ -743,9 +743,8 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
                 iGesamt = i - iStart + 1;
                 if (ctl.Width <= width) break;
 
-                // This adds Columns[i], which is the column already counted, rather than the next
-                // one. The span is therefore computed from that sum as it stands.
-                width += c1Sizer1.Grid.Columns[i].Size;
+                // This adds the next column, Columns[i + 1].
+                width += c1Sizer1.Grid.Columns[i + 1].Size;
             }
         }
         catch (Exception e)
@@ -905,9 +904,10 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
                         int Delta = c1Sizer1.Grid.Columns[iCol].Size - 29;
                         if (Delta > 0)
                         {
-                            // Inserting here gives the size list one more entry than there are
-                            // grid columns. It is handed to SetSizes as it stands.
+                            // A grid column is inserted along with the size entry, so the list and
+                            // the grid have the same number of entries.
                             lGrossen.Insert(iCol + 1, Delta);
+                            c1Sizer1.Grid.Columns.Insert(iCol + 1);
                         }
                         else if (Delta < 0)
                         {
@@ -1265,11 +1265,11 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
 
         // A dotted DataMember is a path through a reference. It is shown read-only and later
         // resolved through ReferenzProperty.
-        if (m_DataMember.Contains("."))
+        if (m_DataMember != null && m_DataMember.Contains("."))
         {
             txt.Enabled = false;
         }
-        else
+        else if (m_DataMember != null)
         {
             txt.Enabled = true;
             // A property counts as a reference when the entity has a sibling property named
@@ -1383,6 +1383,7 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
         }
         
         if (type == null) return;
+        ReleaseEditors();
         int controlWidth;
         int idxControl;
         
@@ -1602,8 +1603,8 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
         if (button != null)
             button.TabIndex = 1;
 
-        // Subscribed on every full rebind. Dispose removes only the subscription on the final
-        // control.
+        // Subscribed on every full rebind. The subscription on a previous editor is removed when
+        // that editor is released.
         if (control is ComboBox) (control as ComboBox).SelectedIndexChanged += EvdaniaUserControl_SelectedIndexChanged;
     }
 
@@ -1770,6 +1771,28 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
         if (entityAssignedInEvent != null)
             entityAssignedInEvent.PropertyChanged -= entity_PropertyChanged;
         entityAssignedInEvent = null;
+    }
+
+    private void ReleaseEditors()
+    {
+        if (control is ComboBox oldCombo)
+            oldCombo.SelectedIndexChanged -= EvdaniaUserControl_SelectedIndexChanged;
+
+        foreach (var old in new Control?[] { combo, listcomboIsy, listcombo, check, datetimePicker, refcombo, button })
+        {
+            if (old == null)
+                continue;
+            c1Sizer1.Controls.Remove(old);
+            old.Dispose();
+        }
+
+        combo = null;
+        listcomboIsy = null;
+        listcombo = null;
+        check = null;
+        datetimePicker = null;
+        refcombo = null;
+        button = null;
     }
 
     #region Designer

@@ -476,9 +476,8 @@ namespace Evdania.Gui.Forms
                             }
                             else
                             {
-                                // This adds the unmerged line, and sNeueZeile is still added after
-                                // the loop, so the same text can be added twice.
-                                result.Add(sZeilen[p]);
+                                // The line is complete; sNeueZeile is added after the loop.
+                                break;
                             }
                         } while ((p + iOffset) < sZeilen.Length && !bAngefuehrt && !bErsterSpaltenwertGueltig);
 

@@ -106,11 +106,10 @@ namespace Evdania.Gui.Forms
                 result = InsertEinfaerbung(name, modus, objecttype, internername, specParams);
             }
 
-            // The return value of UpdateBedingungen is ignored, so a failed condition write is
-            // still committed and reported as success.
+            // A failed condition write makes the whole update roll back and report failure.
             if (result)
             {
-                UpdateBedingungen(name, specParams, dtBedingungen);
+                result = UpdateBedingungen(name, specParams, dtBedingungen);
             }
 
             if (result)
@@ -141,7 +140,7 @@ namespace Evdania.Gui.Forms
         {
             DeleteOldName(modus, objecttype, internername);
             string name = BuildName(modus, objecttype, internername);
-            if (RemoveBedingungen(name))
+            if (RemoveBedingungen(name) && ExecuteCommand(CreateQuery("DELETE", true, name)))
             {
                 aktuelleDatenbank.Commit();
             }

@@ -77,10 +77,10 @@ namespace Evdania.ImportExport.MessdatenImport
             DecSeperator = messdatenFormatbeschreibung.DecSeperator;
             Comment = messdatenFormatbeschreibung.Comment;
             SpaltenUeberschriftDefinition = messdatenFormatbeschreibung.SpaltenUeberschriftDefinition;
-            // Header, SpaltenDefinitionen and SpaltenUeberschriftDefinition are assigned by
-            // reference, so the copy shares these objects with the source.
+            // Header and SpaltenUeberschriftDefinition are assigned by reference, so the copy
+            // shares these objects with the source; SpaltenDefinitionen gets its own array.
             Header = messdatenFormatbeschreibung.Header;
-            SpaltenDefinitionen = messdatenFormatbeschreibung.SpaltenDefinitionen;
+            SpaltenDefinitionen = messdatenFormatbeschreibung.SpaltenDefinitionen?.ToArray();
             DatumZeitTyp = messdatenFormatbeschreibung.DatumZeitTyp;
             TimeZone = messdatenFormatbeschreibung.TimeZone;
         }
@@ -209,6 +209,7 @@ namespace Evdania.ImportExport.MessdatenImport
             // unused.
             format.SpaltenUeberschriftDefinition.Regel = NamenAusSpaltenueberschriften.ERegeln.FesteAnzahlZeichenLoeschen;
 
+            format[0] = EMessdatenSpaltenTyp.Ignorieren;
             format[2] = EMessdatenSpaltenTyp.DatumZeit;
 
             // Starting at 5, columns come in groups of four: level, skipped, flow, skipped. With

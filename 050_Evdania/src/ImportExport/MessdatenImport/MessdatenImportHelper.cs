@@ -43,7 +43,7 @@ namespace Evdania.ImportExport.MessdatenImport
                     string zeilenTeil = splittedSpaltenOhneBeachtungSplittedFelder[i];
 
                     // A part with an even quote count is a complete field. While a field is open
-                    // it is skipped, so its text is lost.
+                    // it is appended to that field.
                     if (CheckAnzahlQuotesIstGeradeZahl(zeilenTeil))
                     {
                         if (holeBereich)
@@ -51,6 +51,14 @@ namespace Evdania.ImportExport.MessdatenImport
                             zeilenTeil = RemoveQuotesAnErsterUndLetzterPosition(zeilenTeil);
 
                             splittedSpaltenOhneBeachtungSplittenBereich.Add(zeilenTeil);
+                        }
+                        else
+                        {
+                            helperStringBuilder.Append(zeilenTeil);
+                            if (cSeperator == cDecimalSeperator)
+                            {
+                                helperStringBuilder.Append(cSeperator);
+                            }
                         }
 
                         continue;

@@ -218,8 +218,25 @@ public class ImportMessdaten
 
         // For Excel input, dateipfad points to a temporary CSV file. Otherwise it is the original
         // path.
-        if (!ExcelDateiEinlesen(formatBeschreibung, dateipfadOriginal, selectedExcelSheet, out string dateipfad, out bool dateipfadTemporaer, out rueckmeldung))
+        string dateipfad;
+        bool dateipfadTemporaer;
+        try
         {
+            if (!ExcelDateiEinlesen(formatBeschreibung, dateipfadOriginal, selectedExcelSheet, out dateipfad, out dateipfadTemporaer, out rueckmeldung))
+            {
+                return false;
+            }
+        }
+        catch
+        {
+            if (!multiFileImport)
+            {
+                rueckmeldung = new ImportMessdatenRueckmeldung
+                {
+                    Message = Resources.MessdatenImportFehlgeschlagen
+                };
+            }
+
             return false;
         }
 

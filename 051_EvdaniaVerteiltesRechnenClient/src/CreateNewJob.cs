@@ -89,9 +89,9 @@ namespace Evdania.VerteiltesRechnen.Client
         private void CreateExtran(EParameterTyp typ, Modelldatenbank db, string databaseName,
             string parametersatz, List<string> moreFiles, string controlPar, short priority, out Guid jobId)
         {
-            // The dry-weather output path is made relative for remote runs because that file is
-            // also shipped as an extra file.
-            if (!GlobalSettings.Instance.IsLocalOnly)
+            // The dry-weather output path is made relative for remote runs that work on a temp
+            // copy because that file is also shipped as an extra file.
+            if (!GlobalSettings.Instance.IsLocalOnly && moreFiles.Any())
             {
 
                 //Extran Tws liegt im Model Verzeichnis. Muss jedoch auch als MoreFile kopiert werde, da es von dort verwendet wird

@@ -235,6 +235,7 @@ namespace Evdania.VerteiltesRechnen.Client
             {
                 log.Error(fex);
                 localWorker.Abort();
+                localWorker = null;
             }
 
             return jobId;
@@ -607,7 +608,7 @@ namespace Evdania.VerteiltesRechnen.Client
                 {
                     if (isAdmin || j.User == System.Environment.UserName.ToLower())
                     {
-                        sb.AppendLine(CopySeriesAllResults(j.JobId, destination));
+                        sb.AppendLine(CopySeriesAllResults(jobId, destination));
                     }
                     else
                     {

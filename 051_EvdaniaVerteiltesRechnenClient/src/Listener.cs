@@ -52,9 +52,18 @@ namespace Evdania.VerteiltesRechnen.Client
                 binding.MaxReceivedMessageSize = 10000000;
 
                 var context = new InstanceContext(this);
-                localWorker = new WorkerClient(context, binding, address);
-                localWorker.Open();
-                localWorker.Subscribe();
+                var worker = new WorkerClient(context, binding, address);
+                try
+                {
+                    worker.Open();
+                    worker.Subscribe();
+                }
+                catch
+                {
+                    worker.Abort();
+                    throw;
+                }
+                localWorker = worker;
             }
         }
 

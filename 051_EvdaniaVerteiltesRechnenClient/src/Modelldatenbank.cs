@@ -150,10 +150,10 @@ namespace Evdania.VerteiltesRechnen.Client
                     selectQuery = String.Format("SELECT ERGEBNISAUSGABEDATEI FROM HYSTEMPARAMETER WHERE NAME = '{0}' UNION SELECT ERGEBNISAUSGABEDATEI FROM ALTEHYSTEMPARAMETER WHERE NAME = '{0}'", Escape(parametersatz));
                     break;
                 case EParameterTyp.Langzeit:
-                    selectQuery = String.Format("SELECT ES.ERGEBNISAUSGABEDATEI FROM LANGZEITPARAMETERSATZ LZ INNER JOIN EXTRANPARAMETERSATZ ES ON LZ.EXTRAN = ES.NAME WHERE LZ.NAME = '{0}'", Escape(parametersatz));
-                    // The UNION lists both the EXTRAN and the ZEBEV result file, but only the
-                    // first value is returned.
-                    selectQuery += " UNION " + String.Format("SELECT ZB.ERGEBNISAUSGABEDATEI FROM LANGZEITPARAMETERSATZ LZ INNER JOIN ZEBEVPARAMETERSATZ ZB ON LZ.ZEBEV = ZB.NAME WHERE LZ.NAME = '{0}'", Escape(parametersatz));
+                    selectQuery = String.Format("SELECT ES.ERGEBNISAUSGABEDATEI, 0 AS RANG FROM LANGZEITPARAMETERSATZ LZ INNER JOIN EXTRANPARAMETERSATZ ES ON LZ.EXTRAN = ES.NAME WHERE LZ.NAME = '{0}'", Escape(parametersatz));
+                    // The UNION lists both the EXTRAN and the ZEBEV result file, ranked so that the
+                    // EXTRAN file is the first value returned.
+                    selectQuery += " UNION " + String.Format("SELECT ZB.ERGEBNISAUSGABEDATEI, 1 AS RANG FROM LANGZEITPARAMETERSATZ LZ INNER JOIN ZEBEVPARAMETERSATZ ZB ON LZ.ZEBEV = ZB.NAME WHERE LZ.NAME = '{0}' ORDER BY 2", Escape(parametersatz));
                     break;
                 case EParameterTyp.ControlExtran:
                     selectQuery = String.Format("SELECT ERGEBNISAUSGABEDATEI FROM EXTRANPARAMETERSATZ WHERE NAME = '{0}'", Escape(parametersatz));
@@ -441,12 +441,12 @@ namespace Evdania.VerteiltesRechnen.Client
             if (typ == EParameterTyp.Langzeit || typ == EParameterTyp.ControlLangzeit)
             {
                 string extransQuery = "SELECT EXTRAN FROM LANGZEITPARAMETERSATZ WHERE NAME = '" + Escape(parametersatz) + "'";
-                paraSatzOfExtran = (string)db.ReadSingleValue(extransQuery);
+                paraSatzOfExtran = db.ReadSingleValue(extransQuery) as string;
             }
             else if (typ == EParameterTyp.OtterKoeniger || typ == EParameterTyp.ControlOtterKoeniger)
             {
                 string extransQuery = "SELECT EXTRAN FROM OTTERKOENIGERPARAMETERSATZ WHERE NAME = '" + Escape(parametersatz) + "'";
-                paraSatzOfExtran = (string)db.ReadSingleValue(extransQuery);
+                paraSatzOfExtran = db.ReadSingleValue(extransQuery) as string;
             }
             switch (moreFile.name)
             {

@@ -98,7 +98,7 @@ namespace LittleQuery
                             {
                                 line = true;
                                 // Both dashes were already appended, so they are removed. The rest
-                                // of the line is skipped until a CR LF pair, and that LF is not
+                                // of the line is skipped until a line feed, and that LF is not
                                 // kept.
                                 sb = sb.Remove(sb.Length - 2, 2);
                             }
@@ -112,7 +112,7 @@ namespace LittleQuery
                 }
                 else
                 {
-                    if (((c == '\n') && (last == '\r')) && line)
+                    if ((c == '\n') && line)
                     {
                         line = false;
                     }
@@ -501,6 +501,7 @@ namespace LittleQuery
             DbDataReader result = command.ExecuteReader();
             if (!result.HasRows)
             {
+                result.Close();
                 throw new Exception("Empty result");
             }
             return result;

@@ -25,6 +25,7 @@ namespace LittleQuery
 
         // Datenfelder für den Drucker
         private int abZeile;
+        private int abTeil;
         private string[] zeilen;
         private bool hasPrinterSettings;
 
@@ -415,7 +416,7 @@ namespace LittleQuery
         {
             // ersetzt den SQL-Command aus der History wenn vorhanden
             // Nachfragen
-            if ((cbHistory.Items.Count > 0) && (MessageBox.Show("Replace Command with History?", "Little Query Copy", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
+            if ((cbHistory.Items.Count > 0) && (cbHistory.SelectedItem != null) && (MessageBox.Show("Replace Command with History?", "Little Query Copy", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
             {
                 // Ergebnis-Seite löschen
                 ClearResult();
@@ -449,7 +450,7 @@ namespace LittleQuery
                 if(autocommit != Properties.Settings.Default.AutoCommit)
                 {
                     // Commit ausführen
-                    datenbank.Commit();
+                    datenbank?.Commit();
                     // Anzeige anpassen
                     txtCommit.Text = Properties.Settings.Default.AutoCommit ? "ON" : "OFF";
                 }
@@ -778,9 +779,13 @@ namespace LittleQuery
                         // Ergebnis-Seite löschen
                         ClearResult();
                         // The whole file is passed as one text. The finally block shows Result()
-                        // even when Execute throws, and the exception then propagates. Batch
+                        // even when Execute throws, and the exception is caught below. Batch
                         // commands are not added to the history.
                         datenbank.Execute(sb.ToString(), tabRegister);
+                    }
+                    catch (Exception)
+                    {
+                        // Fehlermeldungen zeigt der finally-Block an
                     }
                     finally
                     {
@@ -985,6 +990,7 @@ namespace LittleQuery
             // abZeile to 0 makes every preview start at the first line.
             zeilen = currentCommand.Text.Split('\n');
             abZeile = 0;
+            abTeil = 0;
 
             // The printer dialog is shown only until it has been confirmed once; after that,
             // printing goes straight to the preview. Cancelling it leaves hasPrinterSettings false
@@ -1031,7 +1037,7 @@ namespace LittleQuery
                 int wrap = (int)Math.Ceiling(zeilen[zeile].Length / (double)anzahl);
 
                 // alle Zeilen ausdrucken
-                for (int i = 0; i < anzahl; i++)
+                for (int i = (zeile == abZeile) ? abTeil : 0; i < anzahl; i++)
                 {
                     // Anzahl der zu druckenden Zeichen
                     int toFetch = wrap;
@@ -1056,9 +1062,10 @@ namespace LittleQuery
                         if (y > (e.PageSettings.Bounds.Height - 80.0F))
                         {
                             // hier wird die nächste Zeile festgelegt bei zu füllen sind
-                            abZeile = zeile + 1;
-                            // abZeile now points to the line after the current one, so the next
-                            // PrintPage call continues with the next source line. A page holds one
+                            abZeile = (i + 1 < anzahl) ? zeile : zeile + 1;
+                            abTeil = (i + 1 < anzahl) ? i + 1 : 0;
+                            // abZeile and abTeil now point to the next piece still to print, so the
+                            // next PrintPage call continues exactly there. A page holds one
                             // printed row every 18 units, from y = 40 down to the page height less
                             // 80.
                             e.HasMorePages = true; // wir haben noch Zeilen auf einer neuen Seite
@@ -1068,8 +1075,10 @@ namespace LittleQuery
                 }
             }
 
-            // Reached only when every remaining line fitted on this page. abZeile keeps its last
-            // value until mnuFilePrint_Click sets it back to 0.
+            // Reached only when every remaining line fitted on this page. abZeile and abTeil go
+            // back to 0 so that a later print of the same document starts at the first line.
+            abZeile = 0;
+            abTeil = 0;
             e.HasMorePages = false;
         }
 
@@ -1313,6 +1322,7 @@ namespace LittleQuery
             this.tree.Nodes.Clear();
             this.datenbank?.Close();
             this.datenbank = null;
+            SetStatus(false);
 
 
             foreach (var mnuItem in this.mnuDBType.DropDownItems)

@@ -87,9 +87,9 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
             else
             {
                 m_xw.WriteStartElement("HydraulikObjekt");
-                // If there is no single-area reference, rohr is dereferenced here. A null rohr
-                // then fails even though the block above tolerates it.
-                m_xw.WriteValueWithTag("Objektbezeichnung", rohr.Name);
+                // If there is no single-area reference, the name of rohr is written here. A null
+                // rohr is tolerated, as in the block above.
+                m_xw.WriteValueWithTag("Objektbezeichnung", rohr?.Name);
                 m_xw.WriteValueWithTag("HydObjektTyp", 1);
             }
             // This closes whichever of Flaechenobjekt or HydraulikObjekt was opened just above.
@@ -208,7 +208,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
                 else
                 {
                     m_xw.WriteStartElement("HydraulikObjekt");
-                    m_xw.WriteValueWithTag("Objektbezeichnung", rohr.Name);
+                    m_xw.WriteValueWithTag("Objektbezeichnung", rohr?.Name);
                     m_xw.WriteValueWithTag("HydObjektTyp", 1);
                 }
                 m_xw.WriteEndElement();

@@ -67,15 +67,15 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
     // char steigend und char fallend sind überflüssig für das Einlesen des Tags. Wenn welche angegeben werden, müssen immer beide stehen.
     protected void WriteObjectDependendHydDaten13(PumpeDO pump)
     {
-      // Each stage needs both a rising and a falling switch point, so TabelleRunter must hold at
-      // least as many entries as Tabelle for the first four rows.
+      // Each stage needs both a rising and a falling switch point, so only rows present in both
+      // Tabelle and TabelleRunter are written, up to four.
       if (pump.Typ == EPumpentyp.SEGMENTKENNLINIE || pump.Typ == EPumpentyp.SCHALTPUNKTE)
       {
         m_xw.WriteStartElement("Schaltstufen");
         int zaehler = 0;
         // At most four stages are written; further table rows are dropped without a message in
         // this version.
-        for (; (zaehler < pump.Tabelle.Count) && (zaehler < 4); zaehler++)
+        for (; (zaehler < pump.Tabelle.Count) && (zaehler < pump.TabelleRunter.Count) && (zaehler < 4); zaehler++)
         {
           m_xw.WriteStartElement("Werte");
 

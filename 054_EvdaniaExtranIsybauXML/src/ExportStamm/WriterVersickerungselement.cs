@@ -63,6 +63,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
         /// </summary>
         void WriteWerte(VersickerungselementDO versickerungselement)
         {
+            bool werteOffen = false;
             try
             {
                 IExtranSimulation ExtranSimulation = ExtranFabrik.GetFactory().Simulation;
@@ -75,6 +76,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
                     foreach (EvdaniaKeyValuePair<double, double> item in (ICollection<EvdaniaKeyValuePair<double, double>>)((SpeicherbauwerkDO)versickerungselement).Tabelle)
                     {
                         m_xw.WriteStartElement("Werte");
+                        werteOffen = true;
                         // Table keys are depths above the bed, so the bed level is added to give
                         // an absolute water level, e.g. depth 1.5 on a bed at 100.25 gives
                         // 101.750.
@@ -83,6 +85,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
                         // at the same depth as the key.
                         m_xw.WriteValueWithTag("Volumen", ((versickerungselement.DTO as IVersickerungselementDTO).GetVolume(item.Key)), 9, 2, false);
                         m_xw.WriteEndElement();
+                        werteOffen = false;
                     }
                 }
                 // Skipped when an exception occurs earlier, since the catch only logs it.
@@ -93,6 +96,10 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
                 // Errors are logged and not rethrown, so the export goes on and the curve element
                 // may be left empty or partial.
                 Logger.Log.Message(ex);
+                if (werteOffen)
+                {
+                    m_xw.WriteEndElement();
+                }
             }
             
         }

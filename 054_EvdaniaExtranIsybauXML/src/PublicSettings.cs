@@ -25,7 +25,7 @@ namespace Evdania.Extran.IsybauXML
         }
 
         public string IsyBau2013Schema => Properties.Settings.Default.IsyBau2013Schema;
-        public string IsyBau2006Schema => Properties.Settings.Default.IsyBau2013Schema;
+        public string IsyBau2006Schema => Properties.Settings.Default.IsyBau2006Schema;
         public string IsyBau2017Schema => Properties.Settings.Default.IsyBau2017Schema;
     }
 }

@@ -172,8 +172,7 @@ namespace Evdania.Extran.IsybauXML
             ImportATAnlageRoot(nodATA, auslass);
 
             // AuslaufBauwerk-Eigenschaften
-            foreach (XmlNode nodAttr in nodATA.SelectSingleNode("./def:Knoten/def:Bauwerk/def:Auslaufbauwerk", m_nsMan)
-                .ChildNodes)
+            foreach (XmlNode nodAttr in nodATA.SelectNodes("./def:Knoten/def:Bauwerk/def:Auslaufbauwerk/*", m_nsMan))
             {
                 // Width, height and material are recognised but nothing is imported for them.
                 switch (nodAttr.Name)

@@ -438,7 +438,7 @@ namespace Evdania.Extran.IsybauXML
 		{
 			XmlNode nodGebName = nodGebiet.SelectSingleNode("./def:Gebietsname", m_nsMan);
 			XmlNode nodGebKennung = nodGebiet.SelectSingleNode("./def:Gebietskennung", m_nsMan);
-			if (nodGebName == null && nodGebKennung == null)
+			if (nodGebKennung == null)
 				return;
 			
 			// Gebiete are keyed by Gebietskennung, not by Gebietsname.

@@ -122,13 +122,16 @@ namespace Evdania.Extran.IsybauXML
                 // Without a hydraulic object an existing node is left as it is; bauwerk stays null
                 // in that case.
                 if (knoten == null)
+                {
                     bauwerk = m_system.GetByName<VersickerungselementDO>(nodName.InnerText, true);
-                knoten = bauwerk;
+                    knoten = bauwerk;
+                }
             }
 
             // Uses the element's own Typ and dimensions; the shared steps below then write root,
             // geometry and environment values onto knoten.
-            ImportSpecificValuesSD(nodATA, bauwerk);
+            if (bauwerk != null)
+                ImportSpecificValuesSD(nodATA, bauwerk);
             ImportATAnlageRoot(nodATA, knoten);
             ImportKnotenGeometrie(nodATA, knoten);
             ImportATAnlageUmweltparameter(nodATA, knoten);

@@ -30,8 +30,8 @@ namespace Evdania.Extran.IsybauXML
             // of the same name in the original system.
             foreach (KanteProfilDO kante in ImportSystem.GetList<KanteProfilDO>())
             {
-                // Must exist in the original system; a null result would throw at the reference
-                // access below.
+                // Looked up in the original system; the result is null if no edge of that name
+                // exists there.
                 KanteProfilDO orgKante = OrgSystem.GetByName<KanteProfilDO>(kante.Name, false);
                 int iSonderpr;
                 if (string.Empty != kante.Sonderprofilbezeichnung && int.TryParse(kante.Sonderprofilbezeichnung, out iSonderpr))
@@ -40,7 +40,7 @@ namespace Evdania.Extran.IsybauXML
                     // left alone.
                     if (iSonderpr > 67)
                     {
-                        if (orgKante.SonderprofilbezeichnungRef != null)
+                        if (orgKante != null && orgKante.SonderprofilbezeichnungRef != null)
                         {
                             if (kante.SonderprofilbezeichnungRef is OffenesSonderprofilDO)
                                 kante.Profiltyp = Simulation.EProfiltyp.Sonderprofil_neu;

@@ -540,11 +540,11 @@ namespace Evdania.Laengsschnitt.Drawing
 
                 bool flipped = ((entity as KanteDO).SchachtObenRef == DrawingManager.KnotenVorneRef);
 
-                // Cover and ground levels are bound to a node object, chosen by the same direction
-                // test as the inverts, so that an edited value lands on the node that was read.
+                // Cover and ground levels are bound to the node object the text was read from,
+                // so that an edited value lands on the node that was read.
                 if (spalte == EEvdaniaLaengsschnittColumns.SchachtHoehen || spalte == EEvdaniaLaengsschnittColumns.SchachtHoehen2)
                 {
-                    entity = flipped ? knoten : knotenHinten;
+                    entity = lastElem ? knotenHinten : knoten;
                 }
 
                 if (!lastElem)
@@ -559,7 +559,7 @@ namespace Evdania.Laengsschnitt.Drawing
                 }
 
                 // This measures the text read from the front node or, on the extra pass, the back
-                // node, which may differ from the node chosen for binding above.
+                // node, which is also the node chosen for binding above.
                 if (DrawingManager.MeasureMode)
                 {
                     DrawingManager.Measurements.SchachtCellHeight = System.Math.Max(MeasureText(text).Width, DrawingManager.Measurements.SchachtCellHeight);

@@ -189,8 +189,8 @@ namespace Evdania.Laengsschnitt.Drawing
                 switch (getGanglinienType(i))
                 {
                     // EN draws two levels per run: the IMWLGWASS value as HW and the IMWLBWASS
-                    // value as TW. The TW dictionaries are indexed without a key check, so a
-                    // missing TW value throws here.
+                    // value as TW. The TW level is only drawn when both nodes have an IMWLBWASS
+                    // value for the run.
                     case EEvdaniaLaengsschnittGanglinienType.ENSchraffiert:
 
                         // Always true after the check above the switch.
@@ -203,14 +203,17 @@ namespace Evdania.Laengsschnitt.Drawing
                                 wasserstaendeHinten: wasserstaendeHintenEN[i],
                                 rlType: EEvdaniaLaengsschnittGanglinienType.HW);
 
-                            // No need to check if keys are in TW dicts since we use every HW value
-                            // which is not TW /EN and thus is already checked
-                            DrawWasserstand(
-                                drawCalls,
-                                rlNum: i,
-                                wasserstaendeVorne: wasserstaendeVorneTW[i],
-                                wasserstaendeHinten: wasserstaendeHintenTW[i],
-                                rlType: EEvdaniaLaengsschnittGanglinienType.TW);
+                            // The TW dicts are checked separately since only the IMWLGWASS keys
+                            // were checked above
+                            if (wasserstaendeVorneTW.ContainsKey(i) && wasserstaendeHintenTW.ContainsKey(i))
+                            {
+                                DrawWasserstand(
+                                    drawCalls,
+                                    rlNum: i,
+                                    wasserstaendeVorne: wasserstaendeVorneTW[i],
+                                    wasserstaendeHinten: wasserstaendeHintenTW[i],
+                                    rlType: EEvdaniaLaengsschnittGanglinienType.TW);
+                            }
                         }
                         break;
                     // HW uses the IMWLGWASS values, whose keys were checked above the switch.
@@ -499,7 +502,9 @@ namespace Evdania.Laengsschnitt.Drawing
             KnotenDO knotenVorneRef = DrawingManager.KnotenVorneRef;
             KnotenDO knotenHintenRef = DrawingManager.KnotenHintenRef;
 
-            if (!knotenVorneRef.GetDeckelhoehe().HasValue || !knotenHintenRef.GetDeckelhoehe().HasValue)
+            if (!knotenVorneRef.GetDeckelhoehe().HasValue || !knotenHintenRef.GetDeckelhoehe().HasValue
+                || knotenVorneRef.GetDeckelhoehe().Equals(double.MinValue) || knotenVorneRef.GetDeckelhoehe().Equals(double.MaxValue)
+                || knotenHintenRef.GetDeckelhoehe().Equals(double.MinValue) || knotenHintenRef.GetDeckelhoehe().Equals(double.MaxValue))
             {
                 return;
             }

@@ -83,7 +83,7 @@ namespace Evdania.Laengsschnitt.Drawing
 
                 LineDrawCall line =
                     new LineDrawCall(new Vector3D(DrawingManager.XKoordinateVorne, hoeheVorneAngepasst, 0),
-                                     new Vector3D(linePoint.X, linePoint.Y, 0));
+                                     new Vector3D(linePoint.X, linePoint.Y, 0)) { Color = col };
 
                 drawCalls.Add(line);
 
@@ -99,7 +99,7 @@ namespace Evdania.Laengsschnitt.Drawing
                     linE.Add(vector + linePoint);
                 }
 
-                var pline = new PolylineDrawCall(linE);
+                var pline = new PolylineDrawCall(linE) { Color = col };
                 drawCalls.Add(pline);
             }
             else

@@ -68,7 +68,7 @@ namespace Evdania.Laengsschnitt.Drawing
                     // through AdjustHeight like every other height.
                     var diameter = height * DrawingManager.ElemScale;
                     var rx = AdjustHeight(height);
-                    var cy = AdjustHeight(kreuzungshoeheSohle + height);
+                    var cy = AdjustHeight(kreuzungshoeheSohle + height / 2.0);
 
                     var ellipsisDC = new EllipsisDrawCall(cx, cy, diameter, rx)
                     {

@@ -79,8 +79,8 @@ namespace Evdania.Laengsschnitt.Drawing
             }
             else
             {
-                // The arrow is only added when top and bottom coincide within 1e-8.
-                if (Math.Abs(schieberOben - schieberUnten) < 1e-8)
+                // The arrow is only added when top and bottom differ by at least 1e-8.
+                if (Math.Abs(schieberOben - schieberUnten) >= 1e-8)
                 {
                     CreateSchieberPfeil(drawCalls, schieberOben, schieberUnten, halbeSchieberBreite, pfeilHoehe, xMitteSchieber, color);
                 }
@@ -146,6 +146,7 @@ namespace Evdania.Laengsschnitt.Drawing
                 new(xMitteSchieber - schieberHalbePfeilBreite, ySchieberOben, 0),
                 new(xMitteSchieber + schieberHalbePfeilBreite, ySchieberOben, 0),
                 new(xMitteSchieber, yPfeilSpitze, 0),
+                new(xMitteSchieber - schieberHalbePfeilBreite, ySchieberOben, 0),
             ]);
             if (color is System.Windows.Media.Color colorvalue)
             {

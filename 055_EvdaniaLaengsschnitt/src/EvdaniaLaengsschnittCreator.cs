@@ -164,7 +164,9 @@ public class EvdaniaLaengsschnittCreator
             {
                 PredefinedBezugshoehe = bezugshoeheVordergrundStrang
             };
-            if (Laengsschnitt.Inner.HgLSDrawVollLaenge)
+            if (Laengsschnitt.Inner.HgLSDrawVollLaenge ||
+                !Laengsschnitt.HintergrundLSOffsetLinks.HasValue ||
+                !Laengsschnitt.HintergrundLSOffsetRechts.HasValue)
             {
                 ElementDrawerManager.ElemScale = elemScaleX;
                 ElementDrawerManager.Hoehenfaktor *= elemScaleY;
@@ -173,7 +175,7 @@ public class EvdaniaLaengsschnittCreator
             {
                 // With both offsets the background spans the maximum length minus the left offset
                 // plus the right offset; its scale is stretched so that span fills the same width.
-                // Only the left offset alone changes nothing.
+                // With only one offset set, the branch above scales it like the full length.
                 if (Laengsschnitt.HintergrundLSOffsetRechts.HasValue)
                 {
                     ElementDrawerManager.ElemScale = elemScaleX * Math.Max(vordergrundMaxStationierung, hintergrundMaxStationierung.Value) / (Math.Max(hintergrundMaxStationierung.Value, vordergrundMaxStationierung) - Laengsschnitt.HintergrundLSOffsetLinks.Value + Laengsschnitt.HintergrundLSOffsetRechts.Value);

@@ -106,7 +106,7 @@ namespace Evdania.Laengsschnitt.Export
             // lands back at svgCenter.X after scaling.
             svgCenter.X *= durchmesserY / durchmesserX;
             context.Scale(durchmesserX / durchmesserY, 1);
-            context.Arc(svgCenter.X, svgCenter.Y, Math.Max(durchmesserX, durchmesserY) / 2.0, 0, 2 * Math.PI);
+            context.Arc(svgCenter.X, svgCenter.Y, durchmesserY / 2.0, 0, 2 * Math.PI);
             // The inverse scale is applied after Arc but before Stroke. The path keeps the
             // elliptical shape while the pen width is stroked unscaled.
             context.Scale(durchmesserY / durchmesserX, 1);

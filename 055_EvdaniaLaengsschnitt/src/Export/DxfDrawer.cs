@@ -95,10 +95,10 @@ namespace Evdania.Laengsschnitt.Export
             var converted = vertices.Select(ToVector3).ToList();
             var coords = converted.Select(coord => new Vector2(coord.X, coord.Y));
 
-            // The polyline is always closed, matching the ClosePath in the SVG output.
+            // The polyline is left open, matching the canvas output.
             LwPolyline entit = new LwPolyline(coords)
             {
-                IsClosed = true
+                IsClosed = false
             };
 
             if (color.HasValue)

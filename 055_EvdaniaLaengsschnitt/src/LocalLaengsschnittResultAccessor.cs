@@ -57,6 +57,8 @@ namespace Evdania.Laengsschnitt
 
             var db = resultDatab.DataBase;
             var reader = db.ReadSelect(query);
+            try
+            {
 
             var results = new EvdaniaLaengsschnittKantenResults();
             // Column order must match the select list built in QueryRohrResults: id, v, q, v dry,
@@ -78,6 +80,12 @@ namespace Evdania.Laengsschnitt
             }
 
             return results;
+            }
+            finally
+            {
+                reader?.Dispose();
+                db.Close();
+            }
         }
 
         public async Task<List<EvdaniaLaengsschnittKnotenResult>> GetWasserstandResultsAsync(int rlNum, string resultDb, string query)
@@ -90,6 +98,8 @@ namespace Evdania.Laengsschnitt
 
             var db = resultDatab.DataBase;
             var reader = db.ReadSelect(query);
+            try
+            {
 
             var results = new List<EvdaniaLaengsschnittKnotenResult>();
 
@@ -145,6 +155,12 @@ namespace Evdania.Laengsschnitt
             }
 
             return results;
+            }
+            finally
+            {
+                reader?.Dispose();
+                db.Close();
+            }
         }
 
         public async Task<EvdaniaLaengsschnittKantenResults> GetSonderbauwerkResultsAsync(int rlNum, string resultDb, string query)
@@ -157,6 +173,8 @@ namespace Evdania.Laengsschnitt
 
             var db = resultDatab.DataBase;
             var reader = db.ReadSelect(query);
+            try
+            {
 
             var results = new EvdaniaLaengsschnittKantenResults();
             while (await reader.ReadAsync())
@@ -172,6 +190,12 @@ namespace Evdania.Laengsschnitt
             }
 
             return results;
+            }
+            finally
+            {
+                reader?.Dispose();
+                db.Close();
+            }
         }
 
         /// <summary>

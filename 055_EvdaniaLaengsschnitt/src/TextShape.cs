@@ -53,22 +53,23 @@ namespace Evdania.Laengsschnitt
         protected override void OnRender(DrawingContext drawingContext)
         {
             var pt = new Point(X, Y);
+            var textHeight = TextHeight;
             if (Transform != null)
             {
-                // This overwrites the stored height with its transformed value, so each render
-                // applies the transform again to the previous result.
-                TextHeight = Transform.Transform(TextHeight);
+                // The transformed height is kept in a local, so the stored height stays untouched
+                // and each render applies the transform to the original value.
+                textHeight = Transform.Transform(TextHeight);
                 pt = Transform.Transform(pt);
             }
 
             // Shifts up by three quarters of the text height so the point marks roughly the
             // baseline rather than the top.
-            Point textRenderPoint = new(pt.X, pt.Y - TextHeight.Y/4*3);
+            Point textRenderPoint = new(pt.X, pt.Y - textHeight.Y/4*3);
 
             // German culture is fixed here, independent of the user's locale.
             var fText = new FormattedText(Text, new CultureInfo("de-de"), FlowDirection.LeftToRight,
                     new Typeface(new FontFamily(FontName), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal),
-                    TextHeight.Y, new SolidColorBrush(TextColor));
+                    textHeight.Y, new SolidColorBrush(TextColor));
             if (TextAngle != 0)
             {
                 textRenderPoint = new Point(pt.X - fText.Height, pt.Y);

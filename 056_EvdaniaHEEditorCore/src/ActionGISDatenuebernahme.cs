@@ -251,7 +251,7 @@ namespace Evdania.HE_Editor.Core
             {
                 AssignToGeometryProperty(targetType, targetObject, feature, fehler, piGeometry);
             }
-            else
+            else if (feature.Geometry != null)
             {
                 // Without a plain Geometry property, a type-specific one is looked up by the
                 // runtime geometry type. For example, a Point feature targets "GeometryPoint".

@@ -635,8 +635,8 @@ namespace Evdania.HE_Editor.Core.Assistenten
         {
             InitEdgeWeights();
             // This map must exist before IsStartKnotenValid and before the worker starts, because
-            // BauwerkEZGContainsKante and uq look up start nodes in it. Dictionary.Add throws if
-            // two structures share the same upper node.
+            // BauwerkEZGContainsKante and uq look up start nodes in it. If two structures share
+            // the same upper node, the last one is kept.
             if (IsBauwerkMode)
             {
                 // Mapping von BN auf Bw anlegen
@@ -652,7 +652,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
                             {
                                 if (bauwerkKante.KanteRef.SchachtObenRef != null)
                                 {
-                                    mapKnotenToBauwerk.Add(bauwerkKante.KanteRef.SchachtObenRef, bauwerk);
+                                    mapKnotenToBauwerk[bauwerkKante.KanteRef.SchachtObenRef] = bauwerk;
                                 }
                             }
                         }
@@ -855,7 +855,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
                             {
                                 // A predecessor's flow time is written only when its outflow node
                                 // was reached from this structure's start.
-                                if (res.Distances.ContainsKey(mapKnotenToBfNode[outflowNode]))
+                                if (mapKnotenToBfNode.ContainsKey(outflowNode) && res.Distances.ContainsKey(mapKnotenToBfNode[outflowNode]))
                                 {
                                     var fliesszeit = res.Distances[mapKnotenToBfNode[outflowNode]];
                                     var fliesszeit_min = s_to_min(fliesszeit);
@@ -1211,13 +1211,13 @@ namespace Evdania.HE_Editor.Core.Assistenten
 
             foreach (var knoten in fliesszeitresult.Knoten)
             {
-                knotenToColor.Add(knoten, fliesszeitresult.Color);
+                knotenToColor[knoten] = fliesszeitresult.Color;
             }
 
             var kanten = KantenpfadFromKnoten(fliesszeitresult.Knoten);
             foreach (var kante in kanten)
             {
-                edgesToColor.Add(kante, fliesszeitresult.Color);
+                edgesToColor[kante] = fliesszeitresult.Color;
             }
 
             NetzansichtEinfaerben.Einfaerben(knotenToColor);
@@ -1436,6 +1436,8 @@ namespace Evdania.HE_Editor.Core.Assistenten
         private void zeigeEndknotenInAnsichtToolStripMenuItem_Click(object sender, EventArgs e)
         {
             var selectedKnoten = mapBfNodeToKnoten.Values.ToList().FindLast(element => element.Name.Equals(selectedListItem.SubItems[1].Text));
+            if (selectedKnoten == null && mapKnotenToBauwerk != null)
+                selectedKnoten = mapKnotenToBauwerk.FirstOrDefault(kv => kv.Value.Name.Equals(selectedListItem.SubItems[1].Text)).Key;
             zeigeKnotenInAnsicht(selectedKnoten);
         }
 
@@ -1443,7 +1445,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
         {
             var netzansichtOwner = EditorManager.Manager.NetzansichtOwner;
 
-            if (netzansichtOwner != null && selectedListItem != null)
+            if (netzansichtOwner != null && selectedListItem != null && knoten != null)
             {
                 GeheZu(knoten, netzansichtOwner);
             }

@@ -155,9 +155,10 @@ namespace Evdania.HE_Editor.Core.Assistenten
 
         private void btnCreate_Click(object sender, EventArgs e)
         {
-            string hinweis = AktuelleQuelle.QuellenName + ":" + Environment.NewLine + Resources.RisikoklassenErstellt;
+            string hinweis;
             try
             {
+                hinweis = AktuelleQuelle.QuellenName + ":" + Environment.NewLine + Resources.RisikoklassenErstellt;
                 RisikoklasseDO.CreateVorgabeRisikoklassen(extranSystem, AktuelleQuelle);
                 // Only a successful creation sets this flag, and the flag makes closing return OK.
                 hasCalculated = true;

@@ -227,7 +227,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
                 // If a fixed volume is chosen, this can be null when no rain set was ever
                 // selected. The worker also receives rbAbflussvolumen.Checked to decide which
                 // source applies.
-                HystemParametersatzDO objHyspar = (cmbHyspar.SelectedItem as ComboBoxItem).Tag as HystemParametersatzDO;
+                HystemParametersatzDO objHyspar = (cmbHyspar.SelectedItem as ComboBoxItem)?.Tag as HystemParametersatzDO;
                 AbflussParameterDO objAbfl = m_extranSystem.GetByName<AbflussParameterDO>(cmbAbflussparameter.Text);
 
                 SfAssistentWorker sfAssistent = new SfAssistentWorker(this, m_extranSystem);

@@ -263,10 +263,16 @@ namespace Evdania.HE_Editor.Core.Assistenten
             }
             // Nodes are mapped first because every InitEdgeWeights variant looks up both end
             // shafts in mapKnotenToBfNode.
+            btnOK.Enabled = false;
             InitBfKnoten();
-            // This runs before the controls are disabled, so the form stays usable while the
+            // This runs before the other controls are disabled, so the form stays usable while the
             // result database is read.
             await InitEdgeWeights();
+            if (BfEdgeWeights == null)
+            {
+                btnOK.Enabled = true;
+                return;
+            }
 
             listView1.Items.Clear();
             btnCancel.Enabled = false;
@@ -507,6 +513,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
             }
             catch (System.Exception e)
             {
+                BfEdgeWeights = null;
                 MessageBox.Show(e.Message);
             }
         }
@@ -566,6 +573,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
             }
             catch (System.Exception e)
             {
+                BfEdgeWeights = null;
                 MessageBox.Show(e.Message);
             }
         }
@@ -671,6 +679,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
             }
             catch (System.Exception e)
             {
+                BfEdgeWeights = null;
                 MessageBox.Show(e.Message);
             }
         }

@@ -117,7 +117,7 @@ namespace Evdania.HE_Editor.Core.Assistenten.Grobnetz
                     }
                     if (p.MesselementeBehalten)
                     {
-                        if (r.SchachtObenRef.ListRefs.Where(be => be is BauwerkKnotenDO).Any())
+                        if (r.SchachtObenRef != null && r.SchachtObenRef.ListRefs.Where(be => be is BauwerkKnotenDO).Any())
                         {
                             LoggerMsg.WriteLine(string.Format(Resources.GN_HaltungHatSchachtObMitMesselem, r.Name));
                             continue;

@@ -139,6 +139,9 @@ namespace Evdania.HE_Editor.Core.Assistenten.Grobnetz
                     }
                 }
 
+            }
+            foreach (RohrDO r in m_listKurzRohre)
+            {
                 // A pipe absorbed into an earlier chain is skipped here.
                 if (m_AbgearbeiteteRohre.Contains(r)) continue;
                 ProcessRohr(r);
@@ -423,14 +426,15 @@ namespace Evdania.HE_Editor.Core.Assistenten.Grobnetz
             }
             // Runs after the pipes are deleted, so the inner nodes they leave behind can be
             // removed. Only nodes that are not already an end of the kept pipe are rewired.
+            HashSet<KnotenDO> umgehaengteSchaechte = new HashSet<KnotenDO>();
             for (int i = 0; i < lstStrang.Count; i++) // Schächte umhängen Referenzen
             {
                 RohrDO r = lstStrang[i];
-                if (rohrMerge.SchachtObenRef != r.SchachtObenRef)
+                if (rohrMerge.SchachtObenRef != r.SchachtObenRef && umgehaengteSchaechte.Add(r.SchachtObenRef))
                 {
                     SwitchSchachtRefs(rohrMerge, r.SchachtObenRef, mergetyp);
                 }
-                if (rohrMerge.SchachtUntenRef != r.SchachtUntenRef)
+                if (rohrMerge.SchachtUntenRef != r.SchachtUntenRef && umgehaengteSchaechte.Add(r.SchachtUntenRef))
                 {
                     SwitchSchachtRefs(rohrMerge, r.SchachtUntenRef, mergetyp);
                 }

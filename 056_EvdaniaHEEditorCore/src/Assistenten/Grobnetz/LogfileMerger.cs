@@ -11,8 +11,7 @@ namespace Evdania.HE_Editor.Core.Assistenten.Grobnetz
     public class LogfileMerger
     {
         /// <summary>
-        /// Static and never cleared here, so entries collected by LogItem.Merge carry over between
-        /// merger instances and runs.
+        /// Static; cleared at the start of each Merge run, then filled by LogItem.Merge.
         /// </summary>
         public static List<KeyValuePair<string, string>> ListeNachMerge = new List<KeyValuePair<string, string>>();
 
@@ -46,6 +45,7 @@ namespace Evdania.HE_Editor.Core.Assistenten.Grobnetz
         {
             try
             {
+                ListeNachMerge.Clear();
                 // alle Logitems durchlaufen
                 foreach (LogFile lf in m_ListFolgeFiles)
                 {

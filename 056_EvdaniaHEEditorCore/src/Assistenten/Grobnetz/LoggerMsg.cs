@@ -44,8 +44,9 @@ namespace Evdania.HE_Editor.Core.Assistenten.Grobnetz
             Evdania.HE_Editor.Core.Assistenten.Grobnetz.FrmInfoLog frmLog = new Evdania.HE_Editor.Core.Assistenten.Grobnetz.FrmInfoLog();
             frmLog.Icon = icon;
             StringBuilder sbMessage = new StringBuilder();
-            // Throws when no message was written since the last Clear, because the set is then
-            // null.
+            // When no message was written since the last Clear, the set is null and the form
+            // stays empty.
+            if (null != messages)
             foreach (string strMsg in messages)
             {
                 sbMessage.AppendLine(strMsg);

@@ -118,6 +118,8 @@ namespace Evdania.HE_Editor.Core.Assistenten
                     throw new Exception(Properties.Resources.IntervRegenreiheUngleich);
 
             }
+            if (interval <= 0)
+                throw new Exception(Properties.Resources.RegenschrZuordnUnvollstaendig);
             DateTime curr = newHyspar.SimulationAnfang;
             // The offset is computed once at the start, so the whole run shifts by the same amount
             // even across a DST change.

@@ -40,8 +40,8 @@ namespace Evdania.HE_Editor.Core
 
                     foreach (string name in objekte)
                     {
-                        // A new model database handle is opened for every set. Only the last one
-                        // is closed, and only on failure.
+                        // A new model database handle is opened for every set and closed once
+                        // its job has been created.
                         vrModellDatenbank = new VRClient.Modelldatenbank(this.CopyIdbm);
                         vrModellDatenbank.Open();
 
@@ -80,6 +80,8 @@ namespace Evdania.HE_Editor.Core
                         {
                             throw new Exception(error);
                         }
+                        vrModellDatenbank.Close();
+                        vrModellDatenbank = null;
                     }//foreach
                     // Only shown when every set was handed over.
                     MessageBox.Show(Properties.Resources.AnVRuebergeben);

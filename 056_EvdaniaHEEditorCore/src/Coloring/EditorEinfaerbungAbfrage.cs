@@ -138,6 +138,13 @@ namespace Evdania.HE_Editor.Core.Coloring
         {
             this.evdaniaSystem.DeleteAll<EinfaerbeBedingungDO>(b => b.Einfaerbung == BuildName(modus, objecttype, internername));
             this.evdaniaSystem.DeleteAll<EinfaerbeBedingungDO>(b => b.Einfaerbung == BuildOldName(modus, objecttype, internername));
+            EinfaerbungDO entityToDelete = this.evdaniaSystem.GetByName<EinfaerbungDO>(BuildName(modus, objecttype, internername));
+            if (entityToDelete != null)
+            {
+                this.evdaniaSystem.Delete(entityToDelete);
+            }
+
+            DeleteOldName(modus, objecttype, internername);
         }
 
         /// <summary>

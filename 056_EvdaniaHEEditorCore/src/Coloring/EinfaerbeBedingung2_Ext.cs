@@ -60,12 +60,19 @@ public static class EinfaerbeBedingung2_Ext
                     });
                     // If no value pair matches the stored number, nothing is appended and the name
                     // stays without a value suffix.
-                    foreach (TypEnumWertepaar item in typEnum.Wertepaar)
+                    if (typEnum == null)
                     {
-                        if (item.Wert == bedingung.Enum)
+                        name = name + " " + bedingung.Enum.ToString();
+                    }
+                    else
+                    {
+                        foreach (TypEnumWertepaar item in typEnum.Wertepaar)
                         {
-                            name = name + " " + item.DisplayName;
-                            break;
+                            if (item.Wert == bedingung.Enum)
+                            {
+                                name = name + " " + item.DisplayName;
+                                break;
+                            }
                         }
                     }
                 }

@@ -23,8 +23,8 @@ internal class EinfaerbenAssistentManager : IEinfaerbenAssistentManager
     private double summe;
     private double _mittelwert;
     /// <summary>
-    /// These start at the opposite extremes so the first counted value replaces both. They are not
-    /// reset between runs, so a repeated calculation keeps the extremes of earlier runs.
+    /// These start at the opposite extremes so the first counted value replaces both. They are
+    /// reset to these extremes at the start of every calculation.
     /// </summary>
     private double _minValue = double.MaxValue;
     private double _maxValue = double.MinValue;
@@ -180,6 +180,8 @@ internal class EinfaerbenAssistentManager : IEinfaerbenAssistentManager
         }
 
         IsInteger = false;
+        _minValue = double.MaxValue;
+        _maxValue = double.MinValue;
         anzahl = 0;
         anzahlNull = 0;
         summe = 0.0;
@@ -373,8 +375,8 @@ internal class EinfaerbenAssistentManager : IEinfaerbenAssistentManager
             return;
 
         // One counter is created per condition, so values that match no condition are counted in
-        // the total but not listed. Two conditions with the same String60 make Add throw.
-        einfaerbung.EinfaerbeBedingungen.ForEach(bed => dictAnzahl.Add(bed.String60, 0));
+        // the total but not listed. Conditions with the same String60 share one counter.
+        einfaerbung.EinfaerbeBedingungen.ForEach(bed => dictAnzahl[bed.String60] = 0);
 
         if (string.IsNullOrEmpty(typEinfaerben.Klassenname))
         {

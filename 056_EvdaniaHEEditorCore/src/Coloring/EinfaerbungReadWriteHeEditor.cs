@@ -281,9 +281,8 @@ namespace Evdania.HE_Editor.Core.Coloring
                             if (bed2 != null)
                             {
                                 _extranSystem.AddNew(bed2);
-                                // The condition is linked to einf, the object passed in, and not
-                                // to einfNeu.
-                                bed2.Einfaerbung = einf;
+                                // The condition is linked to einfNeu, the stored colouring.
+                                bed2.Einfaerbung = einfNeu;
                             }
                         }
                     }

@@ -41,11 +41,11 @@ namespace Evdania.HE_Editor.Core.Coloring
             _resultConfigs = resultConfigs.Cast<ResultConfig>().ToList();
 
             // Starts in "EXTRAN" mode; if no config has that result type, _resultConfig is null
-            // and the first reader gets a null config.
+            // and the first reader gets a config without a view definition.
             modus = "EXTRAN";
             _resultConfig = _resultConfigs.FirstOrDefault(rc => rc.ResultType == modus);
 
-            einfaerbungRead = new EinfaerbungReadErgebnis(_resultConfig, null);
+            einfaerbungRead = new EinfaerbungReadErgebnis(_resultConfig ?? new ResultConfig(null, modus, new List<string>()), null);
         }
 
         public List<string> ResultConfigs => _resultConfigs.Select(rc => rc.ResultType).ToList();
@@ -79,13 +79,20 @@ namespace Evdania.HE_Editor.Core.Coloring
                     modus = value;
                     _resultConfig = _resultConfigs.FirstOrDefault(rc => rc.ResultType == modus);
 
-                    // FirstOrDefault can return null here, and a null key makes the dictionary
-                    // throw.
-                    if (!dictEinfaerbungRead.ContainsKey(_resultConfig))
+                    // FirstOrDefault can return null here. The reader then gets a config without
+                    // a view definition, so the mode shows no config rules.
+                    if (_resultConfig == null)
                     {
-                        dictEinfaerbungRead.Add(_resultConfig, new EinfaerbungReadErgebnis(_resultConfig, null));
+                        einfaerbungRead = new EinfaerbungReadErgebnis(new ResultConfig(null, modus, new List<string>()), null);
                     }
-                    einfaerbungRead = dictEinfaerbungRead[_resultConfig];
+                    else
+                    {
+                        if (!dictEinfaerbungRead.ContainsKey(_resultConfig))
+                        {
+                            dictEinfaerbungRead.Add(_resultConfig, new EinfaerbungReadErgebnis(_resultConfig, null));
+                        }
+                        einfaerbungRead = dictEinfaerbungRead[_resultConfig];
+                    }
                 }
             }
         }
@@ -155,13 +162,13 @@ namespace Evdania.HE_Editor.Core.Coloring
                     foreach (IEinfaerbeBedingung ebed in einf.EinfaerbeBedingungen)
                     {
                         // Only conditions with Id zero or less that are EinfaerbeBedingung2DO are
-                        // added and linked to the rule passed in.
+                        // added and linked to the database rule.
                         if (ebed.Id <= 0)
                         {
                             if (ebed is EinfaerbeBedingung2DO ebed2DB)
                             {
                                 _extranSystem.AddNew(ebed2DB);
-                                ebed2DB.Einfaerbung = einf;
+                                ebed2DB.Einfaerbung = einf2DB;
                             }
                         }
                     }

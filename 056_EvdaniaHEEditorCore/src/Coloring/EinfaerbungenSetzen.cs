@@ -333,9 +333,14 @@ namespace Evdania.HE_Editor.Core.Coloring
             foreach (IEinfaerbeBedingung einfaerbeBedingung in einfaerbung.EinfaerbeBedingungen)
             {
                 string gruppenName = einfaerbeBedingung.String60;
-                // Reset looks groups up by name only, so members of a meta group are not expanded
-                // here as they are when colouring.
-                foreach (GruppenzuordnungDO item in this._extranSystem.GetEnum<GruppenzuordnungDO>(gz => gz.Gruppe.Equals(gruppenName)))
+                // Reset expands members of a meta group in the same way as when colouring.
+                GruppeDO gruppe = _extranSystem.GetByName<GruppeDO>(gruppenName);
+                IEnumerable<GruppenzuordnungDO> zuordnungen;
+                if (gruppe != null && gruppe.IstMetagruppe)
+                    zuordnungen = gruppe.GetMetagruppe().Gruppen.SelectMany(grp => _extranSystem.GetList<GruppenzuordnungDO>(gz => gz.GruppeRef == grp)).ToList();
+                else
+                    zuordnungen = this._extranSystem.GetEnum<GruppenzuordnungDO>(gz => gz.Gruppe.Equals(gruppenName));
+                foreach (GruppenzuordnungDO item in zuordnungen)
                 {
                     if (item.ElementRef != null)
                     {

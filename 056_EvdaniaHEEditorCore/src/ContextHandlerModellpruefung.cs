@@ -398,7 +398,7 @@ namespace Evdania.HE_Editor.Core
         }
         /// <summary>
         /// With no highlighted rows, the current row is used, and it may be null. Highlighted rows
-        /// are always looked up as nodes, whatever type the row records.
+        /// are looked up by the type the row records, or as nodes when it records none.
         /// </summary>
         public override List<ModellObjektDO> GetSelectedObjects()
         {
@@ -412,7 +412,8 @@ namespace Evdania.HE_Editor.Core
                 foreach (int index in (ICollection)grid.SelectedRows)
                 {
                     NullKoordinate row = grid.GetDataBoundItem(index) as NullKoordinate;
-                    liste.Add(system.GetByName<KnotenDO>(row.Name));
+                    Type t = row.NetzElementType;
+                    liste.Add(t != null ? system.GetByNameCondition<ModellObjektDO>(row.Name, elem => elem.GetType() == t, false) : system.GetByName<KnotenDO>(row.Name));
                 }
             }
             return liste;
@@ -471,7 +472,7 @@ namespace Evdania.HE_Editor.Core
                 foreach (int index in (ICollection)grid.SelectedRows)
                 {
                     SammelGruppeUneindeutig row = grid.GetDataBoundItem(index) as SammelGruppeUneindeutig;
-                    liste.Add(system.GetByName<KnotenDO>(row.Name));
+                    liste.Add(row.Element);
                 }
             }
             return liste;

@@ -34,15 +34,15 @@ namespace Evdania.HE_Editor.Core
                 // The database is updated in place first, and only then is it imported. The
                 // updater's exit code is not checked.
                 string file = Path.Combine(pfad, "He6MdbUpdater.exe");
-                // The path is passed without quotes, so a path that contains spaces reaches the
-                // updater as several arguments.
+                // The path is passed in quotes, so a path that contains spaces reaches the
+                // updater as a single argument.
                 System.Diagnostics.Process p = new System.Diagnostics.Process
                 {
                     StartInfo =
                     {
                         UseShellExecute = false,
                         FileName = file,
-                        Arguments = mdbFilePath
+                        Arguments = "\"" + mdbFilePath + "\""
                     }
                 };
                 p.Start();

@@ -58,8 +58,8 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
         {
             message = null;
 
-            // The extension check is case-sensitive, so a file ending in ".SHP" is rejected.
-            if (string.IsNullOrEmpty(filePath) || Path.GetExtension(filePath) != ".shp" || !File.Exists(filePath))
+            // The extension check ignores case, so a file ending in ".SHP" is accepted.
+            if (string.IsNullOrEmpty(filePath) || !string.Equals(Path.GetExtension(filePath), ".shp", System.StringComparison.OrdinalIgnoreCase) || !File.Exists(filePath))
             {
                 return false;
             }

@@ -186,8 +186,7 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
         private void btnOK_Click(object sender, EventArgs e)
         {
             // Existing entries are cleared first so that rows cleared in the grid drop out of the
-            // mapping. Unchecked means the mapping is left empty, and it was already nulled by the
-            // checkbox handler.
+            // mapping. Unchecked means the mapping is discarded, which happens only here on OK.
             _zuordnung.EnumMapping?.ValuesToEnumerationMembers?.Clear();
 
             if (chkZuordnungVerwenden.Checked)
@@ -209,6 +208,10 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
                         _zuordnung.EnumMapping.ValuesToEnumerationMembers.Add(row.Cells[0].Value.ToString(), _enumMemberNamesToValues[displayname]);
                     }
                 }
+            }
+            else
+            {
+                _zuordnung.EnumMapping = null;
             }
 
             DialogResult = DialogResult.OK;
@@ -237,13 +240,8 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
 
         private void chkZuordnungVerwenden_CheckedChanged(object sender, EventArgs e)
         {
-            if (!chkZuordnungVerwenden.Checked)
-            {
-                // Unchecking discards the mapping at once, not only on OK; Cancel afterwards does
-                // not restore it.
-                _zuordnung.EnumMapping = null;
-            }
-
+            // Unchecking only disables the grid; the mapping is discarded on OK, so Cancel keeps
+            // it.
             panel1.Enabled = chkZuordnungVerwenden.Checked;
             dataGridView1.Enabled = chkZuordnungVerwenden.Checked;
         }

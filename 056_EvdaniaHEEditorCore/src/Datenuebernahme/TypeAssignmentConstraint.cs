@@ -57,6 +57,7 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
 				// An Int64 source passes for a byte target, and values outside 0 to 255 then fail
 				// in Convert.ChangeType.
 				if( fromType == typeof(byte) ||
+                    (fromType == typeof(bool) && (Type == typeof(bool) || Type == typeof(bool?))) ||
                     fromType == typeof(short) ||
                     fromType == typeof(int) ||
                     fromType == typeof(Int16) ||

@@ -206,7 +206,7 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
         /// starting with the column, and returns the first hit. For "Flaeche" a column "FlaecheGes"
         /// matches in the prefix step; a column "Fl" matches only in the last two. Only columns
         /// from the data source qualify, never model references or fixed values. A null display
-        /// name makes the alternate-name steps throw.
+        /// name skips the alternate-name prefix steps.
         /// </summary>
         private SourceItem FindMatchingAttributeIndex(string attribName, string alternateName, 
                                                 List<SourceItem> sources)
@@ -220,13 +220,13 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
             result = sources.Find(s => s.ColumnName.StartsWith(attribName) && s.IsZuweisungAusDatenquelle);
             if (result != null) return result;
 
-            result = sources.Find(s => s.ColumnName.StartsWith(alternateName) && s.IsZuweisungAusDatenquelle);
+            result = sources.Find(s => alternateName != null && s.ColumnName.StartsWith(alternateName) && s.IsZuweisungAusDatenquelle);
             if (result != null) return result;
             
             result = sources.Find(s => attribName.StartsWith(s.ColumnName) && s.IsZuweisungAusDatenquelle);
             if (result != null) return result;
 
-            result = sources.Find(s => alternateName.StartsWith(s.ColumnName) && s.IsZuweisungAusDatenquelle);
+            result = sources.Find(s => alternateName != null && alternateName.StartsWith(s.ColumnName) && s.IsZuweisungAusDatenquelle);
             return result;
         }
 
@@ -263,10 +263,10 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
             }
 
             // Sorting by text puts the empty first item at the top, since an empty string orders
-            // before every other name; the automatic item is sorted in with the rest by its
-            // display text. The stable sort keeps the Nein-before-Ja order only if both texts are
+            // before every other name; the automatic item is kept at the top ahead of the rest.
+            // The stable sort keeps the Nein-before-Ja order only if both texts are
             // equal.
-            result = result.OrderBy(r => r.ColumnName).ToList();
+            result = result.OrderBy(r => r.IsAuto ? 0 : 1).ThenBy(r => r.ColumnName).ToList();
             return result;
         }
 

@@ -84,6 +84,7 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
             // WriteXml produced.
             reader.Read();
             Expression = (string)serString.Deserialize(reader);
+            reader.ReadEndElement();
         }
 
         /// <summary>

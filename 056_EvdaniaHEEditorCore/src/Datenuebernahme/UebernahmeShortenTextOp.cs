@@ -105,6 +105,7 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
             // Relies on the reader being positioned on the second int element after the first
             // Deserialize; swapping the write order would silently swap start and length.
             Length = (int)serInt.Deserialize(reader);
+            reader.ReadEndElement();
         }
 
         /// <summary>

@@ -265,10 +265,10 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
                 if (!string.IsNullOrEmpty(asst) && !string.IsNullOrEmpty(pn))
                 {
                     var clrType = Type.GetType(asst);
-                    // Type.GetType returns null for an unresolvable name, in which case
-                    // GetProperty is called on null; a renamed property yields a null
-                    // ForPropertyInfo, making IsValid false.
-                    ForPropertyInfo = clrType.GetProperty(pn);
+                    // Type.GetType returns null for an unresolvable name, which leaves
+                    // ForPropertyInfo null just as a renamed property does, making
+                    // IsValid false.
+                    ForPropertyInfo = clrType?.GetProperty(pn);
                 }
                 ColumnNameInFeatureSet = reader.GetAttribute("ColumnNameInFeatureSet");
                 StringValue = reader.GetAttribute("StringValue");

@@ -100,7 +100,7 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
                     toCreate.Conversions.Add(new Conversion(unitAttribute, "km/h", (value1) => (value1 / 60) * 1000000));
                     break;
                 case "m_s":
-                    toCreate.Conversions.Add(new Conversion(unitAttribute, "mm/min", (value1) => value1 / 60));
+                    toCreate.Conversions.Add(new Conversion(unitAttribute, "mm/min", (value1) => value1 / 60000.0));
                     toCreate.Conversions.Add(new Conversion(unitAttribute, "km/h", (value1) => (value1 / 3600) * 1000));
                     break;
                 case "Prozent":

@@ -117,10 +117,16 @@ namespace Evdania.HE_Editor.Core
         /// <param name="internername"></param>
         public override void RemoveEinfaerbung(string modus, Objecttype objecttype, string internername)
         {
-            // Rules are deleted under both the current and the old name, but only the rule
-            // objects, not the EinfaerbungDO entries themselves.
+            // Rules are deleted under both the current and the old name, together with the
+            // EinfaerbungDO entries themselves.
             evdaniaSystem.DeleteAll<EinfaerbeBedingungDO>(b => b.Einfaerbung == BuildName(modus, objecttype,internername));
             evdaniaSystem.DeleteAll<EinfaerbeBedingungDO>(b => b.Einfaerbung == BuildOldName(modus, objecttype,internername));
+            EinfaerbungDO einf = evdaniaSystem.GetByName<EinfaerbungDO>(BuildName(modus, objecttype, internername));
+            if (einf != null)
+            {
+                evdaniaSystem.Delete(einf);
+            }
+            DeleteOldName(modus, objecttype, internername);
         }
 
         /// <summary>

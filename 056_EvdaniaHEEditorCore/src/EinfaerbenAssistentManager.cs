@@ -17,8 +17,8 @@ namespace Evdania.HE_Editor.Core
     internal class EinfaerbenAssistentManager : IEinfaerbenAssistentManager
     {
         /// <summary>
-        /// summe, anzahl, min and max are never reset, so each call of StatistikBerechnen keeps
-        /// accumulating onto the results of earlier calls on the same instance.
+        /// summe, anzahl, min and max are reset at the start of each call of StatistikBerechnen,
+        /// so each call reports only its own values.
         /// </summary>
         private double summe;
 
@@ -178,6 +178,11 @@ namespace Evdania.HE_Editor.Core
         public void StatistikBerechnen()
         {
             statistikTextStringBuilder = new System.Text.StringBuilder();
+            summe = 0;
+            anzahl = 0;
+            mittelwert = 0;
+            minValue = double.MaxValue;
+            maxValue = double.MinValue;
             // Only ElementDO objects that yield a numeric value are counted; all others are
             // skipped without affecting count or sum.
             List<IBusinessEntity> elemente = extranSystem.GetList(typEinfaerben.Klassenname, true);

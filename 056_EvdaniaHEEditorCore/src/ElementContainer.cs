@@ -73,6 +73,8 @@ namespace Evdania.HE_Editor.Core
             if (bvn != null)
             {
                 breCurrent = bvn.BauwerkVorgaengerNachfolgerRef as BusinessEntity;
+                if (breCurrent == null)
+                    return;
             }
 
             

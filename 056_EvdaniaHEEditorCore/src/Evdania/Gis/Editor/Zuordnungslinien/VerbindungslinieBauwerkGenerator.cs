@@ -64,7 +64,7 @@ namespace Evdania.Gis.Editor.Zuordnungslinien
             var count = 0;
             foreach (var bwVorgaengerNachfolger in m_extranSystem.GetList<BauwerkVorgaengerNachfolgerDO>())
             {
-                if (ids != null && !ids.Contains(bwVorgaengerNachfolger.BauwerkRef.Id)) continue;
+                if (ids != null && (bwVorgaengerNachfolger.BauwerkRef == null || !ids.Contains(bwVorgaengerNachfolger.BauwerkRef.Id))) continue;
 
                 // A structure linked to itself gets no line.
                 if (bwVorgaengerNachfolger.BauwerkRef == bwVorgaengerNachfolger.BauwerkVorgaengerNachfolgerRef)

@@ -165,7 +165,7 @@ namespace Evdania.HE_Editor.Core
                     ikvp.Value = Math.Round((ikvp.Value / dRMax), m_iDecStellen);
                 }
             }
-            else if (dRMax < 1.0)
+            else if (dRMax < 1.0 && dRMax > 0.0)
             {
                 double dFact = 1.0 / dRMax;
                 foreach (EvdaniaKeyValuePair<double, double> ikvp in this)
@@ -264,7 +264,7 @@ namespace Evdania.HE_Editor.Core
 
             if (m_OrgProfil.Normiert == true)
             {
-                for (int i = 0; i < Count - 1; i++)
+                for (int i = 0; i < Count; i++)
                 {
                     if (this[i].Key > 1.0)
                     {

@@ -35,7 +35,7 @@ namespace Evdania.HE_Editor.Core
             {
                 topborderx = (this.Size.Width - this.Document.Size.Width * DocScale) / 2;
             }
-            this.DocPosition = new PointF(this.Document.Bounds.Location.X - topborderx, this.Document.Bounds.Y - topbordery);
+            this.DocPosition = new PointF(this.Document.Bounds.Location.X - topborderx / DocScale, this.Document.Bounds.Y - topbordery / DocScale);
             EndUpdate();
         }
     }

@@ -71,6 +71,9 @@ namespace Evdania.HE_Editor.Core
                 return;
             }
 
+            cbUebergangLinks.Enabled = true;
+            cbUebergangRechts.Enabled = true;
+
             int iIndexUebergangLinks = -1;
             int iIndexUebergangRechts = -1;
             int iIndex = 0;

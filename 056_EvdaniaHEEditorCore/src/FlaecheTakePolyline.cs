@@ -59,6 +59,7 @@ namespace Evdania.HE_Editor.Core
                     {
                         EditorManager.Manager.NetzansichtOwner.SetFlaechenPolylinieWithTypeQuery(flaeche, lastNetzplanHandle, null);
                         flaeche.Handle = lastNetzplanHandle;
+                        flaeche.Groesse = polylineArea / 1e4;
 
                         flaeche.Geometry = null;
                     }

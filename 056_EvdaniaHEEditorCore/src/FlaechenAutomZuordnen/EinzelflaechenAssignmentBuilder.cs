@@ -23,13 +23,18 @@ namespace Evdania.HE_Editor.Core.FlaechenAutomZuordnen
         private readonly double _assignWithinDistance;
 
         /// <summary>
+        /// Gibt an, ob bereits Haltungen aus dem Mittelpunkt-Cache entnommen wurden.
+        /// </summary>
+        private bool _haltungenEntnommen;
+
+        /// <summary>
         /// Konstruktor, welcher die Distanz für Zuordnungen übernimmt.
         /// </summary>
         /// <param name="assignWithinDistance"></param>
         public EinzelflaechenAssignmentBuilder(double assignWithinDistance)
         {
             // The midpoint cache is filled on the first search and reused afterwards. Pipes passed
-            // to later calls are ignored while it holds entries.
+            // to later calls are ignored while it holds entries or once pipes have been taken from it.
             _assignWithinDistance = assignWithinDistance;
             _calculatedHaltungsMidPoints = new Dictionary<int, Point>();
         }
@@ -73,9 +78,9 @@ namespace Evdania.HE_Editor.Core.FlaechenAutomZuordnen
 
             try
             {
-                // Once removals have emptied the cache, the next call recomputes every midpoint,
-                // and removed pipes become available again.
-                if (!_calculatedHaltungsMidPoints.Any())
+                // Once removals have emptied the cache, it stays empty, so removed pipes do not
+                // become available again.
+                if (!_calculatedHaltungsMidPoints.Any() && !_haltungenEntnommen)
                 {
                     BerechneHaltungsmittelpunkte(haltungen);
                 }
@@ -103,6 +108,7 @@ namespace Evdania.HE_Editor.Core.FlaechenAutomZuordnen
                 if (shouldAssignToId != -1 && onlyOneFlaechePerHaltung)
                 {
                     _calculatedHaltungsMidPoints.Remove(shouldAssignToId);
+                    _haltungenEntnommen = true;
                 }
             }
             catch (System.Exception)

@@ -600,7 +600,7 @@ namespace Evdania.HE_Editor.Core
                 var rohr = m_HaltungListe[e.Row];
                 // Anything other than exactly "True" counts as unchecked and removes the row from
                 // the selection.
-                if (e.Value == "True")
+                if (Convert.ToString(e.Value) == "True")
                 {
                     selectedPipeRows.Add(rohr);
                 }
@@ -612,7 +612,7 @@ namespace Evdania.HE_Editor.Core
             else
             {
                 var zelle = m_FlaechenListe[e.Row];
-                if (e.Value == "True")
+                if (Convert.ToString(e.Value) == "True")
                 {
                     selectedAreaRows.Add(zelle);
                 }

@@ -334,9 +334,17 @@ namespace Evdania.HE_Editor.Core
                 this.Meldung = "";
                 // Runs on the worker thread but reads chkDebugModus.Checked and currentEntity from
                 // the form.
-                BemessungIterativ bemessung = new BemessungIterativ(this.currentEntity.EvdaniaSystem, parametersatz.Name, chkDebugModus.Checked);
-                bemessung.Start();
-                this.Meldung = bemessung.Meldung;
+                try
+                {
+                    BemessungIterativ bemessung = new BemessungIterativ(this.currentEntity.EvdaniaSystem, parametersatz.Name, chkDebugModus.Checked);
+                    bemessung.Start();
+                    this.Meldung = bemessung.Meldung;
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log.Message(ex.Message);
+                    this.Meldung = "Fehler bei der Bemessung, s. Logfile.";
+                }
             }
         }
         #endregion

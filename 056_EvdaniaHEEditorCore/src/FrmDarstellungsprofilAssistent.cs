@@ -759,7 +759,7 @@ namespace Evdania.HE_Editor.Core
                 Angle = 0,
                 Color = stroke.Color,
                 Offset = new Position2D(0.0, 0.0),
-                Opacity = 0.0f,
+                Opacity = 1.0f,
                 OutlineColor = System.Drawing.Color.Black,
                 OutlineOpacity = 0.0f,
                 OutlineWidth = 1.0,

@@ -66,10 +66,10 @@ namespace Evdania.HE_Editor.Core
         {
             InitializeComponent();
             m_ucNetzView = null;
+            m_ucUpdate = new UCEinstellungenUpdate(Properties.Settings.Default.UpdateURL);
             m_Pages.AddRange(new ISettingsUserControl[] 
             { 
                 m_ucAllg, 
-                m_ucNetzView, 
                 m_ucKommandozeile, 
                 m_ucIndividualKonz, 
                 m_ucUpdate

@@ -166,7 +166,7 @@ namespace Evdania.HE_Editor.Core
         {
             base.EnableUserControls(bEnable);
 
-            if (currentEntity == null) return;
+            if (currentEntity == null || !bEnable) return;
 
             EnableControls(
                 (currentEntity as EinzeleinleiterDO).Herkunft
@@ -330,7 +330,7 @@ namespace Evdania.HE_Editor.Core
 
             // After closing, the constant inflow of the assigned pipe is recalculated. Nothing
             // happens without a pipe.
-            if ((currentEntity as EinzeleinleiterDO).RohrRef == null) return;
+            if (currentEntity == null || (currentEntity as EinzeleinleiterDO).RohrRef == null) return;
 
             (currentEntity as EinzeleinleiterDO).RohrRef.BerechneKonstantenZuflussTezg();
         }

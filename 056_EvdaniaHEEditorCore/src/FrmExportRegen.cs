@@ -414,6 +414,8 @@ namespace Evdania.HE_Editor.Core
                 {
                     // Turning on one file per year restores the whole range of the series, since
                     // the yearly split removes the single-year limit.
+                    if (cmbRegenreihe.SelectedIndex < 0)
+                        return;
                     RegenreiheDO reihe = m_lstReihe[cmbRegenreihe.SelectedIndex];
                     c1dtpBegin.Value = GetKompatibelAusgabeBegin(reihe.Regenbeginn, reihe.Intervallbreite);
                     c1dtpEnd.Value = reihe.Regenende;

@@ -483,6 +483,10 @@ public partial class FrmExtranParametersatz : ObjectExtranParameter
 		}
 		// Every grid entry is merged into Teilnetzelemente, even when nothing is selected, so
 		// names in the grid are never missing from the list.
+		if (extranParametersatzDO.Teilnetzelemente == null)
+		{
+			extranParametersatzDO.Teilnetzelemente = new List<string>();
+		}
 		foreach (ElementDO item3 in bindingList)
 		{
 			if (!extranParametersatzDO.Teilnetzelemente.Contains(item3.Name))

@@ -135,9 +135,9 @@ namespace Evdania.HE_Editor.Core
         /// </summary>
         private void btnTransferTime_Click(object sender, EventArgs e)
         {
-            if(currentEntity != null)
+            ExtranParametersatzDO extranParameter = currentEntity as ExtranParametersatzDO;
+            if (extranParameter != null && extranParameter.HystemParametersatzRef != null)
             {
-                ExtranParametersatzDO extranParameter = currentEntity as ExtranParametersatzDO;
                 extranParameter.SimulationAnfang = extranParameter.HystemParametersatzRef.SimulationAnfang;
                 extranParameter.SimulationEnde = extranParameter.HystemParametersatzRef.SimulationEnde;
                 extranParameter.BerichtAnfang = extranParameter.SimulationAnfang;

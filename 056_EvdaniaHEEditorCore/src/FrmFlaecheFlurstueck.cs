@@ -145,8 +145,8 @@ namespace Evdania.HE_Editor.Core
         protected override void btnCancel_Click(object sender, EventArgs e)
         {
             // Take the geometry before base.btnCancel_Click runs, because the base cancel may
-            // change the entity's geometry. This value is written back below whenever a polyline
-            // was taken earlier.
+            // change the entity's geometry. This value is compared below with the outline saved
+            // when a polyline was taken earlier.
             var currentpoly = ((FlurstueckDO) currentEntity).Geometry;
             base.btnCancel_Click(sender, e);
             
@@ -155,7 +155,7 @@ namespace Evdania.HE_Editor.Core
             {
                 // Handler entfernen, sonst Stack overflow (Endlosschleife beim Rücksetzen der alten Geometrie)
                 AddRemoveEntityPropertyChangeEventHandler(flaecheZugeordnet, true);
-                ((FlurstueckDO) currentEntity).Geometry = currentpoly;
+                ((FlurstueckDO) currentEntity).Geometry = (MultiPolygon) flaecheVorigeZuordnung;
                 // Handler wieder hinzufügen, sonst Zuordnung ohne Neuzeichnen funktionslos
                 AddRemoveEntityPropertyChangeEventHandler(flaecheZugeordnet, false);
             }

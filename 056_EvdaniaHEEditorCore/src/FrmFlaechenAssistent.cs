@@ -84,9 +84,9 @@ namespace Evdania.HE_Editor.Core
       this.InitializeComponent();
       this.extranSystem = evdaniaSystem;
 
-      // Default for the permeable flow-time field; the value is formatted with the current
+      // Default for the permeable flow-time field; the value is formatted with the current UI
       // culture, so it matches the parsing done later.
-      this.txtFliesszeitParameterD.Text = string.Format("{0}", 2.3);
+      this.txtFliesszeitParameterD.Text = string.Format(CultureInfo.CurrentUICulture, "{0}", 2.3);
 
       // manuelles Kontextmenue erzeugen
       this.cmnu = new ContextMenuStrip();

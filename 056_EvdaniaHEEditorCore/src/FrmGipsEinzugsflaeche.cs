@@ -344,7 +344,8 @@ namespace Evdania.HE_Editor.Core
       {
         // A linked stormwater treatment excludes a direct pipe link, so the pipe control and its
         // button are enabled only while RegenwasserbehandlungRef is null.
-        this.ucHaltung.Enabled = this.btnTakeKante.Enabled = (einzugsflaeche.RegenwasserbehandlungRef == null);
+        this.ucHaltung.Enabled = (einzugsflaeche.RegenwasserbehandlungRef == null);
+        this.btnTakeKante.Enabled = this.ucHaltung.Enabled && !(this.Modal && !EditorManager.Manager.IsFogPro);
       }
     }
 

@@ -79,11 +79,12 @@ namespace Evdania.HE_Editor.Core
                 if (CustomActions != null)
                 {
                     // The assignment is deferred to the callback and this method returns at once.
-                    // Notiz is read when the callback runs, so the link goes to whichever note is
-                    // current at that moment.
+                    // The note is captured here, so the link goes to the note that was current
+                    // when the assignment started.
+                    var notiz = Notiz;
                     CustomActions.StartAssignment<EvdaniaObjektDO>(o =>
                     {
-                        Notiz.ElementRef = o;
+                        notiz.ElementRef = o;
                     });
                     return;
                 }

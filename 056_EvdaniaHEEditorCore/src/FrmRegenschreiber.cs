@@ -761,6 +761,8 @@ namespace Evdania.HE_Editor.Core
             this.grid.PrintInfo.MeasurementDevice = C1.Win.TrueDBGrid.PrintInfo.MeasurementDeviceEnum.Printer;
             this.grid.PrintInfo.MeasurementPrinterName = null;
             this.grid.PropBag = resources.GetString("grid.PropBag");
+            this.grid.SelChange += this.grid_SelChange;
+            this.grid.MouseUp += this.grid_MouseUp;
             // 
             // tabPage3
             // 

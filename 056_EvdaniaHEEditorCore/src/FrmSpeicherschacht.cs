@@ -105,6 +105,7 @@ namespace Evdania.HE_Editor.Core
                 e.PropertyName == nameof(KnotenDO.Sohlhoehe))
             {
                 ucSpeicherschacht1.InitHoehenLable();
+                SpeicherschachtTypChanged();
             }
 
             if (e.PropertyName is nameof(SpeicherschachtDO.Exponent) or nameof(SpeicherschachtDO.Konstante) or nameof(SpeicherschachtDO.Koeffizient))

@@ -17,6 +17,7 @@ namespace Evdania.HE_Editor.Core
   {
     private DataTable tableHaltungen;
     private List<TeileinzugsgebietDO> _changedEntities = new List<TeileinzugsgebietDO>();
+    private bool _controlsEnabled = true;
     public FrmTeileinzugsgebiet()
     {
       InitializeComponent();
@@ -24,6 +25,7 @@ namespace Evdania.HE_Editor.Core
 
     protected override void EnableUserControls(bool bEnable)
     {
+      _controlsEnabled = bEnable;
       base.EnableUserControls(bEnable);
       optionStundenmittel.Enabled = bEnable;
       optionZeitmuster.Enabled = bEnable;
@@ -100,13 +102,13 @@ namespace Evdania.HE_Editor.Core
         {
           optionZeitmuster.Checked     = true;
           ucStundenmittel.Enabled      = false;
-          ucMittlereSpende.Enabled     = true;
-          ucZeitmuster.Enabled         = true;          
+          ucMittlereSpende.Enabled     = _controlsEnabled;
+          ucZeitmuster.Enabled         = _controlsEnabled;          
         }
         else
         {
           optionStundenmittel.Checked  = true;
-          ucStundenmittel.Enabled      = true;
+          ucStundenmittel.Enabled      = _controlsEnabled;
           ucMittlereSpende.Enabled     = false;
           ucZeitmuster.Enabled         = false;
         }
@@ -320,8 +322,8 @@ namespace Evdania.HE_Editor.Core
 
     private void optionStundenmittel_CheckedChanged(object sender, EventArgs e)
     {
-      ucSchmutzwasserabfluss.Enabled     = ucStundenmittel.Enabled = optionStundenmittel.Checked;
-      ucMittlereSpende.Enabled           = ucZeitmuster.Enabled    = !optionStundenmittel.Checked;
+      ucSchmutzwasserabfluss.Enabled     = ucStundenmittel.Enabled = optionStundenmittel.Checked && _controlsEnabled;
+      ucMittlereSpende.Enabled           = ucZeitmuster.Enabled    = !optionStundenmittel.Checked && _controlsEnabled;
 
       // Choosing the hourly mean drops any assigned time pattern, so the mode stays consistent
       // with ZeitmusterRef being null.

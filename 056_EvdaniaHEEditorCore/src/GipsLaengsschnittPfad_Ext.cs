@@ -11,7 +11,7 @@ namespace Evdania.HE_Editor.Core
         {
             // A connected path of n edges has n+1 nodes, e.g. 3 nodes and 2 edges; otherwise the
             // profile is left untouched and false is returned.
-            Boolean ok = pfad.listeKnoten.Count == pfad.listeKanten.Count + 1;
+            Boolean ok = pfad.listeKanten.Count > 0 && pfad.listeKnoten.Count == pfad.listeKanten.Count + 1;
 
             if (ok)
             {

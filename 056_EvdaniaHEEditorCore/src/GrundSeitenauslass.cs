@@ -145,10 +145,10 @@ namespace Evdania.HE_Editor.Core
             {
                 return;
             }
-            ucGeometrie2.Enabled = true;
+            ucGeometrie2.Enabled = ucGeometrie1.Enabled;
             // For circular profiles the width must equal the height, so the height is copied into
             // the width and the width field is locked; other profile types get the field back
-            // because it is re-enabled above on every call.
+            // in the same enabled state as the height field, set above on every call.
             if (entity.Profiltyp == EProfiltyp.Kreis)
             {
                 entity.Geometrie2MM = entity.Geometrie1MM;

@@ -98,8 +98,8 @@ namespace Evdania.HE_Editor.Core;
 
                     // A name is retried without surrounding double quotes only when the exact
                     // match did not give exactly one element; a quoted name like "S12" is then
-                    // looked up as S12. An empty line would make ElementAt(0) throw.
-                    if (elements.Count != 1 && strSuchName.ElementAt(0) == '"' && strSuchName.ElementAt(strSuchName.Length - 1) == '"')
+                    // looked up as S12. Names shorter than two characters are not retried.
+                    if (elements.Count != 1 && strSuchName.Length >= 2 && strSuchName.ElementAt(0) == '"' && strSuchName.ElementAt(strSuchName.Length - 1) == '"')
                     {
                         // Wenn keins Gefunden wurde
                         // In String als String gespeichert sein

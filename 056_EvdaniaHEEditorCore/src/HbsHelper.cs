@@ -79,7 +79,7 @@ internal class HbsHelper
         {
             if (wnd.ChangeAndTransform)
             {
-                ParentForm!.Cursor = Cursors.WaitCursor;
+                if (ParentForm != null) ParentForm.Cursor = Cursors.WaitCursor;
 
                 HoehentransformationExt trafo = new(extranSystem);
 
@@ -138,18 +138,18 @@ internal class HbsHelper
                 extranSystem.HoehenbezugssystemNeu = newHBS.Hbs;
             }
 
-            ParentForm!.Cursor = Cursors.Default;
+            if (ParentForm != null) ParentForm.Cursor = Cursors.Default;
         }
         catch (Exception ex)
         {
-            ParentForm!.Cursor = Cursors.Default;
+            if (ParentForm != null) ParentForm.Cursor = Cursors.Default;
             MessageBox.Show(ex.Message);
         }
         finally
         {
             // The cursor is reset here as well, so it is reset on every path, including the early
             // returns.
-            ParentForm!.Cursor = Cursors.Default;
+            if (ParentForm != null) ParentForm.Cursor = Cursors.Default;
 
             if (evdaniaEditorView != null) evdaniaEditorView.ResumePropertyChanged(false, false);
         }

@@ -92,13 +92,15 @@ namespace PelraRo
 				else if (dt2drittel > dt)
 					i2++;
 			}
-			// If a section gets no intervals, the division by zero count gives infinity or NaN for
-			// that share.
+			// The share of a section without intervals is spread over the other sections in
+			// proportion to their shares.
+			int i30 = iNoIntervall - (i3 + i2);
+			double dSkal = 1.0 / (1.0 - ((i3 == 0 ? 0.2f : 0f) + (i2 == 0 ? 0.5f : 0f) + (i30 == 0 ? 0.3f : 0f)));
 			double d20
-				= Math.Round(dRegenSumme * 0.2f / i3, 2);
-			double d50  = Math.Round(dRegenSumme * 0.5f / i2, 2);
+				= Math.Round(dRegenSumme * 0.2f * dSkal / i3, 2);
+			double d50  = Math.Round(dRegenSumme * 0.5f * dSkal / i2, 2);
 			double d30 
-				= Math.Round(dRegenSumme * 0.3f / (iNoIntervall - (i3 + i2)), 2);
+				= Math.Round(dRegenSumme * 0.3f * dSkal / i30, 2);
 
 			for (int i = 0; i < iNoIntervall; i++)
 			{

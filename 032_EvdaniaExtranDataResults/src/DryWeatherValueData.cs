@@ -62,7 +62,7 @@ namespace Evdania.Extran.Data.Results
         /// </summary>
         public string GetSqlDryWeather_S()
         {
-            return "select 'Speicherschacht' as Elementtype, Name, WasserstandTrocken, VolumenTrocken, Id from Speicherschacht union select 'Schacht', Name, WasserstandTrocken, 'null', Id from Schacht union select 'Auslass', Name, WasserstandTrocken, 'null', Id from Auslass union select 'Abzweig', Name, WasserstandTrocken, 'null', Id from Abzweig";
+            return "select 'Speicherschacht' as Elementtype, Name, WasserstandTrocken, VolumenTrocken, Id from Speicherschacht union select 'Schacht', Name, WasserstandTrocken, null, Id from Schacht union select 'Auslass', Name, WasserstandTrocken, null, Id from Auslass union select 'Abzweig', Name, WasserstandTrocken, null, Id from Abzweig";
         }
 
         /// <summary>

@@ -173,5 +173,13 @@ namespace Evdania.Tests.P031
             Assert.True(code == 10, code + ": " + ausgabe);
             Assert.Contains($"Datei \"{fehlt}\" existiert nicht.", ausgabe);
         }
+
+        /// <summary>-NoWave mit einem Extran-Parametersatz, den das Modell nicht hat: Rechenfehler, Exit-Code 10.</summary>
+        [Fact]
+        public void NoWave_mit_unbekanntem_Parametersatz_endet_mit_10()
+        {
+            int code = Starte(ExtranRechenlaufTests.Modelldatenbank(dir), out string ausgabe, null, "-extpar:P9 -NoWave");
+            Assert.True(code == 10, code + ": " + ausgabe);
+        }
     }
 }

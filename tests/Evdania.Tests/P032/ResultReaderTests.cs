@@ -70,6 +70,14 @@ namespace Evdania.Tests.P032
         }
 
         [Fact]
+        public void Elements_without_a_velocity_have_no_dry_weather_velocity()
+        {
+            var trocken = new DryWeatherValueData().GetDryWeather_EL(file);
+            var pumpe = trocken.Rows.Cast<DataRow>().Single(r => (string)r["Elementtype"] == "Pumpe");
+            Assert.Equal(DBNull.Value, pumpe["GeschwindigkeitTrocken"]);
+        }
+
+        [Fact]
         public void A_missing_table_gives_null_with_the_message_and_a_missing_file_null_without_one()
         {
             var max = new MaxValueData();

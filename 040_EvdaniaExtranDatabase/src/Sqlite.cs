@@ -134,7 +134,9 @@ namespace Evdania.Extran.Database
           nullable = true;
           return "INT";
         case "long":
+          return "BIGINT";
         case "long?":
+          nullable = true;
           return "BIGINT";
         case "short":
           return "SMALLINT";

@@ -122,5 +122,19 @@ namespace Evdania.Tests.P040
             lockAfter.Release();
             Assert.False(File.Exists(file + "...LCK"));
         }
+
+        [Fact]
+        public void Closing_a_locked_database_frees_it_for_the_next_open()
+        {
+            string file = Path.Combine(dir, "wieder.idbm");
+            var first = new DirectDatabase { WithLock = true };
+            first.Open(file);
+            first.Close();
+            Assert.False(File.Exists(file + "...LCK"));
+
+            var second = new DirectDatabase { WithLock = true };
+            second.Open(file);
+            second.Close();
+        }
     }
 }

@@ -54,6 +54,25 @@ namespace Evdania.Tests.P041
         }
 
         [Fact]
+        public void DisposingTheWriterWritesTheUnfinishedRow()
+        {
+            string file = Path.GetTempFileName();
+            using (var writer = new CSVWriter(file))
+            {
+                writer.WriteString("Haltung 1");
+                writer.NextLine();
+                writer.WriteString("Haltung 2");
+            }
+
+            var reader = new CSVReader(file);
+            Assert.Equal(2, reader.MaxRow);
+            Assert.True(reader.NextLine());
+            Assert.Equal("Haltung 2", reader.ReadString());
+            reader.Close();
+            File.Delete(file);
+        }
+
+        [Fact]
         public void CsvReaderGivesZeroAndErrorOnBadNumber()
         {
             var reader = new CSVReader(new MemoryStream(Encoding.UTF8.GetBytes("1x,2\n")));

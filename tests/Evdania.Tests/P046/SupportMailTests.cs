@@ -71,6 +71,23 @@ namespace Evdania.Tests.P046
         }
 
         [Fact]
+        public void CrashReportWithoutOwnAttachmentsCarriesCrashCauseAndSystemInformation()
+        {
+            string outbox = NewOutbox();
+            ProgramInfo.Assembly = typeof(FrmEMailReport).Assembly;
+
+            new FehlerEMailBuilder().ShowSupportMailDialog("support@example.org", "HE-Editor", "8.1", E_Produkt.HystemExtran,
+                "Frau", "Erika Muster", "Ingenieurbüro Nord", "0431 1234", exc: new InvalidOperationException("Knoten fehlt"));
+
+            Assert.Contains("Attachment: Report.zip\n", File.ReadAllText(Path.Combine(outbox, "mail-1.txt")));
+            using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(outbox, "mail-1-Report.zip")))
+            {
+                Assert.Contains(zip.Entries, e => e.Name == "HE-Editor_8.1_SystemInformationen.txt");
+                Assert.Contains(zip.Entries, e => e.Name == "HE-Editor_8.1_Absturzursache.txt");
+            }
+        }
+
+        [Fact]
         public void BadAddressIsRefusedAndMissingAttachmentsAreLeftOut()
         {
             string outbox = NewOutbox();

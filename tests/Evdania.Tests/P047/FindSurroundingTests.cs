@@ -22,6 +22,20 @@ namespace Evdania.Tests.P047
         }
 
         [Fact]
+        public void ThreeObjectsCloseToEachOtherGiveAllThreePairs()
+        {
+            var finder = new FindSurrounding<string>(4.0);
+            finder.Add(10, 10, "A");
+            finder.Add(11, 10, "B");
+            finder.Add(10, 11, "C");
+
+            var pairs = finder.GetSurroundings();
+
+            Assert.Equal(3, pairs.Count);
+            Assert.Contains(pairs, p => (p.Item1 == "B" && p.Item2 == "C") || (p.Item1 == "C" && p.Item2 == "B"));
+        }
+
+        [Fact]
         public void CandidateOfTheSquareCornerIsCheckedByRealDistance()
         {
             // (3,3) lies inside the query square of side 2 * 4 but 4.24 away.

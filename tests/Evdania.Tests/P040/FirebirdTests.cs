@@ -51,5 +51,26 @@ namespace Evdania.Tests.P040
             Assert.Equal(42.5, Convert.ToDouble(row["LAENGE"]));
             db.Close();
         }
+
+        [Fact]
+        public void Firebird_insert_for_given_columns_writes_the_row()
+        {
+            string file = Path.Combine(dir, "spalten.fdb");
+            var db = new DirectDatabase(EnumDbManagerType.Firebird);
+            db.Create(file);
+            db.CreateTable<DBModelAttribute>(typeof(Haltung), "HALTUNG", true);
+            db.Commit();
+
+            var insert = db.GetInsertCommand("HALTUNG", new[] { "ID", "NAME", "LAENGE" });
+            insert.Parameters[0].Value = 5;
+            insert.Parameters[1].Value = "H5";
+            insert.Parameters[2].Value = 12.0;
+            insert.ExecuteNonQuery();
+            db.Commit();
+
+            var row = db.GetTable("HALTUNG").Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal("H5", row["NAME"]);
+            db.Close();
+        }
     }
 }

@@ -90,6 +90,7 @@ namespace Thiessen.Construction {
             }
 
             CountdownResetEvent countdownResetEvent = new CountdownResetEvent(numberOfTasks);
+            var tasks = new List<ThiessenPolygonMergingTask>();
 
             foreach (var lineRepresentations in ThiessenLineRepresentations) {
        
@@ -100,6 +101,7 @@ namespace Thiessen.Construction {
                     PolygonPoints = polygonPoints,
                     Completed = countdownResetEvent
                 };
+                tasks.Add(task);
                 System.Threading.ThreadPool.QueueUserWorkItem(MergePolygonsForInputLine, task);
 
 
@@ -107,8 +109,13 @@ namespace Thiessen.Construction {
             }
 
             // Blocks the caller until every queued task has decremented the countdown; a task that
-            // throws before decrementing leaves this wait hanging.
+            // threw hands its exception on to the caller here.
             countdownResetEvent.ResetEvent.WaitOne();
+
+            ThiessenPolygonMergingTask failedTask = tasks.FirstOrDefault(t => t.Error != null);
+            if (failedTask != null) {
+                throw failedTask.Error;
+            }
 
             return polygonPoints;
         }
@@ -122,6 +129,7 @@ namespace Thiessen.Construction {
 
             string parentLineId = task.ParentLineId;
 
+            try {
             foreach (var segmentPoints in task.LineApproximation.GetSegmentRepresentationsFromStartToEnd()) {
 
                 var mergingResult = MergePolygonsForInputLineNoProgress(task.VoronoiDiagramAreas, segmentPoints);
@@ -146,10 +154,15 @@ namespace Thiessen.Construction {
                     pointsCollection.AddRange(mergingResult.MergedPolygons);
                 }
             }
-
-            // Must run once per task, after all its segments are added, or the wait in the caller
-            // never returns or returns early.
-            task.Completed.Decrement();
+            }
+            catch (Exception ex) {
+                task.Error = ex;
+            }
+            finally {
+                // Must run once per task, after all its segments are added, or the wait in the
+                // caller never returns or returns early.
+                task.Completed.Decrement();
+            }
 
         }
 
@@ -166,6 +179,8 @@ namespace Thiessen.Construction {
             public ThiessenLineApproximationGeometries LineApproximation { get; set; }
             public ThiessenResultPolygonNodes PolygonPoints { get; set; }
             public CountdownResetEvent Completed { get; set; }
+
+            public Exception Error { get; set; }
 
         }
 

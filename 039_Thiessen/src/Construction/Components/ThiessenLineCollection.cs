@@ -91,6 +91,7 @@ namespace Thiessen.Construction.Components {
             // One count per segment; every queued item must decrement exactly once or the wait
             // below never returns.
             var resetEvent = new CountdownResetEvent(m_thiessenSegments.SegmentsCount);
+            System.Exception error = null;
 
             //add new points covering the whole segment                                    
             foreach (var segment in m_thiessenSegments)
@@ -99,16 +100,31 @@ namespace Thiessen.Construction.Components {
                 // own segment regardless of how the loop variable is captured.
                 ThreadPool.QueueUserWorkItem((state) =>
                 {
-                    AddComplexRepresentationPoints((IThiessenSegment)state);
-                    // Decrement runs only if the densification call returns normally; an exception
-                    // thrown inside the work item skips it and leaves the wait below blocked.
-                    resetEvent.Decrement();
+                    try
+                    {
+                        AddComplexRepresentationPoints((IThiessenSegment)state);
+                    }
+                    catch (System.Exception ex)
+                    {
+                        error = ex;
+                    }
+                    finally
+                    {
+                        // Decrement runs also when the densification call throws, so the wait
+                        // below is released and the exception reaches the caller.
+                        resetEvent.Decrement();
+                    }
                 }, segment);
             }
 
             // Blocks the caller until every segment is densified, so callers see all added points
             // once this method returns.
             resetEvent.ResetEvent.WaitOne();
+
+            if (error != null)
+            {
+                throw error;
+            }
         }
 
         /// <summary>

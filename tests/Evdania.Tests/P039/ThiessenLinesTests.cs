@@ -1,7 +1,11 @@
+using System;
 using System.Linq;
 using NetTopologySuite.Geometries;
 using Thiessen;
+using Thiessen.Construction.Components;
+using Thiessen.Core.Classic.Fortune;
 using Thiessen.Definition;
+using Thiessen.Utilities;
 using ThiessenGeometry;
 using Xunit;
 
@@ -52,6 +56,52 @@ namespace Evdania.Tests.P039
             var polygon = Assert.Single(result.Polygons);
             Assert.Equal(1, polygon.Oid);
             Assert.Equal(10000, ((GeoApiPolygon)polygon.Shape).InternalShape.Area, 6);
+        }
+
+        private class CancelledProgress : DummyThiessenProgressBar, IThiessenProgressBar
+        {
+            public new void ValidateCanceled() { throw new OperationCanceledException(); }
+        }
+
+        [Fact]
+        public void CancelledBuildThrowsInsteadOfReturningAPartialResult()
+        {
+            var boundary = ThiessenPointsTests.Box(100);
+            var lines = new[] { Line(1, 10, 10, 40, 10), Line(2, 20, 60, 80, 80) };
+            var options = new ExtendedThiessenForLineConstructionOptions { ProgressTemplateMessage = "step {0} of {1}", Tolerance = 0.25, ProgressDialogManager = new CancelledProgress() };
+
+            var builder = new ThiessenPolygonBuilderForLines(boundary, lines, options);
+
+            Assert.Throws<OperationCanceledException>(() => builder.BuildPolygons());
+        }
+
+        [Fact]
+        public void UnionOfTwoCellsSharingTwoEdgesAcrossTheRingStartGivesOneClosedRing()
+        {
+            Func<double[], ThiessenRing> ring = xy =>
+            {
+                var r = new ThiessenRing();
+                var n = xy.Length / 2;
+                for (var i = 0; i < n; i++)
+                {
+                    var j = (i + 1) % n;
+                    r.AddEdge(new ThiessenPolygonEdge { Start = new FortuneVector(xy[2 * i], xy[2 * i + 1]), End = new FortuneVector(xy[2 * j], xy[2 * j + 1]) });
+                }
+                return r;
+            };
+            // Both cells run counter-clockwise; they share (2,0)-(2,1)-(2,2), which is the last and
+            // first edge of the left cell.
+            var left = ring(new double[] { 2, 1, 2, 2, 0, 2, 0, 0, 2, 0 });
+            var right = ring(new double[] { 2, 0, 4, 0, 4, 2, 2, 2, 2, 1 });
+
+            left.UnionByIntersection(right, left.Intersection(right).Single());
+
+            Assert.Equal(6, left.LinesCount);
+            for (var i = 0; i < left.LinesCount; i++)
+            {
+                Assert.Equal(left[i].End, left.GetEdgeCyclic(i + 1).Start);
+            }
+            Assert.DoesNotContain(left.Lines, e => e.Start.X == 2 && e.End.X == 2);
         }
     }
 }

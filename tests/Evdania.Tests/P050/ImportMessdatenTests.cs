@@ -57,6 +57,30 @@ namespace Evdania.Tests.P050
         }
 
         [Fact]
+        public void Import_CsvMitTausendertrennernImQuotiertenFeld_LiestDenGanzenWert()
+        {
+            // Komma trennt die Spalten, Punkt die Dezimalstellen; der Wert mit zwei Tausendertrennern steht in Anführungszeichen.
+            string pfad = Path.Combine(Path.GetTempPath(), "p050_" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllText(pfad, "Datum,Zufluss1\n2024-05-01 00:00:00,\"1,234,567.5\"\n2024-05-01 00:05:00,\"2,000,000.25\"\n");
+            try
+            {
+                var system = new ExtranSystem();
+                var format = Format(EMessdatenSpaltenTyp.DatumZeit, EMessdatenSpaltenTyp.Durchfluss);
+                format.ColSeperator = ',';
+                format.DecSeperator = '.';
+
+                bool ok = new ImportMessdaten.ImportMessdaten().Import(format, pfad, false, null, out _, out _,
+                    out bool fehlerhaft, out _, new Factory(), system);
+
+                Assert.True(ok);
+                Assert.False(fehlerhaft);
+                var zufluss = system.GetList<IMessdatenDO>().Single();
+                Assert.Equal(new double?[] { 1234567.5, 2000000.25 }, zufluss.Datenreihe.Select(w => w.Value));
+            }
+            finally { File.Delete(pfad); }
+        }
+
+        [Fact]
         public void ValidateMessdatenNameUndTyp_NameMitAnderemTyp_MeldetNichtEindeutig()
         {
             var system = new ExtranSystem();

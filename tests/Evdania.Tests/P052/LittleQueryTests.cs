@@ -79,5 +79,30 @@ namespace Evdania.Tests.P052
                 form.Dispose();
             }
         }
+
+        [Fact]
+        public void A_line_comment_in_a_script_with_line_feeds_ends_at_the_line_end()
+        {
+            string file = Path.Combine(dir, "modell.idbm");
+            var db = new DirectDatabase();
+            db.Create(file);
+            db.ExecuteDirectNonQuery("CREATE TABLE Schacht (Id INT, Name TEXT)");
+            db.ExecuteDirectNonQuery("INSERT INTO Schacht VALUES (1, 'S1')");
+            db.Commit();
+            db.Close();
+
+            typeof(FrmMain).Assembly.GetType("LittleQuery.Program").GetField("Datenbank").SetValue(null, file);
+            var form = new FrmMain();
+            try
+            {
+                Execute(form, "-- alle Schächte\nSELECT Name FROM Schacht;\n");
+                Assert.Contains("1 rows.", Field<TextBox>(form, "txtResult").Text);
+            }
+            finally
+            {
+                Field<CDatenbank>(form, "datenbank").Close();
+                form.Dispose();
+            }
+        }
     }
 }

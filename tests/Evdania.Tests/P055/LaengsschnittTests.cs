@@ -103,6 +103,29 @@ namespace Evdania.Tests.P055
         }
 
         [Fact]
+        public void Ergebnisdatenbank_ist_nach_dem_Lesen_der_Haltungsergebnisse_wieder_frei()
+        {
+            string datei = Path.Combine(dir, "ergebnis.idbr");
+            var db = new DirectDatabase();
+            db.Create(datei);
+            db.ExecuteDirectNonQuery("CREATE TABLE LAU_MAX_EL (ID INTEGER, KANTE TEXT, VMAX DOUBLE, QMAX DOUBLE)");
+            db.ExecuteDirectNonQuery("INSERT INTO LAU_MAX_EL VALUES (1, 'H1', 1.2, 0.05)");
+            db.Commit();
+            db.Close();
+
+            var ergebnisse = new LocalLaengsschnittResultAccessor().GetRohrResultsAsync(1, datei,
+                "select id, vmax, qmax, 0.0, 0.0, kante, 0.0, 0.0 from lau_max_el").Result;
+            Assert.Equal(new[] { ("H1", 1.2, 0.05) }, ergebnisse.Select(r => (r.Name, r.vMax, r.qMax)));
+
+            // A later writer can only commit once the reading connection has let go of the file.
+            db = new DirectDatabase();
+            db.Open(datei);
+            db.ExecuteDirectNonQuery("INSERT INTO LAU_MAX_EL VALUES (2, 'H2', 0.9, 0.03)");
+            db.Commit();
+            db.Close();
+        }
+
+        [Fact]
         public void Spaltentabelle_neben_der_Assembly_gibt_Titel_aus_den_Ressourcen_Einheit_und_Nachkommastellen()
         {
             // As the section's drawer manager reads it: config/ beside Evdania.Laengsschnitt.dll.

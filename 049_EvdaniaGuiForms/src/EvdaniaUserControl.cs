@@ -279,7 +279,7 @@ public class EvdaniaUserControl : UserControl, IBrowsableEvdaniaUserControl, IEv
             var comboControl = (EvdaniaListComboBox)control;
             comboControl.SetListenElemente(list);
             if (!string.IsNullOrEmpty(selected))
-                comboControl.SelectedText = selected;
+                comboControl.Text = selected;
         }
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Gui.Forms;
 using Xunit;
@@ -92,6 +93,77 @@ namespace Evdania.Tests.P049
             var gelesen = new ExtranSystem();
             gelesen.LoadModelDatabase(datei, false, false);
             Assert.Equal(95, gelesen.GetByName<SchachtDO>("S2").Schluckvermoegen);
+        }
+
+        [Fact]
+        public void Zwischenablage_mit_offenem_Anfuehrungszeichen_liefert_jede_Zeile_einmal()
+        {
+            // Die letzte Zelle der ersten Zeile öffnet ein Anführungszeichen, die zweite Zeile beginnt mit einem.
+            Clipboard.SetText("S1\t\"Bemerkung\n\"S2\t95\n");
+
+            Assert.Equal(new[] { "S1\t\"Bemerkung", "\"S2\t95" }, HelperClass.PrepareClipboardText());
+        }
+
+        private class KurvenGrid : EvdaniaGridKeyValuePair
+        {
+            public System.Data.DataTable Tabelle => dataTable;
+        }
+
+        private static FullyObservableCollection<EvdaniaKeyValuePair<double, double>> Tabelle(double x, double y)
+        {
+            return new FullyObservableCollection<EvdaniaKeyValuePair<double, double>> { new EvdaniaKeyValuePair<double, double>(x, y) };
+        }
+
+        [Fact]
+        public void Wertepaargrid_schreibt_Aenderung_beim_Wechsel_in_den_vorigen_Datensatz()
+        {
+            var system = new ExtranSystem();
+            KurveDO k1 = system.CreateEntity<KurveDO>();
+            k1.Name = "K1";
+            k1.Tabelle = Tabelle(1, 10);
+            KurveDO k2 = system.CreateEntity<KurveDO>();
+            k2.Name = "K2";
+            k2.Tabelle = Tabelle(1, 20);
+            var quelle = new BindingSource(new System.Collections.Generic.List<KurveDO> { k1, k2 }, "");
+
+            using (var form = new Form())
+            {
+                var grid = new KurvenGrid { EvdaniaDataMember = "Tabelle", EvdaniaCaptions = new[] { "Nr", "X", "Y" } };
+                form.Controls.Add(grid);
+                form.Show();
+                grid.SetDataBinding(quelle, typeof(KurveDO), null, null, null);
+                Application.DoEvents();
+
+                // In K1 wird der Wert auf 20 geändert, dann wechselt die Quelle auf K2 (der schon 20 hat).
+                grid.Tabelle.Rows[0][2] = 20.0;
+                quelle.Position = 1;
+
+                Assert.Equal(20, k1.Tabelle.Single().Value);
+                Assert.Equal(20, k2.Tabelle.Single().Value);
+            }
+        }
+
+        [Fact]
+        public void Wertepaargrid_ohne_Spaltentitel_uebernimmt_Eingabe()
+        {
+            var system = new ExtranSystem();
+            KurveDO kurve = system.CreateEntity<KurveDO>();
+            kurve.Name = "K1";
+            kurve.Tabelle = Tabelle(1, 10);
+
+            using (var form = new Form())
+            {
+                var grid = new KurvenGrid { EvdaniaDataMember = "Tabelle" };
+                form.Controls.Add(grid);
+                form.Show();
+                grid.SetDataBinding(new BindingSource(new System.Collections.Generic.List<KurveDO> { kurve }, ""), typeof(KurveDO), null, new ErrorProvider(), new ErrorProvider());
+                Application.DoEvents();
+
+                grid.Tabelle.Rows[0][2] = 20.0;
+                grid.Validate();
+
+                Assert.Equal(20, kurve.Tabelle.Single().Value);
+            }
         }
     }
 }

@@ -226,7 +226,7 @@ namespace Evdania.Gui.Forms
                 var combo = control as EvdaniaListComboBox;
                 combo.SetListenElemente(list);
                 if (!String.IsNullOrEmpty(selected))
-                    combo.SelectedText = selected;
+                    combo.Text = selected;
             }
         }
 

@@ -165,5 +165,33 @@ namespace Evdania.Tests.P049
                 Assert.Equal(20, kurve.Tabelle.Single().Value);
             }
         }
+
+        [Fact]
+        public void Stringliste_waehlt_den_vorgegebenen_Eintrag()
+        {
+            var system = new ExtranSystem();
+            var parametersatz = system.CreateEntity<Extran2DParametersatzDO>();
+            parametersatz.Name = "P2D";
+            parametersatz.ModelName = "Gelaende";
+
+            using (var form = new Form())
+            {
+                var feld = new EvdaniaUserControl { DataMember = "ModelName", StringAlsCombobox = true };
+                form.Controls.Add(feld);
+                form.Show();
+                feld.SetDataBinding(new BindingSource(new System.Collections.Generic.List<Extran2DParametersatzDO> { parametersatz }, ""),
+                    typeof(Extran2DParametersatzDO), new ToolTip(), new ErrorProvider(), new ErrorProvider(), false);
+                Application.DoEvents();
+
+                // Wie FrmExtran2DParametersatz.ReadModels: Liste setzen mit dem gespeicherten Modell, dann nicht editierbar.
+                feld.SetListCombo(new System.Collections.Generic.List<string> { "Aue", "Gelaende" }, "Gelaende");
+                feld.SetListComboNotEditable();
+                Application.DoEvents();
+
+                var liste = (ComboBox)typeof(EvdaniaUserControl).GetField("listcombo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(feld);
+                Assert.Equal("Gelaende", liste.Text);
+                Assert.Equal("Gelaende", parametersatz.ModelName);
+            }
+        }
     }
 }

@@ -279,6 +279,55 @@ namespace Evdania.Tests.P056
         }
 
         /// <summary>
+        /// The coarse net wizard keeping structures: the short pipe H3 (3 m) belongs to a structure, so the chain that the
+        /// short pipe H2 before it starts must not take it in; H3 stays in the model.
+        /// </summary>
+        [Fact]
+        public void Grobnetzassistent_behaelt_die_kurze_Haltung_eines_Bauwerks()
+        {
+            var modell = new ExtranSystem();
+            foreach (var (name, x, sohle) in new[] { ("S1", 0.0, 101.0), ("S2", 50.0, 100.5), ("S3", 53.0, 100.47), ("S4", 56.0, 100.44), ("A1", 106.0, 100.0) })
+            {
+                KnotenDO knoten = name == "A1" ? modell.CreateEntity<AuslassDO>() : (KnotenDO)modell.CreateEntity<SchachtDO>();
+                knoten.Name = name;
+                knoten.XKoordinate = 3500000 + x;
+                knoten.YKoordinate = 5600000;
+                knoten.Sohlhoehe = sohle;
+                knoten.Gelaendehoehe = sohle + 3;
+            }
+            foreach (var (name, oben, unten, laenge) in new[] { ("H1", "S1", "S2", 50.0), ("H2", "S2", "S3", 3.0), ("H3", "S3", "S4", 3.0), ("H4", "S4", "A1", 50.0) })
+            {
+                RohrDO rohr = modell.CreateEntity<RohrDO>();
+                rohr.Name = name;
+                rohr.SchachtOben = oben;
+                rohr.SchachtUnten = unten;
+                rohr.SohlhoeheOben = rohr.SchachtObenRef.Sohlhoehe;
+                rohr.SohlhoeheUnten = rohr.SchachtUntenRef.Sohlhoehe;
+                rohr.Laenge = laenge;
+                rohr.Profiltyp = EProfiltyp.Kreis;
+                rohr.Geometrie1 = 0.3;
+            }
+            BauwerkDO bauwerk = modell.CreateEntity<BauwerkDO>();
+            bauwerk.Name = "BW1";
+            BauwerkKanteDO bauwerkKante = modell.CreateEntity<BauwerkKanteDO>();
+            bauwerkKante.BauwerkRef = bauwerk;
+            bauwerkKante.KanteRef = modell.GetByName<RohrDO>("H3");
+            ExtranSystem system = Oeffnen(modell);
+
+            Bedienen<FrmGrobnetzAssistent>(m => m.mnuAssistentGrobnetz(null, EventArgs.Empty), frm =>
+            {
+                Feld<CheckBox>(frm, "chkDelSeitEinmHaltungen").Checked = false;
+                Feld<CheckBox>(frm, "chkProfilhoehe").Checked = false;
+                Feld<CheckBox>(frm, "chkMergeKurzeHaltungen").Checked = true;
+                Feld<CheckBox>(frm, "chkBauwerke").Checked = true;
+                Klick(frm, "cmdDoWork");
+            });
+
+            Assert.Equal(new[] { Evdania.HE_Editor.Core.Properties.Resources.FrmGrobnetzAssistentVerarbeitungAbgeschlossen }, meldungen);
+            Assert.Contains("H3", system.GetList<RohrDO>().Select(r => r.Name));
+        }
+
+        /// <summary>
         /// The sewer volume wizard: its window holds a FlexChart, whose licence check refuses, so the menu job stops there.
         /// Behind it, the volume as the wizard has it computed (064's Volume) on the group of H1 (50 m, DN 300, invert
         /// 100.0 to 99.5), manholes left out, up to the lowest ground level of the group's manholes (102.5): the volume

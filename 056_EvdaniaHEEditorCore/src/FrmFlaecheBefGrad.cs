@@ -175,14 +175,14 @@ namespace Evdania.HE_Editor.Core
             base.btnCancel_Click(sender, e);
 
             FlurstueckDO fso = this.currentEntity as FlurstueckDO;
-            // Reapplies the geometry captured before base cancel only when a polyline was taken
-            // and the cancelled state differs from it by reference.
+            // Reapplies the outline saved when a polyline was taken, only when it differs by
+            // reference from the geometry captured before base cancel.
             if (fso != null && this.flaecheVorigeZuordnung != null && this.flaecheVorigeZuordnung != (object)geom)
             {
                 // The entity's change handler is detached around this assignment so the geometry
                 // write does not trigger the size recalculation and display refresh.
                 this.AddRemoveEntityPropertyChangeEventHandler(fso, true);
-                this.currentEntity.Geometry = geom;
+                this.currentEntity.Geometry = (MultiPolygon)this.flaecheVorigeZuordnung;
                 this.AddRemoveEntityPropertyChangeEventHandler(fso, false);
             }
         }

@@ -201,6 +201,31 @@ namespace Evdania.Tests.P056
             }
         }
 
+        /// <summary>A rain gauge's surfaces tab: "Zuordnung löschen" follows the selection of its surface rows and
+        /// unassigns the selected surface.</summary>
+        [Fact]
+        public void Regenschreiber_Flaeche_auswaehlen_und_Zuordnung_loeschen()
+        {
+            ExtranSystem system = Modell();
+
+            using (FrmRegenschreiber dialog = Zeigen(new FrmRegenschreiber(), system.GetByName<RegenschreiberDO>("R1"), system))
+            {
+                var grid = Steuerelement<C1.Win.TrueDBGrid.C1TrueDBGrid>(dialog, "grid");
+                var seite = (TabPage)grid.Parent;
+                ((TabControl)seite.Parent).SelectedTab = seite;
+                Application.DoEvents();
+                Button loeschen = Steuerelement<Button>(dialog, "btnZuordngLoeschen");
+                grid.ClearSelection();
+                Assert.False(loeschen.Enabled);
+                grid.Rows[0].Selected = true;
+                Assert.True(loeschen.Enabled);
+                string name = (string)grid.Rows[0].Cells[0].Value;
+                loeschen.PerformClick();
+                Assert.Equal("", system.GetByName<FlaecheDO>(name).Regenschreiber);
+                dialog.Close();
+            }
+        }
+
         /// <summary>A note on a pipe in its dialog: its text and element are shown; a note offers no note of its own.</summary>
         [Fact]
         public void Notiz_zeigt_Text_und_Element()

@@ -442,8 +442,9 @@ namespace Evdania.HE_Editor.Core.Assistenten
           _bellmanFordNodeToModellKnoten.Add(bfNodeUnten, bwk.KanteRef.SchachtUntenRef);
         }
 
-        // The edge runs from the lower to the upper node, against the flow direction, so the
-        // search from an inflow node walks upstream toward the throttle outflow nodes.
+        // The edge runs from the lower to the upper node, against the flow direction; the
+        // search walks edges backwards, so from an inflow node it goes downstream toward the
+        // throttle outflow nodes.
         BellmanFordEdge bellmanFordEdge = new(kante.Name, bfNodeUnten, bfNodeOben);
         _allBellmanFordEdges.Add(bellmanFordEdge);
       }

@@ -620,7 +620,7 @@ namespace Evdania.Gis.Editor
                 Angle = 0d,
                 Color = ((ISimpleStroke)stroke).Color,
                 Offset = new Position2D(0, 0),
-                Opacity = 0,
+                Opacity = 1,
                 OutlineColor = Color.Black,
                 OutlineOpacity = 0,
                 OutlineWidth = 1d,

@@ -16,6 +16,7 @@ namespace Evdania.Gips
     {
         private readonly Dictionary<int, Point2d> _calculatedHaltungsMidPoints; //Key ist HaltungsID (Rohr Id)
         private readonly double _assignWithinDistance;
+        private bool _haltungenEntnommen; //true, sobald Haltungen aus dem Cache entnommen wurden
 
 
         /// <summary>
@@ -57,8 +58,9 @@ namespace Evdania.Gips
             {
                 // The midpoint cache is filled only on the first call; later calls ignore the
                 // passed pipes, so a builder must not be reused with a different pipe list. If the
-                // cache is empty because every midpoint failed, it is recomputed on each call.
-                if (!_calculatedHaltungsMidPoints.Any())
+                // cache is empty because every midpoint failed, it is recomputed on each call; once
+                // pipes have been taken from it, it stays empty, so they are not assigned again.
+                if (!_calculatedHaltungsMidPoints.Any() && !_haltungenEntnommen)
                 {
                     BerechneHaltungsmittelpunkte(haltungen);
                 }
@@ -82,7 +84,7 @@ namespace Evdania.Gips
                     }
                 }
                 //Wenn eine Zuweisung zu einer Haltung gefunden wird und nur einer Haltung eine Fläche zugeordnet werden soll,dann wird der Punkt der Haltung aus der Liste von berechneten MidPoints genommen.
-                if (shouldAssignToId != -1 && onlyOneFlaechePerHaltung) _calculatedHaltungsMidPoints.Remove(shouldAssignToId);
+                if (shouldAssignToId != -1 && onlyOneFlaechePerHaltung) _haltungenEntnommen = _calculatedHaltungsMidPoints.Remove(shouldAssignToId);
             }
             catch (Exception)
             {

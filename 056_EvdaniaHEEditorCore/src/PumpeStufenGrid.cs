@@ -233,9 +233,9 @@ public class PumpeStufenGrid : EvdaniaGridKeyValuePair
         }
         catch (System.Exception)
         {
-            // A failed cast cancels the edit, but the partly built lists are still compared and
-            // may be stored.
+            // A failed cast cancels the edit. Nothing is written then.
             e.Cancel = true;
+            return;
         }
 
         if (IsListValueChanged(list) || IsListValueChanged(listRunter, "TabelleRunter"))

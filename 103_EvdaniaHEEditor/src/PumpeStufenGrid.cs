@@ -260,6 +260,7 @@ namespace Evdania.HE_Editor
             {
                 // hier steht die nächste Falscheingabe an, schon versehentlich reingenagelt
                 e.Cancel = true;
+                return;
             }
 
 

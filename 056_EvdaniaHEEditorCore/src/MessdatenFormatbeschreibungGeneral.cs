@@ -59,9 +59,9 @@ namespace Evdania.HE_Editor.Core
             Comment = messdatenFormatbeschreibung.Comment;
             SpaltenUeberschriftDefinition = messdatenFormatbeschreibung.SpaltenUeberschriftDefinition;
             Header = messdatenFormatbeschreibung.Header;
-            // Replaces the array built by the ColCount setter above. The array assigned here is
-            // the source's own instance.
-            SpaltenDefinitionen = messdatenFormatbeschreibung.SpaltenDefinitionen;
+            // Replaces the array built by the ColCount setter above with a copy of the source's
+            // array, so the copy does not share it.
+            SpaltenDefinitionen = messdatenFormatbeschreibung.SpaltenDefinitionen?.ToArray();
             
         }
 
@@ -251,6 +251,7 @@ namespace Evdania.HE_Editor.Core
             // "(" and ")" markers only act if Regel is switched.
             SRm.SpaltenUeberschriftDefinition.Regel = NamenAusSpaltenueberschriften.ERegeln.FesteAnzahlZeichenLoeschen;
 
+            SRm[0] = EMessdatenSpaltenTyp.Ignorieren;
             SRm[2] = EMessdatenSpaltenTyp.DatumZeit;
 
             // Fills groups of four starting at column 5. coz runs 5, 9, ..., 285, so 71 groups

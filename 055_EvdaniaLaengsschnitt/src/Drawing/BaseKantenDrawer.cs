@@ -203,17 +203,8 @@ namespace Evdania.Laengsschnitt.Drawing
                                 wasserstaendeHinten: wasserstaendeHintenEN[i],
                                 rlType: EEvdaniaLaengsschnittGanglinienType.HW);
 
-                            // The TW dicts are checked separately since only the IMWLGWASS keys
-                            // were checked above
-                            if (wasserstaendeVorneTW.ContainsKey(i) && wasserstaendeHintenTW.ContainsKey(i))
-                            {
-                                DrawWasserstand(
-                                    drawCalls,
-                                    rlNum: i,
-                                    wasserstaendeVorne: wasserstaendeVorneTW[i],
-                                    wasserstaendeHinten: wasserstaendeHintenTW[i],
-                                    rlType: EEvdaniaLaengsschnittGanglinienType.TW);
-                            }
+                            // The TW level follows as in the TW case, with its own key check.
+                            goto case EEvdaniaLaengsschnittGanglinienType.TW;
                         }
                         break;
                     // HW uses the IMWLGWASS values, whose keys were checked above the switch.

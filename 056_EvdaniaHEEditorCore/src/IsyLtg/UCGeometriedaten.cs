@@ -626,10 +626,16 @@ namespace Evdania.HE_Editor.Core.IsyLtg
                 return;
             }
 
-            // A successful search replaces m_isyPunkt itself through out. The fields are then
-            // refreshed from the new object and the change is written.
-            if (this.m_delegateSearchPunkt(this.ParentForm, out this.m_isyPunkt))
+            // A successful search copies the found coordinates into the selected point, so the
+            // list entry and the node tag keep the same object. The fields are then refreshed
+            // and the change is written.
+            IsyGeomPunktDO gefundenerPunkt = null;
+            if (this.m_delegateSearchPunkt(this.ParentForm, out gefundenerPunkt))
             {
+                this.m_isyPunkt.Rechtswert = gefundenerPunkt.Rechtswert;
+                this.m_isyPunkt.Hochwert = gefundenerPunkt.Hochwert;
+                this.m_isyPunkt.Lagegest = gefundenerPunkt.Lagegest;
+                this.m_isyPunkt.Hoehengenst = gefundenerPunkt.Hoehengenst;
                 this.collectionChangedPunkt(sender, e);
                 GeometrieChanged(true);
             }
@@ -843,7 +849,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
 
         private void polygonHinzufuegenToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            bool bIsContained = true;
+            bool bIsContained = false;
 
             if (!m_bEnabled)
             {
@@ -1221,6 +1227,11 @@ namespace Evdania.HE_Editor.Core.IsyLtg
 
         private void punktEinfügenInKanteToolStripMenuItem1_Click(object sender, EventArgs e)
         {
+            if (!m_bEnabled)
+            {
+                return;
+            }
+
             try
             {
                 if (treeGeometriedaten.SelectedNode.Tag.GetType() != typeof(IsyGeomKanteDO))
@@ -1256,6 +1267,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
                     if (this.m_isyGeometrie.Geometriedaten.Polygone == null)
                         this.m_isyGeometrie.Geometriedaten.Polygone = new List<IsyGeomPolygonDO>();
                     this.m_isyGeometrie.Geometriedaten.Polygone.Add(polygon);
+                    GeometrieChanged(true);
                     AddPolygon(this.treeGeometriedaten.Nodes[2], polygon);
 
                     // AddPolygon appends, so the last child of the polygon root is the one just

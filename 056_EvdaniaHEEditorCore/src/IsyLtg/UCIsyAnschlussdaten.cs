@@ -26,7 +26,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
             }
 
             // A set target name without a resolved reference is shown in red as a missing edge.
-            if (leitung.AnschlObjektRef == null)
+            if (!string.IsNullOrEmpty(leitung.AnschlObjekt) && leitung.AnschlObjektRef == null)
             {
                 this.lblAnschlKantentyp.Text = Properties.Resources.IsyKanteNichtVorhanden;
                 this.lblAnschlKantentyp.ForeColor = System.Drawing.Color.Red;
@@ -41,7 +41,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
                 {
                     leitung.AnschlKantenTyp = (byte)EIsyKantentyp.Leitung;
                 }
-                else if (leitung.AnschlObjektRef.GetType() == typeof(RohrDO))
+                else if (leitung.AnschlObjektRef?.GetType() == typeof(RohrDO))
                 {
                     leitung.AnschlKantenTyp = (byte)EIsyKantentyp.Haltung;
                 }

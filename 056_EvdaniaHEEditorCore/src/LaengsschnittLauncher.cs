@@ -125,18 +125,17 @@ namespace Evdania.HE_Editor.Core
       yMin = double.MaxValue;
       yMax = double.MinValue;
 
-      // Holds one station per resolved link plus the end point. Node i is placed at entry i, which
-      // assumes the node list lines up with the resolved links.
+      // Holds one station per listed link plus the end point. Node i is placed at entry i, which
+      // assumes the node list lines up with the listed links.
       List<double> xPositions = new List<double>();
 
       foreach (string linkName in lsDefinition.Kantenliste)
       {
         KanteDO kante = evdaniaSytem.GetByName<KanteDO>(linkName);
-        // Links that cannot be resolved by name are skipped, add no station and do not advance x.
+        xPositions.Add(x);
+        // Links that cannot be resolved by name are skipped and do not advance x.
         if (kante != null)
         {
-          xPositions.Add(x);
-
           double laenge;
           double profilhoehe;
           double profilbreite = 0;
@@ -230,16 +229,18 @@ namespace Evdania.HE_Editor.Core
             // the top does not rise above ground, e.g. a ground of 100.0 and an invert of 99.98
             // cap 0.05 to 0.02.
             double sohlabstand = drossel.Sohlabstand;
-            sohleAnfang = schachtAnfang.Sohlhoehe + sohlabstand;
-            // Dereferences schachtAnfang with no null check, unlike the cover lookups above.
-            profilhoehe = Math.Min(profilhoehe, schachtAnfang.Gelaendehoehe - sohleAnfang);
-            sohleEnde = schachtEnde.Sohlhoehe + sohlabstand;
-            profilhoehe = Math.Min(profilhoehe, schachtEnde.Gelaendehoehe - sohleEnde);
+            sohleAnfang = (schachtAnfang?.Sohlhoehe ?? 0) + sohlabstand;
+            // A missing manhole counts as invert 0 and applies no cap, like the cover lookups above.
+            if (schachtAnfang != null)
+              profilhoehe = Math.Min(profilhoehe, schachtAnfang.Gelaendehoehe - sohleAnfang);
+            sohleEnde = (schachtEnde?.Sohlhoehe ?? 0) + sohlabstand;
+            if (schachtEnde != null)
+              profilhoehe = Math.Min(profilhoehe, schachtEnde.Gelaendehoehe - sohleEnde);
           }
           else
           {
-            sohleAnfang = schachtAnfang.Sohlhoehe;
-            sohleEnde = schachtEnde.Sohlhoehe;
+            sohleAnfang = schachtAnfang?.Sohlhoehe ?? 0;
+            sohleEnde = schachtEnde?.Sohlhoehe ?? 0;
           }
 
                   // Each link adds two points, at start and end, so consecutive links share an x
@@ -349,7 +350,7 @@ namespace Evdania.HE_Editor.Core
                         elementTyp = 2;
 
                     DataRow row = dataset.Tables["Schacht"].NewRow();
-                    // Throws if the node list has more entries than the resolved links plus one.
+                    // Throws if the node list has more entries than the listed links plus one.
                     row[0] = xPositions[index];
                     row[1] = deckelhoehe;
                     row[2] = sohlhoehe;

@@ -556,8 +556,10 @@ namespace Evdania.HE_Editor.Core.MessdatenImport.AssistentPages
                 fileFormatBeschreibung = saveFileDialog.FileName;
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Logger.Log.Message(ex.Message);
                 return false;
             }
         }
@@ -584,6 +586,7 @@ namespace Evdania.HE_Editor.Core.MessdatenImport.AssistentPages
                     return false;
                 }
 
+                var previousFormatbeschreibung = Formatbeschreibung;
                 try
                 {
                     Cursor = System.Windows.Forms.Cursors.WaitCursor;
@@ -620,6 +623,9 @@ namespace Evdania.HE_Editor.Core.MessdatenImport.AssistentPages
                 {
                     // Any read or deserialization error keeps the previous description, shows a
                     // message and logs it. The finally block always restores the cursor.
+                    Formatbeschreibung = previousFormatbeschreibung;
+                    ucFormatbeschreibungsDesigner.UpdateDataTableText(Formatbeschreibung.DeepCopy(), VorschauDatei);
+                    SetControlsAccordingToFormatbeschreibung(Formatbeschreibung.DeepCopy());
                     MessageBox.Show(Properties.Resources.MessdatenFormatbeschreibungUngueltig, Properties.Resources.MessdatenFormatbeschreibungUngueltigTitel, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Logger.Log.Message(Properties.Resources.MessdatenFormatbeschreibungUngueltig);
                     return false;

@@ -17,14 +17,14 @@ namespace Evdania.HE_Editor.Core.MessdatenImport
 				dt = new DateTime(dt.Ticks);
 				if (dt != default(DateTime))
 				{
-					int milliSecs = dt.Millisecond;
-					// Only times past the half second are moved to the next whole second;
-					// 12:00:00.700 becomes 12:00:01.000, while 12:00:00.500 or less keeps its
-					// milliseconds.
-					if (milliSecs > 500)
+					long restTicks = dt.Ticks % TimeSpan.TicksPerSecond;
+					// Times are rounded to the nearest whole second; 12:00:00.700 and
+					// 12:00:00.500 become 12:00:01.000, while 12:00:00.300 becomes 12:00:00.000.
+					if (restTicks != 0)
 					{
-						DateTime dtNew = dt.AddSeconds(1);
-						dtNew = dtNew.AddMilliseconds(-milliSecs);
+						DateTime dtNew = dt.AddTicks(-restTicks);
+						if (restTicks >= TimeSpan.TicksPerSecond / 2)
+							dtNew = dtNew.AddSeconds(1);
 						sheetColl[idxWorksheet][idxRow, idxCol].Value = dtNew;
 					}
 				}

@@ -115,6 +115,14 @@ namespace Evdania.HE_Editor.Core
     public void Start()
     {
       lstEinzelknoten.Clear();
+      lstAbstuerze.Clear();
+      lstAufspruenge.Clear();
+      lstExtranZeitschritte.Clear();
+      lstRegelverletzung.Clear();
+      lstHaltungslaenge.Clear();
+      lstNullKoordinate.Clear();
+      lstSammelgruppeEindeutig.Clear();
+      lstDoppelteSchaechte.Clear();
       // The point tables are emptied first, because CheckKnoten only appends rows.
       DsTiefpunkte.Tables["Kante"].Clear();
       DsTiefpunkte.Tables["Knoten"].Clear();

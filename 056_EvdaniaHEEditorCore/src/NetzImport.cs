@@ -182,7 +182,10 @@ namespace Evdania.HE_Editor.Core
                    // The MDB is converted into an idbf beside the source file, and _fileName is
                    // redirected to it. That converted file is deleted again once the model import
                    // has succeeded.
-                   ConvertMdb2Idbf.Convert(_fileName, Path.ChangeExtension(_fileName, "idbf"), _nurMitExportmarkierung, out bool hasError);
+                   if (!ConvertMdb2Idbf.Convert(_fileName, Path.ChangeExtension(_fileName, "idbf"), _nurMitExportmarkierung, out bool hasError))
+                   {
+                       throw new EvdaniaImportException("MDB-Konvertierung fehlgeschlagen (" + _fileName + ")");
+                   }
                    _fileName = Path.ChangeExtension(_fileName, "idbf");
                 }
                 switch (_eNetzImport)
@@ -873,7 +876,7 @@ namespace Evdania.HE_Editor.Core
                     //Fehlermeldung ist im ersten Fehler LogFile berücksichtigt, daher nicht anzeigen
                 }
             }
-            return false;
+            return returnValue;
         }
     }
 }

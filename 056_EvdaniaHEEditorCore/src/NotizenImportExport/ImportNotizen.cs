@@ -56,8 +56,14 @@ namespace Evdania.HE_Editor.Core.NotizenImportExport
                     headCols[i] = headCol.Value.ToString();
             }
 
-            // If there is no Name header, IndexOf returns -1 and the column lookup fails.
-            var nameColumn = notesSheet.Columns[Array.IndexOf(headCols, exampleNote.GetDisplayName(nameof(exampleNote.Name)))];
+            // If there is no Name header, IndexOf returns -1 and the import stops with an error.
+            var nameIndex = Array.IndexOf(headCols, exampleNote.GetDisplayName(nameof(exampleNote.Name)));
+            if (nameIndex < 0)
+            {
+                EvdaniaSystem.MessageReceiver.ShowErrorMessage(Properties.Resources.NotizenFehlen);
+                return;
+            }
+            var nameColumn = notesSheet.Columns[nameIndex];
             for (int row = 1; row < notesSheet.Rows.Count(); row++)
             {
                 string notizname = nameColumn.Rows[row].Value?.ToString();
@@ -122,7 +128,7 @@ namespace Evdania.HE_Editor.Core.NotizenImportExport
                             }
                             else if (headCols[i] == exampleNote.GetDisplayName(nameof(exampleNote.DatumKommentar1)))
                             {
-                                if (kolumns.Columns[i] != null && kolumns.Columns[i].DateTime is DateTime)
+                                if (kolumns.Columns[i] != null && kolumns.Columns[i].DateTime != DateTime.MinValue)
                                 {
                                     DateTime datumKommentar1;
                                     if (kolumns.Columns[i]?.DateTime != null)
@@ -142,7 +148,7 @@ namespace Evdania.HE_Editor.Core.NotizenImportExport
                             }
                             else if (headCols[i] == exampleNote.GetDisplayName(nameof(exampleNote.DatumKommentar2)))
                             {
-                                if (kolumns.Columns[i] != null && kolumns.Columns[i].DateTime is DateTime)
+                                if (kolumns.Columns[i] != null && kolumns.Columns[i].DateTime != DateTime.MinValue)
                                 {
                                     DateTime datumKommentar2 = kolumns.Columns[i].DateTime;
                                     note.DatumKommentar2 = datumKommentar2;

@@ -370,6 +370,10 @@ public class PumpeStufenGrid : EvdaniaGridKeyValuePair
                 // the row's switch-on pair.
                 listRunter.Add(new EvdaniaKeyValuePair<double, double>(valRunter.Value, key));                
             }
+            if (list.Count == 0)
+            {
+                return;
+            }
             SetTables(list, listRunter);
         }
         catch (System.Exception ex)

@@ -198,10 +198,9 @@ internal class RegenrasterAnimation
 
     private int GetFrameForTime(DateTime time)
     {
-        // The end time itself still maps to a frame, namely _totalFrames, which lies one past the
-        // last loop frame.
+        // The end time itself still maps to a frame, namely the last loop frame, _totalFrames - 1.
         if (time < _start || time > _end) return -1;
-        return (int)((time - _start).TotalMinutes / _interval);
+        return Math.Min((int)((time - _start).TotalMinutes / _interval), _totalFrames - 1);
     }
 
     public void StepBackward()

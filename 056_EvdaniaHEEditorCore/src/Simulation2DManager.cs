@@ -169,9 +169,9 @@ namespace Evdania.HE_Editor.Core
                 hundredths = "0" + System.Convert.ToString(ms);
             }
 
-            // The date part is fixed as day.month.year. The time part uses the current culture's
-            // long time pattern, so it can differ between machines.
-            string result = date.ToString("dd.MM.yyyy") + " " + date.ToString("T") + "." + hundredths;
+            // The date part is fixed as day.month.year. The time part is fixed as 24-hour
+            // hours:minutes:seconds, so it is the same on every machine.
+            string result = date.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) + " " + date.ToString("HH:mm:ss", CultureInfo.InvariantCulture) + "." + hundredths;
             return result;
         }
     }

@@ -80,8 +80,8 @@ namespace Evdania.HE_Editor.Core
 
 			entity.SetPropertyValue(m_DataMember, value);
 
-			CalcValues("");
 			SetGridElements();
+			CalcValues("");
 		}
 
 		private void InitCaptions()
@@ -195,6 +195,10 @@ namespace Evdania.HE_Editor.Core
 
 						dataTable.Rows.RemoveAt(i); // nicht mehr benötigte Zeilen löschen
 				}
+				else
+				{
+					dataTable.Rows.Clear();
+				}
 					
 				dataTable.Columns[m_captionNr].ReadOnly = true;
 				dataTable.Columns[m_Captions[4]].ReadOnly = true;
@@ -289,8 +293,9 @@ namespace Evdania.HE_Editor.Core
 
 		protected override void OnAfterDelete(EventArgs e)
 		{
-			base.OnAfterUpdate(e);
+			base.OnAfterDelete(e);
 			InitNr();
+			CalcValues("");
 		}
 
 		/// <summary>

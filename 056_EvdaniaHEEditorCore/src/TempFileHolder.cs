@@ -14,6 +14,7 @@ namespace Evdania.HE_Editor.Core
 		{
 			var fileName = Path.GetTempFileName();
 			var fileNameWithoutExtension = Path.ChangeExtension(fileName, extension);
+			_tempFiles.Add(fileName);
 			_tempFiles.Add(fileNameWithoutExtension);
 
 			return fileNameWithoutExtension;

@@ -72,16 +72,17 @@ namespace Evdania.HE_Editor.Core
 		{
             // With no node selected, the grid is not rebuilt, so only the remobilisation controls
             // are reset here.
+            var previous = current;
             if (Current == null)
             {
                 InitRemobilisierung();
             }
-            // Uses the field, not the property: the property already points at the new node, so
-            // handlers could be removed from the wrong entity after a position change.
-            if (current != null)
+            // Uses the field as it was before the property was read: the property already points
+            // at the new node, so handlers could be removed from the wrong entity after a position change.
+            if (previous != null)
             {
-                ((BaseEntity)current).PropertyChanged -= Current_PropertyChanged;                
-                ((BusinessEntity)current).EvdaniaSystem.DeletedEntity -= EvdaniaSystem_DeletedEntity;
+                ((BaseEntity)previous).PropertyChanged -= Current_PropertyChanged;                
+                ((BusinessEntity)previous).EvdaniaSystem.DeletedEntity -= EvdaniaSystem_DeletedEntity;
             }
 
             if (Current != null)
@@ -162,6 +163,7 @@ namespace Evdania.HE_Editor.Core
 				// Wenn der Knoten Abwasserbehandlung = ja hat, erlauben wir die Abwasserbehandlung
 				gridSource = new BindingSource(((BusinessEntity)Current).EvdaniaSystem.GetBindingList<AbwasserbehandlungDO>((AbwasserbehandlungDO ent) => ent.KnotenRef == Current), "");
                 gridSource.CurrencyManager.ListChanged += CurrencyManager_ListChanged;
+				((BusinessEntity)Current).EvdaniaSystem.DeletedEntity -= EvdaniaSystem_DeletedEntity;
 				((BusinessEntity)Current).EvdaniaSystem.DeletedEntity += EvdaniaSystem_DeletedEntity;
 
 				evdaniaGridAbwasserbehandlung.DataSource = gridSource;

@@ -23,10 +23,11 @@ namespace Evdania.HE_Editor.Core
         private Label label2;
 
         /// <summary>
-        /// This constructor creates no error provider and loads no value.
+        /// This constructor loads no value.
         /// </summary>
         public UCEinstellungen2DBerechnung()
         {
+            m_errorProvider = new ErrorProvider();
             InitializeComponent();
         }
 

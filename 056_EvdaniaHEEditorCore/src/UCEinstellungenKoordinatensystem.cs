@@ -68,7 +68,8 @@ namespace Evdania.HE_Editor.Core
         protected override bool SaveToDB()
         {
           //Koordinatensystem in die DB schreiben
-          SetVariableValue("Koordinatensystem", comBoxKoSy.SelectedValue.ToString());
+          if (comBoxKoSy.SelectedValue != null)
+            SetVariableValue("Koordinatensystem", comBoxKoSy.SelectedValue.ToString());
           return true;
         }
 

@@ -418,6 +418,7 @@ namespace Evdania.HE_Editor.Core
                 }
 
                 int anzahlElements = 0;
+                bool farbeGemeldet = false;
                 foreach (var item in list)
                 {
                     if (!(item is ModellObjektDO))
@@ -461,8 +462,11 @@ namespace Evdania.HE_Editor.Core
                                 list2.Add(les);
                                 anzahlElements++;
                             }
-                            else
+                            else if (!farbeGemeldet)
+                            {
                                 MessageBox.Show(Resources.PleaseSetColor);
+                                farbeGemeldet = true;
+                            }
                         }
                     }
                     else if (typ.IsBoolean)
@@ -496,8 +500,11 @@ namespace Evdania.HE_Editor.Core
                                 list2.Add(les);
                                 anzahlElements++;
                             }
-                            else
+                            else if (!farbeGemeldet)
+                            {
                                 MessageBox.Show(Resources.PleaseSetColor);
+                                farbeGemeldet = true;
+                            }
                         }
                     }
                 }

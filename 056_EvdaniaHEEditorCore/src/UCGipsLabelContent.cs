@@ -101,7 +101,8 @@ namespace Evdania.HE_Editor.Core
 
             // The lookup is reloaded from the manager for the configuration's object type and
             // content type, replacing any dictionary passed through ValueItems.
-            dictValueItems = EditorManager.Manager.GipsContentDict(labelConfig.Objekttyp, labelConfig.ContentType);
+            if (labelConfig != null)
+                dictValueItems = EditorManager.Manager.GipsContentDict(labelConfig.Objekttyp, labelConfig.ContentType);
 
             List<LabelContent> content;
             // Trage Inhalt ein
@@ -129,15 +130,18 @@ namespace Evdania.HE_Editor.Core
             dataTable.Rows.Clear();
 
             if (labelConfig == null)
+            {
+                c1TrueDBGrid1.ResumeBinding();
                 return;
+            }
 
             // Namen vergeben, wenn noch keiner existiert
             if (string.IsNullOrEmpty(labelConfig.Name))
                 labelConfig.Name = "labelconfig_" + labelConfig.Id;
 
-            // Entries whose Content is not a key of the lookup are dropped here. They never reach
+            // When a lookup exists, entries whose Content is not a key of it are dropped here. They never reach
             // the grid, so Validating writes the configuration back without them.
-            content = labelConfig.ParseContent().Where(content => dictValueItems.ContainsKey(content.Content)).ToList();
+            content = labelConfig.ParseContent().Where(content => dictValueItems == null || dictValueItems.ContainsKey(content.Content)).ToList();
             foreach (var item in content)
             {
                 var row = dataTable.NewRow();

@@ -85,6 +85,13 @@ namespace Evdania.HE_Editor.Core
             {
                 // After Uninit the watcher is null and is created again here.
                 fileSystemWatcher1 = new FileSystemWatcher();
+                fileSystemWatcher1.Filter = "*.idbr";
+                fileSystemWatcher1.NotifyFilter = NotifyFilters.FileName | NotifyFilters.LastWrite | NotifyFilters.LastAccess;
+                fileSystemWatcher1.SynchronizingObject = this;
+                fileSystemWatcher1.Changed += new FileSystemEventHandler(this.fileSystemWatcher1_OnChanged);
+                fileSystemWatcher1.Created += new FileSystemEventHandler(this.fileSystemWatcher1_OnChanged);
+                fileSystemWatcher1.Deleted += new FileSystemEventHandler(this.fileSystemWatcher1_OnChanged);
+                fileSystemWatcher1.Renamed += new RenamedEventHandler(this.fileSystemWatcher1_Renamed);
             }
 
             // The Error handler is attached here, not in InitializeComponent, so it is added on

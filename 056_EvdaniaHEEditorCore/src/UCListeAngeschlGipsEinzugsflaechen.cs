@@ -99,10 +99,10 @@ namespace Evdania.HE_Editor.Core
                 {
                     if (!newObj.Validate())
                     {
-                        // An invalid area is deleted at once when it has a name or no handle.
+                        // An invalid area is deleted at once when it has no name or no handle.
                         // Otherwise the user chooses between keeping it for correction (OK) and
                         // deleting it (Cancel).
-                        if (!string.IsNullOrWhiteSpace(newObj.Name) || !newObj.Handle.HasValue)
+                        if (string.IsNullOrWhiteSpace(newObj.Name) || !newObj.Handle.HasValue)
                         {
                             extranSystem.Delete(newObj);
                         }
@@ -115,9 +115,8 @@ namespace Evdania.HE_Editor.Core
                     // The pipe is revalidated because its attached areas may have changed.
                     currentRohr.Validate();
                     refGridFlaechen.RefreshGridElements();
-
-                    parentObjektDialog?.UserInteractionEnded(Resources.EinzugsflaecheErstellen);
                 }
+                parentObjektDialog?.UserInteractionEnded(Resources.EinzugsflaecheErstellen);
             }
         }
 

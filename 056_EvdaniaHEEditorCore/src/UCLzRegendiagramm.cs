@@ -31,6 +31,7 @@ namespace Evdania.HE_Editor.Core
         public void SetRegen(RegenreiheDO regenreihe, DateTime von, DateTime bis)
         {
             m_Regen = regenreihe;
+            listChart.Clear();
 
             foreach (var item in regenreihe.GetNiederschlagLueckenlos(von, bis))
             {

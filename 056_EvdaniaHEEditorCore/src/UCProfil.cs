@@ -1286,9 +1286,15 @@ namespace Evdania.HE_Editor.Core
           return;
         }
         // Numbers are parsed with the current culture, matching CopyToClipboard. Text that is not
-        // a number throws a FormatException here, which nothing in this method catches.
-        double x = Convert.ToDouble(parts[0], CultureInfo.CurrentCulture);
-        double y = Convert.ToDouble(parts[1], CultureInfo.CurrentCulture);
+        // a number is rejected with the same message as a line with the wrong number of fields.
+        double x;
+        double y;
+        if (!double.TryParse(parts[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out x) ||
+            !double.TryParse(parts[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out y))
+        {
+          MessageBox.Show(this, Properties.Resources.FormatZwischenablageNichtPassend);
+          return;
+        }
         pairs.Add(gerinne ? new EvdaniaKeyValuePair<double, double>(y, x) : new EvdaniaKeyValuePair<double, double>(x, y));
       }
 

@@ -134,7 +134,10 @@ public partial class UCSpeicherVolumenTabelle : EvdaniaControlContainer
         }
         // The full-fill volume is computed from the fill depth above the bottom, e.g. full-fill
         // 105.0 and bottom 102.5 give a depth of 2.5.
-        ereigniswerk.VolumenVollfuellung = manager.SpeicherschachtGetVolume(ereigniswerk, ereigniswerk.HoeheVollfuellung - ereigniswerk.Sohlhoehe);
+        if (ereigniswerk.HoeheVollfuellung != double.MaxValue && ereigniswerk.Sohlhoehe != double.MaxValue)
+        {
+            ereigniswerk.VolumenVollfuellung = manager.SpeicherschachtGetVolume(ereigniswerk, ereigniswerk.HoeheVollfuellung - ereigniswerk.Sohlhoehe);
+        }
     }
 
     public void SetVolume(double volume)

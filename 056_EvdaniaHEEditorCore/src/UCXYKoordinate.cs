@@ -195,7 +195,7 @@ namespace Evdania.HE_Editor.Core
         /// </summary>
         private void SetStateIsWaiting(bool wait)
         {
-            (this.ParentForm as IFrmObjektDialog).SetStateIsWaitingForNetzansichtKoord(wait);
+            (this.ParentForm as IFrmObjektDialog)?.SetStateIsWaitingForNetzansichtKoord(wait);
 
             this.btnSetMouseCoord.Enabled = this.allowEnable;
             this.SetCursor(Cursors.Default);

@@ -126,6 +126,7 @@ namespace Evdania.HE_Editor.Core
             }
             if (bindingSource1.DataSource != null)
             {
+                bindingSource1.CurrentChanged -= dataSourceCurrentChanged;
                 bindingSource1.CurrentChanged += dataSourceCurrentChanged;
             }
             SetPropertyChangedEventHandler();
@@ -341,6 +342,7 @@ namespace Evdania.HE_Editor.Core
             if (ctl is Evdania.Gui.Forms.IEvdaniaUserControl && ctl!=this )
             {
                 (ctl as Evdania.Gui.Forms.IEvdaniaUserControl).SetDataBinding(bindingSource1, typeof(Extran.Data.DataObjects.GipsLabelConfigurationDO), toolTip1, errorProvider, warningProvider);
+                (ctl as Evdania.Gui.Forms.IEvdaniaUserControl).ShowHEDialog -= new Gui.Forms.ShowHEDialogEventHandler(userControls_ShowHEDialog);
                 (ctl as Evdania.Gui.Forms.IEvdaniaUserControl).ShowHEDialog += new Gui.Forms.ShowHEDialogEventHandler(userControls_ShowHEDialog);
               
             }

@@ -598,8 +598,12 @@ namespace Evdania.HE_Editor.Core
                     fileFormatBeschreibung = saveFileDialog.FileName;
                     return true;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message,
+                        string.Empty,
+                        MessageBoxButtons.OK,
+                        MessageBoxIcon.Error);
                     return false;
                 }
             }

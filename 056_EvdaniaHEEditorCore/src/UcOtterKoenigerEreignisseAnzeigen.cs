@@ -260,7 +260,7 @@ namespace Evdania.HE_Editor.Core {
             // filter string, and the grid's own filter row. The footer is updated last so the
             // counts show the unfiltered list.
             gridEreignisse.FilterActive = false;
-            (gridEreignisse.DataSource as BindingSource).Filter = "";
+            if (gridEreignisse.DataSource is BindingSource) { (gridEreignisse.DataSource as BindingSource).Filter = ""; }
             gridEreignisse.ClearFilter();
             helperClass.SetTabellenfussInfos();
         }
@@ -296,7 +296,7 @@ namespace Evdania.HE_Editor.Core {
         /// binding and reapply the column formats, instead of keeping the user's grid state.
         /// </summary>
         private void ResetGridLayout() {
-            (gridEreignisse.DataSource as BindingSource).Filter = null;
+            if (gridEreignisse.DataSource is BindingSource) { (gridEreignisse.DataSource as BindingSource).Filter = null; }
             gridEreignisse.DataSource = null;
             InitEreignisse();
         }

@@ -60,6 +60,10 @@ namespace Evdania.HE_Editor.Core
           rbKostra.Checked = true;
         else
           rbManuell.Checked = true;        
+
+        if (((OtterKoenigerParametersatzDO)CurrentEntity).ArtBestimmungNiederschlagshoehe !=
+          (isKostra ? EArtBestimmungNiederschlagshoehe.KostraDWD : EArtBestimmungNiederschlagshoehe.ManuelleEingabe))
+          UpdateArtBestimmungNiederschlagshoehe();
       }
     }
     

@@ -65,7 +65,8 @@ namespace Evdania.HE_Editor.Core
                 //über 4096 macht das bild size mode nicht mehr mit und es gibt einen fehler.
                 if (currentPicture.Width > 4096 || currentPicture.Height > 4096)
                 {
-                    // The picture box keeps showing whatever image it had before.
+                    // The picture box is cleared instead of showing such a picture.
+                    pictureBox1.Image = null;
                     return;
                 }
                 // Larger than the box is zoomed to fit; smaller is shown centered at original

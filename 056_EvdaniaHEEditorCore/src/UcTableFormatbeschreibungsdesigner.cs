@@ -128,10 +128,10 @@ namespace Evdania.HE_Editor.Core
         public void Initialize(EvdaniaSystem evdaniaSystem, MessdatenFormatbeschreibung messdatenFormatbeschreibung, string[] Contents)
         {
             MessdatenFormatbeschreibung = messdatenFormatbeschreibung;
+            InitializeCellStyles();
             UpdateDataTableText(MessdatenFormatbeschreibung, Contents);
             // The Contents setter runs UpdateDataTableText once more with the same lines.
             this.Contents = Contents;
-            InitializeCellStyles();
 
             if (MessdatenFormatbeschreibung != null)
             {
@@ -482,6 +482,7 @@ namespace Evdania.HE_Editor.Core
                 string keyIgnorieren = GetTextFromSpaltentyp(EMessdatenSpaltenTyp.Ignorieren);
                 string keyDatumZeit = GetTextFromSpaltentyp(EMessdatenSpaltenTyp.DatumZeit);
 
+                OnDateTimeColChanged_LOCK = true;
                 for (int i = 0; i < dbGrid.Cols.Count; i++)
                 {
                     // Row 0 is the combo row (c_comboboxZeilenIndex).
@@ -501,8 +502,8 @@ namespace Evdania.HE_Editor.Core
                     dbGrid.Cols[datumSpalteNeu].Style = _CellStyle_DateTime;
                     dbGrid[0, datumSpalteNeu] = keyDatumZeit;
                     this.MessdatenFormatbeschreibung[datumSpalteNeu] = EMessdatenSpaltenTyp.DatumZeit;
-                    OnDateTimeColChanged_LOCK = false;
                 }
+                OnDateTimeColChanged_LOCK = false;
             }
         }
 

@@ -44,7 +44,7 @@ namespace Evdania.HE_Editor.Core
 
             _form = form;
             // The wrapper keeps the form alive through these handlers until FormClosed removes
-            // Load and FormClosed again.
+            // Load, TextChanged and FormClosed again.
             _form.FormClosed += FormOnFormClosed;
             _form.TextChanged += FormTextChanged;
             _form.Load += FormOnLoad;
@@ -55,13 +55,6 @@ namespace Evdania.HE_Editor.Core
         /// </summary>
         private void FormTextChanged(object sender, EventArgs e)
         {
-            // The handler removes itself after the first title change from a form, so TitelChanged
-            // is raised at most once per wrapper for form-originated changes.
-            if (sender is Form)
-            {
-                _form.TextChanged -= FormTextChanged;
-            }
-
             TitelChanged?.Invoke(this, EventArgs.Empty);
         }
 
@@ -82,12 +75,11 @@ namespace Evdania.HE_Editor.Core
         /// </summary>
         private void FormOnFormClosed(object sender, FormClosedEventArgs e)
         {
-            // TextChanged is not removed here; if the title never changed, that handler stays
-            // attached after closing.
             if (sender is Form form)
             {
                 form.FormClosed -= FormOnFormClosed;
                 form.Load -= FormOnLoad;
+                form.TextChanged -= FormTextChanged;
             }
 
             WindowClosed?.Invoke(this, EventArgs.Empty);

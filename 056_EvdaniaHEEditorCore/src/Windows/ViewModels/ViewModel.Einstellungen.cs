@@ -393,6 +393,7 @@ namespace Evdania.HE_Editor.Core.Windows.ViewModels
         this._extransystem.Fehlerkriterien.FlaechendifferenzBeiFlurstueck = this.FlaechendifferenzBeiFlurstueck;
         this._extransystem.Fehlerkriterien.FehlanschlussTransportkanal = this.FehlanschlussTransportkanal;
         this._extransystem.Fehlerkriterien.AbweichungFlaechengroesse = this.AbweichungFlaechengroesse;
+        this._extransystem.Fehlerkriterien.NichtAngeschlOhneAbflussbildung = this.NichtAngeschlOhneAbflussbildung;
       }
 
       this._editorEinstellungen.Anwendername = this.Anwendername;

@@ -49,7 +49,7 @@ public partial class CtlDialogButtons
     }
 
     public static readonly DependencyProperty ParenWindow =
-        DependencyProperty.Register(nameof(Window), typeof(Window), typeof(CtlDialogButtons),
+        DependencyProperty.Register(nameof(ParentWindow), typeof(Window), typeof(CtlDialogButtons),
                                     new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
     #endregion public Window ParentWindow

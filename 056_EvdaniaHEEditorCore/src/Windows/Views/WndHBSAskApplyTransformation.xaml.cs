@@ -17,7 +17,7 @@ namespace Evdania.HE_Editor.Core.Windows.Views
     {
         /// <summary>
         /// The transform option is enabled and preselected only when both height systems are
-        /// convertible; otherwise the plain change is forced and a message is shown.
+        /// convertible and a coordinate system is set; otherwise the plain change is forced and a message is shown.
         /// </summary>
         public WndHBSAskApplyTransformation(Object frmParent, HBS oldHBS, HBS newHBS, ProjectionInfo pi, Boolean isGips = false)
         {
@@ -25,7 +25,7 @@ namespace Evdania.HE_Editor.Core.Windows.Views
 
             rbOnlyChange.Content = string.Format(ResourcesWpf.HbsTransformationOptNurAendern, newHBS.Name);
             tbChangeTransform.Text = string.Format(ResourcesWpf.HbsTransformationOptNurAendernUndTransformieren, oldHBS.Name, newHBS.Name);
-            rbChangeTransform.IsEnabled = oldHBS.IsKonvertierbar && newHBS.IsKonvertierbar;
+            rbChangeTransform.IsEnabled = pi != null && oldHBS.IsKonvertierbar && newHBS.IsKonvertierbar;
             tbChangeTransform.IsEnabled = rbChangeTransform.IsEnabled;
             if (rbChangeTransform.IsEnabled)
             {

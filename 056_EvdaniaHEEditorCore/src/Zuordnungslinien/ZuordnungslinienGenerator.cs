@@ -731,10 +731,8 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
                     var destination = (AussengebietDO)sender;
                     if (IsNotNullAndGeometrySet(destination.SchachtRef))
                     {
-                        // Moves the line to another target. This assumes the Ziel setter keeps the
-                        // target map up to date; this class itself does not move the line between
-                        // target sets here.
-                        m_zuordnungslinieBySourceId[id2].Ziel = destination.SchachtRef;
+                        // Moves the line to another target and between the target sets.
+                        ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.SchachtRef);
                     }
                     else
                     {
@@ -831,6 +829,14 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
             {
                 UpdateForSource(id2);
             }
+        }
+
+        // Removes the line from its old target set, sets the new target and registers it again.
+        private void ChangeTarget(Zuordnungslinie zl, Action setZiel)
+        {
+            if (m_zuordnungslinieByTargetId.TryGetValue(zl.IdEndpunkt, out var oldSet)) oldSet.Remove(zl);
+            setZiel();
+            RegisterAssignmentLine(zl);
         }
 
         /// <summary>

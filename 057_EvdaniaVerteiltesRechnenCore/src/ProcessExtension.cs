@@ -16,6 +16,9 @@ namespace Evdania.VerteiltesRechnen.Core
         [DllImport("kernel32.dll")]
         static extern int ResumeThread(IntPtr hThread);
 
+        [DllImport("kernel32.dll")]
+        static extern bool CloseHandle(IntPtr hObject);
+
         public static void Suspend(this System.Diagnostics.Process process)
         {
             foreach (System.Diagnostics.ProcessThread pT in process.Threads)
@@ -28,6 +31,7 @@ namespace Evdania.VerteiltesRechnen.Core
                 }
 
                 SuspendThread(pOpenThread);
+                CloseHandle(pOpenThread);
             }
         }
 
@@ -45,6 +49,7 @@ namespace Evdania.VerteiltesRechnen.Core
                 }
 
                 ResumeThread(pOpenThread);
+                CloseHandle(pOpenThread);
             }
         }
 

@@ -30,9 +30,12 @@ namespace Evdania.VerteiltesRechnen.Core
             try
             {
                 var callback = CoreWCF.OperationContext.Current.GetCallbackChannel<IStatusCallback>();
-                if (!subscribers.Contains(callback))
+                lock (subscribers)
                 {
-                    subscribers.Add(callback);
+                    if (!subscribers.Contains(callback))
+                    {
+                        subscribers.Add(callback);
+                    }
                 }
                 return true;
             }
@@ -48,9 +51,12 @@ namespace Evdania.VerteiltesRechnen.Core
             try
             {
                 var callback = CoreWCF.OperationContext.Current.GetCallbackChannel<IStatusCallback>();
-                if (subscribers.Contains(callback))
+                lock (subscribers)
                 {
-                    subscribers.Remove(callback);
+                    if (subscribers.Contains(callback))
+                    {
+                        subscribers.Remove(callback);
+                    }
                 }
                 return true;
             }
@@ -68,7 +74,12 @@ namespace Evdania.VerteiltesRechnen.Core
                 log.DebugFormat($"Job: {job.JobId} Status: {job.Status}  ExitCode: {job.ExitCode}");
             }
             List<IStatusCallback> loeschliste = new List<IStatusCallback>();
-            subscribers.ForEach(delegate (IStatusCallback callback)
+            List<IStatusCallback> kopie;
+            lock (subscribers)
+            {
+                kopie = new List<IStatusCallback>(subscribers);
+            }
+            kopie.ForEach(delegate (IStatusCallback callback)
             {
                 if (((ICommunicationObject)callback).State == CommunicationState.Opened)
                 {
@@ -87,9 +98,12 @@ namespace Evdania.VerteiltesRechnen.Core
                     loeschliste.Add(callback);
                 }
             });
-            foreach (IStatusCallback cb in loeschliste)
+            lock (subscribers)
             {
-                subscribers.Remove(cb);
+                foreach (IStatusCallback cb in loeschliste)
+                {
+                    subscribers.Remove(cb);
+                }
             }
         }
 

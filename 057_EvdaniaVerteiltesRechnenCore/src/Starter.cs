@@ -25,6 +25,7 @@ namespace Evdania.VerteiltesRechnen.Core
 		private JobInfo currentJob;
 		private bool suspended;
 		private AutoResetEvent evPauseAbort;
+		private readonly object syncRoot = new object();
 		
 		private string versionMachine;
 		private string versionMachine2;
@@ -43,6 +44,8 @@ namespace Evdania.VerteiltesRechnen.Core
 
 		public void Run()
 		{		
+			lock(this.syncRoot)
+			{
 			// A running job or a suspended starter blocks a new start; listeners still get the
 			// current state.
 			if(currentJob != null || suspended)
@@ -101,6 +104,7 @@ namespace Evdania.VerteiltesRechnen.Core
 			{
 			    OnStatusChanged();
 			}
+			}
 		}
 		
 		public void Suspend()
@@ -121,6 +125,8 @@ namespace Evdania.VerteiltesRechnen.Core
 		
 		public void StartProcess(string filename, string args, string workingDir)
 		{
+			lock(this.syncRoot)
+			{
 			try
 			{
 				this.proc = new Process();
@@ -133,7 +139,14 @@ namespace Evdania.VerteiltesRechnen.Core
 				this.proc.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 				this.proc.Start();
 				// Priority can only be set once the process exists, so this has to follow Start().
-				this.proc.PriorityClass = ProcessPriorityClass.Idle;
+				try
+				{
+					this.proc.PriorityClass = ProcessPriorityClass.Idle;
+				}
+				catch (InvalidOperationException)
+				{
+					// The process has already exited; proc_Exited finishes the job.
+				}
 				this.currentJob.ProcessId = proc.Id;
 
 				log.DebugFormat("Process: Id={0} Filename='{1}' Args={2}'", proc.Id, filename, args); 
@@ -146,6 +159,7 @@ namespace Evdania.VerteiltesRechnen.Core
 				this.currentJob.ExitCode = -98;
 				this.currentJob = null;
 				this.proc = null;
+			}
 			}
 
 		}
@@ -174,6 +188,8 @@ namespace Evdania.VerteiltesRechnen.Core
 		/// </summary>
 		public void DeleteCurrentJob()
 		{
+			lock(this.syncRoot)
+			{
 			if( this.currentJob != null && this.proc != null )
 			{
 				log.Debug("DeleteCurrentJob");
@@ -198,10 +214,13 @@ namespace Evdania.VerteiltesRechnen.Core
 				this.currentJob = null;
 				this.proc = null;
 			}
+			}
 		}
 		
 		public void KillCurrentJob()
 		{
+			lock(this.syncRoot)
+			{
 			if( this.currentJob != null && this.proc != null )
 			{
 				log.Debug("KillCurrentJob");
@@ -229,6 +248,7 @@ namespace Evdania.VerteiltesRechnen.Core
 			else
 			{
 				log.Debug("KillCurrentJob: No current job or no proc.");
+			}
 			}
 		}
 
@@ -266,6 +286,13 @@ namespace Evdania.VerteiltesRechnen.Core
 		/// </summary>
 		private void proc_Exited(object sender, EventArgs e)
 		{
+			lock(this.syncRoot)
+			{
+			// A killed, deleted or failed process is already handled and no longer the current one.
+			if( sender != this.proc || this.currentJob == null )
+			{
+				return;
+			}
 			this.currentJob.Status = EJobState.Fertig;
 			this.currentJob.ExitCode = this.proc.ExitCode;
 			this.currentJob.ZeitpunktFertig = DateTime.Now;
@@ -282,6 +309,7 @@ namespace Evdania.VerteiltesRechnen.Core
 			this.proc.Close();
 			this.proc = null;
             this.Run();
+			}
         }
 		
 		public void PauseJob(Guid jobId, int pauseMinutes)

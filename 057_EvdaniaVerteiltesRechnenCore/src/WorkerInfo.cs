@@ -294,6 +294,8 @@ namespace Evdania.VerteiltesRechnen.Core
 				return;
 			}
 			
+			try
+			{
 			info.WorkerOpen();
 			try
 			{
@@ -308,6 +310,10 @@ namespace Evdania.VerteiltesRechnen.Core
 			} finally
 			{
 				info.WorkerClose();
+			}
+			} catch(Exception ex)
+			{
+				log.Error(ex);
 			}
 		}
 		
@@ -360,7 +366,7 @@ namespace Evdania.VerteiltesRechnen.Core
 						
 						var fileList = worker.GetFileList(currentJob.JobId);
 											
-						if(currentJob.MoreFiles.Any())
+						if(currentJob.MoreFiles != null && currentJob.MoreFiles.Any())
 						{
 							log.Info("Morefiles contains...");
 							log.Info(string.Join(", ", currentJob.MoreFiles));
@@ -402,7 +408,7 @@ namespace Evdania.VerteiltesRechnen.Core
 								continue;
 							}
 
-							if(currentJob.MoreFiles.Select(mf => mf.ToLower()).Contains(fileName))
+							if(currentJob.MoreFiles != null && currentJob.MoreFiles.Select(mf => mf.ToLower()).Contains(fileName))
 							{
 								continue;
 							}
@@ -472,7 +478,8 @@ namespace Evdania.VerteiltesRechnen.Core
 					worker.Open();
 				} catch(Exception ex)
 				{
-					WorkerClose();
+					worker?.Abort();
+					worker = null;
 					MachineState = EMachineState.Offline;
 					log.ErrorFormat(Resources.errWorkerOpen, ex.Message);
 				}
@@ -493,7 +500,7 @@ namespace Evdania.VerteiltesRechnen.Core
 				worker = null;
 			}
 			// Releases the mutex even when no channel was opened. The calling thread must
-			// therefore have acquired it through WorkerOpen.
+			// therefore have acquired it, normally through WorkerOpen.
 			openWorkerMutex.ReleaseMutex();
 		}
 		
@@ -562,6 +569,7 @@ namespace Evdania.VerteiltesRechnen.Core
 
 					if(worker == null)
 					{
+						WorkerClose();
 						log.Warn(Resources.warnOpenWorker);
 						return false;
 					} else
@@ -613,7 +621,13 @@ namespace Evdania.VerteiltesRechnen.Core
 		
 		public void Close()
 		{
-			WorkerClose();
+			InitMutex();
+			// Called by the finalizer, which must not wait: the channels are closed only when no
+			// other thread holds the mutex.
+			if(openWorkerMutex.WaitOne(0))
+			{
+				WorkerClose();
+			}
 			FileTransferClose();
 		}
 

@@ -317,7 +317,7 @@ namespace ThiessenGeometry
 
         public override double Area
         {
-            get { return InternalShape.Area; }
+            get { return InternalShape?.Area ?? 0.0; }
         }
 
         public Geometry Geometry => InternalShape;

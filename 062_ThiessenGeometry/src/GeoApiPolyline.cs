@@ -125,8 +125,8 @@ namespace ThiessenGeometry
 		}
 
 		/// <summary>
-		/// Inserts the projection of the point after each vertex whose segment sets a new closest
-		/// distance below tolerance; the line is rebuilt only if at least one point was inserted.
+		/// Inserts the projection of the point onto the closest segment when it is below tolerance
+		/// and not already a vertex; the line is rebuilt only if the point was inserted.
 		/// </summary>
 		public override void SplitAtPointIfRequired(IEnginePoint point, double tolerance)
 		{
@@ -139,6 +139,8 @@ namespace ThiessenGeometry
 			}
 
 			double closestDistance = double.MaxValue;
+			Coordinate closestPoint = null;
+			int insertIndex = -1;
 			bool insertPointOnClosestDistance = false;
 			for (int i = 0; i < coords.Length - 1; i++)
 			{
@@ -147,20 +149,19 @@ namespace ThiessenGeometry
 				LineSegment testDistanceSegment = new LineSegment(closePoint, pointShape.Coordinate);
 				double thisDistance = testDistanceSegment.Length;
 
-				// Several projections can be inserted when successive segments each come closer
-				// than the previous best while under tolerance.
+				// Only the projection onto the closest segment is kept for insertion.
 				if (thisDistance < closestDistance)
 				{
 					closestDistance = thisDistance;
-					if (closestDistance < tolerance)
-					{
-						newCoords.Add(closePoint);
-						insertPointOnClosestDistance = true;
-					}
+					closestPoint = closePoint;
+					insertIndex = i + 1;
 				}
 			}
+			insertPointOnClosestDistance = closestPoint != null && closestDistance < tolerance
+				&& !closestPoint.Equals2D(coords[insertIndex - 1]) && !closestPoint.Equals2D(coords[insertIndex]);
 			if (insertPointOnClosestDistance)
 			{
+				newCoords.Insert(insertIndex, closestPoint);
 				// The loop stops before the last vertex, so it is added here to keep the line's
 				// end.
 				newCoords.Add(coords.Last());

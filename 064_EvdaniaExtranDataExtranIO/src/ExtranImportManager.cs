@@ -816,6 +816,10 @@ namespace Evdania.Extran.Data.ExtranIO
 
         public void AlleHystemRegendateien(HystemParametersatzDO hystemParameter, string parameterdatei)
         {
+            if (hystemParameter == null)
+            {
+                return;
+            }
             // Only assignments of this parameter set that have no rainfall series yet are
             // imported. Already linked series are not read again.
             extranSystem.GetList<RegenschreiberZuordnungDO>(z => z.HystemParametersatzRef == hystemParameter && z.RegenreiheRef == null)

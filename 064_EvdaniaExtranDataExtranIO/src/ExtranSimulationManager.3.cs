@@ -340,7 +340,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 }
             }
 
-            if (this.extranSystem.ReportDatabase.IsOpen)
+            if (this.extranSystem.ReportDatabase != null && this.extranSystem.ReportDatabase.IsOpen)
             {
                 this.ergebnisReporter.Add(new ReportDBExtran { ExtranSystem = extranSystem, IsHEOnlineSim = this.IsHEOnlineSim });
             }

@@ -331,7 +331,7 @@ namespace Evdania.Extran.Data.ExtranIO
         {
             generalManager.Silent = false;
             HystemSimulationManager.RelaxeRules();
-            DatenimportMDB(mdb, hyspar, string.Empty);
+            if (!DatenimportMDB(mdb, hyspar, string.Empty)) return;
             Rechenlauf();
         }
         public bool DatenimportMDB(string mdb, string hyspar, string ergebnisdatenbank, bool altLoeschen = true)

@@ -22,6 +22,7 @@ namespace Evdania.Extran.Data.ExtranIO
     private string idbm;
     private string controlPar;
     private string hotstart;
+    private string stateFile;
 
     #endregion
 
@@ -517,9 +518,8 @@ namespace Evdania.Extran.Data.ExtranIO
       if (UseStateFile)
       {
         args += " -UseState";
-        // The return value is not used, and the state file is not copied into the work folder
-        // under its new path. Cleanup later deletes the path given in CtlStateFile.
-        CreateWorkingFile(CtlStateFile);
+        // The state file is copied into the work folder. Cleanup later deletes this copy.
+        stateFile = CreateWorkingFile(CtlStateFile);
       }
       if (asService)
       {
@@ -566,7 +566,14 @@ namespace Evdania.Extran.Data.ExtranIO
       }
       // The priority is set only after Start, because a process that has not started has no
       // handle.
-      proc.PriorityClass = System.Diagnostics.ProcessPriorityClass.AboveNormal;
+      try
+      {
+        proc.PriorityClass = System.Diagnostics.ProcessPriorityClass.AboveNormal;
+      }
+      catch (InvalidOperationException e)
+      {
+        Log.Message(e);
+      }
       return proc;
     }
     #region Process →Event Handling
@@ -577,20 +584,23 @@ namespace Evdania.Extran.Data.ExtranIO
     }
     private void proc_Exited(object sender, EventArgs e)
     {
-      // runningProcess is read here while the process exits. If Run is called again before this
-      // handler runs, the field points at the newer process.
-      int exitCode = runningProcess.ExitCode;
+      // The exiting process is taken from sender, so a newer process in runningProcess is not touched.
+      System.Diagnostics.Process proc = (System.Diagnostics.Process)sender;
+      int exitCode = proc.ExitCode;
       try
       {
-        runningProcess.OutputDataReceived -= new System.Diagnostics.DataReceivedEventHandler(Proc_OutputDataReceived);
+        proc.OutputDataReceived -= new System.Diagnostics.DataReceivedEventHandler(Proc_OutputDataReceived);
       }
       catch (Exception ex)
       {
         Evdania.IO.Logger.Log.Message("Could not unbind OutputDataReceived-Event from prognosis process");
         Log.Message(ex);
       }
-      runningProcess.Close();
-      runningProcess = null;
+      proc.Close();
+      if (runningProcess == proc)
+      {
+        runningProcess = null;
+      }
 
       if (Aufraeumen)
       {
@@ -602,7 +612,7 @@ namespace Evdania.Extran.Data.ExtranIO
         File.Delete(controlPar);
         if (UseStateFile)
         {
-          File.Delete(CtlStateFile);
+          File.Delete(stateFile);
         }
         // These fixed file names and the Log-* patterns are outputs of the control run in the work
         // folder. They are deleted only when Aufraeumen is set.

@@ -109,9 +109,13 @@ namespace Evdania.Extran.Data.ExtranIO
         {
             try
             {
-                // Existing objects of the group and the group itself are deleted before the file
-                // check. If the file is then missing, they stay deleted and the method returns
-                // false.
+                // The file is checked first; if it is missing, nothing is deleted and the method
+                // returns false. Otherwise existing objects of the group and the group itself are
+                // deleted.
+                if (!new FileInfo(zuordnung.FullPath()).Exists)
+                {
+                    return false;
+                }
                 List<ModellObjektDO> modellobjgruppe = zuordnung.GruppeRef?.GetModellObjektListe(true);
 
                 if (modellobjgruppe != null)

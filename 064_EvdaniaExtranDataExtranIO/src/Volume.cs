@@ -263,6 +263,11 @@ namespace Evdania.Extran.Data.ExtranIO
 
       StatistikBerechnen();
 
+      if (WasserstandMax == double.MaxValue)
+        throw new InvalidDataException(AbbruchKriterium == EnumVolumeAbbruchKriterium.MinWehrschwelleSchachtdeckel
+          ? Properties.Resources.VolumeKeineWehreKeineSchaechte
+          : Properties.Resources.DeckelHoeheKeineSchaechte);
+
       wasserstandListe = new BindingList<VolumeLevel>();
       double wasserstand = SohleMin;
       wasserstandListe.Add(new VolumeLevel(wasserstand));

@@ -317,6 +317,7 @@ namespace Evdania.Extran.Data.ExtranIO
 						ioManager.Import.NetzMDB(ZebevParameter.Kanalnetzdatei, zebpar, true, false);
 						break;
 					case ".idbm":
+					case ".idbf":
 						ioManager.Import.NetzIDBF(ZebevParameter.Kanalnetzdatei, zebpar);
 						break;
 					default:

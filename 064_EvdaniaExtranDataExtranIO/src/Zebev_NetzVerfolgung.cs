@@ -171,7 +171,7 @@ namespace Evdania.Extran.Data.ExtranIO
                     var aus_rohr = kante.MaxZebev.QSchmutzSumme / rohr.DurchflussVollfuellung.Value;
 
                     if ( aus_rohr < 1 )
-                        rohr.GeschwindigkeitTrocken = kante.MaxZebev.Geschwindigkeit * ZebevTeilfuellung.VTeil( rohr, aus_rohr );
+                        rohr.GeschwindigkeitTrocken = rohr.GeschwindigkeitVollfuellung.Value * ZebevTeilfuellung.VTeil( rohr, aus_rohr );
                     else
                         rohr.GeschwindigkeitTrocken = kante.MaxZebev.Geschwindigkeit;
 
@@ -195,7 +195,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 return;
 
             var rohr = kante.Kante as RohrDO;
-            var dalt = rohr.Geometrie1MM;
+            var dalt = rohr != null ? rohr.Geometrie1MM : 0;
             double tflies_alt = 0;
             double qregen_alt = 0;
             bool erster = true;
@@ -260,6 +260,7 @@ namespace Evdania.Extran.Data.ExtranIO
                     if ( !erster
                         && zebpar.System != EKanalart.Schmutzwasser
                         && zebpar.Gleichung18
+                        && rohr != null
                         && rohr.Gesamtflaeche > 1E-5
                         && tfliesmin > 0
                         && tfliesmax > 0
@@ -447,6 +448,8 @@ namespace Evdania.Extran.Data.ExtranIO
 
                 if ( zebpar.Neubemessung )
                 {
+                    if ( dr_fa == 0 )
+                        dr_fa = (int)Math.Round( rohr.Geometrie1 * 1000 );
                     kante.mindestdurchmesser = dr_fa;
                     if ( rohr != null )
                     {

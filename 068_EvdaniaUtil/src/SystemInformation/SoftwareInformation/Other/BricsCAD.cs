@@ -33,11 +33,19 @@ namespace Evdania.Util.SystemInformation.SoftwareInformation.Other
             }
             foreach (string subKeyStr in key.GetSubKeyNames())
             {
-                // Throws if a version key lacks CURVER or FullVersion; the builder then drops the
-                // whole BricsCAD report.
-                string curver = key.OpenSubKey(subKeyStr).GetValue("CURVER").ToString();
+                // A version key that lacks CURVER or FullVersion is skipped; the other versions are
+                // still listed.
+                string curver = key.OpenSubKey(subKeyStr)?.GetValue("CURVER")?.ToString();
+                if (curver == null)
+                {
+                    continue;
+                }
                 // CURVER names a subkey beneath the version key whose FullVersion value is read.
-                string fullverStr = key.OpenSubKey(subKeyStr + "\\" + curver + "\\").GetValue("FullVersion").ToString();
+                string fullverStr = key.OpenSubKey(subKeyStr + "\\" + curver + "\\")?.GetValue("FullVersion")?.ToString();
+                if (fullverStr == null)
+                {
+                    continue;
+                }
                 strb.AppendLine("BricsCAD " + subKeyStr + " (Fullversion: " + fullverStr + " / Lang: " + curver + ")");
             }
             return strb.ToString();

@@ -70,6 +70,8 @@ namespace Evdania.Extran.Gui
             saveFileDialog1.OverwritePrompt = true;
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                 txtDateiname.Text = saveFileDialog1.FileName;
+            else
+                saveFileDialog1.FileName = string.Empty;
         }
 
         private void btnHelp_Click(object sender, System.EventArgs e)

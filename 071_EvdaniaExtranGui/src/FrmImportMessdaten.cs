@@ -93,6 +93,12 @@ namespace Evdania.Extran.Gui {
       }
     }
 
+    public DirectDatabase MessdatenDB {
+      get {
+        return currentMessdatenDB;
+      }
+    }
+
     #endregion
 
     public FrmImportMessdaten() {
@@ -326,9 +332,8 @@ namespace Evdania.Extran.Gui {
               txtDatenbank.Text = info.Name.Replace(info.Extension, "");
             }
             else { txtDatenbank.Text = info.Name; }
-            // With no extension, Replace is called with an empty string as the value to find,
-            // which String.Replace does not accept.
-            txtDatenbank.Text = info.Name.Replace(info.Extension, ".idbr");
+            // With no extension, ".idbr" is appended to the file name.
+            txtDatenbank.Text = info.Extension.Length > 0 ? info.Name.Replace(info.Extension, ".idbr") : info.Name + ".idbr";
           }
         }
       }
@@ -442,7 +447,7 @@ namespace Evdania.Extran.Gui {
             delegate(TypMessdatenCSVTabelleMessdatenSpalte s) { return s.SpaltennameZiel == kv.Value; });
         // The element name comes from the file only when exactly one target column matches the
         // element column for the table; otherwise the user must enter it.
-        if (spalten != null && spalten.Count == 1) {
+        if (kv.Value != null && spalten != null && spalten.Count == 1) {
           hatElementnamenInTabelle = true;
         }
         else {
@@ -599,6 +604,10 @@ namespace Evdania.Extran.Gui {
         if(selection.ToString() == db.Basename && db.GetProgInfo("MESSDATEN") != null){
           currentMessdatenDB = db;
           txtProjekt.Text = currentMessdatenDB.GetProgInfo("MESSDATEN").Projekt;
+          rbDbErgaenzen.Text = string.Format(Properties.Resources.DbErgaenzen, currentMessdatenDB.Basename);
+          if (rbDbErgaenzen.Checked) {
+            txtDatenbank.Text = currentMessdatenDB.DatabaseName;
+          }
           break;
         }
       }

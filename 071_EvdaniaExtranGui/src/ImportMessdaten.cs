@@ -41,7 +41,7 @@ namespace Evdania.Extran.Gui
         private List<MessdatenImportParameter> listImportParameter;
         private readonly ShowMessdatenFormatDlgHandler evtHdlShowFormatDialog;
         private readonly List<DirectDatabase> openDBs;
-        private readonly DirectDatabase currentMessdatenDB;
+        private DirectDatabase currentMessdatenDB;
 
         #endregion
 
@@ -105,7 +105,8 @@ namespace Evdania.Extran.Gui
                     return ImportInNewDB(import);
                 }
                 // Appending needs an open current database. Without one, the method falls through
-                // and returns an empty string.
+                // and returns an empty string. The target is the database chosen in the dialog.
+                currentMessdatenDB = frm.MessdatenDB;
                 if (frm.DoAktuelleDbErgaenzen && currentMessdatenDB != null)
                 {
                     if (SimpleImport(currentMessdatenDB))

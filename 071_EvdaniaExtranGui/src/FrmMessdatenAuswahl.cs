@@ -157,6 +157,7 @@ namespace Evdania.Extran.Gui
         this.chkNurSimulation.Checked = false;
         this.chkNurSimulation.Enabled = false;
       }
+      result2.Close();
     }
 
     #endregion public-Methoden
@@ -209,8 +210,12 @@ namespace Evdania.Extran.Gui
     private void btnOK_Click(object sender, EventArgs e)
     {
       // The combo box is a drop-down list filled from the keys of dateiPfade, so its text is
-      // always a key. With no entries this lookup throws.
-      Achse item = (Achse)this.dateiPfade[this.cbMessdaten.Text];
+      // always a key. With no entries nothing happens.
+      Achse item;
+      if (!this.dateiPfade.TryGetValue(this.cbMessdaten.Text, out item))
+      {
+        return;
+      }
 
       ExtranSystem system = new ExtranSystem();
       MessdatenDO messdaten = MessdatenDO.CreateFromDatabase(this.datenbank, system, item.Name);

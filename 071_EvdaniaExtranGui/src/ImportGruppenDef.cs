@@ -113,9 +113,9 @@ namespace Evdania.Extran.Gui
                 // Existing groups are never overwritten here; replacing relies on JustDelete
                 // having removed them first.
                 if (gh.Exist(gruppe.Name)) { continue; };
-                // With a non-empty list only listed names are added; a null or empty list adds all
+                // With a list only listed names are added; a null list adds all
                 // missing groups.
-                if (deletedGroups != null && deletedGroups.Any() && !deletedGroups.Contains(gruppe.Name)) { continue; }
+                if (deletedGroups != null && !deletedGroups.Contains(gruppe.Name)) { continue; }
 
                 var id = datenbank.Gruppen.CreateGruppe(gruppe.Name, String.Empty);
 

@@ -745,7 +745,7 @@ namespace Evdania.Extran.Gui
                         info.Maximum.Rueckstauverhaeltnis = item.Rueckstauverhaeltnis;
                         info.Maximum.AuslastungWasserOben = item.AuslastungWasserOben;
                         info.Maximum.AuslastungWasserUnten = item.AuslastungWasserUnten;
-                        info.Maximum.Durchfluss = item.Durchfluss;
+                        info.Maximum.Durchfluss = (funktion == Vergleichsfunktion.MaximumStoff) ? Math.Abs(item.Durchfluss) : item.Durchfluss;
                         info.Maximum.Froude = item.Froude;
                         info.Maximum.GanglinieDauer = item.GanglinieDauer;
                         info.Maximum.GanglinieVolumen = item.GanglinieVolumen;
@@ -968,7 +968,7 @@ namespace Evdania.Extran.Gui
                             // For MaximumStoff the flow is compared by absolute value, so the
                             // strongest flow wins whatever its direction. Example: new -4.0
                             // against stored 3.0 gives 4.0. The first run's edge flow was stored
-                            // with its sign.
+                            // as an absolute value for MaximumStoff.
                             if (funktion == Vergleichsfunktion.MaximumStoff)
                                 info.Maximum.Durchfluss = Funktion(Math.Abs(item.Durchfluss), info.Maximum.Durchfluss);
                             else
@@ -1455,13 +1455,13 @@ namespace Evdania.Extran.Gui
             {
                 // The first source is fully imported, so the target starts with its model and
                 // report contents. Only the merged maxima are replaced at export.
-                manager.Import.ReportDatenbank(_filename, null);
+                manager.Import.ReportDatenbank(sourceIdbf, null);
                 manager.ExtranSystem.CreateReportDatabase(newFile, "");
 
                 DirectDatabase db = new DirectDatabase();
                 try
                 {
-                    db.Open(_filename);
+                    db.Open(sourceIdbf);
                     var info = db.GetProgInfo("EXTRAN");
                     if (info != null)
                         manager.ExtranSystem.Projektbezeichnung = info.Projekt;

@@ -138,7 +138,7 @@ namespace Extran.Data.Control
                 {
                     try
                     {
-                        string offsetString = datei.A(10);
+                        string offsetString = datei.A(10).Trim();
                         // For rainfall types the literal "P0Y" maps to TimeSpan.MinValue as a
                         // marker distinct from a zero offset; every other text is parsed as an XML
                         // duration.

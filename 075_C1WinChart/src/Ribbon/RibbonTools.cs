@@ -95,6 +95,8 @@ namespace C1.Win.Chart.Ribbon
             {
                 // Begin/EndUpdate batch the layout so the ribbon is not redrawn after each change.
                 ribbon.BeginUpdate();
+                try
+                {
                 // All ribbon chrome is hidden, leaving only the single chart tab in simplified
                 // mode.
                 ribbon.HideAppMenuWithTHR = true;
@@ -125,8 +127,11 @@ namespace C1.Win.Chart.Ribbon
                 var printGroup = new PrintRibbonGroup();
                 printGroup.CreateItems(host);
                 ribbonTab.Groups.Add(printGroup);
-
+                }
+                finally
+                {
                 ribbon.EndUpdate();
+                }
             }
         }
 

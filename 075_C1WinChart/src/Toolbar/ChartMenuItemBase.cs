@@ -147,9 +147,9 @@ namespace C1.Win.Chart.Toolbar
         protected NumericUpDown AddNumericProperty(string label, double value, Action<double> onChanged, double min, double max, int decimals = 0)
         {
             DropDownItems.Add(new ToolStripLabel(label));
-            // Value is assigned before Minimum and Maximum. A value outside the default 0 to 100
-            // range throws before the real limits apply.
-            NumericUpDown upDown = new NumericUpDown() { Value = (decimal)value, Minimum = (decimal)min, Maximum = (decimal)max, DecimalPlaces = decimals };
+            // Minimum and Maximum are assigned before Value, so the value is checked against the
+            // real limits rather than the default 0 to 100 range.
+            NumericUpDown upDown = new NumericUpDown() { Minimum = (decimal)min, Maximum = (decimal)max, DecimalPlaces = decimals, Value = (decimal)value };
             upDown.ValueChanged += (s, e) => { onChanged((double)upDown.Value); };
             ToolStripControlHost host = new ToolStripControlHost(upDown, label);
             DropDownItems.Add(host);

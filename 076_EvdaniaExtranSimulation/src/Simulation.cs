@@ -165,9 +165,12 @@ namespace Evdania.Extran.Simulation
             {
                 args.Trockenwetterinitialisierung = true;
             }
-            // There is no null check here, unlike the other handlers, so this throws when no
-            // TimeStepEvent subscriber is attached.
-            TimeStepEvent.Invoke(args);
+            // As with the other handlers, nothing is invoked when no TimeStepEvent subscriber is
+            // attached.
+            if (TimeStepEvent != null)
+            {
+                TimeStepEvent.Invoke(args);
+            }
 
             return args.Stop;
         }

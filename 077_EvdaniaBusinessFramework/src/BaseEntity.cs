@@ -81,6 +81,8 @@ namespace Evdania.Business.Framework
         private string m_ResultTable = string.Empty;
         private bool? m_StammOutput;
         private bool? m_ResultOutput;
+        private string m_StammTable;
+        private string m_ResultOutputTable;
         private bool copyOld;
         private static Dictionary<string, OutputInfo> listeTabelleName =
             new Dictionary<string, OutputInfo>();
@@ -271,6 +273,7 @@ namespace Evdania.Business.Framework
             // attribute search in ResultOutput.
             m_ResultOutput = true;
             m_ResultTable = tabelle;
+            m_ResultOutputTable = tabelle;
         }
 
         /// <summary>
@@ -526,12 +529,12 @@ namespace Evdania.Business.Framework
             }
 
             // The value must be a boxed short here, because unboxing any other type throws
-            // InvalidCastException, and a null value was already handled above. The property gets
-            // a byte only when the short equals its own low four bits, which means a value from 0
-            // to 15. Any other value is passed on unchanged as the boxed short.
+            // InvalidCastException, and a null value was already handled above. When the short
+            // equals its own low four bits, which means a value from 0 to 15, those bits are used.
+            // Any other value is cast to a byte.
             FromShort((short)wert, out byte b1, out byte b2);
 
-            SetPropertyValue(p, (short)wert == b1 ? b1 : wert);
+            SetPropertyValue(p, (short)wert == b1 ? b1 : (byte)(short)wert);
         }
 
         /// <summary>
@@ -651,6 +654,11 @@ namespace Evdania.Business.Framework
                         m_StammOutput = info.output;
                         m_ResultTable = info.Tabelle;
                     }
+                    m_StammTable = m_ResultTable;
+                }
+                else if (m_StammOutput.Value)
+                {
+                    m_ResultTable = m_StammTable;
                 }
                 return m_StammOutput.Value;
             }
@@ -722,6 +730,11 @@ namespace Evdania.Business.Framework
                         m_ResultOutput = info.output;
                         m_ResultTable = info.Tabelle;
                     }
+                    m_ResultOutputTable = m_ResultTable;
+                }
+                else if (m_ResultOutput.Value)
+                {
+                    m_ResultTable = m_ResultOutputTable;
                 }
                 return m_ResultOutput.Value;
             }
@@ -1618,7 +1631,7 @@ namespace Evdania.Business.Framework
         {
             // An empty name returns every entry. Entries whose Typ casts to a negative int are
             // always left out.
-            return errorList.Where(error => ((error.Value.PropertyName == propertyName || propertyName.Length == 0) &&
+            return errorList.Where(error => ((error.Value.PropertyName == propertyName || string.IsNullOrEmpty(propertyName)) &&
                                             (int)error.Value.Typ >= 0)).Select(error => error.Value).ToList();
         }
 

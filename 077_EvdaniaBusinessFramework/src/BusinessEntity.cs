@@ -638,8 +638,8 @@ namespace Evdania.Business.Framework
                     object wert = myProp.GetValue(this, null);
 
                     // Switch is on the incoming value, so a null incoming value of any type falls
-                    // to default and is written unconditionally, regardless of bAllowSetNull or
-                    // bOnlyEmptyFields.
+                    // to default, where bAllowSetNull and bOnlyEmptyFields decide whether it is
+                    // written.
                     switch (qwert)
                     {
                         case List<double> _:
@@ -813,7 +813,10 @@ namespace Evdania.Business.Framework
                             {
                                 // Reference types other than the listed lists are assigned as is,
                                 // so both objects share the same instance afterwards.
-                                myProp.SetValue(this, qwert, null);
+                                if (qwert != null || (bAllowSetNull && (wert == null || !bOnlyEmptyFields)))
+                                {
+                                    myProp.SetValue(this, qwert, null);
+                                }
                                 break;
                             }
                     }

@@ -64,10 +64,9 @@ namespace Evdania.Business.Framework
         static int GetNextId()
         {
             // Ids are counted downward and start from -2, so the first generated id is -3 and the
-            // marker -1 never repeats. Decrement and return are two steps, so two threads can get
-            // the same value.
-            Interlocked.Decrement(ref nextId);
-            return nextId;
+            // marker -1 never repeats. Decrement and return are one atomic step, so each thread
+            // gets its own value.
+            return Interlocked.Decrement(ref nextId);
         }
 
         /// <summary>

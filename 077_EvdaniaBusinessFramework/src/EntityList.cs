@@ -46,10 +46,12 @@ namespace Evdania.Business.Framework
             {
                 if (entity == null)
                     throw new ArgumentNullException("entity cannot be null");
-                // Adding again only raises the counter, but an Add event is still raised each
-                // time.
+                // Adding again only raises the counter, and no event is raised then.
                 if (m_elements.ContainsKey(entity))
+                {
                     m_elements[entity]++;
+                    return;
+                }
                 else
                     m_elements[entity] = 1;
                 // The event is raised while the lock is held, and through the dispatcher when the

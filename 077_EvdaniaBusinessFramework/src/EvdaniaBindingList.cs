@@ -171,9 +171,9 @@ namespace Evdania.Business.Framework
             if (!applyStaticFilter)
                 system.Delete(remItem as BusinessEntity, this);
 
-            // The system's Delete may already have removed the item from this list. The index is
-            // checked so it is not removed twice.
-            if (this.Items.Count > index)
+            // The system's Delete may already have removed the item from this list. The index and
+            // the item at it are checked so it is not removed twice.
+            if (this.Items.Count > index && EqualityComparer<T>.Default.Equals(this.Items[index], remItem))
                 base.RemoveItem(index);
             if (this.AfterRemoveItem != null)
                 this.AfterRemoveItem(this, EventArgs.Empty);

@@ -106,13 +106,13 @@ namespace Evdania.Business.Framework
             {
                 // Changing the Id moves the extension to the entity with that id. If no such
                 // entity exists, m_Entity stays null and later reads of the entity fail.
-                if (m_Entity.Id != value)
+                if (m_Entity == null || m_Entity.Id != value)
                 {
                     // The old entity is kept so the extension can be removed from it once the new
                     // one is found.
                     var alt = m_Entity;
-                    m_Entity = m_Entity.EvdaniaSystem.GetById<BusinessEntity>(value);
-                    alt.Extensions.Remove(this);
+                    m_Entity = (alt?.EvdaniaSystem ?? evdaniaSystem).GetById<BusinessEntity>(value);
+                    alt?.Extensions.Remove(this);
                     if (m_Entity != null)
                         m_Entity.Extensions.Add(this);
                 }

@@ -132,7 +132,7 @@ namespace Evdania.Gis.WFSClient
             {
                 ServiceProvider serviceProvider = _wfsClient.WfsCapabilities.ServiceProvider;
 
-                string text = $"{serviceProvider.ProviderName}{Environment.NewLine}Ansprechpartner: {serviceProvider.ServiceContact.IndividualName}{Environment.NewLine}E-Mail: {serviceProvider.ServiceContact.ContactInfo.Address.Emails.FirstOrDefault()}{Environment.NewLine}Tel.: {serviceProvider.ServiceContact.ContactInfo.Phone.Voice.FirstOrDefault()}";
+                string text = $"{serviceProvider.ProviderName}{Environment.NewLine}Ansprechpartner: {serviceProvider.ServiceContact?.IndividualName}{Environment.NewLine}E-Mail: {serviceProvider.ServiceContact?.ContactInfo?.Address?.Emails?.FirstOrDefault()}{Environment.NewLine}Tel.: {serviceProvider.ServiceContact?.ContactInfo?.Phone?.Voice?.FirstOrDefault()}";
 
                 tbContact.Text = text;
             }
@@ -376,6 +376,9 @@ namespace Evdania.Gis.WFSClient
             string serverUrl = tbServerURI.Text;
 
             tbFeatureKBS.Text = $"{_wfsClient.SupportedCrsPerFeatureType[_wfsClient.TypeName]}";
+
+            _geographicField = null;
+            btnAddAsLayer.Enabled = false;
 
             try
             {

@@ -162,6 +162,13 @@ namespace Evdania.Coloring
                     _comboKriterium.SelectedIndexChanged -= _comboKriterium_SelectedIndexChanged;
                     // Replaces the matching criterion's conditions with copies of the predefined
                     // ones. Only the target's new Ids are kept.
+                    if (_KriteriumLastIndex != -1)
+                    {
+                        var vorherige = _comboKriterium.Items[_KriteriumLastIndex] as IEinfaerbung;
+                        if (vorherige != null)
+                            GridSetter.UpdateGridEinfaerbung(_grid, vorherige);
+                        _KriteriumLastIndex = -1;
+                    }
                     einf.ClearBedingungen();
                     vordefEinfaerbung.EinfaerbeBedingungen.ForEach(delegate(IEinfaerbeBedingung vordefBed)
                     {
@@ -170,6 +177,7 @@ namespace Evdania.Coloring
                     });
 
                     _comboKriterium.SelectedItem = einf;
+                    UpdateDisplay();
                     SelectedIndexChangedRaw();
                     _comboKriterium.SelectedIndexChanged += _comboKriterium_SelectedIndexChanged;
                     break;

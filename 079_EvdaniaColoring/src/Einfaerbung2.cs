@@ -51,7 +51,7 @@ namespace Evdania.Coloring
             // the enum value.
             try
             {
-                row["Version"] = einfaerbung.Version;
+                row["Version"] = einfaerbung.Version.HasValue ? (object) einfaerbung.Version.Value : DBNull.Value;
                 row["Id"] = einfaerbung.Id;
                 row["InternerName"] = einfaerbung.InternerName;
                 row["TypBedingung"] = einfaerbung.TypBedingung;

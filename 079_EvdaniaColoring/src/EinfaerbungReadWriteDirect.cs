@@ -128,9 +128,8 @@ namespace Evdania.Coloring
 
             if (IsModelldatenbank())
             {
-                // Unlike Read, the model-database query ignores Modus, so conditions of rules in
-                // every mode of this category are removed.
-                select = "select Id from Einfaerbung2 where Kategorie=" + ((int)kategorie).ToString() + " and SubKategorie=" + ((int)unter).ToString();
+                // As in Read, the model-database query matches rows stored under either mode name.
+                select = "select Id from Einfaerbung2 where Kategorie=" + ((int)kategorie).ToString() + " and SubKategorie=" + ((int)unter).ToString() + " and ( Modus='BESTAND' OR Modus='HE-Modell')";
             }
             else
             {
@@ -156,14 +155,9 @@ namespace Evdania.Coloring
                 }
                 if (IsModelldatenbank())
                 {
-                    // In the model database, only Haltungsstrang and Haltung rule rows are
-                    // deleted, and deleting either one deletes both. Rule rows of any other
-                    // category stay, even though their conditions were removed above.
-                    if (kategorie == EKategorie.Haltungsstrang || kategorie == EKategorie.Haltung)
-                    {
-                        _directDb.ExecuteDirectNonQuery("delete from Einfaerbung2 where Kategorie = " + ((int)EKategorie.Haltungsstrang).ToString() + " and SubKategorie= " + ((int)unter).ToString());
-                        _directDb.ExecuteDirectNonQuery("delete from Einfaerbung2 where Kategorie = " + ((int)EKategorie.Haltung).ToString() + " and SubKategorie= " + ((int)unter).ToString());
-                    }
+                    // In the model database, rule rows of this category stored under either mode
+                    // name are deleted, matching the conditions removed above.
+                    _directDb.ExecuteDirectNonQuery("delete from Einfaerbung2 where ( Modus='BESTAND' OR Modus='HE-Modell') and Kategorie = " + ((int)kategorie).ToString() + " and SubKategorie= " + ((int)unter).ToString());
                 }
                 else
                 {

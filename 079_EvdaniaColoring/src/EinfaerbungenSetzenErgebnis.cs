@@ -207,7 +207,7 @@ namespace Evdania.Coloring
         }
 
         /// <summary>
-        /// Collects the group members again and passes node and edge names with a null layer, so
+        /// Collects the group members again and passes all member names with a null layer, so
         /// the override can clear them.
         /// </summary>
         protected void ResetGruppe(IEinfaerbung einfaerbung)
@@ -249,18 +249,14 @@ namespace Evdania.Coloring
                     {
                         if (!zuordnungEinzelflaechen.ContainsKey(gz.ElementName))
                         {
-                            if (bedingung.EvdaniaColor != null)
-                                zuordnungEinzelflaechen.Add(gz.ElementName, bedingung.NamedColoredLayer);
-                            bedingung.AnzahlObjekte++;
+                            zuordnungEinzelflaechen.Add(gz.ElementName, null);
                         }
                     }
                     else if (gz.IsEinzugsflaeche)
                     {
                         if (!zuordnungEinzugsflaechen.ContainsKey(gz.ElementName))
                         {
-                            if (bedingung.EvdaniaColor != null)
-                                zuordnungEinzugsflaechen.Add(gz.ElementName, bedingung.NamedColoredLayer);
-                            bedingung.AnzahlObjekte++;
+                            zuordnungEinzugsflaechen.Add(gz.ElementName, null);
                         }
                     }
 

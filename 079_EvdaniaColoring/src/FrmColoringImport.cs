@@ -183,7 +183,6 @@ namespace Evdania.Coloring
                     if (directDatabase.GetProgInfo(mode) == null)
                     {
                         AddLine(Resources.ImportEinfaerbenUnpassendeDaten + ": " + Resources.Art + " = " + mode);
-                        directDatabase.Close();
                         return false;
                     }
 
@@ -193,7 +192,6 @@ namespace Evdania.Coloring
                         result = Import(sourceReadWrite, _kategorie, (ESubKategorie)_subKategorie);
                     else
                         result = Import(sourceReadWrite, _kategorie, _listSubKategories);
-                    directDatabase.Close();
                 }
                 else
                     AddLine(message);
@@ -203,6 +201,10 @@ namespace Evdania.Coloring
                 // On any exception the result stays false and the error goes to the log.
                 AddLine(string.Format(Resources.ImportEinfaerbungenDateiLesefehler, fileName));
                 Evdania.IO.Logger.Log.Message(ex);
+            }
+            finally
+            {
+                directDatabase.Close();
             }
             return result;
         }

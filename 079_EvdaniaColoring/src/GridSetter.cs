@@ -234,7 +234,7 @@ namespace Evdania.Coloring
                         }
                         break;
                     case ETypBedingung.String:
-                        row[1] = bedingung.String60;
+                        row[1] = bedingung.String60 ?? string.Empty;
                         row[2] = DBNull.Value;
                         break;
                     case ETypBedingung.Boolean:

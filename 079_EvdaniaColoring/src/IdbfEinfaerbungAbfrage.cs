@@ -120,10 +120,9 @@ namespace Evdania.Coloring
       if (FindEinfaerbung(sEinfaerbung) == false)
         bUpdated = InsertEinfaerbung(sEinfaerbung, modus, objecttype, internername, specParams);
 
-      // The return value of UpdateBedingungen is not checked, so a failed condition insert still
-      // leads to a commit.
+      // A failed condition update leads to a rollback.
       if (bUpdated)
-        UpdateBedingungen(sEinfaerbung, specParams, dtBedingungen);
+        bUpdated = UpdateBedingungen(sEinfaerbung, specParams, dtBedingungen);
 
       if (bUpdated)
         aktuelleDatenbank.Commit();
@@ -154,7 +153,7 @@ namespace Evdania.Coloring
 
       string einfName = BuildName(modus, objecttype, internername);
       // das löscht wie bisher die Bedingungskommandos
-      if (RemoveBedingungen(einfName))
+      if (RemoveBedingungen(einfName) && ExecuteCommand(CreateQuery("DELETE", true, einfName)))
         aktuelleDatenbank.Commit();
       else
         aktuelleDatenbank.Rollback();

@@ -84,6 +84,7 @@ namespace Evdania.Coloring
         /// </summary>
         private void _unterKategorie_PropertyChanged(object? sender, PropertyChangedEventArgs e)
         {
+            _einfaerbeGridEx.UpdateEinfaerbung();
             _einfaerbungReadWrite.Save(_einfaerbeGridEx.ActiveEinfaerbung);
             // Resetting to -1 keeps the next combo selection change from saving the old index
             // against the new list.

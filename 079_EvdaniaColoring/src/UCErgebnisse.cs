@@ -201,8 +201,13 @@ namespace Evdania.Coloring
 
         void _unterKategorie_PropertyChanged(Object sender, PropertyChangedEventArgs e)
         {
+            // During the first Init the reader is not assigned yet; Init reads the list itself.
+            if (_einfaerbungReadWrite == null)
+                return;
+
             // Saves the active colouring under the old subcategory before the list is replaced by
             // the new subcategory's colourings.
+            _einfaerbeGridEx.UpdateEinfaerbung();
             _einfaerbungReadWrite.Save(_einfaerbeGridEx.ActiveEinfaerbung);
 
             // Reset before reloading the list, so the next criterion change does not save into an

@@ -260,13 +260,12 @@ namespace Evdania.Coloring
 
         /// <summary>
         /// Returns the first condition of entry 0 and creates it on first use with defaults: stop
-        /// at special structure, upstream and teal. Indexing [0] assumes the list holds at least
-        /// one entry.
+        /// at special structure, upstream and teal. Returns null when the list holds no entry.
         /// </summary>
         private IEinfaerbeBedingung GetBedingung()
         {
             IEinfaerbeBedingung erg = null;
-            if (Einfaerbungen == null)
+            if (Einfaerbungen == null || Einfaerbungen.ListEinfaerbungen.Count == 0)
             {
                 return null;
             }
@@ -322,8 +321,7 @@ namespace Evdania.Coloring
 
         internal void SetName()
         {
-            // With an empty list, GetBedingung indexes entry 0 before anything else and so cannot
-            // fill an empty list here.
+            // With an empty list, GetBedingung returns null and so cannot fill an empty list here.
             if (Einfaerbungen.ListEinfaerbungen.Count == 0)
             {
                 GetBedingung();
@@ -339,8 +337,9 @@ namespace Evdania.Coloring
                 // back into bed and clear the result text.
                 chkOberhalb.Checked = bed.Bool;
                 chkUnterhalb.Checked = !bed.Bool;
-                chkStopAtSobauwerk.Checked = bed.Enum == (int)ETypNetzverfolgungExtra.SONDERBAUWERK;
-                chkSubnetz.Checked = bed.Enum == (int)ETypNetzverfolgungExtra.SUBNETZ;
+                int modus = bed.Enum;
+                chkStopAtSobauwerk.Checked = modus == (int)ETypNetzverfolgungExtra.SONDERBAUWERK;
+                chkSubnetz.Checked = modus == (int)ETypNetzverfolgungExtra.SUBNETZ;
 
                 if (bed.EvdaniaColor != null)
                 {

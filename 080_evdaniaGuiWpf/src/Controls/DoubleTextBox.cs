@@ -273,7 +273,8 @@ namespace evdania.Gui.Wpf.Controls
             string currentText = GetUserText(textCompositionEventArgs.Text);
 
             // Wenn Eingabe nicht gültig, dann schlucke das PreviewTextInput
-            textCompositionEventArgs.Handled = !IsPartialOrCompleteNumber(currentText);
+            textCompositionEventArgs.Handled = !IsPartialOrCompleteNumber(currentText)
+                || currentText.Length != (Text ?? string.Empty).Length - SelectionLength + textCompositionEventArgs.Text.Length;
         }
 
         private void OnPaste(object sender, DataObjectPastingEventArgs e)
@@ -292,6 +293,7 @@ namespace evdania.Gui.Wpf.Controls
 
             var clipboardContent = e.DataObject.GetData(DataFormats.UnicodeText) as string ?? "";
             var currentTxtcontent = GetUserText(clipboardContent);
+            var filteredContent = currentTxtcontent.Substring(SelectionStart, currentTxtcontent.Length - (Text ?? string.Empty).Length + SelectionLength);
 
             if (!IsPartialOrCompleteNumber(currentTxtcontent))
             {
@@ -300,10 +302,10 @@ namespace evdania.Gui.Wpf.Controls
             }
 
             // Reinigung des Einfügematerials
-            if (clipboardContent != currentTxtcontent)
+            if (clipboardContent != filteredContent)
             {
                 // Replaces the pasted data with the filtered text, e.g. "12 mm" is pasted as "12".
-                e.DataObject = new DataObject(DataFormats.UnicodeText, currentTxtcontent);
+                e.DataObject = new DataObject(DataFormats.UnicodeText, filteredContent);
             }
         }
 

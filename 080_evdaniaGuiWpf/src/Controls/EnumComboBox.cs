@@ -43,7 +43,7 @@ namespace evdania.Gui.Wpf.Controls
 
         public static readonly DependencyProperty OverrideToolTipProperty =
             DependencyProperty.Register("OverrideToolTip", typeof(bool), typeof(EnumComboBox),
-                new PropertyMetadata(null));
+                new PropertyMetadata(false));
 
         /// <summary>
         /// Der Katalog, dessen Business-Objekte geändert werden können.

@@ -30,7 +30,7 @@ namespace evdania.Gui.Wpf.Controls
 
         public static readonly DependencyProperty OverrideIsEnabledProperty =
             DependencyProperty.Register("OverrideIsEnabled", typeof(bool), typeof(IntegerTextBox),
-                new PropertyMetadata(null));
+                new PropertyMetadata(false));
 
         /// <summary>
         /// Definiert, ob die "Enabled"-Eigenschaft für dieses Control überschrieben werden kann.

@@ -32,9 +32,9 @@ class NumberFormatConverter : IMultiValueConverter
     public Object[] ConvertBack(Object value, Type[] targetTypes, Object parameter, CultureInfo culture)
     {
         var returnValues = new  Object[targetTypes.Length];
-        // Parses with the binding culture, whereas Convert formats with CurrentCulture; only the
+        // Parses with CurrentCulture, matching Convert; only the
         // number is written back, and the format source is left unchanged.
-        if (value is String s && Double.TryParse(s, NumberStyles.Any, culture, out Double num))
+        if (value is String s && Double.TryParse(s, NumberStyles.Any, CultureInfo.CurrentCulture, out Double num))
         {
             returnValues[0] = num;
         }

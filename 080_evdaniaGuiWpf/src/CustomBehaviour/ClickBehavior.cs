@@ -18,22 +18,25 @@ public static class ClickBehavior
             }
 
             ICommand? cmd = e.NewValue as ICommand;
-            // A handler is added for each non-null assignment and never removed, so reassigning
-            // the command leaves the earlier handlers active.
+            // A single shared handler is attached while a command is set; it reads the current
+            // command at click time, so reassigning the command replaces the earlier one.
+            element.PreviewMouseLeftButtonDown -= OnPreviewMouseLeftButtonDown;
             if (cmd != null)
             {
                 // Previewing the press catches the double click before child controls handle it;
                 // Handled stops further processing of the second click.
-                element.PreviewMouseLeftButtonDown += (s, args) =>
-                {
-                    if (args.ClickCount == 2)
-                    {
-                        cmd.Execute(GetParameter(element));
-                        args.Handled = true;
-                    }
-                };
+                element.PreviewMouseLeftButtonDown += OnPreviewMouseLeftButtonDown;
             }
         }));
+
+    private static void OnPreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs args)
+    {
+        if (args.ClickCount == 2 && sender is UIElement element && GetDoubleClickCmd(element) is ICommand cmd)
+        {
+            cmd.Execute(GetParameter(element));
+            args.Handled = true;
+        }
+    }
 
     /// <summary>
     /// WPF locates attached properties through these static Get/Set accessor names.

@@ -65,7 +65,7 @@ namespace evdania.Gui.Wpf.Util
             int width = (int)chart.ActualWidth;
             int height = (int)chart.ActualHeight;
 
-            RenderTargetBitmap rtb = new RenderTargetBitmap(width, height, dpiX, dpiY, PixelFormats.Pbgra32);
+            RenderTargetBitmap rtb = new RenderTargetBitmap((int)System.Math.Ceiling(width * dpiX / 96.0), (int)System.Math.Ceiling(height * dpiY / 96.0), dpiX, dpiY, PixelFormats.Pbgra32);
 
             var drawingVisual = new DrawingVisual();
             using (DrawingContext drawingContext = drawingVisual.RenderOpen())

@@ -66,7 +66,7 @@ namespace evdania.Gui.Wpf.Util
                             }
                             else
                             {
-                                preparedZeilen.Add(zeilen[i]);
+                                break;
                             }
                         }
                         while ((i + prtIdx) < zeilen.Length && (!validatedAnfuehrungzeichenLetzterSpaltenwert && !validatedAnfuehrungzeichenErsterSpaltenwert));

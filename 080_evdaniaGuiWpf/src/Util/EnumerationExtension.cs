@@ -15,8 +15,8 @@ namespace evdania.Gui.Wpf.Util
                 // Assigning the same type again returns before validation.
                 if (_enumType == value) { return; }
 
-                // Nullable<TEnum> passes validation via its underlying type, but the type is
-                // stored as given.
+                // Nullable<TEnum> passes validation via its underlying type, and the underlying
+                // type is stored.
                 var enumType = Nullable.GetUnderlyingType(value) ?? value;
 
                 if (enumType.IsEnum == false)
@@ -24,7 +24,7 @@ namespace evdania.Gui.Wpf.Util
                     throw new ArgumentException("Type must be an Enum.");
                 }
 
-                _enumType = value;
+                _enumType = enumType;
             }
         }
         public EnumerationExtension(Type enumType)

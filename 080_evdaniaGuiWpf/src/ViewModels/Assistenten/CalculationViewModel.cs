@@ -1257,9 +1257,11 @@ public partial class CalculationViewModel
         if (elements is HashSet<FlaecheDO> flaechen)
         {
             // Areas reached through other areas are added after the predicate has run, so the
-            // predicate never filters them. It applies only to areas referenced directly by the
-            // pipes.
+            // predicate is applied once more to the whole set afterwards.
             AddAdditionalAreas(flaechen);
+
+            if (predicate != null)
+                flaechen.RemoveWhere(f => !predicate((T)(object)f));
         }
 
         return elements;
@@ -1303,10 +1305,19 @@ public partial class CalculationViewModel
             flaechen.Add(aFlaeche);
             // The returned set holds every area reachable through area-to-area references,
             // collected depth first.
-            flaechen.UnionWith(GetAnFlaechenAngeschlosseneFlaechenRekursiv(aFlaeche));
+            CollectAngeschlosseneFlaechen(aFlaeche, flaechen);
         }
 
         return flaechen;
+    }
+
+    private void CollectAngeschlosseneFlaechen(FlaecheDO flaeche, HashSet<FlaecheDO> flaechen)
+    {
+        foreach (FlaecheDO aFlaeche in flaeche.ListRefs.OfType<FlaecheDO>())
+        {
+            if (flaechen.Add(aFlaeche))
+                CollectAngeschlosseneFlaechen(aFlaeche, flaechen);
+        }
     }
 
     private HashSet<BauwerkDO> GetBauwerkeMitVorgaengern()
@@ -1344,11 +1355,23 @@ public partial class CalculationViewModel
             if (aBauwerk == null)
                 continue;
 
-            bauwerke.Add(aBauwerk);
-            bauwerke.UnionWith(GetBauwerkeMitVorgaengernRekursiv(aBauwerk));
+            if (bauwerke.Add(aBauwerk))
+                CollectBauwerkeMitVorgaengern(aBauwerk, bauwerke);
         }
 
+        bauwerke.Remove(bauwerk);
+
         return bauwerke;
+    }
+
+    private void CollectBauwerkeMitVorgaengern(BauwerkDO bauwerk, HashSet<BauwerkDO> bauwerke)
+    {
+        foreach (var link in bauwerk.GetBauwerkVorgaengerNachfolgerDOs()
+                     .Where(v => v.BauwerkVorgaengerNachfolgerRef != null))
+        {
+            if (bauwerke.Add(link.BauwerkVorgaengerNachfolgerRef))
+                CollectBauwerkeMitVorgaengern(link.BauwerkVorgaengerNachfolgerRef, bauwerke);
+        }
     }
 
     /// <summary>

@@ -159,8 +159,9 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, Title, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
         }
@@ -181,7 +182,10 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
             // The second pass follows HashSet order, which does not depend on the name sort.
             foreach (BauwerkDO bauwerk in GetBauwerkeOhneNachfolger())
             {
-                GewaehlteBauwerke.Add(bauwerk);
+                if (!GewaehlteBauwerke.Contains(bauwerk))
+                {
+                    GewaehlteBauwerke.Add(bauwerk);
+                }
             }
         }
 

@@ -96,12 +96,12 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
         private List<RingraumeinschraenkungsRohr> GetRohreOfCurrentGroupFilter()
         {
             // A group without references counts as no filter, so all pipes are shown; the new
-            // wrappers here start with default settings rather than the current defaults.
+            // wrappers here start with the current defaults.
             if (FilterCriteriaGruppe == null || FilterCriteriaGruppe.ListRefs.Count == 0)
             {
-                return [.. _system.GetList<RohrDO>().Select(e => new RingraumeinschraenkungsRohr(e))];
+                return [.. _system.GetList<RohrDO>().Select(e => new RingraumeinschraenkungsRohr(e) { Einschraenkung = DefaultEinschraenkung, IsSohleHochziehenEnabled = DefaultSohleHochziehenEnabled })];
             }
-            return [.. FilterCriteriaGruppe.GetList<RohrDO>().Select(e => new RingraumeinschraenkungsRohr(e))];
+            return [.. FilterCriteriaGruppe.GetList<RohrDO>().Select(e => new RingraumeinschraenkungsRohr(e) { Einschraenkung = DefaultEinschraenkung, IsSohleHochziehenEnabled = DefaultSohleHochziehenEnabled })];
         }
 
         private bool AdjustGeometryBasedOnRingraumeinschraenkung(RingraumeinschraenkungsRohr rohr)
@@ -120,9 +120,11 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                 case EProfiltyp.Ovoidprofil:
                 case EProfiltyp.Schachtprofil:
                 case EProfiltyp.StauraumrohrProfil:
-                    // The return value of this call is ignored, so a pipe whose wall is too thick
-                    // for its height still counts as adjusted here and gets its invert raised.
-                    ApplyRingraumeinschraenkungOnRohrDO(rohr);
+                    // A pipe whose wall is too thick for its height is reported as not adjustable.
+                    if (!ApplyRingraumeinschraenkungOnRohrDO(rohr))
+                    {
+                        return false;
+                    }
                     AdjustSohlhoeheByEinschraenkung(rohr);
                     return true;
 
@@ -345,9 +347,13 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                 }
             }
             // Returning false keeps the wizard open after listing adjusted and rejected pipes; the
-            // adjusted ones keep their changes.
+            // adjusted ones keep their changes and leave the change list.
             if (rejectedRohre.Count > 0)
             {
+                foreach (var rohr in adjustedRohre)
+                {
+                    RohreToChange.Remove(rohr);
+                }
                 new WndRingraumeinschraenkungError(adjustedRohre.Select(e => e.WrappedObject).ToList(), rejectedRohre.Select(e => e.WrappedObject).ToList()).ShowDialog();
                 return false;
             }
@@ -405,8 +411,11 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
                             rohr.Einschraenkung = einschraenkung;
                             rohr.IsSelected = true;
                             // A pipe listed twice in the clipboard is added to the change list
-                            // again, keeping the last value read.
-                            RohreToChange.Add(rohr);
+                            // once, keeping the last value read.
+                            if (!RohreToChange.Contains(rohr))
+                            {
+                                RohreToChange.Add(rohr);
+                            }
                         }
                     }
                 }

@@ -74,7 +74,11 @@ public partial class GeoSucheViewModel : ObservableObject, INotifyPropertyChange
 
     #region public Felder
 
-    public event PropertyChangedEventHandler PropertyChanged;
+    public new event PropertyChangedEventHandler PropertyChanged
+    {
+        add => base.PropertyChanged += value;
+        remove => base.PropertyChanged -= value;
+    }
 
     public event EventHandler WindowClosed;
     public event EventHandler TitelChanged;
@@ -95,7 +99,17 @@ public partial class GeoSucheViewModel : ObservableObject, INotifyPropertyChange
 
     private string[] _allowedOsmClasses = new string[] { "highway", "building", "place" };
 
-    public string SearchText { get; set; }
+    private string _searchText;
+
+    public string SearchText
+    {
+        get => _searchText;
+        set
+        {
+            _searchText = value;
+            ExecuteSearchCommand?.NotifyCanExecuteChanged();
+        }
+    }
 
     public string ResultCount => Results.Count.ToString();
 
@@ -461,7 +475,7 @@ public partial class GeoSucheViewModel : ObservableObject, INotifyPropertyChange
 
     protected virtual void OnPropertyChanged( [CallerMemberName] string propertyName = null )
     {
-        PropertyChanged?.Invoke( this, new PropertyChangedEventArgs( propertyName ) );
+        base.OnPropertyChanged( new PropertyChangedEventArgs( propertyName ) );
     }
 
     protected bool SetField<T>( ref T field, T value, [CallerMemberName] string propertyName = null )

@@ -107,6 +107,7 @@ namespace evdania.Gui.Wpf.ViewModels.Langzeit
             // Re-raising the property makes IDataErrorInfo validation run again when the set's
             // years or event results change.
             OnPropertyChanged(nameof(SelectedLzParametersatz));
+            CalculateCommand?.NotifyCanExecuteChanged();
         }
 
         /// <summary>
@@ -467,10 +468,17 @@ namespace evdania.Gui.Wpf.ViewModels.Langzeit
             double[] x = Results.Where(r => !r.Ignorieren).Select(r => r.Wiederkehrzeit).ToArray();
             double[] y = Results.Where(r => !r.Ignorieren).Select(r => r.Volumen).ToArray();
 
+            // A logarithmic fit needs at least two points; the linear value holds a single one.
+            if (x.Length < 2)
+            {
+                BerechnetesVolumenLog = null;
+                BerechnetesVolumenLin = InterpolateVolume();
+                return;
+            }
+
             (double a, double b) = LogTrendline.Fit(x, y);
 
-            // x.Min() and x.Max() throw when every result is ignored or Results is empty; the
-            // curve spans only the observed return periods in 300 points.
+            // The curve spans only the observed return periods in 300 points.
             List<(double x, double y)> curve = LogTrendline.BuildCurve(a, b, x.Min(), x.Max(), 300);
 
             // The logarithmic value is extrapolated by the fitted equation even when the target

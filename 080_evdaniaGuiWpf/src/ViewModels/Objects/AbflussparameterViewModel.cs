@@ -232,7 +232,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
                 _evdaniaObjekt.ListRefs.CollectionChanged -= OnCollectionChanged;
             }
 
-            foreach (var item in Stoffparameter)
+            foreach (var item in Stoffparameter ?? Enumerable.Empty<AbflussparameterStoffRowViewModel>())
             {
                 item.Dispose();
             }

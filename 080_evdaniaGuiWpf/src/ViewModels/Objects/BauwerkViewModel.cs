@@ -494,7 +494,7 @@ partial class BauwerkViewModel : ObjectsViewModelBase<BauwerkDO>
             // Collects the referenced elements behind each link entry and deletes them in one
             // user-interaction step with no connected elements.
             var list = new BindingList<IBusinessEntity>();
-            EvdaniaObjekt.ListRefs.Where(ent => ent is BauwerkVorgaengerNachfolgerDO).ForEach(vorgaenger => list.Append(
+            EvdaniaObjekt.ListRefs.Where(ent => ent is BauwerkVorgaengerNachfolgerDO).ForEach(vorgaenger => list.Add(
                 (vorgaenger as BauwerkVorgaengerNachfolgerDO).BauwerkVorgaengerNachfolgerRef));
 
             EvdaniaObjekt.ExecuteDeleteElementsAusListe("", list, false);
@@ -507,7 +507,7 @@ partial class BauwerkViewModel : ObjectsViewModelBase<BauwerkDO>
         using (GetUserInteractionToken(Properties.Resources.BauwerkSchachtelementeLoeschen))
         {
             var list = new BindingList<IBusinessEntity>();
-            EvdaniaObjekt.ListRefs.Where(ent => ent is BauwerkKnotenDO).ForEach(knoten => list.Append(
+            EvdaniaObjekt.ListRefs.Where(ent => ent is BauwerkKnotenDO).ForEach(knoten => list.Add(
                 (knoten as BauwerkKnotenDO).KnotenRef));
 
             EvdaniaObjekt.ExecuteDeleteElementsAusListe("", list, false);
@@ -520,7 +520,7 @@ partial class BauwerkViewModel : ObjectsViewModelBase<BauwerkDO>
         using (GetUserInteractionToken(Properties.Resources.BauwerkTransportelementeLoeschen))
         {
             var list = new BindingList<IBusinessEntity>();
-            EvdaniaObjekt.ListRefs.Where(ent => ent is BauwerkKanteDO).ForEach(knoten => list.Append(
+            EvdaniaObjekt.ListRefs.Where(ent => ent is BauwerkKanteDO).ForEach(knoten => list.Add(
                 (knoten as BauwerkKanteDO).KanteRef));
 
             EvdaniaObjekt.ExecuteDeleteElementsAusListe("", list, false);
@@ -585,7 +585,7 @@ partial class BauwerkViewModel : ObjectsViewModelBase<BauwerkDO>
     {
         using (new WaitCursorHelper())
         {
-            GetUserInteractionToken(Properties.Resources.BauwerkEinzugsgebietNeuBerechnen);
+            using (GetUserInteractionToken(Properties.Resources.BauwerkEinzugsgebietNeuBerechnen))
             EvdaniaObjekt.BerechneEinzugsgebiet(true);
         }
     }

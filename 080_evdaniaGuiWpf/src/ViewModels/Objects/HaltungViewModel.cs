@@ -838,10 +838,10 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
             var kante = EvdaniaObjekt;
             var nachfragen = false;
             var alteLaenge = 0.0;
-            // Assumes BerechneteLaenge has a value; a null here throws. Remembers whether the
+            // Without a computed length there is nothing to compare against. Remembers whether the
             // user-entered length differs from the computed length rounded to 2 decimals by more
             // than 0.001, because editing the geometry recomputes the length.
-            nachfragen = Math.Abs(kante.Laenge - Math.Round(kante.BerechneteLaenge.Value, 2)) > 0.001;
+            nachfragen = kante.BerechneteLaenge.HasValue && Math.Abs(kante.Laenge - Math.Round(kante.BerechneteLaenge.Value, 2)) > 0.001;
             alteLaenge = kante.Laenge;
 
             // The window is minimised while the user edits the geometry in the map, and restored

@@ -21,6 +21,8 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         private bool _canAddAbwasserbehandlung;
         private bool _canDeleteAussengebiete;
         private ObservableCollection<object> _selectedAussengebiete = new ObservableCollection<object>();
+        private NotifyCollectionChangedEventHandler? _agSumHandler;
+        private NotifyCollectionChangedEventHandler? _agRefsHandler;
 
         /// <summary>
         /// The order of steps matters: LoadPollutants runs before the CollectionChanged
@@ -48,7 +50,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
                 // ListRefs gets two handlers. Together they keep a PropertyChanged subscription on
                 // every catchment assigned now or later, so a change in any catchment's area
                 // refreshes Gesamtflaeche.
-                controllingEntities.CollectionChanged += (s, e) =>
+                controllingEntities.CollectionChanged += _agSumHandler = (s, e) =>
                 {
                     UpdateAgSum();
                 };
@@ -56,7 +58,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
                 {
                     controllingEntity.PropertyChanged += ItemOnPropertyChanged;
                 }
-                controllingEntities.CollectionChanged += (s, e) =>
+                controllingEntities.CollectionChanged += _agRefsHandler = (s, e) =>
                 {
                     if (e.NewItems != null)
                     {
@@ -113,6 +115,8 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
             base.Cleanup();
             if (EvdaniaObjekt is KnotenMitAussengebietDO kma)
             {
+                _evdaniaObjekt.ListRefs.CollectionChanged -= _agSumHandler;
+                _evdaniaObjekt.ListRefs.CollectionChanged -= _agRefsHandler;
                 foreach (AussengebietDO controllingEntity in _evdaniaObjekt.ListRefs.OfType<AussengebietDO>())
                 {
                     controllingEntity.PropertyChanged -= ItemOnPropertyChanged;

@@ -423,8 +423,9 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         [RelayCommand]
         private void Setzen()
         {
+            var filterBis = FilterBis;
             SliderStart = FilterVon.ToOADate();
-            SliderEnd = FilterBis.ToOADate();
+            SliderEnd = filterBis.ToOADate();
 
             SetFilter();
         }

@@ -285,7 +285,7 @@ internal abstract partial class ObjectsViewModelBase<T> : ObservableObject, IPro
             // Provide do not change the entities in this dialog add the event aPropertyChangedEventHandler 
             if (!(_evdaniaObjekt is PauschalflaecheDO))
             {
-                // This handler is not detached in Cleanup, only Accepted and Undone are.
+                // This handler is detached in Cleanup together with Accepted and Undone.
                 _evdaniaObjekt.PropertyChanged += _netzansichtOwner?.aPropertyChangedEventHandler;
             }
             _evdaniaObjekt.Accepted += gipsOwner.Entity_Accepted;
@@ -308,8 +308,7 @@ internal abstract partial class ObjectsViewModelBase<T> : ObservableObject, IPro
     // Property-Changed-Event des Evdania-Objekts behandeln
     protected virtual void OnEntityPropertyChanged(object sender, PropertyChangedEventArgs e)
     {
-        // Adds to ErrorList without clearing it, so results already in the list are added again on
-        // every property change.
+        // Rebuilds ErrorList from the element's current results on every property change.
         GetValidationResults();
         // The entity may raise PropertyChanged from a worker thread; WPF bindings must be notified
         // on the UI thread.
@@ -332,6 +331,7 @@ internal abstract partial class ObjectsViewModelBase<T> : ObservableObject, IPro
     private void GetValidationResults()
     {
         // Validierungsergebnisliste abfragen
+        ErrorList.Clear();
         foreach (KeyValuePair<int, ValidateResult> pair in _evdaniaObjekt.ErrorList)
         {
             ErrorList.Add(pair.Value);
@@ -356,6 +356,10 @@ internal abstract partial class ObjectsViewModelBase<T> : ObservableObject, IPro
             // leaves the old handlers attached.
             if (_netzansichtOwner is IGipsNetzansichtOwner gipsOwner)
             {
+                if (!(_evdaniaObjekt is PauschalflaecheDO))
+                {
+                    _evdaniaObjekt.PropertyChanged -= _netzansichtOwner?.aPropertyChangedEventHandler;
+                }
                 _evdaniaObjekt.Accepted -= gipsOwner.Entity_Accepted;
                 _evdaniaObjekt.Undone -= gipsOwner.Entity_Undone;
             }
@@ -636,9 +640,9 @@ internal abstract partial class ObjectsViewModelBase<T> : ObservableObject, IPro
     [RelayCommand]
     private void GipsConfigurationInfo()
     {
-        // First throws when no configuration carries the element's configuration name, so the "?."
-        // never sees null.
-        GipsConfigurations.Where(ent => ent.Name == EvdaniaObjekt.Konfiguration).First()
+        // FirstOrDefault gives null when no configuration carries the element's configuration name,
+        // so the "?." then does nothing.
+        GipsConfigurations.Where(ent => ent.Name == EvdaniaObjekt.Konfiguration).FirstOrDefault()
             ?.ShowDialog();
     }
     #endregion

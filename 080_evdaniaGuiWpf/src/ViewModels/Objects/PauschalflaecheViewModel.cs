@@ -32,6 +32,7 @@ internal partial class PauschalflaecheViewModel : ObjectsViewModelBase<Pauschalf
         foreach (var subFlaeche in _evdaniaObjekt.GetSubFlaechen())
         {
             var subFlaecheVm = new SubFlaeche(_system, _evdaniaObjekt, (PauschalSubFlaecheDO)subFlaeche, SubFlaechen);
+            subFlaecheVm.ErrorsChanged += this.SubFlaeche_ErrorsChanged;
             SubFlaechen.Add(subFlaecheVm);
         }
 

@@ -52,6 +52,7 @@ internal class StrasseViewModel : ObjectsViewModelBase<StrasseDO>
   private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
   {
     this.GetListeHaltungen();
+    base.OnPropertyChanged("lblHaltungen");
   }
   public override string HelpId
   {

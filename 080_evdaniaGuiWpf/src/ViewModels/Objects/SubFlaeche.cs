@@ -145,6 +145,10 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
             }
             set
             {
+                if (_psubFlaeche.FlaecheRef == null)
+                {
+                    CreateFlaeche();
+                }
                 if (TypRWB == null)
                 {
                     _psubFlaeche.FlaecheRef.Haltung = value;
@@ -431,12 +435,12 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
                 RegenwasserbehandlungDO newRwb = GetRwb((ERegenwasserbehandlungTyp)TypRWB);
                 RegenwasserbehandlungDO oldRwb = _psubFlaeche.FlaecheRef.RegenwasserbehandlungRef;
 
-                _psubFlaeche.FlaecheRef.RegenwasserbehandlungRef.Typ = (ERegenwasserbehandlungTyp)TypRWB;
-                if (oldRwb.ListRefs.Count == 0)
+                newRwb.Typ = (ERegenwasserbehandlungTyp)TypRWB;
+                _psubFlaeche.FlaecheRef.RegenwasserbehandlungRef = newRwb;
+                if (oldRwb != newRwb && oldRwb.ListRefs.Count == 0)
                 {
                     _system.Delete(oldRwb);
                 }
-                _psubFlaeche.FlaecheRef.RegenwasserbehandlungRef = newRwb;
             }
         }
 
@@ -458,10 +462,10 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         public void Delete()
         {
             // Skipped when the area is already being deleted elsewhere, so it is not deleted
-            // twice. The treatment and the area are deleted before the sub-area record.
+            // twice. An unshared treatment and the area are deleted before the sub-area record.
             if (_psubFlaeche.FlaecheRef != null && _psubFlaeche.FlaecheRef.IsBeingDeleted == false)
             {
-                if (_psubFlaeche.FlaecheRef.RegenwasserbehandlungRef != null)
+                if (_psubFlaeche.FlaecheRef.RegenwasserbehandlungRef != null && _psubFlaeche.FlaecheRef.RegenwasserbehandlungRef.ListRefs.Count <= 1)
                 {
                     _system.Delete(_psubFlaeche.FlaecheRef.RegenwasserbehandlungRef);
                 }
@@ -483,7 +487,10 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
         public void UpdateRegenschreiber()
         {
             // Copies the parent's rain gauge onto this sub-area's own element.
-            _psubFlaeche.FlaecheRef.RegenschreiberRef = _pflaeche.RegenschreiberRef;
+            if (_psubFlaeche.FlaecheRef != null)
+            {
+                _psubFlaeche.FlaecheRef.RegenschreiberRef = _pflaeche.RegenschreiberRef;
+            }
         }
 
         public IEnumerable GetErrors(string propertyName)

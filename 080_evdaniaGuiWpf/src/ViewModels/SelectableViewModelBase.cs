@@ -546,7 +546,7 @@ namespace evdania.Gui.Wpf.ViewModels
         /// </summary>
         private bool CanSelectPrevObject()
         {
-            if (Elements.IndexOf(SelectedObject) == 0) return false;
+            if (Elements.IndexOf(SelectedObject) <= 0) return false;
             return true;
         }
 

@@ -101,6 +101,10 @@ namespace evdania.Gui.Wpf.Windows
             if (e.ChangedButton != MouseButton.Left)
                 return;
 
+            // Presses on the viewer's own scrollbars are left to the scrollbars.
+            if (IsInsideScrollBar(e.OriginalSource as DependencyObject))
+                return;
+
             _isPanning = true;
             _panStartMousePosition = e.GetPosition(ScrollViewerWindowContent);
             _panStartHorizontalOffset = ScrollViewerWindowContent.HorizontalOffset;
@@ -111,6 +115,19 @@ namespace evdania.Gui.Wpf.Windows
             // the viewer.
             ScrollViewerWindowContent.CaptureMouse();
             e.Handled = true;
+        }
+
+        private static bool IsInsideScrollBar(DependencyObject element)
+        {
+            while (element != null)
+            {
+                if (element is System.Windows.Controls.Primitives.ScrollBar)
+                    return true;
+                element = element is System.Windows.Media.Visual
+                    ? System.Windows.Media.VisualTreeHelper.GetParent(element)
+                    : LogicalTreeHelper.GetParent(element);
+            }
+            return false;
         }
 
         private void ScrollViewerWindowContent_PreviewMouseMove(object sender, MouseEventArgs e)
@@ -130,7 +147,8 @@ namespace evdania.Gui.Wpf.Windows
 
         private void ScrollViewerWindowContent_PreviewMouseUp(object sender, MouseButtonEventArgs e)
         {
-            if (e.ChangedButton != MouseButton.Left)
+            // A release that ends no pan, e.g. on a scrollbar, is left to the scrollbar.
+            if (e.ChangedButton != MouseButton.Left || !_isPanning)
                 return;
 
             EndPan();

@@ -236,6 +236,9 @@ namespace Evdania.Gips
                 .Select(a => new Tuple<List<IntPoint>, Double>(a.geometrieEntwaesserungsflaeche.Item2, a.objectId.Item2))
                 .ToList();
             var geometrienHF = GetGeometrieAcadFlaeche(haltungsflaechenIds);
+            var leerZugeordnet = new List<FlaecheDO>();
+            var leerUnzugeordnet = new List<FlaecheDO>();
+            CheckData(ref geometrienHF, ref leerZugeordnet, ref leerUnzugeordnet);
             Execute(geometrienHF, flaechenMitBefGraden);
         }
 
@@ -249,6 +252,9 @@ namespace Evdania.Gips
                 .ToList();
 
             var geometrienHF = GetGeometrieAcadFlaeche(haltungsflaechenIds);
+            var leerZugeordnet = new List<FlaecheDO>();
+            var leerUnzugeordnet = new List<FlaecheDO>();
+            CheckData(ref geometrienHF, ref leerZugeordnet, ref leerUnzugeordnet);
             ExecuteEEL(geometrienHF, flaechenMitZufluessen, doMw, doSw, doRw);
         }
 

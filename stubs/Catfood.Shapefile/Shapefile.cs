@@ -48,7 +48,7 @@ namespace Catfood.Shapefile
     }
 
     /// <summary>The features of a shapefile (.shp with its .dbf), read when it is opened.</summary>
-    public class Shapefile : IEnumerable<Shape>
+    public class Shapefile : IEnumerable<Shape>, IDisposable
     {
         private readonly List<Shape> shapes = new List<Shape>();
 
@@ -68,6 +68,9 @@ namespace Catfood.Shapefile
                     shapes.Add(new Shape(g is Point ? ShapeType.Point : g is MultiPoint ? ShapeType.MultiPoint : g is null || g.IsEmpty ? ShapeType.Null : ShapeType.PolyLine, metadata));
             }
         }
+
+        /// <summary>The file is read whole when it is opened and holds nothing open: its features are let go.</summary>
+        public void Dispose() => shapes.Clear();
 
         public IEnumerator<Shape> GetEnumerator() => shapes.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

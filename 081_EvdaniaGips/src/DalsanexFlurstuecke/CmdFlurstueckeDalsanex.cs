@@ -51,9 +51,17 @@ namespace Evdania.Gips.DalsanexFlurstuecke
             CheckNeccessaryFilepartsAvailable(shpFileName);
             OpenShapefile(shpFileName);
 
-            LayerManager.CreateLayerIfNotExists(GIPS_SHAPE_TARGETLAYER);
+            try
+            {
+                LayerManager.CreateLayerIfNotExists(GIPS_SHAPE_TARGETLAYER);
 
-            ImportGeometries();
+                ImportGeometries();
+            }
+            finally
+            {
+                shapeFile.Dispose();
+                shapeFile = null;
+            }
         }
 
         private void CheckNeccessaryFilepartsAvailable(string shpFileName)

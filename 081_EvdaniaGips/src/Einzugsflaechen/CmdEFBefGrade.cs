@@ -68,9 +68,8 @@ namespace Evdania.Gips.Einzugsflaechen
                         return;
                     try
                     {
-                        Tuple<double, double> oldValue = resultCollection[haltung];
-                        FlaechenGroesseBefUnbef newValue = new FlaechenGroesseBefUnbef(oldValue.Item1 + rb.Item1, oldValue.Item2 + rb.Item2);
-                        resultCollection[haltung] = newValue;
+                        resultCollection.AddOrUpdate(haltung, rb,
+                            (key, oldValue) => new FlaechenGroesseBefUnbef(oldValue.Item1 + rb.Item1, oldValue.Item2 + rb.Item2));
                     }
                     catch (Exception e)
                     {

@@ -169,6 +169,7 @@ namespace Evdania.Gips
             if (grpListe.Count > 0)
             {
                 comboGruppe.SelectedItem = grpListe[0];
+                optionen.Gruppe = grpListe[0];
             }
 
             var abflussparameterListe = extranSystem.GetBindingList<AbflussParameterDO>();
@@ -312,11 +313,9 @@ namespace Evdania.Gips
         {
             if (rdGruppe.Checked)
             {
-                // When the group option is chosen, focus briefly moves to the group combo, then it
-                // always returns to the radio button.
+                // When the group option is chosen, focus moves to the group combo.
                 comboGruppe.Focus();
             }
-            this.rdGruppe.Focus();
         }
     }
 }

@@ -140,6 +140,7 @@ namespace Evdania.Gips
             // With several layers, an "all" entry is added and preselected. The combo box is
             // sorted, so Add returns the entry's sorted position rather than the last index. With
             // one layer, the type's standard layer is preferred.
+            string lastLayer = LastLayer;
             if (layerComboBox1.Items.Count > 0)
             {
                 if (layerComboBox1.Items.Count > 1)
@@ -152,9 +153,9 @@ namespace Evdania.Gips
 
             // Runs after the default selection so that the previous session's layer wins whenever
             // it is still offered. Setting the selection above already fires SelectedIndexChanged,
-            // which rewrites LastLayer.
-            if (!string.IsNullOrEmpty(LastLayer) && layerComboBox1.Items.Contains(LastLayer))
-                layerComboBox1.SelectedItem = LastLayer;
+            // which rewrites LastLayer, so its value was kept in lastLayer before.
+            if (!string.IsNullOrEmpty(lastLayer) && layerComboBox1.Items.Contains(lastLayer))
+                layerComboBox1.SelectedItem = lastLayer;
 
             // These replace the designer's initial colour values and are applied on every opening;
             // the user's colours are not remembered.

@@ -47,10 +47,11 @@ namespace Evdania.Gips
                 layerComboBox1.SelectedIndex = 0;
             }
 
-            // Without a selection, the selection option keeps its designer state and the layer
+            // Without a selection, the selection option is disabled and the layer
             // option stays checked.
             if (!withSelection)
             {
+                this.rbSelectedZaunObjects.Enabled = false;
                 return;
             }
 

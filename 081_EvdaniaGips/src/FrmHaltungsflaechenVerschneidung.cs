@@ -143,11 +143,13 @@ namespace Evdania.Gips
                 }
             } while (selectedId != ObjectId.Null);
 
-            // With nothing picked, Pickset stays as an empty collection rather than null, and OK
-            // keeps whatever enabled state it had.
+            // With nothing picked, Pickset is reset to null and OK is disabled.
             bool success = Pickset.Count > 0;
             if (!success)
             {
+                this.Pickset = null;
+                this.SetAuswahlLabel(false);
+                this.btnOK.Enabled = false;
                 return;
             }
 

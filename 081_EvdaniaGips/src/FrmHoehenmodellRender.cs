@@ -234,6 +234,8 @@ namespace Evdania.Gips
 		private void CreateSteps(int stepNum)
 		{
 			dataGridView1.Rows.Clear();
+			if (stepNum < 1)
+				return;
 
 			double von = _hoehenmodell.HoehenmodellZMin*UeberhoehungsFaktor;
 			double dz = (_hoehenmodell.HoehenmodellDeltaZ * UeberhoehungsFaktor);
@@ -325,16 +327,26 @@ namespace Evdania.Gips
 				}
 				// The old colours and rows are cleared only after at least one stop was found, so
 				// an unusable file leaves the current scale in place.
+				var newColors = new List<Color>();
+				try
+				{
+					foreach (XmlNode xn in nList)
+					{
+						// Expects stop-color in the form "rgb(r,g,b)". Substring drops the leading
+						// "rgb(" and the trailing ")", so "rgb(10,20,30)" becomes "10,20,30". Any
+						// other form is rejected and the current scale is kept.
+						var col = xn.Value.Substring(4, xn.Value.Length - 4 - 1).Split(',');
+						newColors.Add(Color.FromArgb(255, Int32.Parse(col[0]), Int32.Parse(col[1]), Int32.Parse(col[2])));
+					}
+				}
+				catch (Exception)
+				{
+					MessageBox.Show(Resources.UngueltigesFormat);
+					return;
+				}
 				colorList.Clear();
 				dataGridView1.Rows.Clear();
-				foreach (XmlNode xn in nList)
-				{
-					// Expects stop-color in the form "rgb(r,g,b)". Substring drops the leading
-					// "rgb(" and the trailing ")", so "rgb(10,20,30)" becomes "10,20,30". Any
-					// other form throws here.
-					var col = xn.Value.Substring(4, xn.Value.Length - 4 - 1).Split(',');
-					colorList.Add(Color.FromArgb(255, Int32.Parse(col[0]), Int32.Parse(col[1]), Int32.Parse(col[2])));
-				}
+				colorList.AddRange(newColors);
 				InitFromRgb();
 				CreateSteps((int)numericUpDown2.Value);
 			}
@@ -357,9 +369,14 @@ namespace Evdania.Gips
 			for (int i = 0; i < dataGridView1.Rows.Count; i++)
 			{
 				var row = dataGridView1.Rows[i];
-				// Cell 0 holds the boxed int colour index set in AddRow. Cells 1 and 2 hold boxed
-				// doubles.
-				var color = (int)row.Cells[0].Value;
+				// Cell 0 holds the colour index, a boxed int from AddRow or text after an edit.
+				// Cells 1 and 2 hold boxed doubles.
+				int color;
+				if (!Int32.TryParse(Convert.ToString(row.Cells[0].Value), out color) || color < 0 || color >= colorList.Count)
+				{
+					MessageBox.Show(Resources.UngueltigesFormat);
+					return;
+				}
 				lut.AddColor(colorList[color]);
 				lut.AddColorstep(0, (double)row.Cells[1].Value, (double)row.Cells[2].Value);
 			}

@@ -134,6 +134,7 @@ namespace Evdania.Gips
             _config.FarbeWasserBisScheitel = ctrlColorPicker21.ColorIndex;
             _config.FarbeWasserZwischenScheitelUndGOK = ctrlColorPicker22.ColorIndex;
             _config.WelleMitTransparenz = chkTransparency.Checked;
+            _config.FarbeWasserUeberGOK = ctrlColorPicker23.ColorIndex;
 
             // Any exception skips the remaining calls of this block. The config values above are
             // already set even if the time check below fails.
@@ -169,6 +170,7 @@ namespace Evdania.Gips
             _config.FarbeWasserBisScheitel = ctrlColorPicker21.ColorIndex;
             _config.FarbeWasserZwischenScheitelUndGOK = ctrlColorPicker22.ColorIndex;
             _config.WelleMitTransparenz = chkTransparency.Checked;
+            _config.FarbeWasserUeberGOK = ctrlColorPicker23.ColorIndex;
             // Film and OnePass stay set on _config even if the time check fails and the dialog is
             // later closed another way.
             _config.Film = true;

@@ -99,6 +99,7 @@ namespace Evdania.Gips
             _clipper.AddPolygons(geometrieFlaechenUnzugeordnet, PolyType.ptClip);
             List<List<IntPoint>> unzugeordnetIntersectSolution = new List<List<IntPoint>>();
             _clipper.Execute(ClipType.ctIntersection, unzugeordnetIntersectSolution);
+            _clipper.Clear();
 
             double unzugeordnetArea = unzugeordnetIntersectSolution.Sum(p => Clipper.Area(p));
             // Example: 3 ha covered and 1 ha of that also unassigned gives (2; 1).

@@ -30,6 +30,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
             foreach (string tablename in Tables)
             {
                 string query = "";
+                dbReader.onRowRead = null;
 
                 switch (tablename)
                 {
@@ -91,7 +92,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
             }
 
                 dbReader.ExecuteQuery(_viewerManager.ActiveDatabase,
-                string.Format(query, name));
+                string.Format(query, "'" + name?.Replace("'", "''") + "'"));
 
             return _results;
         }
@@ -116,7 +117,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
             }
 
             dbReader.ExecuteQuery(_viewerManager.ActiveDatabase,
-                string.Format(query, name));
+                string.Format(query, "'" + name?.Replace("'", "''") + "'"));
 
             return _results;
         }
@@ -130,6 +131,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
             foreach (string tablename in Tables)
             {
                 string query = "";
+                dbReader.onRowRead = null;
                 switch (tablename)
                 {
                     case "LZHALTUNGUEBERFLUTUNG":
@@ -148,6 +150,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
                         break;
 
                     case "LZKNOTENUEBERSTAU":
+                    case "LZKNOTENUEBERSTAU2":
                         dbReader.onRowRead += CreateKnotenResult;
                         query = "select KNOTEN, ZUSTANDSKLASSEUEBERSTAU from " + tablename + " where KNOTEN = {0}";
                         break;
@@ -158,7 +161,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
                     return _results;
                 }
 
-                dbReader.ExecuteQuery(_viewerManager.ActiveDatabase, string.Format(query, name));
+                dbReader.ExecuteQuery(_viewerManager.ActiveDatabase, string.Format(query, "'" + name?.Replace("'", "''") + "'"));
             }
 
             return _results;

@@ -236,7 +236,11 @@ namespace Evdania.Gips
             Point3d ptStart = new Point3d(isyKante.Start.Position);
             Point3d ptEnde = new Point3d(isyKante.Ende.Position);
             Point3d ptCenter = new Point3d(isyKante.Mitte.Position);
-            getArc(bogen, ptStart, ptEnde, ref ptCenter);            
+            if (!getArc(bogen, ptStart, ptEnde, ref ptCenter))
+            {
+                bogen.Dispose();
+                return null;
+            }
             btr.AppendEntity(bogen);
             tr.AddNewlyCreatedDBObject(bogen, true);
 
@@ -255,9 +259,8 @@ namespace Evdania.Gips
             bogen.StartAngle = winkelEnde;
             bogen.EndAngle = winkel;
             
-            // Label position uses half the chord path start to centre point to end, not the true
-            // arc length; Abstand2d must give a value here, since .Value throws on null.
-            double dist = (double)isyKante.Start.Abstand2d(isyKante.Mitte).Value + (double)isyKante.Mitte.Abstand2d(isyKante.Ende).Value;
+            // Label position uses half the true arc length.
+            double dist = bogen.GetDistanceAtParameter(bogen.EndParam);
             _textPosition = bogen.GetPointAtDist(dist/2).ToArray();
             Vector3d diff = (ptEnde.GetAsVector() - ptStart.GetAsVector());
             vecRichtung = new Vector3d(diff.X, diff.Y, 0);

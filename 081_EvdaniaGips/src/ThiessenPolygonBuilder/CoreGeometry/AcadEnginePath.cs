@@ -85,19 +85,19 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
                 return;
             }
 
-            // A segment touching either end of the path in the same direction is appended to the
-            // end of the list, even when it joins at the start point.
+            // A segment touching either end of the path in the same direction is added at that
+            // end of the list: at the end when it joins the end point, else at the front.
             if (ToPoint.Equals(segment.FromPoint) || 
                 FromPoint.Equals(segment.ToPoint))
             {
-                InternalShape.Add((AcadEngineSegment) segment);
+                InternalShape.Insert(ToPoint.Equals(segment.FromPoint) ? InternalShape.Count : 0, (AcadEngineSegment) segment);
             }
             else if (FromPoint.Equals(segment.FromPoint) ||
                     ToPoint.Equals(segment.ToPoint))
             {
                 // A segment touching an end in the opposite direction is stored as a flipped copy.
                 // A segment touching neither end is silently ignored.
-                InternalShape.Add(new AcadEngineSegment
+                InternalShape.Insert(FromPoint.Equals(segment.FromPoint) ? 0 : InternalShape.Count, new AcadEngineSegment
                 {
                     InternalShape = new LineSegment2d(new Point2d(segment.ToPoint.X, segment.ToPoint.Y),
                                                     new Point2d(segment.FromPoint.X, segment.FromPoint.Y))

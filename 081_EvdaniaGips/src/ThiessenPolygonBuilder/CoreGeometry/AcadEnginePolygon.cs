@@ -118,10 +118,10 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 
         public override IEnumerable<IEngineRing> GetInteriorRings(IEngineRing exteriorRing)
         {
-            // Despite the parameter, this returns every exterior ring and ignores exteriorRing.
+            // Despite the parameter, this returns every interior ring and ignores exteriorRing.
             var allRings = new List<IEngineRing>();
             allRings.AddRange(InternalShape);
-            allRings.RemoveAll(r => (!r.IsExterior));
+            allRings.RemoveAll(r => (r.IsExterior));
             return allRings;
         }
 
@@ -176,7 +176,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 
         /// <summary>
         /// Groups ring segments by rounded direction and replaces each group with one segment from
-        /// the first member's start to the last member's start.
+        /// the first member's start to the last member's end.
         /// </summary>
         private List<IEngineSegment> InnerSimplify(IEngineRing ringToSimplify)
         {
@@ -205,8 +205,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
                 List<IEngineSegment> collinearSegmentCollection = literalDirsDictionary[key];
                 var point1 = new Point2d(collinearSegmentCollection[0].FromPoint.X,
                                         collinearSegmentCollection[0].FromPoint.Y);
-                var point2 = new Point2d(collinearSegmentCollection[collinearSegmentCollection.Count - 1].FromPoint.X,
-                                        collinearSegmentCollection[collinearSegmentCollection.Count - 1].FromPoint.Y);
+                var point2 = (collinearSegmentCollection[collinearSegmentCollection.Count - 1] as AcadEngineSegment).InternalShape.EndPoint;
                 var newSegment = new LineSegment2d(point1, point2);
                 if (!newSegment.Length.Equals(0))
                 {
@@ -257,7 +256,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
         }
 
         /// <summary>
-        /// Checks whether any corner of the box p3-p4 lies inside the box p1-p2, taking p1 and p3
+        /// Checks whether the box p3-p4 overlaps the box p1-p2, taking p1 and p3
         /// as lower-left and p2 and p4 as upper-right corners.
         /// </summary>
         public bool ExtentsOverlapping(Point3d p1, Point3d p2, Point3d p3, Point3d p4)
@@ -276,7 +275,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
                 || (IsBetween(p1_lb.X, p1.X, p2.X) && IsBetween(p1_lb.Y, p1.Y, p2.Y)))
                 return true;
 
-            return false;
+            return p3.X <= p2.X && p4.X >= p1.X && p3.Y <= p2.Y && p4.Y >= p1.Y;
         }
 
         private bool IsBetween(double value, double x1, double x2)
@@ -308,11 +307,17 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
                 MessageBox.Show(err.Message);
             }
 
+            if (combinedMap.Count == 0)
+            {
+                InternalShape = new List<IEngineRing>();
+                return;
+            }
+
             var resultPolylines = new Polyline();
 
 
             // Only the first result contour is kept; any further pieces of the intersection are
-            // discarded, and an empty result throws here.
+            // discarded; an empty result leaves this polygon with no rings.
             for (int j = 0; j < combinedMap[0].Count; j++)
             {
                 // Divides out the Clipper scale to return to drawing units.

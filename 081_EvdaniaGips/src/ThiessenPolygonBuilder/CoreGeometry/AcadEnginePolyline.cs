@@ -112,9 +112,38 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 			{
 				return false;
 			}
-			// List.Equals compares references, so this is true only when both share the same list
-			// instance.
-			return InternalShape.Equals(((AcadEnginePolyline)otherPolyline).InternalShape);
+			// Paths are compared in order, segment by segment, on their end coordinates.
+			List<IEnginePath> otherShape = ((AcadEnginePolyline)otherPolyline).InternalShape;
+			if (InternalShape.Count != otherShape.Count)
+			{
+				return false;
+			}
+			for (int i = 0; i < InternalShape.Count; i++)
+			{
+				if (!PathsHaveSameSegments(InternalShape[i], otherShape[i]))
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		private static bool PathsHaveSameSegments(IEnginePath a, IEnginePath b)
+		{
+			if (a.SegmentCount != b.SegmentCount)
+			{
+				return false;
+			}
+			for (int i = 0; i < a.SegmentCount; i++)
+			{
+				IEngineSegment s = a.GetSegment(i);
+				IEngineSegment t = b.GetSegment(i);
+				if (s.FromPoint.X != t.FromPoint.X || s.FromPoint.Y != t.FromPoint.Y || s.ToPoint.X != t.ToPoint.X || s.ToPoint.Y != t.ToPoint.Y)
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 
 		/// <summary>
@@ -141,7 +170,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 			// If no segment contains the point, num equals the full length, the check fails and
 			// nothing is split. Example: length 10, tolerance 0.01, point at 9.995 gives 10 -
 			// 9.995 = 0.005, so no split.
-			if (num > tolerance && Length - num > tolerance)
+			if (num > tolerance && acadEnginePath.Length - num > tolerance)
 			{
 				IEngineSegment segment = acadEnginePath.GetSegment(num2);
 				Point2d fromPoint = new Point2d(segment.FromPoint.X, segment.FromPoint.Y);

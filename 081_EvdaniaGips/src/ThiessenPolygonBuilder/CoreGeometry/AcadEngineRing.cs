@@ -95,10 +95,11 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 
 		public override IEngineGeometry CreateClone()
 		{
-			// The clone shares the same segment list, so adding edges to either ring changes both.
+			// The clone gets its own copies of the segments, so adding edges to or reversing one ring
+			// leaves the other as it was.
 			return new AcadEngineRing
 			{
-				InternalShape = InternalShape
+				InternalShape = InternalShape?.Select(segment => (IEngineSegment)segment.CreateClone()).ToList()
 			};
 		}
 

@@ -45,9 +45,8 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 			}
 			set
 			{
-				// The other endpoint is taken from the cached m_to, which is current only if
-				// ToPoint was read before.
-				InternalShape.Set(((AcadEnginePoint)value).InternalShape, ((AcadEnginePoint)m_to).InternalShape);
+				// The other endpoint is taken from the current line.
+				InternalShape.Set(((AcadEnginePoint)value).InternalShape, InternalShape.EndPoint);
 			}
 		}
 
@@ -64,7 +63,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 			}
 			set
 			{
-				InternalShape.Set(((AcadEnginePoint)m_to).InternalShape, ((AcadEnginePoint)value).InternalShape);
+				InternalShape.Set(InternalShape.StartPoint, ((AcadEnginePoint)value).InternalShape);
 			}
 		}
 
@@ -76,10 +75,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 				{
 					m_extent = new Extent();
 				}
-				// Reads the cached points, so FromPoint and ToPoint must have been read first or
-				// m_from and m_to are null.
-				m_extent.XMax = m_from.X;
-				m_extent.XMin = m_to.X;
+				// Reads the points through FromPoint and ToPoint, which refresh them from the line.
+				m_extent.XMax = FromPoint.X;
+				m_extent.XMin = ToPoint.X;
 				m_extent.YMax = m_from.Y;
 				m_extent.YMin = m_to.Y;
 				double num = 0.0;
@@ -158,15 +156,14 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 		}
 
 		/// <summary>
-		/// Does the same as the absolute version; distance is read in drawing units, not as a
-		/// fraction.
+		/// Returns the point at the given fraction of the segment's length from the start.
 		/// </summary>
 		public override IEnginePoint GetPointAtRelativeDistance(double distance)
 		{
 			Point2d startPoint = InternalShape.StartPoint;
 			Vector2d v = InternalShape.StartPoint.GetVectorTo(InternalShape.EndPoint);
 			v *= 1.0 / v.Length;
-			v *= distance;
+			v *= distance * InternalShape.Length;
 			Matrix2d mat = Matrix2d.Displacement(v);
 			return ConvertToEnginePoint(startPoint.TransformBy(mat));
 		}

@@ -254,6 +254,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder
 			foreach (var ring in exteriorRings)
 			{
 				var poly = new Polygon(new LinearRing(ring.ToPoints().Select(point => new Coordinate(point.X, point.Y)).ToArray()));
+				polygons.Add(poly);
 			}
 			return new MultiPolygon(polygons.ToArray());
 		}
@@ -352,9 +353,11 @@ namespace Evdania.Gips.ThiessenPolygonBuilder
 
 			// Each pass links one line whose start or end matches the current end point, then
 			// restarts the loop because the collection has changed. j counts non-Line objects seen
-			// across all passes.
+			// in the current pass; a pass that links nothing ends the loop.
 			while (theList.Count != j)
 			{
+				j = 0;
+				bool linked = false;
 				foreach (var o in theList)
 				{
 					l = o as Line;
@@ -376,6 +379,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder
 							last = l.EndPoint;
 							theList.Remove(l);
 							ThiessenDbObjectReferenceKeeper.Register(l);
+							linked = true;
 							break;
 						}
 
@@ -392,11 +396,14 @@ namespace Evdania.Gips.ThiessenPolygonBuilder
 							last = l.StartPoint;
 							theList.Remove(l);
 							ThiessenDbObjectReferenceKeeper.Register(l);
+							linked = true;
 							break;
 						}
 
 					}
 				}
+				if (!linked)
+					break;
 			}
 			if (theCollection.Count != 0)
 				ch.Add(GeometryUtils.PolylineFromPoints(theCollection));
@@ -405,7 +412,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder
 			// into polylines recursively.
 			if (j > 0 && theList.Count > 0)
 			{
-				foreach (var o in theList)
+				foreach (var o in theList.Cast<object>().ToList())
 				{
 					Region region = (DBObject) o as Region;
 					if (region != null)

@@ -40,7 +40,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
         {
             _project = projekt;
             // The object initializer runs before InitializeComponent, so gipsThiessenProgressBar1
-            // is still null here and ProgressBar is set to null.
+            // is still null here; ProgressBar is set again once the controls exist.
             _thiessenSettings = new CmdThiessenSettings
             {
                 ProgressBar = gipsThiessenProgressBar1
@@ -49,6 +49,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
             // Every control must exist before the combo boxes are filled and the layer is
             // preselected below; nothing above this line may touch controls.
             InitializeComponent();
+            _thiessenSettings.ProgressBar = gipsThiessenProgressBar1;
             this.kanalartComboBox1.FillComboBox();
             // SelectedIndex is only set when the list has entries, because setting 0 on an empty
             // list throws.
@@ -363,10 +364,12 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
                 // Selektion abarbeiten
                 using ( Autodesk.AutoCAD.DatabaseServices.Transaction t = tm.StartTransaction() )
                 {
-                    // The object is used after the transaction has ended, and its properties are
-                    // read outside it.
-                    selPline = t.GetObject( per.ObjectId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead )
+                    // A copy of the object is kept, so it stays usable after the transaction has
+                    // ended.
+                    var dbPline = t.GetObject( per.ObjectId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead )
                         as Autodesk.AutoCAD.DatabaseServices.Polyline;
+                    if ( dbPline != null )
+                        selPline = dbPline.Clone() as Autodesk.AutoCAD.DatabaseServices.Polyline;
                     t.Commit();
                 }
                 // Only a closed polyline can bound the calculation; anything else clears a

@@ -223,7 +223,7 @@ namespace Evdania.Gips.config {
                 System.Xml.XmlWriter w = System.Xml.XmlWriter.Create(memoryStream, settings);
                 Serializer.Serialize(w, this);
                 memoryStream.Seek(0, System.IO.SeekOrigin.Begin);
-                reader = new System.IO.StreamReader(memoryStream);
+                reader = new System.IO.StreamReader(memoryStream, encoding);
                 return reader.ReadToEnd();
             }
             finally {

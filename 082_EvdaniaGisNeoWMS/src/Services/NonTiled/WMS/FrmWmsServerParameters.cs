@@ -216,7 +216,7 @@ namespace Evdania.Gis.NeoWMS.Services.NonTiled.WMS
             {
                 if ( strServerUrl.Length > 0 && strServerUrl.IndexOf( "Request=GetCapabilities", StringComparison.OrdinalIgnoreCase ) < 0 )
                 {
-                    strServerUrl += "&Request=GetCapabilities";
+                    strServerUrl += ( strServerUrl.Contains( "?" ) ? "&" : "?" ) + "Request=GetCapabilities";
                 }
                 if ( strServerUrl.Length > 0 && strServerUrl.IndexOf( "SERVICE=WMS", StringComparison.OrdinalIgnoreCase ) < 0 )
                 {
@@ -634,6 +634,12 @@ namespace Evdania.Gis.NeoWMS.Services.NonTiled.WMS
 
             //Cache the preferred consensus.
             LayerConsensusCRS = updatedCRSInfoList;
+
+            // A chosen CRS that the checked layers no longer share is dropped.
+            if ( _consensusProjectionInfo is not null && !LayerConsensusCRS.Any( lcrs => lcrs.AuthorityCode == _consensusProjectionInfo.AuthorityCode ) )
+            {
+                _consensusProjectionInfo = null;
+            }
 
             //Pre-Choose the consensus, if it contains the map projection.
             if ( LayerConsensusCRS.Any( lcrs => lcrs.AuthorityCode == _mapProjectionInfo.AuthorityCode ) )

@@ -88,7 +88,7 @@ namespace Evdania.Gis.NeoWMS.Services.NonTiled.WMS
 
             // "###" is the separator written by GetLegendURLs. RemoveEmptyEntries drops the empty
             // string added for layers that have no legend.
-            string[] legendURLs = GetLegendURL.Split(new string[] { "###" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] legendURLs = (GetLegendURL ?? string.Empty).Split(new string[] { "###" }, StringSplitOptions.RemoveEmptyEntries);
 
             foreach (var legendUri in legendURLs)
             {

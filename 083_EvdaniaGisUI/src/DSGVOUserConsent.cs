@@ -27,7 +27,10 @@ namespace Evdania.Gis.UI
             // service.
             bool hasUserConsent = GetDSGVOUserConsentWMSWFS(serviceName, serviceDSGCOInfo);
             if(hasUserConsent)
+            {
                 OnlinedienstEinstellungen.Instance.WFSWithDSGVOUserConsent.Add(serviceName);
+                OnlinedienstEinstellungen.Instance.Save();
+            }
 
             return hasUserConsent;
         }

@@ -63,13 +63,13 @@ namespace Evdania.Gis.UI
         }
 
         /// <summary>
-        /// x is the column and y the row, and the two are passed on in that order to the DotSpatial
+        /// x is the column and y the row, and the two are passed on as row then column to the DotSpatial
         /// Value indexer.
         /// </summary>
         public double this[int x, int y]
         {
-            get { return m_raster.Value[x, y]; }
-            set { m_raster.Value[x, y] = value; }
+            get { return m_raster.Value[y, x]; }
+            set { m_raster.Value[y, x] = value; }
         }
     }
 }

@@ -479,6 +479,7 @@ namespace Evdania.Gis.UI
                         mapFrame.ResetExtents();
                     }
                     base.OnMouseUp(e);
+                    Map.IsBusy = false;
                     return;
                 }
                 else

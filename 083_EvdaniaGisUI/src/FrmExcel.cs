@@ -272,6 +272,7 @@ namespace Evdania.Gis.UI
 		private void cbTabelle_SelectedIndexChanged(object sender, EventArgs e)
 		{
             cbSpalteExcel.Items.Clear();
+            CheckOk();
             
             IWorksheet sheet = workbook.Worksheets[cbTabelle.Text];
             
@@ -313,11 +314,8 @@ namespace Evdania.Gis.UI
 
         private void CheckOk()
         {
-            // This only enables Ok. Nothing here disables it again.
-            if (cbSpalteExcel.SelectedIndex >= 0 && cbSpalteLokal.SelectedIndex >= 0)
-            {
-                btnOk.Enabled = true;
-            }
+            // Ok is enabled only while both key columns are selected.
+            btnOk.Enabled = cbSpalteExcel.SelectedIndex >= 0 && cbSpalteLokal.SelectedIndex >= 0;
         }
 
 

@@ -284,7 +284,10 @@ namespace Evdania.Gis.UI
 
 
             if (string.IsNullOrEmpty(sourceDatum) || string.IsNullOrEmpty(targetDatum))
+            {
+                cmboTransformMethod.Items.Clear();
                 return;
+            }
 
 
             cmboTransformMethod.Enabled = true;

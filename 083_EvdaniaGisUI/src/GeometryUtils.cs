@@ -202,6 +202,7 @@ namespace Evdania.Gis.UI
                         {
                             //replace polygon 1 with union poly
                             inputPolygons[i] = unionPoly.ExteriorRing;
+                            currentPolygon = inputPolygons[i];
                             //remove polygon2
                             inputPolygons[i2] = null;
                             change = true;

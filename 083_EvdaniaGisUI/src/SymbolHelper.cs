@@ -149,8 +149,8 @@ namespace Evdania.Gis.UI
 
         public static void Notiz(IFeatureLayer layer)
         {
-            // The cast yields null for a non-point scheme, and schema is dereferenced before the
-            // null check further down.
+            // The cast yields null for a non-point scheme, so every use of schema checks for null
+            // first.
             var schema = layer.Symbology as PointScheme;
 
             int size = 16;
@@ -159,7 +159,7 @@ namespace Evdania.Gis.UI
 
             // Only a scheme with exactly one category is restyled here; any other count leaves the
             // existing symbolizers untouched before the categories are cleared below.
-            if (schema.Categories.Count == 1)
+            if (schema != null && schema.Categories.Count == 1)
             {
                 schema.Categories[0].Symbolizer = pointSymbolizer;
                 schema.Categories[0].SelectionSymbolizer = selectionPointSymbolizer;

@@ -74,7 +74,8 @@ namespace Evdania.Extran.Data.Net
                     frmParent.Cursor = Cursors.WaitCursor;
                     
                 // Import the data from the mdb database file
-                DoImport(mdbFilePath);
+                if (!DoImport(mdbFilePath))
+                    return false;
 
                
             }

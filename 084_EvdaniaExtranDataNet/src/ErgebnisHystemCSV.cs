@@ -118,6 +118,12 @@ namespace Evdania.Extran.Data.Net
         {
             // The rain file section is written here, at balance time, so the file order is
             // version, titles, rain files, simulation, then gauges.
+            // Without a parameter set, these sections are left out, like the title lines in Open.
+            if (hyspar == null)
+            {
+                return;
+            }
+
             WriteRegendateien();
 
             List<RegenschreiberDO> regenschreiber = extranSystem.GetList<RegenschreiberDO>();

@@ -185,9 +185,9 @@ namespace Evdania.Extran.Data.Net
                         ++AnzahlHaltungen;
 
                 AnzahlElemente = m_kantenListe.Count;
-                // The shaft count is taken as one more than the element count, e.g. 40 elements
-                // give 41 shafts, which holds only for a chain with no branches.
-                AnzahlSchaechte = AnzahlElemente + 1;
+                // The shaft count is taken from the node list, so branched networks are
+                // counted correctly as well.
+                AnzahlSchaechte = m_knotenListe.Count;
             }
 
             datei.WriteLine(" NETNAM");

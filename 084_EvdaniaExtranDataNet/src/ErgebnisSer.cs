@@ -84,10 +84,10 @@ namespace Evdania.Extran.Data.Net
             if (m_strKommentar2 != null &&
                 m_strKommentar2.Length >= 17)
             {
-                // The run number is read from character positions 13 to 16 of Kommentar2. The
+                // The run number is read from the last four characters of Kommentar2. The
                 // length check of 17 guards only against a too-short comment; the text is not
                 // otherwise validated.
-                m_Rechenlauf = m_strKommentar2.Substring(13, 4);
+                m_Rechenlauf = m_strKommentar2.Substring(m_strKommentar2.Length - 4, 4);
             }
 
             if (!bExist)

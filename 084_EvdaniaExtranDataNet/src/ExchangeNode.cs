@@ -72,7 +72,7 @@ namespace Evdania.Extran.Data.Net
 
         public double NodeVolume      // in m³, but the node dto volumes are stored in l
         {
-            get { NodeDTO.GetCurrentData(); return NodeDTO.Volumen; }
+            get { NodeDTO.GetCurrentData(); return NodeDTO.Volumen / 1000.0; }
         }
 
         public double Area1D

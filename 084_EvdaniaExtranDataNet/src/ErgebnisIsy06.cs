@@ -340,7 +340,7 @@ namespace Evdania.Extran.Data.Net
                 foreach (DataObjects.KanteMaxZebev mHalt in m_lstMaxZebev)
                 {
                     xw.WriteStartElement("HydraulikObjekt");
-                    xw.WriteValueWithTag("Objektbezeichnung", ((DataObjects.EvdaniaObjektDO)mHalt.KanteRef).Name);
+                    xw.WriteValueWithTag("Objektbezeichnung", mHalt.KanteRef != null ? ((DataObjects.EvdaniaObjektDO)mHalt.KanteRef).Name : mHalt.Kante);
                     xw.WriteValueWithTag("HydObjektTyp", (int)HydrObjectTyp.Haltung);
 
                     xw.WriteStartElement("Haltung");

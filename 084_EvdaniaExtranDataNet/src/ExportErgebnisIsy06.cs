@@ -84,13 +84,15 @@ namespace Evdania.Extran.Data.Net
 
                 foreach (KanteMaxZebev mx in kantenZebev)
                 {
-                    // The edge is dereferenced straight away, so every ZEBEV maximum must name an
-                    // edge loaded from the pipe or pump tables.
+                    // The edge is only linked back when it was loaded from the pipe or pump tables.
                     KanteDO kante = netz.GetByName<KanteDO>(mx.Kante);
                     mx.KanteRef = kante;
-                    isyErgebnis.Proginfo(isyProg);
-                    kante.MaxZebev = mx;
+                    if (kante != null)
+                    {
+                        kante.MaxZebev = mx;
+                    }
                 }
+                isyErgebnis.Proginfo(isyProg);
                 isyErgebnis.MaxDatenZebev(kantenZebev);
                 netz.DisconnectReportDatabase();
             }

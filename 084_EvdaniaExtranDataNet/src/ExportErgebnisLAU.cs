@@ -77,9 +77,10 @@ namespace Evdania.Extran.Data.Net
             // Ganglinien abfueullen
             List<LaufendeDatenKante> ganglinien = new List<LaufendeDatenKante>();
 
-            DbDataReader qry = m_db.ReadSelect( 
+            using (DbDataReader qry = m_db.ReadSelect( 
                 "Select ZEITPUNKT, KANTE, ID, DURCHFLUSS, GESCHWINDIGKEIT, WASSERSTANDOBEN, WASSERSTANDUNTEN " + 
-                " from LAU_GL_EL ORDER BY ZEITPUNKT, ID");
+                " from LAU_GL_EL ORDER BY ZEITPUNKT, ID"))
+            {
 
             DateTime lastTimePoint = DateTime.MinValue;
             if (m_mitGanglinien)
@@ -127,6 +128,8 @@ namespace Evdania.Extran.Data.Net
 	                dt.wasserstandUnten = qry.GetDouble(6);
 	                ganglinien.Add( dt );
                 }
+            }
+
             }
 
             ergbenisLAU.Bilanz(GetBilanzDaten(kantenBezeichnungen));

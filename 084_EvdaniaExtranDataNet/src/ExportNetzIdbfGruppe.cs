@@ -258,18 +258,26 @@ namespace Evdania.Extran.Data.Net
 		{
 			// For setting the configurations the m_ExtranSystemTarget must be GIPS system
 			m_ExtranSystemTarget.IsGips = true;
-			List<GipsObjectConfigurationDO> added = new List<GipsObjectConfigurationDO>();
+			Dictionary<GipsObjectConfigurationDO, GipsObjectConfigurationDO> added = new Dictionary<GipsObjectConfigurationDO, GipsObjectConfigurationDO>();
 			foreach (ModellObjektDO mo in m_ExtranSystemTarget.GetEnum<ModellObjektDO>().ToList())
 			{
-				// A configuration shared by several objects is cloned and assigned only once;
-				// later objects that share it are not given the clone.
+				// A configuration shared by several objects is cloned only once;
+				// later objects that share it are given the same clone.
 				if (mo as IGipsObjectExt is IGipsObjectExt targetObj)
 				{
-					if (extranSystem.GetById<ModellObjektDO>(_idMappings[mo.Id]) is IGipsObjectExt sourceObj
-						&& false == added.Contains(sourceObj.GipsObjectExt_ConfigurationObj))
+					if (extranSystem.GetById<ModellObjektDO>(_idMappings[mo.Id]) is IGipsObjectExt sourceObj)
 					{
-						targetObj.GipsObjectExt_ConfigurationObj = ExportConfig(sourceObj.GipsObjectExt_ConfigurationObj, (ExtranSystem)extranSystem);
-						added.Add(sourceObj.GipsObjectExt_ConfigurationObj);
+						GipsObjectConfigurationDO sourceConfig = sourceObj.GipsObjectExt_ConfigurationObj;
+						GipsObjectConfigurationDO clone;
+						if (sourceConfig is null || false == added.TryGetValue(sourceConfig, out clone))
+						{
+							clone = ExportConfig(sourceConfig, (ExtranSystem)extranSystem);
+							if (sourceConfig is object)
+							{
+								added[sourceConfig] = clone;
+							}
+						}
+						targetObj.GipsObjectExt_ConfigurationObj = clone;
 					}
 				}
 			}

@@ -126,10 +126,11 @@ namespace Evdania.Extran.Data.Net
         }
       }
 
-      // A file without a balance record still gets a balance row, but its running series are not
-      // flushed, since only ReadBilanz calls RestGanglinie.
+      // A file without a balance record still gets a balance row, and its running series are
+      // flushed here before it.
       if (!this.bilanzGeschrieben)
       {
+        this.RestGanglinie();
         this.report.Bilanz(this.bilanz);
       }
 
@@ -432,12 +433,10 @@ namespace Evdania.Extran.Data.Net
       maximal.kante = this.extranSystem.GetByName<KanteDO>(maximal.bezeichnung);
       if (maximal.kante != null)
       {
-        // When the edge is not found the id keeps its default, so two unknown names in one file
-        // throw on the duplicate dictionary key.
+        // Maxima of edges not found in the network have no id to key them by and are not kept.
         maximal.id = maximal.kante.Id;
+        this.bilanz.listeKanten.Add(maximal.id, maximal);
       }
-
-      this.bilanz.listeKanten.Add(maximal.id, maximal);
     }
 
     private void ReadMaxSchacht()
@@ -473,9 +472,8 @@ namespace Evdania.Extran.Data.Net
       {
         maximal.sohlhoehe = knoten.Sohlhoehe;
         maximal.id = knoten.Id;
+        this.bilanz.listeKnoten.Add(maximal.id, maximal);
       }
-
-      this.bilanz.listeKnoten.Add(maximal.id, maximal);
     }
 
     private void ReadMaxPumpe()

@@ -364,17 +364,18 @@ namespace Evdania.Extran.Data.Net
                         a[i] = reader.GetDouble(4 + i);
                     }
 
-                    // The sine and cosine arguments multiply tidenperiode by t, so the period
-                    // value acts as the angular factor here.
+                    // The sine and cosine arguments use the angular frequency 2π divided by the
+                    // tide period.
+                    double omega = 2 * Math.PI / tidenperiode;
                     for (int i = 0; i < 48; i++)
                     {
                         double wert = a[0] +
-                                        a[1] * Math.Sin(tidenperiode * t) +
-                                        a[2] * Math.Sin(2 * tidenperiode * t) +
-                                        a[3] * Math.Sin(3 * tidenperiode * t) +
-                                        a[4] * Math.Cos(tidenperiode * t) +
-                                        a[5] * Math.Cos(2 * tidenperiode * t) +
-                                        a[6] * Math.Cos(3 * tidenperiode * t);
+                                        a[1] * Math.Sin(omega * t) +
+                                        a[2] * Math.Sin(2 * omega * t) +
+                                        a[3] * Math.Sin(3 * omega * t) +
+                                        a[4] * Math.Cos(omega * t) +
+                                        a[5] * Math.Cos(2 * omega * t) +
+                                        a[6] * Math.Cos(3 * omega * t);
                         tideImport.Add(new EvdaniaKeyValuePair<double, double>(t, wert));
                         t += difTide;
                     }

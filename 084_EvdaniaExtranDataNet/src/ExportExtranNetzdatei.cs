@@ -340,8 +340,8 @@ namespace Evdania.Extran.Data.Net
         {
             datei.X(5);
             datei.I(5, nummer);
-            // 0: keine Fourierkoeffizienten (der Import liest sie bei jeder anderen Zahl und setzt 48 Werte davor)
-            datei.I(5, 0);
+            // 1: keine Fourierkoeffizienten (bei 0 liest der Import sie und setzt 48 berechnete Werte davor)
+            datei.I(5, 1);
             datei.I(5, 1);
             datei.I(5, tabelle.Count);
             F(7, 2, tabelle.Last().Key);

@@ -682,7 +682,7 @@ namespace Evdania.Extran.Data.Net
             this.datei.X(5);
             this.datei.I(5); //inhalt ohne Bedeutung
 
-            if (!altetide.BerechnungFourierkoeffizienten)
+            if (altetide.BerechnungFourierkoeffizienten)
             {
                 altetide.Fourierkoeffizient1 = this.datei.F(10, 6);
                 altetide.Fourierkoeffizient2 = this.datei.F(10, 6);

@@ -126,7 +126,7 @@ namespace Evdania.Extran.Data.Net
 			{
 				string wellendatei = (string)dataReader[7];
 				if (wellendatei.Length > 0)
-					par.Wellendatei.Add(wellendatei);
+					par.Wellendatei.Add(Path.GetFileName(wellendatei));
 			}
 			// Each file gets a Wellendatei entity looked up by its name, cut to 30 characters, or
 			// created for it. For example, a 35-character name is looked up by its first 30

@@ -67,6 +67,8 @@ namespace Evdania.Extran.Data.Net
             }
 
             extranSystem.Validator.ValidationFailed += ImportExtranParameterdatei_ValidationFailed;
+            try
+            {
             datei.NextLine();
             par.Bildschirmausgabe = datei.I(1) == 1;
 
@@ -299,7 +301,11 @@ namespace Evdania.Extran.Data.Net
             par.NachImportExtran6();
 
             FireImportEvent(4, 4);
-            extranSystem.Validator.ValidationFailed -= ImportExtranParameterdatei_ValidationFailed;
+            }
+            finally
+            {
+                extranSystem.Validator.ValidationFailed -= ImportExtranParameterdatei_ValidationFailed;
+            }
         }
 
         private void ImportExtranParameterdatei_ValidationFailed(object sender, ValidationFailedEventArgs e)

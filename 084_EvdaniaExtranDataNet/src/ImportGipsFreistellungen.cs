@@ -45,23 +45,30 @@ namespace Evdania.Extran.Data.Net
             // page may read names differently.
             reader = new CSVReaderMitException(Dateiname, Encoding.Default);
 
-            if (ReadHeader())
+            try
             {
-                switch (format)
+                if (ReadHeader())
                 {
-                    case "7.1":
-                        ReadFreistellungen71();
-                        break;
-                    case "7.2":
-                        ReadFreistellungen72();
-                        break;
-                    case "7.5":
-                        ReadFreistellungen75();
-                        break;
-                    case "8.6":
-                        ReadFreistellungen86();
-                        break;
+                    switch (format)
+                    {
+                        case "7.1":
+                            ReadFreistellungen71();
+                            break;
+                        case "7.2":
+                            ReadFreistellungen72();
+                            break;
+                        case "7.5":
+                            ReadFreistellungen75();
+                            break;
+                        case "8.6":
+                            ReadFreistellungen86();
+                            break;
+                    }
                 }
+            }
+            finally
+            {
+                reader.BaseStream.Dispose();
             }
         }
 
@@ -180,6 +187,14 @@ namespace Evdania.Extran.Data.Net
                         if (entity != null)
                         {
                             entity.UpdateFreistellungenBeschriftungsNr(freistellungen);
+                            if (setFlagUpdateRelativPosition)
+                            {
+                                IGipsObjectExt geometriePolygonGruppe = entity as IGipsObjectExt;
+                                if (geometriePolygonGruppe != null && geometriePolygonGruppe.GipsObjectExt_ConfigurationObj != null)
+                                {
+                                    freistellungen.SetFlagUpdateRelativPosition(geometriePolygonGruppe.GipsObjectExt_ConfigurationObj);
+                                }
+                            }
                         }
 
                         entity = GetEntity(gipsNo, name, id);
@@ -232,8 +247,8 @@ namespace Evdania.Extran.Data.Net
             {
                 entity.UpdateFreistellungenBeschriftungsNr(freistellungen);
                 // Only 7.2 sets this. That layout has no UpdatePositionRelativ column, so the flag
-                // is derived from the object's configuration. Only the last object's group gets it
-                // here.
+                // is derived from the object's configuration. The last object's group gets it
+                // here; earlier groups get it when they are flushed.
                 if (setFlagUpdateRelativPosition)
                 {
                     IGipsObjectExt geometriePolygon = entity as IGipsObjectExt;

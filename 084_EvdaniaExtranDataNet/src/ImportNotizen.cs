@@ -43,11 +43,18 @@ namespace Evdania.Extran.Data.Net
                 }
             }
 
+            // Without a Name header the notes cannot be matched, so the import stops with a message.
+            var nameIndex = Array.IndexOf(names, notizDO.GetDisplayName("Name"));
+            if (nameIndex < 0)
+            {
+                MessageBox.Show(Resources.NotizenFehlen);
+                return;
+            }
+
             for (var rowC = (1); rowC < sheet.Rows.Count; rowC++)
             {
-                // If the sheet has no Name header, IndexOf yields -1 and the cell lookup gets
-                // column -1; rows without a name are skipped.
-                var name = sheet.GetCell(rowC, Array.IndexOf(names, notizDO.GetDisplayName("Name")))?.Value?.ToString();
+                // Rows without a name are skipped.
+                var name = sheet.GetCell(rowC, nameIndex)?.Value?.ToString();
                 if (!string.IsNullOrEmpty(name))
                 {
                     // The existence check must run before GetByName with create set, otherwise

@@ -127,8 +127,8 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
-        /// Produces "dd.MM.yyyy" plus the current culture's long time pattern, plus hundredths of a
-        /// second. Example: 123 ms gives "12", 45 ms gives "04", 5 ms gives "00".
+        /// Produces "dd.MM.yyyy" plus 24-hour "HH:mm:ss", plus hundredths of a second. Example:
+        /// 123 ms gives "12", 45 ms gives "04", 5 ms gives "00".
         /// </summary>
         private static string FormatDate(DateTime date)
         {
@@ -142,9 +142,9 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 millisec = "0" + Convert.ToString(ms);
             }
-            // The "T" pattern depends on the thread culture, so the time part's format can vary
-            // between machines.
-            string result = date.ToString("dd.MM.yyyy") + " " + date.ToString("T") + "." + millisec;
+            // The time part is fixed as 24-hour hours:minutes:seconds, so it is the same on every
+            // machine.
+            string result = date.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture) + " " + date.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "." + millisec;
             return result;
         }
 

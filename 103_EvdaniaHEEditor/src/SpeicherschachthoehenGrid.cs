@@ -160,6 +160,10 @@ namespace Evdania.HE_Editor
                 for (int i = dataTable.Rows.Count - 1; i >= list.Count; i--)
                     dataTable.Rows.RemoveAt(i);
             }
+            else
+            {
+                dataTable.Rows.Clear();
+            }
             dataTable.Columns[m_captionNr].ReadOnly = true;
             dataTable.Columns[m_Captions[4]].ReadOnly = true;
 
@@ -263,11 +267,10 @@ namespace Evdania.HE_Editor
 
         protected override void OnAfterDelete(EventArgs e)
         {
-            // Deletion runs the base update handling, not the base delete handling, and then only
-            // renumbers; heights are not recomputed here.
-            base.OnAfterUpdate(e);
+            base.OnAfterDelete(e);
 
             this.InitNr();
+            this.CalcValues("");
         }
 
         protected void InitNr()

@@ -11,8 +11,8 @@ namespace Evdania.ImportExport.MessdatenImport
         #region Public Methods
 
         /// <summary>
-        /// values with more than 500 milliseconds get one second added and are then
-        /// trimmed to a plain second, e.g. 15:24:33.566 -> 15:24:34.000
+        /// values are rounded to the nearest plain second, e.g. 15:24:33.566 -> 15:24:34.000
+        /// and 15:24:33.366 -> 15:24:33.000
         /// </summary>
         /// <param name="sheetColl">The sheetColl<see cref="XLSheetCollection"/></param>
         /// <param name="idxWorksheet">The idxWorksheet<see cref="int"/></param>
@@ -29,15 +29,13 @@ namespace Evdania.ImportExport.MessdatenImport
 
                 if (dtAccurate != default(DateTime))
                 {
-                    int millis = dtAccurate.Millisecond;
-                    // Only milliseconds above 500 round up; 15:24:33.500 keeps its milliseconds,
-                    // and values at or under 500 are never truncated.
-                    if (millis > 500)
+                    long restTicks = dtAccurate.Ticks % TimeSpan.TicksPerSecond;
+                    // From half a second on the value rounds up, below it rounds down.
+                    if (restTicks != 0)
                     {
-                        DateTime dtToSet = dtAccurate.AddSeconds(1);
-                        // Example: 15:24:33.566 plus one second is 15:24:34.566, minus 566 ms
-                        // gives 15:24:34.000.
-                        dtToSet = dtToSet.AddMilliseconds(-millis);
+                        DateTime dtToSet = dtAccurate.AddTicks(-restTicks);
+                        if (restTicks >= TimeSpan.TicksPerSecond / 2)
+                            dtToSet = dtToSet.AddSeconds(1);
                         sheetColl[idxWorksheet][idxRow, idxCol].Value = dtToSet;
                     }
                 }

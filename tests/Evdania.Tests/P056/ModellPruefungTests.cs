@@ -50,5 +50,23 @@ namespace Evdania.Tests.P056
             var paar = Assert.Single(pruefung.ListeDoppelteSchaechte);
             Assert.Equal(new[] { "S1", "S4" }, new[] { paar.Item1.Name, paar.Item2.Name }.OrderBy(n => n));
         }
+
+        [Fact]
+        public void Erneuter_Start_meldet_jede_Laengenabweichung_einmal()
+        {
+            ExtranSystem system = P086.ModellJobsTests.Modell();
+            system.GetByName<RohrDO>("H2").Laenge = 60;
+            var pruefung = new ModellPruefung(system)
+            {
+                DsTiefpunkte = Punkte(),
+                DsHochpunkte = Punkte(),
+                MitHaltungslaenge = true,
+                AbweichungHaltungslaenge = 1,
+            };
+            pruefung.Start();
+            pruefung.Start();
+
+            Assert.Equal(new[] { "H2" }, pruefung.ListeHaltungslaengeAbweichung.Select(h => h.Name));
+        }
     }
 }

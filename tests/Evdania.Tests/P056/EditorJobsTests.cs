@@ -108,5 +108,30 @@ namespace Evdania.Tests.P056
             gelesen.LoadModelDatabase(datei, false, false);
             Assert.Equal(103.25, gelesen.GetByName<SchachtDO>("S2").Deckelhoehe);
         }
+
+        /// <summary>The network view the section is handed; it knows no node, so every link is drawn against its direction.</summary>
+        private sealed class OhneNetzansicht : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public OhneNetzansicht() : base(typeof(Evdania.Gui.Controls.IEvdaniaLaengsschnittNetzansicht)) { }
+
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg) =>
+                new System.Runtime.Remoting.Messaging.ReturnMessage(null, null, 0, null, (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg);
+        }
+
+        /// <summary>
+        /// A longitudinal section S1 - S2 - A1 whose first pipe is no longer in the model: the section still loads and
+        /// shows all three manholes.
+        /// </summary>
+        [Fact]
+        public void Laengsschnitt_mit_fehlender_Haltung_zeigt_alle_Schaechte()
+        {
+            ExtranSystem system = P086.ModellJobsTests.Modell();
+            var definition = new Evdania.Gui.Controls.TypLaengsschnitt { Knotenliste = { "S1", "S2", "A1" }, Kantenliste = { "HX", "H2" } };
+            var netzansicht = (Evdania.Gui.Controls.IEvdaniaLaengsschnittNetzansicht)new OhneNetzansicht().GetTransparentProxy();
+
+            System.Data.DataSet daten = new Evdania.HE_Editor.Core.LaengsschnittLauncher(definition, system, netzansicht).GetLaengsschnittData(false);
+
+            Assert.Equal(new[] { "S1", "S2", "A1" }, daten.Tables["Schacht"].Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Name"]));
+        }
     }
 }

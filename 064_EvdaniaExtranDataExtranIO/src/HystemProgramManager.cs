@@ -324,7 +324,7 @@ namespace Evdania.Extran.Data.ExtranIO
             // Rules are relaxed before import, so the validation run inside the import applies
             // them.
             HystemSimulationManager.RelaxeRules();
-            Datenimport(hyspar, string.Empty);
+            if (!Datenimport(hyspar, string.Empty)) return;
             Rechenlauf();
         }
         public void RechenlaufMitMDB(string mdb, string hyspar)

@@ -233,6 +233,7 @@ namespace Evdania.Extran.Data.ExtranIO
                         ioManager.Import.NetzMDB(ExtranParameter.Kanalnetzdatei, extpar, mitFlaechen, false);
                         break;
                     case ".idbm":
+                    case ".idbf":
                         ioManager.Import.NetzIDBF(ExtranParameter.Kanalnetzdatei, extpar);
                         break;
                     default:

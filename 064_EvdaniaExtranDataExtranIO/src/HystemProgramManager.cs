@@ -54,6 +54,7 @@ namespace Evdania.Extran.Data.ExtranIO
                     ioManager.Import.NetzMDB(HystemParameter.Kanalnetzdatei, hyspar, true, false);
                     break;
                 case ".idbm":
+                case ".idbf":
                     ioManager.Import.NetzIDBF(HystemParameter.Kanalnetzdatei, hyspar);
                     break;
                 default:
@@ -64,7 +65,7 @@ namespace Evdania.Extran.Data.ExtranIO
             ioManager.Import.AlleHystemRegendateien(HystemParameter, hyspar);
             generalManager.NetzdateiGelesen = true;
             // idbm benötigt keine Stoffgroesse-Parametersaetze
-            if (fileExtension != ".idbm")
+            if (fileExtension != ".idbm" && fileExtension != ".idbf")
             {
                 StoffgroesseParameterDO.CreateStandardParametersaetze(ExtranSystem);
             }

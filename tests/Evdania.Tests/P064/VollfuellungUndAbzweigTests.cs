@@ -52,6 +52,34 @@ namespace Evdania.Tests.P064
         }
 
         /// <summary>
+        /// ZEBEV order of the pipes for foul water: H1 carries 20 l/s below its full flow, so its dry-weather velocity
+        /// is the part-fill velocity of that flow, the same as the pipe's ZEBEV velocity, and not reduced a second time.
+        /// </summary>
+        [Fact]
+        public void Zebev_Trockenwettergeschwindigkeit_ist_die_Teilfuellungsgeschwindigkeit()
+        {
+            ExtranSystem system = P086.ModellJobsTests.Modell();
+            var werkzeug = new ExtranSimulationManager { ExtranSystem = system };
+            foreach (RohrDO rohr in system.GetList<RohrDO>())
+            {
+                rohr.MaxZebev = new KanteMaxZebev { Kante = rohr.Name, KanteRef = rohr };
+                werkzeug.CheckRohr(rohr);
+            }
+            RohrDO h1 = system.GetByName<RohrDO>("H1");
+            h1.MaxZebev.QSchmutz = 0.02;
+            ZebevParametersatzDO zebpar = system.CreateEntity<ZebevParametersatzDO>();
+            zebpar.Name = "Z1";
+            zebpar.System = EKanalart.Schmutzwasser;
+            zebpar.MinRegendauer = 15;
+            zebpar.Bemessungshaeufigkeit = 1;
+
+            new ZebevNetzverfolgung().Reihenfolge(zebpar, 100);
+
+            Assert.True(h1.MaxZebev.Geschwindigkeit > 0 && h1.MaxZebev.Geschwindigkeit < h1.GeschwindigkeitVollfuellung.Value);
+            Assert.Equal(h1.MaxZebev.Geschwindigkeit, h1.GeschwindigkeitTrocken, 3);
+        }
+
+        /// <summary>
         /// A branch AZ1 (its pipe Z1 to S2) in the model: the run hands the nodes' master data, the branch's among
         /// them, to a result reporter (the CSV output's "LAU_STAMM_S" lines).
         /// </summary>

@@ -93,6 +93,10 @@ namespace Evdania.Extran.Gui
       {
         this.txtDateiname.Text = saveFileDialog1.FileName;
       }
+      else
+      {
+        saveFileDialog1.FileName = string.Empty;
+      }
     }
 
     private void btnHelp_Click(object sender, EventArgs e)

@@ -156,7 +156,7 @@ namespace Evdania.Extran.Data.Net
                 {
                     try
                     {
-                        string atext = datei.A(10);
+                        string atext = datei.A(10).Trim();
                         // For pump speed and gate opening, the text "P0Y" is stored as
                         // TimeSpan.MinValue, which keeps it apart from a real zero offset. Every
                         // other text is parsed as an XML duration such as "PT15M".

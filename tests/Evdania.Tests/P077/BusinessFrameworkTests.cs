@@ -48,6 +48,8 @@ namespace Evdania.Tests.P077
     {
         [DBModel("double")] public double Hoehe { get; set; }
 
+        [DBModel("byte")] public byte Klasse { get; set; }
+
         /// <summary>Set when the object reads its further data from the open database, as the data objects do.</summary>
         public bool Nachgeladen;
 
@@ -155,6 +157,37 @@ namespace Evdania.Tests.P077
             Assert.True(p1.Nachgeladen);
             Assert.Equal(2, geladen.GetList<Pegel>().Count);
             Assert.True(geladen.GetNextId() > geladen.GetList<Pegel>().Max(p => p.Id));
+        }
+
+        [Fact]
+        public void SaveModelDatabase_ByteValueAbove15_ComesBackUnchanged()
+        {
+            string datei = Path.Combine(dir, "modell.idbm");
+            var system = new Pegelsystem();
+            system.CreateModelDatabase(datei, Guid.NewGuid().ToString());
+            system.ModelDatabase.CreateTable<DBModelAttribute>(typeof(Pegel), "P077PEGEL", true);
+            system.AddNew(new Pegel { Name = "P1", Klasse = 20 });
+
+            Assert.False(system.SaveModelDatabase());
+
+            var geladen = new Pegelsystem();
+            geladen.LoadModelDatabase(datei, false, false);
+            Assert.Equal(20, geladen.GetByName<Pegel>("P1").Klasse);
+        }
+
+        [Fact]
+        public void Merge_OnlyEmptyFieldsWithoutSetNull_IncomingNullKeepsLocalText()
+        {
+            var system = new Modellsystem();
+            var messstelle = new Messstelle { Bezeichnung = "Pegel", Hoehe = 120 };
+            system.AddNew(messstelle);
+            var eingehend = new Messstelle { Bezeichnung = null, Hoehe = 1 };
+            system.AddNew(eingehend);
+
+            messstelle.Merge(eingehend, true, false, false, false);
+
+            Assert.Equal("Pegel", messstelle.Bezeichnung);
+            Assert.Equal(120, messstelle.Hoehe);
         }
 
         [Fact]

@@ -8,7 +8,7 @@ namespace Evdania.Gui.Controls
 	{
 
 		/// <summary>
-		/// WFS consent is remembered for the session but, unlike the other two, is not saved here.
+		/// WFS consent is saved like the other two.
 		/// </summary>
 		public static bool WFSHasDSGVOUserConsent(string serviceName, string serviceDSGCOInfo)
 		{
@@ -21,6 +21,7 @@ namespace Evdania.Gui.Controls
 			if ( hasConsent )
 			{
 				OnlinedienstEinstellungen.Instance.WFSWithDSGVOUserConsent.Add(serviceName);
+				OnlinedienstEinstellungen.Instance.Save();
 			}
 			return hasConsent;
 		}

@@ -195,5 +195,26 @@ namespace Evdania.Tests.P079
             }
             dbB.Close();
         }
+
+        [Fact]
+        public void Importing_a_colouring_twice_into_a_model_database_keeps_one_rule()
+        {
+            string file = Path.Combine(dir, "c.idbm");
+            DirectDatabase db = Modell(file);
+            var readWrite = new EinfaerbungReadWriteErgebnis(Geoeffnet(file, db), null);
+            IEinfaerbungen einfaerbungen = readWrite.Read(EKategorie.Ergebnis, ESubKategorie.Kante);
+            IEinfaerbeBedingung bedingung = einfaerbungen.ListEinfaerbungen.Single().AddNewBedingung();
+            bedingung.Von = 0;
+            bedingung.Bis = 30;
+            bedingung.EvdaniaColor = new EvdaniaColor(Color.Red);
+
+            readWrite.Write(einfaerbungen, EKategorie.Ergebnis, ESubKategorie.Kante);
+            readWrite.Write(einfaerbungen, EKategorie.Ergebnis, ESubKategorie.Kante);
+
+            var gespeichert = new EinfaerbungReadWriteDirect(db, "HE-Modell").Read(EKategorie.Ergebnis, ESubKategorie.Kante).ListEinfaerbungen;
+            Assert.Single(gespeichert);
+            Assert.Single(gespeichert[0].EinfaerbeBedingungen);
+            db.Close();
+        }
     }
 }

@@ -56,10 +56,10 @@ namespace Evdania.Tests.P079
             return db;
         }
 
-        private static ResultDatabase Geoeffnet(string file, DirectDatabase db)
+        private static ResultDatabase Geoeffnet(string file, DirectDatabase db, string ansicht = Ansicht)
         {
             var config = new XmlDocument();
-            config.LoadXml(Ansicht);
+            config.LoadXml(ansicht);
             var rdb = new ResultDatabase { Dateiname = file, DataBase = db, ActiveResultType = "HE-Modell" };
             rdb.ResultConfigs.Add(new ResultConfig(config, "HE-Modell", new List<string>()));
             return rdb;
@@ -214,6 +214,30 @@ namespace Evdania.Tests.P079
             var gespeichert = new EinfaerbungReadWriteDirect(db, "HE-Modell").Read(EKategorie.Ergebnis, ESubKategorie.Kante).ListEinfaerbungen;
             Assert.Single(gespeichert);
             Assert.Single(gespeichert[0].EinfaerbeBedingungen);
+            db.Close();
+        }
+
+        [Fact]
+        public void A_predefined_colouring_chosen_for_the_shown_criterion_is_taken_into_the_grid()
+        {
+            string ansicht = Ansicht.Replace("</Viewdefinition>",
+                "<Einfaerbung Objekttyp=\"Kante\" InternerName=\"Laenge\" DisplayName=\"Kurz rot\">" +
+                "<Bedingung R=\"255\" G=\"0\" B=\"0\" Von=\"0\" Bis=\"50\"/></Einfaerbung></Viewdefinition>");
+            string file = Path.Combine(dir, "d.idbm");
+            DirectDatabase db = Modell(file);
+            using (var frm = new Wirt(Geoeffnet(file, db, ansicht)))
+            {
+                frm.Show();
+                Application.DoEvents();
+                var vordefiniert = Alle(frm).OfType<ComboBox>().First(c => c.Name == "comboVordefinierte");
+                vordefiniert.SelectedItem = vordefiniert.Items.Cast<IEinfaerbung>().First(e => e.DisplayName == "Kurz rot");
+
+                var grid = Alle(frm).OfType<C1TrueDBGrid>().First(g => g.Name == "grid");
+                Assert.Equal(new[] { (0.0, 50.0) },
+                    ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => (Convert.ToDouble(r[1]), Convert.ToDouble(r[2]))));
+                Assert.Single(frm.Seite.EinfaerbungUI.ActiveEinfaerbung.EinfaerbeBedingungen);
+                frm.Close();
+            }
             db.Close();
         }
     }

@@ -240,5 +240,29 @@ namespace Evdania.Tests.P079
             }
             db.Close();
         }
+
+        [Fact]
+        public void A_removed_colouring_of_the_old_format_is_gone_from_the_list()
+        {
+            var db = new DirectDatabase();
+            db.Create(Path.Combine(dir, "e.idbm"));
+            db.ExecuteDirectNonQuery("CREATE TABLE Einfaerbung (ID INTEGER PRIMARY KEY, MODUS VARCHAR(30), OBJECTTYP INTEGER, INTERNERNAME VARCHAR(30), SPECIFIEDPARAMS INTEGER, NAME VARCHAR(30))");
+            db.ExecuteDirectNonQuery("CREATE TABLE Einfaerbebedingung (ID INTEGER PRIMARY KEY, EINFAERBUNG VARCHAR(30), RED INTEGER, BLUE INTEGER, GREEN INTEGER, FARBINDEX INTEGER, VON DOUBLE, BIS DOUBLE, AUSWAHL INTEGER, GRUPPE VARCHAR(30))");
+            db.Commit();
+            var abfrage = new IdbfEinfaerbungAbfrage(db);
+            var bedingungen = new DataTable();
+            bedingungen.Columns.Add("Farbe", typeof(object));
+            bedingungen.Columns.Add("Von", typeof(double));
+            bedingungen.Columns.Add("Bis", typeof(double));
+            bedingungen.Rows.Add(abfrage.SetColor(Color.Red), 0.0, 30.0);
+            Assert.True(abfrage.UpdateEinfaerbung("Edge", Objecttype.Kante, "Laenge", SpecifiedParameter.Intervall, bedingungen));
+
+            abfrage.RemoveEinfaerbung("Edge", Objecttype.Kante, "Laenge");
+
+            var liste = new List<Einfaerbung>();
+            Assert.True(abfrage.ReadEinfaerbungen(liste));
+            Assert.Empty(liste);
+            db.Close();
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace evdania.Gui.Wpf.Controls
         }
 
         public static readonly DependencyProperty OverrideIsEnabledProperty =
-            DependencyProperty.Register("OverrideIsEnabled", typeof(bool), typeof(CheckBox), new PropertyMetadata(null));
+            DependencyProperty.Register("OverrideIsEnabled", typeof(bool), typeof(CheckBox), new PropertyMetadata(false));
         public bool OverrideIsEnabled
         {
             get { return (bool)GetValue(OverrideIsEnabledProperty); }
@@ -30,7 +30,7 @@ namespace evdania.Gui.Wpf.Controls
         }
 
         public static readonly DependencyProperty OverrideToolTipProperty =
-            DependencyProperty.Register("OverrideToolTip", typeof(bool), typeof(CheckBox), new PropertyMetadata(null));
+            DependencyProperty.Register("OverrideToolTip", typeof(bool), typeof(CheckBox), new PropertyMetadata(false));
         public bool OverrideToolTip
         {
             get { return (bool)GetValue(OverrideToolTipProperty); }

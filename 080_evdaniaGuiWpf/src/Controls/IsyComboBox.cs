@@ -23,7 +23,7 @@ namespace evdania.Gui.Wpf.Controls
 
         public static readonly DependencyProperty OverrideToolTipProperty =
             DependencyProperty.Register("OverrideToolTip", typeof(bool), typeof(IsyComboBox),
-                new PropertyMetadata(null));
+                new PropertyMetadata(false));
 
 
         /// <summary>

@@ -42,5 +42,26 @@ namespace Evdania.Tests.P080
             Assert.Equal(218.011843, seite.BerechnetesVolumenLog.Value, 5);
             Assert.Equal(300, seite.Trendline.Count);
         }
+
+        [Fact]
+        public void Leaving_out_all_but_one_event_gives_no_trend_and_leaving_out_all_gives_no_volumes()
+        {
+            var seite = new BemessungRegenrueckhaltViewModel(new ExtranSystem(), (INetzansichtOwner)new OhneNetzansicht().GetTransparentProxy());
+            var erstes = new VolumenWiederkehrzeitResult { EreignisNr = 1, Wiederkehrzeit = 2, Volumen = 100 };
+            var zweites = new VolumenWiederkehrzeitResult { EreignisNr = 2, Wiederkehrzeit = 10, Volumen = 300 };
+            seite.Results.Add(erstes);
+            seite.Results.Add(zweites);
+
+            // One event left: the linear value holds it beyond its return period, no trend is fitted.
+            zweites.Ignorieren = true;
+            Assert.Null(seite.BerechnetesVolumenLog);
+            Assert.Equal(100.0, seite.BerechnetesVolumenLin.Value, 9);
+            Assert.Empty(seite.Trendline);
+
+            erstes.Ignorieren = true;
+            Assert.Null(seite.BerechnetesVolumenLog);
+            Assert.Null(seite.BerechnetesVolumenLin);
+            Assert.Empty(seite.Trendline);
+        }
     }
 }

@@ -69,5 +69,36 @@ namespace Evdania.Tests.P080
             Assert.Equal(5, blatt.Vs, 12);
             Assert.Equal(10, blatt.V, 9);
         }
+
+        [Fact]
+        public void The_area_of_a_load_category_leaves_out_an_area_of_another_category_connected_to_it()
+        {
+            var system = new ExtranSystem();
+            var parameter = system.CreateEntity<GesamtspeicherVolA102ParameterDO>();
+            var bauwerk = system.CreateEntity<BauwerkDO>();
+            var gruppe = system.CreateEntity<GruppeDO>();
+            bauwerk.EinzugsgebietRef = gruppe;
+            var rohr = system.CreateEntity<RohrDO>();
+            gruppe.AddEntity(rohr);
+            var befestigt = system.CreateEntity<AbflussParameterDO>();
+            befestigt.Typ = ETypFlaechenArt.Befestigt;
+            var eins = system.CreateEntity<FlaecheDO>();
+            eins.ParametersatzRef = befestigt;
+            eins.Belastungskategorie = EBelastungskategorie.Eins;
+            eins.Groesse = 2;
+            eins.HaltungRef = rohr;
+            // Drains through the category I area, not to the pipe.
+            var zwei = system.CreateEntity<FlaecheDO>();
+            zwei.ParametersatzRef = befestigt;
+            zwei.Belastungskategorie = EBelastungskategorie.Zwei;
+            zwei.Groesse = 3;
+            zwei.EinzelflaecheRef = eins;
+            var blatt = new CalculationViewModel(parameter, new ObservableCollection<object> { bauwerk });
+
+            blatt.CalculateFlaecheBelastungskategorie1Command.Execute(null);
+
+            Assert.Equal(2, parameter.AngeschlBefFlaechenBK1, 9);
+            Assert.Equal(EParameterOrigin.BAUWERK, parameter.AngeschlBefFlaechenBK1Origin);
+        }
     }
 }

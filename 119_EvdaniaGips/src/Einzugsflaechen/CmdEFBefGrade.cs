@@ -74,16 +74,12 @@ namespace Evdania.Gips.Einzugsflaechen
 
                    if (!resultCollection.TryAdd(haltung, result))
                    {
-                       Tuple<double, double> oldTuple;
                        try
                        {
-                           oldTuple = resultCollection[haltung];
-
-                           var newTuple = new FlaechenGroesseBefUnbef(
+                           resultCollection.AddOrUpdate(haltung, result, (key, oldTuple) => new FlaechenGroesseBefUnbef(
                                oldTuple.Item1 + result.Item1,
                                oldTuple.Item2 + result.Item2
-                           );
-                           resultCollection[haltung] = newTuple;
+                           ));
                        }
                        catch (Exception e)
                        {

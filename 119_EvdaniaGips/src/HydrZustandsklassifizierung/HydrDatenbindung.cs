@@ -92,7 +92,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
             if (string.IsNullOrWhiteSpace(query))
                 return _results;
 
-            dbReader.ExecuteQuery(_viewerManager.ActiveDatabase, string.Format(query, name));
+            dbReader.ExecuteQuery(_viewerManager.ActiveDatabase, string.Format(query, "'" + name?.Replace("'", "''") + "'"));
             return _results;
         }
 
@@ -117,7 +117,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
                     query = "select KNOTEN, ZUSTANDSKLASSEUEBERSTAU from LZKNOTENUEBERSTAU2 where KNOTEN = {0}";
                     break;
             }
-            dbReader.ExecuteQuery(_viewerManager.ActiveDatabase, string.Format(query, name));
+            dbReader.ExecuteQuery(_viewerManager.ActiveDatabase, string.Format(query, "'" + name?.Replace("'", "''") + "'"));
             return _results;
         }
 
@@ -148,6 +148,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
                         query = "select KNOTEN, ZUSTANDSKLASSEUEBERFLUTUNG from " + table + " where KNOTEN = {0}";
                         break;
                     case "LZKNOTENUEBERSTAU":
+                    case "LZKNOTENUEBERSTAU2":
                         dbReader.onRowRead = this.CreateKnotenResult;
                         query = "select KNOTEN, ZUSTANDSKLASSEUEBERSTAU from " + table + " where KNOTEN = {0}";
                         break;
@@ -156,7 +157,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
                 if (string.IsNullOrWhiteSpace(query))
                     return _results;
                 
-                dbReader.ExecuteQuery(_viewerManager.ActiveDatabase, string.Format(query, name) );
+                dbReader.ExecuteQuery(_viewerManager.ActiveDatabase, string.Format(query, "'" + name?.Replace("'", "''") + "'") );
             }
             
             return _results;

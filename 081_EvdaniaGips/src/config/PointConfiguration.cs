@@ -193,7 +193,7 @@ public class PointConfiguration : System.ComponentModel.INotifyPropertyChanged {
         System.Xml.XmlWriter w = System.Xml.XmlWriter.Create(memoryStream, settings );
         Serializer.Serialize(w, this);
         memoryStream.Seek(0, System.IO.SeekOrigin.Begin);
-        reader = new System.IO.StreamReader(memoryStream);
+        reader = new System.IO.StreamReader(memoryStream, encoding);
         return reader.ReadToEnd();
       } finally {
         if ((reader != null)) {

@@ -449,6 +449,9 @@ namespace Evdania.Gips
         public void DoBefestigungsgrad(List<ObjectId> ids, double befestigungsgrad, List<ModellObjektDO> einschraenkungAufDOs = null)
         {
             var geometrienHF = GetGeometrieAcadFlaeche(ids);
+            var leerZugeordnet = new List<FlaecheDO>();
+            var leerUnzugeordnet = new List<FlaecheDO>();
+            CheckData(ref geometrienHF, ref leerZugeordnet, ref leerUnzugeordnet);
             SetzeBefestigungsgrad(geometrienHF, befestigungsgrad, einschraenkungAufDOs);
         }
 

@@ -69,9 +69,17 @@ namespace Evdania.Gips.DalsanexFlurstuecke
             CheckNeccessaryFilepartsAvailable(fileName);
             OpenShapefile(fileName);
 
-            LayerManager.CreateLayerIfNotExists(GIPS_SHAPE_TARGETLAYER, null);
+            try
+            {
+                LayerManager.CreateLayerIfNotExists(GIPS_SHAPE_TARGETLAYER, null);
 
-            ImportGeometries();
+                ImportGeometries();
+            }
+            finally
+            {
+                shapeFile.Dispose();
+                shapeFile = null;
+            }
         }
 
         private void CheckNeccessaryFilepartsAvailable(string shpFileName)

@@ -276,7 +276,11 @@ namespace Evdania.Gips
 
             // Sets normal, centre and radius from the three points and makes a full circle; the
             // angles are narrowed below.
-            getArc(bogen, start, ende, ref mitte);
+            if (!getArc(bogen, start, ende, ref mitte))
+            {
+                bogen.Dispose();
+                return null;
+            }
 
             btr.AppendEntity(bogen);
             tr.AddNewlyCreatedDBObject(bogen, true);
@@ -300,9 +304,8 @@ namespace Evdania.Gips
             bogen.StartAngle = startAngle;
             bogen.EndAngle = endAngle;
 
-            // Label distance is half the sum of start-middle and middle-end distances, e.g. 4 + 4
-            // gives 4 along the arc.
-            double greatDist = isyKante.Start.Abstand2d(isyKante.Mitte).Value + isyKante.Mitte.Abstand2d(isyKante.Ende).Value;
+            // Label distance is half the true arc length.
+            double greatDist = bogen.GetDistanceAtParameter(bogen.EndParam);
 
             _textPosition = bogen.GetPointAtDist(greatDist / 2).ToArray();
 

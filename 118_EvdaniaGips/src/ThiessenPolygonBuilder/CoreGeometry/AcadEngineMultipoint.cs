@@ -71,7 +71,16 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 
         public override IEngineGeometry CreateClone()
         {
-            return AcadEngineGeometryFactory.AcadDefault.CreateEngineShape(InternalShape);
+            Point2dCollection copy = null;
+            if (InternalShape != null)
+            {
+                copy = new Point2dCollection();
+                foreach (Point2d p in InternalShape)
+                {
+                    copy.Add(p);
+                }
+            }
+            return AcadEngineGeometryFactory.AcadDefault.CreateEngineShape(copy);
         }
 
         public override void AddPoint(IEnginePoint point)

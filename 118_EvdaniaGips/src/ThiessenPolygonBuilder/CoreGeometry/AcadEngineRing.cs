@@ -80,9 +80,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 
         public override IEngineGeometry CreateClone()
         {
-            // The clone shares the same segment list as the original, so changes through either
-            // ring affect both.
-            return new AcadEngineRing() {InternalShape = InternalShape};
+            // The clone gets its own copies of the segments, so adding edges to or reversing one ring
+            // leaves the other as it was.
+            return new AcadEngineRing() {InternalShape = InternalShape?.Select(segment => (IEngineSegment)segment.CreateClone()).ToList()};
         }
 
         public override IEnumerable<IEngineSegment> ToSegments()

@@ -91,11 +91,12 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
                 return;
             }
 
-            // The segment is appended at the end even when it joins the path's start.
+            // The segment is added at the end it joins: at the end of the list when it joins the
+            // path's end, else at the front.
             if (ToPoint.Equals(segment.FromPoint) ||
                 FromPoint.Equals(segment.ToPoint))
             {
-                this.InternalShape.Add((AcadEngineSegment)segment);
+                this.InternalShape.Insert(ToPoint.Equals(segment.FromPoint) ? this.InternalShape.Count : 0, (AcadEngineSegment)segment);
                 return;
             }
 
@@ -104,7 +105,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
             {
                 // A segment touching with matching orientation is stored reversed so its ends line
                 // up with the path.
-                this.InternalShape.Add(new AcadEngineSegment
+                this.InternalShape.Insert(FromPoint.Equals(segment.FromPoint) ? 0 : this.InternalShape.Count, new AcadEngineSegment
                 {
                     InternalShape = new LineSegment2d(new Point2d(segment.ToPoint.X, segment.ToPoint.Y),
                     new Point2d(segment.FromPoint.X, segment.FromPoint.Y))

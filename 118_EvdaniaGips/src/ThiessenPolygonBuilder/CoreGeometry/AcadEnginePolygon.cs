@@ -125,7 +125,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
         {
             List<IEngineRing> listWithInteriorRings = new List<IEngineRing>();
             listWithInteriorRings.AddRange(InternalShape);
-            listWithInteriorRings.RemoveAll(r => !r.IsExterior);
+            listWithInteriorRings.RemoveAll(r => r.IsExterior);
             return listWithInteriorRings;
         }
 
@@ -202,9 +202,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
             {
                 List<IEngineSegment> segsToSimplify = dirDict[key];
                 Point2d start = new Point2d(segsToSimplify[0].FromPoint.X, segsToSimplify[0].FromPoint.Y);
-                Point2d end = new Point2d(segsToSimplify[segsToSimplify.Count - 1].FromPoint.X, segsToSimplify[segsToSimplify.Count - 1].FromPoint.Y);
+                Point2d end = (segsToSimplify[segsToSimplify.Count - 1] as AcadEngineSegment).InternalShape.EndPoint;
                 LineSegment2d lineSeg = new LineSegment2d(start, end);
-                // A group whose start points coincide gives a zero-length segment, which is
+                // A group whose start and end coincide gives a zero-length segment, which is
                 // dropped.
                 if (!lineSeg.Length.Equals(0))
 {
@@ -256,8 +256,8 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
         }
 	
         /// <summary>
-        /// True when any corner of the p3/p4 box lies inside the p1/p2 box; p1 must hold the
-        /// smaller and p2 the larger coordinates for IsBetween to work.
+        /// True when the p3/p4 box overlaps the p1/p2 box; p1 and p3 must hold the
+        /// smaller and p2 and p4 the larger coordinates.
         /// </summary>
         public bool ExtentsOverlapping(Point3d p1, Point3d p2, Point3d p3, Point3d p4)
         {
@@ -275,7 +275,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
             {
                 return true;
             }
-            return false;
+            return p3.X <= p2.X && p4.X >= p1.X && p3.Y <= p2.Y && p4.Y >= p1.Y;
         }
 
         /// <summary>
@@ -311,10 +311,16 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
                 MessageBox.Show(ex.Message);
             }
 
+            if (clipperResults.Count == 0)
+            {
+                InternalShape = new List<IEngineRing>();
+                return;
+            }
+
             Polyline polyline = new Polyline();
 
-            // Only the first result polygon is kept; an empty intersection makes clipperResults[0]
-            // throw.
+            // Only the first result polygon is kept; an empty intersection leaves this polygon
+            // with no rings.
             for (var i = 0; i < clipperResults[0].Count; i++)
 {
                 // Converts Clipper integers back to drawing units with the same scale used on

@@ -139,9 +139,38 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
                 return false;
             }
 
-            // List.Equals is reference equality, so this is true only when both polylines share
-            // the same path list instance, not when their coordinates match.
-            return InternalShape.Equals((otherPolyline as AcadEnginePolyline).InternalShape);
+            // Paths are compared in order, segment by segment, on their end coordinates.
+            List<IEnginePath> otherShape = (otherPolyline as AcadEnginePolyline).InternalShape;
+            if (InternalShape.Count != otherShape.Count)
+            {
+                return false;
+            }
+            for (int i = 0; i < InternalShape.Count; i++)
+            {
+                if (!PathsHaveSameSegments(InternalShape[i], otherShape[i]))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        private static bool PathsHaveSameSegments(IEnginePath a, IEnginePath b)
+        {
+            if (a.SegmentCount != b.SegmentCount)
+            {
+                return false;
+            }
+            for (int i = 0; i < a.SegmentCount; i++)
+            {
+                IEngineSegment s = a.GetSegment(i);
+                IEngineSegment t = b.GetSegment(i);
+                if (s.FromPoint.X != t.FromPoint.X || s.FromPoint.Y != t.FromPoint.Y || s.ToPoint.X != t.ToPoint.X || s.ToPoint.Y != t.ToPoint.Y)
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         /// <summary>
@@ -171,9 +200,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
                 distancePoint += line.Length;                
             }
 
-            // Splits only when the point lies more than tolerance from both ends of the whole
-            // polyline, so no near-zero segments appear at the ends.
-            if (distancePoint > tolerance && this.Length - distancePoint > tolerance)
+            // Splits only when the point lies more than tolerance from both ends of the first
+            // path, so no near-zero segments appear at the ends.
+            if (distancePoint > tolerance && path.Length - distancePoint > tolerance)
             {
                 AcadEngineSegment segment = path.GetSegment(startSegmentIndex) as AcadEngineSegment;
                 Point2d start = new Point2d(segment.FromPoint.X, segment.FromPoint.Y);

@@ -53,9 +53,8 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 
             set
             {
-                // The setter pairs the new start with m_to, so ToPoint must have been read once
-                // before, or m_to is null and this throws.
-                this.InternalShape.Set((value as AcadEnginePoint).InternalShape, (m_to as AcadEnginePoint).InternalShape);
+                // The other endpoint is taken from the current line.
+                this.InternalShape.Set((value as AcadEnginePoint).InternalShape, this.InternalShape.EndPoint);
             }
         }
 
@@ -73,17 +72,15 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
                 return m_to;
             }
 
-            // m_to is used here as the start point, so setting ToPoint keeps the old end as the
-            // start rather than the current start.
             set
             {
-                this.InternalShape.Set((m_to as AcadEnginePoint).InternalShape, (value as AcadEnginePoint).InternalShape);
+                this.InternalShape.Set(this.InternalShape.StartPoint, (value as AcadEnginePoint).InternalShape);
             }
         }
 
         /// <summary>
-        /// Built from the cached m_from and m_to, so FromPoint and ToPoint must have been read
-        /// first; the swaps then put min and max in order.
+        /// Built from FromPoint and ToPoint, which refresh them from the line; the swaps then put
+        /// min and max in order.
         /// </summary>
         public override Extent ShapeExtent
         {
@@ -94,8 +91,8 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
                     m_extent = new Extent();
                 }
 
-                m_extent.XMax = m_from.X;
-                m_extent.XMin = m_to.X;
+                m_extent.XMax = FromPoint.X;
+                m_extent.XMin = ToPoint.X;
 
                 m_extent.YMax = m_from.Y;
                 m_extent.YMin = m_to.Y;
@@ -182,15 +179,14 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
         }
 
         /// <summary>
-        /// Same computation as the absolute version, so distance is in drawing units, not a
-        /// fraction of length.
+        /// Returns the point at the given fraction of the segment's length from the start.
         /// </summary>
         public override IEnginePoint GetPointAtRelativeDistance(double distance)
         {
             Point2d startPoint = this.InternalShape.StartPoint;
             Vector2d vector = this.InternalShape.StartPoint.GetVectorTo(this.InternalShape.EndPoint);
             vector *= (1 / vector.Length);
-            vector *= distance;
+            vector *= distance * this.InternalShape.Length;
 
             Matrix2d displ = Matrix2d.Displacement(vector);
             return this.ConvertToEnginePoint(startPoint.TransformBy(displ));

@@ -319,6 +319,8 @@ namespace Evdania.Gips.ThiessenPolygonBuilder
             //this should all work since we are going counter-clockwise
             while(coll.Count != counter)
             {
+                counter = 0;
+                bool linked = false;
                 foreach (var o in coll)
                 {
                     Line currLine = o as Line;
@@ -337,6 +339,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder
                             last = currLine.EndPoint;
                             coll.Remove(currLine);
                             ThiessenDbObjectReferenceKeeper.Register(currLine);
+                            linked = true;
                             break;
                         }
                     }
@@ -348,10 +351,14 @@ namespace Evdania.Gips.ThiessenPolygonBuilder
                             last = currLine.StartPoint;
                             coll.Remove(currLine);
                             ThiessenDbObjectReferenceKeeper.Register(currLine);
+                            linked = true;
                             break;
                         }
                     }
                 }
+                // A pass that links nothing ends the loop.
+                if (!linked)
+                    break;
             }
 
             DBObjectCollection retval = new DBObjectCollection();
@@ -363,7 +370,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder
             // Nested regions are looked at only when some non-line entries were counted above.
             if (counter > 0 && coll.Count > 0)
             {
-                foreach (var o in coll)
+                foreach (var o in coll.Cast<object>().ToList())
                 {
                     Region r = o as Region;
                     if (r != null)

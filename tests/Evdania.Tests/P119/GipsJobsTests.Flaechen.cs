@@ -190,6 +190,29 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>
+        /// The intersection of pipe areas with areas of a paving degree, one pipe area assigned to a pipe the model lacks:
+        /// that area is skipped, H1's area (covered wholly at 50 %) still gets equal paved and unpaved areas.
+        /// </summary>
+        [Fact]
+        public void Verschneidung_mit_Befestigungsgraden_ueberspringt_Haltungsflaeche_ohne_bekannte_Haltung()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            ObjectId h1 = RechteckAufLayer("GIPS_HALTUNGSFLAECHE", 3500000, 5600000, 3500050, 5600040);
+            CmdAutoEinzugsflaechenzuweisung.SetHaltungsZuordnungXD(h1, "H1");
+            ObjectId unbekannt = RechteckAufLayer("GIPS_HALTUNGSFLAECHE", 3500100, 5600000, 3500150, 5600040);
+            CmdAutoEinzugsflaechenzuweisung.SetHaltungsZuordnungXD(unbekannt, "H9");
+            ObjectId befestigt = RechteckAufLayer("BEF50", 3500000, 5600000, 3500050, 5600040);
+
+            new CmdHaltungsflaechenOperationen(projekt).VerschneideMitBefestigungsGraden(new List<ObjectId> { h1, unbekannt },
+                new List<System.Tuple<ObjectId, double>> { System.Tuple.Create(befestigt, 0.5) });
+
+            FlaecheDO h1B = projekt.Daten.GetByName<FlaecheDO>("H1_B");
+            Assert.NotNull(h1B);
+            Assert.True(h1B.Groesse > 0);
+            Assert.Equal(h1B.Groesse, projekt.Daten.GetByName<FlaecheDO>("H1_U").Groesse, 6);
+        }
+
+        /// <summary>
         /// The parcel import from a shapefile (chosen in the file dialog): each polygon becomes a closed polyline on the
         /// parcels' layer, assigned to the pipe its attribute RegenAnsch names.
         /// </summary>

@@ -694,14 +694,16 @@ namespace Evdania.Extran.Data.Net
                 // The period is split into 48 steps, e.g. a period of 12 gives a step of 0.25.
                 double delta = altetide.Periode / 48.0;
                 double imp = 0.0;
+                // The sine and cosine arguments use the angular frequency 2π divided by the period.
+                double omega = 2 * Math.PI / altetide.Periode;
                 for (int i = 0; i < 48; i++)
                 {
-                    double wert = (altetide.Fourierkoeffizient1) + (altetide.Fourierkoeffizient2) * Math.Sin(altetide.Periode * imp) +
-                        (altetide.Fourierkoeffizient3) * Math.Sin(2.0 * altetide.Periode * imp) +
-                        (altetide.Fourierkoeffizient4) * Math.Sin(3.0 * altetide.Periode * imp) +
-                        (altetide.Fourierkoeffizient5) * Math.Cos(altetide.Periode * imp) +
-                        (altetide.Fourierkoeffizient6) * Math.Cos(2.0 * altetide.Periode * imp) +
-                        (altetide.Fourierkoeffizient7) * Math.Cos(3.0 * altetide.Periode * imp);
+                    double wert = (altetide.Fourierkoeffizient1) + (altetide.Fourierkoeffizient2) * Math.Sin(omega * imp) +
+                        (altetide.Fourierkoeffizient3) * Math.Sin(2.0 * omega * imp) +
+                        (altetide.Fourierkoeffizient4) * Math.Sin(3.0 * omega * imp) +
+                        (altetide.Fourierkoeffizient5) * Math.Cos(omega * imp) +
+                        (altetide.Fourierkoeffizient6) * Math.Cos(2.0 * omega * imp) +
+                        (altetide.Fourierkoeffizient7) * Math.Cos(3.0 * omega * imp);
 
                     altetide.Tabelle.Add(new EvdaniaKeyValuePair<double, double>(imp, wert));
 

@@ -55,9 +55,11 @@ namespace Evdania.Extran.Data.Net
         extranSystem.Delete(par);
         throw new EvdaniaImportException(string.Format(Resources.KeineHysparDatei, Dateiname));
       }
-      // The handler stays attached until the end of ReadFile. If an exception is thrown between
-      // here and the detach, the handler stays subscribed.
+      // The handler stays attached until the end of ReadFile, and is detached also when an
+      // exception is thrown before then.
       extranSystem.Validator.ValidationFailed += ImportHystemParameterdatei_ValidationFailed;
+      try
+      {
 
       // Ausgabesteuerung
       datei.NextLine();
@@ -268,7 +270,11 @@ namespace Evdania.Extran.Data.Net
       if (herkunftsDateien.Count > 1)
         par.HerkunftRegenreihe = HystemParametersatzDO.EHerkunftRegenreihe.RegenschreiberGleichmaessig;
 
-      extranSystem.Validator.ValidationFailed -= ImportHystemParameterdatei_ValidationFailed;
+      }
+      finally
+      {
+        extranSystem.Validator.ValidationFailed -= ImportHystemParameterdatei_ValidationFailed;
+      }
     }
 
     /// <summary>

@@ -69,6 +69,8 @@ namespace Evdania.Extran.Data.Net
 			// as failed; the handler is only attached after the header check, so a rejected header
 			// leaves no subscription behind.
 			extranSystem.Validator.ValidationFailed += ValidationFailed;
+			try
+			{
 
 			datei.NextLine();
 
@@ -237,7 +239,11 @@ namespace Evdania.Extran.Data.Net
 			par.Wertanpassung();
 			FireImportEvent(1, 4);
 
-			extranSystem.Validator.ValidationFailed -= ValidationFailed;
+			}
+			finally
+			{
+				extranSystem.Validator.ValidationFailed -= ValidationFailed;
+			}
 		}
 
 		/// <summary>

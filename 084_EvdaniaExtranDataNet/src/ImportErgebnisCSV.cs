@@ -58,9 +58,10 @@ namespace Evdania.Extran.Data.Net
         throw new EvdaniaImportException(string.Format(Resources.KeinCSVFormat, this.Dateiname));
       }
 
-      // Attached here and detached at the end of ReadFile; if a record throws, the detach line is
-      // never reached and the handler stays subscribed to the validator.
+      // Attached here and detached at the end of ReadFile, also when a record throws.
       this.extranSystem.Validator.ValidationFailed += new System.EventHandler<ValidationFailedEventArgs>(this.Validator_ValidationFailed);
+      try
+      {
 
       this.datei.NextLine();
       // The maxima dictionaries are keyed by element id, so they are rebuilt for every file to
@@ -148,7 +149,11 @@ namespace Evdania.Extran.Data.Net
               s.ExportToResultDB(this.extranSystem.ReportDatabase);
             });
 
-      this.extranSystem.Validator.ValidationFailed -= new System.EventHandler<ValidationFailedEventArgs>(this.Validator_ValidationFailed);
+      }
+      finally
+      {
+        this.extranSystem.Validator.ValidationFailed -= new System.EventHandler<ValidationFailedEventArgs>(this.Validator_ValidationFailed);
+      }
     }
 
     private void Validator_ValidationFailed(object sender, ValidationFailedEventArgs e)

@@ -65,5 +65,30 @@ namespace Evdania.Tests.P084
             Assert.Equal(t0.AddMinutes(5), max.ZeitpunktDurchfluss);
             system.CloseReportDatabase();
         }
+
+        /// <summary>
+        /// A result CSV file whose series are not followed by a balance record: its last time step still reaches the
+        /// result database.
+        /// </summary>
+        [Fact]
+        public void CsvErgebnisOhneBilanzBehaeltDenLetztenZeitschritt()
+        {
+            string csv = Path.Combine(Path.GetTempPath(), "p084_" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllText(csv,
+                "EVDANIA LAU 6.3\n" +
+                "LAU_GL_EL,H1,0.1,0.5,100.1,99.6,01.06.2020 10:00:00\n" +
+                "LAU_GL_EL,H1,0.4,0.6,100.2,99.7,01.06.2020 10:05:00\n");
+            string datei = Path.Combine(Path.GetTempPath(), "p084_" + Guid.NewGuid().ToString("N") + ".idbr");
+            var system = new ExtranSystem();
+            system.CreateReportDatabase(datei, "");
+            var import = new ImportErgebnisCSV { Dateiname = csv, ExtranSystem = system };
+            import.Read();
+            import.Dispose();
+
+            List<KanteLaufend> reihe = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, KanteLaufend>(system.ReportDatabase)
+                .Where(k => k.Kante == "H1").OrderBy(k => k.Zeitpunkt).ToList();
+            Assert.Equal(new[] { 0.1, 0.4 }, reihe.Select(k => k.Durchfluss.Value));
+            system.CloseReportDatabase();
+        }
     }
 }

@@ -44,7 +44,7 @@ namespace Evdania.Tests.P084
         /// <summary>
         /// Export the net as 064's manager does it (heights above 100 m and Gauss-Krueger coordinates need the fields
         /// without decimal point; the manholes' section keeps their mm) and read the file back; the outlet has a tide
-        /// (written as a table: a coefficient flag other than 0 put 48 computed points in front of it).
+        /// (written as a table: the coefficient flag 0 puts 48 points computed from seven coefficients in front of it).
         /// </summary>
         [Fact]
         public void NetzdateiExportiertUndWiederGelesen()
@@ -91,6 +91,50 @@ namespace Evdania.Tests.P084
             finally
             {
                 EvdaniaSystemStore<EvdaniaSystem>.Instance.UnRegisterEvdaniaSystem(manager.KeyExtranSystem);
+                File.Delete(datei);
+            }
+        }
+
+        /// <summary>A tide given by its seven coefficients (flag 0) gets 48 points over its period T: a0 + a1 sin(2 pi t / T) + ….</summary>
+        [Fact]
+        public void TideAusKoeffizientenWirdUeberDiePeriodeBerechnet()
+        {
+            var system = new ExtranSystem();
+            Schacht(system, "S1", 101.20, 104.50, 0.0, 0.0);
+            var auslass = system.CreateEntity<AuslassDO>();
+            auslass.Name = "A1";
+            auslass.Sohlhoehe = 100.10;
+            auslass.Gelaendehoehe = 103.00;
+            auslass.Typ = EAuslasstyp.Tide;
+            auslass.NameTabelle = "TT_A1";
+            auslass.Tabelle = new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>
+            {
+                new EvdaniaKeyValuePair<double, double>(0.0, 100.2), new EvdaniaKeyValuePair<double, double>(12.0, 100.2)
+            };
+            Rohr(system, "H1", "S1", "A1", 101.20, 100.70, 50.0, EProfiltyp.Kreis, 0.3, 0.3);
+            string datei = Path.Combine(Path.GetTempPath(), "p084_" + Guid.NewGuid().ToString("N") + ".dat");
+            try
+            {
+                using (var export = new ExportExtranNetzdatei(datei, system))
+                {
+                    export.Write();
+                }
+                // the table tide's record becomes a coefficient record: flag 0, no pairs, a0 = 100, a1 = 1
+                var zeilen = File.ReadAllLines(datei).ToList();
+                int kopf = zeilen.FindIndex(z => z.StartsWith("C TIDEN")) + 1;
+                zeilen[kopf] = zeilen[kopf].Substring(0, 10) + "    0    1    0  12.00";
+                zeilen[kopf + 1] = "         0100.000000  1.000000  0.000000  0.000000  0.000000  0.000000  0.000000";
+                zeilen.RemoveAt(kopf + 2);
+                File.WriteAllLines(datei, zeilen);
+                var gelesen = new ExtranSystem();
+                new ImportExtranNetzdatei(datei, gelesen).Read();
+
+                var tabelle = gelesen.GetByName<AuslassDO>("A1").Tabelle;
+                Assert.Equal(48, tabelle.Count);
+                Assert.Equal(101.0, tabelle.Single(p => p.Key == 3.0).Value, 6);
+            }
+            finally
+            {
                 File.Delete(datei);
             }
         }

@@ -776,7 +776,7 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
                     var destination = (EinzeleinleiterDO)sender;
                     if (IsNotNullAndGeometrySet(destination.RohrRef))
                     {
-                        m_zuordnungslinieBySourceId[id2].Ziel = destination.RohrRef;
+                        ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.RohrRef);
                     }
                     else
                     {
@@ -817,7 +817,7 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
                     var destination = (StrassenablaufDO)sender;
                     if (IsNotNullAndGeometrySet(destination.AnschlussschachtRef))
                     {
-                        m_zuordnungslinieBySourceId[id2].Ziel = destination.AnschlussschachtRef;
+                        ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.AnschlussschachtRef);
                     }
                     else
                     {
@@ -898,11 +898,11 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
                     {
                         if (IsNotNullAndGeometrySet(destination.HaltungRef))
                         {
-                            m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef;
+                            ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef);
                         }
                         else if (IsNotNullAndGeometrySet(destination.EinzelflaecheRef))
                         {
-                            m_zuordnungslinieBySourceId[id2].Ziel = destination.EinzelflaecheRef;
+                            ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.EinzelflaecheRef);
                         }
                         else
                         {
@@ -917,17 +917,17 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
                     var destination = (FlaecheDO)sender;
                     if (IsNotNullAndGeometrySet(destination.RegenwasserbehandlungRef))
                     {
-                        m_zuordnungslinieBySourceId[id2].Ziel = destination.RegenwasserbehandlungRef;
+                        ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.RegenwasserbehandlungRef);
                     }
                     else
                     {
                         if (IsNotNullAndGeometrySet(destination.HaltungRef))
                         {
-                            m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef;
+                            ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef);
                         }
                         else if (IsNotNullAndGeometrySet(destination.EinzelflaecheRef))
                         {
-                            m_zuordnungslinieBySourceId[id2].Ziel = destination.EinzelflaecheRef;
+                            ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.EinzelflaecheRef);
                         }
                         else
                         {
@@ -940,17 +940,17 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
                     var destination = (FlaecheDO)sender;
                     if (IsNotNullAndGeometrySet(destination.EinzelflaecheRef))
                     {
-                        m_zuordnungslinieBySourceId[id2].Ziel = destination.EinzelflaecheRef;
+                        ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.EinzelflaecheRef);
                     }
                     else
                     {
                         if (IsNotNullAndGeometrySet(destination.HaltungRef))
                         {
-                            m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef;
+                            ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef);
                         }
                         else if (IsNotNullAndGeometrySet(destination.RegenwasserbehandlungRef))
                         {
-                            m_zuordnungslinieBySourceId[id2].Ziel = destination.RegenwasserbehandlungRef;
+                            ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.RegenwasserbehandlungRef);
                         }
                         else
                         {
@@ -995,7 +995,7 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
                     {
                         if (IsNotNullAndGeometrySet(destination.HaltungRef))
                         {
-                            m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef;
+                            ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef);
                         }
                         else
                         {
@@ -1008,13 +1008,13 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
                     var destination = (GipsEinzugsflaecheDO)sender;
                     if (IsNotNullAndGeometrySet(destination.RegenwasserbehandlungRef))
                     {
-                        m_zuordnungslinieBySourceId[id2].Ziel = destination.RegenwasserbehandlungRef;
+                        ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.RegenwasserbehandlungRef);
                     }
                     else
                     {
                         if (IsNotNullAndGeometrySet(destination.HaltungRef))
                         {
-                            m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef;
+                            ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef);
                         }
                         else
                         {
@@ -1059,7 +1059,7 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
                     {
                         if (IsNotNullAndGeometrySet(destination.HaltungRef))
                         {
-                            m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef;
+                            ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef);
                         }
                         else
                         {
@@ -1072,13 +1072,13 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
                     var destination = (FlurstueckDO)sender;
                     if (IsNotNullAndGeometrySet(destination.RegenwasserbehandlungRef))
                     {
-                        m_zuordnungslinieBySourceId[id2].Ziel = destination.RegenwasserbehandlungRef;
+                        ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.RegenwasserbehandlungRef);
                     }
                     else
                     {
                         if (IsNotNullAndGeometrySet(destination.HaltungRef))
                         {
-                            m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef;
+                            ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef);
                         }
                         else
                         {
@@ -1125,7 +1125,7 @@ namespace Evdania.HE_Editor.Core.Zuordnungslinien
                     var destination = (RegenwasserbehandlungDO)sender;
                     if (IsNotNullAndGeometrySet(destination.HaltungRef))
                     {
-                        m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef;
+                        ChangeTarget(m_zuordnungslinieBySourceId[id2], () => m_zuordnungslinieBySourceId[id2].Ziel = destination.HaltungRef);
                     }
                     else
                     {

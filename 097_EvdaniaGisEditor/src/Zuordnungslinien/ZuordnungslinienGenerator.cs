@@ -435,7 +435,7 @@ namespace Evdania.Gis.Editor.Zuordnungslinien
           // line.
           if (IsNotNullAndGeometrySet(ag.SchachtRef))
           {
-            m_zuordnungslinieBySourceId[id].Ziel = ag.SchachtRef;
+            ChangeTarget(m_zuordnungslinieBySourceId[id], ag.SchachtRef);
           }
           else
           {
@@ -464,6 +464,18 @@ namespace Evdania.Gis.Editor.Zuordnungslinien
       }
 
       return true;
+    }
+
+    // Moves the line from its old target set to the set of the new target.
+    private void ChangeTarget(Zuordnungslinie zl, EvdaniaObjektDO ziel)
+    {
+      if (m_zuordnungslinieByTargetId.TryGetValue(zl.IdEndpunkt, out var alt)) alt.Remove(zl);
+      zl.Ziel = ziel;
+      if (!m_zuordnungslinieByTargetId.ContainsKey(ziel.Id))
+      {
+        m_zuordnungslinieByTargetId[ziel.Id] = new HashSet<Zuordnungslinie>();
+      }
+      m_zuordnungslinieByTargetId[ziel.Id].Add(zl);
     }
 
     private void FlaecheOnPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -502,7 +514,7 @@ namespace Evdania.Gis.Editor.Zuordnungslinien
           {
             if (IsNotNullAndGeometrySet(fl.HaltungRef))
             {
-              m_zuordnungslinieBySourceId[id].Ziel = fl.HaltungRef;
+              ChangeTarget(m_zuordnungslinieBySourceId[id], fl.HaltungRef);
             }
             else
             {
@@ -526,11 +538,11 @@ namespace Evdania.Gis.Editor.Zuordnungslinien
           // geometry, matching the rules in CreateForSourceFlaeche.
           if (IsNotNullAndGeometrySet(fl.RegenwasserbehandlungRef))
           {
-            m_zuordnungslinieBySourceId[id].Ziel = fl.RegenwasserbehandlungRef;
+            ChangeTarget(m_zuordnungslinieBySourceId[id], fl.RegenwasserbehandlungRef);
           }
           else if(IsNotNullAndGeometrySet(fl.HaltungRef))
           {
-            m_zuordnungslinieBySourceId[id].Ziel = fl.HaltungRef;
+            ChangeTarget(m_zuordnungslinieBySourceId[id], fl.HaltungRef);
           }
           else
           {
@@ -588,7 +600,7 @@ namespace Evdania.Gis.Editor.Zuordnungslinien
           RegenwasserbehandlungDO rwb = (RegenwasserbehandlungDO)sender;
           if (IsNotNullAndGeometrySet(rwb.HaltungRef))
           {
-            m_zuordnungslinieBySourceId[id].Ziel = rwb.HaltungRef;
+            ChangeTarget(m_zuordnungslinieBySourceId[id], rwb.HaltungRef);
           }
           else
           {

@@ -113,7 +113,8 @@ namespace Evdania.HE_Editor.Core
                 // Only the sender is checked, so the recomputation happens only when the event
                 // comes from a SpeicherbauwerkDO. The volume is evaluated at the depth full-fill
                 // height minus bottom height; for example 105.0 - 102.5 gives a depth of 2.5.
-                if (sender is SpeicherbauwerkDO speicherbauwerkDO)
+                if (sender is SpeicherbauwerkDO speicherbauwerkDO &&
+                    speicherbauwerkDO.HoeheVollfuellung != double.MaxValue && speicherbauwerkDO.Sohlhoehe != double.MaxValue)
                 {
                     ExtranSimulationManager extran = new();
                     speicherbauwerkDO.VolumenVollfuellung =

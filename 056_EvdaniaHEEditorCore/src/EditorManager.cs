@@ -1614,6 +1614,7 @@ namespace Evdania.HE_Editor.Core
             var speicherbauwerke = simMgr.ExtranSystem.GetList<SpeicherbauwerkDO>();
             foreach (var storage in speicherbauwerke)
             {
+                if (storage.HoeheVollfuellung == double.MaxValue || storage.Sohlhoehe == double.MaxValue) continue;
                 try
                 {
                     storage.VolumenVollfuellung = simMgr.SpeicherschachtGetVolume(storage, storage.HoeheVollfuellung - storage.Sohlhoehe);

@@ -34,11 +34,11 @@ namespace evdania.Gui.Wpf.Views
     #region Parent Window
 
     /// <summary>
-    /// Registered under the name "Window"; the Inherits option lets a parent element's value flow
+    /// Registered under the name "ParentWindow"; the Inherits option lets a parent element's value flow
     /// down to this control.
     /// </summary>
     public static readonly DependencyProperty ParenWindow =
-      DependencyProperty.Register("Window",
+      DependencyProperty.Register(nameof(ParentWindow),
                                   typeof(Window),
                                   typeof(CtlDialogButtons),
                                   new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));

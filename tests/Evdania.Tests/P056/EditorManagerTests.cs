@@ -188,6 +188,46 @@ namespace Evdania.Tests.P056
             Assert.NotNull(Gelesen(datei, "H1"));
         }
 
+        /// <summary>The net view's assignment lines as the manager makes them (CreateZuordnungslinienGenerator): they
+        /// land in the layer it is given.</summary>
+        private class Linienlayer : Evdania.Gis.Interfaces.IZuordnungslinieLayer
+        {
+            public readonly List<Evdania.Gis.Interfaces.IZuordnungslinie> Linien = new List<Evdania.Gis.Interfaces.IZuordnungslinie>();
+            public bool IgnoreApplyScheme { get; set; }
+            public void ApplyScheme() { }
+            public void ApplyFilter(Evdania.Gis.Interfaces.GetVisibleFunc func) { }
+            public void Clear() => Linien.Clear();
+            public void Delete(List<int> liste) => Linien.RemoveAll(l => liste.Contains(l.Id));
+            public void Add(Evdania.Gis.Interfaces.IZuordnungslinie zl) => Linien.Add(zl);
+            public void Refresh() { }
+            public bool LegendItemVisible { get; set; }
+            public bool IsVisible { get; set; }
+        }
+
+        /// <summary>
+        /// An outside area moved from manhole S1 to S2 keeps its assignment line, which now ends at S2 and follows S2
+        /// when S2 is moved.
+        /// </summary>
+        [Fact]
+        public void Zuordnungslinie_folgt_dem_neuen_Schacht_eines_Aussengebiets()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            AussengebietDO ag = modell.CreateEntity<AussengebietDO>();
+            ag.Name = "AG1";
+            ag.XKoordinate = 3500020;
+            ag.YKoordinate = 5600030;
+            ag.Schacht = "S1";
+            var layer = new Linienlayer();
+            EditorManager.Manager.CreateZuordnungslinienGenerator(modell, layer).GenerateAll();
+            var linie = Assert.Single(layer.Linien);
+
+            ag.Schacht = "S2";
+            modell.GetByName<SchachtDO>("S2").XKoordinate = 3500060;
+
+            Assert.Same(linie, Assert.Single(layer.Linien));
+            Assert.Equal(3500060, linie.Geometry.Coordinates.Last().X);
+        }
+
         /// <summary>
         /// A model of 81 pipes is over the demo limit of 80 edges: the editor says so and closes the model.
         /// </summary>

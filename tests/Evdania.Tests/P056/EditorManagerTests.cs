@@ -229,6 +229,24 @@ namespace Evdania.Tests.P056
         }
 
         /// <summary>
+        /// The settings window of the editor (ShowEinstellungenNeu, page "Prüfungen"): the check for unconnected areas
+        /// without runoff formation, switched off and taken with OK, is off in the model.
+        /// </summary>
+        [Fact]
+        public void Pruefung_nicht_angeschlossener_Flaechen_ohne_Abflussbildung_wird_uebernommen()
+        {
+            ExtranSystem modell = P086.ModellJobsTests.Modell();
+            Assert.True(modell.Fehlerkriterien.NichtAngeschlOhneAbflussbildung);
+            var einstellungen = new Evdania.HE_Editor.Core.Windows.ViewModels.EinstellungenViewModel(modell, EditorManager.Manager.Einstellungen);
+
+            einstellungen.NichtAngeschlOhneAbflussbildung = false;
+            einstellungen.CloseCommand.Execute(null);
+
+            Assert.True(einstellungen.DialogResult);
+            Assert.False(modell.Fehlerkriterien.NichtAngeschlOhneAbflussbildung);
+        }
+
+        /// <summary>
         /// A model of 81 pipes is over the demo limit of 80 edges: the editor says so and closes the model.
         /// </summary>
         [Fact]

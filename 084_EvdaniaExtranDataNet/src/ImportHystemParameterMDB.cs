@@ -273,6 +273,7 @@ namespace Evdania.Extran.Data.Net
                 if (!string.IsNullOrEmpty (zuordnung.Dateiname))
                     dateiMenge.Add (zuordnung.Dateiname);
             }
+            reader.Close();
             #endregion
 
             #region Export-Verzeichnis einlesen

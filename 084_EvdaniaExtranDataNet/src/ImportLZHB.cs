@@ -108,9 +108,7 @@ public class ImportLZHB : ImportBasis
         }
         else if (knoten is SpeicherbauwerkDO)
         {
-            // The type check is on SpeicherbauwerkDO but the cast is to SpeicherschachtDO; if the
-            // node is not a SpeicherschachtDO, the cast yields null.
-            SpeicherschachtDO speicherbauwerk = knoten as SpeicherschachtDO;
+            SpeicherbauwerkDO speicherbauwerk = knoten as SpeicherbauwerkDO;
             RisikoklasseDO risikoklasse = RisikoklasseDO.RisikoklasseBasedOnHaeufigkt(extranSystem, haeufigkeitHeiss, haeufigkeitKalt);
             if (risikoklasse != null)
             {

@@ -152,6 +152,10 @@ namespace Evdania.Extran.Data.Net
             if (spaltenAusfallkenngen == null || spaltenAusfallkenngen.Length != spalten.Length)
             {
                 MessageBox.Show(Resources.MessdatenImportFehlerAusfallkennung);
+                if (spaltenAusfallkenngen == null)
+                {
+                    spaltenAusfallkenngen = new string[0];
+                }
             }
             List<string> namenKnoten = null;
             List<string> namenKanten = null;
@@ -377,7 +381,7 @@ namespace Evdania.Extran.Data.Net
                                         // For flow and overflow volume only the time of the water
                                         // level is kept, so a new maximum here overwrites
                                         // zeitpunktWasserstand.
-                                        if (maxes.durchfluss < value.Value)
+                                        if (!maxes.durchfluss.HasValue || maxes.durchfluss < value.Value)
                                         {
                                             maxes.zeitpunktWasserstand = zeitpunkt;
                                             maxes.durchfluss = value.Value;
@@ -389,7 +393,7 @@ namespace Evdania.Extran.Data.Net
                                     value = reader.GetDouble(reader.GetOrdinal("UEBERSTAUVOLUMEN"));
                                     if (value.HasValue)
                                     {
-                                        if (maxes.ueberstauvolumen < value.Value)
+                                        if (!maxes.ueberstauvolumen.HasValue || maxes.ueberstauvolumen < value.Value)
                                         {
                                             maxes.zeitpunktWasserstand = zeitpunkt;
                                             maxes.ueberstauvolumen = value.Value;
@@ -408,15 +412,15 @@ namespace Evdania.Extran.Data.Net
             }
             else
             {
-                // Dictionary.Add throws on a duplicate ID, and new elements all carry id -1, so a
-                // file with more than one new element fails here.
+                // New elements all carry id -1, so a later entry with the same ID replaces an
+                // earlier one in these lists.
                 foreach (MaxDatenKnoten maxKnoten in myMaxKnoten.Values)
                 {
-                    bilanz.listeKnoten.Add(maxKnoten.id, maxKnoten);
+                    bilanz.listeKnoten[maxKnoten.id] = maxKnoten;
                 }
                 foreach (MaxDatenKante maxKante in myMaxKante.Values)
                 {
-                    bilanz.listeKanten.Add(maxKante.id, maxKante);
+                    bilanz.listeKanten[maxKante.id] = maxKante;
                 }
             }
 
@@ -582,8 +586,6 @@ namespace Evdania.Extran.Data.Net
             }
             if(datenKante.durchfluss.HasValue)
             {
-                // A lifted comparison with a null maximum is always false, so for pipes only a
-                // maximum that already has a value can be raised.
                 if (maxKante.durchfluss < datenKante.durchfluss)
                 {
                     maxKante.durchfluss = datenKante.durchfluss.Value;
@@ -927,9 +929,10 @@ namespace Evdania.Extran.Data.Net
                     DateTime zeitpunkt = DateTime.MinValue;
                     MaxDatenKnoten maxes = new MaxDatenKnoten();
                     maxes.bezeichnung = reader.GetString(reader.GetOrdinal("KNOTEN"));
-                    // GetString requires the time column to be stored as text. A null value throws
-                    // here.
-                    if (DateTime.TryParse(reader.GetString(reader.GetOrdinal("ZEITPUNKTWASSERSTAND")), out zeitpunkt))
+                    // GetString requires the time column to be stored as text. A null value skips
+                    // the manhole.
+                    if (!reader.IsDBNull(reader.GetOrdinal("ZEITPUNKTWASSERSTAND")) &&
+                        DateTime.TryParse(reader.GetString(reader.GetOrdinal("ZEITPUNKTWASSERSTAND")), out zeitpunkt))
                     {
                         maxes.zeitpunktWasserstand = zeitpunkt;
                         if (reader["WASSERSTAND"].GetType() != typeof(DBNull))
@@ -976,30 +979,29 @@ namespace Evdania.Extran.Data.Net
                     DateTime zeitpunkt = DateTime.MinValue;
                     MaxDatenKante maxes = new MaxDatenKante();
                     maxes.bezeichnung = reader.GetString(reader.GetOrdinal("KANTE"));
-                    if(DateTime.TryParse(reader.GetString(reader.GetOrdinal("ZEITPUNKTDURCHFLUSS")), out zeitpunkt))
+                    if(!reader.IsDBNull(reader.GetOrdinal("ZEITPUNKTDURCHFLUSS")) && DateTime.TryParse(reader.GetString(reader.GetOrdinal("ZEITPUNKTDURCHFLUSS")), out zeitpunkt))
                     {
                         maxes.zeitpunktDurchfluss = zeitpunkt;
                     }
-                    if(DateTime.TryParse(reader.GetString(reader.GetOrdinal("ZEITPUNKTGESCHWINDIGKEIT")), out zeitpunkt))
+                    if(!reader.IsDBNull(reader.GetOrdinal("ZEITPUNKTGESCHWINDIGKEIT")) && DateTime.TryParse(reader.GetString(reader.GetOrdinal("ZEITPUNKTGESCHWINDIGKEIT")), out zeitpunkt))
                     {
                         maxes.zeitpunktGeschwindigkeit = zeitpunkt;
                     }
-                    if(DateTime.TryParse(reader.GetString(reader.GetOrdinal("ZEITPUNKTWASSERSTANDOBEN")), out zeitpunkt))
+                    if(!reader.IsDBNull(reader.GetOrdinal("ZEITPUNKTWASSERSTANDOBEN")) && DateTime.TryParse(reader.GetString(reader.GetOrdinal("ZEITPUNKTWASSERSTANDOBEN")), out zeitpunkt))
                     {
                         maxes.zeitpunktWasserstandOben = zeitpunkt;
                     }
-                    if(DateTime.TryParse(reader.GetString(reader.GetOrdinal("ZEITPUNKTWASSERSTANDUNTEN")), out zeitpunkt))
+                    if(!reader.IsDBNull(reader.GetOrdinal("ZEITPUNKTWASSERSTANDUNTEN")) && DateTime.TryParse(reader.GetString(reader.GetOrdinal("ZEITPUNKTWASSERSTANDUNTEN")), out zeitpunkt))
                     {
                         maxes.zeitpunktWasserstandUnten = zeitpunkt;
                     }
 
-                    // Pipe maxima are read without a DBNull check, so a null value in any of these
-                    // columns throws.
-                    maxes.durchfluss = reader.GetDouble(reader.GetOrdinal("DURCHFLUSS"));
-                    maxes.geschwindigkeit = reader.GetDouble(reader.GetOrdinal("GESCHWINDIGKEIT"));
-                    maxes.wasserstand = reader.GetDouble(reader.GetOrdinal("WASSERSTAND"));
-                    maxes.wasserstandOben = reader.GetDouble(reader.GetOrdinal("WASSERSTANDOBEN"));
-                    maxes.wasserstandUnten = reader.GetDouble(reader.GetOrdinal("WASSERSTANDUNTEN"));
+                    // Pipe maxima stored as null keep their default value.
+                    if (!reader.IsDBNull(reader.GetOrdinal("DURCHFLUSS"))) maxes.durchfluss = reader.GetDouble(reader.GetOrdinal("DURCHFLUSS"));
+                    if (!reader.IsDBNull(reader.GetOrdinal("GESCHWINDIGKEIT"))) maxes.geschwindigkeit = reader.GetDouble(reader.GetOrdinal("GESCHWINDIGKEIT"));
+                    if (!reader.IsDBNull(reader.GetOrdinal("WASSERSTAND"))) maxes.wasserstand = reader.GetDouble(reader.GetOrdinal("WASSERSTAND"));
+                    if (!reader.IsDBNull(reader.GetOrdinal("WASSERSTANDOBEN"))) maxes.wasserstandOben = reader.GetDouble(reader.GetOrdinal("WASSERSTANDOBEN"));
+                    if (!reader.IsDBNull(reader.GetOrdinal("WASSERSTANDUNTEN"))) maxes.wasserstandUnten = reader.GetDouble(reader.GetOrdinal("WASSERSTANDUNTEN"));
                     maxes.id = reader.GetInt32(reader.GetOrdinal("ID"));
                     list.Add(maxes.bezeichnung, maxes);
                 }
@@ -1131,11 +1133,11 @@ namespace Evdania.Extran.Data.Net
                 }
                 // Blöcke werden gefüllt
                 List<string> setFeldnamen = new List<string>();
-                // Every column not marked as ignored is written by the update, including the key
-                // columns themselves.
+                // Every named column not marked as ignored is written by the update, including the
+                // key columns themselves.
                 for (int i = 0; i < spalten.Length; i++)
                 {
-                    if (!spalten[i].Equals(Resources.Ignorieren))
+                    if (!string.IsNullOrEmpty(spalten[i]) && !spalten[i].Equals(Resources.Ignorieren))
                     {
                         setFeldnamen.Add(spalten[i]);
                     }

@@ -95,9 +95,12 @@ public class ImportNetExtension : ImportBasis
             }
             else
             {
-                // ZeitmusterTrockenwetter is dereferenced without a check, so a subcatchment
-                // without a dry-weather pattern throws.
-                ein.Zeitmuster = t.ZeitmusterTrockenwetter.Name;
+                // ZeitmusterTrockenwetter is optional; a subcatchment without a dry-weather
+                // pattern keeps its current pattern.
+                if (t.ZeitmusterTrockenwetter != null)
+                {
+                    ein.Zeitmuster = t.ZeitmusterTrockenwetter.Name;
+                }
             }
 
 

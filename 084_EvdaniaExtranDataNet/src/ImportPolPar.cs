@@ -112,8 +112,8 @@ namespace Evdania.Extran.Data.Net
             datei = new FortranReaderMitException(Dateiname, System.Text.Encoding.Default);
             extranSystem.Validator.ValidationFailed += ImportPolPar_ValidationFailed;
             string kennung = datei.CurrentLine;
-            // The header must match exactly, with the version.
-            if (kennung != "EVDANIA POLPAR 6.4.3")
+            // The header must name a POLPAR file of version 6.
+            if (kennung == null || !kennung.TrimEnd().StartsWith("EVDANIA POLPAR 6.", StringComparison.Ordinal))
             {
                 throw new EvdaniaImportException(String.Format(Resources.KeinePolParDatei, Dateiname));
             }
@@ -131,8 +131,7 @@ namespace Evdania.Extran.Data.Net
                 hyspar.KosimCSVDatei = kennung;
             }
             datei.NextLine();
-            // ReadPolPar6 is never called from ReadFile, so only the header and the CSV name are
-            // imported here.
+            ReadPolPar6();
             extranSystem.Validator.ValidationFailed -= ImportPolPar_ValidationFailed;
         }
         private void ImportPolPar_ValidationFailed(object sender, ValidationFailedEventArgs e)

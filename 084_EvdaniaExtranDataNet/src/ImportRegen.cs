@@ -78,9 +78,10 @@ namespace Evdania.Extran.Data.Net
             // a subscription from this import.
             CheckFile(Properties.Resources.RegendateiExistiertNicht);
 
-            // The handler is only detached at the end of this method; an exception thrown below
-            // leaves it attached to the validator.
+            // The handler is detached when this method ends, also when an exception is thrown below.
             extranSystem.Validator.ValidationFailed += ImportRegen_ValidationFailed;
+            try
+            {
 
             if (m_regen == null)
             {
@@ -207,7 +208,11 @@ namespace Evdania.Extran.Data.Net
                 extranSystem.Validator.AddErrorMessage(Basestructures.Enums.ValidationType.Warning, Dateiname, Properties.Resources.ImportRegen, String.Format(Properties.Resources.RegenUeberspringen, m_regen.Uebersprungen), "", "Import");
             }
 
-            extranSystem.Validator.ValidationFailed -= ImportRegen_ValidationFailed;
+            }
+            finally
+            {
+                extranSystem.Validator.ValidationFailed -= ImportRegen_ValidationFailed;
+            }
         }
 
         /// <summary>

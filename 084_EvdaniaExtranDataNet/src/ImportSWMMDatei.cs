@@ -219,7 +219,12 @@ namespace Evdania.Extran.Data.Net
           // In collect mode the line is skipped and reading goes on with the next line. Entities
           // that were partly created on the failed line remain.
           if (cancelImmediatlyOnError)
+          {
+            extranSystem.Validator.ValidationFailed -= ImportSWMMDatei_ValidationFailed;
+            Close();
+            ExtranSystem.FillingFromDatabase = false;
             throw new EvdaniaImportException(errorMessage, ex);
+          }
           sb.AppendLine(errorMessage);
         }
       }
@@ -1318,20 +1323,20 @@ namespace Evdania.Extran.Data.Net
       else
         dO.Nummer = anzRegenschreiber;
       string frm = NextTokenString();
-      formats.Add(frm);
       string tmb = NextTokenString();
+      TimeSpan interval;
 
       // The interval is given as "h:mm" or as decimal hours, so "0:05" and "0.0833" both mean
       // about 5 minutes.
       if (tmb.Contains(':'))
       {
         string[] s = tmb.Split(':');
-        intervals.Add(new TimeSpan(int.Parse(s[0]), int.Parse(s[1]), 0));
+        interval = new TimeSpan(int.Parse(s[0]), int.Parse(s[1]), 0);
       }
       else
       {
         TimeSpan tst = TimeSpan.FromHours(Double.Parse(tmb, format));
-        intervals.Add(tst);
+        interval = tst;
       }
 
       // The snow catch factor is skipped.
@@ -1354,6 +1359,8 @@ namespace Evdania.Extran.Data.Net
 
             zuordnung.Name = RegenschreiberZuordnungDO.GenerateName();
             zuordnungen.Add(zuordnung);
+            formats.Add(frm);
+            intervals.Add(interval);
           }
           break;
 
@@ -1524,7 +1531,7 @@ namespace Evdania.Extran.Data.Net
         // schedule multiplier
         if (pattern != String.Empty)
         {
-          createPatternZufluss(knotenName, consFlow, tmpfctr, pattern);
+          createPatternZufluss(knotenName, ConvertFlow(consFlow), tmpfctr, pattern);
         }
       }
     }

@@ -625,20 +625,8 @@ public class ImportWelleDB : ImportWelleBasis
             {
                 DbDataReader r = listReaderStoffe[stoff];
 
-                // For index 0 an extra row is read before LeseNachstenWertIntern, which reads
-                // another one.
-                if (index == 0)
-                {
-                    if (!r.HasRows)
-                    {
-                        m_Ende = true;
-                    }
-                    if (!r.Read())
-                    {
-                        m_Ende = true;
-                    }
-                }
-
+                // The reader is advanced once per call, in LeseNachstenWertIntern, which also
+                // moves the current time on.
                 wert = LeseNachstenWertIntern(r, index);
             }
         }
@@ -694,6 +682,11 @@ public class ImportWelleDB : ImportWelleBasis
             foreach (KnotenDO knoten in knotenliste)
             {
                 double zufluss = zufluesse.ReadDouble();
+                if (knoten == null)
+                {
+                    continue;
+                }
+
                 if (nummerWelle != -1)
                 {
                     // With a wave index, the value is overwritten. Without one, it is added to any
@@ -744,7 +737,7 @@ public class ImportWelleDB : ImportWelleBasis
                             double wert = stoffwerte.ReadDouble();
                             // Nodes without a load array still consume their double, which keeps
                             // the stream aligned.
-                            if (knoten.AktuelleFrachtrate != null)
+                            if ((knoten != null) && (knoten.AktuelleFrachtrate != null))
                             {
                                 if (nummerWelle != -1)
                                 {

@@ -231,8 +231,8 @@ namespace Evdania.Extran.Data.Net
 
         ProfilListeDO profilListe = null;
 
-        // If no group row matches the id, profilListe stays null and the profile rows below cannot
-        // be added to it.
+        // If no group row matches the id, profilListe stays null and the set keeps its standard
+        // profiles.
         if (reader2.Read())
         {
           String name = reader2.GetString(0);
@@ -244,36 +244,39 @@ namespace Evdania.Extran.Data.Net
         }
         reader2.Close();
 
-        query = "SELECT Art, Hoehe, Breite FROM ZebProfil WHERE GruppeId = " + profilListeId.ToString();
-        OleDbCommand command3 = new OleDbCommand(query, connection);
-        OleDbDataReader reader3 = command3.ExecuteReader();
-
-        while (reader3.Read())
+        if (profilListe != null)
         {
-          // Profile types other than "Kreis", "Ei" and "Maul" are skipped. Hoehe is used as the
-          // diameter; Breite is not read.
-          switch (reader3.GetString(0))
+          query = "SELECT Art, Hoehe, Breite FROM ZebProfil WHERE GruppeId = " + profilListeId.ToString();
+          OleDbCommand command3 = new OleDbCommand(query, connection);
+          OleDbDataReader reader3 = command3.ExecuteReader();
+
+          while (reader3.Read())
           {
-            case "Kreis":
-              profilListe.DurchmesserKreis.Add(reader3.GetInt32(1));
-              break;
-            case "Ei":
-              profilListe.DurchmesserEi.Add(reader3.GetInt32(1));
-              break;
-            case "Maul":
-              profilListe.DurchmesserMaul.Add(reader3.GetInt32(1));
-              break;
+            // Profile types other than "Kreis", "Ei" and "Maul" are skipped. Hoehe is used as the
+            // diameter; Breite is not read.
+            switch (reader3.GetString(0))
+            {
+              case "Kreis":
+                profilListe.DurchmesserKreis.Add(reader3.GetInt32(1));
+                break;
+              case "Ei":
+                profilListe.DurchmesserEi.Add(reader3.GetInt32(1));
+                break;
+              case "Maul":
+                profilListe.DurchmesserMaul.Add(reader3.GetInt32(1));
+                break;
+            }
           }
+          reader3.Close();
+          // The parameter set gets copies of the diameter lists, so later changes to the profile
+          // list do not alter the set's lists.
+          par.DurchmesserEi = new List<Int32>(profilListe.DurchmesserEi);
+          par.DurchmesserKreis = new List<Int32>(profilListe.DurchmesserKreis);
+          par.DurchmesserMaul = new List<Int32>(profilListe.DurchmesserMaul);
+          par.ProfilListeRef = profilListe;
+          // A linked profile list replaces the standard profiles for this set.
+          par.Standardprofile = false;
         }
-        reader3.Close();
-        // The parameter set gets copies of the diameter lists, so later changes to the profile
-        // list do not alter the set's lists.
-        par.DurchmesserEi = new List<Int32>(profilListe.DurchmesserEi);
-        par.DurchmesserKreis = new List<Int32>(profilListe.DurchmesserKreis);
-        par.DurchmesserMaul = new List<Int32>(profilListe.DurchmesserMaul);
-        par.ProfilListeRef = profilListe;
-        // A linked profile list replaces the standard profiles for this set.
-        par.Standardprofile = false;
       }
 
       reader.Close();

@@ -175,9 +175,8 @@ namespace Evdania.Viewer.Core.Coloring
             DbCommand cmd = ViewerManager.Manager.AktuelleDatenbank.DB.NewCommand(strCheck);
 
             DbParameter param;
-            // Parameters are added in order @1 then @2, and the loop below sets them by position 0
-            // and 1. A query that has only @2 would therefore hit index 1 on a one-element
-            // collection.
+            // Parameters are added in order @1 then @2, and the loop below sets @1 at position 0
+            // and @2 at the last position.
             if (strCheck.Contains("@1")) // compatibility
             {
                 param = cmd.CreateParameter();
@@ -207,7 +206,7 @@ namespace Evdania.Viewer.Core.Coloring
 
                 if (strCheck.Contains("@2")) // compatibility
                 {
-                    cmd.Parameters[1].Value = row[2];
+                    cmd.Parameters[cmd.Parameters.Count - 1].Value = row[2];
                 }
 
                 DbDataReader reader = null;

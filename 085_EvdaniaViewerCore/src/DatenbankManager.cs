@@ -858,6 +858,8 @@ namespace Evdania.Viewer.Core
 					// Wenn ProfileEditor oder Viewer geöffnet sind, Meldung ausgeben und false liefern, false bewirkt, dass der FileDB-Dialog nochmal aufgeht
 					if (!CheckHeViewrFree.CheckWithMessage(datenbank, noGUI))
 					{
+						datenbank.Close();
+						datenbank = null;
 						Close();
 						return;
 					}

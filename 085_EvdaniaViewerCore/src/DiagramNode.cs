@@ -34,6 +34,7 @@ namespace Evdania.Viewer.Core
         private static DataTable _dtTooltipTypeElse;
         private static System.Drawing.Pen emptyPen = new System.Drawing.Pen(Color.Empty);
         private static DatenbankManager tooltipDB = null;
+        private static DatenbankManager tooltipElseDB = null;
 
         public string Art
         {
@@ -290,7 +291,7 @@ namespace Evdania.Viewer.Core
                 }
                 if (!(nachbar is DiagramNode))
                 {
-                    gefunden = false;
+                    continue;
                 }
                 // The cast assumes every neighbour is a DiagramNode; the name check needs it.
                 if (listeKnoten.Contains((nachbar as DiagramNode).Name))
@@ -451,11 +452,12 @@ namespace Evdania.Viewer.Core
         {
             get
             {
-                // This is loaded once and never refreshed, unlike the EXTRAN tables, so it keeps
-                // the SCHACHT rows of the first database that was queried.
-                if (_dtTooltipTypeElse == null)
+                // This is reloaded only when the database differs from the one it was last
+                // queried from.
+                if (_dtTooltipTypeElse == null || ViewerManager.Manager.AktuelleDatenbank != tooltipElseDB)
                 {
                     _dtTooltipTypeElse = ViewerManager.Manager.AktuelleDatenbank.DB.GetTableBySQL("SELECT NAME, DECKELHOEHE, SOHLHOEHE FROM SCHACHT");
+                    tooltipElseDB = ViewerManager.Manager.AktuelleDatenbank;
                 }
                 return _dtTooltipTypeElse;
             }

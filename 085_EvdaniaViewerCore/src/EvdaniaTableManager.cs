@@ -560,7 +560,7 @@ namespace Evdania.Viewer.Core
                 string mergeView = detailNode.SelectSingleNode("@MergeView").Value;
                 string mergeKey = detailNode.SelectSingleNode("@MergeKey").Value;
 
-                node = GetTabelleAnsicht(masterTabelle);
+                node = GetTabelleAnsicht(masterTabelle).Clone();
                 XmlNode detailNode2 = GetTabelleAnsicht(detailTabelle);
 
                 // liste aller Produktnamen holen
@@ -742,6 +742,7 @@ namespace Evdania.Viewer.Core
                             xmlTabelle = viewMode.Config.SelectSingleNode(
                             string.Format("/Viewdefinition/Ansicht[@Name=\"{0}\"]", masterTabelle));
                         }
+                        xmlTabelle = xmlTabelle.Clone();
                         XmlNode lastMasterColNode = null;
                         // Scanning stops at the first child that is neither Spalte nor
                         // Untertabelle, so detail columns are inserted after the leading run of
@@ -765,6 +766,7 @@ namespace Evdania.Viewer.Core
                             detailNodeTabelle = viewMode.Config.SelectSingleNode(
                                 string.Format("/Viewdefinition/Ansicht[@Name=\"{0}\"]", detailTabelle));
                         }
+                        detailNodeTabelle = detailNodeTabelle.Clone();
                         List<XmlNode> detailXmlNodes = new List<XmlNode>();
                         foreach (XmlNode node in detailNodeTabelle.ChildNodes)
                         {

@@ -233,9 +233,11 @@ namespace Evdania.Viewer.Core
                 cbWas.Items.Add(xmlNode.SelectSingleNode("@DisplayName").Value);
             }
 
-            // Throws when liste is empty; callers reach this only with the node or edge button
-            // checked, whose list the constructor enabled only when non-empty.
-            cbWas.SelectedIndex = 0;
+            // With an empty liste (neither node nor edge definitions) no criterion is selected.
+            if (cbWas.Items.Count > 0)
+            {
+                cbWas.SelectedIndex = 0;
+            }
         }
 
         private void FillGespeichert()

@@ -474,9 +474,9 @@ namespace Evdania.Viewer.Core
             {
                // The displayed path is the part after the chosen root folder, e.g. root "C:\R" (4
                // chars) and file "C:\R\a\x.idbr" (13 chars) give "..." + "\a\x.idbr". The root
-               // length is taken from the folder dialog, not from the text box.
-               int    len1 = this.folderBrowserDialog1.SelectedPath.Length;
-               int    len2 = fi.FullName.Length - this.folderBrowserDialog1.SelectedPath.Length;
+               // length is taken from the scanned folder.
+               int    len1 = di.FullName.Length;
+               int    len2 = fi.FullName.Length - di.FullName.Length;
 
                // The counter runs in step with the list order, so it matches the indices stored in
                // idxDBsProbl; it must be incremented on every pass, marked or not.

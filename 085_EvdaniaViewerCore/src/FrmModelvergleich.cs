@@ -408,6 +408,7 @@ namespace Evdania.Viewer.Core
       }
 
       this.cbGruppe.Items.Clear();
+      this.lastDbB = string.Empty;
       this.aktuelleGruppe = string.Empty;
       this.chkIgnorieren.Checked = false;
       this.chkIgnorieren.Enabled = false;
@@ -514,7 +515,8 @@ namespace Evdania.Viewer.Core
     }
 
     /// <summary>
-    /// Groups are reloaded only when path B has changed since the last load. The empty first entry
+    /// Groups are reloaded only when path B has changed since the last load or the list was reset
+    /// by btnB_Click. The empty first entry
     /// stands for no group.
     /// </summary>
     private void cbGruppe_DropDown(object sender, EventArgs e)

@@ -153,7 +153,9 @@ namespace Evdania.Viewer.Core
 
     protected void rbtnNachtraeglDefinierteGLs_CheckedChanged(object sender, EventArgs e)
     {
-      projekteinstellung.ProduktbezogeneEinstellungen[0].Berichtseinstellungen.mitNachtraeglichDefiniertenGLs = rbtnNachtraeglDefinierteGLs.Checked;
+      ProjekteinstellungProduktbezogeneEinstellungen prodEinst = GetProjEinstellungFuerAktuellesProdukt();
+      if (prodEinst == null) return;
+      prodEinst.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs = rbtnNachtraeglDefinierteGLs.Checked;
       setGLBerichtDetailsEnable();
     }
 
@@ -162,7 +164,9 @@ namespace Evdania.Viewer.Core
     /// </summary>
     private void setGLBerichtDetailsEnable()
     {
-      lboxGLsBericht.Enabled = projekteinstellung.ProduktbezogeneEinstellungen[0].Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
+      ProjekteinstellungProduktbezogeneEinstellungen prodEinst = GetProjEinstellungFuerAktuellesProdukt();
+      if (prodEinst == null) return;
+      lboxGLsBericht.Enabled = prodEinst.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
     }
 
     protected virtual void btnSelect_Click(object sender, EventArgs e)

@@ -1062,6 +1062,7 @@ namespace Evdania.Viewer.Core {
 			Name = "FrmShowTable";
 			ShowInTaskbar = false;
 			FormClosing += new FormClosingEventHandler(FrmShowTable_FormClosing);
+			FormClosed += new FormClosedEventHandler(FrmShowTable_FormClosed);
 			Load += new EventHandler(FrmShowTable_Load);
 			mnuTabelle.ResumeLayout(false);
 			mnuTabelle.PerformLayout();

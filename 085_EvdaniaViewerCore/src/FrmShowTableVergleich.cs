@@ -327,7 +327,7 @@ namespace Evdania.Viewer.Core
                     gotXmlSingleRow = bool.TryParse(nodeSingleRow.Value, out isSingleRowTab);
                 }
 
-                if (!gotXmlSingleRow) {
+                if (!isSingleRowTab) {
                     Viewer.TypTabelle table = new Viewer.TypTabelle();
                     // Key column resolution order: first the TypTabelle default, then the table's
                     // PKeySpalte attribute (which overrides it), then KNOTEN, then KANTE. A
@@ -935,7 +935,7 @@ namespace Evdania.Viewer.Core
             // Subtables are only compared when both rows exist. The first differing subtable marks
             // both rows and adds the index of the subtable flag column to B's difference list; the
             // remaining subtables are not checked.
-            if (doUntertabelleVergleich && row != null && rowVgl != null)
+            if (doUntertabelleVergleich && row != null && rowVgl != null && untertabellenVergleich != null)
             {
                 foreach ((DataTable tableRef, DataTable storTableComp) in untertabellenVergleich)
                 {
@@ -1358,8 +1358,8 @@ namespace Evdania.Viewer.Core
 			}
 			else
 			{
-                valRef = new object();
-                valComp = new object();
+                valRef = wert;
+                valComp = wertVergl;
 
                 if (wert is double)
 				{

@@ -1520,7 +1520,8 @@ namespace Evdania.Viewer.Core.Gis
                 foreach (var flUnterschicht in einzelFlaechenMitRwb)
                 {
                     var currElement = flUnterschicht;
-                    while (currElement != null)
+                    var besuchteFlaechen = new HashSet<MapEinzelflaeche>();
+                    while (currElement != null && besuchteFlaechen.Add(currElement))
                     {
                         // The search is by name, so an area stored under a "Name_IdN" key can
                         // still be matched by its plain name here.
@@ -1548,8 +1549,7 @@ namespace Evdania.Viewer.Core.Gis
                             // Only the last matching area is followed further up the chain. When
                             // several areas refer to the same one, the areas above the others are
                             // not reached from this starting point. A reference cycle between
-                            // areas keeps this loop running, because nothing records which areas
-                            // were already visited.
+                            // areas ends the walk once an area is reached a second time.
                             currElement = lastfl;
                         }
                     }

@@ -12,9 +12,10 @@ public class LaengsschnittHelper : ILaengsschnitthelper
 {
     public bool CheckIsDbAvailable()
     {
-        // Checks whether the current database reference is set and open. AktuelleDatenbank itself
-        // is dereferenced here, so it must not be null.
-        if (ViewerManager.Manager.AktuelleDatenbank.DB == null ||
+        // Checks whether the current database reference is set and open. A missing AktuelleDatenbank
+        // also counts as not available.
+        if (ViewerManager.Manager.AktuelleDatenbank == null ||
+            ViewerManager.Manager.AktuelleDatenbank.DB == null ||
             (ViewerManager.Manager.AktuelleDatenbank.DB.IsOpen == false)) return false;
         return true;
     }

@@ -22,6 +22,7 @@ namespace Evdania.Viewer.Core
         string Wasserstand;
         private string WasserstandPrefix = "Wasserstand_";
         List<bool> InFließrichtung;
+        List<string> gefundeneKanten = new List<string>();
 
         public LaengsschnittLauncher(TypLaengsschnitt laengsschnittDef)
         {
@@ -42,7 +43,7 @@ namespace Evdania.Viewer.Core
             // animation values are consumed in the same pairs. Row index i advances even when a
             // value is missing, which keeps later edges on their own rows. This relies on ReadData
             // having filled the table and InFließrichtung with one pair per edge that was found.
-            List<AnimationLaengsschnitt> werte = animation.GetLaengsschnittData(lsDefinition.Kantenliste, InFließrichtung);
+            List<AnimationLaengsschnitt> werte = animation.GetLaengsschnittData(gefundeneKanten, InFließrichtung);
 
             int i = 0;
             var zeit = dataset.Tables[Wasserstand];
@@ -71,6 +72,7 @@ namespace Evdania.Viewer.Core
 
             dataset = new DataSet();
             InFließrichtung = new List<bool>();
+            gefundeneKanten = new List<string>();
 
             DataTable table = new DataTable("Sohle");
             table.Columns.Add("X", typeof(double));
@@ -160,6 +162,7 @@ namespace Evdania.Viewer.Core
                         // entfernungKnoten[k] is the start of edge k. The final entry is added
                         // after the loop.
                         entfernungKnoten.Add(entfernung);
+                        gefundeneKanten.Add(kante);
 
                         double laengeKante = (double)dr.GetDouble(3);
                         double profilhoehe = (double)dr.GetDouble(4);
@@ -686,9 +689,9 @@ namespace Evdania.Viewer.Core
                                     AddLaengsschnittRow(table, entfernung, laengeKante, wasserstandoben, wasserstandunten);
 
                                     // Neue Datenbank abfragen
-                                    sql = nodeLaengsschnitt.SelectSingleNode("SQLParameter").InnerText.Replace("@1", kante.Replace("'", "''"));
-                                    System.Data.Common.DbDataReader drParameter = db.DB.ReadSelect(sql);
-                                    if (drParameter.Read())
+                                    string sqlParameter = nodeLaengsschnitt.SelectSingleNode("SQLParameter")?.InnerText;
+                                    System.Data.Common.DbDataReader drParameter = String.IsNullOrEmpty(sqlParameter) ? null : db.DB.ReadSelect(sqlParameter.Replace("@1", kante.Replace("'", "''")));
+                                    if (drParameter != null && drParameter.Read())
                                     {
                                         // Parameter rows of other databases go into this
                                         // launcher's own DataSet, not into laengsschnittData.

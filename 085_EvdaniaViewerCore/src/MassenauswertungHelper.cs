@@ -364,7 +364,7 @@ namespace Evdania.Viewer.Core
                             if(node.Attributes["Visible"] != null)
                             {
                                 bool visible = true;
-                                if(!bool.TryParse(node.Attributes["Visible"].Value,
+                                if(bool.TryParse(node.Attributes["Visible"].Value,
                                                   out visible))
                                 {
                                     spalteToAdd.Visible = visible;
@@ -545,9 +545,9 @@ namespace Evdania.Viewer.Core
                             object fieldValue = null;
                             while (reader.Read())
                             {
-                                // GetString requires a string field. Another field type throws and
-                                // ends up in the Information column.
-                                fieldValue = reader.GetString(0);
+                                // GetValue returns the field in its own type, so non-string
+                                // fields are kept as well.
+                                fieldValue = reader.GetValue(0);
                             }
 
                             if (fieldValue != null && fieldValue.ToString().Length > 0)
@@ -636,7 +636,8 @@ namespace Evdania.Viewer.Core
 
             // Taken before any insertion, so new columns go in before the original first column,
             // in their list order.
-            var referenceNode = include.FirstChild;
+            var referenceNode = include?.FirstChild;
+            if(include != null && referenceNode != null)
             foreach (var neueSpalte in neueSpalten)
             {
                 bool found = false;

@@ -243,10 +243,17 @@ namespace Evdania.Viewer.Core
                         {
                             Konstante konstante = new Konstante();
                             konstante.Bezeichnung = konst.Bezeichnung;
-                            // The unboxing cast requires the query result to be double. Any other
-                            // type throws here, before the text branch below is reached.
-                            konstante.wert = (double)val;
-                            konstante.linieZeichnen = konst.LinieZeichnen;
+                            // The query result is converted to double. A value that cannot be
+                            // converted (e.g. a date or text) is shown as text only, without a line.
+                            try
+                            {
+                                konstante.wert = Convert.ToDouble(val);
+                                konstante.linieZeichnen = konst.LinieZeichnen;
+                            }
+                            catch (Exception)
+                            {
+                                konstante.linieZeichnen = false;
+                            }
                             listeKonstanten.Add(konstante);
                             
                             string ausgabe = "";

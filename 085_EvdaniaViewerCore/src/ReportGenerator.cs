@@ -222,6 +222,7 @@ namespace Evdania.Viewer.Core
             // Clearing the body lets MakeDocument be called again on the same document after
             // ValidateTabellendarstellung has changed the width settings.
             document.Body.Children.Clear();
+            ersterAbschnitt = true;
 
             // create data for diagrams
             reportDiagram = new ReportDiagram(bericht, viewModus, db, dbVergleich);
@@ -457,7 +458,7 @@ namespace Evdania.Viewer.Core
                 // data to be present.
                 CompanyData data = Evdania.Basestructures.CompanyDataProvider.Read();
 
-                if (!string.IsNullOrEmpty(data.Firmenlogo))
+                if (data != null && !string.IsNullOrEmpty(data.Firmenlogo))
                 {
                     string filePath = Path.Combine(Evdania.Util.CompanyData.Access.CompanyDataReader.InstalledDataDirectory, data.Firmenlogo);
                     // A missing logo file only raises a message; the header is still built with an
@@ -1266,6 +1267,12 @@ namespace Evdania.Viewer.Core
                     tableInfo.Add(spalte);
                 }
 
+                // The key column position is taken again, since hidden columns may have been removed.
+                if (colIndexPrimaryKey > -1)
+                {
+                    colIndexPrimaryKey = table.Columns.Contains(tabelle.PKeySpalte) ? table.Columns[tabelle.PKeySpalte].Ordinal : -1;
+                }
+
                 // Zuweisung und Feststellung Tabellenbreite
                 string tabellenId = BerichtsTabellenTyp.CreateTabellenId(aktuellerAbschnitt.Bezeichnung);
                 rtab.Name = tabellenId;
@@ -2020,8 +2027,7 @@ namespace Evdania.Viewer.Core
                 else
                 {
                     // With a display mode other than NurWert, a value that cannot be translated
-                    // ends up as an empty string, because the failed TryGetValue leaves temp
-                    // empty.
+                    // keeps its raw text without a prefix.
                     if (aktuellerAbschnitt.EnumDisplayMode != BerichtAbschnittEnumDisplayMode.NurWert)
                     {
                         string displayNamenPräfix = string.Empty;
@@ -2041,8 +2047,6 @@ namespace Evdania.Viewer.Core
                     {
                         // send value directly because this entry should not be translated
                         temp = row[col].ToString();
-                        if (!isVergleichswert)
-                            info[col].anzahl++;
                     }
                 }
 
@@ -2357,7 +2361,7 @@ namespace Evdania.Viewer.Core
                     // value, the three columns hold prefix, current value and comparison value
                     // side by side.
                     int anzSpalten = aktuelleZeile.Inhalt.AnzahlWerte > 1 ? 2 : 3;
-                    if (aktuelleZeile.Inhalt.AnzahlWerte == 1)
+                    if (aktuelleZeile.Inhalt.AnzahlWerte == 1 && aktuelleZeile.Beschriftung != null)
                     {
                         // These captions hold longer text, so the comparison value is placed under
                         // the current value in a 2 × 2 table instead of beside it.
@@ -2501,6 +2505,7 @@ namespace Evdania.Viewer.Core
             // empty values.
             if (!holtWerteAusDb1 && aktuelleZeile.Inhalt.AbfrageAlternativ != null)
             {
+                dr.Close();
                 dr = database.ReadSelect(aktuelleZeile.Inhalt.AbfrageAlternativ);
                 if (dr.Read())
                 {
@@ -2640,9 +2645,11 @@ namespace Evdania.Viewer.Core
             enumDisplayname = enumWert;
             if (Int32.TryParse(enumWert, out intVal))
             {
-                // When the value is missing, TryGetValue sets the output to null.
-                if (enumWertepaare.TryGetValue(intVal, out enumDisplayname))
+                // When the value is missing, the output keeps the raw text.
+                string displayName;
+                if (enumWertepaare.TryGetValue(intVal, out displayName))
                 {
+                    enumDisplayname = displayName;
                     found = true;
                 }
             }
@@ -2943,7 +2950,7 @@ namespace Evdania.Viewer.Core
                       {
                           if (index.TabellenBreite.HasValue)
                           {
-                              tableWidth = index.TabellenBreite.Value;
+                              tableWidth = index.TabellenBreite.Value / 25.4;
                           }
                           else
                           {
@@ -2956,13 +2963,13 @@ namespace Evdania.Viewer.Core
                                   if (!string.IsNullOrEmpty(spalteninfo.breite) &&
                                       double.TryParse(spalteninfo.breite.Replace("cm", ""), out temp))
                                   {
-                                      tableWidth += temp;
+                                      tableWidth += temp / 2.54;
                                   }
                               }
                           }
 
-                          // The printable width is measured in inches while the table width comes
-                          // from centimetre values, so the two numbers differ in unit.
+                          // The printable width is measured in inches, so the table width is
+                          // converted to inches above.
                           if (this.GetRenderAreaWidth(index.Landscape) < tableWidth)
                           {
                               if (!index.IgnorePredefinedWidth)

@@ -104,7 +104,10 @@ namespace Evdania.Viewer.Core
                 {
                     this.image = new Bitmap(1, 1);
                 }
-                return Graphics.FromImage(this.image).MeasureString(text, this.font).Width;
+                using (Graphics g = Graphics.FromImage(this.image))
+                {
+                    return g.MeasureString(text, this.font).Width;
+                }
             }
         }
         private C1.Win.Chart.FlexChart Chart { get; set; }

@@ -116,9 +116,11 @@ internal class UCShowGraph_Cursors_MenuItems
         Cursor1Ein.CheckedChanged += Cursor1Ein_CheckedChanged;
         Cursor1Aktiv.Visible = false;
         SetCursorLabelActive(0, false);
+        Cursor1Aktiv.Click -= Cursor1Aktiv_Click;
         Cursor1Aktiv.Click += Cursor1Aktiv_Click;
         Cursor2Aktiv.Visible = false;
         SetCursorLabelActive(1, false);
+        Cursor2Aktiv.Click -= Cursor2Aktiv_Click;
         Cursor2Aktiv.Click += Cursor2Aktiv_Click;
     }
     #endregion
@@ -183,6 +185,10 @@ internal class UCShowGraph_Cursors_MenuItems
         Cursor1Aktiv.Visible = Cursor1Ein.Checked;
         SetCursorLabelActive(0, Cursor1Ein.Checked);
         SetCursorLabelActive(1, !Cursor1Ein.Checked);
+        if (!Cursor1Ein.Checked && Cursor2Ein.Checked && !_showGraphCursors.ToggleCursorActive(1))
+        {
+            _showGraphCursors.ToggleCursorActive(1);
+        }
     }
 
     private void Cursor2Ein_CheckedChanged(object sender, EventArgs e)

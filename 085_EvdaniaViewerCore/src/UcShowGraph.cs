@@ -1374,9 +1374,12 @@ namespace Evdania.Viewer.Core
                 {
                     String s = sqlMessdaten.InnerText;
                     s = s.Replace("@1", elementName.Replace("'", "''"));
-                    if (ViewerManager.Manager.AktuelleDatenbank.DB.ReadSelect(s).HasRows)
+                    using (DbDataReader messdatenReader = ViewerManager.Manager.AktuelleDatenbank.DB.ReadSelect(s))
                     {
-                        this.messdatenEinfügenToolStripMenuItem.Enabled = true;
+                        if (messdatenReader.HasRows)
+                        {
+                            this.messdatenEinfügenToolStripMenuItem.Enabled = true;
+                        }
                     }
                 }
             }
@@ -2219,7 +2222,7 @@ namespace Evdania.Viewer.Core
 
         public void c1Chart1_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyData == Keys.Delete)
+            if (e.KeyData == Keys.Delete && mnuDelete.Enabled)
             {
                 executeDelete();
             }
@@ -2350,7 +2353,15 @@ namespace Evdania.Viewer.Core
             XmlNode xmlTabelle = ((ToolStripMenuItem)sender).Tag as XmlNode;
             if (xmlTabelle != null)
             {
-                DisplayGanglinie(new KeyValuePair<string, XmlNode>(key, xmlTabelle), datenbank);
+                try
+                {
+                    DisplayGanglinie(new KeyValuePair<string, XmlNode>(key, xmlTabelle), datenbank);
+                }
+                catch (InvalidOperationException ex)
+                {
+                    c1Chart1.Visible = false;
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 

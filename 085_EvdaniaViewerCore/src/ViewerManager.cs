@@ -710,6 +710,13 @@ namespace Evdania.Viewer.Core
 				}
 			}
 
+			retDb = GetDatenbankManager(db);
+			if (retDb is not null)
+			{
+				this.SetActiveDatabase(db);
+				return retDb;
+			}
+
 			DatenbankManager nDb = new DatenbankManager(ucTreeView);
 			// messagebox von Modell-in-Modell-Datenbanken unterdruecken 
 			nDb.AllowMessageBox = !upgradedBaseData;
@@ -831,7 +838,7 @@ namespace Evdania.Viewer.Core
 					}
 				}
 
-				if (this.AktuelleDatenbank == db)
+				if (db is not null && this.AktuelleDatenbank == db)
 				{
 					mainForm.UpdateLabelFehlerStatus();
 					return;

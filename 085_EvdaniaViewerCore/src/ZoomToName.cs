@@ -20,7 +20,7 @@ namespace Evdania.Viewer.Core
     {
       "SchachtDO",
       "SpeicherschachtDO",
-      "AuslasssDO",
+      "AuslassDO",
       "VersickerungselementDO"
 
     };

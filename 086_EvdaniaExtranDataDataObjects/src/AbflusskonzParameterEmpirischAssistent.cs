@@ -75,11 +75,13 @@ namespace Evdania.Extran.Data.DataObjects
 
             var anzahlBerechnung = 0;
 
-            // The error criterion is forced to true for the loop and put back afterwards; if a
-            // non-caught exception leaves the loop, the forced value stays in place.
+            // The error criterion is forced to true for the loop and put back afterwards, also
+            // when a non-caught exception leaves the loop.
             var fehlerkriteriumFlaecheAbflussvorgang =
                 (m_extranSystem as ExtranSystem).Fehlerkriterien.FlaechenOhneAbflussParameter;
             (m_extranSystem as ExtranSystem).Fehlerkriterien.FlaechenOhneAbflussParameter = true;
+            try
+            {
             foreach (var flaeche in m_flaechen)
             {
                 try
@@ -98,8 +100,12 @@ namespace Evdania.Extran.Data.DataObjects
                     // -> Haltungsflaechenansatz nicht anwendbar
                 }
             }
+            }
+            finally
+            {
             (m_extranSystem as ExtranSystem).Fehlerkriterien.FlaechenOhneAbflussParameter =
                 fehlerkriteriumFlaecheAbflussvorgang;
+            }
 
             return anzahlBerechnung;
         }

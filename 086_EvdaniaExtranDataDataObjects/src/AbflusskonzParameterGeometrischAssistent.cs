@@ -99,7 +99,7 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     distance = 0;
                 }
-                else if (flaeche.EinzelflaecheRef != null)
+                else if (flaeche.HaltungRef == null && flaeche.RegenwasserbehandlungRef == null && flaeche.EinzelflaecheRef != null)
                 {
                     // Here the end geometry comes from EinzelflaecheRef, so the distance runs from
                     // the nearest corner of this rectangle to the centroid of the other area's

@@ -64,12 +64,11 @@ namespace Evdania.Extran.Data.DataObjects
         #region Datenzugriff
 
         /// <summary>
-        /// After this call ganglinie is null, so AddWert and both Berechne methods throw until a
-        /// new list is assigned.
+        /// After this call ganglinie is empty, and new points can be added again with AddWert.
         /// </summary>
         public void ClearGanglinie()
         {
-            ganglinie = null;
+            ganglinie.Clear();
         }
         /// <summary>
         /// Points are appended in call order, with no sorting and no duplicate check; GetMax only

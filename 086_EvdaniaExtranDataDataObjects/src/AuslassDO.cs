@@ -355,8 +355,12 @@ namespace Evdania.Extran.Data.DataObjects
 	        {
 	            return 0;
 	        }
-	        // With a null NameTabelle, the dictionary indexer throws ArgumentNullException rather
-	        // than KeyNotFoundException, so this catch does not handle it.
+	        // A null NameTabelle has no entry in the export list, so it yields 0 like an unknown
+	        // name.
+	        if (NameTabelle == null)
+	        {
+	            return 0;
+	        }
 	        try
 	        {
 	            return listeTideExport[NameTabelle];

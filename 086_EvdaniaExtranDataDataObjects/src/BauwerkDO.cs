@@ -297,7 +297,7 @@ namespace Evdania.Extran.Data.DataObjects
                         bk_Copy.KanteRef = null;
                         bk_Copy.BauwerkRef = null;
                         bk_Copy.Kante = bk.Kante;
-                        bk_Copy.Bauwerk = bk.Bauwerk;
+                        bk_Copy.Bauwerk = z.Name;
                     }
                     bk_Copy.Bilanz = bk.Bilanz;
                     bk_Copy.Kategorie = bk.Kategorie;
@@ -319,7 +319,7 @@ namespace Evdania.Extran.Data.DataObjects
                         bk_Copy.KnotenRef = null;
                         bk_Copy.BauwerkRef = null;
                         bk_Copy.Knoten= bk.Knoten;
-                        bk_Copy.Bauwerk = bk.Bauwerk;
+                        bk_Copy.Bauwerk = z.Name;
                     }
                     bk_Copy.Bilanz = bk.Bilanz;
                     // Node links carry no Kategorie, so only Bilanz and Info are copied here,
@@ -347,7 +347,7 @@ namespace Evdania.Extran.Data.DataObjects
                         else
                         {
                             bw.Typ = bwVorgNachf.Typ;
-                            bw.Bauwerk = bwVorgNachf.Bauwerk;
+                            bw.Bauwerk = z.Name;
                             bw.BauwerkVorgaengerNachfolger = bwVorgNachf.BauwerkVorgaengerNachfolger;
                             bw.BauwerkRef = null;
                             bw.BauwerkVorgaengerNachfolgerRef = null;
@@ -431,7 +431,7 @@ namespace Evdania.Extran.Data.DataObjects
             foreach (var stoff in stoffkonzlist)
                 evdaniaSystem.UnDelete(stoff);
 
-            var vonlist = new List<IBusinessEntity>(evdaniaSystem.DeletedEntites.Where(ib => { var von = ib as BauwerkVorgaengerNachfolgerDO; return von != null && von.Bauwerk == Name; }));
+            var vonlist = new List<IBusinessEntity>(evdaniaSystem.DeletedEntites.Where(ib => { var von = ib as BauwerkVorgaengerNachfolgerDO; return von != null && (von.Bauwerk == Name || von.BauwerkVorgaengerNachfolger == Name); }));
             foreach (var von in vonlist)
                 evdaniaSystem.UnDelete(von);
 
@@ -452,6 +452,10 @@ namespace Evdania.Extran.Data.DataObjects
             var bwvn = evdaniaSystem.GetList<BauwerkVorgaengerNachfolgerDO>().Where(k => k.Bauwerk == Name);
             foreach (var bw in bwvn)
                 bw.BauwerkRef = this;
+
+            var bwvnIn = evdaniaSystem.GetList<BauwerkVorgaengerNachfolgerDO>().Where(k => k.BauwerkVorgaengerNachfolger == Name);
+            foreach (var bw in bwvnIn)
+                bw.BauwerkVorgaengerNachfolgerRef = this;
 
             // Nodes and edges are back, so the generated box is rebuilt from them.
             UpdateGeometry();

@@ -924,15 +924,14 @@ namespace Evdania.Extran.Data.DataObjects
 			command.Parameters["@EndeZulauf"].Value = EvdaniaDateTimeConverter.ToDbObject(command, EndeZulauf);
 			command.Parameters["@MaxVolumen"].Value = MaxVolumen;
 			command.Parameters["@ZeitpunktMaxVolumen"].Value = EvdaniaDateTimeConverter.ToDbObject(command, ZeitpunktMaxVolumen);
-			// The nullable counts are assigned as they are; a null here becomes a null object on
-			// the parameter rather than DBNull, with no conversion step like the one used for the
-			// date columns.
-			command.Parameters["@EreignisseBeckenueberlauf"].Value = EreignisseBeckenueberlauf;
-			command.Parameters["@EreignisseKlaerueberlauf"].Value = EreignisseKlaerueberlauf;
-			command.Parameters["@KalendertageBeckenueberlauf"].Value = KalendertageBeckenueberlauf;
-			command.Parameters["@KalendertageKlaerueberlauf"].Value = KalendertageKlaerueberlauf;
-			command.Parameters["@EreignisseÜberlauf"].Value = EreignisseÜberlauf;
-			command.Parameters["@KalendertageUeberlauf"].Value = KalendertageUeberlauf;
+			// The nullable counts are assigned directly; a null here becomes DBNull on the
+			// parameter, with no conversion step like the one used for the date columns.
+			command.Parameters["@EreignisseBeckenueberlauf"].Value = (object)EreignisseBeckenueberlauf ?? DBNull.Value;
+			command.Parameters["@EreignisseKlaerueberlauf"].Value = (object)EreignisseKlaerueberlauf ?? DBNull.Value;
+			command.Parameters["@KalendertageBeckenueberlauf"].Value = (object)KalendertageBeckenueberlauf ?? DBNull.Value;
+			command.Parameters["@KalendertageKlaerueberlauf"].Value = (object)KalendertageKlaerueberlauf ?? DBNull.Value;
+			command.Parameters["@EreignisseÜberlauf"].Value = (object)EreignisseÜberlauf ?? DBNull.Value;
+			command.Parameters["@KalendertageUeberlauf"].Value = (object)KalendertageUeberlauf ?? DBNull.Value;
 			command.Parameters["@MaxDrosselabfluss"].Value = MaxDrosselabfluss;
 		    // Id is bound after all the value columns, but every parameter must already exist on
 		    // the command; indexing a missing name here or above throws instead of skipping it.

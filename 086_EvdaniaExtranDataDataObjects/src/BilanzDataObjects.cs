@@ -1067,19 +1067,18 @@ namespace Evdania.Extran.Data.DataObjects
         /// <param name="command">command, wherein parameters are filled.</param>
         private void ExecuteDbCommandResult(DbCommand command)
         {
-			// Each nullable value is assigned as a boxed double or a plain null. Whether a null
-			// reaches the database as NULL or fails depends on the provider and the base class, so
-			// an unset balance value is only guaranteed to be written if that path accepts null.
-			command.Parameters["@Restvolumen"].Value = this.Restvolumen;
-			command.Parameters["@Volumenfehler"].Value = this.Volumenfehler;
-			command.Parameters["@ZuflussAusKanalnetz"].Value = this.ZuflussAusKanalnetz;
-			command.Parameters["@AbflussAnKanalnetz"].Value = this.AbflussAnKanalnetz;
-			command.Parameters["@AbflussModellrand"].Value = this.AbflussModellrand;
-			command.Parameters["@GesamtVolumenInput"].Value = this.GesamtVolumenInput;
-			command.Parameters["@GesamtVolumenOutput"].Value = this.GesamtVolumenOutput;
-			command.Parameters["@ZuflussDurchEffektivenRegen"].Value = this.ZuflussDurchEffektivenRegen;
-			command.Parameters["@FlaecheMit2DAbflussbildung"].Value = this.FlaecheMit2DAbflussbildung;
-			command.Parameters["@ZuflussModellrand"].Value = this.ZuflussModellrand;
+			// Each nullable value is assigned as a boxed double, or as DBNull.Value when unset,
+			// so an unset balance value is written to the database as NULL.
+			command.Parameters["@Restvolumen"].Value = (object)this.Restvolumen ?? DBNull.Value;
+			command.Parameters["@Volumenfehler"].Value = (object)this.Volumenfehler ?? DBNull.Value;
+			command.Parameters["@ZuflussAusKanalnetz"].Value = (object)this.ZuflussAusKanalnetz ?? DBNull.Value;
+			command.Parameters["@AbflussAnKanalnetz"].Value = (object)this.AbflussAnKanalnetz ?? DBNull.Value;
+			command.Parameters["@AbflussModellrand"].Value = (object)this.AbflussModellrand ?? DBNull.Value;
+			command.Parameters["@GesamtVolumenInput"].Value = (object)this.GesamtVolumenInput ?? DBNull.Value;
+			command.Parameters["@GesamtVolumenOutput"].Value = (object)this.GesamtVolumenOutput ?? DBNull.Value;
+			command.Parameters["@ZuflussDurchEffektivenRegen"].Value = (object)this.ZuflussDurchEffektivenRegen ?? DBNull.Value;
+			command.Parameters["@FlaecheMit2DAbflussbildung"].Value = (object)this.FlaecheMit2DAbflussbildung ?? DBNull.Value;
+			command.Parameters["@ZuflussModellrand"].Value = (object)this.ZuflussModellrand ?? DBNull.Value;
 			command.Parameters["@Id"].Value = this.Id;
 			// The update command may carry an @Original_Id parameter and the insert command may
 			// not. Probing with IndexOf lets one method fill either command without throwing on

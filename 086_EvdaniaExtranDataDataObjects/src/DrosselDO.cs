@@ -104,7 +104,7 @@ namespace Evdania.Extran.Data.DataObjects
           // matches no property yields an empty string.
           PropertyInfo pi = this.GetType().GetProperty(content);
           if (pi != null)
-            result = pi.GetValue(this, null).ToString();
+            result = pi.GetValue(this, null)?.ToString() ?? "";
           break;
       }
       return result;

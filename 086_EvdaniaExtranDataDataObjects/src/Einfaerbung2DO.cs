@@ -92,7 +92,7 @@ namespace Evdania.Extran.Data.DataObjects
 
             EinfaerbeBedingung2DO ebd = bedingung as EinfaerbeBedingung2DO;
 
-            if (ebd != null)
+            if (ebd != null && EvdaniaSystem != null)
             {
                 EvdaniaSystem.Delete(ebd);
 
@@ -107,7 +107,7 @@ namespace Evdania.Extran.Data.DataObjects
             // Reading the property here builds the list if it was not loaded yet, so
             // _listEinfaerbeBedingung is non-null for the Clear below. Every entry is cast
             // directly, so each must be an EinfaerbeBedingung2DO.
-            EinfaerbeBedingungen.ForEach(ent => EvdaniaSystem.Delete((EinfaerbeBedingung2DO)ent));
+            EinfaerbeBedingungen.ForEach(ent => { if (EvdaniaSystem != null) EvdaniaSystem.Delete((EinfaerbeBedingung2DO)ent); });
             _listEinfaerbeBedingung.Clear();
         }
 

@@ -1908,6 +1908,10 @@ namespace Evdania.Extran.Data.DataObjects
       // EvdaniaLaengsschnittKanteException and leaves Kanten untouched.
       var kanteObjekt = ((ExtranSystem)evdaniaSystem).GetByName<KanteDO>(kante);
       ValidateKante(kanteObjekt, kante);
+      if(KantenRefs.Count > 0 && !AreConnected(kanteObjekt, KantenRefs.Last()))
+      {
+        throw new EvdaniaLaengsschnittKanteException(string.Format(Properties.Resources.KanteIstNichtVerbunden, kante));
+      }
       var names = new List<String>();
       names.AddRange(KantenNames);
       names.Add(kante);
@@ -1940,6 +1944,10 @@ namespace Evdania.Extran.Data.DataObjects
       }
       var kanteObjekt = ((ExtranSystem)evdaniaSystem).GetByName<KanteDO>(kante);
       ValidateKante(kanteObjekt, kante);
+      if(KantenRefs.Count > 0 && !AreConnected(kanteObjekt, KantenRefs.First()))
+      {
+        throw new EvdaniaLaengsschnittKanteException(string.Format(Properties.Resources.KanteIstNichtVerbunden, kante));
+      }
       var names = new List<String>();
       names.AddRange(KantenNames);
       names.Insert(0, kante);

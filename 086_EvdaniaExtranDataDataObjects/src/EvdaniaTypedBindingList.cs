@@ -43,7 +43,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// <summary>
         /// Supplies the grid columns. With no accessors it returns one read-only column for each
         /// public, non-array property of T; with accessors it returns the item properties of the
-        /// first accessor's type.
+        /// last accessor's type.
         /// </summary>
         PropertyDescriptorCollection
             ITypedList.GetItemProperties(PropertyDescriptor[] listAccessors)
@@ -79,18 +79,17 @@ namespace Evdania.Extran.Data.DataObjects
                     // Gibt es ein Attribut mit dem Namen des nächsten HierarchicalObject (z.B. "EVDANIA_ID_HOLT_UEB_K")
                     // => wird in Hierarchy verwendet und muss eliminiert werden
                     var obj = listAccessors[listAccessors.Length - 1];
-                    // The last accessor names a property on T; if T has no property of that name,
-                    // pi is null and the next line throws outside the try.
+                    // The last accessor may name a property on T; if T has no property of that name,
+                    // pi and relatedType are null.
                     string idNextObj = obj.Name;
                     var pi = typeof(T).GetProperty(idNextObj);
-                    Type relatedType = pi.PropertyType;
+                    Type relatedType = pi?.PropertyType;
                     try
                     {
                         if (!string.IsNullOrEmpty(idNextObj))
                         {
-                            // Child columns come from the first accessor's property type, not from
-                            // relatedType.
-                            coll = ListBindingHelper.GetListItemProperties(listAccessors[0].PropertyType);
+                            // Child columns come from the last accessor's property type.
+                            coll = ListBindingHelper.GetListItemProperties(obj.PropertyType);
                         }
                     }   
                     catch (Exception ex)

@@ -89,8 +89,8 @@ namespace Evdania.Extran.Data.DataObjects
         }
 
         /// <summary>
-        /// Converts the file at the given path and deletes the source file afterwards, even when
-        /// conversion fails, so the backup is the only copy of the old data left.
+        /// Converts the file at the given path and deletes the source file afterwards; when
+        /// conversion fails, it is deleted only if a backup was made.
         /// </summary>
         public void ConvertDatabase(string database, bool isModelDatabase)
         {
@@ -136,6 +136,8 @@ namespace Evdania.Extran.Data.DataObjects
                     database = inputPath;
                 }
 
+                bool converted = false;
+
                 try
                 {
                     // The version is read before the target exists so it can be passed on to the
@@ -178,6 +180,8 @@ namespace Evdania.Extran.Data.DataObjects
                     {
                         targetSystem.CloseReportDatabase();
                     }
+
+                    converted = true;
                 }
                 finally
                 {
@@ -192,8 +196,11 @@ namespace Evdania.Extran.Data.DataObjects
                     }
 
                     // Removes the source, or its renamed copy, after both databases are closed,
-                    // whether conversion succeeded or not.
-                    File.Delete(database);
+                    // if conversion succeeded or a backup exists.
+                    if (converted || m_createBackup)
+                    {
+                        File.Delete(database);
+                    }
                 }
 
                 // Runs only after the target file is closed, because it reopens the file through

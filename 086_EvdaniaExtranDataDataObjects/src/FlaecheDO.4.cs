@@ -748,6 +748,17 @@ namespace Evdania.Extran.Data.DataObjects
                     var lHaltung = EvdaniaSystem.GetByName<RohrDO>(m_HaltungOld);
                     lHaltung?.NotifyPropertyChanged("BefestigteFlaeche");
                 }
+
+                if (m_bBerechneHaltungGesamtflaeche)
+                {
+                    m_HaltungRef?.BerechneGesamtflaeche();
+
+                    if (m_HaltungOld != null)
+                    {
+                        var lRohrOld = EvdaniaSystem?.GetByName<RohrDO>(m_HaltungOld);
+                        lRohrOld?.BerechneGesamtflaeche();
+                    }
+                }
             }
             else if (property == "RegenwasserbehandlungRef")
             {

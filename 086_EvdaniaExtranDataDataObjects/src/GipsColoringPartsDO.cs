@@ -39,7 +39,8 @@ namespace Evdania.Extran.Data.DataObjects
         private ColoringPartsObjekte _ColoringPartsObjekte;
         /// <summary>
         /// Built lazily, and only while EinfaerbeTeile is not null. Changing EinfaerbeTeile, the
-        /// setting or Standard afterwards does not rebuild it; only SetColoringParts replaces it.
+        /// setting or Standard afterwards does not rebuild it; only SetColoringParts replaces it and
+        /// CopyFromOld clears it.
         /// </summary>
         public ColoringPartsObjekte ColoringPartsObjekte
         {
@@ -226,6 +227,7 @@ namespace Evdania.Extran.Data.DataObjects
             Standard = m_StandardOld;
             Name = m_NameOld;
             Kommentar = m_KommentarOld;
+            _ColoringPartsObjekte = null;
         }
 
         protected override void ExecuteDbCommand<DBAttributeTyp>(DbCommand command)

@@ -1657,11 +1657,12 @@ public class GipsEinzugsflaecheDO : ModellObjektDO, IGipsObjectExt, IExtendedObj
         base.InternalPropertyChanged(property);
         switch (property)
         {
-        // This reacts to the property name "Geometrie", not to nameof(Geometry). The Geometry
-        // setter itself raises "Geometry", so the GeomChanged flag is only set for notifications
-        // that use that name, and only outside Gips mode.
+        // This reacts to the property name "Geometrie" and to nameof(Geometry), which the Geometry
+        // setter raises. The GeomChanged flag is only set outside Gips mode, and not while the
+        // object is read from the database, so the stored flag is kept.
         case "Geometrie":
-            if (EvdaniaSystem == null || !EvdaniaSystem.IsGips)
+        case nameof(Geometry):
+            if (EvdaniaSystem == null || (!EvdaniaSystem.IsGips && !EvdaniaSystem.FillingFromDatabase))
                 GeomChanged = true;
             break;
         case nameof(RegenwasserbehandlungRef):

@@ -397,8 +397,8 @@ namespace Evdania.Extran.Data.DataObjects
             command.Parameters["@YPosition"].Value = YPosition;
             command.Parameters["@NichtZeichnen"].Value = NichtZeichnen;
             command.Parameters["@Relativ"].Value = Relativ;
-            // A null Rotation is passed as null here.
-            command.Parameters["@Rotation"].Value = Rotation;
+            // A null Rotation is passed as DBNull here.
+            command.Parameters["@Rotation"].Value = (object)Rotation ?? DBNull.Value;
             command.Parameters["@UpdatePositionRelativ"].Value = UpdatePositionRelativ;
             command.Parameters["@MTextAttachment"].Value = MTextAttachment;
             command.Parameters["@Id"].Value = Id;

@@ -501,7 +501,7 @@ namespace Evdania.Extran.Data.DataObjects
                         // with its sign flipped while the anchor is found, then the new one is
                         // applied normally.
                         Rotate((double)angle, freistellung0.XPosition, freistellung0.YPosition,
-                            konfig0.XOffset * MassstabOld.XOffset, konfig0.YOffset * MassstabOld.YOffset,
+                            -konfig0.XOffset * MassstabOld.XOffset, -konfig0.YOffset * MassstabOld.YOffset,
                              out XPosFree0Alt, out YPosFree0Alt);
                         xPositionFree0 = XPosFree0Alt;
                         yPositionFree0 = YPosFree0Alt;

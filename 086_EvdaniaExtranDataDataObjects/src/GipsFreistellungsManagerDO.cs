@@ -483,10 +483,11 @@ namespace Evdania.Extran.Data.DataObjects
 					DbCommand commandInsert = db.GetInsertCommand("gipsfreistellung");
 					foreach (var pair in dictFreistellungen)
 					{
+						if (pair.Value.State == BaseEntity.ERecordState.Deleted) { continue; }
 						if (GipsFreistellungDO.SaveInDb(db, commandInsert, pair.Value) == true)
 						{
-							// Entries in the DELETED state are also written here and set back to
-							// ORIGINAL.
+							// Entries in the DELETED state are skipped. Written entries are set
+							// back to ORIGINAL.
 							pair.Value.State = BaseEntity.ERecordState.Unchanged;
 							allOk = true;
 						}

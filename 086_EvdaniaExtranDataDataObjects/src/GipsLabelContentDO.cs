@@ -1197,8 +1197,8 @@ namespace Evdania.Extran.Data.DataObjects
             // The old text is kept when the new string is equal, so the property setter sees no
             // change and raises no notification for that slot.
             string r = contentOld;
-            // An index outside the list clears the slot. Clearing a slot does not set hasChanged,
-            // so shortening the list by itself does not reach the label configuration notice.
+            // An index outside the list clears the slot. Clearing a slot that held text sets
+            // hasChanged, so shortening the list reaches the label configuration notice.
             if (liste.Count > i && i >= 0)
             {
                 LabelContent lc = liste[i];
@@ -1214,6 +1214,8 @@ namespace Evdania.Extran.Data.DataObjects
             }
             else
             {
+                if (contentOld != null)
+                    hasChanged = true;
                 r = null;
             }
             return r;

@@ -1875,12 +1875,12 @@ Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_Sc
 
             if (dictRechenlaufGraphen != null)
             {
-                if (dictRechenlaufGraphen.ContainsKey(nummer))
+                if (dictRechenlaufGraphen.ContainsKey(trocken ? (short)(nummer + OffsetNummerTrockenwetter) : nummer))
                 {
                     found = true;
                     // For a dry-weather lookup the entry is read under the run number plus
                     // OffsetNummerTrockenwetter. For example, run 2 reads key 12. The found flag
-                    // reflects only whether the plain run number is present.
+                    // reflects whether the key that is read is present.
                     colorIndex = dictRechenlaufGraphen[trocken ? (short)(nummer + OffsetNummerTrockenwetter) : nummer].ColorIndex;
                     linienTyp = dictRechenlaufGraphen[trocken ? (short)(nummer + OffsetNummerTrockenwetter) : nummer].LinienTyp;
                 }

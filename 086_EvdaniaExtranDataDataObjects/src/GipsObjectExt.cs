@@ -373,12 +373,12 @@ namespace Evdania.Extran.Data.DataObjects
     {
       // Parameter names must match the columns declared by the DBModel attributes;
       // ConfigurationObj and LastHandle have no column and are not written.
-      command.Parameters["@Handle"].Value = Handle;
+      command.Parameters["@Handle"].Value = (object)Handle ?? DBNull.Value;
       command.Parameters["@Redraw"].Value = Redraw;
-      command.Parameters["@ConfigurationId"].Value = ConfigurationId;
-      command.Parameters["@ColorIndex"].Value = ColorIndex;
+      command.Parameters["@ConfigurationId"].Value = (object)ConfigurationId ?? DBNull.Value;
+      command.Parameters["@ColorIndex"].Value = (object)ColorIndex ?? DBNull.Value;
       command.Parameters["@ZusatzInfo"].Value = ZusatzInfo;
-      command.Parameters["@ZusatzInfo2"].Value = ZusatzInfo2;
+      command.Parameters["@ZusatzInfo2"].Value = (object)ZusatzInfo2 ?? DBNull.Value;
       command.Parameters["@Id"].Value = Id;
       // Update commands carry @Original_Id for the WHERE clause; insert commands may not have it,
       // hence the lookup before assigning.

@@ -435,12 +435,13 @@ namespace Evdania.Extran.Data.DataObjects
                     {
                         if (!string.IsNullOrEmpty(pair.Value.Rechenlauf))
                         {
-                            // Insert failures for a single run are ignored, so true can be
-                            // returned even when some rows were not written. Each run is written
+                            // A failed insert of a single run makes the call return false; the
+                            // remaining runs are still written. Each run is written
                             // with its own Id.
                             try { pair.Value.ExecuteDbCommandStamm(DbCommandRechenlaufInsert); }
                             catch (Exception)
                             {
+                                ok = false;
                             }
                         }
                     }

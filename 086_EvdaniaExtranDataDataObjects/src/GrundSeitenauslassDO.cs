@@ -818,9 +818,9 @@ namespace Evdania.Extran.Data.DataObjects
       /// <param name="hdiffU">Höhendifferenz unten</param>
       public override void TransformHeigth(double hdiffO, double hdiffU)
       {        
-          // The sill moves by the mean of both height shifts. Example: +0.20 at the top and +0.10
-          // at the bottom raise it by 0.15; this is applied before the base moves the inverts.
-          HoeheUnterkante += (hdiffO + hdiffU) / 2;
+          // The sill sits at the upper shaft and moves by the upper height shift. Example: +0.20 at
+          // the top and +0.10 at the bottom raise it by 0.20; this is applied before the base moves the inverts.
+          HoeheUnterkante += hdiffO;
           base.TransformHeigth(hdiffO,hdiffU);
       }
 
@@ -957,8 +957,10 @@ namespace Evdania.Extran.Data.DataObjects
                   PropertyInfo info = this.GetType().GetProperty(content);
                   if (info != null)
                   {
-                      // A property whose value is null throws here.
-                      result = info.GetValue((object)this, null).ToString();
+                      // A property whose value is null gives an empty string.
+                      object value = info.GetValue((object)this, null);
+                      if (value != null)
+                          result = value.ToString();
                   }
                   break;
           }

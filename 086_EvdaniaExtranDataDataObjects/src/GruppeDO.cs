@@ -636,12 +636,10 @@ namespace Evdania.Extran.Data.DataObjects
         public override void UnDelete()
         {
             base.UnDelete();
-            // Restores the deleted assignments whose group name equals this group's name and whose
-            // element type equals this group's class name.
+            // Restores the deleted assignments whose group name equals this group's name.
             var DeletedGZOs = new List<IBusinessEntity>(this.evdaniaSystem.DeletedEntites.Where(
                 ib => ib is GruppenzuordnungDO &&
-                      (ib as GruppenzuordnungDO).Gruppe == Name &&
-                      (ib as GruppenzuordnungDO).Elementtyp == this.GetClassName()));
+                      (ib as GruppenzuordnungDO).Gruppe == Name));
 
             foreach (var gzo in DeletedGZOs)
             {
@@ -749,9 +747,9 @@ namespace Evdania.Extran.Data.DataObjects
             // to true, and only true entries are acted on by the caller.
             foreach (var gz in ListRefs.OfType<GruppenzuordnungDO>())
             {
-                // Dictionary.Add throws if two assignments of this group refer to the same
-                // element.
-                allEnthalteneEvdaniaObj.Add(gz.ElementRef, false);
+                // Assignments without an element, or for an element already entered, are skipped.
+                if (gz.ElementRef != null && !allEnthalteneEvdaniaObj.ContainsKey(gz.ElementRef))
+                    allEnthalteneEvdaniaObj.Add(gz.ElementRef, false);
             }
 
             // elemente (IBusinessEntities) müssen die Typ überprüfung erfüllen
@@ -1068,7 +1066,7 @@ namespace Evdania.Extran.Data.DataObjects
                     }
 
                     // entfernt von allen metagruppen, sofern @this nicht einer von ihnen ist
-                    if (!IstMetagruppe)
+                    if (element.Value == true && !IstMetagruppe)
                         if (metagruppenZuPruefen.Any())
                             foreach (var metagruppe in metagruppenZuPruefen)
                                 metagruppe.Gruppe.TryRemoveEntity(element.Key);

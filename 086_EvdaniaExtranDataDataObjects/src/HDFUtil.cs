@@ -105,16 +105,15 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 Handle = HDF.PInvoke.H5A.open(Parent = parent, attrname);
 
-                nint[] attrs = new nint[1];
+                double[] attrs = new double[1];
                 System.Runtime.InteropServices.GCHandle attrsHandle =
                     System.Runtime.InteropServices.GCHandle.Alloc(attrs, System.Runtime.InteropServices.GCHandleType.Pinned);
 
-                // Read as a 32-bit int, then widened into the double Value, so any fraction is
-                // lost.
-                HDF.PInvoke.H5A.read(Handle, HDF.PInvoke.H5T.NATIVE_INT32, attrsHandle.AddrOfPinnedObject());
+                // Read as a native double into the double Value.
+                HDF.PInvoke.H5A.read(Handle, HDF.PInvoke.H5T.NATIVE_DOUBLE, attrsHandle.AddrOfPinnedObject());
                 attrsHandle.Free();
 
-                Value = (long) attrs[0]; // IntPtr explicite cast does not work
+                Value = attrs[0];
             }
             finally
             {

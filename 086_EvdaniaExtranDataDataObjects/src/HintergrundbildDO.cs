@@ -382,6 +382,11 @@ namespace Evdania.Extran.Data.DataObjects
                         // wenn der Stream nicht geschlossen wird, führt das bei Löschungsversuchen der Modelldatenbank auf der Datei zu Fehlern ('Zugriff verweigert')
                         originalBitmap.Dispose();
                     }
+                    catch (ArgumentException e)
+                    {
+                        // Die Datei ist kein lesbares Bild; es wird kein Bild geladen.
+                        Evdania.IO.Logger.Log.Message(e);
+                    }
                     catch (OutOfMemoryException e)
                     {
                         // Clearing Speicherort runs the property setter again, which triggers
@@ -449,8 +454,12 @@ namespace Evdania.Extran.Data.DataObjects
         public void ScaleImageToMaxAusdehnungRatio(SizeF maxAusdehnung)
         {
             // Skalierung auf Bildmitte ausgerichtet
+            // Nothing is changed when no bitmap can be loaded, because BildObjToShow is then null.
+            if (this.BildObjToShow == null)
+            {
+                return;
+            }
             double scaleWidthRatio = maxAusdehnung.Width / this.BildObjToShow.Width;
-            // Fails when no bitmap can be loaded, because BildObjToShow is then null.
             double scaleHeigthRatio = maxAusdehnung.Height / this.BildObjToShow.Height;
             // The smaller factor is used so that both sides fit into maxAusdehnung while keeping
             // the aspect ratio. Example: a 200×100 image in a 50×50 area gives 0.25, which makes
@@ -628,10 +637,13 @@ namespace Evdania.Extran.Data.DataObjects
         }
         public void PositionFromWorldFile()
         {
-            // Speicherort is used as given here, while WriteWorldFile combines it with the
-            // database directory first, so a relative path here resolves against the process
-            // working directory.
+            // Speicherort is resolved against the database directory as in LoadBitmapFromFile;
+            // without a system or a database directory it is used as given.
             string pathWithoutExtension = this.Speicherort;
+            if (this.EvdaniaSystem != null && !string.IsNullOrEmpty(this.EvdaniaSystem.ModelDatabase.DatabaseDirectory))
+            {
+                pathWithoutExtension = DataOutsideOfDb.GetFilePathAbsolut(this.Speicherort, this.EvdaniaSystem);
+            }
             string worldfile = DotSpatial.Data.WorldFile.GenerateFilename(pathWithoutExtension);
             if (File.Exists(worldfile))
             {

@@ -110,9 +110,9 @@ namespace Evdania.Extran.Data.DataObjects
 
         private void ExecuteDbCommandStamm(DbCommand command)
         {
-            command.Parameters["@Polygonart"].Value = this.Polygonart;
-            command.Parameters["@Num"].Value = this.Num;
-            command.Parameters["@GeometrieId"].Value = this.GeometrieId;
+            command.Parameters["@Polygonart"].Value = (object)this.Polygonart ?? DBNull.Value;
+            command.Parameters["@Num"].Value = (object)this.Num ?? DBNull.Value;
+            command.Parameters["@GeometrieId"].Value = (object)this.GeometrieId ?? DBNull.Value;
             command.Parameters["@Id"].Value = this.Id;
             if (command.Parameters.IndexOf("@Original_Id") >= 0)
                 command.Parameters["@Original_Id"].Value = this.Id;
@@ -217,13 +217,13 @@ namespace Evdania.Extran.Data.DataObjects
         /// <returns>true, wenn geometrisch gleich</returns>
         public bool GleicheGeometrie(IsyGeomPolygonDO polygon)
         {
-            if (this.Punkte == null)
+            if (this.Punkte == null || this.Punkte.Count == 0)
             {
                 CheckPunkte();
                 if (this.Punkte == null)
                     return false;
             }
-            if (polygon.Punkte == null)
+            if (polygon.Punkte == null || polygon.Punkte.Count == 0)
             {
                 polygon.CheckPunkte();
                 if (polygon.Punkte == null)

@@ -1614,7 +1614,7 @@ namespace Evdania.Extran.Data.DataObjects
             m_SchachtUntenOld = TempUnten;
             if (GeometrieHaltungMitKnick != null)
             {
-                Geometry = (LineString)(Geometry.Reverse());
+                Geometry = (LineString)(GeometrieHaltungMitKnick.Reverse());
             }
 
             // Validation runs again because the swap can change the outcome of the same-manhole,

@@ -620,7 +620,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             // Contains matches substrings, so "@Wasserstand" is also found in "@WasserstandOben"
             // and "@WasserstandUnten". The nested checks bind those two when present. The plain
-            // @Wasserstand is bound only when neither occurs. Example: text with
+            // @Wasserstand is bound when neither occurs or when the command declares it. Example: text with
             // "@WasserstandOben" binds only that parameter. Text with just "@Wasserstand" binds
             // Wasserstand.
             if (command.CommandText.Contains("@Wasserstand"))
@@ -637,8 +637,8 @@ namespace Evdania.Extran.Data.DataObjects
                     bOben = true;
                 }
                 // In this branch a command that names both @Wasserstand and @WasserstandOben
-                // leaves @Wasserstand unbound.
-                if (!bOben) command.Parameters["@Wasserstand"].Value = (Object)Wasserstand;
+                // binds @Wasserstand when that parameter is declared.
+                if (!bOben || command.Parameters.IndexOf("@Wasserstand") >= 0) command.Parameters["@Wasserstand"].Value = (Object)Wasserstand;
             }
             if (command.CommandText.Contains("@Auslastung"))
             {
@@ -651,6 +651,14 @@ namespace Evdania.Extran.Data.DataObjects
             if (command.CommandText.Contains("@FlowClass"))
             {
                 command.Parameters["@FlowClass"].Value = (Object)FlowClass;
+            }
+            if (command.CommandText.Contains("@Status"))
+            {
+                command.Parameters["@Status"].Value = (Object)Status;
+            }
+            if (command.CommandText.Contains("@Rueckstauverhaeltnis"))
+            {
+                command.Parameters["@Rueckstauverhaeltnis"].Value = (Object)Rueckstauverhaeltnis;
             }
             // Contains("@Id") is a substring test, so a text containing only "@Id_x" would also
             // pass and then look up "@Id".

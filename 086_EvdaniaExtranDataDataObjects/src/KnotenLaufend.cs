@@ -536,6 +536,14 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 command.Parameters["@Ueberfluss"].Value = Ueberfluss;
             }
+            if (command.CommandText.Contains("@Oberflaeche"))
+            {
+                command.Parameters["@Oberflaeche"].Value = Oberflaeche;
+            }
+            if (command.CommandText.Contains("@OnlineAnpassung"))
+            {
+                command.Parameters["@OnlineAnpassung"].Value = OnlineAnpassung;
+            }
             // This is a substring test on the text. The original id below is checked against the
             // parameter collection instead.
             if (command.CommandText.Contains("@Id"))

@@ -199,6 +199,12 @@ namespace Evdania.Extran.Data.DataObjects
             }
 
             this._system.CloseModelDatabase();
+
+            // SaveModelDatabase returns true when the save failed.
+            if (isOk)
+            {
+                throw (new Exception("Saving the model database failed."));
+            }
         }
 
         private void SetGeometry(Dictionary<RohrDO, double> laengeExWerte = null)

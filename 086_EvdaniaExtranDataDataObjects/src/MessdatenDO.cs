@@ -691,6 +691,7 @@ namespace Evdania.Extran.Data.DataObjects
                 if (x1 == nullValue)
                 {
                     ausfallzeitPunkte++;
+                    zaehler++;
                     continue;
                 }
                 double x2 = kvpx.Value;
@@ -1299,7 +1300,7 @@ namespace Evdania.Extran.Data.DataObjects
         {
             double c1 = 0.40927970959267024;
             double c2 = Math.Cos(0.01721420632103996 * (172 - dayOfYear));
-            return c1 + c2;
+            return c1 * c2;
         }
 
         private double getHourAngle(double delta, double latitude)

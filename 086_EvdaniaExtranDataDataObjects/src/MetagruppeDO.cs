@@ -514,9 +514,8 @@ namespace Evdania.Extran.Data.DataObjects {
             //Metagruppenzuordnungen durchsuchen.
             List<MetagruppenzuordnungDO> mzs = evdaniaSystem.GetList<MetagruppenzuordnungDO>(mgz => mgz.MetagruppeRef == this);
             List<MetagruppenzuordnungDO> listCreatedMGZ = new List<MetagruppenzuordnungDO>();
-            // The state tested is this metagroup's, so either every assignment is recorded or none
-            // is.
-            mzs.ForEach(mgz => { if (StateModelDB == ERecordState.Created) { listCreatedMGZ.Add(mgz); } });
+            // Each assignment is recorded by its own state.
+            mzs.ForEach(mgz => { if (mgz.StateModelDB == ERecordState.Created) { listCreatedMGZ.Add(mgz); } });
             T ent = base.Convert<T>();
             if (ent is MetagruppeDO)
             {
@@ -550,7 +549,7 @@ namespace Evdania.Extran.Data.DataObjects {
                         // the same group and to the copy.
                         MetagruppenzuordnungDO mz = new MetagruppenzuordnungDO();
                         ent.EvdaniaSystem.AddNew(mz);
-                        mz.Name = Id.ToString(); //in der Metagruppenzuordnung wird der Name als Id geführt
+                        mz.Name = mz.Id.ToString(); //in der Metagruppenzuordnung wird der Name als Id geführt
                         mz.GruppeRef = zuord.GruppeRef;
                         mz.MetagruppeRef = ent as MetagruppeDO;
                         mz.Dateiname = zuord.Dateiname;

@@ -574,13 +574,13 @@ namespace Evdania.Extran.Data.DataObjects
     }
 
     /// <summary>
-    /// Turns a stored meta group ID into a real MetagruppeRef, but only while the group name is set
-    /// and its reference is still missing.
+    /// Turns a stored meta group ID into a real MetagruppeRef, but only while the meta group name is
+    /// set and its reference is still missing.
     /// </summary>
     public void RepairGruppeRef()
     {
       // Alten ID-Verweis in vollwertige Referenz umsetzen ...
-      if (m_iMetagruppeRef > 0 && !string.IsNullOrEmpty(Gruppe) && GruppeRef == null)
+      if (m_iMetagruppeRef > 0 && !string.IsNullOrEmpty(Metagruppe) && MetagruppeRef == null)
       {
         MetagruppeDO l_Metagruppe = EvdaniaSystem.GetById<MetagruppeDO>(m_iMetagruppeRef);
         if (l_Metagruppe != null)

@@ -20,7 +20,7 @@ namespace Evdania.Extran.Data.DataObjects
             var basePoint = hull.ExteriorRing.GetPointN(0);
             double minAngle = 0;
             var minEnvelope = GetEnvelope(hull);
-            double minBoxParam = Math.Min(minEnvelope.Height, minEnvelope.Width);
+            double minBoxParam = minEnvelope.Area;
             for (int i = 0; i < hull.ExteriorRing.NumPoints - 1; i++)
             {
 
@@ -34,7 +34,7 @@ namespace Evdania.Extran.Data.DataObjects
 
                 var h = GetRotatedPolygon(hull, basePoint, -angle);
                 var rotatedRect = GetEnvelope(h);
-                var boxParam = Math.Min(rotatedRect.Width, rotatedRect.Height);
+                var boxParam = rotatedRect.Area;
                 if (boxParam < minBoxParam)
                 {
                     minBoxParam = boxParam;

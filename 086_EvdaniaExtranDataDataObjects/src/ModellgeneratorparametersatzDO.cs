@@ -250,7 +250,7 @@ namespace Evdania.Extran.Data.DataObjects
           {
             Condition = Me => Me.CheckFangdistanzKnotenKanteDetailgebieteAbstandStuetzpunkte(), 
             Message = GetResourceString("ModellgeneratorparametersatzDO_FangDistanzKnotenKante_ConditionValidator4"),
-            Typ = default(ValidationType),
+            Typ = ValidationType.Error,
             Category = "Modellgenerierung"
           }
         }, "ruleModellgeneratorparametersatzFangDistanzKnotenKante".GetHashCode(), "FangDistanzKnotenKante");

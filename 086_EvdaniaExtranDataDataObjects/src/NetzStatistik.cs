@@ -122,7 +122,7 @@ namespace Evdania.Extran.Data.DataObjects
             // Neigungsklasse
             NeigungsklasseMin = (int)ENeigungsklasseT.groesser16;
             NeigungsklasseMax = (int)ENeigungsklasseT.bis05;
-            // Holds the area-weighted sum of slope classes until the division by gesamtFlaeche.
+            // Reset here. The area-weighted mean is assigned after the area loop.
             NeigungsklasseMittel = 0.0;
 
 
@@ -422,6 +422,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
 
             double gesamtFlaeche = 0;
+            double neigungsklasseSumme = 0.0;
             IEnumerable<FlaecheDO> flaechen = extranSystem.GetEnum<FlaecheDO>();
             foreach (FlaecheDO flaeche in flaechen)
             {
@@ -467,7 +468,7 @@ namespace Evdania.Extran.Data.DataObjects
                     gesamtFlaeche += flaeche.Groesse;
                     // Example: 2 ha in class 1 and 6 ha in class 3 give (2 + 18) / 8 = 2.5 after
                     // the division.
-                    NeigungsklasseMittel += effNeigungsklasseInt * flaeche.Groesse;
+                    neigungsklasseSumme += effNeigungsklasseInt * flaeche.Groesse;
 
 
                     // Load categories are summed only for impervious areas that drain, using the
@@ -497,7 +498,7 @@ namespace Evdania.Extran.Data.DataObjects
             // Statistik: Neigungsklasse postprocessing
             if (gesamtFlaeche > 0)
             {
-                NeigungsklasseMittel /= gesamtFlaeche;
+                NeigungsklasseMittel = neigungsklasseSumme / gesamtFlaeche;
 
                 // If all areas have the same class, that class is used directly, so the stored
                 // value is not changed by floating-point error in the weighted mean.

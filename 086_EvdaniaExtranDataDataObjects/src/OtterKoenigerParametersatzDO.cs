@@ -38,7 +38,7 @@ namespace Evdania.Extran.Data.DataObjects
 					{
 						// Changing the return period while a batch is running makes the value
 						// invalid.
-						Condition = Me => Me.BatchIsRunning == false,
+						Condition = Me => Me.BatchIsRunning == false || Me.IsWiederkehrzeitUnchanged,
 						Message = EvdaniaObjektDO.GetResourceString("OtterKoenigerParametersatzDO_Wiederkehrzeit_ConditionValidator1"),
 						Typ = ValidationType.Error
 					},

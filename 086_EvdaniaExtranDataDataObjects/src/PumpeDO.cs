@@ -1716,7 +1716,7 @@ namespace Evdania.Extran.Data.DataObjects
                     var info = this.GetType().GetProperty(content);
                     if (info != null)
                     {
-                        result = info.GetValue(this, null).ToString();
+                        result = info.GetValue(this, null)?.ToString() ?? "";
                     }
                     break;
             }

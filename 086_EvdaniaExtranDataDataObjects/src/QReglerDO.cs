@@ -952,7 +952,7 @@ namespace Evdania.Extran.Data.DataObjects
                     var propInfo = GetType().GetProperty(content);
                     if (propInfo != null)
                     {
-                        rtnString = propInfo.GetValue(this, null).ToString();
+                        rtnString = propInfo.GetValue(this, null)?.ToString() ?? "";
                     }
                     break;
             }

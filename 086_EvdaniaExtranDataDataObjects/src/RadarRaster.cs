@@ -21,8 +21,8 @@ namespace Evdania.Extran.Data.DataObjects
         #region Datafelder
 
         /// <summary>
-        /// Stored values are the real value times DataFactor, indexed [row][col] over the full
-        /// grid; NoData cells hold the raw NoData value.
+        /// Stored values are the real value times DataFactor, indexed [row - MinRow][col - MinCol]
+        /// over the slice; NoData cells hold the raw NoData value.
         /// </summary>
         protected double[][] values;
         protected Header header;
@@ -101,8 +101,8 @@ namespace Evdania.Extran.Data.DataObjects
         /// <returns>Kopiertes Objekt</returns>
         public RadarRaster Copy(bool slice = false)
         {
-            // Clone uses the default factor of 100, not this instance's DataFactor.
-            var res = Clone();
+            // Clone uses this instance's DataFactor.
+            var res = Clone(DataFactor);
             res.header = header.Copy();
             if (slice)
             {
@@ -114,11 +114,11 @@ namespace Evdania.Extran.Data.DataObjects
                 res.header.xllcorner = X + CellSize*minCol;
                 res.header.yllcorner = Y + CellSize*minRow;
                 res.minCol = 0;
-                // The new slice runs from 0 to ColCount and RowCount, one past the last index
+                // The new slice runs from 0 to the last index, ColCount - 1 and RowCount - 1,
                 // because the bounds are inclusive.
-                res.maxCol = res.ColCount;
+                res.maxCol = res.ColCount - 1;
                 res.minRow = 0;
-                res.maxRow = res.RowCount;
+                res.maxRow = res.RowCount - 1;
                 
             }
             else
@@ -128,8 +128,7 @@ namespace Evdania.Extran.Data.DataObjects
                 res.minRow = minRow;
                 res.maxRow = maxRow;
             }
-            // Every row array is copied, even when slicing, so values keeps the source grid's full
-            // size while the header describes only the slice.
+            // The stored rows already cover only the slice, so every row array is copied.
             res.values = new double[values.Length][];
             for (var i = 0; i < res.values.Length; i++)
                 res.values[i] = (double[]) values[i].Clone();
@@ -143,7 +142,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // Reads outside the slice return NoData instead of throwing.
                 if (col < MinCol || col > MaxCol || row < MinRow || row > MaxRow)
                     return NoData;
-                // Storage is offset by the slice minimum, so values must be arranged relative to
+                // Storage is offset by the slice minimum, so values are arranged relative to
                 // MinRow and MinCol.
                 var res = values[row - MinRow][col - MinCol];
                 // Divides by DataFactor, e.g. a stored 250 with factor 100 reads as 2.5; NoData is

@@ -1499,15 +1499,15 @@ entity => ruleRegenraster.Validate(entity, entity.Name),
         if (string.IsNullOrEmpty(Verzeichnispfad))
             return true;
         GetBoundingBox();
-        // The upper bounds allow index == Reihen/Spalten, one past the last cell.
+        // The upper bounds require an index below Reihen/Spalten, inside the last cell.
         return MinReihe >= 0 &&
           MaxReihe >= 0 &&
           MinSpalte >= 0 &&
           MaxSpalte >= 0 &&
-          MinReihe <= Reihen &&
-          MaxReihe <= Reihen &&
-          MinSpalte <= Spalten &&
-          MaxSpalte <= Spalten &&
+          MinReihe < Reihen &&
+          MaxReihe < Reihen &&
+          MinSpalte < Spalten &&
+          MaxSpalte < Spalten &&
           MinReihe <= MaxReihe &&
           MinSpalte <= MaxSpalte;
     }
@@ -1931,10 +1931,12 @@ entity => ruleRegenraster.Validate(entity, entity.Name),
     {
         evdaniaSystem.NotifyImportStartet();
         // The simulation period of the hyspar is replaced temporarily for the cell construction
-        // and restored at the end. If an exception occurs in between, it is not restored.
+        // and restored at the end, also if an exception occurs in between.
         DateTime tempBegin = hyspar.SimulationAnfang, tempEnd = hyspar.SimulationEnde;
         hyspar.SimulationAnfang = beginTime;
         hyspar.SimulationEnde = endTime;
+        try
+        {
         zellen = new List<Regenrasterzelle>();
         GetBoundingBox();
         Repository.Read(beginTime, endTime, MinSpalteExt, MaxSpalteExt, MinReiheExt, MaxReiheExt);            
@@ -2027,9 +2029,13 @@ entity => ruleRegenraster.Validate(entity, entity.Name),
             }
         }
 
-        hyspar.SimulationAnfang = tempBegin;
-        hyspar.SimulationEnde = tempEnd;
-        evdaniaSystem.NotifyImportBeendet(true);
+        }
+        finally
+        {
+            hyspar.SimulationAnfang = tempBegin;
+            hyspar.SimulationEnde = tempEnd;
+            evdaniaSystem.NotifyImportBeendet(true);
+        }
     }
 
     #endregion

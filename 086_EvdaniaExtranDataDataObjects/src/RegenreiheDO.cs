@@ -848,14 +848,13 @@ namespace Evdania.Extran.Data.DataObjects
                     }
                     sum += regk.Value.GetValueOrDefault();
                 }
-                // A trailing partial block is kept only if it holds rain, so a dry tail adds no
-                // entry.
-                if (sum > 0)
+                // A trailing partial block is kept only if it holds rain or no block exists yet,
+                // so a dry tail after earlier blocks adds no entry.
+                if (sum > 0 || tempList.Count == 0)
                     tempList.Add(new EvdaniaKeyValuePair<DateTime, double>(endewert, sum));
 
                 // tempList is never empty here, because the series has at least one entry and the
-                // loop either adds a block or leaves sum for the tail. When that tail sum is 0,
-                // though, tempList can stay empty and indexing it fails.
+                // tail block is added whenever the loop added none.
                 endewert = tempList[0].Key;
                 foreach (var regk in tempList)
                 {
@@ -891,7 +890,7 @@ namespace Evdania.Extran.Data.DataObjects
                     if (minuteDiff > 0)
                     {
                         currentTime = currentTime.AddMinutes(-minuteDiff);
-                        lastendeTime = currentTime;
+                        lastendeTime = currentTime.AddMinutes(-Intervallbreite);
                     }
                 }
                 foreach (var regk in Niederschlag)
@@ -960,6 +959,7 @@ namespace Evdania.Extran.Data.DataObjects
                         {
                             // fülle Lücken auf
                             var count = ((int)Math.Round((curtime - lastendeTime).TotalMinutes, 0) - Intervallbreite) / 5;
+                            lastendeTime = lastendeTime.AddMinutes(Intervallbreite - 5);
                             for (int i = 0; i < count; i++)
                             {
                                 lastendeTime = lastendeTime.AddMinutes(5); ;

@@ -852,12 +852,12 @@ namespace Evdania.Extran.Data.DataObjects
 					break;
 				default:
 					// Any other placeholder is looked up as a public property by name. A property
-					// whose value is null makes ToString throw.
+					// whose value is null gives an empty string.
 					PropertyInfo prop = this.GetType().GetProperty(content);
 
 					if (prop != null)
 					{
-						strGipsProperty = prop.GetValue(this, null).ToString();
+						strGipsProperty = prop.GetValue(this, null)?.ToString() ?? "";
 					}
 					break;
 			}

@@ -1047,6 +1047,10 @@ namespace Evdania.Extran.Data.DataObjects
 
 
                         string output = string.Format( format, extranFile, dbm, PrepareArgumentForBatch( this.Name ), ereignis.Nr );
+                        if ( !string.IsNullOrEmpty( ereignis.EinzelRegel ) )
+                        {
+                            output += string.Format( " \"-rule:{0}\"", PrepareArgumentForBatch( ereignis.EinzelRegel ) );
+                        }
 
 
                         sw.WriteLine();

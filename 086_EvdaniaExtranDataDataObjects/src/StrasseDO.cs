@@ -31,6 +31,7 @@ namespace Evdania.Extran.Data.DataObjects
 	  	#region Attributes
 		protected String m_Kuerzel;		
 		protected String m_KuerzelOld;	
+		private String m_KuerzelPrevious;
 		public static ValidationRule<StrasseDO> ruleStrasseKuerzel;
 		public static ValidationRule<StrasseDO> ruleStrasse;		
 		private static ValidationRule<StrasseDO> ruleStrasseDOName;
@@ -63,6 +64,7 @@ namespace Evdania.Extran.Data.DataObjects
 				if (value != m_Kuerzel)
 				{
 					SetModified();
+					m_KuerzelPrevious = m_Kuerzel;
 					m_Kuerzel = value;
 					localsend = true;
 				}
@@ -319,11 +321,10 @@ namespace Evdania.Extran.Data.DataObjects
 			// register; empty or null codes are never registered.
 			if (property == "Kuerzel")
 			{
-				// m_KuerzelOld is the value from the last Copy2Old, so the register stays right
-				// only if that copy was taken before the change.
-				if (!String.IsNullOrEmpty(m_KuerzelOld))
+				// m_KuerzelPrevious is the value held just before the current change.
+				if (!String.IsNullOrEmpty(m_KuerzelPrevious))
 				{
-					EvdaniaSystem.DeleteUniqueProperty(this,m_KuerzelOld);
+					EvdaniaSystem.DeleteUniqueProperty(this,m_KuerzelPrevious);
 				}
 				if (!String.IsNullOrEmpty(m_Kuerzel))
 				{

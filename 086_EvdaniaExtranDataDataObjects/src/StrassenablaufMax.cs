@@ -191,15 +191,15 @@ namespace Evdania.Extran.Data.DataObjects
                 void ExecuteDbCommandResult(System.Data.Common.DbCommand command)
                 {
 
-                    // The nullable value is passed as it is, so the column has to accept a missing
-                    // value.
-                    command.Parameters["@RisoBilanzInDirekt"].Value = this.RisoBilanzInDirekt;
+                    // A missing nullable value is passed as database null, so the column has to
+                    // accept a missing value.
+                    command.Parameters["@RisoBilanzInDirekt"].Value = (object)this.RisoBilanzInDirekt ?? DBNull.Value;
 
 
-                    command.Parameters["@RisoBilanzOutDirekt"].Value = this.RisoBilanzOutDirekt;
+                    command.Parameters["@RisoBilanzOutDirekt"].Value = (object)this.RisoBilanzOutDirekt ?? DBNull.Value;
 
 
-                    command.Parameters["@Strassenablauf"].Value = this.Strassenablauf;
+                    command.Parameters["@Strassenablauf"].Value = (object)this.Strassenablauf ?? DBNull.Value;
 
 
                     // @Id is required; @Original_Id is only set when the command defines it.

@@ -322,7 +322,8 @@ namespace Evdania.Extran.Data.DataObjects
             //dann stellt man im folgenden sicher das man nicht >zurück< in die Richtung geht aus der man kommt
 
             Q.Enqueue(startknoten);
-            // The start node itself is never marked found here.
+            // The start node is marked found when it is enqueued, like every other node.
+            startknoten.istGefunden = true;
             SoureceQueue.Enqueue(startknoten); //von uns selbst kann man nicht zurück laufen
 
             while (Q.Count > 0)

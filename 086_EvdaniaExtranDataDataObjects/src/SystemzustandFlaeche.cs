@@ -44,11 +44,11 @@ namespace Evdania.Extran.Data.DataObjects
             datei.Write(ArrSize);
             //7.8.260/7.9.282
 
-            for (int i = 0; i <= ArrSize; i++)
+            for (int i = 0; i <= ArrSize && i < MaxArraySize; i++)
             {
                 datei.Write(K1[i]);
             }
-            for (int i = 0; i <= ArrSize; i++)
+            for (int i = 0; i <= ArrSize && i < MaxArraySize; i++)
             {
                 datei.Write(K2[i]);
             }
@@ -86,11 +86,11 @@ namespace Evdania.Extran.Data.DataObjects
             }
             //7.8.261/7.9.283
 
-            for (int i = 0; i <= ArrSize; i++)
+            for (int i = 0; i <= ArrSize && i < MaxArraySize; i++)
             {
                 K1[i] = datei.ReadDouble();
             }
-            for (int i = 0; i <= ArrSize; i++)
+            for (int i = 0; i <= ArrSize && i < MaxArraySize; i++)
             {
                 K2[i] = datei.ReadDouble();
             }

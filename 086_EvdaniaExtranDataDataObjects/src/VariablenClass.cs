@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace Evdania.Extran.Data.DataObjects
 {
     /// <summary>
@@ -60,8 +62,12 @@ namespace Evdania.Extran.Data.DataObjects
                 VariablenDO temp = system.GetByName<VariablenDO>(name);
                 if (temp != null)
                 {
-                    // Parses with the current culture, matching the ToString in SetVariable.
-                    theVar = double.Parse(temp.Inhalt);
+                    // Parses culture-invariant, matching the ToString in SetVariable. Values stored
+                    // before in the current culture are still read with the current culture.
+                    double parsed;
+                    theVar = double.TryParse(temp.Inhalt, NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)
+                        ? parsed
+                        : double.Parse(temp.Inhalt);
                 }
                 else
                 {
@@ -106,9 +112,8 @@ namespace Evdania.Extran.Data.DataObjects
         {
             theVar = wert;
             VariablenDO temp = system.GetByName<VariablenDO>(name, true);
-            // Writes with the current culture. GetVariable reads back correctly only under the
-            // same culture.
-            temp.Inhalt = theVar.Value.ToString();
+            // Writes culture-invariant, so GetVariable reads back correctly under any culture.
+            temp.Inhalt = theVar.Value.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -1553,9 +1553,9 @@ namespace Evdania.Extran.Data.DataObjects
 					System.Reflection.PropertyInfo pi = this.GetType().GetProperty(content);
 					if (pi != null)
 					{
-						// A property that exists but returns null makes ToString throw. A name
+						// A property that exists but returns null gives the empty string. A name
 						// that is not found gives the empty string.
-						strRet = pi.GetValue(this, null).ToString();
+						strRet = pi.GetValue(this, null)?.ToString() ?? "";
 						break;
 					}
 					break;

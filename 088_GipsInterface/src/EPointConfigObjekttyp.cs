@@ -3,8 +3,7 @@ using System.ComponentModel;
 namespace Gips.Interface
 {
     /// <summary>
-    /// Values are taken from Gips7Classes so casts keep the class. VersickerungselementDO is the
-    /// one member given a literal number.
+    /// Values are taken from Gips7Classes so casts keep the class.
     /// </summary>
     public enum EPointConfigObjekttyp
     {
@@ -21,7 +20,7 @@ namespace Gips.Interface
         AuslassDO = Gips7Classes.AuslassDO,
 
         [Description("Versickerung-Klasse")]
-        VersickerungselementDO = 4,
+        VersickerungselementDO = Gips7Classes.VersickerungselementDO,
 
         [Description("Regenschreiber-Klasse")]
         RegenschreiberDO = Gips7Classes.RegenschreiberDO,

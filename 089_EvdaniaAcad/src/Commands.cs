@@ -152,7 +152,7 @@ namespace Evdania.Acad
                                     // Registers the new entity with the transaction so the Commit
                                     // below saves it to the database.
                                     acTrans.AddNewlyCreatedDBObject(obj1, true);
-                                    if (obj1 != null)
+                                    if (obj1 != null && obj1.ObjectId.IsNull)
                                         obj1.Dispose();
                                 }
                                 bCreateNewPolylines = true;

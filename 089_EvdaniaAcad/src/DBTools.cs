@@ -179,6 +179,7 @@ namespace Evdania.Acad
             // Ids that are not entities, or have no bounds, are skipped. If none contribute, the
             // default Extents3d is returned.
             Extents3d ret = new Extents3d();
+            bool first = true;
             if (CheckDatabase("GetExtents", dataBase))
             {
                 using (Transaction trans = dataBase.TransactionManager.StartTransaction())
@@ -190,7 +191,15 @@ namespace Evdania.Acad
                         {
                             Extents3d? ext = ent.Bounds;
                             if (ext.HasValue)
-                                ret.AddExtents(ext.Value);
+                            {
+                                if (first)
+                                {
+                                    ret = ext.Value;
+                                    first = false;
+                                }
+                                else
+                                    ret.AddExtents(ext.Value);
+                            }
                         }
                     }
                     trans.Commit();
@@ -311,7 +320,8 @@ namespace Evdania.Acad
                     }
                 }
                 // Reclaim resources                   
-                database.ReclaimMemoryFromErasedObjects(objectIdCol);
+                if (retVal)
+                    database.ReclaimMemoryFromErasedObjects(objectIdCol);
             }
             return retVal;
         }

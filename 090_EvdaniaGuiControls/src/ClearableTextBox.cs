@@ -80,6 +80,7 @@ public class ClearableTextBox : TextBox
             return null;
         }
 
-        return new(stream);
+        using var original = new System.Drawing.Bitmap(stream);
+        return new(original);
     }
 }

@@ -142,6 +142,7 @@ namespace Evdania.Gui.Controls.CrossSectionChart
       public override void Dispose()
       {
         ((SimpleGraphicsDrawer)Drawer)?.Graphics.ResetTransform();
+        ((SimpleGraphicsDrawer)Drawer)?.Dispose();
         Drawer = null;
         base.Dispose();
       }
@@ -556,10 +557,10 @@ namespace Evdania.Gui.Controls.CrossSectionChart
     {
       float k = 1.0f;
 
-      // At 96 dpi one pixel counts as 1.333 points; millimetres are fixed at 2.88 points.
+      // At 96 dpi one pixel counts as 0.75 points; millimetres are fixed at 2.88 points.
       if (unit == GraphicsUnit.Display || unit == GraphicsUnit.Pixel || unit == GraphicsUnit.World)
       {
-        k = dpi / 72.0f;
+        k = 72.0f / dpi;
       }
       else if (unit == GraphicsUnit.Inch)
       {

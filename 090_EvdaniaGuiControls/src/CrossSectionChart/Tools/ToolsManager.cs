@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Evdania.Gui.Controls.CrossSectionChart.Tools
@@ -71,6 +72,11 @@ namespace Evdania.Gui.Controls.CrossSectionChart.Tools
         {
             set
             {
+                if (!m_toolsByButtonName.Values.Any(t => t.Mode == value))
+                {
+                    return;
+                }
+
                 foreach (ToolStripButton toolItem in m_buttons)
                 {
                     GraphicControlTool tool = m_toolsByButtonName[toolItem.Name];
@@ -89,7 +95,6 @@ namespace Evdania.Gui.Controls.CrossSectionChart.Tools
                     }
                 }
 
-                // Throws if no tool was ever made current, because m_currentTool is still null.
                 m_drawingContainerControl.Cursor = m_currentTool.Cursor;
             }
         }
@@ -143,9 +148,9 @@ namespace Evdania.Gui.Controls.CrossSectionChart.Tools
                 {
                     if (!button.Enabled)
                     {
-                        // A disabled button is unchecked again, but the code below still runs and
-                        // makes its tool current.
+                        // A disabled button is unchecked again and its tool is not made current.
                         button.Checked = false;
+                        return;
                     }
 
                     if (m_toolsByButtonName.TryGetValue(button.Name, out m_currentTool))

@@ -110,9 +110,9 @@ namespace Evdania.Gui.Controls.CrossSectionChart
                 switch (TypeViewPort)
                 {
                     case TypeViewPortDirection.Forward:
-                        // The Forward path does not subtract the device Location, unlike
+                        // The Forward path subtracts the device Location, like
                         // ConvertToDevice.
-                        result = m_physicalInterval.MinX + m_deltaX * point;
+                        result = m_physicalInterval.MinX + m_deltaX * (point - m_deviceInterval.Location);
                         break;
                     case TypeViewPortDirection.Reverse:
                         result = m_physicalInterval.MaxX - m_deltaX * (point - m_deviceInterval.Location);

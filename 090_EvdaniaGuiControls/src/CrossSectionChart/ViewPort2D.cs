@@ -41,7 +41,7 @@ namespace Evdania.Gui.Controls.CrossSectionChart
         #region Инициализация
 
         public ViewPort2D()
-            : this(DEFAULT_PHYSICAL_PORT, DEFAULT_DEVICE_PORT)
+            : this(new Domain2D(DEFAULT_PHYSICAL_PORT.MinX, DEFAULT_PHYSICAL_PORT.MinY, DEFAULT_PHYSICAL_PORT.SizeX, DEFAULT_PHYSICAL_PORT.SizeY), DEFAULT_DEVICE_PORT)
         { }
 
         public ViewPort2D(IDomain2D physicalPort, Rectangle devicePort)
@@ -50,6 +50,10 @@ namespace Evdania.Gui.Controls.CrossSectionChart
             // The device port is kept normalised to a non-negative width and height.
             m_devicePort = NormRect(devicePort);
             IsRestrictionUsed = true;
+            if (m_physicalPort != null)
+            {
+                RecalculatePhysicalToDeviceRatio();
+            }
         }
         #endregion
 
@@ -196,10 +200,10 @@ namespace Evdania.Gui.Controls.CrossSectionChart
         {
             if (point2D != null)
             {
-                // The port is grown in place without recalculating the deltas, so conversions use
-                // stale ratios until the next DevicePort or PhysicalPort assignment.
+                // The port is grown in place and the deltas are recalculated.
                 m_physicalPort.UnionWith(point2D);
                 m_isNeedRecalcMarks = true;
+                RecalculatePhysicalToDeviceRatio();
             }
         }
 
@@ -209,6 +213,7 @@ namespace Evdania.Gui.Controls.CrossSectionChart
             {
                 m_physicalPort.UnionWith(domain2D);
                 m_isNeedRecalcMarks = true;
+                RecalculatePhysicalToDeviceRatio();
             }
         }
 
@@ -359,12 +364,24 @@ namespace Evdania.Gui.Controls.CrossSectionChart
 
         public bool Zoom(double alpha)
         {
-            return PhysicalPort.Zoom(alpha);
+            bool result = PhysicalPort.Zoom(alpha);
+            if (result)
+            {
+                m_isNeedRecalcMarks = true;
+                RecalculatePhysicalToDeviceRatio();
+            }
+            return result;
         }
 
         public bool Scale(IPoint2D from, IPoint2D to)
         {
-            return from != null && to != null && PhysicalPort.Translate(from, to);
+            bool result = from != null && to != null && PhysicalPort.Translate(from, to);
+            if (result)
+            {
+                m_isNeedRecalcMarks = true;
+                RecalculatePhysicalToDeviceRatio();
+            }
+            return result;
         }
 
         public override string ToString()
@@ -436,7 +453,7 @@ namespace Evdania.Gui.Controls.CrossSectionChart
         {
             if (m_physicalPort == null)
             {
-                m_physicalPort = DefaultPhysicalPort;
+                m_physicalPort = new Domain2D(DEFAULT_PHYSICAL_PORT.MinX, DEFAULT_PHYSICAL_PORT.MinY, DEFAULT_PHYSICAL_PORT.SizeX, DEFAULT_PHYSICAL_PORT.SizeY);
             }
 
             // A zero width or height falls back to the default port, so the divisions below always

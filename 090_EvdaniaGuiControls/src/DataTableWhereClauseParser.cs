@@ -171,8 +171,8 @@ namespace Evdania.Gui.Controls
 						if ( strBedingung.LastIndexOf(")") == strBedingung.Length - 1 )
 						{
 							bool first = true;
-							// Entries are split on ';' but joined with delim. Example:
-							// "=LI(1;2;3)" gives "Feld IN (1;2;3)" with the default delim.
+							// Entries are split on ';' and joined with ',' (or with delim if another
+							// is given). Example: "=LI(1;2;3)" gives "Feld IN (1,2,3)".
 							string[] items = strBedingung.Substring(pos + 1, strBedingung.Length - pos - 2).Split(new char[] { ';' });
 
 							sb.Append(whereItem.DataField + " IN (");
@@ -184,7 +184,7 @@ namespace Evdania.Gui.Controls
 								}
 								else
 								{
-									sb.Append(delim);
+									sb.Append(delim == ';' ? ',' : delim);
 								}
 								sb.Append(item);
 							}
@@ -229,6 +229,10 @@ namespace Evdania.Gui.Controls
 						sb.Append(strBedingung);
 						whereItems[index].IsOK = true;
 					}
+					else if ( strBedingung.Length == 0 )
+					{
+						// Nothing left after removing separators; IsOK stays false.
+					}
 					else if ( strBedingung.Substring(0, 1).IndexOfAny(new char[] { '<', '>', '=' }) == -1 )
 					{
 						sb.Append(whereItem.DataField + " = " + strBedingung);
@@ -269,11 +273,11 @@ namespace Evdania.Gui.Controls
 								}
 								else
 								{
-									sb.Append(delim);
+									sb.Append(delim == ';' ? ',' : delim);
 								}
-								// Each entry is quoted as written; quotes inside an entry are not
-								// escaped here.
-								sb.AppendFormat("'{0}'", item);
+								// Each entry is quoted as written, with quotes inside an entry
+								// doubled.
+								sb.AppendFormat("'{0}'", item.Replace("'", "''"));
 							}
 							sb.Append(")");
 							whereItems[index].IsOK = true;
@@ -289,7 +293,7 @@ namespace Evdania.Gui.Controls
 							bool first = true;
 							string[] items = strBedingung.Substring(pos + 1, strBedingung.Length - pos - 2).Split(new char[] { ';' });
 
-							sb.Append(whereItem.DataField + " like ");
+							sb.Append("(" + whereItem.DataField + " like ");
 							foreach ( string item in items )
 							{
 								if ( first )
@@ -301,17 +305,18 @@ namespace Evdania.Gui.Controls
 									sb.Append(" OR " + whereItem.DataField + " like ");
 								}
 								// Each entry becomes a prefix match, combined with OR. Example:
-								// "=STRINGLISTE(ab;cd)" gives "Feld like 'ab*' OR Feld like
-								// 'cd*'".
-								sb.AppendFormat("'{0}*'", item);
+								// "=STRINGLISTE(ab;cd)" gives "(Feld like 'ab*' OR Feld like
+								// 'cd*')"; quotes inside an entry are doubled.
+								sb.AppendFormat("'{0}*'", item.Replace("'", "''"));
 							}
+							sb.Append(")");
 							whereItems[index].IsOK = true;
 						}
 					}
 
 					else if ( strBedingung.ToUpper().Trim().StartsWith(strStartsWithWie) )
 					{
-						strBedingung = strBedingung.ToUpper().Trim();
+						strBedingung = strBedingung.ToUpper().Trim().Replace("'", "''");
 						// Only the keyword followed by a space is replaced; the rest of the
 						// pattern is upper-cased, so the comparison depends on the DataTable's
 						// case sensitivity.
@@ -329,7 +334,7 @@ namespace Evdania.Gui.Controls
 					else
 					{
 						// The default string filter is a prefix match on the raw text.
-						sb.Append(whereItem.DataField + " like '" + whereItem.Condition + "*'");
+						sb.Append(whereItem.DataField + " like '" + whereItem.Condition.Replace("'", "''") + "*'");
 						whereItems[index].IsOK = true;
 					}
 				}

@@ -138,6 +138,9 @@ namespace Evdania.Gui.Controls
 			IKeyEventsHandler keh = userControl as IKeyEventsHandler;
 			if ( keh != null )
 			{
+				page.KeyUp -= keh.KeyUpEventHandler;
+				page.KeyPress -= keh.KeyPressEventHandler;
+				page.KeyDown -= keh.KeyDownEventHandler;
 				page.KeyUp += keh.KeyUpEventHandler;
 				page.KeyPress += keh.KeyPressEventHandler;
 				page.KeyDown += keh.KeyDownEventHandler;

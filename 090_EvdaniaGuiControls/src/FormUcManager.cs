@@ -79,7 +79,7 @@ namespace Evdania.Gui.Controls
             Database = mainForm.ActiveDatabase;
 
             // Usercontrol an Hauptform übergeben
-            mainForm.AddWindow(userControl as HEManagerInterface.IUcManager);
+            mainForm.AddWindow((userControl as HEManagerInterface.IUcManager) ?? this);
         }
 
         public void SetCaption()
@@ -90,8 +90,8 @@ namespace Evdania.Gui.Controls
         }
 
         /// <summary>
-        /// Close comes before RemoveWindow. If the control does not implement IUcManager, null is
-        /// passed to both AddWindow and RemoveWindow.
+        /// Close comes before RemoveWindow. If the control does not implement IUcManager, this
+        /// manager is passed to both AddWindow and RemoveWindow.
         /// </summary>
         public void Close()
         {
@@ -99,7 +99,7 @@ namespace Evdania.Gui.Controls
             form.Close();
 
             // Usercontrol von Hauptform entfernen
-            mainForm.RemoveWindow(userControl as HEManagerInterface.IUcManager);
+            mainForm.RemoveWindow((userControl as HEManagerInterface.IUcManager) ?? this);
         }
         #endregion
     }

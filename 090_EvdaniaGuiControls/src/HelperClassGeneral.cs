@@ -401,6 +401,9 @@ namespace Evdania.Gui.Controls
                                     programParamsChanged = true;
                                     break;
                                 }
+                                if (d0 > d1) {
+                                    break;
+                                }
                             }
                         }
 
@@ -503,9 +506,13 @@ namespace Evdania.Gui.Controls
             double halbflaeche = (0.5 * (a + b + c));
             // This is Heron's formula: the area comes from the three sides and the distance is
             // 2·area / c. For example, ends (0,0) and (4,0) with the mouse at (0,3) give a=3, b=5,
-            // c=4, s=6, area=6 and distance 3. It is the distance to the infinite line through
-            // both manholes, so a mouse point beyond either end still gets its perpendicular
-            // distance. When both ends are equal, c is 0 and the result is NaN, never null.
+            // c=4, s=6, area=6 and distance 3. When the mouse point lies beyond either end, the
+            // distance to the nearer manhole is returned instead.
+            // When both ends are equal, c is 0 and the result is NaN, never null.
+            if (a * a > b * b + c * c)
+                return b;
+            if (b * b > a * a + c * c)
+                return a;
             double mindabstand = (2.0 / c) * Math.Pow(halbflaeche * (halbflaeche - a) * (halbflaeche - b) * (halbflaeche - c), 0.5);
             return mindabstand;
         } // eof - CalcAbstandKoordinate2Haltung

@@ -333,10 +333,12 @@ namespace Evdania.Gui.Controls
                 endKnoten = startKnoten;
             }
 
-            // This loop ends only once every edge is placed. Edges that are not connected to the
-            // chain make it run forever.
+            // This loop ends once every edge is placed or a pass places none. Edges that are not
+            // connected to the chain are left out of the result.
             while (kanten.Count != 0)
             {
+                int anzahlKantenVorher = neuListeKanten.Count;
+                string letzterKnotenVorher = neuListeKnoten.Last();
                 // One pass can chain several edges, because each match extends the last node that
                 // the next edge is compared against.
                 foreach (string kante in kanten)
@@ -371,6 +373,11 @@ namespace Evdania.Gui.Controls
                 foreach (string eintrag in neuListeKanten)
                 {
                     kanten.Remove(eintrag);
+                }
+
+                if (neuListeKanten.Count == anzahlKantenVorher && neuListeKnoten.Last() == letzterKnotenVorher)
+                {
+                    break;
                 }
             }
 

@@ -199,7 +199,7 @@ namespace Evdania.Gui.Controls
                 if (string.IsNullOrEmpty(this.Text))
                     return 0;
                 else
-                    return Int32.Parse(this.Text);
+                    return decimal.TryParse(this.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal dValue) ? (int)dValue : 0;
             }
             set
             {

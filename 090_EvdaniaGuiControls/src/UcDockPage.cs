@@ -110,8 +110,8 @@ namespace Evdania.Gui.Controls
       }
 
       tabdiagramm.Visible = true;
-      // The handler is attached on every call, so repeated placement adds it again and it then
-      // runs more than once per parent change.
+      // The handler is detached before attaching, so repeated placement keeps a single subscription.
+      tabdiagramm.ParentChanged -= new EventHandler(page_ParentChanged);
       tabdiagramm.ParentChanged += new EventHandler(page_ParentChanged);
 
       // A dock with zero height counts as collapsed and is opened to the configured height.
@@ -231,6 +231,9 @@ namespace Evdania.Gui.Controls
       // Removed from the list before closing, so the list is current even when the page has no
       // docking tab.
       dockPageContainer.RemoveFromFensterliste(this);
+
+      foreach (Control c in dockPageContainer.DockButton.Controls)
+        c.ParentChanged -= new EventHandler(page_ParentChanged);
 
       if (page.Parent != null && page.Parent is C1DockingTab)
       {

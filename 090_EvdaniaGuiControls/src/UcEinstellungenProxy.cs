@@ -326,9 +326,15 @@ namespace Evdania.Gui.Controls
 
 		private void btnAnwenden_Click(object sender, EventArgs e)
 		{
-            // The result is ignored and Check is not called first, so unvalidated entries can be
-            // saved from here.
-            this.Save();
+            // Entries are validated first; a failed save is reported to the user.
+            if (!this.Check())
+            {
+                return;
+            }
+            if (!this.Save())
+            {
+                MessageBox.Show(this, Evdania.Gui.Controls.Properties.Resources.Fehler, string.Empty);
+            }
 		}
 	}
 }

@@ -293,12 +293,12 @@ namespace Evdania.Gui.Controls
 
             #region prepare datatable columns for CSV, from current importFormat
 
-            if (currentFormat != null)
+            if (ListMessdatenImportSpalten != null)
             {
                 int myColCounter = 0;
 
-                // ListMessdatenImportSpalten is null when Item is not TypMessdatenCSV, so this
-                // loop assumes a CSV format whenever currentFormat is set.
+                // ListMessdatenImportSpalten is null when Item is not TypMessdatenCSV; then no
+                // columns are prepared from the format.
                 foreach (TypMessdatenCSVTabelleMessdatenSpalte currentCol
                                             in ListMessdatenImportSpalten)
                 {

@@ -176,11 +176,12 @@ namespace Evdania.Gui.Controls
         }
 
         /// <summary>
-        /// minimumSohle is a field that starts at double.MaxValue and is never reset here, so
-        /// across reloads it can only fall, never rise.
+        /// minimumSohle is a field that is reset to double.MaxValue here, so each reload computes
+        /// its floor from the current data only.
         /// </summary>
         private void CheckSohlhoehen()
         {
+            minimumSohle = double.MaxValue;
             DataTable table = dataset.Tables["Schacht"];
             foreach (DataRow row in table.Rows)
             {
@@ -230,6 +231,7 @@ namespace Evdania.Gui.Controls
             CheckSohlhoehen();
 
             chart.Series.Clear();
+            _additionalWassertandSeries.Clear();
             _seriesByTableName.Clear();
             _tableNameBySeries.Clear();
             chart.BindingX = "X";
@@ -755,7 +757,7 @@ namespace Evdania.Gui.Controls
 
             // Parameter sets may change after reading another database, so the existing positions
             // get their pipe parameters rebuilt from the updated dataset.
-            if (allePositionen != null)
+            if (allePositionen != null && dataset.Tables.Contains("Parameter"))
             {
                 foreach (LsPosition lsPos in allePositionen)
                 {

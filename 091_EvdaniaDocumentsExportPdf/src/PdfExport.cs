@@ -607,7 +607,9 @@ namespace Evdania.Documents.Export.Pdf
 
          if (value is null)
          {
-            return binding.TargetNullValue?.ToString () ?? string.Empty;
+            return binding.TargetNullValue is null || binding.TargetNullValue == DependencyProperty.UnsetValue
+               ? string.Empty
+               : binding.TargetNullValue.ToString () ?? string.Empty;
          }
 
          if (binding.Converter is not null)

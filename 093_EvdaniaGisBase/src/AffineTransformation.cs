@@ -111,9 +111,10 @@ public class AffineTransformation : IAffineTransformation
     /// <returns> <c>True</c> if nullable coordinate was adjusted via <c>AdjustNullCoordinates</c> </returns>
     public bool Transform(double? x, double? y, double? z = null)
     {
-        // Non-short-circuit | so both X and Y are adjusted even when X already was. Z is never
-        // adjusted here, so a null Z leaves the Z result unchanged.
+        // Non-short-circuit | so both X and Y are adjusted even when X already was. Z is adjusted
+        // too but not reported, since two-dimensional calls leave it null by default.
         bool adjusted = AdjustNullCoordinate(ref x) | AdjustNullCoordinate(ref y);
+        AdjustNullCoordinate(ref z);
         DoTransform(x, y, z);
         return adjusted;
     }

@@ -52,6 +52,8 @@ public static class AffineTransformationExtensions
             c.AffineTransform(transformation, false);
         }
 
+        result.GeometryChanged();
+
 
         return result as MultiPolygon;
     }

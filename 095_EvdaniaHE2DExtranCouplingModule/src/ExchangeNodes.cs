@@ -165,12 +165,13 @@ internal class ExchangeNodes
         catch (Exception e)
         {
             Report("Error in ExchangeNodes.AnounceExn", e.Message);
+            throw;
         }
     }
 
     /// <summary>
     /// A registration failure for a catchment node is rethrown and stops the run. A failure in
-    /// AnounceExn is only reported, so that node keeps its previous rwindex.
+    /// AnounceExn is likewise reported and rethrown.
     /// </summary>
     private void AnounceHysExn(HystemExchangeNode exchangeNode)
     {

@@ -79,9 +79,8 @@ namespace Evdania.Gips.Acad
 
                 if (popMenu == null)
                 {
-                    // An unknown top-level menu also ends the whole method, so later entries are
-                    // skipped.
-                    return;
+                    // An unknown top-level menu skips only this entry; the outer loop goes on.
+                    continue;
                 }
 
                 // ab dem zweiten Level wird geprüft ob es aus eingefügten Items besteht
@@ -154,8 +153,8 @@ namespace Evdania.Gips.Acad
                     if (name == "--")
                     {
                         // A PopMenuItem without an IsSeparator attribute makes GetNamedItem return
-                        // null, so .Value throws here.
-                        if (popMenuVisible.Attributes?.GetNamedItem("IsSeparator").Value == "true")
+                        // null, and such an item is not treated as a separator.
+                        if (popMenuVisible.Attributes?.GetNamedItem("IsSeparator")?.Value == "true")
                         {
                             popMenuItemSearch = popMenuVisible;
                             return;
@@ -225,7 +224,7 @@ namespace Evdania.Gips.Acad
                 var popMenuRoot = menuGroup.SelectSingleNode("MenuRoot/PopMenuRoot");
 
                 // Top-level menus are removed first, so a path whose first level was one of them
-                // no longer finds its root and ends the deeper-level pass.
+                // no longer finds its root and is skipped.
                 DeleteFirstLevelMenus(menusFirstLevel, popMenuRoot, wsPopRoot);
                 DeleteDeeperLevelMenusAndItems(menusDeeperLevels, Gips7ExtendedFeatureSet.LevelSeperator, popMenuRoot);
                 // Nothing is saved when the GIPS workspace or menu group is missing, because those

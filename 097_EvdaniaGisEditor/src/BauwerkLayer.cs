@@ -21,7 +21,7 @@ public class BauwerkLayer : BasisLayer
 
         // Any property name containing "Koordinate" redraws the polygon, including names the base
         // class does not list.
-        if( args.PropertyName.Contains( "Koordinate" ) )
+        if( args.PropertyName == null || args.PropertyName.Contains( "Koordinate" ) )
         {
             ChangeGeometrie( geoObjekt, feature, true );
             changed = true;

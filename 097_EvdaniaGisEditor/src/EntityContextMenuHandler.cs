@@ -83,7 +83,7 @@ namespace Evdania.Gis.Editor
         private void Execute_EntitySelect(object sender, EventArgs e)
         {
             // An element that is not a ModellObjektDO becomes a null entry in the selection list.
-            _view.SelectElements(new List<ModellObjektDO> { _element as ModellObjektDO }, true);
+            _view?.SelectElements(new List<ModellObjektDO> { _element as ModellObjektDO }, true);
         }
 
         private void Execute_SchachtschnittAnzeigen(object sender, EventArgs e)

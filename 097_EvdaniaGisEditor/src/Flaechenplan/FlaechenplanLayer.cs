@@ -97,6 +97,7 @@ namespace Evdania.Gis.Editor.Flaechenplan
 		public void Clear()
 		{
 			featureSet.Features.Clear();
+			dictFeatureById.Clear();
 		}
 
 		#endregion Methods

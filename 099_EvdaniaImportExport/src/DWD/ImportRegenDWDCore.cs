@@ -107,7 +107,10 @@ namespace Evdania.ImportExport.DWD
                 {
                     // An "hh" line updates the date used by the following hour lines. Every other
                     // line must start with a two-digit hour.
-                    ReadHeader(ref strHeader, ref jahr, ref monat, ref tag);
+                    if (!ReadHeader(ref strHeader, ref jahr, ref monat, ref tag))
+                    {
+                        throw new FormatException("Invalid date header line.");
+                    }
 
                     if (strHeader != "hh")
                     {

@@ -40,6 +40,7 @@ namespace Evdania.ImportExport
             }
 
             bool boTemp = true;
+            string originalDateiname = m_dateiname;
 
             // Explicitly use .NET file I/O to determine if the file exists.
             if (!System.IO.File.Exists(m_dateiname))
@@ -57,17 +58,17 @@ namespace Evdania.ImportExport
                 if (!String.IsNullOrEmpty(MDBExportVerzeichnis))
                 {
                     // Hat die Datei keinen root-Bezug (300714) 
-                    if ((m_dateiname.Contains("\\")) && (m_dateiname[1] != ':'))
+                    if ((originalDateiname.Contains("\\")) && (originalDateiname[1] != ':'))
                     {
                         // A name with a backslash whose second character is not ':' is treated as
                         // relative and keeps its subfolders, e.g. "sub\\a.zrx" becomes
                         // MDBExportVerzeichnis + "\\sub\\a.zrx". Any other name keeps only its
                         // file name.
-                        m_dateiname = MDBExportVerzeichnis + "\\" + m_dateiname;
+                        m_dateiname = MDBExportVerzeichnis + "\\" + originalDateiname;
                     }
                     else
                     {
-                        var info = new System.IO.FileInfo(m_dateiname);
+                        var info = new System.IO.FileInfo(originalDateiname);
                         m_dateiname = MDBExportVerzeichnis + "\\" + info.Name;
                     }
 

@@ -245,12 +245,12 @@ namespace Evdania.ImportExport.MD
             DateTime dtCurrent;
             // Annahme: Es handelt sich hier um Niederschlagswerte
             // Diese werden in M für einen Monat pro Tag immer als eine Zeile geschrieben.
-            if (m_dtFrom.Day < 10)
+            if (m_dtFrom.Day <= 10)
             {
                 // 1-10
                 dtCurrent = new DateTime(m_dtFrom.Year, m_dtFrom.Month, 1);
             }
-            else if (m_dtFrom.Day < 20)
+            else if (m_dtFrom.Day <= 20)
             {
                 //11-20
                 dtCurrent = new DateTime(m_dtFrom.Year, m_dtFrom.Month, 11);

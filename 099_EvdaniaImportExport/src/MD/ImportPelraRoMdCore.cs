@@ -470,7 +470,7 @@ namespace Evdania.ImportExport.MD
         {
             // Opens its own reader and closes it in finally. This also releases any reader left
             // from CanImportFile, so call it before importing, not in between.
-            m_datei = new FortranReaderMitException(m_dateiname, GetEncoding(m_dateiname));
+            m_datei = OpenNameReader();
             
             try
             {
@@ -487,13 +487,13 @@ namespace Evdania.ImportExport.MD
             }
             finally
             {
-                Close();
+                CloseNameReader();
             }
         }
 
         private string GetStationName()
         {
-            m_datei = new FortranReaderMitException(m_dateiname, GetEncoding(m_dateiname));
+            m_datei = OpenNameReader();
 
             try
             {
@@ -503,8 +503,36 @@ namespace Evdania.ImportExport.MD
             }
             finally
             {
-                Close();
+                CloseNameReader();
             }
+        }
+
+        /// <summary>
+        /// A supplied stream belongs to the caller: the name is read from its start, and the
+        /// stream is left open and rewound so the import can still read it.
+        /// </summary>
+        private FortranReaderMitException OpenNameReader()
+        {
+            if (m_Stream == null)
+            {
+                return new FortranReaderMitException(m_dateiname, GetEncoding(m_dateiname));
+            }
+
+            m_Stream.Seek(0, SeekOrigin.Begin);
+            return new FortranReaderMitException(m_Stream, GetEncoding(m_Stream));
+        }
+
+        private void CloseNameReader()
+        {
+            if (m_Stream == null)
+            {
+                Close();
+                return;
+            }
+
+            // Disposing the reader would close the caller's stream.
+            m_Stream.Seek(0, SeekOrigin.Begin);
+            m_datei = null;
         }
 
         public string RaingaugeName
@@ -869,6 +897,17 @@ namespace Evdania.ImportExport.MD
                             }
                             break;
                         case "E":
+                            try
+                            {
+                                // Without dropping the buffer the reader would still return the
+                                // lines it has already read past the "E" line.
+                                m_datei.BaseStream.Seek(m_datei.BaseStream.Length, SeekOrigin.Begin);
+                                m_datei.DiscardBufferedData();
+                            }
+                            catch
+                            {
+                                // nichts
+                            }
                             break;
                     }
 

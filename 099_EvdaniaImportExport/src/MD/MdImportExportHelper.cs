@@ -40,7 +40,7 @@ namespace Evdania.ImportExport.MD
                     hours = new int[] { 0, 3, 6, 9, 12, 15, 18, 21 };
                     break;
                 case 20:
-                    times = new int[] { 0, 4, 8, 12, 16, 20 };
+                    hours = new int[] { 0, 4, 8, 12, 16, 20 };
                     break;
                 case 30:
                     hours = new int[] { 0, 6, 12, 18 };

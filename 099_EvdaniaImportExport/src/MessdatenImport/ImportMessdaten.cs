@@ -313,9 +313,9 @@ namespace Evdania.ImportExport.MessdatenImport
                 int csvColLength = zeitreihenIndizes.Length;
                 if (zeilenMitSpalten != null && zeilenMitSpalten.Length > 0)
                 {
-                    // The first line's cell count minus one limits the series columns, e.g. 4
+                    // The header row's cell count minus one limits the series columns, e.g. 4
                     // cells allow at most 3 series; longer descriptions are cut to that count.
-                    csvColLength = zeilenMitSpalten[0].Length - 1;
+                    csvColLength = csvHeader.Length - 1;
                     if (csvColLength < zeitreihenIndizes.Length)
                     {
                         zeitreihenSpalten = zeitreihenSpalten.Take(csvColLength).ToDictionary(k => k.Key, v => v.Value);

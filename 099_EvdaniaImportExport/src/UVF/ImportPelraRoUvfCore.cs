@@ -614,10 +614,11 @@ namespace Evdania.ImportExport.UVF
                     string.Format(Resources.RegenUeberspringen, m_regen.Uebersprungen), GetCurrentRow()));
             }
 
-            // The reader is disposed here but the field keeps its reference. A second call then
-            // takes the Reset branch on a disposed reader.
+            // The reader is disposed here and the field is cleared, so a second call opens a new
+            // reader.
             m_datei.Close();
             m_datei.Dispose();
+            m_datei = null;
         }
 
         /// <summary>
@@ -626,7 +627,18 @@ namespace Evdania.ImportExport.UVF
         /// <returns> der Stationsname. </returns>
         private string GetRaingaugeName()
         {
-            m_datei = new FortranReaderMitException(m_dateiname, Encoding.Default);
+            if (m_Stream != null)
+            {
+                // A supplied stream belongs to the caller, and disposing a reader would close it:
+                // the name is read from its start and the stream is left open and rewound.
+                m_Stream.Seek(0, SeekOrigin.Begin);
+                m_datei = new FortranReaderMitException(m_Stream, Encoding.Default);
+            }
+            else
+            {
+                Close();
+                m_datei = new FortranReaderMitException(m_dateiname, Encoding.Default);
+            }
 
             // The station name is taken from the third line, without the identifier search that
             // ReadHeader uses. The reader is closed again before returning.
@@ -634,7 +646,15 @@ namespace Evdania.ImportExport.UVF
             m_datei.NextLine();
             string stationName = m_datei.A(15);
 
-            Close();
+            if (m_Stream != null)
+            {
+                m_Stream.Seek(0, SeekOrigin.Begin);
+                m_datei = null;
+            }
+            else
+            {
+                Close();
+            }
 
             return stationName;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -68,6 +69,8 @@ namespace Evdania.ImportExport.ZRXP
             // The events list is filled but not returned; only the covered period and the series
             // fields are copied into regen.
             var readResult = ReadFileAsync(events).Result;
+            if (!readResult.IsImportPossible)
+                throw new InvalidDataException(readResult.Message);
             CopyRegenreihe(regen, readResult);
             schreiber.Station = regen.Station;
 
@@ -151,6 +154,8 @@ namespace Evdania.ImportExport.ZRXP
                                     RaingaugeName = RaingaugeName
                                 };
                                 Log.Message("Found new event");
+                                isNewHeader = false;
+                                AddHeaderInfo(currentEvent, line);
                             }                            
                         }
                         else
@@ -224,6 +229,8 @@ namespace Evdania.ImportExport.ZRXP
                                 };                                
                                 currentEventData = new List<EvdaniaKeyValuePair<DateTime, double?>>();
                                 Log.Message("Found new event");
+                                isNewHeader = false;
+                                AddHeaderInfo(currentEvent, line);
                             }
                         }
                         else
@@ -318,14 +325,13 @@ namespace Evdania.ImportExport.ZRXP
                             // The first value wins; a repeated key is only logged.
                             break;
                         }
-                        // Skips one character after the key, the separator between key and value,
-                        // e.g. "SNAMEGauge" keeps "auge".
-                        currentEvent.Header.Keys.Add(key, item.Substring(key.Length + 1));
+                        // The value follows the key directly, e.g. "SNAMEGauge" keeps "Gauge".
+                        currentEvent.Header.Keys.Add(key, item.Substring(key.Length));
                         if (key.Equals(@"LAYOUT"))
                         {
                             // The layout is a bracketed list such as "(timestamp,value)"; it is
-                            // split on whitespace only, and a missing column gives position -1.
-                            string[] keys = currentEvent.Header.Keys["LAYOUT"].Replace("(", "").Replace(")", "").Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+                            // split on commas and whitespace, and a missing column gives position -1.
+                            string[] keys = currentEvent.Header.Keys["LAYOUT"].Replace("(", "").Replace(")", "").Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                             int timestampPosition = Array.FindIndex(keys, s => s.Equals(@"timestamp", StringComparison.InvariantCultureIgnoreCase));
                             int valuePosition = Array.FindIndex(keys, s => s.Equals(@"value", StringComparison.InvariantCultureIgnoreCase));
                             currentEvent.Header.LayoutTimestampPosition = timestampPosition;
@@ -352,9 +358,9 @@ namespace Evdania.ImportExport.ZRXP
 
                         if (key.Equals("RINVAL"))
                         {
-                            // Parsed with the current culture; data values are later compared with
+                            // Parsed with the invariant culture; data values are later compared with
                             // this to within 0.001.
-                            currentEvent.Header.NoDataValue = double.Parse(currentEvent.Header.Keys["RINVAL"]);
+                            currentEvent.Header.NoDataValue = double.Parse(currentEvent.Header.Keys["RINVAL"], CultureInfo.InvariantCulture);
                         }
 
                         break;
@@ -458,7 +464,7 @@ namespace Evdania.ImportExport.ZRXP
             /* Menge zwischen den Zeitpunkten auf die Intervalle verteilen. */
             List<EvdaniaKeyValuePair<DateTime, double?>>? matchingDates = null;
             int j = 0;
-            for (int i = 0; i < list.Count-1; i++)
+            for (int i = 0; i < list.Count; i++)
             {
                 if (i == 0)
                 {
@@ -470,8 +476,8 @@ namespace Evdania.ImportExport.ZRXP
                 {
                     // Every later row's amount is spread evenly over the slots after the previous
                     // row up to itself, e.g. 3 mm over 3 slots gives 1 mm each.
-                    matchingDates = workList.Where(n => n.Key > list[i].Key && n.Key <= list[i + 1].Key).ToList();
-                    j = 1;
+                    matchingDates = workList.Where(n => n.Key > list[i - 1].Key && n.Key <= list[i].Key).ToList();
+                    j = 0;
                 }                
                 
                 if (matchingDates.Count > 0)
@@ -545,8 +551,8 @@ namespace Evdania.ImportExport.ZRXP
         {
             string[] data = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
             // The value is scaled by UnitFactor, which is set only by CUNIT, so without a CUNIT
-            // header every value is multiplied by 0. Culture-dependent parsing applies.
-            double? value = (double.Parse(data[headerInfo.LayoutValuePosition]) * headerInfo.UnitFactor);
+            // header every value is multiplied by 0. Parsing uses the invariant culture.
+            double? value = (double.Parse(data[headerInfo.LayoutValuePosition], CultureInfo.InvariantCulture) * headerInfo.UnitFactor);
             // A value within 0.001 of RINVAL becomes null; without RINVAL this compares with 0, so
             // values near zero count as missing.
             if (value == null || Math.Abs(value.Value - headerInfo.NoDataValue) < 0.001)
@@ -555,7 +561,7 @@ namespace Evdania.ImportExport.ZRXP
             }
             return new ZrxpDataLine()
             {
-                Timestamp = DateTime.Parse(data[headerInfo.LayoutTimestampPosition]),
+                Timestamp = DateTime.TryParseExact(data[headerInfo.LayoutTimestampPosition], "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime timestamp) ? timestamp : DateTime.Parse(data[headerInfo.LayoutTimestampPosition]),
                 Value = value
             };
         }

@@ -52,6 +52,7 @@ namespace Gips.Start
             if (!File.Exists(templateFile))
                 throw new GipsStartException($"Xmlfile {templateFile} not found.");
 
+            Directory.CreateDirectory(Path.GetDirectoryName(localAppPath));
             File.Copy(templateFile, localAppPath);
             if (!File.Exists(localAppPath))
                 throw new GipsStartException($"Xmlfile {localAppPath} not found.");

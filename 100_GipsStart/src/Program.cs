@@ -156,7 +156,7 @@ namespace Gips.Start
                 // An explicit version wins over the stored default. With neither a default nor a
                 // kind, the window is shown instead.
                 string gipsstarter = m_config.GetStart();
-                if (!string.IsNullOrEmpty(gipsstarter))
+                if (!string.IsNullOrEmpty(gipsstarter) && string.IsNullOrEmpty(startProgram))
                 {
                     acadVersion = gipsstarter;
                 }

@@ -260,7 +260,7 @@ namespace Evdania.Gips.Acad
 
         public System.Drawing.Icon GetIcon()
         {
-            System.Drawing.Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(System.IO.Directory.GetCurrentDirectory());
+            System.Drawing.Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(System.Windows.Forms.Application.ExecutablePath);
             return icon;
         }
     }

@@ -614,6 +614,8 @@ namespace Evdania.Gips.Acad
                 if (nodeDefaultWs == null)
                     nodeDefaultWs = doc.SelectSingleNode("CustSection/Header/WorkspaceRoot/Workspace[Name='2D Drafting']"); //Bricscad 21
                 if (nodeDefaultWs == null)
+                    nodeDefaultWs = doc.SelectSingleNode("CustSection/Header/WorkspaceRoot/Workspace[Name='" + WorkspaceTemplateV21Engl + "']");
+                if (nodeDefaultWs == null)
                 {
                     var err = "Fehlender Arbeitsbereich! (" + WorkspaceTemplate + ")";
                     Logger.Log.Message(err);

@@ -20,8 +20,8 @@ namespace Evdania.Gips.Acad
         {
             if (x > 0) return Math.Atan(y / x);
             else if (x < 0) return Math.Atan(y / x) - Math.PI;
-            else if (y > 0) return Math.PI;
-            else if (y < 0) return -Math.PI;
+            else if (y > 0) return Math.PI / 2;
+            else if (y < 0) return -Math.PI / 2;
             return 0;
         }
 
@@ -114,6 +114,10 @@ namespace Evdania.Gips.Acad
                 {
                     IsUndoing = true;
                 }
+                else if (res.StringResult.ToUpper() == Properties.Resources.Ende.ToUpper())
+                {
+                    IsEnding = true;
+                }
                 return SamplerStatus.OK;
             }
             if (res.Status == PromptStatus.OK)
@@ -194,8 +198,8 @@ namespace Evdania.Gips.Acad
             while (true)
             {
                 PromptStatus status = editor.Drag(tempClassName).Status;
-                // Enter and Escape both reach the cancel branch below. Only the close keyword
-                // leads to a stored polyline.
+                // Enter and Escape both reach the cancel branch below. Only the close or end
+                // keyword leads to a stored polyline.
                 if (status == PromptStatus.Keyword)
                 {
                     if (tempClassName.IsUndoing)
@@ -203,7 +207,7 @@ namespace Evdania.Gips.Acad
                         tempClassName.RemoveLastVertex();
                         continue;
                     }
-                    if (tempClassName.IsClosing)
+                    if (tempClassName.IsClosing || tempClassName.IsEnding)
                     {
                         break;
                     }
@@ -220,7 +224,10 @@ namespace Evdania.Gips.Acad
             // Drops the rubber-band vertex so the closing segment runs from the last picked point
             // to the first.
             tempClassName.RemoveLastVertex();
-            tempClassName.Close();
+            if (tempClassName.IsClosing)
+            {
+                tempClassName.Close();
+            }
             return tempClassName.Append();
         }
     }

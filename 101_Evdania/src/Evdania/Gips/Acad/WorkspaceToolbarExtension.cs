@@ -187,9 +187,8 @@ namespace Evdania.Gips.Acad
                     if (ent.MenuGroup == GipsToolbar.MenufGroupBRICSCAD)
                     {
                         var tb = toolbarsBRICSCAD.Item(ent.Index);
-                        // Unlike the GIPS branch, a missing toolbar here is not guarded against
-                        // null.
-                        ent.Visible = tb.Visible;
+                        // A toolbar no longer found is recorded as hidden, as in the GIPS branch.
+                        ent.Visible = tb?.Visible ?? false;
                     }
                 });
 

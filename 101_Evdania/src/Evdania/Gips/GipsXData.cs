@@ -1178,6 +1178,7 @@ namespace Evdania.Gips
                 {
                     trans.Abort();
                     ret = false;
+                    return ret;
                 }
                 trans.Commit();
             }
@@ -1808,6 +1809,7 @@ namespace Evdania.Gips
             {
                 DBObject entity = trans.GetObject(idEntity, OpenMode.ForRead);
                 ret = Check((Entity)entity, trans, bDeleteIfNotOk);
+                trans.Commit();
             }
             return ret;
         }

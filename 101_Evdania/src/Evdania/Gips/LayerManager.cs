@@ -199,7 +199,7 @@ namespace Evdania.Gips
                         };
 
                         // Create a color
-                        var color = Color.FromColorIndex(ColorMethod.None, iColor);
+                        var color = Color.FromColorIndex(ColorMethod.ByAci, iColor);
 
                         // Assign the color to the layer table record
                         pLyTblRcd.Color = color;

@@ -67,7 +67,7 @@ namespace Evdania.Gips
             // ids stay correct after the property is reassigned; without the Clear the Add calls
             // in SetDefaultNames would throw on the duplicate key.
             dictOidToDefaultNames.Clear();
-            SetDefaultNames(true);
+            SetDefaultNames(AcadDatabase != null);
 
             // Remove default names: 
             if (dictOidToDefaultNames.ContainsKey(oid))

@@ -289,11 +289,11 @@ namespace Evdania.Gips.Acad
         }
 
         /// <summary>
-        /// Liefert das Icon aus dem Arbeitsverzeichnis
+        /// Liefert das Icon der ausführbaren Datei der Anwendung
         /// </summary>
         public Icon GetIcon()
         {
-            return  Icon.ExtractAssociatedIcon(Directory.GetCurrentDirectory());
+            return  Icon.ExtractAssociatedIcon(Application.ExecutablePath);
         }
 
     }

@@ -444,7 +444,7 @@ namespace Evdania.Gips.Acad
 			{
 				using (Stream iconStream = new FileStream(iconPath, FileMode.Open, FileAccess.Read, FileShare.Read))
 				{
-					IconBitmapDecoder bitmapDecoder = new IconBitmapDecoder(iconStream, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.Default);
+					IconBitmapDecoder bitmapDecoder = new IconBitmapDecoder(iconStream, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnLoad);
 					BitmapFrame f = null;
 					foreach (var bf in bitmapDecoder.Frames)
 					{
@@ -484,9 +484,8 @@ namespace Evdania.Gips.Acad
 				Application.DocumentManager.CurrentDocument.SendStringToExecute("_menuunload " + MenuGroupGips + " ", false, true, false);
 				if (filedia as Int32? != 0)
 				{
-					// This runs straight away, while the queued commands run later. So the restore
-					// takes place before "filedia 0" and the unload actually execute.
-					Application.SetSystemVariable("FILEDIA", filedia);
+					// The restore is queued as well, so it runs after "filedia 0" and the unload.
+					Application.DocumentManager.CurrentDocument.SendStringToExecute("filedia " + filedia + " ", false, true, false);
 				}
 			}
 		}
@@ -500,14 +499,13 @@ namespace Evdania.Gips.Acad
 				// Erst prüfen, ob es schon vorhanden ist.
 				var currentCui = Application.GetSystemVariable("MENUNAME").ToString();
 				// Takes only the file name of the loaded main menu, lowercased and without its
-				// extension, so it can be compared with the GIPS partial names. ".cui" is stripped
-				// before ".cuix", so "x.cuix" becomes "xx"; a ".cuix" main menu will therefore not
-				// match these names.
-				currentCui = new FileInfo(currentCui).Name.ToLower().Replace(".cui", "").Replace(".cuix", "");
+				// extension, so it can be compared with the GIPS partial names. ".cuix" is stripped
+				// before ".cui".
+				currentCui = new FileInfo(currentCui).Name.ToLower().Replace(".cuix", "").Replace(".cui", "");
 				// If GIPS itself is the main customization file, nothing is loaded or unloaded and
 				// the method reports false. In that case the trailing menubar, ribbon and filedia
 				// commands are skipped too.
-				if (currentCui == "gips" || currentCui == GipsVollPartial ||  currentCui == GipsLightPartial)
+				if (currentCui == "gips" || currentCui == GipsVollPartial.ToLower() ||  currentCui == GipsLightPartial.ToLower())
 				{
 					//Kein neuer Menüload, alles wichtige läuft über die Gips Referenz und Zeichnungs-Datei
 					return false;

@@ -17,9 +17,9 @@ namespace Evdania.Gips.Acad
             if (x < 0)
                 return Math.Atan(y / x) - Math.PI;
             if (y > 0)
-                return Math.PI;
+                return Math.PI / 2.0;
             if (y < 0)
-                return -Math.PI;
+                return -Math.PI / 2.0;
             return 0;    // x=0, y=0.
         }
 
@@ -131,6 +131,9 @@ namespace Evdania.Gips.Acad
                 else if (res.StringResult.ToUpper() == Resources.Zurueck.ToUpper())
                     IsUndoing = true;
 
+                else if (res.StringResult.ToUpper() == Resources.Ende.ToUpper())
+                    IsEnding = true;
+
 
 
                 // Keywords only set flags; RunPolylineJig reads them after Drag returns.
@@ -241,7 +244,7 @@ namespace Evdania.Gips.Acad
                     if (jig.IsUndoing)
                         jig.RemoveLastVertex();
 
-                    else if (jig.IsClosing)
+                    else if (jig.IsClosing || jig.IsEnding)
                         break;
 
                     continue;
@@ -259,7 +262,8 @@ namespace Evdania.Gips.Acad
             // Drops the cursor vertex before closing: picks A, B, C then the closing keyword give
             // the closed triangle A-B-C.
             jig.RemoveLastVertex();
-            jig.Close();
+            if (jig.IsClosing)
+                jig.Close();
             return jig.Append();
         }
     }

@@ -1129,6 +1129,7 @@ public class GipsXData
       {
         trans.Abort();
         res = false;
+        return res;
       }
 
       trans.Commit();
@@ -1721,12 +1722,12 @@ public class GipsXData
     Transaction trans = null;
 
     trans = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction();
-    // There is no Commit, so disposing aborts the transaction and any erasures made by Check are
-    // rolled back.
+    // The transaction is committed, so any erasures made by Check are kept.
     using (trans)
     {
       DBObject dboEntity = trans.GetObject(idEntity, OpenMode.ForRead);
       res = this.Check((Entity)dboEntity, trans, bDeleteIfNotOk);
+      trans.Commit();
     }
 
     return res;

@@ -164,7 +164,7 @@ namespace Evdania.Gips
                         pLayer.Name = strName;
 
                         // iColor is an ACI index taken as given, with no range check.
-                        Color pCol = Color.FromColorIndex(ColorMethod.None, iColor);
+                        Color pCol = Color.FromColorIndex(ColorMethod.ByAci, iColor);
                         pLayer.Color = pCol;
 
                         // Neu angelegtn LAyer zur Table  hinzu 
@@ -269,7 +269,8 @@ namespace Evdania.Gips
             try
             {
                 objIdCol = GetClonedEntitiesFromLayer(sourceLayerName);
-                Database newDB = new Database();
+                using (Database newDB = new Database())
+                {
 
                 using (Transaction myT = newDB.TransactionManager.StartTransaction())
                 {
@@ -284,6 +285,7 @@ namespace Evdania.Gips
                 // Save only happens after the clone transaction has committed. An existing file
                 // makes the method return early above, so an export never overwrites a file.
                 newDB.SaveAs(dwgFilename, DwgVersion.AC1032);
+                }
               
             }
             catch (System.Exception ex)

@@ -271,10 +271,10 @@ namespace Evdania.HE_Editor
                 Icon.Size = new SizeF(iconDurchmesser, iconDurchmesser);
 
                 // set position to 0/0?
-                if(!k.XKoordinate.HasValue && !k.YKoordinate.HasValue)
+                if(!k.XKoordinate.HasValue || !k.YKoordinate.HasValue)
                 {
-                    k.XKoordinate = 0;
-                    k.YKoordinate = 0;
+                    if(!k.XKoordinate.HasValue) k.XKoordinate = 0;
+                    if(!k.YKoordinate.HasValue) k.YKoordinate = 0;
                 }
 
                 // wenn knoten durch setzen der typart ge√§ndert wird muss die position kaputtgehen! (neuer symbol-mittelpunkt)

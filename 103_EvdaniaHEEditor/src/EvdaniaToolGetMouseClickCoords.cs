@@ -98,8 +98,8 @@ namespace Evdania.HE_Editor
             // give "3.5; 7" or "3,5; 7".
             this.TransactionResult = real.X.ToString() + "; " + real.Y.ToString();
             base.DoMouseUp();
-            // Stop runs the registered handler, so it sees the coordinate just stored.
-            this.Stop();
+            // StopTool leads to Stop, which runs the registered handler, so it sees the coordinate just stored.
+            this.StopTool();
         }
 
         public override void DoCancelMouse()

@@ -426,7 +426,7 @@ namespace Evdania.HE_Editor
                         if (s != null)
                         {
                             EvdaniaNode start_node = null;
-                            if (!this.TryGetViewNode(s, out start_node))
+                            if (!this.TryGetViewNode(s, out start_node) && !this.listNetzansichtKnoten.ContainsKey(s.Id))
                             {
                                 // Vom Start Knoten das port
                                 start_node = this.SammleNetzansichtKnoten(s);
@@ -439,7 +439,7 @@ namespace Evdania.HE_Editor
                         if (e != null)
                         {
                             EvdaniaNode end_node = null;
-                            if (!this.TryGetViewNode(e, out end_node))
+                            if (!this.TryGetViewNode(e, out end_node) && !this.listNetzansichtKnoten.ContainsKey(e.Id))
                             {
                                 end_node = this.SammleNetzansichtKnoten(e);
                             }
@@ -627,7 +627,7 @@ namespace Evdania.HE_Editor
             if (this.listNetzansichtKnoten != null)
                 foreach (KeyValuePair<int, IEvdaniaKoordinatenObj> tempNode in this.listNetzansichtKnoten)
                 {
-                    tempNode.Value.Dispose();
+                    if (tempNode.Value != null) tempNode.Value.Dispose();
                 }
 
             this.listNetzansichtKnoten = new Dictionary<int, IEvdaniaKoordinatenObj>();
@@ -648,14 +648,14 @@ namespace Evdania.HE_Editor
             if (this.listNetzansichtEEL != null)
                 foreach (KeyValuePair<int, IEvdaniaKoordinatenObj> tempEel in this.listNetzansichtEEL)
                 {
-                    tempEel.Value.Dispose();
+                    if (tempEel.Value != null) tempEel.Value.Dispose();
                 }
 
             this.listNetzansichtEEL = new Dictionary<int, IEvdaniaKoordinatenObj>();
             if (this.listNetzansichtAg != null)
                 foreach (KeyValuePair<int, IEvdaniaKoordinatenObj> tempAg in listNetzansichtAg)
                 {
-                    tempAg.Value.Dispose();
+                    if (tempAg.Value != null) tempAg.Value.Dispose();
 
                 }
             this.listNetzansichtAg = new Dictionary<int, IEvdaniaKoordinatenObj>();
@@ -1926,7 +1926,7 @@ namespace Evdania.HE_Editor
                     KnotenDO knoten = entity as KnotenDO;
                     PointF knotenLocation = new PointF(0, 0);
                     if (knoten.XKoordinate.HasValue && knoten.YKoordinate.HasValue)
-                        knotenLocation = ConvertRealCoord2FakeCoord(new PointF((float)knoten.XKoordinate.Value, (float)knoten.YKoordinate.Value));
+                        knotenLocation = ConvertRealCoord2FakeCoord(new PointF((float)knoten.XKoordinate.Value / this.korrekturSkalierung, (float)knoten.YKoordinate.Value / this.korrekturSkalierung));
 
                     EvdaniaNode node = CreateEvdaniaNode(knoten, knotenLocation.X, knotenLocation.Y);
 
@@ -1959,7 +1959,7 @@ namespace Evdania.HE_Editor
                     EinzeleinleiterDO eel = entity as EinzeleinleiterDO;
                     PointF eelLocation = new PointF(0, 0);
                     if (eel.XKoordinate.HasValue && eel.YKoordinate.HasValue)
-                        eelLocation = ConvertRealCoord2FakeCoord(new PointF((float)eel.XKoordinate.Value, (float)eel.YKoordinate.Value));
+                        eelLocation = ConvertRealCoord2FakeCoord(new PointF((float)eel.XKoordinate.Value / this.korrekturSkalierung, (float)eel.YKoordinate.Value / this.korrekturSkalierung));
 
                     EvdaniaNodeEEL nodeEEL = CreateEvdaniaNodeEel(eel, eelLocation.X, eelLocation.Y);
 
@@ -1974,7 +1974,7 @@ namespace Evdania.HE_Editor
                     AussengebietDO ag = entity as AussengebietDO;
                     PointF agLocation = new PointF(0, 0);
                     if (ag.XKoordinate.HasValue && ag.YKoordinate.HasValue)
-                        agLocation = ConvertRealCoord2FakeCoord(new PointF((float)ag.XKoordinate.Value, (float)ag.YKoordinate.Value));
+                        agLocation = ConvertRealCoord2FakeCoord(new PointF((float)ag.XKoordinate.Value / this.korrekturSkalierung, (float)ag.YKoordinate.Value / this.korrekturSkalierung));
 
                     EvdaniaNodeAg nodeAg = CreateEvdaniaNodeAg(ag, agLocation.X, agLocation.Y);
 
@@ -3831,7 +3831,7 @@ namespace Evdania.HE_Editor
 
                 foreach (IEvdaniaKoordinatenObj node in this.listNetzansichtKnoten.Values)
                 {
-                    node.Visible = true;
+                    if (node != null) node.Visible = true;
                 }
 
                 foreach (IEvdaniaKoordinatenObj node in this.listNetzansichtEEL.Values)
@@ -3861,6 +3861,7 @@ namespace Evdania.HE_Editor
 
                 foreach (IEvdaniaKoordinatenObj node in this.listNetzansichtKnoten.Values)
                 {
+                    if (node == null) continue;
                     bool b = true;
                     EvdaniaNode tmpNode = node as EvdaniaNode;
                     if (tmpNode.UserObject is ElementDO)

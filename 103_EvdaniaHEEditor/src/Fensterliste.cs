@@ -178,12 +178,16 @@ namespace Evdania.HE_Editor
         private void FensterlistenDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
             // An object dialog is only unlisted if CanClose allows it. Otherwise it stays listed
-            // while the close goes ahead.
+            // and the close is cancelled.
             if (sender is IFrmObjektDialog)
             {
                 if ((sender as IFrmObjektDialog).CanClose())
                 {
                     this.RemoveFensterFromFensterliste(sender as Form);
+                }
+                else
+                {
+                    e.Cancel = true;
                 }
             }
             else

@@ -116,9 +116,9 @@ namespace Evdania.HE_Editor
                 var parametersatz = new HysParParametersatzDO();
 
                 var verdunstung = default(VerdunstungDO);
-                // User input is parsed with the UI culture, so "0,7" and "0.7" are read
-                // differently depending on the language setting.
-                var ci = CultureInfo.CurrentUICulture;
+                // User input is parsed with the regional culture, so "0,7" and "0.7" are read
+                // differently depending on the regional format setting.
+                var ci = CultureInfo.CurrentCulture;
 
                 if (rbEinzelereignis.Checked)
                 {

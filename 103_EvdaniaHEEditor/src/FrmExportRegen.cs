@@ -161,6 +161,11 @@ namespace Evdania.HE_Editor
             }
             // The checks run in this order so each message names the first missing or wrong input;
             // OK is set only after all of them pass.
+            if (!(c1dtpBegin.Value is DateTime) || !(c1dtpEnd.Value is DateTime))
+            {
+                MessageBox.Show(this, Resources.ExportRegenMDZeitraumZuKlein, String.Empty);
+                return;
+            }
             if ((DateTime)c1dtpBegin.Value > (DateTime)c1dtpEnd.Value)
             {
                 MessageBox.Show(this, Resources.ExportRegenMDEndeVorAnfang, String.Empty);

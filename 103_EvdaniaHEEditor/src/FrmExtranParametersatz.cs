@@ -840,6 +840,10 @@ namespace Evdania.HE_Editor
                 // Every name shown in the grid is synced into the entity list, without duplicates.
                 foreach (ElementDO teilnetzElement in teilnetzVorhanden)
                 {
+                    if (extpar.Teilnetzelemente == null)
+                    {
+                        extpar.Teilnetzelemente = new List<string>();
+                    }
                     if (!extpar.Teilnetzelemente.Contains(teilnetzElement.Name))
                     {
                         extpar.Teilnetzelemente.Add(teilnetzElement.Name);

@@ -79,6 +79,7 @@ public class ButtonTextBox : ToolStripTextBox
             return null;
         }
 
-        return new(stream);
+        using var original = new System.Drawing.Bitmap(stream);
+        return new(original);
     }
 }

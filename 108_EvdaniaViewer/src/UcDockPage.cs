@@ -48,8 +48,8 @@ namespace Evdania.Viewer
                 tab_root = dock.Controls[0] as C1DockingTab;
 
             tab_root.Visible = true;
-            // This subscribes on every call, so the handler can run several times per change; it
-            // reacts only when the sender is the page itself.
+            // The handler is detached before attaching, so repeated placement keeps a single subscription.
+            tab_root.ParentChanged -= new EventHandler(page_ParentChanged);
             tab_root.ParentChanged += new EventHandler(page_ParentChanged);
 	    // A height of zero means the dock was collapsed after its last tab closed; it is restored
 	    // to the configured height.
@@ -185,6 +185,9 @@ namespace Evdania.Viewer
         public virtual void Close()
         {
             Program.MainForm.RemoveFensterFromFensterliste(this);
+
+            foreach (Control c in Program.MainForm.dockBottom.Controls)
+                c.ParentChanged -= new EventHandler(page_ParentChanged);
 
             if (this.page.Parent != null && this.page.Parent is C1DockingTab)
             {

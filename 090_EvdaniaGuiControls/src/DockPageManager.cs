@@ -155,11 +155,11 @@ namespace Evdania.Gui.Controls
 				{
 					// Being removed from a tab area unregisters the window; being added registers
 					// it again.
-					mainForm.RemoveWindow(userControl as IUcManager);
+					mainForm.RemoveWindow((userControl as IUcManager) ?? this);
 				}
 				else
 				{
-					mainForm.AddWindow(userControl as IUcManager);
+					mainForm.AddWindow((userControl as IUcManager) ?? this);
 
 					if ( (page.Parent as C1DockingTab) != null && (page.Parent as C1DockingTab).Height == 0 )
 					{
@@ -220,7 +220,7 @@ namespace Evdania.Gui.Controls
 
 		public virtual void Close()
 		{
-			mainForm.RemoveWindow(userControl as IUcManager);
+			mainForm.RemoveWindow((userControl as IUcManager) ?? this);
 			if ( page.Parent != null && (page.Parent as C1DockingTab) != null )
 			{
 				(page.Parent as C1DockingTab).Close(page);

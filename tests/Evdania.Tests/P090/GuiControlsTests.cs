@@ -258,6 +258,17 @@ namespace Evdania.Tests.P090
         }
 
         [Fact]
+        public void TableFilterWithAListOfNumbersKeepsTheRowsOfTheListedValues()
+        {
+            var table = new System.Data.DataTable();
+            table.Columns.Add("Tiefe", typeof(int));
+            foreach (int tiefe in new[] { 1, 2, 3 })
+                table.Rows.Add(tiefe);
+            table.DefaultView.RowFilter = new DataTableWhereClauseParser().Parse(0, typeof(int), "Tiefe", "=Liste(1;3)");
+            Assert.Equal(2, table.DefaultView.Count);
+        }
+
+        [Fact]
         public void CatalogueGivesTheDisplayNameOfAnEnumValue()
         {
             Katalogdefinition katalog = Katalogdefinition.Deserialize(

@@ -269,6 +269,12 @@ namespace Evdania.Tests.P090
         }
 
         [Fact]
+        public void ALastUsedVersionNewerInItsMinorPartCountsAsNotOlder()
+        {
+            Assert.False(HelperClassGeneral.GetIsLastUsedProgramVersionOlder("8.1.0.0", "8.0.5.0"));
+        }
+
+        [Fact]
         public void CatalogueGivesTheDisplayNameOfAnEnumValue()
         {
             Katalogdefinition katalog = Katalogdefinition.Deserialize(

@@ -275,6 +275,13 @@ namespace Evdania.Tests.P090
         }
 
         [Fact]
+        public void AMousePointFarBeyondTheEndOfAPipeIsFarFromIt()
+        {
+            var abstand = HelperClassGeneral.CalcAbstandKoordinate2Haltung(new System.Drawing.PointF(0, 0), new System.Drawing.PointF(4, 0), new System.Drawing.PointF(10, 0));
+            Assert.Equal(6.0, abstand.Value, 6);
+        }
+
+        [Fact]
         public void CatalogueGivesTheDisplayNameOfAnEnumValue()
         {
             Katalogdefinition katalog = Katalogdefinition.Deserialize(

@@ -138,6 +138,7 @@ namespace Evdania.Gis.Editor
             darstellungsprofil.Inhalt = this.GetPresentationProfileContent().ToCharArray();
             darstellungsprofil.KnotenSizeEingefaerbt = (double)tbKnotenSizeEingefaerbt.DecimalValue;
             darstellungsprofil.KanteWidthEingefaerbt = (double)tbKanteWidthEingefaerbt.DecimalValue;
+            m_hasCalcuated = true;
 
             MessageBox.Show(this, Properties.Resources.AktionErfolgreich, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }

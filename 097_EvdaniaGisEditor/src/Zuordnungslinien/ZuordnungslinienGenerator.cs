@@ -502,6 +502,11 @@ namespace Evdania.Gis.Editor.Zuordnungslinien
         {
           m_zuordnungslinieBySourceId[id].UpdateGeometry();
         }
+        else
+        {
+          // No line yet, so a new geometry may now make one possible.
+          UpdateForSource(id);
+        }
       }
       else if (e.PropertyName == "Haltung")
       {

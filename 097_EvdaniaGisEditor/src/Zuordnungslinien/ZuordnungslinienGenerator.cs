@@ -418,6 +418,10 @@ namespace Evdania.Gis.Editor.Zuordnungslinien
         {
           m_zuordnungslinieBySourceId[id].UpdateGeometry();
         }
+        else
+        {
+          UpdateForSource(id);
+        }
       }
       else if (e.PropertyName == "Name")
       {

@@ -35,7 +35,7 @@ namespace Evdania.Gis.Editor
             bool changed = base.OnPropertyChanged(geoObjekt, args, feature);
             // Property names are matched by substring, so every coordinate property, X and Y
             // alike, counts.
-            if (args.PropertyName.Contains("Koordinate"))
+            if (args.PropertyName == null || args.PropertyName.Contains("Koordinate"))
             {
                 ChangeGeometrie(geoObjekt, feature, true);
                 changed = true;

@@ -354,9 +354,11 @@ namespace Evdania.ImportExport.MD
                         case "E":
                             try
                             {
-                                // Jumping the stream to its end makes the reader report EOF, so
-                                // anything after the "E" line is ignored.
+                                // Jumping the stream to its end and dropping the reader's buffer
+                                // makes the reader report EOF, so anything after the "E" line is
+                                // ignored.
                                 m_datei.BaseStream.Seek(m_datei.BaseStream.Length, SeekOrigin.Begin);
+                                m_datei.DiscardBufferedData();
                             }
                             catch
                             {

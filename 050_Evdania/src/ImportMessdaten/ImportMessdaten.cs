@@ -415,10 +415,10 @@ public class ImportMessdaten
         int num = array.Length;
         if (csvMatrix != null && csvMatrix.Length != 0)
         {
-            // The value columns are capped at the first row's column count minus one. For example,
-            // a first row with 4 cells allows at most 3 value columns, and surplus definitions are
-            // dropped.
-            num = csvMatrix[0].Length - 1;
+            // The value columns are capped at the header row's column count minus one. For
+            // example, a header row with 4 cells allows at most 3 value columns, and surplus
+            // definitions are dropped.
+            num = kopfzeilenArr.Length - 1;
             if (num < array.Length)
             {
                 formatBeschreibungFinal = formatBeschreibungFinal.Take(num).ToDictionary((KeyValuePair<int, EMessdatenSpaltenTyp> k) => k.Key, (KeyValuePair<int, EMessdatenSpaltenTyp> v) => v.Value);

@@ -81,6 +81,29 @@ namespace Evdania.Tests.P050
         }
 
         [Fact]
+        public void Import_CsvMitTitelzeileVorDerKopfzeile_LiestDieReihenDerKopfzeile()
+        {
+            // Die kurze Titelzeile steht vor der Kopfzeile; die Reihen richten sich nach der Kopfzeile.
+            string pfad = Path.Combine(Path.GetTempPath(), "p050_" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllText(pfad, "Messung\nDatum;Pegel1;Regen1\n2024-05-01 00:00:00;1,5;0,2\n2024-05-01 00:05:00;1,75;0,4\n");
+            try
+            {
+                var system = new ExtranSystem();
+                var format = Format(EMessdatenSpaltenTyp.DatumZeit, EMessdatenSpaltenTyp.Wasserstand, EMessdatenSpaltenTyp.Regenhoehe);
+                format.HeaderRowLineNumber = 2;
+                format.StartOfData = 2;
+
+                bool ok = new ImportMessdaten.ImportMessdaten().Import(format, pfad, false, null, out int erzeugt, out _,
+                    out _, out _, new Factory(), system);
+
+                Assert.True(ok);
+                Assert.Equal(2, erzeugt);
+                Assert.Equal(new double?[] { 1.5, 1.75 }, system.GetList<IMessdatenDO>().Single().Datenreihe.Select(w => w.Value));
+            }
+            finally { File.Delete(pfad); }
+        }
+
+        [Fact]
         public void ValidateMessdatenNameUndTyp_NameMitAnderemTyp_MeldetNichtEindeutig()
         {
             var system = new ExtranSystem();

@@ -667,7 +667,7 @@ namespace Evdania.Viewer
         /// <summary>
         /// When faktor is not 1, double, Int16, Int32 and long values are multiplied by faktor
         /// before comparing, e.g. 2 and 3 with faktor 0.5 are compared as 1.0 and 1.5. Other types,
-        /// or a comparison value that does not parse, compare as two new object instances.
+        /// or a comparison value that does not parse, are compared unscaled.
         /// </summary>
         private static bool WertEqualsWertVergleich(object wert, object wertVergl, SpaltenInfo colInfo, double faktor)
         {
@@ -681,8 +681,8 @@ namespace Evdania.Viewer
             }
             else
             {
-                wertDivFaktor = new object();
-                wertVerglDivFaktor = new object();
+                wertDivFaktor = wert;
+                wertVerglDivFaktor = wertVergl;
                 if (wert is double)
                 {
                     double tmpWert, tmpVerglWert;

@@ -107,7 +107,7 @@ namespace Evdania.Viewer
                             }
                         }
                         // Setting Checked raises CheckedChanged, which writes the flag into the
-                        // first product entry and updates the report list's Enabled state.
+                        // current product's entry and updates the report list's Enabled state.
                         this.rbtnVordefinierteGLs.Checked = !pbe.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
                         this.rbtnNachtraeglDefinierteGLs.Checked = pbe.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
                         this.setGLBerichtDetailsEnable();
@@ -133,12 +133,13 @@ namespace Evdania.Viewer
         }
 
         /// <summary>
-        /// Mirrors the radio button into the report settings of the first product entry; needs
-        /// projekteinstellung with at least one such entry.
+        /// Mirrors the radio button into the report settings of the current product's entry.
         /// </summary>
         protected void rbtnNachtraeglDefinierteGLs_CheckedChanged(object sender, EventArgs e)
         {
-            projekteinstellung.ProduktbezogeneEinstellungen[0].Berichtseinstellungen.mitNachtraeglichDefiniertenGLs = rbtnNachtraeglDefinierteGLs.Checked;
+            ProjekteinstellungProduktbezogeneEinstellungen pbe = projekteinstellung.ProduktbezogeneEinstellungen.FirstOrDefault(p => p.Produkt != null && p.Produkt.Equals(this.aktuellesProdukt));
+            if (pbe == null) return;
+            pbe.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs = rbtnNachtraeglDefinierteGLs.Checked;
             setGLBerichtDetailsEnable();
         }
 
@@ -148,7 +149,9 @@ namespace Evdania.Viewer
         /// </summary>
         private void setGLBerichtDetailsEnable()
         {          
-            this.lboxGLsBericht.Enabled = projekteinstellung.ProduktbezogeneEinstellungen[0].Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
+            ProjekteinstellungProduktbezogeneEinstellungen pbe = projekteinstellung.ProduktbezogeneEinstellungen.FirstOrDefault(p => p.Produkt != null && p.Produkt.Equals(this.aktuellesProdukt));
+            if (pbe == null) return;
+            this.lboxGLsBericht.Enabled = pbe.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
         }
 
         protected virtual void btnSelect_Click(object sender, EventArgs e)

@@ -297,6 +297,7 @@ namespace Evdania.Viewer
 
 		private static DataTable _dtTooltipExtran;
 		private static DataTable _dtTooltipTypeElse;
+		private static Datenbank tooltipElseDB;
 
 		private DataTable TooltipTypeExtran
 		{
@@ -315,9 +316,10 @@ namespace Evdania.Viewer
 		{
 			get
 			{
-				if (_dtTooltipTypeElse == null)
+				if (_dtTooltipTypeElse == null || datenbank != tooltipElseDB)
 				{
 					_dtTooltipTypeElse = datenbank.DB.GetTableBySQL("SELECT NAME, DECKELHOEHE, SOHLHOEHE FROM SCHACHT");
+					tooltipElseDB = datenbank;
 				}
 				return _dtTooltipTypeElse;
 			}

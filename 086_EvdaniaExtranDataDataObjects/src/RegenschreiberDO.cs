@@ -1720,11 +1720,11 @@ namespace Evdania.Extran.Data.DataObjects
                     break;
                 default:
                     // Any other key is read by reflection as a public property name; a property
-                    // whose value is null throws on ToString.
+                    // whose value is null gives an empty string.
                     var prop = this.GetType().GetProperty(content);
                     if (prop != null)
                     {
-                        ret = prop.GetValue(this, null).ToString();
+                        ret = prop.GetValue(this, null)?.ToString() ?? "";
                     }
                     break;
             }

@@ -1355,10 +1355,10 @@ namespace Evdania.Extran.Data.DataObjects
                     break;
                 default:
                     // Unknown keys fall back to a property of that name; a null value there
-                    // throws.
+                    // gives an empty string.
                     System.Reflection.PropertyInfo info = GetType().GetProperty(content);
                     if (info != null)
-                        sResult = info.GetValue(this, null).ToString();
+                        sResult = info.GetValue(this, null)?.ToString() ?? "";
                     break;
             }
 

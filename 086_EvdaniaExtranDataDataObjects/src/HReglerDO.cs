@@ -697,7 +697,7 @@ namespace Evdania.Extran.Data.DataObjects
 
         /// <summary>
         /// Unknown keys are treated as a property name through reflection. A property that does not
-        /// exist yields an empty string, while a property whose value is null throws on ToString.
+        /// exist or whose value is null yields an empty string.
         /// </summary>
         public override string GetGipsProperty(string content)
         {
@@ -728,7 +728,7 @@ namespace Evdania.Extran.Data.DataObjects
                     PropertyInfo pi = this.GetType().GetProperty(content);
                     if (pi != null)
                     {
-                        value = pi.GetValue(this, null).ToString();
+                        value = pi.GetValue(this, null)?.ToString() ?? "";
                     }
                     break;
             }

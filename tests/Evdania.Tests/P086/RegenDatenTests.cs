@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Evdania.Basestructures;
+using Evdania.Extran.Data.DataObjects;
+using Xunit;
+
+namespace Evdania.Tests.P086
+{
+    public class RegenDatenTests
+    {
+        /// <summary>Ein Ausschnitt eines ASCII-Rasters liest die Zellen des Ausschnitts, auch in seiner Kopie.</summary>
+        [Fact]
+        public void Rasterausschnitt_und_Kopie_lesen_die_richtigen_Zellen()
+        {
+            string datei = Path.Combine(Path.GetTempPath(), "p086raster-" + Guid.NewGuid().ToString("N") + ".asc");
+            File.WriteAllText(datei, "ncols 4\nnrows 3\nxllcorner 0\nyllcorner 0\ncellsize 10\nNODATA_value -9999\n1 2 3 4\n5 6 7 8\n9 10 11 12\n");
+            try
+            {
+                var raster = new RadarRasterASCII(datei, 1, 1, 2, 1, 2);
+                Assert.Equal(7.0, raster[2, 1]);
+                var kopie = raster.Copy(true);
+                Assert.Equal(1, kopie.MaxCol);
+                Assert.Equal(7.0, kopie[1, 0]);
+            }
+            finally
+            {
+                File.Delete(datei);
+            }
+        }
+    }
+}

@@ -29,5 +29,19 @@ namespace Evdania.Tests.P086
                 File.Delete(datei);
             }
         }
+
+        /// <summary>Der Zustand einer Fläche mit der größten Speicheranzahl lässt sich speichern und wieder lesen.</summary>
+        [Fact]
+        public void Flaechenzustand_mit_fuenf_Speichern_wird_gespeichert_und_gelesen()
+        {
+            var zustand = new SystemzustandFlaeche(5);
+            zustand.K1[4] = 2.5;
+            var stream = new MemoryStream();
+            zustand.WriteBef(new BinaryWriter(stream), 3);
+            stream.Position = 0;
+            var gelesen = new SystemzustandFlaeche(5);
+            gelesen.ReadBef(new BinaryReader(stream), 3);
+            Assert.Equal(2.5, gelesen.K1[4]);
+        }
     }
 }

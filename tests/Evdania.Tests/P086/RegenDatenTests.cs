@@ -43,5 +43,24 @@ namespace Evdania.Tests.P086
             gelesen.ReadBef(new BinaryReader(stream), 3);
             Assert.Equal(2.5, gelesen.K1[4]);
         }
+
+        /// <summary>Eine 15-Minuten-Reihe mit einer Lücke gibt lückenlose, aufsteigende 5-Minuten-Schritte.</summary>
+        [Fact]
+        public void Luecke_in_15_Minuten_Reihe_gibt_lueckenlose_5_Minuten_Werte()
+        {
+            var regen = new ExtranSystem().CreateEntity<RegenreiheDO>();
+            regen.Intervallbreite = 15;
+            var start = new DateTime(2024, 6, 1, 10, 0, 0);
+            regen.Niederschlag = new List<EvdaniaKeyValuePair<DateTime, double?>>
+            {
+                new EvdaniaKeyValuePair<DateTime, double?>(start, 3.0),
+                new EvdaniaKeyValuePair<DateTime, double?>(start.AddMinutes(45), 3.0),
+            };
+
+            var werte = regen.Niederschlag5Min();
+
+            Assert.Equal(Enumerable.Range(0, 12).Select(i => start.AddMinutes(5 * i)), werte.Select(w => w.Key));
+            Assert.Equal(6.0, werte.Sum(w => w.Value), 6);
+        }
     }
 }

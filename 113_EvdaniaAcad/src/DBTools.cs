@@ -176,6 +176,7 @@ namespace Evdania.Acad
         public static Extents3d GetExtents(Database dataBase, ObjectId[] oids)
         {
             Extents3d result = new Extents3d();
+            bool first = true;
 
             if (CheckDatabase("GetExtents", dataBase))
             {
@@ -191,7 +192,15 @@ namespace Evdania.Acad
                             Extents3d? rectExt = ((Drawable)entity).Bounds;
                             if (rectExt != null)
                             {
-                                result.AddExtents(rectExt.Value);
+                                if (first)
+                                {
+                                    result = rectExt.Value;
+                                    first = false;
+                                }
+                                else
+                                {
+                                    result.AddExtents(rectExt.Value);
+                                }
                             }
                         }
                     }
@@ -318,9 +327,11 @@ namespace Evdania.Acad
                         }
                     }
                 }
-                // Reclaim runs after the transaction is closed and also after an abort, so ids
-                // then lists objects that were not erased.
-                database.ReclaimMemoryFromErasedObjects(ids);
+                // Reclaim runs after the transaction is closed, and only when it was committed.
+                if (ok)
+                {
+                    database.ReclaimMemoryFromErasedObjects(ids);
+                }
             }
             return ok;
         }

@@ -126,10 +126,10 @@ namespace Evdania.Acad
 
                                             btr.AppendEntity(obj as Entity);
                                             // After AddNewlyCreatedDBObject the transaction owns
-                                            // the object; the Dispose below only releases the
-                                            // managed wrapper of a database-resident object.
+                                            // the object and disposes it at commit.
                                             trans.AddNewlyCreatedDBObject(obj, true);
-                                            obj?.Dispose();
+                                            if (obj != null && obj.ObjectId.IsNull)
+                                                obj.Dispose();
                                         }
                                         erfolgreich = true;
                                     }

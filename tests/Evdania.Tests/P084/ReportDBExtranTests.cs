@@ -90,5 +90,31 @@ namespace Evdania.Tests.P084
             Assert.Equal(new[] { 0.1, 0.4 }, reihe.Select(k => k.Durchfluss.Value));
             system.CloseReportDatabase();
         }
+
+        /// <summary>
+        /// Measured data of two pipes imported from a CSV file: the maxima of both reach the result database.
+        /// </summary>
+        [Fact]
+        public void MessdatenZweierHaltungenGebenZweiMaxima()
+        {
+            string csv = Path.Combine(Path.GetTempPath(), "p084_" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllText(csv,
+                "H1;2020-06-01 10:00:00;0.1\n" +
+                "H2;2020-06-01 10:00:00;0.2\n" +
+                "H1;2020-06-01 10:05:00;0.4\n" +
+                "H2;2020-06-01 10:05:00;0.1\n");
+            string datei = Path.Combine(Path.GetTempPath(), "p084_" + Guid.NewGuid().ToString("N") + ".idbr");
+            var system = new ExtranSystem();
+            system.CreateReportDatabase(datei, "");
+            var import = new ImportMessdatenCSV("LAU_GL_EL", new[] { "KANTE", "ZEITPUNKT", "DURCHFLUSS" }, new[] { "", "", "" },
+                "", ".", ";", false, false, null) { Dateiname = csv, ExtranSystem = system };
+            import.Read();
+
+            List<KanteMax> maxima = DatabaseEntity.FillFromDatabase<ResultOutputAttribute, KanteMax>(system.ReportDatabase)
+                .OrderBy(k => k.Kante).ToList();
+            Assert.Equal(new[] { "H1", "H2" }, maxima.Select(k => k.Kante));
+            Assert.Equal(new[] { 0.4, 0.2 }, maxima.Select(k => k.Durchfluss));
+            system.CloseReportDatabase();
+        }
     }
 }

@@ -84,5 +84,14 @@ namespace Evdania.Tests.P093
             Assert.Equal(6, max);
             Assert.Equal(grid.Replace("\n", System.Environment.NewLine), raster.ToEsriAscii());
         }
+
+        [Fact]
+        public void A_null_z_is_taken_as_zero_when_null_coordinates_are_adjusted()
+        {
+            var shift = new TranslationTransformation(1, 2, 3) { AdjustNullCoordinates = true };
+            shift.Transform(0, 0, 10);
+            Assert.False(shift.Transform(5, 5));
+            Assert.Equal(3, shift.Z, 4);
+        }
     }
 }

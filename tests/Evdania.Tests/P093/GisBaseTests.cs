@@ -93,5 +93,16 @@ namespace Evdania.Tests.P093
             Assert.False(shift.Transform(5, 5));
             Assert.Equal(3, shift.Z, 4);
         }
+
+        [Fact]
+        public void A_transformed_multipolygon_reports_its_new_envelope()
+        {
+            var f = new GeometryFactory();
+            var square = f.CreateMultiPolygon(new[] { f.CreatePolygon(new[] {
+                new Coordinate(0, 0), new Coordinate(2, 0), new Coordinate(2, 2), new Coordinate(0, 2), new Coordinate(0, 0) }) });
+            Assert.Equal(0, square.EnvelopeInternal.MinX);
+
+            Assert.Equal(100, square.AffineTansform(new TranslationTransformation(100, 200, 0)).EnvelopeInternal.MinX);
+        }
     }
 }

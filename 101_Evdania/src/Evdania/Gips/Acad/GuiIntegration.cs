@@ -489,7 +489,7 @@ namespace Evdania.Gips.Acad
                     System.Windows.Media.Imaging.IconBitmapDecoder iconDecoder = new System.Windows.Media.Imaging.IconBitmapDecoder(
                                                                                      iconStream,
                                                                                      System.Windows.Media.Imaging.BitmapCreateOptions.PreservePixelFormat,
-                                                                                     System.Windows.Media.Imaging.BitmapCacheOption.Default);
+                                                                                     System.Windows.Media.Imaging.BitmapCacheOption.OnLoad);
 
                     System.Windows.Media.Imaging.BitmapFrame iconBitmapFrame = null;
                     foreach (System.Windows.Media.Imaging.BitmapFrame iconBitmapFrameCandidate in iconDecoder.Frames)
@@ -529,7 +529,7 @@ namespace Evdania.Gips.Acad
                 Application.DocumentManager.CurrentDocument.SendStringToExecute("_menuunload " + MenuGroupGips + " ", false, true, false);
 
                 if (fileDiaVal as int? != 0)
-                    Application.SetSystemVariable("FILEDIA", fileDiaVal);
+                    Application.DocumentManager.CurrentDocument.SendStringToExecute("filedia " + fileDiaVal + " ", false, true, false);
             }
         }
 

@@ -317,7 +317,8 @@ namespace Evdania.Gips
                 // are what get written out and then removed again in finally.
                 clonedEntitiesList = GetClonedEntitiesFromLayer(sourceLayerName);
 
-                var tempDb = new Database();
+                using (var tempDb = new Database())
+                {
                 using (var trans = tempDb.TransactionManager.StartTransaction())
                 {
                     var blkTbl = trans.GetObject(tempDb.BlockTableId, OpenMode.ForRead) as BlockTable;
@@ -331,6 +332,7 @@ namespace Evdania.Gips
                 }
 
                 tempDb.SaveAs(dwgFilename, DwgVersion.Newest);
+                }
                 return;
             }
             catch (System.Exception ex)

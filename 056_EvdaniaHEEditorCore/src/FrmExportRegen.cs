@@ -231,6 +231,12 @@ namespace Evdania.HE_Editor.Core
                 return;
             }
 
+            if (!(c1dtpBegin.Value is DateTime) || !(c1dtpEnd.Value is DateTime))
+            {
+                MessageBox.Show(this, Properties.Resources.ExportRegenMDZeitraumZuKlein, string.Empty);
+                return;
+            }
+
             if((DateTime)c1dtpBegin.Value > (DateTime)c1dtpEnd.Value)
             {
                 MessageBox.Show(this, Properties.Resources.ExportRegenMDEndeVorAnfang, string.Empty);

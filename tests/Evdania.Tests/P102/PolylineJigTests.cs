@@ -43,6 +43,33 @@ namespace Evdania.Tests.P102
             }
         }
 
+        /// <summary>An open line (RunPolylineJig(false)) ended with "Ende" is stored open, with the points picked.</summary>
+        [Fact]
+        public void Offene_Linie_mit_Ende_wird_gespeichert()
+        {
+            DocumentCollection documents = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager;
+            Document before = documents.MdiActiveDocument;
+            Document doc = new Document(new Database());
+            documents.MdiActiveDocument = doc;
+            try
+            {
+                doc.Editor.Input.Enqueue(new Point3d(0, 0, 0));
+                doc.Editor.Input.Enqueue(new Point3d(10, 0, 0));
+                doc.Editor.Input.Enqueue("ende");
+                ObjectId id = PolylineJig.RunPolylineJig(false);
+
+                Assert.False(id.IsNull);
+                Polyline line = (Polyline)doc.Database.TransactionManager.StartTransaction().GetObject(id, OpenMode.ForRead);
+                Assert.False(line.Closed);
+                Assert.Equal(2, line.NumberOfVertices);
+                Assert.Equal(new Point2d(10, 0), line.GetPoint2dAt(1));
+            }
+            finally
+            {
+                documents.MdiActiveDocument = before;
+            }
+        }
+
         [Fact]
         public void Abbruch_ergibt_keine_Polylinie()
         {

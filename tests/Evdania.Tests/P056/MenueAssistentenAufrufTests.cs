@@ -103,6 +103,24 @@ namespace Evdania.Tests.P056
             Assert.Contains("1 6202412 0 0   150  250  350  450", File.ReadAllText(datei));
         }
 
+        /// <summary>The begin date cleared (the calendar's clear button), OK gives a message and writes nothing.</summary>
+        [Fact]
+        public void Regenexport_ohne_Beginn_meldet_statt_abzustuerzen()
+        {
+            ExtranSystem system = Oeffnen(P086.ModellJobsTests.Modell());
+            string datei = Path.Combine(Path.GetDirectoryName(system.ModelDatabaseName), "regen.reg");
+
+            Bedienen<FrmExportRegen>(m => m.mnuFileExportRegen_Click(null, EventArgs.Empty), frm =>
+            {
+                Feld<TextBox>(frm, "txtDateiname").Text = "regen.reg";
+                Feld<C1.Win.Calendar.C1DateEdit>(frm, "c1dtpBegin").Value = DBNull.Value;
+                Klick(frm, "cmdOK");
+            });
+
+            Assert.False(File.Exists(datei));
+            Assert.NotEmpty(meldungen);
+        }
+
         /// <summary>The time step window closes with "Schließen" and with "Abbrechen": clicked once, it is gone (closed by the test after 5 s if not).</summary>
         [Theory]
         [InlineData("btnSchliessen")]

@@ -1099,7 +1099,7 @@ namespace Evdania.Gui.Forms
 			}
 			else if (defaultEntity is IHierarchicalObject)
 			{
-				// For a child list, the columns come from the item type of the first accessor's
+				// For a child list, the columns come from the item type of the last accessor's
 				// property type. On any failure the empty collection is returned.
 				string listPropName = listAccessors[listAccessors.Length - 1].Name;
 				PropertyInfo pi = typeof(T).GetProperty(listPropName);
@@ -1108,7 +1108,7 @@ namespace Evdania.Gui.Forms
 				{
 					if (!string.IsNullOrEmpty(listPropName))
 					{
-						props = ListBindingHelper.GetListItemProperties(listAccessors[0].PropertyType);
+						props = ListBindingHelper.GetListItemProperties(listAccessors[listAccessors.Length - 1].PropertyType);
 					}
 				}
 				catch (Exception)

@@ -338,7 +338,8 @@ namespace Evdania.Extran.Data.Net
 
       foreach (AuslassDO auslass in extranSystem.GetList<AuslassDO>())
       {
-        if (auslass.Typ == Extran.Simulation.EAuslasstyp.Tide)
+        // An outlet without a table name gets no tide row; GetHe6Typ then gives it 0.
+        if (auslass.Typ == Extran.Simulation.EAuslasstyp.Tide && auslass.NameTabelle != null)
         {
           // The outlet's table name is the key. Two hydrograph outlets with the same table name
           // make Add throw and end the export.

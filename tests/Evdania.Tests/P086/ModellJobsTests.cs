@@ -118,6 +118,14 @@ namespace Evdania.Tests.P086
         }
 
         [Fact]
+        public void Flaeche_an_andere_Haltung_gehaengt_zaehlt_zu_deren_Gesamtflaeche()
+        {
+            ExtranSystem system = Modell();
+            system.GetByName<FlaecheDO>("F1").Haltung = "H2";
+            Assert.Equal(0.8, system.GetByName<RohrDO>("H2").Gesamtflaeche, 6);
+        }
+
+        [Fact]
         public void ValidateAll_und_ValidateNet_Modell_ohne_Meldung_Haltung_ohne_oberen_Schacht_gemeldet()
         {
             ExtranSystem system = Modell();

@@ -125,6 +125,14 @@ namespace Evdania.Tests.P086
             Assert.Equal(0.8, system.GetByName<RohrDO>("H2").Gesamtflaeche, 6);
         }
 
+        /// <summary>A tide outlet whose table name was never set has no tide number: its HE 6 code is 0.</summary>
+        [Fact]
+        public void Tideauslass_ohne_Tabellenname_hat_He6Typ_0()
+        {
+            var auslass = new AuslassDO { Typ = EAuslasstyp.Tide };
+            Assert.Equal(0, auslass.GetHe6Typ(new Dictionary<string, int> { { "TT_1", 2 } }));
+        }
+
         [Fact]
         public void ValidateAll_und_ValidateNet_Modell_ohne_Meldung_Haltung_ohne_oberen_Schacht_gemeldet()
         {

@@ -47,9 +47,11 @@ namespace Evdania.Extran.Data.DataObjects
 
             WriteControlFile(controlFilePath, databaseName);
 
-            // The bool result is discarded, so a failed start is swallowed and the caller cannot
-            // see it.
-            StartSimulationProcess();
+            // A failed start is reported to the caller as an exception.
+            if (!StartSimulationProcess())
+            {
+                throw new InvalidOperationException("The simulation program could not be started.");
+            }
 
         }
 

@@ -50,7 +50,10 @@ namespace Evdania.HE_Editor.Core
 
             WriteControlFile(path, sewerModelDatabasePath);
 
-            StartSimulationProcess();
+            if (!StartSimulationProcess())
+            {
+                throw new InvalidOperationException("The simulation program could not be started.");
+            }
         }
 
         /// <summary>

@@ -273,5 +273,28 @@ namespace Evdania.Tests.P086
             // Ohne Schlüssel des Erzeugers bekommen die gelesenen Objekte neue Namen.
             Assert.DoesNotContain(zurueck, h => h.Name == "S1" || h.Name == "S2");
         }
+
+        /// <summary>Undoing the deletion of a stored group brings its element assignments back with it.</summary>
+        [Fact]
+        public void Wiederhergestellte_Gruppe_bekommt_ihre_Zuordnungen_zurueck()
+        {
+            string datei = Path.Combine(dir, "gruppe.idbm");
+            ExtranSystem system = Modell();
+            GruppeDO gruppe = system.CreateEntity<GruppeDO>();
+            gruppe.Name = "G1";
+            gruppe.AddEntity(system.GetByName<RohrDO>("H1"));
+            system.CreateModelDatabase(datei, "");
+            system.SetAllCreated();
+            Assert.False(system.SaveModelDatabase());
+
+            var geladen = new ExtranSystem();
+            geladen.LoadModelDatabase(datei, false, false);
+            GruppeDO g1 = geladen.GetByName<GruppeDO>("G1");
+            geladen.Delete(g1);
+            Assert.Empty(geladen.GetList<GruppenzuordnungDO>());
+            geladen.UnDelete(g1);
+            Assert.Equal("H1", Assert.Single(geladen.GetList<GruppenzuordnungDO>()).Element);
+        }
+
     }
 }

@@ -296,5 +296,14 @@ namespace Evdania.Tests.P086
             Assert.Equal("H1", Assert.Single(geladen.GetList<GruppenzuordnungDO>()).Element);
         }
 
+        /// <summary>A height transformation moves the sill of a bottom/side outlet by the shift at its upper manhole.</summary>
+        [Fact]
+        public void Hoehentransformation_verschiebt_Unterkante_des_Grundauslasses_wie_den_oberen_Schacht()
+        {
+            var auslass = new ExtranSystem().CreateEntity<GrundSeitenauslassDO>();
+            auslass.HoeheUnterkante = 100.0;
+            auslass.TransformHeigth(0.2, 0.1);
+            Assert.Equal(100.2, auslass.HoeheUnterkante, 3);
+        }
     }
 }

@@ -2012,22 +2012,22 @@ namespace Evdania.Extran.Data.DataObjects
                     // GetGON measures the pipe against the chosen outlet and also reports whether
                     // the pipe is an outlet, which matters for the dropped extra outlets.
                     double? gon = schacht.GetGON(auslaufHaltung, rDO, out isAuslauf);
-                    // A missing angle becomes -1 so it sorts after every real angle of zero or
-                    // more when sorted descending.
+                    // A missing angle becomes -1 so it sorts ahead of every real angle of zero or
+                    // more.
                     rohrGons.Add(new RohrGon { Haltung = rDO, Gon = gon.HasValue ? gon.Value : -1, IsAuslauf = isAuslauf });
                 }
             }
 
-            // After sorting, the outlet stays first only if every other angle is at most 0; a pipe
-            // with a positive angle sorts ahead of it. CompareGon never returns 0, so List.Sort
+            // After sorting, the outlet (angle 0) stays first unless a pipe has no angle (-1), which
+            // sorts ahead of it. CompareGon never returns 0, so List.Sort
             // may see an inconsistent order on equal angles and their relative order is not fixed.
             rohrGons.Sort(CompareGon);
             return rohrGons;
         }
 
         /// <summary>
-        /// Orders by descending gon: returns -1 when rg1 has the larger angle, otherwise 1,
-        /// including for equal angles. Example: gons 0, 150, 50 sort to 150, 50, 0.
+        /// Orders by ascending gon: returns -1 when rg1 has the smaller angle, otherwise 1,
+        /// including for equal angles. Example: gons 0, 150, 50 sort to 0, 50, 150.
         /// </summary>
         internal static int CompareGon(RohrGon rg1, RohrGon rg2)
         {

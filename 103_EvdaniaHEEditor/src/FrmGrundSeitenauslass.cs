@@ -30,6 +30,7 @@ namespace Evdania.HE_Editor
         private Evdania.Gui.Forms.EvdaniaUserControl ucPlanungsstatus;
         private Label label1;
         private UcZugeordneteGruppen ucZugeordneteGruppen1;
+        private bool bUserControlsEnabled = true;
 
         /// <summary>
         /// Initalisierungsroutine für den Form
@@ -65,6 +66,7 @@ namespace Evdania.HE_Editor
         protected override void EnableUserControls(bool bEnable)
         {
             base.EnableUserControls(bEnable);
+            this.bUserControlsEnabled = bEnable;
 
             // The base call may enable every control, including ucGeometrie2, so the
             // circular-profile lock has to be reapplied afterwards.
@@ -110,7 +112,7 @@ namespace Evdania.HE_Editor
 
             // Re-enable first so that switching away from a circular profile makes the width
             // editable again.
-            this.ucGeometrie2.Enabled = true;
+            this.ucGeometrie2.Enabled = this.bUserControlsEnabled;
             if (entity.Profiltyp == EProfiltyp.Kreis)
             {
                 // For circular profiles the width is forced to equal the height on every refresh,

@@ -355,9 +355,9 @@ namespace Evdania.HE_Editor
                         if (list != null)
                             foreach (RohrDO haltung in list)
                             {
-                                // Each listed pipe gets HaltungLangzeitExt_Bebauungsklasse =
-                                // HaeufigkeitTrocken_1_1mal before the events are generated.
-                                haltung.HaltungLangzeitExt_Bebauungsklasse = EBebauungsklasse.HaeufigkeitTrocken_1_1mal;
+                                // Each listed pipe gets HaltungLangzeitExt_RegenspendeHaeufigkeit = 1
+                                // (HaeufigkeitTrocken_1_1mal: once a year) before the events are generated.
+                                haltung.HaltungLangzeitExt_RegenspendeHaeufigkeit = 1;
                             }
                         Cursor = Cursors.Default;
                     }

@@ -356,6 +356,10 @@ namespace Evdania.HE_Editor
                     this.currentTable = katalogdefTabelle.Name;
                     InitTabellenControl(this.currentTable, this.katalogdefTabelle);
                 }
+                if (this.ucGrid != null && nodeSel.Nodes.Count > 0 && !this.currentTable.Equals(String.Empty))
+                {
+                    this.defaultEntity = Evdania.Business.Framework.BaseEntity.CreateEntity(this.currentTable);// null falls UC 
+                }
                 // Column nodes are added only if the table node has no children yet, so expanding
                 // it again does not list the columns twice.
                 if (this.ucGrid != null && nodeSel.Nodes.Count == 0) // nicht 2 Mal klappen

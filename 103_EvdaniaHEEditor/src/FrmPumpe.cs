@@ -216,6 +216,8 @@ namespace Evdania.HE_Editor
                         steuerschacht = pumpe.SchachtObenRef;
                     else
                         steuerschacht = pumpe.SteuerschachtRef;
+                    if (steuerschacht == null)
+                        return;
                     // In den Labels auch einen Dezimaltrenner anzeigen
                     int fractionalDigits = steuerschacht.GetFractionalDigits("ObereHoehe");
                     // Builds a format with the entity's decimal places, so a value always shows a

@@ -118,8 +118,8 @@ namespace Evdania.HE_Editor
 
             ucKanteProfil1.EntityChanged( currentEntity ) ;
             ucRohr1.EntityChanged( currentEntity ) ;
-            // Only the direct-inflow list is refreshed here. The catchment-area list gets its
-            // entity only once, in Init.
+            // Both lists are refreshed here so they show the record at the new position.
+            this.ucListeAngeschlFlaechen1.EntityChanged(this.currentEntity as RohrDO);
             this.ucListeAngeschlEEinleiter.EntityChanged(this.currentEntity as RohrDO);
         }
         

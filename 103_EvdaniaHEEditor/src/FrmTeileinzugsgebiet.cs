@@ -58,7 +58,8 @@ namespace Evdania.HE_Editor
 			base.EnableUserControls(bEnable);
 			// The base call can enable every control. Re-applying the hourly-mean or time-pattern
 			// state keeps the inactive input disabled.
-			this.InitStundenmittel();
+			if (bEnable)
+				this.InitStundenmittel();
 		}
 
 		protected override void Init()
@@ -289,7 +290,8 @@ namespace Evdania.HE_Editor
 
 					RohrDO haltung = this.ExtranSystem.GetByName<RohrDO>(row["Name"].ToString());
 
-					haltung.ShowDialog();
+					if (haltung != null)
+						haltung.ShowDialog();
 				}
 			}
 		}

@@ -30,6 +30,7 @@ namespace Evdania.HE_Editor
         private TabPage tabParameter;
         private TabPage tabAbfluss;
         private EvdaniaRefGrid evdaniaRefGridAbflussparameter;
+        private bool userControlsEnabled = true;
 
         public FrmVerdunstung()
         {
@@ -51,6 +52,7 @@ namespace Evdania.HE_Editor
         protected override void EnableUserControls(bool bEnable)
         {
             base.EnableUserControls(bEnable);
+            userControlsEnabled = bEnable;
 
             if (bEnable)
                 InitTyp();
@@ -74,7 +76,8 @@ namespace Evdania.HE_Editor
         {
             base.OnDataSourcePositionChanged(ref bSetLastPosition);
 
-            InitTyp();
+            if (userControlsEnabled)
+                InitTyp();
         }
 
         /// <summary>

@@ -33,6 +33,7 @@ namespace Evdania.HE_Editor
         private Evdania.Gui.Forms.EvdaniaUserControl ucSchwellenlaenge;
         private UcZugeordneteGruppen ucZugeordneteGruppen1;
         private Label label1;
+        private bool bEingabenFreigegeben = true;
 
         public FrmWehr()
         {
@@ -54,6 +55,7 @@ namespace Evdania.HE_Editor
         protected override void EnableUserControls(bool bEnable)
         {
             base.EnableUserControls(bEnable);
+            bEingabenFreigegeben = bEnable;
             // Runs after the base so the per-weir rules override whatever enabled state the base
             // assigned; calling them first would let the base re-enable speed, start position and
             // side coefficient.
@@ -103,7 +105,7 @@ namespace Evdania.HE_Editor
             {
                 // Speed and start position only make sense for a movable weir and are disabled
                 // otherwise.
-                if ((currentEntity as WehrDO).Verfahrbar == true)
+                if ((currentEntity as WehrDO).Verfahrbar == true && bEingabenFreigegeben)
                 {
                     ucVerfahrgeschwindigkeit.Enabled = true;
                     ucAnfangsstellung.Enabled = true;
@@ -123,7 +125,7 @@ namespace Evdania.HE_Editor
             {
                 // The side coefficient is editable only for the Trapez weir type; every other type
                 // disables it.
-                if ((currentEntity as WehrDO).Typ == EWehr.Trapez)
+                if ((currentEntity as WehrDO).Typ == EWehr.Trapez && bEingabenFreigegeben)
                     ucSeitenueberfallbeiwert.Enabled = true;
                 else
                     ucSeitenueberfallbeiwert.Enabled = false;

@@ -11,6 +11,8 @@ namespace Evdania.HE_Editor
     /// </summary>
     public partial class UCEinstellungenKommandozeile : UserControl, ISettingsUserControl
     {
+        private bool m_bLoaded;
+
         #region Konstruktor
 
         public UCEinstellungenKommandozeile()
@@ -38,10 +40,13 @@ namespace Evdania.HE_Editor
         public bool Save()
         {
             bool bResult = true;
-            // Both values are written into Cfg before saving, so they stay in memory even when
-            // Cfg.Save throws.
-            Cfg.Extran.SuppressCSVOutput = chkAlteAusgabe.Checked;
-            Cfg.Extran.WaitOnExit = chkWaitOnExit.Checked;
+            // Once the page has been loaded, both values are written into Cfg before saving, so they
+            // stay in memory even when Cfg.Save throws.
+            if (m_bLoaded)
+            {
+                Cfg.Extran.SuppressCSVOutput = chkAlteAusgabe.Checked;
+                Cfg.Extran.WaitOnExit = chkWaitOnExit.Checked;
+            }
             try
             {
                 Cfg.Save();
@@ -75,6 +80,7 @@ namespace Evdania.HE_Editor
             // chkWaitOnExit
             // 
             this.chkWaitOnExit.Checked = Cfg.Extran.WaitOnExit;
+            m_bLoaded = true;
         }
     }
 }

@@ -56,7 +56,7 @@ namespace Evdania.HE_Editor
             chkVerwendeAuthent.Checked = einst.WebProxyAuthent;
             chkVerwendeProxy.Checked = einst.UseWebProxy;
             // A frequency is selected only when its text matches a list entry exactly. Otherwise
-            // the list keeps its designer state, and Save may then parse an empty Text.
+            // the first list entry is selected.
             if (cmbUpdateHfgk.Items.Contains(einst.UpdateSuchFrequenz.ToString()))
             {
                 int i = cmbUpdateHfgk.Items.IndexOf(einst.UpdateSuchFrequenz.ToString());
@@ -65,6 +65,8 @@ namespace Evdania.HE_Editor
                 else
                     cmbUpdateHfgk.SelectedIndex = 0;
             }
+            else if (cmbUpdateHfgk.Items.Count > 0)
+                cmbUpdateHfgk.SelectedIndex = 0;
             EnableControls();
         }
 

@@ -37,11 +37,11 @@ namespace Evdania.HE_Editor
     private void mnuUebernahme_Click(object sender, EventArgs e)
     {
       RohrDO ct = this.CurrentEntity as RohrDO;
-      if (ct == null)
+      if (ct == null || (sender as ToolStripMenuItem).Tag == null)
         return;
 
-      // Tag is null if the menu opened without a supported field. Equals on a null Tag throws
-      // here.
+      // Tag is null if the menu opened without a supported field. Nothing is copied in that
+      // case.
       if ((sender as ToolStripMenuItem).Tag.Equals("Laenge"))
       {
         if (ct.BerechneteLaenge != null)

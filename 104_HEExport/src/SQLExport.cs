@@ -87,9 +87,9 @@ namespace HE_Export
 				}
 				else // in Comment or in Line
 				{
-					// A line comment ends only at a CRLF pair; a script with bare LF line endings
-					// stays in comment until the end of the text.
-					if ( c == '\n' && vorher == '\r' && inLine )
+					// A line comment ends at the line feed, so both CRLF and bare LF line endings
+					// close it.
+					if ( c == '\n' && inLine )
 					{
 						inLine = false;
 					}

@@ -162,17 +162,31 @@ namespace HE_Import
       }
 
       string msg;
+      bool kbsOk;
       // Needs the database's own coordinate system, so it can only run after the open or create
       // step.
-      if (VerifyKBSParams(out msg) == false)
+      try
+      {
+        kbsOk = VerifyKBSParams(out msg);
+      }
+      catch (Exception e)
+      {
+        msg = e.Message;
+        kbsOk = false;
+      }
+
+      if (kbsOk == false)
       {
         Console.WriteLine(msg);
+
+        extranSystem.ReleaseDatabaseLock();
+        extranSystem.Close();
+        extranSystem = null;
 
         // falls die Datei neu angelegt wurde, muss sie wieder gelöscht werden
         if (_targetIDBFNewlyCreated)
         {
-          // The file is deleted here while extranSystem still holds it, and this early return
-          // skips the release and close in the finally block further down.
+          // The database has been released and closed above, so the file can be deleted.
           File.Delete(Idbm);
         }
 
@@ -434,9 +448,10 @@ namespace HE_Import
       ExtranIOManager iomgr = new ExtranIOManager();
       iomgr.ExtranSystem = (ExtranSystem) extranSystem;
 
-      // The search runs in the current working directory. A pattern with no match gives an empty
-      // list, which is passed on as is.
-      var files = Directory.GetFiles(".", RegenMD);
+      // The search runs in the directory of the given path, or in the current working directory
+      // when none is given. A pattern with no match gives an empty list, which is passed on as is.
+      var dirMD = Path.GetDirectoryName(RegenMD);
+      var files = Directory.GetFiles(string.IsNullOrEmpty(dirMD) ? "." : dirMD, Path.GetFileName(RegenMD));
       var sResult = iomgr.Import.Regendateien(files, RainName, false);
       if (string.IsNullOrEmpty(sResult) == false)
       {
@@ -463,7 +478,8 @@ namespace HE_Import
       ExtranIOManager iomgr = new ExtranIOManager();
       iomgr.ExtranSystem = (ExtranSystem) extranSystem;
 
-      var files = Directory.GetFiles(".", RegenUVF);
+      var dirUVF = Path.GetDirectoryName(RegenUVF);
+      var files = Directory.GetFiles(string.IsNullOrEmpty(dirUVF) ? "." : dirUVF, Path.GetFileName(RegenUVF));
       var sResult = iomgr.Import.RegendateienUVF(RainName, files, false, UVFSum);
       if (string.IsNullOrEmpty(sResult) == false)
       {

@@ -85,6 +85,8 @@ internal class FrmFront : FrmSettingsBasis
 
     private TimeSpan m_tsTwVorlaufzeit;
 
+    private bool m_bNurTrockenwetterInit;
+
     private DateTime m_dtLastReportTime;
 
     /// <summary>
@@ -367,6 +369,7 @@ internal class FrmFront : FrmSettingsBasis
 
       ResetProgressValues(true);
 
+      bool bNeuerManager = m_ProgMan == null;
       if (m_ProgMan == null)
       {
         m_ProgMan = new ProgramManager();
@@ -380,7 +383,7 @@ internal class FrmFront : FrmSettingsBasis
       // Handlers are attached only to a new manager. A reused one still carries the handlers that
       // Run re-attached when its first pass ended, so attaching again here would deliver every
       // event twice.
-      if (!m_SimPar.Warte || !m_SimPar.RunExt)
+      if (bNeuerManager)
       {
         if (m_ProgMan != null)
         {
@@ -737,6 +740,7 @@ internal class FrmFront : FrmSettingsBasis
             m_frmUebersicht.Ende = m_dtSimEnde.ToString();
             m_frmUebersicht.Zeitschritt = extranParameter.BerichtZeitschritt.ToString();
             m_tsTwVorlaufzeit = extranParameter.TWVorlauf;
+            m_bNurTrockenwetterInit = extranParameter.NurTrockenwetterInit;
 
             if (bWithProgress)
             {
@@ -909,7 +913,7 @@ internal class FrmFront : FrmSettingsBasis
           }
 
           // Progress is measured against the dry-weather lead time alone.
-          DateTime start = m_dtSimAnfang - m_tsTwVorlaufzeit;
+          DateTime start = m_bNurTrockenwetterInit ? m_dtSimAnfang : m_dtSimAnfang - m_tsTwVorlaufzeit;
           TimeSpan totalSim = args.simulationszeit.Value - start;
           TimeSpan doneTime = DateTime.Now - m_dtStartZeit - m_zeitPausiert;
           // For a lead time of 2 days at 12 hours past its start, the value is 25.
@@ -1228,7 +1232,8 @@ internal class FrmFront : FrmSettingsBasis
         if (timeSpan.TotalSeconds < AKTINTERVALLSEK)
         {
           m_lCurrStep++;
-          if ((m_lCurrStep - m_frmUebersicht.GetProgressValue()) > (m_lMaxStep / 200))
+          if (!m_bVariablerZeitschritt && args.status != ReportState.DryWeatherSimulation
+            && (m_lCurrStep - m_frmUebersicht.GetProgressValue()) > (m_lMaxStep / 200))
             m_frmUebersicht.SetProgress("Value", (int)m_lCurrStep);
           // Throttled events return here, before the abort flag is written into the arguments
           // below.
@@ -1591,11 +1596,11 @@ internal class FrmFront : FrmSettingsBasis
         }
       }
 #pragma warning disable RCS1110 // You can also supress via an attribute.
-      // While an abort is pending, the worker is still using the manager, so the manager is
-      // released here only when no abort was flagged.
+      // While an abort is pending or the run is paused, the worker is still using the manager, so
+      // the manager is released here only when no abort was flagged and the run is not paused.
       try
       {
-        if (m_ProgMan != null && !m_bAbbruch)
+        if (m_ProgMan != null && !m_bAbbruch && m_SimState != SimState.Paused)
         {
           m_ProgMan.ReportEvent -= this.ProgMan_ReportEvent;
           m_ProgMan.FinishEvent -= this.ProgMan_FinishEvent;
@@ -1825,6 +1830,12 @@ internal class FrmFront : FrmSettingsBasis
     /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
     private void mnuBearbeitenSimulation_Click(object sender, EventArgs e)
     {
+      if (this.m_SimState == SimState.Paused || this.m_SimState == SimState.Running
+        || this.m_SimState == SimState.AbortRequest)
+      {
+        MessageBox.Show(this, Evdania.Front.Properties.Resources.WartenAufBeendigung, "");
+        return;
+      }
       this.StartSimulationsDlg();
     }
 

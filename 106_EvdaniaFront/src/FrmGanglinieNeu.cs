@@ -181,8 +181,8 @@ namespace Evdania.Front
       // is being rebound.
       if ( !m_bComboTypLoading && !m_bComboFilterLoading )
       {
-        // If the name table cannot be built, the exception is dropped and the grid stays unbound,
-        // because the DataSource was cleared first.
+        // If the name table cannot be built, the error is shown and the grid is bound to an empty
+        // table, because the DataSource was cleared first.
         try
         {
           // Leeren des DataSource-Objektes
@@ -192,8 +192,10 @@ namespace Evdania.Front
           // Belegung des Objektes
           c1TrueDBGrid1.DataSource = tb;
         }
-        catch ( Exception )
+        catch ( Exception ex )
         {
+          c1TrueDBGrid1.DataSource = new DataTable();
+          MessageBox.Show( this, ex.Message );
         }
       }
     }

@@ -110,7 +110,8 @@ namespace Idbf_Update
                 {
                     // Switch arguments are skipped so that only file paths or patterns reach the
                     // expansion below.
-                    if (arg == "-sqlite" || arg == "-firebird" || arg == "-firebird3" || arg == "-reverse" || arg.StartsWith("-saveas"))
+                    var sw = arg.StartsWith("/") ? "-" + arg.Substring(1) : arg;
+                    if (sw == "-sqlite" || sw == "-firebird" || sw == "-firebird3" || sw == "-reverse" || sw.StartsWith("-saveas"))
                     {
                         continue;
                     }

@@ -1477,6 +1477,11 @@ namespace Evdania.Viewer
             {
                 // Indexes and views are created for every mode, but only when the mode defines
                 // indexes.
+                if( modus.Config == null )
+                {
+                    continue;
+                }
+
                 status.MitFortschrittsanzeige = true;
                 status.Abschnitt = Resources.StatusIndexAnlegen;
 

@@ -335,17 +335,20 @@ namespace Evdania.Viewer
 
 		private static DataTable _dtTooltipExtran;
 		private static DataTable _dtTooltipTypeElse;
+		private static Datenbank _dbTooltipExtran;
+		private static Datenbank _dbTooltipTypeElse;
 
 		private DataTable TooltipTypeExtran
 		{
 			get
 			{
-				if (_dtTooltipExtran == null)
+				if (_dtTooltipExtran == null || _dbTooltipExtran != datenbank)
 				{
-					// Static field, so the query runs once on first access. Every later
-					// DiagramLink reuses that table, even one built with another Datenbank.
+					// Static field, so the query runs once per Datenbank. Every later
+					// DiagramLink built with the same Datenbank reuses that table.
 					// ResetTooptip does not reload it.
 					_dtTooltipExtran = datenbank.DB.GetTableBySQL("SELECT NAME, DURCHFLUSS FROM MAXWERTHALTUNGEN");
+					_dbTooltipExtran = datenbank;
 				}
 				return _dtTooltipExtran;
 			}
@@ -355,11 +358,12 @@ namespace Evdania.Viewer
 		{
 			get
 			{
-				if (_dtTooltipTypeElse == null)
+				if (_dtTooltipTypeElse == null || _dbTooltipTypeElse != datenbank)
 				{
 					// Geometries are multiplied by 1000 here so the tooltip can print whole
 					// numbers.
 					_dtTooltipTypeElse = datenbank.DB.GetTableBySQL("SELECT NAME, PROFILTYP, GEOMETRIE1 * 1000 AS GEOM1, GEOMETRIE2 * 1000 AS GEOM2 FROM ROHR");
+					_dbTooltipTypeElse = datenbank;
 				}
 				return _dtTooltipTypeElse;
 			}

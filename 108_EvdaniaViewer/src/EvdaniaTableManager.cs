@@ -604,19 +604,18 @@ namespace Evdania.Viewer
                     foreach (DataColumn dc in tableControl.Table.Columns)
                     {
                         // Ordinals are looked up by caption because a renamed duplicate column
-                        // keeps the reader's name only in its caption. GetOrdinal returns the
-                        // first match, so both copies of a duplicated name receive the same field.
-                        int colId = dataReader.GetOrdinal(dc.Caption);
+                        // keeps the reader's name only in its caption. Each copy of a duplicated
+                        // name receives the reader field of the same occurrence.
+                        int colId = GetReaderOrdinal(dc);
                         if (dataReader.IsDBNull(colId))
                         {
-                            // Values are written through dc.Caption, which addresses a column by
-                            // name; for a renamed duplicate this is the first column with that
-                            // name.
-                            row[dc.Caption] = DBNull.Value;
+                            // Values are written through the column object itself, so a renamed
+                            // duplicate receives its own value.
+                            row[dc] = DBNull.Value;
                         }
                         else
                         {
-                            row[dc.Caption] = dataReader.GetValue(colId);
+                            row[dc] = dataReader.GetValue(colId);
                         }
                     }
                     tableControl.Table.Rows.Add(row);
@@ -627,6 +626,25 @@ namespace Evdania.Viewer
                 // again.
                 dataReader.Close();
             }
+        }
+
+        private int GetReaderOrdinal(DataColumn dc)
+        {
+            int vorher = 0;
+            foreach (DataColumn other in tableControl.Table.Columns)
+            {
+                if (other == dc) break;
+                if (other.Caption == dc.Caption) vorher++;
+            }
+            for (int i = 0; i < dataReader.FieldCount; i++)
+            {
+                if (dataReader.GetName(i) == dc.Caption)
+                {
+                    if (vorher == 0) return i;
+                    vorher--;
+                }
+            }
+            return dataReader.GetOrdinal(dc.Caption);
         }
 
         public void DoUmrechnenBeiColsMitFaktor()
@@ -792,10 +810,10 @@ namespace Evdania.Viewer
                 XmlNode xmlAttrib = xmlSpalten.SelectSingleNode("@Faktor");
                 if (xmlAttrib != null)
                 {
-                    // The dot is replaced by a comma before parsing in the current culture, so
-                    // "0.001" parses as intended only where the comma is the decimal separator. If
-                    // parsing fails, TryParse sets the factor to 0, not 1.
-                    Double.TryParse(xmlAttrib.Value.Replace('.',','), out faktor);
+                    // A comma is replaced by a dot before parsing in the invariant culture, so
+                    // "0.001" and "0,001" parse alike in every culture. If parsing fails,
+                    // TryParse sets the factor to 0, not 1.
+                    Double.TryParse(xmlAttrib.Value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out faktor);
                 }
             }
             return faktor;

@@ -329,7 +329,8 @@ namespace Evdania.Viewer
         this.cbWas.Items.Add(node.SelectSingleNode("@DisplayName").Value);
       }
       // Raises cbWas_SelectedIndexChanged, which clears the grid for the new query.
-      this.cbWas.SelectedIndex = 0;
+      if (this.cbWas.Items.Count > 0)
+        this.cbWas.SelectedIndex = 0;
     }
     //---------------------------------------------------------------------------
 

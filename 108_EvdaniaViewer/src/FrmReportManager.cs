@@ -128,6 +128,11 @@ namespace Evdania.Viewer
                 // report configuration and creates bericht. SetBerichtsEinstellungenToFrm and
                 // FrmReportManager_Load read bericht, so this selection has to come before them.
                 lstBerichte.SelectedIndex = 0;
+                if (bericht == null)
+                {
+                    // The first report could not be loaded, so the form cannot be built.
+                    throw new InvalidOperationException(Resources.KeineBerichte);
+                }
             }	
             else
             {

@@ -241,7 +241,16 @@ namespace Evdania.Viewer
         command = command.Replace("@2", cbVariable2.Text.Replace("'", "''"));
       }
       DataTable datenVar = new DataTable();
-      datenVar.Load(datenbank.DB.ReadSelect(command));
+      try
+      {
+        datenVar.Load(datenbank.DB.ReadSelect(command));
+      }
+      catch (Exception ex)
+      {
+        this.Cursor = Cursors.Default;
+        MessageBox.Show(ex.Message);
+        return;
+      }
       List<DataTable> datenTabellenliste = new List<DataTable>();
       datenTabellenliste.Add(datenVar);
 

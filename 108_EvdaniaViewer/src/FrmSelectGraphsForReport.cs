@@ -179,6 +179,7 @@ namespace Evdania.Viewer
                 {
                     MessageBox.Show(ex.Message);
                     Evdania.IO.Logger.Log.Message(ex);
+                    glVariable = null;
                 }
                 finally
                 {

@@ -1337,12 +1337,7 @@ namespace Evdania.Viewer
                     else
                     {
                         s = row[col].ToString();
-                        // In this branch anzahl is incremented here and again below, so a NurWert
-                        // enum value is counted twice.
-                        if (!isVergleichswert)
-                        {
-                            info[col].anzahl++;
-                        }
+                        // In this branch anzahl is incremented once, below.
                     }
                 }
                 if (!isVergleichswert)
@@ -1701,7 +1696,7 @@ namespace Evdania.Viewer
                         // Brutto undkumulativ --> kumulativ
                         bool vol = false;
                         bool secondvol = false;
-                        if (yAchse.Typ.ToString().StartsWith("Volumen"))
+                        if (yAchse != null && yAchse.Typ.ToString().StartsWith("Volumen"))
                         {
                             vol = true;
                             if (yAchse.Typ.ToString().EndsWith("Sekunde"))
@@ -2297,7 +2292,7 @@ namespace Evdania.Viewer
                     if (aktuelleZeile.Inhalt.AnzahlWerte == 1)
                     {
                         // Breitenspezifikation beachten, nur dann mitSplit
-                        if (aktuelleZeile.Beschriftung.Text.Contains("Anwender") || aktuelleZeile.Beschriftung.Text.Contains("Kommentar"))
+                        if (aktuelleZeile.Beschriftung != null && (aktuelleZeile.Beschriftung.Text.Contains("Anwender") || aktuelleZeile.Beschriftung.Text.Contains("Kommentar")))
                         {
                             // Spalte dranhängen bleibt bei langem Text hintendran, Eins-Liner
                             gesamtZeilenAnzahl = 2;
@@ -2440,7 +2435,8 @@ namespace Evdania.Viewer
             }
 
             //close the reader
-            reader.Close();
+            if (reader != null)
+                reader.Close();
             //--------------------------Rückgabe-Logik------------------------------------------
             if (!dBNullFound)
             {

@@ -107,7 +107,7 @@ namespace Evdania.Viewer
                     // and a key column is searched instead.
                     ok = bool.TryParse(xmlSingleRow.Value, out this.isSingleRowTab);
                 }
-                if (!ok)
+                if (!ok || !this.isSingleRowTab)
                 {
                     // 2. Schlüsselspalte aus Standard, Konfiguration oder KNOTEN/KANTE bestimmen
                     Viewer.TypTabelle xmlEreignisSt = new Viewer.TypTabelle();
@@ -539,7 +539,7 @@ namespace Evdania.Viewer
         public override void SetTabellenfussInfos()
         {
             this.lblAnzahl.Text = string.Empty;
-            this.lblDatenbank.Text = this.aktDatenbank.Basename + "  -  " + wrapper.dbVergleich.Basename;
+            this.lblDatenbank.Text = this.aktDatenbank.Basename + (wrapper.dbVergleich != null ? "  -  " + wrapper.dbVergleich.Basename : "");
             this.lblDatenbank.Text += "   " + wrapper.anzeigeModus;
 
             if (wrapper.doFilter && wrapper.gridFilter != null && wrapper.gridFilter.Length > 0)

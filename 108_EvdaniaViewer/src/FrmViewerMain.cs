@@ -1172,13 +1172,13 @@ namespace Evdania.Viewer
             cboxShowKnotennamen.Checked = isChecked;
             mnuShowKnotennamen.Checked = isChecked;
             // As with the coordinates, the label state is written only on a real change. Here
-            // AktuelleDatenbank is used without a null check, so a change of the value requires a
-            // current database.
+            // AktuelleDatenbank is updated only when a current database exists.
             if (this.netzansicht != null && this.netzansicht.KnotenLabelsVisible != isChecked)
             {
                 this.Cursor = Cursors.WaitCursor;
                 this.netzansicht.KnotenLabelsVisible = isChecked;
-                this.AktuelleDatenbank.KnotenLabelsVisible = isChecked;
+                if (this.AktuelleDatenbank != null)
+                    this.AktuelleDatenbank.KnotenLabelsVisible = isChecked;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -1198,12 +1198,13 @@ namespace Evdania.Viewer
             cboxShowKantennamen.Checked = isChecked;
             mnuShowKantennamen.Checked = isChecked;
             // Same rule as for node labels: the work is done only on a real change, and
-            // AktuelleDatenbank must then be set.
+            // AktuelleDatenbank is updated only when it is set.
             if (this.netzansicht != null && this.netzansicht.KantenLabelsVisible != isChecked)
             {
                 this.Cursor = Cursors.WaitCursor;
                 this.netzansicht.KantenLabelsVisible = isChecked;
-                this.AktuelleDatenbank.KantenLabelsVisible = isChecked;
+                if (this.AktuelleDatenbank != null)
+                    this.AktuelleDatenbank.KantenLabelsVisible = isChecked;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -1514,17 +1515,19 @@ namespace Evdania.Viewer
             else
             {
                 bool hatAktuellen = true;
+                bool hatNaechsten = false;
                 foreach (GoObject obj in netzansicht.Selection)
                 {
                     if (!hatAktuellen)
                     {
                         lastSelected = obj;
+                        hatNaechsten = true;
                         break;
                     }
                     if (obj == lastSelected)
                         hatAktuellen = false;
                 }
-                if (hatAktuellen)
+                if (!hatNaechsten)
                     lastSelected = netzansicht.Selection.Primary;
             }
             if (lastSelected != null)

@@ -83,7 +83,8 @@ namespace Evdania.Viewer.ProjektEinstellungen {
         public void Save(string dateiPfadName)
         {
             System.Exception ex;
-            SaveToFile(dateiPfadName, out ex);
+            if (!SaveToFile(dateiPfadName, out ex))
+                throw ex;
         }
 
         public Projekteinstellung()

@@ -180,7 +180,7 @@ namespace Evdania.Viewer
                 return false;
 
             // keine Selektion, wenn kein Filter gesetzt             
-            if (m_DataTable.DefaultView.RowFilter == null)
+            if (string.IsNullOrEmpty(m_DataTable.DefaultView.RowFilter))
                return true;
 
             // alle sichtbaren Rows der Tabelle

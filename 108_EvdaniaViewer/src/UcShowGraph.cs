@@ -676,6 +676,7 @@ namespace Evdania.Viewer
 				var endePege = startPege;
 				foreach (DataTable table in currentTables)
 				{
+					hoch = 0;
 					foreach (DataRow row in table.Rows)
 					{
 						double xWert = (double)row[1];
@@ -1294,7 +1295,7 @@ namespace Evdania.Viewer
 				{
 					if (data.SeriesList.Count > data.HighLight.SeriesIndex)
 					{
-						if (data.SeriesList[data.HighLight.SeriesIndex].Tag != null)
+						if (data.SeriesList[data.HighLight.SeriesIndex].Tag != null && !data.SeriesList[data.HighLight.SeriesIndex].Tag.Equals(Tag_Konstante))
 						{
 							dataset.Tables.Remove(data.SeriesList[data.HighLight.SeriesIndex].Tag.ToString());
 						}

@@ -237,8 +237,12 @@ namespace Evdania.Viewer
                 reader.Close();
             }
             // With n pipes found, xKno holds n + 1 stations, one for each node of an unbroken run.
-            // If listeKnoten has more nodes than that, xKno[i] throws.
+            // If listeKnoten has more nodes than that, the remaining nodes are placed at the last station.
             xKno.Add(x);
+            while (xKno.Count < listeKnoten.Count)
+            {
+                xKno.Add(x);
+            }
 
             // KV_ und HG_Werte
             int i = 0;

@@ -86,7 +86,7 @@ namespace Evdania.Viewer.Viewer {
                     {
                         System.Xml.XmlNode toleranzNode = item.SelectSingleNode("@Vergleichstoleranz");
                         string value = toleranzNode != null ? toleranzNode.Value : null;
-                        double.TryParse(value, out toleranz);
+                        double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out toleranz);
                     }
                 }
             }

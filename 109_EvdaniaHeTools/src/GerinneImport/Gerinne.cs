@@ -83,7 +83,7 @@ namespace Evdania.HeTools.GerinneImport
                         {
                             for (int j = 0; j < iRwEnd - 1; j++)
                             {
-                                GerinnePunkte.Remove(GerinnePunkte[j]);
+                                GerinnePunkte.RemoveAt(0);
                             }
                         }
 
@@ -98,16 +98,16 @@ namespace Evdania.HeTools.GerinneImport
                             Normalize();
                         }                        
                     }
-                    if (GerinnePunkte[0].Z < GerinnePunkte[GerinnePunkte.Count - 1].Z)
+                    else if (GerinnePunkte[0].Z < GerinnePunkte[GerinnePunkte.Count - 1].Z)
                     {
                         int iLwEnd = -1;
                         double dZ = GerinnePunkte[0].Z;
                         GerinnePunkt gpNewRM;
                         // Mirrors the left-bank case, searching only the last six points for the
-                        // last one above the left bank.
+                        // last one lying below the left bank.
                         for (int i = GerinnePunkte.Count - 1; i > 0; i--)
                         {
-                            if (GerinnePunkte[i].Z > dZ && iLwEnd < 0)
+                            if (GerinnePunkte[i].Z < dZ && iLwEnd < 0)
                             {
                                 iLwEnd = i;
                             }
@@ -118,9 +118,9 @@ namespace Evdania.HeTools.GerinneImport
                             }
                         }
 
-                        if (iLwEnd > 1)
+                        if (iLwEnd > 0)
                         {
-                            for (int j = GerinnePunkte.Count - 1; j >= iLwEnd; j--)
+                            for (int j = GerinnePunkte.Count - 1; j >= iLwEnd + 2; j--)
                             {
                                 GerinnePunkte.Remove(GerinnePunkte[j]);
                             }

@@ -162,8 +162,7 @@ namespace Evdania.HeTools.GerinneImport
                         {
                             string[] sLine = reader.CurrentLine.Split('\t');
                             // Rows with fewer than five fields are ignored. Index 5 is read
-                            // further down, so a row with exactly five fields throws and aborts
-                            // the import.
+                            // further down only when the row has it.
                             if (sLine.Length > 4)
                             {
                                 Gerinne g = null;
@@ -182,7 +181,10 @@ namespace Evdania.HeTools.GerinneImport
                                 gp.Y = double.Parse(sLine[2], m_ni);
                                 gp.Z = double.Parse(sLine[3], m_ni);
                                 gp.KZ = sLine[4];
-                                gp.RK = sLine[5];
+                                if (sLine.Length > 5)
+                                {
+                                    gp.RK = sLine[5];
+                                }
                             }
                         }
                         reader.NextLine();

@@ -100,7 +100,7 @@ namespace Evdania.HeTools.GerinneImportExcel
                                 }
                                 else
                                 {
-                                    pqw.Name = (string)worksheet.Cells[Index, 5].Value;
+                                    pqw.Name = worksheet.Cells[Index, 5].Text;
                                 }
                                 if (currentQuellListe == null)
                                 {

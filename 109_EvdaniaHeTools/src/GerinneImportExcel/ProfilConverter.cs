@@ -30,7 +30,8 @@ namespace Evdania.HeTools.GerinneImportExcel
 
             QuellProfile.ConvertProfile();
 
-            OpenIdbf(strDateiIdbf);
+            if (!OpenIdbf(strDateiIdbf))
+                return;
 
             foreach (ProfilQuellWertListe qw in QuellProfile)
             {
@@ -61,9 +62,8 @@ namespace Evdania.HeTools.GerinneImportExcel
         }
 
         /// <summary>
-        /// If loading fails the error is shown and false is returned, but DoConvert ignores this
-        /// and m_system stays null. Loader exceptions are only shown, and the method still returns
-        /// true.
+        /// If loading fails the error is shown and false is returned, and DoConvert stops.
+        /// Loader exceptions are shown, and the method then returns false.
         /// </summary>
         public bool OpenIdbf(string strDateiIdbf)
         {
@@ -96,6 +96,7 @@ namespace Evdania.HeTools.GerinneImportExcel
                     MessageBox.Show(le.Message.ToString());
 
                 }
+                return false;
             }
             catch (Exception ex)
             {

@@ -576,11 +576,12 @@ namespace Evdania.HeTools
             RohrDO rohrnext = null;
             RohrDO rFromN = rohr;
             bool bIstAktiv = rohr.PlanungsstatusAktiv;
+            HashSet<RohrDO> besucht = new HashSet<RohrDO> { rohr };
             while (rohrnext == null)
             {
                 rohrnext = ErmittleFolgehaltung(rFromN,
                     rFromN.SchachtObenRef as SchachtDO, bIstAktiv);
-                if (rohrnext != null)
+                if (rohrnext != null && besucht.Add(rohrnext))
                 {
                     rFromN = rohrnext;
                     rohrnext = null;
@@ -681,7 +682,8 @@ namespace Evdania.HeTools
                         {
                             // Pipes already in a strand are never taken twice, which also stops
                             // the upstream and downstream walks from reusing them.
-                            if (m_AbgearbeiteteRohre.Contains(r.Name))
+                            if (m_AbgearbeiteteRohre.Contains(r.Name) ||
+                                (m_MesselementeBehalten && r.ListRefs.Any(be => be is MessdatenDO)))
                             {
                                 LoggerMsg.WriteLine($"Haltung {r.Name} übersprungen, wurde schon abgearbeitet ");
                                 continue;

@@ -13,8 +13,8 @@ namespace Evdania.HeTools
     {
 
         /// <summary>
-        /// Static and never cleared, so pairs collected in one run are still applied in a later
-        /// Merge within the same process.
+        /// Static; cleared when a new merger is created, so pairs collected in one run are not
+        /// applied in a later Merge within the same process.
         /// </summary>
         public static List<KeyValuePair<string, string>> ListeNachMerge = new List<KeyValuePair<string, string>>();
         private string m_strOutFile;
@@ -24,6 +24,7 @@ namespace Evdania.HeTools
         public LogfileMerger(List<string> lstInputFiles, string strOutPutfile)
         {
             m_strOutFile = strOutPutfile;
+            ListeNachMerge.Clear();
             // The first input is the base; any later entry with the same path is skipped, so a
             // duplicate path is not merged twice. An empty list throws here.
             m_MotherFile = new LogFile(lstInputFiles[0]);

@@ -536,6 +536,7 @@ namespace Evdania.Viewer
             else
             {
                 var selfound = true;
+                var previous = lastSelected;
                 foreach (GoObject goobj in netzansicht.Selection)
                 {
                     if (!selfound)
@@ -550,7 +551,7 @@ namespace Evdania.Viewer
                         selfound = false;
                     }
                 }
-                if (selfound)
+                if (selfound || lastSelected == previous)
                 {
                     lastSelected = netzansicht.Selection.Primary;
                 }

@@ -218,9 +218,8 @@ namespace Evdania.Viewer.KosimViewer
                 var yOffset = bounds.Y - Convert.ToSingle((height - bounds.Height) / 2d);
                 var newBounds = new RectangleF(xOffset, yOffset, width, height);
                 Document.Bounds = newBounds;
-                // Here the position is shifted by half of the new bounds rather than centred on
-                // docPt, so the requested centre point is not used on this branch.
-                DocPosition = new PointF(newBounds.X - (newBounds.Width / 2), newBounds.Y - (newBounds.Height / 2));
+                // Here the view is centred on docPt, using the new bounds' size as the extent.
+                DocPosition = new PointF(docPt.X - (newBounds.Width / 2), docPt.Y - (newBounds.Height / 2));
             }
         }
 
@@ -606,9 +605,9 @@ namespace Evdania.Viewer.KosimViewer
             var item = sender as ToolStripMenuItem;
             if (item != null)
             {
-                var owner = item.OwnerItem as ToolStripMenuItem;
+                var owner = item.Owner;
 
-                foreach (ToolStripMenuItem toolItem in owner.DropDownItems)
+                foreach (ToolStripMenuItem toolItem in owner.Items)
                 {
                     var netElem = toolItem.Tag as IEvdaniaNetzElementEinfaerbbar ;
 
@@ -1020,13 +1019,13 @@ namespace Evdania.Viewer.KosimViewer
             {
                 foreach (GoObject obj in Document.GetEnumerator())
                 {
-                    if (typ.Knoten || obj is IViewerNode)
+                    if (typ.Knoten || !(obj is IViewerNode))
                     {
-                        if (!(typ.Kante || obj is DiagramLink))
+                        if (!(typ.Kante || !(obj is DiagramLink)))
                         {
                             continue;
                         }
-                        if (!(typ.Flaechen || obj is DiagramLink))
+                        if (!(typ.Flaechen || obj is DiagramLink || obj is IViewerNode))
                         {
                             continue;
                         }

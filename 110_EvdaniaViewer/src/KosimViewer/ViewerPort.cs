@@ -46,7 +46,7 @@ namespace Evdania.Viewer.KosimViewer
 		/// </summary>
 		public bool Angeschlossen
 		{
-			get { return this.BrushColor != Color.Red; }
+			get { return this.BrushColor == Color.Red; }
 			set 
 			{
 				if (value)

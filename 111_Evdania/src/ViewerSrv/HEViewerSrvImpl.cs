@@ -117,7 +117,7 @@ namespace Evdania.ViewerSrv
                   throw new InvalidOperationException("Database does not contain " + request.ResultTyp + " results.");
                }
 
-               var dbTable = resultDb.DataBase.ReadSelect(request.Query);
+               using var dbTable = resultDb.DataBase.ReadSelect(request.Query);
                var table = dbTable.GetSchemaTable();
                table = resultDb.DataBase.GetTableBySQL(request.Query);
                result = ToGrpcMessage(request, table);
@@ -188,9 +188,10 @@ namespace Evdania.ViewerSrv
                {
                   row.Values.Add(new Value { StringValue = dataRow[column.Name].ToString() });
                }
-               else if (column.Type == DataType.Integer && dataRow[column.Name] is int)
+               else if (column.Type == DataType.Integer && (dataRow[column.Name] is int || dataRow[column.Name] is short
+                  || (dataRow[column.Name] is long l && l >= int.MinValue && l <= int.MaxValue)))
                {
-                  int intValue = (int)dataRow[column.Name];
+                  int intValue = Convert.ToInt32(dataRow[column.Name]);
                   row.Values.Add(new Value { IntValue = intValue });
                }
                else if (column.Type == DataType.Double && dataRow[column.Name] is double)
@@ -244,7 +245,10 @@ namespace Evdania.ViewerSrv
                {
                   var oldActiveDb = ViewerManager.Manager.ActiveDatabase;
                   ViewerManager.Manager.SetActiveDatabase(fullPathResultDb.Name);
-                  ViewerManager.Manager.FileClose();
+                  if (ViewerManager.Manager.ActiveDatabase == fullPathResultDb.Name)
+                  {
+                     ViewerManager.Manager.FileClose();
+                  }
                   ViewerManager.Manager.SetActiveDatabase(oldActiveDb);
                }
             }

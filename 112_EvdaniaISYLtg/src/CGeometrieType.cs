@@ -395,7 +395,7 @@ namespace Evdania.ISYLtg
         }
       }
       // Punkte
-      if ((int)InnerObject.GeoObjekttyp == (int)eGeoObjekttyp.Punkt && InnerObject.Geometriedaten.Punkte != null && InnerObject.Geometriedaten.Punkte.Count>0)
+      if ((int)InnerObject.GeoObjekttyp == (int)eGeoObjekttyp.Punkt && InnerObject.Geometriedaten != null && InnerObject.Geometriedaten.Punkte != null && InnerObject.Geometriedaten.Punkte.Count>0)
       {
         bFehlt = false;
         if (InnerObject.Geometriedaten.Punkte[0].Rechtswert == null || InnerObject.Geometriedaten.Punkte[0].Hochwert == null)

@@ -274,10 +274,9 @@ namespace Evdania.ISYLtg
 
             try
             {
-                // This reader uses the default encoding, while readFile uses code page 28591
-                // (ISO-8859-1), so non-ASCII characters can be read differently depending on file
-                // size.
-                StreamReader streamReaderOrg = new StreamReader(strFile);
+                // This reader uses code page 28591 (ISO-8859-1), the same encoding as readFile.
+                StreamReader streamReaderOrg = new StreamReader(strFile,
+                    System.Text.Encoding.GetEncoding(28591));
                 StreamWriter streamWriter = new StreamWriter(m_strFileChanged, false);
                 string strPack;
                 bool bTest = true;
@@ -292,9 +291,12 @@ namespace Evdania.ISYLtg
                     // The streaming path only rewrites the root tag's default namespace
                     // declaration, not every "xmlns=", so it changes less than the in-memory
                     // readFile path does.
-                    strPack = strLine.Replace("<Identifikation xmlns=", "<n:Identifikation xmlns:n=");
+                    strPack = strLine.Replace("<Identifikation ", "<n:Identifikation ");
                     if (!strLine.Equals(strPack))
+                    {
                         bTest = false;
+                        strPack = strPack.Replace("xmlns=", "xmlns:n=");
+                    }
                     streamWriter.WriteLine(strPack);
                 }
 

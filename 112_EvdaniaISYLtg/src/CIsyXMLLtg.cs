@@ -145,7 +145,7 @@ namespace Evdania.ISYLtg
             // The tag name carries the "n" prefix that readFile and modifyFile put on the root
             // element.
             XmlNodeList adminNodeList = m_doc.GetElementsByTagName("n:Identifikation");
-            if(adminNodeList != null)
+            if(adminNodeList != null && adminNodeList.Count > 0)
             {
                 XmlNode node = adminNodeList.Item(0);
                 node = node.FirstChild;
@@ -266,9 +266,8 @@ namespace Evdania.ISYLtg
             m_strFileChanged = strFile + ".chng.xml";
             try
             {
-                // Unlike readFile, this reader uses StreamReader's default encoding detection, not
-                // ISO-8859-1.
-                StreamReader sr = new StreamReader(strFile);
+                // Like readFile, this reader decodes the source as ISO-8859-1.
+                StreamReader sr = new StreamReader(strFile, Encoding.GetEncoding(28591));
                 StreamWriter sw = new StreamWriter(m_strFileChanged, false);
                 string modline;
                 bool bChange = true;

@@ -306,10 +306,9 @@ namespace Evdania.ISYLtg
                 AElement Ele = null;
                 AElement Ele2 = null;
                 AElement Obj = null;
-                // The inflow check tests the resolved reference, but the outflow check below tests
-                // the name. A pipe whose inflow name is set but not resolved therefore still gets
-                // a placeholder inflow node.
-                if (leitung.KnotenZulaufRef == null)
+                // The inflow and outflow checks both test the node name, so a pipe whose node name
+                // is set keeps it even when the reference is not resolved.
+                if (leitung.KnotenZulauf == null)
                 {
                     Ele = new AElement("Fiktiv" + m_iFiktivZaehler, AbwAnlage_Typ.Schacht);
                 }

@@ -247,9 +247,9 @@ namespace Evdania.ISYLtg
         public bool getChildNode(XmlNode node, string strName, ref char? cValue)
         {
             XmlNode subNode = node.SelectSingleNode(strName);
-            if (subNode != null)
+            if (subNode != null && subNode.InnerText.Length > 0)
             {
-                // Takes the first character only; an empty element makes this index throw.
+                // Takes the first character only; an empty element does not parse.
                 cValue = subNode.InnerText[0];
                 return true;
             }

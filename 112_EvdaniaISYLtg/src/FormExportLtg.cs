@@ -149,6 +149,7 @@ public class FormExportLtg : Form
 		catch( System.Data.OleDb.OleDbException openException )
 		{
 			MessageBox.Show( "Fehler beim Öffnen der Datenbank " + openException.Message );
+			bErgebnis = false;
 		}
 
 		// Abort tells the caller that the export returned false.

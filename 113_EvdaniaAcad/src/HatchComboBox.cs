@@ -65,7 +65,8 @@ namespace Evdania.Acad
             {
                 foreach (FileInfo file in DiGipsCadMgd.Directory.GetFiles("default.pat"))
                 {
-                    StreamReader sr = File.OpenText((file.FullName));
+                    using (StreamReader sr = File.OpenText((file.FullName)))
+                    {
                     string line = sr.ReadLine();
                     try
                     {
@@ -85,6 +86,7 @@ namespace Evdania.Acad
                     }
                     catch (Exception)
                     {
+                    }
                     }
                 }
             }

@@ -33,13 +33,13 @@ namespace Evdania.Acad
             if (string.IsNullOrWhiteSpace(name))
                 return false;
 
-            trans = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction();
+            trans = db.TransactionManager.StartTransaction();
             using (trans)
             {
                 try
                 {
                     LayerTable layerTable;
-                    layerTable = (LayerTable)trans.GetObject(HostApplicationServices.WorkingDatabase.LayerTableId, OpenMode.ForRead);
+                    layerTable = (LayerTable)trans.GetObject(db.LayerTableId, OpenMode.ForRead);
                     if (layerTable.Has(name))
                     {
                         // The table stays open for read; only the record is opened for write
@@ -74,13 +74,13 @@ namespace Evdania.Acad
             if (string.IsNullOrWhiteSpace(name))
                 return false;
 
-            trans = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction();
+            trans = db.TransactionManager.StartTransaction();
             using (trans)
             {
                 try
                 {
                     LayerTable layerTable;
-                    layerTable = (LayerTable)trans.GetObject(HostApplicationServices.WorkingDatabase.LayerTableId, OpenMode.ForRead);
+                    layerTable = (LayerTable)trans.GetObject(db.LayerTableId, OpenMode.ForRead);
                     if (!layerTable.Has(name))
                     {
                         // The table was opened for read, and Add needs it open for write.
@@ -134,14 +134,14 @@ namespace Evdania.Acad
             bool erfolg = true;
             Transaction trans = null;
 
-            trans = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction();
+            trans = db.TransactionManager.StartTransaction();
             using (trans)
             {
                 try
                 {
                     LayerTable layerTable;
-                    layerTable = (LayerTable)trans.GetObject(HostApplicationServices.WorkingDatabase.LayerTableId, OpenMode.ForRead);
-                    LinetypeTable lineTypes = (LinetypeTable)trans.GetObject(HostApplicationServices.WorkingDatabase.LinetypeTableId, OpenMode.ForRead);
+                    layerTable = (LayerTable)trans.GetObject(db.LayerTableId, OpenMode.ForRead);
+                    LinetypeTable lineTypes = (LinetypeTable)trans.GetObject(db.LinetypeTableId, OpenMode.ForRead);
                     ObjectId id = ObjectId.Null;
                     // A linetype is applied only if it already exists in the drawing. Otherwise id
                     // stays null and the record keeps its current or default linetype.

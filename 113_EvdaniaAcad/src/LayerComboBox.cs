@@ -49,9 +49,12 @@ namespace Evdania.Acad
             if (!DesignMode) // Run-Time
             {
                 FillComboBox(Bricscad.ApplicationServices.Application.DocumentManager.MdiActiveDocument);
-                // Needs at least one listed layer; with none, Items[0] throws. Sorted is true, so
+                // Selects only when at least one layer is listed. Sorted is true, so
                 // this selects the alphabetically first name.
-                this.SelectedItem = this.Items[0];
+                if (this.Items.Count > 0)
+                {
+                    this.SelectedItem = this.Items[0];
+                }
 
                 // Runs after filling so the width fits the longest loaded name.
                 DropDownWidthAnpassen();

@@ -243,6 +243,8 @@ namespace Evdania.Acad
        
             //Bitmap aus dem Handle erstellen
             System.Drawing.Bitmap bm = Image.FromHbitmap(m_HBitmap);
+            // FromHbitmap copies the pixels, so the GDI bitmap can be freed here.
+            WIN32_API.DeleteObject(m_HBitmap);
 
             return bm;
         }

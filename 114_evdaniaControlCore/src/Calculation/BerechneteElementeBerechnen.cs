@@ -35,7 +35,8 @@ namespace evdania.Control.Core.Calculation
                 // the scan restarts for the same position.
                 for (var i = 0; i < reihenfolge.Count; i++)
                 {
-                    // A dependency cycle keeps swapping here and never ends.
+                    // A dependency cycle would keep swapping here, so the swaps per position are bounded.
+                    var tausche = 0;
                     do
                     {
                         geaendert = false;
@@ -48,7 +49,7 @@ namespace evdania.Control.Core.Calculation
                                 break;
                             }
                         }
-                    } while (geaendert);
+                    } while (geaendert && ++tausche < reihenfolge.Count);
                 }
                 // The list is refilled in place because FormelListe has only a getter.
                 FormelListe.Clear();

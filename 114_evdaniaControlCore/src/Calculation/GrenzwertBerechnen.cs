@@ -94,8 +94,7 @@ namespace evdania.Control.Core.Calculation
 
                             // With Addieren and overridden parts, only the free part is scaled.
                             // Example: minimum 10, sum 8, overridden 2 gives faktor (10-2)/6 =
-                            // 1.333. The loop still multiplies all elements, overridden ones
-                            // included.
+                            // 1.333. The loop then multiplies only the non-overridden elements.
                             if (_grenzwert.Formel == Grenzwert.EFormel.Addieren &&
                                 aktuellerWertUebersteuert != 0.0)
                             {
@@ -108,6 +107,12 @@ namespace evdania.Control.Core.Calculation
 
                             foreach (var grenzelement in _grenzwert.GrenzelementListe)
                             {
+                                if (_grenzwert.Formel == Grenzwert.EFormel.Addieren &&
+                                    grenzelement.Element.Uebersteuert)
+                                {
+                                    continue;
+                                }
+
                                 if (aktuellerWert != 0.0)
                                 {
                                     grenzelement.Element.Sollwert *= faktor;
@@ -127,6 +132,10 @@ namespace evdania.Control.Core.Calculation
                             // list order until the shortfall is covered. Example: shortfall 5,
                             // headroom 3 then 4 gives 3 and then +2.
                             var rest = _grenzwert.Minimum - aktuellerWert;
+                            if (_grenzwert.Formel == Grenzwert.EFormel.Mittelwert)
+                            {
+                                rest *= _grenzwert.GrenzelementListe.Count;
+                            }
                             foreach (var grenzelement in _grenzwert.GrenzelementListe)
                             {
                                 if (!grenzelement.Element.Uebersteuert)
@@ -171,6 +180,12 @@ namespace evdania.Control.Core.Calculation
 
                             foreach (var grenzelement in _grenzwert.GrenzelementListe)
                             {
+                                if (_grenzwert.Formel == Grenzwert.EFormel.Addieren &&
+                                    grenzelement.Element.Uebersteuert)
+                                {
+                                    continue;
+                                }
+
                                 // Unlike the minimum case, a zero sum here leaves the setpoints
                                 // unchanged.
                                 if (aktuellerWert != 0.0)
@@ -186,6 +201,10 @@ namespace evdania.Control.Core.Calculation
                             // minimum until the excess is used up; any remainder stays
                             // uncorrected.
                             var rest = aktuellerWert - _grenzwert.Maximum;
+                            if (_grenzwert.Formel == Grenzwert.EFormel.Mittelwert)
+                            {
+                                rest *= _grenzwert.GrenzelementListe.Count;
+                            }
                             foreach (var grenzelement in _grenzwert.GrenzelementListe)
                             {
                                 if (!grenzelement.Element.Uebersteuert)

@@ -171,9 +171,9 @@ public class StandardFormelBerechnen : IFormelBerechnen
                 Formel.AktuellerWert = _werteListe.Peek();
                 break;
             case BerechnetesElementStandard.EFormelArt.Steigung:
-                // Divides by the number of stored values, not by the step distance; with a full
-                // window of 3 the difference spans 2 steps but is divided by 3.
-                Formel.AktuellerWert = (Formel.Element.AktuellerWert - _werteListe.Peek()) / _werteListe.Count;
+                // Divides by the step distance; with a full window of 3 the difference spans 2
+                // steps and is divided by 2.
+                Formel.AktuellerWert = (Formel.Element.AktuellerWert - _werteListe.Peek()) / Math.Max(1, _werteListe.Count - 1);
                 break;
             case BerechnetesElementStandard.EFormelArt.Summe:
                 Formel.AktuellerWert = _werteListe.Aggregate(0d, (total, next) => total += next);

@@ -33,6 +33,7 @@ namespace evdania.Control.Core
             {
                 var node = new DependencyTreeElementItem() { Element = element, Level = 0 };
                 tree.Add(node);
+                _bearbeitetHilfselemente.Clear();
                 FindChilds(node);
             }
             return tree;
@@ -44,6 +45,7 @@ namespace evdania.Control.Core
             var tree = new List<DependencyTreeElementItem>();
             var node = new DependencyTreeElementItem() { Element = start, Level = 0 };
             tree.Add(node);
+            _bearbeitetHilfselemente.Clear();
             FindChilds(node);
             return tree;
         }
@@ -102,8 +104,8 @@ namespace evdania.Control.Core
         }
 
         /// <summary>
-        /// Shared across every FindChilds call on this instance and never cleared, so a
-        /// Hilfselement expanded once stays a leaf in later trees built by the same object.
+        /// Helpers already expanded in the tree being built. Cleared before each root, so a
+        /// Hilfselement is expanded once in every tree built by the same object.
         /// </summary>
         private readonly HashSet<Hilfselement> _bearbeitetHilfselemente = new HashSet<Hilfselement>();
 
@@ -111,12 +113,28 @@ namespace evdania.Control.Core
 
         #region private methods
 
+        private static bool HatVorfahr(DependencyTreeElementItem item)
+        {
+            for (var p = item.Parent; p != null; p = p.Parent)
+            {
+                if (p.Element == item.Element)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         /// <summary>
         /// Only measured, computed and helper elements have dependents. Any other element, such as
         /// a Steuerelement, ends the branch here.
         /// </summary>
         private void FindReverseChilds(DependencyTreeElementItem parent)
         {
+            if (HatVorfahr(parent))
+            {
+                return;
+            }
             if (parent.Element.IsA == Element.EIsA.Messelement 
                 || parent.Element.IsA == Element.EIsA.Formelelement
                 || parent.Element.IsA == Element.EIsA.Standardformelelement
@@ -216,7 +234,7 @@ namespace evdania.Control.Core
             }
             else
             {
-                // A Hilfselement is expanded only once per instance. That keeps cycles between
+                // A Hilfselement is expanded only once per tree. That keeps cycles between
                 // helpers from recursing forever.
                 if (parent.Element is Hilfselement hilfselement && !_bearbeitetHilfselemente.Contains(hilfselement))
                 {

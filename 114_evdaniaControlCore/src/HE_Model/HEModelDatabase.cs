@@ -80,7 +80,7 @@ namespace evdania.Control.Core.HE_Model
             using (var myCommand = Connection.CreateCommand())
             {
                 // Only the presence of a row matters; the selected column value is never read.
-                myCommand.CommandText = "select programm from EVDANIA$PROGINFO where program = \"HE-Modell\"";
+                myCommand.CommandText = "select programm from EVDANIA$PROGINFO where programm = \"HE-Modell\"";
                 using (var reader = myCommand.ExecuteReader())
                 {
                     return reader.HasRows;

@@ -100,7 +100,7 @@ public class BerechnetesElementFormel : BerechnetesElement
         // Rebuilds infix text from the UPN tokens. Each operator pops its operands and pushes one
         // fully parenthesized string, so "A 2 +" becomes "(A.ActualValue + 2)". Binary operators
         // pop the right operand first. A formula with too few operands makes Pop throw, and an
-        // empty formula throws at the final Pop. Tokens with no case here (CLEAR, CLX, SWAP,
+        // empty formula throws at the final Pop. Tokens with no case here (CLEAR, CLX,
         // STO_n, RCL_n) push nothing.
         var stack = new Stack<string>();
         foreach (var item in TokenListe)
@@ -235,6 +235,12 @@ public class BerechnetesElementFormel : BerechnetesElement
                     // Operands are written in reverse here, so "7 3 MOD" becomes "(3 % 7)", unlike
                     // SUB and DIV, which keep the order 7 then 3.
                     stack.Push("(" + operand2 + " % " + operand1 + ")");
+                    break;
+                case FreieFormelToken.EToken.SWAP:
+                    operand2 = stack.Pop();
+                    operand1 = stack.Pop();
+                    stack.Push(operand2);
+                    stack.Push(operand1);
                     break;
             }
         }

@@ -274,14 +274,14 @@ namespace evdania.Control.Core.Model
             {
                 rtf.Append("\\b ");
                 rtf.Append(Name);
-                rtf.Append("\\b0\\Line ");
+                rtf.Append("\\b0\\line ");
                 if (!string.IsNullOrEmpty(Kommentar))
                 {
                     rtf.Append(Kommentar);
-                    rtf.Append("\\Line");
+                    rtf.Append("\\line");
 
                 }
-                rtf.Append("\\Line ");
+                rtf.Append("\\line ");
             }
             if (RegelbedingungListe.Any())
             {
@@ -293,7 +293,7 @@ namespace evdania.Control.Core.Model
                 {
                     if (anyBedingung)
                     {
-                        rtf.Append("\\Line\\b  ");
+                        rtf.Append("\\line\\b  ");
                         rtf.Append(Properties.Resources.Und);
                         rtf.Append("\\b0  ");
                     }
@@ -304,7 +304,7 @@ namespace evdania.Control.Core.Model
 
             if (ZuweisungListe.Any())
             {
-                rtf.Append("\\Line\\b ");
+                rtf.Append("\\line\\b ");
                 rtf.Append(Properties.Resources.Dann);
                 rtf.Append("\\b0  ");
                 var anyZuweisung = false;
@@ -312,7 +312,7 @@ namespace evdania.Control.Core.Model
                 {
                     if (anyZuweisung)
                     {
-                        rtf.Append("\\Line\\b  ");
+                        rtf.Append("\\line\\b  ");
                         rtf.Append(Properties.Resources.Und);
                         rtf.Append("\\b0  ");
                     }
@@ -348,9 +348,9 @@ namespace evdania.Control.Core.Model
             var inDann = false;
             // The loop walks the regex groups in order. Group 0 is the whole match, so it never
             // equals the Wenn or Dann keyword, and it is skipped only because neither flag is set
-            // yet. A repeated group keeps only its last capture, so with three conditions the
-            // middle one is lost.
-            foreach (Group grp in groups)
+            // yet. Every capture of a repeated group is visited, so no condition or assignment
+            // is lost.
+            foreach (Capture grp in groups.Cast<Group>().SelectMany(g => g.Captures.Cast<Capture>()))
             {
 
                 // This skips empty optional groups and bare Und keywords. The ToUpper comparison

@@ -111,7 +111,7 @@ namespace evdania.Control.Core.ScriptEngine
                 .Where(name => usedNames.Contains(name) && !name.StartsWith("~"))
                 .ToList();
 
-            anzahl = 14 + relevantVars.Count();
+            anzahl = 14 + Math.Max(1, relevantVars.Count());
 
             // Each declaration reads vars["name"], so in the script an element name is an
             // ElementWrapper.

@@ -160,7 +160,7 @@ namespace evdania.Control.Core.ScriptEngine
                     }
 
                     // Prüfe ob der Typ ein Array ist und gib dann die Elemente bis zur zweiten Ebene aus
-                    if (variable.GetType().IsArray)
+                    if (variable != null && variable.GetType().IsArray)
                     {
                         // Example: the jagged array [[1,2],[3]] becomes "{ {1; 2; }; {3; }; }".
                         // Anything deeper than two levels is shown with its ToString.
@@ -170,7 +170,7 @@ namespace evdania.Control.Core.ScriptEngine
                         {
                             foreach (var v in variable1)
                             {
-                                if (v.GetType().IsArray)
+                                if (v != null && v.GetType().IsArray)
                                 {
                                     sb.Append("{");
                                     if (v is Array variable2)
@@ -183,7 +183,7 @@ namespace evdania.Control.Core.ScriptEngine
                                             }
                                             else
                                             {
-                                                sb.Append(v2.ToString());
+                                                sb.Append(v2?.ToString());
                                             }
                                             sb.Append("; ");
                                         }
@@ -198,7 +198,7 @@ namespace evdania.Control.Core.ScriptEngine
                                     }
                                     else
                                     {
-                                        sb.Append(v.ToString());
+                                        sb.Append(v?.ToString());
                                     }
                                 }
                                 sb.Append("; ");
@@ -208,7 +208,7 @@ namespace evdania.Control.Core.ScriptEngine
                         variable = sb.ToString();
                     }
 
-                    res.Add(new KeyValuePair<string, string>(kvp.Key, variable.ToString()));
+                    res.Add(new KeyValuePair<string, string>(kvp.Key, variable?.ToString() ?? ""));
                 }
             }
             return res;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -119,12 +120,15 @@ namespace evdania.Control.Core.ScriptEngine
 
 		public static string ConvertSimpleArrayDeclarations(string script)
 		{
+			var declaredNames = new HashSet<string>();
+
 			// Handle mit var
 			script = arrayWithVar.Replace(script, match =>
 			{
 				string indent = match.Groups["indent"].Value;
 				string identifier = match.Groups["name"].Value;
 				string values = match.Groups["values"].Value;
+				declaredNames.Add(identifier);
 
 				string type = InferTypeFromValues(values);
 				string csharp =
@@ -140,8 +144,9 @@ namespace evdania.Control.Core.ScriptEngine
 				string values = match.Groups["values"].Value;
 
 				string type = InferTypeFromValues(values);
+				string varPrefix = declaredNames.Add(identifier) ? "var " : "";
 				string csharp =
-					$"{indent}var {identifier} = new {type}[] {{ {values.Trim()} }};";
+					$"{indent}{varPrefix}{identifier} = new {type}[] {{ {values.Trim()} }};";
 				return csharp;
 			});
 

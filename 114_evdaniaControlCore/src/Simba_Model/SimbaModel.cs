@@ -29,6 +29,7 @@ namespace evdania.Control.Core.Simba_Model
             }
             catch (Exception)
             {
+                return false;
             }
 
             return true;

@@ -19,7 +19,8 @@ namespace evdania.Control.Core.XML.Model
 			ReadXmlBase.ReadAttributes(reader, controlParameter);
 
 			XmlReader element = reader.ReadSubtree();
-			while (element.Read())
+			element.Read();
+			while (!element.EOF)
 			{
 				switch (element.NodeType)
 				{
@@ -33,7 +34,7 @@ namespace evdania.Control.Core.XML.Model
 								// set.
 								if (controlParameter.Modelldatenbank != null && controlParameter.Modelldatenbank.StartsWith("*."))
 									controlParameter.Modelldatenbank = null;
-								break;
+								continue;
 
 							case "Kommunikation":
 								// The Kommunikation node carries the model database as its
@@ -50,18 +51,19 @@ namespace evdania.Control.Core.XML.Model
 
 							case "Bemerkung":
 								controlParameter.Bemerkung = element.ReadElementContentAsString();
-								break;
+								continue;
 
 							case "DataFile":
 								controlParameter.DataFile = element.ReadElementContentAsString();
-								break;
+								continue;
 
 							case "SimbaModell":
 								controlParameter.SimbaModelldaten = element.ReadElementContentAsString();
-								break;
+								continue;
 						}
 						break;
 				}
+				element.Read();
 			}
 		}
 

@@ -117,13 +117,13 @@ namespace evdania.Control.Core.XML.Model
 			writer.StartElement("Element");
 			if (writer.OldControlPar)
 			{
-				// In the older format Steuerungsrelevant and ExternerSimbaName are also left out;
-				// the name is always left out here.
-				writer.WriteAttributtes(element, typeof(Element), new[] { "Steuerungsrelevant", "ExternerSimbaName", "Name" });
+				// In the older format Steuerungsrelevant and ExternerSimbaName are left out;
+				// the name is always written here.
+				writer.WriteAttributtes(element, typeof(Element), new[] { "Steuerungsrelevant", "ExternerSimbaName" });
 			}
 			else
 			{
-				writer.WriteAttributtes(element, typeof(Element), new[] { "Name" });
+				writer.WriteAttributtes(element, typeof(Element), new string[0]);
 			}
 
 			switch (element)

@@ -26,9 +26,9 @@ internal static class RegelXml
             // first use.
             var regelpaketName = ReadXmlBase.GetStringAttribute(reader, "Regelpaket", "~default~");
             var regelpaket = master.ControlParameter.Regelinterpreter.FindRegelpaket(regelpaketName);
-            if (regelpaket is null && regelpaketName == "~default~")
+            if (regelpaket is null)
             {
-                regelpaket = new Regelpaket { Name = "~default~" };
+                regelpaket = new Regelpaket { Name = regelpaketName };
                 master.ControlParameter.Regelinterpreter.Add(regelpaket);
             }
             // Rules are grouped by comment: the same comment reuses a group, and rules without one

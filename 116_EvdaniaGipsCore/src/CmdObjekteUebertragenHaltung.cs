@@ -150,6 +150,8 @@ namespace Evdania.Gips.Core
         erg = false;
         Message = e.Message;
       }
+      if (check != EError.Ok)
+        erg = false;
       return erg;
 
     }
@@ -208,6 +210,7 @@ namespace Evdania.Gips.Core
       catch (Exception e)
       {
         echeck = EError.SeriousWarning;
+        Message = e.Message;
       }
       // Keeps the worst state seen so far; a failure on one object does not stop the loop.
       check = (EError)Math.Max((int)echeck, (int)check);
@@ -230,6 +233,7 @@ namespace Evdania.Gips.Core
       catch (Exception e)
       {
         echeck = EError.SeriousWarning;
+        Message = e.Message;
       }
       check = (EError)Math.Max((int)echeck, (int)check);
       return erg;
@@ -260,6 +264,7 @@ namespace Evdania.Gips.Core
       catch (Exception e)
       {
         echeck = EError.SeriousWarning;
+        Message = e.Message;
       }
       check = (EError)Math.Max((int)echeck, (int)check);
       return erg;
@@ -296,6 +301,7 @@ namespace Evdania.Gips.Core
       catch (Exception e)
       {
         echeck = EError.SeriousWarning;
+        Message = e.Message;
       }
       check = (EError)Math.Max((int)echeck, (int)check);
       return erg;
@@ -317,6 +323,7 @@ namespace Evdania.Gips.Core
       catch (Exception e)
       {
         echeck = EError.SeriousWarning;
+        Message = e.Message;
       }
       check = (EError)Math.Max((int)echeck, (int)check);
       return erg;
@@ -338,6 +345,7 @@ namespace Evdania.Gips.Core
       catch (Exception e)
       {
         echeck = EError.SeriousWarning;
+        Message = e.Message;
       }
       check = (EError)Math.Max((int)echeck, (int)check);
       return erg;

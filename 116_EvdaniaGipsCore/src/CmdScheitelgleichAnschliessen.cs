@@ -25,7 +25,7 @@ namespace Evdania.Gips.Core
             // at Haltung2's upper end or the reverse.
             if (this.Haltung1 == null || this.Haltung2 == null
                 || this.Haltung1 == this.Haltung2
-                || (this.Haltung1.SchachtObenRef != this.Haltung2.SchachtUntenRef && this.Haltung1.SchachtUntenRef != this.Haltung2.SchachtObenRef))
+                || ((this.Haltung1.SchachtObenRef == null || this.Haltung1.SchachtObenRef != this.Haltung2.SchachtUntenRef) && (this.Haltung1.SchachtUntenRef == null || this.Haltung1.SchachtUntenRef != this.Haltung2.SchachtObenRef)))
                 return false;
 
             // Without both profile heights the crown offset cannot be derived, so nothing is
@@ -49,7 +49,7 @@ namespace Evdania.Gips.Core
 
             if (this.Haltung1 == null || this.Haltung2 == null
                 || this.Haltung1 == this.Haltung2
-                || (this.Haltung1.SchachtObenRef != this.Haltung2.SchachtUntenRef && this.Haltung1.SchachtUntenRef != this.Haltung2.SchachtObenRef)
+                || ((this.Haltung1.SchachtObenRef == null || this.Haltung1.SchachtObenRef != this.Haltung2.SchachtUntenRef) && (this.Haltung1.SchachtUntenRef == null || this.Haltung1.SchachtUntenRef != this.Haltung2.SchachtObenRef))
             )
                 return;
 
@@ -63,7 +63,7 @@ namespace Evdania.Gips.Core
 
             // Checked before the other case, so if the pipes share manholes at both ends, this
             // case wins when Haltung1's lower invert is known.
-            if (this.Haltung1.SchachtUntenRef == this.Haltung2.SchachtObenRef
+            if (this.Haltung1.SchachtUntenRef != null && this.Haltung1.SchachtUntenRef == this.Haltung2.SchachtObenRef
                 && this.Haltung1.SohlhoeheUntenNullable.HasValue)
             {
                 this.sohlhoehe2Neu = this.Haltung1.SohlhoeheUntenOr0 + diffProfilhoehe;
@@ -83,7 +83,7 @@ namespace Evdania.Gips.Core
                     }
                 }
             }
-            else if (this.Haltung1.SchachtObenRef == this.Haltung2.SchachtUntenRef)
+            else if (this.Haltung1.SchachtObenRef != null && this.Haltung1.SchachtObenRef == this.Haltung2.SchachtUntenRef)
             {
                 // Here the upper invert falls back to 0 when unset, unlike the first case, which
                 // requires a value.

@@ -35,7 +35,7 @@ public class NetzStrang : Strang
                     {
                         Element = haltung.SchachtObenRef,
                         Name = haltung.SchachtOben,
-                        IsKnoten = false,
+                        IsKnoten = true,
                         TypName = haltung.SchachtObenRef.GetDisplayName("")
                     });
                 }

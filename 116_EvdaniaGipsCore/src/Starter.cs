@@ -13,6 +13,7 @@ public static class Starter
 {
     private static CmdHaltungsstrangUmbenennen cmdHaltungsstrangUmbenennen;
     private static CmdObjekteUebertragenHaltung cmdObjekteUebertragen;
+    private static CmdObjekteUebertragenHaltung cmdObjekteUebertragenHaltung;
 
     public static List<EvdaniaObjektDO> DoHaltungsStrangGefaelleAnpassen(ExtranSystem system, ISelection selection,
         INetzUpdate netzUpdate)
@@ -76,8 +77,7 @@ public static class Starter
 
     public static Form ObjekteUebertragen(ISelection selection, INetzUpdate netzUpdate)
     {
-        // The first call decides the constructor flag. A later call to the ISelectionHaltung
-        // overload reuses this instance with its flag.
+        // This overload keeps its own cached instance created with flag true.
         if (cmdObjekteUebertragen == null)
             cmdObjekteUebertragen = new CmdObjekteUebertragenHaltung(true);
 
@@ -95,12 +95,11 @@ public static class Starter
 
     public static Form ObjekteUebertragen(ISelectionHaltung selection, INetzUpdate netzUpdate)
     {
-        // The same cache is shared with the ISelection overload, so false is applied only if that
-        // overload has not run first.
-        if (cmdObjekteUebertragen == null)
-            cmdObjekteUebertragen = new CmdObjekteUebertragenHaltung(false);
+        // This overload keeps its own cached instance created with flag false.
+        if (cmdObjekteUebertragenHaltung == null)
+            cmdObjekteUebertragenHaltung = new CmdObjekteUebertragenHaltung(false);
 
-        FrmObjekteUebertragen frm = new FrmObjekteUebertragen(cmdObjekteUebertragen, selection, netzUpdate);
+        FrmObjekteUebertragen frm = new FrmObjekteUebertragen(cmdObjekteUebertragenHaltung, selection, netzUpdate);
 
         return frm;
     }

@@ -329,9 +329,12 @@ namespace Evdania.Gips
                     catch (Exception)
                     {
                         // If GetObject failed in the first try block, myEnt is still null here.
-                        Logger.Log.Message(string.Format(Properties.Resources.ApImportXDReadWriteError, myEnt.Handle));
+                        Logger.Log.Message(string.Format(Properties.Resources.ApImportXDReadWriteError, myOID.Handle));
                         // A failed area is coloured with index 1 so it stands out in the drawing.
-                        myEnt.ColorIndex = 1;
+                        if (myEnt != null)
+                        {
+                            myEnt.ColorIndex = 1;
+                        }
                         error = true;
                     }
                 }

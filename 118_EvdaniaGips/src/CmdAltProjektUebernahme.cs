@@ -134,9 +134,17 @@ namespace Evdania.Gips
             oMdbFilePath = GetNewPath(mdbFilePath, "mdb");
             string dwgFilePathOld = dwgFilePath;
             oDwgFilePath = GetNewPath(dwgFilePath, "dwg");
-            // If the second move fails, the .mdb file stays renamed and the .dwg file does not.
+            // If the second move fails, the .mdb file is moved back before the error is passed on.
             System.IO.File.Move(mdbFilePathOld, oMdbFilePath);
-            System.IO.File.Move(dwgFilePathOld, oDwgFilePath);
+            try
+            {
+                System.IO.File.Move(dwgFilePathOld, oDwgFilePath);
+            }
+            catch
+            {
+                System.IO.File.Move(oMdbFilePath, mdbFilePathOld);
+                throw;
+            }
         }
 
         internal static string GetModellDatabasePath(string mdbFilePath)

@@ -169,16 +169,16 @@ namespace Evdania.Gips
         /// </summary>
         private TypedValue GetSchachtdurchmesser(KnotenDO knoten)
         {
-            if (knoten == null) return new TypedValue((int)LispDataType.Int32, SchachtdurchmesserStandard);
+            if (knoten == null) return new TypedValue((int)LispDataType.Int32, (int)SchachtdurchmesserStandard);
 
             SchachtDO schacht = knoten as SchachtDO;
-            if (schacht == null) return new TypedValue((int)LispDataType.Int32, SchachtdurchmesserStandard);
+            if (schacht == null) return new TypedValue((int)LispDataType.Int32, (int)SchachtdurchmesserStandard);
 
             if (schacht.Durchmesser != null)
             {
                 return new TypedValue((int)LispDataType.Int32, schacht.Durchmesser.Value);
             }
-            return new TypedValue((int)LispDataType.Int32, SchachtdurchmesserStandard);
+            return new TypedValue((int)LispDataType.Int32, (int)SchachtdurchmesserStandard);
         }
 
 
@@ -188,11 +188,11 @@ namespace Evdania.Gips
         /// </summary>
         private TypedValue GetSchachtdurchmesser(IsyStammKnotenTypeDO knoten)
         {
-            if (knoten == null) return new TypedValue((int)LispDataType.Int32, 0.0);
+            if (knoten == null) return new TypedValue((int)LispDataType.Int32, 0);
 
             IsySchachtDO isyschacht = knoten as IsySchachtDO;
             KnotenDO schacht = null;
-            if (isyschacht == null) return new TypedValue((int)LispDataType.Int32, 0.0);
+            if (isyschacht == null) return new TypedValue((int)LispDataType.Int32, 0);
             schacht = isyschacht.SchachtRef;
             if (schacht == null)
             {

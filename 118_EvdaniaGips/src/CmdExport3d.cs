@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using NetTopologySuite.Geometries;
 using Evdania.Basestructures;
 using Evdania.Business.Framework;
@@ -37,8 +38,8 @@ namespace Evdania.Gips
       _db = new Database();
 
       // The default target is the network drawing name with "_3d" inserted before the extension;
-      // Replace only changes a lowercase ".dwg".
-      string dateiname = _options?.ExportFile ?? _project.Netz.DwgName.Replace(".dwg", "_3d.dwg");
+      // ".dwg" is matched regardless of case.
+      string dateiname = _options?.ExportFile ?? Regex.Replace(_project.Netz.DwgName, @"\.dwg", "_3d.dwg", RegexOptions.IgnoreCase);
       // The empty database is saved once before any entity is added, so the file exists from the
       // start; it is saved again at the end with all bodies.
       _db.SaveAs(dateiname, DwgVersion.Current);      
@@ -271,7 +272,7 @@ namespace Evdania.Gips
       }
       else
       {
-        Point3d centerLineStart = start + (Teigha.Geometry.Vector3d.ZAxis * hoehe / 2.0);
+        Point3d centerLineStart = start;
         Vector3d directionRect = end - start;
 
         Matrix3d matrix = Matrix3d.Identity;
@@ -287,7 +288,7 @@ namespace Evdania.Gips
         pl.Normal = directionRect;
         pl.Closed = true;
 
-        // The rectangle is moved up by half its height from start, so it is centred on the raised
+        // The rectangle is moved to start, so it is centred on the raised
         // path.
         matrix = matrix * Matrix3d.Displacement(centerLineStart.GetAsVector());
 

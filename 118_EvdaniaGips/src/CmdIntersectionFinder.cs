@@ -113,24 +113,23 @@ namespace Evdania.Gips
 
         /// <summary>
         /// True when any end manhole of one pipe is also an end manhole of the other. The
-        /// references are compared with ==, so two pipes with no manhole at the same end also
-        /// compare equal and count as joined.
+        /// references are compared with ==, and a missing manhole never counts as a common one.
         /// </summary>
         private static bool CheckJoinInCommonSchacht(RohrDO rohr1, RohrDO rohr2)
         {
-            if (rohr1.SchachtObenRef == rohr2.SchachtObenRef)
+            if (rohr1.SchachtObenRef != null && rohr1.SchachtObenRef == rohr2.SchachtObenRef)
             {
                 return true;
             }
-            if (rohr1.SchachtObenRef == rohr2.SchachtUntenRef)
+            if (rohr1.SchachtObenRef != null && rohr1.SchachtObenRef == rohr2.SchachtUntenRef)
             {
                 return true;
             }
-            if (rohr1.SchachtUntenRef == rohr2.SchachtObenRef)
+            if (rohr1.SchachtUntenRef != null && rohr1.SchachtUntenRef == rohr2.SchachtObenRef)
             {
                 return true;
             }
-            if (rohr1.SchachtUntenRef == rohr2.SchachtUntenRef)
+            if (rohr1.SchachtUntenRef != null && rohr1.SchachtUntenRef == rohr2.SchachtUntenRef)
             {
                 return true;
             }

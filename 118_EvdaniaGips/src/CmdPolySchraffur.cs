@@ -110,6 +110,7 @@ namespace Evdania.Gips
               if (!check.CheckPolyline(subPol) == true)
               {
                 poly.ColorIndex = 2; // In gelb umfärben
+                modus.Erase();
                 var result = DeactivatableMessageBox.Show("Polylinie kann nicht schraffiert werden.", "GIPS", MessageBoxButtons.OKCancel);
                 if (result == System.Windows.Forms.DialogResult.Cancel)
                   {

@@ -58,6 +58,7 @@ namespace Evdania.Gips
             }
             List<KnotenDO> knoten = projekt.Netz.PromptUserForSchachtDOSelection();
             neueHoehe = DoTriangleInterpolation(fuerSchacht, knoten);
+            if (double.IsNaN(neueHoehe.Value)) neueHoehe = null;
             if (neueHoehe != null)
             {
                 fuerSchacht.Gelaendehoehe = neueHoehe.Value;
@@ -115,9 +116,9 @@ namespace Evdania.Gips
             // calculate the intersection point
             PointOnCurve2d intersectionPoint = shaftLine.GetClosestPointTo(new Point2d(current.XKoordinate.Value, current.YKoordinate.Value));
 
-            // Distance is always non-negative, so a projection behind knoten1 is mirrored onto the
-            // knoten2 side and gets the wrong slope.
+            // Distance is negative when the projection lies behind knoten1, away from knoten2.
             double distPointsFoundToKnoten1 = knoten1.GetDistanceTo(intersectionPoint.Point);
+            if ((intersectionPoint.Point - knoten1).DotProduct(knoten2 - knoten1) < 0) distPointsFoundToKnoten1 = -distPointsFoundToKnoten1;
             shaftLine.Dispose();
 
             // Example: neighbours 10 m apart at 100.0 and 102.0, projection 2.5 m from the first,
@@ -173,18 +174,17 @@ namespace Evdania.Gips
 
         private static double DoTriangleInterpolation(KnotenDO current, List<KnotenDO> others)
         {
-            // Accepts one to three neighbours; otherwise the current elevation is returned
-            // unchanged after a message.
+            // Accepts one to three neighbours; otherwise NaN is returned after a message.
             if(!others.Any() || others.Count > 3)
             {
                 System.Windows.Forms.MessageBox.Show(Properties.Resources.GelaendeHoehenInterpolationSchachtAnzahlMeldung);
-                // The unchanged elevation is not null, so Go still writes it back to the shaft.
-                return current.Gelaendehoehe;
+                // NaN tells Go that no elevation was found, so nothing is written to the shaft.
+                return double.NaN;
             }
             if(!CheckCoordinates(current, others))
             {
                 System.Windows.Forms.MessageBox.Show(Properties.Resources.SchachtHatKeineKoordinaten);
-                return current.Gelaendehoehe;
+                return double.NaN;
             }
             if (others.Count == 1)
             {

@@ -70,9 +70,8 @@ namespace Evdania.Gips
             if (ret != DialogResult.OK) return;
 
             string shapeFilePath = dialog.FileName;
-            // The extension check is case-sensitive, so a file ending in ".SHP" is silently
-            // ignored.
-            if (string.IsNullOrEmpty(shapeFilePath) || Path.GetExtension(shapeFilePath) != ".shp" || !File.Exists(shapeFilePath))
+            // The extension check ignores case, so a file ending in ".SHP" is accepted too.
+            if (string.IsNullOrEmpty(shapeFilePath) || !string.Equals(Path.GetExtension(shapeFilePath), ".shp", StringComparison.OrdinalIgnoreCase) || !File.Exists(shapeFilePath))
             {
                 return;
             }

@@ -117,7 +117,7 @@ namespace Evdania.Gips
         /// </summary>
         private bool KnotenSohlhoeheShallBeChanged(KnotenDO knoten, bool isLetzterKnoten)
         {
-            if (knoten is SpeicherschachtDO || knoten is VersickerungselementDO) return false;
+            if (knoten == null || knoten is SpeicherschachtDO || knoten is VersickerungselementDO) return false;
             if (isLetzterKnoten && _modus == StrangGefaelleModus.GefaelleAngleichen) return false;
             return true;
         }

@@ -52,7 +52,10 @@ namespace Evdania.Gips
             }
             Bricscad.ApplicationServices.Document doc = this._map.GetDocument();
             if (doc == null)
+            {
                 this._map.Open();
+                return true;
+            }
 
             _map.AddDbEventHandler(false);
             GipsDrawingReactor.Instance.DisconnectMap(_map);
@@ -82,7 +85,14 @@ namespace Evdania.Gips
                 Init();
 
                 if (!CheckBigProjekt())
+                {
+                    _map.Projekt.Daten.GetList<FlaecheDO>().ForEach(ent =>
+                    {
+                        ent.GeomChanged = false;
+                    });
+                    GipsDrawingReactor.Instance.SetMap(_map);
                     return false;
+                }
 
                 ObjekteAbleichen();
             }
@@ -142,7 +152,10 @@ namespace Evdania.Gips
             }
             Bricscad.ApplicationServices.Document doc = this._map.GetDocument();
             if (doc == null)
+            {
                 this._map.Open();
+                return true;
+            }
 
             _map.AddDbEventHandler(false);
             GipsDrawingReactor.Instance.DisconnectMap(_map);
@@ -361,7 +374,10 @@ namespace Evdania.Gips
                         //Die geometrie Löschen Fall 3
                         if (fl.Geometry != null)
                         {
-                            DeleteAcadPolyline(fl, tempElement, trans);
+                            if (tempElement != null)
+                                DeleteAcadPolyline(fl, tempElement, trans);
+                            else
+                                fl.Handle = null;
                         }
                     }
                     trans.Commit();

@@ -337,6 +337,11 @@ namespace Evdania.Gips.DalsanexFlurstuecke
 
                 var metadata = ReadXD(ef);
 
+                if (metadata == null)
+                {
+                    return;
+                }
+
                 FlurstueckTabellendialog tabellendialog = new FlurstueckTabellendialog(system, metadata.Haltungsname, metadata.FlurstuecksNummer);
                 tr.Commit();
                 tabellendialog.Show();

@@ -145,10 +145,14 @@ namespace Evdania.Gips.DalsanexFlurstuecke
         }
 
         /// <summary>
-        /// Stores the text box content as typed, without trimming or validation.
+        /// Stores the text box content as typed, without trimming or validation, unless it is the "&lt;keine&gt;" placeholder.
         /// </summary>
         private void button4_Click(object sender, EventArgs e)
         {
+            if (this.tbFlurstuecksNr.Text == "<keine>")
+            {
+                return;
+            }
             GipsXData manager = new GipsXData();
             manager.SetFlurstuecksZuordnungXD(_objectId, this.tbFlurstuecksNr.Text);
         }

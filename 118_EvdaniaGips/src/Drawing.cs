@@ -336,7 +336,7 @@ namespace Evdania.Gips
                         if (xrec != null)
                         {
                             DateTime.TryParse(xrec.Data.AsArray()[0].Value.ToString(), new CultureInfo("en-US"),
-                                DateTimeStyles.AssumeUniversal, out _lastSaved);
+                                DateTimeStyles.AssumeLocal, out _lastSaved);
                         }
                     }
                 }
@@ -635,13 +635,17 @@ namespace Evdania.Gips
                 PromptEntityResult result = doc.Editor.GetEntity(options);
                 success = result.Status == PromptStatus.OK;
 
-                // Keeps prompting until a matching object is picked or the user cancels. Picks on
-                // other layers are ignored silently; picks without Gips data get a message.
-                while (result.Status != PromptStatus.Cancel)
+                // Keeps prompting until a matching object is picked or the user cancels or ends the
+                // prompt. Picks on other layers are ignored silently; picks without Gips data get a message.
+                while (result.Status == PromptStatus.OK)
                 {
                     Entity selObj = localTransaction.GetObject(result.ObjectId, OpenMode.ForRead) as Entity;
                     if (selObj == null)
+                    {
+                        result = doc.Editor.GetEntity(options);
+                        success = result.Status == PromptStatus.OK;
                         continue;
+                    }
 
                     // Layer names are compared exactly and case-sensitively. An empty filter
                     // accepts every layer.
@@ -703,14 +707,14 @@ namespace Evdania.Gips
                 PromptEntityResult result = doc.Editor.GetEntity(options);
                 success = result.Status == PromptStatus.OK;
 
-                while (result.Status != PromptStatus.Cancel)
+                while (result.Status == PromptStatus.OK)
                 {
                     DBObject selObj = localTransaction.GetObject(result.ObjectId,
                         OpenMode.ForRead) as DBObject; 
                     // DBObject needed for 3D solids, because normal entity catch didn't work 
 
                     if (String.IsNullOrEmpty(layer) ||
-                        (selObj as Entity).Layer == layer)
+                        (selObj as Entity)?.Layer == layer)
                     {
                         ObjectId oid;
                         if (new GipsXData().GetMainEntity(selObj, out objektklasse, out name, out id, out oid,
@@ -1725,14 +1729,15 @@ namespace Evdania.Gips
 
         public static String ReadDrawingVersionAsStringFromDwg(String dwgPath)
         {
-            var br = new BinaryReader(new FileStream(dwgPath, FileMode.Open));
+            using (var br = new BinaryReader(new FileStream(dwgPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                // The first 6 bytes will be the file type and version
+                var buffer = new byte[6];
+                br.Read(buffer, 0, 6);
+                br.Close();
 
-            // The first 6 bytes will be the file type and version
-            var buffer = new byte[6];
-            br.Read(buffer, 0, 6);
-            br.Close();
-
-            return Encoding.UTF8.GetString(buffer);
+                return Encoding.UTF8.GetString(buffer);
+            }
         }
         /// <summary>
         /// "AC1032" gives Substring(2) "1032" and so 1032.

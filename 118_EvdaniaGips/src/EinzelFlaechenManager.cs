@@ -475,7 +475,7 @@ namespace Evdania.Gips
 
         public void callback_ObjectChangedEventHandler(object sender, ObjectEventArgs e)
         {
-            if (_dbObjectOpenedForModify != null)
+            if (_dbObjectOpenedForModify == null)
             {
                 // in this case gips data change ist not the reason for the layer change
                 return;

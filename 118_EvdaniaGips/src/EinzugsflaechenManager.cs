@@ -214,8 +214,9 @@ namespace Evdania.Gips
         private void DeleteOldConnectionLines()
         {
             var doc = projekt.Netz.GetDocument();
-            // The lock returned here is never disposed, unlike the using block in the migration.
-            doc.LockDocument();
+            // The lock is held for the rest of the method, like the using block in the migration.
+            using (doc.LockDocument())
+            {
 
             SelectionFilter ssF = new SelectionFilter(
                 new List<TypedValue> {
@@ -249,13 +250,15 @@ namespace Evdania.Gips
                     tr.Commit();
                 }
             }
+            }
         }
 
         // alle Connection Lines im gef. Layer löschen
         private void DeleteOldConnectionLines(string layer)
         {
             var doc = projekt.Netz.GetDocument();
-            doc.LockDocument();
+            using (doc.LockDocument())
+            {
 
             SelectionFilter ssF = new SelectionFilter(
                     new TypedValue[] {
@@ -281,6 +284,7 @@ namespace Evdania.Gips
                     }
                     tr.Commit();
                 }
+            }
             }
         }
 

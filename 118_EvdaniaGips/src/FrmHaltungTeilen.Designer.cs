@@ -164,6 +164,7 @@ namespace Evdania.Gips
             private set
             {
                 _alteHaltung = value;
+                _useUserSelectedPoint = false;
                 PopulateControlsWithOldRohr();
                 PopulateDefaultNewNames();
                 SetAbstandControlMaximum();
@@ -230,6 +231,7 @@ namespace Evdania.Gips
 
         private void numAbstand_ValueChanged(object sender, EventArgs e)
         {
+            _useUserSelectedPoint = false;
             decimal percent = (numAbstand.Value / numAbstand.Maximum) * 100;
             numFlaechenAnteil.Value = percent;
         }

@@ -208,11 +208,12 @@ namespace Evdania.Gips
         public void SaveToDb(out bool hasChanged)
         {
             // Writes back only when there is no stored list yet, or when a stored entry is missing
-            // from the current parts. Comparison uses each part's ToString().
+            // from the current parts or a current part is missing from the stored entries.
+            // Comparison uses each part's ToString().
             hasChanged = false;
 
             var einfaerbeTeile = new List<string>();
-            _parts.ForEach(part => einfaerbeTeile.Add(part.ToString()));
+            Parts.ForEach(part => einfaerbeTeile.Add(part.ToString()));
             if (_partsDo.EinfaerbeTeile == null)
             {
                 hasChanged = true;
@@ -226,6 +227,11 @@ namespace Evdania.Gips
                     {
                         break;
                     }
+                }
+                if (!hasChanged)
+                {
+                    var gespeicherteTeile = new List<string>(_partsDo.EinfaerbeTeile);
+                    hasChanged = einfaerbeTeile.Exists(teil => !gespeicherteTeile.Contains(teil));
                 }
             }
             if (hasChanged)

@@ -63,7 +63,7 @@ namespace Evdania.Gips
             // line, then switches them back on. The commands are queued, so the document may only
             // be available later through TheNewDocument.
             Drawing.MdiActiveDocument.SendStringToExecute("FILEDIA 0 ", true, true, true);
-            Drawing.MdiActiveDocument.SendStringToExecute("_NEW " + templateName + " ", true, true, true);
+            Drawing.MdiActiveDocument.SendStringToExecute("_NEW \"" + templateName + "\" ", true, true, true);
             Drawing.MdiActiveDocument.SendStringToExecute("FILEDIA 1 ", true, true, true);
 
 

@@ -70,10 +70,10 @@ namespace Evdania.Gips
         {
             if (gipsMap != null)
             {
-                this.gipsMap = gipsMap;
                 // Handlers are detached from the previous document before activeDocument is
                 // replaced, then attached to the new one.
                 RegisterEventhandlers(false);
+                this.gipsMap = gipsMap;
                 activeDocument = this.gipsMap.GetDocument();
                 docCollection = Bricscad.ApplicationServices.Application.DocumentManager;
 
@@ -608,7 +608,7 @@ namespace Evdania.Gips
                 }
                 else if (e.GlobalCommandName == "-LAYER")
                 {
-                    LayerTableRecord ltr = trans.GetObject(lastChangeDbObjectId, OpenMode.ForRead) as LayerTableRecord;
+                    LayerTableRecord ltr = (lastChangeDbObjectId.IsNull || lastChangeDbObjectId.IsErased) ? null : trans.GetObject(lastChangeDbObjectId, OpenMode.ForRead) as LayerTableRecord;
                     if (ltr != null)
                     {
                         try

@@ -396,7 +396,7 @@ namespace Evdania.Gips
             }
           }
 
-          result = ReopenLaengsschnitt(doc, true, true);
+          result = ReopenLaengsschnitt(doc, true, true) && result;
         }
         catch (GipsLaengsschnittStammdatenException ex)
         {
@@ -448,7 +448,7 @@ namespace Evdania.Gips
           // Only a renamed profile needs save-and-reopen; otherwise the redraw stays in the open
           // document.
           if(nameChanged)
-            result = ReopenLaengsschnitt(doc, false, false);
+            result = ReopenLaengsschnitt(doc, false, false) && result;
         }
         catch (GipsLaengsschnittStammdatenException ex)
         {

@@ -384,7 +384,7 @@ public abstract class GipsLaengsschnittDrawer
 
     if (colorIndex != null)
     {
-      line.Color = Teigha.Colors.Color.FromColorIndex(ColorMethod.None, colorIndex.Value);
+      line.Color = Teigha.Colors.Color.FromColorIndex(ColorMethod.ByAci, colorIndex.Value);
     }
 
     line.Layer = Laengsschnitt.GetLSLayer(layer);

@@ -76,6 +76,8 @@ public class GipsLaengsschnittGraphInfo
                     xEnd,
                     indent,
                     laengeImLS,
+                    gokOben,
+                    gokUnten,
                     xStartName,
                     xEndName)
             );

@@ -13,9 +13,6 @@ public class GipsLaengsschnittGraphInfo_Rohr
   public double RohrsohleUnten { get; private set; }
   public double RohrscheitelOben { get; private set; }
   public double RohrscheitelUnten { get; private set; }
-  /// <summary>
-  /// The ground levels are never set by the constructor, so they stay 0.
-  /// </summary>
   public  double GOKOben { get; private set; }
   public double GOKUnten { get; private set; }
   public double XStart { get; private set; }
@@ -36,6 +33,8 @@ public class GipsLaengsschnittGraphInfo_Rohr
                                           double xEnd,
                                           Vector3d indent,
                                           double laengeImLS,
+                                          double gokOben,
+                                          double gokUnten,
                                           string xStartName,
                                           string xEndName)
   {
@@ -47,6 +46,8 @@ public class GipsLaengsschnittGraphInfo_Rohr
     XEnd = xEnd;
     Indention = indent;
     LaengeImLS = laengeImLS;
+    GOKOben = gokOben;
+    GOKUnten = gokUnten;
     XStartName = xStartName;
     XEndName = xEndName;
   }

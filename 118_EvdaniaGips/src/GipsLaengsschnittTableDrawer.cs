@@ -1187,7 +1187,8 @@ namespace Evdania.Gips
                 if (useMaximum)
                 {
                     returnValue = new List<string>();
-                    returnValue.Add(FormatDouble(column, CalcRechenlaufMaximum(dictRechenlaufValues)));
+                    returnValue.Add(dictRechenlaufValues.Count == 0 ? defaultResultNull
+                        : FormatDouble(column, CalcRechenlaufMaximum(dictRechenlaufValues)));
                 }
                 else
                 {
@@ -1459,6 +1460,10 @@ namespace Evdania.Gips
             {
                 if (useMaximum)
                 {
+                    if (dictRechenlaufValues.Count == 0)
+                    {
+                        return defaultResultNull;
+                    }
                     double max = CalcRechenlaufMaximum(dictRechenlaufValues);
                     if (col == EGipsLaengsschnittColumns.AdditiveFliesszeitSeg ||
                         col == EGipsLaengsschnittColumns.FliesszeitSeg)
@@ -1581,7 +1586,8 @@ namespace Evdania.Gips
                     countOfMaxValue = i;
                 }
             }
-            // The index stays -1 only for an empty dictionary, which is logged and shown as 0.
+            // The index stays -1 only for an empty dictionary, which is logged and gives 0; callers
+            // show a placeholder for an empty dictionary instead.
             if (countOfMaxValue != -1)
             {
                 return values[countOfMaxValue];

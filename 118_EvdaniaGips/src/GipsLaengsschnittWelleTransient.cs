@@ -231,11 +231,11 @@ namespace Evdania.Gips
             _polyList.Clear();
             _textList.Clear();
 
-            // Stepping back subtracts before the lookup so the earlier event is shown, and the
-            // forward increment below is skipped. Stepping forward shows the current event first
-            // and then advances by Zeitschritt.
+            // The index points past the displayed event, so stepping back subtracts two steps
+            // before the lookup, never going below the first event. Every lookup is followed by
+            // the advance by Zeitschritt below.
             if (stepB)
-                _currentEvent -= _gipsLaengschnittTransientDrawConfig.Zeitschritt;
+                _currentEvent = Math.Max(0, _currentEvent - 2 * _gipsLaengschnittTransientDrawConfig.Zeitschritt);
 
             // --------------------------------------------------
             // Neue Wellenzustände setzen
@@ -271,8 +271,7 @@ namespace Evdania.Gips
                 _textList.Add(annotator);
             }
 
-            if (!stepB)
-                _currentEvent += _gipsLaengschnittTransientDrawConfig.Zeitschritt;
+            _currentEvent += _gipsLaengschnittTransientDrawConfig.Zeitschritt;
 
             ForceMessage();
 

@@ -3186,7 +3186,7 @@ namespace Evdania.Gips
             h = null;
             // The loop repeats the selection prompt until the user cancels or a polyline passes
             // all checks.
-            while (prSelectRes.Status != PromptStatus.Cancel)
+            while (prSelectRes != null && prSelectRes.Status != PromptStatus.Cancel)
             {
                 if (prSelectRes.Status == PromptStatus.OK)
                 {
@@ -4971,12 +4971,12 @@ namespace Evdania.Gips
             {
                 bChecked = CheckKonfigLayer(layer);
             }
-            // A locked layer on the line profile sets the result directly, and a later label layer
+            // A locked layer on the line profile clears the result, and a later label layer
             // check can only clear it again.
             GipsLayerDO layerProfil = (config as GipsLineConfigurationDO)?.LayerProfilRef;
             if (layerProfil != null)
             {
-                bChecked = CheckKonfigLayer(layerProfil);
+                bChecked = bChecked && CheckKonfigLayer(layerProfil);
             }
             foreach (IGipsLabelConfiguration item in config.ListLabelConfiguration)
             {

@@ -381,9 +381,9 @@ namespace Evdania.Gips
                     if (netz != null)
                     {
                         netz.Close(true);
+                        netz.Dispose();
+                        netz = null;
                     }
-                    netz.Dispose();
-                    netz = null;
                     Condition = ECondition.Closed;
 
                     // Aktualisierung Editor
@@ -586,6 +586,7 @@ namespace Evdania.Gips
                 }
                 if (!netz.Open())
                 {
+                    bRet = false;
                     MessageBox.Show(Resources.FehlerBeimOeffnenDesNetzplans);
                 }
                 if (Daten != null && netz != null)         // Datenbank bzw. Netzansicht sind da
@@ -610,6 +611,7 @@ namespace Evdania.Gips
             }
             catch (Exception ex)
             {
+                bRet = false;
                 Logger.Log.Message(ex);
                 MessageBox.Show(Resources.ExceptionAufgetreten);
             }
@@ -2358,7 +2360,7 @@ namespace Evdania.Gips
         public bool NewObjectPreselectionByUser(EvdaniaObjektDO ent)
         {
             bool ret = true;
-            // A return inside this lambda ends only the lambda, so the method still returns true.
+            // A return inside this lambda ends only the lambda, and the method returns the current ret.
             // Exceptions propagate to the caller.
             ResourceSwitcher.Use(() =>
             {
@@ -2469,6 +2471,7 @@ namespace Evdania.Gips
                         if (entId == ObjectId.Null && !string.IsNullOrEmpty(message))
                         {
                             MessageBox.Show(message + "\n" + Resources.AktionWirdAbgebrochen, "GIPS");
+                            ret = false;
                             return;
                         }
 
@@ -3024,7 +3027,7 @@ namespace Evdania.Gips
             }
 
             String activeResultType = GetActiveResultType();
-            if (String.IsNullOrWhiteSpace(activeResultType) || !_allowedResultTypes3Farbplan.Contains(activeResultType))
+            if (String.IsNullOrWhiteSpace(activeResultType) || !IsActiveResultOfType(_allowedResultTypes3Farbplan))
             {
                 MessageBox.Show(Resources.GipsProject3FarbplanNurEXTRANErgebnisse);
                 return;

@@ -367,6 +367,7 @@ namespace Evdania.Gips
         /// </summary>
         private void CreatePathfromUnorderedList(List<Tuple<int, int>> edges)
         {
+            path.Clear();
             path.Add(edges[0].Item1);
             path.Add(edges[0].Item2);
             edges.RemoveAt(0);
@@ -467,8 +468,8 @@ namespace Evdania.Gips
                 // created closed.
                 path.RemoveAt(path.Count - 1);
                 Teigha.Geometry.Point3dCollection p3dc = new Teigha.Geometry.Point3dCollection();
-                // `path` is a field and is never cleared, so a second call adds to the earlier
-                // path.
+                // `path` is a field that is rebuilt on each call, so it holds only this
+                // boundary.
                 foreach (int nodeIdx in path)
                 {
                     p3dc.Add(new Teigha.Geometry.Point3d(_dgmPoints[nodeIdx].X, _dgmPoints[nodeIdx].Y, _dgmPoints[nodeIdx].Z));
@@ -609,6 +610,17 @@ namespace Evdania.Gips
             else if (ct.Length == 1)
             {
                 var tri = ct[0];
+                if (!PointLocation.IsInRing(new Coordinate(x, y),
+                                            new Coordinate[]
+                                            {
+                                                new Coordinate(tri.P0.X, tri.P0.Y),
+                                                new Coordinate(tri.P1.X, tri.P1.Y),
+                                                new Coordinate(tri.P2.X, tri.P2.Y),
+                                                new Coordinate(tri.P0.X, tri.P0.Y)
+                                            }))
+                {
+                    return null;
+                }
                 return SampleHeightForTriAtPoint(tri, x, y);
             }
 

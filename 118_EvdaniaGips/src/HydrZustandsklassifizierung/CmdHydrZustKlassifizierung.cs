@@ -286,6 +286,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
             Teigha.DatabaseServices.TransactionManager tm = db.TransactionManager;
 
             MText mtx = null;
+            Extents3d extents = new Extents3d();
 
             using (doc.LockDocument())
             {
@@ -306,12 +307,13 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
                     //Add the text to the database
                     ((BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite, false)).AppendEntity(mtx);
                     tr.AddNewlyCreatedDBObject(mtx, true);
+                    extents = mtx.GeometricExtents;
                     tr.Commit();
 
                     mtx.Dispose();
                 }
             }
-            return mtx.GeometricExtents;
+            return extents;
         }
 
         /// <summary>

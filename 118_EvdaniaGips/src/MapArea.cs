@@ -952,7 +952,7 @@ namespace Evdania.Gips
                             // Each part is cast to Polygon. A part that is not a Polygon would
                             // make geometry null, and the exception is caught and logged below.
                             var geometry = iflaeche.Geometry[k] as Polygon;
-                            start = new Point3d(geometry.Centroid.X, geometry.Centroid.Y, geometry.Centroid.Z);
+                            start = new Point3d(geometry.Centroid.X, geometry.Centroid.Y, 0);
                             Line linie = new Line((Point3d)start, (Point3d)end);
                             if (flaeche is FlaecheDO)
                                 linie.Layer = (flaeche as FlaecheDO).GipsFlaechentyp != null

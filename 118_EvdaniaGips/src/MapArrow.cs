@@ -135,8 +135,8 @@ namespace Evdania.Gips
         }
 
         /// <summary>
-        /// Mutates state: normalizes direction, shifts position back by the offset and caches
-        /// halfWidth, so repeated calls move the arrow again when offset is positive.
+        /// Mutates state: normalizes direction and caches halfWidth; position is shifted back by
+        /// the offset only while the points are built.
         /// </summary>
         private void GetPoints(out Point3d point1, out Point3d point2, out Point3d point3, out Point3d point4)
         {
@@ -146,6 +146,7 @@ namespace Evdania.Gips
             }
             // A zero direction vector cannot be normalized.
             this.direction = this.direction.GetNormal();
+            Point3d basePosition = this.position;
             if (offset > 0.0)
             {
                 this.position -= this.direction * this.offset;
@@ -178,6 +179,7 @@ namespace Evdania.Gips
             point3 = new Point3d(vector3d.X, vector3d.Y, this.position.Z);
             vector3d = point1.GetAsVector() + (-1.0 * this.halfWidth.Value) * r;
             point2 = new Point3d(vector3d.X, vector3d.Y, this.position.Z);
+            this.position = basePosition;
         }
 
         /// <summary>

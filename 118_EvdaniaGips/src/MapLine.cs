@@ -494,10 +494,9 @@ namespace Evdania.Gips
                                         {
                                             Teigha.DatabaseServices.MText mText = this.CreateMTextBeschriftung(btr, trans, label, objekt, ref byZusatzNo, bChangeDirection, vecRichtung1,
                                                                                 vecRichtung2, schriftRichtung);
-                                            // This cast throws for configurations that are not
-                                            // GipsLineConfigurationDO; the outer catch then aborts
-                                            // the whole drawing.
-                                            if (((GipsLineConfigurationDO)(this.Konfiguration)).InfoboxRahmen && label.ContentType == "Infobox" && mText != null)
+                                            // The infobox frame is drawn only for configurations
+                                            // that are GipsLineConfigurationDO.
+                                            if ((this.Konfiguration as GipsLineConfigurationDO)?.InfoboxRahmen == true && label.ContentType == "Infobox" && mText != null)
                                             {
                                                 this.CreateMTextRahmen(btr, trans, mText, this.xData, (byte)eHaltungZusaetze.InfoboxRahmen, label.MTPBackgroundScaleFactor);
                                             }
@@ -1197,7 +1196,8 @@ namespace Evdania.Gips
                 }
             }
 
-            if (label != null)
+            // An emptied string stays empty, so the erase below still happens.
+            if (label != null && !string.IsNullOrEmpty(strSohl))
             {
                 // Überschreibe die Höhenangabe mit einem bestimmten Wert
                 if (label.ListLabelContent != null && label.ListLabelContent.Count > 0)
@@ -1210,8 +1210,7 @@ namespace Evdania.Gips
                     else
                     {
                         // Unlike CreateSohlhoehe, this branch appends the postfix even when it is
-                        // empty, so a trailing space can appear. An emptied string also gets the
-                        // blanks, so the erase below does not happen.
+                        // empty, so a trailing space can appear.
                         strSohl = strSohl + " " + content.Postfix;
                     }
                 }
@@ -1378,6 +1377,8 @@ namespace Evdania.Gips
                             if (this.xData.idArray.Count > zusatzNo)
                             {
                                 Teigha.DatabaseServices.DBText txtMain = this.trans.GetObject(xData.idArray[zusatzNo++], Teigha.DatabaseServices.OpenMode.ForWrite) as Teigha.DatabaseServices.DBText;
+                                if (txtMain == null)
+                                    continue;
                                 txtMain.TextString = LabelConfig.CreateText(label, objects);
 
                                 if (!string.IsNullOrEmpty(label.Layer))

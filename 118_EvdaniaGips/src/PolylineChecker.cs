@@ -63,17 +63,18 @@ namespace Evdania.Gips
         /// <param name="layer">LayerName</param>
         public bool Check(string layer)
         {
-            AcadDocument.LockDocument();
+            using (AcadDocument.LockDocument())
+            {
+                ObjectId[] eIds = GetPolylines(layer);
 
-            ObjectId[] eIds = GetPolylines(layer);
-
-            return CheckPolylines(eIds);
+                return CheckPolylines(eIds);
+            }
         }
 
         public bool Check(List<string> list)
         {
-            AcadDocument.LockDocument();
-
+            using (AcadDocument.LockDocument())
+            {
             List<ObjectId> eIds = new List<ObjectId>();
             foreach (string layer in list)
             {
@@ -90,6 +91,7 @@ namespace Evdania.Gips
             }
 
             return CheckPolylines(eIds.ToArray());
+            }
         }
       
 
@@ -229,7 +231,8 @@ namespace Evdania.Gips
             bool bReturn = true;
             if (!poly.Closed)
             {
-                poly.UpgradeOpen();
+                if (!poly.IsWriteEnabled)
+                    poly.UpgradeOpen();
                 poly.Closed = true;
             }
 
@@ -243,7 +246,8 @@ namespace Evdania.Gips
                     
                 if (distance < Imprecision)
                 {
-                    poly.UpgradeOpen();
+                    if (!poly.IsWriteEnabled)
+                        poly.UpgradeOpen();
                     poly.RemoveVertexAt(i);
                 }
             }
@@ -589,7 +593,8 @@ namespace Evdania.Gips
         public static bool CheckPolyline(Document doc, ObjectId eId)
         {
             bool res = true;
-            doc.LockDocument();
+            using (doc.LockDocument())
+            {
             Transaction acTrans = Drawing.MdiActiveDocument.TransactionManager.StartTransaction();
 
             using (acTrans)
@@ -610,6 +615,7 @@ namespace Evdania.Gips
                     res = false;
                     acTrans.Abort();
                 }
+            }
             }
             return res;
         }

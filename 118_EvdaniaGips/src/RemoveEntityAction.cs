@@ -29,9 +29,9 @@ namespace Evdania.Gips
 
         public override void Cancel()
         {
-            // Un-erases the children not marked erased plus the main entity, then redraws the
+            // Un-erases the children marked erased plus the main entity, then redraws the
             // object.
-            var listOidsUnerase = listChilds.Where(oid => !oid.IsErased).ToList();
+            var listOidsUnerase = listChilds.Where(oid => oid.IsErased).ToList();
             listOidsUnerase.Add(ObjectId);
             var command = new ActionAsAcadCommand(Drawing.Projekt);
             command.UneraseEntities(listOidsUnerase);

@@ -570,6 +570,7 @@ namespace Evdania.Gips
             using (Transaction acTrans = Drawing.MdiActiveDocument.TransactionManager.StartTransaction())
             {
                 bool is3d2poly = false;
+                bool aborted = false;
 
                 try
                 {
@@ -611,13 +612,15 @@ namespace Evdania.Gips
                 catch (Exception)
                 {
                     acTrans.Abort();
+                    aborted = true;
                 }
                 finally
                 {
-                    // Commit runs in finally and so also runs after Abort in the catch block;
+                    // Commit runs in finally unless the catch block has aborted the transaction;
                     // after an exception the method still returns true with whatever points were
                     // collected.
-                    acTrans.Commit();
+                    if (!aborted)
+                        acTrans.Commit();
                 }
 
 
@@ -701,7 +704,7 @@ namespace Evdania.Gips
 
             // The coordinates are narrowed from double to float for System.Drawing, so precision
             // is lost on large coordinate values.
-            points = points2D.Select(p2d => new System.Drawing.PointF((float)p2d.Item1, (float)p2d.Item2)).ToList();
+            points = points2D?.Select(p2d => new System.Drawing.PointF((float)p2d.Item1, (float)p2d.Item2)).ToList();
             return result;
         }
 
@@ -1033,11 +1036,6 @@ namespace Evdania.Gips
                     polylinieAuswaehlen = Resources.PolylinieAuswaehlen;
                 });
                 objId = selection.GetPolylineByUserSelection(polylinieAuswaehlen, out area, out hasBulges, false, withMPolygon);
-                // Bulges are replaced by vertices about 1 drawing unit apart, with a 0.1
-                // tolerance, before the ownership check. The drawing is therefore changed even
-                // when the pick is rejected afterwards.
-                if (hasBulges)
-                    selection.PolylineRemoveBulges(objId, 1, 0.1, out area);
 
                 //vorhandene gips-objekte auf polyline prüfen, wenn ja, dann neue auswahl
                 global::Gips.Interface.Gips7Classes? gipsClass; string handle; int? dataObjectId;
@@ -1056,6 +1054,10 @@ namespace Evdania.Gips
                         }
                     }
                 }
+                // Bulges are replaced by vertices about 1 drawing unit apart, with a 0.1
+                // tolerance, only once the pick has passed the ownership check.
+                if (freieAuswahl && hasBulges)
+                    selection.PolylineRemoveBulges(objId, 1, 0.1, out area);
             } while (!freieAuswahl);
 
             return objId;

@@ -51,7 +51,7 @@ namespace Evdania.Gips
 
         /// <summary>
         /// Sets aussen when the polygon window-encloses another lwpolyline on the layer, innen when
-        /// it lies inside one, kreuzend when the crossing selection is non-empty. Returns the
+        /// it lies inside one, kreuzend when the crossing selection holds another polyline. Returns the
         /// crossing set, or null when the id is not a Polyline or nothing crosses.
         /// </summary>
         public SelectionSet CheckPolylineIsAussenIsInnenIsKreuzend(string layer, ObjectId objectId, out bool aussen, out bool innen, out bool kreuzend, out string meldung)
@@ -110,7 +110,7 @@ namespace Evdania.Gips
             }
             else
             {
-                kreuzend = true;
+                kreuzend = selRes.Value.GetObjectIds().Any(id => id != objectId);
             }
 
             return selRes.Value;
@@ -498,6 +498,7 @@ namespace Evdania.Gips
                         }
 
                         pl.Closed = true;
+                        pl.SetPropertiesFrom(myLine);
                         myLine.UpgradeOpen();
                         // HandOverTo gives the new polyline the original's ObjectId and handle, so
                         // records pointing at the old entity stay linked.

@@ -150,7 +150,7 @@ namespace Evdania.Gips
 
                 // An automatic boundary is the pipe bounding box widened by EdgeLengthOffset;
                 // otherwise the user-given polygon is used and must be set.
-                calculationBoundaries = settings.AutoGenerateCatchment ? CalculateBoundary(haltungsGeometrie, settings) : settings.Berechnungsgrenze;
+                calculationBoundaries = settings.AutoGenerateCatchment ? CalculateBoundary(haltungsGeometrie.Where(l => l != null), settings) : settings.Berechnungsgrenze;
                 if (calculationBoundaries is null)
                 {
                     throw new ArgumentOutOfRangeException(Resources.ThiessenKeineBegrenzungsflaeche);

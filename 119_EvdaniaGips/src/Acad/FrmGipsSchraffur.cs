@@ -81,8 +81,16 @@ namespace Evdania.Gips.Acad
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            double.TryParse(mtbSkalierung.Text, out this._skalierung);
-            double.TryParse(mtbWinkel.Text, out this._winkel);
+            if (!double.TryParse(mtbSkalierung.Text, out this._skalierung))
+            {
+                mtbSkalierung.Focus();
+                return;
+            }
+            if (!double.TryParse(mtbWinkel.Text, out this._winkel))
+            {
+                mtbWinkel.Focus();
+                return;
+            }
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

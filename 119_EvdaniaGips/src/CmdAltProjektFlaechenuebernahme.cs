@@ -211,13 +211,14 @@ namespace Evdania.Gips
 				_projekt.Netz.CreateLayer(layer);
 
 				var destLayer = _gips5FlaechenManager.MapGipsLegcyTo7GipsAreaLayerName(layerToMove);
-				MoveEntityBetweenLayers(layerToMove, destLayer);
 
 				// Drop XData for non halt einzugsflaechen
 				if (!destLayer.Equals("GIPS_HALTUNGSFLAECHE"))
 				{
 					DropXDataForAllEntitiesOnLayer(layerToMove);
 				}
+
+				MoveEntityBetweenLayers(layerToMove, destLayer);
 
 				// Runs after the move, so only entities that were not Polyline or Circle are
 				// deleted with the old layer.
@@ -403,13 +404,16 @@ namespace Evdania.Gips
 					}
 					catch (System.Exception)
 					{
-						// If GetObject itself failed, obj is still null here and this handler
-						// throws.
+						// If GetObject itself failed, obj is still null here and the entity
+						// cannot be marked.
 						Log.Message(string.Format(
-							Resources.ApImportXDReadWriteError, obj.Handle));
+							Resources.ApImportXDReadWriteError, entId.Handle));
 						// Colour index 1 marks failed entities in the drawing so they can be
 						// found.
-						obj.ColorIndex = 1;
+						if (obj != null)
+						{
+							obj.ColorIndex = 1;
+						}
 						problemWhileReadingXData = true;
 					}
 				}

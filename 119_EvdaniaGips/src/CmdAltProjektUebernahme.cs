@@ -167,9 +167,17 @@ namespace Evdania.Gips
 
 			// rename files
 			File.Move(mdbFileOrigin, oMdbFilePath);
-			// If the drawing move fails, the database file is already renamed and is not moved
-			// back here.
-			File.Move(dwgFileOrigin, oDwgFilePath);
+			// If the drawing move fails, the database file is moved back before the error is
+			// passed on.
+			try
+			{
+				File.Move(dwgFileOrigin, oDwgFilePath);
+			}
+			catch
+			{
+				File.Move(oMdbFilePath, mdbFileOrigin);
+				throw;
+			}
 		}
 
 		internal static string GetModellDatabasePath(string mdbFilePath)

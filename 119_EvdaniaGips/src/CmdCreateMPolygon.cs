@@ -25,6 +25,8 @@ namespace Evdania.Gips
         internal void Execute()
         {
             var polylines = GetPolylinesByUser();
+            if (polylines == null)
+                return;
             CreateMPolygon(polylines);
         }
 
@@ -71,7 +73,7 @@ namespace Evdania.Gips
                 } while (entityResult?.Status != PromptStatus.Keyword &&
                          entityResult?.Status != PromptStatus.Cancel);
             });
-            return selection;
+            return entityResult?.Status == PromptStatus.Cancel ? null : selection;
         }
 
         private void CreateMPolygon(List<ObjectId> objectIds)

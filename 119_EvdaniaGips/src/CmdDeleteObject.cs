@@ -175,8 +175,8 @@ namespace Evdania.Gips
         		        var knoten = businessEntity as KnotenDO;
                         if (nachfragen)
                         {
-		                    // A node with no edges and no pipes is never asked about. It follows
-		                    // the flag as it currently stands.
+		                    // A node with no edges and no pipes is never asked about. While each
+		                    // node is still asked about, it is deleted.
 		                    if (knoten.AnzahlKanten > 0 || knoten.AnzahlIsyLeitungen() > 0)
                             {
                                 // The answer replaces the flag for all remaining nodes. When
@@ -189,6 +189,8 @@ namespace Evdania.Gips
                                         (liste.Count > 1),
                                         out nachfragen);
                             }
+                            else
+                                mitAngeschlossenTransportelementenLoeschen = true;
                         }
                         // When the user declines, the node is left out entirely. It is neither
                         // deleted nor is anything connected to it removed.
@@ -207,7 +209,7 @@ namespace Evdania.Gips
                             if (nachfragen)
                             {
 		                        // The dialog is shown only when pipes are actually attached. A
-		                        // lone node keeps the current flag.
+		                        // lone node is deleted.
 		                        if (isyNode.ListRefs.FindAll((IBusinessEntity ent) => ent is IsyLeitungDO).Count > 0)
                                 {
                                     mitAngeschlossenTransportelementenLoeschen =
@@ -216,6 +218,8 @@ namespace Evdania.Gips
                                             (liste.Count > 1),
                                             out nachfragen);
                                 }
+                                else
+                                    mitAngeschlossenTransportelementenLoeschen = true;
                             }
                             if (mitAngeschlossenTransportelementenLoeschen)
                             {

@@ -307,10 +307,9 @@ namespace Evdania.Gips
                     }
                     else
                     {
-                        // The share is taken against total size minus unpaved area, not against
-                        // the raw paved area used in the test above. Example: rest 2, size 100,
-                        // unpaved 60 gives 5 percent on every paved sub-area.
-                        double prozentVergroessernRest = restflaecheInArbeit / (flurstueck.GroesseGeom - flurstueck.UnbefestigteFlaeche) * 100;
+                        // The share is taken against the raw paved area used in the test above.
+                        // Example: rest 2 and 40 paved gives 5 percent on every paved sub-area.
+                        double prozentVergroessernRest = restflaecheInArbeit / flurstueck.BefestigteFlaecheRaw * 100;
                         
                         flaechen.ForEach(ent => { ent.Groesse = ent.Groesse * (100 + prozentVergroessernRest) / 100; });
                         
@@ -486,7 +485,7 @@ namespace Evdania.Gips
                     }
                     );
                 }
-                else
+                else if (restflaeche < 0)
                 {
                     flaechen.ForEach(ent => { ent.Groesse = 0.0001; });
                     

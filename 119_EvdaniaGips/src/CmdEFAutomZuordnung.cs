@@ -370,11 +370,11 @@ namespace Evdania.Gips
                         // Prüfung für jede selektierte Einzugsfläche
                         try
                         {
-                            // This reads f.GetGeometry() without a null check and tests the
+                            // This reads f.GetGeometry(), skipping areas without geometry, and tests the
                             // centroid against the catchment's Geometry property. If any candidate
                             // throws, the catch below ends the work for this whole selected
                             // entity, not just for that one area.
-                            foreach (var area in assignedAreas.Where((f) => { NTS_Point centroid = f.GetGeometry().Centroid; if (centroid == null) { return false; } return centroid.Within(einzugsflaeche.Geometry); }).ToList())
+                            foreach (var area in assignedAreas.Where((f) => { NTS_Point centroid = f.GetGeometry()?.Centroid; if (centroid == null) { return false; } return centroid.Within(einzugsflaeche.Geometry); }).ToList())
                             {
                                 area.HaltungRef = einzugsflaeche.HaltungRef;
                                 // Änderung in DB schreiben

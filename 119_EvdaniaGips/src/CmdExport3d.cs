@@ -58,7 +58,7 @@ namespace Evdania.Gips
 
             // Without an explicit target, "net.dwg" becomes "net_3d.dwg" next to the network
             // drawing.
-            string exportFile = _options?.ExportFile ?? _project.Netz.DwgName.Replace(".dwg", "_3d.dwg");
+            string exportFile = _options?.ExportFile ?? System.IO.Path.ChangeExtension(_project.Netz.DwgName, null) + "_3d.dwg";
             // Saves once before any entity is added, so the target file exists before the export
             // starts; the second save writes the content.
             _db.SaveAs(exportFile, DwgVersion.Current);
@@ -292,9 +292,9 @@ namespace Evdania.Gips
                 Point3d mid;
                 Vector3d orientationNormal;
                 Matrix3d matrix;
-                // The rectangle is centred at half the height above start, which already sits on
-                // the lifted centreline.
-                mid = start + Vector3d.ZAxis * hoehe / 2;
+                // The rectangle is centred on start, which already sits on the lifted
+                // centreline.
+                mid = start;
                 orientationNormal = end - start;
                 matrix = Matrix3d.Identity;
 

@@ -314,7 +314,9 @@ namespace Evdania.Gips
                         // it is never raised above an existing pipe.
                         schachtUnten.Sohlhoehe = Math.Min(currentInvert, schachtUnten.Sohlhoehe);
                         schachtUnten.Gelaendehoehe = schachtUnten.Sohlhoehe + _config.Einbautiefe;
-                        (schachtUnten as SchachtDO).Deckelhoehe = schachtUnten.Gelaendehoehe;
+                        var schachtUntenDO = schachtUnten as SchachtDO;
+                        if (schachtUntenDO != null)
+                            schachtUntenDO.Deckelhoehe = schachtUnten.Gelaendehoehe;
                     }
                 }
                 else
@@ -322,8 +324,10 @@ namespace Evdania.Gips
                     if (currentInvert != schachtOben.Sohlhoehe)
                     {
                         schachtOben.Sohlhoehe = Math.Min(currentInvert, schachtOben.Sohlhoehe);
-                        schachtUnten.Gelaendehoehe = schachtUnten.Sohlhoehe + _config.Einbautiefe;
-                        (schachtUnten as SchachtDO).Deckelhoehe = schachtUnten.Gelaendehoehe;
+                        schachtOben.Gelaendehoehe = schachtOben.Sohlhoehe + _config.Einbautiefe;
+                        var schachtObenDO = schachtOben as SchachtDO;
+                        if (schachtObenDO != null)
+                            schachtObenDO.Deckelhoehe = schachtOben.Gelaendehoehe;
                     }
                 }
             }

@@ -81,12 +81,12 @@ internal class CmdIntersectionFinder
     /// </summary>
     private static bool CheckJoinInCommonSchacht(RohrDO rohr1, RohrDO rohr2)
     {
-        // Any equal pair of manhole references counts as shared, in either direction, so pipes
+        // Any equal pair of non-null manhole references counts as shared, in either direction, so pipes
         // joined end to start are matched as well as those with the same top or bottom manhole.
-        if (rohr1.SchachtObenRef == rohr2.SchachtObenRef) return true;
-        if (rohr1.SchachtObenRef == rohr2.SchachtUntenRef) return true;
-        if (rohr1.SchachtUntenRef == rohr2.SchachtObenRef) return true;
-        if (rohr1.SchachtUntenRef == rohr2.SchachtUntenRef) return true;
+        if (rohr1.SchachtObenRef != null && rohr1.SchachtObenRef == rohr2.SchachtObenRef) return true;
+        if (rohr1.SchachtObenRef != null && rohr1.SchachtObenRef == rohr2.SchachtUntenRef) return true;
+        if (rohr1.SchachtUntenRef != null && rohr1.SchachtUntenRef == rohr2.SchachtObenRef) return true;
+        if (rohr1.SchachtUntenRef != null && rohr1.SchachtUntenRef == rohr2.SchachtUntenRef) return true;
         return false;
     }
 

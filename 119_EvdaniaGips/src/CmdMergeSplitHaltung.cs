@@ -362,6 +362,7 @@ namespace Evdania.Gips
             }
             string schachtOben = frmHaltungTeilen.AlteHaltung.SchachtOben;
             string schachtUnten = frmHaltungTeilen.AlteHaltung.SchachtUnten;
+            string alteHaltungName = frmHaltungTeilen.AlteHaltung.Name;
 
             // The new invert height follows the pipe slope, which is given in percent. For
             // example, 100.00 minus 40 m × 0.5 / 100 gives 99.80.
@@ -492,11 +493,11 @@ namespace Evdania.Gips
             ListUpdateEntities.Add(frmHaltungTeilen.AlteHaltung);
             ListUpdateEntities.Add(neuerSchacht);
             HaltungNeu = neueHaltung;
-            // The old pipe was already renamed, so Haltung and HaltungNeu1 both carry the new
-            // upper name.
+            // The old pipe was already renamed, so Haltung carries the name captured before the
+            // rename and HaltungNeu1 carries the new upper name.
             SplitPipeArgs e = new SplitPipeArgs
             {
-                Haltung = frmHaltungTeilen.AlteHaltung.Name,
+                Haltung = alteHaltungName,
                 HaltungNeu1 = frmHaltungTeilen.AlteHaltung.Name,
                 HaltungNeu2 = neueHaltung.Name,
                 SchachtNeu = neuerSchacht.Name,
@@ -582,12 +583,12 @@ namespace Evdania.Gips
 
             List<FlaecheDO> polygonalFlaechenAlteHaltung = alteHaltung.ListRefs.Where(t => t is FlaecheDO).Cast<FlaecheDO>().Where(flaeche => flaeche.IstPolygonalflaeche.HasValue && flaeche.IstPolygonalflaeche.Value && !flaeche.IstTeilVonFlurstueck).ToList();
 
-            // Unlike the inflows, here Keine keeps the polygonal areas on the upper pipe, Unten
-            // moves them to the lower pipe, and any other value sets the reference to null.
-            RohrDO haltungZuweisung = null;
+            // Like the inflows, here Keine sets the reference to null, Unten moves the polygonal
+            // areas to the lower pipe, and any other value keeps them on the upper pipe.
+            RohrDO haltungZuweisung = alteHaltung;
             if (e == FrmHaltungTeilen.EHaltungTeilenFlaechenZuweisenZu.Keine)
             {
-                haltungZuweisung = alteHaltung;
+                haltungZuweisung = null;
             }
             else if (e == FrmHaltungTeilen.EHaltungTeilenFlaechenZuweisenZu.Unten)
             {

@@ -123,6 +123,7 @@ namespace Evdania.Gips
                                     tr.Abort();
                                     return;
                                 }
+                                gh.Erase();
                             }
                             else
                             {

@@ -239,6 +239,10 @@ internal  class CmdPolySelect
                     {
                         isCorrect = false;
                     }
+                    foreach (DBObject reg in regs)
+                    {
+                        reg.Dispose();
+                    }
                 }
                 else
                 {
@@ -248,6 +252,10 @@ internal  class CmdPolySelect
             catch (Exception)
             {
                 isCorrect = false;
+            }
+            finally
+            {
+                convertedDline.Dispose();
             }
 
             line.Closed = wasClosed;

@@ -139,9 +139,12 @@ namespace Evdania.Gips
             // Foot of the perpendicular from the node onto the line through both neighbours; it
             // can lie beyond either end, which extrapolates the elevation.
             var ptperp = zw.GetClosestPointTo(new Point2d(current.XKoordinate.Value, current.YKoordinate.Value));
-            // Distance is always non-negative, so a foot lying behind pt1 is treated as if it lay
-            // ahead of it.
+            // Distance is signed: negative when the foot lies behind pt1, as seen from pt2.
             var dist = pt1.GetDistanceTo(ptperp.Point);
+            if ((ptperp.Point - pt1).DotProduct(pt2 - pt1) < 0)
+            {
+                dist = -dist;
+            }
             // Line2d holds a native resource, so it is released once the projection is done.
             zw.Dispose();
 

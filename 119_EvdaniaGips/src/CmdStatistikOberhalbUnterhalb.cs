@@ -174,9 +174,13 @@ namespace Evdania.Gips
 
         private Tuple<double, double> BerechneMinMaxProfilhoehe(IEnumerable<KanteDO> rohre)
         {
-            // Min and Max throw if the reached edges contain no KanteProfilDO even when the set
-            // itself is not empty.
+            // Min and Max would throw if the reached edges contain no KanteProfilDO even when the
+            // set itself is not empty, so that case returns zeros.
             var profilierteHaltungen = rohre.Where(r => r is KanteProfilDO).Cast<KanteProfilDO>();
+            if (!profilierteHaltungen.Any())
+            {
+                return new Tuple<double, double>(0, 0);
+            }
 
             return new Tuple<double, double>(
                 profilierteHaltungen.Min(r => r.Profilhoehe),
@@ -186,6 +190,10 @@ namespace Evdania.Gips
         private Tuple<double, double> BerechneMinMaxRohrsohle(IEnumerable<KanteDO> rohre)
         {
             var haltungenMitSohlen = rohre.Where(r => r is KanteSohleDO).Cast<KanteSohleDO>();
+            if (!haltungenMitSohlen.Any())
+            {
+                return new Tuple<double, double>(0, 0);
+            }
 
             return new Tuple<double, double>(
                 haltungenMitSohlen.Min(r => r.SohlhoeheObenOr0 > r.SohlhoeheUntenOr0 ? r.SohlhoeheUntenOr0 : r.SohlhoeheObenOr0),

@@ -85,13 +85,17 @@ namespace Evdania.Gips
             {
                 try
                 {
-                    // Throws if the process has already exited; that case is swallowed below.
-                    var p = Process.GetProcessById(ProcessId);
-                    p?.Kill();
+                    // The started process object is used so only that window is ended; errors are swallowed below.
+                    var p = process;
+                    if (p != null && !p.HasExited)
+                    {
+                        p.Kill();
+                    }
                 }
                 catch (Exception ex)
                 {
                 }
+                ProcessId = 0;
             }
         }
     }

@@ -20,7 +20,7 @@ namespace Evdania.Gips.Coloring
             Autodesk.AutoCAD.Colors.Color acadColor = Autodesk.AutoCAD.Colors.Color.FromColor(color);
             // Builds the index colour that AutoCAD reports as this colour's ColorIndex, so its
             // value can be compared with the exact colour.
-            Autodesk.AutoCAD.Colors.Color indexColor = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.None, acadColor.ColorIndex);
+            Autodesk.AutoCAD.Colors.Color indexColor = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, acadColor.ColorIndex);
 
             // Equal values mean no precision is lost by showing the index name instead of the true
             // colour name.

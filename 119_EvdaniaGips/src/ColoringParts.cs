@@ -96,12 +96,13 @@ namespace Evdania.Gips
             _einstellung = partsDo.ColoringPartsEinstellung;
         }
         /// <summary>
-        /// Only Kategorien builds parts and a parts object. For any other setting, _partsDo and
-        /// _parts stay null, and SaveToDb would then fail.
+        /// Only Kategorien builds the default parts. For any other setting, the parts object is
+        /// created when saving.
         /// </summary>
         public ColoringParts(ExtranSystem extranSystem, EGipsColoringPartsEinstellung einstellung)
         {
             _extranSystem = extranSystem;
+            _einstellung = einstellung;
             if (einstellung == EGipsColoringPartsEinstellung.Kategorien)
             {
                 CreateKategorien();
@@ -167,8 +168,10 @@ namespace Evdania.Gips
         public void SaveToDb(out bool hasChanged)
         {
             hasChanged = false;
+            if (_partsDo == null)
+                _partsDo = NewPartsDo(_einstellung);
             var einfaerbeTeile = new List<string>();
-            _parts.ForEach(part => einfaerbeTeile.Add(part.ToString()));
+            Parts.ForEach(part => einfaerbeTeile.Add(part.ToString()));
             if (_partsDo.EinfaerbeTeile == null)
                 hasChanged = true;
             else

@@ -62,6 +62,7 @@ namespace Evdania.Gips
             if (doc == null)
             {
                 _map.Open();
+                return true;
             }
 
             // Database events and the drawing reactor are turned off first, so that erasing and
@@ -165,6 +166,7 @@ namespace Evdania.Gips
             if (doc == null)
             {
                 _map.Open();
+                return true;
             }
 
             _map.AddDbEventHandler(false);
@@ -611,7 +613,7 @@ namespace Evdania.Gips
             foreach (KeyValuePair<int, IBusinessEntity> item in _map.Projekt.Daten.EntityList)
             {
                 EvdaniaObjektDO io = item.Value as EvdaniaObjektDO;
-                if (io.GipsNo == -1)
+                if (io == null || io.GipsNo == -1)
                 {
                     // this object's not something we need!
                 }

@@ -642,15 +642,14 @@ namespace Evdania.Gips
                     PromptEntityOptions pEntOpt = new PromptEntityOptions(prompt);
                     PromptEntityResult pEntRes = doc.Editor.GetEntity(pEntOpt);
                     // A status other than OK or Cancel (for example None or Error) does not end
-                    // the loop, so the next iteration reads pEntRes.ObjectId from a result that
-                    // holds no valid pick.
+                    // the loop; the pick is then asked for again.
                     get = pEntRes.Status == PromptStatus.OK;
                     // The loop keeps asking until a network object is picked or the user cancels;
                     // a pick with no GIPS XData or on another layer prints a message and asks
                     // again. The result is true only if the last prompt returned OK.
                     while (pEntRes.Status != PromptStatus.Cancel)
                     {
-                        Entity mainEnt = trans.GetObject(pEntRes.ObjectId, OpenMode.ForRead) as Entity;
+                        Entity mainEnt = pEntRes.Status == PromptStatus.OK ? trans.GetObject(pEntRes.ObjectId, OpenMode.ForRead) as Entity : null;
                         if (mainEnt != null)
                         {
                             if (String.IsNullOrEmpty(layer) || mainEnt.Layer == layer)
@@ -726,8 +725,8 @@ namespace Evdania.Gips
                     get = pEntRes.Status == PromptStatus.OK;
                     while (pEntRes.Status != PromptStatus.Cancel)
                     {
-                        DBObject mainEnt = trans.GetObject(pEntRes.ObjectId, OpenMode.ForRead);
-                        if (String.IsNullOrEmpty(selectParams.layer) || (mainEnt as Entity).Layer == selectParams.layer)
+                        DBObject mainEnt = pEntRes.Status == PromptStatus.OK ? trans.GetObject(pEntRes.ObjectId, OpenMode.ForRead) : null;
+                        if (mainEnt != null && (String.IsNullOrEmpty(selectParams.layer) || (mainEnt as Entity).Layer == selectParams.layer))
                         {
                             GipsXData xd = new GipsXData();
                             if (xd.GetMainEntity(mainEnt, out objektklasse, out name, out id, out oidMainObject, trans))
@@ -856,7 +855,8 @@ namespace Evdania.Gips
 
             // The implied selection is restored so reading it does not clear what the user
             // selected.
-            doc.Editor.SetImpliedSelection(promptResult.Value);
+            if (promptResult.Value != null)
+                doc.Editor.SetImpliedSelection(promptResult.Value);
 
             return list;
         }

@@ -29,7 +29,7 @@ namespace Evdania.Gips {
 			if( _document == _projekt.Netz.GetDocument() )
 				_was = "netz";
 			else
-			if( _document == projekt.LaengsSchnitt.GetDocument() )
+			if( _document == projekt.LaengsSchnitt?.GetDocument() )
 				_was = "laengsschnitt";
 		}
 		public void SetBack() {

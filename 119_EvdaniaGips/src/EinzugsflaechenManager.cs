@@ -191,7 +191,8 @@ namespace Evdania.Gips
         private void DeleteOldConnectionLines()
         {
             Document doc = projekt.Netz.GetDocument();
-            doc.LockDocument();
+            using (doc.LockDocument())
+            {
             SelectionFilter connFilter = new SelectionFilter(
                                                     new List<TypedValue>() { new TypedValue(0, "line"),
                                                      new TypedValue((int)DxfCode.Operator, "<or"),
@@ -220,11 +221,13 @@ namespace Evdania.Gips
                     transactionDel.Commit();
                 }
             }
+            }
         }
         private void DeleteOldConnectionLines(string layer)
         {
             Document doc = projekt.Netz.GetDocument();
-            doc.LockDocument();
+            using (doc.LockDocument())
+            {
             SelectionFilter connFilter = new SelectionFilter(
                                                     new TypedValue[] { new TypedValue(0, "line"),
                                                      new TypedValue(8, layer+GipsLayer.Postfix_CONN)
@@ -248,6 +251,7 @@ namespace Evdania.Gips
                     }
                     transactionDel.Commit();
                 }
+            }
             }
         }
         private void CreateGipsFlaechenFromOldVersion()

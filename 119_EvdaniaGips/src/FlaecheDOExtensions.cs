@@ -109,9 +109,16 @@ namespace Evdania.Gips
             using (Transaction tr = transactionManager.StartTransaction())
             {
                 Autodesk.AutoCAD.DatabaseServices.Handle acadHandle = new Autodesk.AutoCAD.DatabaseServices.Handle(handle);
-                // Passing false does not create an id for an unknown handle, so a missing object
-                // shows up as an invalid id.
-                ObjectId objectId = db.GetObjectId(false, acadHandle, 0);
+                // Passing false does not create an id for an unknown handle; the lookup then throws,
+                // which is caught here so that a missing object shows up as an invalid id.
+                ObjectId objectId = ObjectId.Null;
+                try
+                {
+                    objectId = db.GetObjectId(false, acadHandle, 0);
+                }
+                catch (Autodesk.AutoCAD.Runtime.Exception ex) when (ex.ErrorStatus == Autodesk.AutoCAD.Runtime.ErrorStatus.UnknownHandle)
+                {
+                }
 
                 if (!objectId.IsValid)
                 {

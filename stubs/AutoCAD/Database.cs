@@ -182,7 +182,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId GetObjectId(bool createIfNotFound, Handle objHandle, int identifier)
         {
             if (!objects.ContainsKey(objHandle.Value))
-                throw new InvalidOperationException("eUnknownHandle");
+                throw new Autodesk.AutoCAD.Runtime.Exception(Autodesk.AutoCAD.Runtime.ErrorStatus.UnknownHandle, "eUnknownHandle");
             return new ObjectId(this, objHandle.Value);
         }
 

@@ -541,7 +541,7 @@ namespace Autodesk.AutoCAD.Runtime
         public static RXClass GetClass(System.Type type) => new RXClass("AcDb" + type.Name);
     }
 
-    public enum ErrorStatus { OK = 0, NotImplementedYet = 2, InvalidInput = 3, KeyNotFound = 52, WasErased = 86, NullExtents = 159 }
+    public enum ErrorStatus { OK = 0, NotImplementedYet = 2, InvalidInput = 3, KeyNotFound = 52, WasErased = 86, NullExtents = 159, UnknownHandle = 6 }
 
     /// <summary>An error of the host API.</summary>
     public class Exception : System.Exception

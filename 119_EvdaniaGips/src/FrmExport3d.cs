@@ -197,6 +197,10 @@ namespace Evdania.Gips
 
         private void btnOk_Click(object sender, EventArgs e)
         {
+            //falls kein Name vorgegeben, einfach einen ablegen
+            if (string.IsNullOrEmpty(txtDatei.Text))
+                txtDatei.Text = GetExportFileName();
+
             if (string.IsNullOrEmpty(ExportFile))
                 return;
 

@@ -113,6 +113,7 @@ namespace Evdania.Gips {
             get => _alteHaltung;
             private set {
                 _alteHaltung = value;
+                _useUserSelectedPoint = false;
                 PopulateControlsWithOldRohr();
                 PopulateDefaultNewNames();
                 SetAbstandControlMaximum();
@@ -156,6 +157,7 @@ namespace Evdania.Gips {
             // This couples the area share to the split position as a percentage of length.
             // Example: 30 of 120 gives 25, and numFlaechenAnteil_ValueChanged then sets the lower
             // share to 75.
+            _useUserSelectedPoint = false;
             decimal newValue = numAbstand.Value / numAbstand.Maximum * 100;
             numFlaechenAnteil.Value = newValue;
         }
@@ -297,7 +299,7 @@ namespace Evdania.Gips {
                 // The profile layer is switched on only for the pick and set back to its earlier
                 // state afterwards. When no layer name is configured, the restore value stays
                 // true.
-                SetLayerState(layerProfil, true);
+                SetLayerState(layerProfil, false);
                 PromptPointResult res = adEd.GetPoint(Resources.HaltungTeilenPickPointOnGeom);
                 point = res.Value;
                 SetLayerState(layerProfil, onOff);

@@ -192,11 +192,10 @@ public partial class FrmLayerBefestigungsgrad : Form
         var selection = new Selection(_projekt.Netz);
         EinzugsflaechePick = selection.GetObjectsByUser<GipsEinzugsflaecheDO>(false
             , Resources.HaltungsflaecheAuswaehlen, ent => ent.IsHaltungsflaeche);
-        // An empty pick leaves the label and the OK button unchanged, but EinzugsflaechePick is
-        // still replaced by the empty list.
-        if (EinzugsflaechePick.Count <= 0) return;
-        SetAuswahlLabel(true);
-        btnOK.Enabled = true;
+        // An empty pick replaces EinzugsflaechePick by the empty list, resets the label and
+        // disables the OK button.
+        SetAuswahlLabel(EinzugsflaechePick.Count > 0);
+        btnOK.Enabled = EinzugsflaechePick.Count > 0;
     }
 
     private void SetAuswahlLabel(bool good)

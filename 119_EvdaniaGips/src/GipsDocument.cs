@@ -65,7 +65,7 @@ namespace Evdania.Gips
             // With FILEDIA 0, _NEW reads the template name from the command line instead of
             // opening a dialog. FILEDIA 1 then restores the dialog setting.
             Drawing.MdiActiveDocument.SendStringToExecute("FILEDIA 0 ", true, true, true);
-            Drawing.MdiActiveDocument.SendStringToExecute("_NEW " + templateName + " ", true, true, true);
+            Drawing.MdiActiveDocument.SendStringToExecute("_NEW \"" + templateName + "\" ", true, true, true);
             Drawing.MdiActiveDocument.SendStringToExecute("FILEDIA 1 ", true, true, true);
             return aNewDocument;
         }

@@ -791,7 +791,7 @@ namespace Evdania.Gips
                 else if (e.GlobalCommandName == "-LAYER")
                 {
                     // Letzt Änderung wird zugeordnet
-                    dbObject = transx.GetObject(this.lastChangeDbObjectId, OpenMode.ForRead);
+                    dbObject = this.lastChangeDbObjectId.IsNull || this.lastChangeDbObjectId.IsErased ? null : transx.GetObject(this.lastChangeDbObjectId, OpenMode.ForRead);
                     if (dbObject is LayerTableRecord layer)
                     {
                         try

@@ -119,13 +119,14 @@ namespace Evdania.Gips
                     {
                         ReprojectEntityInternal(ent, trans);
                     }
-                }
-                finally
-                {
-                    // The commit sits in finally, so edits made before an exception are still
-                    // kept. An entity whose later points failed can therefore end up partly
-                    // reprojected.
                     trans.Commit();
+                }
+                catch
+                {
+                    // The commit only runs on success, so edits made before an exception are
+                    // rolled back and the entity keeps its original coordinates.
+                    trans.Abort();
+                    throw;
                 }
             }
         }

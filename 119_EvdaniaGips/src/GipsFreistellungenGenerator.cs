@@ -47,10 +47,11 @@ namespace Evdania.Gips
                         freistellung.NichtZeichnen = true;
                         if (dbText != null)
                         {
-                            // DBText uses AlignmentPoint with no fallback to Position here, unlike
-                            // the update path, which falls back when the point is at the origin.
-                            freistellung.XPosition = dbText.AlignmentPoint.X;
-                            freistellung.YPosition = dbText.AlignmentPoint.Y;
+                            // A DBText with default alignment has its alignment point at the
+                            // origin, so Position is used instead, as in the update path.
+                            Point3d pntPosition = IsOrigin(dbText.AlignmentPoint) ? dbText.Position : dbText.AlignmentPoint;
+                            freistellung.XPosition = pntPosition.X;
+                            freistellung.YPosition = pntPosition.Y;
                         }
                         else
                         {

@@ -117,8 +117,8 @@ namespace Evdania.HE_Editor
             ucKanteProfil1.EntityChanged(currentEntity);
             ucRohr1.EntityChanged(currentEntity);
 
-            // Only the inflow list is told of the new entity here; the area list is not refreshed
-            // at this point.
+            // Both lists are told of the new entity here.
+            ucListeAngeschlFlaechen1.EntityChanged(currentEntity as RohrDO);
             ucListeAngeschlEEinleiter.EntityChanged(currentEntity as RohrDO);
         }
 

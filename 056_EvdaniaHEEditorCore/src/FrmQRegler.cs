@@ -165,6 +165,7 @@ namespace Evdania.HE_Editor.Core
 
 			ucRohr1.EntityChanged(currentEntity);
 
+			ucListeAngeschlFlaechen1.EntityChanged(currentEntity as RohrDO);
 			ucListeAngeschlEEinleiter.EntityChanged(currentEntity as RohrDO);
 
 			ucEreignisbilanzierung1.Init();

@@ -114,7 +114,7 @@ namespace Evdania.HE_Editor
             // 
             // fileSystemWatcher1
             // 
-            this.fileSystemWatcher1.EnableRaisingEvents = true;
+            this.fileSystemWatcher1.EnableRaisingEvents = false;
             this.fileSystemWatcher1.Filter = "*.idbf";
             this.fileSystemWatcher1.NotifyFilter = ((System.IO.NotifyFilters)(((System.IO.NotifyFilters.FileName | System.IO.NotifyFilters.LastWrite) 
             | System.IO.NotifyFilters.LastAccess)));

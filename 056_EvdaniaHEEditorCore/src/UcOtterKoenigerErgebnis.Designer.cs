@@ -129,7 +129,7 @@ namespace Evdania.HE_Editor.Core
             // 
             // fileSystemWatcher1
             // 
-            this.fileSystemWatcher1.EnableRaisingEvents = true;
+            this.fileSystemWatcher1.EnableRaisingEvents = false;
             this.fileSystemWatcher1.NotifyFilter = ((System.IO.NotifyFilters)(((System.IO.NotifyFilters.FileName | System.IO.NotifyFilters.LastWrite) 
             | System.IO.NotifyFilters.LastAccess)));
             this.fileSystemWatcher1.SynchronizingObject = this;

@@ -279,7 +279,7 @@ namespace Evdania.HE_Editor.Core
                KnotenDO steuerschacht = null;
                // An empty Steuerschacht name means no separate control manhole is set, so the
                // upper manhole (SchachtObenRef) supplies the heights. If the name is set but
-               // SteuerschachtRef is null, steuerschacht is null and the lines below throw.
+               // SteuerschachtRef is null, the labels keep "---".
                if (string.IsNullOrEmpty(entity.Steuerschacht))
                {
                   steuerschacht = entity.SchachtObenRef;
@@ -287,6 +287,10 @@ namespace Evdania.HE_Editor.Core
                else
                {
                   steuerschacht = entity.SteuerschachtRef;
+               }
+               if (steuerschacht == null)
+               {
+                  return;
                }
                
 

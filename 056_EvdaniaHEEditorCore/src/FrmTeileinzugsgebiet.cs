@@ -286,7 +286,7 @@ namespace Evdania.HE_Editor.Core
         if (currencyManager.List.Count > 0)
         {
           DataRow dataRow = ((DataRowView)currencyManager.List[gridHaltungen.Row]).Row;
-          ExtranSystem.GetByName<RohrDO>(dataRow["Name"].ToString()).ShowDialog();
+          ExtranSystem.GetByName<RohrDO>(dataRow["Name"].ToString())?.ShowDialog();
         }
       }
     }

@@ -59,7 +59,7 @@ namespace Evdania.HE_Editor.Core
         private void mnuUebernahme_Click(object sender, EventArgs e) 
         {
             RohrDO rohr = CurrentEntity as RohrDO;
-            if (rohr == null)
+            if (rohr == null || (sender as ToolStripMenuItem).Tag == null)
             {
                 return;
             }

@@ -15,6 +15,7 @@ namespace Evdania.HE_Editor.Core
     {
         private IContainer components;
         private CheckBox chkWaitOnExit;
+        private bool m_bWasLoaded;
 
         public UCEinstellungenKommandozeile()
         {
@@ -32,7 +33,8 @@ namespace Evdania.HE_Editor.Core
         public bool Save()
         {
             bool bResult = true;
-            Configuration.Cfg.Extran.WaitOnExit = chkWaitOnExit.Checked;
+            if (m_bWasLoaded)
+                Configuration.Cfg.Extran.WaitOnExit = chkWaitOnExit.Checked;
             try
             {
                 Configuration.Save();
@@ -57,6 +59,7 @@ namespace Evdania.HE_Editor.Core
         private void UCEinstellungenKommandozeile_Load(object sender, EventArgs e)
         {
             chkWaitOnExit.Checked = Configuration.Cfg.Extran.WaitOnExit;
+            m_bWasLoaded = true;
         }
 
         protected override void Dispose(bool disposing)

@@ -129,6 +129,21 @@ namespace Evdania.Tests.P104
                 zeilen.Select(z => z.Replace("\"", "").ToUpper()));
         }
 
+        /// <summary>-sql saved with LF line ends: the line comment ends at the LF, the statement after it runs.</summary>
+        [Fact]
+        public void Zeilenkommentar_endet_auch_an_einem_LF()
+        {
+            string csv = Path.Combine(dir, "anzahl.csv");
+            Exportiere(new Export
+            {
+                Database = ExtranRechenlaufTests.Modelldatenbank(dir),
+                SQL = "-- Anzahl\nSELECT COUNT(*) AS ANZAHL FROM ROHR",
+                SqlCsv = csv,
+                WithHeader = true
+            });
+            Assert.Equal(new[] { "ANZAHL", "2" }, File.ReadAllLines(csv).Select(z => z.Replace("\"", "").ToUpper()));
+        }
+
         /// <summary>-csv on a result database: master data, the time series and the maxima; -ohnestammdaten keeps only the time series.</summary>
         [Fact]
         public void Schreibt_die_Ergebnisse_einer_Ergebnisdatenbank_in_eine_CSV_Datei()

@@ -98,6 +98,24 @@ namespace Evdania.Tests.P105
             system.Close();
         }
 
+        /// <summary>-regenmd with an absolute path outside the working folder: the rain series is read.</summary>
+        [Fact]
+        public void Regendatei_mit_absolutem_Pfad_wird_gelesen()
+        {
+            string md = Path.Combine(dir, "regen.md");
+            using (var export = new HE_Export.Export { Database = P064.ExtranRechenlaufTests.Modelldatenbank(dir), Regenreihe = "Modellregen", RegenMD = md })
+            {
+                Ausgabe(export.Start);
+            }
+            string modell = Path.Combine(dir, "neu.idbm");
+            string ausgabe = Ausgabe(() => new Import { Idbm = modell, RegenMD = md, RainName = "Zurueck" }.Start());
+
+            var system = new ExtranSystem();
+            system.LoadModelDatabase(modell, false, false);
+            Assert.True(system.GetByName<RegenreiheDO>("Zurueck")?.Niederschlag.Count > 0, ausgabe);
+            system.Close();
+        }
+
         [Fact]
         public void Ohne_Modelldatenbank_oder_Import_meldet_es_die_fehlende_Angabe()
         {

@@ -104,5 +104,30 @@ namespace Evdania.Tests.P103
             Assert.True(EditorEinstellungen.LoadFromFile(einstellungsdatei, out EditorEinstellungen gelesen, out Exception fehler), fehler?.ToString());
             Assert.True(gelesen.Eingaben.HE7Menue);
         }
+
+        /// <summary>OK with the command-line page never shown keeps the stored "wait on exit" option.</summary>
+        [Fact]
+        public void OK_ohne_die_Kommandozeilenseite_laesst_WaitOnExit()
+        {
+            var cfg = Evdania.Business.Framework.Configuration.Cfg;
+            bool alt = cfg.Extran.WaitOnExit;
+            cfg.Extran.WaitOnExit = true;
+            try
+            {
+                using (var fenster = new FrmEditorEinstellungen(EditorManager.Manager.CreateEinstellung(), EditorManager.Manager.Einstellungen, null, false))
+                {
+                    fenster.Show();
+                    Application.DoEvents();
+                    ((Button)fenster.Controls.Find("btnOk", true).Single()).PerformClick();
+                    Application.DoEvents();
+                }
+                Assert.True(Evdania.Business.Framework.Configuration.Cfg.Extran.WaitOnExit);
+            }
+            finally
+            {
+                cfg.Extran.WaitOnExit = alt;
+                Evdania.Business.Framework.Configuration.Save();
+            }
+        }
     }
 }

@@ -194,31 +194,31 @@ namespace Evdania.Gips
         {
             if (knoten == null)
             {
-                return new TypedValue((int)LispDataType.Int32, SchachtdurchmesserStandard);
+                return new TypedValue((int)LispDataType.Int32, (int)SchachtdurchmesserStandard);
             }
             SchachtDO schacht = knoten as SchachtDO;
             if (schacht == null)
             {
-                return new TypedValue((int)LispDataType.Int32, SchachtdurchmesserStandard);
+                return new TypedValue((int)LispDataType.Int32, (int)SchachtdurchmesserStandard);
             }
             if (schacht.Durchmesser.HasValue)
             {
                 return new TypedValue((int)LispDataType.Int32, schacht.Durchmesser.Value);
             }
-            return new TypedValue((int)LispDataType.Int32, SchachtdurchmesserStandard);
+            return new TypedValue((int)LispDataType.Int32, (int)SchachtdurchmesserStandard);
         }
         
         private TypedValue GetSchachtdurchmesser(IsyStammKnotenTypeDO knoten)
         {
             if (knoten==null)
             {
-                return new TypedValue((int)LispDataType.Int32, 0.0);
+                return new TypedValue((int)LispDataType.Int32, 0);
             }
             IsySchachtDO schacht = knoten as IsySchachtDO;
             KnotenDO maKnoten = null;
             if (schacht==null)
             {
-                return new TypedValue((int)LispDataType.Int32, 0.0);
+                return new TypedValue((int)LispDataType.Int32, 0);
             }
             maKnoten = schacht.SchachtRef;
             if (maKnoten == null)

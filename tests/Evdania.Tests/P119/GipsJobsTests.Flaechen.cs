@@ -145,7 +145,7 @@ namespace Evdania.Tests.P119
             TypedValue[] haltung = daten.GetPipeData(new ResultBuffer(new TypedValue((int)LispDataType.Text, "H1"))).AsArray();
             TypedValue[] schacht = daten.GetManholeData(new ResultBuffer(new TypedValue((int)LispDataType.Text, "S1"))).AsArray();
 
-            Assert.Equal(new object[] { projekt.Daten.GetByName<RohrDO>("H1").Id, "S1", "S2", 1.0, 1000, 50.0 }, haltung.Take(6).Select(w => w.Value));
+            Assert.Equal(new object[] { projekt.Daten.GetByName<RohrDO>("H1").Id, "S1", "S2", 1, 1000, 50.0 }, haltung.Take(6).Select(w => w.Value));
             Assert.Equal((int)LispDataType.Nil, schacht.Single().TypeCode);
         }
 

@@ -188,7 +188,14 @@ namespace Evdania.Gips
                 Init();
 
                 if (!CheckBigProjekt())
+                {
+                    _map.Projekt.Daten.GetList<FlaecheDO>().ForEach(ent =>
+                    {
+                        ent.GeomChanged = false;
+                    });
+                    GipsDrawingReactor.Instance.SetMap(_map);
                     return false;
+                }
 
                 DeleteAlleObjekte();
                 DeleteAlleZusaetze();

@@ -179,6 +179,10 @@ namespace Evdania.Gips.DalsanexFlurstuecke
 
         private void button4_Click(object sender, EventArgs e)
         {
+            if (tbFlurstuecksNr.Text == "<keine>")
+            {
+                return;
+            }
             GipsXData gipsXData = new GipsXData();
             // The parcel number is taken exactly as typed in the editable text box.
             gipsXData.SetFlurstuecksZuordnungXD(_objectId, tbFlurstuecksNr.Text);

@@ -50,9 +50,9 @@ namespace Evdania.Gips
             {
                 // Das Shapefile laden
                 string shapefilename = shapefiledialog.FileName;
-                // The extension test is case-sensitive, so a file ending in upper-case .SHP is
-                // rejected here.
-                if (string.IsNullOrEmpty(shapefilename) || Path.GetExtension(shapefilename) != ".shp" ||
+                // The extension test ignores case, so a file ending in upper-case .SHP is
+                // accepted too.
+                if (string.IsNullOrEmpty(shapefilename) || !string.Equals(Path.GetExtension(shapefilename), ".shp", StringComparison.OrdinalIgnoreCase) ||
                     !File.Exists(shapefilename))
                 {
                     return;

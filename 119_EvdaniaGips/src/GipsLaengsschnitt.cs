@@ -374,8 +374,8 @@ namespace Evdania.Gips {
 						}
 					}
 					// The new drawing is saved to DwgPath and reopened, even when
-					// CreateLaengsschnitt failed. Its result replaces rtn.
-					rtn = ReopenLaengsschnitt(doc, true, true);
+					// CreateLaengsschnitt failed; a failed drawing stays a failure.
+					rtn = ReopenLaengsschnitt(doc, true, true) && rtn;
 				}
 				catch(GipsLaengsschnittStammdatenException dataException) {
 					ShowInfo(Properties.Resources.LaengsschnittKannNichtGezeichnetWerden, dataException, false);
@@ -416,7 +416,7 @@ namespace Evdania.Gips {
 					// When the section name has changed, the document is saved under the new
 					// DwgName and reopened. Otherwise it stays open unsaved.
 					if(nameChanged) {
-						rtn = ReopenLaengsschnitt(doc, false, false);
+						rtn = ReopenLaengsschnitt(doc, false, false) && rtn;
 					}
 				}
 				catch(GipsLaengsschnittStammdatenException dataException) {

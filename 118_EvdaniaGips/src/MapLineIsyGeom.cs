@@ -279,7 +279,7 @@ namespace Evdania.Gips
             if (!getArc(bogen, start, ende, ref mitte))
             {
                 bogen.Dispose();
-                return null;
+                return base.CreateMainObject(tr, btr, out vecRichtung);
             }
 
             btr.AppendEntity(bogen);

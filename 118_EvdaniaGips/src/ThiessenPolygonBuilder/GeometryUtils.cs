@@ -399,10 +399,10 @@ namespace Evdania.Gips.ThiessenPolygonBuilder
             Polyline ply = ThiessenDbObjectReferenceKeeper.NewPolyline();
             int i = 0;
             // GetSegment(0) requires at least one segment in the path.
-            ply.AddVertexAt(i, new Point2d(path.GetSegment(0).FromPoint.X, path.GetSegment(0).FromPoint.Y), 0, 0, 0);
+            ply.AddVertexAt(i++, new Point2d(path.GetSegment(0).FromPoint.X, path.GetSegment(0).FromPoint.Y), 0, 0, 0);
             foreach (AcadEngineSegment seg in path.InternalShape)
             {
-                ply.AddVertexAt(i, new Point2d(seg.ToPoint.X, seg.ToPoint.Y), 0, 0, 0);
+                ply.AddVertexAt(i++, new Point2d(seg.ToPoint.X, seg.ToPoint.Y), 0, 0, 0);
             }
 
             return ply;

@@ -239,7 +239,7 @@ namespace Evdania.Gips
             if (!getArc(bogen, ptStart, ptEnde, ref ptCenter))
             {
                 bogen.Dispose();
-                return null;
+                return base.CreateMainObject(tr, btr, out vecRichtung);
             }
             btr.AppendEntity(bogen);
             tr.AddNewlyCreatedDBObject(bogen, true);

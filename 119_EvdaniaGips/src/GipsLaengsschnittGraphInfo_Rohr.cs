@@ -62,13 +62,9 @@ namespace Evdania.Gips
         /// </summary>
         public String XEndName { get; set; }
 
-        /// <summary>
-        /// The constructor does not set GOKOben and GOKUnten, so they stay 0 because their setters
-        /// are private.
-        /// </summary>
         public GipsLaengsschnittGraphInfo_Rohr(double rohrsohleOben, double rohrsohleUnten,
             double rohrscheitelOben, double rohrscheitelUnten, double xStart, double xEnd,
-            Vector3d indent, double laengeImLS, string xStartName, string xEndName)
+            Vector3d indent, double laengeImLS, double gokOben, double gokUnten, string xStartName, string xEndName)
         {
             RohrsohleOben = rohrsohleOben;
             RohrsohleUnten = rohrsohleUnten;
@@ -78,6 +74,8 @@ namespace Evdania.Gips
             XEnd = xEnd;
             Indention = indent;
             LaengeImLS = laengeImLS;
+            GOKOben = gokOben;
+            GOKUnten = gokUnten;
             XStartName = xStartName;
             XEndName = xEndName;
         }

@@ -43,7 +43,7 @@ namespace Evdania.Gips
             // registered, and ArgumentNullException for a null name, so each pipe name can be
             // added only once.
             _rohrDrawingData.Add(name, new GipsLaengsschnittGraphInfo_Rohr(rohrsohleOben, rohrsohleUnten, rohrscheitelOben, rohrscheitelUnten, xStart, 
-                xEnd, indent, laengeImLS, xStartName, xEndName));
+                xEnd, indent, laengeImLS, gokOben, gokUnten, xStartName, xEndName));
         }
 
         public List<string> GetRohrListe()

@@ -21,6 +21,8 @@ namespace Evdania.Gips
         internal void Execute()
         {
             List<ObjectId> polylineIds = GetPolylinesByUser();
+            if (polylineIds == null)
+                return;
             CreateMPolygon(polylineIds);
         }
 
@@ -66,7 +68,7 @@ namespace Evdania.Gips
                 while (entityResult == null || (entityResult.Status != PromptStatus.Cancel && entityResult.Status != PromptStatus.Keyword));
             });
 
-            return selection;
+            return entityResult?.Status == PromptStatus.Cancel ? null : selection;
         }
 
         /// <summary>

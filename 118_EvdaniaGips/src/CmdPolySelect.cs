@@ -211,6 +211,10 @@ namespace Evdania.Gips
             {
               isValidPolygon = false;
             }
+            foreach (DBObject region in regions)
+            {
+              region.Dispose();
+            }
           }
           else
           {
@@ -220,6 +224,10 @@ namespace Evdania.Gips
         catch (System.Exception)
         {
           isValidPolygon = false;
+        }
+        finally
+        {
+          line2d.Dispose();
         }
 
         line.Closed = wasClosed;

@@ -20,15 +20,15 @@ namespace Evdania.Gips.Coloring
             #if ACAD_19_00_64BIT
             var bc = Bricscad.Colors.Color.FromColor(color);
 
-            var bcByBlock = Bricscad.Colors.Color.FromColorIndex(Bricscad.Colors.ColorMethod.None, bc.ColorIndex);
+            var bcByBlock = Bricscad.Colors.Color.FromColorIndex(Bricscad.Colors.ColorMethod.ByAci, bc.ColorIndex);
             #elif ACAD_19_00
             var bc = Teigha.Colors.Color.FromColor(color);
 
-            var bcByBlock = Teigha.Colors.Color.FromColorIndex(Teigha.Colors.ColorMethod.None, bc.ColorIndex);
+            var bcByBlock = Teigha.Colors.Color.FromColorIndex(Teigha.Colors.ColorMethod.ByAci, bc.ColorIndex);
             #else
             var bc = Autodesk.AutoCAD.Colors.Color.FromColor(color);
 
-            var bcByBlock = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.None, bc.ColorIndex);
+            var bcByBlock = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, bc.ColorIndex);
             #endif
 
             if (bc.ColorValue ==  bcByBlock.ColorValue)

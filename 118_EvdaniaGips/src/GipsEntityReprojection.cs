@@ -110,12 +110,14 @@ namespace Evdania.Gips
                     {
                         ReprojectEntityInternal(entity, transaction);
                     }
-                }
-                finally
-                {
-                    // Commits even when reprojection throws, so any properties set before the
-                    // exception stay written; the exception then reaches the per-layer counter.
                     transaction.Commit();
+                }
+                catch
+                {
+                    // Commits only on success, so properties set before an exception are rolled
+                    // back; the exception then reaches the per-layer counter.
+                    transaction.Abort();
+                    throw;
                 }
             }
         }

@@ -35,10 +35,11 @@ namespace Evdania.Gips
                         freistellung.NichtZeichnen = true;
                         if (dboText != null)
                         {
-                            // For DBText the alignment point is stored, not the insertion
-                            // position; this differs from the update path.
-                            freistellung.XPosition = dboText.AlignmentPoint.X;
-                            freistellung.YPosition = dboText.AlignmentPoint.Y;
+                            // A DBText with default alignment has its alignment point at the
+                            // origin, so Position is used instead, as in the update path.
+                            Point3d pntPosition = IsOrigin(dboText.AlignmentPoint) ? dboText.Position : dboText.AlignmentPoint;
+                            freistellung.XPosition = pntPosition.X;
+                            freistellung.YPosition = pntPosition.Y;
                         }
                         else
                         {

@@ -162,8 +162,8 @@ namespace Evdania.Gips
             }
         }
         /// <summary>
-        /// hasChanged becomes true when nothing is stored yet, or when a stored entry is missing
-        /// from the current parts. Parts that exist only in the current list are not detected here.
+        /// hasChanged becomes true when nothing is stored yet, when a stored entry is missing
+        /// from the current parts, or when a current part is missing from the stored entries.
         /// </summary>
         public void SaveToDb(out bool hasChanged)
         {
@@ -182,6 +182,8 @@ namespace Evdania.Gips
                     if (hasChanged)
                         break;
                 }
+                if (!hasChanged)
+                    hasChanged = einfaerbeTeile.Exists(teil => !_partsDo.EinfaerbeTeile.Contains(teil));
             }
             if (hasChanged)
             {

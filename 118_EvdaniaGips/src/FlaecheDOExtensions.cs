@@ -65,9 +65,16 @@ namespace Evdania.Gips
             using (var transaction = transMan.StartTransaction())
             {
                 var handle = new Handle(entityHandle);
-                // Handles that are not in this drawing give an invalid id rather than an
-                // exception, which ends in null.
-                var oid = db.GetObjectId(false, handle, 0);
+                // A handle that is not in this drawing makes the lookup throw; that is caught here,
+                // so it gives an invalid id, which ends in null.
+                var oid = ObjectId.Null;
+                try
+                {
+                    oid = db.GetObjectId(false, handle, 0);
+                }
+                catch (Teigha.Runtime.Exception ex) when (ex.ErrorStatus == Teigha.Runtime.ErrorStatus.UnknownHandle)
+                {
+                }
                 if (!oid.IsValid)
                 {
                     transaction.Commit();

@@ -55,5 +55,19 @@ namespace Evdania.Tests.P115
             Assert.Equal(20.0, ((Steuerelement)ri.FindElement("S1")).Sollwert, 6);
             Assert.Equal(10.0, s2.Sollwert, 6);
         }
+
+        /// <summary>Allgemeines written without whitespace: the element right after Bemerkung is read too.</summary>
+        [Fact]
+        public void AllgemeinesOhneZwischenraumVerliertKeinElement()
+        {
+            var datei = Path.Combine(Path.GetTempPath(), "p115_kompakt.xml");
+            File.WriteAllText(datei, File.ReadAllText(Datei).Replace(
+                "<Bemerkung>Beckensteuerung</Bemerkung>", "<Bemerkung>Beckensteuerung</Bemerkung><SimbaModell>modell.simba</SimbaModell>"));
+            var open = new OpenXmlFile();
+            open.Open(datei, true, "", ControlParameter.ESimulationsprogramm.Extran);
+
+            Assert.Equal("Beckensteuerung", open.ControlParameter.Bemerkung);
+            Assert.Equal("modell.simba", open.ControlParameter.SimbaModelldaten);
+        }
     }
 }

@@ -91,12 +91,19 @@ namespace Evdania.Gips
             GetHandlesFromDwg();
 
             // All drawing changes happen under one document lock. If CheckBigProjekt stops the
-            // run, the handlers and the reactor stay disconnected here.
+            // run, GeomChanged is reset and the reactor connected again before returning.
             using (doc.LockDocument())
             {
                 Init();
                 if (!CheckBigProjekt())
+                {
+                    _map.Projekt.Daten.GetList<FlaecheDO>().ForEach(ent =>
+                    {
+                        ent.GeomChanged = false;
+                    });
+                    GipsDrawingReactor.Instance.SetMap(_map);
                     return false;
+                }
                 ObjekteAbleichen();
             }
 
@@ -211,7 +218,14 @@ namespace Evdania.Gips
                 Init();
 
                 if (!CheckBigProjekt())
+                {
+                    _map.Projekt.Daten.GetList<FlaecheDO>().ForEach(ent =>
+                    {
+                        ent.GeomChanged = false;
+                    });
+                    GipsDrawingReactor.Instance.SetMap(_map);
                     return false;
+                }
 
                 // A full redraw removes all map elements and all extras before drawing, so no
                 // element is left twice.

@@ -58,9 +58,9 @@ namespace Evdania.Gips
             // Get all Inlets and manholes via selection
             var sel = projekt.Netz.PromptUserForSchachtDOSelection();
 
-            // An invalid selection still yields a value, the node's current elevation, so it is
-            // written back unchanged.
+            // An invalid selection yields NaN, so nothing is written back.
             neueHoehe = DoTriangleInterpolation(fuerSchacht, sel);
+            if (double.IsNaN(neueHoehe.Value)) neueHoehe = null;
 
             if (neueHoehe.HasValue)
             {
@@ -212,8 +212,8 @@ namespace Evdania.Gips
         /// <returns>interpolated elevation for current</returns>
         private static double DoTriangleInterpolation(KnotenDO current, List<KnotenDO> others)
         {
-            double invalid = current.Gelaendehoehe;
-            // Zero or more than three picks leave the elevation unchanged after a warning.
+            double invalid = double.NaN;
+            // Zero or more than three picks give NaN (nothing written) after a warning.
             if (!others.Any() || others.Count > 3)
             {
                 MessageBox.Show(Resources.GelaendeHoehenInterpolationSchachtAnzahlMeldung);

@@ -125,8 +125,8 @@ namespace Evdania.Gips
             // activeDocument is replaced, so that no subscriptions remain on a previous document.
             if (gipsMap != null)
             {
-                this.gipsMap = gipsMap;
                 RegisterEventhandlers(false);
+                this.gipsMap = gipsMap;
                 this.activeDocument = this.gipsMap.GetDocument();
                 this.docCollection = AcadApp.DocumentManager;
                 RegisterEventhandlers(true);

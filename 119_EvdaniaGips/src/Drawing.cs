@@ -1703,11 +1703,12 @@ namespace Evdania.Gips
         // As the BricsCAD twin (118) reads it: the first six bytes of a DWG file are its format, e.g. "AC1032".
         public static String ReadDrawingVersionAsStringFromDwg(String dwgPath)
         {
-            var br = new BinaryReader(new FileStream(dwgPath, FileMode.Open));
-            var buffer = new byte[6];
-            br.Read(buffer, 0, 6);
-            br.Close();
-            return System.Text.Encoding.UTF8.GetString(buffer);
+            using (var br = new BinaryReader(new FileStream(dwgPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                var buffer = new byte[6];
+                br.Read(buffer, 0, 6);
+                return System.Text.Encoding.UTF8.GetString(buffer);
+            }
         }
 
         public static int ParseAcadDrawingVersionString(string versionAssTring)

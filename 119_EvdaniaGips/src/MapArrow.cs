@@ -71,8 +71,8 @@ namespace Evdania.Gips;
     }
 
     /// <summary>
-    /// Each call normalizes Direction and moves Position back by Offset, so repeated calls keep
-    /// shifting the arrow.
+    /// Each call normalizes Direction; Position is moved back by Offset only while the points are
+    /// built.
     /// </summary>
     public Solid Create()
     {
@@ -91,6 +91,7 @@ namespace Evdania.Gips;
         this.config = (IGipsArrowConfiguration) new MapArrowConfig();
       // Direction must not be zero length, or normalizing fails.
       this.direction = this.direction.GetNormal();
+      Point3d basePosition = this.position;
       if (this.offset > 0.0)
         this.position -= this.direction * this.offset;
       double? nullable1 = this.halfWidth;
@@ -145,11 +146,12 @@ namespace Evdania.Gips;
       // Both base corners sit on point1, so the four-point solid draws as a triangle and the point
       // order matches the Solid vertex order.
       point2 = new Point3d(x3, y3, z3);
+      this.position = basePosition;
     }
 
     /// <summary>
-    /// Recomputes the points onto an existing solid, with the same side effects on Position and
-    /// Direction as Create.
+    /// Recomputes the points onto an existing solid, with the same side effect on Direction as
+    /// Create.
     /// </summary>
     public void Update(Solid solid)
     {

@@ -98,12 +98,12 @@ namespace Evdania.Gips
             _textList.Clear();
 
             if (backward)
-                _currentEvent -= _gipsLaengschnittTransientDrawConfig.Zeitschritt;
+                _currentEvent = Math.Max(0, _currentEvent - 2 * _gipsLaengschnittTransientDrawConfig.Zeitschritt);
 
             // The modulo wraps the running counter onto the available events, so playback loops;
-            // stepping backward subtracts the step before the snapshot is read and every other
-            // mode adds it only after drawing, so each call shows the event the counter held on
-            // entry.
+            // the counter points past the displayed event, so stepping backward subtracts two
+            // steps (never below the first event) before the snapshot is read, and every mode
+            // adds one step after drawing.
             foreach (WellenErgebnisElementSnapshot ter in _wellenErgebnisGanglinien.GetWasserstaendeForEventId(_currentEvent % _wellenErgebnisGanglinien.EreignisAnzahl))
             {
                 GipsLaengsschnittGraphInfo_Rohr rohrZeichnungsInfo = _drawingInfo.GetDrawingInfoForRohr(ter.Kante);
@@ -130,8 +130,7 @@ namespace Evdania.Gips
                 _textList.Add(ta);
             }
 
-            if (!backward)
-                _currentEvent += _gipsLaengschnittTransientDrawConfig.Zeitschritt;
+            _currentEvent += _gipsLaengschnittTransientDrawConfig.Zeitschritt;
 
             ForceMessage();
 

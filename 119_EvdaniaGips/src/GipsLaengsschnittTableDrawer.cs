@@ -1281,8 +1281,8 @@ namespace Evdania.Gips
                     lstContent = new List<string>();
                     // In maximum mode there is one entry: the value with the largest magnitude,
                     // sign kept.
-                    lstContent.Add(this.FormatDouble(column,
-                        CalcRechenlaufMaximum(dictRechenlaufValues)));
+                    lstContent.Add(dictRechenlaufValues.Count == 0 ? this.defaultResultNull
+                        : this.FormatDouble(column, CalcRechenlaufMaximum(dictRechenlaufValues)));
                 }
                 else
                 {
@@ -1615,8 +1615,11 @@ namespace Evdania.Gips
             //darzustellende Texte zusammenstellen und formatiert abspeichern
             if (this.useMaximum)
             {
-                // With an empty dictionary, CalcRechenlaufMaximum returns 0 and logs a message, so
-                // the cell shows 0 rather than "-".
+                // An empty dictionary shows "-"; CalcRechenlaufMaximum must not get one.
+                if (dictRechenlaufValues.Count == 0)
+                {
+                    return defaultResultNull;
+                }
                 double dMaximum = CalcRechenlaufMaximum(dictRechenlaufValues);
                 // These two columns hold seconds and are shown as minutes:seconds. All others use
                 // the column's number format.

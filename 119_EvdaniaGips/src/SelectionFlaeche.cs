@@ -110,7 +110,7 @@ namespace Evdania.Gips
             }
             else
             {
-                kreuzend = true;
+                kreuzend = psrKreuzend.Value.GetObjectIds().Any(id => id != objectId);
             }
             // Returned even when empty or null; CheckCorrectUeberlappungenPolyline treats null as
             // "no check possible" and accepts the polyline.
@@ -168,8 +168,8 @@ namespace Evdania.Gips
             bool innen;
             bool aussen;
             bool ueberschneidung;
-            // ueberschneidung is true as soon as the crossing set has entries, which may include
-            // the checked polyline itself.
+            // ueberschneidung is true when the crossing set holds a polyline other than the
+            // checked one.
             SelectionSet selset = CheckPolylineIsAussenIsInnenIsKreuzend(layer, original, out aussen, out innen, out ueberschneidung, out meldung);
             if (selset == null)
             {

@@ -53,7 +53,7 @@ namespace Evdania.Gips
         public override void Cancel()
         {
             // Entfernte Entities wiederherstellen !
-            List<ObjectId> refs = (from oid in listChilds where !oid.IsErased select oid).ToList();
+            List<ObjectId> refs = (from oid in listChilds where oid.IsErased select oid).ToList();
             // The main entity is added to the list whether or not it is erased, so UneraseEntities
             // always receives it, even when listChilds is empty.
             refs.Add(ObjectId);

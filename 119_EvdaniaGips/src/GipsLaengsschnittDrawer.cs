@@ -486,8 +486,7 @@ namespace Evdania.Gips
             Autodesk.AutoCAD.DatabaseServices.Line line = CreateLine(xStart, xEnd, yStart, yEnd);
             if (colorIndex != null)
             {
-                // ColorMethod.None is passed together with the given index.
-                line.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.None, (short)colorIndex);
+                line.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, (short)colorIndex);
             }
             line.Layer = Laengsschnitt.GetLSLayer(layer);
             return line;

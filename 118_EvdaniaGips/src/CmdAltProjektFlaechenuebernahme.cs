@@ -183,8 +183,6 @@ namespace Evdania.Gips
 
                 string newLayerName = _gips5FlaechenManager.MapGipsLegcyTo7GipsAreaLayerName(gips5Layer);
 
-                MoveEntityBetweenLayers(gips5Layer, newLayerName);
-
                 // Entities moved to GIPS_HALTUNGSFLAECHE keep their XData, because
                 // ConvertToGips7XData later reads the legacy name from it. Every other layer has
                 // its XData removed.
@@ -192,6 +190,8 @@ namespace Evdania.Gips
                 {
                     DropXDataForAllEntitiesOnLayer(gips5Layer);
                 }
+
+                MoveEntityBetweenLayers(gips5Layer, newLayerName);
 
                 LayerManager.DeleteLayerWithAllEntities(gips5Layer);
             }

@@ -624,7 +624,7 @@ namespace Evdania.Gips
             foreach (var c in _map.Projekt.Daten.EntityList)
             {
                 Evdania.Extran.Data.DataObjects.EvdaniaObjektDO su = c.Value as Evdania.Extran.Data.DataObjects.EvdaniaObjektDO;
-                if (su.GipsNo != -1) //Gips Zulaeufe (5)werden von AutoCAD ignoriert
+                if (su != null && su.GipsNo != -1) //Gips Zulaeufe (5)werden von AutoCAD ignoriert
                 {
                     if (su.Handle.HasValue)
                     {

@@ -141,11 +141,10 @@ namespace Evdania.ISYLtg
             // that rewrite yields no match here.
             XmlNodeList xmlChildlist = m_doc.GetElementsByTagName("n:Identifikation");
 
-            if (xmlChildlist != null)
+            if (xmlChildlist != null && xmlChildlist.Count > 0)
             {
                 // The layout is taken by position: the first child of the root is Version, then
-                // the admin data, then the data collections. If the root is missing, Item(0) is
-                // null and FirstChild throws.
+                // the admin data, then the data collections.
                 XmlNode xmlnode = xmlChildlist.Item(0);
                 xmlnode = xmlnode.FirstChild;
 

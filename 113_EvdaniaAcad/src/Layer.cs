@@ -236,13 +236,13 @@ namespace Evdania.Acad
             // and still returns true.
             if (layer == null) return false;
 
-            trans = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction();
+            trans = db.TransactionManager.StartTransaction();
             using (trans)
             {
                 try
                 {
                     LayerTable layerTable;
-                    layerTable = (LayerTable)trans.GetObject(HostApplicationServices.WorkingDatabase.LayerTableId, OpenMode.ForRead);
+                    layerTable = (LayerTable)trans.GetObject(db.LayerTableId, OpenMode.ForRead);
                     if (layerTable.Has(layer.Name))
                     {
                         LayerTableRecord layerRecord = trans.GetObject(layerTable[layer.Name], OpenMode.ForRead) as LayerTableRecord;

@@ -11,8 +11,8 @@ using Gips.Interface;
 namespace Evdania.Acad
 {
    /// <summary>
-   /// Delete, CreateIfNotExists and GetPropertiesFromLayer act on
-   /// HostApplicationServices.WorkingDatabase. GetLayerList acts on doc.Database.
+   /// Delete, CreateIfNotExists and GetPropertiesFromLayer act on the passed db. GetLayerList
+   /// acts on doc.Database.
    /// </summary>
    public class Layer
   {
@@ -32,7 +32,7 @@ namespace Evdania.Acad
       }
 
       // Start der Transaction
-      tr = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction();
+      tr = db.TransactionManager.StartTransaction();
 
       using (tr)
       {
@@ -42,7 +42,7 @@ namespace Evdania.Acad
         {
           // Zugriff auf die LayerTable der Datenbank
           // Zugriff im ReadMode
-          lt = (LayerTable)tr.GetObject(HostApplicationServices.WorkingDatabase.LayerTableId, OpenMode.ForRead);
+          lt = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
 
           // Prüft ob Layer in der Datenbank vorhanden ist
           if (lt.Has(name))
@@ -79,7 +79,7 @@ namespace Evdania.Acad
       }
 
       // Start der Transaction
-      tr = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction();
+      tr = db.TransactionManager.StartTransaction();
 
       using (tr)
       {
@@ -89,7 +89,7 @@ namespace Evdania.Acad
         {
           // Zugriff auf die LayerTable der Datenbank
           // Zugriff im ReadMode
-          lt = (LayerTable)tr.GetObject(HostApplicationServices.WorkingDatabase.LayerTableId, OpenMode.ForRead);
+          lt = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
 
           // Prüft ob der Layer vorhanden ist im LayerTable
           // Wenn nicht vorhanden, wird er erstellt
@@ -141,7 +141,7 @@ namespace Evdania.Acad
       Transaction tr = null;
 
       // Start der Transaktion
-      tr = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction();
+      tr = db.TransactionManager.StartTransaction();
 
       using (tr)
       {
@@ -151,8 +151,8 @@ namespace Evdania.Acad
         {
           // Zugriff auf die LayerTable der Datenbank
           // Zugriff im ReadMode
-          lt = (LayerTable)tr.GetObject(HostApplicationServices.WorkingDatabase.LayerTableId, OpenMode.ForRead);
-          LinetypeTable lintbl = (LinetypeTable)tr.GetObject(HostApplicationServices.WorkingDatabase.LinetypeTableId, OpenMode.ForRead);
+          lt = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
+          LinetypeTable lintbl = (LinetypeTable)tr.GetObject(db.LinetypeTableId, OpenMode.ForRead);
 
           ObjectId lintypeId = ObjectId.Null;
           // A linetype that is not in the drawing's linetype table is ignored, and the layer keeps
@@ -251,7 +251,7 @@ namespace Evdania.Acad
       if (layer == null) { return false; }
 
       // Start der Transaktion
-      tr = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction();
+      tr = db.TransactionManager.StartTransaction();
 
       using (tr)
       {
@@ -261,7 +261,7 @@ namespace Evdania.Acad
         {
           // Zugriff auf die LayerTable der Datenbank
           // Zugriff im ReadMode
-          lt = (LayerTable)tr.GetObject(HostApplicationServices.WorkingDatabase.LayerTableId, OpenMode.ForRead);
+          lt = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
 
           // Prüft ob Layer vorhanden ist in der Layertable
           if (lt.Has(layer.Name))

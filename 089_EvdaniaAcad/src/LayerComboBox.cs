@@ -26,8 +26,9 @@ namespace Evdania.Acad
       {
         FillComboBox(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument);
 
-        // Items[0] requires at least one layer to pass the filter.
-        this.SelectedItem = this.Items[0];
+        // Selects only when at least one layer passes the filter.
+        if (this.Items.Count > 0)
+          this.SelectedItem = this.Items[0];
         this.DropDownWidthAnpassen();
       }
     }

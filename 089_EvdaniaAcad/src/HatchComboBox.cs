@@ -60,7 +60,8 @@ namespace Evdania.Acad
 
         foreach (FileInfo pf in patternfiles)
         {
-          StreamReader sr = File.OpenText(pf.FullName);
+          using (StreamReader sr = File.OpenText(pf.FullName))
+          {
 
           string inputLine;
 
@@ -88,6 +89,7 @@ namespace Evdania.Acad
           }
           catch (Exception)
           {
+          }
           }
         }
       }

@@ -51,5 +51,26 @@ namespace Evdania.Tests.P112
             Assert.Equal(2, neu.GetCount<IsyAnschlusspunktDO>());
             Assert.NotNull(neu.GetByName("AP2", typeof(IsyAnschlusspunktDO)));
         }
+
+        /// <summary>Eine Leitung mit gesetztem, aber nicht aufgeloestem Zulaufknoten behaelt beim Export ihren Knotennamen.</summary>
+        [Fact]
+        public void ExportBehaeltNichtAufgeloestenZulaufknoten()
+        {
+            var system = new ExtranSystem();
+            IsyLeitungDO leitung = system.CreateEntity<IsyLeitungDO>();
+            leitung.Name = "L1";
+            leitung.Geometry = new NetTopologySuite.Geometries.LineString(new[] { new NetTopologySuite.Geometries.Coordinate(0, 0), new NetTopologySuite.Geometries.Coordinate(10, 0) });
+            leitung.KnotenZulaufTyp = 1;
+            leitung.KnotenAblaufTyp = 1;
+            leitung.KnotenZulauf = "AP1";
+            leitung.KnotenAblauf = "AP2";
+            Assert.Null(leitung.KnotenZulaufRef);
+            using (var writer = System.Xml.XmlWriter.Create(new StringWriter()))
+            {
+                writer.WriteStartElement("Identifikation");
+                new CStammdatenType(system).ExportLeitungsdaten(writer, DatenUmfang.Alles);
+            }
+            Assert.Equal("AP1", leitung.KnotenZulauf);
+        }
     }
 }

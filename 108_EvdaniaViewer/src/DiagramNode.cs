@@ -298,15 +298,17 @@ namespace Evdania.Viewer
 		private static DataTable _dtTooltipExtran;
 		private static DataTable _dtTooltipTypeElse;
 		private static Datenbank tooltipElseDB;
+		private static Datenbank tooltipDB;
 
 		private DataTable TooltipTypeExtran
 		{
 			get
 			{
-				if (_dtTooltipExtran == null)
+				if (_dtTooltipExtran == null || datenbank != tooltipDB)
 				{
-					// Static field: loaded once, then shared by all DiagramNode instances.
+					// Static field: loaded once per Datenbank, then shared by its DiagramNode instances.
 					_dtTooltipExtran = datenbank.DB.GetTableBySQL("SELECT NAME, WASSERSTAND, WASSERSTANDSOHLE FROM MAXWERTSCHACHT");
+					tooltipDB = datenbank;
 				}
 				return _dtTooltipExtran;
 			}

@@ -108,8 +108,11 @@ namespace Evdania.Viewer
                         }
                         // Setting Checked raises CheckedChanged, which writes the flag into the
                         // current product's entry and updates the report list's Enabled state.
-                        this.rbtnVordefinierteGLs.Checked = !pbe.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
-                        this.rbtnNachtraeglDefinierteGLs.Checked = pbe.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
+                        if (pbe.Berichtseinstellungen != null)
+                        {
+                            this.rbtnVordefinierteGLs.Checked = !pbe.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
+                            this.rbtnNachtraeglDefinierteGLs.Checked = pbe.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
+                        }
                         this.setGLBerichtDetailsEnable();
                     }
                 }
@@ -138,7 +141,7 @@ namespace Evdania.Viewer
         protected void rbtnNachtraeglDefinierteGLs_CheckedChanged(object sender, EventArgs e)
         {
             ProjekteinstellungProduktbezogeneEinstellungen pbe = projekteinstellung.ProduktbezogeneEinstellungen.FirstOrDefault(p => p.Produkt != null && p.Produkt.Equals(this.aktuellesProdukt));
-            if (pbe == null) return;
+            if (pbe == null || pbe.Berichtseinstellungen == null) return;
             pbe.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs = rbtnNachtraeglDefinierteGLs.Checked;
             setGLBerichtDetailsEnable();
         }
@@ -150,7 +153,7 @@ namespace Evdania.Viewer
         private void setGLBerichtDetailsEnable()
         {          
             ProjekteinstellungProduktbezogeneEinstellungen pbe = projekteinstellung.ProduktbezogeneEinstellungen.FirstOrDefault(p => p.Produkt != null && p.Produkt.Equals(this.aktuellesProdukt));
-            if (pbe == null) return;
+            if (pbe == null || pbe.Berichtseinstellungen == null) return;
             this.lboxGLsBericht.Enabled = pbe.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
         }
 

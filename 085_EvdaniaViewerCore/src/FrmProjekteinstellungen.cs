@@ -124,8 +124,11 @@ namespace Evdania.Viewer.Core
         // The two buttons get opposite values, so exactly one is checked. Changing
         // rbtnNachtraeglDefinierteGLs raises its CheckedChanged handler, which writes the value
         // back.
-        rbtnVordefinierteGLs.Checked = !prodEinst.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
-        rbtnNachtraeglDefinierteGLs.Checked = prodEinst.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
+        if (prodEinst.Berichtseinstellungen != null)
+        {
+          rbtnVordefinierteGLs.Checked = !prodEinst.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
+          rbtnNachtraeglDefinierteGLs.Checked = prodEinst.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
+        }
         setGLBerichtDetailsEnable();
 
         cbIgnoreKoordinate0.Checked = projekteinstellung.IgnoreKoordinate0;
@@ -154,7 +157,7 @@ namespace Evdania.Viewer.Core
     protected void rbtnNachtraeglDefinierteGLs_CheckedChanged(object sender, EventArgs e)
     {
       ProjekteinstellungProduktbezogeneEinstellungen prodEinst = GetProjEinstellungFuerAktuellesProdukt();
-      if (prodEinst == null) return;
+      if (prodEinst == null || prodEinst.Berichtseinstellungen == null) return;
       prodEinst.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs = rbtnNachtraeglDefinierteGLs.Checked;
       setGLBerichtDetailsEnable();
     }
@@ -165,7 +168,7 @@ namespace Evdania.Viewer.Core
     private void setGLBerichtDetailsEnable()
     {
       ProjekteinstellungProduktbezogeneEinstellungen prodEinst = GetProjEinstellungFuerAktuellesProdukt();
-      if (prodEinst == null) return;
+      if (prodEinst == null || prodEinst.Berichtseinstellungen == null) return;
       lboxGLsBericht.Enabled = prodEinst.Berichtseinstellungen.mitNachtraeglichDefiniertenGLs;
     }
 

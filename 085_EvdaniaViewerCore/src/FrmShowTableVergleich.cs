@@ -1077,7 +1077,7 @@ namespace Evdania.Viewer.Core
         {
             lblAnzahl.Text = string.Empty;
             // A and B in the footer match the letters in the database column.
-            lblDatenbank.Text = "A:" + aktDatenbank.Basename + "  -  B:" + wrapper.dbVergleich.Basename;
+            lblDatenbank.Text = "A:" + aktDatenbank.Basename + (wrapper.dbVergleich != null ? "  -  B:" + wrapper.dbVergleich.Basename : "");
             lblDatenbank.Text += "   " + wrapper.anzeigeModus;
 
             if (wrapper.doFilter && wrapper.gridFilter != null && wrapper.gridFilter.Length > 0)

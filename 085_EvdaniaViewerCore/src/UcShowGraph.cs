@@ -734,6 +734,7 @@ namespace Evdania.Viewer.Core
 
                 foreach (DataTable table in currentTables)
                 {
+                    sum = 0;
                     foreach (DataRow row in table.Rows)
                     {
                         double tmp = (double)row[1];

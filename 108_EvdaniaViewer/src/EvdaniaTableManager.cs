@@ -834,9 +834,9 @@ namespace Evdania.Viewer
                 XmlNode xmlAttrib = xmlSpalten.SelectSingleNode("@Vergleichstoleranz");
                 if (xmlAttrib != null)
                 {
-                    // Unlike the factor, the tolerance is parsed without replacing the separator.
-                    // A failed parse leaves the tolerance at 0.
-                    Double.TryParse(xmlAttrib.Value, out tol);
+                    // The tolerance is parsed in the invariant culture. A failed parse leaves the
+                    // tolerance at 0.
+                    Double.TryParse(xmlAttrib.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out tol);
                 }
                 else //ggf Parametergruppentoleranz setzen
                 {
@@ -972,7 +972,7 @@ namespace Evdania.Viewer
                 {
                     String abw = n.SelectSingleNode("@Vergleichstoleranz").Value;
                     double dAbw = 0.0;
-                    Double.TryParse(abw, out dAbw);
+                    Double.TryParse(abw, NumberStyles.Float, CultureInfo.InvariantCulture, out dAbw);
                     parameterGruppenAbw.Add(name, dAbw);
                 }
             }

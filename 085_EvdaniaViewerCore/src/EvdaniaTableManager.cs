@@ -1149,11 +1149,11 @@ namespace Evdania.Viewer.Core
                     {
                         // Columns are looked up in the reader by Caption, not by ColumnName;
                         // Display() sets the caption to the upper-cased reader name, so a suffixed
-                        // duplicate column still reads from its original reader field.
-                        int nr = dataReader.GetOrdinal(dataColumn.Caption);
+                        // duplicate column reads the reader field of the same occurrence.
+                        int nr = GetReaderOrdinal(dataColumn);
                         if (dataReader.IsDBNull(nr))
                         {
-                            nextRow[dataColumn.Caption] = System.DBNull.Value;
+                            nextRow[dataColumn] = System.DBNull.Value;
                         }
                         else
                         {
@@ -1167,7 +1167,7 @@ namespace Evdania.Viewer.Core
                             {
                                 // zur Vermeidung von Overflow-Problemen kann hier ein DBNull____Value herausfallen, sie leuchtet dann die Zelle rot
                                 // "fälschlich" wird aber die Spalte hinsichtlich des Typs nach einiger Probiererei auf DataType Double festgelegt
-                                nextRow[dataColumn.Caption] = System.DBNull.Value;
+                                nextRow[dataColumn] = System.DBNull.Value;
                                 write = false;
                             }
                             if (dataColumn.DataType == typeof(DateTime))
@@ -1176,7 +1176,7 @@ namespace Evdania.Viewer.Core
                             }
                             if (write)
                             {
-                                nextRow[dataColumn.Caption] = value;
+                                nextRow[dataColumn] = value;
                             }
                         }
                     }
@@ -1188,6 +1188,22 @@ namespace Evdania.Viewer.Core
                     dataReader.Close();
                 }
             }
+        }
+
+        private int GetReaderOrdinal(DataColumn dataColumn)
+        {
+            int vorher = 0;
+            foreach (DataColumn other in tableControl.Table.Columns)
+            {
+                if (other == dataColumn) break;
+                if (other.Caption == dataColumn.Caption) vorher++;
+            }
+            for (int i = 0; i < dataReader.FieldCount; i++)
+            {
+                if (string.Equals(dataReader.GetName(i), dataColumn.Caption, StringComparison.OrdinalIgnoreCase) && vorher-- == 0)
+                    return i;
+            }
+            return dataReader.GetOrdinal(dataColumn.Caption);
         }
 
         public void DoUmrechnenBeiColsMitFaktor()
@@ -1401,7 +1417,8 @@ namespace Evdania.Viewer.Core
                 XmlNode attrNode = col.SelectSingleNode("@Vergleichstoleranz");
                 if (attrNode != null)
                 {
-                    double.TryParse(attrNode.Value, out tol);
+                    double.TryParse(attrNode.Value, System.Globalization.NumberStyles.Float,
+                        System.Globalization.CultureInfo.InvariantCulture, out tol);
                 }
                 else
                 {
@@ -1627,7 +1644,7 @@ namespace Evdania.Viewer.Core
                 {
                     string sTol = node.SelectSingleNode("@Vergleichstoleranz").Value;
                     double tol = 0;
-                    double.TryParse(sTol, out tol);
+                    double.TryParse(sTol, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tol);
                     dict.Add(sName, tol);
                 }
             }

@@ -173,6 +173,7 @@ namespace Evdania.Viewer.Core {
                     // Fehler beim Auslesen der Ganglinien:
                     MessageBox.Show(ex.Message);
                     Log.Message(ex);
+                    this.glVariable = null;
 
                 } finally {
                     this.Cursor = Cursors.Default;

@@ -422,7 +422,15 @@ namespace Evdania.Viewer.Core {
 
             // This main query runs even if no element was chosen, in which case the @1 placeholder
             // stays in the SQL text.
-            DataTable dt = datenbank.DB.GetDataTableWithDateTime(sql);
+            DataTable dt;
+            try {
+                dt = datenbank.DB.GetDataTableWithDateTime(sql);
+            }
+            catch (Exception ex) {
+                Cursor = Cursors.Default;
+                MessageBox.Show(ex.Message);
+                return;
+            }
 
             List<DataTable> listeDataTabellen = new List<DataTable>();
             listeDataTabellen.Add(dt);

@@ -504,8 +504,8 @@ namespace Evdania.Viewer.Core
 
 	                    bool istVolumenPro = false;
 	                    bool istVolumenProSekunde = false;
-	                    var value = ganglinie.YAchse.Typ;
-	                    if (value.ToString().StartsWith("Volumen"))
+	                    var value = ganglinie.YAchse?.Typ;
+	                    if (value != null && value.ToString().StartsWith("Volumen"))
 	                    {
 		                    istVolumenPro = true;
 		                    value = ganglinie.YAchse.Typ;

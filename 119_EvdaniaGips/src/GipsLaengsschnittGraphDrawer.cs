@@ -709,6 +709,11 @@ namespace Evdania.Gips
 				var currentRow = tableSchaechte.Rows[i];
 				var currentCoordinates = this.CreateSchachtCoordinates(currentRow, 0.0, 0.0);
 
+				if (!currentCoordinates.HasValue)
+				{
+					continue;
+				}
+
 				HighestDH = Math.Max(AdjustHeight(currentCoordinates.Value.DeckelHoehe), HighestDH);
 				BiggestRadiusAnschlusskreis = Math.Max(
 					currentCoordinates.Value.HasDiameter
@@ -754,8 +759,11 @@ namespace Evdania.Gips
 					.Rows[0], offsetLinks, offsetRechts);
 			var endCoordinates = this.CreateSchachtCoordinates(
 					tableSchaechte.Rows[tableSchaechte.Rows.Count - 1], offsetLinks, offsetRechts);
-			pathExtentsX = Math.Abs(endCoordinates.Value.Entfernung -
-											 startCoordinates.Value.Entfernung);
+			if (startCoordinates.HasValue && endCoordinates.HasValue)
+			{
+				pathExtentsX = Math.Abs(endCoordinates.Value.Entfernung -
+												 startCoordinates.Value.Entfernung);
+			}
 
 			// Pipe row i-1 joins shaft rows i-1 and i, so the pipe table must be in the same order
 			// as the shaft table and hold one row fewer. Drawing stops at the first shaft or pipe
@@ -2584,7 +2592,7 @@ namespace Evdania.Gips
 																  COLUMN_WASSERSPIEGELLAGEUNTEN.
 																  ToString(), ref wasserstandRechts);
 
-									erfolg =
+									erfolg &=
 										RowAccessor.ReadValue(wasserstandRows[j],
 															  EGipsLaengsschnittColumns.
 																  COLUMN_TROCKENWETTERSTANDRECHTS.
@@ -2606,7 +2614,7 @@ namespace Evdania.Gips
 																  COLUMN_WASSERSPIEGELLAGEOBEN.
 																  ToString(), ref wasserstandRechts);
 
-									erfolg =
+									erfolg &=
 										RowAccessor.ReadValue(wasserstandRows[j],
 															  EGipsLaengsschnittColumns.
 																  COLUMN_TROCKENWETTERSTANDRECHTS.

@@ -265,16 +265,16 @@ namespace Evdania.Gips
                 this.yMin = double.MaxValue;
                 this.yMax = double.MinValue;
             }
-            // Holds one start distance per edge found in the model, plus the end distance added
+            // Holds one start distance per edge in the definition, plus the end distance added
             // after the loop. Node i is placed at entry i. Example: edge lengths 40 and 25 give 0,
             // 40 and 65 for three nodes.
             List<double> entfernungListKnoten = new List<double>();
             foreach (string kantenName in laenggschnitt.Kantenliste)
             {
                 KanteDO kante = this.evdaniaSytem.GetByName<KanteDO>(kantenName);
+                entfernungListKnoten.Add(entfernung);
                 if (kante != null)
                 {
-                    entfernungListKnoten.Add(entfernung);
                     double kanteLaenge = GetKanteLength(kante);
 
                     bool mitFliessrichtung = HelperClassLaengsschnitt.TryGetIsKanteMitFliessrichtung(kantenName, laenggschnitt.Knotenliste, laenggschnitt.Kantenliste, netzansicht);
@@ -439,8 +439,8 @@ namespace Evdania.Gips
                 else if (kante is DrosselDO)
                 {
                     var drossel = kante as DrosselDO;
-                    sohlhoeheOben = kante.SchachtUntenRef.Sohlhoehe + drossel.Sohlabstand;
-                    sohlhoeheUnten = kante.SchachtObenRef.Sohlhoehe + drossel.Sohlabstand;
+                    sohlhoeheOben = kante.SchachtObenRef.Sohlhoehe + drossel.Sohlabstand;
+                    sohlhoeheUnten = kante.SchachtUntenRef.Sohlhoehe + drossel.Sohlabstand;
                 }
                 else
                 {
@@ -1197,7 +1197,7 @@ namespace Evdania.Gips
                 // message per row then points to the views.
                 if (!reader.IsDBNull(6))
                 {
-                    target[EGipsLaengsschnittColumns.TrockenWasserstandOben.ToString()] = reader.GetDouble(6);
+                    target[EGipsLaengsschnittColumns.TrockenRelativOben.ToString()] = reader.GetDouble(6);
                 }
                 else
                 {
@@ -1205,7 +1205,7 @@ namespace Evdania.Gips
                 }
                 if (!reader.IsDBNull(7))
                 {
-                    target[EGipsLaengsschnittColumns.TrockenWasserstandUnten.ToString()] = reader.GetDouble(7);
+                    target[EGipsLaengsschnittColumns.TrockenRelativUnten.ToString()] = reader.GetDouble(7);
                 }
                 else
                 {
@@ -1214,7 +1214,7 @@ namespace Evdania.Gips
 
                 if (!reader.IsDBNull(8))
                 {
-                    target[EGipsLaengsschnittColumns.TrockenRelativOben.ToString()] = reader.GetDouble(8);
+                    target[EGipsLaengsschnittColumns.TrockenWasserstandOben.ToString()] = reader.GetDouble(8);
                 }
                 else
                 {
@@ -1223,7 +1223,7 @@ namespace Evdania.Gips
 
                 if (!reader.IsDBNull(9))
                 {
-                    target[EGipsLaengsschnittColumns.TrockenRelativUnten.ToString()] = reader.GetDouble(9);
+                    target[EGipsLaengsschnittColumns.TrockenWasserstandUnten.ToString()] = reader.GetDouble(9);
                 }
                 else
                 {
@@ -1262,7 +1262,7 @@ namespace Evdania.Gips
                 name = (string) target[EGipsLaengsschnittColumns.Element.ToString()];
                 if (!reader.IsDBNull(6))
                 {
-                    target[EGipsLaengsschnittColumns.TrockenWasserstandOben.ToString()] = reader.GetDouble(6);
+                    target[EGipsLaengsschnittColumns.TrockenRelativOben.ToString()] = reader.GetDouble(6);
                 }
                 else
                 {
@@ -1270,7 +1270,7 @@ namespace Evdania.Gips
                 }
                 if (!reader.IsDBNull(7))
                 {
-                    target[EGipsLaengsschnittColumns.TrockenWasserstandUnten.ToString()] = reader.GetDouble(7);
+                    target[EGipsLaengsschnittColumns.TrockenRelativUnten.ToString()] = reader.GetDouble(7);
                 }
                 else
                 {
@@ -1279,7 +1279,7 @@ namespace Evdania.Gips
 
                 if (!reader.IsDBNull(8))
                 {
-                    target[EGipsLaengsschnittColumns.TrockenRelativOben.ToString()] = reader.GetDouble(8);
+                    target[EGipsLaengsschnittColumns.TrockenWasserstandOben.ToString()] = reader.GetDouble(8);
                 }
                 else
                 {
@@ -1288,7 +1288,7 @@ namespace Evdania.Gips
 
                 if (!reader.IsDBNull(9))
                 {
-                    target[EGipsLaengsschnittColumns.TrockenRelativUnten.ToString()] = reader.GetDouble(9);
+                    target[EGipsLaengsschnittColumns.TrockenWasserstandUnten.ToString()] = reader.GetDouble(9);
                 }
                 else
                 {

@@ -1011,7 +1011,7 @@ namespace Evdania.Gips
                 catch (Exception e)
                 {
                     Logger.Log.Message(e);
-                    projekt.Dispose();
+                    projekt?.Dispose();
                     projekt = null;
                 }
                 if (projekt != null && guiIntegration != null)
@@ -1041,7 +1041,8 @@ namespace Evdania.Gips
             bool projectExists = false;
             WelleRunning = false;
             // Den Viewer mit der Sucheinnetzansicht von der Verbindung trennen
-            viewerInterface.SucheInNetzansicht = null;
+            if (viewerInterface != null)
+                viewerInterface.SucheInNetzansicht = null;
             projectExists = projekt != null;
             ResourceSwitcher.Use(() =>
             {
@@ -3178,11 +3179,10 @@ namespace Evdania.Gips
             foreach (string layerName in layers)
             {
                 double zufluss;
-                // The last three characters are turned into a decimal by inserting a comma after
-                // the first digit. Example: "Zufluss_125" gives "1,25", which is 1.25.
-                // double.TryParse uses the current culture, so this only parses as intended where
-                // the comma is the decimal separator.
-                if (double.TryParse(layerName.Substring(layerName.Length - 3).Insert(1, ","), out zufluss))
+                // The last three characters are turned into a decimal by inserting a decimal point after
+                // the first digit. Example: "Zufluss_125" gives "1.25", which is 1.25.
+                // The value is parsed with the invariant culture, independent of the current culture.
+                if (double.TryParse(layerName.Substring(layerName.Length - 3).Insert(1, "."), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out zufluss))
                 {
                     var ocs = LayerManager.GetAllEntitiesFromLayer(layerName);
                     entitiesWithZufluss.AddRange(ocs.Cast<ObjectId>().Select(id => new Tuple<ObjectId, double>(id, zufluss)));
@@ -3826,8 +3826,7 @@ namespace Evdania.Gips
             {
                 // The database event handler is removed before redrawing in the section drawing
                 // because CAD events raised there fail during element selection. It is added back
-                // only after a new pipe exists.
-                projekt.Netz.AddDbEventHandler(false); //Vor dem Neuzeichnen DbEventhandler wegnehmen, weil es hier bei CAD-Event-Call zu Fehlern kommt (DoSelectElement)
+                // after the merge, whether or not a new pipe exists.
                 var laengschnittViewModel = EditorManager.Manager.fensterListe.GetWindowFromFensterliste<ObjectDialogViewModel<GipsLaengsschnittDO>>() as ObjectDialogViewModel<GipsLaengsschnittDO>;
                 if (laengschnittViewModel == null)
                     return;
@@ -3835,6 +3834,7 @@ namespace Evdania.Gips
                 if (laengschnittWindow == null)
                     return;
 
+                projekt.Netz.AddDbEventHandler(false); //Vor dem Neuzeichnen DbEventhandler wegnehmen, weil es hier bei CAD-Event-Call zu Fehlern kommt (DoSelectElement)
                 DrawingSetterAfterCommand ccDocSetter = new DrawingSetterAfterCommand(projekt);
                 CmdMergeSplitHaltung cmdMergeSplit = new CmdMergeSplitHaltung(projekt.Daten, selection);
                 cmdMergeSplit.HaltungenZusammenfassen();
@@ -3846,6 +3846,8 @@ namespace Evdania.Gips
                     projekt.Netz.AddDbEventHandler(true); //DbEventhandler wieder hinzu
                     new ActionAsAcadCommand(projekt).ShowObjectDialg(cmdMergeSplit.HaltungNeu);
                 }
+                else
+                    projekt.Netz.AddDbEventHandler(true);
             }
         }
 

@@ -95,7 +95,11 @@ public partial class GipsMap : Drawing, IInterfaceTabelle, INetzansichtSelektion
                     (objekt as BusinessEntity).PropertyChanged -= aPropertyChangedEventHandler;
                 }
                 if (objekt as PauschalflaecheDO != null)
+                {
+                    if (gmx != null)
+                        gmx.Close();
                     return false;
+                }
             }
         }
 

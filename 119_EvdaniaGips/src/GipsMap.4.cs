@@ -471,7 +471,8 @@ public partial class GipsMap : Drawing, IInterfaceTabelle,INetzansichtSelektion,
             if (e.Handle != null)
             {
                 ObjectId oid = ObjectIdFromHandle(AcadDatabase, e.Handle);
-                selektionsListe.Add(oid);
+                if (!oid.IsNull)
+                    selektionsListe.Add(oid);
             }
         }
         // When the old selection is kept, the map document must be active so that SelectImplied
@@ -504,9 +505,14 @@ public partial class GipsMap : Drawing, IInterfaceTabelle,INetzansichtSelektion,
                     arrObjIds = res.Value.GetObjectIds();
                 }
             }
+            if (arrObjIds.Length < selektionsListe.Count || selektionsListe.Count == 0)
+            {
+                arrObjIds = selektionsListe.ToArray();
+            }
             // The implied selection is written in place into the array from SelectAllEntities, so
             // that array must hold at least as many ids as selektionsListe; SelectAll is the
-            // fallback when the filtered set is smaller.
+            // fallback when the filtered set is smaller, and the wanted ids alone when it is still
+            // smaller.
             for (int i = 0; i < selektionsListe.Count; i++)
             {
                 arrObjIds[i] = selektionsListe[i];

@@ -157,14 +157,14 @@ namespace Evdania.Gips
             if (acadEntities.Value == null)
                 return;
 
-            // idArray has one slot per entity in the drawing; the loop below assumes it is at
-            // least as long as liste, otherwise the index goes out of range.
+            // idArray has one slot per entity in the drawing; entries of liste past its end are
+            // not written.
             ObjectId[] idArray = acadEntities.Value.GetObjectIds();
             // über die vorgegebene id-liste gehen und den Element-Ids die es in der AcadDB gibt eine neue Id zuweisen ... 
             if (liste.Count > 0)
             {
                 // Entries of liste that are ObjectId.Null keep the drawing's own id at that slot.
-                for (int lp = 0; lp < liste.Count; lp++)
+                for (int lp = 0; lp < liste.Count && lp < idArray.Length; lp++)
                 {
                     if (liste[lp] != ObjectId.Null)
                         idArray[lp] = liste[lp];
@@ -482,9 +482,9 @@ namespace Evdania.Gips
             }
 
             long? myHandle = null;
-            // Cancel and other non-Error states prompt again; only an Error status or a successful
+            // Other non-Error states prompt again; an Error or Cancel status or a successful
             // pick ends the loop.
-            while (prSelResult != null && prSelResult.Status != PromptStatus.Error)
+            while (prSelResult != null && prSelResult.Status != PromptStatus.Error && prSelResult.Status != PromptStatus.Cancel)
             {
                 if (prSelResult.Status == PromptStatus.OK)
                 {
@@ -878,7 +878,8 @@ namespace Evdania.Gips
                                     Projekt.EinzugsflaechenManager.CreateGipsLayer(layer);
                                 }
 
-                                ent.UpgradeOpen();
+                                if (!ent.IsWriteEnabled)
+                                    ent.UpgradeOpen();
                                 ent.Layer = layer;
                             }
                         }

@@ -304,6 +304,10 @@ namespace Evdania.Gips
                 // passed in as its data before erasing so the element can clean up against it.
                 var id = Drawing.ObjectIdFromHandle(this.AcadDatabase, entity.Handle);
                 Document doc = GetDocument();
+                if (doc == null)
+                {
+                    return;
+                }
                 MdiActiveDocument = doc;
                 using (doc.LockDocument())
                 {

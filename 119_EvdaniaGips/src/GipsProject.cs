@@ -461,7 +461,10 @@ namespace Evdania.Gips
                 }
 
                 if (!netz.Open())
+                {
                     MessageBox.Show(Properties.Resources.FehlerBeimOeffnenDesNetzplans);
+                    ret = false;
+                }
 
                 if (Daten != null && netz != null)
                 {
@@ -486,6 +489,7 @@ namespace Evdania.Gips
             {
                 Log.Message(ex);
                 MessageBox.Show(Properties.Resources.ExceptionAufgetreten);
+                ret = false;
             }
             return ret;
         }
@@ -701,7 +705,7 @@ namespace Evdania.Gips
 
         private string OpenDialog(string fileName)
         {
-            string ret = fileName;
+            string ret = null;
             if (openFileDialog == null)
             {
                 openFileDialog = new OpenFileDialog();

@@ -517,9 +517,12 @@ namespace Evdania.Gips
                 Directory.CreateDirectory(HoehenmodellBasePath);
 
             // With fewer than three usable points, no triangle can be built. The method returns
-            // without storing a file, but Hoehenmodell is left set to this unsaved, untriangulated
-            // instance, and IsDEMLoaded then reports true.
-            if (Hoehenmodell.GetPointCount() < 3) return;
+            // without storing a file and clears this unsaved, untriangulated instance again.
+            if (Hoehenmodell.GetPointCount() < 3)
+            {
+                Hoehenmodell = null;
+                return;
+            }
 
             // Here a full path is stored, while Import stores only a file name. Path.Combine in
             // the getter keeps a rooted value as it is, so both forms resolve.
@@ -614,34 +617,34 @@ namespace Evdania.Gips
                 {
                     //Einsortieren
                     var cols = line.Split(werteTrenner);
-                    // The first character that is not a digit and not the separator is taken as
-                    // the decimal mark. For "12.5;3;4" that is '.'. A leading minus sign or an
-                    // exponent 'e' would be picked up the same way. Only when every checked column
-                    // in every row is purely digits does the method return false, which makes
-                    // loading fail.
+                    // The first character that is not a digit, not the separator and not a minus
+                    // sign is taken as the decimal mark. For "12.5;3;4" that is '.'. An exponent
+                    // 'e' would be picked up the same way. When every checked column in every row
+                    // is purely digits, '.' is assumed, since whole numbers parse with any mark.
                     foreach (var ch in cols[xCol])
-                        if (ch != werteTrenner && !ZeroToNine.Contains(ch))
+                        if (ch != werteTrenner && ch != '-' && !ZeroToNine.Contains(ch))
                         {
                             dezimaltrenner = ch;
                             return true; //Das sollte der Dezimaltrenner sein
                         }
 
                     foreach (var ch in cols[yCol])
-                        if (ch != werteTrenner && !ZeroToNine.Contains(ch))
+                        if (ch != werteTrenner && ch != '-' && !ZeroToNine.Contains(ch))
                         {
                             dezimaltrenner = ch;
                             return true; //Das sollte der Dezimaltrenner sein
                         }
 
                     foreach (var ch in cols[zCol])
-                        if (ch != werteTrenner && !ZeroToNine.Contains(ch))
+                        if (ch != werteTrenner && ch != '-' && !ZeroToNine.Contains(ch))
                         {
                             dezimaltrenner = ch;
                             return true; //Das sollte der Dezimaltrenner sein
                         }
                 }
 
-                return false;
+                dezimaltrenner = '.';
+                return true;
             }
         }
 

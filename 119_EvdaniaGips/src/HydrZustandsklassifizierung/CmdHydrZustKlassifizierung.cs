@@ -270,6 +270,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
             Autodesk.AutoCAD.DatabaseServices.TransactionManager acTransMan = acDb.TransactionManager;
 
             MText newText = null;
+            Extents3d extents = new Extents3d();
             // The lock is required because the commands run from modeless forms, outside AutoCAD's
             // command context.
             using (acDoc.LockDocument())
@@ -288,14 +289,15 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
                     var btr = (BlockTableRecord)txn.GetObject(acDb.CurrentSpaceId, OpenMode.ForWrite);
                     btr.AppendEntity(newText);
                     txn.AddNewlyCreatedDBObject(newText, true);
+                    extents = newText.GeometricExtents;
                     txn.Commit();
                     newText.Dispose();
                 }
             }
 
-            // The text is disposed before GeometricExtents is read; the extents come from the
-            // wrapper after commit, and the callers size the frame or circle around them.
-            return newText.GeometricExtents;
+            // GeometricExtents is read before commit and dispose, and the callers size the frame
+            // or circle around it.
+            return extents;
         }
 
         private static Point2d GetAnnotationDrawingLocationForKanteDO(KanteDO kante)

@@ -214,6 +214,7 @@ namespace Evdania.Gips.LangzeitThemenplan
             {
                 C1ZStreamWriter c1ZStreamWriter = new C1ZStreamWriter(memStream);
                 serializer.Serialize(c1ZStreamWriter, container);
+                c1ZStreamWriter.Close();
             }
             catch (Exception)
             {

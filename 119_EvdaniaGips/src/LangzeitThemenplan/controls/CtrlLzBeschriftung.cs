@@ -124,7 +124,7 @@ namespace Evdania.Gips.LangzeitThemenplan.controls
       // whose CheckedChanged fires both on check and on uncheck.
       rbSchachtGruppe.Checked = !rbAlleSchaechte.Checked;
 
-      if (!string.IsNullOrWhiteSpace(_beschriftung.Gruppe))
+      if (!string.IsNullOrWhiteSpace(_beschriftung.Gruppe) && gruppenComboBox2.Items.Count > 0)
       {
         int index = gruppenComboBox2.Items.IndexOf(_beschriftung.Gruppe);
         // An unknown stored group falls back to the first entry, and the handler then stores that

@@ -550,7 +550,7 @@ namespace Evdania.Gips
             MText mText = new MText();
 
             // The leading \W code sets the MText width factor for the whole content.
-            mText.Contents = string.Format("\\W{0};{1}", beschriftungsKonfiguration.TextBreitenFaktor, strBeschriftung);
+            mText.Contents = string.Format(System.Globalization.CultureInfo.InvariantCulture, "\\W{0};{1}", beschriftungsKonfiguration.TextBreitenFaktor, strBeschriftung);
             mText.Location = p3dPos;
             mText.Color = colorAcad;
             mText.Layer = beschriftungsKonfiguration.LayerName;

@@ -1304,7 +1304,7 @@ namespace Evdania.Gips
                 mPoly.PatternDouble = konfig.MusterDoppelt;
                 // Part 11 of the coloring settings decides whether the pattern takes the object's
                 // own colour index. Otherwise it takes the configured pattern fill colour.
-                if (coloringPartsDo !=null && coloringPartsDo.ColoringPartsObjekte.PartsObjekt[GipsNo].Parts[11] &&
+                if (coloringPartsDo !=null && coloringPartsDo.ColoringPartsObjekte != null && coloringPartsDo.ColoringPartsObjekte.PartsObjekt[GipsNo].Parts[11] &&
                         flaeche.ColorIndex.HasValue)
                     mPoly.PatternColor = Color.FromColorIndex(ColorMethod.ByAci, flaeche.ColorIndex.Value);
                 else

@@ -260,7 +260,7 @@ namespace Evdania.Gips
             label_config.YOffset=1;
             TextAttributes.Set(text1_config, label_config);
             label_config.ALayer = new AcadLayer(strLayer+GipsLayer.Postfix_NAME);
-            label_config.Layer = ALayer.Name;
+            label_config.Layer = label_config.ALayer.Name;
             ListLabelConfiguration.Add(label_config);
         }
 
@@ -297,7 +297,7 @@ namespace Evdania.Gips
             label_config.YOffset=1;
             TextAttributes.Set(text1_config, label_config);
             label_config.ALayer = new AcadLayer(strLayer+GipsLayer.Postfix_NAME);
-            label_config.Layer = ALayer.Name;
+            label_config.Layer = label_config.ALayer.Name;
             ListLabelConfiguration.Add(label_config);
 
 
@@ -312,7 +312,7 @@ namespace Evdania.Gips
             label_config.YOffset = -1;
             TextAttributes.Set(text2_config, label_config);
             label_config.ALayer = new AcadLayer(strLayer + GipsLayer.Postfix_TEXT1, (short)6, (short)50);
-            label_config.Layer = ALayer.Name;
+            label_config.Layer = label_config.ALayer.Name;
             ListLabelConfiguration.Add(label_config);
 
             // Only the flow-direction arrow layer is set here. The incline-arrow layer keeps

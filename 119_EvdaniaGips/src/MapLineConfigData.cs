@@ -56,9 +56,10 @@ namespace Evdania.Gips
         }
 
         /// <summary>
-        /// No initializer here, so InclineArrowObj returns null until something assigns this field.
+        /// The incline arrow config is created eagerly, so InclineArrowObj is never null on a fresh
+        /// instance.
         /// </summary>
-        MapArrowConfig arrowIncline;
+        MapArrowConfig arrowIncline = new MapArrowConfig();
         public global::Gips.Interface.IGipsArrowConfiguration InclineArrowObj 
         {
             get

@@ -48,7 +48,8 @@ namespace Evdania.Gips
                 // Unlike the other keys, "htgs2" and "htgs3" return the object from
                 // GetGipsProperties directly instead of a string, and they need a SchachtDO.
                 var schacht = dataObjekt as SchachtDO;
-                return schacht.GetGipsProperties(content);
+                if (schacht != null)
+                    return schacht.GetGipsProperties(content);
             }
 			else if (dataObj != null)
 			{

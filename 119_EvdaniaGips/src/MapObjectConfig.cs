@@ -392,10 +392,9 @@ namespace Evdania.Gips
                 // Only properties marked with DBAttribute become label contents.
                 if (property.GetCustomAttributes(typeof(DBAttribute), false).GetLength(0) > 0)
                 {
-                    // The existence check uses the lower-cased name, but the entry is added under
-                    // the original name, so a mixed-case name can still hit a duplicate key in Add
-                    // and throw.
-                    if(!aDictContentTypes.ContainsKey(property.Name.ToLower()) && property.Name != null && !string.IsNullOrEmpty(property.Name.Trim()))
+                    // The existence check covers the lower-cased and the original name; the entry
+                    // is added under the original name.
+                    if(!aDictContentTypes.ContainsKey(property.Name.ToLower()) && !aDictContentTypes.ContainsKey(property.Name) && property.Name != null && !string.IsNullOrEmpty(property.Name.Trim()))
                     {
                         string strPropDispayName = property.Name;
                         // Abstract types skip the display-name lookup and use the raw property

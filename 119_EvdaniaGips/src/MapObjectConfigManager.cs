@@ -1379,9 +1379,8 @@ namespace Evdania.Gips
       // name but another object type is deleted and rebuilt, while with two or more matches every
       // one is deleted regardless of type.
       List<GipsObjectConfiguration> konfigs = _projekt.Daten.GetList<GipsObjectConfiguration>(elem => elem.Name == name);
-      // amount keeps the count from before the type check, so after a wrong-typed single match has
-      // been deleted it is still 1 and the else branch reads konfigs[0] from a list that is now
-      // empty.
+      // amount keeps the count from before the duplicate check; a wrong-typed single match that
+      // has been deleted sets it to 0 so a new config is built.
       int amount = konfigs.Count;
       if (konfigs.Count == 1)
       { // if one but not correct remove and continue for creation
@@ -1390,6 +1389,7 @@ namespace Evdania.Gips
         {
           konfigs.Remove((GipsObjectConfiguration)elemWithoutCorrectType);
           elemWithoutCorrectType.EvdaniaSystem.Delete(elemWithoutCorrectType);
+          amount = 0;
         }
       }
       // Two or more configs with the same standard name are all deleted and one fresh config is

@@ -747,6 +747,10 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
 
                 foreach (string text in texte)
                 {
+                    if (string.IsNullOrEmpty(text))
+                    {
+                        continue;
+                    }
                     DBText readableText = null;
                     try
                     {
@@ -757,8 +761,10 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
                             readableText = trans.GetDBObject<DBText>(xData.idArray[byZusatzNo++], OpenMode.ForWrite, false);
                         }
                     }
-                    catch (System.Exception)
-                    { }
+                    catch (System.Exception ex)
+                    {
+                        Log.Message(ex);
+                    }
                     if (readableText != null)
                     {
                         readableText.TextString = text == null ? "" : text;

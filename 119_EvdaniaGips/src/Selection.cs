@@ -577,7 +577,7 @@ namespace Evdania.Gips
 			{
 				using (Transaction acTrans = Drawing.MdiActiveDocument.TransactionManager.StartTransaction())
 				{
-					var pline = acTrans.GetObject(eId, OpenMode.ForWrite) as Polyline;
+					var pline = acTrans.GetObject(eId, OpenMode.ForRead) as Polyline;
 					if (pline != null)
 					{
 						List<Point3d> outList = new List<Point3d>();
@@ -729,6 +729,7 @@ namespace Evdania.Gips
 			using (Transaction acTrans = Drawing.MdiActiveDocument.TransactionManager.StartTransaction())
 			{
 				bool createdPoly = false;
+				bool aborted = false;
 				try
 				{
 					var dbobj = acTrans.GetObject(eId, OpenMode.ForRead) as DBObject;
@@ -772,10 +773,12 @@ namespace Evdania.Gips
 				catch (System.Exception)
 				{
 					acTrans.Abort();
+					aborted = true;
 				}
 				finally
 				{
-					acTrans.Commit();
+					if (!aborted)
+						acTrans.Commit();
 				}
 			}
 
@@ -1263,6 +1266,12 @@ namespace Evdania.Gips
 			if (auswahl == FrmGeknickterVerlauf.EAuswahl.VerlaufDigitalisieren)
 			{
 				Polyline pl = KantePolylineJig.RunPolylineJig(start, end);
+				if (pl == null)
+				{
+					// Cancelled drawing leaves the route unchanged.
+					cancelled = true;
+					return null;
+				}
 				Coordinate[] coords = new Coordinate[pl.NumberOfVertices];
 				for (int i = 0; i < pl.NumberOfVertices; i++)
 				{

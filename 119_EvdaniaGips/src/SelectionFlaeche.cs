@@ -104,7 +104,7 @@ namespace Evdania.Gips
                 Application.DocumentManager.CurrentDocument.Editor.WriteMessage("\n" + meldung);
             }
 
-            if (psrKreuzend.Value == null || psrKreuzend.Value.Count == 0)
+            if (psrKreuzend.Value == null || !psrKreuzend.Value.GetObjectIds().Any(id => id != objectId))
             {
                 kreuzend = false;
             }

@@ -39,6 +39,8 @@ namespace Evdania.Gips
         /// </summary>
         internal void Go(EvdaniaObjektDO ent)
         {
+            try
+            {
             double area = 0;
             SelectionFlaeche sel = new SelectionFlaeche(_projekt.Netz);
             var polyId = sel.GetFreePolylineByUserSelection(sel, out area, true);
@@ -212,11 +214,15 @@ namespace Evdania.Gips
                     ActionAsAcadCommand.ListIgnoredObjects.Remove(ent);
                 }
             }
+            }
+            finally
+            {
             if (_activeWindow != null)
             {
                 _activeWindow.WindowState = WindowState.Normal;
                 _activeWindow.Activate();
                 _activeWindow = null;
+            }
             }
         }
     }

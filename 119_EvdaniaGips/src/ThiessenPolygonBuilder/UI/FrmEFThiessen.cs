@@ -388,6 +388,7 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.UI
 
             tbHaltungslaenge.Enabled = chk.Checked;
             lblHaltungslaenge.Enabled = chk.Checked;
+            ValidateTb();
         }
 
         private void chkFilterOnKanalart_CheckedChanged(object sender, EventArgs e)

@@ -155,6 +155,7 @@ namespace Evdania.Gips
       resources.ApplyResources(btnStandard, "btnStandard");
       btnStandard.Name = "btnStandard";
       btnStandard.UseVisualStyleBackColor = true;
+      btnStandard.Click += new System.EventHandler(btnStandard_Click);
       // 
       // optKnotenKante
       // 

@@ -49,8 +49,12 @@ public class UCModellobjektAuswahl : UserControl
         }
         if (rbGruppenAuswahl.Checked)
         {
-            // Throws if the group mode is active while no group is selected, because SelectedItem
-            // is then null.
+            // Returns an empty list if the group mode is active while no group is selected, because
+            // SelectedItem is then null.
+            if (cmboGruppe.SelectedItem == null)
+            {
+                return result;
+            }
             var group = _projekt.Daten.GetByName<GruppeDO>(cmboGruppe.SelectedItem.ToString());
             var links = _projekt.Daten.GetLinkedList<GruppenzuordnungDO>().Where(gz => gz.Gruppe == group.Name);
             result.AddRange(links.Where(gz => gz.ElementRef is ModellObjektDO).Select(gz => gz.ElementRef as ModellObjektDO));
@@ -58,8 +62,8 @@ public class UCModellobjektAuswahl : UserControl
         else if (rbNetzplanAuswahl.Checked)
         {
             // This is the list from the last drawing selection, unfiltered. It is null if the
-            // button was never used, and FilterResult turns that into an empty list.
-            result = _selektierteObjekte;
+            // button was never used, and is then replaced by an empty list.
+            result = _selektierteObjekte ?? new List<ModellObjektDO>();
         }
         else if (rbFarbAuswahl.Checked)
         {

@@ -16,16 +16,18 @@ internal static class ExtensionMethods
         int n = list.Count;
         while (n > 1)
         {
-            byte[] box = new byte[1];
+            byte[] box = new byte[4];
+            uint value;
 
-            // Bytes at or above the largest multiple of n are rejected, so each k is equally
-            // likely. For n=10 the limit is 250, and 0..249 give each index 25 values.
+            // Values at or above the largest multiple of n are rejected, so each k is equally
+            // likely. For n=10 the limit is 4294967290, and 0..4294967289 give each index 429496729 values.
             do
             {
                 rng.GetBytes(box);
-            } while (box[0] >= n * (255 / n));
+                value = BitConverter.ToUInt32(box, 0);
+            } while (value >= (uint)n * (uint.MaxValue / (uint)n));
 
-            int k = box[0] % n;
+            int k = (int)(value % (uint)n);
             n--;
             (list[n], list[k]) = (list[k], list[n]);
         }

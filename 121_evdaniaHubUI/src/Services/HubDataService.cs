@@ -488,7 +488,7 @@ internal class HubDataService: ObservableObject, IDisposable, IRecipient<Connect
         }
 
         //get extra data for each installed product
-        foreach (var product in InstalledProducts)
+        foreach (var product in InstalledProducts.ToList())
         {
             // Hidden installed products get no update check here. Only visible ones and their
             // older versions are checked.

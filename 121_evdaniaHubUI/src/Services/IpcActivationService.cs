@@ -78,10 +78,13 @@ public class IpcActivationService
             mutex = new Mutex(true, Assembly.GetEntryAssembly()?.GetName().Name, out var createdNew);
             if (createdNew)
             {
+                _skipCheck = false;
                 break;
             }
 
-            // After SkipCheck, one failed attempt is retried once a second until the old process
+            mutex.Dispose();
+
+            // After SkipCheck, failed attempts are retried once a second until the old process
             // releases the mutex, instead of deferring to it.
             if (!_skipCheck)
             {
@@ -90,7 +93,6 @@ public class IpcActivationService
                 return false;
             }
 
-            _skipCheck = false;
             Thread.Sleep(1000);
             Log.Logger.Debug("Creating mutex after file restart");
         }
@@ -130,7 +132,14 @@ public class IpcActivationService
         if (Semaphore.TryOpenExisting("evdania.Hub.UI.Services.IpcActivationService", out var activationSemaphore))
         {
             Log.Logger.Debug("Sending message to other instance");
-            activationSemaphore.Release();
+            try
+            {
+                activationSemaphore.Release();
+            }
+            catch (SemaphoreFullException)
+            {
+                Log.Logger.Debug("Activation already pending in other instance");
+            }
         }
         else
         {
@@ -140,7 +149,7 @@ public class IpcActivationService
 
     /// <summary>
     /// Makes the next IsFirstInstance wait for the mutex instead of returning false, and the flag
-    /// is cleared after one retry.
+    /// is cleared once the mutex is taken.
     /// </summary>
     public static void SkipCheck()
     {

@@ -108,7 +108,14 @@ internal class SignatureService : ISignatureService
             return Verify(extendedPayload, evdaniaHubVersionDto.ExtendedSignature);
         }
 
-        // Fallback to legacy version (DownloadUrl only)
+        // Fallback to legacy version (DownloadUrl only); runtime fields are not covered by it
+        if (!string.IsNullOrEmpty(evdaniaHubVersionDto.RuntimeDownloadUrl)
+            || !string.IsNullOrEmpty(evdaniaHubVersionDto.RuntimeDownloadHash)
+            || !string.IsNullOrEmpty(evdaniaHubVersionDto.RequiredRuntimeVersion))
+        {
+            Serilog.Log.Logger.Error("Runtime fields present without extended signature for {Payload}", evdaniaHubVersionDto.DownloadUrl);
+            return false;
+        }
         return Verify(evdaniaHubVersionDto.DownloadUrl, evdaniaHubVersionDto.Signature);
     }
 }

@@ -28,6 +28,8 @@ internal static class ToastNotificationService
 
     private static readonly ToastNotifierCompat Notifier;
     private static readonly HashSet<string> ShownNotifications = [];
+    private static readonly object BufferLock = new();
+    private static readonly object ShownLock = new();
 
     public static bool ForceWindow { get; set; } = false;
 
@@ -103,7 +105,7 @@ internal static class ToastNotificationService
         // Clearing the shown set every 24 hours lets toasts the user already saw appear again on
         // long-running sessions.
         ResetSubscription = Observable.Interval(24.Hours())
-            .Do(_ => { ShownNotifications.Clear(); })
+            .Do(_ => { lock (ShownLock) { ShownNotifications.Clear(); } })
             .Subscribe();
 
         try
@@ -122,7 +124,7 @@ internal static class ToastNotificationService
         ToastNotificationSubscription = Observable
             .Interval(15.Seconds())
             .Merge(ToastNotificationTrigger)
-            .Do(_ => { ShowNotifications(); })
+            .Do(_ => { lock (ShownLock) { ShowNotifications(); } })
             .Subscribe();
     }
 
@@ -133,7 +135,10 @@ internal static class ToastNotificationService
     internal static void SendPatchToast(EvdaniaProductInfoDto product, EvdaniaUpdateRequestResponseDto updateInfo, string installedVersion,
         bool forceToast)
     {
-        ServiceToastBuffer.Add(new BufferedToastMessage(product, updateInfo, installedVersion, forceToast));
+        lock (BufferLock)
+        {
+            ServiceToastBuffer.Add(new BufferedToastMessage(product, updateInfo, installedVersion, forceToast));
+        }
 
         if (forceToast)
         {
@@ -244,10 +249,13 @@ internal static class ToastNotificationService
     {
         // FunctionToastForced is set apart from ForceToast. In the batched branch only entries
         // with both flags set are sent.
-        FunctionToastBuffer.Add(new BufferedToastMessage(product, updateInfo, installedVersion, forceToast)
+        lock (BufferLock)
         {
-            FunctionToastForced = forceFunctionToast
-        });
+            FunctionToastBuffer.Add(new BufferedToastMessage(product, updateInfo, installedVersion, forceToast)
+            {
+                FunctionToastForced = forceFunctionToast
+            });
+        }
 
         if (forceToast)
         {
@@ -474,10 +482,19 @@ internal static class ToastNotificationService
     /// </summary>
     private static void ShowNotifications()
     {
-        var functionToastCount = FunctionToastBuffer.Count(x => x.ForceToast is false);
-        var serviceToastCount = ServiceToastBuffer.Count(x => x.ForceToast is false);
-        var forcedFunctionToastCount = FunctionToastBuffer.Count(x => x.ForceToast);
-        var forcedServiceToastCount = ServiceToastBuffer.Count(x => x.ForceToast);
+        // The buffers are filled from other threads; the toasts are sent from a copy taken under
+        // the lock, so the lock is not held while a toast opens the window on the UI thread.
+        List<BufferedToastMessage> functionToastBuffer, serviceToastBuffer;
+        lock (BufferLock)
+        {
+            functionToastBuffer = FunctionToastBuffer.ToList();
+            serviceToastBuffer = ServiceToastBuffer.ToList();
+        }
+
+        var functionToastCount = functionToastBuffer.Count(x => x.ForceToast is false);
+        var serviceToastCount = serviceToastBuffer.Count(x => x.ForceToast is false);
+        var forcedFunctionToastCount = functionToastBuffer.Count(x => x.ForceToast);
+        var forcedServiceToastCount = serviceToastBuffer.Count(x => x.ForceToast);
 
         Log.Logger.Verbose("Looking for notifications to show: {FunctionToastCount} function updates, {ServiceToastCount} service updates",
             functionToastCount, serviceToastCount);
@@ -487,7 +504,7 @@ internal static class ToastNotificationService
 
         // Forced function entries are collected up front, so they leave the buffer on this tick
         // even if they were not shown in the batched branch.
-        var handledFunctionToasts = FunctionToastBuffer.Where(x => x.ForceToast).ToList();
+        var handledFunctionToasts = functionToastBuffer.Where(x => x.ForceToast).ToList();
         var handledServiceToasts = new List<BufferedToastMessage>();
 
         // Only non-forced entries count here. Forced ones never trigger the summary toast.
@@ -497,7 +514,7 @@ internal static class ToastNotificationService
 
             // In the batched branch, a forced function entry is sent only if FunctionToastForced
             // is also set.
-            foreach (var functionMessage in FunctionToastBuffer.Where(x => x is {ForceToast: true, FunctionToastForced: true}))
+            foreach (var functionMessage in functionToastBuffer.Where(x => x is {ForceToast: true, FunctionToastForced: true}))
             {
                 if (SendFunctionUpdateToastInternal(functionMessage.Product, functionMessage.UpdateInfo, functionMessage.InstalledVersion,
                         functionMessage.ForceToast))
@@ -506,7 +523,7 @@ internal static class ToastNotificationService
                 }
             }
 
-            foreach (var serviceMessage in ServiceToastBuffer.Where(x => x.ForceToast))
+            foreach (var serviceMessage in serviceToastBuffer.Where(x => x.ForceToast))
             {
                 if (SendPatchToastInternal(serviceMessage.Product, serviceMessage.UpdateInfo, serviceMessage.InstalledVersion,
                         serviceMessage.ForceToast))
@@ -517,14 +534,14 @@ internal static class ToastNotificationService
         }
         else
         {
-            foreach (var functionMessage in FunctionToastBuffer)
+            foreach (var functionMessage in functionToastBuffer)
             {
                 SendFunctionUpdateToastInternal(functionMessage.Product, functionMessage.UpdateInfo, functionMessage.InstalledVersion,
                     functionMessage.ForceToast);
                 handledFunctionToasts.Add(functionMessage);
             }
 
-            foreach (var serviceMessage in ServiceToastBuffer)
+            foreach (var serviceMessage in serviceToastBuffer)
             {
                 SendPatchToastInternal(serviceMessage.Product, serviceMessage.UpdateInfo, serviceMessage.InstalledVersion,
                     serviceMessage.ForceToast);
@@ -534,16 +551,19 @@ internal static class ToastNotificationService
 
         // Removal happens after the loops because the buffers cannot be changed while they are
         // being enumerated.
-        foreach (var message in handledFunctionToasts)
+        lock (BufferLock)
         {
-            Log.Logger.Verbose("Removing {Product} from function toast buffer", message.Product.Name);
-            FunctionToastBuffer.Remove(message);
-        }
+            foreach (var message in handledFunctionToasts)
+            {
+                Log.Logger.Verbose("Removing {Product} from function toast buffer", message.Product.Name);
+                FunctionToastBuffer.Remove(message);
+            }
 
-        foreach (var message in handledServiceToasts)
-        {
-            Log.Logger.Verbose("Removing {Product} from service toast buffer", message.Product.Name);
-            ServiceToastBuffer.Remove(message);
+            foreach (var message in handledServiceToasts)
+            {
+                Log.Logger.Verbose("Removing {Product} from service toast buffer", message.Product.Name);
+                ServiceToastBuffer.Remove(message);
+            }
         }
 
         Log.Logger.Verbose("All notifications buffered");

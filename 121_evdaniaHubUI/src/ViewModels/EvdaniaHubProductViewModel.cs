@@ -503,6 +503,14 @@ internal partial class EvdaniaHubProductViewModel : ObservableObject
                         Resources.EvdaniaHubProductViewModel_DownloadAndInstall_Desc_CancelByUser,
                         TaskDialogIcon.Information, [TaskDialogButton.OK], _parentWindow);
                 }
+                catch (Exception ex)
+                {
+                    Log.Error(ex, "Unexpected error while installing {TempFilePath}", tempFilePath);
+                    HubDialogHelper.ShowTaskDialog(
+                        Resources.EvdaniaHubProductViewModel_DownloadAndInstall_Headline_DownloadAndInstall,
+                        Resources.Title_InstallFail,
+                        $"{ex.Message}", TaskDialogIcon.Warning, [TaskDialogButton.OK], _parentWindow);
+                }
             }
             else
             {

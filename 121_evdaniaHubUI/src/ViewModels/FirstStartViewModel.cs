@@ -221,7 +221,10 @@ internal class FirstStartViewModel : ObservableObject, IRecipient<ConnectionStat
         // Credentials are set only when both the user name and the password are non-empty.
         if (!string.IsNullOrEmpty(_proxySettings.UserName) && !string.IsNullOrEmpty(_proxySettings.Password))
         {
-            handler.ServerCredentials = new NetworkCredential(_proxySettings.UserName, _proxySettings.Password);
+            if (handler.Proxy != null)
+            {
+                handler.Proxy.Credentials = new NetworkCredential(_proxySettings.UserName, _proxySettings.Password);
+            }
         }
 
         // This timeout is shorter than the 10 seconds used for the direct and system-proxy tests.

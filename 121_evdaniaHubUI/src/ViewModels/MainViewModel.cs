@@ -92,6 +92,7 @@ namespace evdania.Hub.UI.ViewModels
             WeakReferenceMessenger.Default.Register<ShowHubWindowMessage>(this);
             WeakReferenceMessenger.Default.Register<TaskbarIconVisibilityMessage>(this);
             WeakReferenceMessenger.Default.Register<RunProductDetectionMessage>(this);
+            WeakReferenceMessenger.Default.Register<WindowsShutdownMessage>(this);
 
             // The badge and icon hooks go in before the data service starts, so no collection
             // change raised by the first update check is missed.

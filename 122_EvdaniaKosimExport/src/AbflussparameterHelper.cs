@@ -64,7 +64,7 @@ namespace Evdania.Kosim.Export
             {
                 case ETypFlaechenArt.Befestigt:
                     {
-                        id = ParametersatzAbflussBefestigt.GetID(ref m_inventoryManager, m_ap.Name);
+                        id = ParametersatzAbflussBefestigt.GetID(ref m_inventoryManager, GetBkAbflussparameterName(belastungskategorie));
                         // A missing name can come back as zero or below, so both count as "not
                         // found" before a new row is created.
                         if (id <= 0)
@@ -79,8 +79,8 @@ namespace Evdania.Kosim.Export
                         }
 
                         Evdania.Kosim.Data.Inventory.KosimInventory.ParametersatzAbflussBefestigtRow apb = ParametersatzAbflussBefestigt.Get(ref m_inventoryManager, id);
-                        // The label can differ from the name used in the lookup when a category is
-                        // given, because GetBkAbflussparameterName may add a suffix.
+                        // The label is the same name used in the lookup, including any suffix
+                        // that GetBkAbflussparameterName adds for a category.
                         apb.Bezeichnung = GetBkAbflussparameterName(belastungskategorie);
                         apb.VBen = m_ap.Benetzungsverlust;
                         apb.VMuld = m_ap.Muldenverlust;
@@ -109,7 +109,7 @@ namespace Evdania.Kosim.Export
                     }
                 case ETypFlaechenArt.Unbefestigt:
                     {
-                        id = ParametersatzAbflussUnbefestigt.GetID(ref m_inventoryManager, m_ap.Name);
+                        id = ParametersatzAbflussUnbefestigt.GetID(ref m_inventoryManager, GetBkAbflussparameterName(belastungskategorie));
                         if (id <= 0)
                         {
                             id = ParametersatzAbflussUnbefestigt.Create(ref m_inventoryManager, DatenKind.Eingabe);

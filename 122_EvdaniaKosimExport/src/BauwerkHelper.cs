@@ -201,7 +201,7 @@ namespace Evdania.Kosim.Export
             }
             else if (IsKA)
             {
-                kosimTypBw = KosimTypBw.RWB;
+                kosimTypBw = KosimTypBw.KA;
 
                 int id = Klaeranlage.Create(ref m_inventoryManager, DatenKind.Eingabe);
                 Evdania.Kosim.Data.Inventory.KosimInventory.KlaeranlageRow mbw = Klaeranlage.Get(ref m_inventoryManager, id);

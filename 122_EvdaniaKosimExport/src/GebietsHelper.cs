@@ -46,7 +46,7 @@ internal class GebietsHelper
                 .GroupBy(o => o.ParametersatzRef)
                 .ToDictionary(g => g.Key, g => g.ToList());
 
-            m_dictBelKatMitFlaechen = Bauwerk.EinzugsgebietRef.GetFlaechenListe().Where(f => f.Typ == ETypFlaechenArt2.Typisiert)
+            m_dictBelKatMitFlaechen = Bauwerk.EinzugsgebietRef.GetFlaechenListe().Where(f => f.Typ == ETypFlaechenArt2.Typisiert && f.ParametersatzRef != null)
                 .GroupBy(o => new AbflussParameterBelasungskategorieKombination(o.ParametersatzRef, o.Belastungskategorie))
                 .ToDictionary(g => g.Key, g => g.ToList());
         }

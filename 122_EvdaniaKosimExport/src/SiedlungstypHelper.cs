@@ -91,8 +91,8 @@ namespace Evdania.Kosim.Export
             foreach (StoffgroesseDO sgr in lstStoffgroesse)
             {
                 // Load divided by total flow gives the mean concentration, e.g. 30 / 1.5 = 20.0;
-                // with zero total flow the result is NaN.
-                dicStoffFracht[sgr.Name] = System.Math.Round(dicStoffFracht[sgr.Name] / dVolumen, 1);
+                // with zero total flow the concentration stays zero.
+                dicStoffFracht[sgr.Name] = dVolumen == 0.0 ? 0.0 : System.Math.Round(dicStoffFracht[sgr.Name] / dVolumen, 1);
             }
 
             int id = ParametersatzTWAbflussspende.Create(ref m_inventoryManager, DatenKind.PLAN);

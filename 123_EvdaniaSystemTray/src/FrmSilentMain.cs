@@ -49,6 +49,8 @@ namespace Evdania.SystemTray
             // every later change.
             Connect();
             Listener.Instance.StatusChanged += new Listener.StatusChangedHandler(Instance_StatusChanged);
+            // WaitProc hands Connect to this thread through the window handle, so it must exist.
+            IntPtr formHandle = this.Handle;
             PauseInfo pinfo = new PauseInfo();
             pinfo.Me = this;
             // Timeout is 36,000,000 ms, which is 10 hours. Because executeOnlyOnce is false, the
@@ -323,6 +325,8 @@ namespace Evdania.SystemTray
             // only after a successful connect.
             if (serviceAvailable)
             {
+                menu.Items.Add(new System.Windows.Forms.ToolStripMenuItem("Suspendieren", null, Suspend));
+                menu.Items.Add(new System.Windows.Forms.ToolStripMenuItem("Pause", null, Pause));
                 menu.Items.Add(new System.Windows.Forms.ToolStripMenuItem("Pause für 1h", null, Pause1h));
                 menu.Items.Add(new System.Windows.Forms.ToolStripMenuItem("-"));
                 menu.Items.Add(new System.Windows.Forms.ToolStripMenuItem("Neu Verbinden", null, Connect));
@@ -354,7 +358,8 @@ namespace Evdania.SystemTray
 
         private static void WaitProc(object state, bool timedOut) 
         {
-            ((PauseInfo)state).Me.Connect();
+            FrmSilentMain me = ((PauseInfo)state).Me;
+            me.BeginInvoke(new MethodInvoker(me.Connect));
         }
         private void FrmSilentMain_Shown(object sender, EventArgs e)
         {

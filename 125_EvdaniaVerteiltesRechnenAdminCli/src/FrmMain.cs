@@ -70,6 +70,7 @@ namespace Evdania.VerteiltesRechnen.AdminClient
     /// </summary>
     private DistributionService serviceDistributor;
     private WorkerService serviceWorker;
+    private bool saveFailed;
 
     #endregion
 
@@ -337,6 +338,8 @@ namespace Evdania.VerteiltesRechnen.AdminClient
       // value.
       GlobalSettings.Instance.Worker.Port = Convert.ToUInt32(txtPortWorker.Value);
       GlobalSettings.Instance.Distributor.Port = Convert.ToUInt32(txtPortDistributor.Value);
+      bool portsClash = serviceWorker.IsInstalled() && serviceDistributor.IsInstalled()
+        && GlobalSettings.Instance.Worker.Port == GlobalSettings.Instance.Distributor.Port;
       if (serviceWorker.IsInstalled())
       {
         if (!Directory.Exists(GlobalSettings.Instance.Worker.StageDirectory))
@@ -357,7 +360,7 @@ namespace Evdania.VerteiltesRechnen.AdminClient
         if (File.Exists(serviceWorker.ConfigFile))
         {
           // falls der Port geändert wurde
-          if (workerPort != GlobalSettings.Instance.Worker.Port)
+          if (!portsClash && workerPort != GlobalSettings.Instance.Worker.Port)
           {
             serviceWorker.SetPort(GlobalSettings.Instance.Worker.Port);
           }
@@ -377,7 +380,7 @@ namespace Evdania.VerteiltesRechnen.AdminClient
         }
         if (File.Exists(serviceDistributor.ConfigFile))
         {
-          if (distributionPort != GlobalSettings.Instance.Distributor.Port)
+          if (!portsClash && distributionPort != GlobalSettings.Instance.Distributor.Port)
           {
             serviceDistributor.SetPort(GlobalSettings.Instance.Distributor.Port);
           }
@@ -400,11 +403,14 @@ namespace Evdania.VerteiltesRechnen.AdminClient
           errorProvider1.SetError(txtPortDistributor, Resources.PortsGleich);
           errorProvider1.SetError(txtPortWorker, Resources.PortsGleich);
           MessageBox.Show(Resources.PortsGleich);
+          GlobalSettings.Instance.Worker.Port = workerPort;
+          GlobalSettings.Instance.Distributor.Port = distributionPort;
           warning = true;
         }
       }
       // Any warning skips GlobalSettings.Instance.Save and returns false, which
       // FrmMain_FormClosing uses to keep the form open.
+      saveFailed = warning;
       if (!warning)
       {
         GlobalSettings.Instance.Save();
@@ -674,7 +680,7 @@ namespace Evdania.VerteiltesRechnen.AdminClient
 
       // Each control is compared with the value held in GlobalSettings.Instance. Ports are
       // converted the same way as in Save, so 8080 in the field equals the stored 8080.
-      if (GlobalSettings.Instance.Worker.ControlPath != txtControlDir.Text
+      if (saveFailed || GlobalSettings.Instance.Worker.ControlPath != txtControlDir.Text
           || GlobalSettings.Instance.Worker.HE7Path != txtHEDir.Text
           || GlobalSettings.Instance.Worker.HEPath2 != txtHEDir2.Text
           || GlobalSettings.Instance.Distributor.StageDirectory != txtStageDirDistribution.Text

@@ -72,7 +72,8 @@ public class Service
                     new NetTcpBinding(CoreWCF.SecurityMode.Transport)
                     {
                         MaxReceivedMessageSize = 4294967294L,
-                        MaxBufferSize = 256000
+                        MaxBufferSize = 256000,
+                        TransferMode = TransferMode.Streamed
                     }
                     , "/tcp/FileTransfer");
 

@@ -30,6 +30,12 @@ namespace CoreWCF
         TransportWithMessageCredential
     }
 
+    public enum TransferMode
+    {
+        Buffered,
+        Streamed
+    }
+
     /// <summary>
     /// The context of the operation running on this thread; null when none runs.
     /// </summary>
@@ -90,6 +96,7 @@ namespace CoreWCF
 
         public long MaxReceivedMessageSize { get; set; } = 65536;
         public int MaxBufferSize { get; set; } = 65536;
+        public TransferMode TransferMode { get; set; } = TransferMode.Buffered;
     }
 }
 

@@ -48,6 +48,8 @@ namespace Evdania.VerteiltesRechnen.Distributor
                     user = UserPrincipal.FindByIdentity(ctx,
                                 IdentityType.SamAccountName,
                                 System.Environment.UserDomainName + @"\" + username);
+                    // Load the properties while the context is still open.
+                    string email = user?.EmailAddress;
                 }
                 catch (System.Exception)
                 {

@@ -12,13 +12,12 @@ namespace Evdania.VerteiltesRechnen.Distributor
 
         /// <summary>
         /// Async void: the caller cannot wait for it, and every exception inside the try is only
-        /// logged. If SMTP_PORT is not a number, int.Parse throws before the try is reached.
+        /// logged. If SMTP_PORT is not a number, int.Parse throws inside the try and is logged too.
         /// </summary>
         internal static async void SendMail(MailInfo info)
         {
             var smtpClient = new SmtpClient(GlobalSettings.Instance.Distributor.SMTP_HOSTNAME)
             {
-                Port = int.Parse(GlobalSettings.Instance.Distributor.SMTP_PORT),
                 UseDefaultCredentials = false,
                 Credentials = new NetworkCredential(GlobalSettings.Instance.Distributor.SMTP_USER, GlobalSettings.Instance.Distributor.SMTP_PASSWD),
                 DeliveryMethod = SmtpDeliveryMethod.Network
@@ -28,6 +27,7 @@ namespace Evdania.VerteiltesRechnen.Distributor
             {
                 try
                 {
+                    smtpClient.Port = int.Parse(GlobalSettings.Instance.Distributor.SMTP_PORT);
                     // An empty receiver address makes the MailMessage constructor throw, and that
                     // ends up in the warning log.
                     var mailMessage = new MailMessage(GlobalSettings.Instance.Distributor.SMTP_FROMEMAIL, info.ReceiverEmailAddress, info.MailSubject, info.MailBody);

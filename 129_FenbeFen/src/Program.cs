@@ -55,7 +55,7 @@ namespace FenbeFen
                     }
                     else if (string.Compare(helpLang, "zh-CHN", true) == 0)
                     {
-                        Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-CHN");
+                        Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-CN");
                     }
                     else if (string.Compare(helpLang, "pl-pl", true) == 0)
                     {

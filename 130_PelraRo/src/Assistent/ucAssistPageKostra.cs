@@ -193,8 +193,8 @@ namespace PelraRo.Assistent
                                 tb1 = GetTextBox(string.Format("txtT1D{0}std", m / 60));
                                 tb2 = GetTextBox(string.Format("txtT100D{0}std", m / 60));
                             }
-                            if (tb1 != null && tb1.Text != string.Empty) values[index] = Double.Parse(tb1.Text);
-                            if (tb2 != null && tb2.Text != string.Empty) values[index + 6] = Double.Parse(tb2.Text);
+                            if (tb1 != null && tb1.Text != string.Empty) Double.TryParse(tb1.Text, out values[index]);
+                            if (tb2 != null && tb2.Text != string.Empty) Double.TryParse(tb2.Text, out values[index + 6]);
                             index++;
                         }
 
@@ -218,8 +218,8 @@ namespace PelraRo.Assistent
                                 tb1 = GetTextBox(string.Format("txtT1D{0}std", m / 60));
                                 tb2 = GetTextBox(string.Format("txtT100D{0}std", m / 60));
                             }
-                            if (tb1 != null && tb1.Text != string.Empty) values[index] = Double.Parse(tb1.Text);
-                            if (tb2 != null && tb2.Text != string.Empty) values[index + 4] = Double.Parse(tb2.Text);
+                            if (tb1 != null && tb1.Text != string.Empty) Double.TryParse(tb1.Text, out values[index]);
+                            if (tb2 != null && tb2.Text != string.Empty) Double.TryParse(tb2.Text, out values[index + 4]);
                             index++;
                         }
 
@@ -243,8 +243,8 @@ namespace PelraRo.Assistent
                                 tb1 = GetTextBox(string.Format("txtT1D{0}std", m / 60));
                                 tb2 = GetTextBox(string.Format("txtT100D{0}std", m / 60));
                             }
-                            if (tb1 != null && tb1.Text != string.Empty) values[index] = Double.Parse(tb1.Text);
-                            if (tb2 != null && tb2.Text != string.Empty) values[index + 4] = Double.Parse(tb2.Text);
+                            if (tb1 != null && tb1.Text != string.Empty) Double.TryParse(tb1.Text, out values[index]);
+                            if (tb2 != null && tb2.Text != string.Empty) Double.TryParse(tb2.Text, out values[index + 4]);
                             index++;
                         }
 

@@ -210,7 +210,7 @@ public class FrmUmwandlung : Evdania.Gui.Controls.FrmBasis
 
             case Helper.MessdatenUmwandlung.Umwandlungsoperation.SinusInterpolation:
             {
-                rbSinusInterpolation.Checked = true;
+                rbSinusInterpolation.Checked = daten.Typ == EZeitreihe.Laufzeit;
                 // Any interval other than 15, 30 or 60 leaves the designer default of 15 minutes
                 // selected.
                 switch (Helper.MessdatenUmwandlung.InterpolationIntervallMin)
@@ -303,6 +303,9 @@ public class FrmUmwandlung : Evdania.Gui.Controls.FrmBasis
             Helper.MessdatenUmwandlung.LetzteUmwandlungsoperation = Helper.MessdatenUmwandlung.Umwandlungsoperation.WasserstandConvert_cm2m;
 
             daten.SetModified();
+
+            rbCm2m.Enabled = false;
+            rbCm2m.Checked = false;
         }
 
         if (rbmNN.Checked)

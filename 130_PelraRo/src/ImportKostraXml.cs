@@ -199,8 +199,10 @@ namespace PelraRo
                 {
                     //<T a="1.0">
                     XmlNode xnT1 = doc.SelectSingleNode("/dwd:dwd/Grunddaten/T[@a=1.0]", mgr);
-                    // The return-period nodes are always looked up under the namespaced root, even
-                    // when the metadata came from the older layout.
+                    // The return-period nodes are looked up under the namespaced root first, and
+                    // anywhere in the document when the older layout is used.
+                    if (xnT1 == null)
+                        xnT1 = doc.SelectSingleNode("//Grunddaten/T[@a=1.0]", mgr);
                     if (xnT1 == null)
                     {
                         throw new Exception(Properties.Resource.ErforderlicheDatenFehlen);
@@ -208,6 +210,8 @@ namespace PelraRo
 
                     //<T a="100.0">
                     XmlNode xnT100 = doc.SelectSingleNode("/dwd:dwd/Grunddaten/T[@a=100.0]", mgr);
+                    if (xnT100 == null)
+                        xnT100 = doc.SelectSingleNode("//Grunddaten/T[@a=100.0]", mgr);
                     if (xnT100 == null)
                     {
                         throw new Exception(Properties.Resource.ErforderlicheDatenFehlen);

@@ -18,7 +18,7 @@ namespace PelraRo
         /// <summary>
         /// Formatierter Text
         /// </summary>
-        public string ToString()
+        public override string ToString()
         {
             string str = string.Empty;
 

@@ -196,9 +196,9 @@ namespace PelraRo
             isRegen = messdaten is RegenreiheDO;
             // Rain series take an extra entry in the type list so that their Niederschlag type can
             // be shown.
-            if (isRegen && cbTyp.Items.Count==4)
+            if (isRegen && cbTyp.Items.Count==7)
             {
-                cbTyp.Items.Add("Niederschlag");
+                cbTyp.Items.Add(new Tuple<string, EZeitreihe>("Niederschlag", EZeitreihe.Niederschlag));
             }
 
             ucPlotTable1.SetMessdaten(messdaten, false);

@@ -219,6 +219,9 @@ namespace PelraRo
                         if (kvp.Key.Ticks > maxX)
                             maxX = kvp.Key.Ticks;
                     }
+                    // Ohne Werte oberhalb 0 die Achse bei 0 beginnen und enden lassen
+                    if (maxY < 0)
+                        maxY = 0;
                     // Y-Achse von 0 beginnend plotten
                     chartDaten.AxisY.Min = 0;
                     chartDaten.AxisY.Max = maxY + 0.1;

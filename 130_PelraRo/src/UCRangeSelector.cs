@@ -225,6 +225,9 @@ namespace PelraRo
 
         private void cmdSetFilter_Click(object sender, EventArgs e)
         {
+            if (txtVon.Value == null || txtBis.Value == null)
+                return;
+
             // The slider is moved under settingFilter, so the filter is set once from the date
             // fields rather than from the slider's converted values.
             settingFilter = true;

@@ -237,8 +237,7 @@ namespace PelraRo
             }
 
             // Import needs the loaded system for the IO manager.
-            if (m_System == null)
-                cmdImport.Enabled = false;
+            cmdImport.Enabled = m_System != null;
 
             EnableButtons();
         }
@@ -286,7 +285,8 @@ namespace PelraRo
                 DateTime[] listZeiten = listChart.Keys.ToArray();
                 double[] listWerte = listChart.Values.ToArray();
 
-                listNew.Add(listZeiten[0], listWerte[0]);
+                if (listZeiten.Length > 0)
+                    listNew.Add(listZeiten[0], listWerte[0]);
                 for (int num = 1; num < listZeiten.Length - 1; num++)
                 {
                     if (listWerte[num] == 0 && listWerte[num - 1] == 0 && listWerte[num + 1] == 0)
@@ -296,7 +296,8 @@ namespace PelraRo
                 }
                 // Indexer instead of Add: with a single entry the first and last key are the same,
                 // and Add would throw on the duplicate.
-                listNew[listZeiten.Last()] = listWerte.Last();
+                if (listZeiten.Length > 0)
+                    listNew[listZeiten.Last()] = listWerte.Last();
 
                 listChart = listNew;
 
@@ -380,7 +381,7 @@ namespace PelraRo
             }
             else
             {
-                var yMax = listChart.Values.Max();
+                var yMax = listChart.Values.DefaultIfEmpty(0).Max();
 
                 // Below 1 mm the axis is fixed at 0 to 1; otherwise 10 % headroom rounded to two
                 // decimals, e.g. a peak of 7.3 gives 8.03.

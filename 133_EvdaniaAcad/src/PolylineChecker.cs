@@ -57,20 +57,22 @@ namespace Evdania.Acad
             {
                 using (new CursorKeeper(Cursors.WaitCursor))
                 {
-                    // The two conversions exclude each other and run before the check, so the
-                    // check reads the outlines in their converted form.
+                    // The two conversions exclude each other. The lightweight conversion runs
+                    // before the check, so the check reads the outlines in their converted form;
+                    // the 2D conversion runs after it, since the check reads lightweight polylines.
                     if (frmCheckLayers.ConvertToLwPolylines)
                     {
                         this.ConvertToLwPolylines(frmCheckLayers.ChosenLayer);
-                    }
-                    else if (frmCheckLayers.ConvertTo2dPolylines)
-                    {
-                        this.ConvertTo2dPolylines(frmCheckLayers.ChosenLayer);
                     }
 
                     if (frmCheckLayers.CheckPolylines)
                     {
                         this.Check(frmCheckLayers.ChosenLayer);
+                    }
+
+                    if (!frmCheckLayers.ConvertToLwPolylines && frmCheckLayers.ConvertTo2dPolylines)
+                    {
+                        this.ConvertTo2dPolylines(frmCheckLayers.ChosenLayer);
                     }
                 }
             }
@@ -85,23 +87,29 @@ namespace Evdania.Acad
         public bool Check(string layer)
         {
             bool result = true;
-            // The document is locked only when it is not locked already. This lock is never
-            // released here.
+            // The document is locked only when it is not locked already. This lock is
+            // released once the check is done.
+            DocumentLock docLock = null;
             if (AcadDocument.LockMode() == DocumentLockMode.NotLocked)
             {
-                AcadDocument.LockDocument();
+                docLock = AcadDocument.LockDocument();
             }
             ObjectId[] ids = GetPolylines(layer);
             result = CheckPolylines(ids);
+            if (docLock != null)
+            {
+                docLock.Dispose();
+            }
             return result;
         }
 
         public bool Check(List<string> list)
         {
             bool result = true;
+            DocumentLock docLock = null;
             if (AcadDocument.LockMode() == DocumentLockMode.NotLocked)
             {
-                AcadDocument.LockDocument();
+                docLock = AcadDocument.LockDocument();
             }
             List<ObjectId> allPolylines = new List<ObjectId>();
             foreach (var a in list)
@@ -117,6 +125,10 @@ namespace Evdania.Acad
                 }
             }
             result = CheckPolylines(allPolylines.ToArray());
+            if (docLock != null)
+            {
+                docLock.Dispose();
+            }
             return result;
         }
 

@@ -9,6 +9,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Fog.Project.HE7Flooding2D
 {
@@ -94,10 +95,11 @@ namespace Fog.Project.HE7Flooding2D
 
             foreach (string arg in args)
             {
-                // Each argument is quoted and has its backslashes and quotes escaped, so that
-                // spaces survive. For example, C:\a b becomes "C:\\a b", which produces a leading
-                // space before each argument.
-                sb.Append(" \"" + arg.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"");
+                // Each argument is quoted and has its quotes, and any backslashes before a quote or
+                // the closing quote, escaped, so that spaces survive. For example, C:\a b becomes
+                // "C:\a b", which produces a leading space before each argument.
+                string escaped = Regex.Replace(Regex.Replace(arg, @"(\\*)""", @"$1$1\"""), @"(\\+)$", @"$1$1");
+                sb.Append(" \"" + escaped + "\"");
             }
 
             return sb.ToString();

@@ -223,11 +223,11 @@ namespace Evdania.HE2D.RisoSurfModuleSharp
                 throw new DirectoryNotFoundException(string.Format(
                     Resources.MODEL_DIRECTORY_DOES_NOT_EXIST_IN_WORK_DIRECTORY, ModelDirName));
 
-            // With both bounds equal to 1, the only SweSwitch value accepted is 1.
+            // SweSwitch accepts 3 (diffusive wave) or 4 (full shallow water).
             if (SweSwitch != null)
-                if (SweSwitch < 1 || SweSwitch > 1)
+                if (SweSwitch < 3 || SweSwitch > 4)
                     throw new Exception(string.Format(
-                        Resources.SWE_SWITCH_NOT_IN_INTERVAL, 1, 1));
+                        Resources.SWE_SWITCH_NOT_IN_INTERVAL, 3, 4));
             // HDry is always set by the factory, so this range check always runs for those
             // instances.
             if (HDry != null)

@@ -881,6 +881,11 @@ namespace Evdania.Gips
 			var startCoordinates = this.CreateSchachtCoordinates(tableSchaechte.Rows[0], 0, 0);
 			var endCoordinates =
 				this.CreateSchachtCoordinates(tableSchaechte.Rows[tableSchaechte.Rows.Count - 1], 0, 0);
+			if (!startCoordinates.HasValue || !endCoordinates.HasValue)
+			{
+				return false;
+			}
+
 			var pathExtentsX = Math.Abs(endCoordinates.Value.Entfernung -
 											startCoordinates.Value.Entfernung);
 			// Stretches the background section to the foreground width minus both offsets. For

@@ -3885,6 +3885,8 @@ namespace Evdania.Gips
                     projekt.Netz.AppendToListUpdateEntities(cmdMergeSplit.ListUpdateEntities);
                     projekt.Netz.AddDbEventHandler(true); //DbEventhandler wieder hinzu
                 }
+                else
+                    projekt.Netz.AddDbEventHandler(true);
             }
         }
 

@@ -162,5 +162,34 @@ namespace Evdania.Tests.P119
             Assert.Equal(new[] { 99.0, 99.5 }, haltungen.Select(r => (double)r["RohrSohleVon"]));
             Assert.Equal(new[] { 99.5, 100.0 }, haltungen.Select(r => (double)r["RohrSohleNach"]));
         }
+
+        /// <summary>
+        /// A section whose definition names an edge the model no longer holds (H1, then a removed pipe): its data are
+        /// read all the same; the node behind the missing edge is stationed where that edge began.
+        /// </summary>
+        [Fact]
+        public void Laengsschnitt_mit_nicht_mehr_vorhandener_Kante_wird_gelesen()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            GipsLaengsschnittDO ls = Laengsschnitt(projekt, "LS3", new[] { "S1", "S2", "A1" }, new[] { "H1", "H2" });
+            GipsLaengsschnittConfigurationDO.GetConfiguration(projekt.Daten);
+            var netz = AcadApp.DocumentManager.MdiActiveDocument;
+            Drawing.MdiActiveDocument = zeichnung;
+            DataSet daten;
+            try
+            {
+                var tsl = new TypLaengsschnitt { Kantenliste = new List<string> { "H1", "H2_entfernt" }, Knotenliste = ls.Pfad.Knotenliste.ToList() };
+                daten = new GipsLaengsschnittLauncher(ls.Id, tsl, projekt.Daten, projekt.Netz, GipsManager.Manager.ViewerManager)
+                    .GetLaengsschnittData(true);
+            }
+            finally
+            {
+                Drawing.MdiActiveDocument = netz;
+            }
+
+            var knoten = daten.Tables[EGipsLaengsschnittTables.tblKanaele.ToString()].Rows.Cast<DataRow>().ToList();
+            Assert.Equal(new[] { "S1", "S2", "A1" }, knoten.Select(r => (string)r["Element"]));
+            Assert.Equal(new[] { 0.0, 50.0, 50.0 }, knoten.Select(r => (double)r["Kantenentfernung"]));
+        }
     }
 }

@@ -585,7 +585,7 @@ namespace Evdania.Gips
             // Unlike the other overload, an exception here is not caught and reaches the caller.
             PromptSelectionResult prSelResult = doc.Editor.GetSelection(options, filter);
 
-            while (prSelResult.Status != PromptStatus.Error)
+            while (prSelResult.Status != PromptStatus.Error && prSelResult.Status != PromptStatus.Cancel)
             {
                 if (prSelResult.Status == PromptStatus.OK)
                 {

@@ -71,6 +71,23 @@ namespace Evdania.Tests.P119
             });
         }
 
+        /// <summary>A points file whose first row holds negative coordinates is loaded: the minus sign is no decimal mark.</summary>
+        [Fact]
+        public void Hoehenmodell_importieren_mit_negativen_Koordinaten_laedt_das_Modell()
+        {
+            MitHoehenmodellManager(manager =>
+            {
+                string datei = Hoehenpunkte("gelaende.csv", 0, -100);
+
+                using (DateiWaehlen(datei))
+                    Importieren();
+
+                Assert.True(manager.IsDEMLoaded());
+                Assert.Equal(1500, manager.Hoehenmodell.GetPointCount());
+                Assert.Equal(100 + 0.01 * -86.3 + 0.02 * 41.3, manager.Hoehenmodell.GetHoehe(-86.3, 41.3).Value, 6);
+            });
+        }
+
         /// <summary>
         /// The project opened; its terrain manager made as GipsManager.OpenProject makes it after an open. The manager and
         /// the edition the start hands to the editor manager (process-wide) are restored.
@@ -97,17 +114,17 @@ namespace Evdania.Tests.P119
             ResourceSwitcher.Use(() => GipsManager.Manager.StartDEMImport());
         }
 
-        /// <summary>A grid of 50 × 30 points 2 m apart on the plane z = 100 + 0.01 x + 0.02 y, and <paramref name="mehr"/> points more inside it.</summary>
-        private string Hoehenpunkte(string name, int mehr)
+        /// <summary>A grid of 50 × 30 points 2 m apart from x = <paramref name="x0"/> on the plane z = 100 + 0.01 x + 0.02 y, and <paramref name="mehr"/> points more inside it.</summary>
+        private string Hoehenpunkte(string name, int mehr, double x0 = 0)
         {
             var text = new StringBuilder("x;y;z\n");
             Action<double, double> punkt = (x, y) =>
                 text.Append(string.Format(CultureInfo.InvariantCulture, "{0:F2};{1:F2};{2:F3}\n", x, y, 100 + 0.01 * x + 0.02 * y));
             for (int i = 0; i < 50; i++)
                 for (int j = 0; j < 30; j++)
-                    punkt(2.0 * i, 2.0 * j);
+                    punkt(x0 + 2.0 * i, 2.0 * j);
             for (int k = 0; k < mehr; k++)
-                punkt(1.0 + 2 * k, 1.0);
+                punkt(x0 + 1.0 + 2 * k, 1.0);
             string datei = Path.Combine(dir, "punkte", name);
             Directory.CreateDirectory(Path.GetDirectoryName(datei));
             File.WriteAllText(datei, text.ToString());

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -108,6 +109,26 @@ namespace Evdania.Tests.P119
 
             Assert.False(Evdania.HE_Editor.Core.EditorManager.SearchDelegates.SearchKante(out EvdaniaObjektDO kante));
             Assert.Null(kante);
+        }
+
+        /// <summary>
+        /// Model objects chosen in a table are selected in the drawing (GipsMap.SelectElements); objects whose handle names
+        /// no drawing object (more of them than the drawing holds) are left out, the drawn one is selected.
+        /// </summary>
+        [Fact]
+        public void Auswahl_mit_Objekten_ohne_Zeichnungsobjekt_markiert_die_gezeichneten()
+        {
+            GipsProject projekt = ProjektHinterDerKomponentenlizenz();
+            var doc = AcadApp.DocumentManager.MdiActiveDocument;
+            SchachtDO s2 = projekt.Daten.GetByName<SchachtDO>("S2");
+            var liste = new List<ModellObjektDO> { s2 };
+            for (int i = Modellbereich(doc.Database).Length; i >= 0; i--)
+                liste.Add(new SchachtDO { Handle = 0x7FFF0000 + i });
+
+            projekt.Netz.SelectElements(liste);
+
+            ObjectId[] gewaehlt = doc.Editor.SelectImplied().Value.GetObjectIds();
+            Assert.Equal(new[] { s2.Handle.Value }, gewaehlt.Select(id => id.Handle.Value).Distinct());
         }
     }
 }

@@ -264,9 +264,8 @@ namespace Evdania.Gips
             label.YOffset = yOffset;
             TextAttributes.Set(ta1, label);
             // Each label has its own layer, named from the main layer plus a fixed postfix.
-            // label.Layer takes the object's main layer name, not the name of ALayer.
             label.ALayer = new Evdania.Acad.AcadLayer(strLayer + GipsLayer.Postfix_NAME);
-            label.Layer = this.ALayer.Name;
+            label.Layer = label.ALayer.Name;
             label.ContentType = "name";
             ListLabelConfiguration.Add(label);
         }
@@ -297,7 +296,7 @@ namespace Evdania.Gips
             label.YOffset = -1.0;
             TextAttributes.Set(ta1, label);
             label.ALayer = new Evdania.Acad.AcadLayer(strLayer + GipsLayer.Postfix_NAME);
-            label.Layer = this.ALayer.Name;
+            label.Layer = label.ALayer.Name;
             label.ContentType = "name";
             ListLabelConfiguration.Add(label);
 
@@ -309,7 +308,7 @@ namespace Evdania.Gips
             label.YOffset = -3.5;
             TextAttributes.Set(ta2_3, label);
             label.ALayer = new Evdania.Acad.AcadLayer(strLayer + GipsLayer.Postfix_TEXT1);
-            label.Layer = this.ALayer.Name;
+            label.Layer = label.ALayer.Name;
             label.ContentType = "label1";
             ListLabelConfiguration.Add(label);
 
@@ -320,7 +319,7 @@ namespace Evdania.Gips
             label.YOffset = -6.5;
             TextAttributes.Set(ta2_3, label);
             label.ALayer = new Evdania.Acad.AcadLayer(strLayer + GipsLayer.Postfix_TEXT2);
-            label.Layer = this.ALayer.Name;
+            label.Layer = label.ALayer.Name;
             label.ContentType = "label2";
             ListLabelConfiguration.Add(label);
         }

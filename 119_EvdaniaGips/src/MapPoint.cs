@@ -1504,7 +1504,7 @@ public class MapPoint : MapAcadElement, IEvdaniaNetzansichtLSNode
         // entity falls back to the standard setting. Without coloringPartsDo everything is shown.
         if (coloringPartNr != null)
         {
-            if (coloringPartsDo != null)
+            if (coloringPartsDo != null && coloringPartsDo.ColoringPartsObjekte != null)
             {
                 anzeigen = coloringPartsDo.ColoringPartsObjekte.PartsObjekt[GipsNo].Parts[(byte)coloringPartNr];
             }

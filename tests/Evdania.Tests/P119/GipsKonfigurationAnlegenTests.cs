@@ -29,5 +29,18 @@ namespace Evdania.Tests.P119
                     Assert.True(layerTabelle.Has(layer), layer + " is not in the drawing");
             }
         }
+
+        [Fact]
+        public void Konfiguration_unter_dem_Namen_einer_anderen_Objektart_wird_neu_angelegt()
+        {
+            GipsProject projekt = ProjektOeffnen();
+            var fremd = projekt.Daten.CreateEntity<GipsPointConfigurationDO>();
+            (fremd.Name, fremd.Objekttyp) = ("Eigene Konfiguration", Gips7Classes.AuslassDO);
+
+            projekt.ObjectConfigManager.CreateKonfigBasedOnStandard<GipsPointConfigurationDO>(Gips7Classes.SchachtDO, "Eigene Konfiguration");
+
+            var konfigs = projekt.Daten.GetList<GipsPointConfigurationDO>(k => k.Name == "Eigene Konfiguration");
+            Assert.Equal(Gips7Classes.SchachtDO, Assert.Single(konfigs).Objekttyp);
+        }
     }
 }

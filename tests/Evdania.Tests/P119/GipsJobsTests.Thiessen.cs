@@ -111,6 +111,30 @@ namespace Evdania.Tests.P119
         }
 
         /// <summary>
+        /// The length filter switched on while its box is still empty (as the dialog opens): no length is given, so Go is
+        /// locked until one is typed; switched off again, Go is free.
+        /// </summary>
+        [Fact]
+        public void Laengenfilter_ohne_Laenge_sperrt_Go()
+        {
+            ProjektMitKnick();
+            GipsManager.Manager.EFThiessenGenerierung(EGipsEinzugsflaechenTypExtended.HF);
+            Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.Name == "FrmEFThiessen");
+            try
+            {
+                var filter = Steuerelement<CheckBox>(dialog, "chkFilterOnLaenge");
+                filter.Checked = true;
+                Assert.False(Steuerelement<Button>(dialog, "btnGo").Enabled);
+                filter.Checked = false;
+                Assert.True(Steuerelement<Button>(dialog, "btnGo").Enabled);
+            }
+            finally
+            {
+                dialog.Close();
+            }
+        }
+
+        /// <summary>
         /// The command typed in GIPS as it starts here (demo without a licence file: the licence manager grants no
         /// GIPS Advanced) is one of GIPS Light's locked commands: it says so and opens no dialog.
         /// </summary>

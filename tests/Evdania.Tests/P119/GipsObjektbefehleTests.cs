@@ -100,6 +100,40 @@ namespace Evdania.Tests.P119
             Assert.Empty(projekt.Daten.GetList<PauschalflaecheDO>());
         }
 
+        /// <summary>
+        /// A lump-sum area's outline set from its dialog (GipsManager.SetPolygonGeometry, as the dialog's button calls it):
+        /// the dialog is minimised for the pick; an open polyline picked is not taken, and the dialog comes back.
+        /// </summary>
+        [Fact]
+        public void Offene_Polylinie_als_Umriss_gewaehlt_holt_den_Dialog_zurueck()
+        {
+            GipsProject projekt = ProjektOeffnen();
+            var rechteck = (ObjectId)typeof(GipsJobsTests).GetMethod("Rechteck", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { 3499990.0, 5599980.0, 3500030.0, 5600020.0 });
+            Waehlen(rechteck);
+            Eingeben("gips_neuPauschalflaeche");
+            PauschalflaecheDO p = projekt.Daten.GetList<PauschalflaecheDO>().Single();
+            var dialog = EditorManager.Manager.fensterListe.GetWindowFromFensterliste<ObjectDialogViewModel<PauschalflaecheDO>>();
+            Assert.Same(dialog, EditorManager.Manager.fensterListe.GetWindowFromFensterliste(p.GetDisplayName(string.Empty), p.Name));
+
+            Database db = AcadApp.DocumentManager.MdiActiveDocument.Database;
+            ObjectId offen;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var linie = new Polyline();
+                foreach (var (x, y) in new[] { (3500040.0, 5599980.0), (3500060.0, 5599980.0), (3500060.0, 5600020.0) })
+                    linie.AddVertexAt(linie.NumberOfVertices, new Autodesk.AutoCAD.Geometry.Point2d(x, y), 0, 0, 0);
+                offen = ((BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite)).AppendEntity(linie);
+                tr.AddNewlyCreatedDBObject(linie, true);
+                tr.Commit();
+            }
+            Waehlen(new[] { offen });
+            GipsManager.Manager.SetPolygonGeometry(p);
+
+            Assert.Equal(rechteck.Handle.Value, p.Handle);
+            Assert.Equal(System.Windows.WindowState.Normal, dialog.WindowState);
+        }
+
         /// <summary>gips_objectdialog opens the dialog of whatever net object is picked: a manhole, a pipe.</summary>
         [Fact]
         public void Objektdialog_des_gewaehlten_Schachts_und_der_Haltung()

@@ -27,8 +27,8 @@ public class HttpClientDownloadWithProgress : IDisposable
         var handler = new Http2Handler { AutomaticDecompression = DecompressionMethods.All };
         if (proxySettings.UseProxy)
             handler.Proxy = new WebProxy(new Uri($"{proxySettings.Url}:{proxySettings.Port}"));
-        if (!string.IsNullOrEmpty(proxySettings.UserName) && !string.IsNullOrEmpty(proxySettings.Password))
-            handler.ServerCredentials = new NetworkCredential(proxySettings.UserName, proxySettings.Password);
+        if (handler.Proxy != null && !string.IsNullOrEmpty(proxySettings.UserName) && !string.IsNullOrEmpty(proxySettings.Password))
+            handler.Proxy.Credentials = new NetworkCredential(proxySettings.UserName, proxySettings.Password);
         _httpClient = new HttpClient(handler) { Timeout = TimeSpan.FromHours(1) };
     }
 

@@ -455,9 +455,9 @@ internal class SettingsViewModel : ObservableValidator, IRecipient<HubSelfUpdate
                 AutomaticDecompression = DecompressionMethods.All
             };
 
-        if (!string.IsNullOrEmpty(EvdaniaHubConfig.ProxySettings.UserName) &&
+        if (httpHandler.Proxy != null && !string.IsNullOrEmpty(EvdaniaHubConfig.ProxySettings.UserName) &&
             !string.IsNullOrEmpty(EvdaniaHubConfig.ProxySettings.Password))
-            httpHandler.ServerCredentials = new NetworkCredential(
+            httpHandler.Proxy.Credentials = new NetworkCredential(
                 EvdaniaHubConfig.ProxySettings.UserName,
                 EvdaniaHubConfig.ProxySettings.Password);
 

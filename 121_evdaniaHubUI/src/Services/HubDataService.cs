@@ -432,7 +432,7 @@ internal class HubDataService: ObservableObject, IDisposable, IRecipient<Connect
 
         if (!string.IsNullOrEmpty(_config.ProxySettings.UserName) && !string.IsNullOrEmpty(_config.ProxySettings.Password) && proxyClientHandler != null)
         {
-            proxyClientHandler.Credentials = new NetworkCredential(_config.ProxySettings.UserName, _config.ProxySettings.Password);
+            proxyClientHandler.Proxy.Credentials = new NetworkCredential(_config.ProxySettings.UserName, _config.ProxySettings.Password);
         }
         //handler or no handler
         return proxyClientHandler == null ? new HttpClient() : new HttpClient(proxyClientHandler);

@@ -62,5 +62,47 @@ namespace Evdania.Tests.P130
             Assert.Equal("Wasserstand von cm in m umwandeln", cmText);
             Assert.Equal(new double?[] { 1.2, 0.85 }, pegel.Datenreihe.Select(p => p.Value).ToArray());
         }
+
+        /// <summary>
+        /// Run pressed twice with cm to m chosen converts the series once: the option is spent by the first run.
+        /// </summary>
+        [Fact]
+        public void ZweimalAusfuehrenWandeltZentimeterNurEinmalUm()
+        {
+            string xdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            try
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "p056-editor"));
+                EditorManager.GetInstance();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdg);
+            }
+            MessdatenDO pegel = new ExtranSystem().CreateEntity<MessdatenDO>();
+            pegel.Typ = EZeitreihe.Wasserstand;
+            pegel.Datenreihe = new List<EvdaniaKeyValuePair<DateTime, double?>>
+            {
+                new EvdaniaKeyValuePair<DateTime, double?>(new DateTime(2024, 6, 1, 12, 0, 0), 120),
+            };
+            var timer = new Timer { Interval = 150 };
+            timer.Tick += (s, e) =>
+            {
+                Form frm = Application.OpenForms.OfType<FrmUmwandlung>().FirstOrDefault();
+                if (frm == null)
+                    return;
+                timer.Stop();
+                ((RadioButton)frm.Controls["rbCmM"]).Checked = true;
+                ((Button)frm.Controls["btnRun"]).PerformClick();
+                ((Button)frm.Controls["btnRun"]).PerformClick();
+                ((Button)frm.Controls["cmdCancel"]).PerformClick();
+            };
+            timer.Start();
+
+            EditorManager.Manager.MessdatenUmwandlung(pegel);
+            timer.Dispose();
+
+            Assert.Equal(1.2, pegel.Datenreihe.Single().Value.Value, 6);
+        }
     }
 }

@@ -59,6 +59,45 @@ namespace Evdania.Tests.P130
             }
         }
         /// <summary>
+        /// KOSTRA-DWD 2000 values for 12 hours, one of them not a number, then the duration shortened to 60 minutes:
+        /// the 12-hour boxes are switched off and left out of the check, and Next goes on to the last page.
+        /// </summary>
+        [Fact]
+        public void KostraLevelSwitchedOffByShorterDurationIsNotParsed()
+        {
+            var system = new ExtranSystem();
+            using (var frm = new FrmRegenAssistent(system))
+            {
+                frm.Show();
+                Setze(frm, "txtName", "Kostra2000");
+                Weiter(frm, "ucAssistPageDauer");
+                Setze(frm, "txtDauer", "720");
+                Weiter(frm, "ucAssistPageVerteilung");
+                ((RadioButton)frm.Controls.Find("rbEuler2", true).Single()).Checked = true;
+                Setze(frm, "txtEuler2", "1");
+                Weiter(frm, "ucAssistPageMengeArt");
+                Weiter(frm, "ucAssistPageKostra");
+                ((ComboBox)frm.Controls.Find("cmbDatenbasis", true).Single()).SelectedIndex = 3;
+                Setze(frm, "txtT1D12std", "x");
+                foreach (string seite in new[] { "ucAssistPageMengeArt", "ucAssistPageVerteilung", "ucAssistPageDauer" })
+                {
+                    frm.PrevButton.PerformClick();
+                    Application.DoEvents();
+                    Assert.Single(frm.Controls.Find(seite, true));
+                }
+                Setze(frm, "txtDauer", "60");
+                Weiter(frm, "ucAssistPageVerteilung");
+                Weiter(frm, "ucAssistPageMengeArt");
+                Weiter(frm, "ucAssistPageKostra");
+                Assert.False(frm.Controls.Find("txtT1D12std", true).Single().Enabled);
+                Setze(frm, "txtT1D15min", "10");
+                Setze(frm, "txtT1D60min", "20");
+                Setze(frm, "txtT100D15min", "30");
+                Setze(frm, "txtT100D60min", "40");
+                Weiter(frm, "ucAssistPageEnd");
+            }
+        }
+        /// <summary>
         /// Below a return period of half a year KOSTRA is not offered: the amount page switches to the time-factor
         /// method, whose rain of 100 l/(s·ha) over 60 minutes holds 36 mm, its peak first (Euler type I).
         /// </summary>

@@ -74,6 +74,40 @@ namespace Evdania.Tests.P129
             }
         }
 
+        // A Chinese help file "zh-CHN.helng" beside the program sets a Chinese user interface; the
+        // assistant still starts and reads its arguments: a configuration file that does not exist
+        // ends it with code 11.
+        [Fact]
+        public void ChineseHelpFileBesideTheProgramStillStarts()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "p129-" + Guid.NewGuid());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                foreach (string name in new[] { "FenbeFen.exe", "FenbeFen.exe.config", "FenbeFen.dll.config" })
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(dir, name));
+                File.WriteAllText(Path.Combine(dir, "zh-CHN.helng"), "");
+                var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(dir, "FenbeFen.exe")}\" \"ABCDE-KEY\" \"{Path.Combine(dir, "fehlt.xml")}\"")
+                {
+                    UseShellExecute = false,
+                };
+                psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+                psi.EnvironmentVariables["MONO_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
+                using (var p = Process.Start(psi))
+                {
+                    bool ended = p.WaitForExit(30000);
+                    if (!ended)
+                        p.Kill();
+                    Assert.True(ended, "FenbeFen did not end");
+                    Assert.Equal(11, p.ExitCode);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         // The licence engine is not here: its stand-in refuses every licence file, so preparing
         // a file names the missing file or the key that does not fit it.
         [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -51,6 +52,25 @@ namespace Evdania.Tests.P133
             var kreise = model.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<Circle>()
                 .Select(c => (c.Center.X, c.Center.Y)).OrderBy(p => p).ToList();
             Assert.Equal(new[] { (5.0, 5.0), (5.0, 10.0), (10.0, 5.0), (10.0, 10.0) }, kreise);
+        }
+
+        /// <summary>
+        /// A check on a drawing that is not locked locks it for the check only: afterwards, for one layer or a list of
+        /// layers, the drawing is unlocked again.
+        /// </summary>
+        [Fact]
+        public void Check_gibt_die_Sperre_der_Zeichnung_danach_wieder_frei()
+        {
+            Document doc = new Document(new Database());
+            Transaction tr = doc.TransactionManager.StartTransaction();
+            BlockTable table = (BlockTable)tr.GetObject(doc.Database.BlockTableId, OpenMode.ForRead);
+            BlockTableRecord model = (BlockTableRecord)tr.GetObject(table[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+            Add(model, tr, "Flaechen", 0, 0, 10, 0, 10, 10, 0, 10);
+
+            Assert.True(new PolylineChecker(doc).Check("Flaechen"));
+            Assert.Equal(DocumentLockMode.NotLocked, doc.LockMode());
+            Assert.True(new PolylineChecker(doc).Check(new List<string> { "Flaechen" }));
+            Assert.Equal(DocumentLockMode.NotLocked, doc.LockMode());
         }
     }
 }

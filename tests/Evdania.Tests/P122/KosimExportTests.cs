@@ -30,7 +30,7 @@ namespace Evdania.Tests.P122
         /// P086's model (S1, S2, outlet A1, pipes H1, H2, area F1 at H1 with parameter set AP1) with an overflow B1 whose
         /// catchment EZG1 holds the pipes and the area, and a retention basin B2 that B1 names as its predecessor.
         /// </summary>
-        private string Modelldatenbank()
+        private string Modelldatenbank(Action<ExtranSystem> aendern = null)
         {
             ExtranSystem system = P086.ModellJobsTests.Modell();
             GruppeDO ezg = system.CreateEntity<GruppeDO>();
@@ -54,6 +54,8 @@ namespace Evdania.Tests.P122
             vn.BauwerkVorgaengerNachfolger = "B2";
             vn.Typ = EBauwerkVorgaengerNachfolger.Vorgaenger;
             vn.Fliesszeit = 5;
+
+            aendern?.Invoke(system);
 
             string datei = Path.Combine(dir, "modell.idbm");
             system.CreateModelDatabase(datei, "");
@@ -117,6 +119,47 @@ namespace Evdania.Tests.P122
             Assert.Equal(0.8, (double)flaeche.Element("Flaeche"));
             Assert.Equal("AP1", (string)invent.Elements("ParametersatzAbflussBefestigt").Single(p => Id(p) == (int)flaeche.Element("IDParametersatzAbfluss")).Element("Bezeichnung"));
             Assert.Equal(3, invent.Elements("SystemScreen").Count()); // B1, B2 and the catchment in the system plan
+        }
+
+        /// <summary>
+        /// Exports with load categories. The areas named last are typed in the loaded model, as the editor sets them.
+        /// </summary>
+        private XElement ExportMitBelastungskategorien(Action<ExtranSystem> aendern, params string[] typisiert)
+        {
+            var system = new ExtranSystem();
+            system.LoadModelDatabase(Modelldatenbank(aendern), false, false);
+            foreach (string name in typisiert)
+            {
+                system.GetByName<FlaecheDO>(name).Typ = ETypFlaechenArt2.Typisiert;
+            }
+            string kdtx = Path.Combine(dir, "modell.kdtx");
+            IKosimExport export = new KosimExportFactory().GetExporter(system, kdtx, Ergebnisdatenbank(), true);
+
+            Task<bool> lauf = Task.Run(() => export.WriteProjekt(null, null));
+            Assert.True(lauf.Wait(TimeSpan.FromMinutes(2)), "Export nicht beendet (Meldungsfenster?)");
+            Assert.True(lauf.Result);
+            Assert.Equal(0, Export.ErrorCount);
+            return XDocument.Load(kdtx).Root;
+        }
+
+        // Load categories on: the unpaved set U1 of F1 is written once plain (for the unpaved areas) and once
+        // for F1's category as U1_BKI; the plain sub-area keeps the plain set.
+        [Fact]
+        public void Kosim_Export_mit_Belastungskategorie_laesst_den_einfachen_Parametersatz_bestehen()
+        {
+            XElement invent = ExportMitBelastungskategorien(system =>
+            {
+                AbflussParameterDO u1 = system.CreateEntity<AbflussParameterDO>();
+                u1.Name = "U1";
+                u1.Typ = ETypFlaechenArt.Unbefestigt;
+                FlaecheDO f1 = system.GetByName<FlaecheDO>("F1");
+                f1.Parametersatz = "U1";
+                f1.Belastungskategorie = EBelastungskategorie.Eins;
+            }, "F1");
+
+            string Satz(XElement flaeche) => (string)invent.Elements("ParametersatzAbflussUnbefestigt")
+                .Single(p => (int)p.Element("id") == (int)flaeche.Element("IDParametersatzAbfluss")).Element("Bezeichnung");
+            Assert.Equal(new[] { "U1", "U1_BKI" }, invent.Elements("Flaeche").Select(Satz).OrderBy(n => n));
         }
     }
 }

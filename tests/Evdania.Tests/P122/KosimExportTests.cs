@@ -161,5 +161,28 @@ namespace Evdania.Tests.P122
                 .Single(p => (int)p.Element("id") == (int)flaeche.Element("IDParametersatzAbfluss")).Element("Bezeichnung");
             Assert.Equal(new[] { "U1", "U1_BKI" }, invent.Elements("Flaeche").Select(Satz).OrderBy(n => n));
         }
+
+        // Load categories on: a typed area without a parameter set is left out, the catchment and its other area
+        // are still written.
+        [Fact]
+        public void Kosim_Export_mit_Belastungskategorie_uebergeht_typisierte_Flaeche_ohne_Parametersatz()
+        {
+            XElement invent = ExportMitBelastungskategorien(system =>
+            {
+                system.GetByName<FlaecheDO>("F1").Belastungskategorie = EBelastungskategorie.Eins;
+                FlaecheDO f2 = system.CreateEntity<FlaecheDO>();
+                f2.Name = "F2";
+                f2.Haltung = "H2";
+                f2.Groesse = 0.5;
+                f2.Regenschreiber = "R1";
+                f2.Neigungsklasse = ENeigungsklasse.eins;
+                system.GetByName<GruppeDO>("EZG1").AddEntity(f2);
+            }, "F1", "F2");
+
+            XElement gebiet = invent.Elements("Gebiet").Single(e => (string)e.Element("Bezeichnung") == "EZG1");
+            XElement flaeche = invent.Elements("Flaeche").Single();
+            Assert.Equal((int)gebiet.Element("id"), (int)flaeche.Element("IDGebiet"));
+            Assert.Equal(0.8, (double)flaeche.Element("Flaeche"));
+        }
     }
 }

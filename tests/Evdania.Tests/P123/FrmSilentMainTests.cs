@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Evdania.SystemTray;
+using Evdania.VerteiltesRechnen.Client;
 using Evdania.VerteiltesRechnen.BerechnungService;
 using Evdania.VerteiltesRechnen.Core;
 using Xunit;
@@ -21,7 +22,16 @@ namespace Evdania.Tests.P123
             {
                 var tray = (NotifyIcon)typeof(FrmSilentMain).GetField("trayIcon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
                 Assert.Equal("Evdania Tray", tray.Text);
-                Assert.Equal(new[] { "Pause für 1h", "-", "Neu Verbinden", "-", "Exit" }, tray.ContextMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                ContextMenuStrip menu = tray.ContextMenuStrip;
+                Assert.Equal(new[] { "Suspendieren", "Pause", "Pause für 1h", "-", "Neu Verbinden", "-", "Exit" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                // "Suspendieren" suspends the service; opening the menu then shows it checked.
+                menu.Items[0].PerformClick();
+                menu.Show(0, 0);
+                menu.Close();
+                Assert.True(((ToolStripMenuItem)menu.Items[0]).Checked);
+                Assert.False(((ToolStripMenuItem)menu.Items[1]).Checked);
+                menu.Items[0].PerformClick();
+                Assert.False(JobAdmin.Instance.IsServiceSuspended());
                 Assert.Equal("Kein Auftrag in Bearbeitung", tray.BalloonTipTitle);
 
                 // The hosted LocalWorker reports a job state to its subscribers: it reaches the tray by callback.

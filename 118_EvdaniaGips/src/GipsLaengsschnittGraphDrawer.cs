@@ -543,8 +543,8 @@ namespace Evdania.Gips
 
         /// <summary>
         /// Finds the highest scaled cover level and the largest node diameter over all nodes. Both
-        /// are used to align connection circles at one common height. Every row is expected to
-        /// yield coordinates.
+        /// are used to align connection circles at one common height. Rows without coordinates
+        /// are skipped.
         /// </summary>
         private void DetermineHighestDH(DataTable tableSchaechte)
         {
@@ -555,6 +555,8 @@ namespace Evdania.Gips
             for (int i = 0; i < tableSchaechte.Rows.Count; i++)
             {
                 SchachtCoordinates? currentCoordinates = CreateSchachtCoordinates(tableSchaechte.Rows[i], 0.0, 0.0);
+                if (!currentCoordinates.HasValue)
+                    continue;
 
                 HighestDH = Math.Max(AdjustHeight(currentCoordinates.Value.DeckelHoehe), HighestDH);
                 // The value is a diameter, not a radius. Nodes without a diameter count with
@@ -583,7 +585,8 @@ namespace Evdania.Gips
             SchachtCoordinates? lastCoordinates = CreateSchachtCoordinates(tableSchaechte.Rows[tableSchaechte.Rows.Count - 1], offsetLinks, offsetRechts);
             // The horizontal extent is returned to the caller so the background path can be scaled
             // to the same width.
-            pathExtentsX = Math.Abs(lastCoordinates.Value.Entfernung - firstCoordinates.Value.Entfernung);
+            if (firstCoordinates.HasValue && lastCoordinates.HasValue)
+                pathExtentsX = Math.Abs(lastCoordinates.Value.Entfernung - firstCoordinates.Value.Entfernung);
 
             for (int i = 0; i < tableSchaechte.Rows.Count && b; i++)
             {
@@ -664,6 +667,8 @@ namespace Evdania.Gips
 
             SchachtCoordinates? firstCoordinates = CreateSchachtCoordinates(tableSchaechte.Rows[0], 0.0, 0.0);
             SchachtCoordinates? lastCoordinates = CreateSchachtCoordinates(tableSchaechte.Rows[tableSchaechte.Rows.Count - 1], 0.0, 0.0);
+            if (!firstCoordinates.HasValue || !lastCoordinates.HasValue)
+                return false;
             double  breiteHintergrund = Math.Abs(lastCoordinates.Value.Entfernung - firstCoordinates.Value.Entfernung);
 
             // The background is stretched so its length matches the foreground without the
@@ -1954,7 +1959,7 @@ namespace Evdania.Gips
                                                 RowAccessor.ReadValue(wsRows[i], EGipsLaengsschnittColumns.UntenNetzplanAm.ToString(), ref wasserstandEnde);
                                     
                                     // Nullwasserstände
-                                    found = RowAccessor.ReadValue(wsRows[i], EGipsLaengsschnittColumns.TUntenNetzplanAm.ToString(), ref wasserstandNullEnde) &&
+                                    found &= RowAccessor.ReadValue(wsRows[i], EGipsLaengsschnittColumns.TUntenNetzplanAm.ToString(), ref wasserstandNullEnde) &&
                                              RowAccessor.ReadValue(wsRows[i], EGipsLaengsschnittColumns.TObenNetzplanAm.ToString(), ref wasserstandNullStart);
                                 } // N300/St300
                                 else
@@ -1963,7 +1968,7 @@ namespace Evdania.Gips
                                     found = RowAccessor.ReadValue(wsRows[i], EGipsLaengsschnittColumns.UntenNetzplanAm.ToString(), ref wasserstandStart) &&
                                                 RowAccessor.ReadValue(wsRows[i], EGipsLaengsschnittColumns.ObenNetzplanAm.ToString(), ref wasserstandEnde);
                                     // Nullwasserstände
-                                    found = RowAccessor.ReadValue(wsRows[i], EGipsLaengsschnittColumns.TUntenNetzplanAm.ToString(), ref wasserstandNullStart) &&
+                                    found &= RowAccessor.ReadValue(wsRows[i], EGipsLaengsschnittColumns.TUntenNetzplanAm.ToString(), ref wasserstandNullStart) &&
                                                 RowAccessor.ReadValue(wsRows[i], EGipsLaengsschnittColumns.TObenNetzplanAm.ToString(), ref wasserstandNullEnde);
                                 }
 

@@ -38,19 +38,20 @@ namespace Evdania.Gips
             {
                 using (new CursorKeeper(System.Windows.Forms.Cursors.WaitCursor))
                 {
-                    // Conversion runs before the check, so a check on converted 2D polylines finds
-                    // no lightweight polylines on the layer.
+                    // The lightweight conversion runs before the check; the 2D conversion runs after
+                    // it, since the check reads lightweight polylines.
                     if (frmCheckLayer.ConvertToLwPolylines)
                     {
                         ConvertToLwPolylines(frmCheckLayer.ChosenLayer);
                     }
-                    else if (frmCheckLayer.ConvertTo2dPolylines)
-                    {
-                        ConvertTo2dPolylines(frmCheckLayer.ChosenLayer);
-                    }
 
                     if(frmCheckLayer.CheckPolylines)
                         Check(frmCheckLayer.ChosenLayer);
+
+                    if (!frmCheckLayer.ConvertToLwPolylines && frmCheckLayer.ConvertTo2dPolylines)
+                    {
+                        ConvertTo2dPolylines(frmCheckLayer.ChosenLayer);
+                    }
                 }
             }
         }

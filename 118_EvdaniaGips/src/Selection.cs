@@ -423,7 +423,7 @@ namespace Evdania.Gips
             {
                 using (Transaction acTrans = Drawing.MdiActiveDocument.TransactionManager.StartTransaction())
                 {
-                    Polyline poly = acTrans.GetObject(eId, OpenMode.ForWrite) as Polyline;
+                    Polyline poly = acTrans.GetObject(eId, OpenMode.ForRead) as Polyline;
                     if (poly != null)
                     {
                         List<Point3d> pts = new List<Point3d>();
@@ -1000,6 +1000,12 @@ namespace Evdania.Gips
             {
                 Polyline poly = null;
                 poly = Evdania.Gips.Acad.KantePolylineJig.RunPolylineJig(start, end);
+                if (poly == null)
+                {
+                    // Cancelled drawing leaves the route unchanged.
+                    cancelled = true;
+                    return null;
+                }
 
                 var points = new Coordinate[poly.NumberOfVertices];
                 for (int i = 0; i < poly.NumberOfVertices; i++)

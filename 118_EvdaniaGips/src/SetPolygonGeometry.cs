@@ -31,6 +31,8 @@ namespace Evdania.Gips
 
     internal void Go(EvdaniaObjektDO ent)
     {
+      try
+      {
       double flaeche = 0;
 
       SelectionFlaeche tempSF = new SelectionFlaeche(_projekt.Netz);
@@ -187,13 +189,16 @@ namespace Evdania.Gips
           ActionAsAcadCommand.ListIgnoredObjects.Remove(ent); // now begin catch changes again
         }
       }
-
+      }
+      finally
+      {
       // Brings the calling window back after the drawing pick has moved the focus away.
       if (_activeWindow != null)
       {
         _activeWindow.WindowState = System.Windows.WindowState.Normal;
         _activeWindow.Activate();
         _activeWindow = null;
+      }
       }
     }
   }

@@ -522,7 +522,7 @@ namespace Evdania.Gips
 			MText text = new MText();
 			// \W is the MText width-factor format code. It prefixes the label text, so
 			// TextBreitenFaktor scales the character width.
-			text.Contents = String.Format("\\W{0};{1}", beschriftungsKonfiguration.TextBreitenFaktor, strBeschriftung);
+			text.Contents = String.Format(System.Globalization.CultureInfo.InvariantCulture, "\\W{0};{1}", beschriftungsKonfiguration.TextBreitenFaktor, strBeschriftung);
 			text.Location = ptInsert;
 			text.Color = color;
 			text.Layer = beschriftungsKonfiguration.LayerName;

@@ -864,7 +864,7 @@ namespace Evdania.Gips
         /// </returns>
         private string OpenDialog(string fileName)
         {
-            string dbm = fileName;
+            string dbm = null;
 
             // bei diesem Projektmode ist immer der STandard-Extension
             if (openFileDialog == null)
@@ -894,7 +894,7 @@ namespace Evdania.Gips
                     dbm = openFileDialog.FileName;
                     // Choosing a drawing maps to its database, .idbm preferred and .idbf if that
                     // does not exist. The extension test is case-sensitive. Cancelling returns
-                    // fileName unchanged.
+                    // null.
                     if (dbm.EndsWith(".dwg"))
                     {
                         dbm = dbm.Replace(".dwg", ".idbm");
@@ -4019,7 +4019,8 @@ namespace Evdania.Gips
             ResourceSwitcher.Use(() =>
             {
                 // Flag setzt den Ergebnistab im Projekt
-                viewerManager.SucheInNetzansicht = GipsManager.Manager;
+                if (viewerManager != null)
+                    viewerManager.SucheInNetzansicht = GipsManager.Manager;
 
                 // Nothing happens unless the project is Open. Callers must set Condition before
                 // calling this.

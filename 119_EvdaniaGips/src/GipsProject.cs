@@ -3356,7 +3356,8 @@ namespace Evdania.Gips
         {
            ResourceSwitcher.Use(()=>
         {
-            viewerManager.SucheInNetzansicht = GipsManager.Manager;
+            if (viewerManager != null)
+                viewerManager.SucheInNetzansicht = GipsManager.Manager;
             if (Condition != ECondition.Open)
             { return; }
             if (Daten == null)

@@ -1055,6 +1055,8 @@ namespace Evdania.Gips
                     // the caller creates the element for the new type.
                     if (flaeche is PauschalflaecheDO)
                     {
+                        if (mapElement != null)
+                            mapElement.Close(true);
                         return false; // MapElement für neuen Typ Pauschalfläche muss gebildet werden.
                     }
                 }
@@ -2370,7 +2372,8 @@ namespace Evdania.Gips
                 if (ent.Handle.HasValue)
                 {
                     ObjectId oid = ObjectIdFromHandle(this.AcadDatabase, ent.Handle);
-                    oids.Add(oid);
+                    if (!oid.IsNull)
+                        oids.Add(oid);
                 }
             }
 
@@ -2399,8 +2402,8 @@ namespace Evdania.Gips
             {
                 ObjectId[] arrOids = selRes.Value.GetObjectIds();
                 // If the GIPS-filtered selection has fewer entries than there are ids to select,
-                // the unfiltered SelectAll result is used instead. This keeps the overwrite loop
-                // below inside the array bounds.
+                // the unfiltered SelectAll result is used instead, and the wanted ids alone when
+                // that is still shorter.
                 if (arrOids.Count() < oids.Count)
                 {
                     selRes = doc.Editor.SelectAll();
@@ -2408,6 +2411,10 @@ namespace Evdania.Gips
                     {
                         arrOids = selRes.Value.GetObjectIds();
                     }
+                }
+                if (arrOids.Length < oids.Count || oids.Count == 0)
+                {
+                    arrOids = oids.ToArray();
                 }
 
                 // The selection is built by overwriting a full filtered selection array: the
@@ -3898,6 +3905,8 @@ namespace Evdania.Gips
                 ObjectId oid = Drawing.ObjectIdFromHandle(AcadDatabase, (entity as EvdaniaObjektDO).Handle);
 
                 Document doc = GetDocument();
+                if (doc == null)
+                    return;
                 MdiActiveDocument = doc;
 
                 using (DocumentLock docLock = doc.LockDocument())

@@ -11,7 +11,7 @@ namespace Evdania.Gui.Controls
         [XmlAttribute]
         public string Name { get; set; }
 
-        // Position and size of the window, as 108's generated copy of this class (Projekteinstellung.2.cs) holds them.
+        // Position and size of the window, as 108's generated copy of this class (ProjektEinstellungen/TypFenster.cs) holds them.
         [XmlAttribute]
         public int X { get; set; }
 

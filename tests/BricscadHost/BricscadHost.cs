@@ -137,7 +137,7 @@ namespace BricscadHost
         }
 
         /// <summary>
-        /// Single areas (issue 76.1): the GIPS project (model database <paramref name="datei"/>) opened as in Objektbefehle, its
+        /// Single areas: the GIPS project (model database <paramref name="datei"/>) opened as in Objektbefehle, its
         /// drawing holding the area symbols of GIPS's template; for each single area its name, its configuration, the type of
         /// the entity its handle names and that entity's layer.
         /// </summary>

@@ -11,7 +11,7 @@ using Xunit;
 namespace Evdania.Tests.P056
 {
     /// <summary>
-    /// Jobs of the editor (issue 25) through the classes its EditorManager hands on to (EditorManagerTests runs the
+    /// Jobs of the editor through the classes its EditorManager hands on to (EditorManagerTests runs the
     /// manager's own). Its OpenDatabase loads a model with ExtranSystem.LoadModelDatabase(file, true, true),
     /// which checks the model (ValidateAll with ValidateNet) as it loads.
     /// </summary>

@@ -14,7 +14,7 @@ using Xunit;
 namespace Evdania.Tests.P056
 {
     /// <summary>
-    /// The editor manager's own jobs (issue 25), called as 103's main window calls them, in demo mode (the licence
+    /// The editor manager's own jobs, called as 103's main window calls them, in demo mode (the licence
     /// engine's stand-in refuses). Mono loads EditorManager with the WPF runtime stand-ins (stubs/WpfMono) beside the
     /// tests. EditorManager is a process-wide singleton: each test closes the model it opened and restores the current
     /// directory (OpenDatabase moves it to the model's folder) and the licence manager.

@@ -12,7 +12,7 @@ using Xunit;
 namespace Evdania.Tests.P056
 {
     /// <summary>
-    /// The editor's object dialogs of areas, parcels, flow controllers and notes (issue 38), opened on an object of a
+    /// The editor's object dialogs of areas, parcels, flow controllers and notes, opened on an object of a
     /// model as the editor manager opens them (InitDialogWithObject with the model's system), behind the licence check
     /// of HE-Editor.exe, as <see cref="ObjektdialogTests"/> does.
     /// </summary>

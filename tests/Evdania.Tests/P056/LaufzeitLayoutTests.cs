@@ -15,7 +15,7 @@ using Xunit;
 namespace Evdania.Tests.P056
 {
     /// <summary>
-    /// Windows that size or fill themselves at run time (issue 55), opened as the editor opens them (object dialog on a
+    /// Windows that size or fill themselves at run time, opened as the editor opens them (object dialog on a
     /// list's object, menu Parameter > Langzeit, the wizards' menu items, Extras > Einstellungen) on a model the editor
     /// manager opened, in demo mode: their fields stand within their containers, labels at their fields. Message boxes
     /// are answered with OK.

@@ -12,7 +12,7 @@ using Xunit;
 namespace Evdania.Tests.P056
 {
     /// <summary>
-    /// Windows of the editor read on the screen (issue 59): opened as the editor opens them on a model the editor manager
+    /// Windows of the editor read on the screen: opened as the editor opens them on a model the editor manager
     /// opened, in demo mode; process-wide state is restored as in <see cref="ParametersatzDialogTests"/>.
     /// </summary>
     [Collection("P056")]

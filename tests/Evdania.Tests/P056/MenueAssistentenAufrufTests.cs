@@ -16,7 +16,7 @@ using Xunit;
 namespace Evdania.Tests.P056
 {
     /// <summary>
-    /// Menu jobs whose window opened but whose caller did not do the job (issue 71, points 3 to 7): the flat-rate
+    /// Menu jobs whose window opened but whose caller did not do the job: the flat-rate
     /// roughness, the rain export, the time step window's buttons, the settings from the message list, the coordinate
     /// transformation of the marked elements. The main window's net view holds a selection (S1 and H1) and opens the
     /// settings as 103's main window does.

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Evdania.Tests.P056
 {
-    /// <summary>The object dialog's validation after each input and its "Element löschen" (issue 71 point 10).</summary>
+    /// <summary>The object dialog's validation after each input and its "Element löschen".</summary>
     public partial class ParametersatzDialogTests
     {
         /// <summary>

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Evdania.Tests.P064
 {
-    /// <summary>Full-flow values of the pipes (Werkzeuge &gt; Vollfüllungsabfluss) and a run with a branch (issue 71 points 11, 12).</summary>
+    /// <summary>Full-flow values of the pipes (Werkzeuge &gt; Vollfüllungsabfluss) and a run with a branch.</summary>
     [Collection("P064")]
     public class VollfuellungUndAbzweigTests : IDisposable
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Evdania.Tests.P118
 {
     /// <summary>
-    /// Single areas without geometry (issue 76.1) on the BricsCAD stand-in (118's build, in its own application domain as
+    /// Single areas without geometry on the BricsCAD stand-in (118's build, in its own application domain as
     /// GipsObjektbefehleImBricscadTests drives it): P086's model with F1 on H1 and F2 on H2, both of kind Gewässerfläche,
     /// opened as a GIPS project whose drawing holds the template's area symbols: each area is drawn with the standard
     /// configuration of its GIPS kind (OhneGeometrie), as its symbol at its pipe on that configuration's layer.

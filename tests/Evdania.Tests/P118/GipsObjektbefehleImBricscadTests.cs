@@ -6,7 +6,7 @@ using Xunit;
 namespace Evdania.Tests.P118
 {
     /// <summary>
-    /// Issue 72's object commands on the BricsCAD stand-in (118's build, in an application domain of its own as
+    /// The object commands on the BricsCAD stand-in (118's build, in an application domain of its own as
     /// BricscadPluginTests loads it): on the project of P119's GipsJobsTests (P086's model), gips_neuAuslassschacht makes an
     /// outlet at the point picked and opens its dialog; gips_objectdialog opens the dialog of the manhole picked. The
     /// project's SQLite database opens there (the domain uses the test process's SQLite).

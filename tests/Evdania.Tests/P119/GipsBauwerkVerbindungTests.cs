@@ -8,7 +8,7 @@ using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 namespace Evdania.Tests.P119
 {
     /// <summary>
-    /// A structure's connection to its successor (issue 76.3): two structures and the connection of B1 to B2 added to the
+    /// A structure's connection to its successor: two structures and the connection of B1 to B2 added to the
     /// opened project and drawn by gips_redrawall; the connection line stands on the layer the structure's standard
     /// configuration names for connections, and that layer is in the drawing (the host refuses a layer it lacks).
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Evdania.Tests.P119
 {
     /// <summary>
-    /// Single areas without geometry (issue 76.1): two areas of kind Gewässerfläche on H1 and H2 come into the open project
+    /// Single areas without geometry: two areas of kind Gewässerfläche on H1 and H2 come into the open project
     /// and are drawn as GIPS draws every area (GipsMap.CreateNewMapElement, as on opening and redrawing): each with the
     /// standard configuration of its GIPS kind (OhneGeometrie), as its symbol at its pipe (the drawing holds the area symbols
     /// of GIPS's template) on that configuration's layer.

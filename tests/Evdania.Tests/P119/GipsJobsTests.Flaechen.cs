@@ -16,7 +16,7 @@ using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 namespace Evdania.Tests.P119
 {
     /// <summary>
-    /// 081's area commands (issue 40) on the project opened behind the result tab's component licence: the plug-in
+    /// 081's area commands on the project opened behind the result tab's component licence: the plug-in
     /// registers no command name for them (the classes GIPS's area jobs call next), so the tests call them as their
     /// callers would, on areas drawn as closed polylines into the drawing.
     /// </summary>

@@ -15,7 +15,7 @@ using Document = Autodesk.AutoCAD.ApplicationServices.Document;
 namespace Evdania.Tests.P119
 {
     /// <summary>
-    /// The plug-in's jobs (issue 26) on the AutoCAD stand-in, as the host runs them: the plug-in loaded as NETLOAD loads
+    /// The plug-in's jobs on the AutoCAD stand-in, as the host runs them: the plug-in loaded as NETLOAD loads
     /// it (the stand-in's CommandTable registers its commands and calls its IExtensionApplication.Initialize), GIPS
     /// started with gips_start (the licence engine's stand-in refuses: demo mode), and the commands typed at the drawing's
     /// command line as the launcher's start script types them (Document.SendStringToExecute). The model is P086's (the

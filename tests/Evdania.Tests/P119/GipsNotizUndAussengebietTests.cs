@@ -13,7 +13,7 @@ using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 namespace Evdania.Tests.P119
 {
     /// <summary>
-    /// Issue 72 (4, 5, 6): a note made with gips_neuNotiz is labelled with its kind from the GUI catalogue (ENotizTyp) and
+    /// A note made with gips_neuNotiz is labelled with its kind from the GUI catalogue (ENotizTyp) and
     /// labelled again when the saved project is opened; the outer area's object dialog (GIPS Advanced's
     /// gips_neuAussengebiet, run behind its GIPS Light check) shows the outer area's fields and saves a typed value; the
     /// problem report opens on the screen.
@@ -88,7 +88,7 @@ namespace Evdania.Tests.P119
             }
         }
 
-        /// <summary>Issue 72 (6): evdania_ExtrasProblembericht opens its window on the screen (it stood at x -20).</summary>
+        /// <summary>evdania_ExtrasProblembericht opens its window on the screen (it stood at x -20).</summary>
         [Fact]
         public void Problembericht_oeffnet_auf_dem_Bildschirm()
         {

@@ -13,7 +13,7 @@ using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 namespace Evdania.Tests.P119
 {
     /// <summary>
-    /// The object commands typed on the opened project (issue 72): an object dialog opened in GIPS is 080's WPF window,
+    /// The object commands typed on the opened project: an object dialog opened in GIPS is 080's WPF window,
     /// which the WPF stand-in never shows; its view model stands in GIPS's window list (the editor manager's), one more
     /// for each dialog opened.
     /// </summary>

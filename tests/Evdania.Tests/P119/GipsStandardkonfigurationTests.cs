@@ -8,7 +8,7 @@ using AcadApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 namespace Evdania.Tests.P119
 {
     /// <summary>
-    /// Objects drawn with their kind's standard configuration (issue 76.3): a soakaway, a storage manhole and a pump between
+    /// Objects drawn with their kind's standard configuration: a soakaway, a storage manhole and a pump between
     /// the storage manhole and a manhole, added to the opened project and drawn by gips_redrawall (as the open draws them).
     /// </summary>
     [Collection("P119")]

@@ -20,11 +20,11 @@ namespace C1.Excel
     /// </summary>
     public XLRange(string areaRef, XLReferenceMode mode = XLReferenceMode.A1)
     {
-      bool flag = true;
+      bool isFirst = true;
       CellRangeList references = new CellRangeList(areaRef, mode);
       foreach (CellReference reference in references.Cells)
       {
-        if (flag)
+        if (isFirst)
         {
           this.RowFirst = this.RowLast = reference.Row;
           this.ColumnFirst = this.ColumnLast = reference.Column;
@@ -34,7 +34,7 @@ namespace C1.Excel
           this.RowLast = reference.Row;
           this.ColumnLast = reference.Column;
         }
-        flag = false;
+        isFirst = false;
       }
     }
 
@@ -165,11 +165,11 @@ namespace C1.Excel
     internal static XLRange[] ParseMany(string text, XLReferenceMode mode = XLReferenceMode.A1)
     {
       List<XLRange> xlRangeList = new List<XLRange>();
-      foreach (string str in text.Split(' '))
+      foreach (string rangeText in text.Split(' '))
       {
-        if (str.Length != 0)
+        if (rangeText.Length != 0)
         {
-          XLRange xlRange = new XLRange(str, mode);
+          XLRange xlRange = new XLRange(rangeText, mode);
           xlRangeList.Add(xlRange);
         }
       }
@@ -346,31 +346,31 @@ namespace C1.Excel
     internal void Read(BiffReader reader)
     {
       this.FontNameData = reader.ReadBytes(64);
-      this.FontHeight = (int) reader.ReadInt32();
+      this.FontHeight = reader.ReadInt32();
       this.FontFlags = (FontFlagsValue) (byte) reader.ReadInt32();
       this.FontWeight = reader.ReadUInt16();
-      int num1 = (int) reader.ReadUInt16();
-      int num2 = (int) reader.ReadInt32();
+      int escapementValue = (int) reader.ReadUInt16();
+      int underlineValue = reader.ReadInt32();
       // Values outside 0 to 9 fall back to None; Write stores None as 255, which therefore reads
       // back as None.
-      XLFontScript xlFontScript = num1 < 0 || num1 > 9 ? XLFontScript.None : (XLFontScript) (byte) num1;
+      XLFontScript xlFontScript = escapementValue < 0 || escapementValue > 9 ? XLFontScript.None : (XLFontScript) (byte) escapementValue;
       this.Escapement = xlFontScript;
-      XLUnderlineStyle xlUnderlineStyle = num2 < 0 || num2 > 9 ? XLUnderlineStyle.None : (XLUnderlineStyle) (byte) num2;
+      XLUnderlineStyle xlUnderlineStyle = underlineValue < 0 || underlineValue > 9 ? XLUnderlineStyle.None : (XLUnderlineStyle) (byte) underlineValue;
       this.Underline = xlUnderlineStyle;
-      int num3 = (int) reader.ReadInt32();
+      int colorIndex = reader.ReadInt32();
       reader.ReadInt32();
       this.fontKind = (FontKindValue) (byte) reader.ReadInt32();
       // A negative colour index means no colour and is mapped to transparent white; Write writes
       // -1 for a transparent colour.
-      if (num3 >= 0)
-        this.FontColor = XLStyle.ColorFromIndex(num3);
+      if (colorIndex >= 0)
+        this.FontColor = XLStyle.ColorFromIndex(colorIndex);
       else
         this.FontColor = Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
       // These trailing fields are read only to advance the reader to the end of the fixed-size
       // font block.
       this.Script = (XLFontScript) (byte) reader.ReadUInt32();
       this.UnderlineMode = (XLUnderlineStyle) (byte) reader.ReadInt32();
-      this.Family = (int) reader.ReadInt32();
+      this.Family = reader.ReadInt32();
       reader.ReadInt32();
       reader.ReadInt32();
       reader.ReadInt32();
@@ -383,12 +383,12 @@ namespace C1.Excel
       writer.WriteInt32(this.FontHeight);
       writer.WriteInt32((byte) this.FontFlags);
       writer.WriteUInt16((ushort) this.FontWeight);
-      int num1 = (byte) this.Escapement != (byte) 0 ? (int) (byte) this.Escapement : 255;
-      writer.WriteUInt16((ushort) num1);
-      int num2 = (byte) this.Underline != (byte) 0 ? (int) (byte) this.Underline : 255;
-      writer.WriteInt32(num2);
-      int num3 = XLStyle.IsTransparent(this.FontColor) ? -1 : XLStyle.IndexFromColor(this.FontColor);
-      writer.WriteInt32(num3);
+      int escapementValue = (byte) this.Escapement != (byte) 0 ? (int) (byte) this.Escapement : 255;
+      writer.WriteUInt16((ushort) escapementValue);
+      int underlineValue = (byte) this.Underline != (byte) 0 ? (int) (byte) this.Underline : 255;
+      writer.WriteInt32(underlineValue);
+      int colorIndex = XLStyle.IsTransparent(this.FontColor) ? -1 : XLStyle.IndexFromColor(this.FontColor);
+      writer.WriteInt32(colorIndex);
       writer.WriteInt32(0);
       writer.WriteInt32((sbyte) (byte) this.fontKind);
       writer.WriteInt32((byte) this.Script);
@@ -483,52 +483,52 @@ namespace C1.Excel
 
     internal void Read(BiffReader reader)
     {
-      uint num1 = reader.ReadUInt32();
-      uint num2 = reader.ReadUInt32();
+      uint firstWord = reader.ReadUInt32();
+      uint secondWord = reader.ReadUInt32();
       // The first word packs four 4-bit line styles (left, right, top, bottom), then two 7-bit
       // colour indexes for left (bits 16-22) and right (bits 23-29).
-      this.LeftBorder = (XLLineStyle) (num1 & 15U);
-      this.RightBorder = (XLLineStyle) (((int) num1 & 240) >> 4);
-      this.TopBorder = (XLLineStyle) (((int) num1 & 3840) >> 8);
-      this.BottomBorder = (XLLineStyle) (((int) num1 & 61440) >> 12);
-      int num3 = ((int) num1 & 8323072) >> 16;
-      int num4 = ((int) num1 & 1065353216) >> 23;
+      this.LeftBorder = (XLLineStyle) (firstWord & 15U);
+      this.RightBorder = (XLLineStyle) (((int) firstWord & 240) >> 4);
+      this.TopBorder = (XLLineStyle) (((int) firstWord & 3840) >> 8);
+      this.BottomBorder = (XLLineStyle) (((int) firstWord & 61440) >> 12);
+      int leftIndex = ((int) firstWord & 8323072) >> 16;
+      int rightIndex = ((int) firstWord & 1065353216) >> 23;
       // The second word holds the top and bottom 7-bit colour indexes, the diagonal style at bits
       // 14-20 and the diagonal colour at bits 21-24.
-      int num5 = (int) num2 & (int) sbyte.MaxValue;
-      int num6 = ((int) num2 & 16256) >> 7;
+      int topIndex = (int) secondWord & (int) sbyte.MaxValue;
+      int bottomIndex = ((int) secondWord & 16256) >> 7;
       // A colour index of 0 means no colour and is read as transparent white; Write writes 0 for
       // transparent colours.
-      this.LeftColor = num3 > 0 ? XLStyle.ColorFromIndex(num3) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
-      this.RightColor = num4 > 0 ? XLStyle.ColorFromIndex(num4) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
-      this.TopColor = num5 > 0 ? XLStyle.ColorFromIndex(num5) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
-      this.BottomColor = num6 > 0 ? XLStyle.ColorFromIndex(num6) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
-      this.DiagonalStyle = (XLLineStyle) ((num2 & 2080768U) >> 14);
-      int num7 = ((int) num2 & 31457280) >> 21;
-      this.DiagonalColor = num7 <= 0 ? Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue) : XLStyle.ColorFromIndex(num7);
+      this.LeftColor = leftIndex > 0 ? XLStyle.ColorFromIndex(leftIndex) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
+      this.RightColor = rightIndex > 0 ? XLStyle.ColorFromIndex(rightIndex) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
+      this.TopColor = topIndex > 0 ? XLStyle.ColorFromIndex(topIndex) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
+      this.BottomColor = bottomIndex > 0 ? XLStyle.ColorFromIndex(bottomIndex) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
+      this.DiagonalStyle = (XLLineStyle) ((secondWord & 2080768U) >> 14);
+      int diagonalIndex = ((int) secondWord & 31457280) >> 21;
+      this.DiagonalColor = diagonalIndex <= 0 ? Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue) : XLStyle.ColorFromIndex(diagonalIndex);
     }
 
     internal void Write(BiffWriter writer)
     {
-      int num1 = 0;
+      int leftIndex = 0;
       if (!XLStyle.IsTransparent(this.LeftColor))
-        num1 = XLStyle.IndexFromColor(this.LeftColor);
-      int num2 = 0;
+        leftIndex = XLStyle.IndexFromColor(this.LeftColor);
+      int rightIndex = 0;
       if (!XLStyle.IsTransparent(this.RightColor))
-        num2 = XLStyle.IndexFromColor(this.RightColor);
+        rightIndex = XLStyle.IndexFromColor(this.RightColor);
       int topIndex = 0;
       if (!XLStyle.IsTransparent(this.TopColor))
         topIndex = XLStyle.IndexFromColor(this.TopColor);
-      int num3 = 0;
+      int bottomIndex = 0;
       if (!XLStyle.IsTransparent(this.BottomColor))
-        num3 = XLStyle.IndexFromColor(this.BottomColor);
-      int num4 = 0;
+        bottomIndex = XLStyle.IndexFromColor(this.BottomColor);
+      int diagonalIndex = 0;
       if (!XLStyle.IsTransparent(this.DiagonalColor))
-        num4 = XLStyle.IndexFromColor(this.DiagonalColor);
-      uint uint32 = (uint) this.LeftBorder | (uint) this.RightBorder << 4 | (uint) this.TopBorder << 8 | (uint) this.BottomBorder << 12 | (uint) ((num1 & 127) << 16) | (uint) ((num2 & 127) << 23);
-      uint num5 = (uint) (topIndex & 127) | (uint) ((num3 & 127) << 7) | (uint) ((int) (byte) this.DiagonalStyle << 14) | (uint) ((num4 & 15) << 21);
-      writer.WriteUInt32(uint32);
-      writer.WriteUInt32(num5);
+        diagonalIndex = XLStyle.IndexFromColor(this.DiagonalColor);
+      uint firstWord = (uint) this.LeftBorder | (uint) this.RightBorder << 4 | (uint) this.TopBorder << 8 | (uint) this.BottomBorder << 12 | (uint) ((leftIndex & 127) << 16) | (uint) ((rightIndex & 127) << 23);
+      uint secondWord = (uint) (topIndex & 127) | (uint) ((bottomIndex & 127) << 7) | (uint) ((int) (byte) this.DiagonalStyle << 14) | (uint) ((diagonalIndex & 15) << 21);
+      writer.WriteUInt32(firstWord);
+      writer.WriteUInt32(secondWord);
     }
   }
 
@@ -558,26 +558,26 @@ namespace C1.Excel
 
     internal void Read(BiffReader reader)
     {
-      ushort num1 = reader.ReadUInt16();
-      ushort num2 = reader.ReadUInt16();
+      ushort patternWord = reader.ReadUInt16();
+      ushort colorWord = reader.ReadUInt16();
       // The pattern sits in the top 6 bits of the first word; the second word holds the foreground
       // index in bits 0-6 and the background index in bits 7-13.
-      this.Pattern = (XLPattern) (short) (((int) num1 & 64512) >> 10);
-      int num3 = ((int) num2 & 16256) >> 7;
-      int num4 = (int) num2 & (int) sbyte.MaxValue;
-      this.BackColor = num3 > 0 ? XLStyle.ColorFromIndex(num3) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
-      this.ForeColor = num4 > 0 ? XLStyle.ColorFromIndex(num4) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
+      this.Pattern = (XLPattern) (short) (((int) patternWord & 64512) >> 10);
+      int backIndex = ((int) colorWord & 16256) >> 7;
+      int foreIndex = (int) colorWord & (int) sbyte.MaxValue;
+      this.BackColor = backIndex > 0 ? XLStyle.ColorFromIndex(backIndex) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
+      this.ForeColor = foreIndex > 0 ? XLStyle.ColorFromIndex(foreIndex) : Color.FromArgb(0, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
     }
 
     internal void Write(BiffWriter writer)
     {
       // Transparent colours are written as the fixed indexes 65 (background) and 64 (foreground).
-      int num1 = XLStyle.IsTransparent(this.BackColor) ? 65 : XLStyle.IndexFromColor(this.BackColor);
-      int num2 = XLStyle.IsTransparent(this.ForeColor) ? 64 : XLStyle.IndexFromColor(this.ForeColor);
-      ushort sourceValue = (ushort) ((short) this.Pattern << 10);
-      ushort num3 = (ushort) (num2 | num1 << 7);
-      writer.WriteUInt16(sourceValue);
-      writer.WriteUInt16(num3);
+      int backIndex = XLStyle.IsTransparent(this.BackColor) ? 65 : XLStyle.IndexFromColor(this.BackColor);
+      int foreIndex = XLStyle.IsTransparent(this.ForeColor) ? 64 : XLStyle.IndexFromColor(this.ForeColor);
+      ushort patternWord = (ushort) ((short) this.Pattern << 10);
+      ushort colorWord = (ushort) (foreIndex | backIndex << 7);
+      writer.WriteUInt16(patternWord);
+      writer.WriteUInt16(colorWord);
     }
   }
 
@@ -736,7 +736,7 @@ namespace C1.Excel
         using (BinaryReader binaryReader = new BinaryReader((Stream) input))
         {
           Stack<FormulaToken> rpnTokenStack = CellFormula.ReadTokens(binaryReader, book, data.Length);
-          List<FormulaToken> source = new List<FormulaToken>();
+          List<FormulaToken> tokens = new List<FormulaToken>();
           // ToArray on a Stack yields items from top to bottom, so inserting each at index 0
           // restores the read order; the offsets are applied while walking so every token is
           // visited once.
@@ -772,11 +772,11 @@ namespace C1.Excel
                   area3dToken.ColumnTo += columnOffset;
               }
             }
-            source.Insert(0, rpnToken);
+            tokens.Insert(0, rpnToken);
           }
           return new CellFormula((object) book)
           {
-            Tokens = source.ToArray()
+            Tokens = tokens.ToArray()
           }.Text;
         }
       }
@@ -786,13 +786,13 @@ namespace C1.Excel
     {
       if (string.IsNullOrEmpty(formula))
         return Array.Empty<byte>();
-      FormulaToken[] frArray = new CellFormula((object) book)
+      FormulaToken[] tokens = new CellFormula((object) book)
       {
         Text = formula
       }.Tokens;
-      foreach (FormulaToken aRpnToken in frArray)
+      foreach (FormulaToken rpnToken in tokens)
       {
-        if (aRpnToken is ReferenceToken referenceToken)
+        if (rpnToken is ReferenceToken referenceToken)
         {
           // This mirrors DecodeFormula with the offsets subtracted, so a formula written and then
           // read back with the same offsets returns to its original references.
@@ -800,7 +800,7 @@ namespace C1.Excel
             referenceToken.Children -= rowOffset;
           if (referenceToken.Book == XLReferenceType.Relative)
             referenceToken.ChildrenSize -= columnOffset;
-          if (aRpnToken is AreaToken areaToken)
+          if (rpnToken is AreaToken areaToken)
           {
             if (areaToken.ValueClass == XLReferenceType.Relative)
               areaToken.Children -= rowOffset;
@@ -808,13 +808,13 @@ namespace C1.Excel
               areaToken.ChildrenSize -= columnOffset;
           }
         }
-        else if (aRpnToken is Ref3dToken ref3dToken)
+        else if (rpnToken is Ref3dToken ref3dToken)
         {
           if (ref3dToken.ReferenceTypeRow == XLReferenceType.Relative)
             ref3dToken.RowIndex -= rowOffset;
           if (ref3dToken.ReferenceTypeColumn == XLReferenceType.Relative)
             ref3dToken.Column -= columnOffset;
-          if (aRpnToken is Area3dToken area3dToken)
+          if (rpnToken is Area3dToken area3dToken)
           {
             if (area3dToken.ReferenceTypeRowTo == XLReferenceType.Relative)
               area3dToken.RowIndexTo -= rowOffset;
@@ -823,7 +823,7 @@ namespace C1.Excel
           }
         }
       }
-      byte[] buffer = CellFormula.EncodeTokens(frArray);
+      byte[] buffer = CellFormula.EncodeTokens(tokens);
       // The encoded token buffer starts with a 2-byte length prefix; it is dropped here because
       // the record stores each formula's size separately in its own header field. An empty buffer
       // shorter than 2 bytes would make this array length negative.
@@ -837,8 +837,8 @@ namespace C1.Excel
       C1XLBook book = sheet.Book;
       this.Type = (XLConditionalFormattingType) reader.ReadByte();
       this.Operator = (XLConditionalFormattingOperator) reader.ReadByte();
-      int length = (int) reader.ReadUInt16();
-      int num1 = (int) reader.ReadUInt16();
+      int firstLength = (int) reader.ReadUInt16();
+      int secondLength = (int) reader.ReadUInt16();
       ConditionalFormatFlags flags = (ConditionalFormatFlags) reader.ReadInt32();
       reader.ReadInt16();
       // Priority is taken from bits 17-18 of the flag word (mask 393216), giving a value from 0 to
@@ -861,70 +861,70 @@ namespace C1.Excel
       }
       // The formula bytes come after any optional blocks, so both lengths are read up front and
       // the data only after the blocks are consumed.
-      byte[] b1 = reader.ReadBytes(length);
-      byte[] data = reader.ReadBytes(num1);
-      this.FirstFormula = XLConditionalFormattingRule.DecodeFormula(book, b1, rowOffset, columnOffset);
-      this.SecondFormula = XLConditionalFormattingRule.DecodeFormula(book, data, rowOffset, columnOffset);
+      byte[] firstData = reader.ReadBytes(firstLength);
+      byte[] secondData = reader.ReadBytes(secondLength);
+      this.FirstFormula = XLConditionalFormattingRule.DecodeFormula(book, firstData, rowOffset, columnOffset);
+      this.SecondFormula = XLConditionalFormattingRule.DecodeFormula(book, secondData, rowOffset, columnOffset);
     }
 
     internal void Write(BiffWriter writer, XLSheet sheet, int rowOffset, int columnOffset)
     {
       C1XLBook book = sheet.Book;
-      byte[] c1 = XLConditionalFormattingRule.EncodeFormula(book, this.FirstFormula, rowOffset, columnOffset);
-      byte[] bytecode = XLConditionalFormattingRule.EncodeFormula(book, this.SecondFormula, rowOffset, columnOffset);
+      byte[] firstData = XLConditionalFormattingRule.EncodeFormula(book, this.FirstFormula, rowOffset, columnOffset);
+      byte[] secondData = XLConditionalFormattingRule.EncodeFormula(book, this.SecondFormula, rowOffset, columnOffset);
       // The base flag word has the "unchanged" bits set for every attribute; the blocks below
       // clear individual bits to mark which attributes the rule overrides.
       ConditionalFormatFlags flags = (ConditionalFormatFlags) 2151284735U;
       // Priority occupies the bits read back by the mask 393216 (bits 17-18), so only values 0 to
       // 3 survive the round trip; larger values spill into higher flag bits.
-      ConditionalFormatFlags sourceValue1 = flags | (ConditionalFormatFlags) ((uint) this.Priority << 17);
+      ConditionalFormatFlags ruleFlags = flags | (ConditionalFormatFlags) ((uint) this.Priority << 17);
       if (this.Font != null)
-        sourceValue1 |= ConditionalFormatFlags.FontBlock;
+        ruleFlags |= ConditionalFormatFlags.FontBlock;
       if (this.Border != null)
       {
-        sourceValue1 |= ConditionalFormatFlags.BorderBlock;
+        ruleFlags |= ConditionalFormatFlags.BorderBlock;
         // With a border block present, the four side-border bits are cleared so all sides count as
         // overridden.
-        sourceValue1 &= (ConditionalFormatFlags) 4294951935U;
+        ruleFlags &= (ConditionalFormatFlags) 4294951935U;
         // The diagonal bits are cleared only when a diagonal style or visible diagonal colour is
         // set, so an empty diagonal keeps the sheet's own diagonal.
         if ((int) (byte) this.Border.DiagonalStyle != 0 || !XLStyle.IsTransparent(this.Border.DiagonalColor))
-          sourceValue1 &= (ConditionalFormatFlags) 4294918143U;
+          ruleFlags &= (ConditionalFormatFlags) 4294918143U;
       }
       if (this.Pattern != null)
       {
-        sourceValue1 |= ConditionalFormatFlags.PatternBlock;
+        ruleFlags |= ConditionalFormatFlags.PatternBlock;
         // Pattern, foreground and background each clear their own "unchanged" bit only when they
         // carry a value; an opaque white foreground counts as no foreground override.
         if ((int) (short) this.Pattern.Pattern != 0)
-          sourceValue1 &= (ConditionalFormatFlags) 4294901759U;
+          ruleFlags &= (ConditionalFormatFlags) 4294901759U;
         if (!XLStyle.IsTransparent(this.Pattern.ForeColor) && !XLStyle.MatchesRgbOpaque(this.Pattern.ForeColor, (int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue))
-          sourceValue1 &= (ConditionalFormatFlags) 4294836223U;
+          ruleFlags &= (ConditionalFormatFlags) 4294836223U;
         if (!XLStyle.IsTransparent(this.Pattern.BackColor))
-          sourceValue1 &= (ConditionalFormatFlags) 4294705151U;
+          ruleFlags &= (ConditionalFormatFlags) 4294705151U;
       }
       writer.BeginRecord(BiffRecordType.CF);
       // The type byte is capped at 2, so any type above 2 is written as 2.
       writer.WriteByte((byte) Math.Min(2, (int) (byte) this.Type));
       writer.WriteByte((byte) this.Operator);
-      writer.WriteUInt16((ushort) (c1.Length != 0 ? c1.Length : 0));
-      writer.WriteUInt16((ushort) (bytecode.Length != 0 ? bytecode.Length : 0));
-      writer.WriteInt32((int) (uint) sourceValue1);
+      writer.WriteUInt16((ushort) (firstData.Length != 0 ? firstData.Length : 0));
+      writer.WriteUInt16((ushort) (secondData.Length != 0 ? secondData.Length : 0));
+      writer.WriteInt32((int) (uint) ruleFlags);
       writer.WriteUInt16((ushort) 32770);
       // The blocks are written in font, border, pattern order, the same order Read expects;
       // changing the order would desynchronise the record.
-      if ((sourceValue1 & ConditionalFormatFlags.FontBlock) != 0)
+      if ((ruleFlags & ConditionalFormatFlags.FontBlock) != 0)
         this.Font.Write(writer);
-      if ((sourceValue1 & ConditionalFormatFlags.BorderBlock) != 0)
+      if ((ruleFlags & ConditionalFormatFlags.BorderBlock) != 0)
         this.Border.Write(writer);
-      if ((sourceValue1 & ConditionalFormatFlags.PatternBlock) != 0)
+      if ((ruleFlags & ConditionalFormatFlags.PatternBlock) != 0)
         this.Pattern.Write(writer);
       // Formula bytes follow the blocks, first then second, matching the lengths written in the
       // header.
-      if (c1.Length != 0)
-        writer.WriteBytesRange(c1, 0, c1.Length);
-      if (bytecode.Length != 0)
-        writer.WriteBytesRange(bytecode, 0, bytecode.Length);
+      if (firstData.Length != 0)
+        writer.WriteBytesRange(firstData, 0, firstData.Length);
+      if (secondData.Length != 0)
+        writer.WriteBytesRange(secondData, 0, secondData.Length);
       writer.EndRecord();
     }
   }

@@ -143,66 +143,66 @@ namespace C1.Excel
       : this()
     {
       this.book =  book;
-      string str1 = reference.Trim();
+      string text = reference.Trim();
       // 9 is the length of "INDIRECT(". Taking Length - 10 also drops the closing ')', so
       // "INDIRECT(A1)" yields "A1".
-      if (str1.StartsWith("INDIRECT(") && str1.EndsWith(")"))
+      if (text.StartsWith("INDIRECT(") && text.EndsWith(")"))
       {
-        str1 = str1.Substring(9, str1.Length - 10);
+        text = text.Substring(9, text.Length - 10);
         this.rangeType =  XLRangeType.Indirect;
       }
-      else if (str1.StartsWith("OFFSET(") && str1.EndsWith(")"))
+      else if (text.StartsWith("OFFSET(") && text.EndsWith(")"))
       {
         // 7 is the length of "OFFSET(". Every comma-separated part after the first that parses as
         // an int is kept as an offset. Parts that don't parse are dropped without error.
-        str1 = str1.Substring(7, str1.Length - 8);
+        text = text.Substring(7, text.Length - 8);
         this.rangeType =  XLRangeType.Offset;
-        List<int> intList = new List<int>();
-        string[] parts = str1.Split(',');
+        List<int> offsetList = new List<int>();
+        string[] parts = text.Split(',');
         for (int index = 1; index < parts.Length; ++index)
         {
-          int result;
-          if (int.TryParse(parts[index], out result))
-            intList.Add(result);
+          int offset;
+          if (int.TryParse(parts[index], out offset))
+            offsetList.Add(offset);
         }
-        this.offsets =  intList.ToArray();
-        str1 = parts[0];
+        this.offsets =  offsetList.ToArray();
+        text = parts[0];
       }
       // The text after the last '!' is the cell address. Everything before it is the sheet part,
       // which may be a span such as "S1:S3".
-      string[] strArray1 = str1.Split('!');
-      string str2;
-      if (strArray1.Length == 1)
+      string[] bangParts = text.Split('!');
+      string address;
+      if (bangParts.Length == 1)
       {
-        str2 = strArray1[0];
+        address = bangParts[0];
       }
       else
       {
-        str2 = strArray1[strArray1.Length - 1];
+        address = bangParts[bangParts.Length - 1];
         // Quotes are trimmed from the sheet names before the lookup, so 'My Sheet' is matched as
         // My Sheet.
-        string[] strArray2 = str1.Substring(0, str1.Length - str2.Length - 1).Split(':');
-        if (strArray2.Length == 1)
-          this.sheetTo =  (this.sheetFrom = book.Sheets.IndexOf(strArray2[0].Trim('\'')));
+        string[] sheetNames = text.Substring(0, text.Length - address.Length - 1).Split(':');
+        if (sheetNames.Length == 1)
+          this.sheetTo =  (this.sheetFrom = book.Sheets.IndexOf(sheetNames[0].Trim('\'')));
         else
         {
-          this.sheetFrom =  book.Sheets.IndexOf(strArray2[0].Trim('\''));
+          this.sheetFrom =  book.Sheets.IndexOf(sheetNames[0].Trim('\''));
           // The SheetTo setter runs Normalize, so a reversed sheet span is reordered here.
-          SheetTo = book.Sheets.IndexOf(strArray2[1].Trim('\''));
+          SheetTo = book.Sheets.IndexOf(sheetNames[1].Trim('\''));
         }
       }
-      string[] strArray3 = str2.Trim().Split(':');
+      string[] ends = address.Trim().Split(':');
       // A single token may be a defined name or a single cell. A name is tried first.
-      if (strArray3.Length == 1)
+      if (ends.Length == 1)
       {
-        XLCellRange m = FindNamedRange(strArray3);
-        if (m != null)
+        XLCellRange namedRange = FindNamedRange(ends);
+        if (namedRange != null)
         {
-          CopyFrom(m);
+          CopyFrom(namedRange);
         }
         else
         {
-          CellReference cellReference = new CellReference(strArray3[0].Trim(), book.ReferenceMode);
+          CellReference cellReference = new CellReference(ends[0].Trim(), book.ReferenceMode);
           this.columnToRef =  (this.columnFromRef = cellReference.ColumnType);
           this.rowToRef =  (this.rowFromRef = cellReference.RowType);
           this.columnTo =  (this.columnFrom = cellReference.Column);
@@ -216,25 +216,25 @@ namespace C1.Excel
       {
         // Each end of "X:Y" is resolved on its own, and either end may be a defined name. A name
         // on the right widens the range to cover it rather than only setting the end.
-        XLCellRange m = FindNamedRange(strArray3[0]);
-        if (m != null)
-          CopyFrom(m);
+        XLCellRange namedRange = FindNamedRange(ends[0]);
+        if (namedRange != null)
+          CopyFrom(namedRange);
         else
         {
-          CellReference cellReference = new CellReference(strArray3[0].Trim(), book.ReferenceMode);
+          CellReference cellReference = new CellReference(ends[0].Trim(), book.ReferenceMode);
           this.columnToRef =  (this.columnFromRef = cellReference.ColumnType);
           this.rowToRef =  (this.rowFromRef = cellReference.RowType);
           this.columnTo =  (this.columnFrom = cellReference.Column);
           this.rowTo =  (this.rowFrom = cellReference.Row);
         }
-        m = FindNamedRange(strArray3[1]);
-        if (m != null)
+        namedRange = FindNamedRange(ends[1]);
+        if (namedRange != null)
         {
-          ExtendTo(m);
+          ExtendTo(namedRange);
         }
         else
         {
-          CellReference cellReference = new CellReference(strArray3[1].Trim(), book.ReferenceMode);
+          CellReference cellReference = new CellReference(ends[1].Trim(), book.ReferenceMode);
           this.columnToRef =  cellReference.ColumnType;
           this.rowToRef =  cellReference.RowType;
           this.columnTo =  cellReference.Column;
@@ -502,27 +502,27 @@ namespace C1.Excel
                 if (stringBuilder.Length > 0)
                   stringBuilder.Append('\n');
                 XLStyle style = cell.Style;
-                object obj = cell.Value;
-                if (obj != null && !(obj is XLShape) && !(obj is GrapeCity.Documents.Imaging.GcBitmap))
+                object cellValue = cell.Value;
+                if (cellValue != null && !(cellValue is XLShape) && !(cellValue is GrapeCity.Documents.Imaging.GcBitmap))
                 {
-                  if (obj is string)
-                    stringBuilder.Append(((string) obj).Replace(Environment.NewLine, "\n"));
-                  else if (obj is double || obj is float)
+                  if (cellValue is string)
+                    stringBuilder.Append(((string) cellValue).Replace(Environment.NewLine, "\n"));
+                  else if (cellValue is double || cellValue is float)
                   {
                     // Currency checks run in this order: "$" with the invariant culture, then the
                     // current culture's symbol, then the UI culture's symbol. Anything else uses
                     // fixed-point "f".
                     if (style != null && style.Format.IndexOf("$") > -1)
-                      stringBuilder.Append(Convert.ToDouble(obj).ToString("c", (IFormatProvider) CultureInfo.InvariantCulture));
+                      stringBuilder.Append(Convert.ToDouble(cellValue).ToString("c", (IFormatProvider) CultureInfo.InvariantCulture));
                     else if (style != null && style.Format.IndexOf(CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol) > -1)
-                      stringBuilder.Append(Convert.ToDouble(obj).ToString("c", (IFormatProvider) CultureInfo.CurrentCulture));
+                      stringBuilder.Append(Convert.ToDouble(cellValue).ToString("c", (IFormatProvider) CultureInfo.CurrentCulture));
                     else if (style != null && style.Format.IndexOf(CultureInfo.CurrentUICulture.NumberFormat.CurrencySymbol) > -1)
-                      stringBuilder.Append(Convert.ToDouble(obj).ToString("c", (IFormatProvider) CultureInfo.CurrentUICulture));
+                      stringBuilder.Append(Convert.ToDouble(cellValue).ToString("c", (IFormatProvider) CultureInfo.CurrentUICulture));
                     else
-                      stringBuilder.Append(Convert.ToDouble(obj).ToString("f"));
+                      stringBuilder.Append(Convert.ToDouble(cellValue).ToString("f"));
                   }
                   else
-                    stringBuilder.Append(obj.ToString());
+                    stringBuilder.Append(cellValue.ToString());
                 }
               }
             }
@@ -625,8 +625,8 @@ namespace C1.Excel
       {
         if ((object) sheet.Book != (object) Book)
           return false;
-        int num = sheet.Book.Sheets.IndexOf(sheet);
-        if (this.sheetFrom >  num || num >  this.sheetTo)
+        int sheetIndex = sheet.Book.Sheets.IndexOf(sheet);
+        if (this.sheetFrom >  sheetIndex || sheetIndex >  this.sheetTo)
           return false;
       }
       return this.rowFrom <=  row && this.rowTo >=  row && this.columnFrom <=  col && this.columnTo >=  col;
@@ -678,8 +678,8 @@ namespace C1.Excel
       if (sheet == null || index < 0 || count == 0)
         return;
       C1XLBook c1xlBook = this.book != null ? this.book : sheet.Book;
-      int num = c1xlBook != null ? c1xlBook.Sheets.IndexOf(sheet) : this.sheetFrom;
-      if (num != this.sheetFrom || num != this.sheetTo)
+      int sheetIndex = c1xlBook != null ? c1xlBook.Sheets.IndexOf(sheet) : this.sheetFrom;
+      if (sheetIndex != this.sheetFrom || sheetIndex != this.sheetTo)
         return;
       if (index <= this.rowFrom)
         this.rowFrom += count;
@@ -706,8 +706,8 @@ namespace C1.Excel
       if (sheet == null || index < 0 || count == 0)
         return;
       C1XLBook c1xlBook = this.book != null ? this.book : sheet.Book;
-      int num = c1xlBook != null ? c1xlBook.Sheets.IndexOf(sheet) : this.sheetFrom;
-      if (num != this.sheetFrom || num != this.sheetTo)
+      int sheetIndex = c1xlBook != null ? c1xlBook.Sheets.IndexOf(sheet) : this.sheetFrom;
+      if (sheetIndex != this.sheetFrom || sheetIndex != this.sheetTo)
         return;
       if (index <= this.columnFrom)
         this.columnFrom += count;
@@ -766,35 +766,35 @@ namespace C1.Excel
     /// </summary>
     internal void Normalize()
     {
-      int num1 = this.sheetTo;
-      int num2 = this.rowTo;
-      int num3 = this.columnTo;
-      if (num1 < -1)
-        num1 =  0;
-      if (num2 <  0)
-        num2 =  0;
-      if (num3 <  0)
-        num3 =  0;
+      int endSheet = this.sheetTo;
+      int endRow = this.rowTo;
+      int endColumn = this.columnTo;
+      if (endSheet < -1)
+        endSheet =  0;
+      if (endRow <  0)
+        endRow =  0;
+      if (endColumn <  0)
+        endColumn =  0;
       if (this.sheetFrom < -1)
-        this.sheetFrom =  num1;
+        this.sheetFrom =  endSheet;
       if (this.rowFrom <  0)
-        this.rowFrom =  num2;
+        this.rowFrom =  endRow;
       if (this.columnFrom <  0)
-        this.columnFrom =  num3;
-      if (this.sheetFrom >  num1)
+        this.columnFrom =  endColumn;
+      if (this.sheetFrom >  endSheet)
       {
         this.sheetTo =  this.sheetFrom;
-        this.sheetFrom =  num1;
+        this.sheetFrom =  endSheet;
       }
-      if (this.rowFrom > num2 && this.rowFromRef == this.rowToRef)
+      if (this.rowFrom > endRow && this.rowFromRef == this.rowToRef)
       {
         this.rowTo =  this.rowFrom;
-        this.rowFrom =  num2;
+        this.rowFrom =  endRow;
       }
-      if (this.columnFrom <= num3 || this.columnFromRef != this.columnToRef)
+      if (this.columnFrom <= endColumn || this.columnFromRef != this.columnToRef)
         return;
       this.columnTo =  this.columnFrom;
-      this.columnFrom =  num3;
+      this.columnFrom =  endColumn;
     }
 
     /// <summary>
@@ -804,7 +804,7 @@ namespace C1.Excel
     /// </summary>
     internal static string QuoteSheetName(string name, bool allowWideChars = false)
     {
-      bool flag = false;
+      bool needsQuotes = false;
       for (int index = 0; index <  name.Length; ++index)
       {
         char ch = name[index];
@@ -824,7 +824,7 @@ namespace C1.Excel
                   {
                     if (!allowWideChars || !IsWideChar(ch))
                     {
-                      flag = true;
+                      needsQuotes = true;
                       break;
                     }
                     break;
@@ -837,7 +837,7 @@ namespace C1.Excel
             break;
         }
       }
-      if (flag)
+      if (needsQuotes)
         return $"'{name.Replace("'", "''")}'";
       return name;
     }
@@ -872,9 +872,9 @@ namespace C1.Excel
       List<XLNamedRange> xlNamedRangeList = new List<XLNamedRange>();
       foreach (XLNamedRange namedRange in (IEnumerable) this.book.NamedRanges)
       {
-        foreach (string str in names)
+        foreach (string name in names)
         {
-          if (namedRange.Name.Equals(str.Trim()))
+          if (namedRange.Name.Equals(name.Trim()))
             xlNamedRangeList.Add(namedRange);
         }
         if (xlNamedRangeList.Count == names.Length)

@@ -82,11 +82,11 @@ internal class DigitNumber
 		// exponent, so the exponent text starts at index 31. Digits are stored most significant
 		// first, and the value is 0.d1d2… × 10^Exponent.
 		string s = value.ToString(".00000000000000000000000000000e+00", System.Globalization.CultureInfo.InvariantCulture);
-		int num = 48;
+		int digitZero = 48;
 		DigitCount = 29;
 		for (int i = 0; i < DigitCount; i++)
 		{
-			Digits[i] = (byte)(s[i + 1] - num);
+			Digits[i] = (byte)(s[i + 1] - digitZero);
 		}
 		Exponent = int.Parse(s.Substring(31, 3), System.Globalization.CultureInfo.InvariantCulture);
 		TrimTrailingZeros();
@@ -109,11 +109,11 @@ internal class DigitNumber
 		// Same layout as the decimal case with 17 digits, which is enough to round-trip a double.
 		// The signed three-digit exponent starts at index 19.
 		string s = value.ToString(".00000000000000000e+000", System.Globalization.CultureInfo.InvariantCulture);
-		int num = 48;
+		int digitZero = 48;
 		DigitCount = 17;
 		for (int i = 0; i < DigitCount; i++)
 		{
-			Digits[i] = (byte)(s[i + 1] - num);
+			Digits[i] = (byte)(s[i + 1] - digitZero);
 		}
 		Exponent = int.Parse(s.Substring(19, 4), System.Globalization.CultureInfo.InvariantCulture);
 		TrimTrailingZeros();
@@ -121,15 +121,15 @@ internal class DigitNumber
 
 	private void Reverse()
 	{
-		int num = 0;
-		int num2 = DigitCount - 1;
-		while (num < num2)
+		int left = 0;
+		int right = DigitCount - 1;
+		while (left < right)
 		{
-			byte temp = Digits[num];
-			Digits[num] = Digits[num2];
-			Digits[num2] = temp;
-			num++;
-			num2--;
+			byte temp = Digits[left];
+			Digits[left] = Digits[right];
+			Digits[right] = temp;
+			left++;
+			right--;
 		}
 	}
 
@@ -153,7 +153,7 @@ internal class DigitNumber
 		ExponentText = ((exponentText != null) ? exponentText : "");
 		ExponentNegative = exponentNegative;
 		Scale = scale;
-		int num = 48;
+		int digitZero = 48;
 		IsNegative = negative;
 		if (hex)
 		{
@@ -162,18 +162,18 @@ internal class DigitNumber
 			Digits = new byte[DigitCount];
 			for (int i = 0; i < DigitCount; i++)
 			{
-				char c2 = IntegerText[i];
-				if (c2 >= '0' && c2 <= '9')
+				char ch = IntegerText[i];
+				if (ch >= '0' && ch <= '9')
 				{
-					Digits[i] = (byte)(c2 - num);
+					Digits[i] = (byte)(ch - digitZero);
 				}
-				else if (c2 >= 'A' && c2 <= 'F')
+				else if (ch >= 'A' && ch <= 'F')
 				{
-					Digits[i] = (byte)(c2 - 65 + 10);
+					Digits[i] = (byte)(ch - 65 + 10);
 				}
 				else
 				{
-					Digits[i] = (byte)(c2 - 97 + 10);
+					Digits[i] = (byte)(ch - 97 + 10);
 				}
 			}
 			Exponent = DigitCount - Scale;
@@ -182,20 +182,20 @@ internal class DigitNumber
 		{
 			DigitCount = IntegerText.Length + FractionText.Length;
 			Digits = new byte[DigitCount];
-			int num2 = 0;
+			int digitIndex = 0;
 			int j = 0;
 			while (j < IntegerText.Length)
 			{
-				Digits[num2] = (byte)(IntegerText[j] - num);
+				Digits[digitIndex] = (byte)(IntegerText[j] - digitZero);
 				j++;
-				num2++;
+				digitIndex++;
 			}
 			int k = 0;
 			while (k < FractionText.Length)
 			{
-				Digits[num2] = (byte)(FractionText[k] - num);
+				Digits[digitIndex] = (byte)(FractionText[k] - digitZero);
 				k++;
-				num2++;
+				digitIndex++;
 			}
 			if (ExponentText.Length == 0)
 			{
@@ -247,19 +247,19 @@ internal class DigitNumber
 		{
 			DigitCount--;
 		}
-		int num = 0;
-		while (num < DigitCount && Digits[num] == 0)
+		int leadingZeros = 0;
+		while (leadingZeros < DigitCount && Digits[leadingZeros] == 0)
 		{
-			num++;
+			leadingZeros++;
 		}
-		if (num > 0)
+		if (leadingZeros > 0)
 		{
-			for (int i = num; i < DigitCount; i++)
+			for (int i = leadingZeros; i < DigitCount; i++)
 			{
-				Digits[i - num] = Digits[i];
+				Digits[i - leadingZeros] = Digits[i];
 			}
-			Exponent -= num;
-			DigitCount -= num;
+			Exponent -= leadingZeros;
+			DigitCount -= leadingZeros;
 		}
 		if (DigitCount == 0)
 		{
@@ -318,21 +318,21 @@ internal class DigitNumber
 			{
 				return;
 			}
-			for (int num = DigitCount - 1; num >= 0; num--)
+			for (int i = DigitCount - 1; i >= 0; i--)
 			{
-				Digits[num]++;
-				if (Digits[num] != 10)
+				Digits[i]++;
+				if (Digits[i] != 10)
 				{
 					return;
 				}
-				Digits[num] = 0;
+				Digits[i] = 0;
 			}
 			// Every digit carried to zero, so the digits shift right one place to make room for
 			// the leading 1. The line indexes Digits[DigitCount], so the array must have a spare
 			// slot there.
-			for (int num2 = DigitCount - 1; num2 >= 0; num2--)
+			for (int i = DigitCount - 1; i >= 0; i--)
 			{
-				Digits[num2 + 1] = Digits[num2];
+				Digits[i + 1] = Digits[i];
 			}
 			Digits[0] = 1;
 			DigitCount++;
@@ -347,160 +347,160 @@ internal class DigitNumber
 
 	internal void ApplyFormat(NumericMaskBuilder builder)
 	{
-		int num = builder.SpareCountOne;
-		int num2 = builder.SpareCountTwo;
-		int num3 = builder.SpareCountThree;
-		int y = builder.SpareCountFour;
+		int minIntegerDigits = builder.SpareCountOne;
+		int minFractionDigits = builder.SpareCountTwo;
+		int maxFractionDigits = builder.SpareCountThree;
+		int exponentDigits = builder.SpareCountFour;
 		System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
 		IntegerText = "";
 		FractionText = "";
 		ExponentText = "";
 		ExponentNegative = false;
 		Scale = builder.ScaleFactor;
-		int num4 = 48;
-		if (y == 0)
+		int digitZero = 48;
+		if (exponentDigits == 0)
 		{
-			int num5 = 0;
+			int digitIndex = 0;
 			// Digits before the point: Exponent counts integer places, and Scale moves the point
 			// further. Example: digits 1,2,3 with Exponent 2 and Scale 0 give integer "12" and
 			// fraction "3".
-			int num7 = Exponent + Scale;
+			int integerPlaces = Exponent + Scale;
 			if (IsHex)
 			{
-				int num6 = ((builder.FormatChar == 'X') ? 65 : 97);
-				while (num5 < DigitCount && num5 < num7)
+				int letterBase = ((builder.FormatChar == 'X') ? 65 : 97);
+				while (digitIndex < DigitCount && digitIndex < integerPlaces)
 				{
-					if (Digits[num5] < 10)
+					if (Digits[digitIndex] < 10)
 					{
-						stringBuilder.Append((char)(num4 + Digits[num5]));
+						stringBuilder.Append((char)(digitZero + Digits[digitIndex]));
 					}
 					else
 					{
-						stringBuilder.Append((char)(num6 + Digits[num5] - 10));
+						stringBuilder.Append((char)(letterBase + Digits[digitIndex] - 10));
 					}
-					num5++;
+					digitIndex++;
 				}
 			}
 			else
 			{
-				// Rounds only when there are more fraction digits than the mask allows (num3).
-				if (Exponent + Scale - DigitCount < -num3)
+				// Rounds only when there are more fraction digits than the mask allows (maxFractionDigits).
+				if (Exponent + Scale - DigitCount < -maxFractionDigits)
 				{
-					Round(-num3);
-					num7 = Exponent + Scale;
+					Round(-maxFractionDigits);
+					integerPlaces = Exponent + Scale;
 				}
-				while (num5 < DigitCount && num5 < num7)
+				while (digitIndex < DigitCount && digitIndex < integerPlaces)
 				{
-					stringBuilder.Append((char)(num4 + Digits[num5]));
-					num5++;
+					stringBuilder.Append((char)(digitZero + Digits[digitIndex]));
+					digitIndex++;
 				}
 			}
-			int num8 = stringBuilder.Length;
+			int length = stringBuilder.Length;
 			// Pads trailing zeros when the value has fewer digits than integer places, as 12 with
 			// Exponent 4 gives "1200".
-			if (num5 != 0 && num7 > num8)
+			if (digitIndex != 0 && integerPlaces > length)
 			{
-				stringBuilder.Append('0', num7 - num8);
-				num8 = num7;
+				stringBuilder.Append('0', integerPlaces - length);
+				length = integerPlaces;
 			}
-			// Left-pads to the minimum integer width num.
-			if (num8 < num)
+			// Left-pads to the minimum integer width minIntegerDigits.
+			if (length < minIntegerDigits)
 			{
-				stringBuilder.Insert(0, new string('0', num - num8));
+				stringBuilder.Insert(0, new string('0', minIntegerDigits - length));
 			}
 			IntegerText = stringBuilder.ToString();
 			stringBuilder.Length = 0;
 			// A value below one needs leading fraction zeros. Exponent -2 with digit 5 gives
 			// fraction "005".
-			if (num7 < 0)
+			if (integerPlaces < 0)
 			{
-				stringBuilder.Append('0', -num7);
+				stringBuilder.Append('0', -integerPlaces);
 			}
-			while (num5 < DigitCount)
+			while (digitIndex < DigitCount)
 			{
-				stringBuilder.Append((char)(num4 + Digits[num5]));
-				num5++;
+				stringBuilder.Append((char)(digitZero + Digits[digitIndex]));
+				digitIndex++;
 			}
-			num8 = stringBuilder.Length;
-			// Trailing zeros are removed, but never below the minimum fraction width num2.
-			if (num8 > num2 && stringBuilder[num8 - 1] == '0')
+			length = stringBuilder.Length;
+			// Trailing zeros are removed, but never below the minimum fraction width minFractionDigits.
+			if (length > minFractionDigits && stringBuilder[length - 1] == '0')
 			{
 				do
 				{
-					num8--;
+					length--;
 				}
-				while (num8 > num2 && stringBuilder[num8 - 1] == '0');
-				stringBuilder.Length = num8;
+				while (length > minFractionDigits && stringBuilder[length - 1] == '0');
+				stringBuilder.Length = length;
 			}
-			if (num8 < num2)
+			if (length < minFractionDigits)
 			{
-				stringBuilder.Append('0', num2 - num8);
+				stringBuilder.Append('0', minFractionDigits - length);
 			}
 			FractionText = stringBuilder.ToString();
 			return;
 		}
-		int num9 = num + num3;
-		if (DigitCount > num9)
+		int maxDigits = minIntegerDigits + maxFractionDigits;
+		if (DigitCount > maxDigits)
 		{
 			// Round can add a leading digit when a carry runs through all nines, so the length is
 			// checked and rounded a second time.
-			Round(Exponent + Scale - num9);
+			Round(Exponent + Scale - maxDigits);
 		}
-		if (DigitCount > num9)
+		if (DigitCount > maxDigits)
 		{
-			Round(Exponent + Scale - num9);
+			Round(Exponent + Scale - maxDigits);
 		}
-		int num10 = 0;
-		while (num10 < DigitCount && num10 < num)
+		int index = 0;
+		while (index < DigitCount && index < minIntegerDigits)
 		{
-			stringBuilder.Append((char)(num4 + Digits[num10]));
-			num10++;
+			stringBuilder.Append((char)(digitZero + Digits[index]));
+			index++;
 		}
-		int num11 = stringBuilder.Length;
-		if (num11 < num)
+		int textLength = stringBuilder.Length;
+		if (textLength < minIntegerDigits)
 		{
-			stringBuilder.Append('0', num - num11);
+			stringBuilder.Append('0', minIntegerDigits - textLength);
 		}
 		IntegerText = stringBuilder.ToString();
 		stringBuilder.Length = 0;
-		while (num10 < DigitCount)
+		while (index < DigitCount)
 		{
-			stringBuilder.Append((char)(num4 + Digits[num10]));
-			num10++;
+			stringBuilder.Append((char)(digitZero + Digits[index]));
+			index++;
 		}
-		num11 = stringBuilder.Length;
-		if (num11 > num2 && stringBuilder[num11 - 1] == '0')
+		textLength = stringBuilder.Length;
+		if (textLength > minFractionDigits && stringBuilder[textLength - 1] == '0')
 		{
 			do
 			{
-				num11--;
+				textLength--;
 			}
-			while (num11 > num2 && stringBuilder[num11 - 1] == '0');
-			stringBuilder.Length = num11;
+			while (textLength > minFractionDigits && stringBuilder[textLength - 1] == '0');
+			stringBuilder.Length = textLength;
 		}
-		if (num11 < num2)
+		if (textLength < minFractionDigits)
 		{
-			stringBuilder.Append('0', num2 - num11);
+			stringBuilder.Append('0', minFractionDigits - textLength);
 		}
 		FractionText = stringBuilder.ToString();
-		// The exponent is set so that exactly num digits sit before the point. A zero value always
+		// The exponent is set so that exactly minIntegerDigits digits sit before the point. A zero value always
 		// shows exponent 0.
-		int num12 = ((DigitCount > 0) ? (Exponent + Scale - num) : 0);
-		string format = "d" + y.ToString(System.Globalization.CultureInfo.InvariantCulture);
-		if (num12 >= 0)
+		int displayExponent = ((DigitCount > 0) ? (Exponent + Scale - minIntegerDigits) : 0);
+		string format = "d" + exponentDigits.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		if (displayExponent >= 0)
 		{
-			ExponentText = num12.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
+			ExponentText = displayExponent.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
 			return;
 		}
-		num12 = -num12;
+		displayExponent = -displayExponent;
 		ExponentNegative = true;
-		ExponentText = num12.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
+		ExponentText = displayExponent.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	internal object ToValue(System.Type type)
 	{
 		System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-		int num = 48;
+		int digitZero = 48;
 		int i;
 		if (type == typeof(decimal))
 		{
@@ -523,7 +523,7 @@ internal class DigitNumber
 				}
 				for (int j = 0; j < DigitCount; j++)
 				{
-					stringBuilder.Append((char)(Digits[j] + num));
+					stringBuilder.Append((char)(Digits[j] + digitZero));
 				}
 			}
 			else
@@ -534,7 +534,7 @@ internal class DigitNumber
 					{
 						stringBuilder.Append('.');
 					}
-					stringBuilder.Append((char)(Digits[k] + num));
+					stringBuilder.Append((char)(Digits[k] + digitZero));
 					i--;
 				}
 				while (i > 0)
@@ -562,7 +562,7 @@ internal class DigitNumber
 			stringBuilder.Append('.');
 			for (int l = 0; l < DigitCount; l++)
 			{
-				stringBuilder.Append((char)(Digits[l] + num));
+				stringBuilder.Append((char)(Digits[l] + digitZero));
 			}
 			stringBuilder.Append('e');
 			stringBuilder.Append(Exponent.ToString(System.Globalization.CultureInfo.InvariantCulture));
@@ -574,7 +574,7 @@ internal class DigitNumber
 		}
 		// Integer targets keep only the whole part. Any digits past the point are cut off, not
 		// rounded.
-		ulong num2 = 0uL;
+		ulong magnitude = 0uL;
 		i = Exponent;
 		if (!IsHex)
 		{
@@ -584,12 +584,12 @@ internal class DigitNumber
 				{
 					break;
 				}
-				num2 = num2 * 10 + Digits[m];
+				magnitude = magnitude * 10 + Digits[m];
 				i--;
 			}
 			while (i > 0)
 			{
-				num2 *= 10;
+				magnitude *= 10;
 				i--;
 			}
 		}
@@ -601,59 +601,59 @@ internal class DigitNumber
 				{
 					break;
 				}
-				num2 = (num2 << 4) + Digits[n];
+				magnitude = (magnitude << 4) + Digits[n];
 				i--;
 			}
 			while (i > 0)
 			{
-				num2 <<= 4;
+				magnitude <<= 4;
 				i--;
 			}
 			if (IsNegative)
 			{
 				if (type == typeof(sbyte))
 				{
-					if (num2 > 255)
+					if (magnitude > 255)
 					{
-						return sbyte.Parse(num2.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
+						return sbyte.Parse(magnitude.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
 					}
 					// A negative hex value that fits the target width is sign-extended from that
 					// width before it is negated, so hex "FF" for sbyte reads as -1 and negating
 					// it gives 1.
-					num2 |= 0xFFFFFFFFFFFFFF00uL;
+					magnitude |= 0xFFFFFFFFFFFFFF00uL;
 				}
 				else if (type == typeof(short))
 				{
-					if (num2 > 65535)
+					if (magnitude > 65535)
 					{
-						return short.Parse(num2.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
+						return short.Parse(magnitude.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
 					}
-					num2 |= 0xFFFFFFFFFFFF0000uL;
+					magnitude |= 0xFFFFFFFFFFFF0000uL;
 				}
 				else if (type == typeof(int))
 				{
-					if (num2 > uint.MaxValue)
+					if (magnitude > uint.MaxValue)
 					{
-						return int.Parse(num2.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
+						return int.Parse(magnitude.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
 					}
-					num2 |= 0xFFFFFFFF00000000uL;
+					magnitude |= 0xFFFFFFFF00000000uL;
 				}
 				// The lowest long value negates to itself, so it is left as is.
-				if (num2 != 9223372036854775808uL)
+				if (magnitude != 9223372036854775808uL)
 				{
-					num2 = (ulong)(0L - (long)num2);
+					magnitude = (ulong)(0L - (long)magnitude);
 				}
 			}
 		}
 		if (type == typeof(ulong))
 		{
-			return num2;
+			return magnitude;
 		}
 		if (IsNegative)
 		{
 			stringBuilder.Append('-');
 		}
-		stringBuilder.Append(num2.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		stringBuilder.Append(magnitude.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		if (type == typeof(byte))
 		{
 			return byte.Parse(stringBuilder.ToString(), System.Globalization.CultureInfo.InvariantCulture);
@@ -689,21 +689,21 @@ internal class DigitNumber
 		}
 		if (IsHex && !IsZero)
 		{
-			ulong num = 0uL;
-			int num2 = Exponent;
+			ulong bits = 0uL;
+			int places = Exponent;
 			for (int i = 0; i < DigitCount; i++)
 			{
-				if (num2 <= 0)
+				if (places <= 0)
 				{
 					break;
 				}
-				num = (num << 4) + Digits[i];
-				num2--;
+				bits = (bits << 4) + Digits[i];
+				places--;
 			}
-			while (num2 > 0)
+			while (places > 0)
 			{
-				num <<= 4;
-				num2--;
+				bits <<= 4;
+				places--;
 			}
 			if (type == typeof(sbyte))
 			{
@@ -711,45 +711,45 @@ internal class DigitNumber
 				// low bits as signed, negating, and storing the bits back. The lowest value of
 				// each type returns early with the digits unchanged, because it has no positive
 				// counterpart.
-				sbyte num6 = (sbyte)(byte)num;
-				if (num6 == sbyte.MinValue)
+				sbyte signedValue = (sbyte)(byte)bits;
+				if (signedValue == sbyte.MinValue)
 				{
 					return;
 				}
-				num = (byte)(-num6);
+				bits = (byte)(-signedValue);
 			}
 			else if (type == typeof(short))
 			{
-				short num3 = (short)(ushort)num;
-				if (num3 == short.MinValue)
+				short signedValue = (short)(ushort)bits;
+				if (signedValue == short.MinValue)
 				{
 					return;
 				}
-				num = (ushort)(-num3);
+				bits = (ushort)(-signedValue);
 			}
 			else if (type == typeof(int))
 			{
-				int num4 = (int)(uint)num;
-				if (num4 == int.MinValue)
+				int signedValue = (int)(uint)bits;
+				if (signedValue == int.MinValue)
 				{
 					return;
 				}
-				num = (uint)(-num4);
+				bits = (uint)(-signedValue);
 			}
 			else if (type == typeof(long))
 			{
-				long num5 = (long)num;
-				if (num5 == long.MinValue)
+				long signedValue = (long)bits;
+				if (signedValue == long.MinValue)
 				{
 					return;
 				}
-				num = (ulong)(-num5);
+				bits = (ulong)(-signedValue);
 			}
 			DigitCount = 0;
 			Digits = new byte[16];
-			for (; num != 0L; num >>= 4)
+			for (; bits != 0L; bits >>= 4)
 			{
-				Digits[DigitCount] = (byte)(num & 0xF);
+				Digits[DigitCount] = (byte)(bits & 0xF);
 				DigitCount = DigitCount + 1;
 			}
 			Exponent = DigitCount;

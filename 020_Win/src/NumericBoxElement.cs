@@ -277,7 +277,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		// digit limits apply; notifications are suppressed meanwhile.
 		set
 		{
-			bool flag = base.SuppressNotify;
+			bool suppress = base.SuppressNotify;
 			base.SuppressNotify = true;
 			if (currentFormat.DependsOnCulture)
 			{
@@ -289,7 +289,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 			{
 				HandleChar(value[i]);
 			}
-			base.SuppressNotify = flag;
+			base.SuppressNotify = suppress;
 		}
 	}
 	internal System.Windows.Forms.HorizontalAlignment ShortcutText
@@ -624,9 +624,9 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		// At SmallToCG sizing, unless SizingSupport is set, the label is hidden and shown as a
 		// tooltip instead. base.ShortcutKeys marks that tooltip as generated, so it is cleared
 		// when the label returns, and only a generated or empty tooltip is replaced.
-		bool flag = (sizing & GroupSizing.SmallToCG) == 0 || SizingSupport != 0;
-		labelElement.Visible = (flag && Label.Length > 0);
-		if (flag)
+		bool showLabel = (sizing & GroupSizing.SmallToCG) == 0 || SizingSupport != 0;
+		labelElement.Visible = (showLabel && Label.Length > 0);
+		if (showLabel)
 		{
 			if (base.ShortcutKeys)
 			{
@@ -640,7 +640,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 			base.ShortcutKeys = true;
 		}
 		C1.Framework.Style style = outerPanel.Style;
-		C1.Framework.Thickness margins = flag ? new C1.Framework.Thickness(((C1.Win.Ribbon.ISupportDpi)RibbonItem).LogicalToDeviceUnits(this.labelMargin), 0, 0, 0) : C1.Framework.Thickness.Empty;
+		C1.Framework.Thickness margins = showLabel ? new C1.Framework.Thickness(((C1.Win.Ribbon.ISupportDpi)RibbonItem).LogicalToDeviceUnits(this.labelMargin), 0, 0, 0) : C1.Framework.Thickness.Empty;
 		// The margin is written into the style itself; ApplyStyle2 clones it first in groups so
 		// the shared style is not changed.
 		if (style != null && style.Margins.Left != margins.Left)
@@ -876,7 +876,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		spinDownArrow.Style = styles[C1.Win.Ribbon.XComboEditStyles.SpinDownArrow];
 		spinDownArrow.Size = spinDownArrow.Style.Inflate(rb.GlyphSet.GetSize(C1.Win.Ribbon.StyleGlyph.SmallArrowDown));
 		int height = ((C1.Win.Ribbon.ISupportDpi)RibbonItem).LogicalToDeviceUnits(20);
-		bool flag = IsInGroup;
+		bool inGroup = IsInGroup;
 		base.AutoWidth = true;
 		if (IsHiddenInBackstageLayout && !base.IsCollapsed)
 		{
@@ -919,7 +919,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 			base.TextImageRelation2.Style = styles[base.IsFlipped ? C1.Win.Ribbon.XCommonStyles.ButtonImageFlip : C1.Win.Ribbon.XCommonStyles.ButtonImage];
 			((XRibbonElement)this).OnSizingChanged();
 		}
-		else if (flag || IsInToolBar)
+		else if (inGroup || IsInToolBar)
 		{
 			if (!IsInConfigToolBar && IsHiddenInBackstageLayout)
 			{
@@ -1007,7 +1007,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		}
 		// Cloned in groups because ComputeSizing writes Margins into this style.
 		C1.Framework.Style _uddown = styles[C1.Win.Ribbon.XComboEditStyles.UpDownOuterPanel];
-		if (flag)
+		if (inGroup)
 		{
 			_uddown = _uddown.Clone();
 		}
@@ -1026,7 +1026,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		spinDownButton.Width = -1;
 		spinDownButton.Height = height >> 1;
 		spinDownButton.Style = styles[C1.Win.Ribbon.XComboEditStyles.SpinDownButton];
-		if (flag)
+		if (inGroup)
 		{
 			ComputeSizing(base.EffectiveSizing, styles);
 		}
@@ -1080,10 +1080,10 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 	}
 	internal override void ResetState()
 	{
-		bool flag = base.SuppressNotify;
+		bool suppress = base.SuppressNotify;
 		base.SuppressNotify = true;
 		ApplyFormat();
-		base.SuppressNotify = flag;
+		base.SuppressNotify = suppress;
 	}
 	protected override void RescaleConstantsForDpi(int dpiOld, int dpiNew)
 	{
@@ -1241,12 +1241,12 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		ImageCell = false;
 		bool isEmpty = IsEmpty;
 		decimal value = Value;
-		bool flag = false;
+		bool changed = false;
 		if (committedEmpty != isEmpty || (!isEmpty && committedValue != value))
 		{
 			committedEmpty = isEmpty;
 			committedValue = value;
-			flag = true;
+			changed = true;
 		}
 		if (!committedEmpty)
 		{
@@ -1256,7 +1256,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		caretOffset = 0;
 		caretRegion = CaretRegion.None;
 		UpdateText();
-		if (flag)
+		if (changed)
 		{
 			NumericBox.SetValueInternal(committedEmpty, committedValue);
 			NumericBox.RaiseChangeCommitted();
@@ -1295,45 +1295,45 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		{
 			numberFormat.CurrencySymbol = currencySymbol;
 		}
-		int zero = positivePattern;
+		int pattern = positivePattern;
 		// Patterns are applied only within the ranges NumberFormatInfo accepts, since its setters
 		// throw ArgumentOutOfRangeException outside them. Example: 7 sets CurrencyNegativePattern
 		// and PercentNegativePattern but not NumberNegativePattern (0 to 4).
-		if (zero >= 0)
+		if (pattern >= 0)
 		{
-			if (zero <= 3)
+			if (pattern <= 3)
 			{
-				numberFormat.CurrencyPositivePattern = zero;
+				numberFormat.CurrencyPositivePattern = pattern;
 			}
-			if (zero <= 3)
+			if (pattern <= 3)
 			{
-				numberFormat.PercentPositivePattern = zero;
+				numberFormat.PercentPositivePattern = pattern;
 			}
 		}
-		zero = negativePattern;
-		if (zero >= 0)
+		pattern = negativePattern;
+		if (pattern >= 0)
 		{
-			if (zero <= 15)
+			if (pattern <= 15)
 			{
-				numberFormat.CurrencyNegativePattern = zero;
+				numberFormat.CurrencyNegativePattern = pattern;
 			}
-			if (zero <= 4)
+			if (pattern <= 4)
 			{
-				numberFormat.NumberNegativePattern = zero;
+				numberFormat.NumberNegativePattern = pattern;
 			}
-			if (zero <= 11)
+			if (pattern <= 11)
 			{
-				numberFormat.PercentNegativePattern = zero;
+				numberFormat.PercentNegativePattern = pattern;
 			}
 		}
 		// Raised after the overrides and before the formats are parsed, so changes made to IsShown
 		// here take effect.
 		NumericBox.RaisePrepareNumberFormat();
 		int length = format.Length;
-		bool flag = false;
+		bool isStandard = false;
 		if (length == 0)
 		{
-			flag = true;
+			isStandard = true;
 		}
 		else
 		{
@@ -1342,100 +1342,100 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 			// "C2", "E10"; "N100" is parsed as custom.
 			if (c == 'g' || c == 'G' || c == 'c' || c == 'C' || c == 'd' || c == 'D' || c == 'e' || c == 'E' || c == 'f' || c == 'F' || c == 'n' || c == 'N' || c == 'p' || c == 'P' || c == 'x' || c == 'X')
 			{
-				flag = (length == 1 || ((format[1] >= '0' && format[1] <= '9') && (length == 2 || ((format[2] >= '0' && format[2] <= '9') && length == 3))));
+				isStandard = (length == 1 || ((format[1] >= '0' && format[1] <= '9') && (length == 2 || ((format[2] >= '0' && format[2] <= '9') && length == 3))));
 			}
 		}
 		string positive;
-		bool flag2 = false;
+		bool negativeFromPositive = false;
 		string negative = "";
-		if (flag)
+		if (isStandard)
 		{
 			positive = format;
 			negative = format;
 		}
 		else
 		{
-			int num = -1;
-			int num2 = -1;
-			bool flag3 = false;
-			bool flag4 = false;
-			bool flag5 = false;
+			int firstSemicolon = -1;
+			int secondSemicolon = -1;
+			bool inSingleQuote = false;
+			bool inDoubleQuote = false;
+			bool escaped = false;
 			for (int i = 0; i < length; i++)
 			{
 				// Splits a custom format at unquoted, unescaped ';'. A backslash escapes the next
 				// char and single or double quotes delimit literals. The loop stops at the second
 				// ';', so a zero section is ignored.
 				char c = format[i];
-				if (flag5)
+				if (escaped)
 				{
-					flag5 = false;
+					escaped = false;
 				}
 				else if (c == '\\')
 				{
-					flag5 = true;
+					escaped = true;
 				}
-				else if (flag3)
+				else if (inSingleQuote)
 				{
 					if (c == '\'')
 					{
-						flag3 = false;
+						inSingleQuote = false;
 					}
 				}
-				else if (flag4)
+				else if (inDoubleQuote)
 				{
 					if (c == '"')
 					{
-						flag4 = false;
+						inDoubleQuote = false;
 					}
 				}
 				else if (c == '\'')
 				{
-					flag3 = true;
+					inSingleQuote = true;
 				}
 				else if (c == '"')
 				{
-					flag4 = true;
+					inDoubleQuote = true;
 				}
 				else if (c == ';')
 				{
-					if (num == -1)
+					if (firstSemicolon == -1)
 					{
-						num = i;
+						firstSemicolon = i;
 					}
 					else
 					{
-						num2 = i;
+						secondSemicolon = i;
 						break;
 					}
 				}
 			}
-			if (num2 == -1)
+			if (secondSemicolon == -1)
 			{
-				if (num == -1)
+				if (firstSemicolon == -1)
 				{
 					positive = format;
 				}
 				else
 				{
-					positive = format.Substring(0, num);
-					negative = format.Substring(num + 1);
+					positive = format.Substring(0, firstSemicolon);
+					negative = format.Substring(firstSemicolon + 1);
 				}
 			}
 			else
 			{
-				positive = format.Substring(0, num);
-				negative = format.Substring(num + 1, num2 - num - 1);
+				positive = format.Substring(0, firstSemicolon);
+				negative = format.Substring(firstSemicolon + 1, secondSemicolon - firstSemicolon - 1);
 			}
-			// A missing or empty negative section reuses the positive one, and flag2 tells Parse
+			// A missing or empty negative section reuses the positive one, and negativeFromPositive tells Parse
 			// so. Example: "0;;z" gives "0" for both.
 			if (negative.Length == 0)
 			{
 				negative = positive;
-				flag2 = true;
+				negativeFromPositive = true;
 			}
 		}
-		positiveFormat.Parse(numberFormat, positive, flag, false);
-		negativeFormat.Parse(numberFormat, negative, flag, flag2);
+		positiveFormat.Parse(numberFormat, positive, isStandard, false);
+		negativeFormat.Parse(numberFormat, negative, isStandard, negativeFromPositive);
 		// Re-renders the current value in the new format and resets the caret.
 		number.FormatTo(currentFormat, parts);
 		caretOffset = 0;
@@ -1462,12 +1462,12 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		else
 		{
 			int length = currentFormat.Pattern.Length;
-			System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(length);
-			System.Text.StringBuilder stringBuilder2 = new System.Text.StringBuilder(length);
-			int num = -1;
-			int num2 = -1;
-			int num3 = -1;
-			bool flag = false;
+			System.Text.StringBuilder textBuilder = new System.Text.StringBuilder(length);
+			System.Text.StringBuilder maskBuilder = new System.Text.StringBuilder(length);
+			int integerPos = -1;
+			int fractionPos = -1;
+			int exponentPos = -1;
+			bool exponentFirst = false;
 			for (int i = 0; i < length; i++)
 			{
 				char c = currentFormat.Pattern[i];
@@ -1475,7 +1475,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 				{
 					if (parts.Caption.Length > 0)
 					{
-						num = stringBuilder.Length;
+						integerPos = textBuilder.Length;
 					}
 				}
 				else if (c == '\u0002')
@@ -1484,34 +1484,34 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 					// the fraction, so a just-typed separator stays visible.
 					if (parts.Tooltip.Length > 0 || caretRegion == CaretRegion.Fraction)
 					{
-						num2 = stringBuilder.Length;
+						fractionPos = textBuilder.Length;
 					}
 				}
 				else if (c == '\u0003')
 				{
 					if (parts.Description.Length > 0 || caretRegion == CaretRegion.Exponent)
 					{
-						num3 = stringBuilder.Length;
-						if (num < 0 && num2 < 0)
+						exponentPos = textBuilder.Length;
+						if (integerPos < 0 && fractionPos < 0)
 						{
 							// The exponent placeholder comes before both other parts, so their
-							// later insertions land after it and must not shift num3.
-							flag = true;
+							// later insertions land after it and must not shift exponentPos.
+							exponentFirst = true;
 						}
 					}
 				}
 				else
 				{
-					stringBuilder.Append(c);
-					stringBuilder2.Append(LiteralMask);
+					textBuilder.Append(c);
+					maskBuilder.Append(LiteralMask);
 				}
 			}
-			if (num >= 0)
+			if (integerPos >= 0)
 			{
-				System.Text.StringBuilder stringBuilder3 = new System.Text.StringBuilder(parts.Caption);
-				int length2 = stringBuilder3.Length;
-				System.Text.StringBuilder stringBuilder4 = new System.Text.StringBuilder(length2);
-				stringBuilder4.Append(IntegerDigitMask, length2);
+				System.Text.StringBuilder integerDigits = new System.Text.StringBuilder(parts.Caption);
+				int cut = integerDigits.Length;
+				System.Text.StringBuilder integerMask = new System.Text.StringBuilder(cut);
+				integerMask.Append(IntegerDigitMask, cut);
 				// Group separators are inserted from the right. Example: digits "1234567" with
 				// group sizes {3} are cut at 4 and then at 1, giving "1,234,567" with mask
 				// "101110111". The last group size repeats, and a size of zero ends grouping,
@@ -1519,61 +1519,61 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 				int[] groupSizes = currentFormat.GroupSizes;
 				if (groupSizes.Length != 0)
 				{
-					int num4 = 0;
-					while (groupSizes[num4] > 0)
+					int groupIndex = 0;
+					while (groupSizes[groupIndex] > 0)
 					{
-						length2 -= groupSizes[num4];
-						if (length2 <= 0)
+						cut -= groupSizes[groupIndex];
+						if (cut <= 0)
 						{
 							break;
 						}
-						stringBuilder3.Insert(length2, currentFormat.GroupSeparator);
-						stringBuilder4.Insert(length2, new string(LiteralMask, currentFormat.GroupSeparator.Length));
-						if (num4 != groupSizes.Length - 1)
+						integerDigits.Insert(cut, currentFormat.GroupSeparator);
+						integerMask.Insert(cut, new string(LiteralMask, currentFormat.GroupSeparator.Length));
+						if (groupIndex != groupSizes.Length - 1)
 						{
-							num4++;
+							groupIndex++;
 						}
 					}
 				}
-				stringBuilder.Insert(num, stringBuilder3.ToString());
-				stringBuilder2.Insert(num, stringBuilder4.ToString());
-				if (num2 >= 0)
+				textBuilder.Insert(integerPos, integerDigits.ToString());
+				maskBuilder.Insert(integerPos, integerMask.ToString());
+				if (fractionPos >= 0)
 				{
-					num2 += stringBuilder3.Length;
+					fractionPos += integerDigits.Length;
 				}
-				if (num3 >= 0 && !flag)
+				if (exponentPos >= 0 && !exponentFirst)
 				{
-					num3 += stringBuilder3.Length;
+					exponentPos += integerDigits.Length;
 				}
 			}
-			if (num2 >= 0)
+			if (fractionPos >= 0)
 			{
 				string fraction = currentFormat.DecimalSeparator + parts.Tooltip;
 				string fractionMask = new string(DecimalSeparatorMask, currentFormat.DecimalSeparator.Length) + new string(FractionDigitMask, parts.Tooltip.Length);
-				stringBuilder.Insert(num2, fraction);
-				stringBuilder2.Insert(num2, fractionMask);
-				if (num3 >= 0 && !flag)
+				textBuilder.Insert(fractionPos, fraction);
+				maskBuilder.Insert(fractionPos, fractionMask);
+				if (exponentPos >= 0 && !exponentFirst)
 				{
-					num3 += fraction.Length;
+					exponentPos += fraction.Length;
 				}
 			}
-			if (num3 >= 0)
+			if (exponentPos >= 0)
 			{
 				string prefix = parts.IsHot ? currentFormat.NegativeExponentPrefix : currentFormat.ExponentPrefix;
-				stringBuilder.Insert(num3, prefix + parts.Description);
-				stringBuilder2.Insert(num3, new string(ExponentPrefixMask, prefix.Length) + new string(ExponentDigitMask, parts.Description.Length));
+				textBuilder.Insert(exponentPos, prefix + parts.Description);
+				maskBuilder.Insert(exponentPos, new string(ExponentPrefixMask, prefix.Length) + new string(ExponentDigitMask, parts.Description.Length));
 			}
-			textMask = stringBuilder2.ToString();
-			text = stringBuilder.ToString();
+			textMask = maskBuilder.ToString();
+			text = textBuilder.ToString();
 		}
 		if (Text != text)
 		{
 			// CloseButton is held while writing so OnEditTextChanged ignores this change; the
 			// previous value is restored so nested calls keep working.
-			bool flag2 = base.CloseButton;
+			bool suppressChange = base.CloseButton;
 			base.CloseButton = true;
 			ButtonOffsetX.Text = text;
-			base.CloseButton = flag2;
+			base.CloseButton = suppressChange;
 			if (!base.SuppressNotify)
 			{
 				NumericBox.BindElement(this);
@@ -1615,29 +1615,29 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 			}
 			return;
 		}
-		int num = textMask.IndexOf(DecimalSeparatorMask);
-		if (num >= 0 && num < selectionStart)
+		int index = textMask.IndexOf(DecimalSeparatorMask);
+		if (index >= 0 && index < selectionStart)
 		{
 			caretRegion = CaretRegion.Fraction;
-			num++;
-			while (num < selectionStart)
+			index++;
+			while (index < selectionStart)
 			{
-				if (textMask[num] == FractionDigitMask)
+				if (textMask[index] == FractionDigitMask)
 				{
 					caretOffset++;
 				}
-				num++;
+				index++;
 			}
 			return;
 		}
 		caretRegion = CaretRegion.Integer;
-		if (num < 0)
+		if (index < 0)
 		{
-			num = textMask.Length;
+			index = textMask.Length;
 		}
-		for (num--; num >= selectionStart; num--)
+		for (index--; index >= selectionStart; index--)
 		{
-			if (textMask[num] == IntegerDigitMask)
+			if (textMask[index] == IntegerDigitMask)
 			{
 				caretOffset++;
 			}
@@ -1661,19 +1661,19 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		}
 		if (caretRegion == CaretRegion.Exponent)
 		{
-			int num = textMask.LastIndexOf(ExponentDigitMask);
-			if (num < 0)
+			int index = textMask.LastIndexOf(ExponentDigitMask);
+			if (index < 0)
 			{
-				num = textMask.LastIndexOf(ExponentPrefixMask);
+				index = textMask.LastIndexOf(ExponentPrefixMask);
 			}
-			if (num >= 0)
+			if (index >= 0)
 			{
-				while (caretOffset > 0 && num >= 0 && textMask[num] == ExponentDigitMask)
+				while (caretOffset > 0 && index >= 0 && textMask[index] == ExponentDigitMask)
 				{
 					caretOffset--;
-					num--;
+					index--;
 				}
-				ButtonOffsetX.Select(num + 1, 0);
+				ButtonOffsetX.Select(index + 1, 0);
 				return;
 			}
 			caretRegion = CaretRegion.Fraction;
@@ -1683,73 +1683,73 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		}
 		if (caretRegion == CaretRegion.Fraction)
 		{
-			int num = textMask.IndexOf(FractionDigitMask);
-			if (num >= 0)
+			int index = textMask.IndexOf(FractionDigitMask);
+			if (index >= 0)
 			{
-				int num2 = num;
+				int lastDigit = index;
 				while (caretOffset > 0)
 				{
-					num++;
-					if (num == textMask.Length)
+					index++;
+					if (index == textMask.Length)
 					{
-						num = num2 + 1;
+						index = lastDigit + 1;
 						break;
 					}
-					if (textMask[num] == FractionDigitMask)
+					if (textMask[index] == FractionDigitMask)
 					{
 						caretOffset--;
-						num2 = num;
+						lastDigit = index;
 					}
 				}
-				ButtonOffsetX.Select(num, 0);
+				ButtonOffsetX.Select(index, 0);
 				return;
 			}
 			// With no fraction digits but a visible separator, the caret goes right after the
 			// separator.
-			num = textMask.LastIndexOf(DecimalSeparatorMask);
-			if (num >= 0)
+			index = textMask.LastIndexOf(DecimalSeparatorMask);
+			if (index >= 0)
 			{
-				ButtonOffsetX.Select(num + 1, 0);
+				ButtonOffsetX.Select(index + 1, 0);
 				return;
 			}
 			caretRegion = CaretRegion.Integer;
 			caretOffset = 0;
 		}
-		int num3 = textMask.LastIndexOf(IntegerDigitMask);
+		int integerIndex = textMask.LastIndexOf(IntegerDigitMask);
 		// With no integer digits, the caret goes after the leading literals such as a sign or
 		// currency symbol.
-		if (num3 < 0)
+		if (integerIndex < 0)
 		{
-			num3 = 0;
-			while (num3 < textMask.Length && textMask[num3] == LiteralMask)
+			integerIndex = 0;
+			while (integerIndex < textMask.Length && textMask[integerIndex] == LiteralMask)
 			{
-				num3++;
+				integerIndex++;
 			}
-			ButtonOffsetX.Select(num3, 0);
+			ButtonOffsetX.Select(integerIndex, 0);
 			return;
 		}
 		if (caretOffset == 0)
 		{
-			ButtonOffsetX.Select(num3 + 1, 0);
+			ButtonOffsetX.Select(integerIndex + 1, 0);
 			return;
 		}
-		int num4 = num3;
+		int caretIndex = integerIndex;
 		// Walks left to the caretOffset-th integer digit from the right and places the caret
 		// before it.
-		while (num3 >= 0)
+		while (integerIndex >= 0)
 		{
-			if (textMask[num3] == IntegerDigitMask)
+			if (textMask[integerIndex] == IntegerDigitMask)
 			{
-				num4 = num3;
+				caretIndex = integerIndex;
 				caretOffset--;
 				if (caretOffset == 0)
 				{
 					break;
 				}
 			}
-			num3--;
+			integerIndex--;
 		}
-		ButtonOffsetX.Select(num4, 0);
+		ButtonOffsetX.Select(caretIndex, 0);
 	}
 	/// <summary>
 	/// UpdateText runs suppressed so BindElement fires once, at the end, and only if the text
@@ -1793,11 +1793,11 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 	{
 		if (!IsEmpty)
 		{
-			int num = ButtonOffsetX.SelectionLength;
-			if (num > 0)
+			int selectionLength = ButtonOffsetX.SelectionLength;
+			if (selectionLength > 0)
 			{
 				int index = ButtonOffsetX.SelectionStart;
-				string text = Text.Substring(index, num);
+				string text = Text.Substring(index, selectionLength);
 				if (text.Length > 0)
 				{
 					try
@@ -1833,20 +1833,20 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 			}
 			if (text != null)
 			{
-				string text2 = Text;
-				bool flag = IsEmpty;
-				decimal num = Value;
+				string oldText = Text;
+				bool wasEmpty = IsEmpty;
+				decimal oldValue = Value;
 				decimalKeyPressed = false;
-				bool flag2 = base.SuppressNotify;
+				bool suppress = base.SuppressNotify;
 				base.SuppressNotify = true;
 				DeleteSelection();
 				for (int i = 0; i < text.Length; i++)
 				{
 					HandleChar(text[i]);
 				}
-				base.SuppressNotify = flag2;
-				bool error = flag != IsEmpty || (!flag && num != Value);
-				CompleteEdit(text2, false, false, error);
+				base.SuppressNotify = suppress;
+				bool error = wasEmpty != IsEmpty || (!wasEmpty && oldValue != Value);
+				CompleteEdit(oldText, false, false, error);
 			}
 		}
 	}
@@ -1871,79 +1871,79 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		{
 			return false;
 		}
-		int num = i + n;
+		int end = i + n;
 		string text = Text;
-		System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(parts.Caption);
-		System.Text.StringBuilder stringBuilder2 = new System.Text.StringBuilder(parts.Tooltip);
-		System.Text.StringBuilder stringBuilder3 = new System.Text.StringBuilder(parts.Description);
-		int num2 = stringBuilder.Length;
-		int num3 = stringBuilder2.Length;
-		int num4 = stringBuilder3.Length;
-		bool flag = false;
-		bool flag2 = false;
-		bool flag3 = false;
+		System.Text.StringBuilder integerDigits = new System.Text.StringBuilder(parts.Caption);
+		System.Text.StringBuilder fractionDigits = new System.Text.StringBuilder(parts.Tooltip);
+		System.Text.StringBuilder exponentDigits = new System.Text.StringBuilder(parts.Description);
+		int integerIndex = integerDigits.Length;
+		int fractionIndex = fractionDigits.Length;
+		int exponentIndex = exponentDigits.Length;
+		bool integerCaretSet = false;
+		bool exponentCaretSet = false;
+		bool changed = false;
 		for (int j = textMask.Length - 1; j >= 0; j--)
 		{
 			if (textMask[j] == IntegerDigitMask)
 			{
-				num2--;
-				if (j >= i && j < num)
+				integerIndex--;
+				if (j >= i && j < end)
 				{
-					stringBuilder.Remove(num2, 1);
-					flag3 = true;
-					if (!flag)
+					integerDigits.Remove(integerIndex, 1);
+					changed = true;
+					if (!integerCaretSet)
 					{
 						caretRegion = CaretRegion.Integer;
 						// The caret goes to the rightmost deleted integer digit, expressed as the
 						// number of digits left to its right.
-						caretOffset = stringBuilder.Length - num2;
-						flag = true;
+						caretOffset = integerDigits.Length - integerIndex;
+						integerCaretSet = true;
 					}
 				}
 			}
 			else if (textMask[j] == FractionDigitMask)
 			{
-				num3--;
-				if (j >= i && j < num)
+				fractionIndex--;
+				if (j >= i && j < end)
 				{
-					stringBuilder2.Remove(num3, 1);
-					flag3 = true;
+					fractionDigits.Remove(fractionIndex, 1);
+					changed = true;
 					caretRegion = CaretRegion.Fraction;
 					// Walking leftwards, the last assignment is the leftmost deleted fraction
 					// digit, so the caret sits where the gap starts.
-					caretOffset = num3;
+					caretOffset = fractionIndex;
 				}
 			}
 			else if (textMask[j] == ExponentDigitMask)
 			{
-				num4--;
-				if (j >= i && j < num)
+				exponentIndex--;
+				if (j >= i && j < end)
 				{
-					stringBuilder3.Remove(num4, 1);
-					flag3 = true;
-					if (!flag2)
+					exponentDigits.Remove(exponentIndex, 1);
+					changed = true;
+					if (!exponentCaretSet)
 					{
 						caretRegion = CaretRegion.Exponent;
-						caretOffset = stringBuilder3.Length - num4;
-						flag2 = true;
+						caretOffset = exponentDigits.Length - exponentIndex;
+						exponentCaretSet = true;
 					}
 				}
 			}
 		}
-		parts.Caption = stringBuilder.ToString();
-		parts.Tooltip = stringBuilder2.ToString();
-		parts.Description = stringBuilder3.ToString();
+		parts.Caption = integerDigits.ToString();
+		parts.Tooltip = fractionDigits.ToString();
+		parts.Description = exponentDigits.ToString();
 		number.LoadParts(parts, true);
 		// When the separator itself was deleted and no fraction digits remain, the caret moves to
 		// the integer part so the separator is not drawn again.
-		if (stringBuilder2.Length == 0 && caretRegion == CaretRegion.Fraction && textMask.IndexOf(DecimalSeparatorMask, i, n) >= 0)
+		if (fractionDigits.Length == 0 && caretRegion == CaretRegion.Fraction && textMask.IndexOf(DecimalSeparatorMask, i, n) >= 0)
 		{
 			caretRegion = CaretRegion.Integer;
 			caretOffset = 0;
 		}
-		if (stringBuilder3.Length == 0 && caretRegion == CaretRegion.Exponent && textMask.IndexOf(ExponentPrefixMask, i, n) >= 0)
+		if (exponentDigits.Length == 0 && caretRegion == CaretRegion.Exponent && textMask.IndexOf(ExponentPrefixMask, i, n) >= 0)
 		{
-			if (stringBuilder2.Length > 0)
+			if (fractionDigits.Length > 0)
 			{
 				caretRegion = CaretRegion.Fraction;
 				caretOffset = 29;
@@ -1956,9 +1956,9 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		}
 		// A sign is removed only if the deleted range covers it. ClearNegative completes the edit
 		// itself, otherwise CompleteEdit does.
-		if (!TryRemoveLeadingSign(i, num, false, flag3) && !TryRemoveTrailingSign(i, num, false, flag3))
+		if (!TryRemoveLeadingSign(i, end, false, changed) && !TryRemoveTrailingSign(i, end, false, changed))
 		{
-			CompleteEdit(text, true, false, flag3);
+			CompleteEdit(text, true, false, changed);
 		}
 		return true;
 	}
@@ -1974,10 +1974,10 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 	{
 		if (n > 0 && n == textMask.Length)
 		{
-			bool flag = IsEmpty;
+			bool wasEmpty = IsEmpty;
 			ResetNumber();
 			// Flagged as an edit only if the box had a value.
-			CompleteEdit(null, true, false, !flag);
+			CompleteEdit(null, true, false, !wasEmpty);
 			return true;
 		}
 		return false;
@@ -1999,13 +1999,13 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 	{
 		if (currentFormat.HasLeadingSign)
 		{
-			int num = Text.IndexOf(numberFormat.NegativeSign);
+			int signIndex = Text.IndexOf(numberFormat.NegativeSign);
 			// A leading sign qualifies only when nothing but literals precede it. With j < 0 there
 			// is a plain caret. When skip is set (Delete key), a sign at or after the caret with
 			// only literals between is removed. Otherwise (Backspace), a sign before the caret
 			// with only literals between is removed. With j >= 0, the sign must lie inside the
 			// deleted range.
-			if (num >= 0 && IsLiteralRange(0, num + 1) && ((j < 0 && ((skip && num >= i && IsLiteralRange(i, num + 1)) || (!skip && num < i && IsLiteralRange(num, i)))) || (j >= 0 && num >= i && num < j)))
+			if (signIndex >= 0 && IsLiteralRange(0, signIndex + 1) && ((j < 0 && ((skip && signIndex >= i && IsLiteralRange(i, signIndex + 1)) || (!skip && signIndex < i && IsLiteralRange(signIndex, i)))) || (j >= 0 && signIndex >= i && signIndex < j)))
 			{
 				return ClearNegative(error);
 			}
@@ -2016,9 +2016,9 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 	{
 		if (currentFormat.HasTrailingSign)
 		{
-			int num = Text.LastIndexOf(numberFormat.NegativeSign);
+			int signIndex = Text.LastIndexOf(numberFormat.NegativeSign);
 			// A trailing sign qualifies only when nothing but literals follow it.
-			if (num >= 0 && IsLiteralRange(num, textMask.Length) && ((j < 0 && ((skip && num >= i && IsLiteralRange(i, num + 1)) || (!skip && num < i && IsLiteralRange(num, i)))) || (j >= 0 && num >= i && num < j)))
+			if (signIndex >= 0 && IsLiteralRange(signIndex, textMask.Length) && ((j < 0 && ((skip && signIndex >= i && IsLiteralRange(i, signIndex + 1)) || (!skip && signIndex < i && IsLiteralRange(signIndex, i)))) || (j >= 0 && signIndex >= i && signIndex < j)))
 			{
 				return ClearNegative(error);
 			}
@@ -2034,7 +2034,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 	private void ToggleSign(bool makePositive, bool makeNegative, bool deleteAll)
 	{
 		string oldText = Text;
-		bool flag = base.SuppressNotify;
+		bool suppress = base.SuppressNotify;
 		base.SuppressNotify = true;
 		if (deleteAll)
 		{
@@ -2086,7 +2086,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 				error = true;
 			}
 		}
-		base.SuppressNotify = flag;
+		base.SuppressNotify = suppress;
 		CompleteEdit(oldText, true, false, error);
 	}
 	private bool ClearNegative(bool selectAll)
@@ -2117,7 +2117,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		if (caretRegion == CaretRegion.None || caretRegion == CaretRegion.Integer)
 		{
 			string oldText = Text;
-			bool flag = false;
+			bool changed = false;
 			bool suppress = base.SuppressNotify;
 			base.SuppressNotify = true;
 			DeleteSelection();
@@ -2127,10 +2127,10 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 			{
 				parts.Tooltip = string.Empty;
 				number.LoadParts(parts, false);
-				flag = true;
+				changed = true;
 			}
 			base.SuppressNotify = suppress;
-			CompleteEdit(oldText, true, false, flag);
+			CompleteEdit(oldText, true, false, changed);
 			return true;
 		}
 		return false;
@@ -2143,7 +2143,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		if (!IsEmpty && currentFormat.HasExponent)
 		{
 			string oldText = Text;
-			bool flag = false;
+			bool changed = false;
 			bool suppress = base.SuppressNotify;
 			base.SuppressNotify = true;
 			DeleteSelection();
@@ -2153,10 +2153,10 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 			{
 				parts.Description = string.Empty;
 				number.LoadParts(parts, false);
-				flag = true;
+				changed = true;
 			}
 			base.SuppressNotify = suppress;
-			CompleteEdit(oldText, true, false, flag);
+			CompleteEdit(oldText, true, false, changed);
 			return true;
 		}
 		return false;
@@ -2168,75 +2168,75 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 	/// </summary>
 	private void MoveCaretLeft()
 	{
-		int num = ButtonOffsetX.SelectionStart;
-		int num2;
+		int start = ButtonOffsetX.SelectionStart;
+		int target;
 		while (true)
 		{
-			num2 = 0;
-			for (int i = num - 1; i >= 0; i--)
+			target = 0;
+			for (int i = start - 1; i >= 0; i--)
 			{
 				if (textMask[i] != LiteralMask)
 				{
-					num2 = i + 1;
-					if (num2 == num)
+					target = i + 1;
+					if (target == start)
 					{
-						num2--;
+						target--;
 					}
 					break;
 				}
 			}
-			num = num2;
-			if (num2 <= 0)
+			start = target;
+			if (target <= 0)
 			{
 				break;
 			}
-			if (textMask[num2] != DecimalSeparatorMask || (textMask[num2 - 1] != LiteralMask && textMask[num2 - 1] != DecimalSeparatorMask))
+			if (textMask[target] != DecimalSeparatorMask || (textMask[target - 1] != LiteralMask && textMask[target - 1] != DecimalSeparatorMask))
 			{
-				if (textMask[num2] != ExponentPrefixMask || (textMask[num2 - 1] != LiteralMask && textMask[num2 - 1] != ExponentPrefixMask))
+				if (textMask[target] != ExponentPrefixMask || (textMask[target - 1] != LiteralMask && textMask[target - 1] != ExponentPrefixMask))
 				{
 					break;
 				}
 			}
 		}
-		ButtonOffsetX.Select(num2, 0);
+		ButtonOffsetX.Select(target, 0);
 	}
 	/// <summary>
 	/// Mirror of MoveCaretLeft for the right direction.
 	/// </summary>
 	private void MoveCaretRight()
 	{
-		int num = ButtonOffsetX.SelectionStart;
-		int num2;
+		int start = ButtonOffsetX.SelectionStart;
+		int target;
 		while (true)
 		{
-			num2 = textMask.Length;
-			for (int i = num; i < num2; i++)
+			target = textMask.Length;
+			for (int i = start; i < target; i++)
 			{
 				if (textMask[i] != LiteralMask)
 				{
-					if (i == num)
+					if (i == start)
 					{
-						num2 = i + 1;
+						target = i + 1;
 						break;
 					}
-					num2 = i;
+					target = i;
 					break;
 				}
 			}
-			num = num2;
-			if (num2 >= textMask.Length)
+			start = target;
+			if (target >= textMask.Length)
 			{
 				break;
 			}
-			if (textMask[num2] != DecimalSeparatorMask || (textMask[num2 - 1] != LiteralMask && textMask[num2 - 1] != DecimalSeparatorMask))
+			if (textMask[target] != DecimalSeparatorMask || (textMask[target - 1] != LiteralMask && textMask[target - 1] != DecimalSeparatorMask))
 			{
-				if (textMask[num2] != ExponentPrefixMask || (textMask[num2 - 1] != LiteralMask && textMask[num2 - 1] != ExponentPrefixMask))
+				if (textMask[target] != ExponentPrefixMask || (textMask[target - 1] != LiteralMask && textMask[target - 1] != ExponentPrefixMask))
 				{
 					break;
 				}
 			}
 		}
-		ButtonOffsetX.Select(num2, 0);
+		ButtonOffsetX.Select(target, 0);
 	}
 	/// <summary>
 	/// Removes the digit right of the caret, with the same selection and sign handling as
@@ -2256,7 +2256,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 			return;
 		}
 		string oldText = Text;
-		bool flag = true;
+		bool changed = true;
 		if (caretRegion == CaretRegion.Integer && caretOffset > 0)
 		{
 			string digits = parts.Caption;
@@ -2282,14 +2282,14 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 			}
 			else
 			{
-				flag = false;
+				changed = false;
 			}
 		}
-		if (flag)
+		if (changed)
 		{
 			number.LoadParts(parts, true);
 		}
-		CompleteEdit(oldText, true, false, flag);
+		CompleteEdit(oldText, true, false, changed);
 	}
 	/// <summary>
 	/// Handles one typed, pasted or assigned character; anything not recognised is ignored. Letters
@@ -2337,7 +2337,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 		base.SuppressNotify = true;
 		DeleteSelection();
 		LocateCaret();
-		bool flag = true;
+		bool changed = true;
 		string text = parts.Caption;
 		if ((caretRegion == CaretRegion.Integer || caretRegion == CaretRegion.None) && text.Length < currentFormat.MaxIntegerDigits)
 		{
@@ -2361,12 +2361,12 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 				}
 				else
 				{
-					flag = false;
+					changed = false;
 				}
 			}
 		}
 		base.SuppressNotify = suppress;
-		if (flag)
+		if (changed)
 		{
 			number.LoadParts(parts, false);
 			CompleteEdit(null, true, false, true);
@@ -2390,7 +2390,7 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 			return;
 		}
 		string oldText = Text;
-		bool flag = false;
+		bool changed = false;
 		// With no fraction digits, Backspace only moves the caret to the integer part, which hides
 		// the separator; an empty exponent is left the same way.
 		if (caretRegion == CaretRegion.Fraction && parts.Tooltip.Length == 0)
@@ -2419,13 +2419,13 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 				// Example: Caption "1234" with offset 1 (caret before '4') removes index 2, giving
 				// "124".
 				parts.Caption = digits.Remove(digits.Length - caretOffset - 1, 1);
-				flag = true;
+				changed = true;
 			}
 			else if (caretRegion == CaretRegion.Fraction && caretOffset > 0)
 			{
 				caretOffset--;
 				parts.Tooltip = parts.Tooltip.Remove(caretOffset, 1);
-				flag = true;
+				changed = true;
 			}
 			else
 			{
@@ -2433,15 +2433,15 @@ internal class NumericBoxElement: RibbonElementBase2, IMnemonicElement, RibbonIt
 				if (caretRegion == CaretRegion.Exponent && caretOffset < digits.Length)
 				{
 					parts.Description = digits.Remove(digits.Length - caretOffset - 1, 1);
-					flag = true;
+					changed = true;
 				}
 			}
 		}
-		if (flag)
+		if (changed)
 		{
 			number.LoadParts(parts, true);
 		}
-		CompleteEdit(oldText, true, false, flag);
+		CompleteEdit(oldText, true, false, changed);
 	}
 	private void OnSpinUpClick(object sender, EventArgs e)
 	{

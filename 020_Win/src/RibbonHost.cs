@@ -630,36 +630,36 @@ internal class RibbonHost : ColumnPanel
 	{
 		get
 		{
-			int num = this.ribbon.Width;
-			if (num == 0)
+			int width = this.ribbon.Width;
+			if (width == 0)
 			{
 				Control parent;
 				parent = this.ribbon.Parent;
 				if (parent != null)
 				{
-					num = parent.Width - parent.Padding.Left - parent.Padding.Right;
+					width = parent.Width - parent.Padding.Left - parent.Padding.Right;
 				}
 			}
-			if (num > 0)
+			if (width > 0)
 			{
 				if (this.headerImagePanel.Visible)
 				{
-					num -= this.headerImagePanel.Width;
+					width -= this.headerImagePanel.Width;
 				}
 				if (this.appMenuArea.Visible)
 				{
-					num -= this.appMenuArea.Width;
+					width -= this.appMenuArea.Width;
 				}
 				if (this.toolBarHost.Visible)
 				{
-					num -= this.toolBarHost.Width;
+					width -= this.toolBarHost.Width;
 				}
 				if (this.configToolBar.Visible)
 				{
-					num -= this.configToolBar.Width;
+					width -= this.configToolBar.Width;
 				}
 			}
-			return num;
+			return width;
 		}
 	}
 
@@ -725,8 +725,8 @@ internal class RibbonHost : ColumnPanel
 					return i;
 				}
 			}
-			int num;
-			num = children.Count;
+			int tabsBefore;
+			tabsBefore = children.Count;
 			for (int j = 1; j < this.hostAdapter.Children.Count; j++)
 			{
 				children = ((RibbonTabContainer)this.hostAdapter.Children[j]).Children;
@@ -734,10 +734,10 @@ internal class RibbonHost : ColumnPanel
 				{
 					if (((XRibbonTab)children[k]).Checked)
 					{
-						return k + num;
+						return k + tabsBefore;
 					}
 				}
-				num += children.Count;
+				tabsBefore += children.Count;
 			}
 			return -1;
 		}
@@ -812,17 +812,17 @@ internal class RibbonHost : ColumnPanel
 		this.ribbon.UpdateContextualGroupWidths();
 		base.Layout(graphics);
 		this.tabScrollPanel.ScrollIfPending(this.ActiveTab);
-		int num;
-		num = 0;
-		bool flag;
-		flag = false;
+		int offset;
+		offset = 0;
+		bool hasContextual;
+		hasContextual = false;
 		Rectangle bounds;
 		bounds = this.ribbon.GetBounds(this.TabStrip.p_b);
 		bool reversed;
 		reversed = this.IsTabsReversed;
-		// When the tab header row is shown, num becomes the distance between the first visible
+		// When the tab header row is shown, offset becomes the distance between the first visible
 		// contextual container and the element bounded by TabStrip.p_b. Right edges are compared
-		// in right-to-left layout. flag records that such a container exists.
+		// in right-to-left layout. hasContextual records that such a container exists.
 		if (!this.ribbon.HideTabHeaderRow)
 		{
 			for (int i = 1; i < this.hostAdapter.Children.Count; i++)
@@ -831,183 +831,183 @@ internal class RibbonHost : ColumnPanel
 				container = (RibbonTabContainer)this.hostAdapter.Children[i];
 				if (container.Visible)
 				{
-					Rectangle bounds2;
-					bounds2 = this.ribbon.GetBounds(container);
+					Rectangle containerBounds;
+					containerBounds = this.ribbon.GetBounds(container);
 					if (!reversed)
 					{
-						num = bounds.X - bounds2.X;
+						offset = bounds.X - containerBounds.X;
 					}
 					else
 					{
-						num = bounds2.Right - bounds.Right;
+						offset = containerBounds.Right - bounds.Right;
 					}
-					flag = true;
+					hasContextual = true;
 					break;
 				}
 			}
 		}
-		bool flag2;
-		flag2 = false;
-		int num2;
-		num2 = this.tabStrip.Width;
-		// With no visible contextual container, num becomes a fixed reserve minus the tab strip
+		bool changed;
+		changed = false;
+		int stripWidth;
+		stripWidth = this.tabStrip.Width;
+		// With no visible contextual container, offset becomes a fixed reserve minus the tab strip
 		// width. The reserve is 60 logical units when hosted in a form and 2 otherwise. A negative
 		// result means the header has room to spare. For example, a 300 px strip at 100% gives 60
 		// - 300 = -240.
-		if (!flag)
+		if (!hasContextual)
 		{
-			num = 2;
+			offset = 2;
 			if (this.ribbon.HostForm != null)
 			{
-				num = ((ISupportDpi)this.ribbonControl).LogicalToDeviceUnits(60);
+				offset = ((ISupportDpi)this.ribbonControl).LogicalToDeviceUnits(60);
 			}
-			num -= num2;
+			offset -= stripWidth;
 		}
-		// num3 is how far the QAT is wider than its row. It is positive only when the QAT
+		// overflow is how far the QAT is wider than its row. It is positive only when the QAT
 		// overflows. Once items sit in the popup, this step is skipped until they are restored.
 		if (this.qatVisible && !this.qatOverflowed)
 		{
-			int num3;
-			num3 = this.qat.Width - this.qatRow.Width;
+			int overflow;
+			overflow = this.qat.Width - this.qatRow.Width;
 			if (this.qat.ContentElement)
 			{
-				flag2 = this.MoveOverflowingQatItems(num3) > 0;
+				changed = this.MoveOverflowingQatItems(overflow) > 0;
 			}
 			else
 			{
 				// Spare header room is dropped when the QAT overflows, so exactly the overflow
-				// must be freed. If the QAT fits, num stays at or below zero and nothing moves.
+				// must be freed. If the QAT fits, offset stays at or below zero and nothing moves.
 				// Example: spare -240 with overflow 50 gives a required width of 50.
-				if (num3 > 0 && num < 0)
+				if (overflow > 0 && offset < 0)
 				{
-					num = 0;
+					offset = 0;
 				}
-				num += num3;
-				int num4;
-				num4 = this.MoveOverflowingQatItems(num);
+				offset += overflow;
+				int freed;
+				freed = this.MoveOverflowingQatItems(offset);
 				// The strip counts as wider by the width freed beyond the overflow. Example:
-				// overflow 50 and freed 78 add 28 to num2.
-				if (num4 > 0)
+				// overflow 50 and freed 78 add 28 to stripWidth.
+				if (freed > 0)
 				{
-					num -= num4;
-					num2 += num4 - num3;
-					flag2 = true;
+					offset -= freed;
+					stripWidth += freed - overflow;
+					changed = true;
 				}
 			}
 		}
-		if (flag)
+		if (hasContextual)
 		{
 			// A negative offset is absorbed by setting tabStrip.p_a.Width to its size, and the
 			// offset restarts at zero. The layout is flagged as changed.
-			if (num < 0)
+			if (offset < 0)
 			{
-				this.tabStrip.p_a.Width = -num;
-				flag2 = true;
-				num = 0;
+				this.tabStrip.p_a.Width = -offset;
+				changed = true;
+				offset = 0;
 			}
-			int num5;
-			num5 = this.tabStrip.p_a.Width;
-			int num6;
-			// num6 is the room left in the scrollable tab area after the regular tabs. Contextual
+			int usedWidth;
+			usedWidth = this.tabStrip.p_a.Width;
+			int room;
+			// room is the space left in the scrollable tab area after the regular tabs. Contextual
 			// containers are only widened while they fit in it.
-			num6 = this.tabScrollPanel.ScrollablePanel.Width - this.hostAdapter.TabStripPanel.Width;
-			bool flag3;
-			flag3 = true;
+			room = this.tabScrollPanel.ScrollablePanel.Width - this.hostAdapter.TabStripPanel.Width;
+			bool isFirst;
+			isFirst = true;
 			for (int j = 1; j < this.hostAdapter.Children.Count; j++)
 			{
-				RibbonTabContainer container2;
-				container2 = (RibbonTabContainer)this.hostAdapter.Children[j];
-				if (container2.Visible)
+				RibbonTabContainer container;
+				container = (RibbonTabContainer)this.hostAdapter.Children[j];
+				if (container.Visible)
 				{
 					XRibbonContextualTabGroup tabGroup;
-					tabGroup = container2.TabGroup;
+					tabGroup = container.TabGroup;
 					int width;
-					width = container2.Width;
-					int width2;
-					width2 = tabGroup.Width;
+					width = container.Width;
+					int headerWidth;
+					headerWidth = tabGroup.Width;
 					// Only the first visible group carries the leading offset. Later groups start
 					// from their own widths.
-					if (flag3)
+					if (isFirst)
 					{
-						width2 += num;
-						flag3 = false;
+						headerWidth += offset;
+						isFirst = false;
 					}
 					// When a group's tabs are wider than its header, the header is widened to
 					// match.
-					num = width - width2;
-					if (num > 0)
+					offset = width - headerWidth;
+					if (offset > 0)
 					{
-						tabGroup.Width += num;
-						num = 0;
-						flag2 = true;
+						tabGroup.Width += offset;
+						offset = 0;
+						changed = true;
 					}
-					// After the sign flip, a positive num is how much wider the header is than its
+					// After the sign flip, a positive offset is how much wider the header is than its
 					// tabs. That width must be added to the tabs.
-					num = -num;
+					offset = -offset;
 					// Widening that would overflow the remaining scroll room is skipped entirely,
 					// not partly applied.
-					if (width + num > num6)
+					if (width + offset > room)
 					{
-						num = 0;
+						offset = 0;
 					}
-					if (num != 0)
+					if (offset != 0)
 					{
-						width += num;
-						container2.Width = width;
-						flag2 = true;
-						int num7;
-						num7 = 0;
+						width += offset;
+						container.Width = width;
+						changed = true;
+						int visibleTabs;
+						visibleTabs = 0;
 						ElementList children;
-						children = container2.Children;
+						children = container.Children;
 						int k;
 						for (k = 0; k < children.Count; k++)
 						{
 							if (children[k].Visible)
 							{
-								num7++;
+								visibleTabs++;
 							}
 						}
-						int num8;
-						num8 = 0;
+						int tabIndex;
+						tabIndex = 0;
 						// The extra width is shared across visible tabs as padding on top of a
 						// 20-logical-unit base. Each tab gets the remainder divided by the tabs
 						// left, so the parts add up exactly. Example: 10 over 3 tabs gives 3, 3,
 						// 4.
-						while (num7 > 0)
+						while (visibleTabs > 0)
 						{
 							XRibbonTab ribbonTab;
-							ribbonTab = (XRibbonTab)children[num8];
+							ribbonTab = (XRibbonTab)children[tabIndex];
 							if (ribbonTab.Visible)
 							{
-								int num9;
-								num9 = num / num7;
-								num -= num9;
-								num7--;
-								ribbonTab.SetPadding(((ISupportDpi)this.ribbonControl).LogicalToDeviceUnits(20) + num9);
+								int padding;
+								padding = offset / visibleTabs;
+								offset -= padding;
+								visibleTabs--;
+								ribbonTab.SetPadding(((ISupportDpi)this.ribbonControl).LogicalToDeviceUnits(20) + padding);
 							}
-							num8++;
+							tabIndex++;
 						}
 					}
-					num6 -= width;
-					int width3;
-					width3 = tabGroup.Width;
-					num5 += width3;
-					// num5 sums the headers laid out so far. Any part past the strip width num2 is
+					room -= width;
+					int newHeaderWidth;
+					newHeaderWidth = tabGroup.Width;
+					usedWidth += newHeaderWidth;
+					// usedWidth sums the headers laid out so far. Any part past the strip width (stripWidth) is
 					// cut from this header, never below zero. Example: strip 500, 400 used, header
 					// 150 gives a header of 100.
-					num = num5 - num2;
-					if (num > 0)
+					offset = usedWidth - stripWidth;
+					if (offset > 0)
 					{
-						if (num < width3)
+						if (offset < newHeaderWidth)
 						{
-							tabGroup.Width = width3 - num;
+							tabGroup.Width = newHeaderWidth - offset;
 						}
 						else
 						{
 							tabGroup.Width = 0;
 						}
-						num5 = num2;
-						flag2 = true;
+						usedWidth = stripWidth;
+						changed = true;
 					}
 				}
 			}
@@ -1015,7 +1015,7 @@ internal class RibbonHost : ColumnPanel
 		// MoveQatItemsToPopup sets relayoutPending, which asks for a full second pass. The flag is
 		// cleared before the recursive call so the recursion runs once. Any other change only
 		// needs the base layout again.
-		if (flag2)
+		if (changed)
 		{
 			if (this.relayoutPending)
 			{
@@ -1035,38 +1035,38 @@ internal class RibbonHost : ColumnPanel
 	/// </summary>
 	private int MoveOverflowingQatItems(int requiredWidth)
 	{
-		int num;
-		num = ((this.qatButtons.Visible) ? 0 : (-((ISupportDpi)this.ribbonControl).LogicalToDeviceUnits(RibbonConst.cd.Width)));
+		int freed;
+		freed = ((this.qatButtons.Visible) ? 0 : (-((ISupportDpi)this.ribbonControl).LogicalToDeviceUnits(RibbonConst.cd.Width)));
 		if (requiredWidth > 0)
 		{
-			int num2;
-			num2 = 0;
+			int count;
+			count = 0;
 			ElementList children;
 			children = this.qat.Children;
 			// Walks from the last item. Hidden items are counted in the move but add no width.
 			for (int i = children.Count - 1; i >= 0; i--)
 			{
-				num2++;
+				count++;
 				Element element;
 				element = children[i];
 				if (element.Visible)
 				{
-					num += element.Width;
-					if (num >= requiredWidth)
+					freed += element.Width;
+					if (freed >= requiredWidth)
 					{
 						break;
 					}
 				}
 			}
-			if (num > 0)
+			if (freed > 0)
 			{
-				this.MoveQatItemsToPopup(num2);
+				this.MoveQatItemsToPopup(count);
 				UiaItem uiaItem;
 				uiaItem = UiaItem.FindUiaItemInCache(this.OwnerRibbon.Qat);
 				uiaItem?.RefreshInnerItems();
 			}
 		}
-		return num;
+		return freed;
 	}
 
 	internal void AlignToolBar(Element toolBar, ToolBarHorizontalAlignment alignment)
@@ -1193,16 +1193,16 @@ internal class RibbonHost : ColumnPanel
 		{
 			return (XRibbonTab)children[index];
 		}
-		int num;
-		num = ((ArrayList)children).Count;
+		int tabsBefore;
+		tabsBefore = ((ArrayList)children).Count;
 		for (int i = 1; i < this.hostAdapter.Children.Count; i++)
 		{
 			children = ((RibbonTabContainer)this.hostAdapter.Children[i]).Children;
-			if (num + ((ArrayList)children).Count > index)
+			if (tabsBefore + ((ArrayList)children).Count > index)
 			{
-				return (XRibbonTab)children[index - num];
+				return (XRibbonTab)children[index - tabsBefore];
 			}
-			num += ((ArrayList)children).Count;
+			tabsBefore += ((ArrayList)children).Count;
 		}
 		return null;
 	}
@@ -1228,16 +1228,16 @@ internal class RibbonHost : ColumnPanel
 			}
 			if (oldTab != null)
 			{
-				int num;
-				num = ((this.tabsCollapsed || this.ribbon.Initializing) ? 0 : this.GetContentAreaHeight());
+				int contentHeight;
+				contentHeight = ((this.tabsCollapsed || this.ribbon.Initializing) ? 0 : this.GetContentAreaHeight());
 				oldTab.Checked = false;
 				if (oldTab.DropDown != null)
 				{
 					oldTab.DropDown.IsDroppedDown = false;
 				}
-				if (num != 0)
+				if (contentHeight != 0)
 				{
-					this.ribbon.Height -= num;
+					this.ribbon.Height -= contentHeight;
 				}
 			}
 		}
@@ -1319,9 +1319,9 @@ internal class RibbonHost : ColumnPanel
 			this.tabsCollapsed = true;
 			this.normalContentPanel.Visible = false;
 			this.simplifiedContentPanel.Visible = false;
-			C1Ribbon obj;
-			obj = this.ribbon;
-			obj.Height -= this.GetContentAreaHeight();
+			C1Ribbon ownerRibbon;
+			ownerRibbon = this.ribbon;
+			ownerRibbon.Height -= this.GetContentAreaHeight();
 		}
 		// In design mode the active tab stays checked and only its ribbon state is refreshed.
 		if (!this.IsDesignMode)
@@ -1350,9 +1350,9 @@ internal class RibbonHost : ColumnPanel
 		if (this.IsSimplifiedView)
 		{
 			this.UpdateContentAreaVisibility();
-			C1Ribbon obj;
-			obj = this.ribbon;
-			obj.Height -= this.GetContentAreaHeight();
+			C1Ribbon ownerRibbon;
+			ownerRibbon = this.ribbon;
+			ownerRibbon.Height -= this.GetContentAreaHeight();
 		}
 		else
 		{
@@ -1388,23 +1388,23 @@ internal class RibbonHost : ColumnPanel
 		children = this.normalTabPages.Children;
 		ElementList elementList;
 		elementList = this.hostAdapter.TabStripPanel.Children;
-		foreach (XRibbonTab item in (IEnumerable)((ArrayList)elementList))
+		foreach (XRibbonTab tab in (IEnumerable)((ArrayList)elementList))
 		{
-			item.ContentHost.ContentEnabled = true;
-			if (!((ArrayList)children).Contains(item.ContentHost))
+			tab.ContentHost.ContentEnabled = true;
+			if (!((ArrayList)children).Contains(tab.ContentHost))
 			{
-				((ArrayList)this.normalTabPages.Children).Add(item.ContentHost);
+				((ArrayList)this.normalTabPages.Children).Add(tab.ContentHost);
 			}
 		}
 		for (int i = 1; i < this.hostAdapter.Children.Count; i++)
 		{
 			elementList = ((RibbonTabContainer)this.hostAdapter.Children[i]).Children;
-			foreach (XRibbonTab item2 in (IEnumerable)((ArrayList)elementList))
+			foreach (XRibbonTab tab in (IEnumerable)((ArrayList)elementList))
 			{
-				item2.ContentHost.ContentEnabled = true;
-				if (!((ArrayList)children).Contains(item2.ContentHost))
+				tab.ContentHost.ContentEnabled = true;
+				if (!((ArrayList)children).Contains(tab.ContentHost))
 				{
-					((ArrayList)this.normalTabPages.Children).Add(item2.ContentHost);
+					((ArrayList)this.normalTabPages.Children).Add(tab.ContentHost);
 				}
 			}
 		}
@@ -1417,37 +1417,37 @@ internal class RibbonHost : ColumnPanel
 			{
 				Element element;
 				element = children[j];
-				bool flag;
-				flag = false;
+				bool found;
+				found = false;
 				elementList = this.hostAdapter.TabStripPanel.Children;
-				foreach (XRibbonTab item3 in (IEnumerable)((ArrayList)elementList))
+				foreach (XRibbonTab tab in (IEnumerable)((ArrayList)elementList))
 				{
-					if (item3.ContentHost == element)
+					if (tab.ContentHost == element)
 					{
-						flag = true;
+						found = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!found)
 				{
 					for (int k = 1; k < this.hostAdapter.Children.Count; k++)
 					{
 						elementList = ((RibbonTabContainer)this.hostAdapter.Children[k]).Children;
-						foreach (XRibbonTab item4 in (IEnumerable)((ArrayList)elementList))
+						foreach (XRibbonTab tab in (IEnumerable)((ArrayList)elementList))
 						{
-							if (item4.ContentHost == element)
+							if (tab.ContentHost == element)
 							{
-								flag = true;
+								found = true;
 								break;
 							}
 						}
-						if (flag)
+						if (found)
 						{
 							break;
 						}
 					}
 				}
-				if (!flag)
+				if (!found)
 				{
 					((ArrayList)children).RemoveAt(j);
 				}
@@ -1458,21 +1458,21 @@ internal class RibbonHost : ColumnPanel
 		// Only the active tab's page is shown. With no active tab every child is hidden.
 		if (activeTab != null)
 		{
-			foreach (Element item5 in (IEnumerable)((ArrayList)children))
+			foreach (Element page in (IEnumerable)((ArrayList)children))
 			{
 				TabContentHost tabPage;
-				tabPage = item5 as TabContentHost;
+				tabPage = page as TabContentHost;
 				if (tabPage != null)
 				{
-					tabPage.SetVisible(item5 == activeTab.ContentHost);
+					tabPage.SetVisible(page == activeTab.ContentHost);
 				}
 			}
 		}
 		else
 		{
-			foreach (Element item6 in (IEnumerable)((ArrayList)children))
+			foreach (Element page in (IEnumerable)((ArrayList)children))
 			{
-				item6.Visible = false;
+				page.Visible = false;
 			}
 		}
 	}
@@ -1483,23 +1483,23 @@ internal class RibbonHost : ColumnPanel
 		children = this.simplifiedTabPages.Children;
 		ElementList elementList;
 		elementList = this.hostAdapter.TabStripPanel.Children;
-		foreach (XRibbonTab item in (IEnumerable)((ArrayList)elementList))
+		foreach (XRibbonTab tab in (IEnumerable)((ArrayList)elementList))
 		{
-			item.ContentHost.ContentEnabled = false;
-			if (!((ArrayList)children).Contains(item.ContentHost.ContentRow))
+			tab.ContentHost.ContentEnabled = false;
+			if (!((ArrayList)children).Contains(tab.ContentHost.ContentRow))
 			{
-				((ArrayList)this.simplifiedTabPages.Children).Add(item.ContentHost.ContentRow);
+				((ArrayList)this.simplifiedTabPages.Children).Add(tab.ContentHost.ContentRow);
 			}
 		}
 		for (int i = 1; i < this.hostAdapter.Children.Count; i++)
 		{
 			elementList = ((RibbonTabContainer)this.hostAdapter.Children[i]).Children;
-			foreach (XRibbonTab item2 in (IEnumerable)((ArrayList)elementList))
+			foreach (XRibbonTab tab in (IEnumerable)((ArrayList)elementList))
 			{
-				item2.ContentHost.ContentEnabled = false;
-				if (!((ArrayList)children).Contains(item2.ContentHost.ContentRow))
+				tab.ContentHost.ContentEnabled = false;
+				if (!((ArrayList)children).Contains(tab.ContentHost.ContentRow))
 				{
-					((ArrayList)this.simplifiedTabPages.Children).Add(item2.ContentHost.ContentRow);
+					((ArrayList)this.simplifiedTabPages.Children).Add(tab.ContentHost.ContentRow);
 				}
 			}
 		}
@@ -1510,37 +1510,37 @@ internal class RibbonHost : ColumnPanel
 			{
 				Element element;
 				element = children[j];
-				bool flag;
-				flag = false;
+				bool found;
+				found = false;
 				elementList = this.hostAdapter.TabStripPanel.Children;
-				foreach (XRibbonTab item3 in (IEnumerable)((ArrayList)elementList))
+				foreach (XRibbonTab tab in (IEnumerable)((ArrayList)elementList))
 				{
-					if (item3.ContentHost.ContentRow == element)
+					if (tab.ContentHost.ContentRow == element)
 					{
-						flag = true;
+						found = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!found)
 				{
 					for (int k = 1; k < this.hostAdapter.Children.Count; k++)
 					{
 						elementList = ((RibbonTabContainer)this.hostAdapter.Children[k]).Children;
-						foreach (XRibbonTab item4 in (IEnumerable)((ArrayList)elementList))
+						foreach (XRibbonTab tab in (IEnumerable)((ArrayList)elementList))
 						{
-							if (item4.ContentHost.ContentRow == element)
+							if (tab.ContentHost.ContentRow == element)
 							{
-								flag = true;
+								found = true;
 								break;
 							}
 						}
-						if (flag)
+						if (found)
 						{
 							break;
 						}
 					}
 				}
-				if (!flag)
+				if (!found)
 				{
 					((ArrayList)children).RemoveAt(j);
 				}
@@ -1550,16 +1550,16 @@ internal class RibbonHost : ColumnPanel
 		activeTab = this.ActiveTab;
 		if (activeTab != null)
 		{
-			foreach (Element item5 in (IEnumerable)((ArrayList)children))
+			foreach (Element row in (IEnumerable)((ArrayList)children))
 			{
-				item5.Visible = item5 == activeTab.ContentHost.ContentRow;
+				row.Visible = row == activeTab.ContentHost.ContentRow;
 			}
 		}
 		else
 		{
-			foreach (Element item6 in (IEnumerable)((ArrayList)children))
+			foreach (Element row in (IEnumerable)((ArrayList)children))
 			{
-				item6.Visible = false;
+				row.Visible = false;
 			}
 		}
 	}
@@ -1646,19 +1646,19 @@ internal class RibbonHost : ColumnPanel
 		children = this.qat.Children;
 		int total;
 		total = ((ArrayList)children).Count;
-		ArrayList arrayList;
-		arrayList = new ArrayList(count);
-		int num;
-		num = total - count;
-		for (int i = num; i < total; i++)
+		ArrayList movedItems;
+		movedItems = new ArrayList(count);
+		int first;
+		first = total - count;
+		for (int i = first; i < total; i++)
 		{
-			arrayList.Add(children[i]);
+			movedItems.Add(children[i]);
 		}
-		for (int j = total - 1; j >= num; j--)
+		for (int j = total - 1; j >= first; j--)
 		{
 			((ArrayList)children).RemoveAt(j);
 		}
-		((ArrayList)pane.Items).AddRange((ICollection)arrayList);
+		((ArrayList)pane.Items).AddRange((ICollection)movedItems);
 		this.qatPopup.ApplyStyle2(this.StyleSet);
 		this.relayoutPending = true;
 	}
@@ -1862,17 +1862,17 @@ internal class RibbonHost : ColumnPanel
 	{
 		if (this.qat.Visible && !this.qat.ContentElement)
 		{
-			int num;
-			num = ((ISupportDpi)this.ribbonControl).LogicalToDeviceUnits(this.StyleSet.p_b.ConstSet[StyleConst.QatIndent]);
+			int indent;
+			indent = ((ISupportDpi)this.ribbonControl).LogicalToDeviceUnits(this.StyleSet.p_b.ConstSet[StyleConst.QatIndent]);
 			if (this.IsAppMenuSimplified)
 			{
-				this.qatLeadingSpacer.Width = num / 2;
+				this.qatLeadingSpacer.Width = indent / 2;
 			}
 			else if (this.FormIconArea.Visible)
 			{
-				this.qatLeadingSpacer.Width = num;
+				this.qatLeadingSpacer.Width = indent;
 			}
-			this.qatTrailingSpacer.Width = num;
+			this.qatTrailingSpacer.Width = indent;
 		}
 	}
 
@@ -1885,9 +1885,9 @@ internal class RibbonHost : ColumnPanel
 		// dimmed watermark.
 		if (style.Name == "RibbonHeaderArea")
 		{
-			C1RibbonForm obj;
-			obj = this.ribbon.HostForm as C1RibbonForm;
-			if (obj != null && obj.p_ad)
+			C1RibbonForm form;
+			form = this.ribbon.HostForm as C1RibbonForm;
+			if (form != null && form.p_ad)
 			{
 				style.BackBrushProvider = ribbonStyle.BrushSet.CreateProvider(StyleBrush.FormBackground2);
 			}
@@ -1911,14 +1911,14 @@ internal class RibbonHost : ColumnPanel
 		RibbonStyle ribbonStyle;
 		ribbonStyle = this.ribbon.RibbonStyle;
 		base.Style = styles[XRibbonStyles.Ribbon];
-		int num;
-		num = base.ScaleToDeviceDPI(ribbonStyle.ConstSet[StyleConst.ContentAreaMarginsLeftRight]);
-		int num2;
-		num2 = base.ScaleToDeviceDPI(ribbonStyle.ConstSet[StyleConst.ContentAreaMarginsTopBottom]);
-		int num3;
-		num3 = ribbonStyle.ConstSet[StyleConst.ContentAreaCorners];
-		bool flag;
-		flag = ribbonStyle.FlagSet[StyleFlag.ContentAreaBorder];
+		int marginX;
+		marginX = base.ScaleToDeviceDPI(ribbonStyle.ConstSet[StyleConst.ContentAreaMarginsLeftRight]);
+		int marginY;
+		marginY = base.ScaleToDeviceDPI(ribbonStyle.ConstSet[StyleConst.ContentAreaMarginsTopBottom]);
+		int corners;
+		corners = ribbonStyle.ConstSet[StyleConst.ContentAreaCorners];
+		bool hasBorder;
+		hasBorder = ribbonStyle.FlagSet[StyleFlag.ContentAreaBorder];
 		this.topQatDock.Height = ((Control)this.ribbon).LogicalToDeviceUnits(ribbonStyle.ConstSet[StyleConst.FormTitleHeight]);
 		this.topQatDock.Style = styles[XQatStyles.TopQatArea];
 		this.qatRow.Style = styles[XQatStyles.QatRowPanel];
@@ -1927,7 +1927,7 @@ internal class RibbonHost : ColumnPanel
 		this.tabScrollPanel.Style = styles[XRibbonStyles.TabScrollableArea];
 		// Cloned so the padding set below doesn't change the style the scroll panel shares.
 		this.tabBarDock.Style = styles[XRibbonStyles.TabScrollableArea].Clone();
-		this.tabBarDock.Style.Padding = new Thickness(num, 0);
+		this.tabBarDock.Style.Padding = new Thickness(marginX, 0);
 		this.titleBar.Visible = this.IsRibbonBusy;
 		this.topToolBarRow.Style = styles[XQatStyles.TopQatArea];
 		this.normalContentPanel.Style = styles[XRibbonStyles.TabContentBackgroundArea];
@@ -1943,27 +1943,27 @@ internal class RibbonHost : ColumnPanel
 			this.bottomPanel.Visible = true;
 			if (!this.normalContentPanel.Visible && !this.simplifiedContentPanel.Visible)
 			{
-				this.normalTabPages.Style.Corners = (Corners)num3;
-				this.normalTabPages.Style.Margins = new Thickness(num, num2);
-				this.bottomPanel.Style.Corners = (Corners)num3;
-				this.bottomPanel.Style.Margins = new Thickness(num, num2);
-				this.bottomPanel.BorderThickness = (Thickness)(flag ? base.ScaleToDeviceDPI(1) : 0);
+				this.normalTabPages.Style.Corners = (Corners)corners;
+				this.normalTabPages.Style.Margins = new Thickness(marginX, marginY);
+				this.bottomPanel.Style.Corners = (Corners)corners;
+				this.bottomPanel.Style.Margins = new Thickness(marginX, marginY);
+				this.bottomPanel.BorderThickness = (Thickness)(hasBorder ? base.ScaleToDeviceDPI(1) : 0);
 			}
 			else
 			{
-				this.normalTabPages.Style.Corners = new Corners(num3, num3, 0, 0);
-				this.normalTabPages.Style.Margins = new Thickness(num, num2, num, 0);
-				this.bottomPanel.Style.Corners = new Corners(0, 0, num3, num3);
-				this.bottomPanel.Style.Margins = new Thickness(num, 0, num, num2);
-				this.bottomPanel.BorderThickness = (flag ? base.ScaleToDeviceDPI(new Thickness(1, 0, 1, 1)) : (Thickness)0);
+				this.normalTabPages.Style.Corners = new Corners(corners, corners, 0, 0);
+				this.normalTabPages.Style.Margins = new Thickness(marginX, marginY, marginX, 0);
+				this.bottomPanel.Style.Corners = new Corners(0, 0, corners, corners);
+				this.bottomPanel.Style.Margins = new Thickness(marginX, 0, marginX, marginY);
+				this.bottomPanel.BorderThickness = (hasBorder ? base.ScaleToDeviceDPI(new Thickness(1, 0, 1, 1)) : (Thickness)0);
 			}
-			this.bottomPanel.Style.Padding = new Thickness(num2);
+			this.bottomPanel.Style.Padding = new Thickness(marginY);
 		}
 		else
 		{
 			this.bottomPanel.Visible = false;
-			this.normalTabPages.Style.Corners = (Corners)num3;
-			this.normalTabPages.Style.Margins = new Thickness(num, num2);
+			this.normalTabPages.Style.Corners = (Corners)corners;
+			this.normalTabPages.Style.Margins = new Thickness(marginX, marginY);
 		}
 		int height;
 		height = styles[XRibbonStyles.TabPagesArea].Margins.Height;
@@ -1975,11 +1975,11 @@ internal class RibbonHost : ColumnPanel
 		this.appMenuArea.Style = styles[XAppMenuStyles.AppMenuArea];
 		this.simplifiedAppMenuArea.Style = this.appMenuArea.Style;
 		this.formIcon.Style = styles[XFormAreaStyles.FormIcon];
-		int num4;
+		int iconSize;
 		// The icon is square: the title height less twice the Y offset. Example: 30 and 5 give 20
 		// logical units.
-		num4 = ((Control)this.ribbon).LogicalToDeviceUnits(ribbonStyle.ConstSet[StyleConst.FormTitleHeight] - ribbonStyle.ConstSet[StyleConst.FormIconOffsetY] * 2);
-		this.formIcon.Size = new Size(num4, num4);
+		iconSize = ((Control)this.ribbon).LogicalToDeviceUnits(ribbonStyle.ConstSet[StyleConst.FormTitleHeight] - ribbonStyle.ConstSet[StyleConst.FormIconOffsetY] * 2);
+		this.formIcon.Size = new Size(iconSize, iconSize);
 		this.formIconArea.Style = styles[XFormAreaStyles.FormIconArea];
 		this.tabPanel.ApplyStyle(styles);
 		if (this.configToolBar.Visible)
@@ -2142,24 +2142,24 @@ internal class RibbonHost : ColumnPanel
 			this.LayoutChildren(graphics);
 			Thickness margins;
 			margins = this.ribbon.RibbonRoot.StyleSet[XRibbonStyles.TabPagesArea].Margins;
-			int num;
-			num = 0;
+			int tabPanelWidth;
+			tabPanelWidth = 0;
 			RibbonTabPanel tabPanel;
 			tabPanel = this.Children.Last as RibbonTabPanel;
 			if (tabPanel != null)
 			{
-				num = tabPanel.Width;
+				tabPanelWidth = tabPanel.Width;
 				Rectangle bounds;
 				bounds = tabPanel.Bounds;
 				bounds.Location = new Point((!this.RightToLeft) ? (base.Width - tabPanel.Width - margins.Right) : 0, base.Height - tabPanel.Height - margins.Bottom);
 				tabPanel.SetBounds(graphics, bounds);
 			}
-			int val;
-			val = 0;
-			int val2;
-			val2 = 0;
-			int num2;
-			num2 = -1;
+			int minWidth;
+			minWidth = 0;
+			int maxWidth;
+			maxWidth = 0;
+			int pageIndex;
+			pageIndex = -1;
 			for (int i = 0; i < this.Children.Count - 1; i++)
 			{
 				if (!this.Children[i].Visible)
@@ -2177,37 +2177,37 @@ internal class RibbonHost : ColumnPanel
 					enumerable = from g in tabPage.OwnerTab.Groups
 						where g.SizeCache.Count > 0
 						select g;
-					val = enumerable.Sum((XRibbonGroup group) => group.SizeCache.Min((KeyValuePair<GroupSizing, int> info) => info.Value));
-					val2 = enumerable.Sum((XRibbonGroup group) => group.SizeCache.Max((KeyValuePair<GroupSizing, int> info) => info.Value));
-					num2 = i;
+					minWidth = enumerable.Sum((XRibbonGroup group) => group.SizeCache.Min((KeyValuePair<GroupSizing, int> info) => info.Value));
+					maxWidth = enumerable.Sum((XRibbonGroup group) => group.SizeCache.Max((KeyValuePair<GroupSizing, int> info) => info.Value));
+					pageIndex = i;
 					break;
 				}
 			}
-			if (num2 == -1 || (this.ribbon.MeasuringTabs && !this.ribbon.OverflowLayout))
+			if (pageIndex == -1 || (this.ribbon.MeasuringTabs && !this.ribbon.OverflowLayout))
 			{
 				base.SetDirty(flag: false);
 				return;
 			}
 			Element element;
-			element = this.Children[num2];
-			Rectangle bounds2;
-			bounds2 = element.Bounds;
+			element = this.Children[pageIndex];
+			Rectangle pageBounds;
+			pageBounds = element.Bounds;
 			// A page whose smallest layout doesn't fit next to the tab panel is clamped to the
 			// room left. Otherwise it gets its largest layout. Example: width 500, tab panel 30,
 			// min 600 gives 470. Width 900 with max 800 gives 800.
-			if (base.Width - num < val)
+			if (base.Width - tabPanelWidth < minWidth)
 			{
-				bounds2.Width = base.Width - num;
+				pageBounds.Width = base.Width - tabPanelWidth;
 			}
-			else if (bounds2.Width != val2)
+			else if (pageBounds.Width != maxWidth)
 			{
-				bounds2.Width = val2;
+				pageBounds.Width = maxWidth;
 			}
 			if (this.RightToLeft)
 			{
-				bounds2.X = base.Width - bounds2.Width;
+				pageBounds.X = base.Width - pageBounds.Width;
 			}
-			element.SetBounds(graphics, bounds2);
+			element.SetBounds(graphics, pageBounds);
 			base.SetDirty(flag: false);
 		}
 

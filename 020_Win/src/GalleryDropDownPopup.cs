@@ -136,124 +136,124 @@ internal class GalleryDropDownPopup : DropDownPopupBase
     Rectangle parentBounds)
   {
     ScrollBarPanel scrollGroupPanel = this.m_paneElemenet.ScrollPanel;
-    // num1 is the height of the fixed parts that never scroll: the filter separator and panel plus
+    // fixedHeight is the height of the fixed parts that never scroll: the filter separator and panel plus
     // 3 in compact layout, the extra-items separator and panel when it has children, and the grip
     // panel when ItemKey is set.
-    int num1 = 0;
+    int fixedHeight = 0;
     if (this.m_element.HasCompactLayout)
-      num1 += ((Element) this.m_paneElemenet.FilterSeparator).Height + ((Element) this.m_paneElemenet.FilterPanel).Height + 3;
+      fixedHeight += ((Element) this.m_paneElemenet.FilterSeparator).Height + ((Element) this.m_paneElemenet.FilterPanel).Height + 3;
     if (((Element) this.m_paneElemenet.ExtraItemsPanel).HasChildren)
-      num1 += ((Element) this.m_paneElemenet.ExtraSeparator).Height + ((Element) this.m_paneElemenet.ExtraItemsPanel).Height;
+      fixedHeight += ((Element) this.m_paneElemenet.ExtraSeparator).Height + ((Element) this.m_paneElemenet.ExtraItemsPanel).Height;
     if (((XRibbonDropDownBase) this.m_element).ItemKey)
-      num1 += ((Element) this.m_paneElemenet.GripPanel).Height;
-    Rectangle rectangle1 = parentBounds;
-    Rectangle workingArea = Screen.FromRectangle(rectangle1).WorkingArea;
+      fixedHeight += ((Element) this.m_paneElemenet.GripPanel).Height;
+    Rectangle anchor = parentBounds;
+    Rectangle workingArea = Screen.FromRectangle(anchor).WorkingArea;
     _ = this.m_element.RibbonItem;
     bool isRightToLeft = ((XRibbonElement) this.m_element).IsRightToLeft;
-    int num2 = this.LogicalToDeviceUnits(this.m_element.MaxDropDownHeight);
-    int num3 = this.m_element.ItemPanelHeight;
-    int num4 = this.LogicalToDeviceUnits(this.m_element.ItemSize.Height);
-    if (num3 < num4)
-      num3 = num4;
+    int maxHeight = this.LogicalToDeviceUnits(this.m_element.MaxDropDownHeight);
+    int itemPanelHeight = this.m_element.ItemPanelHeight;
+    int itemHeight = this.LogicalToDeviceUnits(this.m_element.ItemSize.Height);
+    if (itemPanelHeight < itemHeight)
+      itemPanelHeight = itemHeight;
     int minColWidth = this.m_element.ItemPanelWidth;
-    // num5 is 3 logical pixels in device units. It is added to both width and height after the
+    // margin is 3 logical pixels in device units. It is added to both width and height after the
     // scroll panel has been sized.
-    int num5 = this.LogicalToDeviceUnits(3);
+    int margin = this.LogicalToDeviceUnits(3);
     if (!this.m_element.IsGroupHosted)
     {
       GalleryDropDown paneElemenet;
       if (this.m_element.IsHiddenInBackstageLayout)
       {
         paneElemenet = this.m_paneElemenet;
-        // The value is num1 plus the style's gallery height constant less 3, converted to device
+        // The value is fixedHeight plus the style's gallery height constant less 3, converted to device
         // units.
-        paneElemenet.CurrentStyle = num1 + this.LogicalToDeviceUnits(((XRibbonElement) this.m_element).ControlStyle.ConstSet[StyleConst.ExpandedMediumGalleryHeight] - 3);
+        paneElemenet.CurrentStyle = fixedHeight + this.LogicalToDeviceUnits(((XRibbonElement) this.m_element).ControlStyle.ConstSet[StyleConst.ExpandedMediumGalleryHeight] - 3);
       }
       else
       {
         paneElemenet = this.m_paneElemenet;
-        paneElemenet.CurrentStyle = num1 + this.LogicalToDeviceUnits(((XRibbonElement) this.m_element).ControlStyle.ConstSet[StyleConst.ExpandedGalleryHeight] - 3);
+        paneElemenet.CurrentStyle = fixedHeight + this.LogicalToDeviceUnits(((XRibbonElement) this.m_element).ControlStyle.ConstSet[StyleConst.ExpandedGalleryHeight] - 3);
       }
     }
     else
     {
-      int num6 = height - num5;
-      int num7 = num6 - this.LogicalToDeviceUnits(((XRibbonElement) this.m_element).ControlStyle.ConstSet[StyleConst.ExpandedGalleryPadding]) * 2;
-      // In a group the value is num1 plus the smaller of the height limit and the incoming height
+      int innerHeight = height - margin;
+      int galleryHeight = innerHeight - this.LogicalToDeviceUnits(((XRibbonElement) this.m_element).ControlStyle.ConstSet[StyleConst.ExpandedGalleryPadding]) * 2;
+      // In a group the value is fixedHeight plus the smaller of the height limit and the incoming height
       // less the 3-pixel margin and twice the gallery padding.
-      this.m_paneElemenet.CurrentStyle = num1 + Math.Min(num2, num7);
+      this.m_paneElemenet.CurrentStyle = fixedHeight + Math.Min(maxHeight, galleryHeight);
     }
     // The scrolling area gets MaxDropDownHeight or the item panel height, whichever is smaller,
-    // and never less than one item. For example, a limit of 300, a panel of 500 and num1 of 40
+    // and never less than one item. For example, a limit of 300, a panel of 500 and fixedHeight of 40
     // give a height of 340 and a scroll panel of 300, so the scroll bar branch below is taken.
-    height = num1 + Math.Min(num2, num3);
-    int width1 = minColWidth;
-    if (width1 < width)
-      width1 = width;
+    height = fixedHeight + Math.Min(maxHeight, itemPanelHeight);
+    int panelWidth = minColWidth;
+    if (panelWidth < width)
+      panelWidth = width;
     else
-      width = width1;
-    ((Element) scrollGroupPanel).Height = height - num1;
+      width = panelWidth;
+    ((Element) scrollGroupPanel).Height = height - fixedHeight;
     ((Element) scrollGroupPanel).Width = width;
-    width += num5;
-    height += num5;
+    width += margin;
+    height += margin;
     // A vertical scroll bar is reserved when ItemKey is set or when the scroll area is shorter
     // than the item panel. The popup is widened by the scroll bar width so items are not covered.
-    if (((XRibbonDropDownBase) this.m_element).ItemKey || (height - num1 - num5 < num3 ? 1 : 0) != 0)
+    if (((XRibbonDropDownBase) this.m_element).ItemKey || (height - fixedHeight - margin < itemPanelHeight ? 1 : 0) != 0)
     {
       if (this.m_element.HostsGalleryPanel)
       {
         scrollGroupPanel.ForceScrollBars = false;
-        width1 += ((Element) scrollGroupPanel.ScrollBarVertical).Width + this.LogicalToDeviceUnits(1);
-        scrollGroupPanel.ContentElement.Width = width1 - num5;
+        panelWidth += ((Element) scrollGroupPanel.ScrollBarVertical).Width + this.LogicalToDeviceUnits(1);
+        scrollGroupPanel.ContentElement.Width = panelWidth - margin;
       }
       else
       {
         scrollGroupPanel.ForceScrollBars = true;
-        width1 += ((Element) scrollGroupPanel.ScrollBarVertical).Width;
+        panelWidth += ((Element) scrollGroupPanel.ScrollBarVertical).Width;
       }
-      ((Element) scrollGroupPanel).Width = width1;
-      width = width1 + num5;
+      ((Element) scrollGroupPanel).Width = panelWidth;
+      width = panelWidth + margin;
     }
     else
     {
       scrollGroupPanel.ForceScrollBars = false;
       scrollGroupPanel.ScrollBars = ScrollBars.None;
     }
-    int num8 = this.LogicalToDeviceUnits(1);
+    int onePixel = this.LogicalToDeviceUnits(1);
     if (!this.SuppressAutoClose)
     {
-      this.m_paneElemenet.MinWidth = width1 + num8;
+      this.m_paneElemenet.MinWidth = panelWidth + onePixel;
       this.SuppressAutoClose = false;
     }
-    // flag1 becomes GripOnTop. It is true when the popup was moved to end at or above the anchor
+    // gripOnTop becomes GripOnTop. It is true when the popup was moved to end at or above the anchor
     // instead of hanging below it.
-    bool flag1;
+    bool gripOnTop;
     if (this.m_element.IsGroupHosted)
     {
-      y = rectangle1.Top;
+      y = anchor.Top;
       if (y + height > workingArea.Bottom)
       {
-        y = rectangle1.Bottom - height;
+        y = anchor.Bottom - height;
         if (y >= workingArea.Top)
         {
-          flag1 = true;
+          gripOnTop = true;
         }
         else
         {
           y = workingArea.Top;
-          flag1 = false;
+          gripOnTop = false;
         }
       }
       else
-        flag1 = false;
+        gripOnTop = false;
       if (!isRightToLeft)
       {
-        x = rectangle1.X;
+        x = anchor.X;
         if (x + width > workingArea.Right)
           x = workingArea.Right - width;
       }
       else
-        x = rectangle1.Right - width;
+        x = anchor.Right - width;
     }
     else if (this.m_element.IsMenuLayout)
     {
@@ -261,23 +261,23 @@ internal class GalleryDropDownPopup : DropDownPopupBase
       // side if it would leave the working area.
       if (!isRightToLeft)
       {
-        x = rectangle1.Right + num8;
+        x = anchor.Right + onePixel;
         if (x + width > workingArea.Right)
-          x = rectangle1.Left - width - num8;
+          x = anchor.Left - width - onePixel;
       }
       else
       {
-        x = rectangle1.Left - width - num8;
+        x = anchor.Left - width - onePixel;
         if (x < workingArea.Left)
-          x = rectangle1.Right + num8;
+          x = anchor.Right + onePixel;
       }
-      y = rectangle1.Top;
+      y = anchor.Top;
       if (y + height > workingArea.Bottom)
       {
         y = workingArea.Bottom - height;
         if (y >= workingArea.Top)
         {
-          flag1 = true;
+          gripOnTop = true;
         }
         else
         {
@@ -285,11 +285,11 @@ internal class GalleryDropDownPopup : DropDownPopupBase
           // If the popup is taller than the working area, it is pinned to the top and its height
           // is cut to fit the screen.
           height = workingArea.Bottom - y;
-          flag1 = false;
+          gripOnTop = false;
         }
       }
       else
-        flag1 = false;
+        gripOnTop = false;
     }
     else
     {
@@ -300,62 +300,62 @@ internal class GalleryDropDownPopup : DropDownPopupBase
         case DropDownAlignment.Default:
           if (!isRightToLeft)
           {
-            x = width >= rectangle1.Width ? rectangle1.X : rectangle1.Right - width;
+            x = width >= anchor.Width ? anchor.X : anchor.Right - width;
             break;
           }
-          x = width >= rectangle1.Width ? rectangle1.Right - width : rectangle1.X;
+          x = width >= anchor.Width ? anchor.Right - width : anchor.X;
           break;
         case DropDownAlignment.Left:
-          x = !isRightToLeft ? rectangle1.X : rectangle1.Right - width;
+          x = !isRightToLeft ? anchor.X : anchor.Right - width;
           break;
         case DropDownAlignment.Center:
           // For example, an anchor at X 100 with width 200 and a popup 120 wide gives x = 100 + 40
           // = 140.
-          x = rectangle1.X + (rectangle1.Width - width) / 2;
+          x = anchor.X + (anchor.Width - width) / 2;
           break;
         case DropDownAlignment.Right:
-          x = !isRightToLeft ? rectangle1.Right - width : rectangle1.X;
+          x = !isRightToLeft ? anchor.Right - width : anchor.X;
           break;
         default:
-          x = rectangle1.X;
+          x = anchor.X;
           break;
       }
       if (x + width > workingArea.Right)
         x = workingArea.Right - width;
       if (this.StatusBarDropsOnTop)
       {
-        y = rectangle1.Top - height;
-        flag1 = true;
+        y = anchor.Top - height;
+        gripOnTop = true;
         if (y < workingArea.Top)
           y = workingArea.Top;
       }
       else
       {
-        y = rectangle1.Bottom;
+        y = anchor.Bottom;
         if (y + height > workingArea.Bottom)
         {
-          y = rectangle1.Top - height;
+          y = anchor.Top - height;
           if (y >= workingArea.Top)
           {
-            flag1 = true;
+            gripOnTop = true;
           }
           else
           {
-            y = rectangle1.Bottom;
+            y = anchor.Bottom;
             // If the popup fits neither below nor above, it stays below the anchor and its height
             // is cut to the space left on the screen.
             height = workingArea.Bottom - y;
-            flag1 = false;
+            gripOnTop = false;
           }
         }
         else
-          flag1 = false;
+          gripOnTop = false;
       }
     }
     // This clamp runs last, so when a popup is wider than the screen its left edge stays visible.
     if (x < workingArea.Left)
       x = workingArea.Left;
-    this.m_paneElemenet.GripOnTop = flag1;
+    this.m_paneElemenet.GripOnTop = gripOnTop;
   }
 
   internal override XView CreateView()

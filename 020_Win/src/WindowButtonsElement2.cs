@@ -30,20 +30,20 @@ internal class WindowButtonsElement2 : XRibbonElement
   {
     // Children are added in index order 0 to 3; reordering these blocks would make every accessor
     // return the wrong button.
-    CaptionButton obj1 = new CaptionButton(cq.e);
-    obj1.ToolTipText = C1.Win.Ribbon.Localization.Strings.WindowButtons.Help;
-    obj1.Click += new EventHandler(this.OnHelpClick);
-    ((System.Collections.ArrayList) this.Children).Add((object) obj1);
-    CaptionButton obj2 = new CaptionButton(cq.b);
-    obj2.Click += new EventHandler(this.OnMinimizeClick);
-    ((System.Collections.ArrayList) this.Children).Add((object) obj2);
-    CaptionButton obj3 = new CaptionButton(cq.c);
-    obj3.Click += new EventHandler(this.OnMaximizeClick);
-    ((System.Collections.ArrayList) this.Children).Add((object) obj3);
-    CaptionButton obj4 = new CaptionButton(cq.d);
-    obj4.ToolTipText = C1.Win.Ribbon.Localization.Strings.WindowButtons.Close;
-    obj4.Click += new EventHandler(this.OnCloseClick);
-    ((System.Collections.ArrayList) this.Children).Add((object) obj4);
+    CaptionButton helpButton = new CaptionButton(cq.e);
+    helpButton.ToolTipText = C1.Win.Ribbon.Localization.Strings.WindowButtons.Help;
+    helpButton.Click += new EventHandler(this.OnHelpClick);
+    ((System.Collections.ArrayList) this.Children).Add((object) helpButton);
+    CaptionButton minimizeButton = new CaptionButton(cq.b);
+    minimizeButton.Click += new EventHandler(this.OnMinimizeClick);
+    ((System.Collections.ArrayList) this.Children).Add((object) minimizeButton);
+    CaptionButton maximizeButton = new CaptionButton(cq.c);
+    maximizeButton.Click += new EventHandler(this.OnMaximizeClick);
+    ((System.Collections.ArrayList) this.Children).Add((object) maximizeButton);
+    CaptionButton closeButton = new CaptionButton(cq.d);
+    closeButton.ToolTipText = C1.Win.Ribbon.Localization.Strings.WindowButtons.Close;
+    closeButton.Click += new EventHandler(this.OnCloseClick);
+    ((System.Collections.ArrayList) this.Children).Add((object) closeButton);
   }
 
   public override bool IsDraggable => false;
@@ -106,11 +106,11 @@ internal class WindowButtonsElement2 : XRibbonElement
     // afterwards, the press is treated as consumed and no mouse-down is sent.
     if (!((Control) hostControl).ContainsFocus)
     {
-      bool flag = false;
+      bool wasLeftDown = false;
       if ((Control.MouseButtons & MouseButtons.Left) == MouseButtons.Left)
-        flag = true;
+        wasLeftDown = true;
       this.Focus();
-      if (flag && (Control.MouseButtons & MouseButtons.Left) != MouseButtons.Left)
+      if (wasLeftDown && (Control.MouseButtons & MouseButtons.Left) != MouseButtons.Left)
       {
         m.Result = IntPtr.Zero;
         return true;
@@ -252,7 +252,7 @@ internal class WindowButtonsElement2 : XRibbonElement
     StyleColorSet colorSet = ownerRibbonStyle.ColorSet;
     StyleGlyph glyph = StyleGlyph.None;
     // Stays true for the help button, which has no enabled setting of its own.
-    bool flag1 = true;
+    bool enabled = true;
     CaptionButton element = (CaptionButton) elem;
     cq buttonType = element.ButtonKind;
     switch (buttonType)
@@ -260,15 +260,15 @@ internal class WindowButtonsElement2 : XRibbonElement
       case cq.b:
         // The minimize and maximize buttons switch glyph according to the window state.
         glyph = (StyleGlyph) (this.isMaximized ? 25 : 16);
-        flag1 = this.minimizeEnabled;
+        enabled = this.minimizeEnabled;
         break;
       case cq.c:
         glyph = (StyleGlyph) (this.isMinimized ? 25 : 14);
-        flag1 = this.maximizeEnabled;
+        enabled = this.maximizeEnabled;
         break;
       case cq.d:
         glyph = StyleGlyph.CloseButton;
-        flag1 = this.closeEnabled;
+        enabled = this.closeEnabled;
         break;
       case cq.e:
         glyph = StyleGlyph.HelpButton;
@@ -335,11 +335,11 @@ internal class WindowButtonsElement2 : XRibbonElement
       {
         // The normal-state colour comes from a separate set of entries inside the app menu panes.
         // A disabled button always gets its own colour.
-        color = colorSet[(StyleColor) (!flag1 ? 17 : (ribbonControl.RibbonRoot.p_ag ? 15 : 16))];
+        color = colorSet[(StyleColor) (!enabled ? 17 : (ribbonControl.RibbonRoot.p_ag ? 15 : 16))];
       }
       else
       {
-        color = colorSet[(StyleColor) (!flag1 ? 11 : (ribbonControl.RibbonRoot.p_ag ? 9 : 10))];
+        color = colorSet[(StyleColor) (!enabled ? 11 : (ribbonControl.RibbonRoot.p_ag ? 9 : 10))];
       }
     }
     style.BackImage = ownerRibbonStyle.GlyphSet.GetColored(glyph, color, style.RightToLeft);
@@ -470,14 +470,14 @@ internal class WindowButtonsElement2 : XRibbonElement
     if (!this.closeImagesOwned)
       return;
     this.closeImagesOwned = false;
-    Framework.Style style1 = ((Framework.Element) this.CloseButton).Style;
-    style1.BackImage.Dispose();
-    style1.Hot.BackImage.Dispose();
-    style1.Pressed.BackImage.Dispose();
+    Framework.Style closeStyle = ((Framework.Element) this.CloseButton).Style;
+    closeStyle.BackImage.Dispose();
+    closeStyle.Hot.BackImage.Dispose();
+    closeStyle.Pressed.BackImage.Dispose();
     ((IDisposable) this.CloseButton)?.Dispose();
-    style1.BackImage = (Image) null;
-    style1.Hot.BackImage = (Image) null;
-    style1.Pressed.BackImage = (Image) null;
+    closeStyle.BackImage = (Image) null;
+    closeStyle.Hot.BackImage = (Image) null;
+    closeStyle.Pressed.BackImage = (Image) null;
   }
 
   private bool IsInAppMenuPane2 => this.GetParentOfType(typeof (AppMenuPane2)) != null;

@@ -251,9 +251,9 @@ namespace C1.Win.Document.Util
 			BeginTransform();
 			if (brush is C1.Document.C1SolidBrush)
 			{
-				GrapeCity.Documents.Drawing.Brush brush1 = new GrapeCity.Documents.Drawing.SolidBrush(((C1.Document.C1SolidBrush)brush).Color);
+				GrapeCity.Documents.Drawing.Brush nativeBrush = new GrapeCity.Documents.Drawing.SolidBrush(((C1.Document.C1SolidBrush)brush).Color);
 				PathData GcPath_ = (PathData)path;
-				this.NativeGraphics.FillPath(GcPath_.nativePath, brush1);
+				this.NativeGraphics.FillPath(GcPath_.nativePath, nativeBrush);
 			}
 			else
 			{
@@ -525,26 +525,26 @@ namespace C1.Win.Document.Util
 				// origin.
 				System.Numerics.Matrix3x2 emScalarMatrix = System.Numerics.Matrix3x2.CreateScale(format.FontEmSize, -format.FontEmSize) * System.Numerics.Matrix3x2.CreateTranslation((float)baselineOriginX, (float)baselineOriginY);
 
-				var list = new List<ushort>();
-				var str = new List<string>();
-				int s1 = 0;
+				var glyphs = new List<ushort>();
+				var chars = new List<string>();
+				int index = 0;
 				foreach (short s in glyphIndices_)
 				{
-					list.Add((ushort)s);
+					glyphs.Add((ushort)s);
 					// This reads one character per glyph by the same index, so text must be at
 					// least glyphCount characters long or the indexing throws.
-					str.Add(text[s1].ToString());
+					chars.Add(text[index].ToString());
 					if (glyphAdvances_ != null)
 					{
-						if (s1 < glyphAdvances_.Length)
+						if (index < glyphAdvances_.Length)
 						{
 							// Advances arrive in page units. They are divided by the em size
 							// because the em scale in emScalarMatrix multiplies them back; for
 							// example, 12 at a 24 em size becomes 0.5.
-							glyphAdvances_[s1] /= format.FontEmSize;
+							glyphAdvances_[index] /= format.FontEmSize;
 						}
 					}
-					s1 += 1;
+					index += 1;
 				}
 
 				GrapeCity.Documents.Text.Font f;
@@ -560,7 +560,7 @@ namespace C1.Win.Document.Util
 					fonts[subSet.FontFileName] = f;
 				}
 
-				NativeGraphics.DrawGlyphs(f, list.ToArray(), glyphAdvances_, str.ToArray(), glyphCount, sb.Color, emScalarMatrix * NativeGraphics.Transform);
+				NativeGraphics.DrawGlyphs(f, glyphs.ToArray(), glyphAdvances_, chars.ToArray(), glyphCount, sb.Color, emScalarMatrix * NativeGraphics.Transform);
 			}
 		}
 
@@ -788,15 +788,15 @@ namespace C1.Win.Document.Util
 			{
 				if (this.types.Count > 2)
 				{
-					int num = this.types.Count - 1;
-					if (this.types[num] == 1)
+					int last = this.types.Count - 1;
+					if (this.types[last] == 1)
 					{
-						this.types[num] = 129;
+						this.types[last] = 129;
 						return;
 					}
-					else if (this.types[num] == 3)
+					else if (this.types[last] == 3)
 					{
-						this.types[num] = 131;
+						this.types[last] = 131;
 					}
 				}
 			}
@@ -860,13 +860,13 @@ namespace C1.Win.Document.Util
 			/// </summary>
 			private static double VectorAngle(double p1, double p2, double p3, double p4)
 			{
-				double num = Math.Atan2(p2, p1);
-				double num2 = Math.Atan2(p4, p3);
-				if (num2 >= num)
+				double fromAngle = Math.Atan2(p2, p1);
+				double toAngle = Math.Atan2(p4, p3);
+				if (toAngle >= fromAngle)
 				{
-					return num2 - num;
+					return toAngle - fromAngle;
 				}
-				return 6.283185307179586 - (num - num2);
+				return 6.283185307179586 - (fromAngle - toAngle);
 			}
 
 			public void AddArc(ArcSegment arc)
@@ -888,97 +888,97 @@ namespace C1.Win.Document.Util
 				}
 				// Converts an endpoint-form arc (start, end, radii, rotation, size and sweep
 				// flags) to center form. The end point is first rotated into the ellipse's own
-				// axes, halved around the chord midpoint, and held in num3/num4.
-				double num = Math.Sin(arc.RotationAngle * 0.017453292519943295);
-				double num2 = Math.Cos(arc.RotationAngle * 0.017453292519943295);
-				double num3 = num2 * (lastPoint.X - pt.X) / 2.0 + num * (lastPoint.Y - pt.Y) / 2.0;
-				double num4 = -num * (lastPoint.X - pt.X) / 2.0 + num2 * (lastPoint.Y - pt.Y) / 2.0;
+				// axes, halved around the chord midpoint, and held in rotatedX/rotatedY.
+				double sin = Math.Sin(arc.RotationAngle * 0.017453292519943295);
+				double cos = Math.Cos(arc.RotationAngle * 0.017453292519943295);
+				double rotatedX = cos * (lastPoint.X - pt.X) / 2.0 + sin * (lastPoint.Y - pt.Y) / 2.0;
+				double rotatedY = -sin * (lastPoint.X - pt.X) / 2.0 + cos * (lastPoint.Y - pt.Y) / 2.0;
 				// If botComp is negative, the radii are too small to span the chord. They are then
 				// scaled up by the same factor until the ellipse just fits, and the center lands
-				// on the chord midpoint (num7 = 0).
-				double botComp = width * width * height * height - width * width * num4 * num4 - height * height * num3 * num3;
-				float num5 = (float)width;
-				float num6 = (float)height;
-				double num7;
+				// on the chord midpoint (centerScale = 0).
+				double botComp = width * width * height * height - width * width * rotatedY * rotatedY - height * height * rotatedX * rotatedX;
+				float radiusX = (float)width;
+				float radiusY = (float)height;
+				double centerScale;
 				if (botComp < 0.0)
 				{
-					float num8 = (float)Math.Sqrt(1.0 - botComp / (width * width * height * height));
-					num5 *= num8;
-					num6 *= num8;
-					num7 = 0.0;
+					float radiusScale = (float)Math.Sqrt(1.0 - botComp / (width * width * height * height));
+					radiusX *= radiusScale;
+					radiusY *= radiusScale;
+					centerScale = 0.0;
 				}
 				else
 				{
 					// The sign picks which of the two possible centers is used. A large clockwise
 					// arc or a small counterclockwise arc takes the negative root, so the arc
 					// bulges to the side the flags ask for.
-					num7 = ((arc.ArcSize == ArcSize.Large && arc.SweepDirection == SweepDirection.Clockwise) || (arc.ArcSize == ArcSize.Small && arc.SweepDirection == SweepDirection.Counterclockwise) ? -1.0 : 1.0) * Math.Sqrt(botComp / (width * width * num4 * num4 + height * height * num3 * num3));
+					centerScale = ((arc.ArcSize == ArcSize.Large && arc.SweepDirection == SweepDirection.Clockwise) || (arc.ArcSize == ArcSize.Small && arc.SweepDirection == SweepDirection.Counterclockwise) ? -1.0 : 1.0) * Math.Sqrt(botComp / (width * width * rotatedY * rotatedY + height * height * rotatedX * rotatedX));
 				}
-				double num9 = num7 * num5 * num4 / num6;
-				double num10 = -num7 * num6 * num3 / num5;
+				double rotatedCenterX = centerScale * radiusX * rotatedY / radiusY;
+				double rotatedCenterY = -centerScale * radiusY * rotatedX / radiusX;
 				// The center is rotated back out of the ellipse axes and shifted by the chord
 				// midpoint into path coordinates.
-				double centerX = num2 * num9 - num * num10 + (lastPoint.X + pt.X) / 2.0;
-				double centerY = num * num9 + num2 * num10 + (lastPoint.Y + pt.Y) / 2.0;
+				double centerX = cos * rotatedCenterX - sin * rotatedCenterY + (lastPoint.X + pt.X) / 2.0;
+				double centerY = sin * rotatedCenterX + cos * rotatedCenterY + (lastPoint.Y + pt.Y) / 2.0;
 				// Both angles are measured on the unit circle after dividing by the radii, so they
 				// are parametric ellipse angles, not geometric ones.
-				double startAngle = PathSink.VectorAngle(1.0, 0.0, (num3 - num9) / num5, (num4 - num10) / num6);
-				double num11 = PathSink.VectorAngle((num3 - num9) / num5, (num4 - num10) / num6, (-num3 - num9) / num5, (-num4 - num10) / num6);
+				double startAngle = PathSink.VectorAngle(1.0, 0.0, (rotatedX - rotatedCenterX) / radiusX, (rotatedY - rotatedCenterY) / radiusY);
+				double sweep = PathSink.VectorAngle((rotatedX - rotatedCenterX) / radiusX, (rotatedY - rotatedCenterY) / radiusY, (-rotatedX - rotatedCenterX) / radiusX, (-rotatedY - rotatedCenterY) / radiusY);
 				// VectorAngle only returns values in [0, 2*pi), so the sweep is shifted by a full
 				// turn to match the requested direction. For example, a counterclockwise sweep of
 				// 3*pi/2 becomes -pi/2.
-				if (arc.SweepDirection == SweepDirection.Counterclockwise && num11 > 0.0)
+				if (arc.SweepDirection == SweepDirection.Counterclockwise && sweep > 0.0)
 				{
-					num11 -= 6.283185307179586;
+					sweep -= 6.283185307179586;
 				}
-				else if (arc.SweepDirection == SweepDirection.Clockwise && num11 < 0.0)
+				else if (arc.SweepDirection == SweepDirection.Clockwise && sweep < 0.0)
 				{
-					num11 += 6.283185307179586;
+					sweep += 6.283185307179586;
 				}
 				// Splits the sweep into pieces of at most a quarter turn (pi/2) each, so each
 				// piece can be drawn as one cubic Bezier; for example, a sweep of 3*pi/2 gives 3
 				// pieces of pi/2.
-				int num12 = (int)Math.Ceiling(Math.Abs(num11 / 1.5707963267948966));
-				double num13 = num11 / (double)num12;
-				// This is the Bezier tangent length per unit radius for a piece of angle num13:
+				int pieces = (int)Math.Ceiling(Math.Abs(sweep / 1.5707963267948966));
+				double pieceAngle = sweep / (double)pieces;
+				// This is the Bezier tangent length per unit radius for a piece of angle pieceAngle:
 				// 4/3 * sin^2(a/4) / sin(a/2), which equals 4/3 * tan(a/4). For a = pi/2 it is
 				// about 0.5523, the usual quarter-circle factor.
-				double num14 = (4.0 / 3.0) * Math.Sin(num13 / 4.0) * Math.Sin(num13 / 4.0) / Math.Sin(num13 / 2.0);
+				double tangentFactor = (4.0 / 3.0) * Math.Sin(pieceAngle / 4.0) * Math.Sin(pieceAngle / 4.0) / Math.Sin(pieceAngle / 2.0);
 				double xprevious = lastPoint.X;
 				double yprevious = lastPoint.Y;
-				for (int i = 0; i < num12; i++)
+				for (int i = 0; i < pieces; i++)
 				{
-					double num15 = Math.Cos(startAngle);
-					double num16 = Math.Sin(startAngle);
-					double endAngle = startAngle + num13;
-					double num17 = Math.Cos(endAngle);
-					double num18 = Math.Sin(endAngle);
-					double num19 = num2 * num5 * num17 - num * num6 * num18 + centerX;
-					double num20 = num * num5 * num17 + num2 * num6 * num18 + centerY;
+					double cosStart = Math.Cos(startAngle);
+					double sinStart = Math.Sin(startAngle);
+					double endAngle = startAngle + pieceAngle;
+					double cosEnd = Math.Cos(endAngle);
+					double sinEnd = Math.Sin(endAngle);
+					double endX = cos * radiusX * cosEnd - sin * radiusY * sinEnd + centerX;
+					double endY = sin * radiusX * cosEnd + cos * radiusY * sinEnd + centerY;
 					// The first control point lies along the tangent at the start angle, and the
 					// second lies back along the tangent at the end angle. Both tangents are
-					// scaled by num14.
-					double num21 = num14 * (-num2 * num5 * num16 - num * num6 * num15);
-					double num22 = num14 * (-num * num5 * num16 + num2 * num6 * num15);
-					double num23 = num14 * (num2 * num5 * num18 + num * num6 * num17);
-					double num24 = num14 * (num * num5 * num18 - num2 * num6 * num17);
-					Point point2 = new Point((float)xprevious, (float)yprevious);
+					// scaled by tangentFactor.
+					double startTangentX = tangentFactor * (-cos * radiusX * sinStart - sin * radiusY * cosStart);
+					double startTangentY = tangentFactor * (-sin * radiusX * sinStart + cos * radiusY * cosStart);
+					double endTangentX = tangentFactor * (cos * radiusX * sinEnd + sin * radiusY * cosEnd);
+					double endTangentY = tangentFactor * (sin * radiusX * sinEnd - cos * radiusY * cosEnd);
+					Point startPoint = new Point((float)xprevious, (float)yprevious);
 					// The piece's start point is only written when it is not already the last
 					// stored line point, so joined segments do not repeat a vertex.
-					if (this.currentPoint != point2 || this.pointType != 1)
+					if (this.currentPoint != startPoint || this.pointType != 1)
 					{
-						this.path.AddPoint(point2, this.pointType);
+						this.path.AddPoint(startPoint, this.pointType);
 					}
 					this.pointType = 3;
-					this.path.AddPoint(new Point((float)(xprevious + num21), (float)(yprevious + num22)), this.pointType);
-					this.path.AddPoint(new Point((float)(num19 + num23), (float)(num20 + num24)), this.pointType);
-					this.path.AddPoint(new Point((float)num19, (float)num20), this.pointType);
+					this.path.AddPoint(new Point((float)(xprevious + startTangentX), (float)(yprevious + startTangentY)), this.pointType);
+					this.path.AddPoint(new Point((float)(endX + endTangentX), (float)(endY + endTangentY)), this.pointType);
+					this.path.AddPoint(new Point((float)endX, (float)endY), this.pointType);
 					this.pointType = 1;
 					startAngle = endAngle;
 					// The end point is cast to float before it becomes the next start, so the
 					// stored path matches the float coordinates exactly.
-					xprevious = (float)num19;
-					yprevious = (float)num20;
+					xprevious = (float)endX;
+					yprevious = (float)endY;
 				}
 				this.currentPoint = new Point((float)xprevious, (float)yprevious);
 				// The native path gets the original arc parameters. The Bezier points above only

@@ -824,9 +824,9 @@ namespace C1.Document
         /// <param name="v2">Second value</param>
         public static void Swap<T>(ref T v1, ref T v2)
         {
-            T v3 = v1;
+            T temp = v1;
             v1 = v2;
-            v2 = v3;
+            v2 = temp;
         }
 
         /// <summary>
@@ -1456,17 +1456,17 @@ namespace C1.Document
             /// </summary>
             private static bool TryParseRadix(string text, CultureInfo culture, ref long value)
             {
-                int i0 = text.Length;
-                for (int i = 0; i < i0; i = checked(i + +1))
+                int length = text.Length;
+                for (int i = 0; i < length; i = checked(i + +1))
                 {
-                    char c2 = text[i];
+                    char ch = text[i];
                     // At least one character must follow the two-character prefix. "&H" alone has
                     // i + 2 equal to the length, so it returns false at the switch below.
-                    if (c2 == '&' && checked(i + 2) < i0)
+                    if (ch == '&' && checked(i + 2) < length)
                     {
-                        c2 = char.ToLower(text[checked(i + 1)], CultureInfo.InvariantCulture);
+                        ch = char.ToLower(text[checked(i + 1)], CultureInfo.InvariantCulture);
                         string digits = Normalize(text.Substring(checked(i + 2)), culture);
-                        if (c2 == 'h')
+                        if (ch == 'h')
                         {
                             // Convert.ToInt64 with base 16 reads the digits as a two's-complement
                             // 64-bit value: "&HFF" gives 255 and "&HFFFFFFFFFFFFFFFF" gives -1.
@@ -1475,7 +1475,7 @@ namespace C1.Document
                         }
                         else
                         {
-                            if (c2 != 'o')
+                            if (ch != 'o')
                             {
                                 throw new FormatException();
                             }
@@ -1483,7 +1483,7 @@ namespace C1.Document
                         }
                         return true;
                     }
-                    switch (c2)
+                    switch (ch)
                     {
                         case ' ':
                         // The second case is the full-width space, skipped as leading blank just
@@ -1551,58 +1551,58 @@ namespace C1.Document
                             }
                         case TypeCode.SByte:
                             {
-                                sbyte b = convertible.ToSByte(culture);
-                                return b.ToString(culture);
+                                sbyte number = convertible.ToSByte(culture);
+                                return number.ToString(culture);
                             }
                         case TypeCode.Byte:
                             {
-                                byte b2 = convertible.ToByte(culture);
-                                return b2.ToString(culture);
+                                byte number = convertible.ToByte(culture);
+                                return number.ToString(culture);
                             }
                         case TypeCode.Int16:
                             {
-                                short num = convertible.ToInt16(culture);
-                                return num.ToString(culture);
+                                short number = convertible.ToInt16(culture);
+                                return number.ToString(culture);
                             }
                         case TypeCode.UInt16:
                             {
-                                ushort num2 = convertible.ToUInt16(culture);
-                                return num2.ToString(culture);
+                                ushort number = convertible.ToUInt16(culture);
+                                return number.ToString(culture);
                             }
                         case TypeCode.Int32:
                             {
-                                int num3 = convertible.ToInt32(culture);
-                                return num3.ToString(culture);
+                                int number = convertible.ToInt32(culture);
+                                return number.ToString(culture);
                             }
                         case TypeCode.UInt32:
                             {
-                                uint num4 = convertible.ToUInt32(culture);
-                                return num4.ToString(culture);
+                                uint number = convertible.ToUInt32(culture);
+                                return number.ToString(culture);
                             }
                         case TypeCode.Int64:
                             {
-                                long num5 = convertible.ToInt64(culture);
-                                return num5.ToString(culture);
+                                long number = convertible.ToInt64(culture);
+                                return number.ToString(culture);
                             }
                         case TypeCode.UInt64:
                             {
-                                ulong num6 = convertible.ToUInt64(culture);
-                                return num6.ToString(culture);
+                                ulong number = convertible.ToUInt64(culture);
+                                return number.ToString(culture);
                             }
                         case TypeCode.Single:
                             {
-                                float num7 = convertible.ToSingle(culture);
-                                return num7.ToString(culture);
+                                float number = convertible.ToSingle(culture);
+                                return number.ToString(culture);
                             }
                         case TypeCode.Double:
                             {
-                                double num8 = convertible.ToDouble(culture);
-                                return num8.ToString(culture);
+                                double number = convertible.ToDouble(culture);
+                                return number.ToString(culture);
                             }
                         case TypeCode.Decimal:
                             {
-                                decimal num9 = convertible.ToDecimal(culture);
-                                return num9.ToString(culture);
+                                decimal number = convertible.ToDecimal(culture);
+                                return number.ToString(culture);
                             }
                         case TypeCode.DateTime:
                             // Dates go through the DateTime overload, so time-only and midnight
@@ -1685,12 +1685,12 @@ namespace C1.Document
                 double result;
                 try
                 {
-                    long num = 0L;
+                    long radixValue = 0L;
                     // if use c.NumberFormat.NumberDecimalSeparator For example DE(de-DE)  VB is normal
                     // Convert.todouble("5,8") should is 5.8 , in .net is 58.0
-                    if (TryParseRadix(text, culture, ref num))
+                    if (TryParseRadix(text, culture, ref radixValue))
                     {
-                        result = num;
+                        result = radixValue;
                     }
                     else if (culture != null && culture.NumberFormat != null && text.Contains(culture.NumberFormat.NumberDecimalSeparator))
                     {
@@ -1731,17 +1731,17 @@ namespace C1.Document
                     {
                         case TypeCode.Boolean:
                             {
-                                bool flag;
+                                bool boolValue;
                                 if (Value is bool)
                                 {
-                                    flag = (bool)Value;
+                                    boolValue = (bool)Value;
                                 }
                                 else
                                 {
-                                    flag = convertible.ToBoolean(culture);
+                                    boolValue = convertible.ToBoolean(culture);
                                 }
                                 // True maps to -1, not 1, the same rule TryCastNumber uses.
-                                return (double)(flag ? -1 : 0);
+                                return (double)(boolValue ? -1 : 0);
                             }
                         case TypeCode.SByte:
                             if (Value is sbyte)
@@ -1835,7 +1835,7 @@ namespace C1.Document
                 bool result;
                 try
                 {
-                    long num = 0L;
+                    long radixValue = 0L;
                     if (cultureInfo.CompareInfo.Compare(Value, "False", CompareOptions.IgnoreCase) == 0)
                     {
                         result = false;
@@ -1844,9 +1844,9 @@ namespace C1.Document
                     {
                         result = true;
                     }
-                    else if (TryParseRadix(Value, cultureInfo, ref num))
+                    else if (TryParseRadix(Value, cultureInfo, ref radixValue))
                     {
-                        result = (num != 0L);
+                        result = (radixValue != 0L);
                     }
                     else
                     {
@@ -1980,14 +1980,14 @@ namespace C1.Document
             /// </summary>
             private static bool TryFormatNamed(object value, string format, CultureInfo culture, ref string result)
             {
-                int i2 = format.Length;
+                int length = format.Length;
                 result = null;
-                switch (i2)
+                switch (length)
                 {
                     case 5:
                         {
-                            char c2 = format[0];
-                            if (c2 == 'f' || c2 == 'F')
+                            char ch = format[0];
+                            if (ch == 'f' || ch == 'F')
                             {
                                 if (string.Compare(format, "fixed", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2001,8 +2001,8 @@ namespace C1.Document
                         }
                     case 6:
                         {
-                            char c3 = format[0];
-                            if (c3 == 'y' || c3 == 'Y')
+                            char ch = format[0];
+                            if (ch == 'y' || ch == 'Y')
                             {
                                 if (string.Compare(format, "yes/no", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2010,7 +2010,7 @@ namespace C1.Document
                                     return true;
                                 }
                             }
-                            else if (c3 == 'o' || c3 == 'O')
+                            else if (ch == 'o' || ch == 'O')
                             {
                                 if (string.Compare(format, "on/off", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2022,8 +2022,8 @@ namespace C1.Document
                         }
                     case 7:
                         {
-                            char c4 = format[0];
-                            if (c4 == 'p' || c4 == 'P')
+                            char ch = format[0];
+                            if (ch == 'p' || ch == 'P')
                             {
                                 if (string.Compare(format, "percent", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2036,8 +2036,8 @@ namespace C1.Document
                         }
                     case 8:
                         {
-                            char c5 = format[0];
-                            if (c5 == 's' || c5 == 'S')
+                            char ch = format[0];
+                            if (ch == 's' || ch == 'S')
                             {
                                 if (string.Compare(format, "standard", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2047,7 +2047,7 @@ namespace C1.Document
                                     return true;
                                 }
                             }
-                            else if (c5 == 'c' || c5 == 'C')
+                            else if (ch == 'c' || ch == 'C')
                             {
                                 if (string.Compare(format, "currency", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2061,8 +2061,8 @@ namespace C1.Document
                         {
                             // Index 5 is the first letter after "long ": 't' for "long time", 'd'
                             // for "long date".
-                            char c6 = format[5];
-                            if (c6 == 't' || c6 == 'T')
+                            char ch = format[5];
+                            if (ch == 't' || ch == 'T')
                             {
                                 if (string.Compare(format, "long time", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2071,7 +2071,7 @@ namespace C1.Document
                                     return true;
                                 }
                             }
-                            else if (c6 == 'd' || c6 == 'D')
+                            else if (ch == 'd' || ch == 'D')
                             {
                                 if (string.Compare(format, "long date", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2106,18 +2106,18 @@ namespace C1.Document
                             case 'i':
                                 if (string.Compare(format, "scientific", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
-                                    double num = Utils.Conversions.ToDouble(value, null, culture);
+                                    double number = Utils.Conversions.ToDouble(value, null, culture);
                                     // NaN and infinities skip the exponent pattern and print in
                                     // general form.
-                                    if (double.IsNaN(num) || double.IsInfinity(num))
+                                    if (double.IsNaN(number) || double.IsInfinity(number))
                                     {
-                                        result = num.ToString("G");
+                                        result = number.ToString("G");
                                     }
                                     else
                                     {
                                         // 12345 gives "1.23E+04". The exponent always shows at
                                         // least two digits.
-                                        result = num.ToString("0.00E+00");
+                                        result = number.ToString("0.00E+00");
                                     }
                                     return true;
                                 }
@@ -2135,8 +2135,8 @@ namespace C1.Document
                     case 11:
                         {
                             // Index 7 is the first letter after "medium ".
-                            char c7 = format[7];
-                            if (c7 == 't' || c7 == 'T')
+                            char ch = format[7];
+                            if (ch == 't' || ch == 'T')
                             {
                                 if (string.Compare(format, "medium time", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2144,7 +2144,7 @@ namespace C1.Document
                                     return true;
                                 }
                             }
-                            else if (c7 == 'd' || c7 == 'D')
+                            else if (ch == 'd' || ch == 'D')
                             {
                                 if (string.Compare(format, "medium date", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2159,8 +2159,8 @@ namespace C1.Document
                         }
                     case 12:
                         {
-                            char c8 = format[0];
-                            if (c8 == 'g' || c8 == 'G')
+                            char ch = format[0];
+                            if (ch == 'g' || ch == 'G')
                             {
                                 if (string.Compare(format, "general date", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2172,8 +2172,8 @@ namespace C1.Document
                         }
                     case 14:
                         {
-                            char c9 = format[0];
-                            if (c9 == 'g' || c9 == 'G')
+                            char ch = format[0];
+                            if (ch == 'g' || ch == 'G')
                             {
                                 if (string.Compare(format, "general number", StringComparison.OrdinalIgnoreCase) == 0)
                                 {
@@ -2228,13 +2228,13 @@ namespace C1.Document
                             {
                                 throw ex;
                             }
-                            catch (System.Threading.ThreadAbortException ex2)
+                            catch (System.Threading.ThreadAbortException ex)
                             {
-                                throw ex2;
+                                throw ex;
                             }
-                            catch (System.OutOfMemoryException ex3)
+                            catch (System.OutOfMemoryException ex)
                             {
-                                throw ex3;
+                                throw ex;
                             }
                             catch (Exception)
                             {
@@ -2276,34 +2276,34 @@ namespace C1.Document
                                 result = "";
                                 return result;
                             case TypeCode.Single:
-                                float num = convertible.ToSingle(culture);
+                                float singleValue = convertible.ToSingle(culture);
                                 if (format == null || format.Length == 0)
                                 {
-                                    result = num.ToString(culture);
+                                    result = singleValue.ToString(culture);
                                     return result;
                                 }
                                 // A negative zero compares equal to 0.0, so this stores a positive
                                 // zero and a value of -0.0 is formatted as plain zero.
-                                if (num == 0.0)
+                                if (singleValue == 0.0)
                                 {
-                                    num = 0;
+                                    singleValue = 0;
                                 }
-                                result = num.ToString(format, formatProvider);
+                                result = singleValue.ToString(format, formatProvider);
                                 return result;
                             case TypeCode.Double:
-                                double num2 = convertible.ToDouble(culture);
+                                double doubleValue = convertible.ToDouble(culture);
                                 if (format == null || format.Length == 0)
                                 {
-                                    result = num2.ToString(culture);
+                                    result = doubleValue.ToString(culture);
                                     return result;
                                 }
                                 // Same negative-zero step as the Single branch: -0.0 is replaced
                                 // by 0.0 before the format is applied.
-                                if (num2 == 0.0)
+                                if (doubleValue == 0.0)
                                 {
-                                    num2 = 0.0;
+                                    doubleValue = 0.0;
                                 }
-                                result = num2.ToString(format, formatProvider);
+                                result = doubleValue.ToString(format, formatProvider);
                                 return result;
                             case TypeCode.String:
                                 // For strings the format is a composite format with the value as

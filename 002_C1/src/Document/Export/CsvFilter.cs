@@ -224,8 +224,8 @@ namespace C1.Document.Export
     {
       if (item == null || item.Value == null)
         return string.Empty;
-      var content = (object)item.Value;
-      var str = string.Empty;
+      var content = item.Value;
+      var text = string.Empty;
       var format = item.Format;
       if (content is byte || content is sbyte || content is short || content is ushort
           || content is int || content is uint || content is long || content is ulong
@@ -239,20 +239,20 @@ namespace C1.Document.Export
           content = Convert.ToDecimal(content);
         }
         var value = Convert.ToDouble(content);
-        str = Utils.FormatValueC1Report(format, System.Globalization.CultureInfo.CurrentCulture, (object)value);
+        text = Utils.FormatValueC1Report(format, System.Globalization.CultureInfo.CurrentCulture, (object)value);
       }
       else if (content is DateTime)
       {
-        str = ((DateTime)content).ToString(format);
+        text = ((DateTime)content).ToString(format);
       }
       else if (content is bool)
       {
         // Booleans are written as TRUE/FALSE whatever the culture.
-        str = (bool)content ? "TRUE" : "FALSE";
+        text = (bool)content ? "TRUE" : "FALSE";
       }
       else if (content is Exception)
       {
-        str = ((Exception)content).Message;
+        text = ((Exception)content).Message;
       }
       else if (item.IsRtf)
       {
@@ -267,14 +267,14 @@ namespace C1.Document.Export
         using (var ms = new MemoryStream())
         {
           doc.SaveToText(ms);
-          str = Encoding.UTF8.GetString(ms.ToArray());
+          text = Encoding.UTF8.GetString(ms.ToArray());
         }
       }
       else if (content is string)
       {
-        str = content.ToString();
+        text = content.ToString();
       }
-      return str;
+      return text;
     }
 
     #endregion ** IFilter impl
@@ -309,9 +309,9 @@ namespace C1.Document.Export
           // therefore stacked vertically into one continuous grid.
           _currItemY = (_horizBreaks.Count > 0 ? _horizBreaks[_horizBreaks.Count-1] : 0) + 300;
         }
-        foreach (RenderFragment obj in _activePage.Fragments)
+        foreach (RenderFragment fragment in _activePage.Fragments)
         {
-          this.DrawObject(obj);
+          this.DrawObject(fragment);
         }
       }
     }
@@ -509,99 +509,99 @@ namespace C1.Document.Export
     /// </summary>
     private static string XlsGetCurrencyFormat(System.Globalization.NumberFormatInfo nfi, string fmt)
     {
-      var str = string.Empty;
-      var str2 = ((nfi.CurrencyGroupSizes.Length != 0) && (nfi.CurrencyGroupSizes[0] > 0)) ? "#,##0" : "0";
-      str2 = str2 + fmt;
+      var result = string.Empty;
+      var numberPart = ((nfi.CurrencyGroupSizes.Length != 0) && (nfi.CurrencyGroupSizes[0] > 0)) ? "#,##0" : "0";
+      numberPart = numberPart + fmt;
       switch (nfi.CurrencyPositivePattern)
       {
         case 1:
-          str = str2 + "$;";
+          result = numberPart + "$;";
           break;
 
         case 2:
-          str = "$ " + str2 + ";";
+          result = "$ " + numberPart + ";";
           break;
 
         case 3:
-          str = str2 + " $;";
+          result = numberPart + " $;";
           break;
 
         default:
-          str = "$" + str2 + ";";
+          result = "$" + numberPart + ";";
           break;
       }
       switch (nfi.CurrencyNegativePattern)
       {
         case 1:
-          str = str + "-$" + str2;
+          result = result + "-$" + numberPart;
           break;
 
         case 2:
-          str = str + "$-" + str2;
+          result = result + "$-" + numberPart;
           break;
 
         case 3:
-          str = str + "$" + str2 + "-";
+          result = result + "$" + numberPart + "-";
           break;
 
         case 4:
-          str = str + "(" + str2 + "$)";
+          result = result + "(" + numberPart + "$)";
           break;
 
         case 5:
-          str = str + "-" + str2 + "$";
+          result = result + "-" + numberPart + "$";
           break;
 
         case 6:
-          str = str + str2 + "-$";
+          result = result + numberPart + "-$";
           break;
 
         case 7:
-          str = str + str2 + "$-";
+          result = result + numberPart + "$-";
           break;
 
         case 8:
-          str = str + "-" + str2 + " $";
+          result = result + "-" + numberPart + " $";
           break;
 
         case 9:
-          str = str + "-$ " + str2;
+          result = result + "-$ " + numberPart;
           break;
 
         case 10:
-          str = str + str2 + " $-";
+          result = result + numberPart + " $-";
           break;
 
         case 11:
-          str = str + "$ " + str2 + "-";
+          result = result + "$ " + numberPart + "-";
           break;
 
         case 12:
-          str = str + "$ -" + str2;
+          result = result + "$ -" + numberPart;
           break;
 
         case 13:
-          str = str + str2 + "- $";
+          result = result + numberPart + "- $";
           break;
 
         case 14:
-          str = str + "($ " + str2 + ")";
+          result = result + "($ " + numberPart + ")";
           break;
 
         case 15:
-          str = str + "(" + str2 + " $)";
+          result = result + "(" + numberPart + " $)";
           break;
 
         default:
-          str = str + "($" + str2 + ")";
+          result = result + "($" + numberPart + ")";
           break;
       }
       if (nfi.CurrencySymbol != "$")
       {
-        str = str.Replace("$", "\"" + nfi.CurrencySymbol + "\"");
+        result = result.Replace("$", "\"" + nfi.CurrencySymbol + "\"");
       }
 
-      return str;
+      return result;
     }
 
     private static char[] timeChars = new char[] { 's', 'a', ':' };
@@ -837,22 +837,22 @@ namespace C1.Document.Export
         return RectangleF.Empty;
       }
       var rc = renderObject.Bounds;
-      var vt1 = ConvertValuePt(rc.Left, 0);
-      var vt2 = ConvertValuePt(rc.Top, 0);
-      var vt3 = ConvertValuePt(rc.Width, 0);
-      var vt4 = ConvertValuePt(rc.Height, 0);
-      return new RectangleF((float)vt1, (float)vt2, (float)vt3, (float)vt4);
+      var left = ConvertValuePt(rc.Left, 0);
+      var top = ConvertValuePt(rc.Top, 0);
+      var width = ConvertValuePt(rc.Width, 0);
+      var height = ConvertValuePt(rc.Height, 0);
+      return new RectangleF((float)left, (float)top, (float)width, (float)height);
     }
 
     private RectangleF GetC1Bounds(C1Position position)
     {
       if (position == null)
         return RectangleF.Empty;
-      var num = ConvertPt(position.X, 0);
-      var num2 = ConvertPt(position.Y, 0);
-      var num3 = ConvertPt(position.Width, 0);
-      var num4 = ConvertPt(position.Height, 0);
-      return new RectangleF(num, num2, num3, num4);
+      var left = ConvertPt(position.X, 0);
+      var top = ConvertPt(position.Y, 0);
+      var width = ConvertPt(position.Width, 0);
+      var height = ConvertPt(position.Height, 0);
+      return new RectangleF(left, top, width, height);
     }
 
     private RectangleF GetBounds(RenderObject renderObject, RenderFragment renderObjectF = null)
@@ -869,11 +869,11 @@ namespace C1.Document.Export
     /// to 0; for line widths it guarantees at least 1 twip. Other values are converted from
     /// document units to whole twips.
     /// </summary>
-    private int ConvertValuePt(double num, int defautValue)
+    private int ConvertValuePt(double value, int defaultValue)
     {
-      if (!(num > defautValue))
-        return defautValue;
-      return (int)Math.Round(Unit.Convert(num, Document.MeasurementUnits, UnitTypeEnum.Twip));
+      if (!(value > defaultValue))
+        return defaultValue;
+      return (int)Math.Round(Unit.Convert(value, Document.MeasurementUnits, UnitTypeEnum.Twip));
     }
 
     private void ReplaceIfContains(StringBuilder builder, C1Hyperlink link)
@@ -881,10 +881,10 @@ namespace C1.Document.Export
       var pageNo = _activePage.PageNo;
       var pageCount = _activePage.PageCount;
       var length = builder.Length;
-      var oldValue = "[Page]";
-      var str2 = "[Pages]";
-      builder.Replace(str2, pageCount.ToString());
-      builder.Replace(oldValue, pageNo.ToString());
+      var pageField = "[Page]";
+      var pagesField = "[Pages]";
+      builder.Replace(pagesField, pageCount.ToString());
+      builder.Replace(pageField, pageNo.ToString());
       // When a page field was substituted, expression joiners are stripped. For example, "Page " &
       // [Page] becomes Page 3.
       if (length != builder.Length)
@@ -893,10 +893,10 @@ namespace C1.Document.Export
         builder.Replace("&", string.Empty);
         builder.Replace("\"", string.Empty);
       }
-      var str3 = "[PageNo]";
-      var str4 = "[PageCount]";
-      builder.Replace(str3, pageNo.ToString());
-      builder.Replace(str4, pageCount.ToString());
+      var pageNoField = "[PageNo]";
+      var pageCountField = "[PageCount]";
+      builder.Replace(pageNoField, pageNo.ToString());
+      builder.Replace(pageCountField, pageCount.ToString());
       builder.Replace("[GeneratedDateTime]", DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
       builder.Replace("[PrintedDateTime]", DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
     }
@@ -976,11 +976,11 @@ namespace C1.Document.Export
 
           if (renderFragment.ChildFragments != null)
           {
-            var num2 = renderFragment.ChildFragments.Count;
-            for (var i = 0; i < num2; i++)
+            var count = renderFragment.ChildFragments.Count;
+            for (var i = 0; i < count; i++)
             {
-              var fragment2 = renderFragment.ChildFragments[i];
-              this.DrawObject(fragment2.RenderObject, fragment2);
+              var child = renderFragment.ChildFragments[i];
+              this.DrawObject(child.RenderObject, child);
             }
           }
           return;
@@ -1016,11 +1016,11 @@ namespace C1.Document.Export
 
           if (renderObjectF.ChildFragments != null)
           {
-            var num2 = renderObjectF.ChildFragments.Count;
-            for (var i = 0; i < num2; i++)
+            var count = renderObjectF.ChildFragments.Count;
+            for (var i = 0; i < count; i++)
             {
-              var fragment2 = renderObjectF.ChildFragments[i];
-              this.DrawObject(fragment2.RenderObject, fragment2);
+              var child = renderObjectF.ChildFragments[i];
+              this.DrawObject(child.RenderObject, child);
             }
           }
           return;
@@ -1095,26 +1095,26 @@ namespace C1.Document.Export
     private RtfString GetRtfString(string text, Style style)
     {
       var font = GetFont(style);
-      var str = new RtfString(text, font);
+      var rtfString = new RtfString(text, font);
       if (style != null)
       {
         if (style.ForeColor.A > 0)
-          str.ForeColor = style.ForeColor;
+          rtfString.ForeColor = style.ForeColor;
         if (style.BackColor.A > 0)
-          str.BackColor = style.BackColor;
+          rtfString.BackColor = style.BackColor;
         else if (style.Brush != null)
-          str.BackColor = GetColor(style.Brush);
+          rtfString.BackColor = GetColor(style.Brush);
         switch (style.TextPosition)
         {
           case TextPositionEnum.Subscript:
-            str.Subscript = true;
+            rtfString.Subscript = true;
             break;
           case TextPositionEnum.Superscript:
-            str.Superscript = true;
+            rtfString.Superscript = true;
             break;
         }
       }
-      return str;
+      return rtfString;
     }
 
     private void DrawObject(RenderParagraph paragraph, RenderFragment renderFragment = null)
@@ -1209,19 +1209,19 @@ namespace C1.Document.Export
                          content is int || content is long || content is uint || content is ushort ||
                          content is uint || content is ulong || content is decimal || content is float || content is double)
           {
-            item.Value = (double)Convert.ToDouble(content);
+            item.Value = Convert.ToDouble(content);
             return;
           }
-          var str = content.ToString();
+          var text = content.ToString();
 
-          if (!string.IsNullOrWhiteSpace(str))
+          if (!string.IsNullOrWhiteSpace(text))
           {
             var decimalSeparator = System.Globalization.NumberFormatInfo.InvariantInfo.NumberDecimalSeparator;
             // The numeric pattern also matches a lone '.', so that case is excluded before
             // parsing.
             double parsed;
-            if (XlsValueConverterRegex.Match(str).Success && !str.Equals(decimalSeparator)
-                && double.TryParse(str, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out parsed))
+            if (XlsValueConverterRegex.Match(text).Success && !text.Equals(decimalSeparator)
+                && double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out parsed))
             {
               item.Value = parsed;
             }
@@ -1231,12 +1231,12 @@ namespace C1.Document.Export
       }
     }
 
-    private CellEntry DrawObject(string content, RenderObject obj, RenderFragment renderFragment = null)
+    private CellEntry DrawObject(string content, RenderObject renderObject, RenderFragment renderFragment = null)
     {
       if (renderFragment != null)
       {
         var bounds = GetBounds(renderFragment);
-        return GetTextItem(content, obj.Style, (int)bounds.Left, (int)bounds.Top, (int)bounds.Width, (int)bounds.Height);
+        return GetTextItem(content, renderObject.Style, (int)bounds.Left, (int)bounds.Top, (int)bounds.Width, (int)bounds.Height);
       }
       return null;
     }
@@ -1930,15 +1930,15 @@ namespace C1.Document.Export
     internal static string BuildCurrencyExcelFormat(System.Globalization.NumberFormatInfo nfi)
     {
       var sb = new StringBuilder();
-      foreach (var num2 in nfi.CurrencyGroupSizes)
+      foreach (var groupSize in nfi.CurrencyGroupSizes)
       {
         if (sb.Length > 0)
         {
-          sb.Insert(0, new string('#', num2));
+          sb.Insert(0, new string('#', groupSize));
         }
         else
         {
-          sb.Append('#', num2 - 1).Append('0');
+          sb.Append('#', groupSize - 1).Append('0');
         }
         sb.Insert(0, ',');
       }
@@ -1947,9 +1947,9 @@ namespace C1.Document.Export
       {
         sb.Append('.').Append('0', nfi.CurrencyDecimalDigits);
       }
-      var str = sb.ToString();
-      var num3 = nfi.CurrencyPositivePattern;
-      switch (num3)
+      var number = sb.ToString();
+      var pattern = nfi.CurrencyPositivePattern;
+      switch (pattern)
       {
         case 0:
           sb.Insert(0, GetCurrencySymbol(nfi));
@@ -1968,72 +1968,72 @@ namespace C1.Document.Export
           break;
       }
       sb.Append(';');
-      num3 = nfi.CurrencyNegativePattern;
-      switch (num3)
+      pattern = nfi.CurrencyNegativePattern;
+      switch (pattern)
       {
         case 0:
-          sb.Append('(').Append(GetCurrencySymbol(nfi)).Append(str).Append(')');
+          sb.Append('(').Append(GetCurrencySymbol(nfi)).Append(number).Append(')');
           break;
 
         case 1:
           // The minus sign is backslash-escaped so it is shown literally.
-          sb.Append('\\').Append('-').Append(GetCurrencySymbol(nfi)).Append(str);
+          sb.Append('\\').Append('-').Append(GetCurrencySymbol(nfi)).Append(number);
           break;
 
         case 2:
-          sb.Append(GetCurrencySymbol(nfi)).Append('\\').Append('-').Append(str);
+          sb.Append(GetCurrencySymbol(nfi)).Append('\\').Append('-').Append(number);
           break;
 
         case 3:
-          sb.Append(GetCurrencySymbol(nfi)).Append(str).Append('\\').Append('-');
+          sb.Append(GetCurrencySymbol(nfi)).Append(number).Append('\\').Append('-');
           break;
 
         case 4:
-          sb.Append('(').Append(str).Append(GetCurrencySymbol(nfi)).Append(')');
+          sb.Append('(').Append(number).Append(GetCurrencySymbol(nfi)).Append(')');
           break;
 
         case 5:
-          sb.Append('\\').Append('-').Append(str).Append(GetCurrencySymbol(nfi));
+          sb.Append('\\').Append('-').Append(number).Append(GetCurrencySymbol(nfi));
           break;
 
         case 6:
-          sb.Append(str).Append('\\').Append('-').Append(GetCurrencySymbol(nfi));
+          sb.Append(number).Append('\\').Append('-').Append(GetCurrencySymbol(nfi));
           break;
 
         case 7:
-          sb.Append(str).Append(GetCurrencySymbol(nfi)).Append('\\').Append('-');
+          sb.Append(number).Append(GetCurrencySymbol(nfi)).Append('\\').Append('-');
           break;
 
         case 8:
-          sb.Append('\\').Append('-').Append(str).Append(' ').Append(GetCurrencySymbol(nfi));
+          sb.Append('\\').Append('-').Append(number).Append(' ').Append(GetCurrencySymbol(nfi));
           break;
 
         case 9:
-          sb.Append('\\').Append('-').Append(GetCurrencySymbol(nfi)).Append(' ').Append(str);
+          sb.Append('\\').Append('-').Append(GetCurrencySymbol(nfi)).Append(' ').Append(number);
           break;
 
         case 10:
-          sb.Append(str).Append(' ').Append(GetCurrencySymbol(nfi)).Append('\\').Append('-');
+          sb.Append(number).Append(' ').Append(GetCurrencySymbol(nfi)).Append('\\').Append('-');
           break;
 
         case 11:
-          sb.Append(GetCurrencySymbol(nfi)).Append(' ').Append(str).Append('\\').Append('-');
+          sb.Append(GetCurrencySymbol(nfi)).Append(' ').Append(number).Append('\\').Append('-');
           break;
 
         case 12:
-          sb.Append(GetCurrencySymbol(nfi)).Append(' ').Append('\\').Append('-').Append(str);
+          sb.Append(GetCurrencySymbol(nfi)).Append(' ').Append('\\').Append('-').Append(number);
           break;
 
         case 13:
-          sb.Append(str).Append('\\').Append('-').Append(' ').Append(GetCurrencySymbol(nfi));
+          sb.Append(number).Append('\\').Append('-').Append(' ').Append(GetCurrencySymbol(nfi));
           break;
 
         case 14:
-          sb.Append('(').Append(GetCurrencySymbol(nfi)).Append(' ').Append(str).Append(')');
+          sb.Append('(').Append(GetCurrencySymbol(nfi)).Append(' ').Append(number).Append(')');
           break;
 
         case 15:
-          sb.Append('(').Append(str).Append(' ').Append(GetCurrencySymbol(nfi)).Append(')');
+          sb.Append('(').Append(number).Append(' ').Append(GetCurrencySymbol(nfi)).Append(')');
           break;
       }
       return sb.ToString();
@@ -2054,11 +2054,11 @@ namespace C1.Document.Export
         GetFormat(item);
         return;
       }
-      double val;
-      var str = GetValidDoubleValue(item, out val);
-      if (!string.IsNullOrWhiteSpace(str))
+      double parsed;
+      var format = GetValidDoubleValue(item, out parsed);
+      if (!string.IsNullOrWhiteSpace(format))
       {
-        item.Value = val;
+        item.Value = parsed;
       }
     }
 
@@ -2079,9 +2079,9 @@ namespace C1.Document.Export
         format = GetValidOADateValue(item);
         if (format == "")
         {
-          double val;
-          format = GetValidDoubleValue(item, out val);
-          content = val;
+          double parsed;
+          format = GetValidDoubleValue(item, out parsed);
+          content = parsed;
         }
       }
       if (format != null && format.Length > 0)

@@ -101,11 +101,11 @@ internal static class DpiScaling
     internal static bool HasSerializableProperties(object o)
     {
         var props = TypeDescriptor.GetProperties(o);
-        foreach (PropertyDescriptor pr in props)
+        foreach (PropertyDescriptor property in props)
         {
-            if (pr.SerializationVisibility == DesignerSerializationVisibility.Hidden)
+            if (property.SerializationVisibility == DesignerSerializationVisibility.Hidden)
                 continue;
-            if (pr.ShouldSerializeValue(o))
+            if (property.ShouldSerializeValue(o))
                 return true;
         }
         return false;
@@ -116,25 +116,25 @@ internal static class DpiScaling
     /// main loop compares eight bytes per step; for example, with 19 bytes it checks 0 to 15 there,
     /// and the tail loop checks 16 to 18.
     /// </summary>
-    internal static bool BytesEqual(byte[] array1, byte[] array2)
+    internal static bool BytesEqual(byte[] first, byte[] second)
     {
-        if (array1.Length != array2.Length)
+        if (first.Length != second.Length)
         {
             return false;
         }
         int i = 0;
-        for (; i + 7 < array1.Length; i += 8)
+        for (; i + 7 < first.Length; i += 8)
         {
-            if (array1[i] != array2[i] || array1[i + 1] != array2[i + 1] || array1[i + 2] != array2[i + 2] ||
-                array1[i + 3] != array2[i + 3] || array1[i + 4] != array2[i + 4] || array1[i + 5] != array2[i + 5] ||
-                array1[i + 6] != array2[i + 6] || array1[i + 7] != array2[i + 7])
+            if (first[i] != second[i] || first[i + 1] != second[i + 1] || first[i + 2] != second[i + 2] ||
+                first[i + 3] != second[i + 3] || first[i + 4] != second[i + 4] || first[i + 5] != second[i + 5] ||
+                first[i + 6] != second[i + 6] || first[i + 7] != second[i + 7])
             {
                 return false;
             }
         }
-        for (; i < array1.Length; i++)
+        for (; i < first.Length; i++)
         {
-            if (array1[i] != array2[i])
+            if (first[i] != second[i])
             {
                 return false;
             }

@@ -1,4 +1,4 @@
-// Written for the build from its callers (MapObjectConfigManager.UpdateConfigs, GipsMap.2 when a structure's point
+// Written for the build from its callers (MapObjectConfigManager.UpdateConfigs, GipsMap.CreateNewMapElement when a structure's point
 // configuration has no polygon layer): the updates of a project's object configurations to the GIPS versions 8.51 and
 // 8.71, which no file held. The standard configurations of structures (BauwerkDO) get their polygon layer
 // (layer + _POLY, which CheckCreateLayer creates for them) and connection layer (layer + _CONN) from nowhere else, and

@@ -41,11 +41,11 @@ public class ImportMessdaten
     {
         rueckmeldung = null;
 
-        List<IMessdatenDO> list = evdaniaSystem.GetList<IMessdatenDO>();
-        List<IRegenreiheDO> list2 = evdaniaSystem.GetList<IRegenreiheDO>();
+        List<IMessdatenDO> vorhandeneMessdaten = evdaniaSystem.GetList<IMessdatenDO>();
+        List<IRegenreiheDO> vorhandeneRegenreihen = evdaniaSystem.GetList<IRegenreiheDO>();
         // With no series in the system nothing can clash, so every column is marked as checked
         // straight away.
-        if (list.ToList().Count + list2.ToList().Count <= 0)
+        if (vorhandeneMessdaten.ToList().Count + vorhandeneRegenreihen.ToList().Count <= 0)
         {
             for (int i = 0; i < messdatenBeschreibung.SpaltenDefinitionen.Length; i++)
             {
@@ -55,15 +55,15 @@ public class ImportMessdaten
             return true;
         }
 
-        foreach (IMessdatenDO item in list)
+        foreach (IMessdatenDO item in vorhandeneMessdaten)
         {
-            string text = item.GetZeitreiheTyp();
-            int num = 0;
+            string zeitreiheTyp = item.GetZeitreiheTyp();
+            int gefundeneSpalte = 0;
             IMessdatenDO messdatenDO = null;
             // Only indexes present in both Header and SpaltenDefinitionen are compared, so neither
             // array is read past its end.
-            int num2 = Math.Min(messdatenBeschreibung.Header.Length, messdatenBeschreibung.SpaltenDefinitionen.Length);
-            for (int j = 0; j < num2; j++)
+            int spaltenAnzahl = Math.Min(messdatenBeschreibung.Header.Length, messdatenBeschreibung.SpaltenDefinitionen.Length);
+            for (int j = 0; j < spaltenAnzahl; j++)
             {
                 if (colsIdxChecked.Contains(j))
                 {
@@ -84,7 +84,7 @@ public class ImportMessdaten
                 else if (messdatenBeschreibung.Header[j].Equals(item.Name))
                 {
                     messdatenDO = item;
-                    num = j;
+                    gefundeneSpalte = j;
                     if (colsIdxChecked.Contains(j))
                     {
                         break;
@@ -101,23 +101,23 @@ public class ImportMessdaten
             }
 
             string typEnumName = string.Empty;
-            if (messdatenBeschreibung.SpaltenDefinitionen[num].Equals(EMessdatenSpaltenTyp.Ignorieren))
+            if (messdatenBeschreibung.SpaltenDefinitionen[gefundeneSpalte].Equals(EMessdatenSpaltenTyp.Ignorieren))
             {
                 continue;
             }
 
-            string text2 = Enum.GetName(typeof(EMessdatenSpaltenTyp), messdatenBeschreibung.SpaltenDefinitionen[num]);
+            string spaltenTypName = Enum.GetName(typeof(EMessdatenSpaltenTyp), messdatenBeschreibung.SpaltenDefinitionen[gefundeneSpalte]);
             // The column type's enum name is translated into the series' own type name. If that
             // fails or gives an empty result, the series cannot be compared by type and is passed
             // over.
-            if (!item.TryParseTypDisplaynameToTypEnumName(text2, out typEnumName) || typEnumName.Equals(string.Empty))
+            if (!item.TryParseTypDisplaynameToTypEnumName(spaltenTypName, out typEnumName) || typEnumName.Equals(string.Empty))
             {
                 continue;
             }
 
             // The same name with the same type is treated as an update and needs the user's
             // confirmation.
-            if (typEnumName.Equals(text))
+            if (typEnumName.Equals(zeitreiheTyp))
             {
                 rueckmeldung = new ImportMessdatenRueckmeldung
                 {
@@ -141,17 +141,17 @@ public class ImportMessdaten
         }
 
         // Rain series are compared only with Regenhoehe columns that are not yet checked.
-        foreach (IRegenreiheDO item2 in list2)
+        foreach (IRegenreiheDO regenreihe in vorhandeneRegenreihen)
         {
             IRegenreiheDO regenreiheDO = null;
-            int num3 = Math.Min(messdatenBeschreibung.Header.Length, messdatenBeschreibung.SpaltenDefinitionen.Length);
-            for (int i = 0; i < num3; i++)
+            int spaltenAnzahl = Math.Min(messdatenBeschreibung.Header.Length, messdatenBeschreibung.SpaltenDefinitionen.Length);
+            for (int i = 0; i < spaltenAnzahl; i++)
             {
                 if (!colsIdxChecked.Contains(i)
                     && messdatenBeschreibung.SpaltenDefinitionen[i].Equals(EMessdatenSpaltenTyp.Regenhoehe)
-                    && messdatenBeschreibung.Header[i].Equals(item2.Name))
+                    && messdatenBeschreibung.Header[i].Equals(regenreihe.Name))
                 {
-                    regenreiheDO = item2;
+                    regenreiheDO = regenreihe;
                     if (colsIdxChecked.Contains(i))
                     {
                         break;
@@ -411,95 +411,95 @@ public class ImportMessdaten
     private void ObjekteInitialisieren(MessdatenFormatbeschreibung formatBeschreibung, string[][] csvMatrix, string[] kopfzeilenArr, IEvdaniaSystemBase itwhsystem, IMessdatenFactory messdatenFactory, out Dictionary<int, EMessdatenSpaltenTyp> formatBeschreibungFinal, out IMessdatenDO[] messdatenDOs, out IRegenreiheDO[] regenreiheDOs)
     {
         formatBeschreibungFinal = formatBeschreibung.GetFinaleFormatbeschreibungOhneDatumZeit();
-        int[] array = formatBeschreibung.GetFinaleIndecesOhneDatumZeit();
-        int num = array.Length;
+        int[] werteSpalten = formatBeschreibung.GetFinaleIndecesOhneDatumZeit();
+        int maxWerteSpalten = werteSpalten.Length;
         if (csvMatrix != null && csvMatrix.Length != 0)
         {
             // The value columns are capped at the header row's column count minus one. For
             // example, a header row with 4 cells allows at most 3 value columns, and surplus
             // definitions are dropped.
-            num = kopfzeilenArr.Length - 1;
-            if (num < array.Length)
+            maxWerteSpalten = kopfzeilenArr.Length - 1;
+            if (maxWerteSpalten < werteSpalten.Length)
             {
-                formatBeschreibungFinal = formatBeschreibungFinal.Take(num).ToDictionary((KeyValuePair<int, EMessdatenSpaltenTyp> k) => k.Key, (KeyValuePair<int, EMessdatenSpaltenTyp> v) => v.Value);
-                array = array.Take(num).ToArray();
+                formatBeschreibungFinal = formatBeschreibungFinal.Take(maxWerteSpalten).ToDictionary((KeyValuePair<int, EMessdatenSpaltenTyp> k) => k.Key, (KeyValuePair<int, EMessdatenSpaltenTyp> v) => v.Value);
+                werteSpalten = werteSpalten.Take(maxWerteSpalten).ToArray();
             }
         }
 
-        int num2 = formatBeschreibungFinal.Count((KeyValuePair<int, EMessdatenSpaltenTyp> data) => data.Value == EMessdatenSpaltenTyp.Regenhoehe);
-        regenreiheDOs = new IRegenreiheDO[num2];
-        messdatenDOs = new IMessdatenDO[formatBeschreibungFinal.Count - num2];
-        int num3 = 0;
-        int num4 = 0;
-        for (int i = 0; i < array.Length; i++)
+        int anzahlRegenreihen = formatBeschreibungFinal.Count((KeyValuePair<int, EMessdatenSpaltenTyp> data) => data.Value == EMessdatenSpaltenTyp.Regenhoehe);
+        regenreiheDOs = new IRegenreiheDO[anzahlRegenreihen];
+        messdatenDOs = new IMessdatenDO[formatBeschreibungFinal.Count - anzahlRegenreihen];
+        int messdatenIndex = 0;
+        int regenreiheIndex = 0;
+        for (int i = 0; i < werteSpalten.Length; i++)
         {
-            int num5 = array[i];
-            EMessdatenSpaltenTyp eMessdatenSpaltenTyp = formatBeschreibungFinal[num5];
+            int spaltenIndex = werteSpalten[i];
+            EMessdatenSpaltenTyp eMessdatenSpaltenTyp = formatBeschreibungFinal[spaltenIndex];
             if (eMessdatenSpaltenTyp == EMessdatenSpaltenTyp.Regenhoehe)
             {
-                if (num4 >= regenreiheDOs.Length)
+                if (regenreiheIndex >= regenreiheDOs.Length)
                 {
                     continue;
                 }
 
-                regenreiheDOs[num4] = messdatenFactory.CreateNewRegenreiheDO();
-                regenreiheDOs[num4].Datenreihe = new List<EvdaniaKeyValuePair<DateTime, double?>>();
+                regenreiheDOs[regenreiheIndex] = messdatenFactory.CreateNewRegenreiheDO();
+                regenreiheDOs[regenreiheIndex].Datenreihe = new List<EvdaniaKeyValuePair<DateTime, double?>>();
                 // A column beyond the header row gets an empty series with no name. Such a series
                 // is not added to the system later.
-                if (num5 >= kopfzeilenArr.Length)
+                if (spaltenIndex >= kopfzeilenArr.Length)
                 {
-                    num4++;
+                    regenreiheIndex++;
                     continue;
                 }
 
-                string nameAusSpaltenueberschrift = formatBeschreibung.SpaltenUeberschriftDefinition.GetNameAusSpaltenueberschrift(kopfzeilenArr[num5]);
+                string nameAusSpaltenueberschrift = formatBeschreibung.SpaltenUeberschriftDefinition.GetNameAusSpaltenueberschrift(kopfzeilenArr[spaltenIndex]);
                 if (!string.IsNullOrWhiteSpace(nameAusSpaltenueberschrift))
                 {
-                    regenreiheDOs[num4].Name = nameAusSpaltenueberschrift;
+                    regenreiheDOs[regenreiheIndex].Name = nameAusSpaltenueberschrift;
                 }
                 else
                 {
-                    regenreiheDOs[num4].Name = GetUniqueNameForType(itwhsystem, Resources.Regenreihe);
+                    regenreiheDOs[regenreiheIndex].Name = GetUniqueNameForType(itwhsystem, Resources.Regenreihe);
                 }
 
-                regenreiheDOs[num4].PrepareAddDatensatz();
-                num4++;
+                regenreiheDOs[regenreiheIndex].PrepareAddDatensatz();
+                regenreiheIndex++;
             }
             else
             {
-                if (num3 >= messdatenDOs.Length)
+                if (messdatenIndex >= messdatenDOs.Length)
                 {
                     continue;
                 }
 
-                messdatenDOs[num3] = messdatenFactory.CreateNewMessdatenDo();
-                messdatenDOs[num3].Datenreihe = new List<EvdaniaKeyValuePair<DateTime, double?>>();
-                if (num5 >= kopfzeilenArr.Length)
+                messdatenDOs[messdatenIndex] = messdatenFactory.CreateNewMessdatenDo();
+                messdatenDOs[messdatenIndex].Datenreihe = new List<EvdaniaKeyValuePair<DateTime, double?>>();
+                if (spaltenIndex >= kopfzeilenArr.Length)
                 {
-                    num3++;
+                    messdatenIndex++;
                     continue;
                 }
 
-                string nameAusSpaltenueberschrift2 = formatBeschreibung.SpaltenUeberschriftDefinition.GetNameAusSpaltenueberschrift(kopfzeilenArr[num5]);
-                if (!string.IsNullOrWhiteSpace(nameAusSpaltenueberschrift2))
+                string nameAusSpaltenueberschrift = formatBeschreibung.SpaltenUeberschriftDefinition.GetNameAusSpaltenueberschrift(kopfzeilenArr[spaltenIndex]);
+                if (!string.IsNullOrWhiteSpace(nameAusSpaltenueberschrift))
                 {
-                    messdatenDOs[num3].Name = nameAusSpaltenueberschrift2;
+                    messdatenDOs[messdatenIndex].Name = nameAusSpaltenueberschrift;
                 }
                 else
                 {
-                    messdatenDOs[num3].Name = GetUniqueNameForType(itwhsystem, Resources.Messdaten);
+                    messdatenDOs[messdatenIndex].Name = GetUniqueNameForType(itwhsystem, Resources.Messdaten);
                 }
 
                 // If the column type is not a valid series type for the object, Wasserstand is
                 // used instead.
-                if (!messdatenDOs[num3].TrySetEnumZeitreiheTyp(Enum.GetName(typeof(EMessdatenSpaltenTyp), eMessdatenSpaltenTyp)))
+                if (!messdatenDOs[messdatenIndex].TrySetEnumZeitreiheTyp(Enum.GetName(typeof(EMessdatenSpaltenTyp), eMessdatenSpaltenTyp)))
                 {
                     string text = Enum.GetName(typeof(EMessdatenSpaltenTyp), EMessdatenSpaltenTyp.Wasserstand);
-                    messdatenDOs[num3].TrySetEnumZeitreiheTyp(text);
+                    messdatenDOs[messdatenIndex].TrySetEnumZeitreiheTyp(text);
                 }
 
-                messdatenDOs[num3].PrepareAddDatensatz();
-                num3++;
+                messdatenDOs[messdatenIndex].PrepareAddDatensatz();
+                messdatenIndex++;
             }
         }
     }
@@ -530,7 +530,7 @@ public class ImportMessdaten
             }
 
             // The date is parsed with the current culture, not with DecSeperator.
-            if (!DateTime.TryParse(csvMatrix[i][formatBeschreibung.GetDatumSpaltenIndex(true)], out var result))
+            if (!DateTime.TryParse(csvMatrix[i][formatBeschreibung.GetDatumSpaltenIndex(true)], out var zeitpunkt))
             {
                 min1WertNichtEinlesbar = true;
                 dateienMitFehlerhaftenZeilen = true;
@@ -547,26 +547,26 @@ public class ImportMessdaten
 
             if (zielZeitbezugssystem != null)
             {
-                result = ConvertTimeZone(result, dateTimeZone, zielZeitbezugssystem);
+                zeitpunkt = ConvertTimeZone(zeitpunkt, dateTimeZone, zielZeitbezugssystem);
             }
 
             // Both counters start at -1 and are incremented before use. Each one then equals the
             // position of the series among its own type, which matches the array order built in
             // ObjekteInitialisieren only if the dictionary is enumerated in that same column
             // order.
-            int num = -1;
-            int num2 = -1;
+            int messdatenIndex = -1;
+            int regenreiheIndex = -1;
             {
                 foreach (KeyValuePair<int, EMessdatenSpaltenTyp> formBesch in formatBeschreibungFinal)
                 {
-                    bool flag = formBesch.Value == EMessdatenSpaltenTyp.Regenhoehe;
-                    if (flag)
+                    bool istRegenhoehe = formBesch.Value == EMessdatenSpaltenTyp.Regenhoehe;
+                    if (istRegenhoehe)
                     {
-                        num2++;
+                        regenreiheIndex++;
                     }
                     else
                     {
-                        num++;
+                        messdatenIndex++;
                     }
 
                     // A missing cell marks the file as faulty but does not count as an unread
@@ -578,15 +578,15 @@ public class ImportMessdaten
                             dateienMitFehlerhaftenZeilen = true;
                         }
                     }
-                    else if (double.TryParse(csvMatrix[i][formBesch.Key], NumberStyles.Any, provider, out var result2))
+                    else if (double.TryParse(csvMatrix[i][formBesch.Key], NumberStyles.Any, provider, out var wert))
                     {
-                        if (flag)
+                        if (istRegenhoehe)
                         {
-                            regenreiheDOs[num2].AddDatensatz(result, result2);
+                            regenreiheDOs[regenreiheIndex].AddDatensatz(zeitpunkt, wert);
                         }
                         else
                         {
-                            messdatenDOs[num].AddDatensatz(result, result2);
+                            messdatenDOs[messdatenIndex].AddDatensatz(zeitpunkt, wert);
                         }
                     }
                     else
@@ -622,8 +622,7 @@ public class ImportMessdaten
     /// </summary>
     private void ZuSystemHinzufuegen(IEvdaniaSystemBase itwhsystem, IMessdatenDO[] messdatenDOs, IRegenreiheDO[] regenreiheDOs, ref int anzahlModifizierterDatensaetze, ref int anzahlErzeugterDatensaetze)
     {
-        IMessdatenDO[] array = messdatenDOs;
-        foreach (IMessdatenDO messdatenObjekt in array)
+        foreach (IMessdatenDO messdatenObjekt in messdatenDOs)
         {
             if (itwhsystem.GetList<IMessdatenDO>().Any((IMessdatenDO messdatenObj) => messdatenObj.Name == messdatenObjekt.Name))
             {
@@ -633,10 +632,10 @@ public class ImportMessdaten
                     {
                         IMessdatenDO messdatenDO = itwhsystem.GetList<IMessdatenDO>().Where((IMessdatenDO mObj) => mObj.Name == messdatenObjekt.Name)
                             .ToArray()[0];
-                        EvdaniaKeyValuePair<DateTime, double?> evdaniaKeyValuePair = messdatenDO.Datenreihe.FirstOrDefault((EvdaniaKeyValuePair<DateTime, double?> x) => x.Key == datenreihenEintrag.Key);
-                        if (evdaniaKeyValuePair != null)
+                        EvdaniaKeyValuePair<DateTime, double?> vorhandenerEintrag = messdatenDO.Datenreihe.FirstOrDefault((EvdaniaKeyValuePair<DateTime, double?> x) => x.Key == datenreihenEintrag.Key);
+                        if (vorhandenerEintrag != null)
                         {
-                            evdaniaKeyValuePair.Value = datenreihenEintrag.Value;
+                            vorhandenerEintrag.Value = datenreihenEintrag.Value;
                         }
                         else
                         {
@@ -661,8 +660,7 @@ public class ImportMessdaten
             }
         }
 
-        IRegenreiheDO[] array2 = regenreiheDOs;
-        foreach (IRegenreiheDO regenreihe in array2)
+        foreach (IRegenreiheDO regenreihe in regenreiheDOs)
         {
             if (regenreihe.Datenreihe.Count > 1)
             {
@@ -675,18 +673,18 @@ public class ImportMessdaten
             {
                 anzahlModifizierterDatensaetze++;
                 {
-                    foreach (EvdaniaKeyValuePair<DateTime, double?> datenreihenEintrag2 in regenreihe.Datenreihe)
+                    foreach (EvdaniaKeyValuePair<DateTime, double?> datenreihenEintrag in regenreihe.Datenreihe)
                     {
                         IRegenreiheDO regenreiheDO = itwhsystem.GetList<IRegenreiheDO>().Where((IRegenreiheDO bestehendeRegenreihe) => bestehendeRegenreihe.Name == regenreihe.Name)
                             .ToArray()[0];
-                        EvdaniaKeyValuePair<DateTime, double?> evdaniaKeyValuePair2 = regenreiheDO.Datenreihe.FirstOrDefault((EvdaniaKeyValuePair<DateTime, double?> x) => x.Key == datenreihenEintrag2.Key);
-                        if (evdaniaKeyValuePair2 != null)
+                        EvdaniaKeyValuePair<DateTime, double?> vorhandenerEintrag = regenreiheDO.Datenreihe.FirstOrDefault((EvdaniaKeyValuePair<DateTime, double?> x) => x.Key == datenreihenEintrag.Key);
+                        if (vorhandenerEintrag != null)
                         {
-                            evdaniaKeyValuePair2.Value = datenreihenEintrag2.Value;
+                            vorhandenerEintrag.Value = datenreihenEintrag.Value;
                         }
                         else
                         {
-                            regenreiheDO.Datenreihe.Add(datenreihenEintrag2);
+                            regenreiheDO.Datenreihe.Add(datenreihenEintrag);
                         }
 
                         regenreiheDO.AktualisiereGrenzen();

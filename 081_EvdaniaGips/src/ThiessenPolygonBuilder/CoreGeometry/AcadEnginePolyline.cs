@@ -153,29 +153,29 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 		public void SplitAtPointIfRequired(Point2d point, double tolerance)
 		{
 			AcadEnginePath acadEnginePath = (AcadEnginePath)InternalShape.ElementAt(0);
-			double num = 0.0;
-			int num2 = 0;
+			double distancePoint = 0.0;
+			int startSegmentIndex = 0;
 			for (int i = 0; i < acadEnginePath.SegmentCount; i++)
 			{
 				AcadEngineSegment acadEngineSegment = acadEnginePath.GetSegment(i) as AcadEngineSegment;
 				if (acadEngineSegment.InternalShape.IsOn(point))
 				{
-					// num becomes the distance along the path from its start to the point.
-					num += acadEngineSegment.InternalShape.StartPoint.GetDistanceTo(point);
-					num2 = i;
+					// distancePoint becomes the distance along the path from its start to the point.
+					distancePoint += acadEngineSegment.InternalShape.StartPoint.GetDistanceTo(point);
+					startSegmentIndex = i;
 					break;
 				}
-				num += acadEngineSegment.InternalShape.Length;
+				distancePoint += acadEngineSegment.InternalShape.Length;
 			}
-			// If no segment contains the point, num equals the full length, the check fails and
+			// If no segment contains the point, distancePoint equals the full length, the check fails and
 			// nothing is split. Example: length 10, tolerance 0.01, point at 9.995 gives 10 -
 			// 9.995 = 0.005, so no split.
-			if (num > tolerance && acadEnginePath.Length - num > tolerance)
+			if (distancePoint > tolerance && acadEnginePath.Length - distancePoint > tolerance)
 			{
-				IEngineSegment segment = acadEnginePath.GetSegment(num2);
+				IEngineSegment segment = acadEnginePath.GetSegment(startSegmentIndex);
 				Point2d fromPoint = new Point2d(segment.FromPoint.X, segment.FromPoint.Y);
 				Point2d toPoint = new Point2d(segment.ToPoint.X, segment.ToPoint.Y);
-				acadEnginePath.ReplaceSegments(num2, 1, new IEngineSegment[2]
+				acadEnginePath.ReplaceSegments(startSegmentIndex, 1, new IEngineSegment[2]
 				{
 					new AcadEngineSegment
 					{

@@ -119,27 +119,27 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 		/// </summary>
 		public override double GetDistanceFromPoint(IEnginePoint point, out double distanceAlongRing)
 		{
-			double num = double.MaxValue;
-			Point2d point2 = new Point2d(point.X, point.Y);
-			int num2 = 0;
-			int num3 = 0;
+			double distance = double.MaxValue;
+			Point2d thePoint = new Point2d(point.X, point.Y);
+			int index = 0;
+			int closestIndex = 0;
 			foreach (AcadEngineSegment item in InternalShape.Cast<AcadEngineSegment>())
 			{
-				double distanceTo = item.InternalShape.GetDistanceTo(point2);
+				double distanceTo = item.InternalShape.GetDistanceTo(thePoint);
 				// Strict less-than keeps the first segment on ties.
-				if (distanceTo < num)
+				if (distanceTo < distance)
 				{
-					num = distanceTo;
-					num3 = num2;
+					distance = distanceTo;
+					closestIndex = index;
 				}
-				num2++;
+				index++;
 			}
 			distanceAlongRing = 0.0;
-			for (int i = 0; i < num3; i++)
+			for (int i = 0; i < closestIndex; i++)
 			{
 				distanceAlongRing += InternalShape[i].Length;
 			}
-			return num;
+			return distance;
 		}
 
 		public override IEngineSegment GetSegment(int segmentIndex)

@@ -88,7 +88,7 @@ namespace Evdania.Gips;
     {
       // Without a configuration, the default 30 degree, length 2 settings are used.
       if (this.config == null)
-        this.config = (IGipsArrowConfiguration) new MapArrowConfig();
+        this.config = new MapArrowConfig();
       // Direction must not be zero length, or normalizing fails.
       this.direction = this.direction.GetNormal();
       Point3d basePosition = this.position;
@@ -125,11 +125,11 @@ namespace Evdania.Gips;
       point1 = new Point3d(x1, y1, z1);
       // This is the direction turned 90 degrees clockwise in the XY plane; every point takes the
       // position's Z.
-      Vector3d vector3d2 = new Vector3d(this.direction.Y, -this.direction.X, 0.0);
+      Vector3d perpendicular = new Vector3d(this.direction.Y, -this.direction.X, 0.0);
       vector = point1.GetAsVector();
       nullable1 = this.halfWidth;
-      double num1 = nullable1.Value;
-      Vector3d vector3d3 = num1 * vector3d2;
+      double halfWidthPoint3 = nullable1.Value;
+      Vector3d vector3d3 = halfWidthPoint3 * perpendicular;
       vector = vector + vector3d3;
       double x2 = vector.X;
       double y2 = vector.Y;
@@ -137,8 +137,8 @@ namespace Evdania.Gips;
       point3 = new Point3d(x2, y2, z2);
       vector = point1.GetAsVector();
       nullable1 = this.halfWidth;
-      double num2 = nullable1.Value;
-      Vector3d vector3d4 = -1.0 * num2 * vector3d2;
+      double halfWidthPoint2 = nullable1.Value;
+      Vector3d vector3d4 = -1.0 * halfWidthPoint2 * perpendicular;
       vector = vector + vector3d4;
       double x3 = vector.X;
       double y3 = vector.Y;

@@ -181,10 +181,10 @@ internal class ElementDrawerManager
 		KanteDO? nextKante = null;
 		// Index is taken from the path's edge name list; if the name is absent, IndexOf gives -1
 		// and the increment makes it 0, so the first edge is taken as next.
-		int num = Array.IndexOf(LaengsschnittWrapper.Pfad.Kantenliste.ToArray(), ((EvdaniaObjektDO)kante).Name);
-		if (++num < LaengsschnittWrapper.KantenRefs.Count)
+		int kantenIndex = Array.IndexOf(LaengsschnittWrapper.Pfad.Kantenliste.ToArray(), ((EvdaniaObjektDO)kante).Name);
+		if (++kantenIndex < LaengsschnittWrapper.KantenRefs.Count)
 		{
-			nextKante = LaengsschnittWrapper.KantenRefs[num];
+			nextKante = LaengsschnittWrapper.KantenRefs[kantenIndex];
 		}
 		// After the first edge, the previous back node becomes the new front node and the back
 		// node is the edge's other end, so reversed pipes are still walked in path order.
@@ -277,24 +277,24 @@ internal class ElementDrawerManager
 
 	private void SetSchachtDurchmesser()
 	{
-		SchachtDO schachtDO = KnotenVorneRef as SchachtDO;
-		double num = DEFAULT_KNOTENDURCHMESSER;
-		if (schachtDO != null && schachtDO.Durchmesser.HasValue)
+		SchachtDO schachtVorne = KnotenVorneRef as SchachtDO;
+		double durchmesserVorne = DEFAULT_KNOTENDURCHMESSER;
+		if (schachtVorne != null && schachtVorne.Durchmesser.HasValue)
 		{
 			// Shaft diameter is stored in millimetres; dividing by 1000 gives metres. A missing
 			// shaft or diameter falls back to DEFAULT_KNOTENDURCHMESSER.
-			num = schachtDO.Durchmesser.Value / 1000.0;
+			durchmesserVorne = schachtVorne.Durchmesser.Value / 1000.0;
 		}
-		SchachtDO schachtDO2 = KnotenHintenRef as SchachtDO;
-		double num2 = DEFAULT_KNOTENDURCHMESSER;
-		if (schachtDO2 != null && schachtDO2.Durchmesser.HasValue)
+		SchachtDO schachtHinten = KnotenHintenRef as SchachtDO;
+		double durchmesserHinten = DEFAULT_KNOTENDURCHMESSER;
+		if (schachtHinten != null && schachtHinten.Durchmesser.HasValue)
 		{
-			num2 = schachtDO2.Durchmesser.Value / 1000.0;
+			durchmesserHinten = schachtHinten.Durchmesser.Value / 1000.0;
 		}
 		// The pipe is drawn between the shaft walls, not the centres. Example: station 10, length
 		// 50, diameters 1.0 and 0.8 give x from 10.5 to 59.6.
-		XKoordinateVorne = Stationierung + num / 2.0;
-		XKoordinateHinten = Stationierung + ElementLaenge - num2 / 2.0;
+		XKoordinateVorne = Stationierung + durchmesserVorne / 2.0;
+		XKoordinateHinten = Stationierung + ElementLaenge - durchmesserHinten / 2.0;
 	}
 
 	private void InitVisualProcessors(ColorSet colorSet)

@@ -23,26 +23,26 @@ internal class SiteList : List<Site>
         {
             return null;
         }
-        double num = 0.0;
+        double nearestDistance = 0.0;
         Site result = null;
-        bool flag = true;
+        bool isFirst = true;
         foreach (Site site in this)
         {
             if (site == null)
             {
                 continue;
             }
-            if (flag)
+            if (isFirst)
             {
                 result = site;
-                num = site.Distance(point);
-                flag = false;
+                nearestDistance = site.Distance(point);
+                isFirst = false;
             }
-            double num2 = site.Distance(point);
-            if (num2 >= 0.0 && num2 < num && (site.IsPointSite() || ThiessenUtils.IsPointInLineStripe(point, (Line2D)site.Position)))
+            double distance = site.Distance(point);
+            if (distance >= 0.0 && distance < nearestDistance && (site.IsPointSite() || ThiessenUtils.IsPointInLineStripe(point, (Line2D)site.Position)))
             {
                 result = site;
-                num = num2;
+                nearestDistance = distance;
             }
         }
         return result;

@@ -28,30 +28,30 @@ namespace Thiessen.Core.Linear.AddAlgorithm
         /// just passes the task to another function depending
         /// on what the arguments are.
         /// </summary>
-        /// <param name="obj">the first geometric object</param>
-        /// <param name="obj1">the second geometric object</param>
+        /// <param name="geometry">the first geometric object</param>
+        /// <param name="otherGeometry">the second geometric object</param>
         /// <returns>distance or -100 if it simply does not work</returns>
-        public static double Distance(object obj, object obj1)
+        public static double Distance(object geometry, object otherGeometry)
         {
             // Any null or unsupported pairing yields -100, so a negative result signals failure
             // rather than a distance; callers must test for it before comparing distances.
-            if (obj == null || obj1 == null) return -100;
-            if (obj is Point2D)
+            if (geometry == null || otherGeometry == null) return -100;
+            if (geometry is Point2D)
             {
-                if (obj1 is Point2D)
+                if (otherGeometry is Point2D)
                 {
-                    return Distance((Point2D)obj, (Point2D)obj1);
-                } else if (obj1 is Line2D)
+                    return Distance((Point2D)geometry, (Point2D)otherGeometry);
+                } else if (otherGeometry is Line2D)
                 {
-                    return Distance((Point2D)obj, (Line2D)obj1);
+                    return Distance((Point2D)geometry, (Line2D)otherGeometry);
                 }
-            } else if (obj is Line2D)
+            } else if (geometry is Line2D)
             {
-                if (obj1 is Point2D)
+                if (otherGeometry is Point2D)
                 {
                     // Segment-then-point is accepted by swapping the arguments, since distance is
                     // symmetric; segment-segment pairs fall through to -100.
-                    return Distance((Point2D)obj1, (Line2D)obj);
+                    return Distance((Point2D)otherGeometry, (Line2D)geometry);
                 }
             }
             return -100;
@@ -67,18 +67,18 @@ namespace Thiessen.Core.Linear.AddAlgorithm
         /// on what the arguments are.
         /// </summary>
         /// <param name="point2d">Point2D</param>
-        /// <param name="obj">object</param>
-        public static double Distance(Point2D point2d, object obj)
+        /// <param name="geometry">object</param>
+        public static double Distance(Point2D point2d, object geometry)
         {
             // Same -100 failure convention as the object/object overload, so a point against
             // anything other than a point or segment reports failure instead of throwing.
-            if (point2d == null || obj == null) return -100;
-            if (obj is Point2D)
+            if (point2d == null || geometry == null) return -100;
+            if (geometry is Point2D)
             {
-                return Distance(point2d, (Point2D)obj);
-            } else if (obj is Line2D)
+                return Distance(point2d, (Point2D)geometry);
+            } else if (geometry is Line2D)
             {
-                return Distance(point2d, (Line2D)obj);
+                return Distance(point2d, (Line2D)geometry);
             }
             return -100;
         }
@@ -266,11 +266,11 @@ namespace Thiessen.Core.Linear.AddAlgorithm
         /// sqared distances. Therefore I invent this method that retains the
         /// distance, not the square distance.
         /// </summary>
-        public static double SqrtOfDistance(Point2D point2d, object obj)
+        public static double SqrtOfDistance(Point2D point2d, object geometry)
         {
             if (point2d == null) return 0;
             // A -100 or -10 failure from Distance turns into NaN here.
-            return Math.Sqrt(Distance(point2d, obj));
+            return Math.Sqrt(Distance(point2d, geometry));
         }
 
         /// <summary>
@@ -384,12 +384,12 @@ namespace Thiessen.Core.Linear.AddAlgorithm
         /// Returns the largest pairwise difference among the distances to the three objects; 0
         /// means the point is equidistant from all three, e.g. distances 2, 2.5, 3 give 1.
         /// </summary>
-        public static double GetDeviation(Point2D point2d, object obj, object obj1, object obj2)
+        public static double GetDeviation(Point2D point2d, object position, object position1, object position2)
         {
             double z = 0;
-            double adouble = Distance(point2d, obj);
-            double adouble1 = Distance(point2d, obj1);
-            double adouble2 = Distance(point2d, obj2);
+            double adouble = Distance(point2d, position);
+            double adouble1 = Distance(point2d, position1);
+            double adouble2 = Distance(point2d, position2);
             double adouble3 = Math.Abs(adouble - adouble1);
             double adouble4 = Math.Abs(adouble - adouble2);
             double adouble5 = Math.Abs(adouble1 - adouble2);
@@ -506,42 +506,42 @@ namespace Thiessen.Core.Linear.AddAlgorithm
             return point;
         }
 
-        public static Point2D GetCentroid(Point2D point2d, object obj, object obj1, Point2D point2d1, object obj2)
+        public static Point2D GetCentroid(Point2D point2d, object position, object position1, Point2D point2d1, object position2)
         {
             Point2D point2d2 = null;
             Point2D point2d3 = null;
             // When the point lies on a segment, the center has to lie on that segment's normal
             // there, so the specialised segment overload handles it.
-            if (obj is Line2D && Distance(point2d, obj) <= Epsilon)
+            if (position is Line2D && Distance(point2d, position) <= Epsilon)
             {
-                point2d2 = GetSegmentCenter((Line2D)obj, point2d, point2d1, obj2);
+                point2d2 = GetSegmentCenter((Line2D)position, point2d, point2d1, position2);
                 return point2d2;
             }
-            if (obj1 is Line2D && Distance(point2d, obj1) <= Epsilon)
+            if (position1 is Line2D && Distance(point2d, position1) <= Epsilon)
             {
-                point2d2 = GetSegmentCenter((Line2D)obj1, point2d, point2d1, obj2);
+                point2d2 = GetSegmentCenter((Line2D)position1, point2d, point2d1, position2);
                 return point2d2;
             }
-            if (obj2 is Line2D)
+            if (position2 is Line2D)
             {
-                if (obj is Point2D)
+                if (position is Point2D)
                 {
-                    point2d2 = GetCenter((Line2D)obj2, (Point2D)obj, point2d);
-                } else if (obj1 is Point2D)
+                    point2d2 = GetCenter((Line2D)position2, (Point2D)position, point2d);
+                } else if (position1 is Point2D)
                 {
-                    point2d2 = GetCenter((Line2D)obj2, (Point2D)obj1, point2d);
-                } else if (obj is Line2D && obj1 is Line2D)
+                    point2d2 = GetCenter((Line2D)position2, (Point2D)position1, point2d);
+                } else if (position is Line2D && position1 is Line2D)
                 {
                     // With two segments and a point, the center is first taken on the parabola of
                     // the point and the first segment, then checked for equal distance to the
                     // second segment.
-                    point2d2 = GetCenter((Line2D)obj2, point2d, (Line2D)obj, point2d1);
-                    if (Math.Abs(Distance(point2d2, point2d) - Distance(point2d2, obj1)) > Epsilon)
+                    point2d2 = GetCenter((Line2D)position2, point2d, (Line2D)position, point2d1);
+                    if (Math.Abs(Distance(point2d2, point2d) - Distance(point2d2, position1)) > Epsilon)
                     {
-                        point2d3 = GetCenter((Line2D)obj2, point2d, (Line2D)obj1, point2d1);
+                        point2d3 = GetCenter((Line2D)position2, point2d, (Line2D)position1, point2d1);
                         // Otherwise the parabola built from the second segment is tried, and if
                         // neither candidate is equidistant no center is returned.
-                        if (Math.Abs(Distance(point2d3, point2d) - Distance(point2d3, obj)) <= Epsilon)
+                        if (Math.Abs(Distance(point2d3, point2d) - Distance(point2d3, position)) <= Epsilon)
                         {
                             point2d2 = point2d3;
                         } else
@@ -550,14 +550,14 @@ namespace Thiessen.Core.Linear.AddAlgorithm
                         }
                     }
                 }
-            } else if (obj2 is Parabola2D)
+            } else if (position2 is Parabola2D)
             {
-                if (obj is Point2D)
+                if (position is Point2D)
                 {
-                    point2d2 = GetCenter((Parabola2D)obj2, (Point2D)obj, point2d, point2d1);
-                } else if (obj1 is Point2D)
+                    point2d2 = GetCenter((Parabola2D)position2, (Point2D)position, point2d, point2d1);
+                } else if (position1 is Point2D)
                 {
-                    point2d2 = GetCenter((Parabola2D)obj2, (Point2D)obj1, point2d, point2d1);
+                    point2d2 = GetCenter((Parabola2D)position2, (Point2D)position1, point2d, point2d1);
                 }
             }
             return point2d2;
@@ -812,48 +812,48 @@ namespace Thiessen.Core.Linear.AddAlgorithm
             return intersect;
         }
 
-        public static Point2D[] zentren(Point2D point2d, object obj, object obj1, object obj2)
+        public static Point2D[] zentren(Point2D point2d, object position, object position1, object position2)
         {
             Point2D[] ret = null;
             Point2D[] ret1 = null;
-            if (obj2 is Line2D)
+            if (position2 is Line2D)
             {
-                ret = Parabola2D.GetIntersections(new Parabola2D((Line2D)obj, point2d), (Line2D)obj2);
+                ret = Parabola2D.GetIntersections(new Parabola2D((Line2D)position, point2d), (Line2D)position2);
                 // A parabola-line pair giving two crossings is returned at once; a pair only comes
                 // out of two single crossings from both tries.
                 if (ret != null && ret.Length == 2)
                 {
                     return ret;
                 }
-                ret1 = Parabola2D.GetIntersections(new Parabola2D((Line2D)obj1, point2d), (Line2D)obj2);
+                ret1 = Parabola2D.GetIntersections(new Parabola2D((Line2D)position1, point2d), (Line2D)position2);
                 if (ret1 != null && ret1.Length == 2)
                 {
                     return ret1;
                 }
-            } else if (obj2 is Parabola2D)
+            } else if (position2 is Parabola2D)
             {
-                if (obj is Point2D)
+                if (position is Point2D)
                 { //point2d geht nie gegen unendlich
-                    Line2D line2d = mittelsenkrechte((Point2D)obj, point2d); //Mittelsenkrechte
-                    ret = Parabola2D.GetIntersectionsWithSegment((Parabola2D)obj2, line2d);
+                    Line2D line2d = mittelsenkrechte((Point2D)position, point2d); //Mittelsenkrechte
+                    ret = Parabola2D.GetIntersectionsWithSegment((Parabola2D)position2, line2d);
                     if (ret != null && ret.Length == 2)
                     {
                         return ret;
                     }
-                    ret1 = Parabola2D.GetIntersectionsWithSegment(new Parabola2D((Line2D)obj1, point2d), line2d);
+                    ret1 = Parabola2D.GetIntersectionsWithSegment(new Parabola2D((Line2D)position1, point2d), line2d);
                     if (ret1 != null && ret1.Length == 2)
                     {
                         return ret1;
                     }
-                } else if (obj1 is Point2D)
+                } else if (position1 is Point2D)
                 {
-                    Line2D line2d1 = mittelsenkrechte((Point2D)obj1, point2d);
-                    ret = Parabola2D.GetIntersectionsWithSegment((Parabola2D)obj2, line2d1);
+                    Line2D line2d1 = mittelsenkrechte((Point2D)position1, point2d);
+                    ret = Parabola2D.GetIntersectionsWithSegment((Parabola2D)position2, line2d1);
                     if (ret != null && ret.Length == 2)
                     {
                         return ret;
                     }
-                    ret1 = Parabola2D.GetIntersectionsWithSegment(new Parabola2D((Line2D)obj, point2d), line2d1);
+                    ret1 = Parabola2D.GetIntersectionsWithSegment(new Parabola2D((Line2D)position, point2d), line2d1);
                     if (ret1 != null && ret1.Length == 2)
                     {
                         return ret1;
@@ -891,7 +891,7 @@ namespace Thiessen.Core.Linear.AddAlgorithm
             return GetIntersectionPoint(line, line2d);
         }
 
-        public static Point2D zentrumSegmentEnde(Point2D point2d, Point2D point2d1, Point2D point2d2, object obj)
+        public static Point2D zentrumSegmentEnde(Point2D point2d, Point2D point2d1, Point2D point2d2, object curve)
         {
             Point2D intersection = null;
             
@@ -901,12 +901,12 @@ namespace Thiessen.Core.Linear.AddAlgorithm
             // through point2d.
             Point2D normal = new Point2D(point2d.GetX() + adouble1, point2d.GetY() - adouble);
 
-            if (obj is Line2D)
+            if (curve is Line2D)
             {
-                intersection = GetIntersectionPoint(point2d, normal, (Line2D)obj);
-            } else if (obj is Parabola2D)
+                intersection = GetIntersectionPoint(point2d, normal, (Line2D)curve);
+            } else if (curve is Parabola2D)
             {
-                Parabola2D parabela = (Parabola2D)obj;
+                Parabola2D parabela = (Parabola2D)curve;
                 intersection = parabela.GetParabolaSegmentPoint(normal);
                 if (intersection == null)
                 {
@@ -1042,19 +1042,19 @@ namespace Thiessen.Core.Linear.AddAlgorithm
             double adouble1 = point2d.GetY();
             double adouble2 = point2d1.GetX();
             double adouble3 = point2d1.GetY();
-            object obj;
+            Point2D linePoint;
             // If point2d2 is off the segment, the line runs to its foot on the line; otherwise it
             // runs along the normal through point2d2.
             if (Distance(point2d2.GetX(), point2d2.GetY(), adouble, adouble1, adouble2, adouble3) > Epsilon)
             {
                 //point2d2 liegtnicht mittendrin
-                obj = GetClosestPointOnLine(point2d, point2d1, point2d2);
+                linePoint = GetClosestPointOnLine(point2d, point2d1, point2d2);
             } else
             {
                 //point2d2 liegt einigermaßen mittendrin
-                obj = new Point2D(point2d2.GetX() - (adouble1 - adouble3), point2d2.GetY() + (adouble - adouble2));
+                linePoint = new Point2D(point2d2.GetX() - (adouble1 - adouble3), point2d2.GetY() + (adouble - adouble2));
             }
-            return new Line2D(point2d2, (Point2D)obj);
+            return new Line2D(point2d2, linePoint);
         }
 
         /// <summary>
@@ -1110,7 +1110,7 @@ namespace Thiessen.Core.Linear.AddAlgorithm
                 l21 = intersect;
                 searchDone = true;
             }
-            object obj;
+            Point2D bisectorPoint;
             if (searchDone)
             { // then the intersection point is already found
               // for a bisector on both lines with their other point we just need to set the 
@@ -1125,7 +1125,7 @@ namespace Thiessen.Core.Linear.AddAlgorithm
                 // 2·u1 + 1·u2 with equal-length terms.
                 double adouble2 = intersect.GetX() + (adouble1 * (l12.GetX() - l11.GetX()) + adouble * (l22.GetX() - l21.GetX()));
                 double adouble3 = intersect.GetY() + (adouble1 * (l12.GetY() - l11.GetY()) + adouble * (l22.GetY() - l21.GetY()));
-                obj = new Point2D(adouble2, adouble3);
+                bisectorPoint = new Point2D(adouble2, adouble3);
             } else
             {
                 // calculate the intersection point and the point with the same distance to each
@@ -1142,7 +1142,7 @@ namespace Thiessen.Core.Linear.AddAlgorithm
                         l22 = swapPoint;
                     }
                     intersect = GetCenter(l11, l21);
-                    obj = GetCenter(l12, l22);
+                    bisectorPoint = GetCenter(l12, l22);
                 } else
                 {
                     double adouble4 = Distance(l11, intersect);
@@ -1166,10 +1166,10 @@ namespace Thiessen.Core.Linear.AddAlgorithm
 
                     double adouble8 = intersect.GetY() + (l11.GetY() - intersect.GetY()) * adouble6 + (l21.GetY() - intersect.GetY()) * adouble4;
 
-                    obj = new Point2D(adouble7, adouble8);
+                    bisectorPoint = new Point2D(adouble7, adouble8);
                 }
             }
-            return new Line2D(intersect, (Point2D)obj);
+            return new Line2D(intersect, bisectorPoint);
         }
 
         public static Line2D GetAngleBisector(Point2D point, Point2D point1, Point2D point2)

@@ -48,23 +48,23 @@ namespace Evdania.Extran.Data.DataObjects
 			// double uses !=, assigning NaN counts as a change every time.
 			set
 			{
-				bool flag = false;
+				bool changed = false;
 				if (value != this.m_TextHeight)
 				{
 					// The object is flagged for saving before the field changes, so any listener
 					// reacting to the events below already sees it as modified.
 					this.SetModified();
 					this.m_TextHeight = value;
-					flag = true;
+					changed = true;
 				}
-				if (flag)
+				if (changed)
 				{
 					// Listeners get Started, then Changed, then Finished, always in that order and
 					// only after the new value is stored, so a handler reading TextHeight sees the
 					// new value.
 					base.NotifyPropertyChangedStarted("TextHeight");
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChanged("TextHeight");
 					base.NotifyPropertyChangedFinished("TextHeight");
@@ -82,20 +82,20 @@ namespace Evdania.Extran.Data.DataObjects
 			}
 			set
 			{
-				bool flag = false;
+				bool changed = false;
 				// String comparison by value: null and an empty string count as different, so
 				// switching between them flags and notifies.
 				if (value != this.m_TextStyle)
 				{
 					this.SetModified();
 					this.m_TextStyle = value;
-					flag = true;
+					changed = true;
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChangedStarted("TextStyle");
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChanged("TextStyle");
 					base.NotifyPropertyChangedFinished("TextStyle");
@@ -123,20 +123,20 @@ namespace Evdania.Extran.Data.DataObjects
 			}
 			set
 			{
-				bool flag = false;
+				bool changed = false;
 				// Enum values are compared numerically, so a cast value outside the named members
 				// is stored and notified like any other.
 				if (value != this.m_Attachment)
 				{
 					this.SetModified();
 					this.m_Attachment = value;
-					flag = true;
+					changed = true;
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChangedStarted("Attachment");
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChanged("Attachment");
 					base.NotifyPropertyChangedFinished("Attachment");
@@ -157,18 +157,18 @@ namespace Evdania.Extran.Data.DataObjects
 			}
 			set
 			{
-				bool flag = false;
+				bool changed = false;
 				if (value != this.m_LineSpacingFactor)
 				{
 					this.SetModified();
 					this.m_LineSpacingFactor = value;
-					flag = true;
+					changed = true;
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChangedStarted("LineSpacingFactor");
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChanged("LineSpacingFactor");
 					base.NotifyPropertyChangedFinished("LineSpacingFactor");
@@ -190,17 +190,17 @@ namespace Evdania.Extran.Data.DataObjects
 			// no DBModelAttribute, so changing the style only notifies listeners.
 			set
 			{
-				bool flag = false;
+				bool changed = false;
 				if (value != this.m_LineSpacingStyle)
 				{
 					this.m_LineSpacingStyle = value;
-					flag = true;
+					changed = true;
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChangedStarted("LineSpacingStyle");
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChanged("LineSpacingStyle");
 					base.NotifyPropertyChangedFinished("LineSpacingStyle");
@@ -221,20 +221,20 @@ namespace Evdania.Extran.Data.DataObjects
 			}
 			set
 			{
-				bool flag = false;
+				bool changed = false;
 				// Toggling the fill flag does not touch the colour, scale or transparency values;
 				// they keep what was last set.
 				if (value != this.m_BackgroundFill)
 				{
 					this.SetModified();
 					this.m_BackgroundFill = value;
-					flag = true;
+					changed = true;
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChangedStarted("BackgroundFill");
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChanged("BackgroundFill");
 					base.NotifyPropertyChangedFinished("BackgroundFill");
@@ -256,22 +256,22 @@ namespace Evdania.Extran.Data.DataObjects
 			// does not flag the object for saving; the property also carries no DBModelAttribute.
 			set
 			{
-				bool flag = false;
+				bool changed = false;
 				// Both sides are widened to int? and compared value and presence together, so null
 				// equals null but null differs from 0, and a change between them notifies.
-				int? num = (value.HasValue ? new int?((int)value.GetValueOrDefault()) : null);
-				int? num2 = (this.m_BackgroundFillColor.HasValue ? new int?((int)this.m_BackgroundFillColor.GetValueOrDefault()) : null);
-				bool flag2 = num.GetValueOrDefault() == num2.GetValueOrDefault() & num.HasValue == num2.HasValue;
-				if (!flag2)
+				int? newValue = (value.HasValue ? new int?((int)value.GetValueOrDefault()) : null);
+				int? currentValue = (this.m_BackgroundFillColor.HasValue ? new int?((int)this.m_BackgroundFillColor.GetValueOrDefault()) : null);
+				bool unchanged = newValue.GetValueOrDefault() == currentValue.GetValueOrDefault() & newValue.HasValue == currentValue.HasValue;
+				if (!unchanged)
 				{
 					this.m_BackgroundFillColor = value;
-					flag = true;
+					changed = true;
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChangedStarted("BackgroundFillColor");
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChanged("BackgroundFillColor");
 					base.NotifyPropertyChangedFinished("BackgroundFillColor");
@@ -292,22 +292,22 @@ namespace Evdania.Extran.Data.DataObjects
 			}
 			set
 			{
-				bool flag = false;
+				bool changed = false;
 				// Lifted comparison on double?: null equals null and null differs from any number,
 				// including 0. A NaN never equals itself, so assigning NaN flags and notifies on
 				// every set.
-				bool flag2 = value == this.m_BackgroundScaleFactor;
-				if (!flag2)
+				bool unchanged = value == this.m_BackgroundScaleFactor;
+				if (!unchanged)
 				{
 					this.SetModified();
 					this.m_BackgroundScaleFactor = value;
-					flag = true;
+					changed = true;
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChangedStarted("BackgroundScaleFactor");
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChanged("BackgroundScaleFactor");
 					base.NotifyPropertyChangedFinished("BackgroundScaleFactor");
@@ -328,19 +328,19 @@ namespace Evdania.Extran.Data.DataObjects
 			}
 			set
 			{
-				bool flag = false;
+				bool changed = false;
 				// Any short is accepted; no range is enforced here.
 				if (value != this.m_BackgroundTransparency)
 				{
 					this.SetModified();
 					this.m_BackgroundTransparency = value;
-					flag = true;
+					changed = true;
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChangedStarted("BackgroundTransparency");
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChanged("BackgroundTransparency");
 					base.NotifyPropertyChangedFinished("BackgroundTransparency");
@@ -361,19 +361,19 @@ namespace Evdania.Extran.Data.DataObjects
 			}
 			set
 			{
-				bool flag = false;
+				bool changed = false;
 				// Changed independently of BackgroundFillColor; neither setter adjusts the other.
 				if (value != this.m_UseBackgroundColor)
 				{
 					this.SetModified();
 					this.m_UseBackgroundColor = value;
-					flag = true;
+					changed = true;
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChangedStarted("UseBackgroundColor");
 				}
-				if (flag)
+				if (changed)
 				{
 					base.NotifyPropertyChanged("UseBackgroundColor");
 					base.NotifyPropertyChangedFinished("UseBackgroundColor");

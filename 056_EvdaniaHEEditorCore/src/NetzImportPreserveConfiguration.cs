@@ -25,11 +25,11 @@ namespace Evdania.HE_Editor.Core
 
             public override bool Equals(object obj)
             {
-                if (obj is not NetzObjekt obj2)
+                if (obj is not NetzObjekt netzObjekt)
                 {
                     return false;
                 }
-                if (obj2.Name == Name && obj2.Typ == Typ)
+                if (netzObjekt.Name == Name && netzObjekt.Typ == Typ)
                 {
                     return true;
                 }

@@ -104,7 +104,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
         // A zero project area cannot be split. Negative input is already blocked by the text box.
         if (projektgebiet == 0.0)
         {
-          int num = (int) MessageBox.Show(Evdania.HE_Editor.Core.Properties.Resources.EinzugsgebietAssiGebiet);
+          MessageBox.Show(Evdania.HE_Editor.Core.Properties.Resources.EinzugsgebietAssiGebiet);
           return;
         }
         this.Cursor = Cursors.WaitCursor;
@@ -115,7 +115,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
         double projektgebiet = (double) this.txtProjektgebiet.DecimalValue;
         if (projektgebiet == 0.0)
         {
-          int num = (int) MessageBox.Show(Evdania.HE_Editor.Core.Properties.Resources.EinzugsgebietAssiGebiet);
+          MessageBox.Show(Evdania.HE_Editor.Core.Properties.Resources.EinzugsgebietAssiGebiet);
           return;
         }
         this.Cursor = Cursors.WaitCursor;
@@ -123,13 +123,13 @@ namespace Evdania.HE_Editor.Core.Assistenten
       }
       else
       {
-        int num1 = (int) MessageBox.Show(Evdania.HE_Editor.Core.Properties.Resources.EinzugsgebietAssiAuswahlTreffen);
+        MessageBox.Show(Evdania.HE_Editor.Core.Properties.Resources.EinzugsgebietAssiAuswahlTreffen);
         return;
       }
       // Only reached after a mode ran. Every early return leaves before the wait cursor is set, so
       // none of them needs to reset it.
       this.Cursor = Cursors.Default;
-      int num2 = (int) MessageBox.Show(Evdania.HE_Editor.Core.Properties.Resources.ToolBeendet, this.Text);
+      MessageBox.Show(Evdania.HE_Editor.Core.Properties.Resources.ToolBeendet, this.Text);
       this.Close();
     }
     private void FrmEinzugsgebietAssistent_Load(object sender, EventArgs e)

@@ -21,59 +21,59 @@ namespace Evdania.Gui.Forms
 		/// </summary>
 		public static ReferenzProperty GetReferenzProperty(BusinessEntity entity, string dataMember)
 		{
-			string text = "";
-			string text2 = "";
-			string text3 = "";
+			string displayName = "";
+			string unit = "";
+			string description = "";
 			if (entity == null)
 			{
 				return null;
 			}
 			// dataMember must contain a dot; without one IndexOf gives -1 and Substring throws.
-			string text4 = dataMember.Substring(0, dataMember.IndexOf('.'));
-			text4 += "Ref";
-			System.Reflection.PropertyInfo property = entity.GetType().GetProperty(text4);
-			if (property == null)
+			string refPropertyName = dataMember.Substring(0, dataMember.IndexOf('.'));
+			refPropertyName += "Ref";
+			System.Reflection.PropertyInfo refProperty = entity.GetType().GetProperty(refPropertyName);
+			if (refProperty == null)
 			{
 				return null;
 			}
-			object obj = null;
-			string text5 = dataMember.Substring(dataMember.IndexOf('.') + 1, dataMember.Length - dataMember.IndexOf('.') - 1);
-			Type type = property.PropertyType;
-			System.Reflection.PropertyInfo property2 = null;
-			if (property2 == null)
+			object refObjekt = null;
+			string memberName = dataMember.Substring(dataMember.IndexOf('.') + 1, dataMember.Length - dataMember.IndexOf('.') - 1);
+			Type type = refProperty.PropertyType;
+			System.Reflection.PropertyInfo memberProperty = null;
+			if (memberProperty == null)
 			{
-				obj = entity.GetPropertyValue(text4);
+				refObjekt = entity.GetPropertyValue(refPropertyName);
 				// With no linked object, a new SchachtDO or RohrDO supplies metadata, so captions
 				// and units still resolve for an empty link.
-				if (obj == null)
+				if (refObjekt == null)
 				{
 					if (type == typeof(KnotenDO))
 					{
-						obj = BusinessEntity.CreateEntity("SchachtDO");
+						refObjekt = BusinessEntity.CreateEntity("SchachtDO");
 					}
 					else if (type == typeof(KanteDO))
 					{
-						obj = BusinessEntity.CreateEntity("RohrDO");
+						refObjekt = BusinessEntity.CreateEntity("RohrDO");
 					}
 				}
-				if (obj != null)
+				if (refObjekt != null)
 				{
-					type = obj.GetType();
-					property2 = type.GetProperty(text5);
-					text = ((BusinessEntity)obj).GetDisplayName(text5);
-					text3 = ((BusinessEntity)obj).GetDescription(text5);
-					text2 = ((BusinessEntity)obj).GetUnit(text5);
+					type = refObjekt.GetType();
+					memberProperty = type.GetProperty(memberName);
+					displayName = ((BusinessEntity)refObjekt).GetDisplayName(memberName);
+					description = ((BusinessEntity)refObjekt).GetDescription(memberName);
+					unit = ((BusinessEntity)refObjekt).GetUnit(memberName);
 				}
 			}
 			// DataType becomes the member's own type, not the linked object's type.
-			if (property2 != null)
+			if (memberProperty != null)
 			{
-				type = property2.PropertyType;
-				return new ReferenzProperty(text4, text5, type, (EvdaniaObjektDO)obj)
+				type = memberProperty.PropertyType;
+				return new ReferenzProperty(refPropertyName, memberName, type, (EvdaniaObjektDO)refObjekt)
 				{
-					Description = text3,
-					Unit = text2,
-					DisplayName = text
+					Description = description,
+					Unit = unit,
+					DisplayName = displayName
 				};
 			}
 			return null;

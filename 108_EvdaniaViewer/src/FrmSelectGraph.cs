@@ -228,13 +228,13 @@ namespace Evdania.Viewer
 
       this.Cursor = Cursors.WaitCursor;
       String command = ganglinie.SelectSingleNode("SQL").InnerText;
-      String text1 = "";
+      String elementName = "";
       if (cbVariable1.Visible)
       {
-        text1 = cbVariable1.Text;
+        elementName = cbVariable1.Text;
         // Single quotes are doubled so a selected name containing a quote does not end the SQL
         // string literal.
-        command = command.Replace("@1", text1.Replace("'", "''"));
+        command = command.Replace("@1", elementName.Replace("'", "''"));
       }
       if (cbVariable2.Visible)
       {
@@ -264,7 +264,7 @@ namespace Evdania.Viewer
 
           if (cbVariable1.Visible)
           {
-            zweiterCommand = zweiterCommand.Replace("@1", text1.Replace("'", "''"));
+            zweiterCommand = zweiterCommand.Replace("@1", elementName.Replace("'", "''"));
           }
           if (cbVariable2.Visible)
           {
@@ -287,15 +287,15 @@ namespace Evdania.Viewer
       if (1 < datenVar.Rows.Count)
       {
         int elemtypnr=-1;
-        HelperClass.TryGetElementtypNummer(text1, Program.MainForm.NetzansichtDocument, out elemtypnr);
-        UcShowGraph diagrammForm = new UcShowGraph(datenbank, datenTabellenliste, text1, cbVariable2.Text, datenbank.Basename, chkKonstanten.Checked, ganglinie, elemtypnr);
+        HelperClass.TryGetElementtypNummer(elementName, Program.MainForm.NetzansichtDocument, out elemtypnr);
+        UcShowGraph diagrammForm = new UcShowGraph(datenbank, datenTabellenliste, elementName, cbVariable2.Text, datenbank.Basename, chkKonstanten.Checked, ganglinie, elemtypnr);
         diagrammForm.PlaceOnTabPage();
         this.Cursor = Cursors.Default;
       }
       else
       {
         this.Cursor = Cursors.Default;
-        MessageBox.Show(String.Format(Evdania.Viewer.Properties.Resources.KeineGanglinie, text1));
+        MessageBox.Show(String.Format(Evdania.Viewer.Properties.Resources.KeineGanglinie, elementName));
       }
 
     }  // method btnShow_Click

@@ -140,7 +140,7 @@ namespace Evdania.Acad
                             // polyline. A single piece leaves the drawing unchanged.
                             if (resultPolylines.Count > 1)
                             {
-                                foreach (DBObject obj1 in resultPolylines)
+                                foreach (DBObject resultPolyline in resultPolylines)
                                 {
                                     // Model space is opened for write for each result polyline,
                                     // inside the same transaction.
@@ -148,12 +148,12 @@ namespace Evdania.Acad
                                     BlockTableRecord curBlockTabRec = (BlockTableRecord)acTrans.GetObject(curBlockTab[BlockTableRecord.ModelSpace],
                                                                                                           OpenMode.ForWrite);
                                     // append to model space
-                                    curBlockTabRec.AppendEntity(obj1 as Entity);
+                                    curBlockTabRec.AppendEntity(resultPolyline as Entity);
                                     // Registers the new entity with the transaction so the Commit
                                     // below saves it to the database.
-                                    acTrans.AddNewlyCreatedDBObject(obj1, true);
-                                    if (obj1 != null && obj1.ObjectId.IsNull)
-                                        obj1.Dispose();
+                                    acTrans.AddNewlyCreatedDBObject(resultPolyline, true);
+                                    if (resultPolyline != null && resultPolyline.ObjectId.IsNull)
+                                        resultPolyline.Dispose();
                                 }
                                 bCreateNewPolylines = true;
                             }

@@ -89,8 +89,8 @@ namespace Evdania.Acad
             distance = Double.MaxValue;
             try
             {
-                DBObject obj1 = trans.GetObject(oid, OpenMode.ForRead);
-                Extents3d? ext = obj1.Bounds;
+                DBObject dbObject = trans.GetObject(oid, OpenMode.ForRead);
+                Extents3d? ext = dbObject.Bounds;
                 if (ext.HasValue)
                 {
                     // The distance is the smallest of the four axis distances to the extents
@@ -110,7 +110,7 @@ namespace Evdania.Acad
                         if (ext.Value.MinPoint.Y <= point.Y)
                             if (ext.Value.MaxPoint.X >= point.X)
                                 if (ext.Value.MaxPoint.Y >= point.Y)
-                                    ret = obj1;
+                                    ret = dbObject;
                 }
             }
             catch (System.Exception ex)

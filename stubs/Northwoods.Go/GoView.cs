@@ -353,8 +353,7 @@ namespace Northwoods.Go
         public event GoSelectionEventHandler ObjectGotSelection;
         public event GoSelectionEventHandler ObjectLostSelection;
         public event EventHandler SelectionFinished;
-        public event PropertyChangedEventHandler2 PropertyChanged;
-        public delegate void PropertyChangedEventHandler2(object sender, System.ComponentModel.PropertyChangedEventArgs e);
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         protected virtual void OnPropertyChanged(string name) { PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name)); }
 
         internal void RaiseSelectionChanged(GoObject obj) { if (obj != null) { if (Selection.Contains(obj)) ObjectGotSelection?.Invoke(this, new GoSelectionEventArgs(obj)); else ObjectLostSelection?.Invoke(this, new GoSelectionEventArgs(obj)); } Invalidate(); }

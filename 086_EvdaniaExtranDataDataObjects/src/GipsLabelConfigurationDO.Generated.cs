@@ -291,18 +291,18 @@ namespace Evdania.Extran.Data.DataObjects
 			  // Pattern shared by the simple setters: mark modified and assign only on a real
 			  // change; Started fires before Changed and Finished, and nothing fires when the
 			  // value is equal.
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_PositionNo)
 				{
 					this.SetModified();
 					m_PositionNo = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("PositionNo");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("PositionNo");
 			    this.NotifyPropertyChangedFinished("PositionNo");
@@ -318,18 +318,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_IsMText; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_IsMText)
 				{
 					this.SetModified();
 					m_IsMText = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("IsMText");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("IsMText");
 			    this.NotifyPropertyChangedFinished("IsMText");
@@ -345,7 +345,7 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_Layer; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
         // Trailing whitespace is trimmed before the comparison, so "A " and "A" count as the same
         // layer when the system has TrimEnd turned on.
         if (EvdaniaSystem != null && EvdaniaSystem.TrimEnd)
@@ -357,24 +357,24 @@ namespace Evdania.Extran.Data.DataObjects
 				{
 					this.SetModified();
 					m_Layer = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("Layer");
 			  }
         // The reference is resolved again even when the name did not change, so LayerRef follows
         // the current store contents.
         SetReferenceName<GipsLayerDO>(ref m_LayerRef, m_Layer);
-			  if (flag)
+			  if (changed)
 			  {
           ruleGipsLabelConfigurationLayer.IsValid(this);
         }
-			  if (flag)
+			  if (changed)
 			  {
 			    ruleGipsLabelConfigurationLayerRef.IsValid(this);
         }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("Layer");
 			    // Both names are raised because a new layer name can also change the resolved
@@ -394,8 +394,8 @@ namespace Evdania.Extran.Data.DataObjects
 			{
 			  // Reference equality on the object; setting the same instance again changes nothing
 			  // and raises nothing.
-			  bool flag = !(value == m_LayerRef);
-			  if (flag)
+			  bool changed = !(value == m_LayerRef);
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("LayerRef");
 			  }
@@ -404,7 +404,7 @@ namespace Evdania.Extran.Data.DataObjects
         // Layer notification is raised only if the name really changed.
         SetReference<GipsLayerDO>(ref m_LayerRef, ref m_Layer, value);
         ruleGipsLabelConfigurationLayerRef.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.SetModified();
 			    this.NotifyPropertyChanged("LayerRef");
@@ -422,19 +422,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_XOffset; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_XOffset)
 				{
 					this.SetModified();
 					m_XOffset = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("XOffset");
 			  }
 			  ruleGipsLabelConfigurationXOffset.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("XOffset");
 			    this.NotifyPropertyChangedFinished("XOffset");
@@ -450,19 +450,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_YOffset; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_YOffset)
 				{
 					this.SetModified();
 					m_YOffset = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("YOffset");
 			  }
 			  ruleGipsLabelConfigurationYOffset.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("YOffset");
 			    this.NotifyPropertyChangedFinished("YOffset");
@@ -478,19 +478,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_ColorIndex; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_ColorIndex)
 				{
 					this.SetModified();
 					m_ColorIndex = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("ColorIndex");
 			  }
 			  ruleGipsLabelConfigurationColorIndex.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("ColorIndex");
 			    this.NotifyPropertyChangedFinished("ColorIndex");
@@ -510,7 +510,7 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_TextProperties; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
         if (EvdaniaSystem != null && EvdaniaSystem.TrimEnd)
         {
           if (value != null)
@@ -520,18 +520,18 @@ namespace Evdania.Extran.Data.DataObjects
 				{
 					this.SetModified();
 					m_TextProperties = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("TextProperties");
 			  }
         SetReferenceName<GipsTextPropertiesDO>(ref m_TextPropertiesRef, m_TextProperties);
-			  if (flag)
+			  if (changed)
 			  {
 			    ruleGipsLabelConfigurationTextPropertiesRef.IsValid(this);
         }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("TextProperties");
 			    this.NotifyPropertyChanged(@"TextPropertiesRef");
@@ -547,15 +547,15 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_TextPropertiesRef; }
 			set
 			{
-			  bool flag = !(value == m_TextPropertiesRef);
-			  if (flag)
+			  bool changed = !(value == m_TextPropertiesRef);
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("TextPropertiesRef");
 			  }
         string oldValue = m_TextProperties;
         SetReference<GipsTextPropertiesDO>(ref m_TextPropertiesRef, ref m_TextProperties, value);
         ruleGipsLabelConfigurationTextPropertiesRef.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.SetModified();
 			    this.NotifyPropertyChanged("TextPropertiesRef");
@@ -573,19 +573,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_TPHeight; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_TPHeight)
 				{
 					this.SetModified();
 					m_TPHeight = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("TPHeight");
 			  }
 			  ruleGipsLabelConfigurationTPHeight.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("TPHeight");
 			    this.NotifyPropertyChangedFinished("TPHeight");
@@ -601,19 +601,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_TPWidthFactor; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_TPWidthFactor)
 				{
 					this.SetModified();
 					m_TPWidthFactor = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("TPWidthFactor");
 			  }
 			  ruleGipsLabelConfigurationTPWidthFactor.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("TPWidthFactor");
 			    this.NotifyPropertyChangedFinished("TPWidthFactor");
@@ -629,19 +629,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_TPTextStyle; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_TPTextStyle)
 				{
 					this.SetModified();
 					m_TPTextStyle = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("TPTextStyle");
 			  }
 			  ruleGipsLabelConfigurationTPTextStyle.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("TPTextStyle");
 			    this.NotifyPropertyChangedFinished("TPTextStyle");
@@ -656,7 +656,7 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTextProperties; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
         if (EvdaniaSystem != null && EvdaniaSystem.TrimEnd)
         {
           if (value != null)
@@ -667,18 +667,18 @@ namespace Evdania.Extran.Data.DataObjects
 					// No SetModified here: MTextProperties is not a stored column, so a change to
 					// it never marks the row dirty.
 					m_MTextProperties = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTextProperties");
 			  }
         SetReferenceName<GipsMTextPropertiesDO>(ref m_MTextPropertiesRef, m_MTextProperties);
-			  if (flag)
+			  if (changed)
 			  {
 			    ruleGipsLabelConfigurationMTextPropertiesRef.IsValid(this);
         }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTextProperties");
 			    this.NotifyPropertyChanged(@"MTextPropertiesRef");
@@ -693,15 +693,15 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTextPropertiesRef; }
 			set
 			{
-			  bool flag = !(value == m_MTextPropertiesRef);
-			  if (flag)
+			  bool changed = !(value == m_MTextPropertiesRef);
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTextPropertiesRef");
 			  }
         string oldValue = m_MTextProperties;
         SetReference<GipsMTextPropertiesDO>(ref m_MTextPropertiesRef, ref m_MTextProperties, value);
         ruleGipsLabelConfigurationMTextPropertiesRef.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTextPropertiesRef");
 			    this.NotifyPropertyChangedFinished("MTextPropertiesRef");
@@ -718,19 +718,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTPTextHeight; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_MTPTextHeight)
 				{
 					this.SetModified();
 					m_MTPTextHeight = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTPTextHeight");
 			  }
 			  ruleGipsLabelConfigurationMTPTextHeight.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTPTextHeight");
 			    this.NotifyPropertyChangedFinished("MTPTextHeight");
@@ -746,19 +746,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTPTextStyle; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_MTPTextStyle)
 				{
 					this.SetModified();
 					m_MTPTextStyle = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTPTextStyle");
 			  }
 			  ruleGipsLabelConfigurationMTPTextStyle.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTPTextStyle");
 			    this.NotifyPropertyChangedFinished("MTPTextStyle");
@@ -774,18 +774,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTPAttachment; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_MTPAttachment)
 				{
 					this.SetModified();
 					m_MTPAttachment = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTPAttachment");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTPAttachment");
 			    this.NotifyPropertyChangedFinished("MTPAttachment");
@@ -801,19 +801,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTPLineSpacingFactor; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_MTPLineSpacingFactor)
 				{
 					this.SetModified();
 					m_MTPLineSpacingFactor = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTPLineSpacingFactor");
 			  }
 			  ruleGipsLabelConfigurationMTPLineSpacingFactor.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTPLineSpacingFactor");
 			    this.NotifyPropertyChangedFinished("MTPLineSpacingFactor");
@@ -828,18 +828,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTPLineSpacingStyle; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_MTPLineSpacingStyle)
 				{
 					// Not stored and never marked modified; the value is kept in memory only.
 					m_MTPLineSpacingStyle = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTPLineSpacingStyle");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTPLineSpacingStyle");
 			    this.NotifyPropertyChangedFinished("MTPLineSpacingStyle");
@@ -855,18 +855,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTPBackgroundFill; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_MTPBackgroundFill)
 				{
 					this.SetModified();
 					m_MTPBackgroundFill = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTPBackgroundFill");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTPBackgroundFill");
 			    this.NotifyPropertyChangedFinished("MTPBackgroundFill");
@@ -882,20 +882,20 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTPBackgroundFillColor; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				// Nullable values are compared through int? so that null against a value counts as
 				// a change and null against null does not.
 				if ((int?) value != (int?) m_MTPBackgroundFillColor)
 				{
 					this.SetModified();
 					m_MTPBackgroundFillColor = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTPBackgroundFillColor");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTPBackgroundFillColor");
 			    this.NotifyPropertyChangedFinished("MTPBackgroundFillColor");
@@ -911,19 +911,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTPBackgroundScaleFactor; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_MTPBackgroundScaleFactor)
 				{
 					this.SetModified();
 					m_MTPBackgroundScaleFactor = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTPBackgroundScaleFactor");
 			  }
 			  ruleGipsLabelConfigurationMTPBackgroundScaleFactor.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTPBackgroundScaleFactor");
 			    this.NotifyPropertyChangedFinished("MTPBackgroundScaleFactor");
@@ -939,18 +939,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTPBackgroundTransparency; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if ((int?) value != (int?) m_MTPBackgroundTransparency)
 				{
 					this.SetModified();
 					m_MTPBackgroundTransparency = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTPBackgroundTransparency");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTPBackgroundTransparency");
 			    this.NotifyPropertyChangedFinished("MTPBackgroundTransparency");
@@ -966,7 +966,7 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_Content; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
         if (EvdaniaSystem != null && EvdaniaSystem.TrimEnd)
         {
           if (value != null)
@@ -976,18 +976,18 @@ namespace Evdania.Extran.Data.DataObjects
 				{
 					this.SetModified();
 					m_Content = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("Content");
 			  }
         SetReferenceName<GipsLabelContentDO>(ref m_ContentRef, m_Content);
-			  if (flag)
+			  if (changed)
 			  {
 			    ruleGipsLabelConfigurationContentRef.IsValid(this);
         }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("Content");
 			    this.NotifyPropertyChanged(@"ContentRef");
@@ -1003,15 +1003,15 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_ContentRef; }
 			set
 			{
-			  bool flag = !(value == m_ContentRef);
-			  if (flag)
+			  bool changed = !(value == m_ContentRef);
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("ContentRef");
 			  }
         string oldValue = m_Content;
         SetReference<GipsLabelContentDO>(ref m_ContentRef, ref m_Content, value);
         ruleGipsLabelConfigurationContentRef.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.SetModified();
 			    this.NotifyPropertyChanged("ContentRef");
@@ -1029,18 +1029,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_Objektkonfiguration; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_Objektkonfiguration)
 				{
 					this.SetModified();
 					m_Objektkonfiguration = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("Objektkonfiguration");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("Objektkonfiguration");
 			    this.NotifyPropertyChangedFinished("Objektkonfiguration");
@@ -1056,18 +1056,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_Nr; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if ((int?) value != (int?) m_Nr)
 				{
 					this.SetModified();
 					m_Nr = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("Nr");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("Nr");
 			    this.NotifyPropertyChangedFinished("Nr");
@@ -1083,18 +1083,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_ContentType; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_ContentType)
 				{
 					this.SetModified();
 					m_ContentType = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("ContentType");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("ContentType");
 			    this.NotifyPropertyChangedFinished("ContentType");
@@ -1110,19 +1110,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_ObjektkonfigurationId; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_ObjektkonfigurationId)
 				{
 					this.SetModified();
 					m_ObjektkonfigurationId = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("ObjektkonfigurationId");
 			  }
 			  ruleGipsLabelConfigurationObjektkonfigurationId.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("ObjektkonfigurationId");
 			    this.NotifyPropertyChangedFinished("ObjektkonfigurationId");
@@ -1138,18 +1138,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_TPAttachment; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_TPAttachment)
 				{
 					this.SetModified();
 					m_TPAttachment = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("TPAttachment");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("TPAttachment");
 			    this.NotifyPropertyChangedFinished("TPAttachment");
@@ -1174,18 +1174,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTPUseBackgoundColor; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_MTPUseBackgoundColor)
 				{
 					this.SetModified();
 					m_MTPUseBackgoundColor = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTPUseBackgoundColor");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTPUseBackgoundColor");
 			    this.NotifyPropertyChangedFinished("MTPUseBackgoundColor");
@@ -1201,18 +1201,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_Rotation; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_Rotation)
 				{
 					this.SetModified();
 					m_Rotation = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("Rotation");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("Rotation");
 			    this.NotifyPropertyChangedFinished("Rotation");
@@ -1232,19 +1232,19 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_Winkel; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_Winkel)
 				{
 					this.SetModified();
 					m_Winkel = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("Winkel");
 			  }
 			  ruleGipsLabelConfigurationWinkel.IsValid(this);
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("Winkel");
 			    this.NotifyPropertyChangedFinished("Winkel");
@@ -1260,18 +1260,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_MTPNotUseBackgroundColor; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_MTPNotUseBackgroundColor)
 				{
 					this.SetModified();
 					m_MTPNotUseBackgroundColor = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("MTPNotUseBackgroundColor");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("MTPNotUseBackgroundColor");
 			    this.NotifyPropertyChangedFinished("MTPNotUseBackgroundColor");
@@ -1287,18 +1287,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_ColoringPart; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_ColoringPart)
 				{
 					this.SetModified();
 					m_ColoringPart = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("ColoringPart");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("ColoringPart");
 			    this.NotifyPropertyChangedFinished("ColoringPart");
@@ -1314,18 +1314,18 @@ namespace Evdania.Extran.Data.DataObjects
 			get { return m_Rahmen; }
 			set
 			{
-			  bool flag = false;
+			  bool changed = false;
 				if (value != m_Rahmen)
 				{
 					this.SetModified();
 					m_Rahmen = value;
-					flag = true;
+					changed = true;
 				}
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChangedStarted("Rahmen");
 			  }
-			  if (flag)
+			  if (changed)
 			  {
 			    this.NotifyPropertyChanged("Rahmen");
 			    this.NotifyPropertyChangedFinished("Rahmen");

@@ -383,7 +383,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 // Rounding to mm happens before comparison, so a change below 0.0005 m is ignored.
                 // Double.MaxValue means unset, as read by Sohlhoehe0.
                 value = Math.Round(value, 3);
@@ -391,14 +391,14 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     this.SetModified();
                     m_Sohlhoehe = Math.Round(value, 3);
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Sohlhoehe");
                 // The validation rule runs even without a change, so validation state is refreshed
                 // on every assignment.
                 KnotenDO.ruleKnotenSohlhoehe.IsValid(this);
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Sohlhoehe");
                     this.NotifyPropertyChangedFinished("Sohlhoehe");
@@ -423,17 +423,17 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 value = Math.Round(value, 3);
                 if (value != m_Gelaendehoehe)
                 {
                     this.SetModified();
                     m_Gelaendehoehe = Math.Round(value, 3);
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Gelaendehoehe");
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Gelaendehoehe");
                     this.NotifyPropertyChangedFinished("Gelaendehoehe");
@@ -612,7 +612,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value.HasValue)
                     value = Math.Round(value.Value, 3);
                 double? nullable1 = value;
@@ -622,12 +622,12 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     this.SetModified();
                     this.m_Anfangswasserstand = !value.HasValue ? value : new double?(Math.Round(value.Value, 3));
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Anfangswasserstand");
                 KnotenDO.ruleKnotenAnfangswasserstand.IsValid(this);
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Anfangswasserstand");
                     this.NotifyPropertyChangedFinished("Anfangswasserstand");
@@ -650,16 +650,16 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Oberflaechenzufluss)
                 {
                     m_Oberflaechenzufluss = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Oberflaechenzufluss");
                 KnotenDO.ruleKnotenOberflaechenzufluss.IsValid(this);
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Oberflaechenzufluss");
                     this.NotifyPropertyChangedFinished("Oberflaechenzufluss");
@@ -685,17 +685,17 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_KonstanterZufluss)
                 {
                     this.SetModified();
                     m_KonstanterZufluss = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("KonstanterZufluss");
                 KnotenDO.ruleKnotenKonstanterZufluss.IsValid(this);
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("KonstanterZufluss");
                     this.NotifyPropertyChangedFinished("KonstanterZufluss");
@@ -717,17 +717,17 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Oberflaechenanschluss)
                 {
                     m_Oberflaechenanschluss = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChangedStarted("Oberflaechenanschluss");
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Oberflaechenanschluss");
                     this.NotifyPropertyChangedFinished("Oberflaechenanschluss");
@@ -750,19 +750,19 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 double? nullable1 = value;
                 double? nullable2 = this.m_WasserstandTrocken;
                 if (nullable1.GetValueOrDefault() == nullable2.GetValueOrDefault() & nullable1.HasValue == nullable2.HasValue)
                     return;
                 this.SetModified();
                 this.m_WasserstandTrocken = value;
-                flag = true;
-                if (flag)
+                changed = true;
+                if (changed)
                 {
                     this.NotifyPropertyChangedStarted("WasserstandTrocken");
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("WasserstandTrocken");
                     this.NotifyPropertyChangedFinished("WasserstandTrocken");
@@ -786,15 +786,15 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Anfangsdurchfluss)
                 {
                     m_Anfangsdurchfluss = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Anfangsdurchfluss");
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Anfangsdurchfluss");
                     this.NotifyPropertyChangedFinished("Anfangsdurchfluss");
@@ -817,15 +817,15 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Anfangsueberstauvolumen)
                 {
                     m_Anfangsueberstauvolumen = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Anfangsueberstauvolumen");
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Anfangsueberstauvolumen");
                     this.NotifyPropertyChangedFinished("Anfangsueberstauvolumen");
@@ -851,7 +851,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value.HasValue)
                     value = new double?(Math.Round(value.Value, 3));
                 var nullable1 = value;
@@ -860,10 +860,10 @@ namespace Evdania.Extran.Data.DataObjects
                     return;
                 this.SetModified();
                 this.m_Scheitelhoehe = !value.HasValue ? value : new double?(Math.Round(value.Value, 3));
-                flag = true;
-                if (flag)
+                changed = true;
+                if (changed)
                     this.NotifyPropertyChangedStarted("Scheitelhoehe");
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Scheitelhoehe");
                     this.NotifyPropertyChangedFinished("Scheitelhoehe");
@@ -886,17 +886,17 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 bool? nullable1 = value;
                 bool? nullable2 = this.m_Exchange;
                 if (nullable1.GetValueOrDefault() == nullable2.GetValueOrDefault() & nullable1.HasValue == nullable2.HasValue)
                     return;
                 this.SetModified();
                 this.m_Exchange = value;
-                flag = true;
-                if (flag)
+                changed = true;
+                if (changed)
                     this.NotifyPropertyChangedStarted("Exchange");
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Exchange");
                     this.NotifyPropertyChangedFinished("Exchange");
@@ -936,17 +936,17 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Zusatztext1)
                 {
                     this.SetModified();
                     m_Zusatztext1 = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Zusatztext1");
                 ruleKnotenZusatztext1.IsValid(this);
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Zusatztext1");
                     this.NotifyPropertyChangedFinished("Zusatztext1");
@@ -971,17 +971,17 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Zusatztext2)
                 {
                     this.SetModified();
                     m_Zusatztext2 = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Zusatztext2");
                 ruleKnotenZusatztext2.IsValid(this);
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Zusatztext2");
                     this.NotifyPropertyChangedFinished("Zusatztext2");
@@ -1006,16 +1006,16 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Geometry)
                 {
                     this.SetModified();
                     m_Geometry = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Geometry");
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Geometry");
                     this.NotifyPropertyChangedFinished("Geometry");
@@ -1128,16 +1128,16 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Sonderschacht)
                 {
                     this.SetModified();
                     m_Sonderschacht = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Sonderschacht");
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Sonderschacht");
                     this.NotifyPropertyChangedFinished("Sonderschacht");
@@ -1162,16 +1162,16 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Behandlung)
                 {
                     this.SetModified();
                     m_Behandlung = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Behandlung");
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Behandlung");
                     this.NotifyPropertyChangedFinished("Behandlung");
@@ -1197,16 +1197,16 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Kopplung2D)
                 {
                     this.SetModified();
                     m_Kopplung2D = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Kopplung2D");
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Kopplung2D");
                     this.NotifyPropertyChangedFinished("Kopplung2D");
@@ -1232,19 +1232,19 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 value = Math.Round(value, 3);
                 if (value != m_Schluckvermoegen)
                 {
                     this.SetModified();
                     m_Schluckvermoegen = Math.Round(value, 3);
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChangedStarted("Schluckvermoegen");
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Schluckvermoegen");
                     this.NotifyPropertyChangedFinished("Schluckvermoegen");
@@ -1269,16 +1269,16 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Remobilisierung)
                 {
                     this.SetModified();
                     m_Remobilisierung = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("Remobilisierung");
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Remobilisierung");
                     this.NotifyPropertyChangedFinished("Remobilisierung");
@@ -1303,18 +1303,18 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 value = Math.Round(value, 1);
                 if (value != m_RemobilisierungSchwelle)
                 {
                     this.SetModified();
                     m_RemobilisierungSchwelle = Math.Round(value, 1);
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                     this.NotifyPropertyChangedStarted("RemobilisierungSchwelle");
                 KnotenDO.ruleKnotenRemobilisierungSchwelle.IsValid(this);
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("RemobilisierungSchwelle");
                     this.NotifyPropertyChangedFinished("RemobilisierungSchwelle");

@@ -62,18 +62,18 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Typ)
                 {
                     this.SetModified();
                     m_Typ = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChangedStarted("Typ");
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Typ");
                     this.NotifyPropertyChangedFinished("Typ");
@@ -89,18 +89,18 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 double? nullable = value;
-                double? num = this.m_Exponent;
+                double? current = this.m_Exponent;
                 // Nullable equality is checked by both value and HasValue, so changing null to 0
                 // counts as a change even though GetValueOrDefault gives 0 for both.
-                if (!(nullable.GetValueOrDefault() == num.GetValueOrDefault() & nullable.HasValue == num.HasValue))
+                if (!(nullable.GetValueOrDefault() == current.GetValueOrDefault() & nullable.HasValue == current.HasValue))
                 {
                     this.SetModified();
                     m_Exponent = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChangedStarted("Exponent");
                 }
@@ -108,7 +108,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // validation state is refreshed whenever the value is set. This happens between
                 // the Started and Changed notifications.
                 SpeicherschachtDO.ruleSpeicherschachtExponent.IsValid(this);
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Exponent");
                     this.NotifyPropertyChangedFinished("Exponent");
@@ -124,21 +124,21 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 double? nullable = value;
-                double? num = this.m_Koeffizient;
-                if (!(nullable.GetValueOrDefault() == num.GetValueOrDefault() & nullable.HasValue == num.HasValue))
+                double? current = this.m_Koeffizient;
+                if (!(nullable.GetValueOrDefault() == current.GetValueOrDefault() & nullable.HasValue == current.HasValue))
                 {
                     this.SetModified();
                     m_Koeffizient = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChangedStarted("Koeffizient");
                 }
                 SpeicherschachtDO.ruleSpeicherschachtKoeffizient.IsValid(this);
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Koeffizient");
                     this.NotifyPropertyChangedFinished("Koeffizient");
@@ -154,21 +154,21 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 double? nullable = value;
-                double? num = this.m_Konstante;
-                if (!(nullable.GetValueOrDefault() == num.GetValueOrDefault() & nullable.HasValue == num.HasValue))
+                double? current = this.m_Konstante;
+                if (!(nullable.GetValueOrDefault() == current.GetValueOrDefault() & nullable.HasValue == current.HasValue))
                 {
                     this.SetModified();
                     m_Konstante = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChangedStarted("Konstante");
                 }
                 SpeicherschachtDO.ruleSpeicherschachtKonstante.IsValid(this);
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("Konstante");
                     this.NotifyPropertyChangedFinished("Konstante");
@@ -184,18 +184,18 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_ZeitpunktMaxVolumen)
                 {
                     this.SetModified();
                     m_ZeitpunktMaxVolumen = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChangedStarted("ZeitpunktMaxVolumen");
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("ZeitpunktMaxVolumen");
                     this.NotifyPropertyChangedFinished("ZeitpunktMaxVolumen");
@@ -211,21 +211,21 @@ namespace Evdania.Extran.Data.DataObjects
             }
             set
             {
-                bool flag = false;
+                bool changed = false;
                 double? nullable = value;
-                double? num = this.m_AnfangsHRT;
+                double? current = this.m_AnfangsHRT;
                 // Unlike the other properties, this one does not call SetModified, so changing
                 // AnfangsHRT alone does not mark the record modified.
-                if (!(nullable.GetValueOrDefault() == num.GetValueOrDefault() & nullable.HasValue == num.HasValue))
+                if (!(nullable.GetValueOrDefault() == current.GetValueOrDefault() & nullable.HasValue == current.HasValue))
                 {
                     this.m_AnfangsHRT = value;
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChangedStarted("AnfangsHRT");
                 }
-                if (flag)
+                if (changed)
                 {
                     this.NotifyPropertyChanged("AnfangsHRT");
                     this.NotifyPropertyChangedFinished("AnfangsHRT");

@@ -49,22 +49,22 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_KanalnetzdateiAusgabe;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_KanalnetzdateiAusgabe)
                 {
                     SetModified();
                     m_KanalnetzdateiAusgabe = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzKanalnetzdateiAusgabe.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -86,22 +86,22 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_LaufendeAusgabedateiAlt;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_LaufendeAusgabedateiAlt)
                 {
                     SetModified();
                     m_LaufendeAusgabedateiAlt = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzLaufendeAusgabedateiAlt.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -124,22 +124,22 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_LaufendeAusgabedateiIsybauEY;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_LaufendeAusgabedateiIsybauEY)
                 {
                     SetModified();
                     m_LaufendeAusgabedateiIsybauEY = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzLaufendeAusgabedateiIsybauEY.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -162,22 +162,22 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_SeriensimulationAusgabedatei;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_SeriensimulationAusgabedatei)
                 {
                     SetModified();
                     m_SeriensimulationAusgabedatei = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzSeriensimulationAusgabedatei.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -202,7 +202,7 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Regenspende;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 // Rounding before the comparison means a new value that rounds to the stored one,
                 // e.g. 12.344 against 12.34, is not treated as a change.
                 if (value != null)
@@ -213,15 +213,15 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     SetModified();
                     m_Regenspende = value != null ? (double?)Round(value.Value, 2) : value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -240,22 +240,22 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Bemessungshaeufigkeit;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Bemessungshaeufigkeit)
                 {
                     SetModified();
                     m_Bemessungshaeufigkeit = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzBemessungshaeufigkeit.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -286,22 +286,22 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_MinRegendauer;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_MinRegendauer)
                 {
                     SetModified();
                     m_MinRegendauer = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzMinRegendauer.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -337,20 +337,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Abminderung;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Abminderung)
                 {
                     SetModified();
                     m_Abminderung = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -368,20 +368,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Gleichung18;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Gleichung18)
                 {
                     SetModified();
                     m_Gleichung18 = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -400,20 +400,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Neubemessung;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Neubemessung)
                 {
                     SetModified();
                     m_Neubemessung = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -432,22 +432,22 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Mindestdurchmesser;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Mindestdurchmesser)
                 {
                     SetModified();
                     m_Mindestdurchmesser = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzMindestdurchmesser.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -475,22 +475,22 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Auslastungsgrad;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Auslastungsgrad)
                 {
                     SetModified();
                     m_Auslastungsgrad = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzAuslastungsgrad.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -518,20 +518,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Standardprofile;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Standardprofile)
                 {
                     SetModified();
                     m_Standardprofile = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -549,20 +549,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Orientierung;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Orientierung)
                 {
                     SetModified();
                     m_Orientierung = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -580,7 +580,7 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_KostraDatensatz;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 // Trailing blanks are removed only when the system setting asks for it, before
                 // comparing, so "A " and "A" then count as the same name.
                 if (evdaniaSystem != null && evdaniaSystem.TrimEnd && value != null)
@@ -592,10 +592,10 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     SetModified();
                     m_KostraDatensatz = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
@@ -607,7 +607,7 @@ namespace Evdania.Extran.Data.DataObjects
                 ruleZebevParametersatzKostraDatensatz.IsValid(this);
                 ruleZebevParametersatzKostraDatensatzRef.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChanged(nameof(KostraDatensatzRef));
@@ -644,9 +644,9 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_KostraDatensatzRef;
             set
             {
-                bool flag = value != m_KostraDatensatzRef;
+                bool changed = value != m_KostraDatensatzRef;
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
@@ -660,7 +660,7 @@ namespace Evdania.Extran.Data.DataObjects
                 ruleZebevParametersatzKostraDatensatzRef.IsValid(this);
 
                 // Marked modified only after the reference and name are consistent.
-                if (flag)
+                if (changed)
                 {
                     SetModified();
 
@@ -689,20 +689,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Kostra;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Kostra)
                 {
                     SetModified();
                     m_Kostra = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -720,20 +720,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Regenhoehe_15_1;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Regenhoehe_15_1)
                 {
                     SetModified();
                     m_Regenhoehe_15_1 = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -751,20 +751,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Regenhoehe_15_100;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Regenhoehe_15_100)
                 {
                     SetModified();
                     m_Regenhoehe_15_100 = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -782,20 +782,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Regenhoehe_720_1;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Regenhoehe_720_1)
                 {
                     SetModified();
                     m_Regenhoehe_720_1 = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -813,20 +813,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Regenhoehe_60_100;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Regenhoehe_60_100)
                 {
                     SetModified();
                     m_Regenhoehe_60_100 = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -844,20 +844,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Regenhoehe_720_100;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Regenhoehe_720_100)
                 {
                     SetModified();
                     m_Regenhoehe_720_100 = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -875,20 +875,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Regenhoehe_60_1;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Regenhoehe_60_1)
                 {
                     SetModified();
                     m_Regenhoehe_60_1 = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -906,22 +906,22 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_MinSpitzenabflussbeiwert;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_MinSpitzenabflussbeiwert)
                 {
                     SetModified();
                     m_MinSpitzenabflussbeiwert = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzMinSpitzenabflussbeiwert.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -953,22 +953,22 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Bebauungsanteil;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_Bebauungsanteil)
                 {
                     SetModified();
                     m_Bebauungsanteil = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzBebauungsanteil.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -997,20 +997,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_System;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_System)
                 {
                     SetModified();
                     m_System = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -1032,7 +1032,7 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_Bemessungsregenspende;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 // Rounded to two decimals before comparing, so differences below 0.005 do not mark
                 // the object as modified.
                 value = Round(value, 2);
@@ -1040,17 +1040,17 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     SetModified();
                     m_Bemessungsregenspende = Round(value, 2);
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzBemessungsregenspende.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -1071,20 +1071,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_DurchmesserKreis;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_DurchmesserKreis)
                 {
                     SetModified();
                     m_DurchmesserKreis = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -1102,20 +1102,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_DurchmesserMaul;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_DurchmesserMaul)
                 {
                     SetModified();
                     m_DurchmesserMaul = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -1133,20 +1133,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_DurchmesserEi;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_DurchmesserEi)
                 {
                     SetModified();
                     m_DurchmesserEi = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -1164,22 +1164,22 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_ZebevCSVAusgabedatei;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_ZebevCSVAusgabedatei)
                 {
                     SetModified();
                     m_ZebevCSVAusgabedatei = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
                 ruleZebevParametersatzZebevCSVAusgabedatei.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -1201,20 +1201,20 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_MittlereNeigungsklasse;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (value != m_MittlereNeigungsklasse)
                 {
                     SetModified();
                     m_MittlereNeigungsklasse = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChangedFinished();
@@ -1231,9 +1231,9 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_ProfilListeRef;
             set
             {
-                bool flag = value != m_ProfilListeRef;
+                bool changed = value != m_ProfilListeRef;
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
@@ -1245,7 +1245,7 @@ namespace Evdania.Extran.Data.DataObjects
 
                 ruleZebevParametersatzProfilListeRef.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     SetModified();
 
@@ -1267,7 +1267,7 @@ namespace Evdania.Extran.Data.DataObjects
             get => m_ProfilListe;
             set
             {
-                bool flag = false;
+                bool changed = false;
                 if (evdaniaSystem != null && evdaniaSystem.TrimEnd && value != null)
                 {
                     value = value.TrimEnd();
@@ -1277,10 +1277,10 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     SetModified();
                     m_ProfilListe = value;
-                    flag = true;
+                    changed = true;
                 }
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChangedStarted();
                 }
@@ -1291,7 +1291,7 @@ namespace Evdania.Extran.Data.DataObjects
 
                 ruleZebevParametersatzProfilListeRef.IsValid(this);
 
-                if (flag)
+                if (changed)
                 {
                     NotifyPropertyChanged();
                     NotifyPropertyChanged(nameof(ProfilListeRef));
@@ -2405,15 +2405,15 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         public bool CheckMinRegendauer()
         {
-            bool flag = true;
+            bool valid = true;
             if (MinRegendauer != null)
             {
                 if (MinRegendauer != 5.0 && MinRegendauer != 10.0 && MinRegendauer != 15.0)
                 {
-                    flag = false;
+                    valid = false;
                 }
             }
-            return flag;
+            return valid;
         }
         #endregion zur Validierung notwendige Methoden
 

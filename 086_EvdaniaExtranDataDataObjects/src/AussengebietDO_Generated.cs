@@ -1347,9 +1347,9 @@ namespace Evdania.Extran.Data.DataObjects
                 var com = itwhhec as IPunctualGeometryHec;
                 if ( com != null )
                 {
-                    var obj = this as IPunctualGeometry;
-                    obj.XKoordinate = com.XKoordinate;
-                    obj.YKoordinate = com.YKoordinate;
+                    var geometry = this as IPunctualGeometry;
+                    geometry.XKoordinate = com.XKoordinate;
+                    geometry.YKoordinate = com.YKoordinate;
                     // This class is a point object, so the method returns here, and the line and
                     // polygon branches that follow do not apply to it.
                     return true;
@@ -1363,8 +1363,8 @@ namespace Evdania.Extran.Data.DataObjects
                 var com = hecobj as ILineGeometryHec;
                 if ( com != null )
                 {
-                    ILineGeometry obj = this as ILineGeometry;
-                    HECConverterLineGeometry.Set( obj , com); 
+                    ILineGeometry geometry = this as ILineGeometry;
+                    HECConverterLineGeometry.Set( geometry , com); 
                     return true;
                 }
             }
@@ -1376,8 +1376,8 @@ namespace Evdania.Extran.Data.DataObjects
                 var com = hecobj as IMultiPolygonGeometryHec;
                 if ( com != null )
                 {
-                    IMultiPolygonGeometry obj = this as IMultiPolygonGeometry;
-                    HECConverterMultiPolygonGeometry.Set( obj , com, false); 
+                    IMultiPolygonGeometry geometry = this as IMultiPolygonGeometry;
+                    HECConverterMultiPolygonGeometry.Set( geometry , com, false); 
                     return true;
                 }
             }
@@ -1418,9 +1418,9 @@ namespace Evdania.Extran.Data.DataObjects
             var comp = hecobj as IPunctualGeometryHec;
             if ( comp != null )
             {
-                var obj = this as IPunctualGeometry;
-                comp.XKoordinate = obj.XKoordinate;
-                comp.YKoordinate = obj.YKoordinate;
+                var geometry = this as IPunctualGeometry;
+                comp.XKoordinate = geometry.XKoordinate;
+                comp.YKoordinate = geometry.YKoordinate;
                 return hecobj;
             }
 
@@ -1431,8 +1431,8 @@ namespace Evdania.Extran.Data.DataObjects
                 var com = hecobj as ILineGeometryHec;
                 if ( com != null )
                 {
-                    ILineGeometry obj = this as ILineGeometry;
-                    HECConverterLineGeometry.Get( obj , com); 
+                    ILineGeometry geometry = this as ILineGeometry;
+                    HECConverterLineGeometry.Get( geometry , com); 
                     return hecobj;
                 }
             }
@@ -1443,8 +1443,8 @@ namespace Evdania.Extran.Data.DataObjects
                 var com = hecobj as IMultiPolygonGeometryHec;
                 if ( com != null )
                 {
-                    IMultiPolygonGeometry obj = this as IMultiPolygonGeometry;
-                    HECConverterMultiPolygonGeometry.Get( obj , com); 
+                    IMultiPolygonGeometry geometry = this as IMultiPolygonGeometry;
+                    HECConverterMultiPolygonGeometry.Get( geometry , com); 
                     return hecobj;
                 }
             }

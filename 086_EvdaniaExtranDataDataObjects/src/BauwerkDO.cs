@@ -799,10 +799,10 @@ namespace Evdania.Extran.Data.DataObjects
                 while (reader.Read())
                 {
                     var id = reader.GetInt32(0);
-                    var obj = reader[1];
+                    var geometryValue = reader[1];
                     // Each point blob is turned into X/Y. NaN becomes null, and rows that fail to
                     // convert are skipped without stopping the others.
-                    if (obj is byte[] blobValue)
+                    if (geometryValue is byte[] blobValue)
                     {
                         try
                         {
@@ -1056,10 +1056,10 @@ namespace Evdania.Extran.Data.DataObjects
             foreach (BusinessEntity entity in ListRefs)
             {
 
-                BauwerkVorgaengerNachfolgerDO obj = entity as BauwerkVorgaengerNachfolgerDO;
-                if (obj != null)
+                BauwerkVorgaengerNachfolgerDO vorgaengerNachfolger = entity as BauwerkVorgaengerNachfolgerDO;
+                if (vorgaengerNachfolger != null)
                 {
-                    result.Add(obj);
+                    result.Add(vorgaengerNachfolger);
                 }
             }
             return result;

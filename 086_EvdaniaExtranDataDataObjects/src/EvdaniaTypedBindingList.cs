@@ -78,10 +78,10 @@ namespace Evdania.Extran.Data.DataObjects
                 {
                     // Gibt es ein Attribut mit dem Namen des nächsten HierarchicalObject (z.B. "EVDANIA_ID_HOLT_UEB_K")
                     // => wird in Hierarchy verwendet und muss eliminiert werden
-                    var obj = listAccessors[listAccessors.Length - 1];
+                    var lastAccessor = listAccessors[listAccessors.Length - 1];
                     // The last accessor may name a property on T; if T has no property of that name,
                     // pi and relatedType are null.
-                    string idNextObj = obj.Name;
+                    string idNextObj = lastAccessor.Name;
                     var pi = typeof(T).GetProperty(idNextObj);
                     Type relatedType = pi?.PropertyType;
                     try
@@ -89,7 +89,7 @@ namespace Evdania.Extran.Data.DataObjects
                         if (!string.IsNullOrEmpty(idNextObj))
                         {
                             // Child columns come from the last accessor's property type.
-                            coll = ListBindingHelper.GetListItemProperties(obj.PropertyType);
+                            coll = ListBindingHelper.GetListItemProperties(lastAccessor.PropertyType);
                         }
                     }   
                     catch (Exception ex)

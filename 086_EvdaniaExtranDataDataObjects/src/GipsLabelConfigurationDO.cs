@@ -89,10 +89,10 @@ namespace Evdania.Extran.Data.DataObjects
         {
             if (ObjektkonfigurationId.HasValue)
             {
-                var obj = EvdaniaSystem?.GetById(ObjektkonfigurationId.Value);
-                if (obj is GipsObjectConfigurationDO)
+                var configuration = EvdaniaSystem?.GetById(ObjektkonfigurationId.Value);
+                if (configuration is GipsObjectConfigurationDO)
                 {
-                    Objektkonfiguration = obj.Name;
+                    Objektkonfiguration = configuration.Name;
                 }
             }
         }

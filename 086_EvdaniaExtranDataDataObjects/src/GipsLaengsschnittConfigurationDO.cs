@@ -1543,16 +1543,16 @@ Message = EvdaniaObjektDO.GetResourceString("GipsLaengsschnittConfigurationDO_Sc
         {
             base.DoInnerCopy(system, entityNew, newName);
 
-            var obj = (GipsLaengsschnittConfigurationDO)entityNew;
+            var copy = (GipsLaengsschnittConfigurationDO)entityNew;
 
             // The copy first gets fresh default graphs with their own ids, then takes the colours
             // and line types of this instance. Numbers not among the defaults are added to the
             // copy, and the graph objects are never shared between the two instances.
-            obj.InsertRechenlaufGraphen();
+            copy.InsertRechenlaufGraphen();
             // foreach over a null RechenlaufGraphen throws, so the source must have its graphs
             // loaded or created before it is copied.
             foreach (var kvp in RechenlaufGraphen)
-                obj.UpdateRechenlaufGraph(kvp.Value.Nummer, kvp.Value.ColorIndex, kvp.Value.LinienTyp);
+                copy.UpdateRechenlaufGraph(kvp.Value.Nummer, kvp.Value.ColorIndex, kvp.Value.LinienTyp);
         }
 
         public override void ExportToModelDB(DirectDatabase db)

@@ -1176,9 +1176,9 @@ namespace Evdania.Extran.Data.DataObjects
         private string FindUniqueName()
         {
             var allNames = new HashSet<string>();
-            foreach (var obj in EvdaniaSystem.GetList<NotizDO>())
+            foreach (var notiz in EvdaniaSystem.GetList<NotizDO>())
             {
-                allNames.Add(obj.Name);
+                allNames.Add(notiz.Name);
             }
 
             var newNameNum = 0;

@@ -58,13 +58,13 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.Auxiliary
             // Only objects registered here or made by the NewPolyline, NewPolyline2D and NewRegion
             // factories are disposed; AllObjects is never emptied, so the same references stay
             // listed after Cleanup.
-            foreach (DBObject obj in AllObjects)
+            foreach (DBObject dbObject in AllObjects)
             {
                 // The null and IsDisposed checks let Cleanup run repeatedly, and skip objects
                 // disposed elsewhere, without disposing any object twice.
-                if (obj != null && !obj.IsDisposed)
+                if (dbObject != null && !dbObject.IsDisposed)
                 {
-                    obj.Dispose();
+                    dbObject.Dispose();
                 }
             }
             // Vertices from NewVertex are disposed in a second pass, after the AllObjects pass;

@@ -30,10 +30,10 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 				m_extent.XMin = double.MaxValue;
 				m_extent.YMax = double.MinValue;
 				m_extent.YMin = double.MaxValue;
-				Point2dCollectionEnumerator enumerator = InternalShape.GetEnumerator();
-				while (enumerator.MoveNext())
+				Point2dCollectionEnumerator pointEnumerator = InternalShape.GetEnumerator();
+				while (pointEnumerator.MoveNext())
 				{
-					Point2d current = enumerator.Current;
+					Point2d current = pointEnumerator.Current;
 					if (current.X > m_extent.XMax)
 					{
 						m_extent.XMax = current.X;

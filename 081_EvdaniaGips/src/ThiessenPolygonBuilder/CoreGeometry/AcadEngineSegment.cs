@@ -80,19 +80,19 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.CoreGeometry
 				m_extent.XMin = ToPoint.X;
 				m_extent.YMax = m_from.Y;
 				m_extent.YMin = m_to.Y;
-				double num = 0.0;
+				double swap = 0.0;
 				// Swap so Min <= Max, whichever way the segment runs.
 				if (m_extent.XMin > m_extent.XMax)
 				{
-					num = m_extent.XMax;
+					swap = m_extent.XMax;
 					m_extent.XMax = m_extent.XMin;
-					m_extent.XMin = num;
+					m_extent.XMin = swap;
 				}
 				if (m_extent.YMin > m_extent.YMax)
 				{
-					num = m_extent.YMax;
+					swap = m_extent.YMax;
 					m_extent.YMax = m_extent.YMin;
-					m_extent.YMin = num;
+					m_extent.YMin = swap;
 				}
 				return m_extent;
 			}

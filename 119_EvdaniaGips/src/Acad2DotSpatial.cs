@@ -218,8 +218,8 @@ namespace Evdania.Gips
                 // (Interior), negative as counter-clockwise (Exterior), zero as degenerate. For
                 // the square (0,0),(1,0),(1,1),(0,1) the terms are 0, 0, -2, 0, giving -2, so
                 // Exterior.
-                double num = (vertex2.X - vertex.X) * (vertex2.Y + vertex.Y);
-                value += num;
+                double term = (vertex2.X - vertex.X) * (vertex2.Y + vertex.Y);
+                value += term;
             }
             if (value > 0.0)
             {

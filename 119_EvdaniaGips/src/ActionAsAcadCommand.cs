@@ -68,11 +68,11 @@ namespace Evdania.Gips
 
 			// Unknown ids and objects that are not EvdaniaObjektDO end the command without a
 			// message.
-			var obj = _projekt.Daten.GetById(id) as EvdaniaObjektDO;
-			if (obj == null)
+			var entity = _projekt.Daten.GetById(id) as EvdaniaObjektDO;
+			if (entity == null)
 				return;
 
-			obj.ShowDialog();
+			entity.ShowDialog();
 		}
 
 		/// <summary>
@@ -95,13 +95,13 @@ namespace Evdania.Gips
 				id = (short)vargs[0].Value;
 			else
 				return;
-			var obj = _projekt.Daten.GetById(id) as EvdaniaObjektDO;
-			if (obj == null)
+			var entity = _projekt.Daten.GetById(id) as EvdaniaObjektDO;
+			if (entity == null)
 				return;
 
 			// A new SetPolygonGeometry is built per call and gets the shared static window.
 			var cmdSPO = new SetPolygonGeometry(_projekt, _activeWindow);
-			cmdSPO.Go(obj);
+			cmdSPO.Go(entity);
 		}
 
 		/// <summary>
@@ -139,13 +139,13 @@ namespace Evdania.Gips
 			else
 				return;
 
-			var obj = _projekt.Daten.GetById(id) as EvdaniaObjektDO;
-			if (obj == null)
+			var entity = _projekt.Daten.GetById(id) as EvdaniaObjektDO;
+			if (entity == null)
 				return;
 
 			// Only the data object is deleted here; the drawing entity is not touched by this
 			// command.
-			_projekt.Daten.Delete(obj);
+			_projekt.Daten.Delete(entity);
 		}
 
 		/// <summary>
@@ -171,11 +171,11 @@ namespace Evdania.Gips
 			else
 				return;
 
-			var obj = _projekt.Daten.GetById(id) as EvdaniaObjektDO;
-			if (obj == null)
+			var entity = _projekt.Daten.GetById(id) as EvdaniaObjektDO;
+			if (entity == null)
 				return;
 
-			_projekt.Netz.UpdateEntity(obj, true, true);
+			_projekt.Netz.UpdateEntity(entity, true, true);
 		}
 
 		/// <summary>

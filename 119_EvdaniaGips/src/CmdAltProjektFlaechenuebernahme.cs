@@ -377,20 +377,20 @@ namespace Evdania.Gips
 				foreach (ObjectId entId in allEntitiesOnLayer)
 				{
 					var gips4Name = string.Empty;
-					Entity obj = null;
+					Entity entity = null;
 					try
 					{
 						// Any failure while reading or removing the Gips 5 XData is ignored,
 						// leaving gips4Name empty.
-						obj =
+						entity =
 							trx.GetObject(entId, OpenMode.ForWrite) as Entity;
 
 						// Read XD from Gips 5
 						var xDat = new GipsXData();
-						xDat.ReadEntityXDGips5(obj);
+						xDat.ReadEntityXDGips5(entity);
 						gips4Name = xDat.Name;
 						// Finaly drop XData
-						xDat.RemoveOldXD(obj);
+						xDat.RemoveOldXD(entity);
 					}
 					catch
 					{
@@ -404,15 +404,15 @@ namespace Evdania.Gips
 					}
 					catch (System.Exception)
 					{
-						// If GetObject itself failed, obj is still null here and the entity
+						// If GetObject itself failed, entity is still null here and the drawing entity
 						// cannot be marked.
 						Log.Message(string.Format(
 							Resources.ApImportXDReadWriteError, entId.Handle));
 						// Colour index 1 marks failed entities in the drawing so they can be
 						// found.
-						if (obj != null)
+						if (entity != null)
 						{
-							obj.ColorIndex = 1;
+							entity.ColorIndex = 1;
 						}
 						problemWhileReadingXData = true;
 					}

@@ -33,10 +33,10 @@ namespace Evdania.Gips
             // The selection can contain the same DbId more than once. Keying by DbId counts each
             // object once, for both the dialog count and the delete.
             Dictionary<int, ObjectInfo> dict = new Dictionary<int, ObjectInfo>();
-            foreach (var obj in objects)
+            foreach (var objectInfo in objects)
             {
-                if (!dict.ContainsKey(obj.DbId))
-                    dict.Add(obj.DbId, obj);
+                if (!dict.ContainsKey(objectInfo.DbId))
+                    dict.Add(objectInfo.DbId, objectInfo);
             }
 
             if (dict.Count == 1)

@@ -208,10 +208,10 @@ namespace Evdania.Gips
                 {
                     foreach (ObjectId id in ids)
                     {
-                        DBObject obj = tr.GetObject(id, OpenMode.ForWrite);
-                        if (obj != null)
+                        DBObject dbObject = tr.GetObject(id, OpenMode.ForWrite);
+                        if (dbObject != null)
                         {
-                            obj.Erase();
+                            dbObject.Erase();
                         }
                     }
                     tr.Commit();

@@ -213,9 +213,9 @@ namespace Evdania.Gips
             {
                 using (Transaction transactionDel = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
                 {
-                    foreach (ObjectId obj in connObjIds)
+                    foreach (ObjectId connObjId in connObjIds)
                     {
-                        Entity e = transactionDel.GetObject(obj, OpenMode.ForWrite) as Entity;
+                        Entity e = transactionDel.GetObject(connObjId, OpenMode.ForWrite) as Entity;
                         e.Erase();
                     }
                     transactionDel.Commit();
@@ -244,9 +244,9 @@ namespace Evdania.Gips
             {
                 using (Transaction transactionDel = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
                 {
-                    foreach (ObjectId obj in connObjIds)
+                    foreach (ObjectId connObjId in connObjIds)
                     {
-                        Entity e = transactionDel.GetObject(obj, OpenMode.ForWrite) as Entity;
+                        Entity e = transactionDel.GetObject(connObjId, OpenMode.ForWrite) as Entity;
                         e.Erase();
                     }
                     transactionDel.Commit();

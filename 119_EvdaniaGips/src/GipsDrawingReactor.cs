@@ -852,11 +852,11 @@ namespace Evdania.Gips
                             if (MessageBox.Show(GipsProject.ObjektName(kante) + ": " + Properties.Resources.FrageGeometrieAktualisieren, "GIPS", MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
                                 Polyline pl = new Polyline();
-                                var enumerator = pln3d.GetEnumerator();
+                                var vertexEnumerator = pln3d.GetEnumerator();
                                 int vertexNr = 0;
-                                while (enumerator.MoveNext())
+                                while (vertexEnumerator.MoveNext())
                                 {
-                                    var currentObject = enumerator.Current;
+                                    var currentObject = vertexEnumerator.Current;
                                     if (currentObject is ObjectId objId)
                                     {
                                         if (transx.GetObject(objId, OpenMode.ForRead) is PolylineVertex3d pv3d)

@@ -107,15 +107,15 @@ namespace Evdania.Gips
                 return;
 
             // Ids not in the project, or not of type EvdaniaObjektDO, are ignored.
-            EvdaniaObjektDO obj = projekt.Daten.GetById(id) as EvdaniaObjektDO;
-            if (obj == null)
+            EvdaniaObjektDO objekt = projekt.Daten.GetById(id) as EvdaniaObjektDO;
+            if (objekt == null)
                 return;
             
-            if (obj.Handle != null)
+            if (objekt.Handle != null)
             {
                 // Objects without a handle have no drawing object, and a handle that no longer
                 // resolves gives a null ObjectId; both leave the selection unchanged.
-                ObjectId objId = Drawing.ObjectIdFromHandle(AcadDatabase, obj.Handle);
+                ObjectId objId = Drawing.ObjectIdFromHandle(AcadDatabase, objekt.Handle);
                 if (!objId.IsNull)
                     SetImpliedSelection(doc, new List<ObjectId>(){ objId });
             }

@@ -367,18 +367,18 @@ namespace Evdania.Gips
                 MultiPolygonUsage.CheckFlaechenGeometrieAndSplit<FlurstueckDO>(Daten);
             }
             IList list = Daten.GetList(typ.Name, true);
-            foreach (var obj in list)
+            foreach (var item in list)
             {
                 try
                 {
-                    EvdaniaObjektDO evdaniaObject = obj as EvdaniaObjektDO;
+                    EvdaniaObjektDO evdaniaObject = item as EvdaniaObjektDO;
                     if (evdaniaObject != null)
                         Netz.UpdateEntity(evdaniaObject, true);
                 }
                 catch (Exception ex)
                 {
                     Log.Message(ex);
-                    Log.Message("Error: " + ObjektName(obj as EvdaniaObjektDO));
+                    Log.Message("Error: " + ObjektName(item as EvdaniaObjektDO));
                     MessageBox.Show(Properties.Resources.ExceptionAufgetreten);
                 }
             }

@@ -809,11 +809,11 @@ namespace Evdania.Gips
 
             for (int i = 0; i < objects.Length; i++)
             {
-                var obj = objects[i];
+                var value = objects[i];
                 var prefix = config.ListLabelContent[i].Prefix;
                 var postfix = config.ListLabelContent[i].Postfix;
 
-                if (obj != null)
+                if (value != null)
                 {
                     // The separator goes only between emitted entries, so skipped nulls leave no
                     // double spaces.
@@ -828,10 +828,10 @@ namespace Evdania.Gips
                     }
 
                     // Text einfügen
-                    if (obj.GetType() == typeof(String))
-                        sb.Append(obj as string);
+                    if (value.GetType() == typeof(String))
+                        sb.Append(value as string);
                     else
-                        sb.Append(obj.ToString());
+                        sb.Append(value.ToString());
 
                     // Postfix einfügen, falls nötig
                     if (postfix != null)
@@ -861,19 +861,19 @@ namespace Evdania.Gips
 
             for (int i = 0; i < objects.Length; i++)
             {
-                var obj = objects[i];
+                var value = objects[i];
                 var prefix = config.ListLabelContent[i].Prefix;
                 var postfix = config.ListLabelContent[i].Postfix;
                 var zu = config.ListLabelContent[i].ZU;
 
                 // The list's lines are added at once, ahead of any text still pending in sb, and
                 // the entry's prefix, postfix and ZU are ignored.
-                if (obj is List<string>)
+                if (value is List<string>)
                 {
-                    (obj as List<string>).ForEach(ent => { liste.Add(ent); });
+                    (value as List<string>).ForEach(ent => { liste.Add(ent); });
                     continue;
                 }
-                else if (obj == null || (obj != null && obj.ToString().Length == 0))
+                else if (value == null || (value != null && value.ToString().Length == 0))
                 {
                     if (zu)
                     {
@@ -897,7 +897,7 @@ namespace Evdania.Gips
                     }
 
                     // Text einfügen
-                    sb.Append(obj);
+                    sb.Append(value);
 
                     // Postfix einfügen, falls nötig
                     if (!String.IsNullOrEmpty(postfix))
@@ -941,14 +941,14 @@ namespace Evdania.Gips
 
             for (int i = 0; i < objects.Length; i++)
             {
-                var obj = objects[i];
+                var value = objects[i];
                 var prefix = config.ListLabelContent[i].Prefix;
                 var postfix = config.ListLabelContent[i].Postfix;
                 var zu = config.ListLabelContent[i].ZU;
 
                 // Null entries are skipped entirely, including their ZU break; empty strings are
                 // not skipped and still add their separator.
-                if (obj != null)
+                if (value != null)
                 {
                     // Prefix einfügen, falls nötig
                     if (!String.IsNullOrEmpty(prefix))
@@ -959,7 +959,7 @@ namespace Evdania.Gips
                     }
 
                     // Text einfügen
-                    sb.Append(obj); 
+                    sb.Append(value); 
 
                     // Postfix einfügen, falls nötig
                     if (!String.IsNullOrEmpty(postfix))
@@ -994,15 +994,15 @@ namespace Evdania.Gips
 
             for (int i = 0; i < objects.Length; i++)
             {
-                var obj = objects[i];
+                var value = objects[i];
                 var prefix = config.ListLabelContent[i].Prefix;
                 var postfix = config.ListLabelContent[i].Postfix;
                 var zu = config.ListLabelContent[i].ZU;
 
-                if (obj != null)
+                if (value != null)
                 {
                     // Ignoriere nur die leeren Strings!
-                    if (obj is string && String.IsNullOrEmpty(obj as string))
+                    if (value is string && String.IsNullOrEmpty(value as string))
                         continue;
 
                     // "\L" and "\l" turn MText underlining on and off, so only the first entry
@@ -1021,7 +1021,7 @@ namespace Evdania.Gips
                     }
 
                     // Text einfügen
-                    sb.Append(obj);
+                    sb.Append(value);
 
                     // Postfix einfügen, falls nötig
                     if (!String.IsNullOrEmpty(postfix))

@@ -518,13 +518,13 @@ namespace Evdania.Gips
             {
                 TextStyleTable textStyleTable = (TextStyleTable)transaction.GetObject(workingDatabase.TextStyleTableId, OpenMode.ForRead);
 
-                using (SymbolTableEnumerator enumerator = textStyleTable.GetEnumerator())
+                using (SymbolTableEnumerator textStyleEnumerator = textStyleTable.GetEnumerator())
                 {
-                    if (enumerator != null)
+                    if (textStyleEnumerator != null)
                     {
-                        while (enumerator.MoveNext())
+                        while (textStyleEnumerator.MoveNext())
                         {
-                            TextStyleTableRecord textStyle = transaction.GetObject(enumerator.Current, OpenMode.ForRead) as TextStyleTableRecord;
+                            TextStyleTableRecord textStyle = transaction.GetObject(textStyleEnumerator.Current, OpenMode.ForRead) as TextStyleTableRecord;
                             if (textStyle != null &&
                                 textStyle.Name.Equals(textStil))
                             {

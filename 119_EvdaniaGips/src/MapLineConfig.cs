@@ -646,9 +646,9 @@ namespace Evdania.Gips
                     label_config2.SetContent(list);
                     break;
                 case Gips7Classes.WehrDO:
-                    List<LabelContent> list2 = new List<LabelContent>();
-                    list2.Add(new LabelContent("schwellenhoehe", null, null, false));
-                    label_config2.SetContent(list2);
+                    List<LabelContent> listWehr = new List<LabelContent>();
+                    listWehr.Add(new LabelContent("schwellenhoehe", null, null, false));
+                    label_config2.SetContent(listWehr);
                     break;
                 case Gips7Classes.GrundSeitenauslassDO:
                     List<LabelContent> listDr = new List<LabelContent>();
@@ -663,14 +663,14 @@ namespace Evdania.Gips
                 // Q regulators and throttles both show maximum flow in cbm/s.
                 case Gips7Classes.QReglerDO:
                 case Gips7Classes.DrosselDO:
-                    List<LabelContent> list10 = new List<LabelContent>();
-                    list10.Add(new LabelContent("maxdurchfluss", null, "cbm/s", false));
-                    label_config2.SetContent(list10);
+                    List<LabelContent> listDurchfluss = new List<LabelContent>();
+                    listDurchfluss.Add(new LabelContent("maxdurchfluss", null, "cbm/s", false));
+                    label_config2.SetContent(listDurchfluss);
                     break;
                 case Gips7Classes.HReglerDO:
-                    List<LabelContent> list11 = new List<LabelContent>();
-                    list11.Add(new LabelContent("maxwasserstand", null, "m", false));
-                    label_config2.SetContent(list11);
+                    List<LabelContent> listWasserstand = new List<LabelContent>();
+                    listWasserstand.Add(new LabelContent("maxwasserstand", null, "m", false));
+                    label_config2.SetContent(listWasserstand);
                     break;
                 case Gips7Classes.IsyLeitungDO:
                     List<LabelContent> listPipe = new List<LabelContent>();

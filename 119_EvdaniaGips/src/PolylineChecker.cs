@@ -53,8 +53,8 @@ namespace Evdania.Gips
             {
                 try
                 {
-                    DBObject obj = acTrans.GetObject(eId, OpenMode.ForRead);
-                    if (obj is Polyline poly)
+                    DBObject dbObject = acTrans.GetObject(eId, OpenMode.ForRead);
+                    if (dbObject is Polyline poly)
                     {
                         for (int i = 0; i < poly.NumberOfVertices; i++)
                         {
@@ -66,7 +66,7 @@ namespace Evdania.Gips
                         layer = poly.Layer;
                         geom = Acad2DotSpatial.ToMultiPolygon(poly);
                     }
-                    else if (obj is MPolygon mpoly)
+                    else if (dbObject is MPolygon mpoly)
                     {
                         try
                         {
@@ -82,7 +82,7 @@ namespace Evdania.Gips
                         {
                         }
                     }
-                    else if (obj is Polyline2d poly2d)
+                    else if (dbObject is Polyline2d poly2d)
                     {
                         foreach (ObjectId id in poly2d)
                         {

@@ -23,7 +23,7 @@ namespace Evdania.Gips {
             EditorManager.Manager.ShowObjectTable(typeof(SchachtMitHaltungenGonDO).Name, null, false).FormClosed += Schachtliste_FormClosed;
         }
 
-        object Schachtliste_ShowObjectTableHelpFunction(BusinessEntity obj) {
+        object Schachtliste_ShowObjectTableHelpFunction(BusinessEntity entity) {
             EvdaniaHelp.ShowHelp(EvdaniaHelpTopicId_Gesamt.GipsSchachtliste);
             return null;
         }

@@ -1326,14 +1326,14 @@ namespace Evdania.Gips
 				{
 					if (vtyp.HasValue && vID.HasValue)
 					{
-						var obj = (map.Projekt.Daten.GetById(vID.Value)) as EvdaniaObjektDO;
-						if (obj != null)
+						var objekt = (map.Projekt.Daten.GetById(vID.Value)) as EvdaniaObjektDO;
+						if (objekt != null)
 						{
 							// The object only counts as already linked when its stored handle
 							// still leads to a valid entity in the drawing.
-							if (Drawing.ObjectIdFromHandle(map.AcadDatabase, obj.Handle).IsValid)
+							if (Drawing.ObjectIdFromHandle(map.AcadDatabase, objekt.Handle).IsValid)
 							{
-								MessageBox.Show(polylinieBereitsVerbunden + ": " + GipsProject.ObjektName(obj));
+								MessageBox.Show(polylinieBereitsVerbunden + ": " + GipsProject.ObjektName(objekt));
 								goon = false;
 							}
 						}

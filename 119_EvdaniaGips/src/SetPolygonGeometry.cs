@@ -85,8 +85,8 @@ namespace Evdania.Gips
                     // returns.
                     using (Autodesk.AutoCAD.DatabaseServices.Transaction transaction = doc.Database.TransactionManager.StartTransaction())
                     {
-                        DBObject obj = transaction.GetObject(polyId, OpenMode.ForRead);
-                        Polyline poly = obj as Polyline;
+                        DBObject dbObject = transaction.GetObject(polyId, OpenMode.ForRead);
+                        Polyline poly = dbObject as Polyline;
 
                         if (poly != null)
                         {
@@ -94,7 +94,7 @@ namespace Evdania.Gips
                         }
                         else
                         {
-                            MPolygon mp = obj as MPolygon;
+                            MPolygon mp = dbObject as MPolygon;
                             if (mp != null)
                             {
                                 geometry = mp.ToMultiPolygon();

@@ -35,13 +35,13 @@ namespace Evdania.Gips
         public int EreignisAnzahl => _resultGanglinien.Keys.Count;
 
         /// <summary>
-        /// Copies all the keys on every call, so a lookup costs O(n) in the number of steps. num
+        /// Copies all the keys on every call, so a lookup costs O(n) in the number of steps. eventNum
         /// must lie between 0 and EreignisAnzahl minus 1, or the call throws
         /// IndexOutOfRangeException.
         /// </summary>
-        private DateTime EventNumToDateTime(int num)
+        private DateTime EventNumToDateTime(int eventNum)
         {
-            return _resultGanglinien.Keys.ToArray()[num];
+            return _resultGanglinien.Keys.ToArray()[eventNum];
         }
 
         public List<WellenErgebnisElementSnapshot> GetWasserstaendeForEventId(int num)

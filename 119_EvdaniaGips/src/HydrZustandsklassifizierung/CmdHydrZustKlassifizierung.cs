@@ -94,11 +94,11 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
             // Every matching configuration overwrites the previous one, so the last entry for
             // layer GIPS_SCHACHT_NAME wins; with none, the static defaults of height 1, width 1
             // and a null style stay, or whatever an earlier run set.
-            foreach (GipsLabelConfigurationDO obj in ((EvdaniaSystem)projekt.Daten).GetLinkedList<GipsLabelConfigurationDO>().Where(p => p.Layer.Equals("GIPS_SCHACHT_NAME")))
+            foreach (GipsLabelConfigurationDO labelConfig in ((EvdaniaSystem)projekt.Daten).GetLinkedList<GipsLabelConfigurationDO>().Where(p => p.Layer.Equals("GIPS_SCHACHT_NAME")))
             {
-                textHeight = obj.TPHeight;
-                textWidth = obj.TPWidthFactor;
-                textStyleId = projekt.Netz.GetTextStyleId(obj.TPTextStyle);
+                textHeight = labelConfig.TPHeight;
+                textWidth = labelConfig.TPWidthFactor;
+                textStyleId = projekt.Netz.GetTextStyleId(labelConfig.TPTextStyle);
             }
         }
 

@@ -201,7 +201,7 @@ namespace Evdania.Gips
         private static EPolylineLoopDirection GetLoopDirection(BulgeVertexCollection loop)
         {
             EPolylineLoopDirection poliloopDirection = EPolylineLoopDirection.Exterior;
-            double num = 0;             // Summe der Kreuzprodukte
+            double sum = 0;             // Summe der Kreuzprodukte
             for (int i = 0; i < loop.Count; i++)
             {
                 Point2d point2d = loop[i].Vertex;
@@ -211,13 +211,13 @@ namespace Evdania.Gips
                 // (0,0),(1,0),(1,1),(0,1) the edges give 0 + 0 - 2 + 0 = -2, which is
                 // counter-clockwise and so exterior.
                 double crossProductKomponenteZ = (point2dNext.X - point2d.X) * (point2dNext.Y + point2d.Y);
-                num += crossProductKomponenteZ;
+                sum += crossProductKomponenteZ;
             }
-            if (num > 0)
+            if (sum > 0)
             {
                 poliloopDirection = EPolylineLoopDirection.Interior;
             }
-            else if (num < 0)
+            else if (sum < 0)
             {
                 poliloopDirection = EPolylineLoopDirection.Exterior;
             }

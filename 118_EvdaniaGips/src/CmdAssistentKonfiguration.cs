@@ -98,13 +98,13 @@ namespace Evdania.Gips
             List<string> list = new List<string>();
             // Lists configurations of the class whose enum name equals key, e.g. key "Fitting"
             // keeps items whose Objekttyp maps to the Fitting member.
-            List<GipsObjectConfigurationDO> list2 = _projekt.Daten.GetList<GipsObjectConfigurationDO>();
+            List<GipsObjectConfigurationDO> configurations = _projekt.Daten.GetList<GipsObjectConfigurationDO>();
 
             string[] names = Enum.GetNames(typeof(Gips7Classes));
             // names and values come from the same enum in declaration order, so an index into
             // values also picks the matching name.
             var values = Enum.GetValuesAsUnderlyingType(typeof(Gips7Classes)).ToList<int>();
-            foreach (GipsObjectConfigurationDO item in list2)
+            foreach (GipsObjectConfigurationDO item in configurations)
             {
                 int idx = values.IndexOf((int)item.Objekttyp);
                 if (idx != -1 && names[idx] == key)

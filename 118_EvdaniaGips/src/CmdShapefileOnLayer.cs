@@ -256,10 +256,10 @@ namespace Evdania.Gips
                 {
                     foreach (ObjectId objId in objectIds)
                     {
-                        var obj = ta.GetObject(objId, OpenMode.ForWrite);
-                        if (obj != null)
+                        var dbObject = ta.GetObject(objId, OpenMode.ForWrite);
+                        if (dbObject != null)
                         {
-                            obj.Erase();
+                            dbObject.Erase();
                         }
                     }
                     ta.Commit();

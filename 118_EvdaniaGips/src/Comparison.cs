@@ -240,9 +240,9 @@ namespace Evdania.Gips
                         Teigha.DatabaseServices.ObjectId[] objIds = sSet.GetObjectIds();
                         if (objIds != null)
                         {
-                            foreach (Teigha.DatabaseServices.ObjectId obj in objIds)
+                            foreach (Teigha.DatabaseServices.ObjectId objId in objIds)
                             {
-                                var mapElement = MapAcadElement.GetMapAcadElement(obj, _map);
+                                var mapElement = MapAcadElement.GetMapAcadElement(objId, _map);
                                 if (mapElement == null)
                                     continue;
 
@@ -253,12 +253,12 @@ namespace Evdania.Gips
 
                                     //Master wird gearbeitet wie vorher. master
                                     //Branches: wird das Objekt wieder in AutoCAD erzeugt. der handle jedes Objektes ist bereits im dwg vorhanden
-                                    if (obj.Handle.Value != gpObj.GipsObjectExt_Handle)
+                                    if (objId.Handle.Value != gpObj.GipsObjectExt_Handle)
                                     {
                                         // The drawing's handle wins. A differing handle means the
                                         // entity now in the drawing is not the one last stored, so
                                         // the object is also redrawn.
-                                        gpObj.GipsObjectExt_Handle = obj.Handle.Value;
+                                        gpObj.GipsObjectExt_Handle = objId.Handle.Value;
                                         gpObj.GipsObjectExt_Redraw = true;
                                     }
                                     // Point objects without a configuration get their class's
@@ -290,7 +290,7 @@ namespace Evdania.Gips
                                     // The entity carries a project id that no longer resolves, so
                                     // it is erased. Data is set to the null lookup result before
                                     // erasing.
-                                    mapElement = MapAcadElement.GetOpenMapAcadElement(obj, _map, Teigha.DatabaseServices.OpenMode.ForWrite);
+                                    mapElement = MapAcadElement.GetOpenMapAcadElement(objId, _map, Teigha.DatabaseServices.OpenMode.ForWrite);
                                     if (mapElement != null)
                                     {
                                         mapElement.Data = gpObj;
@@ -457,16 +457,16 @@ namespace Evdania.Gips
                         Teigha.DatabaseServices.ObjectId[] objIds = sSet.GetObjectIds();
                         if (objIds != null)
                         {
-                            foreach (Teigha.DatabaseServices.ObjectId obj in objIds)
+                            foreach (Teigha.DatabaseServices.ObjectId objId in objIds)
                             {
-                                var mapElement = MapAcadElement.GetMapAcadElement(obj, _map);
+                                var mapElement = MapAcadElement.GetMapAcadElement(objId, _map);
                                 if (mapElement == null)
                                     continue;
 
                                 var gipsObject = _map.Projekt.Daten.GetById(mapElement.Id) as Evdania.Extran.Data.DataObjects.IGipsObjectExt;
                                 if (gipsObject != null)
                                 {                                 
-                                    gipsObject.GipsObjectExt_Handle = obj.Handle.Value;                                  
+                                    gipsObject.GipsObjectExt_Handle = objId.Handle.Value;                                  
 
                                     if (gipsObject.GipsObjectExt_ConfigurationObj == null)
                                     {                                         
@@ -489,7 +489,7 @@ namespace Evdania.Gips
 
                                         using (Teigha.DatabaseServices.Transaction trans = _map.AcadDatabase.TransactionManager.StartTransaction())
                                         {
-                                            var element = trans.GetObject(obj, Teigha.DatabaseServices.OpenMode.ForRead);
+                                            var element = trans.GetObject(objId, Teigha.DatabaseServices.OpenMode.ForRead);
                                             if (element is Teigha.DatabaseServices.Polyline)
                                             {
                                                 flaeche.IstPolygonalflaeche = true;
@@ -505,7 +505,7 @@ namespace Evdania.Gips
                                 }
                                 else
                                 {
-                                    mapElement = MapAcadElement.GetOpenMapAcadElement(obj, _map, Teigha.DatabaseServices.OpenMode.ForWrite);
+                                    mapElement = MapAcadElement.GetOpenMapAcadElement(objId, _map, Teigha.DatabaseServices.OpenMode.ForWrite);
                                     if (mapElement != null)
                                     {
                                         mapElement.Data = gipsObject;
@@ -768,15 +768,15 @@ namespace Evdania.Gips
 
             foreach (var c in _map.Projekt.Daten.EntityList)
             {
-                Evdania.Extran.Data.DataObjects.EvdaniaObjektDO obj = c.Value as Evdania.Extran.Data.DataObjects.EvdaniaObjektDO;
-                if (obj != null)
+                Evdania.Extran.Data.DataObjects.EvdaniaObjektDO objekt = c.Value as Evdania.Extran.Data.DataObjects.EvdaniaObjektDO;
+                if (objekt != null)
                 {
-                    if (obj is Evdania.Extran.Data.DataObjects.IGipsObjectExt && !(obj is Evdania.Extran.Data.DataObjects.FlaecheDO)  && !(obj is Evdania.Extran.Data.DataObjects.EinzeleinleiterDO) && !(obj is Evdania.Extran.Data.DataObjects.GipsEinzugsflaecheDO))
+                    if (objekt is Evdania.Extran.Data.DataObjects.IGipsObjectExt && !(objekt is Evdania.Extran.Data.DataObjects.FlaecheDO)  && !(objekt is Evdania.Extran.Data.DataObjects.EinzeleinleiterDO) && !(objekt is Evdania.Extran.Data.DataObjects.GipsEinzugsflaecheDO))
                     {
                         // Land parcels are skipped here because they are drawn after the areas
                         // further down.
-                        if (!(obj is Evdania.Extran.Data.DataObjects.FlurstueckDO))
-                            _map.CreateNewMapElement(obj, true);
+                        if (!(objekt is Evdania.Extran.Data.DataObjects.FlurstueckDO))
+                            _map.CreateNewMapElement(objekt, true);
                     }
                 }
             }
@@ -818,12 +818,12 @@ namespace Evdania.Gips
 
             foreach (var c in _map.Projekt.Daten.EntityList)
             {
-                var obj = c.Value as Evdania.Extran.Data.DataObjects.EvdaniaObjektDO;
-                if (obj != null)
+                var objekt = c.Value as Evdania.Extran.Data.DataObjects.EvdaniaObjektDO;
+                if (objekt != null)
                 {
-                    if (obj is Evdania.Extran.Data.DataObjects.IGipsObjectExt && !(obj is Evdania.Extran.Data.DataObjects.FlaecheDO) && !(obj is Evdania.Extran.Data.DataObjects.GipsEinzugsflaecheDO) && !(obj is Evdania.Extran.Data.DataObjects.EinzeleinleiterDO) && !(obj is Evdania.Extran.Data.DataObjects.FlurstueckDO))
+                    if (objekt is Evdania.Extran.Data.DataObjects.IGipsObjectExt && !(objekt is Evdania.Extran.Data.DataObjects.FlaecheDO) && !(objekt is Evdania.Extran.Data.DataObjects.GipsEinzugsflaecheDO) && !(objekt is Evdania.Extran.Data.DataObjects.EinzeleinleiterDO) && !(objekt is Evdania.Extran.Data.DataObjects.FlurstueckDO))
                     {
-                        ObjektAbgleichen(obj);
+                        ObjektAbgleichen(objekt);
                     }
                 }
             }

@@ -763,7 +763,7 @@ namespace Evdania.Gips
 
         private DBObject GetSelectedDBObjectAtPoint(Point3d point, Transaction trans)
         {
-            DBObject obj = null;
+            DBObject dbObject = null;
 
             // The loop stops at the first selected object found at the point, so distances holds
             // one entry per object tested.
@@ -772,32 +772,32 @@ namespace Evdania.Gips
             if (selected != null && selected.Count > 0)
             {
                 List<double> distances = new List<double>();
-                for (int i = 0; i < selected.Count && obj == null; i++)
+                for (int i = 0; i < selected.Count && dbObject == null; i++)
                 {
                     double distance;
-                    obj = DBTools.GetDBObjectAtPoint(trans, selected[i], point, out distance);
+                    dbObject = DBTools.GetDBObjectAtPoint(trans, selected[i], point, out distance);
                     distances.Add(distance);
                 }
 
                 //wenn das Objekt nicht gefunden wird (z.B. weil der Punkt für die Dragginggeste geraten ist )
                 // wird an der Stelle wo der kürzeste Abstand ist das Objekt ausgewählt
-                if (obj == null)
+                if (dbObject == null)
                 {
                     if (selected.Count == 1)
                     {
-                        obj = trans.GetObject(selected[0], OpenMode.ForRead, true);
+                        dbObject = trans.GetObject(selected[0], OpenMode.ForRead, true);
                     }
                     else
                     {
                         // On equal distances the first selected object wins.
                         int index = distances.FindIndex(ent => ent == distances.Min());
                         if (index >= 0)
-                            obj = trans.GetObject(selected[index], OpenMode.ForRead, true);
+                            dbObject = trans.GetObject(selected[index], OpenMode.ForRead, true);
                     }
                 }
             }
 
-            return obj;
+            return dbObject;
         }
 
         private bool isDialogOpen()

@@ -110,10 +110,10 @@ namespace Evdania.Gips
 
                     if (freistellung != null)
                     {
-                        IGipsObjectExt obj = this.projekt.Daten.GetById(kvpFreistellung.Key) as IGipsObjectExt;
-                        if (obj != null)
+                        IGipsObjectExt gipsObject = this.projekt.Daten.GetById(kvpFreistellung.Key) as IGipsObjectExt;
+                        if (gipsObject != null)
                         {
-                            freistellung.UpdateRelativPositionMassstabChanged(obj.GipsObjectExt_ConfigurationObj);
+                            freistellung.UpdateRelativPositionMassstabChanged(gipsObject.GipsObjectExt_ConfigurationObj);
                         }
                     }
                 }
@@ -1280,9 +1280,9 @@ namespace Evdania.Gips
             else if (objektTyp == typeof(AbflussParameterDO))
             {
                 // necessary for switching between immediate and not immediate concentration
-                foreach (AbflussParameterDO obj in projekt.Daten.GetEnum<AbflussParameterDO>())
+                foreach (AbflussParameterDO abflussParameter in projekt.Daten.GetEnum<AbflussParameterDO>())
                 {
-                    List<FlaecheDO> flaechen = obj.ListRefs
+                    List<FlaecheDO> flaechen = abflussParameter.ListRefs
                                                             .Where(f => f is FlaecheDO && (f as FlaecheDO).HaltungRef != null)
                                                             .Cast<FlaecheDO>().ToList();
                     // Toggling Redraw from false to true, with the handler attached, guarantees a

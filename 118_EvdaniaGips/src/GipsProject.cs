@@ -338,17 +338,17 @@ namespace Evdania.Gips
 
         public Document GetOtherDocument()
         {
-            foreach (object obj in Bricscad.ApplicationServices.Application.DocumentManager)
+            foreach (object doc in Bricscad.ApplicationServices.Application.DocumentManager)
             {
                 // The map must exist. Returns the first open document that is neither the map nor
                 // the cached longitudinal section, or null.
-                if (obj is Document &&
-                    (obj as Document).Database != netz.AcadDatabase)
+                if (doc is Document &&
+                    (doc as Document).Database != netz.AcadDatabase)
                 {
                     if (laengsSchnitt == null ||
-                            (laengsSchnitt != null && (obj as Document).Database != laengsSchnitt.AcadDatabase))
+                            (laengsSchnitt != null && (doc as Document).Database != laengsSchnitt.AcadDatabase))
                     {
-                        return obj as Document;
+                        return doc as Document;
                     }
 
                 }
@@ -2009,11 +2009,11 @@ namespace Evdania.Gips
         /// </param>
         public void NewObject(EFlurstueckTyp typ)
         {
-            FlurstueckDO obj = new FlurstueckDO();
-            obj.Typ = typ;
+            FlurstueckDO flurstueck = new FlurstueckDO();
+            flurstueck.Typ = typ;
             // Typ must be set before this call, because the name prefix is chosen from it.
-            NewObject(Gips7Classes.Flaechenagg, obj);
-            obj.ReInitTeilflaechen();
+            NewObject(Gips7Classes.Flaechenagg, flurstueck);
+            flurstueck.ReInitTeilflaechen();
         }
 
         /// <summary>
@@ -2837,18 +2837,18 @@ namespace Evdania.Gips
             string key;
             if (Netz.IsActiveDocument() && Netz.GetObjectByUser(out soid, out key, out id))
             {
-                EvdaniaObjektDO obj = Daten.GetById<EvdaniaObjektDO>(id);
-                if (obj != null)
+                EvdaniaObjektDO objekt = Daten.GetById<EvdaniaObjektDO>(id);
+                if (objekt != null)
                 {
-                    if (obj.HasFreistellungen())
+                    if (objekt.HasFreistellungen())
                     {
-                        obj.RemoveFreistellungen();
-                        Netz.UpdateEntity(obj, false, true);
+                        objekt.RemoveFreistellungen();
+                        Netz.UpdateEntity(objekt, false, true);
                     }
                     else
                     {
                         MessageBox.Show(
-                                string.Format(Resources.objectHasNoTextToClear, ToString(obj)),
+                                string.Format(Resources.objectHasNoTextToClear, ToString(objekt)),
                                 Gips.Properties.Resources.MessageTitle);
                     }
                 }
@@ -2986,10 +2986,10 @@ namespace Evdania.Gips
                     List<ObjectId> modifiedOids = new List<ObjectId>();
                     foreach (ObjectId oid in lstTextOids)
                     {
-                        DBObject obj = trans.GetObject(oid, OpenMode.ForRead, true);
+                        DBObject dbObject = trans.GetObject(oid, OpenMode.ForRead, true);
                         // For ISY shafts only DBText and MText move. Other entities in the list
                         // stay where they are.
-                        if (obj is DBText || obj is MText)
+                        if (dbObject is DBText || dbObject is MText)
                         {
                             modifiedOids.Add(oid);
                         }
@@ -3236,9 +3236,9 @@ namespace Evdania.Gips
                         Resources.MessageTitle,
                         MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
-                    foreach (EvdaniaObjektDO obj in listElementeMitFreistellungen)
+                    foreach (EvdaniaObjektDO objekt in listElementeMitFreistellungen)
                     {
-                        obj.RemoveFreistellungen();
+                        objekt.RemoveFreistellungen();
                     }
 
                     // All changed objects are redrawn together after the removal.
@@ -3844,40 +3844,40 @@ namespace Evdania.Gips
             dictFarbenKanten.Clear();
             dictFarbenFlaechen.Clear();
 
-            foreach (ModellObjektDO obj in Daten.GetEnum<ModellObjektDO>(e => e.Color != null))
+            foreach (ModellObjektDO modellObjekt in Daten.GetEnum<ModellObjektDO>(e => e.Color != null))
             {
                 Dictionary<int, Color> dict = null;
-                if (obj is KnotenDO)
+                if (modellObjekt is KnotenDO)
                 {
                     dict = dictFarbenKnoten;
                 }
-                else if (obj is KanteDO)
+                else if (modellObjekt is KanteDO)
                 {
                     dict = dictFarbenKanten;
                 }
-                else if (obj is IFlaeche)
+                else if (modellObjekt is IFlaeche)
                 {
                     dict = dictFarbenFlaechen;
                 }
 
                 if (dict != null)
                 {
-                    if (obj.ColorIndex != null)
+                    if (modellObjekt.ColorIndex != null)
                     {
                         // The first colour seen for an index wins. Later objects with the same
                         // index do not change the entry.
-                        if (!dict.ContainsKey((int)obj.ColorIndex))
+                        if (!dict.ContainsKey((int)modellObjekt.ColorIndex))
                         {
-                            dict.Add((int)obj.ColorIndex, Color.FromArgb((int)obj.Color));
+                            dict.Add((int)modellObjekt.ColorIndex, Color.FromArgb((int)modellObjekt.Color));
                         }
                     }
-                    else if (obj.Color != null)
+                    else if (modellObjekt.Color != null)
                     {
                         // An object with only an ARGB colour gets its index from GetAutoCADColor,
                         // and that index is stored back on the object.
-                        Color autoCADColor = Color.FromArgb((int)obj.Color);
+                        Color autoCADColor = Color.FromArgb((int)modellObjekt.Color);
                         short index = Drawing.GetAutoCADColor(autoCADColor).ColorIndex;
-                        obj.ColorIndex = index;
+                        modellObjekt.ColorIndex = index;
                         if (!dict.ContainsKey((int)index))
                         {
                             dict.Add((int)index, autoCADColor);

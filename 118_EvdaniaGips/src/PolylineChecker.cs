@@ -510,10 +510,10 @@ namespace Evdania.Gips
             {
                 try
                 {
-                    DBObject obj = acTrans.GetObject(eId, OpenMode.ForRead);
-                    if (obj is Polyline)
+                    DBObject dbObject = acTrans.GetObject(eId, OpenMode.ForRead);
+                    if (dbObject is Polyline)
                     {
-                        Polyline poly = obj as Polyline;
+                        Polyline poly = dbObject as Polyline;
                         for (int i = 0; i < poly.NumberOfVertices; i++)
                         {
                             Point3d point3d = poly.GetPoint3dAt(i);
@@ -529,9 +529,9 @@ namespace Evdania.Gips
                         geom = Acad2DotSpatial.ToMultiPolygon(poly);
 
                     }
-                    else if (obj is MPolygon)
+                    else if (dbObject is MPolygon)
                     {
-                        MPolygon mpoly = obj as MPolygon;
+                        MPolygon mpoly = dbObject as MPolygon;
                         try
                         {
                             geom = Acad2DotSpatial.ToMultiPolygon(mpoly);
@@ -546,9 +546,9 @@ namespace Evdania.Gips
                             }
                         }catch(System.Exception) { }
                     }
-                    else if (obj is Polyline2d)
+                    else if (dbObject is Polyline2d)
                     {
-                        Polyline2d poly = obj as Polyline2d;
+                        Polyline2d poly = dbObject as Polyline2d;
                         foreach (ObjectId id in poly)
                         {
                             Vertex2d vertex2d = acTrans.GetObject(id, OpenMode.ForRead, false) as Vertex2d;

@@ -106,17 +106,17 @@ namespace Evdania.Gips
             map.GetIsSingleSelected<EvdaniaObjektDO>(out iDbj, SelectionType.IsyKnoten, message);
             if (iDbj.HasValue)
             {
-                IBusinessEntity obj = map.Projekt.Daten.GetById(iDbj.Value);
+                IBusinessEntity objekt = map.Projekt.Daten.GetById(iDbj.Value);
                 // When a node is picked, the matching object is looked up by name first, and then
                 // looked up by system and name as a fallback.
-                if (obj is KnotenDO)
+                if (objekt is KnotenDO)
                 {
-                    iSchacht = map.Projekt.Daten.GetByName<IsySchachtDO>(obj.Name);
+                    iSchacht = map.Projekt.Daten.GetByName<IsySchachtDO>(objekt.Name);
                     if (iSchacht == null)
-                        iSchacht = ISYLtg.CStammdatenType.FindKnotenHE((ExtranSystem)obj.EvdaniaSystem, obj.Name, 0);
+                        iSchacht = ISYLtg.CStammdatenType.FindKnotenHE((ExtranSystem)objekt.EvdaniaSystem, objekt.Name, 0);
                 }
                 else
-                    iSchacht = obj as IsyStammKnotenTypeDO;
+                    iSchacht = objekt as IsyStammKnotenTypeDO;
                 return iSchacht;
             }
             return null;
@@ -1050,12 +1050,12 @@ namespace Evdania.Gips
                 if (objId != ObjectId.Null && map.ObjektInfo(objId, out gipsClass, out handle, out dataObjectId)
                     && gipsClass.HasValue && dataObjectId.HasValue)
                 {
-                    var obj = map.Projekt.Daten.GetById(dataObjectId.Value) as EvdaniaObjektDO;
-                    if (obj != null)
+                    var objekt = map.Projekt.Daten.GetById(dataObjectId.Value) as EvdaniaObjektDO;
+                    if (objekt != null)
                     {
-                        if (Drawing.ObjectIdFromHandle(map.AcadDatabase, obj.Handle).IsValid) //<- handle basiert
+                        if (Drawing.ObjectIdFromHandle(map.AcadDatabase, objekt.Handle).IsValid) //<- handle basiert
                         {
-                            MessageBox.Show(polylinieBereitsVerbunden + ": " + GipsProject.ObjektName(obj));
+                            MessageBox.Show(polylinieBereitsVerbunden + ": " + GipsProject.ObjektName(objekt));
                             freieAuswahl = false;
                         }
                     }

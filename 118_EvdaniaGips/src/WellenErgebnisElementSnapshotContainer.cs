@@ -33,11 +33,11 @@ namespace Evdania.Gips
 
         /// <summary>
         /// This copies every key on each call, so a lookup costs time in proportion to the number
-        /// of events. num must be in the range 0 to EreignisAnzahl - 1.
+        /// of events. eventNum must be in the range 0 to EreignisAnzahl - 1.
         /// </summary>
-        private DateTime EventNumToDateTime(int num)
+        private DateTime EventNumToDateTime(int eventNum)
         {
-            return _resultGanglinien.Keys.ToArray()[num];
+            return _resultGanglinien.Keys.ToArray()[eventNum];
         }
 
         public List<WellenErgebnisElementSnapshot> GetWasserstaendeForEventId(int num)

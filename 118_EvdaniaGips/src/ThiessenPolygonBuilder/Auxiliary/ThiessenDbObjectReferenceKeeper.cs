@@ -41,9 +41,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.Auxiliary
         /// </summary>
         public static Teigha.DatabaseServices.Vertex2d NewVertex(Point3d p)
         {
-            Teigha.DatabaseServices.Vertex2d obj = new Teigha.DatabaseServices.Vertex2d(p, 0, 0, 0, 0);
-            Vertices.Add(obj);
-            return obj;
+            Teigha.DatabaseServices.Vertex2d vertex = new Teigha.DatabaseServices.Vertex2d(p, 0, 0, 0, 0);
+            Vertices.Add(vertex);
+            return vertex;
         }
 
         /// <summary>
@@ -52,9 +52,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.Auxiliary
         public static Teigha.DatabaseServices.BulgeVertex NewBulgeVertex(Teigha.Geometry.Point2d p)
         {
             // Bulge vertices are stored but Cleanup never disposes them.
-            Teigha.DatabaseServices.BulgeVertex obj = new Teigha.DatabaseServices.BulgeVertex(p, 0);
-            BulgeVertices.Add(obj);
-            return obj;
+            Teigha.DatabaseServices.BulgeVertex bulgeVertex = new Teigha.DatabaseServices.BulgeVertex(p, 0);
+            BulgeVertices.Add(bulgeVertex);
+            return bulgeVertex;
         }
 
         /// <summary>
@@ -62,9 +62,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.Auxiliary
         /// </summary>
         public static Teigha.DatabaseServices.Polyline NewPolyline()
         {
-            Teigha.DatabaseServices.Polyline obj = new Teigha.DatabaseServices.Polyline();
-            AllObjects.Add(obj);
-            return obj;
+            Teigha.DatabaseServices.Polyline polyline = new Teigha.DatabaseServices.Polyline();
+            AllObjects.Add(polyline);
+            return polyline;
         }
 
         /// <summary>
@@ -72,9 +72,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.Auxiliary
         /// </summary>
         public static Teigha.DatabaseServices.Polyline NewPolyline(int i)
         {
-            Teigha.DatabaseServices.Polyline obj = new Teigha.DatabaseServices.Polyline(i);
-            AllObjects.Add(obj);
-            return obj;
+            Teigha.DatabaseServices.Polyline polyline = new Teigha.DatabaseServices.Polyline(i);
+            AllObjects.Add(polyline);
+            return polyline;
         }
 
         /// <summary>
@@ -82,9 +82,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.Auxiliary
         /// </summary>
         public static Teigha.DatabaseServices.Polyline2d NewPolyline2D()
         {
-            Teigha.DatabaseServices.Polyline2d obj = new Teigha.DatabaseServices.Polyline2d();
-            AllObjects.Add(obj);
-            return obj;
+            Teigha.DatabaseServices.Polyline2d polyline2d = new Teigha.DatabaseServices.Polyline2d();
+            AllObjects.Add(polyline2d);
+            return polyline2d;
         }
 
         /// <summary>
@@ -92,9 +92,9 @@ namespace Evdania.Gips.ThiessenPolygonBuilder.Auxiliary
         /// </summary>
         public static Teigha.DatabaseServices.Region NewRegion()
         {
-            Teigha.DatabaseServices.Region obj = new Teigha.DatabaseServices.Region();
-            AllObjects.Add(obj);
-            return obj;
+            Teigha.DatabaseServices.Region region = new Teigha.DatabaseServices.Region();
+            AllObjects.Add(region);
+            return region;
         }
 
         public static void Register(DBObject obj)

@@ -1595,14 +1595,14 @@ namespace Evdania.Gips
                         {
                             if (ObjectId.Null != objId)
                             {
-                                DBObject obj = null;
+                                DBObject dboText = null;
 
                                 try
                                 {
                                     // Erased objects are not reopened (openErased false).
                                     // forceOpenOnLockedLayer true allows erasing linked objects on
                                     // locked layers.
-                                    obj = trans.GetObject(objId, OpenMode.ForWrite, false, true);
+                                    dboText = trans.GetObject(objId, OpenMode.ForWrite, false, true);
                                 }
                                 catch (System.Exception ex)
                                 {
@@ -1621,8 +1621,8 @@ namespace Evdania.Gips
                                         bdoc.Editor.WriteMessage("\nFehler beim Löschen des Objektbezugs. {0})", ex.Message);
                                     }
                                 }
-                                if (null != obj)
-                                    obj.Erase();
+                                if (null != dboText)
+                                    dboText.Erase();
                             }
                         } // for
 
@@ -1678,11 +1678,11 @@ namespace Evdania.Gips
                     {
                         if (ObjectId.Null != objId)
                         {
-                            DBObject obj = null;
+                            DBObject dboText = null;
 
                             try
                             {
-                                obj = trans.GetObject(objId, OpenMode.ForWrite, false, true);
+                                dboText = trans.GetObject(objId, OpenMode.ForWrite, false, true);
                             }
                             catch (System.Exception ex)
                             {
@@ -1699,8 +1699,8 @@ namespace Evdania.Gips
                                         ex.Message);
                                 }
                             }
-                            if (null != obj)
-                                obj.Erase();
+                            if (null != dboText)
+                                dboText.Erase();
                         }
                     } // for
                 }
@@ -1787,8 +1787,8 @@ namespace Evdania.Gips
                     {
                         try
                         {
-                            DBObject obj = trans.GetObject(objId, OpenMode.ForWrite);
-                            obj.Erase();
+                            DBObject dbObject = trans.GetObject(objId, OpenMode.ForWrite);
+                            dbObject.Erase();
                         }
                         catch (System.Exception)
                         {

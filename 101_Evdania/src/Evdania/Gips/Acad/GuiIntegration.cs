@@ -929,13 +929,13 @@ namespace Evdania.Gips.Acad
                     {
                         foreach (ObjectId id in (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead))
                         {
-                            DBObject obj = tr.GetObject(id, OpenMode.ForRead);
+                            DBObject dbObject = tr.GetObject(id, OpenMode.ForRead);
 
                             // Because && binds tighter than ||, this keeps any non-record entry
                             // plus every record that is not a layout and not *MODEL_SPACE. Only
                             // plain block definitions are copied.
-                            if (!(obj is BlockTableRecord) || !((BlockTableRecord)obj).IsLayout
-                                                           && !((BlockTableRecord)obj).Name.ToUpper().Equals("*MODEL_SPACE"))
+                            if (!(dbObject is BlockTableRecord) || !((BlockTableRecord)dbObject).IsLayout
+                                                           && !((BlockTableRecord)dbObject).Name.ToUpper().Equals("*MODEL_SPACE"))
                             {
                                 blockIds.Add(id);
                             }

@@ -310,10 +310,10 @@ namespace Evdania.Gips
                                     // The third argument is false, so an already erased id makes
                                     // GetObject throw. That escapes the per-object catch and ends
                                     // the cleanup in the outer catch.
-                                    DBObject obj = tr.GetObject(id, OpenMode.ForWrite, false);
+                                    DBObject dbObject = tr.GetObject(id, OpenMode.ForWrite, false);
                                     try
                                     {
-                                        obj.Erase();
+                                        dbObject.Erase();
                                     }
                                     catch (System.Exception) { }
                                 }
@@ -463,11 +463,11 @@ namespace Evdania.Gips
                     {
                         try
                         {
-                            DBObject obj = tr.GetObject(id, OpenMode.ForRead);
-                            if (obj == null)
+                            DBObject dbObject = tr.GetObject(id, OpenMode.ForRead);
+                            if (dbObject == null)
                                 continue;
-                            obj.UpgradeOpen();
-                            obj.Erase();
+                            dbObject.UpgradeOpen();
+                            dbObject.Erase();
                         }
                         catch (System.Exception) { }
                     }

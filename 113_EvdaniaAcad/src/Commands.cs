@@ -116,7 +116,7 @@ namespace Evdania.Acad
                                     // DividePolyline always assigning it.
                                     if (col.Count > 1)
                                     {
-                                        foreach (DBObject obj in col)
+                                        foreach (DBObject piece in col)
                                         {
                                             // The pieces go into model space regardless of which
                                             // space the source polyline lives in.
@@ -124,12 +124,12 @@ namespace Evdania.Acad
                                             BlockTableRecord btr = (BlockTableRecord)
                                                 trans.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
 
-                                            btr.AppendEntity(obj as Entity);
+                                            btr.AppendEntity(piece as Entity);
                                             // After AddNewlyCreatedDBObject the transaction owns
                                             // the object and disposes it at commit.
-                                            trans.AddNewlyCreatedDBObject(obj, true);
-                                            if (obj != null && obj.ObjectId.IsNull)
-                                                obj.Dispose();
+                                            trans.AddNewlyCreatedDBObject(piece, true);
+                                            if (piece != null && piece.ObjectId.IsNull)
+                                                piece.Dispose();
                                         }
                                         erfolgreich = true;
                                     }

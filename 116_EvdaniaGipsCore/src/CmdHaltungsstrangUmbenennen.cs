@@ -99,9 +99,9 @@ namespace Evdania.Gips.Core
       }
     }
 
-    private bool Check(IStrangObjekt obj, NetzStrang strang)
+    private bool Check(IStrangObjekt strangObjekt, NetzStrang strang)
     {
-      if (obj is StrangObjekt objekt)
+      if (strangObjekt is StrangObjekt objekt)
       {
         objekt.Ok = true;
         objekt.Message = "";

@@ -81,9 +81,9 @@ namespace Evdania.Gips.Core
 
     private void ResetPics()
     {
-      foreach (var obj in Controls)
+      foreach (var control in Controls)
       {
-        PictureBox pBox = obj as PictureBox;
+        PictureBox pBox = control as PictureBox;
         if (pBox != null)
         {
           pBox.Image = null;

@@ -119,17 +119,17 @@ namespace Thiessen
 			IList<IList<FortuneVector>> list = new List<IList<FortuneVector>>();
 			if (diagram.Edges.Length != 0)
 			{
-				List<FortuneVector> list2 = new List<FortuneVector>();
+				List<FortuneVector> ring = new List<FortuneVector>();
 				VoronoiEdge[] edges = diagram.Edges;
 				foreach (VoronoiEdge voronoiEdge in edges)
 				{
-					if (list2.Count == 0)
+					if (ring.Count == 0)
 					{
-						list2.Add(new FortuneVector(voronoiEdge.Start.X, voronoiEdge.Start.Y));
+						ring.Add(new FortuneVector(voronoiEdge.Start.X, voronoiEdge.Start.Y));
 					}
-					list2.Add(new FortuneVector(voronoiEdge.End.X, voronoiEdge.End.Y));
+					ring.Add(new FortuneVector(voronoiEdge.End.X, voronoiEdge.End.Y));
 				}
-				list.Add(list2);
+				list.Add(ring);
 			}
 			return list;
 		}

@@ -73,13 +73,13 @@ public class NumericUpDown : UpDown
             return;
         }
 
-        var obj = ControlBindingHelper.GetEvdaniaObjektFromDataContext(DataContext);
-        if (obj == null)
+        var evdaniaObjekt = ControlBindingHelper.GetEvdaniaObjektFromDataContext(DataContext);
+        if (evdaniaObjekt == null)
         {
             return;
         }
 
-        var propertyDescriptor = TypeDescriptor.GetProperties(obj).Find(PropertyName, false);
+        var propertyDescriptor = TypeDescriptor.GetProperties(evdaniaObjekt).Find(PropertyName, false);
         if (propertyDescriptor == null)
         {
             return;

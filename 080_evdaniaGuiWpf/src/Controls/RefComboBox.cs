@@ -61,15 +61,15 @@ public class RefComboBox : ComboBox
             return;
         }
 
-        var obj = ControlBindingHelper.GetEvdaniaObjektFromDataContext(DataContext);
-        if (obj == null)
+        var evdaniaObjekt = ControlBindingHelper.GetEvdaniaObjektFromDataContext(DataContext);
+        if (evdaniaObjekt == null)
         {
             return;
         }
 
         // The type comes from a companion property named PropertyName plus "Ref"; without it no
         // items or binding are set.
-        var propertyDescriptor = TypeDescriptor.GetProperties(obj).Find(PropertyName + "Ref", false);
+        var propertyDescriptor = TypeDescriptor.GetProperties(evdaniaObjekt).Find(PropertyName + "Ref", false);
         if (propertyDescriptor == null)
         {
             return;
@@ -78,9 +78,9 @@ public class RefComboBox : ComboBox
         var type = propertyDescriptor.PropertyType;
 
         // With no system the items stay unchanged, but the selection binding is still set.
-        if (obj.EvdaniaSystem != null)
+        if (evdaniaObjekt.EvdaniaSystem != null)
         {
-            var names = obj.EvdaniaSystem.GetEnum(type.Name).Select(ent => ent.Name).OrderBy(name => name).ToList();
+            var names = evdaniaObjekt.EvdaniaSystem.GetEnum(type.Name).Select(ent => ent.Name).OrderBy(name => name).ToList();
             // An empty first entry lets the user clear the reference; the other names are sorted
             // alphabetically.
             names.Insert(0, string.Empty);

@@ -34,9 +34,9 @@ class NumberFormatConverter : IMultiValueConverter
         var returnValues = new  Object[targetTypes.Length];
         // Parses with CurrentCulture, matching Convert; only the
         // number is written back, and the format source is left unchanged.
-        if (value is String s && Double.TryParse(s, NumberStyles.Any, CultureInfo.CurrentCulture, out Double num))
+        if (value is String s && Double.TryParse(s, NumberStyles.Any, CultureInfo.CurrentCulture, out Double number))
         {
-            returnValues[0] = num;
+            returnValues[0] = number;
         }
         else
         {

@@ -48,10 +48,10 @@ namespace evdania.Gui.Wpf.ViewModels
         {
             string text = (SearchText ?? string.Empty).Trim();
             FoundItems.Clear();
-            foreach (EvdaniaObjektDO obj in _elements.Where(o => text.Length == 0
+            foreach (EvdaniaObjektDO element in _elements.Where(o => text.Length == 0
                          || (o.Name ?? string.Empty).IndexOf(text, StringComparison.CurrentCultureIgnoreCase) >= 0))
             {
-                FoundItems.Add(obj);
+                FoundItems.Add(element);
             }
         }
 

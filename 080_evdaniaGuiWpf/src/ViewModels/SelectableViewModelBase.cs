@@ -73,8 +73,8 @@ namespace evdania.Gui.Wpf.ViewModels
             {
                 // A throwaway instance is created only to ask the type for its display name, so T
                 // needs a public parameterless constructor.
-                T obj = (T)(EvdaniaObjektDO) Activator.CreateInstance(typeof(T));
-                var data = TypeDisplayName ?? obj.GetDisplayName(string.Empty);
+                T instance = (T)(EvdaniaObjektDO) Activator.CreateInstance(typeof(T));
+                var data = TypeDisplayName ?? instance.GetDisplayName(string.Empty);
 
                 if (_selectedObject !=null && !(String.IsNullOrEmpty(_selectedObject.Name)))
                 {
@@ -384,17 +384,17 @@ namespace evdania.Gui.Wpf.ViewModels
             if (!ConversionAllowed(item.Name)) return;
 
             var actionName = GetTypeDisplayName() + " " + Resources.ObjektdialogElementKonvertieren;
-            EvdaniaObjektDO obj;
+            EvdaniaObjektDO converted;
             // The token groups the conversion as one named user action.
             using (GetUserInteractionToken(actionName))
             {
-                obj = item.Convert(SelectedObject);
-                obj.ReValidate();
+                converted = item.Convert(SelectedObject);
+                converted.ReValidate();
             }
 
-            RefreshNetzansichtForObjectType(obj.GetType());
+            RefreshNetzansichtForObjectType(converted.GetType());
             Close();
-            obj.ShowDialog();
+            converted.ShowDialog();
         }
 
         [RelayCommand(CanExecute = "CanDoSomething")]
@@ -426,15 +426,15 @@ namespace evdania.Gui.Wpf.ViewModels
         void NewNoteDialog()
         {
             var actionName = GetTypeDisplayName() + " " + Resources.ObjektdialogElementNotizErstellen;
-            NotizDO obj;
+            NotizDO notiz;
             using (GetUserInteractionToken(actionName))
             {
                 // The note is linked to the selected object inside the same user action.
-                obj = _system.CreateEntity<NotizDO>();
-                obj.SetDefaultValues();
-                obj.ElementRef = SelectedObject;
+                notiz = _system.CreateEntity<NotizDO>();
+                notiz.SetDefaultValues();
+                notiz.ElementRef = SelectedObject;
             }
-            obj.ShowDialog();
+            notiz.ShowDialog();
         }
 
           [RelayCommand(CanExecute = "CanDoSomething")]
@@ -628,23 +628,23 @@ namespace evdania.Gui.Wpf.ViewModels
         {
             _system.AddingEntity -= ExtranSystem_AddingEntity;
             var actionName = string.Format(Resources.ObjektErstellenTemplate, GetTypeDisplayName());
-            T obj;
+            T entity;
             using (GetUserInteractionToken(actionName))
             {
-                obj = _system.CreateEntity<T>();
+                entity = _system.CreateEntity<T>();
                 // In FOG Pro mode a new object gets a generated name at once, so it passes the
                 // blank-name check.
                 if (IsFogPro)
                 {
-                    obj.NewName();
+                    entity.NewName();
                 }
                 _system.AddingEntity += ExtranSystem_AddingEntity;
                 _isFreshObject = true;
-                Elements.Add(obj);
-                obj.SetDefaultValues();
+                Elements.Add(entity);
+                entity.SetDefaultValues();
             }
             OnPropertyChanged(nameof(FromNumber));
-            return obj;
+            return entity;
         }
 
         private string GetTypeDisplayName()

@@ -209,10 +209,10 @@ partial class BauwerkViewModel : ObjectsViewModelBase<BauwerkDO>
 
 
     [RelayCommand]
-    private void ShowElementdialog(object? obj)
+    private void ShowElementdialog(object? parameter)
     {
         // Only rows implementing IBauwerkRowViewModel open a dialog; other parameters are ignored.
-        if ((obj as IBauwerkRowViewModel) is { } rowViewModel)
+        if ((parameter as IBauwerkRowViewModel) is { } rowViewModel)
         {
             rowViewModel.Objekt.ShowDialog();
         }

@@ -98,10 +98,10 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 		/// <summary>
 		///   RelayCommand
 		/// </summary>
-		/// <param name="obj">geöffnetes Fenster (window.DataContext)</param>
-		private void ShowDialog(object obj)
+		/// <param name="dataContext">geöffnetes Fenster (window.DataContext)</param>
+		private void ShowDialog(object dataContext)
 		{
-			if (obj is EvdaniaObjektDO ent)
+			if (dataContext is EvdaniaObjektDO ent)
 			{
 				ent.ShowDialog();
 			}
@@ -137,12 +137,12 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 			if (!string.IsNullOrEmpty(EvdaniaObjekt.Name))
 			{
 				// neuen Datensatz anlegen
-				FlaecheDO obj = EvdaniaObjekt.EvdaniaSystem.CreateEntity<FlaecheDO>();
-				obj.Name = EvdaniaObjekt.Name + "_" + obj.Id;
-				EvdaniaObjekt.AddFlaeche(obj);
+				FlaecheDO flaeche = EvdaniaObjekt.EvdaniaSystem.CreateEntity<FlaecheDO>();
+				flaeche.Name = EvdaniaObjekt.Name + "_" + flaeche.Id;
+				EvdaniaObjekt.AddFlaeche(flaeche);
 				// Fenster für Datensatzeingabe und -speicherung öffnen
-				obj.Accepted += Neu_Accepted;
-				obj.ShowDialog();
+				flaeche.Accepted += Neu_Accepted;
+				flaeche.ShowDialog();
 
 				UpdateBerechneteFlaechengroessen();
 			}
@@ -170,9 +170,9 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 			}
 
 			// alle ausgewählten Flaechenelemente löschen
-			foreach (object obj in this.SelectedFlaechen.ToList())
+			foreach (object selectedItem in this.SelectedFlaechen.ToList())
 			{
-				if (obj is FlaecheDO ent)
+				if (selectedItem is FlaecheDO ent)
 				{
 					this._system.Delete(ent);
 				}

@@ -294,16 +294,16 @@ internal abstract partial class ObjectsViewModelBase<T> : ObservableObject, IPro
     }
 
     [RelayCommand(CanExecute = nameof(CanShowRefObject))]
-    private void ShowRefObject(object obj)
+    private void ShowRefObject(object propertyName)
     {
-        var value = _evdaniaObjekt.GetPropertyValue((string)obj);
+        var value = _evdaniaObjekt.GetPropertyValue((string)propertyName);
         if (value != null)
         {
             ((EvdaniaObjektDO)value).ShowDialog();
         }
     }
 
-    private bool CanShowRefObject(object obj) => _evdaniaObjekt?.GetPropertyValue((string)obj) != null;
+    private bool CanShowRefObject(object propertyName) => _evdaniaObjekt?.GetPropertyValue((string)propertyName) != null;
 
     // Property-Changed-Event des Evdania-Objekts behandeln
     protected virtual void OnEntityPropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -32,9 +32,9 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
             if (selectedFlaechenObj.Any())
             {
                 using var token = GetUserInteractionToken(Properties.Resources.RegenschreiberZuordnungenVonEinzelflaechenLoeschen);
-                foreach (var obj in selectedFlaechenObj)
+                foreach (var flaeche in selectedFlaechenObj)
                 {
-                    obj.RegenschreiberRef = null;
+                    flaeche.RegenschreiberRef = null;
                 }
             }
         }

@@ -278,8 +278,8 @@ namespace Evdania.Business.Framework
             {
                 if (pi.CanWrite && pi.Name.EndsWith("Ref"))
                 {
-                    object obj = pi.GetValue(this, null);
-                    if (obj is BusinessEntity entity)
+                    object referenced = pi.GetValue(this, null);
+                    if (referenced is BusinessEntity entity)
                     {
                         // Removes this entity from the back-reference list of each object it
                         // points to, keeping ListRefs in step with the forward references.

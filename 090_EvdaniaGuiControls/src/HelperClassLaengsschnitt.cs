@@ -274,10 +274,10 @@ namespace Evdania.Gui.Controls
                 }
                 else
                 {
-                    int num = 0;
-                    result.TryGetValue(aktuelleKante.ToEvdaniaNode.Name, out num);
+                    int anzahl = 0;
+                    result.TryGetValue(aktuelleKante.ToEvdaniaNode.Name, out anzahl);
                     result.Remove(aktuelleKante.ToEvdaniaNode.Name);
-                    result.Add(aktuelleKante.ToEvdaniaNode.Name, num + 1);
+                    result.Add(aktuelleKante.ToEvdaniaNode.Name, anzahl + 1);
                 }
 
                 if (!result.ContainsKey(aktuelleKante.FromEvdaniaNode.Name))
@@ -286,10 +286,10 @@ namespace Evdania.Gui.Controls
                 }
                 else
                 {
-                    int num = 0;
-                    result.TryGetValue(aktuelleKante.FromEvdaniaNode.Name, out num);
+                    int anzahl = 0;
+                    result.TryGetValue(aktuelleKante.FromEvdaniaNode.Name, out anzahl);
                     result.Remove(aktuelleKante.FromEvdaniaNode.Name);
-                    result.Add(aktuelleKante.FromEvdaniaNode.Name, num + 1);
+                    result.Add(aktuelleKante.FromEvdaniaNode.Name, anzahl + 1);
                 }
             }
 

@@ -162,15 +162,15 @@ namespace Evdania.Gui.Forms
             Graphics g = this.CreateGraphics();
 
             float maxStrLen = 0, strLen;
-            foreach (object obj in this.Items)
+            foreach (object item in this.Items)
             {
-                if (obj is HelperClassForBinding helper)
+                if (item is HelperClassForBinding helper)
                 {
                     strLen = g.MeasureString(helper.Show, this.Font).Width;
                 }
                 else
                 {
-                    strLen = g.MeasureString(obj as string, this.Font).Width;
+                    strLen = g.MeasureString(item as string, this.Font).Width;
                 }
 
                 if (strLen > maxStrLen)

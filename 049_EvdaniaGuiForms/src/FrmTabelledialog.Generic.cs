@@ -530,8 +530,8 @@ public class FrmTabelledialogGeneric<Objekttyp> : FrmTabelledialog where Objektt
         // with errors, without duplicates.
         List<NotizDO> list = ExtranSystem.GetList<NotizDO>((NotizDO ent) => ent.ElementRef != null && ent.ElementRef.GetType() == ((EvdaniaObjektDO)defaultObject).GetTypeNotizFilter() && !ent.Erledigt.GetValueOrDefault());
         List<string> liste = ((list != null) ? list.Select((NotizDO ent) => ent.Element).ToList() : new List<string>());
-        List<Objekttyp> list2 = ExtranSystem.GetList<Objekttyp>((Objekttyp ent) => ent.ErrorList.Count > 0);
-        (list2?.Select((Objekttyp ent) => ent.Name).ToList() ?? new List<string>()).ForEach(delegate(string name)
+        List<Objekttyp> elementeMitFehlern = ExtranSystem.GetList<Objekttyp>((Objekttyp ent) => ent.ErrorList.Count > 0);
+        (elementeMitFehlern?.Select((Objekttyp ent) => ent.Name).ToList() ?? new List<string>()).ForEach(delegate(string name)
         {
             if (!liste.Contains(name))
             {
@@ -934,10 +934,10 @@ public class FrmTabelledialogGeneric<Objekttyp> : FrmTabelledialog where Objektt
                         }
                         continue;
                     }
-                    object obj = null;
-                    if (TryConvertString2PropertyDatatype(rowValue, field, out obj))
+                    object convertedValue = null;
+                    if (TryConvertString2PropertyDatatype(rowValue, field, out convertedValue))
                     {
-                        element.SetPropertyValue(field, obj);
+                        element.SetPropertyValue(field, convertedValue);
                         continue;
                     }
                     if (!isTest)

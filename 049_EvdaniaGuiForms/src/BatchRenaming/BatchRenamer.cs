@@ -57,9 +57,9 @@ namespace Evdania.Gui.Forms.BatchRenaming
             }
 
             var originalObjNames = new HashSet<string>();
-            foreach (var obj in objectsToRename)
+            foreach (var objectToRename in objectsToRename)
             {
-                var currentObjName = obj.Name;
+                var currentObjName = objectToRename.Name;
                 if (originalObjNames.Contains(currentObjName))
                 {
                     throw new ValidationException(string.Format(Resources.NichtEindeutigerNameInDieserTabelle, currentObjName));

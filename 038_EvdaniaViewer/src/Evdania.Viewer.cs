@@ -148,40 +148,40 @@ namespace Evdania.Viewer
 		{
 			Assembly asm = GetDll(dllName);
 
-			T obj = default(T);
+			T instance = default(T);
 
 			try
 			{
 				// CreateInstance returns null when the class is not found; a failed cast or
 				// constructor exception is swallowed and yields default(T) instead.
-				obj = (T)asm.CreateInstance(klassenName);
+				instance = (T)asm.CreateInstance(klassenName);
 			}
 			catch
 			{
-				obj = default(T);
+				instance = default(T);
 			}
 
-			return obj;
+			return instance;
 		}
 
 		public static T GetInterface<T>(string dllName, string klassenName, object[] constructorArgs)
 		{
 			Assembly asm = GetDll(dllName);
 
-			T obj = default(T);
+			T instance = default(T);
 
 			try
 			{
 				// Class name lookup ignores case; constructorArgs select the matching public
 				// constructor.
-				obj = (T)asm.CreateInstance(klassenName, true, BindingFlags.Default, null, constructorArgs, null, null);
+				instance = (T)asm.CreateInstance(klassenName, true, BindingFlags.Default, null, constructorArgs, null, null);
 			}
 			catch
 			{
-				obj = default(T);
+				instance = default(T);
 			}
 
-			return obj;
+			return instance;
 		}
 
 		private static Assembly GetDll(string dllName)

@@ -87,23 +87,23 @@ namespace Evdania.Viewer.ManagerInterface
             // GetDll reaches the caller instead of turning into a null result.
             Assembly dllAssembly = GetDll(dllName);
 
-            T obj = default(T);
+            T instance = default(T);
 
             try
             {
                 // Returns null when the type is not found. An instance that does not implement T
                 // throws on the cast and ends up as the default value in the catch.
-                obj = (T)dllAssembly.CreateInstance(klassenName);
+                instance = (T)dllAssembly.CreateInstance(klassenName);
             }
             catch
             {
                 // Every exception from creating the instance is swallowed here, including
                 // exceptions from its constructor, so the cause is lost and the caller only sees
                 // the default value.
-                obj = default(T);
+                instance = default(T);
             }
 
-            return obj;
+            return instance;
         }
 
         /// <summary>
@@ -120,23 +120,23 @@ namespace Evdania.Viewer.ManagerInterface
             // propagates to the caller.
             Assembly dllAssembly = GetDll(dllName);
 
-            T obj = default(T);
+            T instance = default(T);
 
             try
             {
                 // The type name is matched ignoring case (second argument true). The argument
                 // array is matched against the public constructors by count and type. A mismatch
                 // or an exception in the constructor is caught below and gives the default value.
-                obj = (T)dllAssembly.CreateInstance(klassenName, true, BindingFlags.Default, null, constructorArgs, null, null);
+                instance = (T)dllAssembly.CreateInstance(klassenName, true, BindingFlags.Default, null, constructorArgs, null, null);
             }
             catch
             {
                 // A constructor that throws, for example on a bad config path, looks the same to
                 // the caller as a missing type: both give the default value.
-                obj = default(T);
+                instance = default(T);
             }
 
-            return obj;
+            return instance;
         }
 
         /// <summary>

@@ -165,16 +165,16 @@ namespace evdania.Control.Core.Model
 
         public override Element Clone(string newName)
         {
-            var obj = base.Clone(newName) as BerechnetesElementStandard;
-            if (obj != null)
+            var clone = base.Clone(newName) as BerechnetesElementStandard;
+            if (clone != null)
             {
                 // ElementName is copied rather than Element so the clone resolves its base element
                 // through the interpreter again.
-                obj.ElementName = ElementName;
-                obj.FormelArt = FormelArt;
-                obj.SchritteInDieVergangenheit = SchritteInDieVergangenheit;
+                clone.ElementName = ElementName;
+                clone.FormelArt = FormelArt;
+                clone.SchritteInDieVergangenheit = SchritteInDieVergangenheit;
             }
-            return obj;
+            return clone;
         }
     }
 }

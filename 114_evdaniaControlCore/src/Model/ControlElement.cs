@@ -102,13 +102,13 @@ namespace evdania.Control.Core.Model
 
         public override Element Clone(string newName)
         {
-            var obj = base.Clone(newName) as ControlElement;
-            if (obj != null)
+            var clone = base.Clone(newName) as ControlElement;
+            if (clone != null)
             {
-                obj.Minimum = Minimum;
-                obj.Maximum = Maximum;
+                clone.Minimum = Minimum;
+                clone.Maximum = Maximum;
             }
-            return obj;
+            return clone;
         }
     }
 }

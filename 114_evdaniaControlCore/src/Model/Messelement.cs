@@ -367,8 +367,8 @@ namespace evdania.Control.Core.Model
 			{
 				// TryParse leaves 0 for null, empty or non-numeric text, e.g. "NO3" gives 0 and
 				// "3" gives 3.
-				int.TryParse(Schmutzstoff, out var num);
-				return num;
+				int.TryParse(Schmutzstoff, out var contentNumber);
+				return contentNumber;
 			}
 		}
 

@@ -32,7 +32,7 @@ namespace evdania.Control.Core.Tables
                 {
                     if (withInfos || error.Severity != FluentValidation.Severity.Info)
                     {
-                        string obj = string.Empty;
+                        string objektart = string.Empty;
 
                         // CustomState decides the object kind: an Element or Bereich gives the
                         // element type, known model classes give a resource name, a string is
@@ -41,45 +41,45 @@ namespace evdania.Control.Core.Tables
                         {
                             if (error.CustomState is Element element)
                             {
-                                obj = element.ElementTypString;
+                                objektart = element.ElementTypString;
                             }
                             else
                             {
                                 if (error.CustomState is Bereich bereich)
                                 {
-                                    obj = bereich?.Element.ElementTypString;
+                                    objektart = bereich?.Element.ElementTypString;
                                 }
                                 else
                             if (error.CustomState is Protokolldatei)
                                 {
-                                    obj = Resources.Protokolldatei;
+                                    objektart = Resources.Protokolldatei;
                                 }
                                 else if (error.CustomState is Regel || error.CustomState is Regelbedingung || error.CustomState is RegelZuweisung)
                                 {
-                                    obj = Resources.Regel;
+                                    objektart = Resources.Regel;
                                 }
                                 else if (error.CustomState is Regelpaket || error.CustomState is Paketbedingung)
                                 {
-                                    obj = Resources.Regelpaket;
+                                    objektart = Resources.Regelpaket;
                                 }
                                 else if (error.CustomState is Regelgruppe)
                                 {
-                                    obj = Resources.Regelgruppe;
+                                    objektart = Resources.Regelgruppe;
                                 }
                                 else if (error.CustomState is Regelinterpreter)
                                 {
-                                    obj = Resources.Regelinterpreter;
+                                    objektart = Resources.Regelinterpreter;
                                 }
                                 else if (error.CustomState is ControlParameter)
                                 {
-                                    obj = Resources.Controlparameter;
+                                    objektart = Resources.Controlparameter;
                                 }
                                 else
                                 {
                                     string str = error.CustomState as string;
                                     if (str != null)
                                     {
-                                        obj = str;
+                                        objektart = str;
                                     }
                                 }
                             }
@@ -88,7 +88,7 @@ namespace evdania.Control.Core.Tables
                         DataRow dataRow = DataTable.NewRow();
                         // The enum name of the severity, not a localized text.
                         dataRow[0] = error.Severity.ToString();
-                        dataRow[1] = obj;
+                        dataRow[1] = objektart;
                         dataRow[2] = error.ErrorMessage;
                         DataTable.Rows.Add(dataRow);
                     }

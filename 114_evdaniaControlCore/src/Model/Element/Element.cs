@@ -236,16 +236,16 @@ public class Element : UniqueName
     /// </summary>
     public virtual Element Clone(string newName)
     {
-        var obj = (Element)Activator.CreateInstance(GetType());
-        obj.Name = newName;
-        obj.Kommentar = Kommentar;
-        obj.Zusatztext = Zusatztext;
-        obj.Steuerungsrelevant = Steuerungsrelevant;
+        var clone = (Element)Activator.CreateInstance(GetType());
+        clone.Name = newName;
+        clone.Kommentar = Kommentar;
+        clone.Zusatztext = Zusatztext;
+        clone.Steuerungsrelevant = Steuerungsrelevant;
         foreach (var bereich in BereichMap.Values)
         {
-            obj.Add(bereich.Clone());
+            clone.Add(bereich.Clone());
         }
-        return obj;
+        return clone;
     }
 
     /// <summary>

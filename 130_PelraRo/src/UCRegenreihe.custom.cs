@@ -287,12 +287,12 @@ namespace PelraRo
 
                 if (listZeiten.Length > 0)
                     listNew.Add(listZeiten[0], listWerte[0]);
-                for (int num = 1; num < listZeiten.Length - 1; num++)
+                for (int i = 1; i < listZeiten.Length - 1; i++)
                 {
-                    if (listWerte[num] == 0 && listWerte[num - 1] == 0 && listWerte[num + 1] == 0)
+                    if (listWerte[i] == 0 && listWerte[i - 1] == 0 && listWerte[i + 1] == 0)
                         continue;
 
-                    listNew.Add(listZeiten[num], listWerte[num]);
+                    listNew.Add(listZeiten[i], listWerte[i]);
                 }
                 // Indexer instead of Add: with a single entry the first and last key are the same,
                 // and Add would throw on the duplicate.
@@ -668,10 +668,10 @@ namespace PelraRo
         {
             // The trackbar position equals the NZeitraum numeric value; Maximum 4 matches Jahr,
             // the fifth member.
-            foreach (int num in Enum.GetValues(typeof(NZeitraum)))
+            foreach (int zeitraum in Enum.GetValues(typeof(NZeitraum)))
             {
-                if (num == trackBar1.Value)
-                    m_Zeitraum = (NZeitraum)Enum.ToObject(typeof(NZeitraum), num);
+                if (zeitraum == trackBar1.Value)
+                    m_Zeitraum = (NZeitraum)Enum.ToObject(typeof(NZeitraum), zeitraum);
             }
 
             m_Anfang = (DateTime)dateditFilterBegin.Value;

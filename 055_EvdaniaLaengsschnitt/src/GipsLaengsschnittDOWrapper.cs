@@ -87,12 +87,12 @@ public class GipsLaengsschnittDOWrapper
         // Rounds down to a whole metre below the lowest invert. Example: 101.3 gives 101; exactly
         // 101.0 gives 100, so the lowest invert never sits on the reference line.
         double tiefsteSohle = TiefsteSohle;
-        double num = Math.Floor(tiefsteSohle);
-        if (num.Equals(tiefsteSohle))
+        double abgerundet = Math.Floor(tiefsteSohle);
+        if (abgerundet.Equals(tiefsteSohle))
         {
-            return num - 1.0;
+            return abgerundet - 1.0;
         }
-        return num;
+        return abgerundet;
     }
 
     public double TiefsteSohle => Math.Min(TiefsteRohrsohle, TiefsteSchachtsohle);

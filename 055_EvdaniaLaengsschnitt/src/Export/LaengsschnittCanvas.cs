@@ -425,9 +425,9 @@ public class LaengsschnittCanvas : Canvas, IEvdaniaLaengsschnittDrawingAdapter, 
     /// </summary>
     private void Canvas_MouseUp(object sender, MouseButtonEventArgs e)
     {
-        if (_selected is Line obj)
+        if (_selected is Line line)
         {
-            var ot = obj.Tag as ObjectTag;
+            var ot = line.Tag as ObjectTag;
             if (ot != null)
             {
                 ot.Objekt.PropertyChanged += Entity_PropertyChanged;

@@ -175,69 +175,69 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
             xw.WriteValueWithTag("Kennung", "STA01");
             xw.WriteValueWithTag("Beschreibung", "Bautechnische Stammdaten");
 
-            foreach (GrundSeitenauslassDO obj in ExtranSystem.GetList<GrundSeitenauslassDO>())
+            foreach (GrundSeitenauslassDO gsAuslass in ExtranSystem.GetList<GrundSeitenauslassDO>())
             {
-                writerGSAuslass.WriteSD(obj);
+                writerGSAuslass.WriteSD(gsAuslass);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Bautechnische Stammdaten");
             }
 
-            foreach (WehrDO obj in ExtranSystem.GetList<WehrDO>())
+            foreach (WehrDO wehr in ExtranSystem.GetList<WehrDO>())
             {
-                writerWehr.WriteSD(obj);
+                writerWehr.WriteSD(wehr);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Bautechnische Stammdaten");
             }
 
-            foreach (SchieberDO obj in ExtranSystem.GetList<SchieberDO>())
+            foreach (SchieberDO schieber in ExtranSystem.GetList<SchieberDO>())
             {
-                writerSchieber.WriteSD(obj);
+                writerSchieber.WriteSD(schieber);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Bautechnische Stammdaten");
             }
 
-            foreach (PumpeDO obj in ExtranSystem.GetList<PumpeDO>())
+            foreach (PumpeDO pumpe in ExtranSystem.GetList<PumpeDO>())
             {
-                writerPumpe.WriteSD(obj);
+                writerPumpe.WriteSD(pumpe);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Bautechnische Stammdaten");
             }
 
-            foreach (DrosselDO obj in ExtranSystem.GetList<DrosselDO>())
+            foreach (DrosselDO drossel in ExtranSystem.GetList<DrosselDO>())
             {
                 // Throttle master data is only written for the May 2013 edition. Every other
                 // edition gets a warning for each throttle instead, but the object still advances
                 // the progress counter.
                 if (m_norm == IsyBauNorm.May2013)
                 {                    
-                    writerDrossel.WriteSD(obj);
+                    writerDrossel.WriteSD(drossel);
                 }
                 else
                 {
-                    writerDrossel.GenerateWarning(obj);
+                    writerDrossel.GenerateWarning(drossel);
                 }
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Bautechnische Stammdaten");
             }
 
-            foreach (KnotenDO obj in ExtranSystem.GetList<KnotenDO>())
+            foreach (KnotenDO knoten in ExtranSystem.GetList<KnotenDO>())
             {
-                writerSchacht.WriteSD(obj);
+                writerSchacht.WriteSD(knoten);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Bautechnische Stammdaten");
             }
             // HReglerDO and QReglerDO are left out here because writerHQRegler writes them in
             // their own loops below. The same filter is repeated for the hydraulic pipes, the area
             // assignment, the progress maximum and the dischargers. All of these copies must stay
             // identical, or regulators would be exported twice or counted wrongly.
-            foreach (RohrDO obj in ExtranSystem.GetList<RohrDO>(r =>
+            foreach (RohrDO rohr in ExtranSystem.GetList<RohrDO>(r =>
                 (!(r is HReglerDO)) && (!(r is QReglerDO))))
             {
-                writerHaltung.WriteSD(obj);
+                writerHaltung.WriteSD(rohr);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Bautechnische Stammdaten");
             }
-            foreach (HReglerDO obj in ExtranSystem.GetList<HReglerDO>())
+            foreach (HReglerDO hRegler in ExtranSystem.GetList<HReglerDO>())
             {
-                writerHQRegler.WriteSD(obj);
+                writerHQRegler.WriteSD(hRegler);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Bautechnische Stammdaten");
             }
-            foreach (QReglerDO obj in ExtranSystem.GetList<QReglerDO>())
+            foreach (QReglerDO qRegler in ExtranSystem.GetList<QReglerDO>())
             {
-                writerHQRegler.WriteSD(obj);
+                writerHQRegler.WriteSD(qRegler);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Bautechnische Stammdaten");
             }
 
@@ -262,70 +262,70 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
             xw.WriteStartElement("Rechennetz");
             xw.WriteValueWithTag("Stammdatenkennung", "STA01");
             xw.WriteStartElement("HydraulikObjekte");
-            foreach (GrundSeitenauslassDO obj in ExtranSystem.GetList<GrundSeitenauslassDO>())
+            foreach (GrundSeitenauslassDO gsAuslass in ExtranSystem.GetList<GrundSeitenauslassDO>())
             {
-                writerGSAuslass.WriteHD(obj);
+                writerGSAuslass.WriteHD(gsAuslass);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
             }
-            foreach (WehrDO obj in ExtranSystem.GetList<WehrDO>())
+            foreach (WehrDO wehr in ExtranSystem.GetList<WehrDO>())
             {
-                writerWehr.WriteHD(obj);
+                writerWehr.WriteHD(wehr);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
             }
-            foreach (SchieberDO obj in ExtranSystem.GetList<SchieberDO>())
+            foreach (SchieberDO schieber in ExtranSystem.GetList<SchieberDO>())
             {
-                writerSchieber.WriteHD(obj);
+                writerSchieber.WriteHD(schieber);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
             }
-            foreach (PumpeDO obj in ExtranSystem.GetList<PumpeDO>())
+            foreach (PumpeDO pumpe in ExtranSystem.GetList<PumpeDO>())
             {
-                writerPumpe.WriteHD(obj);
+                writerPumpe.WriteHD(pumpe);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
             }
             // Throttle hydraulic data is written for every edition except October 2006. This
             // differs from the master-data rule above, which allows May 2013 only.
             if (m_norm != IsyBauNorm.October2006)
             {
-                foreach (DrosselDO obj in ExtranSystem.GetList<DrosselDO>())
+                foreach (DrosselDO drossel in ExtranSystem.GetList<DrosselDO>())
                 {
-                    writerDrossel.WriteHD(obj);
+                    writerDrossel.WriteHD(drossel);
                     RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
                 }
             }
-            foreach (SchachtDO obj in ExtranSystem.GetList<SchachtDO>())
+            foreach (SchachtDO schacht in ExtranSystem.GetList<SchachtDO>())
             {
-                writerSchacht.WriteHD(obj);
+                writerSchacht.WriteHD(schacht);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
             }
-            foreach (RohrDO obj in ExtranSystem.GetList<RohrDO>(r =>
+            foreach (RohrDO rohr in ExtranSystem.GetList<RohrDO>(r =>
                 (!(r is HReglerDO)) && (!(r is QReglerDO))))
             {
-                writerHaltung.WriteHD(obj);
+                writerHaltung.WriteHD(rohr);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
             }
-            foreach (SpeicherschachtDO obj in ExtranSystem.GetList<SpeicherschachtDO>())
+            foreach (SpeicherschachtDO speicherschacht in ExtranSystem.GetList<SpeicherschachtDO>())
             {
-                writerSpeicher.WriteHD(obj);
+                writerSpeicher.WriteHD(speicherschacht);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
             }
-            foreach (AuslassDO obj in ExtranSystem.GetList<AuslassDO>())
+            foreach (AuslassDO auslass in ExtranSystem.GetList<AuslassDO>())
             {
-                writerAuslass.WriteHD(obj);
+                writerAuslass.WriteHD(auslass);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
             }
-            foreach (VersickerungselementDO obj in ExtranSystem.GetList<VersickerungselementDO>())
+            foreach (VersickerungselementDO versickerungselement in ExtranSystem.GetList<VersickerungselementDO>())
             {
-                writerVersickerung.WriteHD(obj);
+                writerVersickerung.WriteHD(versickerungselement);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
             }
-            foreach (HReglerDO obj in ExtranSystem.GetList<HReglerDO>())
+            foreach (HReglerDO hRegler in ExtranSystem.GetList<HReglerDO>())
             {
-                writerHQRegler.WriteHD(obj);
+                writerHQRegler.WriteHD(hRegler);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
             }
-            foreach (QReglerDO obj in ExtranSystem.GetList<QReglerDO>())
+            foreach (QReglerDO qRegler in ExtranSystem.GetList<QReglerDO>())
             {
-                writerHQRegler.WriteHD(obj);
+                writerHQRegler.WriteHD(qRegler);
                 RaiseExportEvent(m_lCurrent++, m_lMax, "Hydraulische Stammdaten");
             }
             xw.WriteEndElement();

@@ -373,13 +373,13 @@ namespace Evdania.Coloring
         {
             try
             {
-                object obj = _directDb.ReadSingleValue("select count(*) from GRUPPE");
+                object count = _directDb.ReadSingleValue("select count(*) from GRUPPE");
                 // A null or DB null count is treated as having no groups.
-                if (obj == null || obj == DBNull.Value)
+                if (count == null || count == DBNull.Value)
                 {
                     return false;
                 }
-                if (Convert.ToInt32(obj) > 0)
+                if (Convert.ToInt32(count) > 0)
                 {
                     return true;
                 }

@@ -131,17 +131,17 @@ namespace Evdania.Gis.UI
         /// </summary>
         protected void DeleteInternal(List<int> liste)
         {
-            var list1 = new List<int>();
+            var featureIds = new List<int>();
             foreach (var id in liste)
             {
                 IFeature feature;
                 if (dictFeatureById.TryGetValue(id, out feature))
                 {
-                    list1.Add(feature.Fid);
+                    featureIds.Add(feature.Fid);
                     dictFeatureById.Remove(id);
                 }
             }
-            layer.RemoveFeaturesAt(list1);
+            layer.RemoveFeaturesAt(featureIds);
         }
 
         /// <summary>

@@ -121,10 +121,10 @@ public abstract class BasisLayer : EvdaniaFeatureLayer
         if( HasKommentarField &&
             args.PropertyName == "Kommentar" )
         {
-            Evdania.Extran.Data.DataObjects.EvdaniaObjektDO? obj = geoObjekt as Evdania.Extran.Data.DataObjects.EvdaniaObjektDO;
-            if( obj != null )
+            Evdania.Extran.Data.DataObjects.EvdaniaObjektDO? evdaniaObjekt = geoObjekt as Evdania.Extran.Data.DataObjects.EvdaniaObjektDO;
+            if( evdaniaObjekt != null )
             {
-                feature.DataRow["Kommentar"] = obj.Kommentar;
+                feature.DataRow["Kommentar"] = evdaniaObjekt.Kommentar;
                 changed = true;
             }
         }
@@ -223,11 +223,11 @@ public abstract class BasisLayer : EvdaniaFeatureLayer
         if( ! HasKommentarField )
             return;
 
-        Evdania.Extran.Data.DataObjects.EvdaniaObjektDO? obj = geoObjekt as Evdania.Extran.Data.DataObjects.EvdaniaObjektDO;
+        Evdania.Extran.Data.DataObjects.EvdaniaObjektDO? evdaniaObjekt = geoObjekt as Evdania.Extran.Data.DataObjects.EvdaniaObjektDO;
         if( feature != null &&
-            obj != null )
+            evdaniaObjekt != null )
         {
-            feature.DataRow["Kommentar"] = obj.Kommentar;
+            feature.DataRow["Kommentar"] = evdaniaObjekt.Kommentar;
         }
     }
 }

@@ -1045,16 +1045,16 @@ namespace Evdania.Gis.Editor
       public void SelectElements(List<ModellObjektDO> listObj)
       {
          Dictionary<EvdaniaFeatureLayer, HashSet<int>> layers = new Dictionary<EvdaniaFeatureLayer, HashSet<int>>();
-         foreach (var obj in listObj)
+         foreach (var modellObjekt in listObj)
          {
-            if (obj is IGeometrieObjekt && idDict.TryGetValue(obj.Id, out var info))
+            if (modellObjekt is IGeometrieObjekt && idDict.TryGetValue(modellObjekt.Id, out var info))
             {
                if (!layers.ContainsKey(info.Layer))
                {
                   layers[info.Layer] = new HashSet<int>();
                }
 
-               layers[info.Layer].Add(obj.Id);
+               layers[info.Layer].Add(modellObjekt.Id);
             }
 
          }

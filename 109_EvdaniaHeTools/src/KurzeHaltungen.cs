@@ -359,11 +359,11 @@ namespace Evdania.HeTools
                 neuerKnoten = rohrM.SchachtUntenRef;
             }
 
-            foreach (ModellObjektDO obj in objs)
+            foreach (ModellObjektDO refObjekt in objs)
             {
-                if (obj is KanteDO)
+                if (refObjekt is KanteDO)
                 {
-                    KanteDO kante = obj as KanteDO;
+                    KanteDO kante = refObjekt as KanteDO;
                     if(schacht == kante.SchachtObenRef)
                     {
                         if (kante.SchachtUntenRef != knUmhaengen)
@@ -387,9 +387,9 @@ namespace Evdania.HeTools
                         }
                     }
                 }
-                if(obj is AussengebietDO)
+                if(refObjekt is AussengebietDO)
                 {
-                    (obj as AussengebietDO).SchachtRef = knUmhaengen;
+                    (refObjekt as AussengebietDO).SchachtRef = knUmhaengen;
                 }
             }
 

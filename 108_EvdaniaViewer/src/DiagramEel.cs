@@ -76,14 +76,14 @@ namespace Evdania.Viewer
                 List<MenuItem> items;
                 MenuItem it;
 
-                foreach (var obj in view.Selection.Backwards)
+                foreach (var selected in view.Selection.Backwards)
                 {
                     ContextMenuText = "";
                     items = null;
-                    if (obj is DiagramEel)
+                    if (selected is DiagramEel)
                     {
-                        ContextMenuText = (obj as DiagramEel).Art + ": " + (obj as DiagramEel).Name;
-                        items = (obj as DiagramEel).menu.GetContextMenuItems(view);
+                        ContextMenuText = (selected as DiagramEel).Art + ": " + (selected as DiagramEel).Name;
+                        items = (selected as DiagramEel).menu.GetContextMenuItems(view);
                     }
 
                     if (items != null)

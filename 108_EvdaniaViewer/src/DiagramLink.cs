@@ -270,11 +270,11 @@ namespace Evdania.Viewer
         /// </summary>
         public static DiagramLink FindLink(string name, GoDocument document)
         {
-            foreach (GoObject obj in document)
+            foreach (GoObject goObject in document)
             {
-                if (obj is DiagramLink && (obj as DiagramLink).Name == name)
+                if (goObject is DiagramLink && (goObject as DiagramLink).Name == name)
                 {
-                    return obj as DiagramLink;
+                    return goObject as DiagramLink;
                 }
             }
             return null;

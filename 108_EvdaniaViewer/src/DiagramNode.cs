@@ -246,11 +246,11 @@ namespace Evdania.Viewer
 
         public static DiagramNode FindNode(string name, GoDocument document)
         {
-            foreach (GoObject obj in document)
+            foreach (GoObject goObject in document)
             {
-                if (obj is DiagramNode && (obj as DiagramNode).Name == name)
+                if (goObject is DiagramNode && (goObject as DiagramNode).Name == name)
                 {
-                    return obj as DiagramNode;
+                    return goObject as DiagramNode;
                 }
             }
             return null;

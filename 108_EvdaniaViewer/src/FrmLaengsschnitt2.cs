@@ -105,11 +105,11 @@ namespace Evdania.Viewer
             netzansicht = ansicht;
 
             // Dropdown-Listen füllen
-            foreach (GoObject obj in netzansicht.Document)
+            foreach (GoObject goObject in netzansicht.Document)
             {
-                if (obj is DiagramNode)
+                if (goObject is DiagramNode)
                 {
-                    DiagramNode knoten = obj as DiagramNode;
+                    DiagramNode knoten = goObject as DiagramNode;
                     cbStartknoten.Items.Add(knoten.Name);
                     cbEndknoten.Items.Add(knoten.Name);
                 }
@@ -393,11 +393,11 @@ namespace Evdania.Viewer
 
         private void SelectInDiagram(ComboBox cb)
         {
-            foreach (GoObject obj in netzansicht.Selection)
+            foreach (GoObject selected in netzansicht.Selection)
             {
-                if (obj is DiagramNode)
+                if (selected is DiagramNode)
                 {
-                    DiagramNode knoten = obj as DiagramNode;
+                    DiagramNode knoten = selected as DiagramNode;
                     // Takes the first selected node only; a name missing from the list gives index
                     // -1 and clears the combo.
                     cb.SelectedIndex = cb.Items.IndexOf(knoten.Name);

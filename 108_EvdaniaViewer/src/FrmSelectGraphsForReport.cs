@@ -345,9 +345,9 @@ namespace Evdania.Viewer
             // wird die gewählte Ganglinie übertragen.
             for (int i = 0; i < lboxUnselectedItems.Items.Count; i++)
             {
-                object obj = lboxUnselectedItems.Items[i];
+                object item = lboxUnselectedItems.Items[i];
                 TypDiagrammausgabe ganglinie = new TypDiagrammausgabe();
-                ganglinie.Name = ((DataRowView)obj).Row[0].ToString(); ;
+                ganglinie.Name = ((DataRowView)item).Row[0].ToString(); ;
                 ganglinie.Abschnittsname = cbTyp.SelectedValue.ToString();
                 // Column index 1 of the selected type row is stored as the graph type, the same
                 // value used for matching in cbTyp_SelectedValueChanged.
@@ -369,9 +369,9 @@ namespace Evdania.Viewer
 
             for (int i = 0; i < lboxUnselectedItems.SelectedItems.Count; i++)
             {
-                object obj = lboxUnselectedItems.SelectedItems[i];
+                object item = lboxUnselectedItems.SelectedItems[i];
                 TypDiagrammausgabe ganglinie = new TypDiagrammausgabe();
-                ganglinie.Name = ((DataRowView)obj).Row[0].ToString(); ;
+                ganglinie.Name = ((DataRowView)item).Row[0].ToString(); ;
                 ganglinie.Abschnittsname = cbTyp.SelectedValue.ToString();
                 ganglinie.Ganglinientyp = ((DataRowView)cbTyp.SelectedItem).Row.ItemArray[1].ToString();
                 tmpListSelectedGLs.Add(ganglinie);

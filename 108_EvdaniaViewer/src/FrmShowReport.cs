@@ -533,10 +533,10 @@ namespace Evdania.Viewer
         /// Cover and contents pages use their own nested layout with a footer that has no page
         /// number.
         /// </summary>
-        private void SimplePageFrame(RenderObject obj)
+        private void SimplePageFrame(RenderObject renderObject)
         {
             var nl = new LayoutChangeNewPage {Nested = true};
-            obj.LayoutChangeBefore = nl;
+            renderObject.LayoutChangeBefore = nl;
             nl.PageLayout = new PageLayout();
             nl.PageLayout.PageFooter = CreatePageFooter(false);
         }

@@ -441,28 +441,28 @@ namespace Evdania.Viewer
         this.suspendedNetzansichtTool != ESuspendedViewTool.None)
       {
         // finde das Objekt (PickObject() wird in GoView geaendert)
-        GoObject obj = PickObject(true, true, this.mouseCoordDoc,
+        GoObject picked = PickObject(true, true, this.mouseCoordDoc,
           true);
 
         // rechte Maustaste mit suspended Pantool
-        if (obj != null)
+        if (picked != null)
         {
           // dehole uebergeordneten DiagramNode aus dem downcasteten 
           // GoTextObject
-          if (obj is GoText)
-            obj = obj.Parent;
+          if (picked is GoText)
+            picked = picked.Parent;
 
           // zeige die Kontextmenus ordentlich an (hier)
-          this.Selection.Add(obj);
+          this.Selection.Add(picked);
 
-          if (obj is DiagramLink)
-            (obj as DiagramLink).GetContextMenu(this).Show(this, 
+          if (picked is DiagramLink)
+            (picked as DiagramLink).GetContextMenu(this).Show(this, 
               new Point(e.X, e.Y));
-          else if (obj is DiagramNode)
-            (obj as DiagramNode).GetContextMenu(this).Show(this, 
+          else if (picked is DiagramNode)
+            (picked as DiagramNode).GetContextMenu(this).Show(this, 
               new Point(e.X, e.Y));
-          else if (obj is DiagramEel)
-            (obj as DiagramEel).GetContextMenu(this).Show(this, 
+          else if (picked is DiagramEel)
+            (picked as DiagramEel).GetContextMenu(this).Show(this, 
               new Point(e.X, e.Y));
         }
 
@@ -868,11 +868,11 @@ namespace Evdania.Viewer
       string result = "";
       // Returns the name of the first selected DiagramNode, or an empty string when none is
       // selected.
-      foreach (GoObject obj in this.Selection)
+      foreach (GoObject selected in this.Selection)
       {
-        if (obj is DiagramNode)
+        if (selected is DiagramNode)
         {
-          DiagramNode tmp = obj as DiagramNode;
+          DiagramNode tmp = selected as DiagramNode;
           result = tmp.Name;
           break;
         }

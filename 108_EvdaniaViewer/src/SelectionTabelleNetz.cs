@@ -113,15 +113,15 @@ namespace Evdania.Viewer
             // Only "Knoten" and "Kante" add names; any other element type leaves the list empty.
             if (m_Objekttyp == "Knoten")
             {
-                foreach (GoObject obj in m_View.Selection)
-                    if (obj is DiagramNode)
-                        elements.Add((obj as DiagramNode).Name);
+                foreach (GoObject selected in m_View.Selection)
+                    if (selected is DiagramNode)
+                        elements.Add((selected as DiagramNode).Name);
             }
             else if (m_Objekttyp == "Kante")
             {
-                foreach (GoObject obj in m_View.Selection)
-                    if (obj is DiagramLink)
-                        elements.Add((obj as DiagramLink).Name);
+                foreach (GoObject selected in m_View.Selection)
+                    if (selected is DiagramLink)
+                        elements.Add((selected as DiagramLink).Name);
             }
 
             // Builds e.g. NAME in ('A','B'); with no elements the string stays empty.

@@ -168,7 +168,7 @@ namespace HE_Viewer.MapElements
             }
 
             // Rounded to whole millimetres so labels show no fractions.
-            return nennweite.HasValue ? (double?)Math.Round(nennweite.Value, 0) : null;
+            return nennweite.HasValue ? Math.Round(nennweite.Value, 0) : null;
         }
 
         /// <summary>

@@ -63,8 +63,8 @@ namespace HE_Viewer.MapElements
             {
                 // Database NULL becomes a missing value, so the NullAs0 rule decides the result; a
                 // non-double column makes GetDouble throw, which is passed on.
-                double? x = (!reader.IsDBNull(idxX)) ? reader.GetDouble(idxX) : (double?)null;
-                double? y = (!reader.IsDBNull(idxY)) ? reader.GetDouble(idxY) : (double?)null;
+                double? x = (!reader.IsDBNull(idxX)) ? reader.GetDouble(idxX) : null;
+                double? y = (!reader.IsDBNull(idxY)) ? reader.GetDouble(idxY) : null;
                 return SetCoordinates(x, y);
             }
             catch (Exception)

@@ -27,7 +27,7 @@ namespace Thiessen
 		{
 			// Works on a clone, so later edits to the caller's boundary do not change the clip
 			// shape.
-			_catchmentPolygon = (IEnginePolygon)((IEngineGeometry)boundaryPolygon).CreateClone();
+			_catchmentPolygon = (IEnginePolygon)boundaryPolygon.CreateClone();
 			_points = points;
 			_polygonConstructor = new PolygonCollectionConstructor();
 			_diagramScale = diagramScale;

@@ -43,7 +43,7 @@ namespace Thiessen.Construction.Components {
             // The boundary keeps its own clone of the polygon, so later changes to BoundaryPolygon
             // do not reach it.
             ThiessenBoundary boundary = new ThiessenBoundary() {
-                BoundaryAsPolygon = ((IEngineGeometry)BoundaryPolygon).CreateClone<IEnginePolygon>()
+                BoundaryAsPolygon = BoundaryPolygon.CreateClone<IEnginePolygon>()
             };
 
             IEnumerable<IEngineRing> exteriorRingsCursor = BoundaryPolygon.GetExteriorRings();

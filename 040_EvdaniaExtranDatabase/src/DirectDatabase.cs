@@ -1141,7 +1141,7 @@ namespace Evdania.Extran.Database
         public bool CheckTableExists(string tableName)
         {
             object result = ReadSingleValueParameter("SELECT count(*) FROM sqlite_master WHERE type='table' AND name = @par COLLATE NOCASE", tableName ?? string.Empty);
-            int? count = result == null ? (int?)null : Convert.ToInt32(result);
+            int? count = result == null ? null : Convert.ToInt32(result);
             // A null count compares as false, so a missing result means the table does not exist.
             return count > 0;
         }

@@ -11,9 +11,9 @@ namespace Evdania.IO
             /// The enum values are the separator character codes, so they can be compared directly
             /// against the int returned by TextReader.Read.
             /// </summary>
-            Comma = (int)',',
-            Semicolon = (int)';',
-            Tab = (int)'\x009',
+            Comma = ',',
+            Semicolon = ';',
+            Tab = '\x009',
         }
 
         protected int separator;
@@ -69,7 +69,7 @@ namespace Evdania.IO
             while (currentColumn++ <= maxColumn)
             {
                 c = reader.Read();
-                if (c == (int)'"')
+                if (c == '"')
                 {
                     // Every quote toggles the state, so a doubled quote "" inside a quoted field
                     // toggles twice and leaves the field open.

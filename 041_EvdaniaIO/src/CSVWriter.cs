@@ -13,9 +13,9 @@ namespace Evdania.IO
     {
         public enum SeparatorType
         {
-            Comma = (int) ',',
-            Semicolon = (int) ';',
-            Tab = (int) '\x009'
+            Comma = ',',
+            Semicolon = ';',
+            Tab = '\x009'
         }
 
         private char m_separator;

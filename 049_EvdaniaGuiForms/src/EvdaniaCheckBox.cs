@@ -140,7 +140,7 @@ namespace Evdania.Gui.Forms
             // value is turned here (null is Indeterminate).
             Binding bindung = this.DataBindings.Add("CheckState", this.MyDataSource, myDataMember,true,DataSourceUpdateMode.OnPropertyChanged);
             bindung.Format += (s, e) => e.Value = e.Value is bool b ? (b ? CheckState.Checked : CheckState.Unchecked) : CheckState.Indeterminate;
-            bindung.Parse += (s, e) => e.Value = (CheckState)e.Value == CheckState.Indeterminate ? (object)null : (CheckState)e.Value == CheckState.Checked;
+            bindung.Parse += (s, e) => e.Value = (CheckState)e.Value == CheckState.Indeterminate ? null : (CheckState)e.Value == CheckState.Checked;
             // Mono's binding shows the value only once the handle is made: a box whose handle is there shows it now.
             SetValueNow();
 

@@ -344,7 +344,7 @@ namespace Evdania.Gui.Forms
             // Any earlier binding is removed, so repeated Init calls never add a duplicate
             // "SelectedValue" binding, which would throw.
             base.DataBindings.Clear();
-            base.DataBindings.Add("SelectedValue", (object)MyDataSource, sPropertyName, false, DataSourceUpdateMode.OnPropertyChanged);
+            base.DataBindings.Add("SelectedValue", MyDataSource, sPropertyName, false, DataSourceUpdateMode.OnPropertyChanged);
         }
 
         private void DropDownWidthAnpassen()

@@ -23,7 +23,7 @@ namespace LittleQuery
             this.txtCommand.AllowDrop = true;
             this.txtCommand.Dock = DockStyle.Fill;
             this.txtCommand.Font = new Font("Courier New", Settings.Default.FontSize, FontStyle.Regular, GraphicsUnit.Point,
-               ((byte)(0)));
+               0);
             this.txtCommand.Location = new System.Drawing.Point(3, 3);
             this.txtCommand.Margin = new Padding(20);
             this.txtCommand.Multiline = true;

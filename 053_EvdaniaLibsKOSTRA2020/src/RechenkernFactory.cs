@@ -21,7 +21,7 @@ namespace Evdania.Libs.KOSTRA2020
 
         internal Rechenkern Get(DIN1986Params din1986Params)
         {
-            Rechenkern rechenkern = KOSTRA2020.IsDemo ? (Rechenkern)new RechenkernDemo() : new RechenkernStandard();
+            Rechenkern rechenkern = KOSTRA2020.IsDemo ? new RechenkernDemo() : new RechenkernStandard();
             rechenkern.Database = _database;
             return rechenkern;
         }

@@ -263,12 +263,12 @@ namespace Evdania.Extran.IsybauXML
                     XmlNode nodex = nodProfil.SelectSingleNode("./def:Profilhoehe", m_nsMan);
                     if (nodex != null)
                     {
-                        rohr.Geometrie1MM = (double)int.Parse(nodex.InnerText);
+                        rohr.Geometrie1MM = int.Parse(nodex.InnerText);
                     }
                     nodex = nodProfil.SelectSingleNode("./def:Profilbreite", m_nsMan);
                     if (nodex != null)
                     {
-                        rohr.Geometrie2MM = (double)int.Parse(nodex.InnerText);
+                        rohr.Geometrie2MM = int.Parse(nodex.InnerText);
                     }
                     return;
                 }
@@ -326,12 +326,12 @@ namespace Evdania.Extran.IsybauXML
             XmlNode nodw = nodProfil.SelectSingleNode("./def:Profilhoehe", m_nsMan);
             if (nodw != null)
             {
-                rohr.Geometrie1MM = (double)int.Parse(nodw.InnerText);
+                rohr.Geometrie1MM = int.Parse(nodw.InnerText);
             }
             nodw = nodProfil.SelectSingleNode("./def:Profilbreite", m_nsMan);
             if (nodw != null)
             {
-                rohr.Geometrie2MM = (double)int.Parse(nodw.InnerText);
+                rohr.Geometrie2MM = int.Parse(nodw.InnerText);
             }
 
             //CR 4907 Einlesen realen Profiltyp

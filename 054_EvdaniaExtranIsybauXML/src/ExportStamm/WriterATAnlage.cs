@@ -448,7 +448,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
          {
             return _crsLage;
          }
-         var extr = extranSystem as ExtranSystem;
+         var extr = extranSystem;
          if(extr == null || !extr.KoordinatenbezugssystemEPSGId.HasValue)
          {
             return ISYBAUHelper.CRSLAGE_NONE;

@@ -85,9 +85,9 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
                // in versickerungselement.DTO, so the data object is changed as a side effect.
                IExtranSimulation sim = ExtranFabrik.GetFactory().Simulation;
                if(versickerungselement is SpeicherschachtDO)
-                  versickerungselement.DTO = (INetzobjektDTO)sim.Add((versickerungselement as SpeicherschachtDO));
+                  versickerungselement.DTO = sim.Add((versickerungselement as SpeicherschachtDO));
                else if(versickerungselement is VersickerungselementDO)
-                  versickerungselement.DTO = (INetzobjektDTO)sim.Add((versickerungselement as VersickerungselementDO));
+                  versickerungselement.DTO = sim.Add((versickerungselement as VersickerungselementDO));
                versickerungselement.DTO.Validate();
                var dtoTemp = versickerungselement.DTO as ISpeicherbauwerkDTO;
                // The volume is taken at the water depth above the invert, e.g. start level 102.5

@@ -104,11 +104,11 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 				{
 					kanalkArt = (int)EIsyWertKanalart.Leitung_unter_hydraulischem_Druck;
 				}
-				else if (((KanteProfilDO)rohr).Profilhoehe <= 1000.0)
+				else if (rohr.Profilhoehe <= 1000.0)
 				{
 					kanalkArt = (int)EIsyWertKanalart.Kleinprofile;
 				}
-				else if (((KanteProfilDO)rohr).Profilhoehe > 1000.0)
+				else if (rohr.Profilhoehe > 1000.0)
 				{
 					kanalkArt = (int)EIsyWertKanalart.Sammler;
 				}
@@ -266,7 +266,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 				// as the ID.
 				if (rohr.Sonderprofilbezeichnung.Trim().Length <= 10 && long.TryParse(rohr.Sonderprofilbezeichnung.Trim(), out profilId))
 				{
-					m_xw.WriteValueWithTag("ProfilID", (double)profilId);
+					m_xw.WriteValueWithTag("ProfilID", profilId);
 				}
 				else
 				{

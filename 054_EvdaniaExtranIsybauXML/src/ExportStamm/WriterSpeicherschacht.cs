@@ -65,7 +65,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
 
         // The storage object is added to a simulation so its volume and depth functions can be
         // evaluated.
-        speicher.DTO = (INetzobjektDTO)sim.Add(speicher);
+        speicher.DTO = sim.Add(speicher);
         speicher.DTO.Validate();
 
         // Cone storage keeps its tabulated depths; levels are written as absolute heights above

@@ -73,7 +73,7 @@ namespace Evdania.Extran.IsybauXML.ExportStamm
                 {
                     // Assumes that the storage type is always backed by a SpeicherbauwerkDO;
                     // otherwise the cast throws and is caught below.
-                    foreach (EvdaniaKeyValuePair<double, double> item in (ICollection<EvdaniaKeyValuePair<double, double>>)((SpeicherbauwerkDO)versickerungselement).Tabelle)
+                    foreach (EvdaniaKeyValuePair<double, double> item in (ICollection<EvdaniaKeyValuePair<double, double>>)versickerungselement.Tabelle)
                     {
                         m_xw.WriteStartElement("Werte");
                         werteOffen = true;

@@ -66,7 +66,7 @@ namespace Evdania.HE_Editor.Core
             else
             {
                 // The waiting state and cross cursor are set only when the tool actually started.
-                if (((IGoDia_GetCoords)EditorManager.MainWindow).StartToolWaitForMouseClickCoord(GetMouseClickCoord))
+                if (EditorManager.MainWindow.StartToolWaitForMouseClickCoord(GetMouseClickCoord))
                 {
                     SetStateIsWaiting(true);
                     EditorManager.MainWindow.Focus();

@@ -83,7 +83,7 @@ namespace Evdania.HE_Editor.Core
 
         private void AuslassTypChanged()
         {
-            var singleAuslassDO = currentEntity as AuslassDO;
+            var singleAuslassDO = currentEntity;
 
             if (singleAuslassDO == null)
             {

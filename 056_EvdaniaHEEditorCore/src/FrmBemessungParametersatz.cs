@@ -141,7 +141,7 @@ namespace Evdania.HE_Editor.Core
         {
             if (this.currentEntity != null)
             {
-                BemessungParametersatzDO parametersatz = this.currentEntity as BemessungParametersatzDO;
+                BemessungParametersatzDO parametersatz = currentEntity;
 
                 this.btnResult.Enabled = parametersatz.ErgebnisdatenbankExistiert();
                 this.btnÜbernehmen.Enabled = this.btnResult.Enabled;
@@ -215,7 +215,7 @@ namespace Evdania.HE_Editor.Core
         {
             if (this.currentEntity != null)
             {
-                BemessungParametersatzDO parametersatz = this.currentEntity as BemessungParametersatzDO;
+                BemessungParametersatzDO parametersatz = currentEntity;
 
                 if (!parametersatz.ErgebnisdatenbankOeffnen())
                 {
@@ -232,7 +232,7 @@ namespace Evdania.HE_Editor.Core
             {
                 try
                 {
-                    FrmZebevUebernahme dialog = new FrmZebevUebernahme((RechenlaufParametersatzDO)this.currentEntity, "EXTRAN", null);
+                    FrmZebevUebernahme dialog = new FrmZebevUebernahme(currentEntity, "EXTRAN", null);
                     // Init is awaited before ShowDialog so the dialog has its data loaded before
                     // it is shown.
                     await dialog.Init();
@@ -467,7 +467,7 @@ namespace Evdania.HE_Editor.Core
             this.ucProfilListe.DisplayNameLabel = "ProfilListe";
             this.ucProfilListe.FillComboWithChild = true;
             this.ucProfilListe.GesamteBreite = false;
-            this.ucProfilListe.IndexDataControl = ((short)(1));
+            this.ucProfilListe.IndexDataControl = 1;
             this.ucProfilListe.IstDateinameExport = false;
             this.ucProfilListe.IstDateinameImport = false;
             this.ucProfilListe.Isy_DisplayMember = "WertBedeutung";
@@ -492,7 +492,7 @@ namespace Evdania.HE_Editor.Core
             this.ucStandardprofile.DisplayNameLabel = "Standardprofile";
             this.ucStandardprofile.FillComboWithChild = false;
             this.ucStandardprofile.GesamteBreite = false;
-            this.ucStandardprofile.IndexDataControl = ((short)(1));
+            this.ucStandardprofile.IndexDataControl = 1;
             this.ucStandardprofile.IstDateinameExport = false;
             this.ucStandardprofile.IstDateinameImport = false;
             this.ucStandardprofile.Isy_DisplayMember = "WertBedeutung";
@@ -517,7 +517,7 @@ namespace Evdania.HE_Editor.Core
             this.ucGesperrteHaltungen.DisplayNameLabel = "Haltungen";
             this.ucGesperrteHaltungen.FillComboWithChild = false;
             this.ucGesperrteHaltungen.GesamteBreite = false;
-            this.ucGesperrteHaltungen.IndexDataControl = ((short)(1));
+            this.ucGesperrteHaltungen.IndexDataControl = 1;
             this.ucGesperrteHaltungen.IstDateinameExport = false;
             this.ucGesperrteHaltungen.IstDateinameImport = false;
             this.ucGesperrteHaltungen.Isy_DisplayMember = "WertBedeutung";
@@ -542,7 +542,7 @@ namespace Evdania.HE_Editor.Core
             this.ucAuslastung.DisplayNameLabel = "Auslastung";
             this.ucAuslastung.FillComboWithChild = false;
             this.ucAuslastung.GesamteBreite = false;
-            this.ucAuslastung.IndexDataControl = ((short)(1));
+            this.ucAuslastung.IndexDataControl = 1;
             this.ucAuslastung.IstDateinameExport = false;
             this.ucAuslastung.IstDateinameImport = false;
             this.ucAuslastung.Isy_DisplayMember = "WertBedeutung";
@@ -567,7 +567,7 @@ namespace Evdania.HE_Editor.Core
             this.ucExtranParametersatz.DisplayNameLabel = "ExtranParametersatz";
             this.ucExtranParametersatz.FillComboWithChild = false;
             this.ucExtranParametersatz.GesamteBreite = false;
-            this.ucExtranParametersatz.IndexDataControl = ((short)(1));
+            this.ucExtranParametersatz.IndexDataControl = 1;
             this.ucExtranParametersatz.IstDateinameExport = false;
             this.ucExtranParametersatz.IstDateinameImport = false;
             this.ucExtranParametersatz.Isy_DisplayMember = "WertBedeutung";
@@ -600,7 +600,7 @@ namespace Evdania.HE_Editor.Core
             this.ucBildschirmausgabe.DisplayNameLabel = "Bildschirmausgabe";
             this.ucBildschirmausgabe.FillComboWithChild = false;
             this.ucBildschirmausgabe.GesamteBreite = false;
-            this.ucBildschirmausgabe.IndexDataControl = ((short)(4));
+            this.ucBildschirmausgabe.IndexDataControl = 4;
             this.ucBildschirmausgabe.IstDateinameExport = false;
             this.ucBildschirmausgabe.IstDateinameImport = false;
             this.ucBildschirmausgabe.Isy_DisplayMember = "WertBedeutung";
@@ -626,7 +626,7 @@ namespace Evdania.HE_Editor.Core
             this.ucErgebnisAusgabedatei.DisplayNameLabel = "ErgebnisAusgabedatei";
             this.ucErgebnisAusgabedatei.FillComboWithChild = false;
             this.ucErgebnisAusgabedatei.GesamteBreite = false;
-            this.ucErgebnisAusgabedatei.IndexDataControl = ((short)(3));
+            this.ucErgebnisAusgabedatei.IndexDataControl = 3;
             this.ucErgebnisAusgabedatei.IstDateinameExport = true;
             this.ucErgebnisAusgabedatei.IstDateinameImport = false;
             this.ucErgebnisAusgabedatei.Isy_DisplayMember = "WertBedeutung";

@@ -88,7 +88,7 @@ namespace Evdania.HE_Editor.Core
             // Column captions depend on TypWasserstand: the second column shows water level head
             // when true, pressure difference otherwise. Called on load, on record change and when
             // TypWasserstand changes, so the header always matches the current record.
-            DrosselDO drosselDO = currentEntity as DrosselDO;
+            DrosselDO drosselDO = currentEntity;
 
             // No entity or a non-DrosselDO entity leaves the previous captions unchanged.
             if (drosselDO == null)
@@ -115,7 +115,7 @@ namespace Evdania.HE_Editor.Core
             {
                 // Assumes the entity is always a DrosselDO; any other type would throw on the Typ
                 // access.
-                DrosselDO drosselDO = currentEntity as DrosselDO;
+                DrosselDO drosselDO = currentEntity;
 
                 if (drosselDO.Typ == EDrossel.Funktional)
                 {
@@ -143,7 +143,7 @@ namespace Evdania.HE_Editor.Core
         {
             if (currentEntity != null)
             {
-                KanteDO baseColumn = currentEntity as DrosselDO;
+                KanteDO baseColumn = currentEntity;
                 
                 new FrmKennlinieSonderbauwerke(baseColumn) { Icon = Icon }.Show();
             }

@@ -110,7 +110,7 @@ namespace Evdania.HE_Editor.Core
                         EditorManager.Manager.SaveDB();
                     }
 
-                    var parametersatz = this.currentEntity as Extran2DParametersatzDO;
+                    var parametersatz = currentEntity;
                     this.SimulationStarten(parametersatz);
                 }
             }
@@ -136,7 +136,7 @@ namespace Evdania.HE_Editor.Core
             // not checked for null.
             if (this.currentEntity != null)
             {
-                Extran2DParametersatzDO parameterSatz = this.currentEntity as Extran2DParametersatzDO;
+                Extran2DParametersatzDO parameterSatz = currentEntity;
                 ExtranParametersatzDO extranParaSatz = parameterSatz.ExtranParametersatzRef;
                 if (extranParaSatz != null)
                 {
@@ -150,7 +150,7 @@ namespace Evdania.HE_Editor.Core
         /// </summary>
         private void ReadModels()
         {
-            Extran2DParametersatzDO extran2DParametersatzDO = this.currentEntity as Extran2DParametersatzDO;
+            Extran2DParametersatzDO extran2DParametersatzDO = currentEntity;
             if (extran2DParametersatzDO != null)
             {
                 extran2DParametersatzDO.ReadModels();
@@ -166,7 +166,7 @@ namespace Evdania.HE_Editor.Core
         /// </summary>
         private void ReadRainSeries()
         {
-            Extran2DParametersatzDO extran2DParametersatzDO = this.currentEntity as Extran2DParametersatzDO;
+            Extran2DParametersatzDO extran2DParametersatzDO = currentEntity;
             if (extran2DParametersatzDO != null)
             {
                 extran2DParametersatzDO.ReadRainSeries();
@@ -231,7 +231,7 @@ namespace Evdania.HE_Editor.Core
             this.InitButtons();
 
             // The entity is validated after the controls are updated.
-            BaseEntity be = this.currentEntity as BaseEntity;
+            BaseEntity be = currentEntity;
             if (be != null)
             {
                 be.Validate();
@@ -259,7 +259,7 @@ namespace Evdania.HE_Editor.Core
             // renamed, this branch follows it instead of a hard-coded property name.
             if (e.PropertyName == this.ucStart2DLater.DataMember)
             {
-                Extran2DParametersatzDO parameterSatz = (Extran2DParametersatzDO)this.currentEntity;
+                Extran2DParametersatzDO parameterSatz = currentEntity;
                 // Only fill in a 2D start time when the delayed start is switched on, a 1D
                 // parameter set is linked, and no 2D start has been entered yet
                 // (DateTime.MinValue). A time the user already entered is never overwritten.
@@ -280,7 +280,7 @@ namespace Evdania.HE_Editor.Core
             {
                 // The simulation button is enabled only while the entity's Error text is empty,
                 // meaning validation reported no errors.
-                this.btnSim.Enabled = ((BaseEntity)this.currentEntity).Error.Length == 0;
+                this.btnSim.Enabled = currentEntity.Error.Length == 0;
             }
         }
 
@@ -298,7 +298,7 @@ namespace Evdania.HE_Editor.Core
                 return;
             }
 
-            Extran2DParametersatzDO parameterSatz = (Extran2DParametersatzDO)this.currentEntity;
+            Extran2DParametersatzDO parameterSatz = currentEntity;
             this.ucSimulationDelay.Enabled = parameterSatz.Starte2DSpaeter;
             // The output time step applies to water level output, or to velocity output when
             // per-step velocity output is also on. If neither holds, the field is disabled.
@@ -360,7 +360,7 @@ namespace Evdania.HE_Editor.Core
             {
                 // Same assumption as above: a non-null currentEntity is treated as an
                 // Extran2DParametersatzDO without a null check.
-                Extran2DParametersatzDO parameterSatz = this.currentEntity as Extran2DParametersatzDO;
+                Extran2DParametersatzDO parameterSatz = currentEntity;
                 if (parameterSatz.ExtranParametersatzRef != null)
                 {
                     DateTime simStart = parameterSatz.ExtranParametersatzRef.SimulationAnfang;

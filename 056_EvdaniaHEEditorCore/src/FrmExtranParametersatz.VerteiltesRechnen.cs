@@ -18,7 +18,7 @@ public partial class FrmExtranParametersatz : ObjectExtranParameter
     {
         if (currentEntity is null) return;
 
-        var extranParametersatzDO = currentEntity as ExtranParametersatzDO;
+        var extranParametersatzDO = currentEntity;
         try
         {
             Cursor = Cursors.WaitCursor;

@@ -54,7 +54,7 @@ namespace Evdania.HE_Editor.Core
         void EnableHaltung()
         {          
            // The pipe reference is editable only while no stormwater treatment is assigned.
-           if (currentEntity as FlurstueckDO is FlurstueckDO fso)
+           if (currentEntity is FlurstueckDO fso)
                 this.ucFlaecheRefsHaltungRwbRegenschr1.SetUcHaltungEnable(fso.RegenwasserbehandlungRef == null);
         }
 
@@ -64,7 +64,7 @@ namespace Evdania.HE_Editor.Core
 
             InitBerechneteAnzeigefelder();
             ucZugeordneteGruppen1.Init(bindingSource1);
-            ucListeAngeschlFlaechen1.Init(this.currentEntity as FlurstueckDO, base.ExtranSystem, this.bindingSource1);
+            ucListeAngeschlFlaechen1.Init(currentEntity, base.ExtranSystem, this.bindingSource1);
         }
 
         private void InitBerechneteAnzeigefelder()
@@ -84,7 +84,7 @@ namespace Evdania.HE_Editor.Core
             if (currentEntity == null)
                 return;
 
-            FlurstueckDO flaeche = currentEntity as FlurstueckDO;
+            FlurstueckDO flaeche = currentEntity;
             txtGroesseBef.Text = flaeche.BefestigteFlaeche.ToString("N4");
             txtGroesseUnbef.Text = flaeche.UnbefestigteFlaeche.ToString("N4");
 
@@ -108,7 +108,7 @@ namespace Evdania.HE_Editor.Core
             // sizes on the entity first, because the display reads them back afterwards.
             if (e.PropertyName == "GroesseGeom" || e.PropertyName == "Befestigungsgrad" || e.PropertyName == "BefestigterAufschlag")
             {
-                ((FlurstueckDO)this.currentEntity).UpdateTeilgroessen();
+                currentEntity.UpdateTeilgroessen();
                 UpdateBerechneteFlaechengroessen();
             }
             else if (e.PropertyName == "Regenwasserbehandlung" || e.PropertyName == "RegenwasserbehandlungRef")
@@ -126,7 +126,7 @@ namespace Evdania.HE_Editor.Core
             // connected-areas list for the new entity.
             this.InitBerechneteAnzeigefelder();
             EnableHaltung();
-            ucListeAngeschlFlaechen1.EntityChanged(this.currentEntity as FlurstueckDO);
+            ucListeAngeschlFlaechen1.EntityChanged(currentEntity);
         }
 
         protected override void OnClosed(EventArgs e)
@@ -135,7 +135,7 @@ namespace Evdania.HE_Editor.Core
             {
                 // Detaches the list control's handler from the entity so the closed dialog is not
                 // kept alive or notified.
-                ucListeAngeschlFlaechen1.RemovePropertyChangedEventHandler(this.currentEntity as FlurstueckDO);
+                ucListeAngeschlFlaechen1.RemovePropertyChangedEventHandler(currentEntity);
             }
 
             base.OnClosed(e);
@@ -174,7 +174,7 @@ namespace Evdania.HE_Editor.Core
             MultiPolygon geom = currentEntity.Geometry;
             base.btnCancel_Click(sender, e);
 
-            FlurstueckDO fso = this.currentEntity as FlurstueckDO;
+            FlurstueckDO fso = currentEntity;
             // Reapplies the outline saved when a polyline was taken, only when it differs by
             // reference from the geometry captured before base cancel.
             if (fso != null && this.flaecheVorigeZuordnung != null && this.flaecheVorigeZuordnung != (object)geom)

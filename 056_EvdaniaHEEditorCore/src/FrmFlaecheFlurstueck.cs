@@ -23,7 +23,7 @@ namespace Evdania.HE_Editor.Core
         protected override void Init()
         {
             base.Init();
-            ucListeAngeschlFlaechen.Init(currentEntity as FlurstueckDO, ExtranSystem, bindingSource1);
+            ucListeAngeschlFlaechen.Init(currentEntity, ExtranSystem, bindingSource1);
             InitAbflussparameter();
             InitGroupbox();
             ucZugeordneteGruppen1.Init(bindingSource1);
@@ -62,7 +62,7 @@ namespace Evdania.HE_Editor.Core
             base.OnDataSourcePositionChanged(ref bSetLastPosition);
 
             // The attached-area list follows the record that is current after the position change.
-            ucListeAngeschlFlaechen.EntityChanged((FlurstueckDO)currentEntity);
+            ucListeAngeschlFlaechen.EntityChanged(currentEntity);
         }
 
         protected override void OnClosed(EventArgs e)
@@ -71,7 +71,7 @@ namespace Evdania.HE_Editor.Core
             {
                 // Detach the list's change handler from the entity so that the closed form stops
                 // receiving its events.
-                ucListeAngeschlFlaechen.RemovePropertyChangedEventHandler(currentEntity as FlurstueckDO);
+                ucListeAngeschlFlaechen.RemovePropertyChangedEventHandler(currentEntity);
             }
 
             base.OnClosed(e);
@@ -147,15 +147,15 @@ namespace Evdania.HE_Editor.Core
             // Take the geometry before base.btnCancel_Click runs, because the base cancel may
             // change the entity's geometry. This value is compared below with the outline saved
             // when a polyline was taken earlier.
-            var currentpoly = ((FlurstueckDO) currentEntity).Geometry;
+            var currentpoly = currentEntity.Geometry;
             base.btnCancel_Click(sender, e);
             
-            var flaecheZugeordnet = currentEntity as FlurstueckDO;
+            var flaecheZugeordnet = currentEntity;
             if (flaecheZugeordnet != null && flaecheVorigeZuordnung != null && flaecheVorigeZuordnung != currentpoly)
             {
                 // Handler entfernen, sonst Stack overflow (Endlosschleife beim Rücksetzen der alten Geometrie)
                 AddRemoveEntityPropertyChangeEventHandler(flaecheZugeordnet, true);
-                ((FlurstueckDO) currentEntity).Geometry = (MultiPolygon) flaecheVorigeZuordnung;
+                currentEntity.Geometry = (MultiPolygon) flaecheVorigeZuordnung;
                 // Handler wieder hinzufügen, sonst Zuordnung ohne Neuzeichnen funktionslos
                 AddRemoveEntityPropertyChangeEventHandler(flaecheZugeordnet, false);
             }
@@ -167,7 +167,7 @@ namespace Evdania.HE_Editor.Core
             // Store the current selection as the new shared default before creating the area. If
             // nothing is selected, null is passed on and becomes the default.
             defaultAbflussparameter = cmbAbflussparameter.SelectedItem as AbflussParameterDO;
-            (currentEntity as FlurstueckDO).CreateRestflaeche(defaultAbflussparameter);
+            currentEntity.CreateRestflaeche(defaultAbflussparameter);
             ucListeAngeschlFlaechen.RefreshGridElements();
         }
     }

@@ -139,7 +139,7 @@ namespace Evdania.HE_Editor.Core
             this.InitFlurstueckDetails();
             this.UpdateFlurstueckDetails();
 
-            var flaeche = this.currentEntity as FlurstueckDO;
+            var flaeche = currentEntity;
             this.ucListeAngeschlFlaechen1.Init(flaeche, base.ExtranSystem, this.bindingSource1, false);
             this.ucListeAngeschlFlaechen2.Init(flaeche, base.ExtranSystem, this.bindingSource1, false);
 
@@ -178,7 +178,7 @@ namespace Evdania.HE_Editor.Core
 
         private void InitTabPages()
         {
-            var flaeche = this.currentEntity as FlurstueckDO;
+            var flaeche = currentEntity;
 
             // All variable pages are removed and then re-added below, so their order stays fixed:
             // the type page, then extra text, then the Acad page when present. Running this again
@@ -226,7 +226,7 @@ namespace Evdania.HE_Editor.Core
             if (this.currentEntity == null)
                 return;
 
-            FlurstueckDO flaeche = this.currentEntity as FlurstueckDO;
+            FlurstueckDO flaeche = currentEntity;
             // Anzeige der Flaechengrössen bei befestigtem Grad
             if (flaeche != null && flaeche.Typ == EFlurstueckTyp.Befestigungsgrad)
             {
@@ -250,7 +250,7 @@ namespace Evdania.HE_Editor.Core
         {
             // The entity is read before the base call, so the list controls and CalcGroesse below
             // get the entity that was current at that point.
-            var flaeche = this.currentEntity as FlurstueckDO;
+            var flaeche = currentEntity;
 
             base.OnDataSourcePositionChanged(ref bSetLastPosition);
 
@@ -278,7 +278,7 @@ namespace Evdania.HE_Editor.Core
 
             // The dropdown always offers the type the parcel does not have: Surface for a
             // Junction, Junction otherwise.
-            string desc = (this.currentEntity as FlurstueckDO)?.Typ == EFlurstueckTyp.Befestigungsgrad ?
+            string desc = currentEntity?.Typ == EFlurstueckTyp.Befestigungsgrad ?
                 EditorManager.Manager.Katalog.GetEnumString(typeof (EFlurstueckTyp), (int) EFlurstueckTyp.Einzelflaechen) :
                 EditorManager.Manager.Katalog.GetEnumString(typeof (EFlurstueckTyp), (int) EFlurstueckTyp.Befestigungsgrad);
             ToolStripButton btnSurface = new ToolStripButton(BaseEntity.GetDisplayName<FlurstueckDO>(string.Empty) + " " + desc);
@@ -297,8 +297,8 @@ namespace Evdania.HE_Editor.Core
             if (this.currentEntity != null)
             {
                 // Both list controls are detached from the entity before the base close runs.
-                this.ucListeAngeschlFlaechen1.RemovePropertyChangedEventHandler(this.currentEntity as FlurstueckDO);
-                this.ucListeAngeschlFlaechen2.RemovePropertyChangedEventHandler(this.currentEntity as FlurstueckDO);
+                this.ucListeAngeschlFlaechen1.RemovePropertyChangedEventHandler(currentEntity);
+                this.ucListeAngeschlFlaechen2.RemovePropertyChangedEventHandler(currentEntity);
             }
 
             base.OnClosed(e);
@@ -353,11 +353,11 @@ namespace Evdania.HE_Editor.Core
         {
             // The geometry is read before the base cancel runs, because that call may reset the
             // entity's geometry.
-            MultiPolygon undoFlaeche = ((FlurstueckDO) currentEntity).Geometry;
+            MultiPolygon undoFlaeche = currentEntity.Geometry;
 
             base.btnCancel_Click(sender, e);
 
-            FlurstueckDO flaeche = this.currentEntity as FlurstueckDO;
+            FlurstueckDO flaeche = currentEntity;
             if (flaeche != null)
             {
                 // bei einer geänderten Zuordnung der Fläche muss auch die alte Geometrie für den CancelItem
@@ -367,7 +367,7 @@ namespace Evdania.HE_Editor.Core
                 if (this.flaecheVorigeZuordnung != null && this.flaecheVorigeZuordnung != undoFlaeche)
                 {
                     this.AddRemoveEntityPropertyChangeEventHandler(flaeche, true);
-                    ((FlurstueckDO) this.currentEntity).Geometry = undoFlaeche;
+                    currentEntity.Geometry = undoFlaeche;
                     this.AddRemoveEntityPropertyChangeEventHandler(flaeche, false);
                 }
             }

@@ -73,7 +73,7 @@ namespace Evdania.HE_Editor.Core
             // entity.
             if (!GipsObjekttyp.HasValue && currentEntity is GipsObjectConfigurationDO)
             {
-                GipsObjekttyp = (currentEntity as GipsObjectConfigurationDO).Objekttyp;
+                GipsObjekttyp = currentEntity.Objekttyp;
             }
 
             // With a fixed object type the type selector is hidden. Every control above the tab
@@ -252,7 +252,7 @@ namespace Evdania.HE_Editor.Core
         {
             if (currentEntity is GipsAreaConfigurationDO)
             {
-                (currentEntity as GipsAreaConfigurationDO).ColorIndex = short.Parse(e.PropertyName);
+                currentEntity.ColorIndex = short.Parse(e.PropertyName);
             }
         }
 
@@ -265,7 +265,7 @@ namespace Evdania.HE_Editor.Core
         {
             if (currentEntity is GipsAreaConfigurationDO)
             {
-                (currentEntity as GipsAreaConfigurationDO).Musterfuellfarbe = short.Parse(e.PropertyName);
+                currentEntity.Musterfuellfarbe = short.Parse(e.PropertyName);
             }
         }
 
@@ -321,7 +321,7 @@ namespace Evdania.HE_Editor.Core
         /// </summary>
         private void SetNeuzeichnen()
         {
-            GipsAreaConfigurationDO gipsConfig = currentEntity as GipsAreaConfigurationDO;
+            GipsAreaConfigurationDO gipsConfig = currentEntity;
 
             if (gipsConfig == null)
             {
@@ -375,7 +375,7 @@ namespace Evdania.HE_Editor.Core
                 return;
             }
 
-            GipsAreaConfigurationDO gipsConfig = currentEntity as GipsAreaConfigurationDO;
+            GipsAreaConfigurationDO gipsConfig = currentEntity;
             if (gipsConfig != null)
             {
                 colorPicker.ColorIndex = gipsConfig.ColorIndex;
@@ -396,7 +396,7 @@ namespace Evdania.HE_Editor.Core
                 return;
             }
 
-            GipsAreaConfigurationDO gipsConfig = currentEntity as GipsAreaConfigurationDO;
+            GipsAreaConfigurationDO gipsConfig = currentEntity;
             if (gipsConfig != null)
             {
                 colorPickerMuster.ColorIndex = gipsConfig.Musterfuellfarbe;

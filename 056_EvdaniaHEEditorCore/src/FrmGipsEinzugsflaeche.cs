@@ -310,7 +310,7 @@ namespace Evdania.HE_Editor.Core
                                                                         && (entity as GipsLayerDO)?.Name.EndsWith("CONN") == false;
                                                                                                                                };
         //Gipslayer am Gipsobjekt setzen
-        (currentEntity as GipsEinzugsflaecheDO).Layer = layer.Name;
+        currentEntity.Layer = layer.Name;
         //Gipslayer am Expressway anlegen und setzen
         GipsLayerDO layerGps = new GipsLayerDO();
         layerGps.Objekttyp = Gips7Classes.GipsEinzugsflaecheDO;

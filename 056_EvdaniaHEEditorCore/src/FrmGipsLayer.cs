@@ -135,7 +135,7 @@ namespace Evdania.HE_Editor.Core
             // example while none is loaded.
             if (currentEntity is GipsLayerDO)
             {
-                colorPicker.ColorIndex = (currentEntity as GipsLayerDO).ColorIndex;
+                colorPicker.ColorIndex = currentEntity.ColorIndex;
             }
         }
 
@@ -143,7 +143,7 @@ namespace Evdania.HE_Editor.Core
         {
             if (currentEntity is GipsLayerDO)
             {
-                (currentEntity as GipsLayerDO).ColorIndex = short.Parse(e.PropertyName);
+                currentEntity.ColorIndex = short.Parse(e.PropertyName);
             }
         }
 

@@ -134,7 +134,7 @@ namespace Evdania.HE_Editor.Core
                 var pos = bindingSource1.Position;
                 if (this.chkAktiv.Checked)
                 {
-                    SetActiveMassstab(currentEntity as GipsMassstabDO);
+                    SetActiveMassstab(currentEntity);
                 }
                 
                 InitMassstab();
@@ -146,7 +146,7 @@ namespace Evdania.HE_Editor.Core
             // the box is cleared.
             if (this.chkAktiv.Checked)
             {
-                this.chkAktiv.Checked = SetActiveMassstab(currentEntity as GipsMassstabDO);
+                this.chkAktiv.Checked = SetActiveMassstab(currentEntity);
             }
         }
 
@@ -193,7 +193,7 @@ namespace Evdania.HE_Editor.Core
 
         private void comboMassstab_SelectedIndexChanged(object sender, EventArgs e)
         {
-            (currentEntity as GipsMassstabDO).SetName();
+            currentEntity.SetName();
             // Finds the first entry with that MassstabName; duplicate names always go to the first
             // one.
             var position = bindingSource1.Find("MassstabName", comboMassstab.SelectedItem);
@@ -299,11 +299,11 @@ namespace Evdania.HE_Editor.Core
             }
             if (newNummer == 0)
             {
-                (currentEntity as GipsMassstabDO).PostfixMassstabName = "Neu";
+                currentEntity.PostfixMassstabName = "Neu";
             }
             else
             {
-                (currentEntity as GipsMassstabDO).PostfixMassstabName = "Neu(" + newNummer+")";
+                currentEntity.PostfixMassstabName = "Neu(" + newNummer+")";
             }
             
             // The combo must be rebuilt to show the new name; the rebuild jumps to the active

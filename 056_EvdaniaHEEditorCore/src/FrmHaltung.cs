@@ -22,11 +22,11 @@ namespace Evdania.HE_Editor.Core
         protected override void Init()
         {
             base.Init();
-            ucListeAngeschlFlaechen1.Init((currentEntity as RohrDO), ExtranSystem, bindingSource1);
-            this.ucListeAngeschlEEinleiter.Init((currentEntity as RohrDO), ExtranSystem, bindingSource1);
+            ucListeAngeschlFlaechen1.Init(currentEntity, ExtranSystem, bindingSource1);
+            this.ucListeAngeschlEEinleiter.Init(currentEntity, ExtranSystem, bindingSource1);
             if (currentEntity != null)
             {
-                (currentEntity as RohrDO).BerechneGesamtflaeche();
+                currentEntity.BerechneGesamtflaeche();
             }
 
             // The loss extension is shown first and then removed from the map, so its fields stay
@@ -66,7 +66,7 @@ namespace Evdania.HE_Editor.Core
         {
             if (currentEntity != null)
             {
-                RohrDO rohr = ((RohrDO)currentEntity);
+                RohrDO rohr = currentEntity;
 
                 //wenn keine Berechnung der Hydrogramme, dann "Regenspende Häufigkeit" ausgrauen
                 ucRegenspende.Enabled = false;
@@ -127,13 +127,13 @@ namespace Evdania.HE_Editor.Core
 
             if (currentEntity != null)
             {
-                (currentEntity as RohrDO).BerechneGesamtflaeche();
+                currentEntity.BerechneGesamtflaeche();
             }
             ucKanteProfil1.EntityChanged(currentEntity);
             ucRohr1.EntityChanged(currentEntity);
 
-            ucListeAngeschlFlaechen1.EntityChanged(currentEntity as RohrDO);
-            this.ucListeAngeschlEEinleiter.EntityChanged(currentEntity as RohrDO);
+            ucListeAngeschlFlaechen1.EntityChanged(currentEntity);
+            this.ucListeAngeschlEEinleiter.EntityChanged(currentEntity);
 
             panelIndividualkonzept.Enabled = chkIndividualkonzept.Checked;
             panelVerlustbeiwerte.Enabled = !chkIndividualkonzept.Checked;
@@ -165,10 +165,10 @@ namespace Evdania.HE_Editor.Core
             {
                 // Turning on the individual concept also sets the roughness approach, so the
                 // individual calculation works with the 1.5 value.
-                if ((currentEntity as RohrDO).Individualkonzept)
+                if (currentEntity.Individualkonzept)
                 {
                     //prüft, ob Rauheitsansatz IKZ? und nimmt dann für Individualisierung die 1,5mm
-                    (currentEntity as RohrDO).Rauigkeitsansatz = true;
+                    currentEntity.Rauigkeitsansatz = true;
                 }
             }
         }
@@ -180,32 +180,32 @@ namespace Evdania.HE_Editor.Core
 
         private void cmdAnzEinzelrohr_Click(object sender, EventArgs e)
         {
-            (currentEntity as RohrDO).CalcAnzEinzelrohre();
+            currentEntity.CalcAnzEinzelrohre();
         }
 
         private void cmdAnzRohrverb_Click(object sender, EventArgs e)
         {
-            (currentEntity as RohrDO).CalcAnzRohrVerbindungen();
+            currentEntity.CalcAnzRohrVerbindungen();
         }
 
         private void cmdAnzHausanschluss_Click(object sender, EventArgs e)
         {
-            (currentEntity as RohrDO).CalcAnzHausAnschl(EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlHausAnschluesse);
+            currentEntity.CalcAnzHausAnschl(EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlHausAnschluesse);
         }
 
         private void cmdAnzStrassenEinl_Click(object sender, EventArgs e)
         {
-            (currentEntity as RohrDO).CalcAnzStrassenAnschl(EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlStrassenAnschluesse);
+            currentEntity.CalcAnzStrassenAnschl(EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlStrassenAnschluesse);
         }
 
         private void cmdWinkelSchacht_Click(object sender, EventArgs e)
         {
-            (currentEntity as RohrDO).CalcWinkel();
+            currentEntity.CalcWinkel();
         }
 
         private void cmdAnzahlAll_Click(object sender, EventArgs e)
         {
-            (currentEntity as RohrDO).CalcAllIndividualkonzeptAnzahl(EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlHausAnschluesse, EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlStrassenAnschluesse);
+            currentEntity.CalcAllIndividualkonzeptAnzahl(EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlHausAnschluesse, EditorManager.Manager.Einstellungen.HaltungVerlust.AnzahlStrassenAnschluesse);
         }
 
         private void tab_SelectedIndexChanged(object sender, EventArgs e)
@@ -218,11 +218,11 @@ namespace Evdania.HE_Editor.Core
 
             try
             {
-                sim.CheckRohr(currentEntity as RohrDO);
+                sim.CheckRohr(currentEntity);
 
                 //alle Haltungen aktualisieren, mit der die Haltung verbunden ist oberhalb
                 //Andernfalls sind die Verluste Austrittsve oder Eintrittsverl in der aktuellen Haltung falsch.
-                List<BusinessEntity> haltungen = (currentEntity as RohrDO).SchachtObenRef.ListRefs.Where(n => n is RohrDO).Cast<BusinessEntity>().ToList();
+                List<BusinessEntity> haltungen = currentEntity.SchachtObenRef.ListRefs.Where(n => n is RohrDO).Cast<BusinessEntity>().ToList();
 
                 // Upstream pipes are only checked when the upper manhole has more than two
                 // connected pipes; with two or fewer the current pipe's coefficients are
@@ -257,7 +257,7 @@ namespace Evdania.HE_Editor.Core
                     }
                 }
 
-                (currentEntity as RohrDO).CalcAllVerlustbeiwerte();
+                currentEntity.CalcAllVerlustbeiwerte();
             }
             catch (Exception ex)
             {
@@ -273,7 +273,7 @@ namespace Evdania.HE_Editor.Core
 
             try
             {
-                (currentEntity as RohrDO).CalcBetrieblichRauheit();
+                currentEntity.CalcBetrieblichRauheit();
             }
             catch (Exception ex)
             {
@@ -291,7 +291,7 @@ namespace Evdania.HE_Editor.Core
 
             try
             {
-                RohrDO rohr = (currentEntity as RohrDO);
+                RohrDO rohr = currentEntity;
                 ExtranSimulationManager sim = new ExtranSimulationManager();
 
                 sim.CheckRohr(rohr);

@@ -44,7 +44,7 @@ public partial class FrmModellgeneratorparametersatz : FrmObjektdialogModellgene
         {
             // If currentEntity is not a ModellgeneratorparametersatzDO, the "as" cast passes null
             // to the task provider.
-            await taskProvider.GetCreateModelTask(currentEntity as ModellgeneratorparametersatzDO);
+            await taskProvider.GetCreateModelTask(currentEntity);
         }
         catch (Exception ex)
         {

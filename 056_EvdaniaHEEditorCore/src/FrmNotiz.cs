@@ -16,7 +16,7 @@ namespace Evdania.HE_Editor.Core
     {
         #region Properties
 
-        private NotizDO Notiz => currentEntity as NotizDO;
+        private NotizDO Notiz => currentEntity;
 
         #endregion Properties
 

@@ -65,7 +65,7 @@ namespace Evdania.HE_Editor.Core
             {
                 // The "as" cast yields null if the entity is not a RegelDO, and the following
                 // Parse call would then throw outside the try block.
-                RegelDO regdo = currentEntity as RegelDO;
+                RegelDO regdo = currentEntity;
 
                 bool success = false;
                 try

@@ -147,9 +147,9 @@ namespace Evdania.HE_Editor.Core
             Cursor = Cursors.WaitCursor;
             // The entity's absolute path is only used as the dialog's start folder; SelectFolder
             // falls back to the current directory if it is empty or missing.
-            if (SelectFolder(Properties.Resources.AuswahlVerzeichnis, ((RegenrasterDO)this.currentEntity).AbsoluterVerzeichnisPfad, ref folder))
+            if (SelectFolder(Properties.Resources.AuswahlVerzeichnis, currentEntity.AbsoluterVerzeichnisPfad, ref folder))
             {
-                var mdo = (RegenrasterDO)this.currentEntity;
+                var mdo = currentEntity;
                 // Stored relative to the model database directory.
                 var relativePath = Evdania.Extran.Database.HelperClass.GetRelativpfad(ExtranSystem.ModelDatabase.DatabaseDirectory, folder);
                 mdo.Verzeichnispfad = relativePath;
@@ -249,7 +249,7 @@ namespace Evdania.HE_Editor.Core
 				// Methode SafeShow...() nur nach manueller Eingabe und nicht nach Änderung der Parameter in Fenster FrmRegenrasterPosition aufrufen
 				isWaiting = true;
 				// Fenster nur anzeigen, wenn es Verwendungen in HysteParametersätzen dazu gibt
-				using (var dialog = new FrmRegenrasterPosition(currentEntity as RegenrasterDO))
+				using (var dialog = new FrmRegenrasterPosition(currentEntity))
 				{
 					dialog.ShowDialog();
 				}
@@ -422,7 +422,7 @@ namespace Evdania.HE_Editor.Core
 				{
 					_position2 = new Coordinate(x, y);
 					// calculate Translation
-					var raster = currentEntity as RegenrasterDO;
+					var raster = currentEntity;
 					// The shift is added to the existing offset, so repeated shifts add up.
 					// Example: a first click at (100, 200) and a second at (130, 190) add 30 to X
 					// and -10 to Y.

@@ -46,7 +46,7 @@ namespace Evdania.HE_Editor.Core
         {
             base.btnNeu_Click(sender, e);
             // Only newly added series are marked as model rain.
-            if (currentEntity as RegenreiheDO is RegenreiheDO bf)
+            if (currentEntity is RegenreiheDO bf)
             {
                 bf.Modellregen = true;
             }

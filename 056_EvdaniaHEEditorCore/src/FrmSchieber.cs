@@ -131,7 +131,7 @@ namespace Evdania.HE_Editor.Core
                 return;
             // Opened modeless, so several curve windows can be open at once; the cast yields null
             // if the entity is not a SchieberDO.
-            var form = new FrmKennlinieSonderbauwerke(this.currentEntity as SchieberDO)
+            var form = new FrmKennlinieSonderbauwerke(currentEntity)
             {
                 Icon = this.Icon
             };

@@ -50,7 +50,7 @@ namespace Evdania.HE_Editor.Core
             _targetSystem = targetSystem;
             InitializeComponent();
 
-            Text = string.Format(Resources.DmObjectImportCaption,(object) description);
+            Text = string.Format(Resources.DmObjectImportCaption, description);
 
             listView1.SizeChanged += new EventHandler(listView1_SizeChanged);
             // Called once here so the column fits the list before the first resize event.
@@ -145,7 +145,7 @@ namespace Evdania.HE_Editor.Core
                 manager.ExtranSystem.ValidateAll();
 
                 // This is null when the source system is not an ExtranSystem.
-                SourceLastOpenedGipsVersion = int.TryParse((manager.ExtranSystem as Evdania.Extran.Data.DataObjects.ExtranSystem)?.GetVariable("LastOpenedGipsVersion"), out int version) ? version : (int?)null;
+                SourceLastOpenedGipsVersion = int.TryParse((manager.ExtranSystem as Evdania.Extran.Data.DataObjects.ExtranSystem)?.GetVariable("LastOpenedGipsVersion"), out int version) ? version : null;
 
                 var objects = from ent in manager.ExtranSystem.EntityList where _types.Contains(ent.Value.GetType()) select new ListWrapper(ent.Value.Name, ent.Value);
                 _listLayer = (from var in manager.ExtranSystem.GetEnum<GipsLayerDO>() select var).ToList();
@@ -239,20 +239,20 @@ namespace Evdania.HE_Editor.Core
                 _targetSystem.GetList<GipsLineConfigurationDO>().ForEach(
                     en => 
                     {
-                        if (!string.IsNullOrWhiteSpace(en.FlowDirectionArrow) && en.FlowDirectionArrow.Equals(((EvdaniaObjektDO)gipsArrowConfiguration).Name))
+                        if (!string.IsNullOrWhiteSpace(en.FlowDirectionArrow) && en.FlowDirectionArrow.Equals(gipsArrowConfiguration.Name))
                         {
                             en.FlowDirectionArrowRef = gipsArrowConfiguration;
                             if (!newAndChanged.Contains(en))
                             {
-                                newAndChanged.Add(en as EvdaniaObjektDO);
+                                newAndChanged.Add(en);
                             }
                         }
-                        if (!string.IsNullOrWhiteSpace(en.InclineArrow) && en.InclineArrow.Equals(((EvdaniaObjektDO)gipsArrowConfiguration).Name))
+                        if (!string.IsNullOrWhiteSpace(en.InclineArrow) && en.InclineArrow.Equals(gipsArrowConfiguration.Name))
                         {
                             en.InclineArrowRef = gipsArrowConfiguration;
                             if (!newAndChanged.Contains(en))
                             {
-                                newAndChanged.Add(en as EvdaniaObjektDO);
+                                newAndChanged.Add(en);
                             }
                         }
                     }

@@ -153,12 +153,12 @@ namespace Evdania.HE_Editor.Core
             }
             else
             {
-                SpeicherschachtDO speicherschachtDO = currentEntity as SpeicherschachtDO;
+                SpeicherschachtDO speicherschachtDO = currentEntity;
                 bool IstSpeicherschacht = (speicherschachtDO.Typ == Evdania.Extran.Simulation.ESpeicherschacht.Schacht);
                 ucSpeicherschacht1.EnableControls(IstSpeicherschacht);
                 if (IstSpeicherschacht)
                 {
-                    (currentEntity as SpeicherschachtDO).HoeheVollfuellung = (currentEntity as SpeicherschachtDO).Gelaendehoehe;
+                    currentEntity.HoeheVollfuellung = currentEntity.Gelaendehoehe;
                 }
             }
         }
@@ -223,13 +223,13 @@ namespace Evdania.HE_Editor.Core
             // 
             // ucSpeicherschacht1
             // 
-            ((System.Windows.Forms.Control)(this.ucSpeicherschacht1.MyTabControl)).Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("ucSpeicherschacht1.MyTabControl.Dock")));
-            ((System.Windows.Forms.Control)(this.ucSpeicherschacht1.MyTabControl)).Location = ((System.Drawing.Point)(resources.GetObject("ucSpeicherschacht1.MyTabControl.Location")));
-            ((System.Windows.Forms.Control)(this.ucSpeicherschacht1.MyTabControl)).Margin = ((System.Windows.Forms.Padding)(resources.GetObject("ucSpeicherschacht1.MyTabControl.Margin")));
-            ((System.Windows.Forms.Control)(this.ucSpeicherschacht1.MyTabControl)).Name = "tabControl1";
+            ucSpeicherschacht1.MyTabControl.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("ucSpeicherschacht1.MyTabControl.Dock")));
+            ucSpeicherschacht1.MyTabControl.Location = ((System.Drawing.Point)(resources.GetObject("ucSpeicherschacht1.MyTabControl.Location")));
+            ucSpeicherschacht1.MyTabControl.Margin = ((System.Windows.Forms.Padding)(resources.GetObject("ucSpeicherschacht1.MyTabControl.Margin")));
+            ucSpeicherschacht1.MyTabControl.Name = "tabControl1";
             this.ucSpeicherschacht1.MyTabControl.SelectedIndex = 0;
-            ((System.Windows.Forms.Control)(this.ucSpeicherschacht1.MyTabControl)).Size = ((System.Drawing.Size)(resources.GetObject("ucSpeicherschacht1.MyTabControl.Size")));
-            ((System.Windows.Forms.Control)(this.ucSpeicherschacht1.MyTabControl)).TabIndex = ((int)(resources.GetObject("ucSpeicherschacht1.MyTabControl.TabIndex")));
+            ucSpeicherschacht1.MyTabControl.Size = ((System.Drawing.Size)(resources.GetObject("ucSpeicherschacht1.MyTabControl.Size")));
+            ucSpeicherschacht1.MyTabControl.TabIndex = ((int)(resources.GetObject("ucSpeicherschacht1.MyTabControl.TabIndex")));
             this.ucSpeicherschacht1.Name = "ucSpeicherschacht1";
             // 
             // FrmSpeicherschacht

@@ -47,7 +47,7 @@ namespace Evdania.HE_Editor.Core
 
             if (currentEntity != null)
             {
-                StoffgroesseDO stoffgroesseDO = currentEntity as StoffgroesseDO;
+                StoffgroesseDO stoffgroesseDO = currentEntity;
             }
         }
 
@@ -59,7 +59,7 @@ namespace Evdania.HE_Editor.Core
 
             if (currentEntity != null)
             {
-                StoffgroesseDO StoffgroesseDO = currentEntity as StoffgroesseDO;
+                StoffgroesseDO StoffgroesseDO = currentEntity;
 
             }
         }

@@ -290,7 +290,7 @@ namespace Evdania.HE_Editor.Core
             // Hilfsfkt. für einen Knoten wird überprüft was AuftragenFo lösche sollte
             void AddKnotenListrefs(KnotenDO knoten)
             {
-                foreach (BusinessEntity be in ((BusinessEntity)knoten).ListRefs)
+                foreach (BusinessEntity be in knoten.ListRefs)
                 {
                     if (be is AussengebietDO )
                     {
@@ -321,7 +321,7 @@ namespace Evdania.HE_Editor.Core
                         }
                         // Only these element types are deleted with the pipe. Other references are
                         // left to DeleteRange.
-                        foreach (BusinessEntity be in ((BusinessEntity)haltung).ListRefs)
+                        foreach (BusinessEntity be in haltung.ListRefs)
                         {
                             if (be is EinzeleinleiterDO || be is FlaecheDO || be is RegenwasserbehandlungDO
                                 || be is GipsEinzugsflaecheDO || be is FlurstueckDO)
@@ -574,7 +574,7 @@ namespace Evdania.HE_Editor.Core
             // 
             this.ctrlColorPicker1.ByLayer = false;
             this.ctrlColorPicker1.Color = System.Drawing.Color.Black;
-            this.ctrlColorPicker1.ColorIndex = ((short)(-1));
+            this.ctrlColorPicker1.ColorIndex = -1;
             resources.ApplyResources(this.ctrlColorPicker1, "ctrlColorPicker1");
             this.ctrlColorPicker1.Name = "ctrlColorPicker1";
             // 

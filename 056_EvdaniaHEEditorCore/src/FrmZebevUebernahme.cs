@@ -132,7 +132,7 @@ namespace Evdania.HE_Editor.Core
                     {
                         continue;
                     }
-                    double? breiteNeu = max.BerechneteBreite > 0 ? max.BerechneteBreite : (double?)null;
+                    double? breiteNeu = max.BerechneteBreite > 0 ? max.BerechneteBreite : null;
                     bool geaendert = rohr.Geometrie1 != max.BerechneteHoehe || (breiteNeu.HasValue && rohr.Geometrie2 != breiteNeu);
                     zeilen.Add(Tuple.Create(rohr, max));
                     grid.Rows.Add(geaendert, rohr.Name, rohr.Profiltyp.ToString(), rohr.Geometrie1, max.BerechneteHoehe,

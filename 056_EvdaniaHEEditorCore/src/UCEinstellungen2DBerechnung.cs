@@ -86,9 +86,9 @@ namespace Evdania.HE_Editor.Core
             {
                 numMinWasserstand.DecimalValue = (decimal)0.1;
             }
-            if (numMinWasserstand.DecimalValue > (decimal)25)
+            if (numMinWasserstand.DecimalValue > 25)
             {
-                numMinWasserstand.DecimalValue = (decimal)25;
+                numMinWasserstand.DecimalValue = 25;
             }
         }
 
@@ -96,7 +96,7 @@ namespace Evdania.HE_Editor.Core
         {
             // While typing, an out-of-range value only shows an error and is not corrected, so
             // intermediate input such as "0." stays editable.
-            if (numMinWasserstand.DecimalValue < (decimal)0.1 || numMinWasserstand.DecimalValue > (decimal)25)
+            if (numMinWasserstand.DecimalValue < (decimal)0.1 || numMinWasserstand.DecimalValue > 25)
             {
                 m_errorProvider.SetError(numMinWasserstand, string.Format(Resources.MeldungErlaubterWertebereich, string.Format("{0} mm", 0.1), string.Format("{0} mm", 25)));
                 return;

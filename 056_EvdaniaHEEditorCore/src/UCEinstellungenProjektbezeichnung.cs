@@ -29,7 +29,7 @@ namespace Evdania.HE_Editor.Core
         {
           // The project name is a property of the system object, while the comment is stored as a
           // variable; the two are loaded and saved through different paths.
-          txtProjektbezeichnung.Text = ((EvdaniaSystem)ExtranSystem).Projektbezeichnung;
+          txtProjektbezeichnung.Text = ExtranSystem.Projektbezeichnung;
 
           string value = string.Empty;
           // With no stored comment the text box keeps its designer default instead of being
@@ -45,7 +45,7 @@ namespace Evdania.HE_Editor.Core
 
         protected override bool SaveToDB()
         {
-          ((EvdaniaSystem)ExtranSystem).Projektbezeichnung = txtProjektbezeichnung.Text;
+            ExtranSystem.Projektbezeichnung = txtProjektbezeichnung.Text;
           SetVariableValue("Kommentar", txtKommentar.Text);
           return true;
         }

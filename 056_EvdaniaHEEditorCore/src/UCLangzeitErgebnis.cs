@@ -848,7 +848,7 @@ namespace Evdania.HE_Editor.Core
                 if (MessageBox.Show(Properties.Resources.FrageBatchBeenden, Properties.Resources.Frage,
                   MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    (this.CurrentEntity as LangzeitParametersatzDO as SerienParametersatzDO).BatchStoppen();
+                    (this.CurrentEntity as LangzeitParametersatzDO).BatchStoppen();
                     // The button stays disabled until DoAktualisierung reads BatchIsRunning again.
                     this.btnBatchBeenden.Enabled = false;
                 }

@@ -37,10 +37,10 @@ namespace Evdania.HE_Editor.Core
                     // The area is cast and captured before the assignment starts, so the callback
                     // writes into this entity even if CurrentEntity changes meanwhile.
                     var flaeche = (FlaecheDO)CurrentEntity;
-                    customActions.StartAssignment((Action<RohrDO>)((RohrDO rohr) =>
+                    customActions.StartAssignment((RohrDO rohr) =>
                     {
                         flaeche.HaltungRef = rohr;
-                    }));
+                    });
                 }
                 else
                 {
@@ -68,10 +68,10 @@ namespace Evdania.HE_Editor.Core
                 if (customActions != null)
                 {
                     var flaeche = (FlaecheDO)CurrentEntity;
-                    customActions.StartAssignment((Action<RegenwasserbehandlungDO>)((RegenwasserbehandlungDO rwb) =>
+                    customActions.StartAssignment((RegenwasserbehandlungDO rwb) =>
                     {
                         flaeche.RegenwasserbehandlungRef = rwb;
-                    }));
+                    });
                 }
                 else
                 {

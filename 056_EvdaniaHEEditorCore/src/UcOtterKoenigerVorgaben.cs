@@ -40,7 +40,7 @@ namespace Evdania.HE_Editor.Core
 
         // Only a newly added record may switch away from Kostra; existing records keep their
         // stored choice.
-        if (((BaseEntity)CurrentEntity).StateModelDB == BaseEntity.ERecordState.Created)
+        if (CurrentEntity.StateModelDB == BaseEntity.ERecordState.Created)
         {
           // Without any Kostra record in the database, a new parameter set starts with manual
           // entry instead.

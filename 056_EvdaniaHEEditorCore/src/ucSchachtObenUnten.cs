@@ -51,7 +51,7 @@ namespace Evdania.HE_Editor.Core
                     KanteDO kante = (KanteDO)currentEntity;
                     // The assignment is deferred. The lambda keeps this pipe and sets its upper
                     // manhole only when a node is later picked through the custom actions.
-                    objektDialogCustomActions.StartAssignment<KnotenDO>(((Action<KnotenDO>)(knoten => kante.SchachtObenRef = knoten)));
+                    objektDialogCustomActions.StartAssignment<KnotenDO>(knoten => kante.SchachtObenRef = knoten);
                 }
                 else
                     await HelperClassDialog.SetSchachtRef(currentEntity, "SchachtOben", (this.ParentForm));
@@ -74,7 +74,7 @@ namespace Evdania.HE_Editor.Core
                 if (objektDialogCustomActions is not null)
                 {
                     KanteDO kante = (KanteDO)currentEntity;
-                    objektDialogCustomActions.StartAssignment<KnotenDO>(((Action<KnotenDO>)(knoten => kante.SchachtUntenRef = knoten)));
+                    objektDialogCustomActions.StartAssignment<KnotenDO>(knoten => kante.SchachtUntenRef = knoten);
                 }
                 else
                     await HelperClassDialog.SetSchachtRef(currentEntity, "SchachtUnten", (this.ParentForm));
@@ -97,11 +97,11 @@ namespace Evdania.HE_Editor.Core
             IObjektDialogCustomActions objektDialogCustomActions = (this.ParentForm as IFrmObjektDialog)?.CustomActions;
             // The swap is wrapped in Started/Ended so the dialog treats it as one user action.
             // Nothing is recorded if the entity is not a KanteDO or the user declines.
-            objektDialogCustomActions?.UserInteractionStarted(((object)currentEntity), Resources.SchaechteTauschen);
+            objektDialogCustomActions?.UserInteractionStarted(currentEntity, Resources.SchaechteTauschen);
             kanteDo.SchaechteTauschen();
             if (objektDialogCustomActions is null)
                 return;
-            objektDialogCustomActions.UserInteractionEnded(((object)currentEntity), Resources.SchaechteTauschen, Resources.SchaechteTauschen);
+            objektDialogCustomActions.UserInteractionEnded(currentEntity, Resources.SchaechteTauschen, Resources.SchaechteTauschen);
         }
 
         public void OnEntityPropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -104,7 +104,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
 		{
 			// Turns the selected page's Tag back into the tab enum. This relies on the constructor
 			// setting every page's Tag to an int first, and a page without a Tag would throw here.
-			return (GruppenAssiTabs)(int)(int.Parse(this.tabCtl.TabPages[this.tabCtl.SelectedIndex].Tag.ToString()));
+			return (GruppenAssiTabs)int.Parse(this.tabCtl.TabPages[this.tabCtl.SelectedIndex].Tag.ToString());
 		}
 
 		private void cmdCreateSoBauGruppe_Click(object sender, EventArgs e)

@@ -33,7 +33,7 @@ namespace Evdania.HE_Editor.Core.Assistenten
             var language = HelperClassGeneral.GetCurrenLanguage() == ESprache.Englisch
                                ? ""
                                : HelperClassBase.Sprache2LanguageTag(ESprache.Deutsch);
-            quellenRisikoklassen = (QuellenRisikoklassen)QuellenRisikoklassen.GetNewInstance(language);
+            quellenRisikoklassen = QuellenRisikoklassen.GetNewInstance(language);
             // Without sources, Init is skipped; the combo and grid stay empty, and AktuelleQuelle
             // cannot be used.
             if (quellenRisikoklassen != null)

@@ -292,7 +292,7 @@ internal class EinfaerbenAssistentManager : IEinfaerbenAssistentManager
         if (anzahl > 0)
         {
             // Example: the values 2, 4 and 9 give a sum of 15, a count of 3 and a mean of 5.
-            _mittelwert = summe / (double)anzahl;
+            _mittelwert = summe / anzahl;
 
             statistikTextStringBuilder.AppendLine(string.Format("{0}\r\n{1:#,0.0000}\r\n", textResources.Miminum, _minValue));
             statistikTextStringBuilder.AppendLine(string.Format("{0}\r\n{1:#,0.0000}\r\n", textResources.Maximum, _maxValue));

@@ -73,14 +73,14 @@ namespace Evdania.HE_Editor.Core.IsyLtg
                     {
                         // The nullable node type is cast to Int32 to look up its display text in
                         // the catalogue.
-                        lblKnotenAblaufTyp.Text = EditorManager.Manager.Katalog.GetEnumString(typeof(EIsyKnotentyp), (Int32)aktLtg.KnotenAblaufRef.KnotenTyp.Value);
+                        lblKnotenAblaufTyp.Text = EditorManager.Manager.Katalog.GetEnumString(typeof(EIsyKnotentyp), aktLtg.KnotenAblaufRef.KnotenTyp.Value);
                     }
                 }
                 if (aktLtg.KnotenZulaufRef != null)
                 {
                     if (aktLtg.KnotenZulaufRef.KnotenTyp != null)
                     {
-                        lblKnotenZulaufTyp.Text = EditorManager.Manager.Katalog.GetEnumString(typeof(EIsyKnotentyp), (Int32)aktLtg.KnotenZulaufRef.KnotenTyp.Value);
+                        lblKnotenZulaufTyp.Text = EditorManager.Manager.Katalog.GetEnumString(typeof(EIsyKnotentyp), aktLtg.KnotenZulaufRef.KnotenTyp.Value);
                     }
                 }
             }
@@ -132,7 +132,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
         private void SetZuAblauf(Boolean ZuAblauf)
         {
             IsyStammKnotenTypeDO _ref = null;
-            IsyLeitungDO aktLtg = (this.currentEntity as IsyLeitungDO);
+            IsyLeitungDO aktLtg = currentEntity;
             // Without a current pipe there is nothing to assign, so the node search is not even
             // opened.
             if (aktLtg == null)

@@ -30,7 +30,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
         public void Go(IsyBauwerkDO bauwerk)
         {
             long? _bauwerkId = null;
-            object geom = bauwerk.Geometry2 as object;
+            object geom = bauwerk.Geometry2;
             double dSumPrKm = 0.0;
             string warning = "";
 

@@ -49,7 +49,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
 
             if (leitung.AnschlKantenTyp.HasValue)
             {
-                this.lblAnschlKantentyp.Text = EditorManager.Manager.Katalog.GetEnumString(typeof(EIsyKantentyp), (int)leitung.AnschlKantenTyp.Value);
+                this.lblAnschlKantentyp.Text = EditorManager.Manager.Katalog.GetEnumString(typeof(EIsyKantentyp), leitung.AnschlKantenTyp.Value);
             }
             else
             {
@@ -92,7 +92,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
             }
             // Picking the line itself as its own connection target is refused; the reference check
             // only catches the same object.
-            if ((object)leitung == (object)anschlussKante)
+            if (leitung == anschlussKante)
             {
                 MessageBox.Show("Auswahl der eigenen Leitung nicht möglich.");
                 return;

@@ -220,7 +220,7 @@ namespace Evdania.HE_Editor.Core.MessdatenImport
         private void btnBack_Click(object sender, EventArgs e)
         {
             // Momentane Page  = Momentan Page - 1
-            this._CurrentPage = (PageIndex)this._CurrentPage - 1;
+            this._CurrentPage = _CurrentPage - 1;
             // Page auswählen
             this.SelectPage(this._CurrentPage);
 
@@ -275,7 +275,7 @@ namespace Evdania.HE_Editor.Core.MessdatenImport
             }
 
             // Momentane Page  = Momentan Page + 1
-            this._CurrentPage = (PageIndex)this._CurrentPage + 1;
+            this._CurrentPage = _CurrentPage + 1;
 
             // Page auswählen
             this.SelectPage(this._CurrentPage);

@@ -391,8 +391,8 @@ namespace Evdania.HE_Editor.Core.MessdatenImport.AssistentPages
                 case ERegeln.BisZuEinemBestimmtenZeichenLoeschen: rdbBisZuEinemBestimmtenZeichenLoeschen.Checked = true; break;
             }
 
-            nudFesteAnzahlZeichenLoeschen_Vorne.Value = (decimal)formatBeschreibung.SpaltenUeberschriftDefinition.FesteAnzahlZeichenLoeschen_Vorne;
-            nudFesteAnzahlZeichenLoeschen_Hinten.Value = (decimal)formatBeschreibung.SpaltenUeberschriftDefinition.FesteAnzahlZeichenLoeschen_Hinten;
+            nudFesteAnzahlZeichenLoeschen_Vorne.Value = formatBeschreibung.SpaltenUeberschriftDefinition.FesteAnzahlZeichenLoeschen_Vorne;
+            nudFesteAnzahlZeichenLoeschen_Hinten.Value = formatBeschreibung.SpaltenUeberschriftDefinition.FesteAnzahlZeichenLoeschen_Hinten;
             txtBisZeichenLoeschen_Vorne.Text = formatBeschreibung.SpaltenUeberschriftDefinition.BisZuEinemBestimmtenZeichenLoeschen_Vorne;
             txtBisZeichenLoeschen_Hinten.Text = formatBeschreibung.SpaltenUeberschriftDefinition.BisZuEinemBestimmtenZeichenLoeschen_Hinten;
             // While time zone selection is disabled the combo box stays empty. When enabled, a

@@ -45,7 +45,7 @@ namespace Evdania.HE_Editor.Core.Windows.ViewModels
         // InvalidOperationException when DialogResult is set on a window not shown modally.
         return new RelayCommand(_ => true, (object wnd) =>
         {
-          (Window as Window).DialogResult = true;
+          Window.DialogResult = true;
           Window.Close();
         });
       }

@@ -258,7 +258,7 @@ namespace ThiessenGeometry
 
                 foreach (Polygon polygon in InternalShape.Geometries)
                 {
-                    if (!((LineString) polygon.Shell).IsClosed)
+                    if (!polygon.Shell.IsClosed)
                     {
                         return false;
                     }

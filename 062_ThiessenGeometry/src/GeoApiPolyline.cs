@@ -71,7 +71,7 @@ namespace ThiessenGeometry
 
 		public override bool IsEqualToPolyline(IEnginePolyline otherPolyline)
 		{
-			return InternalShape.EqualsTopologically((Geometry)((GeoApiPolyline)otherPolyline).InternalShape);
+			return InternalShape.EqualsTopologically(((GeoApiPolyline)otherPolyline).InternalShape);
 		}
 
 		public override IEnumerable<IEnginePoint> GetCrossingPoints(IEnginePolyline other)
@@ -79,7 +79,7 @@ namespace ThiessenGeometry
 			// The intersection may be a point, a multipoint or shared line pieces; every
 			// coordinate of it is yielded, so an overlap yields its vertices rather than a single
 			// point.
-			Geometry hitResult = (Geometry)InternalShape.Intersection((Geometry)((GeoApiPolyline)other).InternalShape);
+			Geometry hitResult = InternalShape.Intersection(((GeoApiPolyline)other).InternalShape);
 			for (int i = 0; i < hitResult.Coordinates.Length; i++)
 			{
 				Coordinate coord = hitResult.Coordinates[i];
@@ -185,7 +185,7 @@ namespace ThiessenGeometry
 
 		public override bool IsCrossingPolyline(IEnginePolyline otherPolyline)
 		{
-			return InternalShape.Crosses((Geometry)((GeoApiPolyline)otherPolyline).InternalShape);
+			return InternalShape.Crosses(((GeoApiPolyline)otherPolyline).InternalShape);
 		}
 
 		public Geometry Geometry { get { return InternalShape; } }

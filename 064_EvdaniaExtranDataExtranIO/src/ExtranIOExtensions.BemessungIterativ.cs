@@ -918,7 +918,7 @@ namespace Evdania.Extran.Data.ExtranIO
                         // entry is large enough, the diameter stays unchanged.
                         if (!(haltung.Geometrie1MM > geom))
                         {
-                            haltung.Geometrie2MM = haltung.Geometrie1MM = (double)geom;
+                            haltung.Geometrie2MM = haltung.Geometrie1MM = geom;
                             break;
                         }
                     }

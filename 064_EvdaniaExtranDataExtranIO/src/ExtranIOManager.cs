@@ -178,7 +178,7 @@ namespace Evdania.Extran.Data.ExtranIO
             // Every occurrence of ".net" in the path is replaced, not just the extension, so
             // "a.net/b.net" becomes "a.inp/b.inp"; a name without ".net" overwrites its own input
             // file.
-            Export.SWMMDatei(dateiname.Replace(".net", ".inp"), extranParameter, (HystemParametersatzDO)null);
+            Export.SWMMDatei(dateiname.Replace(".net", ".inp"), extranParameter, null);
         }
 
         /// <summary>

@@ -233,7 +233,7 @@ namespace Evdania.Extran.Data.ExtranIO
                     import.Parametersatz.LaufendeAusgabedateiAlt = null;
                     import.Parametersatz.LaufendeAusgabedateiCSV = null;
                 }
-                ((BaseEntity)import.Parametersatz).Validate();
+                import.Parametersatz.Validate();
             }
 
             return import.Parametersatz;
@@ -251,7 +251,7 @@ namespace Evdania.Extran.Data.ExtranIO
 
             if (import.Parametersatz != null)
             {
-                ((BaseEntity)import.Parametersatz).Validate();
+                import.Parametersatz.Validate();
             }
 
             return import.Parametersatz;
@@ -269,7 +269,7 @@ namespace Evdania.Extran.Data.ExtranIO
 
             if (import.Parametersatz != null)
             {
-                ((BaseEntity)import.Parametersatz).Validate();
+                import.Parametersatz.Validate();
             }
 
             return import.Parametersatz;
@@ -288,7 +288,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 {
                     import.Parametersatz.LaufendeAusgabedateiCSV = null;
                 }
-                ((BaseEntity)import.Parametersatz).Validate();
+                import.Parametersatz.Validate();
             }
 
             return import.Parametersatz;
@@ -361,7 +361,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 {
                     import.Parametersatz.LaufendeAusgabedateiCSV = null;
                 }
-                ((BaseEntity)import.Parametersatz).Validate();
+                import.Parametersatz.Validate();
             }
 
             return import.Parametersatz;
@@ -398,7 +398,7 @@ namespace Evdania.Extran.Data.ExtranIO
                 {
                     import.Parametersatz.LaufendeAusgabedateiCSV = null;
                 }
-                ((BaseEntity)import.Parametersatz).Validate();
+                import.Parametersatz.Validate();
             }
 
             return import.Parametersatz;
@@ -416,7 +416,7 @@ namespace Evdania.Extran.Data.ExtranIO
 
             if (import.Parametersatz != null)
             {
-                ((BaseEntity) import.Parametersatz).Validate();
+                import.Parametersatz.Validate();
             }
 
             return import.Parametersatz;

@@ -183,7 +183,7 @@ namespace Evdania.Extran.Data.ExtranIO
       // this.
       if (ExtranSystem.ReportDatabase.IsOpen & copyHyspar)
       {
-        var newhysparDO = ((HystemParametersatzDO)hyspar.Copy<HysParParametersatzDO>()).Convert<HystemParametersatzDO>();
+        var newhysparDO = hyspar.Copy<HysParParametersatzDO>().Convert<HystemParametersatzDO>();
         newhysparDO.Name = hyspar.Name;
         newhysparDO.ExportToResultDB(ExtranSystem.ReportDatabase);
       }

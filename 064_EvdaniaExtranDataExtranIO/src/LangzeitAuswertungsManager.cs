@@ -224,7 +224,7 @@ namespace Evdania.Extran.Data.ExtranIO
                         bilanzBauwerk.Value.DrosselabflussEntlastungStart /= bilanzBauwerk.Value.EreignisseUeberlauf;
                     }
 
-                    BauwerkDO bauwerk = bauwerkListe.Find(b => ((EvdaniaObjektDO)b).Name.Equals(bilanzBauwerk.Value.Bauwerk));
+                    BauwerkDO bauwerk = bauwerkListe.Find(b => b.Name.Equals(bilanzBauwerk.Value.Bauwerk));
 
                     if (bauwerk != null)
                     {
@@ -285,7 +285,7 @@ namespace Evdania.Extran.Data.ExtranIO
                     // Otherwise the accumulated dry-weather concentration is averaged over the
                     // evaluated events. Find returns null for an unknown structure and the
                     // property access then throws.
-                    double twKonzentrationZulauf = bauwerkListe.Find(b => ((EvdaniaObjektDO)b).Name.Equals(bilanzBauwerkStoff.Value.Bauwerk)).TwKonzentrationAblauf ?? lbBilanzBauwerkStoff.KumTWKonzentrationDrosselabfluss / anzahlAusgewertet;
+                    double twKonzentrationZulauf = bauwerkListe.Find(b => b.Name.Equals(bilanzBauwerkStoff.Value.Bauwerk)).TwKonzentrationAblauf ?? lbBilanzBauwerkStoff.KumTWKonzentrationDrosselabfluss / anzahlAusgewertet;
 
                     // The mixing ratio is (inflow concentration - overflow concentration) /
                     // overflow concentration. Example: (500 - 100) / 100 = 4. A zero overflow
@@ -319,7 +319,7 @@ namespace Evdania.Extran.Data.ExtranIO
         /// </summary>
         private void RekursivKumuliertErmittlung(HashSet<BauwerkDO> bereitsBeruecksichtigteBauwerke, BauwerkVorgaengerNachfolgerDO bwVN, List<BauwerkDO> bauwerke, LZBilanzBauwerk bilanzBauwerk)
         {
-            BauwerkDO vorGaenger = bauwerke.Find((b => ((EvdaniaObjektDO)b).Name.Equals(bwVN.BauwerkVorgaengerNachfolger)));
+            BauwerkDO vorGaenger = bauwerke.Find((b => b.Name.Equals(bwVN.BauwerkVorgaengerNachfolger)));
 
             if (vorGaenger != null)
             {

@@ -423,7 +423,7 @@ namespace Evdania.Extran.Data.ExtranIO
 			ExtranSystem.DeleteAllBut<ZebevParametersatzDO>(ZebevParameter);
 			VariablenDO.SetVariable(ExtranSystem, "ModelDatabaseName", ExtranSystem.ModelDatabaseName);
 			VariablenDO.SetSimulationsumgebung(ExtranSystem);
-			ErzeugeReportDB((string)null);
+			ErzeugeReportDB(null);
 			// Validation is skipped here and done after CheckDemolimit instead, so the demo limit
 			// is checked first.
 			DatenimportTeil2(false);

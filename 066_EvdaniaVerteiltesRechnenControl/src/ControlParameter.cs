@@ -52,13 +52,13 @@ namespace Evdania.VerteiltesRechnen.Control
                         // element's own external name, so that path may be added once per such
                         // element.
                         if (m.SimulationDatenquelle==Messelement.ESimulationDatenquelle.Extern_CSV)
-                        { moreFiles.Add(("ControlParameter", ((Simulationselement)m).ExternerName)); }
+                        { moreFiles.Add(("ControlParameter", m.ExternerName)); }
                         else if(m.SimulationDatenquelle == Messelement.ESimulationDatenquelle.DataFile)
                         {
                             moreFiles.Add(("ControlParameter", open.ControlParameter.Regelinterpreter.ControlParameter.DataFile));
                         }
                         else
-                        { moreFiles.Add(("ControlParameter", ((Simulationselement)m).ExternerName)); }
+                        { moreFiles.Add(("ControlParameter", m.ExternerName)); }
                     }
                 }
             }

@@ -75,7 +75,7 @@ namespace Evdania.Basestructures
         public int ColVal
         {
             get { return Color?.ToArgb() ?? -1; }
-            set { Color = value == -1 ? (System.Drawing.Color?)null : System.Drawing.Color.FromArgb(value); }
+            set { Color = value == -1 ? null : System.Drawing.Color.FromArgb(value); }
         }
 
         /// <summary>

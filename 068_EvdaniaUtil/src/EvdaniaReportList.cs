@@ -32,7 +32,7 @@ namespace Evdania.Util
         /// </summary>
         public IEnumerator GetEnumerator()
         {
-            return (IEnumerator)m_list.GetEnumerator();
+            return m_list.GetEnumerator();
         }
         public EvdaniaReportItem this[int index]
         {

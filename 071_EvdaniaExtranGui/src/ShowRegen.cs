@@ -68,7 +68,7 @@ namespace Evdania.Extran.Gui
                 {
                     DataRow zeile = res.NewRow();
                     res.Rows.Add(zeile);
-                    zeile[0] = wert != null ? (object)wert : System.DBNull.Value;
+                    zeile[0] = wert != null ? wert : System.DBNull.Value;
                     zeile[1] = max.AddMinutes(regen.Intervallbreite);
                 }
             }

@@ -56,13 +56,13 @@ namespace Evdania.Extran.Gui
             DateTime? letzter = null;
             foreach (var zeitwert in regen.Niederschlag)
             {
-                tabelle.Rows.Add(zeitwert.Value.HasValue ? (object)zeitwert.Value.Value : DBNull.Value, zeitwert.Key);
+                tabelle.Rows.Add(zeitwert.Value.HasValue ? zeitwert.Value.Value : DBNull.Value, zeitwert.Key);
                 wert = zeitwert.Value;
                 letzter = zeitwert.Key;
             }
             if (AppendLastBlock && letzter.HasValue)
             {
-                tabelle.Rows.Add(wert.HasValue ? (object)wert.Value : DBNull.Value, letzter.Value.AddMinutes(regen.Intervallbreite));
+                tabelle.Rows.Add(wert.HasValue ? wert.Value : DBNull.Value, letzter.Value.AddMinutes(regen.Intervallbreite));
             }
             return true;
         }

@@ -96,7 +96,7 @@ namespace Extran.Data.Control
 							// A measurement whose data is not valid is replaced by a failure
 							// element, so the list keeps one entry per configured element and the
 							// positions stay aligned.
-							messelemente.Add(messdaten.Valid ? (IControlMesselement)messdaten : new AusfallMesselement());
+							messelemente.Add(messdaten.Valid ? messdaten : new AusfallMesselement());
 						}
 						break;
 					case ControlMesselementDO.ETypControlMesselement.Durchfluss:
@@ -110,7 +110,7 @@ namespace Extran.Data.Control
 						{
 							// Messwert wird über bat-File vor Simulationsstart bereitgestellt
 							var messdaten = new MessdatenMesselement(me.Name, me.Zeitversatz);
-							messelemente.Add(messdaten.Valid ? (IControlMesselement)messdaten : new AusfallMesselement());
+							messelemente.Add(messdaten.Valid ? messdaten : new AusfallMesselement());
 						}
 						break;
 					case ControlMesselementDO.ETypControlMesselement.Guete1:
@@ -143,7 +143,7 @@ namespace Extran.Data.Control
 						{
 							// Messwert wird über bat-File vor Simulationsstart bereitgestellt
 							var messdaten = new MessdatenMesselement(me.Name, me.Zeitversatz);
-							messelemente.Add(messdaten.Valid ? (IControlMesselement)messdaten : new AusfallMesselement());
+							messelemente.Add(messdaten.Valid ? messdaten : new AusfallMesselement());
 						}
 						break;
 
@@ -161,15 +161,15 @@ namespace Extran.Data.Control
 						break;
 					case ControlMesselementDO.ETypControlMesselement.NiederschlagsintensitaetMesselement:
 						var messelement = new MessdatenMesselement(me.Name, me.Zeitversatz);
-						messelemente.Add(messelement.Valid ? (IControlMesselement)messelement : new AusfallMesselement());
+						messelemente.Add(messelement.Valid ? messelement : new AusfallMesselement());
 						break;
 					case ControlMesselementDO.ETypControlMesselement.Abfluss:
 						var messElement2 = new MessdatenMesselement(me.Name, me.Zeitversatz);
-						messelemente.Add(messElement2.Valid ? (IControlMesselement)messElement2 : new AusfallMesselement());
+						messelemente.Add(messElement2.Valid ? messElement2 : new AusfallMesselement());
 						break;
 					case ControlMesselementDO.ETypControlMesselement.Abflusselement_S112:
 						var messElement3 = new MessdatenMesselement(me.Name, me.Zeitversatz);
-						messelemente.Add(messElement3.Valid ? (IControlMesselement)messElement3 : new AusfallMesselement());
+						messelemente.Add(messElement3.Valid ? messElement3 : new AusfallMesselement());
 						break;
 
 					// Types not listed here add nothing to any list.

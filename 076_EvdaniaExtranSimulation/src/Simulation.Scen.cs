@@ -342,20 +342,20 @@ namespace Evdania.Extran.Simulation
         /// </summary>
         public IQReglerDTO Add(IQRegler rohr)
         {
-            return new QReglerDTO(CreateQRegler(((IRohr)rohr).Name, ((IRohr)rohr).SchachtOben, ((IRohr)rohr).SchachtUnten,
-                (int)((IRohr)rohr).Profiltyp, ((IRohr)rohr).Sonderprofilbezeichnung, ((IRohr)rohr).Geometrie1, GetValue(((IRohr)rohr).Geometrie2), GetValue(((IRohr)rohr).Geometrie3), GetValue(((IRohr)rohr).Geometrie4), ((IRohr)rohr).Laenge,
-                ((IRohr)rohr).SohlhoeheOben, ((IRohr)rohr).SohlhoeheUnten, ((IRohr)rohr).Rauigkeitsansatz, ((IRohr)rohr).Rauigkeitsbeiwert, ((IRohr)rohr).FaktorTauMin,
-                GetValue(((IRohr)rohr).AustrittsverlustBer), GetValue(((IRohr)rohr).EintrittsverlustBer), GetValue(((IRohr)rohr).WandreibungsverlustBer), ((IRohr)rohr).Rueckschlagklappe, GetValue(((IRohr)rohr).Anzahl), GetValue(((IRohr)rohr).Anfangsdurchfluss), GetValue(((IRohr)rohr).MaximalerDurchfluss),
+            return new QReglerDTO(CreateQRegler(rohr.Name, rohr.SchachtOben, rohr.SchachtUnten,
+                (int)rohr.Profiltyp, rohr.Sonderprofilbezeichnung, rohr.Geometrie1, GetValue(rohr.Geometrie2), GetValue(rohr.Geometrie3), GetValue(rohr.Geometrie4), rohr.Laenge,
+                rohr.SohlhoeheOben, rohr.SohlhoeheUnten, rohr.Rauigkeitsansatz, rohr.Rauigkeitsbeiwert, rohr.FaktorTauMin,
+                GetValue(rohr.AustrittsverlustBer), GetValue(rohr.EintrittsverlustBer), GetValue(rohr.WandreibungsverlustBer), rohr.Rueckschlagklappe, GetValue(rohr.Anzahl), GetValue(rohr.Anfangsdurchfluss), GetValue(rohr.MaximalerDurchfluss),
                 GetValue(rohr.MaxRueckfluss), rohr.MaxRueckflussWieDurchfluss,
                 GetValue(rohr.Sollwert), rohr.Aenderungsmass, rohr.Ereignisbilanzierung, rohr.EreignisGrenzwertEnde, rohr.EreignisGrenzwertAnfang, rohr.EreignisTrenndauer));
         }
 
         public IHReglerDTO Add(IHRegler rohr)
         {
-            return new HReglerDTO(CreateHRegler(((IRohr)rohr).Name, ((IRohr)rohr).SchachtOben, ((IRohr)rohr).SchachtUnten,
-                (int)((IRohr)rohr).Profiltyp, ((IRohr)rohr).Sonderprofilbezeichnung, ((IRohr)rohr).Geometrie1, GetValue(((IRohr)rohr).Geometrie2), GetValue(((IRohr)rohr).Geometrie3), GetValue(((IRohr)rohr).Geometrie4), ((IRohr)rohr).Laenge,
-                ((IRohr)rohr).SohlhoeheOben, ((IRohr)rohr).SohlhoeheUnten, ((IRohr)rohr).Rauigkeitsansatz, ((IRohr)rohr).Rauigkeitsbeiwert, ((IRohr)rohr).FaktorTauMin,
-                GetValue(((IRohr)rohr).AustrittsverlustBer), GetValue(((IRohr)rohr).EintrittsverlustBer), GetValue(((IRohr)rohr).WandreibungsverlustBer), ((IRohr)rohr).Rueckschlagklappe, GetValue(((IRohr)rohr).Anzahl), GetValue(((IRohr)rohr).Anfangsdurchfluss), GetValue(((IRohr)rohr).MaximalerDurchfluss),
+            return new HReglerDTO(CreateHRegler(rohr.Name, rohr.SchachtOben, rohr.SchachtUnten,
+                (int)rohr.Profiltyp, rohr.Sonderprofilbezeichnung, rohr.Geometrie1, GetValue(rohr.Geometrie2), GetValue(rohr.Geometrie3), GetValue(rohr.Geometrie4), rohr.Laenge,
+                rohr.SohlhoeheOben, rohr.SohlhoeheUnten, rohr.Rauigkeitsansatz, rohr.Rauigkeitsbeiwert, rohr.FaktorTauMin,
+                GetValue(rohr.AustrittsverlustBer), GetValue(rohr.EintrittsverlustBer), GetValue(rohr.WandreibungsverlustBer), rohr.Rueckschlagklappe, GetValue(rohr.Anzahl), GetValue(rohr.Anfangsdurchfluss), GetValue(rohr.MaximalerDurchfluss),
                 GetValue(rohr.Sollwert), rohr.Aenderungsmass, rohr.Ereignisbilanzierung, rohr.EreignisGrenzwertEnde, rohr.EreignisGrenzwertAnfang, rohr.EreignisTrenndauer));
         }
 

@@ -1114,7 +1114,7 @@ namespace Evdania.Business.Framework
         }
 
         [EvdaniaMetaData("BaseEntity_Objektart", -1, false, false, true, false, false, -1, false)]
-        public string Objektart => GetDisplayName((string)null);
+        public string Objektart => GetDisplayName(null);
 
         /// <summary>
         ///       Rückgabe des Typen

@@ -203,7 +203,7 @@ namespace Evdania.Business.Framework
         {
             get
             {
-                return this.GetDisplayName((string)null);
+                return this.GetDisplayName(null);
             }
         }
 

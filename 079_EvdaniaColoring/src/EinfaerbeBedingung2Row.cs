@@ -38,7 +38,7 @@ namespace Evdania.Coloring
                 bedingung.Bool = (row["Bool"] is bool) ? (bool)row["Bool"] : false;
                 // Only a short-typed Indexfarbe gives an index. Any other type, including DBNull,
                 // leaves it null.
-                short? col = (row["Indexfarbe"] is short) ? Convert.ToInt16(row["Indexfarbe"]) as short? : null;
+                short? col = (row["Indexfarbe"] is short) ? Convert.ToInt16(row["Indexfarbe"]) : null;
 
                 // ColorArgb may arrive as int or long. A long is narrowed with Convert.ToInt32,
                 // which throws if the value is outside the int range, and that ends in the catch.

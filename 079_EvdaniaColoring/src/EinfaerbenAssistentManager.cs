@@ -407,7 +407,7 @@ namespace Evdania.Coloring
                 statistikTextStringBuilder.AppendLine(String.Format("{0}\r\n{1}\r\n", textResources.Anzahl, Anzahl));
                 // The mean uses the unrounded sum. For example, the values 1, 2 and 4 give 7 / 3 =
                 // 2.3333.
-                mittelwert = (double)summe / Anzahl;
+                mittelwert = summe / Anzahl;
                 statistikTextStringBuilder.AppendLine(String.Format("{0}\r\n{1:#,0.0000}\r\n", textResources.Miminum, MinValue));
                 statistikTextStringBuilder.AppendLine(String.Format("{0}\r\n{1:#,0.0000}\r\n", textResources.Maximum, MaxValue));
                 statistikTextStringBuilder.AppendLine(String.Format("{0}\r\n{1:#,0.0000}\r\n", textResources.Mittelwert, Mittelwert));

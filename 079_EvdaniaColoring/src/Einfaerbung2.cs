@@ -23,7 +23,7 @@ namespace Evdania.Coloring
             {
                 object version = row["Version"];
                 // Version may be DBNull, and then it becomes null instead of throwing.
-                einfaerbung.Version = version != null && version != DBNull.Value ? Convert.ToInt32(version) : (int?) null;
+                einfaerbung.Version = version != null && version != DBNull.Value ? Convert.ToInt32(version) : null;
                 einfaerbung.Id = Convert.ToInt32(row["Id"]);
                 einfaerbung.InternerName = (string) row["InternerName"];
                 einfaerbung.TypBedingung = (ETypBedingung) Convert.ToInt32(row["TypBedingung"]);
@@ -51,7 +51,7 @@ namespace Evdania.Coloring
             // the enum value.
             try
             {
-                row["Version"] = einfaerbung.Version.HasValue ? (object) einfaerbung.Version.Value : DBNull.Value;
+                row["Version"] = einfaerbung.Version.HasValue ? einfaerbung.Version.Value : DBNull.Value;
                 row["Id"] = einfaerbung.Id;
                 row["InternerName"] = einfaerbung.InternerName;
                 row["TypBedingung"] = einfaerbung.TypBedingung;

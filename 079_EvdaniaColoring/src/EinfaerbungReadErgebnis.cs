@@ -82,7 +82,7 @@ public class EinfaerbungReadErgebnis
                 {
                     // evtl. wurde der Name in der Datenbank schon von einer früheren Version abgespeichert, 
                     // daher muss hier auch noch nach dem DisplayName gesucht werden
-                    var einfConfig = einfFromConfigList?.Find(ent => ((IEinfaerbung)ent).DisplayName == einfDb.InternerName);
+                    var einfConfig = einfFromConfigList?.Find(ent => ent.DisplayName == einfDb.InternerName);
                     if(einfConfig != null)
                     {
                         einfDb.NameEinfaerbung = einfConfig.NameEinfaerbung;

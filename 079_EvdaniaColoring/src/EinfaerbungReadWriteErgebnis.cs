@@ -59,7 +59,7 @@ namespace Evdania.Coloring
         }
 
         public EinfaerbungReadWriteErgebnis(ResultDatabase resultDatabase, ResourceManager resources)
-            : base((DirectDatabase)resultDatabase.DataBase, resultDatabase.ActiveResultconfig.ResultType)
+            : base(resultDatabase.DataBase, resultDatabase.ActiveResultconfig.ResultType)
         {
             _resultDatabase = resultDatabase;
             _resultConfig = (ResultConfig)_resultDatabase.ActiveResultconfig;

@@ -245,7 +245,7 @@ namespace Evdania.Coloring
             {
                 // Index 0 or less is stored as a null index, so the colour alone identifies it;
                 // e.g. -1 becomes (null, Color).
-                bed.EvdaniaColor = new EvdaniaColor(_colorPicker.ColorIndex > 0 ? _colorPicker.ColorIndex : (short?)null, _colorPicker.Color);
+                bed.EvdaniaColor = new EvdaniaColor(_colorPicker.ColorIndex > 0 ? _colorPicker.ColorIndex : null, _colorPicker.Color);
             }
         }
 

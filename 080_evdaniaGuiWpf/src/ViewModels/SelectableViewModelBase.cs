@@ -661,7 +661,7 @@ namespace evdania.Gui.Wpf.ViewModels
             using (GetUserInteractionToken(actionName))
             {
                 // The copy becomes the selection, and the count label is refreshed.
-                SelectedObject = (EvdaniaObjektDO)SelectedObject.Copy<T>();
+                SelectedObject = SelectedObject.Copy<T>();
             }
             OnPropertyChanged(nameof(FromNumber));
         }

@@ -111,7 +111,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
             if (SkipForSpecificProfiltyp(rohr.Profiltyp))
                 return true;
 
-            switch ((EProfiltyp)rohr.Profiltyp)
+            switch (rohr.Profiltyp)
             {
                 case EProfiltyp.Kreis:
                 case EProfiltyp.Ei:
@@ -193,7 +193,7 @@ namespace evdania.Gui.Wpf.ViewModels.Assistenten
         {
             // The cache is keyed by the wrapper's identity hash, so a pipe re-entering the list as
             // a new wrapper after a filter change builds its special profile again.
-            var key = ((object) rohr).GetHashCode();
+            var key = rohr.GetHashCode();
             if (_sonderprofilCache.TryGetValue(key, out SonderprofilDO cachedSonderprofil))
             {
                 cachedSonderprofil.GenericName();

@@ -102,9 +102,9 @@ internal abstract partial class AbwassertechAnlageModelBase<T> : ObjectsViewMode
     [RelayCommand]
     void IsyTakePolyline()
     {
-        EditorManager?.IsyTakePolyline((IsyAbwassertechnischeAnlageDO)EvdaniaObjekt, ParentViewModel);
+        EditorManager?.IsyTakePolyline(EvdaniaObjekt, ParentViewModel);
         // Taking over the polyline may set the geometry, so the text is recomputed afterwards.
-        SetVorhandenText((IsyAbwassertechnischeAnlageDO)EvdaniaObjekt);
+        SetVorhandenText(EvdaniaObjekt);
     }
 
     /// <summary>

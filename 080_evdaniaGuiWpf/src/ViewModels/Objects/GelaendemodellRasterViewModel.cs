@@ -79,28 +79,28 @@ namespace evdania.Gui.Wpf.ViewModels.Objects {
         #endregion
 
         public bool Active {
-            get => ((AuxiliaryFileDO)EvdaniaObjekt).Active;
+            get => EvdaniaObjekt.Active;
             set {
-                if(((AuxiliaryFileDO)EvdaniaObjekt).Active != value) {
+                if(EvdaniaObjekt.Active != value) {
                     NotifyPropertyChangeStarted(nameof(Active));
-                    ((AuxiliaryFileDO)EvdaniaObjekt).Active = value;
+                    EvdaniaObjekt.Active = value;
                     OnPropertyChanged(nameof(Active));
                     NotifyPropertyChangeFinished(nameof(Active));
                 }
             }
         }
         public string Path {
-            get => ((AuxiliaryFileDO)EvdaniaObjekt).Path;
+            get => EvdaniaObjekt.Path;
             set {
-                if(((AuxiliaryFileDO)EvdaniaObjekt).Path != value) {
+                if(EvdaniaObjekt.Path != value) {
                     NotifyPropertyChangeStarted(nameof(Path));
-                    ((AuxiliaryFileDO)EvdaniaObjekt).Path = value;
+                    EvdaniaObjekt.Path = value;
                     OnPropertyChanged(nameof(Path));
                     NotifyPropertyChangeFinished(nameof(Path));
                 }
             }
         }
-        public string AbsPath => ((AuxiliaryFileDO)EvdaniaObjekt).AbsPath;
+        public string AbsPath => EvdaniaObjekt.AbsPath;
 
 #region ModellObjektDO Eigenschaften
 

@@ -203,7 +203,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
 					(int)EvdaniaObjekt.Profiltyp == 55 ||
 					(int)EvdaniaObjekt.Profiltyp == 57 ||
 					(int)EvdaniaObjekt.Profiltyp == 61 ||
-					(int)EvdaniaObjekt.Profiltyp == 0 ||
+                    EvdaniaObjekt.Profiltyp == 0 ||
 					EvdaniaObjekt.Profiltyp == EProfiltyp.ssEiprofil ||
 					EvdaniaObjekt.Profiltyp == EProfiltyp.ssEiBiologisch ||
 					EvdaniaObjekt.Profiltyp == EProfiltyp.ssStumpfeiVollstrahl;

@@ -360,7 +360,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
                         if (pollutant != null)
                         {
                             row.SelectedItem = _evdaniaObjekt.EvdaniaSystem.CreateEntity<AbwasserbehandlungDO>();
-                            row.SelectedItem.KnotenRef = (KnotenDO)_evdaniaObjekt;
+                            row.SelectedItem.KnotenRef = _evdaniaObjekt;
                             row.StoffRef = pollutant;
                         }
                     }
@@ -478,7 +478,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
                         _system.Delete(controllingEntity);
                     }
                 }
-                ((BaseEntity)EvdaniaObjekt).NotifyPropertyChanged("Gesamtflaeche");
+                EvdaniaObjekt.NotifyPropertyChanged("Gesamtflaeche");
 
                 OnPropertyChanged("EingetragenBeiAussengebieten");
             }
@@ -501,7 +501,7 @@ namespace evdania.Gui.Wpf.ViewModels.Objects
             using (GetUserInteractionToken(Gui.Wpf.Properties.Resources.AussengebietErstellen))
             {
                 controllingEntity = _system.CreateEntity<AussengebietDO>();
-                controllingEntity.SchachtRef = (KnotenDO)_evdaniaObjekt;
+                controllingEntity.SchachtRef = _evdaniaObjekt;
             }
             OnPropertyChanged("EingetragenBeiAussengebieten");
             controllingEntity.ShowDialog();

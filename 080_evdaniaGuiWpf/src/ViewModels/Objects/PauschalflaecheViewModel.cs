@@ -161,7 +161,7 @@ internal partial class PauschalflaecheViewModel : ObjectsViewModelBase<Pauschalf
     private void PickEntwaesserungsziele(object? parameter)
     {
         // Requires the owner to implement INetzansichtGruppe; otherwise the cast throws.
-        var selected = ((INetzansichtGruppe)_netzansichtOwner).SelectionAsIdList(nameof(RohrDO)).ToList();
+        var selected = _netzansichtOwner.SelectionAsIdList(nameof(RohrDO)).ToList();
 
         foreach (var rohrId in selected)
         {

@@ -129,7 +129,7 @@ public class FrmHoehenmodellAssistent : FrmBasis
 		{
 			// The project's data is cast to EvdaniaSystem here; the constructor stores the
 			// project before this call, so it must not be null.
-			System.Collections.Generic.List<GruppeDO> gruppen = ((EvdaniaSystem)_projekt.Daten).GetList<GruppeDO>();
+			System.Collections.Generic.List<GruppeDO> gruppen = _projekt.Daten.GetList<GruppeDO>();
 
 
 			this.cmbGruppen.DisplayMember = "Content";

@@ -151,7 +151,7 @@ namespace Evdania.Gips
 
                 // The Tag holds the GruppeDO itself. The leading blank entry carries a null Tag,
                 // so choosing it also returns null.
-                return ((Evdania.Extran.Data.DataObjects.GruppeDO)((System.Windows.FrameworkElement)gruppeComboboxItem).Tag);
+                return ((Evdania.Extran.Data.DataObjects.GruppeDO)gruppeComboboxItem.Tag);
             }
         }
         #endregion

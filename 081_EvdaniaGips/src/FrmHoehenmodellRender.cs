@@ -681,7 +681,7 @@ namespace Evdania.Gips
 				i++;
 			}
 			if (i == _colors.Count)
-				return (uint)0xffff69b4;
+				return 0xffff69b4;
 			// Example: A=255, R=112, G=153, B=89 packs to 0xFF709959.
 			return (uint)(_colors[i].A << 24 | _colors[i].R << 16 | _colors[i].G << 8 | _colors[i].B);
 		}

@@ -95,7 +95,7 @@ namespace Evdania.Extran.Data.Net
         public int? GetStrasseId(string name)
         {
             var row = Straße.FirstOrDefault(r => r.Name == name && !r.IsNull("Id"));
-            return row == null ? (int?)null : row.Id;
+            return row == null ? null : row.Id;
         }
 
         public bool RegenschreiberExists(string name) => Regenschreiber.Any(r => r.Name == name);

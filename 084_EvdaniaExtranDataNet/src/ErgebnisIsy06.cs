@@ -340,7 +340,7 @@ namespace Evdania.Extran.Data.Net
                 foreach (DataObjects.KanteMaxZebev mHalt in m_lstMaxZebev)
                 {
                     xw.WriteStartElement("HydraulikObjekt");
-                    xw.WriteValueWithTag("Objektbezeichnung", mHalt.KanteRef != null ? ((DataObjects.EvdaniaObjektDO)mHalt.KanteRef).Name : mHalt.Kante);
+                    xw.WriteValueWithTag("Objektbezeichnung", mHalt.KanteRef != null ? mHalt.KanteRef.Name : mHalt.Kante);
                     xw.WriteValueWithTag("HydObjektTyp", (int)HydrObjectTyp.Haltung);
 
                     xw.WriteStartElement("Haltung");
@@ -710,7 +710,7 @@ namespace Evdania.Extran.Data.Net
                         xw.WriteValueWithTag("maxWasserstand", knotMax.wasserstand, 7, 3);
                         // The code is converted to a nullable double so that the overload of
                         // WriteValueWithTag without width and precision is used.
-                        xw.WriteValueWithTag("Auslastungskennziffer", (double?)GetAuslKennziffer(knotMax, knotenStamm));
+                        xw.WriteValueWithTag("Auslastungskennziffer", GetAuslKennziffer(knotMax, knotenStamm));
                         xw.WriteValueWithTag("Ueberstaumenge", knotMax.ueberstauvolumen, 8, 3);
                         xw.WriteValueWithTag("Ueberstaudauer", knotMax.ueberstaudauer, 8, 2);
 

@@ -126,7 +126,7 @@ namespace Evdania.Extran.Data.Net
                     {
                         // Scheitelhoehe fehlt, wenn der Auslastung über Sohlhoehe berechnet wird
                         double wl = (double)knoten.wasserstand;
-                        double? sh = (double?)sdk.scheitelhoehe;
+                        double? sh = sdk.scheitelhoehe;
                         // Without a crown height the bottom height is the limit, e.g. level 101.2
                         // over bottom 101.0 gives class 2 if below ground.
                         if (sh == null)
@@ -134,7 +134,7 @@ namespace Evdania.Extran.Data.Net
                         // Comparing with a null height is false, which then leads to class 2 or 3.
                         if (wl < sh)
                             return 1;
-                        else if (knoten.wasserstand.Value < (double)sdk.gelaendehoehe)
+                        else if (knoten.wasserstand.Value < sdk.gelaendehoehe)
                             return 2;
                         else
                             return 3;

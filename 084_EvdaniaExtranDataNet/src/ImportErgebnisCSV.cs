@@ -327,7 +327,7 @@ namespace Evdania.Extran.Data.Net
           this.listeKanten.Clear();
         }
 
-        this.zeitpunktKante = (DateTime)zeit;
+        this.zeitpunktKante = zeit;
       }
 
       this.listeKanten.Add(laufend);
@@ -368,7 +368,7 @@ namespace Evdania.Extran.Data.Net
           this.listeKnoten.Clear();
         }
 
-        this.zeitpunktKnoten = (DateTime)zeit;
+        this.zeitpunktKnoten = zeit;
       }
 
       this.listeKnoten.Add(laufend);

@@ -521,8 +521,8 @@ namespace Evdania.Extran.Data.Net
                 // the ISYUfHfgkt_erf frequency (column 14). Either may be null, and the name is
                 // only set when a class is found.
                 RisikoklasseDO risikoklasse = RisikoklasseDO.RisikoklasseBasedOnHaeufigkt(extranSystem,
-                    reader.IsDBNull(13) ? (double?)null : reader.GetDouble(13),
-                    reader.IsDBNull(14) ? (double?)null : reader.GetDouble(14));
+                    reader.IsDBNull(13) ? null : reader.GetDouble(13),
+                    reader.IsDBNull(14) ? null : reader.GetDouble(14));
                 if (risikoklasse != null)
                 {
                     schacht.SchachtLangzeitExt_Risikoklasse = risikoklasse.Name;
@@ -1686,7 +1686,7 @@ namespace Evdania.Extran.Data.Net
                 int kennzeichen = 0;
                 if (!reader.IsDBNull(2))
                 {
-                    kennzeichen = (int)reader.GetInt16(2);
+                    kennzeichen = reader.GetInt16(2);
                 }
 
                 double au = 0.0;

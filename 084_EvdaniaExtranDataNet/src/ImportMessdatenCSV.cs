@@ -1050,7 +1050,7 @@ namespace Evdania.Extran.Data.Net
             // name is enough; "" as a start value only works while no element name is empty.
             foreach (T item in list)
             {
-                IMessdaten myItem = item as IMessdaten;
+                IMessdaten myItem = item;
                 if (!myItem.Name.Equals(lastName))
                 {
                     sortedNames.Add(myItem.Name);
@@ -1091,7 +1091,7 @@ namespace Evdania.Extran.Data.Net
                 List<IMessdaten> addMessageItems = new List<IMessdaten>();
                 foreach (T item in list)
                 {
-                    IMessdaten msdItem = item as IMessdaten;
+                    IMessdaten msdItem = item;
                     if (msdItem.Name.Equals(name))
                     {
                         addMessageItems.Add(msdItem);

@@ -450,7 +450,7 @@ namespace Evdania.Extran.Data.Net
 
               if (currentRain.Niederschlag == null)
                 currentRain.Niederschlag = new List<EvdaniaKeyValuePair<DateTime, double?>>();
-              ((RegenreiheDO)currentRain).PrepareAddDatensatz();
+                            currentRain.PrepareAddDatensatz();
 
               MessdatenDO md = extranSystem.CreateEntity<MessdatenDO>();
               md.Name = currentRain.Name;
@@ -2123,7 +2123,7 @@ namespace Evdania.Extran.Data.Net
       sName = NextTokenString();
       if (sName == "X1")
       {
-        ((EvdaniaObjektDO)sp).Name = sName = NextTokenString();
+                sp.Name = sName = NextTokenString();
         currentCurve = new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>();
 
         sp.Tabelle =  currentCurve;
@@ -2421,7 +2421,7 @@ namespace Evdania.Extran.Data.Net
           case "CONTROL":
             KurveDO ky = extranSystem.CreateEntity<KurveDO>();
             ky.Tabelle = currentCurve;
-            ((EvdaniaObjektDO)ky).Name = lastCurve;
+                        ky.Name = lastCurve;
             break;
         }
       }
@@ -2511,9 +2511,9 @@ namespace Evdania.Extran.Data.Net
 
           double val = Convert.ToDouble(token[6], new CultureInfo("en-US"));
           if (units == "IN")
-            ((RegenreiheDO)currentRain).AddDatensatz(date, val * 2.54);
+                        currentRain.AddDatensatz(date, val * 2.54);
           else
-            ((RegenreiheDO)currentRain).AddDatensatz(date, val);
+                        currentRain.AddDatensatz(date, val);
         }
       }
 

@@ -146,7 +146,7 @@ namespace Evdania.Extran.Data.Net
       par.Regenspende                        = reader.GetDouble(14);
       par.Bemessungshaeufigkeit              = reader.GetDouble(15);
       // Regendauer is stored as a 16-bit integer and widened to double.
-      par.MinRegendauer                      = (Double)reader.GetInt16(16);
+      par.MinRegendauer                      = reader.GetInt16(16);
       par.MinSpitzenabflussbeiwert           = reader.GetDouble(17);
       par.Bebauungsanteil                    = reader.GetDouble(18);
       Int32 art                              = reader.GetInt16(19);

@@ -260,8 +260,8 @@ namespace Evdania.Viewer.Core
                     while (reader.Read())
                     {
                         SetWasserstand(reader.GetValue(0).ToString(),
-                            reader.IsDBNull(1) ? (double?)null : reader.GetDouble(1),
-                            reader.IsDBNull(2) ? (double?)null : reader.GetDouble(2));
+                            reader.IsDBNull(1) ? null : reader.GetDouble(1),
+                            reader.IsDBNull(2) ? null : reader.GetDouble(2));
                     }
                 }
 

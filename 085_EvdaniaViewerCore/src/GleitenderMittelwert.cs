@@ -45,7 +45,7 @@ namespace Evdania.Viewer.Core
                     anfang++;
                 }
 
-                ergebnis.Add(new KeyValuePair<DateTime, double?>(daten[i].Key, anzahl > 0 ? summe / anzahl : (double?)null));
+                ergebnis.Add(new KeyValuePair<DateTime, double?>(daten[i].Key, anzahl > 0 ? summe / anzahl : null));
             }
 
             return ergebnis;

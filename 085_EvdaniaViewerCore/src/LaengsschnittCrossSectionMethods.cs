@@ -245,10 +245,10 @@ internal class LaengsschnittCrossSectionMethods : ILaengsschnittExtensionMethods
             {
                 result.Profiltyp = (EProfiltyp)dataReader.GetInt32(0);
                 result.Geometrie1 = dataReader.GetDouble(1);
-                result.Geometrie2 = dataReader.IsDBNull(2) ? (double?)null : dataReader.GetDouble(2);
-                result.Geometrie3 = dataReader.IsDBNull(3) ? (double?)null : dataReader.GetDouble(3);
-                result.Geometrie4 = dataReader.IsDBNull(4) ? (double?)null : dataReader.GetDouble(4);
-                result.SonderprofilId = dataReader.IsDBNull(5) ? (int?)null : dataReader.GetInt32(5);
+                result.Geometrie2 = dataReader.IsDBNull(2) ? null : dataReader.GetDouble(2);
+                result.Geometrie3 = dataReader.IsDBNull(3) ? null : dataReader.GetDouble(3);
+                result.Geometrie4 = dataReader.IsDBNull(4) ? null : dataReader.GetDouble(4);
+                result.SonderprofilId = dataReader.IsDBNull(5) ? null : dataReader.GetInt32(5);
             }
         }
 
@@ -260,7 +260,7 @@ internal class LaengsschnittCrossSectionMethods : ILaengsschnittExtensionMethods
             {
                 if (dataReader.Read())
                 {
-                    result.SchieberOeffnungsweite = dataReader.IsDBNull(0) ? (double?)null : dataReader.GetDouble(0);
+                    result.SchieberOeffnungsweite = dataReader.IsDBNull(0) ? null : dataReader.GetDouble(0);
                 }
             }
         }

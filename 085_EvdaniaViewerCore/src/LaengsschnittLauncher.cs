@@ -405,9 +405,9 @@ namespace Evdania.Viewer.Core
             // Without a window name, the title is built from the configured display name plus the
             // first and last node, for example "Längsschnitt: S1 - S9". This requires a non-empty
             // node list.
-            if (String.IsNullOrEmpty(((TypFenster)lsDefinition).Name))
+            if (String.IsNullOrEmpty(lsDefinition.Name))
                 return nodeLaengsschnitt.SelectSingleNode("@DisplayName").Value + ": " + lsDefinition.Knotenliste.First() + " - " + lsDefinition.Knotenliste.Last();
-            return ((TypFenster)lsDefinition).Name;
+            return lsDefinition.Name;
         }
 
         public Int32 GetDatenbankListeCount()
@@ -742,12 +742,12 @@ namespace Evdania.Viewer.Core
         {
             DataRow row = table.NewRow();
             row[0] = entfernung;
-            row[1] = wasserOben.HasValue ? (object)wasserOben.Value : DBNull.Value;
+            row[1] = wasserOben.HasValue ? wasserOben.Value : DBNull.Value;
             table.Rows.Add(row);
 
             row = table.NewRow();
             row[0] = entfernung + laenge;
-            row[1] = wasserUnten.HasValue ? (object)wasserUnten.Value : DBNull.Value;
+            row[1] = wasserUnten.HasValue ? wasserUnten.Value : DBNull.Value;
             table.Rows.Add(row);
         }
 

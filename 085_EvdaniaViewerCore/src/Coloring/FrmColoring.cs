@@ -37,7 +37,7 @@ namespace Evdania.Viewer.Core.Coloring
             }
 
             return new Evdania.Coloring.EinfaerbenAssistentManager(statistikui, statistikui.EinfaerbenPage.EinfaerbungUI.GetTable(), statistikui.EinfaerbenPage.EinfaerbungUI.ActiveEinfaerbung,
-                (DirectDatabase)_resultDatabase.DataBase);
+                _resultDatabase.DataBase);
         }
 
 
@@ -53,7 +53,7 @@ namespace Evdania.Viewer.Core.Coloring
             _resultDatabase = ViewerManager.Manager.GetResultDatabase(dbMan);
 
             // UseEditor is passed to the constructor and is also set on the property.
-            _gridSetter = new Evdania.Coloring.GridSetterErgebnis((DirectDatabase)_resultDatabase.DataBase, UseEditor);
+            _gridSetter = new Evdania.Coloring.GridSetterErgebnis(_resultDatabase.DataBase, UseEditor);
             _gridSetter.UseEditor = UseEditor;
 
             _coloring.EinfaerbenLoeschenSpeichernImport = new EinfaerbenLoeschenSpeichernImport(this);

@@ -303,7 +303,7 @@ namespace Evdania.Viewer.Core.LaengsschnittDefinitions
         private static double? GetNullableDouble(DataRow row, string column)
         {
             object value = GetRawValue(row, column);
-            return value == null ? (double?)null : Convert.ToDouble(value);
+            return value == null ? null : Convert.ToDouble(value);
         }
 
         /// <summary>

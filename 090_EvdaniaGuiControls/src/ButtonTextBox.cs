@@ -27,7 +27,7 @@ public class ButtonTextBox : ToolStripTextBox
         {
             // Button width goes in the high word: 21 << 16 = 0x150000, keeping typed text clear of
             // the button. Failures are ignored.
-            SendMessage(TextBox.Handle, 0xd3, (nint)0x2, (nint)(_button.Width << 16));
+            SendMessage(TextBox.Handle, 0xd3, 0x2, _button.Width << 16);
         }
         catch
         {

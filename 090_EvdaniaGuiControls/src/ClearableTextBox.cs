@@ -26,7 +26,7 @@ public class ClearableTextBox : TextBox
         {
             // Button width goes in the high word: 21 << 16 = 0x150000, keeping typed text clear of
             // the button. Reading Handle creates the window here.
-            SendMessage(Handle, 0xd3, (nint)0x2, (nint)(_button.Width << 16));
+            SendMessage(Handle, 0xd3, 0x2, _button.Width << 16);
         }
         catch
         {

@@ -41,8 +41,8 @@ namespace Evdania.Gui.Controls
                 g.Clear(Color.Transparent);
 
                 // Scale points to fit bitmap size
-                double scaleX = (double)sizeY / (maxX - minX);
-                double scaleY = (double)size / (maxY - minY);
+                double scaleX = sizeY / (maxX - minX);
+                double scaleY = size / (maxY - minY);
                 // Using the smaller factor keeps the aspect ratio; after rounding sizeY, the shape
                 // fits within size x sizeY.
                 double scale = Math.Min(scaleX, scaleY);

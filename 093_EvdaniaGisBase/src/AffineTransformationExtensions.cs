@@ -55,6 +55,6 @@ public static class AffineTransformationExtensions
         result.GeometryChanged();
 
 
-        return result as MultiPolygon;
+        return result;
     }
 }

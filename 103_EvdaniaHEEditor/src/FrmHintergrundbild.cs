@@ -166,7 +166,7 @@ namespace Evdania.HE_Editor
             bool bAnzeigeDesBildesErlaubt = false;
             if (currentEntity != null)
             {
-                HintergrundbildDO objToShow = currentEntity as HintergrundbildDO;
+                HintergrundbildDO objToShow = currentEntity;
                 txtDateiname.Text = objToShow.Speicherort;
                 // An image over the pixel limit is not drawn with opacity, so the slider is set to
                 // 0 and disabled.
@@ -208,7 +208,7 @@ namespace Evdania.HE_Editor
         {
             if (this.currentEntity != null)
             {
-                string aktFilePath = Evdania.Extran.Data.DataObjects.DataOutsideOfDb.GetFilePathAbsolut((this.currentEntity as HintergrundbildDO).Speicherort, this.currentEntity.EvdaniaSystem);
+                string aktFilePath = Evdania.Extran.Data.DataObjects.DataOutsideOfDb.GetFilePathAbsolut(currentEntity.Speicherort, this.currentEntity.EvdaniaSystem);
                 // The absolute path is shown under the text box only when it differs from what the
                 // box shows, i.e. when a relative path is stored.
                 if (!aktFilePath.Equals(this.txtDateiname.Text))
@@ -227,7 +227,7 @@ namespace Evdania.HE_Editor
 
             if (this.currentEntity != null)
             {
-                HintergrundbildDO objToShow = this.currentEntity as HintergrundbildDO;
+                HintergrundbildDO objToShow = currentEntity;
                 this.txtKoordRoX.Text = objToShow.CalcXKoordinateRO().ToString("N02");
                 this.txtKoordRoY.Text = objToShow.CalcYKoordinateRO().ToString("N02");
             }
@@ -236,9 +236,9 @@ namespace Evdania.HE_Editor
                 this.txtKoordRoX.Text = "";
                 this.txtKoordRoY.Text = "";
             }
-            if (this.currentEntity != null && (this.currentEntity as HintergrundbildDO).BildObjToShow != null)
+            if (this.currentEntity != null && currentEntity.BildObjToShow != null)
             {
-                HintergrundbildDO bildObj = this.currentEntity as HintergrundbildDO;
+                HintergrundbildDO bildObj = currentEntity;
                 int pixX = (bildObj.BildObjToShow).Width;
                 int pixY = (bildObj.BildObjToShow).Height;
                 this.lbInfoBildAbmessg.Text = String.Format(Resources.HintergrundbildAbmessungPixel, pixX.ToString("N00"), pixY.ToString("N00"));
@@ -259,7 +259,7 @@ namespace Evdania.HE_Editor
         {
             base.EnableUserControls(bEnable);
             List<HintergrundbildDO> listHgb = this.ExtranSystem.GetList<HintergrundbildDO>();
-            bool bImageOk = !((this.currentEntity as HintergrundbildDO).BildObj == null);
+            bool bImageOk = !(currentEntity.BildObj == null);
             // Starting needs an image that loaded, at least one background image in the system and
             // no edit already running.
             this.btnStartEditInView.Enabled = bEnable && bImageOk && !isEditInNetzansichtOn && listHgb.Count > 0;
@@ -284,9 +284,9 @@ namespace Evdania.HE_Editor
             {
                 this.openFileDialog1.InitialDirectory = this.ExtranSystem.ModelDatabase.DatabaseDirectory;
             }
-            else if (this.currentEntity != null && !String.IsNullOrEmpty((this.currentEntity as HintergrundbildDO).Speicherort))
+            else if (this.currentEntity != null && !String.IsNullOrEmpty(currentEntity.Speicherort))
             {
-                String abs = Evdania.Extran.Data.DataObjects.DataOutsideOfDb.GetFilePathAbsolut((this.currentEntity as HintergrundbildDO).Speicherort, this.currentEntity.EvdaniaSystem);
+                String abs = Evdania.Extran.Data.DataObjects.DataOutsideOfDb.GetFilePathAbsolut(currentEntity.Speicherort, this.currentEntity.EvdaniaSystem);
                 if (File.Exists(abs))
                 {
                     String dir = new FileInfo(abs).DirectoryName;
@@ -309,13 +309,13 @@ namespace Evdania.HE_Editor
         private void ExecuteFileNameChanged()
         {
             //nichts tun, wenn das alte Bild und das neue gleich sind
-            if (this.currentEntity != null && (this.currentEntity as HintergrundbildDO).Speicherort == this.txtDateiname.Text)
+            if (this.currentEntity != null && currentEntity.Speicherort == this.txtDateiname.Text)
             {
                 return;
             }
 
             bool fileExists = HelperClassHintergrundbild.ValidateImageFile(null, this.txtDateiname.Text, MessageBoxIcon.Error);
-            HintergrundbildDO currentHgbDO = this.currentEntity as HintergrundbildDO;
+            HintergrundbildDO currentHgbDO = currentEntity;
             this.Cursor = Cursors.WaitCursor;
             if (fileExists)
             {
@@ -365,7 +365,7 @@ namespace Evdania.HE_Editor
         private Image GetImage()
         {
             if (String.IsNullOrEmpty(this.txtDateiname.Text)) return null;
-            HintergrundbildDO hbgObj = this.currentEntity as HintergrundbildDO;
+            HintergrundbildDO hbgObj = currentEntity;
             // The stored image is reused only while it belongs to the path shown and has a
             // positive X extent. Any other case reloads it and resets extent and position to the
             // defaults.
@@ -488,7 +488,7 @@ namespace Evdania.HE_Editor
                     {
                         try
                         {
-                        editiertes = Evdania.Gui.Controls.HelperClassHintergrundbild.GetImageWithOpacity(image, (this.currentEntity as HintergrundbildDO).Transparenz);
+                        editiertes = Evdania.Gui.Controls.HelperClassHintergrundbild.GetImageWithOpacity(image, currentEntity.Transparenz);
                         }
                         catch (System.OutOfMemoryException ex)//Downscalling am Rand des als Memory bekannten/voreingestellten zu gross
                         {
@@ -539,7 +539,7 @@ namespace Evdania.HE_Editor
             int opacity = 50;
             if (this.currentEntity != null)
             {
-                HintergrundbildDO hbg = this.currentEntity as HintergrundbildDO;
+                HintergrundbildDO hbg = currentEntity;
                 if (this.trackBarTransparenz.Value >= 0 && this.trackBarTransparenz.Value <= 10)
                 {
                     opacity = this.trackBarTransparenz.Value * 10;
@@ -581,7 +581,7 @@ namespace Evdania.HE_Editor
                 // The flag is set only when a handler exists. Without one nothing starts and the
                 // buttons stay unchanged.
                 this.isEditInNetzansichtOn = true;
-                this.startEdit(this.currentEntity as HintergrundbildDO);
+                this.startEdit(currentEntity);
                 this.EnableUserControls(true);
             }
         }
@@ -631,7 +631,7 @@ namespace Evdania.HE_Editor
             // A background image that still has the default name and no file is deleted on close,
             // so no empty entity is left in the model.
             if (currentEntity.Name.Equals(HintergrundbildDO.DefaultBildname) &&
-                string.IsNullOrEmpty((currentEntity as HintergrundbildDO).Speicherort))
+                string.IsNullOrEmpty(currentEntity.Speicherort))
             {
                 this.ExtranSystem.Delete(currentEntity);
             }
@@ -707,9 +707,9 @@ namespace Evdania.HE_Editor
             // 
             // panelPreview
             // 
-            this.panelPreview.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.panelPreview.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.panelPreview.BackColor = System.Drawing.SystemColors.Control;
             this.panelPreview.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.panelPreview.Controls.Add(this.pktRU);
@@ -722,7 +722,7 @@ namespace Evdania.HE_Editor
             // 
             // pktRU
             // 
-            this.pktRU.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.pktRU.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.pktRU.BackColor = System.Drawing.SystemColors.ActiveCaptionText;
             this.pktRU.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.pktRU.Location = new System.Drawing.Point(259, 235);
@@ -745,7 +745,7 @@ namespace Evdania.HE_Editor
             // 
             // pictureBox1
             // 
-            this.pictureBox1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.pictureBox1.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.pictureBox1.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox1.Image")));
             this.pictureBox1.Location = new System.Drawing.Point(132, 376);
             this.pictureBox1.Name = "pictureBox1";
@@ -756,7 +756,7 @@ namespace Evdania.HE_Editor
             // 
             // panel3
             // 
-            this.panel3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.panel3.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.panel3.Controls.Add(this.btnStartEditInView);
             this.panel3.Controls.Add(this.btnVerwerfen);
             this.panel3.Controls.Add(this.label13);
@@ -818,7 +818,7 @@ namespace Evdania.HE_Editor
             // 
             // label8
             // 
-            this.label8.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.label8.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.label8.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.label8.Location = new System.Drawing.Point(442, 84);
             this.label8.Name = "label8";
@@ -828,7 +828,7 @@ namespace Evdania.HE_Editor
             // 
             // label5
             // 
-            this.label5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.label5.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.label5.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.label5.Location = new System.Drawing.Point(12, 341);
             this.label5.Name = "label5";
@@ -903,7 +903,7 @@ namespace Evdania.HE_Editor
             // 
             // ucKoordX_LU
             // 
-            this.ucKoordX_LU.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.ucKoordX_LU.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.ucKoordX_LU.DataClass = "HintergrundbildDO";
             this.ucKoordX_LU.DataMember = "XKoordinate";
             this.ucKoordX_LU.DisplayName = null;
@@ -924,7 +924,7 @@ namespace Evdania.HE_Editor
             // 
             // ucKoordY_LU
             // 
-            this.ucKoordY_LU.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.ucKoordY_LU.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.ucKoordY_LU.DataClass = "HintergrundbildDO";
             this.ucKoordY_LU.DataMember = "YKoordinate";
             this.ucKoordY_LU.DisplayName = null;
@@ -955,7 +955,7 @@ namespace Evdania.HE_Editor
             // 
             // label3
             // 
-            this.label3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.label3.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.label3.AutoSize = true;
             this.label3.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.label3.Location = new System.Drawing.Point(200, 402);
@@ -966,7 +966,7 @@ namespace Evdania.HE_Editor
             // 
             // ucAusdX
             // 
-            this.ucAusdX.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.ucAusdX.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.ucAusdX.DataClass = "HintergrundbildDO";
             this.ucAusdX.DataMember = "AusdehnungX";
             this.ucAusdX.DisplayName = null;
@@ -1018,7 +1018,7 @@ namespace Evdania.HE_Editor
             // 
             // label6
             // 
-            this.label6.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.label6.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.label6.AutoSize = true;
             this.label6.Location = new System.Drawing.Point(443, 117);
             this.label6.Name = "label6";
@@ -1028,7 +1028,7 @@ namespace Evdania.HE_Editor
             // 
             // txtKoordRoX
             // 
-            this.txtKoordRoX.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtKoordRoX.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.txtKoordRoX.Enabled = false;
             this.txtKoordRoX.Location = new System.Drawing.Point(463, 114);
             this.txtKoordRoX.Name = "txtKoordRoX";
@@ -1037,7 +1037,7 @@ namespace Evdania.HE_Editor
             // 
             // label7
             // 
-            this.label7.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.label7.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.label7.AutoSize = true;
             this.label7.Location = new System.Drawing.Point(543, 117);
             this.label7.Name = "label7";
@@ -1047,7 +1047,7 @@ namespace Evdania.HE_Editor
             // 
             // label9
             // 
-            this.label9.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.label9.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.label9.AutoSize = true;
             this.label9.Location = new System.Drawing.Point(543, 143);
             this.label9.Name = "label9";
@@ -1057,7 +1057,7 @@ namespace Evdania.HE_Editor
             // 
             // txtKoordRoY
             // 
-            this.txtKoordRoY.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtKoordRoY.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.txtKoordRoY.Enabled = false;
             this.txtKoordRoY.Location = new System.Drawing.Point(463, 140);
             this.txtKoordRoY.Name = "txtKoordRoY";
@@ -1066,7 +1066,7 @@ namespace Evdania.HE_Editor
             // 
             // label10
             // 
-            this.label10.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.label10.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.label10.AutoSize = true;
             this.label10.Location = new System.Drawing.Point(443, 143);
             this.label10.Name = "label10";

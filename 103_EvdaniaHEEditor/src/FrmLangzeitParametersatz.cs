@@ -163,7 +163,7 @@ namespace Evdania.HE_Editor
         /// </summary>
         public override void ShowHelp()
         {
-            Help.ShowHelp((Control)EvdaniaHelp.SecretHelpParentWindow, Properties.Resources.HelpFile, System.Windows.Forms.HelpNavigator.TopicId, EvdaniaHelpTopicId_HystemExtran.LangzeitParameter);
+            Help.ShowHelp(EvdaniaHelp.SecretHelpParentWindow, Properties.Resources.HelpFile, System.Windows.Forms.HelpNavigator.TopicId, EvdaniaHelpTopicId_HystemExtran.LangzeitParameter);
         }
         #endregion
 
@@ -182,7 +182,7 @@ namespace Evdania.HE_Editor
             // The ZEBEV sequence is validated by its own control. Every other type, and a missing
             // entity, uses the series/single control. EntityValidated is a delegate and may be
             // unset.
-            if (currentEntity != null && (currentEntity as LangzeitParametersatzDO).Art == ELangzeitArt.ZebevSerie)
+            if (currentEntity != null && currentEntity.Art == ELangzeitArt.ZebevSerie)
             {
                 if (ucLzParamSimVorbZebev1.EntityValidated != null)
                     ucLzParamSimVorbZebev1.EntityValidated();
@@ -204,7 +204,7 @@ namespace Evdania.HE_Editor
             // InitEreignisse then moves step 1 on to step 2.
             if (!this.keepViewState)
             {
-                if (currentEntity != null && (currentEntity as LangzeitParametersatzDO).GetEreignisListe().Count > 0)
+                if (currentEntity != null && currentEntity.GetEreignisListe().Count > 0)
                 {
                     currentViewState = EViewState.e1EreignisAuswahl;
                 }
@@ -213,7 +213,7 @@ namespace Evdania.HE_Editor
                     currentViewState = EViewState.e0Art;
                 }
             }
-            else if (currentEntity == null || (currentEntity as LangzeitParametersatzDO).GetEreignisListe().Count == 0)
+            else if (currentEntity == null || currentEntity.GetEreignisListe().Count == 0)
             {
                 currentViewState = EViewState.e0Art;
             }
@@ -279,7 +279,7 @@ namespace Evdania.HE_Editor
         {
             if (currentEntity != null)
             {
-                var ES = currentEntity as LangzeitParametersatzDO;
+                var ES = currentEntity;
 
                 // check if regenreihe exists
                 if (string.IsNullOrEmpty(ES.Regenreihe))
@@ -315,7 +315,7 @@ namespace Evdania.HE_Editor
         {
             if (currentEntity != null)
             {
-                var ES = currentEntity as LangzeitParametersatzDO;
+                var ES = currentEntity;
 
                 // Collects every pipe whose HaltungLangzeitExt_RegenspendeHaeufigkeit has no
                 // value.
@@ -409,7 +409,7 @@ namespace Evdania.HE_Editor
 
             if (bHasEntity)
             {
-                longTermparameter = (currentEntity as LangzeitParametersatzDO);
+                longTermparameter = currentEntity;
             }
             // This is false when there is no entity. Steps 2 to 4 are enabled only when the record
             // has at least one event.
@@ -581,7 +581,7 @@ namespace Evdania.HE_Editor
 
             if (currentEntity != null)
             {
-                var ES = currentEntity as LangzeitParametersatzDO;
+                var ES = currentEntity;
                 // Runs before InitErgebnisanzeige, so the result display is initialised after this
                 // call.
                 ES.GetAnzahlBerechnung();
@@ -611,7 +611,7 @@ namespace Evdania.HE_Editor
             if (currentEntity != null)
             {
                 Cursor = Cursors.WaitCursor;
-                LangzeitParametersatzDO ES = currentEntity as LangzeitParametersatzDO;
+                LangzeitParametersatzDO ES = currentEntity;
                 // No SetViewState here: InitEreignisse switches step 1 to step 2 and redraws the
                 // view.
                 Evdania.Langzeit.LangzeitSerie.Erzeugen(ES, new RegenUtilKostra());
@@ -635,7 +635,7 @@ namespace Evdania.HE_Editor
         private void FrmLangzeitParametersatz_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Check regarding running simulation
-            if (currentEntity != null && (currentEntity as LangzeitParametersatzDO).IsSimulationRunning)
+            if (currentEntity != null && currentEntity.IsSimulationRunning)
             {
                 DialogResult result = MessageBox.Show(Properties.Resources.LZDlgCloseWhenSimIsRunning, "", MessageBoxButtons.YesNo);
                 // No cancels the close. Yes clears IsSimulationRunning on the record before the
@@ -644,7 +644,7 @@ namespace Evdania.HE_Editor
                     e.Cancel = true;
                 else if (result == System.Windows.Forms.DialogResult.Yes)
                 {
-                    (currentEntity as LangzeitParametersatzDO).IsSimulationRunning = false;
+                    currentEntity.IsSimulationRunning = false;
                 }
             }
         }

@@ -469,7 +469,7 @@ namespace Evdania.HE_Editor
         public float GeheZuDocScale
         {
             // The getter reads Netzansicht without a null check, unlike HasNetzansicht.
-            get => (float)Netzansicht.Einstellungen.GeheZuDocScale;
+            get => Netzansicht.Einstellungen.GeheZuDocScale;
             set
             {
                 // Values outside the range 1 to 1000 (inclusive) are ignored silently. The value

@@ -105,7 +105,7 @@ namespace Evdania.HE_Editor
             {
                 // Speed and start position only make sense for a movable weir and are disabled
                 // otherwise.
-                if ((currentEntity as WehrDO).Verfahrbar == true && bEingabenFreigegeben)
+                if (currentEntity.Verfahrbar == true && bEingabenFreigegeben)
                 {
                     ucVerfahrgeschwindigkeit.Enabled = true;
                     ucAnfangsstellung.Enabled = true;
@@ -125,7 +125,7 @@ namespace Evdania.HE_Editor
             {
                 // The side coefficient is editable only for the Trapez weir type; every other type
                 // disables it.
-                if ((currentEntity as WehrDO).Typ == EWehr.Trapez && bEingabenFreigegeben)
+                if (currentEntity.Typ == EWehr.Trapez && bEingabenFreigegeben)
                     ucSeitenueberfallbeiwert.Enabled = true;
                 else
                     ucSeitenueberfallbeiwert.Enabled = false;

@@ -537,9 +537,9 @@ namespace Evdania.HE_Editor
                 {
                     // Only areas without a rain gauge get the selected one. Existing assignments
                     // are never overwritten.
-                    if ((area as FlaecheDO).RegenschreiberRef == null)
+                    if (area.RegenschreiberRef == null)
                     {
-                        buffer.AppendLine("'" + (area as FlaecheDO).Name + "'");
+                        buffer.AppendLine("'" + area.Name + "'");
                         area.RegenschreiberRef = regenschreiber;
                     }
                 }

@@ -160,7 +160,7 @@ namespace Evdania.HE_Editor
         {
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
                 // A null AlteAusgabe counts as true, so the legacy output files stay editable
                 // until the flag is explicitly false.
                 bool alteAusgabe = true;
@@ -184,7 +184,7 @@ namespace Evdania.HE_Editor
         {
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
                 // Applying new sizes needs both an existing result database and a run in
                 // new-sizing mode. A re-check run only allows opening the results.
                 this.btnResult.Enabled = entity.ErgebnisdatenbankExistiert();
@@ -209,7 +209,7 @@ namespace Evdania.HE_Editor
         {
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
 
                 // The new-sizing options group is enabled only in new-sizing mode. In re-check
                 // mode its values are kept but not editable.
@@ -234,7 +234,7 @@ namespace Evdania.HE_Editor
         {
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
                 // Any other EKanalart value leaves the radio buttons as they are.
                 switch (entity.System)
                 {
@@ -259,7 +259,7 @@ namespace Evdania.HE_Editor
         {
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
 
                 if (entity.Kostra)
                 {
@@ -284,7 +284,7 @@ namespace Evdania.HE_Editor
         {
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
 
                 // A non-null MinRegendauer means manual mode. Null means the duration is
                 // determined automatically.
@@ -311,7 +311,7 @@ namespace Evdania.HE_Editor
         {
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
 
                 // The custom profile list is editable only when standard profiles are off.
                 if (entity.Standardprofile)
@@ -340,7 +340,7 @@ namespace Evdania.HE_Editor
                     // The database is saved before the start, so the run works on the data
                     // currently in the editor.
                     EditorManager.MainWindow.SaveDB();
-                    ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                    ZebevParametersatzDO entity = currentEntity;
                     entity.SimulationStarten(RechenlaufParametersatzDO.EStartTyp.Zebev);
                 }
             }
@@ -353,7 +353,7 @@ namespace Evdania.HE_Editor
         {
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
                 entity.ErgebnisdatenbankOeffnen();
             }
         }
@@ -370,7 +370,7 @@ namespace Evdania.HE_Editor
                 try
                 {
                     FrmZebevUebernahme uebernimmDlg = new FrmZebevUebernahme();
-                    uebernimmDlg.zebpar = this.currentEntity as ZebevParametersatzDO;
+                    uebernimmDlg.zebpar = currentEntity;
                     uebernimmDlg.ShowDialog();
                 }
                 catch (Exception exc)
@@ -393,7 +393,7 @@ namespace Evdania.HE_Editor
             // the same value.
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
 
                 if (this.rbMischsystem.Checked == true)
                 {
@@ -420,7 +420,7 @@ namespace Evdania.HE_Editor
         {
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
 
                 // This handler is shared by rbKostra and rbReinhold. The property change it causes
                 // re-runs InitEckdaten and InitRegenspende.
@@ -447,7 +447,7 @@ namespace Evdania.HE_Editor
             // MinRegendauer.
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
 
                 if (this.rbAutomatisch.Checked == true)
                 {
@@ -472,7 +472,7 @@ namespace Evdania.HE_Editor
         {
             if (this.currentEntity != null)
             {
-                ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+                ZebevParametersatzDO entity = currentEntity;
                 // This handler is shared by both mode buttons, and rbNeubemessung.Checked alone
                 // decides the value.
                 entity.Neubemessung = rbNeubemessung.Checked;
@@ -491,7 +491,7 @@ namespace Evdania.HE_Editor
                 return;
             }
 
-            ZebevParametersatzDO entity = (this.currentEntity as ZebevParametersatzDO);
+            ZebevParametersatzDO entity = currentEntity;
 
             // A default file name is filled in only when none is set, so a name the user has
             // chosen is never overwritten when the tab is entered.

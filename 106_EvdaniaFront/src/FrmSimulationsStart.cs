@@ -129,7 +129,7 @@ namespace Evdania.Front
                 // The model database path must be in the text box before FillCombos runs, because
                 // FillCombos reads the path from there and leaves the lists empty when it is
                 // blank.
-                if ((int)m_SimPar.SimulationStartTyp == (int)SimStartTyp.ModellDb)
+                if (m_SimPar.SimulationStartTyp == (int)SimStartTyp.ModellDb)
                 {
                     txtParameterdatei.Text = m_SimPar.Modelldatenbank;
                 }
@@ -138,7 +138,7 @@ namespace Evdania.Front
                 // so it has to run before the stored set names are selected below.
                 FillCombos(m_SimPar.SimulationStartTyp);
                 m_bComboRlStartLoading = true;
-                if ((int)m_SimPar.SimulationStartTyp == (int)SimStartTyp.ModellDb)
+                if (m_SimPar.SimulationStartTyp == (int)SimStartTyp.ModellDb)
                 {
                     if (!string.IsNullOrEmpty(m_SimPar.ExtranParameter) &&
                         !string.IsNullOrEmpty(m_SimPar.HystemParameter))
@@ -231,7 +231,7 @@ namespace Evdania.Front
             parameter.SimulationStartTyp = SimStartTyp.ModellDb;
             parameter.Batchdatei = txtBatchdatei.Text;
 
-            if ((int)parameter.SimulationStartTyp == (int)SimStartTyp.ModellDb)
+            if (parameter.SimulationStartTyp == (int)SimStartTyp.ModellDb)
             {
                 parameter.Modelldatenbank = txtParameterdatei.Text;
 
@@ -245,7 +245,7 @@ namespace Evdania.Front
                     // single Extran start with ExtranParallel set. Rechenlauf, Warte and RunHys
                     // are switched off, but the Hystem set is still stored and still required
                     // below.
-                    if (((int)parameter.SimulationStartTyp == (int)SimStartTyp.ModellDb) &&
+                    if ((parameter.SimulationStartTyp == (int)SimStartTyp.ModellDb) &&
                         IsLaufParallel(parameter.SimulationStartTyp))
                     {
                         parameter.RunExt = true;
@@ -427,7 +427,7 @@ namespace Evdania.Front
             cmbZebpar.Items.Clear();
             try
             {
-                if ((int)simstart == (int)SimStartTyp.ModellDb)
+                if (simstart == (int)SimStartTyp.ModellDb)
                 {
                     // handle for input database:
                     if (string.IsNullOrEmpty(txtParameterdatei.Text)) return;
@@ -470,7 +470,7 @@ namespace Evdania.Front
 
         private bool IsLaufParallel(SimStartTyp starttyp)
         {
-            if ((int)starttyp != (int)SimStartTyp.ModellDb)
+            if (starttyp != (int)SimStartTyp.ModellDb)
                 return false;
 
             bool res = false;
@@ -519,7 +519,7 @@ namespace Evdania.Front
 
             SimulationsArt simart = (SimulationsArt)cmbSimArt.SelectedValue;
 
-            if ((int)simstart == (int)SimStartTyp.ModellDb && !string.IsNullOrEmpty(txtParameterdatei.Text))
+            if (simstart == (int)SimStartTyp.ModellDb && !string.IsNullOrEmpty(txtParameterdatei.Text))
             {
                 OpenDatabase();
 

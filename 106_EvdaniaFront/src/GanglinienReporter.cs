@@ -377,7 +377,7 @@ namespace Evdania.Front
                             // A storage shaft is listed once for every referencing pump that names
                             // a control shaft and has this shaft as its control shaft or upper
                             // shaft, so one shaft can appear more than once.
-                            foreach (IBusinessEntity iBE in ((BusinessEntity)knoten).ListRefs)
+                            foreach (IBusinessEntity iBE in knoten.ListRefs)
                             {
                                 // The cast assumes every reference of a storage shaft is an edge
                                 // object; any other reference throws InvalidCastException.
@@ -386,7 +386,7 @@ namespace Evdania.Front
                                 {
                                     if ( ((PumpeDO)k).Steuerschacht == knoten.Name)
                                         lstBezeichnungsListe.Add(kvp.Key);
-                                    else if(((KanteDO)((PumpeDO)k)).SchachtOben == knoten.Name)
+                                    else if(((PumpeDO)k).SchachtOben == knoten.Name)
                                         lstBezeichnungsListe.Add(kvp.Key);
                                 }
                             }

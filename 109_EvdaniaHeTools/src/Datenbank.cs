@@ -20,8 +20,8 @@ namespace Evdania.HeTools
       {
         throw new Exception("Datei existiert nicht!");
       }
-      m_ProgMan = new ProgramManager();      
-      ((ExtranManager)m_ProgMan.IoManager).CreateExtranSystem();
+      m_ProgMan = new ProgramManager();
+            m_ProgMan.IoManager.CreateExtranSystem();
       if (m_ProgMan.ExtranSystem == null)
       {
         throw new Exception("Extransystem konnte nicht erstellt werden");

@@ -126,7 +126,7 @@ namespace Evdania.HeTools
                 // survives.
                 foreach (IBusinessEntity be in new List<IBusinessEntity>(r.SchachtObenRef.ListRefs.Where(ieb => ieb is AussengebietDO)))
                 {
-                  ((AussengebietDO)be).SchachtRef = ((RohrDO)r).SchachtUntenRef;
+                  ((AussengebietDO)be).SchachtRef = r.SchachtUntenRef;
                 }
                 LoggerCSV.Instance.Write(r.Name, false, true, false, string.Empty, string.Empty, string.Empty);
                 LoggerMsg.WriteLine("Löschen: Haltung " + r.Name + " und Schacht " + r.SchachtOben);

@@ -52,7 +52,7 @@ namespace Evdania.HeTools.Gef2NKlasse
       try
       {
         m_ProgMan = new ProgramManager();
-        ((ExtranManager)m_ProgMan.IoManager).CreateExtranSystem();
+                m_ProgMan.IoManager.CreateExtranSystem();
         if (m_ProgMan.ExtranSystem is null)
         {
           throw new Exception("Extransystem konnte nicht erstellt werden");

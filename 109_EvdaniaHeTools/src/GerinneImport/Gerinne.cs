@@ -158,8 +158,8 @@ namespace Evdania.HeTools.GerinneImport
             GerinnePunkt gp = null;
             PointF a1 = new PointF((float)gpA1.Y, (float)gpA1.Z);
             PointF a2 = new PointF((float)gpA2.Y, (float)gpA2.Z);
-            PointF b1 = new PointF((float)0, (float)h);
-            PointF b2 = new PointF((float)999, (float)h);
+            PointF b1 = new PointF(0, (float)h);
+            PointF b2 = new PointF(999, (float)h);
 
             PointF? pIntersection = Intersect(a1, a2, b1, b2);
             if (pIntersection != null)

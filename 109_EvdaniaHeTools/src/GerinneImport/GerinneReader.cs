@@ -128,7 +128,7 @@ namespace Evdania.HeTools.GerinneImport
                 {
                     // The true argument is passed along with the station name; the returned
                     // profile's table is then replaced by the converted one.
-                    OffenesSonderprofilDO sProfil = (OffenesSonderprofilDO)db.System.GetByName<OffenesSonderprofilDO>(kErgebnisfile.Key, true);
+                    OffenesSonderprofilDO sProfil = db.System.GetByName<OffenesSonderprofilDO>(kErgebnisfile.Key, true);
                     sProfil.Tabelle = kErgebnisfile.Value.Tabelle;
                 }
 
@@ -199,7 +199,7 @@ namespace Evdania.HeTools.GerinneImport
                 db.Open(strIdbf, false);
                 foreach (KeyValuePair<string, Gerinne> kErgebnisfile in m_lstGerinne)
                 {
-                    OffenesSonderprofilDO sProfil = (OffenesSonderprofilDO)db.System.GetByName<OffenesSonderprofilDO>(kErgebnisfile.Key, true);
+                    OffenesSonderprofilDO sProfil = db.System.GetByName<OffenesSonderprofilDO>(kErgebnisfile.Key, true);
                     sProfil.Tabelle = kErgebnisfile.Value.Tabelle;
                 }
 

@@ -89,7 +89,7 @@ namespace Evdania.Viewer
         private T AufFenster<T>(Func<T> aufruf)
         {
             Exception fehler = null;
-            T ergebnis = (T)fenster.Invoke((Func<T>)(() =>
+            T ergebnis = (T)fenster.Invoke(() =>
             {
                 try
                 {
@@ -100,7 +100,7 @@ namespace Evdania.Viewer
                     fehler = ex;
                     return default(T);
                 }
-            }));
+            });
             if (fehler != null)
             {
                 ExceptionDispatchInfo.Capture(fehler).Throw();

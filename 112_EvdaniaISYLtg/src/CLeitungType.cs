@@ -249,7 +249,7 @@ public class CLeitungType : CStammKanteType, IReadWriteIsyXml
 				InnerObject.KnotenAblauf = knoten.Name;
 
 				if (knoten.KnotenTyp.HasValue)
-					InnerObject.KnotenAblaufTyp = (byte)knoten.KnotenTyp.Value;
+					InnerObject.KnotenAblaufTyp = knoten.KnotenTyp.Value;
 
 				if (InnerObject.Geometriedaten != null)
 				{
@@ -283,7 +283,7 @@ public class CLeitungType : CStammKanteType, IReadWriteIsyXml
 				// oben anhängen
 				InnerObject.KnotenZulauf = knoten.Name;
 				if (knoten.KnotenTyp.HasValue)
-					InnerObject.KnotenZulaufTyp = (byte)knoten.KnotenTyp.Value;
+					InnerObject.KnotenZulaufTyp = knoten.KnotenTyp.Value;
 
 				if (InnerObject.Geometriedaten != null)
 				{

@@ -32,7 +32,7 @@ namespace Evdania.ISYLtg
         public CStammKnotenType(IsyStammKnotenTypeDO inner) : base(inner)
         {
             if (InnerObject.Typ == null) InnerObject.Typ = 5;
-            if ((int?)InnerObject.Typ == 5 && InnerObject is IsyAnschlusspunktDO)
+            if (InnerObject.Typ == 5 && InnerObject is IsyAnschlusspunktDO)
             {
                 (InnerObject as IsyAnschlusspunktDO).Punktkennung = "AP";
             }
@@ -71,7 +71,7 @@ namespace Evdania.ISYLtg
                 }
             }
 
-            if ((int?) InnerObject.Typ == 5)
+            if (InnerObject.Typ == 5)
             {
                 XmlNode apNode = node.SelectSingleNode("descendant::Anschlusspunkt");
                 if (apNode != null)
@@ -126,7 +126,7 @@ namespace Evdania.ISYLtg
             writer.WriteStartElement("Knoten");
             writeIsyXml(writer, "KnotenTyp", InnerObject.KnotenTyp);
 
-            if ((int?)InnerObject.KnotenTyp == (int)eKnotenTyp.Anschlusspunkt)
+            if (InnerObject.KnotenTyp == (int)eKnotenTyp.Anschlusspunkt)
             {
                 writer.WriteStartElement("Anschlusspunkt");
 
@@ -150,7 +150,7 @@ namespace Evdania.ISYLtg
             }
             else
             {
-                if ((int?)InnerObject.KnotenTyp == (int)eKnotenTyp.Schacht)
+                if (InnerObject.KnotenTyp == (int)eKnotenTyp.Schacht)
                 {
                     // Manholes get an empty "Schacht" element as a type marker.
                     writer.WriteStartElement("Schacht");
@@ -265,7 +265,7 @@ namespace Evdania.ISYLtg
                     {
                         Rechtswert = c.X,
                         Hochwert = c.Y,
-                        Punkthoehe = double.IsNaN(c.Z) ? (double?) null : c.Z,
+                        Punkthoehe = double.IsNaN(c.Z) ? null : c.Z,
                         PktattrAbw = "SBW"
                     });
                 }

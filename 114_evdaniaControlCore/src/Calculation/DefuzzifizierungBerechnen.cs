@@ -80,7 +80,7 @@ namespace evdania.Control.Core.Calculation
                             break;
                         case Steuerelement.EStandardregelung.LokaleSteuerung:
                             // Puts the setpoint 10 below the minimum, outside the valid range.
-                            _steuerelement.Sollwert = _steuerelement.Minimum - (double)10;
+                            _steuerelement.Sollwert = _steuerelement.Minimum - 10;
                             break;
                         case Steuerelement.EStandardregelung.Fehler:
                             _steuerelement.Sollwert = double.NaN;

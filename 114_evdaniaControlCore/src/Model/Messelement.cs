@@ -538,7 +538,7 @@ namespace evdania.Control.Core.Model
 				}
 				else if (element is BerechnetesElementFormel bx)
 				{
-					if (bx.GetElementListe().Contains((Element)this))
+					if (bx.GetElementListe().Contains(this))
 						anz++;
 				}
 			}

@@ -96,9 +96,9 @@ namespace Evdania.Gips.Core
                 {
                     // Parts without a key in the dictionary keep their default check state and get
                     // no dictionary reference.
-                    if (transferParts.ContainsKey((ETransferParts_Haltung)part.Kennung))
+                    if (transferParts.ContainsKey(part.Kennung))
                     {
-                        part.Checked = transferParts[(ETransferParts_Haltung)part.Kennung];
+                        part.Checked = transferParts[part.Kennung];
                         // Gives the part the same dictionary instance, so toggling it can be
                         // written back to the caller's selection.
                         part.transferPartsHaltung = transferParts;

@@ -54,11 +54,11 @@ public class ObjekteUebertragenPart_Haltung : ObjekteUebertragenPart
     /// </summary>
     public void SetChecked(bool value)
     {
-        if (transferPartsHaltung == null || !transferPartsHaltung.ContainsKey((ETransferParts_Haltung)Kennung))
+        if (transferPartsHaltung == null || !transferPartsHaltung.ContainsKey(Kennung))
         {
             return;
         }
 
-        transferPartsHaltung[(ETransferParts_Haltung)Kennung] = value;
+        transferPartsHaltung[Kennung] = value;
     }
 }

@@ -290,7 +290,7 @@ public class KnotenassistentViewModel : INotifyPropertyChanged
     {
         // The direct cast throws InvalidCastException if the system passed in is not a
         // EvdaniaSystem.
-        var gruppen = ((EvdaniaSystem)_extranSystem).GetList<GruppeDO>();
+        var gruppen = _extranSystem.GetList<GruppeDO>();
         // The empty first entry has a null Tag and stands for "no group". Gruppenzugehoerigkeit
         // maps it to null.
         Gruppen.Add(new ComboBoxItem { Name = "", Content = "", Tag = null });

@@ -74,26 +74,26 @@ namespace Evdania.Gips.UI.ViewModels
 							{
 								FullName = ent,
 
-								OpenProject = new RelayCommand((x) => CanOpened((string)ent), (uc) =>
+								OpenProject = new RelayCommand((x) => CanOpened(ent), (uc) =>
 								{
-									OpenProjectFile?.Invoke((string)ent);
+									OpenProjectFile?.Invoke(ent);
 								}),
 								OpenProjectFolder = new RelayCommand((x) => true, (uc) =>
 								{
-									OpenProjectFolder((string)ent);
+									OpenProjectFolder(ent);
 								}),
 
 								RemoveFromRecentFileList = new RelayCommand((x) => true, (uc) =>
 								{
-									RemoveFromRecentFileList?.Invoke((string)ent);
+									RemoveFromRecentFileList?.Invoke(ent);
 									// Removes only the first entry with this path. If none
 									// matches, Find yields null and nothing is removed.
-									LastProjects.Remove(LastProjects.ToList().Find(projekt => projekt.FullName == (string)ent));
+									LastProjects.Remove(LastProjects.ToList().Find(projekt => projekt.FullName == ent));
 								}),
 
-								OpenWithHEEditor = new RelayCommand((x) => CanOpenedWithHEEditor((string)ent), (uc) =>
+								OpenWithHEEditor = new RelayCommand((x) => CanOpenedWithHEEditor(ent), (uc) =>
 								{
-									OpenWithHEEditor?.Invoke((string)ent);
+									OpenWithHEEditor?.Invoke(ent);
 								}),
 
 								OpenImage = OpenImage,

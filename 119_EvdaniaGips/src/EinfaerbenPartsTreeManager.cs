@@ -30,7 +30,7 @@ namespace Evdania.Gips {
 		/// it.
 		/// </summary>
 		void _treeParts_AfterCheck( object sender, TreeViewEventArgs e ) {
-			TreeNode nodeParent = (TreeNode)e.Node;
+			TreeNode nodeParent = e.Node;
 			if( nodeParent.Tag == null )
 				return;
 

@@ -41,7 +41,7 @@ namespace Evdania.Gips
             var browse = FormRows.Row(table, null, new Button { Text = "…", AutoSize = true });
             browse.Click += (s, e) =>
             {
-                using (FileDialog dlg = save ? new SaveFileDialog() : (FileDialog)new OpenFileDialog())
+                using (FileDialog dlg = save ? new SaveFileDialog() : new OpenFileDialog())
                 {
                     dlg.Filter = filter;
                     dlg.FileName = textBox.Text;

@@ -607,7 +607,7 @@ namespace Evdania.Gips
             // lblHinweis
             // 
             resources.ApplyResources(this.lblHinweis, "lblHinweis");
-            this.lblHinweis.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.lblHinweis.ForeColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(0)), ((byte)(0)));
             this.lblHinweis.Name = "lblHinweis";
             // 
             // btnDefaultColor

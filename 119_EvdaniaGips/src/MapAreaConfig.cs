@@ -74,7 +74,7 @@ namespace Evdania.Gips
         if (evdaniaObjektDo != null)
           s = evdaniaObjektDo.GetGipsProperty(content);
       }
-      return (object) s;
+      return s;
     }
   }
 
@@ -93,9 +93,9 @@ namespace Evdania.Gips
     public static Dictionary<string, string> GetContentDict<T>(Gips7Classes objekttyp, string contentType)
       where T : BaseEntity
     {
-      Dictionary<string, string> dictionary = (Dictionary<string, string>) null;
+      Dictionary<string, string> dictionary = null;
       if (string.IsNullOrEmpty(contentType))
-        return (Dictionary<string, string>) null;
+        return null;
       dictionary = new Dictionary<string, string>();
       switch (objekttyp)
       {
@@ -187,13 +187,13 @@ namespace Evdania.Gips
     {
       this.Layer = EinzelFlaechenManager.LayerName(flaechentyp);
       // Colour index 256 is ByLayer in AutoCAD, so the layer colour applies.
-      this.ColorIndex = (short) 256;
+      this.ColorIndex = 256;
       this.Kommentar = EinzelFlaechenManager.DisplayName(flaechentyp);
       GipsAreaConfigurationDO innerObject = (GipsAreaConfigurationDO) this.InnerObject;
       // Old labels are deleted before the new one is added, so the configuration never ends up
       // with two Infobox labels.
       foreach (GipsLabelConfigurationDO configurationDo in (Collection<GipsLabelConfigurationDO>) innerObject.ListLabelConfigurationDO)
-        innerObject.EvdaniaSystem.Delete((IBusinessEntity) configurationDo);
+        innerObject.EvdaniaSystem.Delete(configurationDo);
       GipsLabelConfigurationDO configFlaechen = new GipsLabelConfigurationDO();
       MapAreaConfig.SetFlaechenLabel(innerObject, this.Layer, configFlaechen, true);
       // Set after SetFlaechenLabel, so this text style replaces the one derived there from the
@@ -203,7 +203,7 @@ namespace Evdania.Gips
 
     public void SetStandardFlurstueckDO(MapObjectConfigManager man, EFlurstueckTyp flurstueckTyp)
     {
-      this.ColorIndex = (short) 256;
+      this.ColorIndex = 256;
       // Only these two parcel types set layer and comment; any other type keeps the current ones.
       if (flurstueckTyp == EFlurstueckTyp.Befestigungsgrad)
       {
@@ -217,7 +217,7 @@ namespace Evdania.Gips
       }
       GipsAreaConfigurationDO innerObject = (GipsAreaConfigurationDO) this.InnerObject;
       foreach (GipsLabelConfigurationDO configurationDo in (Collection<GipsLabelConfigurationDO>) innerObject.ListLabelConfigurationDO)
-        innerObject.EvdaniaSystem.Delete((IBusinessEntity) configurationDo);
+        innerObject.EvdaniaSystem.Delete(configurationDo);
       MapAreaConfig.SetFlaechenLabel(innerObject, this.Layer, new GipsLabelConfigurationDO(), true);
     }
 
@@ -225,10 +225,10 @@ namespace Evdania.Gips
     {
       this.Layer = EinzugsflaechenManager.GetStandardLayer(typ);
       this.Kommentar = EinzugsflaechenManager.DisplayName(typ);
-      this.ColorIndex = (short) 256;
+      this.ColorIndex = 256;
       GipsAreaConfigurationDO innerObject = (GipsAreaConfigurationDO) this.InnerObject;
       foreach (GipsLabelConfigurationDO configurationDo in (Collection<GipsLabelConfigurationDO>) innerObject.ListLabelConfigurationDO)
-        innerObject.EvdaniaSystem.Delete((IBusinessEntity) configurationDo);
+        innerObject.EvdaniaSystem.Delete(configurationDo);
       GipsLabelConfigurationDO configFlaechen = new GipsLabelConfigurationDO();
       MapAreaConfig.SetFlaechenLabel(innerObject, this.Layer, configFlaechen, true);
       configFlaechen.MTPTextStyle = man.MainLayer(Gips7Classes.GipsEinzugsflaecheDO).Replace(GipsLayer.Praefix_GIPS, "");
@@ -241,10 +241,10 @@ namespace Evdania.Gips
     {
       this.Layer = man.MainLayer(Gips7Classes.PauschalflaecheDO);
       this.Kommentar = "";
-      this.ColorIndex = (short) 256;
+      this.ColorIndex = 256;
       GipsAreaConfigurationDO innerObject = (GipsAreaConfigurationDO) this.InnerObject;
       foreach (GipsLabelConfigurationDO configurationDo in (Collection<GipsLabelConfigurationDO>) innerObject.ListLabelConfigurationDO)
-        innerObject.EvdaniaSystem.Delete((IBusinessEntity) configurationDo);
+        innerObject.EvdaniaSystem.Delete(configurationDo);
       GipsLabelConfigurationDO configFlaechen = new GipsLabelConfigurationDO();
       // Passing the class keeps the sealing percentage out of this label, since these areas have
       // no such value in their Infobox.
@@ -271,7 +271,7 @@ namespace Evdania.Gips
       labelConfigFlaechen.Name = konfig.Name + "_I";
       labelConfigFlaechen.Objektkonfiguration = konfig.Name;
       labelConfigFlaechen.ObjektkonfigurationId = new int?(konfig.Id);
-      labelConfigFlaechen.Nr = new short?((short) 0);
+      labelConfigFlaechen.Nr = new short?(0);
       labelConfigFlaechen.ContentType = "Infobox";
       labelConfigFlaechen.ColoringPart = EGipsColoringPart.All;
       labelConfigFlaechen.Layer = strLayer + GipsLayer.Postfix_INFO;
@@ -279,7 +279,7 @@ namespace Evdania.Gips
       labelConfigFlaechen.MTPAttachment = EGipsMTextAttachment.ObenLinks;
       labelConfigFlaechen.MTPBackgroundFill = true;
       // Background colour 75 and scale factor 1.2 are fixed defaults for every area Infobox.
-      labelConfigFlaechen.MTPBackgroundFillColor = new short?((short) 75);
+      labelConfigFlaechen.MTPBackgroundFillColor = new short?(75);
       // The text style is named like the layer without the GIPS prefix; with a blank layer the
       // style is left unchanged.
       if (!string.IsNullOrWhiteSpace(strLayer))
@@ -288,15 +288,15 @@ namespace Evdania.Gips
       labelConfigFlaechen.MTPLineSpacingFactor = 1.0;
       labelConfigFlaechen.MTPTextHeight = 0.5;
       // The label is registered before content is set, so it exists even when mitLabel is false.
-      konfig.EvdaniaSystem.AddNew((IBusinessEntity) labelConfigFlaechen);
+      konfig.EvdaniaSystem.AddNew(labelConfigFlaechen);
       if (mitLabel)
       {
         List<LabelContent> contents = new List<LabelContent>();
-        contents.Add(new LabelContent("name", (string) null, (string) null, true));
-        contents.Add(new LabelContent("Aha", (string) null, "ha", true));
+        contents.Add(new LabelContent("name", null, null, true));
+        contents.Add(new LabelContent("Aha", null, "ha", true));
         // Sealing percentage is shown for every class except flat-rate areas.
         if (gipsNo != Gips7Classes.PauschalflaecheDO)
-          contents.Add(new LabelContent("befC0", (string) null, "%", true));
+          contents.Add(new LabelContent("befC0", null, "%", true));
         labelConfigFlaechen.SetContent(contents);
       }
     }

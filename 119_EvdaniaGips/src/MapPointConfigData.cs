@@ -92,7 +92,7 @@ namespace Evdania.Gips
         {
             get
             {
-                return this.winkel.HasValue ? Math.PI / 180.0 * this.winkel.Value : (double?)null;
+                return this.winkel.HasValue ? Math.PI / 180.0 * this.winkel.Value : null;
             }
             set
             {

@@ -168,7 +168,7 @@ namespace Evdania.Gips
             // button2
             // 
             resources.ApplyResources(this.button2, "button2");
-            this.button2.Image = (Image)Resources.InformationButton1;
+            this.button2.Image = Resources.InformationButton1;
             this.button2.Name = "button2";
             this.button2.UseVisualStyleBackColor = true;
             this.button2.Click += new EventHandler(this.button2_Click);
@@ -176,7 +176,7 @@ namespace Evdania.Gips
             // button1
             // 
             resources.ApplyResources(this.button1, "button1");
-            this.button1.Image = (Image)Resources.InformationButton1;
+            this.button1.Image = Resources.InformationButton1;
             this.button1.Name = "button1";
             this.button1.UseVisualStyleBackColor = true;
             this.button1.Click += new EventHandler(this.button1_Click);

@@ -68,7 +68,7 @@ public class UcKonfigurationsAssistantPage2 : UserControl, IKonfigurationsAssist
         // Comparison is ordinal and case-sensitive, so "Netz" and "netz" count as different names.
         var names = new List<string>();
         var konfigurationslisteDo = _projekt.Daten.GetList("GipsObjectConfigurationDO", true);
-        konfigurationslisteDo.ForEach(ent => { names.Add(((EvdaniaObjektDO)(ent as GipsObjectConfigurationDO)).Name); });
+        konfigurationslisteDo.ForEach(ent => { names.Add((ent as GipsObjectConfigurationDO).Name); });
         if (names.Contains(tbNewKonfigName.Text))
         {
             MessageBox.Show(Resources.ObjektMitGleichemNamenExistiertBereits);
@@ -82,9 +82,9 @@ public class UcKonfigurationsAssistantPage2 : UserControl, IKonfigurationsAssist
             ent =>
         {
             // "Std. ".TrimEnd() yields "Std.", so the prefix match does not need the space.
-            if (((EvdaniaObjektDO)(ent as GipsObjectConfigurationDO)).Name.StartsWith("Std. ".TrimEnd()))
+            if ((ent as GipsObjectConfigurationDO).Name.StartsWith("Std. ".TrimEnd()))
             {
-                names.Add(((EvdaniaObjektDO)(ent as GipsObjectConfigurationDO)).Name.Substring("Std. ".TrimEnd().Length).Trim());
+                names.Add((ent as GipsObjectConfigurationDO).Name.Substring("Std. ".TrimEnd().Length).Trim());
             }
         });
         // nicht doppelt oder "Std." beginnen

@@ -16,7 +16,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
         /// </summary>
         public HydrZustComboBox(IContainer container)
         {
-            container.Add((IComponent)this);
+            container.Add(this);
             InitializeComponent();
         }
         

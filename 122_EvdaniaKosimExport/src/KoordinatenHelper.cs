@@ -160,7 +160,7 @@ namespace Evdania.Kosim.Export
                 dKosimHoch -= offsetKoord.Y;
                 // Y is flipped relative to MaxY because screen Y grows downward; the topmost point
                 // maps to 0.
-                PointF pntPosition = new PointF((float)((dKosimRechts - MinX) * zoom), (float)-1 * (float)((dKosimHoch - MaxY) * zoom));
+                PointF pntPosition = new PointF((float)((dKosimRechts - MinX) * zoom), -1 * (float)((dKosimHoch - MaxY) * zoom));
                 KosimSystemScreen.SetElevationData(ref inventoryManager, 
                                                    (int)row["Id"], 
                                                    pntPosition, 

@@ -84,7 +84,7 @@ namespace Evdania.Kosim.Data.Inventory
 
             protected T Get<T>([CallerMemberName] string spalte = null) => this[spalte] is T wert ? wert : default(T);
 
-            protected void Set(object wert, [CallerMemberName] string spalte = null) => this[spalte] = wert ?? (object)DBNull.Value;
+            protected void Set(object wert, [CallerMemberName] string spalte = null) => this[spalte] = wert ?? DBNull.Value;
 
             public int id { get => Get<int>(); set => Set(value); }
 

@@ -256,7 +256,7 @@ namespace Evdania.SystemTray
         /// <param name="e"></param>
         private void Pause(object sender, EventArgs e)
         {
-            JobAdmin.Instance.PauseCurrentJob((int)GlobalSettings.Instance.Worker.DauerPause);
+            JobAdmin.Instance.PauseCurrentJob(GlobalSettings.Instance.Worker.DauerPause);
         }
         /// <summary>
         /// Löst dieser Handler aus, wird die Bearbeitung für eine Stunde pausiert.

@@ -47,7 +47,7 @@ namespace PelraRo
         /// </summary>
         public double? Wert
         {
-            get { return string.IsNullOrEmpty(txtWert.Text) ? (double?)null : txtWert.DoublelValue; }
+            get { return string.IsNullOrEmpty(txtWert.Text) ? null : txtWert.DoublelValue; }
         }
 
         private void btnOk_Click(object sender, EventArgs e)

@@ -36,7 +36,7 @@ namespace PelraRo
             RasterIndexLocation Location = new RasterIndexLocation(spalte, zeile);
             // The duration is clamped to 5 to 720 minutes, so 3 becomes 5 and 1440 becomes 720.
             var dDauerUeber5min = Math.Min(Math.Max(dDauer, 5), 720); //Für Dauerstufen < 5 min liegen keine Daten vor
-            Dauer Duration = Dauer.Create((int)dDauerUeber5min);
+            Dauer Duration = Dauer.Create(dDauerUeber5min);
             return kostra.GetNiederschlagEinzel(Duration, Wiederkehrzeit.Create(dJahr), Location, new DIN1986Params(1.0, EDIN1986Zuschlag.ohneZuschlag));
         }
 

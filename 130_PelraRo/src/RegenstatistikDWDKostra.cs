@@ -51,8 +51,8 @@ namespace PelraRo
 			{
 				// i is the duration in minutes at the end of interval k, so the depth is
 				// cumulative up to that point.
-				lnkd = (i > 0)?Math.Log((double)i)	:0;
-				lnt = Math.Log((double)m_fT);
+				lnkd = (i > 0)?Math.Log(i)	:0;
+				lnt = Math.Log(m_fT);
 				// Three duration ranges: 5–60 min uses a hyperbolic u and power-law w, 60–720 min
 				// uses power laws in ln D, and longer durations interpolate linearly between table
 				// rows.

@@ -118,7 +118,7 @@ namespace PelraRo
 
 						// The return period is the reciprocal of the table frequency, e.g. 0.2
 						// gives 5 years.
-						double d0wert = 1.0 / (double)tabelle_hydrodynamisch[zeile,hz];
+						double d0wert = 1.0 / tabelle_hydrodynamisch[zeile, hz];
 
 						List<EvdaniaKeyValuePair<DateTime, double?>> werte 
 							= UtilRI.CreateEuler(beginn, ende, EulerTyp.Euler2, 

@@ -62,7 +62,7 @@ namespace PelraRo.Assistent
                 // fields keep their previous values; on a first call those are 0, which fails the
                 // interval test and disables KOSTRA.
                 m_iDauer      = (int)s_form.PageDauer.Dauer;
-                m_iIntervall  = (int)s_form.PageDauer.IntervallBreite;
+                m_iIntervall  = s_form.PageDauer.IntervallBreite;
                 m_dJaehrlich  = s_form.PageVerteilung.Jaehrlichkeit;
             }
             catch (Exception e)

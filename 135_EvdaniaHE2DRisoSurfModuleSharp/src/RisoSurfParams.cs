@@ -162,10 +162,10 @@ namespace Evdania.HE2D.RisoSurfModuleSharp
             // DateTime.MinValue marks an unset report time and becomes null, so the summary shows
             // an empty value instead of the minimum date. The same rule applies to ReportEnd.
             risoSurfParams.ReportStart = parametersatz.BerichtAnfang != DateTime.MinValue
-                ? (DateTime?)parametersatz.BerichtAnfang
+                ? parametersatz.BerichtAnfang
                 : null;
             risoSurfParams.ReportEnd = parametersatz.BerichtEnde != DateTime.MinValue
-                ? (DateTime?)parametersatz.BerichtEnde
+                ? parametersatz.BerichtEnde
                 : null;
             // Unlike ReportStart, this value is copied as is, with no MinValue check.
             risoSurfParams.ExtranBerichtAnfang = parametersatz.ExtranParametersatzRef.BerichtAnfang;

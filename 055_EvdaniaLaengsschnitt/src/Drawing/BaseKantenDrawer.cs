@@ -419,7 +419,7 @@ namespace Evdania.Laengsschnitt.Drawing
                 // The configured int is read as ARGB; only its RGB part is kept and the alpha
                 // comes from the percentage.
                 var convertedColor = System.Drawing.Color.FromArgb(DrawingManager.Konfiguration.SchraffFarbeGLRGB.Value);
-                hatch.HatchColor = Color.FromArgb(alpha, (byte)convertedColor.R, (byte)convertedColor.G, (byte)convertedColor.B);
+                hatch.HatchColor = Color.FromArgb(alpha, convertedColor.R, convertedColor.G, convertedColor.B);
             }
             else
             {

@@ -181,7 +181,7 @@ internal class ElementDrawerManager
 		KanteDO? nextKante = null;
 		// Index is taken from the path's edge name list; if the name is absent, IndexOf gives -1
 		// and the increment makes it 0, so the first edge is taken as next.
-		int kantenIndex = Array.IndexOf(LaengsschnittWrapper.Pfad.Kantenliste.ToArray(), ((EvdaniaObjektDO)kante).Name);
+		int kantenIndex = Array.IndexOf(LaengsschnittWrapper.Pfad.Kantenliste.ToArray(), kante.Name);
 		if (++kantenIndex < LaengsschnittWrapper.KantenRefs.Count)
 		{
 			nextKante = LaengsschnittWrapper.KantenRefs[kantenIndex];
@@ -211,13 +211,13 @@ internal class ElementDrawerManager
 
 	public KnotenDO? KnotenHintenRef { get; private set; }
 
-	public bool CurrentKanteIsFirst => ((EvdaniaObjektDO)CurrentElement).Name == LaengsschnittWrapper.Pfad.FirstLink;
+	public bool CurrentKanteIsFirst => CurrentElement.Name == LaengsschnittWrapper.Pfad.FirstLink;
 
-	public bool CurrentKanteIsLast => ((EvdaniaObjektDO)CurrentElement).Name == LaengsschnittWrapper.Pfad.LastLink;
+	public bool CurrentKanteIsLast => CurrentElement.Name == LaengsschnittWrapper.Pfad.LastLink;
 
-	public bool CurrentKnotenIsFirst => ((EvdaniaObjektDO)CurrentElement).Name == LaengsschnittWrapper.Pfad.FirstNode;
+	public bool CurrentKnotenIsFirst => CurrentElement.Name == LaengsschnittWrapper.Pfad.FirstNode;
 
-	public bool CurrentKnotenIsLast => ((EvdaniaObjektDO)CurrentElement).Name == LaengsschnittWrapper.Pfad.LastNode;
+	public bool CurrentKnotenIsLast => CurrentElement.Name == LaengsschnittWrapper.Pfad.LastNode;
 
 	public double StationierungText { get; set; }
 
@@ -314,7 +314,7 @@ internal class ElementDrawerManager
 	{
 		// Lookup is by the exact runtime type, so a subclass without its own drawer is not matched
 		// by its base type and throws.
-		if (ElementRenderers == null || ElementRenderers.Count == 0 || !ElementRenderers.TryGetValue(((object)element).GetType(), out var value))
+		if (ElementRenderers == null || ElementRenderers.Count == 0 || !ElementRenderers.TryGetValue(element.GetType(), out var value))
 		{
 			throw new KeyNotFoundException("ElementDO-Typ im ElementRenderers-Dictionary nicht vorhanden. Bitte korrigieren.");
 		}

@@ -159,7 +159,7 @@ namespace Evdania.Laengsschnitt.Drawing
                 ok = true;
                 // The wall top is the crest height plus the profile's first geometry value, both
                 // in model units before AdjustHeight.
-                stegTiefe = wehr.Schwellenhoehe + ((KanteProfilDO)wehr).Geometrie1;
+                stegTiefe = wehr.Schwellenhoehe + wehr.Geometrie1;
                 schwellenHoehe = wehr.Schwellenhoehe;
             }
 

@@ -377,7 +377,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // Compares by reference, not by content. Assigning a different collection with
                 // equal entries still counts as a change. This setter never calls SetModified, so
                 // changing the table does not mark the object modified.
-                if ((object)value != m_Tabelle)
+                if (value != m_Tabelle)
                 {
                     m_Tabelle = value;
                     changed = true;

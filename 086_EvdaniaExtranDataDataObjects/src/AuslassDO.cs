@@ -1417,7 +1417,7 @@ private bool CheckKonstWasserspiegelUeberGOK()
             Id = thisItwhhec.Id;
             Kommentar = thisItwhhec.Kommentar;
             LastModified = thisItwhhec.LastModified;
-            IPunctualGeometry thisPunctualGeometry = this as IPunctualGeometry;
+            IPunctualGeometry thisPunctualGeometry = this;
             if(thisPunctualGeometry != null)
             {           
                 IPunctualGeometryHec thishec = itwhhec as IPunctualGeometryHec;
@@ -1485,10 +1485,10 @@ private bool CheckKonstWasserspiegelUeberGOK()
             thisItwhhec.Id = Id;
             thisItwhhec.Kommentar = Kommentar;
             thisItwhhec.LastModified = LastModified;
-            IPunctualGeometry thisPunctualGeometry = this as IPunctualGeometry;
+            IPunctualGeometry thisPunctualGeometry = this;
             if(thisPunctualGeometry != null)
             {           
-                IPunctualGeometryHec thishec = thisItwhhec as IPunctualGeometryHec;
+                IPunctualGeometryHec thishec = thisItwhhec;
                 if(thishec != null)
                 {           
                     thishec.XKoordinate = thisPunctualGeometry.XKoordinate;

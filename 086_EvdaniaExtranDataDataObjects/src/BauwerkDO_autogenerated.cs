@@ -1918,7 +1918,7 @@ namespace Evdania.Extran.Data.DataObjects
 			Id = hecObject.Id;
 			Kommentar = hecObject.Kommentar;
 			LastModified = hecObject.LastModified;
-			IPunctualGeometry ipunctualgeometry = this as IPunctualGeometry;
+			IPunctualGeometry ipunctualgeometry = this;
 			// This class always implements IPunctualGeometry, so only X/Y are exchanged and the
 			// line and polygon branches are never used here.
 			if (ipunctualgeometry != null)
@@ -1940,7 +1940,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             else
             {
-                IMultiPolygonGeometry iplgeometry = this as IMultiPolygonGeometry;
+                IMultiPolygonGeometry iplgeometry = this;
                 if (iplgeometry != null)
                 {
                     IMultiPolygonGeometryHec iplgeometryhec = hecObject as IMultiPolygonGeometryHec;
@@ -1960,10 +1960,10 @@ namespace Evdania.Extran.Data.DataObjects
 			hecObject.Id = Id;
 			hecObject.Kommentar = Kommentar;
 			hecObject.LastModified = LastModified;
-			IPunctualGeometry ipunctualgeometry = this as IPunctualGeometry;
+			IPunctualGeometry ipunctualgeometry = this;
 			if (ipunctualgeometry != null)
 			{
-				IPunctualGeometryHec ipunctualgeometryhec = hecObject as IPunctualGeometryHec;
+				IPunctualGeometryHec ipunctualgeometryhec = hecObject;
 				if (ipunctualgeometryhec != null)
 				{
 					ipunctualgeometryhec.XKoordinate = ipunctualgeometry.XKoordinate;
@@ -1980,7 +1980,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             else
             {
-                IMultiPolygonGeometry iplgeometry = this as IMultiPolygonGeometry;
+                IMultiPolygonGeometry iplgeometry = this;
                 if (iplgeometry != null)
                 {
                     IMultiPolygonGeometryHec iplgeometryhec = hecObject as IMultiPolygonGeometryHec;

@@ -95,7 +95,7 @@ namespace Evdania.Extran.Data.DataObjects {
                 // differ only in trailing blanks from marking the object modified, and keeps them
                 // from failing the lookup by name. A null value is left as null.
                 if (evdaniaSystem != null && evdaniaSystem.TrimEnd && value != null) {
-                    value = value.TrimEnd((char[])null);
+                    value = value.TrimEnd(null);
                 }
                 if (value != m_Stoff) {
                     this.SetModified();
@@ -195,7 +195,7 @@ namespace Evdania.Extran.Data.DataObjects {
             set {
                 bool changed = false;
                 if (evdaniaSystem != null && evdaniaSystem.TrimEnd && value != null) {
-                    value = value.TrimEnd((char[])null);
+                    value = value.TrimEnd(null);
                 }
                 if (value != m_Bauwerk) {
                     this.SetModified();

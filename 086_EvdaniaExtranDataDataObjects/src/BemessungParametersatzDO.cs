@@ -544,7 +544,7 @@ new CheckCondition<BemessungParametersatzDO>() { Condition = Me => Me.CheckProfi
 				command.Parameters["@GesperrteHaltungenRef"].Value = DBNull.Value;
 			}
 			// Auslastung
-			command.Parameters["@Auslastung"].Value = Auslastung as object;
+			command.Parameters["@Auslastung"].Value = Auslastung;
 			// Standardprofile
 			command.Parameters["@Standardprofile"].Value = Standardprofile;
 			// ProfilListe
@@ -558,15 +558,15 @@ new CheckCondition<BemessungParametersatzDO>() { Condition = Me => Me.CheckProfi
 				command.Parameters["@ProfilListeRef"].Value = DBNull.Value;
 			}
 			// Kanalnetzdatei
-			command.Parameters["@Kanalnetzdatei"].Value = Kanalnetzdatei as object;
+			command.Parameters["@Kanalnetzdatei"].Value = Kanalnetzdatei;
 			// LaufendeAusgabedateiCSV
-			command.Parameters["@LaufendeAusgabedateiCSV"].Value = LaufendeAusgabedateiCSV as object;
+			command.Parameters["@LaufendeAusgabedateiCSV"].Value = LaufendeAusgabedateiCSV;
 			// Anwendername
-			command.Parameters["@Anwendername"].Value = Anwendername as object;
+			command.Parameters["@Anwendername"].Value = Anwendername;
 			// Kommentar1
-			command.Parameters["@Kommentar1"].Value = Kommentar1 as object;
+			command.Parameters["@Kommentar1"].Value = Kommentar1;
 			// Kommentar2
-			command.Parameters["@Kommentar2"].Value = Kommentar2 as object;
+			command.Parameters["@Kommentar2"].Value = Kommentar2;
 			// SimulationAnfang
 			command.Parameters["@SimulationAnfang"].Value = EvdaniaDateTimeConverter.ToDbObject(command, SimulationAnfang);
 			// SimulationEnde
@@ -574,7 +574,7 @@ new CheckCondition<BemessungParametersatzDO>() { Condition = Me => Me.CheckProfi
 			// AlteAusgabe
 			command.Parameters["@AlteAusgabe"].Value = AlteAusgabe;
 			// Gruppe
-			command.Parameters["@Gruppe"].Value = Gruppe as object;
+			command.Parameters["@Gruppe"].Value = Gruppe;
 			if (GruppeRef != null)
 			{
 				command.Parameters["@GruppeRef"].Value = GruppeRef.Id;
@@ -584,20 +584,20 @@ new CheckCondition<BemessungParametersatzDO>() { Condition = Me => Me.CheckProfi
 				command.Parameters["@GruppeRef"].Value = DBNull.Value;
 			}
 			// ErgebnisAusgabedatei
-			command.Parameters["@ErgebnisAusgabedatei"].Value = ErgebnisAusgabedatei as object;
+			command.Parameters["@ErgebnisAusgabedatei"].Value = ErgebnisAusgabedatei;
 			// Name
-			command.Parameters["@Name"].Value = Name as object;
+			command.Parameters["@Name"].Value = Name;
 			// Id
 			command.Parameters["@Id"].Value = Id;
 			// Kommentar
-			command.Parameters["@Kommentar"].Value = Kommentar as object;
+			command.Parameters["@Kommentar"].Value = Kommentar;
 			// LastModified
 			command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
 			// Original_Id only exists on update-style commands. An insert command has no such
 			// parameter, so it is set only when present.
 			if (command.Parameters.IndexOf("@Original_Id") >= 0)
 			{
-				command.Parameters["@Original_Id"].Value = Id as object;
+				command.Parameters["@Original_Id"].Value = Id;
 			}
 			command.ExecuteNonQuery();
 		}
@@ -630,7 +630,7 @@ new CheckCondition<BemessungParametersatzDO>() { Condition = Me => Me.CheckProfi
 				command.Parameters["@GesperrteHaltungenRef"].Value = DBNull.Value;
 			}
 			// Auslastung
-			command.Parameters["@Auslastung"].Value = Auslastung as object;
+			command.Parameters["@Auslastung"].Value = Auslastung;
 			// Standardprofile
 			command.Parameters["@Standardprofile"].Value = Standardprofile;
 			// ProfilListe
@@ -654,15 +654,15 @@ new CheckCondition<BemessungParametersatzDO>() { Condition = Me => Me.CheckProfi
 				command.Parameters["@HaltungenRef"].Value = DBNull.Value;
 			}
 			// Kanalnetzdatei
-			command.Parameters["@Kanalnetzdatei"].Value = Kanalnetzdatei as object;
+			command.Parameters["@Kanalnetzdatei"].Value = Kanalnetzdatei;
 			// LaufendeAusgabedateiCSV
-			command.Parameters["@LaufendeAusgabedateiCSV"].Value = LaufendeAusgabedateiCSV as object;
+			command.Parameters["@LaufendeAusgabedateiCSV"].Value = LaufendeAusgabedateiCSV;
 			// Anwendername
-			command.Parameters["@Anwendername"].Value = Anwendername as object;
+			command.Parameters["@Anwendername"].Value = Anwendername;
 			// Kommentar1
-			command.Parameters["@Kommentar1"].Value = Kommentar1 as object;
+			command.Parameters["@Kommentar1"].Value = Kommentar1;
 			// Kommentar2
-			command.Parameters["@Kommentar2"].Value = Kommentar2 as object;
+			command.Parameters["@Kommentar2"].Value = Kommentar2;
 			// SimulationAnfang
 			command.Parameters["@SimulationAnfang"].Value = EvdaniaDateTimeConverter.ToDbObject(command, SimulationAnfang);
 			// SimulationEnde
@@ -670,7 +670,7 @@ new CheckCondition<BemessungParametersatzDO>() { Condition = Me => Me.CheckProfi
 			// AlteAusgabe
 			command.Parameters["@AlteAusgabe"].Value = AlteAusgabe;
 			// Gruppe
-			command.Parameters["@Gruppe"].Value = Gruppe as object;
+			command.Parameters["@Gruppe"].Value = Gruppe;
 			if (GruppeRef != null)
 			{
 				command.Parameters["@GruppeRef"].Value = GruppeRef.Id;
@@ -680,20 +680,20 @@ new CheckCondition<BemessungParametersatzDO>() { Condition = Me => Me.CheckProfi
 				command.Parameters["@GruppeRef"].Value = DBNull.Value;
 			}
 			// ErgebnisAusgabedatei
-			command.Parameters["@ErgebnisAusgabedatei"].Value = ErgebnisAusgabedatei as object;
+			command.Parameters["@ErgebnisAusgabedatei"].Value = ErgebnisAusgabedatei;
 			// Bildschirmausgabe
-			command.Parameters["@Bildschirmausgabe"].Value = Bildschirmausgabe as object;
+			command.Parameters["@Bildschirmausgabe"].Value = Bildschirmausgabe;
 			// Name
-			command.Parameters["@Name"].Value = Name as object;
+			command.Parameters["@Name"].Value = Name;
 			// Id
 			command.Parameters["@Id"].Value = Id;
 			// Kommentar
-			command.Parameters["@Kommentar"].Value = Kommentar as object;
+			command.Parameters["@Kommentar"].Value = Kommentar;
 			// LastModified
 			command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
 			if (command.Parameters.IndexOf("@Original_Id") >= 0)
 			{
-				command.Parameters["@Original_Id"].Value = Id as object;
+				command.Parameters["@Original_Id"].Value = Id;
 			}
 			command.ExecuteNonQuery();
 		}

@@ -535,7 +535,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// an error.
 		/// </summary>
 		public static Evdania.Business.Framework.ValidationRule<BildDO> ruleBildTransparenz = new Evdania.Business.Framework.ValidationRule<BildDO>(
-			(BildDO entity) => ruleBildTransparenz.Validate<System.Int32>((Evdania.Business.Framework.IValidateObject)entity, entity.Transparenz),
+			(BildDO entity) => ruleBildTransparenz.Validate<System.Int32>(entity, entity.Transparenz),
 			new Evdania.Business.Framework.CheckElement[]
 			{
 				new Evdania.Business.Framework.CheckInt()

@@ -230,14 +230,14 @@ namespace Evdania.Extran.Data.DataObjects
 			command.Parameters["@ManningStricklerBeiwert"].Value = ManningStricklerBeiwert;
 			command.Parameters["@NameTabelle"].Value = NameTabelle;
 			command.Parameters["@Name"].Value = Name;
-			command.Parameters["@Id"].Value = ((Evdania.Business.Framework.BaseEntity)this).Id;
+			command.Parameters["@Id"].Value = this.Id;
 			
 			command.Parameters["@Kommentar"].Value = Kommentar;
 			
 			command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
 			// @Original_Id is filled only when the command declares it. Both it and @Id receive
 			// the current Id.
-			if (command.Parameters.IndexOf("@Original_Id") >= 0) command.Parameters["@Original_Id"].Value = ((Evdania.Business.Framework.BaseEntity)this).Id;
+			if (command.Parameters.IndexOf("@Original_Id") >= 0) command.Parameters["@Original_Id"].Value = this.Id;
 			
 			command.ExecuteNonQuery();
 		}
@@ -268,12 +268,12 @@ namespace Evdania.Extran.Data.DataObjects
 			command.Parameters["@ColorIndex"].Value = ColorIndex;
 			command.Parameters["@ColorLayerName"].Value = ColorLayerName;
 			command.Parameters["@Name"].Value = Name;
-			command.Parameters["@Id"].Value = ((Evdania.Business.Framework.BaseEntity)this).Id;
+			command.Parameters["@Id"].Value = this.Id;
 			
 			command.Parameters["@Kommentar"].Value = Kommentar;
 			
 			command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
-			if (command.Parameters.IndexOf("@Original_Id") >= 0) command.Parameters["@Original_Id"].Value = ((Evdania.Business.Framework.BaseEntity)this).Id;
+			if (command.Parameters.IndexOf("@Original_Id") >= 0) command.Parameters["@Original_Id"].Value = this.Id;
 			
 			command.ExecuteNonQuery();
 		}
@@ -354,7 +354,7 @@ namespace Evdania.Extran.Data.DataObjects
 		
 		#region Validate
 		public static Evdania.Business.Framework.ValidationRule<Bodenklasse2DDO> ruleBodenklasse2DManningStricklerBeiwert = new Evdania.Business.Framework.ValidationRule<Bodenklasse2DDO>(
-			(Bodenklasse2DDO entity) => ruleBodenklasse2DManningStricklerBeiwert.Validate<System.Double>((Evdania.Business.Framework.IValidateObject)entity, entity.ManningStricklerBeiwert),
+			(Bodenklasse2DDO entity) => ruleBodenklasse2DManningStricklerBeiwert.Validate<System.Double>(entity, entity.ManningStricklerBeiwert),
 			new Evdania.Business.Framework.CheckElement[]
 			{
 				new Evdania.Business.Framework.CheckDouble()
@@ -372,7 +372,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// reports under the Name property because it does not belong to a single field.
 		/// </summary>
 		public static Evdania.Business.Framework.ValidationRule<Bodenklasse2DDO> ruleBodenklasse2D = new Evdania.Business.Framework.ValidationRule<Bodenklasse2DDO>(
-			(Bodenklasse2DDO entity) => ruleBodenklasse2D.Validate<System.String>((Evdania.Business.Framework.IValidateObject)entity, entity.Name),
+			(Bodenklasse2DDO entity) => ruleBodenklasse2D.Validate<System.String>(entity, entity.Name),
 			new Evdania.Business.Framework.CheckElement[]
 			{
 				new Evdania.Business.Framework.CheckCondition<Bodenklasse2DDO>()

@@ -163,7 +163,7 @@ namespace Evdania.Extran.Data.DataObjects
     {
         // Looks the record up by the fixed name "Configuration", so all callers share one settings
         // record per system; the cast keeps the returned object typed as this class.
-        var config = (EvdaniaLaengsschnittKonfigurationDO)evdaniaSystem.GetByName<EvdaniaLaengsschnittKonfigurationDO>("Configuration");
+        var config = evdaniaSystem.GetByName<EvdaniaLaengsschnittKonfigurationDO>("Configuration");
 
         // When no stored record exists yet, a new entity is created with the field defaults and
         // given the same fixed name, so a later lookup finds it once it has been saved.

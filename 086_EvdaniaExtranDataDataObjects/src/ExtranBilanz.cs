@@ -908,30 +908,30 @@ namespace Evdania.Extran.Data.DataObjects
             // Each named parameter must already exist in the command. The values go in as boxed
             // nullables, so a property that is null is passed as a null reference, not as a
             // number.
-            command.Parameters["@Anfangsvolumen"].Value = (object)this.Anfangsvolumen;
-            command.Parameters["@Trockenwetterzufluss"].Value = (object)this.Trockenwetterzufluss;
-            command.Parameters["@Oberflaechenzufluss"].Value = (object)this.Oberflaechenzufluss;
-            command.Parameters["@Gesamtabfluss"].Value = (object)this.Gesamtabfluss;
-            command.Parameters["@Restvolumen"].Value = (object)this.Restvolumen;
-            command.Parameters["@GesamtvolumenInput"].Value = (object)this.GesamtvolumenInput;
-            command.Parameters["@GesamtvolumenOutput"].Value = (object)this.GesamtvolumenOutput;
-            command.Parameters["@Ueberstauvolumen"].Value = (object)this.Ueberstauvolumen;
-            command.Parameters["@Volumenfehler"].Value = (object)this.Volumenfehler;
-            command.Parameters["@Zeitschrittlaenge"].Value = (object)this.Zeitschrittlaenge;
-            command.Parameters["@VolumenfehlerTrocken"].Value = (object)this.VolumenfehlerTrocken;
-            command.Parameters["@AnzahlTrockenzyklen"].Value = (object)this.AnzahlTrockenzyklen;
-            command.Parameters["@AnzahlEinstau"].Value = (object)this.AnzahlEinstau;
-            command.Parameters["@AnzahlUeberstau"].Value = (object)this.AnzahlUeberstau;
-            command.Parameters["@ExternerZufluss"].Value = (object)this.ExternerZufluss;
-            command.Parameters["@Zufluss2D"].Value = (object)this.Zufluss2D;
-            command.Parameters["@AbflussAuslaesse"].Value = (object)this.AbflussAuslaesse;
-            command.Parameters["@AbflussAn2D"].Value = (object)this.AbflussAn2D;
-            command.Parameters["@AbflussOhneWasserrueckfuehrung"].Value = (object)this.AbflussOhneWasserrueckfuehrung;
-            command.Parameters["@VolumenOnlineAnpassung"].Value = (object)this.VolumenOnlineAnpassung;
-            command.Parameters["@Versickerung"].Value = (object)this.Versickerung;
+            command.Parameters["@Anfangsvolumen"].Value = Anfangsvolumen;
+            command.Parameters["@Trockenwetterzufluss"].Value = Trockenwetterzufluss;
+            command.Parameters["@Oberflaechenzufluss"].Value = Oberflaechenzufluss;
+            command.Parameters["@Gesamtabfluss"].Value = Gesamtabfluss;
+            command.Parameters["@Restvolumen"].Value = Restvolumen;
+            command.Parameters["@GesamtvolumenInput"].Value = GesamtvolumenInput;
+            command.Parameters["@GesamtvolumenOutput"].Value = GesamtvolumenOutput;
+            command.Parameters["@Ueberstauvolumen"].Value = Ueberstauvolumen;
+            command.Parameters["@Volumenfehler"].Value = Volumenfehler;
+            command.Parameters["@Zeitschrittlaenge"].Value = Zeitschrittlaenge;
+            command.Parameters["@VolumenfehlerTrocken"].Value = VolumenfehlerTrocken;
+            command.Parameters["@AnzahlTrockenzyklen"].Value = AnzahlTrockenzyklen;
+            command.Parameters["@AnzahlEinstau"].Value = AnzahlEinstau;
+            command.Parameters["@AnzahlUeberstau"].Value = AnzahlUeberstau;
+            command.Parameters["@ExternerZufluss"].Value = ExternerZufluss;
+            command.Parameters["@Zufluss2D"].Value = Zufluss2D;
+            command.Parameters["@AbflussAuslaesse"].Value = AbflussAuslaesse;
+            command.Parameters["@AbflussAn2D"].Value = AbflussAn2D;
+            command.Parameters["@AbflussOhneWasserrueckfuehrung"].Value = AbflussOhneWasserrueckfuehrung;
+            command.Parameters["@VolumenOnlineAnpassung"].Value = VolumenOnlineAnpassung;
+            command.Parameters["@Versickerung"].Value = Versickerung;
             // The row is keyed by the entity's own Id, so the Id has to be assigned before this
             // command runs.
-            command.Parameters["@Id"].Value = (object)this.Id;
+            command.Parameters["@Id"].Value = Id;
 
             // Only some commands carry "@Original_Id". Checking with IndexOf lets the same method
             // fill commands with and without that parameter, where the indexer would not tolerate
@@ -940,7 +940,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 // The original key is set to the current Id, so an update here always targets the
                 // row with the entity's present Id.
-                command.Parameters["@Original_Id"].Value = (object)this.Id;
+                command.Parameters["@Original_Id"].Value = Id;
             }
 
             // The affected row count is not checked, so a command that matches no row passes

@@ -398,7 +398,7 @@ namespace Evdania.Extran.Data.DataObjects
                 bool valueChanged = false;
                 // The casts to object compare references by identity, bypassing any equality
                 // operator the type may define, so only a different instance counts as a change.
-                if ((object)value != (object)m_GrundwasserParameter)
+                if (value != m_GrundwasserParameter)
                 {
                     m_GrundwasserParameter = value;
                     valueChanged = true;

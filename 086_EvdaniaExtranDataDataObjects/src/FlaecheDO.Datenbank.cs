@@ -404,7 +404,7 @@ namespace Evdania.Extran.Data.DataObjects
 			command.Parameters["@Flaechentyp"].Value = Flaechentyp;
 			// The geometry is cast to the NetTopologySuite type before it is turned into a blob. A
 			// Geometry of any other type fails here with a cast error.
-			command.Parameters["@Geometry"].Value = BLOBConverter.ToBLOB((NetTopologySuite.Geometries.Geometry)Geometry);
+			command.Parameters["@Geometry"].Value = BLOBConverter.ToBLOB(Geometry);
 			command.Parameters["@Zusatztext1"].Value = Zusatztext1;
 			command.Parameters["@Zusatztext2"].Value = Zusatztext2;
 			command.Parameters["@Einzelflaeche"].Value = Einzelflaeche;
@@ -513,7 +513,7 @@ namespace Evdania.Extran.Data.DataObjects
 			command.Parameters["@GeomChanged"].Value = GeomChanged;
 			command.Parameters["@Flaechentyp"].Value = Flaechentyp;
 			command.Parameters["@Flaeche2D"].Value = Flaeche2D;
-			command.Parameters["@Geometry"].Value = BLOBConverter.ToBLOB((NetTopologySuite.Geometries.Geometry)Geometry);
+			command.Parameters["@Geometry"].Value = BLOBConverter.ToBLOB(Geometry);
 			command.Parameters["@Flurstueck"].Value = Flurstueck;
 			if (FlurstueckRef != null)
 			{

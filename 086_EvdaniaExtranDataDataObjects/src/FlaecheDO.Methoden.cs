@@ -513,7 +513,7 @@ namespace Evdania.Extran.Data.DataObjects
                 // The characteristic distance is the hypotenuse of half the pipe length and a
                 // scaled ratio term. For example, a length of 80 and a zero term give sqrt(40² +
                 // 0) = 40.
-                var lDiv = Math.Sqrt(Math.Pow(lRohr.Laenge / 2.0, 2) + Math.Pow((double)lMass * lR3 / 16.0, 2));
+                var lDiv = Math.Sqrt(Math.Pow(lRohr.Laenge / 2.0, 2) + Math.Pow(lMass * lR3 / 16.0, 2));
                 double lFliess = 0;
                 if (lDiv > 0)
                 {
@@ -588,7 +588,7 @@ namespace Evdania.Extran.Data.DataObjects
                 int[,] lMassArray = { { 0, 0, 0, 0, 0, 0 }, { 0, 12, 6, 5, 4, 5 }, { 0, 8, 5, 4, 2, 4 }, { 0, 4, 4, 2, 2, 3 }, { 0, 8, 5, 4, 3, 4 } };
                 var lMass = lMassArray[haltung.csWert, haltung.cwWert];
 
-                var lDiv = Math.Sqrt(Math.Pow(lRohr.Laenge / 2.0, 2) + Math.Pow((double)lMass * lR3 / 16.0, 2));
+                var lDiv = Math.Sqrt(Math.Pow(lRohr.Laenge / 2.0, 2) + Math.Pow(lMass * lR3 / 16.0, 2));
 
                 double lFliess = 0;
                 double I = 4.0;

@@ -328,35 +328,35 @@ namespace Evdania.Extran.Data.DataObjects
 		}
 		private void ExecuteDbCommandResult(System.Data.Common.DbCommand command)
 		{
-			((System.Data.Common.DbParameter)command.Parameters["@Gesamtfracht"]).Value = Gesamtfracht;
-			((System.Data.Common.DbParameter)command.Parameters["@Konzentration"]).Value = Konzentration;
-			((System.Data.Common.DbParameter)command.Parameters["@Stoffgroesse"]).Value = Stoffgroesse;
+            command.Parameters["@Gesamtfracht"].Value = Gesamtfracht;
+            command.Parameters["@Konzentration"].Value = Konzentration;
+            command.Parameters["@Stoffgroesse"].Value = Stoffgroesse;
 			// An unresolved reference is stored as DBNull while its name text is still written.
-			if (((object)StoffgroesseRef) == null)
+			if (StoffgroesseRef == null)
 			{
-				((System.Data.Common.DbParameter)command.Parameters["@StoffgroesseRef"]).Value = (object)System.DBNull.Value;
+                command.Parameters["@StoffgroesseRef"].Value = DBNull.Value;
 			}
 			else
 			{
-				((System.Data.Common.DbParameter)command.Parameters["@StoffgroesseRef"]).Value = (object)StoffgroesseRef.Id;
+                command.Parameters["@StoffgroesseRef"].Value = StoffgroesseRef.Id;
 			}
-			((System.Data.Common.DbParameter)command.Parameters["@Schacht"]).Value = Schacht;
-			if (((object)SchachtRef) == null)
+            command.Parameters["@Schacht"].Value = Schacht;
+			if (SchachtRef == null)
 			{
-				((System.Data.Common.DbParameter)command.Parameters["@SchachtRef"]).Value = (object)System.DBNull.Value;
+                command.Parameters["@SchachtRef"].Value = DBNull.Value;
 			}
 			else
 			{
-				((System.Data.Common.DbParameter)command.Parameters["@SchachtRef"]).Value = (object)SchachtRef.Id;
+                command.Parameters["@SchachtRef"].Value = SchachtRef.Id;
 			}
-			((System.Data.Common.DbParameter)command.Parameters["@Name"]).Value = Name;
-			((System.Data.Common.DbParameter)command.Parameters["@Id"]).Value = (object)Id;
-			((System.Data.Common.DbParameter)command.Parameters["@Kommentar"]).Value = Kommentar;
-			((System.Data.Common.DbParameter)command.Parameters["@LastModified"]).Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
+            command.Parameters["@Name"].Value = Name;
+            command.Parameters["@Id"].Value = Id;
+            command.Parameters["@Kommentar"].Value = Kommentar;
+            command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
 			// Original_Id is filled only on commands that define it.
 			if (command.Parameters.IndexOf("@Original_Id") >= 0)
 			{
-				((System.Data.Common.DbParameter)command.Parameters["@Original_Id"]).Value = (object)Id;
+                command.Parameters["@Original_Id"].Value = Id;
 			}
 			command.ExecuteNonQuery();
 		}

@@ -59,7 +59,7 @@ namespace Evdania.Extran.Data.DataObjects
 			{
 				// The cast to object makes this a reference comparison, so only a different
 				// instance counts as a change.
-				bool changed = (object)value != m_StoffgroesseRef;
+				bool changed = value != m_StoffgroesseRef;
 				// The reference and the stored name are updated together, keeping the name column
 				// consistent with the linked object.
 				SetReference<StoffgroesseDO>(ref m_StoffgroesseRef, ref m_Stoffgroesse, value);
@@ -107,7 +107,7 @@ namespace Evdania.Extran.Data.DataObjects
 			{
 				// Reference comparison: assigning the same instance again neither marks the object
 				// modified nor raises a notification.
-				bool changed = (object)value != m_RohrRef;
+				bool changed = value != m_RohrRef;
 				SetReference<RohrDO>(ref m_RohrRef, ref m_Rohr, value);
 				// check Validationrules
 				ruleFrachtAbflussEinzeleinleiterRohrRef.IsValid(this);

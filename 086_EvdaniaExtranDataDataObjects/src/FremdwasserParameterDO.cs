@@ -72,8 +72,8 @@ namespace Evdania.Extran.Data.DataObjects
 		/// <summary>
 		/// Typ: 
 		/// </summary>
-		[ResultOutput((int) 30)]
-		[DBModel((int) 30)]
+		[ResultOutput(30)]
+		[DBModel(30)]
 
 		[Description("")]
 		[EvdaniaMetaData("FremdwasserParameterDO_Abflussparameter", -1, false, true, false, false, true, 30, false)]
@@ -170,8 +170,8 @@ ruleFremdwasserParameterAbflussparameterRef.IsValid(this);
 		/// <summary>
 		/// Typ: 
 		/// </summary>
-		[ResultOutput((int) 30)]
-		[DBModel((int) 30)]
+		[ResultOutput(30)]
+		[DBModel(30)]
 
 		[Description("")]
 		[EvdaniaMetaData("FremdwasserParameterDO_Regenschreiber", -1, false, true, false, false, true, 30, false)]

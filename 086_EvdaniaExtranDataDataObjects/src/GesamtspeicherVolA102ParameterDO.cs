@@ -1067,7 +1067,7 @@ namespace Evdania.Extran.Data.DataObjects
 			command.Parameters["@MittlGelaendeneigGruppe"].Value = this.MittlGelaendeneigGruppe;
 			command.Parameters["@MittlGelaendeneigGruppeOrigin"].Value = this.MittlGelaendeneigGruppeOrigin;
 			command.Parameters["@Name"].Value = this.Name;
-			command.Parameters["@Id"].Value = ((Evdania.Business.Framework.BaseEntity)this).Id;
+			command.Parameters["@Id"].Value = this.Id;
 			command.Parameters["@Kommentar"].Value = this.Kommentar;
 			// LastModified goes through EvdaniaDateTimeConverter with the command passed in, so
 			// the stored form can depend on the command it is written through.
@@ -1076,7 +1076,7 @@ namespace Evdania.Extran.Data.DataObjects
 			// commands without it still run instead of failing on the indexer. When present it
 			// receives the same Id as @Id.
 			if (command.Parameters.IndexOf("@Original_Id") >= 0)
-				command.Parameters["@Original_Id"].Value = ((Evdania.Business.Framework.BaseEntity)this).Id;
+				command.Parameters["@Original_Id"].Value = this.Id;
 			// The affected-row count is not checked. A command that matches no row completes
 			// without an error here.
 			command.ExecuteNonQuery();
@@ -1130,14 +1130,14 @@ namespace Evdania.Extran.Data.DataObjects
 			command.Parameters["@ColorIndex"].Value = this.ColorIndex;
 			command.Parameters["@ColorLayerName"].Value = this.ColorLayerName;
 			command.Parameters["@Name"].Value = this.Name;
-			command.Parameters["@Id"].Value = ((Evdania.Business.Framework.BaseEntity)this).Id;
+			command.Parameters["@Id"].Value = this.Id;
 			command.Parameters["@Kommentar"].Value = this.Kommentar;
 			// Uses the same date conversion as the result write, so both tables store LastModified
 			// the same way.
 			command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, new System.Nullable<System.DateTime>(this.LastModified));
 			// @Original_Id is optional here too and carries the current Id when declared.
 			if (command.Parameters.IndexOf("@Original_Id") >= 0)
-				command.Parameters["@Original_Id"].Value = ((Evdania.Business.Framework.BaseEntity)this).Id;
+				command.Parameters["@Original_Id"].Value = this.Id;
 			command.ExecuteNonQuery();
 		}
 

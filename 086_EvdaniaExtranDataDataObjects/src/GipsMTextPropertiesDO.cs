@@ -259,8 +259,8 @@ namespace Evdania.Extran.Data.DataObjects
 				bool changed = false;
 				// Both sides are widened to int? and compared value and presence together, so null
 				// equals null but null differs from 0, and a change between them notifies.
-				int? newValue = (value.HasValue ? new int?((int)value.GetValueOrDefault()) : null);
-				int? currentValue = (this.m_BackgroundFillColor.HasValue ? new int?((int)this.m_BackgroundFillColor.GetValueOrDefault()) : null);
+				int? newValue = (value.HasValue ? new int?(value.GetValueOrDefault()) : null);
+				int? currentValue = (this.m_BackgroundFillColor.HasValue ? new int?(this.m_BackgroundFillColor.GetValueOrDefault()) : null);
 				bool unchanged = newValue.GetValueOrDefault() == currentValue.GetValueOrDefault() & newValue.HasValue == currentValue.HasValue;
 				if (!unchanged)
 				{

@@ -635,11 +635,11 @@ namespace Evdania.Extran.Data.DataObjects
       {
          // Converts degrees to radians, e.g. Winkel 90 gives PI/2, about 1.5708. A null Winkel
          // stays null instead of becoming zero.
-         get => m_Winkel == null ? (double?)null : Math.PI / 180 * m_Winkel;
+         get => m_Winkel == null ? null : Math.PI / 180 * m_Winkel;
          // Radians are rounded to whole degrees because Winkel is an int, so the round trip loses
          // precision: 0.5 rad is 28.65 degrees and is stored as 29. Setting goes through Winkel,
          // so the change flag, notifications and range rule run as for a direct edit.
-         set => Winkel = value == null ? (int?)null : (int)Math.Round((double)value * 180 / Math.PI);
+         set => Winkel = value == null ? null : (int)Math.Round((double)value * 180 / Math.PI);
       }
 
       public double FaktorDurchmesserEff

@@ -409,7 +409,7 @@ namespace Evdania.Extran.Data.DataObjects
           command.Parameters["@Zusatztext2"].Value = Zusatztext2;          
           // Geometry is cast to the NetTopologySuite type before BLOB conversion; another type in
           // Geometry throws here.
-          command.Parameters["@Geometry"].Value = BLOBConverter.ToBLOB((NetTopologySuite.Geometries.Geometry)Geometry);
+          command.Parameters["@Geometry"].Value = BLOBConverter.ToBLOB(Geometry);
           command.Parameters["@Planungsstatus"].Value = Planungsstatus;
           command.Parameters["@Name"].Value = Name;
           command.Parameters["@Id"].Value = Id;
@@ -477,7 +477,7 @@ namespace Evdania.Extran.Data.DataObjects
           command.Parameters["@EreignisIndividuell"].Value = EreignisIndividuell;          
           command.Parameters["@Zusatztext1"].Value = Zusatztext1;
           command.Parameters["@Zusatztext2"].Value = Zusatztext2;          
-          command.Parameters["@Geometry"].Value = BLOBConverter.ToBLOB((NetTopologySuite.Geometries.Geometry)Geometry);
+          command.Parameters["@Geometry"].Value = BLOBConverter.ToBLOB(Geometry);
           command.Parameters["@Planungsstatus"].Value = Planungsstatus;
           command.Parameters["@Color"].Value = Color;
           command.Parameters["@ColorIndex"].Value = ColorIndex;
@@ -650,7 +650,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         else if (this is ILineGeometry && itwhhec is ILineGeometryHec)
         {
-          HECConverterLineGeometry.Set((ILineGeometry)this, (ILineGeometryHec)h);
+          HECConverterLineGeometry.Set(this, (ILineGeometryHec)h);
         }
         else if (this is IMultiPolygonGeometry && itwhhec is IMultiPolygonGeometryHec)
         {
@@ -707,7 +707,7 @@ namespace Evdania.Extran.Data.DataObjects
         }
         else if (this is ILineGeometry && h is ILineGeometryHec)
         {
-          HECConverterLineGeometry.Get((ILineGeometry)this, (ILineGeometryHec)h);
+          HECConverterLineGeometry.Get(this, (ILineGeometryHec)h);
         }
         else if (this is IMultiPolygonGeometry && h is IMultiPolygonGeometryHec)
         {
@@ -958,7 +958,7 @@ namespace Evdania.Extran.Data.DataObjects
                   if (info != null)
                   {
                       // A property whose value is null gives an empty string.
-                      object value = info.GetValue((object)this, null);
+                      object value = info.GetValue(this, null);
                       if (value != null)
                           result = value.ToString();
                   }
@@ -1017,7 +1017,7 @@ namespace Evdania.Extran.Data.DataObjects
       {
           get
           {
-              double? schachthoehe = SchachtObenRef == null ? null : (double?)SchachtObenRef.Sohlhoehe;
+              double? schachthoehe = SchachtObenRef == null ? null : SchachtObenRef.Sohlhoehe;
               double hoeheunterkante = HoeheUnterkante;
               // Lifted nullable addition: with no upper shaft reference the sum is null, not the
               // sill height alone. Example: shaft invert 102.50 plus sill height 0.80 gives

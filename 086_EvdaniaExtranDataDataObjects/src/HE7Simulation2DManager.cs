@@ -135,7 +135,7 @@ namespace Evdania.Extran.Data.DataObjects
         private static string FormatDate(DateTime date)
         {
             string millisec;
-            int ms = (int)date.Millisecond / 10;
+            int ms = date.Millisecond / 10;
             if (ms > 9)
             {
                 millisec = Convert.ToString(ms);

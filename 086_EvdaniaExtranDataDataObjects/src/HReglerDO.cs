@@ -580,7 +580,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             else if (this is ILineGeometry && hechsreg is ILineGeometryHec)
             {
-                HECConverterLineGeometry.Set(this as ILineGeometry, hechsreg);
+                HECConverterLineGeometry.Set(this, hechsreg);
             }
             else if (this is IMultiPolygonGeometry && itwhhec is IMultiPolygonGeometryHec)
             {
@@ -640,7 +640,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             else if (this is ILineGeometry && hechsreg is ILineGeometryHec)
             {
-                HECConverterLineGeometry.Get(this as ILineGeometry, hechsreg);
+                HECConverterLineGeometry.Get(this, hechsreg);
             }
             else if (this is IMultiPolygonGeometry && hechsreg is IMultiPolygonGeometryHec)
             {

@@ -763,14 +763,14 @@ public class HysParParametersatzDO : HystemParametersatzDO
         }
 
         SetParameter(command, "@Name", Name);
-        SetParameter(command, "@Id", ((BaseEntity)this).Id);
+        SetParameter(command, "@Id", this.Id);
         SetParameter(command, "@Kommentar", Kommentar);
         SetParameter(command, "@LastModified", EvdaniaDateTimeConverter.ToDbObject(command, (DateTime?)LastModified));
         // Only update commands carry "@Original_Id", so this parameter is set only when the
         // command has it. Insert commands would not contain it.
         if (command.Parameters.IndexOf("@Original_Id") >= 0)
         {
-            SetParameter(command, "@Original_Id", ((BaseEntity)this).Id);
+            SetParameter(command, "@Original_Id", this.Id);
         }
 
         // Runs synchronously; the number of affected rows is ignored.

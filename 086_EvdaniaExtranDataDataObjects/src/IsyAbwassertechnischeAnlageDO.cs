@@ -850,7 +850,7 @@ namespace Evdania.Extran.Data.DataObjects
         private static short? ValueOf(string[] codes, string code)
         {
             int i = Array.IndexOf(codes, code);
-            return i < 0 ? (short?)null : (short)i;
+            return i < 0 ? null : (short)i;
         }
 
         [Browsable(false)]

@@ -701,7 +701,7 @@ namespace Evdania.Extran.Data.DataObjects
 		protected override byte? CalcKnotenTyp()
 		{
 			// Every connection point reports knot type 1, no matter what its data is.
-			return (byte)1;
+			return 1;
 		}
 		/// <summary>
 		/// Koordinaten setzen, gleichzeitig die Geometry der Klasse setzen etc.
@@ -761,12 +761,12 @@ namespace Evdania.Extran.Data.DataObjects
 		{
 			// Status and Wasserschutzzone are assigned both before and after Punktkennung. The
 			// second pair of assignments does not change the values, since they are already equal.
-			Status = (byte) 0;
-			Wasserschutzzone = (byte) 0;
+			Status = 0;
+			Wasserschutzzone = 0;
 
 			Punktkennung = "AP";
-			Status = (byte)0;
-			Wasserschutzzone = (byte)0;
+			Status = 0;
+			Wasserschutzzone = 0;
 		}
 		#endregion
 		#region GipsProperties

@@ -43,7 +43,7 @@ namespace Evdania.Extran.Data.DataObjects
 					{
 						// Removes the old extension from Extensions before a new one is made, so
 						// two extensions for this object are never kept side by side.
-						Extensions.Remove((ExtensionObject)m_GipsObjectExt);
+						Extensions.Remove(m_GipsObjectExt);
 					}
 					// A fresh extension is created even when the row is null; it then keeps its
 					// default values.
@@ -401,7 +401,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// and is kept.
 		/// </summary>
 		public static ValidationRule<IsyLeitungDO> ruleIsyLeitungInnenschutz = new ValidationRule<IsyLeitungDO>(
-		(entity) => ruleIsyLeitungInnenschutz.Validate((IValidateObject)entity,entity.Innenschutz), //Validator
+		(entity) => ruleIsyLeitungInnenschutz.Validate(entity, entity.Innenschutz), //Validator
 			new CheckElement[]{
 			new CheckLength(){Laenge = 7, Typ = EvdaniaBasestructuresEnums.ValidationType.Warning},  //Constraint
 			},  //Constraints
@@ -623,7 +623,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// sewer reach.
 		/// </summary>
 		public static ValidationRule<IsyLeitungDO> ruleIsyLeitungAnschlObjekt = new ValidationRule<IsyLeitungDO>(
-		(entity) => ruleIsyLeitungAnschlObjekt.Validate((IValidateObject)entity,entity.AnschlObjekt), //Validator
+		(entity) => ruleIsyLeitungAnschlObjekt.Validate(entity, entity.AnschlObjekt), //Validator
 			new CheckElement[]{
 			new CheckCondition<IsyLeitungDO>(){Condition = a => a.SetReferenceAnschlObjekt(), Message = "Me.SetReferenceAnschlObjekt()", Category = IsyStammKanteTypeDO.IsyLtgStandardCategory, Typ = EvdaniaBasestructuresEnums.ValidationType.Error},  //Constraint
 			new CheckCondition<IsyLeitungDO>(){Condition = a => a.CheckAnschlKantenTypRef(), Message = GetResourceString("IsyLeitungDO_AnschlObjekt_ConditionValidator2"), Category = Evdania.Extran.Data.DataObjects.IsyStammKanteTypeDO.IsyLtgStandardCategory, Typ = EvdaniaBasestructuresEnums.ValidationType.Warning},  //Constraint
@@ -860,7 +860,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// Two-character limit, reported as a warning.
 		/// </summary>
 		public static ValidationRule<IsyLeitungDO> ruleIsyLeitungAnschlussart = new ValidationRule<IsyLeitungDO>(
-		(entity) => ruleIsyLeitungAnschlussart.Validate((IValidateObject)entity,entity.Anschlussart), //Validator
+		(entity) => ruleIsyLeitungAnschlussart.Validate(entity, entity.Anschlussart), //Validator
 			new CheckElement[]{
 			new CheckLength(){Laenge = 2, Typ = EvdaniaBasestructuresEnums.ValidationType.Warning},  //Constraint
 			},  //Constraints
@@ -927,7 +927,7 @@ namespace Evdania.Extran.Data.DataObjects
 		#region Validation rules
 
 		public static ValidationRule<IsyLeitungDO> ruleIsyLeitungAnschlFixierung = new ValidationRule<IsyLeitungDO>(
-		(entity) => ruleIsyLeitungAnschlFixierung.Validate((IValidateObject)entity,entity.AnschlFixierung), //Validator
+		(entity) => ruleIsyLeitungAnschlFixierung.Validate(entity, entity.AnschlFixierung), //Validator
 			new CheckElement[]{
 			new CheckLength(){Laenge = 2, Typ = EvdaniaBasestructuresEnums.ValidationType.Warning},  //Constraint
 			},  //Constraints
@@ -982,7 +982,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// Checks against the 200-character column; a longer value only gives a warning.
 		/// </summary>
 		public static ValidationRule<IsyLeitungDO> ruleIsyLeitungAnschlKommentar = new ValidationRule<IsyLeitungDO>(
-		(entity) => ruleIsyLeitungAnschlKommentar.Validate((IValidateObject)entity,entity.AnschlKommentar), //Validator
+		(entity) => ruleIsyLeitungAnschlKommentar.Validate(entity, entity.AnschlKommentar), //Validator
 			new CheckElement[]{
 			new CheckLength(){Laenge = 200, Typ = EvdaniaBasestructuresEnums.ValidationType.Warning},  //Constraint
 			},  //Constraints
@@ -1094,7 +1094,7 @@ namespace Evdania.Extran.Data.DataObjects
 			command.Parameters["@AnschlObjekt"].Value = AnschlObjekt;
 			// A missing reference is written as DBNull; otherwise only the referenced object's Id
 			// is stored.
-			command.Parameters["@AnschlObjektRef"].Value = AnschlObjektRef != null ? (object)AnschlObjektRef.Id : DBNull.Value;
+			command.Parameters["@AnschlObjektRef"].Value = AnschlObjektRef != null ? AnschlObjektRef.Id : DBNull.Value;
 			command.Parameters["@AnschlKantenTyp"].Value = AnschlKantenTyp;
 			command.Parameters["@AnschlEntfernung"].Value = AnschlEntfernung;
 			command.Parameters["@Anschlussart"].Value = Anschlussart;
@@ -1105,9 +1105,9 @@ namespace Evdania.Extran.Data.DataObjects
 			// edge attributes
 			command.Parameters["@KantenTyp"].Value = KantenTyp;
 			command.Parameters["@KnotenZulauf"].Value = KnotenZulauf;
-			command.Parameters["@KnotenZulaufRef"].Value = KnotenZulaufRef != null ? (object)KnotenZulaufRef.Id : DBNull.Value;
+			command.Parameters["@KnotenZulaufRef"].Value = KnotenZulaufRef != null ? KnotenZulaufRef.Id : DBNull.Value;
 			command.Parameters["@KnotenAblauf"].Value = KnotenAblauf;
-			command.Parameters["@KnotenAblaufRef"].Value = KnotenAblaufRef != null ? (object)KnotenAblaufRef.Id : DBNull.Value;
+			command.Parameters["@KnotenAblaufRef"].Value = KnotenAblaufRef != null ? KnotenAblaufRef.Id : DBNull.Value;
 			command.Parameters["@SohlhoeheZulauf"].Value = SohlhoeheZulauf;
 			command.Parameters["@SohlhoeheAblauf"].Value = SohlhoeheAblauf;
 			command.Parameters["@Strang"].Value = Strang;
@@ -1121,7 +1121,7 @@ namespace Evdania.Extran.Data.DataObjects
 			command.Parameters["@KnotenZulaufTyp"].Value = KnotenZulaufTyp;
 			command.Parameters["@KnotenAblaufTyp"].Value = KnotenAblaufTyp;
 			// The geometry is written as a BLOB produced by BLOBConverter.
-			command.Parameters["@Geometry"].Value = BLOBConverter.ToBLOB((NetTopologySuite.Geometries.Geometry)Geometry);
+			command.Parameters["@Geometry"].Value = BLOBConverter.ToBLOB(Geometry);
 
 			// general object attributes
 			command.Parameters["@Typ"].Value = Typ;
@@ -1480,7 +1480,7 @@ namespace Evdania.Extran.Data.DataObjects
 		/// name is not an error.
 		/// </summary>
 		public static ValidationRule<IsyLeitungDO> ruleIsyLeitungAnschlObjektRef = new ValidationRule<IsyLeitungDO>(
-		(entity) => ruleIsyLeitungAnschlObjektRef.Validate((IValidateObject)entity, entity.m_AnschlObjektRef), //Validator
+		(entity) => ruleIsyLeitungAnschlObjektRef.Validate(entity, entity.m_AnschlObjektRef), //Validator
 			new CheckElement[] { 
 				new CheckReference()
 					{Reference = "AnschlObjekt",

@@ -1107,7 +1107,7 @@ namespace Evdania.Extran.Data.DataObjects
       // here unless it overrides this method.
       if( this.GetType() == typeof( IsyLeitungDO ) )
       {
-        return (byte)1;
+        return 1;
       }
 
       return 0;

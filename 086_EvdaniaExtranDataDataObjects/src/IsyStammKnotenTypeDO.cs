@@ -62,7 +62,7 @@ namespace Evdania.Extran.Data.DataObjects
 					SetModified();
 					// value is already rounded above, so this second Math.Round leaves it as it
 					// is; null clears the stored coordinate.
-					m_Rechts = value == null ? null : (double?) Math.Round(value.Value, 3);
+					m_Rechts = value == null ? null : Math.Round(value.Value, 3);
 					bChanged = true;
 				}
 				if(bChanged) NotifyPropertyChangedStarted("Rechts");
@@ -91,7 +91,7 @@ namespace Evdania.Extran.Data.DataObjects
 				if (value != m_Hoch)
 				{
 					SetModified();
-					m_Hoch = value == null ? null : (double?) Math.Round(value.Value, 3);
+					m_Hoch = value == null ? null : Math.Round(value.Value, 3);
 					bChanged = true;
 				}
 				if(bChanged) NotifyPropertyChangedStarted("Hoch");
@@ -120,7 +120,7 @@ namespace Evdania.Extran.Data.DataObjects
 				if (value != m_Hoehe)
 				{
 					SetModified();
-					m_Hoehe = value == null ? null : (double?) Math.Round(value.Value, 3);
+					m_Hoehe = value == null ? null : Math.Round(value.Value, 3);
 					bChanged = true;
 				}
 				if(bChanged) NotifyPropertyChangedStarted("Hoehe");

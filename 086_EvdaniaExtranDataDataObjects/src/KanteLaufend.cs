@@ -628,43 +628,43 @@ namespace Evdania.Extran.Data.DataObjects
                 bool bOben = false;
                 if (command.CommandText.Contains("@WasserstandOben"))
                 {
-                    command.Parameters["@WasserstandOben"].Value = (Object)WasserstandOben;
+                    command.Parameters["@WasserstandOben"].Value = WasserstandOben;
                     bOben = true;
                 }
                 if (command.CommandText.Contains("@WasserstandUnten"))
                 {
-                    command.Parameters["@WasserstandUnten"].Value = (Object)WasserstandUnten;
+                    command.Parameters["@WasserstandUnten"].Value = WasserstandUnten;
                     bOben = true;
                 }
                 // In this branch a command that names both @Wasserstand and @WasserstandOben
                 // binds @Wasserstand when that parameter is declared.
-                if (!bOben || command.Parameters.IndexOf("@Wasserstand") >= 0) command.Parameters["@Wasserstand"].Value = (Object)Wasserstand;
+                if (!bOben || command.Parameters.IndexOf("@Wasserstand") >= 0) command.Parameters["@Wasserstand"].Value = Wasserstand;
             }
             if (command.CommandText.Contains("@Auslastung"))
             {
-                command.Parameters["@Auslastung"].Value = (Object)Auslastung;
+                command.Parameters["@Auslastung"].Value = Auslastung;
             }
             if (command.CommandText.Contains("@Froude"))
             {
-                command.Parameters["@Froude"].Value = (Object)Froude;
+                command.Parameters["@Froude"].Value = Froude;
             }
             if (command.CommandText.Contains("@FlowClass"))
             {
-                command.Parameters["@FlowClass"].Value = (Object)FlowClass;
+                command.Parameters["@FlowClass"].Value = FlowClass;
             }
             if (command.CommandText.Contains("@Status"))
             {
-                command.Parameters["@Status"].Value = (Object)Status;
+                command.Parameters["@Status"].Value = Status;
             }
             if (command.CommandText.Contains("@Rueckstauverhaeltnis"))
             {
-                command.Parameters["@Rueckstauverhaeltnis"].Value = (Object)Rueckstauverhaeltnis;
+                command.Parameters["@Rueckstauverhaeltnis"].Value = Rueckstauverhaeltnis;
             }
             // Contains("@Id") is a substring test, so a text containing only "@Id_x" would also
             // pass and then look up "@Id".
             if (command.CommandText.Contains("@Id"))
             {
-                command.Parameters["@Id"].Value = (Object)this.Id;
+                command.Parameters["@Id"].Value = Id;
             }
             // This tests the parameter collection rather than the text. The original id is bound
             // whenever the command declares it.

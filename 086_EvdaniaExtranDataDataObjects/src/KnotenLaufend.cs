@@ -548,7 +548,7 @@ namespace Evdania.Extran.Data.DataObjects
             // parameter collection instead.
             if (command.CommandText.Contains("@Id"))
             {
-                command.Parameters["@Id"].Value = (Object)this.Id;
+                command.Parameters["@Id"].Value = Id;
             }
             if (command.Parameters.IndexOf("@Original_Id") >= 0)
             {

@@ -126,7 +126,7 @@ namespace Evdania.Extran.Data.DataObjects
 			Name = flaeche.Name;
 			// The id is read through BaseEntity, so the result row has the same key as the surface
 			// it belongs to.
-			Id = ((BaseEntity)flaeche).Id;
+			Id = flaeche.Id;
 			Groesse = flaeche.Groesse;
 			// The type is set only here and FlaechenArt has no setter. HelperVerlustBilanz.Add
 			// relies on this type to sort a surface into the paved or unpaved sums.
@@ -316,7 +316,7 @@ namespace Evdania.Extran.Data.DataObjects
 				if( value != this.m_RegenBrutto )
 				{
 					this.SetModified();
-					m_RegenBrutto =	(double)System.Math.Round(value, 2);
+					m_RegenBrutto = System.Math.Round(value, 2);
 					shouldNotify = true;
 				}
 
@@ -356,7 +356,7 @@ namespace Evdania.Extran.Data.DataObjects
 				if( value != this.m_RegenNetto )
 				{
 					this.SetModified();
-					m_RegenNetto =	(double)System.Math.Round(value, 2);
+					m_RegenNetto = System.Math.Round(value, 2);
 					shouldNotify = true;
 				}
 
@@ -396,7 +396,7 @@ namespace Evdania.Extran.Data.DataObjects
 				if( value != this.m_Versickerung )
 				{
 					this.SetModified();
-					m_Versickerung =	(double)System.Math.Round(value, 2);
+					m_Versickerung = System.Math.Round(value, 2);
 					shouldNotify = true;
 				}
 
@@ -436,7 +436,7 @@ namespace Evdania.Extran.Data.DataObjects
 				if( value != this.m_Verdunstung )
 				{
 					this.SetModified();
-					m_Verdunstung =	(double)System.Math.Round(value, 2);
+					m_Verdunstung = System.Math.Round(value, 2);
 					shouldNotify = true;
 				}
 
@@ -477,7 +477,7 @@ namespace Evdania.Extran.Data.DataObjects
 				if( value != this.m_SonstigeVerluste )
 				{
 					this.SetModified();
-					m_SonstigeVerluste =	(double)System.Math.Round(value, 2);
+					m_SonstigeVerluste = System.Math.Round(value, 2);
 					shouldNotify = true;
 				}
 
@@ -938,7 +938,7 @@ namespace Evdania.Extran.Data.DataObjects
 				if( value != this.m_SchneeEntferntVolumen )
 				{
 					this.SetModified();
-					m_SchneeEntferntVolumen =	(double)System.Math.Round(value, 2);
+					m_SchneeEntferntVolumen = System.Math.Round(value, 2);
 					shouldNotify = true;
 				}
 
@@ -979,7 +979,7 @@ namespace Evdania.Extran.Data.DataObjects
 				if( value != this.m_SchneeEntferntVolumenN )
 				{
 					this.SetModified();
-					m_SchneeEntferntVolumenN =	(double)System.Math.Round(value, 2);
+					m_SchneeEntferntVolumenN = System.Math.Round(value, 2);
 					shouldNotify = true;
 				}
 

@@ -1754,7 +1754,7 @@ namespace Evdania.Extran.Data.DataObjects
       foreach (string name in parameterListe)
       {
 
-        SerienParametersatzDO rp = (SerienParametersatzDO)system.GetByName<T>(name);
+        SerienParametersatzDO rp = system.GetByName<T>(name);
         List<RegenEreignisDO> regenEreignisse = rp.GetSimpleEreignisListeAsRegenEreignisDO();
         List<RegenEreignisDO> ereignisse = GetRegenEreignisSortetList(regenEreignisse);
         foreach (var ereignis in ereignisse)

@@ -321,22 +321,22 @@ namespace Evdania.Extran.Data.DataObjects
     {
       // The result export and the model export bind the same parameters. A parameter missing from
       // the command throws, except for @Original_Id.
-      command.Parameters["@Dauerstufe"].Value = (object)this.Dauerstufe;
-      command.Parameters["@Regensumme"].Value = (object)this.Regensumme;
-      command.Parameters["@LangzeitEreignis"].Value = (object)this.LangzeitEreignis;
+      command.Parameters["@Dauerstufe"].Value = Dauerstufe;
+      command.Parameters["@Regensumme"].Value = Regensumme;
+      command.Parameters["@LangzeitEreignis"].Value = LangzeitEreignis;
       // An unresolved reference is written as DBNull, even if the LangzeitEreignis name is set.
       if (this.LangzeitEreignisRef != null)
-        command.Parameters["@LangzeitEreignisRef"].Value = (object)((BaseEntity)this.LangzeitEreignisRef).Id;
+        command.Parameters["@LangzeitEreignisRef"].Value = LangzeitEreignisRef.Id;
       else
-        command.Parameters["@LangzeitEreignisRef"].Value = (object)DBNull.Value;
-      command.Parameters["@WiederkehrzeitBerechnet"].Value = (object)this.WiederkehrzeitBerechnet;
-      command.Parameters["@Name"].Value = (object)this.Name;
-      command.Parameters["@Id"].Value = (object)((BaseEntity)this).Id;
-      command.Parameters["@Kommentar"].Value = (object)this.Kommentar;
+        command.Parameters["@LangzeitEreignisRef"].Value = DBNull.Value;
+      command.Parameters["@WiederkehrzeitBerechnet"].Value = WiederkehrzeitBerechnet;
+      command.Parameters["@Name"].Value = Name;
+      command.Parameters["@Id"].Value = Id;
+      command.Parameters["@Kommentar"].Value = Kommentar;
       command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, new DateTime?(this.LastModified));
       // @Original_Id exists only on some commands, so it is filled only when present.
       if (command.Parameters.IndexOf("@Original_Id") >= 0)
-        command.Parameters["@Original_Id"].Value = (object)((BaseEntity)this).Id;
+        command.Parameters["@Original_Id"].Value = Id;
       command.ExecuteNonQuery();
     }
 
@@ -348,20 +348,20 @@ namespace Evdania.Extran.Data.DataObjects
 
     private void ExecuteDbCommandStamm(System.Data.Common.DbCommand command)
     {
-      command.Parameters["@Dauerstufe"].Value = (object)this.Dauerstufe;
-      command.Parameters["@Regensumme"].Value = (object)this.Regensumme;
-      command.Parameters["@LangzeitEreignis"].Value = (object)this.LangzeitEreignis;
+      command.Parameters["@Dauerstufe"].Value = Dauerstufe;
+      command.Parameters["@Regensumme"].Value = Regensumme;
+      command.Parameters["@LangzeitEreignis"].Value = LangzeitEreignis;
       if (this.LangzeitEreignisRef != null)
-        command.Parameters["@LangzeitEreignisRef"].Value = (object)((BaseEntity)this.LangzeitEreignisRef).Id;
+        command.Parameters["@LangzeitEreignisRef"].Value = LangzeitEreignisRef.Id;
       else
-        command.Parameters["@LangzeitEreignisRef"].Value = (object)DBNull.Value;
-      command.Parameters["@WiederkehrzeitBerechnet"].Value = (object)this.WiederkehrzeitBerechnet;
-      command.Parameters["@Name"].Value = (object)this.Name;
-      command.Parameters["@Id"].Value = (object)((BaseEntity)this).Id;
-      command.Parameters["@Kommentar"].Value = (object)this.Kommentar;
+        command.Parameters["@LangzeitEreignisRef"].Value = DBNull.Value;
+      command.Parameters["@WiederkehrzeitBerechnet"].Value = WiederkehrzeitBerechnet;
+      command.Parameters["@Name"].Value = Name;
+      command.Parameters["@Id"].Value = Id;
+      command.Parameters["@Kommentar"].Value = Kommentar;
       command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, new DateTime?(this.LastModified));
       if (command.Parameters.IndexOf("@Original_Id") >= 0)
-        command.Parameters["@Original_Id"].Value = (object)((BaseEntity)this).Id;
+        command.Parameters["@Original_Id"].Value = Id;
       command.ExecuteNonQuery();
     }
 

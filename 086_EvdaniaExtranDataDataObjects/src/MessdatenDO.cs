@@ -223,7 +223,7 @@ namespace Evdania.Extran.Data.DataObjects
             ziel.SetReferences = false;
             BusinessEntity res = base.Clone(ziel);
             ziel.SetReferences = tmpCheckReferences;
-            ((BaseEntity)res).CheckReferences();
+            res.CheckReferences();
             return res;
         }
 

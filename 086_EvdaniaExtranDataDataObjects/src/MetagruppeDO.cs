@@ -531,7 +531,7 @@ namespace Evdania.Extran.Data.DataObjects {
             if (gr != null)
                 gr.Name = GruppeName;
 
-            return (T)ent;
+            return ent;
         }
 
         public override T Copy<T>()

@@ -733,7 +733,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
               // The depth is formed in float precision to match the step. Comparisons against the
               // table keys can therefore miss by tiny rounding amounts.
-              double h = (float)((float)i * step);
+              double h = (float)(i * step);
               double _maxB = profil.Oberflaechenbreite[0];
                 // The scan resumes at the row matched for the previous depth. This works only
                 // because depths rise monotonically and the table is ordered by Key. If no row has
@@ -1079,7 +1079,7 @@ namespace Evdania.Extran.Data.DataObjects
                         // NKanal and NKanalAnzeige are reciprocals: NKanal = 0.025 gives
                         // NKanalAnzeige = 40, rounded to two decimals by its setter. Zero maps to
                         // zero instead of dividing by zero, and null maps to null.
-                        NKanalAnzeige = NKanal != null ? (NKanal == 0 ? 0 : 1 / NKanal.Value) : (double?)null;
+                        NKanalAnzeige = NKanal != null ? (NKanal == 0 ? 0 : 1 / NKanal.Value) : null;
                     }
                     else
                     {
@@ -1087,7 +1087,7 @@ namespace Evdania.Extran.Data.DataObjects
                         // which re-enters SyncNKanal; the bOnSyncNKanal guard stops the echo from
                         // overwriting the display value the user just typed. Example: entering 40
                         // stores NKanal = 0.025, and that value is not fed back as 1/0.025.
-                        NKanal = NKanalAnzeige != null ? (NKanalAnzeige == 0 ? 0 : 1 / NKanalAnzeige.Value) : (double?)null;
+                        NKanal = NKanalAnzeige != null ? (NKanalAnzeige == 0 ? 0 : 1 / NKanalAnzeige.Value) : null;
                     }
                 }
                 finally
@@ -1113,13 +1113,13 @@ namespace Evdania.Extran.Data.DataObjects
                         // Same reciprocal rule as for the main channel, applied to the left
                         // floodplain: NLinks = 0.05 gives NLinksAnzeige = 20, zero stays zero, and
                         // null stays null.
-                        NLinksAnzeige = NLinks != null ? (NLinks == 0 ? 0 : 1 / NLinks.Value) : (double?)null;
+                        NLinksAnzeige = NLinks != null ? (NLinks == 0 ? 0 : 1 / NLinks.Value) : null;
                     }
                     else
                     {
                         // The display value is written back as its reciprocal, and the guard flag
                         // stops NLinks from echoing back into NLinksAnzeige.
-                        NLinks = NLinksAnzeige != null ? (NLinksAnzeige == 0 ? 0 : 1 / NLinksAnzeige.Value) : (double?)null;
+                        NLinks = NLinksAnzeige != null ? (NLinksAnzeige == 0 ? 0 : 1 / NLinksAnzeige.Value) : null;
                     }
                 }
                 finally
@@ -1141,13 +1141,13 @@ namespace Evdania.Extran.Data.DataObjects
                     {
                         // Same reciprocal rule for the right floodplain: NRechts = 0.04 gives
                         // NRechtsAnzeige = 25, zero stays zero, and null stays null.
-                        NRechtsAnzeige = NRechts != null ? (NRechts == 0 ? 0 : 1 / NRechts.Value) : (double?)null;
+                        NRechtsAnzeige = NRechts != null ? (NRechts == 0 ? 0 : 1 / NRechts.Value) : null;
                     }
                     else
                     {
                         // The display value is written back as its reciprocal, and the guard flag
                         // stops NRechts from echoing back into NRechtsAnzeige.
-                        NRechts = NRechtsAnzeige != null ? (NRechtsAnzeige == 0 ? 0 : 1 / NRechtsAnzeige.Value) : (double?)null;
+                        NRechts = NRechtsAnzeige != null ? (NRechtsAnzeige == 0 ? 0 : 1 / NRechtsAnzeige.Value) : null;
                     }
                 }
                 finally

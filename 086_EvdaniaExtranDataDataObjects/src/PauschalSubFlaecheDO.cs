@@ -283,7 +283,7 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 // Only the Id of the referenced object is stored, as the int? column declared on
                 // PauschalflaecheRef.
-                command.Parameters["@PauschalflaecheRef"].Value = (PauschalflaecheRef as BusinessEntity).Id;
+                command.Parameters["@PauschalflaecheRef"].Value = PauschalflaecheRef.Id;
             }
             else
             {
@@ -292,7 +292,7 @@ namespace Evdania.Extran.Data.DataObjects
             command.Parameters["@Flaeche"].Value = Flaeche;
             if (FlaecheRef != null)
             {
-                command.Parameters["@FlaecheRef"].Value = (FlaecheRef as BusinessEntity).Id;
+                command.Parameters["@FlaecheRef"].Value = FlaecheRef.Id;
             }
             else
             {
@@ -328,7 +328,7 @@ namespace Evdania.Extran.Data.DataObjects
             command.Parameters["@Pauschalflaeche"].Value = Pauschalflaeche;
             if (PauschalflaecheRef != null)
             {
-                command.Parameters["@PauschalflaecheRef"].Value = (PauschalflaecheRef as BusinessEntity).Id;
+                command.Parameters["@PauschalflaecheRef"].Value = PauschalflaecheRef.Id;
             }
             else
             {
@@ -337,7 +337,7 @@ namespace Evdania.Extran.Data.DataObjects
             command.Parameters["@Flaeche"].Value = Flaeche;
             if (FlaecheRef != null)
             {
-                command.Parameters["@FlaecheRef"].Value = (FlaecheRef as BusinessEntity).Id;
+                command.Parameters["@FlaecheRef"].Value = FlaecheRef.Id;
             }
             else
             {

@@ -95,13 +95,13 @@ namespace Evdania.Extran.Data.DataObjects
             {
                 // Egg profile width is two thirds of the height, e.g. height 1050 gives 700 and
                 // height 1000 gives 666.
-                return (int)((double)Hoehe / 3d * 2d);
+                return (int)(Hoehe / 3d * 2d);
             }
             else if (EPTyp == EProfiltyp.Maul)
             {
                 // Mouth profile width is four thirds of the height, e.g. height 1200 gives 1600
                 // and height 1350 gives 1800.
-                return (int)((double)Hoehe / 3d * 4d);
+                return (int)(Hoehe / 3d * 4d);
             }
             // Any other profile type gets width 0.
             return 0;

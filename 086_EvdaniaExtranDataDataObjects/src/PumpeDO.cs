@@ -898,7 +898,7 @@ namespace Evdania.Extran.Data.DataObjects
                 ILineGeometryHec lHec = hec as ILineGeometryHec;
                 if (lHec != null)
                 {
-                    HECConverterLineGeometry.Set(this as ILineGeometry, lHec);
+                    HECConverterLineGeometry.Set(this, lHec);
                 }
             }
             else if (this is IMultiPolygonGeometry)
@@ -955,7 +955,7 @@ namespace Evdania.Extran.Data.DataObjects
                 ILineGeometryHec lHec = hec as ILineGeometryHec;
                 if (lHec != null)
                 {
-                    HECConverterLineGeometry.Get(this as ILineGeometry, lHec);
+                    HECConverterLineGeometry.Get(this, lHec);
                 }
             }
             else if (this is IMultiPolygonGeometry)

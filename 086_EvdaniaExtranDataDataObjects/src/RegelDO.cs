@@ -218,13 +218,13 @@ namespace Evdania.Extran.Data.DataObjects
             command.Parameters["@Prioritaet"].Value = Prioritaet;
             command.Parameters["@Inhalt"].Value = Inhalt;
             command.Parameters["@Name"].Value = this.Name;
-            command.Parameters["@Id"].Value = ((BaseEntity)this).Id;
+            command.Parameters["@Id"].Value = this.Id;
             command.Parameters["@Kommentar"].Value = this.Kommentar;
             command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
             // @Original_Id is only present on update commands, so it is checked by index. Insert
             // commands lack it, and indexing it directly would throw.
             if (command.Parameters.IndexOf("@Original_Id") >= 0)
-                command.Parameters["@Original_Id"].Value = ((BaseEntity)this).Id;
+                command.Parameters["@Original_Id"].Value = this.Id;
             command.ExecuteNonQuery();
         }
 
@@ -245,11 +245,11 @@ namespace Evdania.Extran.Data.DataObjects
             command.Parameters["@ColorIndex"].Value = ColorIndex;
             command.Parameters["@ColorLayerName"].Value = ColorLayerName;
             command.Parameters["@Name"].Value = this.Name;
-            command.Parameters["@Id"].Value = ((BaseEntity)this).Id;
+            command.Parameters["@Id"].Value = this.Id;
             command.Parameters["@Kommentar"].Value = this.Kommentar;
             command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
             if (command.Parameters.IndexOf("@Original_Id") >= 0)
-                command.Parameters["@Original_Id"].Value = ((BaseEntity)this).Id;
+                command.Parameters["@Original_Id"].Value = this.Id;
             command.ExecuteNonQuery();
         }
 

@@ -21,7 +21,7 @@ namespace Evdania.Extran.Data.DataObjects
         /// <returns>Die zugehörige Hilfe-ID</returns>
         public override int GetHelpId()
         {
-            return (int)0;
+            return 0;
         }
 
         /// <summary>

@@ -412,33 +412,33 @@ namespace Evdania.Extran.Data.DataObjects
         /// </summary>
         private void ExecuteDbCommandResult(DbCommand command)
         {
-          command.Parameters["@Station"].Value = (object)Station;
-          command.Parameters["@Regenschreiber"].Value = (object)Regenschreiber;
+          command.Parameters["@Station"].Value = Station;
+          command.Parameters["@Regenschreiber"].Value = Regenschreiber;
           if (RegenschreiberRef != null)
-            command.Parameters["@RegenschreiberRef"].Value = (object) ((BaseEntity) RegenschreiberRef).Id;
+            command.Parameters["@RegenschreiberRef"].Value = RegenschreiberRef.Id;
           else
-            command.Parameters["@RegenschreiberRef"].Value = (object) DBNull.Value;
-          command.Parameters["@Modellregen"].Value = (object)Modellregen;
-          command.Parameters["@Dauerstufe"].Value = (object)Dauerstufe;
-          command.Parameters["@Wiederkehrzeit"].Value = (object)Wiederkehrzeit;
-          command.Parameters["@Regensumme"].Value = (object)Regensumme;
-          command.Parameters["@MaxRegenhoehe"].Value = (object)MaxRegenhoehe;
-          command.Parameters["@Datengrundlage"].Value = (object)Datengrundlage;
-          command.Parameters["@Methode"].Value = (object)Methode;
-          command.Parameters["@Daten"].Value = (object)Daten;
+            command.Parameters["@RegenschreiberRef"].Value = DBNull.Value;
+          command.Parameters["@Modellregen"].Value = Modellregen;
+          command.Parameters["@Dauerstufe"].Value = Dauerstufe;
+          command.Parameters["@Wiederkehrzeit"].Value = Wiederkehrzeit;
+          command.Parameters["@Regensumme"].Value = Regensumme;
+          command.Parameters["@MaxRegenhoehe"].Value = MaxRegenhoehe;
+          command.Parameters["@Datengrundlage"].Value = Datengrundlage;
+          command.Parameters["@Methode"].Value = Methode;
+          command.Parameters["@Daten"].Value = Daten;
           // Dates go through EvdaniaDateTimeConverter so the stored form follows the command's
           // provider.
-          command.Parameters["@Regenbeginn"].Value = (object)EvdaniaDateTimeConverter.ToDbObject(command, new DateTime?(Regenbeginn));
-          command.Parameters["@Regenende"].Value = (object)EvdaniaDateTimeConverter.ToDbObject(command, new DateTime?(Regenende));
-          command.Parameters["@Intervallbreite"].Value = (object)Intervallbreite;
-          command.Parameters["@Typ"].Value = (object)Typ;
-          command.Parameters["@Name"].Value = (object)Name;
-          command.Parameters["@Id"].Value = (object) Id;
-          command.Parameters["@Kommentar"].Value = (object)Kommentar;
-          command.Parameters["@LastModified"].Value = (object)EvdaniaDateTimeConverter.ToDbObject(command, new DateTime?(LastModified));
+          command.Parameters["@Regenbeginn"].Value = command.ToDbObject(new DateTime?(Regenbeginn));
+          command.Parameters["@Regenende"].Value = command.ToDbObject(new DateTime?(Regenende));
+          command.Parameters["@Intervallbreite"].Value = Intervallbreite;
+          command.Parameters["@Typ"].Value = Typ;
+          command.Parameters["@Name"].Value = Name;
+          command.Parameters["@Id"].Value = Id;
+          command.Parameters["@Kommentar"].Value = Kommentar;
+          command.Parameters["@LastModified"].Value = command.ToDbObject(new DateTime?(LastModified));
           // @Original_Id exists only on some commands, so it is filled only when present.
           if (command.Parameters.IndexOf("@Original_Id") >= 0)
-            command.Parameters["@Original_Id"].Value = (object) Id;
+            command.Parameters["@Original_Id"].Value = Id;
           command.ExecuteNonQuery();
         }
 
@@ -446,31 +446,31 @@ namespace Evdania.Extran.Data.DataObjects
 
         private void ExecuteDbCommandStamm(DbCommand command)
         {
-            command.Parameters["@Station"].Value = (object)Station;
-            command.Parameters["@Regenschreiber"].Value = (object)Regenschreiber;
+            command.Parameters["@Station"].Value = Station;
+            command.Parameters["@Regenschreiber"].Value = Regenschreiber;
             if (RegenschreiberRef != null)
-                command.Parameters["@RegenschreiberRef"].Value = (object) ((BaseEntity) RegenschreiberRef).Id;
+                command.Parameters["@RegenschreiberRef"].Value = RegenschreiberRef.Id;
             else
-                command.Parameters["@RegenschreiberRef"].Value = (object) DBNull.Value;
-            command.Parameters["@Modellregen"].Value = (object)Modellregen;
-            command.Parameters["@Dauerstufe"].Value = (object)Dauerstufe;
-            command.Parameters["@Wiederkehrzeit"].Value = (object)Wiederkehrzeit;
-            command.Parameters["@Datengrundlage"].Value = (object)Datengrundlage;
-            command.Parameters["@Methode"].Value = (object)Methode;
-            command.Parameters["@Daten"].Value = (object)Daten;
-            command.Parameters["@Regenbeginn"].Value = (object)EvdaniaDateTimeConverter.ToDbObject(command, new DateTime?(Regenbeginn));
-            command.Parameters["@Regenende"].Value = (object)EvdaniaDateTimeConverter.ToDbObject(command, new DateTime?(Regenende));
-            command.Parameters["@Intervallbreite"].Value = (object)Intervallbreite;
-            command.Parameters["@Typ"].Value = (object)Typ;
-            command.Parameters["@Color"].Value = (object)Color;
-            command.Parameters["@ColorIndex"].Value = (object)ColorIndex;
-            command.Parameters["@ColorLayerName"].Value = (object)ColorLayerName;
-            command.Parameters["@Name"].Value = (object)Name;
-            command.Parameters["@Id"].Value = (object) Id;
-            command.Parameters["@Kommentar"].Value = (object)Kommentar;
-            command.Parameters["@LastModified"].Value = (object)EvdaniaDateTimeConverter.ToDbObject(command, new DateTime?(LastModified));
+                command.Parameters["@RegenschreiberRef"].Value = DBNull.Value;
+            command.Parameters["@Modellregen"].Value = Modellregen;
+            command.Parameters["@Dauerstufe"].Value = Dauerstufe;
+            command.Parameters["@Wiederkehrzeit"].Value = Wiederkehrzeit;
+            command.Parameters["@Datengrundlage"].Value = Datengrundlage;
+            command.Parameters["@Methode"].Value = Methode;
+            command.Parameters["@Daten"].Value = Daten;
+            command.Parameters["@Regenbeginn"].Value = command.ToDbObject(new DateTime?(Regenbeginn));
+            command.Parameters["@Regenende"].Value = command.ToDbObject(new DateTime?(Regenende));
+            command.Parameters["@Intervallbreite"].Value = Intervallbreite;
+            command.Parameters["@Typ"].Value = Typ;
+            command.Parameters["@Color"].Value = Color;
+            command.Parameters["@ColorIndex"].Value = ColorIndex;
+            command.Parameters["@ColorLayerName"].Value = ColorLayerName;
+            command.Parameters["@Name"].Value = Name;
+            command.Parameters["@Id"].Value = Id;
+            command.Parameters["@Kommentar"].Value = Kommentar;
+            command.Parameters["@LastModified"].Value = command.ToDbObject(new DateTime?(LastModified));
             if (command.Parameters.IndexOf("@Original_Id") >= 0)
-                command.Parameters["@Original_Id"].Value = (object) Id;
+                command.Parameters["@Original_Id"].Value = Id;
             command.ExecuteNonQuery();
             
         }

@@ -440,7 +440,7 @@ namespace Evdania.Extran.Data.DataObjects
 			// If the diameter is 0 or less, the result is 0, which also avoids dividing by zero.
 			if((double)Geometrie1MM > 0.0)
 			{
-				double VerhDurchmesser=(double)HaltungVerlustExt_HausAnschlDurchmesser/(double)Geometrie1MM;
+				double VerhDurchmesser= HaltungVerlustExt_HausAnschlDurchmesser / (double)Geometrie1MM;
 				// The coefficient is 0.045·(d_connection/d_pipe)² per connection. For example,
 				// 150/300 gives 0.045·0.25 = 0.01125.
 				VerlBeiwHA = (0.045 * Math.Pow(VerhDurchmesser,2.0));
@@ -458,7 +458,7 @@ namespace Evdania.Extran.Data.DataObjects
 			double VerlBeiwSt=0.0;
 			if((double)Geometrie1MM > 0.0)
 			{
-				double VerhDurchmesser=(double)HaltungVerlustExt_StrassenEinlDurchmesser/(double)Geometrie1MM;
+				double VerhDurchmesser= HaltungVerlustExt_StrassenEinlDurchmesser / (double)Geometrie1MM;
 				VerlBeiwSt = (0.045 * Math.Pow(VerhDurchmesser,2.0));
 				VerlBeiwSt=VerlBeiwSt*HaltungVerlustExt_StrassenEinlAnzahl;
 			}
@@ -488,7 +488,7 @@ namespace Evdania.Extran.Data.DataObjects
 					}
 						// Winkel Schacht 10 - 45 Grad
 					else
-						if(WinkelSchacht > 10.0 && WinkelSchacht <= (float)45)
+						if(WinkelSchacht > 10.0 && WinkelSchacht <= 45)
 					{
 						VerlBeiw=0.2;
 					}
@@ -506,7 +506,7 @@ namespace Evdania.Extran.Data.DataObjects
 				}
 					// Winkel Schacht 10 - 45 Grad
 				else
-							if(WinkelSchacht > 10.0 && WinkelSchacht <= (float)45)
+							if(WinkelSchacht > 10.0 && WinkelSchacht <= 45)
 				{
 					VerlBeiw=0.7;
 				}
@@ -527,7 +527,7 @@ namespace Evdania.Extran.Data.DataObjects
 				}
 					// Winkel Schacht 10 - 45 Grad
 				else
-						if(WinkelSchacht > 10.0 && WinkelSchacht <= (float)45)
+						if(WinkelSchacht > 10.0 && WinkelSchacht <= 45)
 				{
 					VerlBeiw=0.4;
 				}
@@ -545,7 +545,7 @@ namespace Evdania.Extran.Data.DataObjects
 			}
 				// Winkel Schacht 10 - 45 Grad
 			else
-						if(WinkelSchacht > 10.0 && WinkelSchacht <= (float)45)
+						if(WinkelSchacht > 10.0 && WinkelSchacht <= 45)
 			{
 				VerlBeiw=1.3;
 			}

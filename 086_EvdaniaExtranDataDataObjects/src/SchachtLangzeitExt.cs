@@ -411,30 +411,30 @@ namespace Evdania.Extran.Data.DataObjects
 
     private void ExecuteDbCommandResult(System.Data.Common.DbCommand command)
     {
-      command.Parameters["@ZulUeberstauvolumen"].Value = (object)this.ZulUeberstauvolumen;
-      command.Parameters["@ZulUeberflutungshaeufigkeit"].Value = (object)this.ZulUeberflutungshaeufigkeit;
-      command.Parameters["@ZulUeberstauhaeufigkeit"].Value = (object)this.ZulUeberstauhaeufigkeit;
-      command.Parameters["@Bebauungsklasse"].Value = (object)this.Bebauungsklasse;
-      command.Parameters["@HydrZustandsklasse"].Value = (object)this.HydrZustandsklasse;
-      command.Parameters["@Bezugsniveau"].Value = (object)this.Bezugsniveau;
-      command.Parameters["@Bagatellgrenze"].Value = (object)this.Bagatellgrenze;
-      command.Parameters["@Risikoklasse"].Value = (object)this.Risikoklasse;
+      command.Parameters["@ZulUeberstauvolumen"].Value = ZulUeberstauvolumen;
+      command.Parameters["@ZulUeberflutungshaeufigkeit"].Value = ZulUeberflutungshaeufigkeit;
+      command.Parameters["@ZulUeberstauhaeufigkeit"].Value = ZulUeberstauhaeufigkeit;
+      command.Parameters["@Bebauungsklasse"].Value = Bebauungsklasse;
+      command.Parameters["@HydrZustandsklasse"].Value = HydrZustandsklasse;
+      command.Parameters["@Bezugsniveau"].Value = Bezugsniveau;
+      command.Parameters["@Bagatellgrenze"].Value = Bagatellgrenze;
+      command.Parameters["@Risikoklasse"].Value = Risikoklasse;
       // A missing reference is written as DBNull so the int? column becomes NULL instead of
       // failing on a null Id.
       if (RisikoklasseRef != null)
       {
-        command.Parameters["@RisikoklasseRef"].Value = (object)this.RisikoklasseRef.Id;
+        command.Parameters["@RisikoklasseRef"].Value = RisikoklasseRef.Id;
       }
       else
       {
-        command.Parameters["@RisikoklasseRef"].Value = (object)DBNull.Value;
+        command.Parameters["@RisikoklasseRef"].Value = DBNull.Value;
       }
-      command.Parameters["@Id"].Value = (object)this.Id;
+      command.Parameters["@Id"].Value = Id;
       // Not every command defines this parameter; it is filled only when present so the same
       // method serves commands with and without it.
       if (command.Parameters.IndexOf("@Original_Id") >= 0)
       {
-        command.Parameters["@Original_Id"].Value = (object)this.Id;
+        command.Parameters["@Original_Id"].Value = Id;
       }
       // Every parameter set above must exist on the command, otherwise the indexer throws before
       // execution.
@@ -452,26 +452,26 @@ namespace Evdania.Extran.Data.DataObjects
 
     private void ExecuteDbCommandStamm(System.Data.Common.DbCommand command)
     {
-      command.Parameters["@ZulUeberstauvolumen"].Value = (object)this.ZulUeberstauvolumen;
-      command.Parameters["@ZulUeberflutungshaeufigkeit"].Value = (object)this.ZulUeberflutungshaeufigkeit;
-      command.Parameters["@ZulUeberstauhaeufigkeit"].Value = (object)this.ZulUeberstauhaeufigkeit;
-      command.Parameters["@Bebauungsklasse"].Value = (object)this.Bebauungsklasse;
-      command.Parameters["@HydrZustandsklasse"].Value = (object)this.HydrZustandsklasse;
-      command.Parameters["@Bezugsniveau"].Value = (object)this.Bezugsniveau;
-      command.Parameters["@Bagatellgrenze"].Value = (object)this.Bagatellgrenze;
-      command.Parameters["@Risikoklasse"].Value = (object)this.Risikoklasse;
+      command.Parameters["@ZulUeberstauvolumen"].Value = ZulUeberstauvolumen;
+      command.Parameters["@ZulUeberflutungshaeufigkeit"].Value = ZulUeberflutungshaeufigkeit;
+      command.Parameters["@ZulUeberstauhaeufigkeit"].Value = ZulUeberstauhaeufigkeit;
+      command.Parameters["@Bebauungsklasse"].Value = Bebauungsklasse;
+      command.Parameters["@HydrZustandsklasse"].Value = HydrZustandsklasse;
+      command.Parameters["@Bezugsniveau"].Value = Bezugsniveau;
+      command.Parameters["@Bagatellgrenze"].Value = Bagatellgrenze;
+      command.Parameters["@Risikoklasse"].Value = Risikoklasse;
       if (RisikoklasseRef != null)
       {
-        command.Parameters["@RisikoklasseRef"].Value = (object)this.RisikoklasseRef.Id;
+        command.Parameters["@RisikoklasseRef"].Value = RisikoklasseRef.Id;
       }
       else
       {
-        command.Parameters["@RisikoklasseRef"].Value = (object)DBNull.Value;
+        command.Parameters["@RisikoklasseRef"].Value = DBNull.Value;
       }
-      command.Parameters["@Id"].Value = (object)this.Id;
+      command.Parameters["@Id"].Value = Id;
       if (command.Parameters.IndexOf("@Original_Id") >= 0)
       {
-        command.Parameters["@Original_Id"].Value = (object)this.Id;
+        command.Parameters["@Original_Id"].Value = Id;
       }
       command.ExecuteNonQuery();
     }

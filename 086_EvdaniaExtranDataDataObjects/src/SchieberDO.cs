@@ -142,7 +142,7 @@ namespace Evdania.Extran.Data.DataObjects
                 if (value != m_Oeffnungszeit)
                 {
                     this.SetModified();
-                    m_Oeffnungszeit = ((value != null) ? (double?)(Math.Round(value.Value, 1)) : (value));                   
+                    m_Oeffnungszeit = ((value != null) ? Math.Round(value.Value, 1) : (value));                   
                     notify = true;
                 }
                 if (notify) //muss innerhalb von if(notify) stehen!
@@ -807,7 +807,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             if (this is ILineGeometry && hec is ILineGeometryHec)
             {
-                HECConverterLineGeometry.Set((ILineGeometry)this, (ILineGeometryHec)hec);
+                HECConverterLineGeometry.Set(this, (ILineGeometryHec)hec);
             }
             if (this is IMultiPolygonGeometry && hec is IMultiPolygonGeometryHec)
             {
@@ -850,7 +850,7 @@ namespace Evdania.Extran.Data.DataObjects
             }
             else if (this is ILineGeometry && dst is ILineGeometryHec)
             {
-                HECConverterLineGeometry.Get((ILineGeometry)this, (ILineGeometryHec)dst);
+                HECConverterLineGeometry.Get(this, (ILineGeometryHec)dst);
             }
             else if (this is IMultiPolygonGeometry && dst is IMultiPolygonGeometryHec)
             {

@@ -990,7 +990,7 @@ namespace Evdania.Extran.Data.DataObjects
 				// The casts to object force a reference comparison, so an overloaded == on
 				// RisikoklasseDO plays no part. Unlike the other extension setters, this one
 				// notifies in every system.
-				if ((object)m_SchachtLangzeitExt.RisikoklasseRef != (object)value)
+				if (m_SchachtLangzeitExt.RisikoklasseRef != value)
 				{
 					this.SetModified();
 					m_SchachtLangzeitExt.RisikoklasseRef = value;

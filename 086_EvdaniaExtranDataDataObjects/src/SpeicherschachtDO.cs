@@ -785,7 +785,7 @@ namespace Evdania.Extran.Data.DataObjects
                             // on the shaft before the volume can be queried. A failure for one
                             // shaft is swallowed, so that shaft keeps its previous
                             // VolumenVollfuellung and the loop continues with the next.
-                            ss.DTO = IT.Add((ISpeicherschacht)ss);
+                            ss.DTO = IT.Add(ss);
                             ss.DTO.Validate();
                             ISpeicherbauwerkDTO dto = ss.DTO as ISpeicherbauwerkDTO;
                             // The full-fill volume is read at a depth measured from the floor, not

@@ -277,36 +277,36 @@ namespace Evdania.Extran.Data.DataObjects
 		}
 		private void ExecuteDbCommandResult(DbCommand command)
 		{
-			((DbParameter)command.Parameters["@Stoff"]).Value = Stoff;
+            command.Parameters["@Stoff"].Value = Stoff;
 			// A missing reference is written as DBNull; the plain name is still written, so the
 			// row can hold a name that resolves to nothing.
-			if (((object)StoffRef) == null)
+			if (StoffRef == null)
 			{
-				((DbParameter)command.Parameters["@StoffRef"]).Value = (object)DBNull.Value;
+                command.Parameters["@StoffRef"].Value = DBNull.Value;
 			}
 			else
 			{
-				((DbParameter)command.Parameters["@StoffRef"]).Value = (object)StoffRef.Id;
+                command.Parameters["@StoffRef"].Value = StoffRef.Id;
 			}
-			((DbParameter)command.Parameters["@Aussengebiet"]).Value = Aussengebiet;
-			if (((object)AussengebietRef) == null)
+            command.Parameters["@Aussengebiet"].Value = Aussengebiet;
+			if (AussengebietRef == null)
 			{
-				((DbParameter)command.Parameters["@AussengebietRef"]).Value = (object)DBNull.Value;
+                command.Parameters["@AussengebietRef"].Value = DBNull.Value;
 			}
 			else
 			{
-				((DbParameter)command.Parameters["@AussengebietRef"]).Value = (object)AussengebietRef.Id;
+                command.Parameters["@AussengebietRef"].Value = AussengebietRef.Id;
 			}
-			((DbParameter)command.Parameters["@Konzentration"]).Value = Konzentration;
-			((DbParameter)command.Parameters["@Name"]).Value = Name;
-			((DbParameter)command.Parameters["@Id"]).Value = (object)Id;
-			((DbParameter)command.Parameters["@Kommentar"]).Value = Kommentar;
-			((DbParameter)command.Parameters["@LastModified"]).Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
+            command.Parameters["@Konzentration"].Value = Konzentration;
+            command.Parameters["@Name"].Value = Name;
+            command.Parameters["@Id"].Value = Id;
+            command.Parameters["@Kommentar"].Value = Kommentar;
+            command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
 			// The Original_Id parameter exists only on some commands, so it is filled only when
 			// present.
 			if (command.Parameters.IndexOf("@Original_Id") >= 0)
 			{
-				((DbParameter)command.Parameters["@Original_Id"]).Value = (object)Id;
+                command.Parameters["@Original_Id"].Value = Id;
 			}
 			command.ExecuteNonQuery();
 		}
@@ -326,32 +326,32 @@ namespace Evdania.Extran.Data.DataObjects
 		/// </summary>
 		private void ExecuteDbCommandStamm(DbCommand command)
 		{
-			((DbParameter)command.Parameters["@Stoff"]).Value = Stoff;
-			if (((object)StoffRef) == null)
+            command.Parameters["@Stoff"].Value = Stoff;
+			if (StoffRef == null)
 			{
-				((DbParameter)command.Parameters["@StoffRef"]).Value = (object)DBNull.Value;
+                command.Parameters["@StoffRef"].Value = DBNull.Value;
 			}
 			else
 			{
-				((DbParameter)command.Parameters["@StoffRef"]).Value = (object)StoffRef.Id;
+                command.Parameters["@StoffRef"].Value = StoffRef.Id;
 			}
-			((DbParameter)command.Parameters["@Aussengebiet"]).Value = Aussengebiet;
-			if (((object)AussengebietRef) == null)
+            command.Parameters["@Aussengebiet"].Value = Aussengebiet;
+			if (AussengebietRef == null)
 			{
-				((DbParameter)command.Parameters["@AussengebietRef"]).Value = (object)DBNull.Value;
+                command.Parameters["@AussengebietRef"].Value = DBNull.Value;
 			}
 			else
 			{
-				((DbParameter)command.Parameters["@AussengebietRef"]).Value = (object)AussengebietRef.Id;
+                command.Parameters["@AussengebietRef"].Value = AussengebietRef.Id;
 			}
-			((DbParameter)command.Parameters["@Konzentration"]).Value = Konzentration;
-			((DbParameter)command.Parameters["@Name"]).Value = Name;
-			((DbParameter)command.Parameters["@Id"]).Value = (object)Id;
-			((DbParameter)command.Parameters["@Kommentar"]).Value = Kommentar;
-			((DbParameter)command.Parameters["@LastModified"]).Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
+            command.Parameters["@Konzentration"].Value = Konzentration;
+            command.Parameters["@Name"].Value = Name;
+            command.Parameters["@Id"].Value = Id;
+            command.Parameters["@Kommentar"].Value = Kommentar;
+            command.Parameters["@LastModified"].Value = EvdaniaDateTimeConverter.ToDbObject(command, LastModified);
 			if (command.Parameters.IndexOf("@Original_Id") >= 0)
 			{
-				((DbParameter)command.Parameters["@Original_Id"]).Value = (object)Id;
+                command.Parameters["@Original_Id"].Value = Id;
 			}
 			command.ExecuteNonQuery();
 		}

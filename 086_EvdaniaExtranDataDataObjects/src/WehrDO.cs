@@ -970,7 +970,7 @@ namespace Evdania.Extran.Data.DataObjects
 				}
 			}
 
-			ILineGeometry iLine = this as ILineGeometry;
+			ILineGeometry iLine = this;
 			if (iLine != null)
 			{
 				ILineGeometryHec iLineHec = itwhhec as ILineGeometryHec;
@@ -1060,7 +1060,7 @@ namespace Evdania.Extran.Data.DataObjects
 				}
 			}
 
-			ILineGeometry iLine = this as ILineGeometry;
+			ILineGeometry iLine = this;
 			if (iLine != null)
 			{
 				ILineGeometryHec iLineHec = wehr as ILineGeometryHec;
@@ -1502,7 +1502,7 @@ namespace Evdania.Extran.Data.DataObjects
 			{
 				// This writes the value back into Geometrie2. The Geometrie2 branch then finds the
 				// value equal and does not set Schwellenlaenge again.
-				Geometrie2 = (double?)Schwellenlaenge;
+				Geometrie2 = Schwellenlaenge;
 			}
 		}
 		#endregion

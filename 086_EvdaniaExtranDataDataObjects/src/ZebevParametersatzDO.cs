@@ -212,7 +212,7 @@ namespace Evdania.Extran.Data.DataObjects
                 if (value != m_Regenspende)
                 {
                     SetModified();
-                    m_Regenspende = value != null ? (double?)Round(value.Value, 2) : value;
+                    m_Regenspende = value != null ? Round(value.Value, 2) : value;
                     changed = true;
                 }
 

@@ -251,10 +251,10 @@ namespace Evdania.HE_Editor.Core
         /// <summary>
         /// Dokumentiert welche Elemente eine Nullkoordinate haben obwohl sie eine andere haben sollten.
         /// </summary>
-        private void LogNullCoords(EvdaniaObjektDO obj)
+        private void LogNullCoords(EvdaniaObjektDO element)
         {
             // Does nothing when the caller passes no log.
-            _sbLogNullElements?.AppendLine($"{obj.Name} ({obj.Objektart})");
+            _sbLogNullElements?.AppendLine($"{element.Name} ({element.Objektart})");
         }
     }
 }

@@ -148,18 +148,18 @@ namespace Evdania.HE_Editor.Core
         private void ShowElemente()
         {
             EvdaniaBindingList<typ> blBW = new EvdaniaBindingList<typ>(bauwerk.GetBauwerkElementList<typ>(), bauwerk.EvdaniaSystem);
-            foreach (typ obj in blBW)
+            foreach (typ element in blBW)
             {
-                if (String.IsNullOrEmpty(obj.Name))
+                if (String.IsNullOrEmpty(element.Name))
                 {
-                    BauwerkKanteDO kante = obj as BauwerkKanteDO;
+                    BauwerkKanteDO kante = element as BauwerkKanteDO;
                     if (kante != null)
                         kante.SetName();
 
-                    BauwerkKnotenDO knoten = obj as BauwerkKnotenDO;
+                    BauwerkKnotenDO knoten = element as BauwerkKnotenDO;
                     if (knoten != null)
                         knoten.SetName();
-                    BauwerkVorgaengerNachfolgerDO bvn = obj as BauwerkVorgaengerNachfolgerDO;
+                    BauwerkVorgaengerNachfolgerDO bvn = element as BauwerkVorgaengerNachfolgerDO;
                     if (bvn != null)
                         bvn.SetName();
                 }

@@ -122,11 +122,11 @@ public partial class FrmExtranParametersatz : ObjectExtranParameter
 		}
 		ExtranParametersatzDO extranParametersatzDO = currentEntity as ExtranParametersatzDO;
 		// The simulation buttons are enabled only when the entity reports no validation errors.
-		bool flag = extranParametersatzDO.Error.Length == 0;
-		btnSimulation.Enabled = flag;
+		bool fehlerfrei = extranParametersatzDO.Error.Length == 0;
+		btnSimulation.Enabled = fehlerfrei;
 		// A combined run needs a linked Hystem parameter set and is not offered while
 		// KombinierterRechenlauf is already set.
-		btnKombSimulation.Enabled = flag && extranParametersatzDO.HystemParametersatzRef != null && !extranParametersatzDO.KombinierterRechenlauf;
+		btnKombSimulation.Enabled = fehlerfrei && extranParametersatzDO.HystemParametersatzRef != null && !extranParametersatzDO.KombinierterRechenlauf;
 		btnVerteiltesRechnen.Enabled = btnSimulation.Enabled;
 		btnResult.Enabled = extranParametersatzDO.ErgebnisdatenbankExistiert();
 		btnTransferTime.Enabled = extranParametersatzDO.HystemParametersatzRef != null;
@@ -403,7 +403,7 @@ public partial class FrmExtranParametersatz : ObjectExtranParameter
 			return;
 		}
 		List<LaufendeAusgabe> list = new List<LaufendeAusgabe>();
-		List<Diagrammausgabe> list2 = new List<Diagrammausgabe>();
+		List<Diagrammausgabe> diagrammausgaben = new List<Diagrammausgabe>();
 		BindingList<Diagrammausgabe> bindingList = ((gridDiagrammAusgabe.DataSource as BindingSource).DataSource as BindingList<Diagrammausgabe>);
 		Diagrammausgabe diagrammausgabe = null;
 		foreach (int sel in selectedRows)
@@ -414,19 +414,19 @@ public partial class FrmExtranParametersatz : ObjectExtranParameter
 			diagrammausgabe = bindingList.SingleOrDefault((Diagrammausgabe l) => l.Name == ausgabeListe[sel].Name && l.IstKnoten == ausgabeListe[sel].IstKnoten);
 			if (diagrammausgabe != null)
 			{
-				list2.Add(diagrammausgabe);
+				diagrammausgaben.Add(diagrammausgabe);
 			}
 		}
 		// Cancel is the default when no diagram output is affected; the loop then deletes only
 		// entries that have no diagram output.
 		DialogResult dialogResult = DialogResult.Cancel;
 		diagrammausgabe = null;
-		if (list2.Count > 0)
+		if (diagrammausgaben.Count > 0)
 		{
 			string text = Resources.LfdAusgabeIstAuchDiagrammAusgabeSing;
-			if (list2.Count > 1)
+			if (diagrammausgaben.Count > 1)
 			{
-				text = string.Format(Resources.LfdAusgabeIstAuchDiagrammAusgabePlur, list2.Count.ToString());
+				text = string.Format(Resources.LfdAusgabeIstAuchDiagrammAusgabePlur, diagrammausgaben.Count.ToString());
 			}
 			dialogResult = MessageBox.Show(text, Resources.Frage, MessageBoxButtons.YesNo);
 		}

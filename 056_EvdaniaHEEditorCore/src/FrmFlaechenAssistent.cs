@@ -425,8 +425,8 @@ namespace Evdania.HE_Editor.Core
             MessageBoxButtons.OKCancel) != DialogResult.OK)
         return;
 
-      foreach (HaltungHystemDO obj in this.haltungsliste)
-        obj.SetPropertyValue(propertyName, value);
+      foreach (HaltungHystemDO haltung in this.haltungsliste)
+        haltung.SetPropertyValue(propertyName, value);
 
       this.grid.Invalidate();
     }

@@ -269,13 +269,13 @@ namespace Evdania.HE_Editor.Core
         /// Used for types that Add&lt;T&gt; does not handle. A null input gives null, and no
         /// existing entry with the same name is replaced, so importing twice adds two copies.
         /// </summary>
-        private EvdaniaObjektDO CloneAndAdd(EvdaniaObjektDO obj)
+        private EvdaniaObjektDO CloneAndAdd(EvdaniaObjektDO source)
         {
-            if (obj == null)
+            if (source == null)
             {
                 return null;
             }
-            EvdaniaObjektDO ent = obj.Clone(_targetSystem) as EvdaniaObjektDO;
+            EvdaniaObjektDO ent = source.Clone(_targetSystem) as EvdaniaObjektDO;
             ent.EvdaniaSystem = _targetSystem;
             _targetSystem.Add(ent);
             return ent;
@@ -286,9 +286,9 @@ namespace Evdania.HE_Editor.Core
         /// each only once. Layers are inserted at the front and arrows appended, but the Sort that
         /// follows sets the final order anyway.
         /// </summary>
-        private void AddDependenciesToImportlist(List<EvdaniaObjektDO> tags, EvdaniaObjektDO obj)
+        private void AddDependenciesToImportlist(List<EvdaniaObjektDO> tags, EvdaniaObjektDO importObj)
         {
-            GipsObjectConfigurationDO config = obj as GipsObjectConfigurationDO;
+            GipsObjectConfigurationDO config = importObj as GipsObjectConfigurationDO;
             if (config == null)
             {
                 return;
@@ -336,9 +336,9 @@ namespace Evdania.HE_Editor.Core
             List<EvdaniaObjektDO> updateList = new List<EvdaniaObjektDO>();
             foreach (ListViewItem item in selected)
             {
-                EvdaniaObjektDO obj = (EvdaniaObjektDO)item.Tag;
-                importSet.Add(obj);
-                AddDependenciesToImportlist(importSet, obj);
+                EvdaniaObjektDO selectedObj = (EvdaniaObjektDO)item.Tag;
+                importSet.Add(selectedObj);
+                AddDependenciesToImportlist(importSet, selectedObj);
             }
 
             // Orders the import so layers (level 2) come before arrow styles (4), which come
@@ -346,15 +346,15 @@ namespace Evdania.HE_Editor.Core
             // and arrows it names are already in the target. Any other type has level 0 and goes
             // first. List.Sort is not stable, so the order within one level is not kept.
             importSet.Sort(new ConfigListComparison());
-            foreach (EvdaniaObjektDO obj in importSet)
+            foreach (EvdaniaObjektDO importObj in importSet)
             {
                 try
                 {
-                    AddObject(obj, updateList);
+                    AddObject(importObj, updateList);
                 }
                 catch (Exception ex)
                 {
-                    Evdania.IO.Logger.Log.Message(string.Format(Resources.DmImportFehlerBeimImport, obj.Name));
+                    Evdania.IO.Logger.Log.Message(string.Format(Resources.DmImportFehlerBeimImport, importObj.Name));
                     errorOccured = true;
                 }
             }
@@ -400,17 +400,17 @@ namespace Evdania.HE_Editor.Core
                 else return -1;
             }
 
-            private int level(object obj)
+            private int level(object entry)
             {
-                if (obj is GipsLayerDO)
+                if (entry is GipsLayerDO)
                 {
                     return 2;
                 }
-                if (obj is GipsArrowConfigurationDO)
+                if (entry is GipsArrowConfigurationDO)
                 {
                     return 4;
                 }
-                if (obj is GipsObjectConfigurationDO)
+                if (entry is GipsObjectConfigurationDO)
                 {
                     return 6;
                 }
@@ -418,37 +418,37 @@ namespace Evdania.HE_Editor.Core
             }
         }
 
-        private void AddObject(EvdaniaObjektDO obj, List<EvdaniaObjektDO> newAndChanged)
+        private void AddObject(EvdaniaObjektDO importObj, List<EvdaniaObjektDO> newAndChanged)
         {
-            obj.Validate();
+            importObj.Validate();
             EvdaniaObjektDO newConfig = null;
-            if (obj is Evdania.Extran.Data.DataObjects.GipsPointConfigurationDO)
+            if (importObj is Evdania.Extran.Data.DataObjects.GipsPointConfigurationDO)
             {
-                Add<Evdania.Extran.Data.DataObjects.GipsPointConfigurationDO>(obj, newAndChanged);
+                Add<Evdania.Extran.Data.DataObjects.GipsPointConfigurationDO>(importObj, newAndChanged);
             }
-            else if (obj is Evdania.Extran.Data.DataObjects.GipsLineConfigurationDO)
+            else if (importObj is Evdania.Extran.Data.DataObjects.GipsLineConfigurationDO)
             {
-                Add<Evdania.Extran.Data.DataObjects.GipsLineConfigurationDO>(obj, newAndChanged);
+                Add<Evdania.Extran.Data.DataObjects.GipsLineConfigurationDO>(importObj, newAndChanged);
             }
-            else if (obj is Evdania.Extran.Data.DataObjects.GipsAreaConfigurationDO)
+            else if (importObj is Evdania.Extran.Data.DataObjects.GipsAreaConfigurationDO)
             {
-                Add<Evdania.Extran.Data.DataObjects.GipsAreaConfigurationDO>(obj, newAndChanged);
+                Add<Evdania.Extran.Data.DataObjects.GipsAreaConfigurationDO>(importObj, newAndChanged);
             }
-            else if (obj is Evdania.Extran.Data.DataObjects.GipsArrowConfigurationDO)
+            else if (importObj is Evdania.Extran.Data.DataObjects.GipsArrowConfigurationDO)
             {
-                Add<Evdania.Extran.Data.DataObjects.GipsArrowConfigurationDO>(obj, newAndChanged);
+                Add<Evdania.Extran.Data.DataObjects.GipsArrowConfigurationDO>(importObj, newAndChanged);
             }
-            else if (obj is Evdania.Extran.Data.DataObjects.GipsLayerDO)
+            else if (importObj is Evdania.Extran.Data.DataObjects.GipsLayerDO)
             {
-                Add<Evdania.Extran.Data.DataObjects.GipsLayerDO>(obj, newAndChanged);
+                Add<Evdania.Extran.Data.DataObjects.GipsLayerDO>(importObj, newAndChanged);
             }
-            else if (obj is Evdania.Extran.Data.DataObjects.GipsLaengsschnittConfigurationDO)
+            else if (importObj is Evdania.Extran.Data.DataObjects.GipsLaengsschnittConfigurationDO)
             {
-                Add<Evdania.Extran.Data.DataObjects.GipsLaengsschnittConfigurationDO>(obj, newAndChanged);
+                Add<Evdania.Extran.Data.DataObjects.GipsLaengsschnittConfigurationDO>(importObj, newAndChanged);
             }
             else
             {
-                newConfig = CloneAndAdd(obj);
+                newConfig = CloneAndAdd(importObj);
             }
             if (newConfig != null && !newAndChanged.Contains(newConfig))
             {

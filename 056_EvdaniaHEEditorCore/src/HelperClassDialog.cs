@@ -688,7 +688,7 @@ namespace Evdania.HE_Editor.Core
 			where T2 : EvdaniaObjektDO
 		{
 			//entity-object, if the element reference could be changed!
-			EvdaniaObjektDO obj = null;
+			EvdaniaObjektDO gesetztesElement = null;
 
 			HelperClassDialog.GipsCallingFormHelper gipsHelper = new HelperClassDialog.GipsCallingFormHelper(callingFormOrWindow);
 			gipsHelper.NetzplanAktion(true);
@@ -709,7 +709,7 @@ namespace Evdania.HE_Editor.Core
 						entity.SetPropertyValue(propertyName_HaltungRef, (o as T2).Name);
 						// A non-null return value means the property was set. Callers use it to
 						// set a matching Ref property as well.
-						obj = o;
+						gesetztesElement = o;
 					}
 				}
 				catch (Exception ex)
@@ -747,7 +747,7 @@ namespace Evdania.HE_Editor.Core
 			// Reaktivierung des Netzplans, nachdem der Datensatz fuer das Element uebernommen wurde
 			gipsHelper.NetzplanAktion(false);
 
-			return obj;
+			return gesetztesElement;
 		}
 
 

@@ -299,11 +299,11 @@ namespace Evdania.HE_Editor.Core
         /// <summary>
         /// Adds nothing when the control is not hosted on an FrmEinfaerben.
         /// </summary>
-        private void AddEvdaniaColor(Dictionary<ModellObjektDO, EvdaniaColor> dict, ModellObjektDO obj, DataRow row)
+        private void AddEvdaniaColor(Dictionary<ModellObjektDO, EvdaniaColor> dict, ModellObjektDO element, DataRow row)
         {
             FrmEinfaerben parent1 = this.ParentForm as FrmEinfaerben;
             if (parent1 != null)
-                parent1.AddEvdaniaColor(dict, obj, row);
+                parent1.AddEvdaniaColor(dict, element, row);
         }
 
         protected Dictionary<ModellObjektDO, EvdaniaColor> GetListeElementFarbeObjekt()
@@ -311,7 +311,7 @@ namespace Evdania.HE_Editor.Core
             TypEinfaerben2 typ = this.m_listEinfaerben[cbWasFlaechen.SelectedIndex];
             Dictionary<ModellObjektDO, EvdaniaColor> dict = new Dictionary<ModellObjektDO, EvdaniaColor>();
             List<IBusinessEntity> list = m_extranSystem.GetList(typ.Klassenname, true);
-            List<IBusinessEntity> list2 = new List<IBusinessEntity>();
+            List<IBusinessEntity> eingefaerbteElemente = new List<IBusinessEntity>();
 
             // Groups are resolved through GruppenzuordnungDO records rather than a property on the
             // area, so one element can belong to several groups.
@@ -394,7 +394,7 @@ namespace Evdania.HE_Editor.Core
             TypEinfaerben2 typ = this.m_listEinfaerben[cbWasFlaechen.SelectedIndex];
             Dictionary<ModellObjektDO, EvdaniaColor> dict = new Dictionary<ModellObjektDO, EvdaniaColor>();
             List<IBusinessEntity> list = m_extranSystem.GetList(typ.Klassenname, true);
-            List<IBusinessEntity> list2 = new List<IBusinessEntity>();
+            List<IBusinessEntity> eingefaerbteElemente = new List<IBusinessEntity>();
 
             int anzahl = 0;
 
@@ -459,7 +459,7 @@ namespace Evdania.HE_Editor.Core
                             if (!(dr[0] == System.DBNull.Value))
                             {
                                 AddEvdaniaColor(dict, les, dr);
-                                list2.Add(les);
+                                eingefaerbteElemente.Add(les);
                                 anzahlElements++;
                             }
                             else if (!farbeGemeldet)
@@ -478,13 +478,13 @@ namespace Evdania.HE_Editor.Core
                             if ((o == null || String.IsNullOrWhiteSpace(o.ToString())) && bitWert == false && !dict.ContainsKey(les))
                             {
                                 AddEvdaniaColor(dict, les, dr);
-                                list2.Add(les);
+                                eingefaerbteElemente.Add(les);
                                 anzahlElements++;
                             }
                             if (o != null && o.ToString() != "" && bitWert == true && !dict.ContainsKey(les))
                             {
                                 AddEvdaniaColor(dict, les, dr);
-                                list2.Add(les);
+                                eingefaerbteElemente.Add(les);
 
                                 anzahlElements++;
                             }
@@ -497,7 +497,7 @@ namespace Evdania.HE_Editor.Core
                             if (!(dr[0] == System.DBNull.Value))
                             {
                                 AddEvdaniaColor(dict, les, dr);
-                                list2.Add(les);
+                                eingefaerbteElemente.Add(les);
                                 anzahlElements++;
                             }
                             else if (!farbeGemeldet)

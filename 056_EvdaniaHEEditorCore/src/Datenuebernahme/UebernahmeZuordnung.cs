@@ -272,10 +272,10 @@ namespace Evdania.HE_Editor.Core.Datenuebernahme
                 }
                 ColumnNameInFeatureSet = reader.GetAttribute("ColumnNameInFeatureSet");
                 StringValue = reader.GetAttribute("StringValue");
-                var num = reader.GetAttribute("NumericValue");
-                if (num != null)
+                var numericValue = reader.GetAttribute("NumericValue");
+                if (numericValue != null)
                 {
-                    NumericValue = XmlConvert.ToInt32(num);
+                    NumericValue = XmlConvert.ToInt32(numericValue);
                 }
                 var bl = reader.GetAttribute("BoolValue");
                 if (bl != null)

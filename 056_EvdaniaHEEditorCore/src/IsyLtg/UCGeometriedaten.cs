@@ -902,15 +902,15 @@ namespace Evdania.HE_Editor.Core.IsyLtg
             try
             {
                 TreeNode node = treeGeometriedaten.SelectedNode;
-                int num = ((IsyGeomKanteDO)node.Tag).Num.Value;
+                int kantenNr = ((IsyGeomKanteDO)node.Tag).Num.Value;
                 IsyGeomPolygonDO polygon = (IsyGeomPolygonDO)treeGeometriedaten.SelectedNode.Parent.Tag;
                 TreeNode polygonNode = treeGeometriedaten.SelectedNode.Parent;
                 // Only the first or the last edge of a polygon may be removed, so the remaining
                 // edges stay one connected chain. Inner edges are refused with a message.
-                if (num == 0 || num == polygon.Kante.Count - 1)
+                if (kantenNr == 0 || kantenNr == polygon.Kante.Count - 1)
                 {
                     polygonNode.Nodes.Remove(node);
-                    polygon.Kante.RemoveAt(num);
+                    polygon.Kante.RemoveAt(kantenNr);
                     // The remaining edges are renumbered from 0, because Num is used as a list
                     // index and as the displayed number. For example, removing edge 0 of four
                     // renumbers edges 1,2,3 as 0,1,2.
@@ -951,7 +951,7 @@ namespace Evdania.HE_Editor.Core.IsyLtg
 
                 if (m_delegateSearchPunkt(this.ParentForm, out punkt))
                 {
-                    int num = ((IsyGeomKanteDO)treeGeometriedaten.SelectedNode.Tag).Num.Value;
+                    int kantenNr = ((IsyGeomKanteDO)treeGeometriedaten.SelectedNode.Tag).Num.Value;
                     IsyGeomPolygonDO polygon = (IsyGeomPolygonDO)treeGeometriedaten.SelectedNode.Parent.Tag;
                     TreeNode polygonNode = treeGeometriedaten.SelectedNode.Parent;
                     if (polygon.CheckPunkte())
@@ -970,17 +970,17 @@ namespace Evdania.HE_Editor.Core.IsyLtg
                         // The new point goes right after the start point of the selected edge, and
                         // then the edges are rebuilt from the point list. For example, inserting
                         // into edge 2 puts the point at index 3, and new edge 3 starts at it.
-                        polygon.Punkte.Insert(num + 1, punkt);
+                        polygon.Punkte.Insert(kantenNr + 1, punkt);
                         polygon.createKanten();
                         // The polygon node is rebuilt rather than patched, because all edge
                         // numbers after the insertion point shift. The rebuilt node is appended as
                         // the last polygon node.
                         polygonNode.Remove();
                         var eintrag = AddPolygon(this.treeGeometriedaten.Nodes[2], polygon);
-                        // Child num+1 of the rebuilt polygon node is the edge that starts at the
+                        // Child kantenNr+1 of the rebuilt polygon node is the edge that starts at the
                         // new point. Its first child is that Start point, so the new point ends up
                         // selected.
-                        treeGeometriedaten.SelectedNode = eintrag.Nodes[num + 1].Nodes[0];
+                        treeGeometriedaten.SelectedNode = eintrag.Nodes[kantenNr + 1].Nodes[0];
                         GeometrieChanged(true);
                     }
                 }

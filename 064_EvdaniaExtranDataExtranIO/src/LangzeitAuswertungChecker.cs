@@ -169,7 +169,7 @@ namespace Evdania.Extran.Data.ExtranIO
 		    if (lzpar == null)
 			    return false;
 
-		    var flag = true;
+		    var erfuellt = true;
 		    var rohres = lzpar.EvdaniaSystem.GetList<RohrDO>(p => !p.HaltungLangzeitExt_RegenspendeHaeufigkeit.HasValue);
 		    if (rohres != null && rohres.Count > 0)
 		    {
@@ -181,11 +181,11 @@ namespace Evdania.Extran.Data.ExtranIO
 				    stringBuilder.Append(string.Format(Properties.Resources.LZHaltungen_NichtAHAkonform,
 					    rohres.Count.ToString()));
 
-			    flag = false;
+			    erfuellt = false;
 			    message = stringBuilder.ToString();
 		    }
 
-		    return flag;
+		    return erfuellt;
 	    }
 
 	    /// <summary>
@@ -197,7 +197,7 @@ namespace Evdania.Extran.Data.ExtranIO
 		    if (lzpar == null)
 			    return false;
 
-		    var flag = true;
+		    var erfuellt = true;
 		    var list = lzpar.EvdaniaSystem.GetList<RohrDO>(e =>
 			    !HaltungLangzeitExt.Check_AHAKonform(e.HaltungLangzeitExt_Bebauungsklasse,
 				    e.HaltungLangzeitExt_RegenspendeHaeufigkeit, e));
@@ -211,11 +211,11 @@ namespace Evdania.Extran.Data.ExtranIO
 				    stringBuilder.Append(string.Format(Properties.Resources.LZHaltungen_NichtAHAkonform,
 					    list.Count));
 
-			    flag = false;
+			    erfuellt = false;
 			    message = stringBuilder.ToString();
 		    }
 
-		    return flag;
+		    return erfuellt;
 	    }
 
 	    /// <summary>

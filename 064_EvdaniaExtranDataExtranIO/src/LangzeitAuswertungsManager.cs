@@ -1686,7 +1686,7 @@ namespace Evdania.Extran.Data.ExtranIO
             // The enumerator walks knotenliste in insertion order, which was fixed by the first
             // event's ORDER BY KNOTEN. Every later event must return the same node names in the
             // same order, or the check below aborts that event.
-            var enumerator = knotenliste.GetEnumerator();
+            var knotenEnumerator = knotenliste.GetEnumerator();
 
             while (reader2.Read())
             {
@@ -1823,9 +1823,9 @@ namespace Evdania.Extran.Data.ExtranIO
                     // The result of MoveNext is not checked. If this event has more rows than the
                     // first one, Current becomes default and the null key is reported as a wrong
                     // order.
-                    enumerator.MoveNext();
-                    knoten = enumerator.Current.Key;
-                    lzKnoten = enumerator.Current.Value;
+                    knotenEnumerator.MoveNext();
+                    knoten = knotenEnumerator.Current.Key;
+                    lzKnoten = knotenEnumerator.Current.Value;
 
                     if (knoten == null)
                     {

@@ -341,11 +341,11 @@ namespace Evdania.Extran.Data.Net
 			return clonedConfig;
 		}
 
-		private List<EvdaniaObjektDO> AddDependenciesToImportlist(EvdaniaObjektDO obj)
+		private List<EvdaniaObjektDO> AddDependenciesToImportlist(EvdaniaObjektDO importObj)
 		{
 			List<EvdaniaObjektDO> importList = new List<EvdaniaObjektDO>();
 
-			GipsObjectConfigurationDO gipsObj = obj as GipsObjectConfigurationDO;
+			GipsObjectConfigurationDO gipsObj = importObj as GipsObjectConfigurationDO;
 			if (gipsObj is null)
 			{
 				return importList;
@@ -371,7 +371,7 @@ namespace Evdania.Extran.Data.Net
 				}
 			}
 
-			GipsLineConfigurationDO ltcd = obj as GipsLineConfigurationDO;
+			GipsLineConfigurationDO ltcd = importObj as GipsLineConfigurationDO;
 			if (ltcd?.LayerProfilRef is object && false == importList.Contains(ltcd.LayerProfilRef))
 			{
 				importList.Insert(0, ltcd.LayerProfilRef);

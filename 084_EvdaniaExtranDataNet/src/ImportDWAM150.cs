@@ -280,15 +280,15 @@ namespace Evdania.Extran.Data.Net
 
             // GetByName with true is used so that a repeated name updates the existing object
             // rather than adding a second one.
-            SchachtDO obj = extranSystem.GetByName<SchachtDO>(nodeName.InnerText, true);
-            obj.Kommentar = ReadNodeText(nodeKG, KG.Bemerkung);
-            obj.Sohlhoehe0 = ErmittleSchachtsohle(obj.Name, nodeKG);
+            SchachtDO schacht = extranSystem.GetByName<SchachtDO>(nodeName.InnerText, true);
+            schacht.Kommentar = ReadNodeText(nodeKG, KG.Bemerkung);
+            schacht.Sohlhoehe0 = ErmittleSchachtsohle(schacht.Name, nodeKG);
 
             string strSkl = ReadNodeText(nodeKG, KG.Strassenname);
             // The street key takes precedence over the street name when it was registered from an
             // RT entry.
-            obj.Strasse = GetStrassenname(ReadNodeText(nodeKG, KG.Straßenschluessel), strSkl);
-            extranSystem.GetByName<StrasseDO>(obj.Strasse, true);
+            schacht.Strasse = GetStrassenname(ReadNodeText(nodeKG, KG.Straßenschluessel), strSkl);
+            extranSystem.GetByName<StrasseDO>(schacht.Strasse, true);
 
             // Planungsstatus setzen
             foreach (XmlNode node in nodeKG.ChildNodes)
@@ -296,24 +296,24 @@ namespace Evdania.Extran.Data.Net
                 switch (node.Name)
                 {
                     case KG.Funktionszustand:
-                        obj.Planungsstatus = GetPlanungStatus(node.InnerText);
+                        schacht.Planungsstatus = GetPlanungStatus(node.InnerText);
                         break;
                     case KG.Kanalnutzung:
                         bool bolKanalnutzung = true;
                         EKanalart kanalart = GetKanalart(node.InnerText, ref bolKanalnutzung);
                         if (bolKanalnutzung)
-                            obj.Kanalart = kanalart;
+                            schacht.Kanalart = kanalart;
                         break;
                     // Every GO child is processed; a geometry error is reported for this manhole
                     // and the remaining children are still read.
                     case "GO":
                         try
                         {
-                            ImportGeometrie(node, obj);
+                            ImportGeometrie(node, schacht);
                         }
                         catch (Exception ex)
                         {
-                            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Warning, obj, "", ex.Message, "Import");
+                            extranSystem.Validator.AddErrorMessage(Evdania.Basestructures.Enums.ValidationType.Warning, schacht, "", ex.Message, "Import");
 
                         }
                         break;
@@ -324,18 +324,18 @@ namespace Evdania.Extran.Data.Net
             {
                 // The outlet conversion runs after all fields are set on the manhole object.
                 case KnotenArt.Auslass:
-                    obj.Convert<AuslassDO>();
+                    schacht.Convert<AuslassDO>();
                     break;
                 case KnotenArt.FiktiverSchacht:
                     // A fictitious manhole always gets this planning status, overriding any status
                     // read from the function state above.
-                    obj.Planungsstatus = EPlanungsstatus.Vorhanden;
+                    schacht.Planungsstatus = EPlanungsstatus.Vorhanden;
                     break;
                 case KnotenArt.Schacht:
                     break;
                 case KnotenArt.Bauwerk:
                     // The note is prepended to any existing comment.
-                    obj.Kommentar = Evdania.Extran.Data.Net.Properties.Resources.M150BauwerkAlsSchachtImportiert + Environment.NewLine + obj.Kommentar;
+                    schacht.Kommentar = Evdania.Extran.Data.Net.Properties.Resources.M150BauwerkAlsSchachtImportiert + Environment.NewLine + schacht.Kommentar;
                     break;
                 default:
                     break;
@@ -343,7 +343,7 @@ namespace Evdania.Extran.Data.Net
             }
         }
 
-        private void ImportGeometrie(XmlNode nodeGEO, EvdaniaObjektDO obj)
+        private void ImportGeometrie(XmlNode nodeGEO, EvdaniaObjektDO element)
         {
             foreach (XmlNode node in nodeGEO.ChildNodes)
             {
@@ -357,25 +357,25 @@ namespace Evdania.Extran.Data.Net
                     case Geometrieobjekttyp.Punkt:
                         // Points are valid only for nodes and lines or polylines only for edges; a
                         // mismatch throws, and callers record it as a plausibility message.
-                        if (!(obj is KnotenDO))
+                        if (!(element is KnotenDO))
                         {
                             throw new Exception(Resources.PunktdefinitionNurKnoten);
                         }
-                        ImportGeometrieKnoten(nodeGEO, obj as KnotenDO);
+                        ImportGeometrieKnoten(nodeGEO, element as KnotenDO);
                         break;
                     case Geometrieobjekttyp.Linie:
-                        if (!(obj is KanteDO))
+                        if (!(element is KanteDO))
                         {
                             throw new Exception(Resources.LiniendefinitionNurKante);
                         }
-                        ImportGeometrieKanten(nodeGEO, obj as KanteDO);
+                        ImportGeometrieKanten(nodeGEO, element as KanteDO);
                         break;
                     case Geometrieobjekttyp.Polylinie:
-                        if (!(obj is KanteDO))
+                        if (!(element is KanteDO))
                         {
                             throw new Exception(Resources.PolyliniendefinitionNurKante);
                         }
-                        ImportGeometrieKanten(nodeGEO, obj as KanteDO);
+                        ImportGeometrieKanten(nodeGEO, element as KanteDO);
                         break;
                     default:
                         break;
@@ -583,7 +583,7 @@ namespace Evdania.Extran.Data.Net
             if (!nodeRT001.InnerText.Equals("001")) return;
 
 
-            StrasseDO obj = extranSystem.GetByName<StrasseDO>(nodeName.InnerText, true);
+            StrasseDO strasse = extranSystem.GetByName<StrasseDO>(nodeName.InnerText, true);
 
             foreach (XmlNode node in nodeRT.ChildNodes)
             {
@@ -593,10 +593,10 @@ namespace Evdania.Extran.Data.Net
                         strSKL = node.InnerText;
                         break;
                     case RT.Kurztext:
-                        obj.Kuerzel = node.InnerText;
+                        strasse.Kuerzel = node.InnerText;
                         break;
                     case RT.Bemerkung:
-                        obj.Kommentar = node.InnerText;
+                        strasse.Kommentar = node.InnerText;
                         break;
                     case RT.Langtext:
                         break;
@@ -606,7 +606,7 @@ namespace Evdania.Extran.Data.Net
             // The first entry per key wins; later duplicates keep their street object but are not
             // reachable by key.
             if (!string.IsNullOrEmpty(strSKL) && !m_DictStrasse.ContainsKey(strSKL))
-                m_DictStrasse.Add(strSKL, obj);
+                m_DictStrasse.Add(strSKL, strasse);
         }
 
         /// <summary>

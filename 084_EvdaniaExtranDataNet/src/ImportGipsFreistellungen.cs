@@ -76,15 +76,15 @@ namespace Evdania.Extran.Data.Net
         /// Headers must match exactly in count, order and case. The layouts are prefixes of one
         /// another, so a count check alone would not tell them apart.
         /// </summary>
-        private bool CompareHeaderLists(List<string> list1, List<string> list2)
+        private bool CompareHeaderLists(List<string> layoutHeaders, List<string> fileHeaders)
         {
             bool b = false;
-            if (list1.Count == list2.Count)
+            if (layoutHeaders.Count == fileHeaders.Count)
             {
                 b = true;
-                for (int i = 0; i < list1.Count && b; i++)
+                for (int i = 0; i < layoutHeaders.Count && b; i++)
                 {
-                    b = list1[i] == list2[i];
+                    b = layoutHeaders[i] == fileHeaders[i];
                 }
             }
             return b;

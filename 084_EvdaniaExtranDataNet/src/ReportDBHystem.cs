@@ -32,10 +32,10 @@ namespace Evdania.Extran.Data.Net
 
             // One row per fictitious outer catchment node and time step, keyed by the catchment's
             // name, not the node.
-            foreach (FiktiverAussengebietsschacht obj in m_listFiktAussengeb)
+            foreach (FiktiverAussengebietsschacht fiktSchacht in m_listFiktAussengeb)
             {
                 AussengebGanglZeitschritt aussengebailuss = new AussengebGanglZeitschritt
-                    { Zeitpunkt = zeitpunkt, Abfluss = obj.Abfluss, Name = obj.Aussengebiet.Name };
+                    { Zeitpunkt = zeitpunkt, Abfluss = fiktSchacht.Abfluss, Name = fiktSchacht.Aussengebiet.Name };
 
                 aussengebailuss.ExportToResultDB(database);
             }

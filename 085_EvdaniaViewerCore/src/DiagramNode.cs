@@ -161,11 +161,11 @@ namespace Evdania.Viewer.Core
                 return menu.GetContextMenu(view);
             }
             GoContextMenu contextMenu = new GoContextMenu(view);
-            foreach (GoObject obj in view.Selection.Backwards)
+            foreach (GoObject goObj in view.Selection.Backwards)
             {
                 string text = "";
                 List<MenuItem> items = null;
-                DiagramNode node = obj as DiagramNode;
+                DiagramNode node = goObj as DiagramNode;
                 if (node != null)
                 {
                     text = node.Art + ": " + node.Name;
@@ -229,9 +229,9 @@ namespace Evdania.Viewer.Core
         /// </summary>
         public static DiagramNode FindNode(string name, GoDocument document)
         {
-            foreach (GoObject obj in document)
+            foreach (GoObject goObj in document)
             {
-                DiagramNode node = obj as DiagramNode;
+                DiagramNode node = goObj as DiagramNode;
                 if (node != null && node.Name == name)
                 {
                     return node;

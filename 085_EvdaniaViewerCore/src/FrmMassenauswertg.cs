@@ -968,9 +968,9 @@ namespace Evdania.Viewer.Core
         private void btnErweitert_Click(object sender, EventArgs e)
         {
             List<string> dbFiles = new List<string>();
-            foreach (object obj in this.lboxFoundDbs.Items)
+            foreach (object eintrag in this.lboxFoundDbs.Items)
             {
-                dbFiles.Add(obj as string);
+                dbFiles.Add(eintrag as string);
             }
 
             FrmMassenauswertgErw frm = new FrmMassenauswertgErw(this.currentConfigFile, this.listElementwerte, this.tbDirectory.Text, dbFiles);
@@ -1065,7 +1065,7 @@ namespace Evdania.Viewer.Core
         {
             this.Cursor = Cursors.WaitCursor;
 
-            foreach (object obj in this.lboxFoundDbs.Items)
+            foreach (object eintrag in this.lboxFoundDbs.Items)
             {
                 // A new DirectDatabase is created for each file, and directDB stays replaced after
                 // this loop.
@@ -1074,7 +1074,7 @@ namespace Evdania.Viewer.Core
                 // The first three characters are the "..." prefix added in FillListDBFiles. Marked
                 // entries keep their " (*)" suffix, so the path built from them does not exist and
                 // is skipped.
-                string relFilePath = (obj as string).Remove(0, 3);
+                string relFilePath = (eintrag as string).Remove(0, 3);
                 try
                 {
                     FileInfo aktDatabaseFile = new FileInfo(this.tbDirectory.Text + relFilePath);

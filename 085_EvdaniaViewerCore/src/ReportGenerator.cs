@@ -643,10 +643,10 @@ namespace Evdania.Viewer.Core
             return pageFooter;
         }
 
-        private void SimplePageFrame(RenderObject obj)
+        private void SimplePageFrame(RenderObject renderObject)
         {
             var lcnp = new LayoutChangeNewPage();
-            obj.LayoutChangeBefore = lcnp;
+            renderObject.LayoutChangeBefore = lcnp;
             lcnp.Nested = true;
             lcnp.PageLayout = new PageLayout();
             // Cover page and table of contents get a footer without page numbers and no company
@@ -3031,15 +3031,15 @@ namespace Evdania.Viewer.Core
             {
                 // Each child overwrites the result, so the last table found in a depth-first
                 // search is returned.
-                foreach (RenderObject obj in renderObj.Children)
+                foreach (RenderObject child in renderObj.Children)
                 {
-                    if (obj is RenderTable)
+                    if (child is RenderTable)
                     {
-                        retVal = obj as RenderTable; 
+                        retVal = child as RenderTable; 
                     }
                     else
                     {
-                        retVal = TryGetRenderTable(obj);
+                        retVal = TryGetRenderTable(child);
                     }
                 }
             }

@@ -259,12 +259,12 @@ namespace Evdania.Viewer.Core
             DbDataReader reader = this.datenbank.DB.ReadSelect(this.commandStep);
             while (reader.Read())
             {
-                string obj = reader.GetString(0);
+                string elementName = reader.GetString(0);
                 double wert;
                 if (reader.IsDBNull(1)) wert = 0;
                 else wert = reader.GetDouble(1);
                 BalkenElement br;
-                if (this.werteListe.TryGetValue(obj, out br))
+                if (this.werteListe.TryGetValue(elementName, out br))
                 {
                     br.Wert = wert;
                 }

@@ -212,14 +212,14 @@ namespace Evdania.Viewer.Core.Viewer
         public static Massenauswertung LoadFromFile(string fileName)
         {
             string xml = File.ReadAllText(fileName);
-            Massenauswertung obj;
+            Massenauswertung massenauswertung;
             Exception ex;
-            if (!XsdHelper.Deserialize(xml, out obj, out ex))
+            if (!XsdHelper.Deserialize(xml, out massenauswertung, out ex))
             {
                 throw ex;
             }
-            obj.MitUnterverzeichnissenSpecified = xml.Contains("<MitUnterverzeichnissen>");
-            return obj;
+            massenauswertung.MitUnterverzeichnissenSpecified = xml.Contains("<MitUnterverzeichnissen>");
+            return massenauswertung;
         }
     }
 

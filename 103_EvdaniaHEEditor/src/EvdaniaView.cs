@@ -958,13 +958,13 @@ namespace Evdania.HE_Editor
 
             if (ignoriere0Koordinaten && nullKoordObjList.Count > 0) // Alle Null Koordinaten links unten positionieren
             {
-                foreach (IEvdaniaKoordinatenObj obj in nullKoordObjList)
+                foreach (IEvdaniaKoordinatenObj nullKoordObj in nullKoordObjList)
                 {
                     // Objects with zero coordinates are parked at the minimum corner, so they do
                     // not widen the document bounds. They are also hidden with all their links.
-                    obj.Location = new PointF(minX, minY);
-                    obj.Visible = false;
-                    foreach (EvdaniaLink link in obj.Port.Links)
+                    nullKoordObj.Location = new PointF(minX, minY);
+                    nullKoordObj.Visible = false;
+                    foreach (EvdaniaLink link in nullKoordObj.Port.Links)
                     {
                         link.Visible = false;
                     }
@@ -1099,18 +1099,18 @@ namespace Evdania.HE_Editor
         /// <summary>
         /// Cheap path for additions. Once the flag is true, one more object cannot change it.
         /// </summary>
-        private void UpdateFlag_HasObjMitEinfaerbung_EntityAdded(IEvdaniaNetzElementEinfaerbbar obj)
+        private void UpdateFlag_HasObjMitEinfaerbung_EntityAdded(IEvdaniaNetzElementEinfaerbbar element)
         {
             if (m_hatObjekteMitColor) return;
 
             ModellObjektDO mod = null;
-            if (obj is EvdaniaNode)
+            if (element is EvdaniaNode)
             {
-                mod = (((EvdaniaNode)obj).UserObject as ModellObjektDO);
+                mod = (((EvdaniaNode)element).UserObject as ModellObjektDO);
             }
-            else if (obj is EvdaniaLink)
+            else if (element is EvdaniaLink)
             {
-                mod = (((EvdaniaLink)obj).UserObject as ModellObjektDO);
+                mod = (((EvdaniaLink)element).UserObject as ModellObjektDO);
             }
             if (mod != null)
             {
@@ -1162,13 +1162,13 @@ namespace Evdania.HE_Editor
         {
             foreach (GoLayer layer in this.Document.Layers)
             {
-                foreach (GoObject obj in layer)
+                foreach (GoObject goObj in layer)
                 {
-                    if (obj is EvdaniaNode)
+                    if (goObj is EvdaniaNode)
                     {
-                        if ((obj as EvdaniaNode).Label != null)
+                        if ((goObj as EvdaniaNode).Label != null)
                         {
-                            (obj as EvdaniaNode).Label.Visible = isVisible;
+                            (goObj as EvdaniaNode).Label.Visible = isVisible;
                         }
                     }
                 }
@@ -1182,11 +1182,11 @@ namespace Evdania.HE_Editor
         {
             foreach (GoLayer layer in this.Document.Layers)
             {
-                foreach (GoObject obj in layer)
+                foreach (GoObject goObj in layer)
                 {
-                    if (obj is EvdaniaLink)
+                    if (goObj is EvdaniaLink)
                     {
-                        ((EvdaniaLink)obj).MidLabel.Visible = isVisible;
+                        ((EvdaniaLink)goObj).MidLabel.Visible = isVisible;
                     }
                 }
             }
@@ -1199,11 +1199,11 @@ namespace Evdania.HE_Editor
         {
             foreach (GoLayer layer in this.Document.Layers)
             {
-                foreach (GoObject obj in layer)
+                foreach (GoObject goObj in layer)
                 {
-                    if (obj is EvdaniaLink)
+                    if (goObj is EvdaniaLink)
                     {
-                        ((EvdaniaLink)obj).UpdateKantenDisplayOptions();
+                        ((EvdaniaLink)goObj).UpdateKantenDisplayOptions();
                     }
                 }
             }
@@ -2108,9 +2108,9 @@ namespace Evdania.HE_Editor
 
             List<IEvdaniaNetzElement> pickedEvdaniaNetzelements = new List<IEvdaniaNetzElement>();
             // Backwards gives the topmost objects first.
-            foreach (GoObject obj in _ListPickedObjects.Backwards)
+            foreach (GoObject goObj in _ListPickedObjects.Backwards)
             {
-                IEvdaniaNetzElement tmp = this.TryGetSelectableIEvdaniaNetzelemtFromGoObject(obj, this.LastInput.DocPoint);
+                IEvdaniaNetzElement tmp = this.TryGetSelectableIEvdaniaNetzelemtFromGoObject(goObj, this.LastInput.DocPoint);
                 if (tmp != null)
                 {
                     pickedEvdaniaNetzelements.Add(tmp);
@@ -2574,17 +2574,17 @@ namespace Evdania.HE_Editor
             {
                 if (objekt is KnotenDO)
                 {
-                    IEvdaniaKoordinatenObj obj = null;
+                    IEvdaniaKoordinatenObj viewObj = null;
 
-                    if (this.listNetzansichtKnoten.TryGetValue(objekt.Id, out obj))
+                    if (this.listNetzansichtKnoten.TryGetValue(objekt.Id, out viewObj))
                     {
-                        if (obj != null)
+                        if (viewObj != null)
                         {
-                            if (obj is EvdaniaNode)
+                            if (viewObj is EvdaniaNode)
                             {
-                                if (((EvdaniaNode)obj).Selectable)
+                                if (((EvdaniaNode)viewObj).Selectable)
                                 {
-                                    Selection.Add((EvdaniaNode)obj);
+                                    Selection.Add((EvdaniaNode)viewObj);
                                 }
                             }
                         }
@@ -2592,30 +2592,30 @@ namespace Evdania.HE_Editor
                 }
                 else if (objekt is KanteDO)
                 {
-                    EvdaniaLink obj = null;
-                    if (this.listNetzansichtKanten.TryGetValue(objekt.Id, out obj))
+                    EvdaniaLink viewObj = null;
+                    if (this.listNetzansichtKanten.TryGetValue(objekt.Id, out viewObj))
                     {
-                        if (obj != null)
+                        if (viewObj != null)
                         {
-                            if (obj.Selectable)
+                            if (viewObj.Selectable)
                             {
-                                Selection.Add(obj);
+                                Selection.Add(viewObj);
                             }
                         }
                     }
                 }
                 else if (objekt is EinzeleinleiterDO)
                 {
-                    IEvdaniaKoordinatenObj obj = null;
-                    if (this.listNetzansichtEEL.TryGetValue(objekt.Id, out obj))
+                    IEvdaniaKoordinatenObj viewObj = null;
+                    if (this.listNetzansichtEEL.TryGetValue(objekt.Id, out viewObj))
                     {
-                        if (obj != null)
+                        if (viewObj != null)
                         {
-                            if (obj is EvdaniaNodeEEL)
+                            if (viewObj is EvdaniaNodeEEL)
                             {
-                                if (((EvdaniaNodeEEL)obj).Selectable)
+                                if (((EvdaniaNodeEEL)viewObj).Selectable)
                                 {
-                                    Selection.Add((EvdaniaNodeEEL)obj);
+                                    Selection.Add((EvdaniaNodeEEL)viewObj);
                                 }
                             }
                         }
@@ -2623,17 +2623,17 @@ namespace Evdania.HE_Editor
                 }
                 else if (objekt is AussengebietDO)
                 {
-                    IEvdaniaKoordinatenObj obj = null;
+                    IEvdaniaKoordinatenObj viewObj = null;
 
-                    if (this.listNetzansichtAg.TryGetValue(objekt.Id, out obj))
+                    if (this.listNetzansichtAg.TryGetValue(objekt.Id, out viewObj))
                     {
-                        if (obj != null)
+                        if (viewObj != null)
                         {
-                            if (obj is EvdaniaNodeAg)
+                            if (viewObj is EvdaniaNodeAg)
                             {
-                                if (((EvdaniaNodeAg)obj).Selectable)
+                                if (((EvdaniaNodeAg)viewObj).Selectable)
                                 {
-                                    Selection.Add((EvdaniaNodeAg)obj);
+                                    Selection.Add((EvdaniaNodeAg)viewObj);
                                 }
                             }
                         }

@@ -257,8 +257,8 @@ namespace Evdania.HE_Editor
             while (blExist)
             {
                 string strName = strRohrname + index.ToString();
-                var obj = einleiten.Find(el => el.Name == strName);
-                if (obj == null)
+                var vorhandener = einleiten.Find(el => el.Name == strName);
+                if (vorhandener == null)
                 {
                     blExist = false;
                     //Einzeleinleiter wird als GUID Element erstellt (id == null) und wird somit 

@@ -86,33 +86,33 @@ namespace Evdania.HE_Editor
         {
             if (cmbRegenreihe.SelectedIndex >= 0)
             {
-                RegenreiheDO obj = m_lstReihe[cmbRegenreihe.SelectedIndex];
+                RegenreiheDO regenreihe = m_lstReihe[cmbRegenreihe.SelectedIndex];
                 
-                txtInfoStammdaten.Text = obj.Kommentar;
-                if (obj.Niederschlag != null)
+                txtInfoStammdaten.Text = regenreihe.Kommentar;
+                if (regenreihe.Niederschlag != null)
                 {
-                    if (obj.Niederschlag.Count > 0)
+                    if (regenreihe.Niederschlag.Count > 0)
                     {
                         // The stored begin and end are overwritten with the first and last keys of
                         // the series, so the selected object itself changes.
-                        if (obj.Regenbeginn != obj.Niederschlag.First().Key) obj.Regenbeginn = obj.Niederschlag.First().Key;
-                        if (obj.Regenende != obj.Niederschlag.Last().Key) obj.Regenende = obj.Niederschlag.Last().Key;
+                        if (regenreihe.Regenbeginn != regenreihe.Niederschlag.First().Key) regenreihe.Regenbeginn = regenreihe.Niederschlag.First().Key;
+                        if (regenreihe.Regenende != regenreihe.Niederschlag.Last().Key) regenreihe.Regenende = regenreihe.Niederschlag.Last().Key;
 
-                        c1dtpBegin.Value = obj.Regenbeginn;
+                        c1dtpBegin.Value = regenreihe.Regenbeginn;
                         // The export period must lie in one calendar year, so a series spanning
                         // years is cut at the end of its first year, e.g. 2019-03-01 to 2021-06-30
                         // gives 2019-03-01 to 2019-12-31 at 00:00.
-                        if (obj.Regenbeginn.Year == obj.Regenende.Year)
+                        if (regenreihe.Regenbeginn.Year == regenreihe.Regenende.Year)
                         {
-                            c1dtpEnd.Value = obj.Regenende;
+                            c1dtpEnd.Value = regenreihe.Regenende;
                         }
                         else
                         {
-                            c1dtpEnd.Value = new DateTime(obj.Regenbeginn.Year, 12, 31, 0, 0, 0);
+                            c1dtpEnd.Value = new DateTime(regenreihe.Regenbeginn.Year, 12, 31, 0, 0, 0);
                         }
-                        if (obj.RegenschreiberRef != null)
+                        if (regenreihe.RegenschreiberRef != null)
                         {
-                            RegenschreiberDO lkbdo = obj.RegenschreiberRef;
+                            RegenschreiberDO lkbdo = regenreihe.RegenschreiberRef;
                             for (int i = 0; i < m_lstSchreiber.Count; i++)
                             {
                                 // Matches by reference; if the gauge is not in the list the

@@ -826,8 +826,8 @@ namespace Evdania.HE_Editor
                     foreach (int rowIndex in sel)
                     {
                         String name = teilnetzVorlage[rowIndex].Name;
-                        ElementDO obj = teilnetzVorhanden.SingleOrDefault(l => l.Name == name);
-                        if (obj == null)
+                        ElementDO vorhanden = teilnetzVorhanden.SingleOrDefault(l => l.Name == name);
+                        if (vorhanden == null)
                         {
                             ElementDO teilnetzObj = new ElementDO();
                             teilnetzObj.Name = name;

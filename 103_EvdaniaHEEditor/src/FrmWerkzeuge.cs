@@ -483,17 +483,17 @@ namespace Evdania.HE_Editor
 
             try
             {
-                foreach (ElementDO obj in objects)
+                foreach (ElementDO element in objects)
                 {
                     // TrimStart with an empty array trims leading whitespace, the same as
                     // TrimStart() with no arguments. Trailing whitespace is kept.
-                    if (obj.Name != obj.Name.TrimStart(new char[] { }))
+                    if (element.Name != element.Name.TrimStart(new char[] { }))
                     {
-                        buffer.AppendLine("'" + obj.Name + "' -> '" + obj.Name.TrimStart(new char[] { }) + "'");
-                        obj.Name = obj.Name.TrimStart(new char[] { });
+                        buffer.AppendLine("'" + element.Name + "' -> '" + element.Name.TrimStart(new char[] { }) + "'");
+                        element.Name = element.Name.TrimStart(new char[] { });
                         // After a rename, each entity that refers to this element rechecks its
                         // references, because references appear to be matched by name.
-                        foreach(BaseEntity o in obj.ListRefs)
+                        foreach(BaseEntity o in element.ListRefs)
                         {
                             o.CheckReferences();
                         }

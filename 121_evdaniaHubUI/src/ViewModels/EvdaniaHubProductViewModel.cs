@@ -540,7 +540,10 @@ internal partial class EvdaniaHubProductViewModel : ObservableObject
             Log.Information(
                 "Certificate subject for file {FileName}: {Fingerprint}, expires on {ExpirationDate}",
                 tempFilePath, certificate.Subject, expirationDateString);
-            return ValueTask.FromResult(true);
+            // The signer's certificate must chain to a root the system trusts for code signing.
+            using var chain = new X509Chain();
+            chain.ChainPolicy.ApplicationPolicy.Add(new Oid("1.3.6.1.5.5.7.3.3"));
+            return ValueTask.FromResult(chain.Build(new X509Certificate2(certificate)));
         }
         catch (Exception ex)
         {

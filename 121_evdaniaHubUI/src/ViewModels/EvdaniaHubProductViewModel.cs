@@ -471,11 +471,8 @@ internal partial class EvdaniaHubProductViewModel : ObservableObject
                     TaskDialogButton.OK
                 };
                 HubDialogHelper.ShowTaskDialog(Resources.EvdaniaHubProductViewModel_DownloadAndInstall_Headline_DownloadAndInstall,
-                    Resources.EvdaniaHubProductViewModel_DownloadAndInstall_Heading_DownloadAndInstall,
-                    string.Format(
-                        Resources
-                            .EvdaniaHubProductViewModel_DownloadAndInstall_Desc_DownloadAndInstall,
-                        tempFilePath), TaskDialogIcon.Information, buttons, _parentWindow);
+                    Resources.Title_Download_Error,
+                    Resources.Desc_Download_Error, TaskDialogIcon.Warning, buttons, _parentWindow);
                 DeleteTempFileAndResetText(tempFilePath, defaultDescription, linkText);
                 return;
             }

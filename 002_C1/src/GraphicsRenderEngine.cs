@@ -205,8 +205,11 @@ class GraphicsRenderEngine : IRenderEngine, ICustomRenderEngine
                 sink.EndFigure(FigureEnd.Closed);
                 sink.Close();
             }
-            // The outline is drawn before the fill, so the fill paints over the inner half of the
-            // stroke.
+            // The fill goes first so the outline is drawn on top of it.
+            if (_fillBrush != null)
+            {
+                _graphics.FillPath(_fillBrush, path);
+            }
             if (_strokePatterns == null)
             {
                 _graphics.DrawPath(path, _penColor, _strokeThickness, DashStyle.Solid);
@@ -214,10 +217,6 @@ class GraphicsRenderEngine : IRenderEngine, ICustomRenderEngine
             else
             {
                 _graphics.DrawPath(path, _penColor, _strokeThickness, _strokePatterns);
-            }
-            if (_fillBrush != null)
-            {
-                _graphics.FillPath(_fillBrush, path);
             }
         };
     }

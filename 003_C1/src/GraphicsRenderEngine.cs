@@ -187,8 +187,11 @@ internal class GraphicsRenderEngine : IRenderEngine, ICustomRenderEngine
                 ps.EndFigure(FigureEnd.Closed);
                 ps.Close();
             }
-            // The outline is drawn before the fill, so the fill paints over the inner half of the
-            // stroke.
+            // The fill goes first so the outline is drawn on top of it.
+            if (this.brush != null)
+            {
+                this.graphics.FillPath(this.brush, path);
+            }
             if (this.strokePattern == null)
             {
                 this.graphics.DrawPath(path, this.strokeColor, this.strokeThickness);
@@ -196,10 +199,6 @@ internal class GraphicsRenderEngine : IRenderEngine, ICustomRenderEngine
             else
             {
                 this.graphics.DrawPath(path, this.strokeColor, this.strokeThickness, this.strokePattern);
-            }
-            if (this.brush != null)
-            {
-                this.graphics.FillPath(this.brush, path);
             }
         }
     }

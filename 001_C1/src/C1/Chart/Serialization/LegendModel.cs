@@ -22,8 +22,8 @@ namespace C1.Chart.Serialization
             Reversed = legend.Reversed;
 
             var converter = chart as IFontConverter;
-            Style = ((IStyleProvider)legend).GetStyle(null).StyleToString(chart, converter);
-            TitleStyle = ((IStyleProvider)legend).GetStyle("Title").StyleToString(chart, converter);
+            Style = ((IStyleProvider)legend).GetStyle("_").StyleToString(chart, converter);
+            TitleStyle = ((IStyleProvider)legend).GetStyle("_Title").StyleToString(chart, converter);
         }
 
         /// <summary>

@@ -23,7 +23,8 @@ namespace C1.Ssrs
             }
 			this.Log = log;
 			this.Stream = stream;
-			this.Reader = new BinaryReader(stream, Encoding.Unicode);
+			// The stream stays open: it belongs to the caller, and the finalizer must not close it.
+			this.Reader = new BinaryReader(stream, Encoding.Unicode, true);
 			// Init is virtual and runs before any derived constructor body, so it must not depend
 			// on derived-class fields set in that body.
 			Init();

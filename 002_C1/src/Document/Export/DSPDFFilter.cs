@@ -153,12 +153,23 @@ namespace C1.Document.Export
 					GrapeCity.Documents.Pdf.Security.Security sec = this._pdfDoc.Security;
 					PdfSecurityOptions securityOpt = PdfSecurityOptions;
 					SecurityHandlerBase securityHandler = null;
-					// 256-bit options use AES and 128-bit options use RC4, both through the
-					// revision 4 handler.
-					if (securityOpt.EncryptionType == EncryptionType.Standard256bit || securityOpt.EncryptionType == EncryptionType.Standard128bit)
+					// 256-bit options use 256-bit AES through the revision 6 handler; 128-bit options
+					// use RC4 through the revision 4 handler.
+					if (securityOpt.EncryptionType == EncryptionType.Standard256bit)
+					{
+						StandardSecurityHandlerRev6 sec6 = new StandardSecurityHandlerRev6();
+						sec6.EncryptStrings = true;
+						sec6.PrintingPermissions = securityOpt.AllowPrint ? PrintingPermissions.Enabled : PrintingPermissions.Prohibited;
+						sec6.CopyContent = securityOpt.AllowCopyContent;
+						sec6.EditingPermissions = securityOpt.AllowEditContent ? EditingPermissions.PermitAll : (securityOpt.AllowEditAnnotations ? EditingPermissions.PermitEditAnnotations : EditingPermissions.Deny);
+						sec6.OwnerPassword = securityOpt.OwnerPassword;
+						sec6.UserPassword = securityOpt.UserPassword;
+						securityHandler = sec6;
+					}
+					else if (securityOpt.EncryptionType == EncryptionType.Standard128bit)
 					{
 						StandardSecurityHandlerRev4 sec4 = new StandardSecurityHandlerRev4();
-						sec4.EncryptionAlgorithm = securityOpt.EncryptionType == EncryptionType.Standard256bit ? EncryptionAlgorithm.AES : EncryptionAlgorithm.RC4;
+						sec4.EncryptionAlgorithm = EncryptionAlgorithm.RC4;
 						sec4.EncryptStrings = true;
 						sec4.PrintingPermissions = securityOpt.AllowPrint ? PrintingPermissions.Enabled : PrintingPermissions.Prohibited;
 						sec4.CopyContent = securityOpt.AllowCopyContent;

@@ -264,11 +264,11 @@ internal partial class BookXmlWriter : IDisposable
 					if (picture.Transparent != Color.Empty)
 					{
 						StringBuilder strbld = new StringBuilder();
-						// The hex is built blue, green, red, in that order. The alpha child
+						// The hex is built red, green, blue, in that order. The alpha child
 						// carries the colour's A value as plain decimal.
-						strbld.Append(picture.Transparent.B.ToString("X2"));
-						strbld.Append(picture.Transparent.G.ToString("X2"));
 						strbld.Append(picture.Transparent.R.ToString("X2"));
+						strbld.Append(picture.Transparent.G.ToString("X2"));
+						strbld.Append(picture.Transparent.B.ToString("X2"));
 						xmlWriter.WriteStartElement("clrChange", "http://schemas.openxmlformats.org/drawingml/2006/main");
 						xmlWriter.WriteStartElement("clrFrom", "http://schemas.openxmlformats.org/drawingml/2006/main");
 						xmlWriter.WriteStartElement("srgbClr", "http://schemas.openxmlformats.org/drawingml/2006/main");

@@ -345,7 +345,7 @@ internal partial class BookXmlWriter : IDisposable
 			using (MemoryStream buffer = new MemoryStream(book.SummaryBytes))
 				await AddEntryAsync(archive, buffer, "xl/vbaProject.bin", 0);
 			if (!ContentTypes.ContainsKey("bin"))
-				ContentTypes.Add("bin", "application/vnd.openxmlformats-officedocument.spreadsheetml.printerSettings");
+				ContentTypes.Add("bin", "application/vnd.ms-office.vbaProject");
 		}
 
 		// Serialize workbook relationships.

@@ -426,7 +426,7 @@ internal partial class BookXmlWriter : IDisposable
 			}
 			if (!ContentTypes.ContainsKey("bin"))
 			{
-				ContentTypes["bin"] = "application/vnd.openxmlformats-officedocument.spreadsheetml.printerSettings";
+				ContentTypes["bin"] = "application/vnd.ms-office.vbaProject";
 			}
 		}
 		using (MemoryStream stream = new MemoryStream())
@@ -734,7 +734,7 @@ internal partial class BookXmlWriter : IDisposable
 			}
 			if (!ContentTypes.ContainsKey("bin"))
 			{
-				ContentTypes["bin"] = "application/vnd.openxmlformats-officedocument.spreadsheetml.printerSettings";
+				ContentTypes["bin"] = "application/vnd.ms-office.vbaProject";
 			}
 		}
 		using (MemoryStream stream = new MemoryStream())

@@ -841,9 +841,8 @@ namespace C1.Excel
       int secondLength = (int) reader.ReadUInt16();
       ConditionalFormatFlags flags = (ConditionalFormatFlags) reader.ReadInt32();
       reader.ReadInt16();
-      // Priority is taken from bits 17-18 of the flag word (mask 393216), giving a value from 0 to
-      // 3.
-      this.Priority = ((int) (uint) flags & 393216) >> 17;
+      // The CF record holds no priority: bits 17-18 of the flag word are the foreground and
+      // background "unchanged" bits, so Priority stays 0 (unset).
       if ((flags & ConditionalFormatFlags.FontBlock) != 0)
       {
         this.Font = new XLFontFormatting();
@@ -874,10 +873,10 @@ namespace C1.Excel
       byte[] secondData = XLConditionalFormattingRule.EncodeFormula(book, this.SecondFormula, rowOffset, columnOffset);
       // The base flag word has the "unchanged" bits set for every attribute; the blocks below
       // clear individual bits to mark which attributes the rule overrides.
-      ConditionalFormatFlags flags = (ConditionalFormatFlags) 2151284735U;
-      // Priority occupies the bits read back by the mask 393216 (bits 17-18), so only values 0 to
-      // 3 survive the round trip; larger values spill into higher flag bits.
-      ConditionalFormatFlags ruleFlags = flags | (ConditionalFormatFlags) ((uint) this.Priority << 17);
+      ConditionalFormatFlags flags = (ConditionalFormatFlags) 2151677951U;
+      // The CF record holds no priority; bits 17-18 are the foreground and background
+      // "unchanged" bits, so Priority is not written into the flag word.
+      ConditionalFormatFlags ruleFlags = flags;
       if (this.Font != null)
         ruleFlags |= ConditionalFormatFlags.FontBlock;
       if (this.Border != null)

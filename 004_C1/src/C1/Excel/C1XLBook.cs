@@ -1293,14 +1293,14 @@ namespace C1.Excel
 			// the clone owns its styles, names, sheets and links.
 			var clone = (C1XLBook)(MemberwiseClone());
 
-			clone.styles.Clear();
+			clone.styles = new StyleCollection();
 			foreach (XLStyle style in this.styles)
 			{
 				// Each style is rebound to the clone.
 				clone.styles.Add(style.CloneForBook(clone));
 			}
 
-			fontTable.Clear();
+			clone.fontTable = new FontKeyedCollection();
 
 			clone.namedRangeCollection = this.NamedRanges.CloneFor(clone);
 			clone.linkManager = new ReferenceTable(clone);

@@ -116,8 +116,8 @@ namespace C1.Excel
       if (sheetFrom > 32767 || sheetTo > 32767)
         throw new ArgumentException(Messages.MaxSheetsExceeded);
       this.rowFromRef =  rowFromRef;
-      this.columnFromRef =  rowToRef;
-      this.rowToRef =  colFromRef;
+      this.columnFromRef =  colFromRef;
+      this.rowToRef =  rowToRef;
       this.columnToRef =  colToRef;
       this.sheetFrom =  sheetFrom;
       this.sheetTo =  sheetTo;

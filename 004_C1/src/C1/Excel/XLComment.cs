@@ -26,15 +26,15 @@ namespace C1.Excel
     }
 
     /// <summary>
-    /// The fields are read in the same order WriteRecord writes them. Only bit 0 of the flag word
-    /// is used, and it sets IsShow.
+    /// The fields are read in the same order WriteRecord writes them. Only bit 1 (0x0002, fShow) of
+    /// the flag word is used, and it sets IsShow.
     /// </summary>
     internal XLComment(BiffReader reader)
     {
       RowIndex = reader.ReadUInt16();
       ColumnIndex = reader.ReadUInt16();
       int num = reader.ReadUInt16();
-      IsShow = (num & 1) !=  0;
+      IsShow = (num & 2) !=  0;
       Options = reader.ReadUInt16();
       Author = reader.ReadString();
     }
@@ -114,12 +114,12 @@ namespace C1.Excel
     }
 
     /// <summary>
-    /// The flag word is always written as 0, whatever IsShow is. The byte after the author is a
+    /// The flag word holds only IsShow, in bit 1 (0x0002, fShow). The byte after the author is a
     /// fixed trailing 0.
     /// </summary>
     internal void WriteRecord(BiffWriter writer)
     {
-      int num = 0;
+      int num = IsShow ? 2 : 0;
       writer.BeginRecord(BiffRecordType.Note);
       writer.WriteUInt16((ushort) RowIndex);
       writer.WriteUInt16((ushort) ColumnIndex);

@@ -3889,7 +3889,7 @@ internal class BookLoader : IDisposable
                 }
                 break;
               case "protection":
-                BookLoader.CheckPackage(reader.Depth == depth);
+                BookLoader.CheckPackage(reader.Depth >= depth);
                 while (reader.MoveToNextAttribute())
                 {
                   if (reader.Name == "locked")

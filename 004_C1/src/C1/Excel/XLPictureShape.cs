@@ -550,8 +550,8 @@ namespace C1.Excel
 					rightClip = (float)Math.Min(1f, (float)num / 65535f);
 					break;
 				case 260:
-					// The picture index is 1-based; index 0 would read y[-1] and throw.
-					if (num <= Workbook.imagesPrimary.Count)
+					// The picture index is 1-based; index 0 (no picture in the list) leaves the image unset.
+					if (num > 0 && num <= Workbook.imagesPrimary.Count)
 					{
 						image = Workbook.imagesPrimary[num - 1];
 					}

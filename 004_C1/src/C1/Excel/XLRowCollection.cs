@@ -200,6 +200,8 @@ namespace C1.Excel
 		{
 			C1XLBook book = Book;
 			int index = IndexOf(row);
+			if (index < 0)
+				return row;
 			if (book != null)
 			{
 				// correct named ranges:

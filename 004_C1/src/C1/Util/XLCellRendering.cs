@@ -293,7 +293,7 @@ namespace C1.Util
                 var off = font.SizeInPoints / 8;
                 if (style != null)
                 {
-                    indent = style.Indent * indent;
+                    indent = style.Indent * Book.TwipsPerChar / 20f;
                     switch (style.AlignHorz)
                     {
                         case XLAlignHorz.Left:

@@ -688,8 +688,8 @@ namespace C1.Word.Objects
         internal override void WriteBorders(RtfWriter writer)
         {
             base.WriteBorders(writer);
-            this.WriteBorder(writer, string.Empty);
-            this.WriteBorder(writer, string.Empty);
+            this.WriteBorder(writer, @"brdrdgl");
+            this.WriteBorder(writer, @"brdrdgr");
         }
 
         internal override void ResetState()

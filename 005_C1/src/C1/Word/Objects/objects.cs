@@ -1030,12 +1030,12 @@ namespace C1.Word.Objects
 
         internal virtual void WriteBorders(RtfWriter writer)
         {
-            WriteBorder(writer, "");
-            WriteBorder(writer, "");
-            WriteBorder(writer, "");
-            WriteBorder(writer, "");
-            WriteBorder(writer, "");
-            WriteBorder(writer, "");
+            WriteBorder(writer, "brdrt");
+            WriteBorder(writer, "brdrl");
+            WriteBorder(writer, "brdrr");
+            WriteBorder(writer, "brdrb");
+            WriteBorder(writer, "brdrh");
+            WriteBorder(writer, "brdrv");
         }
 
 

@@ -513,10 +513,10 @@ namespace C1.Word.Objects
 				writer.WriteControlWord("margtsxn", TopMargin);
 				writer.WriteControlWord("margbsxn", BottomMargin);
 			}
-			WriteBorder(writer, "");
-			WriteBorder(writer, "");
-			WriteBorder(writer, "");
-			WriteBorder(writer, "");
+			WriteBorder(writer, "pgbrdrt");
+			WriteBorder(writer, "pgbrdrl");
+			WriteBorder(writer, "pgbrdrb");
+			WriteBorder(writer, "pgbrdrr");
 			bool landscape = PageSize.Width > PageSize.Height;
 			bool hasHeaderFooter = header.Content.Count > 0 || footer.Content.Count > 0;
 			if ((!isDocument || columns.Count > 0) | landscape | hasHeaderFooter)

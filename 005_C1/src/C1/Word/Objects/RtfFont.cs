@@ -144,10 +144,9 @@ namespace C1.Word.Objects
 			// Refuses a font whose effective name differs from this entry, so the font table entry
 			// never points at a different face.
 			if ( !IsSameFont(a)) throw new ArgumentException();
-			// Passes true, so family, panose and character set are recomputed from the new font.
-			// This runs before the font field changes, so the values come from the previous font.
-			UpdateFontInfo(a.Style, true);
 			Font = a;
+			// Passes true, so family, panose and character set are recomputed from the new font.
+			UpdateFontInfo(a.Style, true);
 		}
 
 		internal bool IsSameFont(Font a)

@@ -122,15 +122,15 @@ namespace C1.Word.Objects
 		/// The collection owner object.
 		/// </param>
 		/// <exception cref="FormatException">
-		/// The <paramref name="owner"/> is not <see cref="RtfSection"/> object.
+		/// The <paramref name="owner"/> is neither <see cref="RtfCell"/> nor <see cref="IRtfContent"/> object.
 		/// </exception>
 		/// <returns>
 		/// A new object that is a copy of this instance.
 		/// </returns>
 		public override RtfCollection Clone( RtfObject owner )
 		{
-			if ( ! ( owner is RtfDocumentSection ) )
-				throw new FormatException( "The owner is RTF document main section only." );
+			if ( ! ( owner is RtfCell || owner is IRtfContent ) )
+				throw new FormatException( "The owner is RTF cell or content object only." );
 			RtfInnerContent cont = new RtfInnerContent( owner );
 			for ( int i = 0; i < this.Count; i++ )
 			{

@@ -161,9 +161,15 @@ namespace C1.Word.Objects
     {
       string ns = "http://schemas.microsoft.com/office/word/2003/wordml";
       writer.WriteStartElement( "w", "style", ns );
-      writer.WriteStartElement( "w", "pitch", ns );
-      writer.WriteAttributeString( "w", "val", ns, "variable" );
+      writer.WriteAttributeString( "w", "type", ns, "paragraph" );
+      writer.WriteAttributeString( "w", "styleId", ns, this.StyleId.ToString( CultureInfo.InvariantCulture ) );
+      writer.WriteStartElement( "w", "name", ns );
+      writer.WriteAttributeString( "w", "val", ns, this.Name );
       writer.WriteEndElement();
+      writer.WriteStartElement( "w", "next", ns );
+      writer.WriteAttributeString( "w", "val", ns, this.NextStyleId.ToString( CultureInfo.InvariantCulture ) );
+      writer.WriteEndElement();
+      RtfString.WriteRunProperties( writer, this.Document, new RtfString[] { this.String } );
       writer.WriteEndElement();
     }
 

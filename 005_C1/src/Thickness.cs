@@ -161,16 +161,16 @@ internal struct Thickness
     /// <returns>矩形范围。</returns>
     public RectangleF InflateRect(RectangleF rect, bool inverseness = false)
     {
-        // By default Inflate moves X by the right value; with inverseness set it uses the left
+        // By default Inflate moves X by the left value; with inverseness set it uses the right
         // value. Width grows by both either way. For X 10, width 100, left 2 and right 5, the
-        // default gives X 5 and width 107, and the inverse gives X 8.
+        // default gives X 8 and width 107, and the inverse gives X 5.
         if (inverseness)
         {
-            rect.X -= this._l;
+            rect.X -= this._r;
         }
         else
         {
-            rect.X -= this._r;
+            rect.X -= this._l;
         }
         rect.Y -= this._t;
         rect.Width += this._l + this._r;

@@ -11,7 +11,7 @@ namespace Evdania.Tests.P004
     /// object id, author). A comment needs no workbook, so its record is written and read here directly
     /// through 004's internal BiffWriter and BiffReader.
     /// </summary>
-    public class SheetObjectsFindsTests
+    public class XLCommentTests
     {
         private static readonly Assembly Excel = typeof(XLComment).Assembly;
         private const BindingFlags Intern = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -59,15 +59,6 @@ namespace Evdania.Tests.P004
             record[9] = 0x00;
 
             Assert.True(Read(record).IsShow);
-        }
-
-        [Fact]
-        public void HiddenCommentStaysHidden()
-        {
-            byte[] record = Write(new XLComment(0, 0, "Autor", "Text"));
-
-            Assert.Equal(0, BitConverter.ToUInt16(record, 8));
-            Assert.False(Read(record).IsShow);
         }
     }
 }

@@ -4,10 +4,10 @@ using Xunit;
 namespace Evdania.Tests.P004
 {
     /// <summary>
-    /// Finds in 004's workbook writer and ranges that a run reaches without a workbook (whose licence check ends the
+    /// 004's cell ranges, which a run reaches without a workbook (whose licence check ends the
     /// program, see NotizenExcelTests).
     /// </summary>
-    public class BookWriterFindsTests
+    public class XLCellRangeTests
     {
         [Fact]
         public void ZellbereichBehaeltDieBezugsartenJeAchse()

@@ -10,10 +10,10 @@ namespace Thiessen.Core.Linear
     public class VoronoiDiagramBuilderForLines
     {
         /// <summary>
-        /// This must stay equal to 100.0 / 10.0, since coordinates are scaled by 100 before
-        /// building but divided only by this value when unshifting.
+        /// This must stay equal to the factor of 100 by which coordinates are scaled before
+        /// building, since vertices are divided by it when unshifting.
         /// </summary>
-        private const double MULTIPLIER = 10.0;
+        private const double MULTIPLIER = 100.0;
 
         /// <summary>
         /// Returns an empty map for a null input, a null or degenerate extent, or no segments. The
@@ -114,8 +114,8 @@ namespace Thiessen.Core.Linear
                 for (var i = 0; i < value.Count; i++)
                 {
                     var simpleVector = value[i];
-                    // Example: a vertex at X = 1230 with centroid X = 5 comes back as 1230 / 10 +
-                    // 5 = 128.
+                    // Example: a vertex at X = 1230 with centroid X = 5 comes back as 1230 / 100 +
+                    // 5 = 17.3.
                     newValue.Add(new FortuneVector(simpleVector.X / MULTIPLIER + centroid.X, simpleVector.Y / MULTIPLIER + centroid.Y));
                 }
 

@@ -54,7 +54,7 @@ internal class ColumnPickerModel
             if (!HiddenColumns.Contains(c))
             {
                 // Filtering skips hidden items. Empty or blank text passes false to HideItem for
-                // every column; otherwise matching captions pass true, and the first match is
+                // every column; otherwise non-matching captions pass true, and the first match is
                 // selected.
                 if (text.Trim().Length == 0)
                 {
@@ -64,7 +64,7 @@ internal class ColumnPickerModel
                 {
                     if (c.Caption.IndexOf(text.Trim(), StringComparison.InvariantCultureIgnoreCase) >= 0 )
                     {
-                        _form.HideItem(c, true);
+                        _form.HideItem(c, false);
                         if (!select)
                         {
                             _form.Select(c);
@@ -73,7 +73,7 @@ internal class ColumnPickerModel
                     }
                     else
                     {
-                        _form.HideItem(c, false);
+                        _form.HideItem(c, true);
                     }
                 }
             }

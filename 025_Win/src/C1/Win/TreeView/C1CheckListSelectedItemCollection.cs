@@ -388,9 +388,10 @@ namespace C1.Win.TreeView
 				return;
 			}
 			
-			// When no selected item has this Value, the index is -1, which the indexer in RemoveAt
-			// rejects with ArgumentOutOfRangeException.
-			RemoveAt(IndexOf(value));
+			// When no selected item has this Value, the collection stays unchanged.
+			var index = IndexOf(value);
+			if (index > -1)
+				RemoveAt(index);
 		}
 
 		/// <summary>

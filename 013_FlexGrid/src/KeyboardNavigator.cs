@@ -666,8 +666,8 @@ internal class KeyboardNavigator : IDisposable
 
     internal void ProcessKeyUp(KeyEventArgs e)
     {
-        // Enter moves on key-up, with Shift reversing the direction. Every other key-up is passed
-        // to ProcessKeyDown.
+        // Enter moves on key-up, with Shift reversing the direction. Every other key acts on
+        // key-down only.
         if (e.KeyCode == Keys.Enter)
         {
             switch (enterAction)
@@ -684,8 +684,6 @@ internal class KeyboardNavigator : IDisposable
             }
             return;
         }
-
-        ProcessKeyDown(e);
     }
 
     internal bool HasSearchText()

@@ -233,10 +233,9 @@ namespace C1.TalreNex
         #region Public Properties
 
         /// <summary>
-        /// This hides the base Name and returns the position. Code holding a C1Anchor still reads
-        /// the string name.
+        /// The integer position of the anchor in the text; Name stays the base string name.
         /// </summary>
-        public new int Name
+        public int Position
         {
             get { return _position; }
         }

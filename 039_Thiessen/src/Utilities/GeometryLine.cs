@@ -396,8 +396,9 @@ namespace Thiessen.Utilities {
         /// <param name="precision">Values precision.</param>
         /// <returns>Comparision result.</returns>
         public static bool AreValuesWeakEqualWithPrecision(double value1, double value2, int precision) {
-            // The tolerance is the integer argument itself, not a count of decimal places.
-            return Math.Abs(value1 - value2) < precision;
+            // The tolerance is one unit of the last decimal place kept, 10^-precision, so
+            // precision 3 treats values less than 0.001 apart as equal.
+            return Math.Abs(value1 - value2) < Math.Pow(10, -precision);
         }
 
         /// <summary>

@@ -196,10 +196,9 @@ namespace C1.TalreNex
         #region Properties
 
         /// <summary>
-        /// This hides the base AnchorName and returns the document file name, not the anchor name.
-        /// Use SafeAnchorName to get the anchor.
+        /// The file name of the other document; AnchorName stays the anchor name in it.
         /// </summary>
-        public new String AnchorName
+        public String DocumentFileName
         {
             get { return (_documentFileName != null) ? _documentFileName : String.Empty; }
         }

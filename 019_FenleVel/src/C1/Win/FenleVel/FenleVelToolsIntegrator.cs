@@ -650,9 +650,9 @@ namespace C1.Win.FenleVel
                 {
                     if (m_textsearchpanel != null)
                     {
-                        // The toolbar style is paired with UsePanelForSearch set true on the
+                        // The toolbar style is paired with UsePanelForSearch set false on the
                         // panel.
-                        m_textsearchpanel.UsePanelForSearch = true;
+                        m_textsearchpanel.UsePanelForSearch = false;
                     }
                     HideSearchToolBar();
                 }
@@ -660,7 +660,7 @@ namespace C1.Win.FenleVel
                 {
                     if (m_textsearchpanel != null)
                     {
-                        m_textsearchpanel.UsePanelForSearch = false;
+                        m_textsearchpanel.UsePanelForSearch = true;
                         // In panel style the panel is closed, and the search toolbar is shown only
                         // in design mode so it stays editable in the designer.
                         if (m_textsearchpanel.DesiredVisible)

@@ -306,10 +306,10 @@ internal abstract class XmlReportImporter : ImportBase
 
     #region ** object model
     /// <summary>
-    /// Hides the base PrintDocument. On this type the name gets or sets the source path or URI
-    /// passed to XmlReader.Create, not the target C1PrintDocument.
+    /// Gets or sets the source path or URI passed to XmlReader.Create. The target C1PrintDocument
+    /// is the base PrintDocument.
     /// </summary>
-    public new string PrintDocument
+    public string FileName
     {
         get
         {

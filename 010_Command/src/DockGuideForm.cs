@@ -719,7 +719,6 @@ internal class DockGuideForm : Form
 	internal void ShowForTab(C1DockingTab tabs)
 	{
 		_dock = null;
-		_inner = null; 
 		if (tabs == null)
 		{
 			Hide();

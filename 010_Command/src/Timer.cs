@@ -75,18 +75,18 @@ class AdaptiveTimer : Timer
 		{
 			if (base.Enabled != value)
 			{
+				base.Enabled = value;
 				if (value)
 				{
 					// Each start resets the interval to StartInterval, so the rate speeds up again
 					// from the slow end; zero or less keeps the current interval.
 					if (initialInterval > 0)
 						this.Interval = initialInterval;
-					// The first tick fires at once, before the timer starts, and also shortens the
-					// interval by one step.
+					// The first tick fires at once, once the timer is started, so a handler can
+					// stop it; it also shortens the interval by one step.
 					if (autoFire)
 						OnTick(EventArgs.Empty);
 				}
-				base.Enabled = value;
 			}
 		}
 	}

@@ -635,13 +635,13 @@ internal partial class RadialMenuView : RadialMenuControlBase, ISupportSuperTool
 
       if ((this.m_hitArea & HitArea.Expander) != 0)
       {
-         // The expander of a split button invokes the item instead of opening its submenu.
-         // Elsewhere in a sector, any item with children opens its submenu.
-         if (item.ItemCount != 0 && !item.IsSplitButton)
+         // The expander of any item with children opens its submenu. Elsewhere in a sector, a
+         // split button invokes the item instead of opening its submenu.
+         if (item.ItemCount != 0)
             return ItemState.Expandable;
          return ItemState.Item;
       }
-      if (item.ItemCount != 0)
+      if (item.ItemCount != 0 && !item.IsSplitButton)
          return ItemState.Expandable;
       return ItemState.Item;
    }

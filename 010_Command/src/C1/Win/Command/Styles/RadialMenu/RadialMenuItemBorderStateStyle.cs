@@ -12,6 +12,12 @@ namespace C1.Win.Command.Styles.RadialMenu
 	public class RadialMenuItemBorderStateStyle : BaseStyle
     {
         /// <summary>
+        /// Must match the property name under which the owning style stores its default-state
+        /// style, because Parent looks the sibling up by this string.
+        /// </summary>
+        const string defaultStyleName = "Default";
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="RadialMenuItemBorderStateStyle"/> class.
         /// </summary>
         public RadialMenuItemBorderStateStyle() : this(null) { }
@@ -79,6 +85,26 @@ namespace C1.Win.Command.Styles.RadialMenu
 				return SystemColors.ButtonShadow;
 
 			return base.OnGetUninitializedProperty(name);
+		}
+
+		/// <summary>
+		/// Kept out of the styled property set so the link to the Default state is never serialized
+		/// or reset as a value.
+		/// </summary>
+		[StyledPropertyCollection.ExcludeFromStyledProperty]
+		protected override StyledPropertyCollection Parent
+		{
+			get
+			{
+				// With no owner, or when this style is the Default itself, there is no parent and
+				// uncovered names go to OnGetUninitializedProperty.
+				StyledPropertyCollection owner = Owner;
+				object parent;
+				// The name check keeps the Default style from becoming its own parent.
+				if (owner != null && this.Name != defaultStyleName && owner.TryGetProperty(out parent, defaultStyleName))
+					return parent as StyledPropertyCollection;
+				return null;
+			}
 		}
     }
 }

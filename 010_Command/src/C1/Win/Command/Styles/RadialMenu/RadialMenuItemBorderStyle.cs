@@ -11,8 +11,8 @@ namespace C1.Win.Command.Styles.RadialMenu
 	public class RadialMenuItemBorderStyle : BaseStyle
     {
         /// <summary>
-        /// Must equal the name under which Default is stored; Parent depends on this string to
-        /// reach the shared base state.
+        /// Must equal the name under which Default is stored; the state styles' Parent depends on
+        /// this string to reach the shared base state.
         /// </summary>
         const string defaultStyleName = "Default";
         
@@ -237,26 +237,6 @@ namespace C1.Win.Command.Styles.RadialMenu
 		protected void ResetDisabled()
 		{
 			Disabled.Reset();
-		}
-
-		/// <summary>
-		/// Kept out of the styled property set so the link to the Default state is never serialized
-		/// or reset as a value.
-		/// </summary>
-		[StyledPropertyCollection.ExcludeFromStyledProperty]
-		protected override StyledPropertyCollection Parent
-		{
-			get
-			{
-				// With no owner, or when this style is the Default itself, there is no parent and
-				// uncovered names go to OnGetUninitializedProperty.
-				StyledPropertyCollection owner = Owner;
-				object parent;
-				// The name check keeps the Default style from becoming its own parent.
-				if (owner != null && this.Name != defaultStyleName && owner.TryGetProperty(out parent, defaultStyleName))
-					return parent as StyledPropertyCollection;
-				return null;
-			}
 		}
 	}
 }

@@ -1311,26 +1311,28 @@ public class FrmTabelledialogGeneric<Objekttyp> : FrmTabelledialog where Objektt
         {
             Cursor = Cursors.Default;
             InformUserAboutResult(listeFehler, Resources.Clipboard_EinfuegenErgMeldung, Resources.Clipboard_EinfuegenErgOk);
-        }
-        grid.ResumeBinding();
-        ExtranSystem.NotifyImportBeendet(false);
-        if (!ExtranSystem.IsGips)
-        {
-            (netzansichtOwner?.GetView() as INetzansichtPropertyChanged)?.ResumePropertyChanged(false, false);
-        }
-        else if (gipsPendingChange != null)
-        {
-            // With more than 100 changed objects, the user is asked to refresh the view instead of
-            // having each object updated.
-            if (gipsPendingChange.Count > 100)
+            // Also after the early return for captions that match no column, so the binding,
+            // the import state and the change handlers are always restored.
+            grid.ResumeBinding();
+            ExtranSystem.NotifyImportBeendet(false);
+            if (!ExtranSystem.IsGips)
             {
-                MessageBox.Show(Resources.NetzansichtAktualisieren);
+                (netzansichtOwner?.GetView() as INetzansichtPropertyChanged)?.ResumePropertyChanged(false, false);
             }
-            else
+            else if (gipsPendingChange != null)
             {
-                netzansichtOwner.UpdateEntities(gipsPendingChange, true);
+                // With more than 100 changed objects, the user is asked to refresh the view instead of
+                // having each object updated.
+                if (gipsPendingChange.Count > 100)
+                {
+                    MessageBox.Show(Resources.NetzansichtAktualisieren);
+                }
+                else
+                {
+                    netzansichtOwner.UpdateEntities(gipsPendingChange, true);
+                }
+                AddRemovePropertyChangedEventHandler(add: true);
             }
-            AddRemovePropertyChangedEventHandler(add: true);
         }
         if (DefaultEntity2 != null)
         {

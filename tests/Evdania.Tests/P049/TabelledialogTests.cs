@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
@@ -93,6 +94,37 @@ namespace Evdania.Tests.P049
             var gelesen = new ExtranSystem();
             gelesen.LoadModelDatabase(datei, false, false);
             Assert.Equal(95, gelesen.GetByName<SchachtDO>("S2").Schluckvermoegen);
+        }
+
+        /// <summary>
+        /// Mehrfachupdate, während dessen Frage die Zwischenablage wechselt: keine Spaltenüberschrift passt, das Update
+        /// bricht ab und beendet doch den Import.
+        /// </summary>
+        [Fact]
+        public void Mehrfachupdate_ohne_passende_Spalte_beendet_den_Import()
+        {
+            var system = new ExtranSystem();
+            system.LoadModelDatabase(Modelldatenbank(), false, false);
+            int beendet = 0;
+            system.ImportBeendet += (s, keepview) => beendet++;
+
+            using (Form dialog = FrmTabelledialogGeneric.CreateDialog("SchachtDO", system, "Schächte", null, null, null, null))
+            using (var timer = new Timer { Interval = 150 })
+            {
+                dialog.Show();
+                Application.DoEvents();
+                Clipboard.SetText("Schächte\tName\nSchächte\tS1\n");
+                // Die Frage wird mit Ja beantwortet, die Ergebnismeldung geschlossen.
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != dialog && f.Modal).ToList().ForEach(f =>
+                {
+                    Clipboard.SetText("Schächte\tUnbekannt\nSchächte\tS1\n");
+                    f.DialogResult = DialogResult.Yes;
+                });
+                timer.Start();
+                dialog.GetType().GetMethod("mnuMehrfachupdate_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+            }
+
+            Assert.Equal(1, beendet);
         }
 
         [Fact]

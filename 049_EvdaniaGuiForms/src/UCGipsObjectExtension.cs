@@ -27,6 +27,8 @@ namespace Evdania.Gui.Forms {
 
 
         private ExtranSystem _extranSystem = null;
+        // True while InitColor shows the stored colour: the picker's change event then writes nothing back.
+        private bool _initColor = false;
 
         private Evdania.Gui.Controls.CtrlColorPicker _colorPicker;
         private System.ComponentModel.IContainer components;
@@ -91,9 +93,11 @@ namespace Evdania.Gui.Forms {
             else
                 this.Enabled = true;
 
-            // InitColor sets the picker, which raises ColorChanged and can write the colour back
-            // and set Redraw on the newly current entity.
+            // InitColor only shows the colour of the newly current entity: while it sets the
+            // picker, ColorChanged writes no colour back and sets no Redraw.
+            _initColor = true;
             InitColor();
+            _initColor = false;
             this.SelectCurrentConfig();
         }
 
@@ -103,7 +107,9 @@ namespace Evdania.Gui.Forms {
             // _colorPicker is null.
             this.InitAcadColorPicker();
             
+            _initColor = true;
             this.InitColor();
+            _initColor = false;
 
             // The combo is filled before SelectCurrentConfig, which returns early while there are
             // no items.
@@ -304,6 +310,9 @@ namespace Evdania.Gui.Forms {
         /// </summary>
         void colorPicker_ColorChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
+            // Showing the stored colour (InitColor) is no change by the user.
+            if (_initColor)
+                return;
             //wenn kein aktuelles Element ausgewählt ist, wird die Eigenschaft nicht gesetzt
             ModellObjektDO cobject = this.CurrentEntity as ModellObjektDO;
             if (cobject == null)

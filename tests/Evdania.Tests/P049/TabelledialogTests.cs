@@ -1,10 +1,14 @@
 using System;
 using System.IO;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
+using Evdania.Gui.Controls;
 using Evdania.Gui.Forms;
 using Xunit;
 
@@ -125,6 +129,52 @@ namespace Evdania.Tests.P049
             }
 
             Assert.Equal(1, beendet);
+        }
+
+        /// <summary>Der Besitzer der Netzansicht gibt die Farbauswahl.</summary>
+        private class Farbauswahl : RealProxy
+        {
+            public Farbauswahl() : base(typeof(INetzansichtOwner)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(call.MethodName == "GetColorPicker" ? new CtrlColorPicker() : null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private class Schachtdialog : FrmObjektdialog<SchachtDO>
+        {
+            public Schachtdialog(INetzansichtOwner owner, ExtranSystem system)
+            {
+                Controls.Add(new UCGipsObjectExtension(owner, system, typeof(SchachtDO), bindingSource1) { Dock = DockStyle.Fill });
+            }
+        }
+
+        [Fact]
+        public void Gips_Erweiterung_zeigt_die_Farbe_und_aendert_das_besuchte_Objekt_nicht()
+        {
+            var system = new ExtranSystem();
+            SchachtDO s1 = system.CreateEntity<SchachtDO>();
+            s1.Name = "S1";
+            s1.Color = Color.Red.ToArgb();
+            SchachtDO s2 = system.CreateEntity<SchachtDO>();
+            s2.Name = "S2";
+            s2.Color = Color.Blue.ToArgb();
+            var owner = (INetzansichtOwner)new Farbauswahl().GetTransparentProxy();
+
+            using (var dialog = new Schachtdialog(owner, system))
+            {
+                dialog.InitDialog(s1, system, owner);
+                dialog.Show();
+                Application.DoEvents();
+                dialog.Controls.OfType<BindingNavigator>().Single().MoveNextItem.PerformClick();
+                Application.DoEvents();
+
+                Assert.Same(s2, dialog.GetCurrentEntity());
+                Assert.False(s1.Redraw || s2.Redraw);
+                Assert.Equal(Color.Blue.ToArgb(), s2.Color);
+            }
         }
 
         [Fact]

@@ -16,6 +16,8 @@ namespace Evdania.HE_Editor.Core
     {
         private Type t;
         private List<GipsObjectConfigurationDO> _availableConfigurations;
+        // True while the picker is set to the stored colour: the change event then writes nothing back.
+        private bool _initColor;
 
         private System.ComponentModel.IContainer components;
         private ToolTip toolTip1;
@@ -72,10 +74,12 @@ namespace Evdania.HE_Editor.Core
             // A null colour means the object has no own colour, so the picker shows index 256, the
             // same value the change handler reads back as "take colour from layer".
             int? c = objekt.Color;
+            _initColor = true;
             if (null == c)
                 picker.ColorIndex = 256;
             else
                 picker.Color = Color.FromArgb((int)c);
+            _initColor = false;
         }
 
         private static IEnumerable<GipsPointConfigurationDO> DropNonMatchingConfigs(Type t, IEnumerable<GipsPointConfigurationDO> configs)
@@ -192,6 +196,9 @@ namespace Evdania.HE_Editor.Core
 
         private void colorPicker_ColorChanged(object sender, PropertyChangedEventArgs e)
         {
+            // Showing the stored colour at load is no change by the user.
+            if (_initColor)
+                return;
             ModellObjektDO objekt = this.CurrentEntity as ModellObjektDO;
             if (null == objekt)
             {

@@ -63,13 +63,11 @@ namespace Evdania.Extran.IsybauXML
             if (knoten != null)
             {
                 nod = nodHO.SelectSingleNode("./def:GrundSeitenAuslass/def:AbstandSohle", m_nsMan);
-                // Only the louvre-gate bottom outlet uses the distance from the invert. Every
-                // other type sits directly on the manhole invert.
-                if (gsa.Typ == EGrundSeitenauslass.GrundauslassLamellenschieber)
-                {
-                    if (nod != null)
-                        gsa.HoeheUnterkante = double.Parse(nod.InnerText, m_ni) + knoten.Sohlhoehe;
-                }
+                // Every type but the line type is placed the given distance above the invert (the
+                // export writes that distance). The line type, and an outlet without a distance,
+                // sits directly on the manhole invert.
+                if (gsa.Typ != EGrundSeitenauslass.Strang && nod != null)
+                    gsa.HoeheUnterkante = double.Parse(nod.InnerText, m_ni) + knoten.Sohlhoehe;
                 else
                     gsa.HoeheUnterkante = knoten.Sohlhoehe;
             }

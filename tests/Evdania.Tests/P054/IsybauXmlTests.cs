@@ -76,6 +76,26 @@ namespace Evdania.Tests.P054
         }
 
         [Fact]
+        public void Seitenauslass_behaelt_nach_Export_und_Import_seinen_Abstand_zur_Schachtsohle()
+        {
+            ExtranSystem system = Importiere(Daten);
+            GrundSeitenauslassDO auslass = system.CreateEntity<GrundSeitenauslassDO>();
+            auslass.Name = "GS1";
+            auslass.SchachtOben = "S1";
+            auslass.SchachtUnten = "S2";
+            auslass.Typ = EGrundSeitenauslass.Seitenauslass;
+            auslass.Profiltyp = EProfiltyp.Kreis;
+            auslass.Geometrie1 = 0.2;
+            auslass.HoeheUnterkante = 100.5;
+
+            string export = Path.Combine(dir, "export.xml");
+            new ExportStammdaten(export, system, true, IsyBauNorm.Isybau2013).Write();
+
+            // S1 hat die Sohle 100,00: der Auslass liegt 0,50 darüber.
+            Assert.Equal(100.5, Importiere(export).GetByName<GrundSeitenauslassDO>("GS1").HoeheUnterkante, 6);
+        }
+
+        [Fact]
         public void Importoptionen_bieten_nach_Dateiwahl_Stamm_und_Hydraulikdatenkollektiv_der_Datei_an()
         {
             using (var optionen = new UcIsybauImportOptionen())

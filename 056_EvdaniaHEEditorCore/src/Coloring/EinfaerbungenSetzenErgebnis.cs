@@ -90,6 +90,11 @@ namespace Evdania.HE_Editor.Core.Coloring
                     {
                         return kvp.Value is KnotenDO;
                     });
+            else if (typ == EKnotenKanteGruppe.Flaeche)
+                    teilmenge = _extranSystem.EntityList.Where(delegate (KeyValuePair<int, IBusinessEntity> kvp)
+                    {
+                        return kvp.Value is FlaecheDO || kvp.Value is GipsEinzugsflaecheDO;
+                    });
 
             // gefilterte Liste mit Einfärbungen abgleichen
            

@@ -51,7 +51,7 @@ namespace Evdania.Extran.IsybauXML
             if (nod != null)
                 gsa.Typ = (EGrundSeitenauslass)int.Parse(nod.InnerText);
             nod = nodHO.SelectSingleNode("./def:GrundSeitenAuslass/def:Querschnittsflaeche", m_nsMan);
-            if (nod != null)
+            if (nod != null && !string.IsNullOrEmpty(nod.InnerText))
                 gsa.Geometrie1 = Math.Sqrt((double.Parse(nod.InnerText, m_ni) / Math.PI)) * 2;
             nod = nodHO.SelectSingleNode("./def:GrundSeitenAuslass/def:Auslassbeiwert", m_nsMan);
             if (nod != null)

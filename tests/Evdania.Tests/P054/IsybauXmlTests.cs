@@ -96,6 +96,24 @@ namespace Evdania.Tests.P054
         }
 
         [Fact]
+        public void Auslass_ohne_Querschnittsflaeche_wird_nach_Export_wieder_eingelesen()
+        {
+            ExtranSystem system = Importiere(Daten);
+            GrundSeitenauslassDO auslass = system.CreateEntity<GrundSeitenauslassDO>();
+            auslass.Name = "GS1";
+            auslass.SchachtOben = "S1";
+            auslass.SchachtUnten = "S2";
+            auslass.Profiltyp = EProfiltyp.Rechteck;
+            auslass.Geometrie1 = 0.2;
+
+            // Ohne Breite schreibt der Export eine leere Querschnittsfläche.
+            string export = Path.Combine(dir, "export.xml");
+            new ExportStammdaten(export, system, true, IsyBauNorm.Isybau2013).Write();
+
+            Assert.NotNull(Importiere(export).GetByName<GrundSeitenauslassDO>("GS1"));
+        }
+
+        [Fact]
         public void Importoptionen_bieten_nach_Dateiwahl_Stamm_und_Hydraulikdatenkollektiv_der_Datei_an()
         {
             using (var optionen = new UcIsybauImportOptionen())

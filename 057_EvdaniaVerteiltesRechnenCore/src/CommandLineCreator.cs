@@ -99,9 +99,7 @@ namespace Evdania.VerteiltesRechnen.Core
                     }
                     else
                     {
-                        // Unlike ControlLangzeit, the input file is passed as -idbf here, not
-                        // -idbm.
-                        Args = string.Format("-par \"{0}\" -idbf \"{1}\" -lzpar \"{2}\" -lzevent {4} -prog \"{3}\" -batch",
+                        Args = string.Format("-par \"{0}\" -idbm \"{1}\" -lzpar \"{2}\" -lzevent {4} -prog \"{3}\" -batch",
                                              job.ControlPar, job.LocalIdbf, parsatz, HEPath, job.ParametersatzZusatz);
                         Programm = Path.Combine(controlPath, @"CtlExtran.exe");
                     }

@@ -43,11 +43,7 @@ namespace Evdania.Extran.Simulation.Netzobjekte
         [System.Runtime.InteropServices.DllImport(@"ExtranSim.dll", EntryPoint = "PollutantGetWaterLevel", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern double GetWaterLevel(int id_);
 
-        /// <summary>
-        /// This entry point is StorageGetMaxVolume, the same export as the storage volume getter,
-        /// so the call goes to that native function with the signature declared here.
-        /// </summary>
-        [System.Runtime.InteropServices.DllImport(@"ExtranSim.dll", EntryPoint = "StorageGetMaxVolume", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [System.Runtime.InteropServices.DllImport(@"ExtranSim.dll", EntryPoint = "PollutantSetWaterLevel", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern void SetWaterLevel(int id_, double value_);
 
         /// <summary>

@@ -102,6 +102,14 @@ namespace Evdania.Tests.P076
             public double OnlineAnpassungAbsenkungZiel { get; set; } = 50;
         }
 
+        private class Fracht : ISchmutzfracht
+        {
+            public string Name { get; set; }
+            public double Abklingfaktor { get; set; }
+            public double Grundwasserkonzentration { get; set; }
+            public double Trockenwetterkonzentration { get; set; }
+        }
+
         private static readonly DateTime Anfang = new DateTime(2026, 6, 1, 12, 0, 0);
 
         private static IExtranSimulation Netz(string schachtUnten, out ISchachtDTO oben, out ISchachtDTO unten, out IRohrDTO rohr)
@@ -157,6 +165,19 @@ namespace Evdania.Tests.P076
                 extran.OnlineAnpassungAbsenkungZiel = 120;
                 var ex = Assert.Throws<ArgumentOutOfRangeException>(() => sim.Init(basis, extran));
                 Assert.Equal(nameof(OnlineAdjustmentOptions.MinimumMeasurementWeight), ex.ParamName);
+            }
+        }
+
+        [Fact]
+        public void Schmutzfracht_Wasserstand_gesetzt_wird_gelesen()
+        {
+            using (IExtranSimulation sim = Netz("S2", out _, out _, out _))
+            {
+                ISchmutzfrachtDTO fracht = sim.Add(new Fracht { Name = "CSB" });
+
+                fracht.Wasserstand = 1.25;
+
+                Assert.Equal(1.25, fracht.Wasserstand, 6);
             }
         }
 

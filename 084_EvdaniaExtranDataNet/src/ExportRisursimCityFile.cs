@@ -35,12 +35,12 @@ namespace Evdania.Extran.Data.Net
             foreach (SchachtDO sch in extranSystem.GetList<SchachtDO>())
             {
                 // size and qmaxtosewer are written as the same constants for every manhole;
-                // elevinvert takes Deckelhoehe and elevsurface takes Gelaendehoehe.
+                // elevinvert takes Sohlhoehe and elevsurface takes Gelaendehoehe.
                 manholes.Add(new XElement("manhole",
                     new XAttribute("name", sch.Name),
                     new XAttribute("xloc", sch.XKoordinate),
                     new XAttribute("yloc", sch.YKoordinate),
-                    new XAttribute("elevinvert", sch.Deckelhoehe),
+                    new XAttribute("elevinvert", sch.Sohlhoehe),
                     new XAttribute("elevsurface", sch.Gelaendehoehe),
                     new XAttribute("size", 1.0),
                     new XAttribute("qmaxtosewer", 999.888)

@@ -121,5 +121,15 @@ namespace Evdania.Tests.P084
             Assert.Contains("\"   10x9.500\"", isybau.Message);
             Assert.Contains("Zeile 6", isybau.Message);
         }
+
+        [Fact]
+        public void RisursimSchachtHatDieSohleAlsInvert()
+        {
+            string export = Datei(".xml");
+            new ExportRisursimCityFile(export, Isybau96KLesen(Datei(".k96", Isybau96K))).Write();
+
+            var s1 = System.Xml.Linq.XDocument.Load(export).Descendants("manhole").Single(m => (string)m.Attribute("name") == "S1");
+            Assert.Equal(100.0, (double)s1.Attribute("elevinvert"));
+        }
     }
 }

@@ -387,7 +387,7 @@ namespace Evdania.Extran.Data.Net
 		///</summary>
 		private void WriteRegenwasserkanal()
 		{
-			datei.WriteLine("\"HEADER_ZEBEV_REGENWASSERKANAL\", \"Nummer in der Berechnungsreihenfolge\", \"Haltungsbezeichnung\", \"Regenwasserzufluss einzeln [cbm/s]\", \"Regenwasserzufluss Summe [cbm/s]\", \"Regenwasserabfluss maximal [cbm/s]\", \"Regenwasserabfluss Auslastungsgrad\", \"Füllhöhe [m]\", \"Füllhöhe Auslastungsgrad\", \"V Teilfüllung [m/s]\", \"Spitzenabflussbeiwert\", \"Regenspende [l/(s*ha)]\", \"Fließzeit [min]\"");
+			datei.WriteLine("\"HEADER_ZEBEV_REGENWASSERKANAL\", \"Nummer in der Berechnungsreihenfolge\", \"Haltungsbezeichnung\", \"Regenwasserzufluss einzeln [cbm/s]\", \"Regenwasserzufluss Summe [cbm/s]\", \"Regenwasserabfluss maximal [cbm/s]\", \"Regenwasserabfluss Auslastungsgrad\", \"Füllhöhe [m]\", \"Füllhöhe Auslastungsgrad\", \"V Teilfüllung [m/s]\", \"Spitzenabflussbeiwert\", \"Zeitbeiwert\", \"Fließzeit [min]\"");
 
 			List<RohrDO> kantenListe = extranSystem.GetList<RohrDO>();
 			kantenListe.Sort((x, y) => x.MaxZebev.ReihenfolgeNr.CompareTo(y.MaxZebev.ReihenfolgeNr));

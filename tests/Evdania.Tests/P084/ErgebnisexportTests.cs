@@ -65,5 +65,19 @@ namespace Evdania.Tests.P084
             XElement schacht = objekte.Single(o => o.Elements().First().Value == "S1");
             Assert.Equal("100.250", schacht.Descendants().Single(e => e.Name.LocalName == "maxWasserstand").Value);
         }
+
+        /// <summary>The rain-water block of the ZEBEV CSV names its column by the time coefficient it holds.</summary>
+        [Fact]
+        public void ZebevCsvEinesRegenwassernetzesBenenntDenZeitbeiwert()
+        {
+            string datei = Path.Combine(Path.GetTempPath(), "p084_" + Guid.NewGuid().ToString("N") + ".csv");
+            var csv = new ErgebnisZebevCSV { Dateiname = datei, ExtranSystem = new ExtranSystem(), Statistik = new NetzStatistik(),
+                Parameter = new ZebevParametersatzDO { System = EKanalart.Regenwasser } };
+            csv.Open();
+            csv.Close();
+
+            string kopf = File.ReadAllLines(datei, System.Text.Encoding.GetEncoding(1252)).Single(z => z.StartsWith("\"HEADER_ZEBEV_REGENWASSERKANAL"));
+            Assert.EndsWith("\"Spitzenabflussbeiwert\", \"Zeitbeiwert\", \"Fließzeit [min]\"", kopf);
+        }
     }
 }

@@ -1139,7 +1139,7 @@ namespace Evdania.Extran.Data.Net
                                     break;
 
                                 case EProfiltyp.FilledCircular:
-                                    this.Write("FILLED_CIRCULAT");
+                                    this.Write("FILLED_CIRCULAR");
                                     this.Write(profilDO.Geometrie1);
                                     this.Write(profilDO.Geometrie2);
                                     this.Write(0);

@@ -123,6 +123,18 @@ namespace Evdania.Tests.P084
         }
 
         [Fact]
+        public void GefuellterKreisKommtAlsGefuellterKreisZurueck()
+        {
+            ExtranSystem modell = SwmmLesen(Datei(".inp", Swmm.Replace("H1 CIRCULAR 0.3 0 0 0", "H1 FILLED_CIRCULAR 0.3 0.1 0 0")));
+            string export = Datei(".inp");
+            var format = new ExportSWMMDatei(export, modell);
+            format.Write();
+            format.Dispose();
+
+            Assert.Equal(Evdania.Extran.Simulation.EProfiltyp.FilledCircular, SwmmLesen(export).GetByName<RohrDO>("H1").Profiltyp);
+        }
+
+        [Fact]
         public void RisursimSchachtHatDieSohleAlsInvert()
         {
             string export = Datei(".xml");

@@ -447,13 +447,18 @@ namespace Evdania.Extran.Data.Net
         {
             try
             {
-                double? val = ReadNodeValueNullable(NameObj, nod, fieldname, m_ni_en);
+                double? val;
                 // The point-separated format is tried first and the comma format only if that
-                // yields null; a value that fails to parse with a point throws, so the comma
-                // format is reached only when the field is absent or empty. "12,5" therefore fails
-                // under the invariant point format unless group separators accept it, so values
-                // are expected with a point.
-                val = val ?? ReadNodeValueNullable(NameObj, nod, fieldname, m_ni);
+                // fails, so both "12.5" and "12,5" read as 12.5; a value that fits neither
+                // throws from the comma attempt.
+                try
+                {
+                    val = ReadNodeValueNullable(NameObj, nod, fieldname, m_ni_en);
+                }
+                catch (Exception)
+                {
+                    val = ReadNodeValueNullable(NameObj, nod, fieldname, m_ni);
+                }
 
                 return val;
             }
@@ -476,7 +481,7 @@ namespace Evdania.Extran.Data.Net
             {
                 try
                 {
-                    return double.Parse(node.InnerText, mi);
+                    return double.Parse(node.InnerText, NumberStyles.Float, mi);
                 }
                 catch (Exception ex)
                 {

@@ -143,5 +143,14 @@ namespace Evdania.Tests.P084
             var s1 = System.Xml.Linq.XDocument.Load(export).Descendants("manhole").Single(m => (string)m.Attribute("name") == "S1");
             Assert.Equal(100.0, (double)s1.Attribute("elevinvert"));
         }
+
+        [Fact]
+        public void M150WertMitDezimalkommaWirdGelesen()
+        {
+            var system = new ExtranSystem();
+            new ImportDWAM150(Datei(".xml", "<M150><KG><KG001>S1</KG001><KG305>S</KG305><GO><GO002>G</GO002><GP><GP007>99,5</GP007></GP></GO></KG></M150>"), system).Read();
+
+            Assert.Equal(99.5, system.GetByName<SchachtDO>("S1").Sohlhoehe);
+        }
     }
 }

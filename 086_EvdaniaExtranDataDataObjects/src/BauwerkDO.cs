@@ -651,7 +651,7 @@ namespace Evdania.Extran.Data.DataObjects
                             {
                                 if (!bw.ContainsKey(st.Stoff)) bw.Add(st.Stoff, 0);
 
-                                bw[st.Stoff] += st.Konzentration * r.KonstanterZuflussLiter;
+                                bw[st.Stoff] += st.Konzentration * eel.ZuflussModell;
                             }
                         }
                     }
@@ -672,7 +672,7 @@ namespace Evdania.Extran.Data.DataObjects
                 }
             }
             // Dischargers in the group that were not reached through a pipe in the element list
-            // are added to the loads via their own pipe's flow. That flow is not added to the
+            // are added to the loads via their own flow. That flow is not added to the
             // total inflow.
             var eels = EinzugsgebietRef.GetList<EinzeleinleiterDO>();
             foreach (var local_eel in eels)
@@ -683,7 +683,7 @@ namespace Evdania.Extran.Data.DataObjects
                     {
                         if (!bw.ContainsKey(st.Stoff)) bw.Add(st.Stoff, 0);
 
-                        bw[st.Stoff] += st.Konzentration * local_eel.RohrRef.KonstanterZuflussLiter;
+                        bw[st.Stoff] += st.Konzentration * local_eel.ZuflussModell;
                     }
 
                 }

@@ -305,5 +305,37 @@ namespace Evdania.Tests.P086
             auslass.TransformHeigth(0.2, 0.1);
             Assert.Equal(100.2, auslass.HoeheUnterkante, 3);
         }
+
+        /// <summary>Two dischargers on one pipe, 2 l/s at 100 mg/l and 6 l/s at 20 mg/l: the structure gets the flow-weighted mean 40 mg/l.</summary>
+        [Fact]
+        public void Trockenwetterkonzentration_des_Bauwerks_ist_das_abflussgewichtete_Mittel_der_Einzeleinleiter()
+        {
+            ExtranSystem system = Modell();
+            RohrDO h1 = system.GetByName<RohrDO>("H1");
+            system.CreateEntity<StoffgroesseDO>().Name = "CSB";
+            foreach (var (name, zufluss, konzentration) in new[] { ("E1", 2.0, 100.0), ("E2", 6.0, 20.0) })
+            {
+                EinzeleinleiterDO einleiter = system.CreateEntity<EinzeleinleiterDO>();
+                einleiter.Name = name;
+                einleiter.Rohr = "H1";
+                einleiter.ZuflussModell = zufluss;
+                StoffEinzeleinleiterDO stoff = system.CreateEntity<StoffEinzeleinleiterDO>();
+                stoff.EinzeleinleiterRef = einleiter;
+                stoff.Stoff = "CSB";
+                stoff.Konzentration = konzentration;
+            }
+            h1.BerechneKonstantenZufluss();
+            GruppeDO gruppe = system.CreateEntity<GruppeDO>();
+            gruppe.Name = "G1";
+            gruppe.AddEntity(h1);
+            BauwerkDO bauwerk = system.CreateEntity<BauwerkDO>();
+            bauwerk.Name = "B1";
+            bauwerk.EinzugsgebietRef = gruppe;
+
+            bauwerk.BerechneStoffTrockenwetterkonzentrationen();
+
+            Assert.Equal(8.0, h1.KonstanterZuflussLiter, 6);
+            Assert.Equal(40.0, Assert.Single(system.GetList<BauwerkStoffTwKonzentrationDO>()).TrockenwetterKonzentration, 6);
+        }
     }
 }

@@ -64,10 +64,12 @@ namespace Evdania.Extran.Data.DataObjects
 
             bool retValue;
 
-            // A preset result replaces the geometry scan entirely.
+            // A preset result replaces the geometry scan once; it is cleared as it is used.
             if( ResultSetting != null)
             {
-                return (bool)ResultSetting;
+                retValue = (bool)ResultSetting;
+                ResultSetting = null;
+                return retValue;
             }
 
             // Lists are checked in this order and the scan stops at the first list with an
@@ -82,8 +84,8 @@ namespace Evdania.Extran.Data.DataObjects
                 retValue = Check(EvdaniaSystem.GetList<FlurstueckDO>());
             }
 
-            // Cleared only after a full scan, so a later call scans again unless ResultSetting is
-            // set anew.
+            // Also cleared after a full scan, so a later call scans again unless ResultSetting
+            // is set anew.
             ResultSetting = null;
             return retValue;
         }

@@ -447,9 +447,9 @@ namespace Evdania.Gips
                                 SetMPolyConfiguration(mPoly);
                                 if (MultipartDonutValidator != null)
                                 {
-                                    // Validation runs once per series. The flag is set to false
-                                    // before Validate so that later areas skip the check until it
-                                    // is set back.
+                                    // The flag is set to false before Validate, which uses it
+                                    // instead of a scan and clears it again, so each MPolygon
+                                    // reports the error without a scan.
                                     if (MultipartDonutValidator?.ResultSetting != false)
                                     {
                                         MultipartDonutValidator.ResultSetting = false;

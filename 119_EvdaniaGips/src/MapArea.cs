@@ -493,9 +493,9 @@ namespace Evdania.Gips
                                 else
                                 {
                                     SetMPolyConfiguration(mpolyline);
-                                    // The validator runs once per reset of `ResultSetting`,
-                                    // because the flag is set to false before `Validate`. Further
-                                    // MPolygons in the same run do not trigger it again.
+                                    // The flag is set to false before `Validate`, which uses it
+                                    // instead of a scan and clears it again, so each MPolygon
+                                    // reports the error without a scan.
                                     if (MultipartDonutValidator != null &&
                                         MultipartDonutValidator.ResultSetting != false)
                                     {

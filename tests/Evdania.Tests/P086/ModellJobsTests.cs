@@ -337,5 +337,15 @@ namespace Evdania.Tests.P086
             Assert.Equal(8.0, h1.KonstanterZuflussLiter, 6);
             Assert.Equal(40.0, Assert.Single(system.GetList<BauwerkStoffTwKonzentrationDO>()).TrockenwetterKonzentration, 6);
         }
+
+        /// <summary>A preset result of the multipart/donut check counts once; the next check scans the (clean) areas again.</summary>
+        [Fact]
+        public void MultipartDonutValidator_verwendet_Vorgabe_nur_einmal()
+        {
+            var validator = new ExtranSystem().CreateEntity<GipsMultipartDonutValidatorDO>();
+            validator.ResultSetting = false;
+            Assert.False(validator.CheckMultipartDonutFlaechen());
+            Assert.True(validator.CheckMultipartDonutFlaechen());
+        }
     }
 }

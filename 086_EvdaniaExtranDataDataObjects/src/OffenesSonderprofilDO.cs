@@ -729,12 +729,13 @@ namespace Evdania.Extran.Data.DataObjects
             double maxA = profil.Querschnittsflaeche[0];
             double maxHR = profil.HydraulischerRadius[0];
             int startpunkt = 1;
+            // The wetted perimeter is summed over all depth steps.
+            double _maxB = profil.Oberflaechenbreite[0];
             for (int i = 1; i < 26; i++)
             {
               // The depth is formed in float precision to match the step. Comparisons against the
               // table keys can therefore miss by tiny rounding amounts.
               double h = (float)(i * step);
-              double _maxB = profil.Oberflaechenbreite[0];
                 // The scan resumes at the row matched for the previous depth. This works only
                 // because depths rise monotonically and the table is ordered by Key. If no row has
                 // Key >= h, row i is left unset.

@@ -347,5 +347,23 @@ namespace Evdania.Tests.P086
             Assert.False(validator.CheckMultipartDonutFlaechen());
             Assert.True(validator.CheckMultipartDonutFlaechen());
         }
+
+        /// <summary>A rectangular open profile 2 m wide: at 1 m depth the hydraulic radius is about A/P = 2/4, not the area over one step's wall.</summary>
+        [Fact]
+        public void Offenes_Sonderprofil_SWMM2Extran_summiert_den_benetzten_Umfang()
+        {
+            var profil = new ExtranSystem().CreateEntity<OffenesSonderprofilDO>();
+            profil.Normiert = false;
+            profil.Profilhoehe = 2.5;
+            profil.Tabelle = new FullyObservableCollection<EvdaniaKeyValuePair<double, double>>
+            {
+                new EvdaniaKeyValuePair<double, double>(0.0, 2.0), new EvdaniaKeyValuePair<double, double>(2.5, 2.0)
+            };
+
+            He6Profil he6 = profil.SWMM2Extran();
+
+            Assert.Equal(1.9, he6.Querschnittsflaeche[10], 2);
+            Assert.InRange(he6.HydraulischerRadius[10], 0.4, 1.0);
+        }
     }
 }

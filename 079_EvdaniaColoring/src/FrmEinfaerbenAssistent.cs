@@ -190,11 +190,13 @@ namespace Evdania.Coloring
                 double val;
                 if (!double.TryParse(this.txtAmpelGelb.Text, out val))
                 {
+                    this.DialogResult = DialogResult.None;
                     return;
                 }
 
                 if (!double.TryParse(this.txtAmpelRot.Text, out val))
                 {
+                    this.DialogResult = DialogResult.None;
                     return;
                 }
             }

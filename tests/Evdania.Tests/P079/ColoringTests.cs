@@ -264,5 +264,47 @@ namespace Evdania.Tests.P079
             Assert.Empty(liste);
             db.Close();
         }
+
+        /// <summary>Statistics of three values 10..80 for the classification assistant.</summary>
+        private class Statistik : IEinfaerbenAssistentManager
+        {
+            public Icon Icon { get; set; }
+            public TextResources TextResources { set { } }
+            public string DisplayNameKriterium => "Länge";
+            public int AnzahlNull => 0;
+            public int Anzahl => 3;
+            public double MinValue => 10;
+            public double MaxValue => 80;
+            public double Mittelwert => 43.3;
+            public bool IsInteger => false;
+            public System.Text.StringBuilder StatistikTextStringBuilder { get; } = new System.Text.StringBuilder();
+            public void StatistikBerechnen() { }
+            public void ShowDialog() { }
+            public void ShowStatistik() { }
+            public void BtnHelpClick() { }
+        }
+
+        [Fact]
+        public void A_non_numeric_traffic_light_threshold_keeps_the_assistant_open_and_its_rows()
+        {
+            var table = new DataTable();
+            table.Columns.Add("Farbe", typeof(object));
+            table.Columns.Add("Von", typeof(double));
+            table.Columns.Add("Bis", typeof(double));
+            table.Rows.Add(Color.Red, 0.0, 30.0);
+            using (var frm = new FrmEinfaerbenAssistent(new Statistik(), new TextBox(), table))
+            {
+                frm.Show();
+                Application.DoEvents();
+                var tabs = Alle(frm).OfType<TabControl>().First(c => c.Name == "tabControl1");
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => p.Name == "pageAmpel");
+                Alle(frm).First(c => c.Name == "txtAmpelGelb").Text = "gelb";
+                Klick(frm, "btnOK");
+
+                Assert.Equal(DialogResult.None, frm.DialogResult);
+                Assert.Single(table.Rows);
+                frm.Close();
+            }
+        }
     }
 }

@@ -8,9 +8,9 @@ public static class GipsLaengsschnittPfad_Ext
 {
   public static Boolean FromNetzPfad(this GipsLaengsschnittPfad gipsLaengsschnittPfad, Netzpfad pfad)
   {
-    // A chain of n edges needs n+1 nodes; otherwise the path stays unchanged and false is
-    // returned.
-    Boolean canSet = pfad.listeKnoten.Count == pfad.listeKanten.Count + 1;
+    // A chain of n edges (at least one) needs n+1 nodes; otherwise the path stays unchanged and
+    // false is returned.
+    Boolean canSet = pfad.listeKanten.Count > 0 && pfad.listeKnoten.Count == pfad.listeKanten.Count + 1;
     if (canSet)
     {
       gipsLaengsschnittPfad.RemoveAllLinks();

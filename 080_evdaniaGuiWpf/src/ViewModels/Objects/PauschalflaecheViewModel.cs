@@ -197,13 +197,13 @@ internal partial class PauschalflaecheViewModel : ObjectsViewModelBase<Pauschalf
     {
         get
         {
-            // True only while the name is null, empty or whitespace; CanPickTargets is always its
-            // inverse.
-            return string.IsNullOrEmpty(_evdaniaObjekt.Name?.Trim());
+            // True only once the name is set (not null, empty or whitespace), since the sub-area
+            // handler refuses every change before; CanPickTargets follows it.
+            return !string.IsNullOrEmpty(_evdaniaObjekt.Name?.Trim());
         }
     }
 
-    public bool CanPickTargets => !CanEditGrid;
+    public bool CanPickTargets => CanEditGrid;
 
     public bool IsGips => this._system.IsGips;
 }

@@ -24,10 +24,9 @@ namespace evdania.Gui.Wpf.Windows
             var theme = new SystemThemeThemeSettings();
             SfSkinManager.RegisterThemeSettings("SystemTheme", theme);
             SfSkinManager.ApplyStylesOnApplication = true;
-            // dropdownButton is still null at this point because InitializeComponent has not yet
-            // run.
-            Syncfusion.Windows.Shared.SkinStorage.SetVisualStyle(dropdownButton, "SystemTheme");
             InitializeComponent();
+            // dropdownButton is set only once InitializeComponent has run.
+            Syncfusion.Windows.Shared.SkinStorage.SetVisualStyle(dropdownButton, "SystemTheme");
             Loaded += OnLoaded;
         }
 

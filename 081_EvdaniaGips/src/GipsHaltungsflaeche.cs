@@ -177,8 +177,9 @@ namespace Evdania.Gips
                 List<List<IntPoint>> intersectSolution = new List<List<IntPoint>>();
                 clipper.Execute(ClipType.ctIntersection, intersectSolution);
 
-                // After the 1E10 division the value is in ha. Dividing by a further 10000 below,
-                // then weighting and rounding to 4 decimals, gives the stored value.
+                // After the 1E10 division (the square of the clipping precision 100000) the value
+                // is in m². Dividing by a further 10000 below turns it into ha; weighting and
+                // rounding to 4 decimals then give the stored value.
                 double flaecheZuflussNaehram = intersectSolution.Sum(rpoly => Clipper.Area(rpoly)) / 1E10;
                 befestigungsgrad = Math.Round((flaecheZuflussNaehram / 10000) * befestigungsgrad, 4);
 

@@ -160,9 +160,8 @@ namespace Evdania.Viewer.Core
 
                     var tableKeysNode = detailTable.SelectSingleNode("@MergeBy");
                     // The merged view is used only when the Detail node carries a non-empty
-                    // MergeBy attribute; a MasterDetail entry without it shows no window at all,
-                    // because the plain-table branch below runs only when no MasterDetail entry
-                    // exists.
+                    // MergeBy attribute; a MasterDetail entry without it falls through to the
+                    // plain-table comparison below.
                     if (tableKeysNode != null && !string.IsNullOrEmpty(tableKeysNode.Value))
                     {
                         //MasterDetailFeature is activated. Show the result in Spreadsheet.
@@ -177,14 +176,12 @@ namespace Evdania.Viewer.Core
                         return;
                     }
                 }
-                else
-                {
-                    // The window is opened on dbManager, the database of the current view, while
-                    // the selected comparison database travels inside the wrapper.
-                    FrmShowTableVergleich frmData = new FrmShowTableVergleich(dbManager, vergleich, tableName, fensterTitel, viewmode, art, dateiname, null);
-                    dbManager.alleForms.Add(frmData);
-                    dbManager.alleForms[dbManager.alleForms.Count - 1].Show();
-                }
+
+                // The window is opened on dbManager, the database of the current view, while
+                // the selected comparison database travels inside the wrapper.
+                FrmShowTableVergleich frmData = new FrmShowTableVergleich(dbManager, vergleich, tableName, fensterTitel, viewmode, art, dateiname, null);
+                dbManager.alleForms.Add(frmData);
+                dbManager.alleForms[dbManager.alleForms.Count - 1].Show();
             }
         }
 

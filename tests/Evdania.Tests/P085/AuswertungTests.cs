@@ -39,6 +39,35 @@ namespace Evdania.Tests.P085
             Assert.Equal(vergleich.Columns["DURCHFLUSS"].Ordinal.ToString(), vergleich.Rows[1]["FlagDiffs"]);
         }
 
+        // The table window's comparison dialog on the pipes' maxima, whose name is also the internal name of a
+        // master-detail entry without MergeBy (a hierarchy, no merged view): Show opens the plain-table comparison.
+        [Fact]
+        public void ComparisonDialogOfATableNamedLikeAMasterDetailWithoutMergeByOpensTheTableComparison()
+        {
+            ViewerManager viewer = Viewer();
+            DatenbankManager a = Oeffnen(viewer, Ergebnis("Netz"));
+            Oeffnen(viewer, Ergebnis("Variante", abflussR1: 0.3));
+            var config = a.CurrentMode.Config;
+            var masterDetail = config.DocumentElement.AppendChild(config.CreateElement("MasterDetail"));
+            masterDetail.InnerXml = "<Master Tabelle=\"Rohr\" JoinBy=\"NAME\"/><Detail Tabelle=\"LAU_MAX_EL\" JoinBy=\"KANTE\"/>";
+            ((System.Xml.XmlElement)masterDetail).SetAttribute("InternerName", "LAU_MAX_EL");
+            try
+            {
+                using (var dialog = new FrmSelectVergleichsTabelle("LAU_MAX_EL", "Maximalwerte der Haltungen", a.CurrentMode, "Tabelle", a.Dateiname, "", null, null, a))
+                {
+                    dialog.Show();
+                    ((Button)dialog.Controls.Find("btnShow", true).Single()).PerformClick();
+                }
+            }
+            finally
+            {
+                config.DocumentElement.RemoveChild(masterDetail);
+            }
+
+            DataTable vergleich = Application.OpenForms.OfType<FrmShowTableVergleich>().Single().Table;
+            Assert.Equal(new[] { "R1", "R1" }, vergleich.Rows.Cast<DataRow>().Select(r => (string)r["KANTE"]));
+        }
+
         // The report assistant lists the report of the view definition; its preview (C1PrintPreviewControl) refuses
         // its licence, so the report is laid out as the preview window lays it out (ReportGenerator on a print
         // document) and exported to PDF.

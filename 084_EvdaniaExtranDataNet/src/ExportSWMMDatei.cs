@@ -905,8 +905,8 @@ namespace Evdania.Extran.Data.Net
                         this.WriteName(grundseitenauslassDO.Name);
                         this.WriteName(grundseitenauslassDO.SchachtOben);
                         this.WriteName(grundseitenauslassDO.SchachtUnten);
-                        // A lateral outlet is written as BOTTOM and every other type as SIDE.
-                        this.Write(grundseitenauslassDO.Typ == EGrundSeitenauslass.Seitenauslass ? "BOTTOM" : "SIDE");
+                        // A lateral outlet is written as SIDE and every other type as BOTTOM.
+                        this.Write(grundseitenauslassDO.Typ == EGrundSeitenauslass.Seitenauslass ? "SIDE" : "BOTTOM");
                         // The opening height is relative to the upper node's invert; the upper
                         // node must exist here.
                         this.Write(grundseitenauslassDO.HoeheUnterkante - grundseitenauslassDO.SchachtObenRef!.Sohlhoehe);

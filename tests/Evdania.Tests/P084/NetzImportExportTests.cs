@@ -135,6 +135,18 @@ namespace Evdania.Tests.P084
         }
 
         [Fact]
+        public void SeitenauslassKommtAlsSeitenauslassZurueck()
+        {
+            ExtranSystem modell = SwmmLesen(Datei(".inp", Swmm.Replace("[XSECTIONS]", "[ORIFICES]\nO1 S2 S3 SIDE 0.2 0.65 NO\n[XSECTIONS]")));
+            string export = Datei(".inp");
+            var format = new ExportSWMMDatei(export, modell);
+            format.Write();
+            format.Dispose();
+
+            Assert.Equal(Evdania.Extran.Simulation.EGrundSeitenauslass.Seitenauslass, SwmmLesen(export).GetByName<GrundSeitenauslassDO>("O1").Typ);
+        }
+
+        [Fact]
         public void RisursimSchachtHatDieSohleAlsInvert()
         {
             string export = Datei(".xml");

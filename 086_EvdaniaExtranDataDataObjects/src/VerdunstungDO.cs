@@ -649,7 +649,7 @@ namespace Evdania.Extran.Data.DataObjects
             if (v == null)
             {
                 v = extranSystem.GetByName<VerdunstungDO>(strName, true);
-                v.Verdunstungshoehe = dVerdHoehe;
+                v.Verdunstungshoehe = dVerdHoehe * 365;
             }
             else
             {
@@ -664,10 +664,9 @@ namespace Evdania.Extran.Data.DataObjects
                     if (v == null)
                     {
                         v = extranSystem.GetByName<VerdunstungDO>(string.Format("{0}_{1}", strName, i), true);
-                        // A record created under a suffixed name stores dVerdHoehe * 365, while
-                        // the unsuffixed name stores dVerdHoehe unchanged. For example, 2 gives
-                        // 730 here and 2 in the first branch. The setter then rounds the result to
-                        // whole millimetres.
+                        // dVerdHoehe is a daily rate in mm/d; the height is stored in mm/a, so 2
+                        // gives 730 here as in the first branch. The setter then rounds the result
+                        // to whole millimetres.
                         v.Verdunstungshoehe = dVerdHoehe * 365;
                         NameOk = true;
                     }

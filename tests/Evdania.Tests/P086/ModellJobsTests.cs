@@ -338,6 +338,15 @@ namespace Evdania.Tests.P086
             Assert.Equal(40.0, Assert.Single(system.GetList<BauwerkStoffTwKonzentrationDO>()).TrockenwetterKonzentration, 6);
         }
 
+        /// <summary>An old parameter set's daily evaporation rate becomes a yearly height (mm/a), under its own name as under a suffixed one.</summary>
+        [Fact]
+        public void Konstante_Verdunstung_aus_Tagesrate_hat_die_Jahreshoehe()
+        {
+            var system = new ExtranSystem();
+            Assert.Equal(730, VerdunstungDO.CreateKonstanteVerdunstung(system, "E1", 2).Verdunstungshoehe);
+            Assert.Equal(730, VerdunstungDO.CreateKonstanteVerdunstung(system, "E1", 2).Verdunstungshoehe);
+        }
+
         /// <summary>A preset result of the multipart/donut check counts once; the next check scans the (clean) areas again.</summary>
         [Fact]
         public void MultipartDonutValidator_verwendet_Vorgabe_nur_einmal()

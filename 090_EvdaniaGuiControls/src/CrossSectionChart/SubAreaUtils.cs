@@ -139,14 +139,7 @@ namespace Evdania.Gui.Controls.CrossSectionChart
             
             int width1 = firstColumnWidth < originalArea.Width ? firstColumnWidth : originalArea.Width;
             int width2 = secondColumnWidth < originalArea.Width ? secondColumnWidth : originalArea.Width;
-            // Swapping keeps the columns in order when the arguments are reversed. The third
-            // column can go negative if width1 + width2 exceeds the area.
-            if (width1 > width2)
-            {
-                int swap = width1;
-                width1 = width2;
-                width2 = swap;
-            }
+            // The third column can go negative if width1 + width2 exceeds the area.
             int height = firstRowHeight < originalArea.Height ? firstRowHeight : originalArea.Height;
 
             placementPattern[0, 0] =

@@ -31,6 +31,15 @@ namespace Evdania.Tests.P090
             public bool HasSelectedPoints(IPoint2D upperLeft, IPoint2D bottomRight) => false;
         }
 
+        /// <summary>The two-by-three split keeps each column at the width given for it, also when the first is the wider.</summary>
+        [Fact]
+        public void TwoByThreeLayoutKeepsTheGivenColumnWidths()
+        {
+            MethodInfo split = typeof(AdvancedCrossSectionChart).Assembly.GetType("Evdania.Gui.Controls.CrossSectionChart.SubAreaUtils").GetMethod("GetSubArea2X3");
+            var areas = (Rectangle[,])split.Invoke(null, new object[] { new Rectangle(0, 0, 100, 50), 30, 20, 10 });
+            Assert.Equal(new[] { 30, 20, 50 }, new[] { areas[1, 0].Width, areas[1, 1].Width, areas[1, 2].Width });
+        }
+
         [Fact]
         public void TheChartShowsTheCircularProfileOfAPipeRoundAndAtItsSize()
         {

@@ -327,7 +327,7 @@ namespace Evdania.Acad
         trans = GetAcadTransparency(konf.Transparency);
         ltr.Transparency = trans;
       }
-      ltr.Color = Color.FromColorIndex(ColorMethod.None, konf.ColorIndex);
+      ltr.Color = Color.FromColorIndex(ColorMethod.ByAci, konf.ColorIndex);
       ltr.IsOff = !konf.OnOff;
       // An empty Kommentar leaves the existing layer description in place.
       if (!string.IsNullOrEmpty(konf.Kommentar))

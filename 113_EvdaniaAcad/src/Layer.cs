@@ -308,7 +308,7 @@ namespace Evdania.Acad
                 trans = GetAcadTransparency(konf.Transparency);
                 ltr.Transparency = trans;
             }
-            ltr.Color = Color.FromColorIndex(ColorMethod.None, konf.ColorIndex);
+            ltr.Color = Color.FromColorIndex(ColorMethod.ByAci, konf.ColorIndex);
             // OnOff true means visible, so it is inverted into IsOff.
             ltr.IsOff = !konf.OnOff;
             // An empty Kommentar keeps the existing description.

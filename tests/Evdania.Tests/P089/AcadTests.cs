@@ -102,6 +102,20 @@ namespace Evdania.Tests.P089
             Assert.Equal(new[] { "0" }, Layer.GetLayerList(doc));
         }
 
+        /// <summary>A layer made with colour index 1 takes it as its index colour: it shows red.</summary>
+        [Fact]
+        public void Layer_ColourIndexGivesTheLayerItsColour()
+        {
+            Document doc = NewDrawing();
+            Assert.True(Layer.CreateIfNotExists(doc.Database, new AcadLayer("Rot", 1), false));
+            using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
+            {
+                LayerTable lt = (LayerTable)tr.GetObject(doc.Database.LayerTableId, OpenMode.ForRead);
+                var ltr = (LayerTableRecord)tr.GetObject(lt["Rot"], OpenMode.ForRead);
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), ltr.Color.ColorValue.ToArgb());
+            }
+        }
+
         [Fact]
         public void DBTools_ExtentsAndErase()
         {

@@ -194,7 +194,10 @@ namespace Evdania.HeTools
             {
                 m_Datenbank = new Datenbank();
 
-                m_Datenbank.Open(txtDateiIdbf.Text, chkValidate.Checked);
+                // A model that could not be loaded (Open has shown or logged why) is neither
+                // processed nor saved.
+                if (!m_Datenbank.Open(txtDateiIdbf.Text, chkValidate.Checked))
+                    return;
 
                 // Everything below, including the before and after counts, runs only if the CSV
                 // log opened; it is written as UTF-16.
@@ -230,7 +233,11 @@ namespace Evdania.HeTools
 
                     txtHaltungenNachher.Text = m_Datenbank.System.GetCount<RohrDO>().ToString();
                     txtSchaechteNacher.Text = m_Datenbank.System.GetCount<SchachtDO>().ToString();
-                    grpStatistik.Visible = true;                    
+                    grpStatistik.Visible = true;
+
+                    // Saved only after both steps have run: an exception in a step or a log that
+                    // could not be opened leaves the network file as it was.
+                    m_Datenbank.SaveIdbf();
                 }
                 else
                     MessageBox.Show("Ausgabedatei kann nicht geöffnet werden");
@@ -242,11 +249,6 @@ namespace Evdania.HeTools
             }
             finally
             {
-                // Runs on every path, including validation returns' absence: once past the input
-                // checks, the network file is saved after an exception or a log that could not be
-                // opened.
-                m_Datenbank.SaveIdbf();
-
                 // Resets the tool flag set before the counts, whether or not the run completed.
                 if (m_Datenbank.System != null)
                 {

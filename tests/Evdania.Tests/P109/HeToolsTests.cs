@@ -153,6 +153,34 @@ namespace Evdania.Tests.P109
             Assert.Equal(2, meldungen);
         }
 
+        /// <summary>
+        /// Grobnetz auf einer Datei, die keine Modelldatenbank ist: Open meldet es, dann "Fertig"; es wird nichts bearbeitet
+        /// und nichts gespeichert, die Datei bleibt, wie sie war.
+        /// </summary>
+        [Fact]
+        public void Grobnetz_auf_unlesbarem_Modell_speichert_nichts()
+        {
+            string modell = Path.Combine(dir, "kaputt.idbm");
+            File.WriteAllText(modell, "kein Modell");
+            int meldungen = 0;
+            using (var frm = new FrmMain())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                UcGrobnetz uc = Feld<UcGrobnetz>(frm, "ucGrobnetz1");
+                Feld<TextBox>(uc, "txtDateiIdbf").Text = modell;
+                Feld<TextBox>(uc, "txtLogDatei").Text = Path.Combine(dir, "grobnetz.csv");
+                Feld<CheckBox>(uc, "chkDelSeitEinmHaltungen").Checked = true;
+                Feld<TextBox>(uc, "txtMaxLaenge").Text = "60";
+                Feld<TextBox>(uc, "txtAbwProzQuer").Text = "10";
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.GetType().DeclaringType == typeof(MessageBox)).ToList()
+                    .ForEach(f => { meldungen++; f.DialogResult = DialogResult.OK; });
+                timer.Start();
+                uc.GetType().GetMethod("cmdDoWork_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(uc, new object[] { null, EventArgs.Empty });
+            }
+            Assert.Equal(2, meldungen);
+            Assert.Equal("kein Modell", File.ReadAllText(modell));
+        }
+
         private static void Protokoll(string datei, params LogItem[] zeilen)
         {
             LoggerCSV.Instance.Open(datei);

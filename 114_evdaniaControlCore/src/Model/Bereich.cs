@@ -223,8 +223,8 @@ namespace evdania.Control.Core.Model
         }
 
         /// <summary>
-        /// Keeps the owning element's BereichMap keyed by the current name: the old key is removed
-        /// and the new one added before the name itself changes.
+        /// Keeps the owning element's BereichMap keyed by the current name: the new key is added
+        /// and the old one removed before the name itself changes.
         /// </summary>
         protected override void Rename(string newName)
         {
@@ -241,22 +241,28 @@ namespace evdania.Control.Core.Model
                     return;
                 }
 
+                if (!string.IsNullOrEmpty(newName))
+                {
+                    // Add throws if another range of the element already uses newName; it runs
+                    // before the old key is removed, and the catch keeps the old name, so the map
+                    // and Name stay as they were.
+                    Element.BereichMap.Add(newName, this);
+                }
+
                 if (!string.IsNullOrEmpty(_name))
                 {
                     Element.BereichMap.Remove(_name);
                 }
-
-                if (!string.IsNullOrEmpty(newName))
-                {
-                    // Add throws if another range of the element already uses newName. The finally
-                    // block still applies the new name, so the map and Name can then disagree.
-                    Element.BereichMap.Add(newName, this);
-                }
+            }
+            catch
+            {
+                newName = _name;
+                throw;
             }
             finally
             {
                 // Runs on every path, including the early return while Element is still null, so
-                // the name is always stored.
+                // the name is always stored (the old one again after a failed map update).
                 base.Rename(newName);
             }
         }

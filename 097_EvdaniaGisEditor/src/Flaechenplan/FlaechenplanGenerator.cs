@@ -607,7 +607,7 @@ namespace Evdania.Gis.Editor.Flaechenplan
 					break;
 
 				case EFlaechenplanTyp.Tortendiagramme:
-					ErzeugeTortendiagrammFuerHaltung(rohr);
+					ErzeugeTortendiagrammFuerHaltungen(new List<RohrDO> { rohr });
 					break;
 
 				default: break;

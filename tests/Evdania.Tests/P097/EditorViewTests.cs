@@ -200,6 +200,24 @@ namespace Evdania.Tests.P097
             Assert.False(plan.IsVisible);
         }
 
+        /// <summary>A pipe without manholes has no midpoint: in pie chart mode a change of its area is logged, not thrown.</summary>
+        [Fact]
+        public void Tortendiagramm_Flaechenaenderung_einer_Haltung_ohne_Mittelpunkt_wirft_nicht()
+        {
+            ExtranSystem system = Modell();
+            RohrDO h3 = system.CreateEntity<RohrDO>();
+            h3.Name = "H3";
+            FlaecheDO flaeche = system.CreateEntity<FlaecheDO>();
+            flaeche.Name = "F3";
+            flaeche.Haltung = "H3";
+            flaeche.Groesse = 0.05;
+            var manager = (EditorLayerManager)ZeigeModell(system).LayerManager;
+            manager.ShowFlaechenplan(EFlaechenplanTyp.Tortendiagramme, true, false, false);
+
+            h3.BefestigteFlaeche = 0.02;
+            Assert.Equal(0.05, h3.Gesamtflaeche);
+        }
+
         [Fact]
         public void Darstellungsprofil_Assistent_legt_das_Profil_unter_seinem_Namen_an()
         {

@@ -153,13 +153,14 @@ namespace Evdania.HE_Editor.Core
             // The grid's template for new pollutant rows is set before the entity null check, so
             // the grid has it even when no entity is loaded.
             gridStoffe.DefaultEntity = (EvdaniaObjektDO)BaseEntity.CreateEntity<StoffEinzeleinleiterDO>();
+            // The group control is bound even with no current entity, so it follows one added or
+            // selected later.
+            ucZugeordneteGruppen1.Init(bindingSource1);
 
             if (currentEntity == null) return;
 
             InitStoffe();
             UpdateBerechneteFelder();
-
-            ucZugeordneteGruppen1.Init(bindingSource1);
         }
 
         protected override void EnableUserControls(Boolean bEnable)

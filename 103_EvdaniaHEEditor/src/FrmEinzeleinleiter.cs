@@ -97,13 +97,13 @@ namespace Evdania.HE_Editor
             // current record.
             gridStoffe.DefaultEntity = BaseEntity.CreateEntity<StoffEinzeleinleiterDO>();
             gridTezgStoffe.DefaultEntity = BaseEntity.CreateEntity<StoffSiedlungstypDO>();
+            // The group control is bound even with no current record, so it follows a record
+            // added or selected later.
+            ucZugeordneteGruppen1.Init(bindingSource1);
             if (currentEntity == null) return;
 
             InitStoffe();
             UpdateBerechneteFelder();
-
-            // The group control is bound only when a record exists at init time.
-            ucZugeordneteGruppen1.Init(bindingSource1);
         }
 
         /// <summary>

@@ -66,6 +66,33 @@ namespace Evdania.Tests.P056
             }
         }
 
+        /// <summary>Opened with no point discharger, the dialog's group list shows the groups of one made and selected then.</summary>
+        [Fact]
+        public void Einzeleinleiterdialog_ohne_Objekt_zeigt_die_Gruppen_des_gewaehlten()
+        {
+            var system = new ExtranSystem();
+            GruppeDO gruppe = system.CreateEntity<GruppeDO>();
+            gruppe.Name = "G1";
+
+            using (var dialog = new FrmEinzeleinleiter())
+            {
+                ((IFrmObjektDialog)dialog).InitDialogWithObject(null, system, null);
+                dialog.Show();
+                Application.DoEvents();
+                var navigator = Steuerelement<BindingNavigator>(dialog, "bindingNavigator1");
+                foreach (string name in new[] { "E1", "E2" })
+                {
+                    navigator.Items["btnNeu"].PerformClick();
+                    ((IFrmObjektDialog)dialog).GetCurrentEntity().Name = name;
+                }
+                gruppe.AddEntity(system.GetByName<EinzeleinleiterDO>("E1"));
+                navigator.MoveFirstItem.PerformClick();
+                var gruppen = (System.Data.DataTable)Steuerelement<EvdaniaRefGrid>(dialog, "evdaniaRefGridGruppen").DataSource;
+                Assert.Equal("G1", Assert.Single(gruppen.Rows.Cast<System.Data.DataRow>())["Gruppe"]);
+                dialog.Close();
+            }
+        }
+
         /// <summary>Undo takes back the changes of the object shown since it was last accepted, and shows its values again.</summary>
         [Fact]
         public void Rueckgaengig_stellt_die_Werte_des_Objekts_wieder_her()

@@ -63,18 +63,17 @@ namespace Evdania.HE_Editor
             yMin = double.MaxValue;
             yMax = double.MinValue ;
 
-            // Holds the running distance at the start of each found link plus the final end
+            // Holds the running distance at the start of each listed link plus the final end
             // distance, so entry i is the station of node i.
             var xDists = new List<double>();
             foreach (var linkname in lsDefinition.Kantenliste)
             {
                 var link = evdaniaSytem.GetByName<KanteDO>(linkname);
-                // Links not found are skipped without adding a station, which shifts later nodes
-                // onto the wrong stations.
+                xDists.Add(xDist);
+                // Links not found still add their station but no length, so later nodes keep
+                // their stations.
                 if (link != null)
                 {
-                    xDists.Add(xDist);
-
                     double length;
                     double additionalHeight;
                     if (link is RohrDO)
@@ -183,7 +182,7 @@ namespace Evdania.HE_Editor
             int counter = 0;
 
             // Nodes are matched to stations by position, so the node list must have one more entry
-            // than the found links; a longer node list throws on xDists.
+            // than the listed links; a longer node list throws on xDists.
             foreach (var nodename in lsDefinition.Knotenliste)
             {
                 var node = evdaniaSytem.GetByName<KnotenDO>(nodename);

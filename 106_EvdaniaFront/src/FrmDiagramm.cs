@@ -78,6 +78,11 @@ namespace Evdania.Front
         {
             get { return m_ObjektTyp; }
         }
+
+        internal GanglinienArt GanglArt
+        {
+            get { return m_GanglArt; }
+        }
         #endregion
 
         #region private helper methods        

@@ -240,7 +240,7 @@ namespace Evdania.Front
           m_grGanglinienReporter.AddElement(tab[index][0].ToString() );
         }
 
-        if(! DiagrammWindowStillExists(tab[index][0].ToString(),typ, bAutoIsChecked ))
+        if(! DiagrammWindowStillExists(tab[index][0].ToString(),typ, glart, bAutoIsChecked ))
         {
           // Neuer Diagramm Window starten
           FrmDiagramm a = new FrmDiagramm(m_frmParent, m_grGanglinienReporter, tab[index][0].ToString(), typ, glart, bAutoIsChecked );
@@ -258,13 +258,14 @@ namespace Evdania.Front
     /// </summary>
     /// <param name="strObjectName">Name des Objektes</param>
     /// <param name="typ">Typ des Objektes</param>
+    /// <param name="glart">Ganglinienart</param>
     /// <param name="bAutoUpdate">automatische Aktualisierung</param>
     /// <returns>true, wenn das Fenster bereits existiert</returns>
-    private bool DiagrammWindowStillExists(string strObjectName, ObjektTyp typ, bool bAutoUpdate)
+    private bool DiagrammWindowStillExists(string strObjectName, ObjektTyp typ, GanglinienArt glart, bool bAutoUpdate)
     {
-      // Windows are matched by object type and name only. An open window for the same object with
-      // another result kind is reused, and no new one is opened.
-      List<FrmDiagramm> ls = m_frmParent.ListDiagrammWindows.Where(n => n.ObjTyp == typ && n.ObjectName == strObjectName).ToList();
+      // Windows are matched by object type, name and the result kind they show. For another
+      // result kind of the same object a new window is opened.
+      List<FrmDiagramm> ls = m_frmParent.ListDiagrammWindows.Where(n => n.ObjTyp == typ && n.GanglArt == glart && n.ObjectName == strObjectName).ToList();
       // Only the first match is checked. If it is disposed, a new window is opened.
       if (ls.Count > 0 && !ls[0].IsDisposed)
       {

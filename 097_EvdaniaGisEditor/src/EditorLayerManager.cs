@@ -1553,8 +1553,8 @@ namespace Evdania.Gis.Editor
             {
                if (env == null)
                {
-                  // The edge's own internal envelope is used as the start, so ExpandToInclude
-                  // below changes that object's envelope.
+                  // EnvelopeInternal hands out a copy, so ExpandToInclude below leaves the
+                  // edge's own envelope unchanged.
                   env = kDo.Geometry.EnvelopeInternal;
                }
                else

@@ -83,7 +83,7 @@ namespace Evdania.Gips
 
             if (doGewaesser)
             {
-                flaechenOhneBodentyp.AddRange(allFlaechen.Where(f => f.GipsFlaechentyp.HasValue && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Undurchlaessig)));
+                flaechenOhneBodentyp.AddRange(allFlaechen.Where(f => f.GipsFlaechentyp.HasValue && f.GipsFlaechentyp.Value.Equals(EFlaechentyp.Gewaesserflaeche)));
             }
 
             // && binds tighter than ||, so this reads "not restricted, or both references empty".

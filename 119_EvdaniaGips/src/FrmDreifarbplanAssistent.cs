@@ -154,8 +154,8 @@ namespace Evdania.Gips
         }
 
         /// <summary>
-        /// Builds a name-to-colour map from the result SQL, then maps every network object, giving
-        /// objects with no result row the "without result" colour.
+        /// Builds a name-to-colour map from the result SQL, then maps the network objects, giving
+        /// objects with no result row the "without result" colour if that box is checked.
         /// </summary>
         private void DoWork()
         {
@@ -224,13 +224,12 @@ namespace Evdania.Gips
                 {
                     if (!jscDictSchaecht.TryGetValue(knoten.Name, out EvdaniaColor color))
                     {
-                        hmEinfaerben.Add(knoten, colorOhneErgebnis);
+                        // The checkbox gates objects without a result; those with one are always added.
+                        if (chkOhneErgebnis.Checked)
+                            hmEinfaerben.Add(knoten, colorOhneErgebnis);
                         continue;
                     }
-                    // The checkbox gates objects that have a result, while objects without a
-                    // result are always added whatever its state.
-                    if (chkOhneErgebnis.Checked)
-                        hmEinfaerben.Add(knoten, color);
+                    hmEinfaerben.Add(knoten, color);
                 }
             }
 
@@ -243,7 +242,7 @@ namespace Evdania.Gips
                     while (rdr.Read())
                     {
                         // Rows with a column 3 value of 1 are skipped, and those pipes then fall
-                        // through to colorOhneErgebnis below.
+                        // through to colorOhneErgebnis below (if checked).
                         if (rdr.GetInt16(3) == 1)
                             continue;
 
@@ -300,11 +299,11 @@ namespace Evdania.Gips
                 {
                     if (!jscDictHaltung.TryGetValue(rohr.Name, out EvdaniaColor color))
                     {
-                        hmEinfaerben.Add(rohr, colorOhneErgebnis);
+                        if (chkOhneErgebnis.Checked)
+                            hmEinfaerben.Add(rohr, colorOhneErgebnis);
                         continue;
                     }
-                    if (chkOhneErgebnis.Checked)
-                        hmEinfaerben.Add(rohr, color);
+                    hmEinfaerben.Add(rohr, color);
                 }
             }
             // The map is passed even when it is empty, e.g. when both manhole and pipe colouring

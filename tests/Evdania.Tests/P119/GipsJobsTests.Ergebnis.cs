@@ -98,6 +98,29 @@ namespace Evdania.Tests.P119
             }
         }
 
+        /// <summary>With "Ohne Ergebnis" unchecked OK colours what has a result (S1) and leaves H2 (no result) as it was.</summary>
+        [Fact]
+        public void Dreifarbplan_ohne_Haken_Ohne_Ergebnis_laesst_Objekte_ohne_Ergebnis_aus()
+        {
+            GipsProject projekt = ProjektMitErgebnis(new[] { "H1", "S1", "S2" });
+            projekt.viewerManager.OpenDatabase(projekt.GetResultDbsFromParametersatz(true));
+            int h2 = Farbe(projekt.Daten.GetByName<RohrDO>("H2"));
+            Eingeben("gips_3farbplan");
+            FrmDreifarbplanAssistent assistent = Application.OpenForms.OfType<FrmDreifarbplanAssistent>().Single();
+            try
+            {
+                int freispiegel = ((CtrlColorPicker2)Steuerelement(assistent, "colpickerFreispiegel")).ColorIndex;
+                ((CheckBox)Steuerelement(assistent, "chkOhneErgebnis")).Checked = false;
+                ((Button)Steuerelement(assistent, "btnOk")).PerformClick();
+                Assert.Equal(freispiegel, Farbe(projekt.Daten.GetByName<SchachtDO>("S1")));
+                Assert.Equal(h2, Farbe(projekt.Daten.GetByName<RohrDO>("H2")));
+            }
+            finally
+            {
+                assistent.Close();
+            }
+        }
+
         /// <summary>
         /// Opening the project's result databases stops at the result tab's component licence; the viewer then holds
         /// no result database: the three-colour plan and the result graph say so.

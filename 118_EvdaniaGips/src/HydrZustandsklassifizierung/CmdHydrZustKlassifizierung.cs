@@ -132,6 +132,8 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
         public static void Go(GipsProject projekt, HydrZVerfahren verfahren)
         {
             InitTextStyleFromConfigrationDO(projekt);
+            if (HydrZustandsKlassifizierungProperties.TextStyleName != null)
+                textStyleId = projekt.Netz.GetTextStyleId(HydrZustandsKlassifizierungProperties.TextStyleName);
             var db = new HydrDatenbindung(verfahren, projekt.viewerManager);
             var dictionary = new Dictionary<int, List<EvdaniaObjektDO>>();
 

@@ -21,7 +21,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
     {
         /// <summary>
         /// These statics persist between runs and are only refreshed by
-        /// InitTextStyleFromConfigrationDO at the start of Go.
+        /// InitTextStyleFromConfigrationDO and the dialog's text style at the start of Go.
         /// </summary>
         static Double textHeight = 1;
         static Double textWidth = 1;
@@ -129,6 +129,8 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
             // Text settings must be loaded before any MText is drawn, since DrawMText reads the
             // statics.
             InitTextStyleFromConfigrationDO(projekt);
+            if (HydrZustandsKlassifizierungProperties.TextStyleName != null)
+                textStyleId = projekt.Netz.GetTextStyleId(HydrZustandsKlassifizierungProperties.TextStyleName);
             HydrDatenbindung bindung = new HydrDatenbindung(verfahren, projekt.viewerManager);
             Dictionary<int, List<EvdaniaObjektDO>> elements = new Dictionary<int, List<EvdaniaObjektDO>>();
             // Results are grouped by condition class so each class is coloured and labelled in one

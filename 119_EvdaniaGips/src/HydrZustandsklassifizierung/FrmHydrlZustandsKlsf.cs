@@ -62,6 +62,7 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			HydrZustandsKlassifizierungProperties.LayerName = cmboLayer.SelectedItem as string;
+			HydrZustandsKlassifizierungProperties.TextStyleName = cmboSchriftstil.SelectedItem as string;
 			// Assumes a method is selected; with an empty method list the cast fails on a null
 			// item.
 			CmdHydrZustKlassifizierung.Go(_projekt, ((TaggedHydrZustComboBoxItem)cmboHydrZustandVerfahren.SelectedItem).Item);

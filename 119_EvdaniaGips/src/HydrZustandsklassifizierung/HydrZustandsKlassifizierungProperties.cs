@@ -19,5 +19,8 @@ namespace Evdania.Gips.HydrZustandsklassifizierung
 
         ///<summary>Name of the layer </summary>
         public static string LayerName = "GIPS_HYDRAULZUSTANDKL";
+
+        ///<summary>Name of the text style chosen in the dialog; null keeps the label configuration's</summary>
+        public static string TextStyleName;
     }
 }

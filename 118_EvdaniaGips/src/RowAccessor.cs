@@ -109,14 +109,14 @@ internal class RowAccessor
 
   public static bool ReadValue(DataRow row, string columnName, ref double value)
   {
-    // Unlike the other readers, a null value here gives false and leaves the value unchanged.
-    if (row.IsNull(columnName))
-      return false;
-
     var result = false;
 
     try
     {
+      // Unlike the other readers, a null value here gives false and leaves the value unchanged.
+      if (row.IsNull(columnName))
+        return false;
+
       value = Convert.ToDouble(row[columnName]);
       result = true;
     }

@@ -132,15 +132,15 @@ namespace Evdania.Gips
         /// <returns></returns>
         public static bool ReadValue(DataRow row, string columnName, ref double value)
         {
-            // Null gives false without logging, and value stays unchanged.
-            if (row.IsNull(columnName))
-            {
-                return false;
-            }
-
             bool result = false;
             try
             {
+                // Null gives false without logging, and value stays unchanged.
+                if (row.IsNull(columnName))
+                {
+                    return false;
+                }
+
                 value = Convert.ToDouble(row[columnName]);
                 result = true;
             }

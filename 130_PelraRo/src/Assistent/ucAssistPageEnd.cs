@@ -54,14 +54,11 @@ namespace PelraRo.Assistent
 		  resumee.AppendLine(string.Format(Resource.ResumeeEnde, s_form.PageDauer.EndeZeitraum));
 		  resumee.AppendLine(string.Format(Resource.ResummeeVerteilung, s_form.PageVerteilung.GetVerteilungDescription()));
 
-	      // The amount line is written only for Euler distributions whose amount method is the
-	      // design-rainfall one; other combinations add no amount line.
+	      // The amount line is written only for Euler distributions, whichever amount method they
+	      // use; the design-rainfall method adds its dataset lines below.
 	      if (s_form.PageVerteilung.rbEuler1.Checked || s_form.PageVerteilung.rbEuler2.Checked)
 	      {
-		      if ( s_form.PageMenge.MengenVerfahren == MengeVerfahren.Kostra )
-		      {
-			      resumee.AppendLine(string.Format(Resource.ResumeeMenge, s_form.PageMenge.GetResumeeDescription()));
-		      }
+		      resumee.AppendLine(string.Format(Resource.ResumeeMenge, s_form.PageMenge.GetResumeeDescription()));
 	      }
 
 	      if (s_form.PageMenge.rbKostra.Checked)

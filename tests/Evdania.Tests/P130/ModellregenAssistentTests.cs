@@ -118,6 +118,7 @@ namespace Evdania.Tests.P130
                 Weiter(frm, "ucAssistPageZebev");
                 Setze(frm, "txtRegenspende", "100");
                 Weiter(frm, "ucAssistPageEnd");
+                Assert.Contains("Menge: ", frm.Controls.Find("txtResumee", true).Single().Text);
                 frm.NextButton.PerformClick();
 
                 var werte = frm.Regenreihe.Niederschlag.Select(p => p.Value.Value).ToList();

@@ -519,11 +519,11 @@ namespace PelraRo
                             }
                         }
                     }
-                    else
+                    else if (dt >= Regen.Regenbeginn.Date && dt < Regen.Regenende)
                     {
-                        // A day with no entry in TagSumme, before or after the series, still
-                        // counts toward the zero-rain class. This differs from days that have only
-                        // missing readings, which count in no class.
+                        // A day with no entry in TagSumme within the series has no rain (gaps in a
+                        // series are zero) and counts toward the zero-rain class. Days before or
+                        // after the series, like days that have only missing readings, count in no class.
                         dt0++;
                     }
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using Evdania.Basestructures;
 using Evdania.Extran.Data.DataObjects;
 using Evdania.Extran.Data.Net;
@@ -32,6 +34,9 @@ namespace Evdania.Tests.P130
             Assert.Equal(4.5, statistik.MaximumWert, 6);
             Assert.Equal(3, statistik.AnzahlWerte);
             Assert.Equal(1, statistik.AnzahlAusfaelle);
+            // The year's other days lie outside the series: none of them counts as a day with 0 mm.
+            DataRow tage0 = statistik.GetJahresliste(2024).Tables["Statistics"].Select("Inhalt = 'Tage mit 0 mm'").Single();
+            Assert.Equal("0", tage0["Wert"]);
         }
     }
 }

@@ -481,7 +481,7 @@ namespace Evdania.HE_Editor.Core
         {
             this.Cursor = Cursors.WaitCursor;
 
-            bool check = checker.CheckConditions_AHA_HaeufigkeitRegenspendeExist(out string message);
+            bool check = checker.CheckConditions_AHA_HaeufigkeitRegenspendeIstKonform(out string message);
 
             this.Cursor = Cursors.Default;
 

@@ -103,9 +103,7 @@ public class Check
     private bool CheckConditions_AHA_HaeufigkeitRegenspendeIstKonform(LangzeitAuswertungChecker checker)
     {
         string message;
-        // This calls the same existence check as the method above, so both calls append the same
-        // message text.
-        bool ret = checker.CheckConditions_AHA_HaeufigkeitRegenspendeExist(out message);
+        bool ret = checker.CheckConditions_AHA_HaeufigkeitRegenspendeIstKonform(out message);
         if (!string.IsNullOrEmpty(message))
         {
             Message += message;

@@ -128,6 +128,24 @@ namespace Evdania.Tests.P132
         }
 
         /// <summary>
+        /// Eine ZEBEV-Serie, deren Haltungen eine Regenspendenhäufigkeit haben, die zu keiner Bebauungsklasse passt,
+        /// besteht die Prüfung nicht (44).
+        /// </summary>
+        [Fact]
+        public void Nicht_AHA_konforme_Regenspendenhaeufigkeit_endet_mit_44()
+        {
+            string modell = ExtranRechenlaufTests.Modelldatenbank(dir, ergaenze: system =>
+            {
+                Langzeitparametersatz(system);
+                system.GetByName<LangzeitParametersatzDO>("LZ1").Art = ELangzeitArt.ZebevSerie;
+                system.GetList<RohrDO>().ForEach(r => r.HaltungLangzeitExt_RegenspendeHaeufigkeit = 0.3);
+            });
+
+            int code = Starte($"-idbm:\"{modell}\" -result:lz.idbr -lzpar:LZ1", out string ausgabe);
+            Assert.True(code == 44, code + ": " + ausgabe);
+        }
+
+        /// <summary>
         /// Die Schalter werden alle geprüft, der letzte Fehler bestimmt den Exit-Code; die Dateiprüfungen folgen erst,
         /// wenn alle Schalter da sind.
         /// </summary>

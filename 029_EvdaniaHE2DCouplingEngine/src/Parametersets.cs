@@ -41,14 +41,7 @@ namespace Evdania.HE2D.CouplingEngine
     /// <param name="modelDbPath">path to model database</param>
     public ParameterSetReader(string modelDbPath)
     {
-      // Any failure while opening or reading the database is swallowed. Info then holds the rows
-      // read up to that point, possibly none, and callers get no error.
-      try
-      {
-        ReadFromDatabasePath(modelDbPath);
-      }
-      catch
-      { }
+      ReadFromDatabasePath(modelDbPath);
     }
 
     public Dictionary<string, Extran2DParametersetInfo> Info { get; private set; }

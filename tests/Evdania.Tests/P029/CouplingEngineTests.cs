@@ -170,5 +170,15 @@ namespace Evdania.Tests.P029
             Assert.Contains("Extran", html);
             Assert.Equal("2D-PMC/SHYPE simulation successfully finished", engine.Messages.Last().Message);
         }
+
+        /// <summary>
+        /// Der Leser der 2D-Parametersätze gibt den Fehler einer fehlenden Modelldatenbank weiter.
+        /// </summary>
+        [Fact]
+        public void Parametersatzleser_meldet_eine_fehlende_Modelldatenbank()
+        {
+            Type leser = typeof(CouplingEngine).Assembly.GetType("Evdania.HE2D.CouplingEngine.ParameterSetReader");
+            Assert.Throws<System.Reflection.TargetInvocationException>(() => Activator.CreateInstance(leser, Path.Combine(dir, "fehlt.idbm")));
+        }
     }
 }

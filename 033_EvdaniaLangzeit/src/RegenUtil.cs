@@ -363,20 +363,12 @@ namespace Evdania.Langzeit
             }
 
             List<double> dHn = new List<double>();
-            // Any exception ends the loop silently. The array then holds only the depths read
-            // before the failure and can be shorter than iAnzahlIntervalle, or empty.
-            try
+            // A failing lookup passes its exception on, so the array always holds iAnzahlIntervalle depths.
+            foreach (var item in lstDauer)
             {
-                foreach (var item in lstDauer)
-                {
-                    var nsHoehe = kostra2020.GetNiederschlagEinzel(item, Wiederkehrzeit.Create(dJahr), rLoc, par);
-                    // .Value throws if the depth is null. That exception is also swallowed and
-                    // truncates the result.
-                    dHn.Add(nsHoehe.HoeheFuerModellregen.Value);
-                }
-            }
-            catch (Exception)
-            {
+                var nsHoehe = kostra2020.GetNiederschlagEinzel(item, Wiederkehrzeit.Create(dJahr), rLoc, par);
+                // .Value throws if the depth is null.
+                dHn.Add(nsHoehe.HoeheFuerModellregen.Value);
             }
             return dHn.ToArray();
 

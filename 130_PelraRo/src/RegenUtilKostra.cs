@@ -54,19 +54,11 @@ namespace PelraRo
 
             List<double> Werte = new List<double>();
 
-            // If any duration fails, the heights found so far are returned, so the array can hold
-            // fewer than iAnzahlIntervalle values.
-            try
+            // A failing duration passes its exception on, so the array always holds iAnzahlIntervalle values.
+            foreach (var Duration in Durations)
             {
-                foreach (var Duration in Durations)
-                {
-                    Niederschlag N = kostra.GetNiederschlagEinzel(Duration, Wiederkehrzeit.Create(dJahr), Location, par);
-                    Werte.Add(N.HoeheFuerModellregen.Value);
-                }
-            }
-            catch
-            {
-
+                Niederschlag N = kostra.GetNiederschlagEinzel(Duration, Wiederkehrzeit.Create(dJahr), Location, par);
+                Werte.Add(N.HoeheFuerModellregen.Value);
             }
 
 

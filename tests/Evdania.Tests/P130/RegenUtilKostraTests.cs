@@ -40,5 +40,14 @@ namespace Evdania.Tests.P130
             Assert.False(util.IsValidRastefeld(Evdania.Extran.Data.DataObjects.EKostraTyp.Kostra2020, 120, 47));
             Assert.True(util.IsValidRastefeld(Evdania.Extran.Data.DataObjects.EKostraTyp.KOS2010, 120, 47));
         }
+
+        [Fact]
+        public void CellOutsideTheGridFailsInsteadOfGivingNoHeights()
+        {
+            KOSTRA2020.IsDemo = false;
+
+            Assert.Throws<System.ArgumentException>(() => new RegenUtilKostra().GetWerteKostra2020(new DIN1986Params(1.0, EDIN1986Zuschlag.ohneZuschlag), 1, 12, 5, 47, 120));
+            Assert.Throws<System.ArgumentException>(() => Evdania.Langzeit.RegenUtil.GetWerteKostra2020(1, 12, 5, 47, 120));
+        }
     }
 }
